@@ -1,0 +1,39 @@
+namespace EspritTNGCustomDataIO.Classes
+{
+    /// <summary>
+    /// Represents a post processor to apply
+    /// </summary>
+    public sealed class PostProcessor : _CustomDataItem
+    {
+        /// <summary>
+        /// The file name is null until it is set; NCOutput writes it as the content of a FileName
+        /// element.
+        /// </summary>
+        private string _fileName;
+
+        /// <summary>
+        /// Gets or sets the file name of the post processor
+        /// </summary>
+        public string FileName
+        {
+            get
+            {
+                return _fileName;
+            }
+            set
+            {
+                _fileName = value;
+                OnPropertyChanged(nameof(FileName));
+            }
+        }
+
+        /// <summary>
+        /// This item has no children, so the visit ends here.
+        /// </summary>
+        internal override void Accept(CustomDataVisitor visitor)
+        {
+            base.Accept(visitor);
+            visitor.VisitPostProcessor(this);
+        }
+    }
+}

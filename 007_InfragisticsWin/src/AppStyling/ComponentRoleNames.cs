@@ -1,0 +1,57 @@
+namespace Infragistics.Win.AppStyling
+{
+    /// <summary>
+    /// Role names that key style lookups; they must match the names used in style libraries
+    /// exactly, including the spaces in the Inbox names.
+    /// </summary>
+    internal class ComponentRoleNames
+    {
+        public const string UltraProgressBar = "UltraProgressBar";
+        public const string UltraScrollBar = "UltraScrollBar";
+        public const string UltraToolTipManager = "UltraToolTipManager";
+        public const string UltraMessageBoxManager = "UltraMessageBoxManager";
+        public const string UltraActivityIndicator = "UltraActivityIndicator";        
+        public const string ColorBox = "ColorBox";
+
+        #region Inbox Form Role Names
+
+        public const string Inbox_Button = "Inbox Button";
+        public const string Inbox_CheckBox = "Inbox CheckBox";
+        public const string Inbox_ComboBox = "Inbox ComboBox";
+        public const string Inbox_Control = "Inbox Control";
+        public const string Inbox_DateTimePicker = "Inbox DateTimePicker";
+        public const string Inbox_Form = "Inbox Form";
+        public const string Inbox_GroupBox = "Inbox GroupBox";
+        public const string Inbox_Label = "Inbox Label";
+        public const string Inbox_LinkLabel = "Inbox LinkLabel";
+        public const string Inbox_ListBox = "Inbox ListBox";
+        public const string Inbox_ListView = "Inbox ListView";
+        public const string Inbox_MonthCalendar = "Inbox MonthCalendar";
+        public const string Inbox_Panel = "Inbox Panel";
+        public const string Inbox_PictureBox = "Inbox PictureBox";
+        public const string Inbox_PropertyGrid = "Inbox PropertyGrid";
+        public const string Inbox_RadioButton = "Inbox RadioButton";
+        public const string Inbox_RichTextBox = "Inbox RichTextBox";
+        public const string Inbox_SplitContainer = "Inbox SplitContainer";
+        public const string Inbox_Splitter = "Inbox Splitter";
+        public const string Inbox_TabControl = "Inbox TabControl";
+        public const string Inbox_TextBox = "Inbox TextBox";
+        public const string Inbox_TrackBar = "Inbox TrackBar";
+        public const string Inbox_TreeView = "Inbox TreeView";
+        public const string Inbox_UserControl = "Inbox UserControl";
+
+        #endregion // Inbox Form Role Names
+
+
+		public const string UltraColorPalette = "UltraColorPalette";
+
+        public const string PeekControl = "PeekControl";
+
+        /// <summary>
+        /// The private constructor prevents instances; only the constants are used.
+        /// </summary>
+        private ComponentRoleNames()
+        {
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Runtime.InteropServices;
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// Values are bits; the combined members are unions of single bits.
+	/// </summary>
+	[ComVisible(false), Flags]
+	public enum AppearancePropFlags : long
+	{
+		BackColor = 1L,
+		ForeColor = 2L,
+		BorderColor = 4L,
+		FontName = 8L,
+		TextHAlign = 16L,
+		TextVAlign = 32L,
+		ImageHAlign = 64L,
+		ImageVAlign = 128L,
+		Image = 256L,
+		ImageBackgroundOrigin = 1024L,
+		ImageBackgroundStyle = 2048L,
+		ImageBackground = 4096L,
+		ImageBackgroundAlpha = 8192L,
+		ImageAlpha = 16384L,
+		AlphaLevel = 32768L,
+		BackColorAlpha = 65536L,
+		ForegroundAlpha = 131072L,
+		BorderAlpha = 262144L,
+		ForeColorDisabled = 524288L,
+		BackColorDisabled = 1048576L,
+		FontBold = 2097152L,
+		FontItalic = 4194304L,
+		FontUnderline = 8388608L,
+		FontStrikeout = 16777216L,
+		FontSize = 33554432L,
+		/// <summary>
+		/// FontData is the union of FontName and the five font style and size flags.
+		/// </summary>
+		FontData = 65011720L,
+		BackColor2 = 67108864L,
+		BackColorDisabled2 = 134217728L,
+		BackGradientStyle = 268435456L,
+		TextTrimming = 536870912L,
+		BorderColor3DBase = 1073741824L,
+		ThemedElementAlpha = 2147483648L,
+		BackHatchStyle = 4294967296L,
+		BackGradientAlignment = 8589934592L,
+		ImageBackgroundStretchMargins = 17179869184L,
+		ImageBackgroundDisabled = 34359738368L,
+		BorderColor2 = 68719476736L,
+		AllImageProps = 2147500480L,
+		AllImageBackgroundProps = 51539622912L,
+		/// <summary>
+		/// Covers every render bit below Cursor; AllRenderAndCursor adds the Cursor bit.
+		/// </summary>
+		AllRender = 137438953471L,
+		Cursor = 137438953472L,
+		AllRenderAndCursor = 274877906943L
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Win
+{
+	public enum AutoCompleteMode
+	{
+		Default,
+		None,
+		Append,
+		Suggest,
+		SuggestAppend
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win
+{
+	public enum AutoSuggestFilterMode
+	{
+		Default,
+		StartsWith,
+		Contains
+	}
+}

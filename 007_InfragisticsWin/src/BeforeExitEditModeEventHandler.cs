@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void BeforeExitEditModeEventHandler(object sender, BeforeExitEditModeEventArgs e);
+}

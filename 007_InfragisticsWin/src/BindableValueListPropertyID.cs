@@ -1,0 +1,12 @@
+namespace Infragistics.Win
+{
+	public enum BindableValueListPropertyID
+	{
+		DataSource,
+		DataMember,
+		DisplayMember,
+		ValueMember,
+		BindingContext,
+		BindingContextControl
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum CheckEditorPropertyIds
+	{
+		Appearance,
+		CheckedAppearance,
+		HotTrackingAppearance,
+		IndeterminateAppearance
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+namespace Infragistics.Win
+{
+	public enum ColorSelectorMode
+	{
+		Multi,
+		Single
+	}
+}

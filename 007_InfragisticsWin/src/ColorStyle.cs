@@ -1,0 +1,8 @@
+namespace Infragistics.Win
+{
+	public enum ColorStyle
+	{
+		WebColors = 1,
+		SystemColors
+	}
+}

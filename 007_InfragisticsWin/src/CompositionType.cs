@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	internal enum CompositionType
+	{
+		CompositionReadString,
+		CompositionString,
+		ResultReadString,
+		ResultString
+	}
+}

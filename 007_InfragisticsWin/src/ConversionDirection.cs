@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum ConversionDirection
+	{
+		DisplayToEditor,
+		EditorToDisplay,
+		OwnerToEditor,
+		EditorToOwner
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Win
+{
+	public enum DragDropIndicatorSettingsPropIds
+	{
+		ImageBottom,
+		ImageLeft,
+		ImageRight,
+		ImageTop,
+		Color
+	}
+}

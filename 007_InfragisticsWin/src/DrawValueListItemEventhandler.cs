@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void DrawValueListItemEventHandler(object sender, DrawValueListItemEventArgs e);
+}

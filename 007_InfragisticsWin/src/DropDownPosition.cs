@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum DropDownPosition
+	{
+		BelowExclusionRect,
+		LeftOfExclusionRect,
+		RightOfExclusionRect,
+		AboveExclusionRect
+	}
+}

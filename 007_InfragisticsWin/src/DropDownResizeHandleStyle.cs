@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum DropDownResizeHandleStyle
+	{
+		Default,
+		None,
+		VerticalResize,
+		DiagonalResize
+	}
+}

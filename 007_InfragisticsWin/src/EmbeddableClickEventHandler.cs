@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void EmbeddableClickEventHandler(object sender, EmbeddableClickEventArgs e);
+}

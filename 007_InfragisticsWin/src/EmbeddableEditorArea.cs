@@ -1,0 +1,16 @@
+namespace Infragistics.Win
+{
+	public enum EmbeddableEditorArea
+	{
+		Default,
+		Text,
+		Label,
+		Prompt,
+		Button,
+		MaskLiterals,
+		Fill,
+		DropDown,
+		Custom,
+		NullText
+	}
+}

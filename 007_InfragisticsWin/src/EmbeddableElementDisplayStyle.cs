@@ -1,0 +1,17 @@
+namespace Infragistics.Win
+{
+	public enum EmbeddableElementDisplayStyle
+	{
+		Default,
+		Office2000,
+		OfficeXP,
+		Office2003,
+		VisualStudio2005,
+		Standard,
+		Office2007,
+		WindowsVista,
+		ScenicRibbon,
+		Office2010,
+		Office2013
+	}
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void EmbeddableMouseDownEventHandler(object sender, EmbeddableMouseDownEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void EmbeddableMouseEventHandler(object sender, EmbeddableMouseEventArgs e);
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum FindDirection
+	{
+		Above,
+		Below,
+		Left,
+		Right
+	}
+}

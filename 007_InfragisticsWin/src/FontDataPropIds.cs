@@ -1,0 +1,12 @@
+namespace Infragistics.Win
+{
+	public enum FontDataPropIds
+	{
+		Name = 1,
+		SizeInPoints,
+		Bold,
+		Italic,
+		Strikeout,
+		Underline
+	}
+}

@@ -1,0 +1,444 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+    using Infragistics.Win.UltraWinSpellChecker;
+    using System;
+    using System.Drawing;
+    using System.Runtime.CompilerServices;
+    using System.Windows.Forms;
+
+    internal class SpellCheckerTarget : ISpellCheckTarget
+    {
+        private int[] m_mapToCaret;
+        private int[] m_mapToRaw;
+        private string m_text;
+        private FormattedTextEditInfo editInfo;
+        private int verifiedVersion;
+        public event EventHandler ControlPaint;
+        public event Infragistics.Win.UltraWinSpellChecker.ScrolledEventHandler Scrolled;
+        public event EventHandler TextChanged;
+
+        internal SpellCheckerTarget(FormattedTextEditInfo editInfo)
+        {
+            this.verifiedVersion = -1;
+            Utilities.VerifyNonNull(editInfo);
+            this.editInfo = editInfo;
+        }
+
+        /// <summary>
+        /// Replaces each gap marker with the last non-gap value seen before it, or with
+        /// initialFillValue for leading gaps. Example: {-1,3,-1,-1,5} with gap -1 and initial 0
+        /// becomes {0,3,3,3,5}.
+        /// </summary>
+        private static void FillGaps(int[] arr, int gapIndicatorValue, int initialFillValue)
+        {
+            int num = initialFillValue;
+            for (int i = 0; i < arr.Length; i++)
+            {
+                int num3 = arr[i];
+                if (num3 == gapIndicatorValue)
+                {
+                    arr[i] = num;
+                    continue;
+                }
+                num = num3;
+            }
+        }
+
+        /// <summary>
+        /// Returns the smallest absolute caret start among section elements vertically inside the
+        /// viewport, optionally only text sections, and 0 when none qualify.
+        /// </summary>
+        internal int GetFirstVisibleCaretPosition(bool onlyTextCaretPositions)
+        {
+            FormattedTextEditInfo editInfo = this.editInfo;
+            System.Collections.Generic.IEnumerable<UIElement> elemsWithCaretRanges = editInfo.ElemsWithCaretRanges;
+            FormattedTextEditInfo.FilterVerticallyConainedElements filter = new FormattedTextEditInfo.FilterVerticallyConainedElements(editInfo.ViewPort, true);
+            FormattedTextUtils.MeetsCriteriaEnumerable<UIElement> source = new FormattedTextUtils.MeetsCriteriaEnumerable<UIElement>(elemsWithCaretRanges, (IMeetsCriteria<UIElement>)filter);
+            bool disposeOfCacheOnExit = false;
+            PositionElementsCache cache = editInfo.CreatePositionElementsCache(out disposeOfCacheOnExit);
+            try
+            {
+                int num = -1;
+                foreach (SectionUIElement element in source)
+                {
+                    if (!onlyTextCaretPositions || (element is TextSectionUIElement))
+                    {
+                        int num2 = element.CaretRange.Start + editInfo.GetNodeCaretStartPosition(element.Node);
+                        if (num2 >= 0)
+                        {
+                            if (num >= 0)
+                            {
+                                if (num2 < num)
+                                {
+                                    num = num2;
+                                }
+                            }
+                            else
+                            {
+                                num = num2;
+                            }
+                        }
+                    }
+                }
+                return Math.Max(0, num);
+            }
+            finally
+            {
+                if (disposeOfCacheOnExit)
+                {
+                    cache.Dispose();
+                }
+            }
+        }
+
+        public int GetBaselineOffsetAtCharIndex(int characterPosition)
+        {
+            int num;
+            // The baseline offset is one past the text baseline measured from the top of the
+            // character rectangle.
+            this.GetCharRect(characterPosition, out num);
+            return (num + 1);
+        }
+
+        public int GetCharIndexFromPoint(Point location)
+        {
+            FormattedTextEditInfo editInfo = this.editInfo;
+            int caret = editInfo.GetCaretPositionFromMouseLocation(location);
+            return this.MapToRaw(caret);
+        }
+
+        /// <summary>
+        /// characterPosition is a plain-text index; it is mapped to a caret position, then made
+        /// relative to the owning node before measuring a one-character selection rectangle.
+        /// </summary>
+        private Rectangle GetCharRect(int characterPosition, out int textBaseLine)
+        {
+            textBaseLine = 0;
+            Rectangle empty = Rectangle.Empty;
+            FormattedTextEditInfo editInfo = this.editInfo;
+            int item = this.MapToCaret(characterPosition);
+            SectionUIElement elementContainingCaretPosition = editInfo.GetElementContainingCaretPosition(item, false);
+            if ((elementContainingCaretPosition != null) && (elementContainingCaretPosition.Node != null))
+            {
+                bool disposeOfCacheOnExit = false;
+                PositionElementsCache cache = editInfo.CreatePositionElementsCache(out disposeOfCacheOnExit);
+                Font font = null;
+                PositionElementsInfo info = new PositionElementsInfo(cache, null);
+                try
+                {
+                    item -= editInfo.GetNodeCaretStartPosition(elementContainingCaretPosition.Node);
+                    if (item < 0)
+                    {
+                        return empty;
+                    }
+                    FormattedTextEditInfo.Range range = new FormattedTextEditInfo.Range(item, 1);
+                    empty = elementContainingCaretPosition.GetSelectionRect(cache, range);
+                    empty.Offset(elementContainingCaretPosition.Rect.Location);
+                    font = cache.GetFont(elementContainingCaretPosition.Node, true);
+                    PositionElementsCache.FontDimensions dimensions;
+                    int num2;
+                    int num3;
+                    int num4;
+                    // Font metrics are read from or stored in the cache only when it was created
+                    // for edit-info caching; otherwise they are measured each time.
+                    if (cache.IsCreatedForEditInfoCaching && cache.CachedFontDimensions.TryGetValue(font, out dimensions))
+                    {
+                        num2 = dimensions.Height;
+                        num3 = dimensions.Descent;
+                        num4 = dimensions.Ascent;
+                    }
+                    else
+                    {
+                        NodeText.TextLayoutInfo.GetDescentAndHeight(ref info, font, out num2, out num3, out num4);
+                        if (cache.IsCreatedForEditInfoCaching)
+                        {
+                            dimensions = new PositionElementsCache.FontDimensions(num2, num3, num4, false);
+                            cache.CachedFontDimensions[font] = dimensions;
+                        }
+                    }
+                    // The baseline is the rectangle height minus the font descent.
+                    textBaseLine = empty.Height - num3;
+                    return empty;
+                }
+                finally
+                {
+                    if (disposeOfCacheOnExit)
+                    {
+                        cache.Dispose();
+                    }
+                    info.Dispose();
+                }
+            }
+            return empty;
+        }
+
+        public int GetCharWidth(int characterPosition)
+        {
+            int num;
+            return this.GetCharRect(characterPosition, out num).Width;
+        }
+
+        public int GetFirstVisibleCharIndex()
+        {
+            int firstVisibleCaretPosition = this.GetFirstVisibleCaretPosition(true);
+            return this.MapToRaw(firstVisibleCaretPosition);
+        }
+
+        public Point GetPointFromCharIndex(int characterPosition)
+        {
+            int num;
+            return this.GetCharRect(characterPosition, out num).Location;
+        }
+
+        internal void RaiseScrolled(bool horizontal, bool scrollEnded)
+        {
+            ScrolledEventArgs args = new ScrolledEventArgs(horizontal ? Orientation.Horizontal : Orientation.Vertical, scrollEnded);
+            if (this.Scrolled != null)
+            {
+                // Raised with a null sender, unlike TextChanged.
+                this.Scrolled(null, args);
+            }
+        }
+
+        internal void RaiseTextChanged()
+        {
+            if (this.TextChanged != null)
+            {
+                this.TextChanged(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Rebuilds both maps and the plain text only when the caret cache version changes.
+        /// m_mapToRaw is indexed by caret position and gives a text index; m_mapToCaret is the
+        /// reverse.
+        /// </summary>
+        private void VerifyCache()
+        {
+            FormattedTextEditInfo info = this.editInfo;
+            int verifiedVersion = info.CaretInfoCache.VerifyCache();
+            if (this.verifiedVersion == verifiedVersion)
+            {
+                return;
+            }
+            this.verifiedVersion = verifiedVersion;
+            // One slot per caret position including MaxCaretPosition; -1 marks positions with no
+            // text character.
+            int[] destinationArray = new int[1 + info.MaxCaretPosition];
+            FormattedTextUtils.Initialize(destinationArray, -1);
+            int num2 = 0;
+            System.Text.StringBuilder builder = new System.Text.StringBuilder();
+            foreach (NodeBase base2 in info.RootNode.TrivialDescendantNodes)
+            {
+                string str = null;
+                if (base2 is NodeText)
+                {
+                    NodeText text = base2 as NodeText;
+                    str = text.Text;
+                }
+                else if (base2 is NodeBreakLine)
+                {
+                    str = Parser.NEW_LINE;
+                }
+                else if (!base2.IsFormattingNode && (base2.PrefixCaretPositionCount > 0))
+                {
+                    str = " ";
+                }
+                if (str != null)
+                {
+                    builder.Append(str);
+                    int nodeCaretStartPosition = info.GetNodeCaretStartPosition(base2);
+                    int index = 0;
+                    int length = str.Length;
+                    while (index < length)
+                    {
+                        destinationArray[nodeCaretStartPosition + index] = num2++;
+                        index++;
+                    }
+                }
+            }
+            // The caret slot right after the last mapped character gets the next text index, so a
+            // caret at the end of text maps to text length. Example: last mapped slot 7 holding 12
+            // sets slot 8 to 13.
+            for (int i = destinationArray.Length - 1; i >= 0; i--)
+            {
+                if (destinationArray[i] >= 0)
+                {
+                    if ((1 + i) < destinationArray.Length)
+                    {
+                        destinationArray[1 + i] = 1 + destinationArray[i];
+                    }
+                    break;
+                }
+            }
+            // Unmapped caret positions take the text index of the preceding character, or 0 before
+            // any text.
+            FillGaps(destinationArray, -1, 0);
+            int minMax = FormattedTextUtils.GetMinMax(destinationArray, false, 1);
+            int[] m_mapToCaret = new int[1 + minMax];
+            FormattedTextUtils.Initialize(m_mapToCaret, -1);
+            int rawIndex = 0;
+            int rawLength = destinationArray.Length;
+            while (rawIndex < rawLength)
+            {
+                int num5 = destinationArray[rawIndex];
+                // For repeated text indexes, the first caret position wins, so the reverse map
+                // points at the earliest caret.
+                if (m_mapToCaret[num5] < 0)
+                {
+                    m_mapToCaret[num5] = rawIndex;
+                }
+                rawIndex++;
+            }
+            FillGaps(m_mapToCaret, -1, 0);
+            this.m_text = builder.ToString();
+            this.m_mapToCaret = m_mapToCaret;
+            this.m_mapToRaw = destinationArray;
+        }
+
+        public void BeginUpdate()
+        {
+            this.editInfo.BeginAtomicOperation(true);
+        }
+
+        public void EndUpdate()
+        {
+            this.editInfo.EndAtomicOperation(true);
+        }
+
+        public void EnsureCharacterInView(int characterPosition)
+        {
+            int num = this.MapToCaret(characterPosition);
+            this.editInfo.ScrollCaretPositionIntoView(num);
+        }
+
+        private int MapToCaret(int rawTextIndex)
+        {
+            this.VerifyCache();
+            // Out-of-range indexes are clamped to the map bounds, never throwing.
+            rawTextIndex = Math.Max(0, Math.Min(rawTextIndex, this.m_mapToCaret.Length - 1));
+            return this.m_mapToCaret[rawTextIndex];
+        }
+
+        private int MapToRaw(int caretPos)
+        {
+            this.VerifyCache();
+            caretPos = Math.Max(0, Math.Min(caretPos, this.m_mapToRaw.Length - 1));
+            return this.m_mapToRaw[caretPos];
+        }
+
+        public string Text
+        {
+            get
+            {
+                this.VerifyCache();
+                return this.m_text;
+            }
+        }
+
+        public void Replace(int startIndex, int length, string newText)
+        {
+            int fromIndex = this.MapToCaret(startIndex);
+            // The length is measured in caret positions between the mapped start and end, which
+            // can differ from the text length when non-text nodes lie in between.
+            int num2 = this.MapToCaret(startIndex + length) - fromIndex;
+            this.editInfo.ReplaceWith(new FormattedTextEditInfo.Range(fromIndex, num2), newText);
+        }
+
+        public void Undo()
+        {
+            this.editInfo.PerformAction(FormattedLinkEditorAction.Undo);
+        }
+
+        public bool CanUndo
+        {
+            get
+            {
+                return this.editInfo.CanPerformAction(FormattedLinkEditorAction.Undo);
+            }
+        }
+
+        public Control Control
+        {
+            get
+            {
+                return this.editInfo.FormattedTextElem.Control;
+            }
+        }
+
+        public bool DrawsErrors
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+        public bool IsUpdating
+        {
+            get
+            {
+                return this.editInfo.AtomicOperationInProgress;
+            }
+        }
+
+        public Point Offset
+        {
+            get
+            {
+                return this.editInfo.FormattedTextElem.Rect.Location;
+            }
+        }
+
+        public string SelectedText
+        {
+            get
+            {
+                return this.editInfo.GetSelectedValueAsString(true);
+            }
+            set
+            {
+                this.editInfo.ReplaceSelectionWith(value);
+            }
+        }
+
+        public int SelectionLength
+        {
+            get
+            {
+                int index = this.MapToRaw(this.editInfo.SelectionStart);
+                // The length is the difference of the mapped end and start, so it counts text
+                // characters, not caret positions.
+                return (this.MapToRaw(this.editInfo.SelectionStart + this.editInfo.SelectionLength) - index);
+            }
+            set
+            {
+                int num = this.MapToRaw(this.editInfo.SelectionStart);
+                int num2 = num + value;
+                // The new end is computed in text indexes and converted back, so the caret length
+                // is relative to the current caret SelectionStart.
+                this.editInfo.SelectionLength = this.MapToCaret(num2) - this.editInfo.SelectionStart;
+            }
+        }
+
+        public int SelectionStart
+        {
+            get
+            {
+                return this.MapToRaw(this.editInfo.SelectionStart);
+            }
+            set
+            {
+                this.editInfo.SelectionStart = this.MapToCaret(value);
+            }
+        }
+
+        public Size Size
+        {
+            get
+            {
+                return this.editInfo.FormattedTextElem.Rect.Size;
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win
+{
+	public enum GlassPercentage
+	{
+		Glass20,
+		Glass37,
+		Glass50
+	}
+}

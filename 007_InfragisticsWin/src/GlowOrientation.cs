@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum GlowOrientation
+	{
+		Bottom,
+		Left,
+		Top,
+		Right
+	}
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Drawing;
+
+namespace Infragistics.Win.UltraImageEditor
+{
+	internal class DrawFilledRectangleState : DrawShapeBase
+	{
+		public DrawFilledRectangleState(UltraImageEditor owner) : base(owner)
+		{
+		}
+
+		protected override void DrawShape(Point virtualPosition)
+		{
+            this.owner.DrawFilledRectangleOnEditImage(this.drawingColor, new Rectangle(Math.Min(virtualPosition.X, this.mouseDownPosition.X), Math.Min(virtualPosition.Y, this.mouseDownPosition.Y), Math.Abs(virtualPosition.X - mouseDownPosition.X) + 1, Math.Abs(virtualPosition.Y - mouseDownPosition.Y) + 1));
+		}
+
+		public override ImageEditMode EditMode
+		{
+			get	{ return ImageEditMode.DrawFilledRectangle; }
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using System;
+
+/// <summary>
+/// Holds constant names of the assembly and its resources, so attributes and resource lookups share
+/// one spelling.
+/// </summary>
+internal class AssemblyRef
+{
+    public const string BaseResourceName = "Infragistics.Win.UltraWinListView.strings";
+    internal const string AssemblyPrefix = "Fensarix";
+    public const string Design = "Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
+    internal const string BinderAssemblyName = "Fensarix.Win.UltraWinListView.v18.1";
+    internal const string AssemblyName = "Fensarix.Win.UltraWinListView.v18.1";
+    internal const string AssemblyProduct = "Fensarix.Win.UltraWinListView";
+    internal const string AssemblyDescriptionBase = "Infragistics UltraListView Control class library";
+    internal const string Configuration = "Release";
+    internal const string ProductTitleSuffix = "";
+}

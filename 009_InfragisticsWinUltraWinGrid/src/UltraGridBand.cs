@@ -1,0 +1,1655 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design.Serialization;
+using System.ComponentModel.Design;
+using System.Drawing.Design;
+using System.Reflection.Emit;
+using System.Drawing;
+using System.Collections.Generic;
+
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinDataSource;
+using Infragistics.Shared;
+using Infragistics.Win;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	public partial class UltraGridBand : Infragistics.Shared.KeyedSubObjectBase, ISelectionStrategyProvider, System.Runtime.Serialization.ISerializable, Infragistics.Win.Layout.ILayoutGroup
+	{
+		private void DataSource_CurrentChanged( object sender, EventArgs ea )
+		{
+			if ( binding_debug )
+				System.Diagnostics.Debug.WriteLine( "DataSource_CurrentChanged Called" );
+			// Lists that implement IUltraDataRowsCollection are skipped here. The position handler
+			// still runs for them.
+			if ( null != this.lastBoundList && this.lastBoundList is Infragistics.Win.UltraWinDataSource.IUltraDataRowsCollection )
+				return;
+
+			// if the row's rows collection was never created then just ignore it
+			// although it would be nicer to use something like this.GetCurrentRow(false, true)
+			// that method will also invoke EnsureChildBandsLoaded which we do not want to do since
+			// it will force the loading of data. We are saving a lot of data access here!
+			//
+			if ( !this.IsCurrentRowRowsCollectionCreated( ) ) 
+				return;
+
+			if ( this.Layout.IgnoreDataSourePositionChange )
+				return;
+
+			// if this is a child band that doesn't support this call now
+			if ( this.parentBand != null && !this.layout.ViewStyleImpl.IsMultiBandDisplay )
+				return;
+
+			if ( this.HiddenResolved )
+				return;
+
+			// if we are going to use the parent's rows collection and
+			// it still doesn't exist then we don't really want to 
+			// dirty it via the GetCurrentRow call..
+			//
+			RowsCollection rows = this.GetCurrentParentRows( false, true );
+			// A collapsed parent row means this band's rows are not displayed, so nothing needs to
+			// be repainted.
+			if ( null != rows && null != rows.ParentRow && !rows.ParentRow.Expanded )
+				return;
+
+			// Passing dontSyncRows=true reads the row without syncing the rows collection, so this
+			// handler never forces rows to load.
+			UltraGridRow currentRow = this.GetCurrentRow( false, true );
+
+			if ( currentRow != null )
+			{
+				currentRow.InvalidateItemAllRegions();
+			}
+		}
+
+		internal void DataSource_PositionChanged( object sender, EventArgs ea )
+		{
+			if ( binding_debug )
+			{
+				System.Diagnostics.Debug.WriteLine( "DataSource_PositionChanged Called" );
+				
+				UltraGridBand dummy = this.ParentBand;
+			}
+
+			// If the position changed away from a row that we've added and positioned,
+			// that row is no longer the add row.
+			//
+			if (null != this.lastAddedRow && !this.inAddNew && this.lastAddedRow.ListIndex != this.BindingManager.Position)
+			{
+				this.lastAddedRow.InternalSetIsAddRow( false );
+				this.lastAddedRow = null;
+			}
+            
+			// Child bands are loaded before the row collection check below. Unlike CurrentChanged,
+			// this handler may therefore cause data access.
+			this.EnsureChildBandsLoaded( );
+
+			if ( ! this.IsCurrentRowRowsCollectionCreated( ) ) 
+				return;
+
+			if ( this.Layout.IgnoreDataSourePositionChange )
+				return;
+
+			// if this is a child band that doesn't support this call now
+			if ( this.parentBand != null && !this.layout.ViewStyleImpl.IsMultiBandDisplay )
+				return;
+
+			if ( this.HiddenResolved )
+				return;
+
+			RowsCollection rows = this.GetCurrentParentRows( false, true );
+
+            // A clean rows collection whose count differs from the binding manager's would give
+            // out-of-range indexes when the position is mapped to a row.
+            if ( BindingManager != null && rows != null && ! rows.IsRowsDirty &&
+                BindingManager.Count != rows.ActualRowsCount )
+			{
+				// here we are going to force the rows collection to become dirty
+				// too because its position may be off and we could
+				// get out of range errors
+				//
+                if (!this.HookIntoList)
+                {
+                    if (rows.ParentRow == null || rows.ParentRow.Expanded)
+                    {
+                        rows.DirtyRows();
+                    }
+                    else
+                    {
+                        rows.DirtyRows();
+                    }
+                }
+
+				this.layout.Grid.Invalidate( );
+            }
+
+			// if the grid is synchronized with the currency manager make the
+			// current row the active row.
+			//
+			UltraGrid ultraGrid = this.Layout.Grid as UltraGrid;
+			if ( null != ultraGrid && ultraGrid.SyncWithCurrencyManager &&
+				BindingManager != null && BindingManager.Position >= 0 )
+			{
+				// A dirty collection is not read here. Otherwise it would be synced in the middle
+				// of the event.
+				if ( null == rows || !rows.IsRowsDirty )
+				{
+					// Call lighter weight version of GetCurrentRow since it
+					// will correctly set the TempActiveRow. This will
+					// eliminate unwanted side effects
+					//
+					UltraGridRow newActiveRow = !this.Layout.Grid.RowSynchronizationSuspended
+						? this.GetCurrentRow( false ) : this.GetCurrentRow( false, true );
+
+					if ( null != newActiveRow )
+					{
+						if ( null != this.Layout.Grid.ActiveRow )
+						{
+							// The current active row is flagged so that a row edit template closes
+							// when the active row changes through currency.
+							this.Layout.Grid.ActiveRow.forceTemplateCloseOnActionRowChanged = true;
+						}
+						// TempActiveRow is set instead of ActiveRow, to avoid the side effects of
+						// a full activation.
+						this.Layout.Grid.TempActiveRow = newActiveRow;
+					}
+				}
+			}
+
+			// Slave combo may need to know this to process shift-ins correctly.
+			//
+			if ( this.Layout.Grid is UltraCombo)
+				((UltraCombo)this.Layout.Grid).SyncSelectedRowWithCurrencyManager( true );
+		}
+
+		internal UltraGridRow GetCurrentRow( bool ensureExpanded )
+		{
+			return this.GetCurrentRow( ensureExpanded, false );
+		}
+
+		internal UltraGridRow GetCurrentRow( bool ensureExpanded, bool dontSyncRows )
+		{
+			if ( null == this.bindingManager )
+				return null;
+			
+			if ( this.parentBand == null )
+			{
+				int rowCount = false == dontSyncRows ? this.layout.Rows.ActualRowsCount : this.layout.Rows.ActualRowsCount_NoSync;
+
+				// The position can be -1 or past the synced count. Only a position below the count
+				// is looked up. A negative position is passed to the lookup helper as is.
+				if ( this.bindingManager.Position < rowCount )
+					return this.layout.Rows.GetRowWithListIndexHelper( this.bindingManager.Position, dontSyncRows );
+				else
+					return null;
+			}
+			else
+			{
+				// Child bands resolve their current row through the parent band's current row.
+				// This recurses up to the root band.
+				UltraGridRow parentRow = this.parentBand.GetCurrentRow( ensureExpanded, dontSyncRows );
+				
+				if ( null != parentRow )
+				{
+					// if the parent row was not expanded causing 
+					// the child list to be empty then expand the parent
+					//
+					if ( ensureExpanded && false == parentRow.Expanded )
+					{
+						// Expanding can be cancelled. If the row is still collapsed, there is no
+						// child row to return.
+						parentRow.Expanded = true;
+						if ( !parentRow.Expanded )
+							return null;
+					}
+
+					UltraGridChildBand childBand = parentRow.ChildBands[this];
+
+					// A child list with no current item (position -1) yields null.
+					if ( null != childBand && this.bindingManager.Position >= 0 )
+                    {
+                        RowsCollection rows = childBand.TopLevelRows;
+						int rowCount = false == dontSyncRows ? rows.ActualRowsCount : rows.ActualRowsCount_NoSync;
+                        if ( this.bindingManager.Position < rowCount )
+                            return rows.GetRowWithListIndexHelper( this.bindingManager.Position, dontSyncRows );
+					}
+				}
+			}
+
+			return null;
+		}
+				
+
+		internal void UnWireDataSource()
+		{
+			if ( null != this.bindingManager )
+			{
+				if ( binding_debug )
+					System.Diagnostics.Debug.WriteLine( "Unwiring: " + this.Key );
+
+				// Handlers are only attached when the binding manager is a CurrencyManager, and
+				// are removed under the same condition, mirroring WireDataSource.
+				System.Windows.Forms.CurrencyManager bm = this.BindingManager as System.Windows.Forms.CurrencyManager;
+						
+				if (null != bm)
+				{
+					bm.CurrentChanged -= this.currentChangedHandler;
+					
+					bm.PositionChanged -= this.positionChangedHandler;
+					
+					bm.ItemChanged -= this.itemChangedHandler;
+				}
+
+				this.bindingManager.Bindings.CollectionChanged -= this.bindingsChangedHandler;
+
+				this.UnHookFromBindingList( );
+
+				this.bindingManager = null;
+
+				this.lastBoundList = null;
+
+				if ( null != this.rowEditTemplate )
+				{
+					this.rowEditTemplate.Initialize( null );
+					this.rowEditTemplate = null;
+				}
+			}
+
+			// always clear this
+			this.cachedList = null;
+		}
+
+		private void WireDataSource()
+		{
+			if ( null != this.bindingManager )
+			{
+				// When only the data structure is being extracted, no events are wired and
+				// lastBoundList stays unchanged.
+				if ( this.Layout != null && this.Layout.ExtractDataStructureOnly )
+				{
+					return;
+				}
+
+				if ( binding_debug )
+					System.Diagnostics.Debug.WriteLine( "Wiring: " + this.Key );
+
+				System.Windows.Forms.CurrencyManager bm = this.BindingManager as System.Windows.Forms.CurrencyManager;
+						
+				if (null != bm)
+				{
+					bm.CurrentChanged += this.currentChangedHandler;
+					
+					bm.PositionChanged += this.positionChangedHandler;				
+					
+					bm.ItemChanged += this.itemChangedHandler;
+				}
+
+				this.bindingManager.Bindings.CollectionChanged += this.bindingsChangedHandler;
+
+				this.EnsureProperlyHookedIntoBindingListListChanged();
+
+				// This records the list that the CurrentChanged handler tests for
+				// IUltraDataRowsCollection.
+				this.lastBoundList = this.List;
+
+				if ( null != this.rowEditTemplate )
+				{
+					this.rowEditTemplate.Initialize( this );
+				}
+			}
+		}
+
+		internal void CalculateBandMetrics(UltraGridBand priorBand)
+		{
+			int availableExtent		= 0;
+
+			int colWidth;
+			
+			bool firstItem			= true;
+
+			this.bandExtent_BeforeAutoFitExtendLastColumn		= 0;
+
+			// remember the current extent
+			// 
+			int priorExtent = this.extent;
+
+			this.Layout.ValidateSynchronizedColLists();
+
+			// Reset the synchronizationAdjustment to 0.
+			// 
+			this.synchronizationAdjustment = 0;
+
+			ColScrollRegion exclusiveColScrollRegion		= null;
+
+			HeaderBase lastHeader = null;
+
+			// Get all ordered headers (column or group) and loop through
+			// them.
+			// 
+			List<HeaderBase> orderedHeaders = this.GetAllOrderedHeaders();
+
+			ViewStyleBase viewStyle = this.Layout.ViewStyleImpl;
+
+			foreach ( HeaderBase header in orderedHeaders )
+			{
+				// For each header, initialize it's synchronization. This will ensure that the
+				// column's adjustment is initialized and that the later synchronization stuff
+				// will run correctly.
+				// 
+				header.InitSynchronization();
+
+				// Hidden headers get origin 0 and are not counted in the band extent.
+				if ( header.Hidden )
+				{
+					header.SetOrigin( 0 );
+					continue;
+				}
+
+				// With row layout, origins and group widths come from the cached row layout
+				// rectangles. The extent is computed separately by GetExtentLayout.
+				if ( this.UseRowLayoutResolved )
+				{
+					header.SetOrigin( ((IProvideRowLayoutColumnInfo)header).RowLayoutColumnInfo.CachedHeaderRect.Left );
+
+					GroupHeader groupHeader = header as GroupHeader;
+					if ( null != groupHeader )
+						groupHeader.Group.SetWidth( ((IProvideRowLayoutColumnInfo)header).RowLayoutColumnInfo.CachedHeaderRect.Width, false, false, false, false );
+					
+					continue;
+				}
+
+				exclusiveColScrollRegion = header.ExclusiveColScrollRegion;
+
+				// Headers in an exclusive column scroll region are sized by that region and do not
+				// advance the shared origin.
+				if ( null != exclusiveColScrollRegion )
+				{
+					exclusiveColScrollRegion.AdjustExclusiveWidth( header, viewStyle );
+
+					continue;
+				}
+
+				// Get the header's extent
+				// 
+				colWidth = header.Extent;
+
+				header.FirstItem = firstItem;
+
+				// Set the origin based on the availableWidth.
+				// 
+				header.SetOrigin( availableExtent );
+
+				header.LastItem = false;
+
+
+				// Zero-width headers take the current origin but never become the first or last
+				// item, and they do not advance the origin.
+				if ( colWidth > 0 )
+				{
+					// Add the column's extent to the available width
+					// 
+					availableExtent += header.Extent;
+
+					// First item is false after one item is added
+					// 
+					firstItem = false;
+
+					lastHeader = header;
+				}
+			}
+
+			// Turn on LastItem for last header we came across. We can't do it
+			// above since we don't know which is actually the last till we 
+			// have gone thru all the headers.
+			//
+			if ( null != lastHeader )
+				lastHeader.LastItem = true;
+			
+			// In card-view, the extent would be fixed (extent of a single card)
+			// Note that even though one row is visible at a time, the band will
+			// be made as extented so that we still get a horizontal scrollbar for
+			// that row.
+			//
+			if ( this.CardView )
+				this.extent = 1;
+			else if ( this.UseRowLayoutResolved )
+				this.extent = this.GetExtentLayout();
+			else
+				this.extent = availableExtent;
+
+            // We should always add the PreRowAreaExtent to the extent. 
+			//			
+            if (this.extent >= 1)
+                this.extent += this.PreRowAreaExtent;
+            else
+                this.extent += this.RowSelectorExtent + this.PreRowAreaExtent; 
+
+			if ( this.HiddenResolved && this.UseRowLayoutResolved && this.layout.Grid != null && this.layout.Grid.DesignMode == true )
+				return;
+
+			// Now set our band's origin based on the prior band
+			// 
+			viewStyle.AdjustBandOrigin( this, priorBand, ref this.origin );
+
+			// The caption extent is handled by the bandset during the measuring stage
+
+			UltraDropDownBase dropdown = this.layout.Grid as UltraDropDownBase;
+
+			// A dropdown is resized only when the extent actually changed, and not while column
+			// scroll region metrics are still being initialized.
+			if (null != dropdown && priorExtent != this.extent && false == this.Layout.ColScrollRegions.InitializingMetrics)
+			{
+				dropdown.ReCalculateDropDownSize(true, false);
+			}
+
+			// use this to work around the exclusize colregion autofit problem
+			this.bandExtent_BeforeAutoFitExtendLastColumn = this.extent;
+
+		}
+
+		internal void ResetBandOrigins( bool adjustChildBandsAlso )
+		{
+			this.layout.ViewStyleImpl.AdjustBandOrigin( this, this.parentBand, ref this.origin );
+
+			if ( !adjustChildBandsAlso )
+				return;
+			
+			// Now fix origins of children band and their children bands and so on...
+			//
+			for ( int i = this.Index + 1; i < this.Layout.SortedBands.Count; ++i )
+			{
+				UltraGridBand band = this.Layout.SortedBands[ i ];
+
+				if ( this == band.ParentBand )
+					band.ResetBandOrigins( adjustChildBandsAlso );
+			}
+		}
+
+		internal int OverallWidth
+		{
+			get
+			{
+				return this.extent;
+			}
+		}
+
+		// Method to sync up the cols extent of this band and its
+		// associated col scroll region
+		// 
+		internal void SynchronizeColWidths()
+		{
+			HeadersCollection headers = this.OrderedHeaders;
+
+			ViewStyleBase viewStyle = this.Layout.ViewStyleImpl;
+
+			for ( int i = 0, count = headers.Count; i < count; i++ )
+			{
+				HeaderBase header = headers[ i ];
+
+				header.Synchronize();
+			}
+
+            // if any sync caused an width change then add it
+			// to the bands overall extent. that way we can
+            // update the caption extent after the regions rect
+            // is updated
+            //
+			if ( 0 != this.synchronizationAdjustment )
+			{
+				// Width changes from synchronizing headers grow the band. Descendant band origins
+				// are shifted by the same amount, and the adjustment is reset so it is not applied
+				// twice.
+				this.extent += this.synchronizationAdjustment;
+
+				// also remember the new value for autofit purposes
+				this.bandExtent_BeforeAutoFitExtendLastColumn = this.extent;
+					
+				if ( null != viewStyle )
+				{
+					viewStyle.AdjustDescendantBandOrigins( this, this.synchronizationAdjustment );
+				}
+					
+				this.synchronizationAdjustment = 0;
+			}
+	 
+		}
+		
+
+		// Updates the scroll ranges of the exclusive col scroll regions.
+		//
+		internal void UpdateExclusizeColRegionWidths()
+		{
+			if ( this.CardView )
+			{
+				foreach ( ColScrollRegion csr in this.Layout.ColScrollRegions )
+				{
+					if ( csr.IsExclusive )
+						csr.UpdateExclusiveWidthWithCardBand( this );
+				}
+				return;
+			}
+
+			HeadersCollection headers = this.OrderedHeaders;			
+
+			for ( int i = 0; i < headers.Count; i++ )
+			{
+				HeaderBase header = headers[ i ];
+
+				// Only do this for visible columns
+				// 
+				if ( ! header.Hidden )
+				{
+					// See if this column has an exclusive col scroll region
+					// 
+					ColScrollRegion colScrollRegion = header.ExclusiveColScrollRegion;
+
+					// Now sync the widths up
+					// 
+					if ( null != colScrollRegion )
+						colScrollRegion.UpdateExclusiveWidth( header );
+				}
+			}
+		}
+
+		internal bool HasChildBands()
+		{			
+			return this.HasChildBands( true );
+		}
+
+		internal bool HasChildBands( bool visibleBandsOnly )
+		{			
+			return ( 0 < this.GetChildBandCount( visibleBandsOnly ) );
+		}
+
+		internal int PreRowAreaExtent
+		{
+			get
+			{
+				if ( this.CardView )
+				{
+					int retValue = 0;
+
+					// respects 'Indentation' property
+					// 
+					if ( -1 != this.indentation )
+						return this.indentation;
+
+					// if this is a child band then use maximum width
+					// of the parent's child bands that are not in card view
+					//
+					if ( null != this.parentBand )
+					{
+						// respect this band's width...
+						// 
+						retValue = 8;
+
+						for ( int i = 1; i < this.Layout.SortedBands.Count; i++ )
+						{
+							UltraGridBand siblingBand = this.Layout.SortedBands[ i ];
+
+							if ( siblingBand.ParentBand == this.parentBand && false == siblingBand.CardView )
+								retValue = System.Math.Max( retValue, siblingBand.PreRowAreaExtent );
+						}
+					}
+					return retValue;
+				}
+
+				// Calc row selectors and the row expansion indicator extents only
+				// when the grid they belong to is a UltraGrid.
+				//
+				if ( ! ( this.Layout.Grid is UltraGrid ) )
+					return 0;
+
+				int width = 0;
+
+				// Do this for groupby column as well.
+				// 
+				ShowExpansionIndicator showIndic = this.ExpansionIndicatorResolved;
+				if ( ShowExpansionIndicator.Always == showIndic || ShowExpansionIndicator.CheckOnDisplay == showIndic || ShowExpansionIndicator.CheckOnExpand == showIndic )
+					width = this.PreRowSelectorWidth; 
+				else if ( this.layout.ViewStyleImpl.IsMultiBandDisplay )
+				{
+					if ( null != this.ParentBand && !this.HasGroupBySortColumns )
+						width = this.PreRowSelectorWidth;
+					// in multiband mode we should always reserve space 
+					// for the line if this band has child bands
+					else if ( this.GetChildBandCount( true ) > 0 )
+						width = this.PreRowSelectorWidth;
+				}
+
+				// Take into consideration the indentation.
+				//
+				int indent = this.indentation;
+				// A non-default indentation replaces the computed width, even when that width is
+				// larger.
+				return ( -1 != indent ) ? indent : width;
+			}
+		}
+
+		private int CalcRowConnectorLineOffsetHelper( )
+		{
+			int offset = this.PreRowSelectorWidth;
+			
+			// If indentation is set and less than the pre row selector
+			// width, take the indentation to determine where to
+			// draw the link line.
+			//
+			if ( -1 != this.indentation && this.indentation < offset )
+				offset = this.indentation;
+
+			// Halving puts the connector line in the middle of the pre-row area, or of the
+			// indentation when that is smaller. Example: a width of 17 truncates to 8.
+			offset = (int)( offset / 2 ); 
+
+			return offset;
+		}
+
+		/// <summary>
+		/// Determines if the band has it's own row connectors
+		/// </summary>
+		private bool HasIndependentRowConnectorsFromSiblingBands
+		{
+			get
+			{
+				return		( null == this.parentBand )
+						||	( this.HasGroupBySortColumns )
+						||	( this.CardView );
+			}
+		}
+
+		private int CalcRowConnectorLineOffset()
+		{
+			int offset = this.CalcRowConnectorLineOffsetHelper( );
+
+			// Row connectors from a band can extend up to and through the siblings of the band 
+			// in question. However, the cardview style and the presence of group by rows 
+			// force independent connectors.
+			//	
+			if ( false == this.HasIndependentRowConnectorsFromSiblingBands )
+			{
+				// The sorted band array does not have the siblings at consecutive
+				// indexes, so we search the entire collection.
+				// 
+				BandsCollection sortedBands = null != this.Layout ? this.Layout.SortedBands : null;
+
+				int index = this.Index;
+				// Sibling bands are not adjacent in SortedBands, so both directions are scanned.
+				// The offset shrinks to the smallest offset among siblings that share connectors,
+				// so that one line runs through all of them.
+				if ( index > 0 && null != sortedBands )
+				{
+					for ( int i = index - 1; i >= 0; i-- )
+					{
+						UltraGridBand prev = sortedBands[ i ];
+
+						if ( prev.parentBand != this.parentBand )
+							continue;
+				
+						// Siblings that have groupby rows or are card-view style also have independent
+						// row connectors so the link lines for them will not extend through from
+						// this band so we can stop the search.
+						//
+						if ( prev.HasIndependentRowConnectorsFromSiblingBands )
+							break;
+
+						offset = System.Math.Min( offset, prev.CalcRowConnectorLineOffsetHelper( ) );
+
+					}
+					
+					for ( int i = index + 1, count = sortedBands.Count; i < count; i++ )
+					{
+						UltraGridBand next = sortedBands[ i ];
+
+						if ( next.parentBand != this.parentBand )
+							continue;
+
+						// Siblings that have groupby rows or are card-view style also have independent
+						// row connectors so the link lines for them will not extend through from
+						// this band so we can stop the search.
+						//
+						if ( next.HasIndependentRowConnectorsFromSiblingBands )
+							break;
+
+						offset = System.Math.Min( offset, next.CalcRowConnectorLineOffsetHelper( ) );
+
+					}
+				}
+			}
+
+			return offset;
+		}
+
+		internal int RowConnectorLineOffset
+		{
+			get
+			{
+				// Use the cached value if the verifyVersion hasn't changed
+				//
+				if ( null == this.layout || this.verifiedGrandVerifyVersion != this.layout.GrandVerifyVersion )
+				{
+					this.cachedRowConnectorLineOffset = this.CalcRowConnectorLineOffset();
+
+					if ( null != this.layout )
+						this.verifiedGrandVerifyVersion = this.layout.GrandVerifyVersion;
+				}
+
+				return this.cachedRowConnectorLineOffset;
+			}
+		}
+
+		#region RowSelectorExtent
+
+		/// <summary>
+		/// Returns the width in pixels that row selectors in the band are equal to.
+		/// </summary>
+		internal int RowSelectorExtent
+		{
+			get
+			{
+				return
+					this.RowSelectorWidthResolved;
+			}
+		}
+
+		/// <summary>
+		/// Returns the resolved width of the band's row selectors in the cell area.
+		/// </summary>
+		/// <remarks>
+		/// <p class="body">
+		/// The width of a band's row selectors can be configured by setting the band's <see cref="UltraGridOverride.RowSelectorWidth"/> property.
+		/// By default, the width is set to the band's <see cref="UltraGridLayout.RowSelectorWidthDefault"/> property.
+		/// </p>
+		/// <p class="note">
+		/// <b>Note:</b> The <b>RowSelectorWidthResolved</b> value will be <b>0</b> if the <see cref="UltraGridOverride.RowSelectors"/> property for the band is not set to true
+		/// by either way of the hierarchical inheritance order that will resolve it such as the <see cref="UltraGridBand.Override"/>, the layout's
+		/// <see cref="UltraGridLayout.Override"/> or the grid's <see cref="UltraGrid.DisplayLayout"/> properties.
+		/// </p>
+		/// </remarks>
+		/// <seealso cref="UltraGridOverride.RowSelectorWidth"/>
+		/// <seealso cref="UltraGridOverride.RowSelectors"/>
+		/// <seealso cref="UltraGridLayout.RowSelectorWidthDefault"/>
+		[ EditorBrowsable( EditorBrowsableState.Advanced ), Browsable( false ), DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
+		public int RowSelectorWidthResolved
+		{
+			get
+			{
+				// A width is returned only with row selectors on and in an UltraGrid. An override
+				// value is used only when it has been explicitly set.
+				return this.HasRowSelectors && this.layout.Grid is UltraGrid
+					? this.HasOverride && this.overrideObj.ShouldSerializeRowSelectorWidth() ? this.overrideObj.RowSelectorWidth : this.layout.GetRowSelectorWidthDefault( this )
+					: 0;
+			}
+		}
+		#endregion //RowSelectorExtent
+
+		#region GetIdealCompressedCardViewButtonSize
+		internal System.Drawing.Size GetIdealCompressedCardViewButtonSize(bool imageOnly = false)
+		{
+			Size result;
+
+			if (this.Layout.ThemesBeingUsed)
+			{
+				Graphics g = this.Layout.GetCachedGraphics();
+				if (null != g)
+				{
+					// The graphics may be null in the designer right after the grid has been dropped
+					// on the form.
+
+					Size expandButtonSize = Infragistics.Win.XPThemes.Explorer.GetButtonSize(
+						Infragistics.Win.ThemedExplorer.ExplorerButtonType.CardCaptionExpanded,
+						Infragistics.Win.ThemedExplorer.ExplorerButtonState.None,
+						g);
+
+					Size collapseButtonSize = Infragistics.Win.XPThemes.Explorer.GetButtonSize(
+						Infragistics.Win.ThemedExplorer.ExplorerButtonType.CardCaptionCollapsed,
+						Infragistics.Win.ThemedExplorer.ExplorerButtonState.None,
+						g);
+
+					this.Layout.ReleaseCachedGraphics(g);
+					g = null;
+
+					// The button is sized to fit both the expanded and collapsed images, whichever
+					// is larger in each dimension.
+					result = new Size(
+						Math.Max(expandButtonSize.Width, collapseButtonSize.Width),
+						Math.Max(expandButtonSize.Height, collapseButtonSize.Height));
+				}
+				else
+					result = new Size(18, 18);
+			}
+			else
+			{
+				result = new Size(12, 12);
+			}
+
+			if ( imageOnly == false )
+				result = this.AdjustForTouchMode( result );
+
+			return result;
+
+		}
+		#endregion //GetIdealCompressedCardViewButtonSize
+
+		#region CardCaptionHeight
+		internal int CardCaptionHeight
+		{
+			get
+			{
+				if ( !this.CardSettings.ShowCaption )
+					return 0;
+
+				if ( false == this.isCardCaptionFontHeightCached )
+				{
+					int height = 0;
+					UltraGridOverride lowestLevelOverride = this.LowestLevelOverride;
+
+					if ( null != lowestLevelOverride )
+					{
+						height = this.GetBLOverrideAppearanceFontHeight(
+							UltraGridOverride.OverrideAppearanceIndex.CardCaption, false, StyleUtils.Role.CardCaption, Infragistics.Win.AppStyling.RoleState.Normal );
+
+						int selectedHeight = this.GetBLOverrideAppearanceFontHeight(
+							UltraGridOverride.OverrideAppearanceIndex.SelectedCardCaption, false, StyleUtils.Role.CardCaption, Infragistics.Win.AppStyling.RoleState.Selected );
+
+						height = Math.Max( selectedHeight, height );
+
+						int activeHeight = this.GetBLOverrideAppearanceFontHeight(
+							UltraGridOverride.OverrideAppearanceIndex.ActiveCardCaption, false, StyleUtils.Role.CardCaption, Infragistics.Win.AppStyling.RoleState.Active );
+
+						height = Math.Max( activeHeight, height );
+					}
+
+					// A font height of 0 from the overrides falls back to the layout's default
+					// font height.
+					if ( 0 == height )
+						height = this.layout.DefaultFontHeight; 
+
+					// Ensure that the card caption is tall enough to accomodate the button
+					//
+					height = Math.Max(height, 4 + this.GetIdealCompressedCardViewButtonSize().Height);					
+
+					this.cachedCardCaptionFontHeight = height; 
+					this.isCardCaptionFontHeightCached = true;
+				}
+
+				int retVal = this.cachedCardCaptionFontHeight;
+
+				// The cached value is for one caption line and is multiplied by the current
+				// CaptionLines on each read.
+				retVal = retVal * this.CardSettings.CaptionLines;
+
+				return retVal; 
+			}
+		}
+		#endregion //CardCaptionHeight
+
+		#region CardHeightCompressed
+		internal int CardHeightCompressed
+		{
+			get
+			{
+				int border = this.layout.GetBorderThickness( this.BorderStyleRowResolved );
+
+				return this.CardCaptionHeight + ( 2 * border );
+			}
+		}
+		#endregion //CardHeightCompressed
+
+		#region CardHeight
+		internal int CardHeight
+		{
+			get
+			{
+				// With row layout, the cached height is overwritten from the preferred layout
+				// sizes on every call, so the summing below runs only when that height is below 1.
+				if ( this.UseRowLayoutResolved )
+				{
+					if ( this.AreColumnHeadersInSeparateLayoutArea )
+						this.cachedCardHeight = Math.Max( this.PreferredHeaderLayoutSize.Height, this.PreferredRowLayoutSize.Height );
+					else
+						this.cachedCardHeight = this.PreferredRowLayoutSize.Height;
+				}
+
+				if ( this.cachedCardHeight < 1 )
+				{                   
+					int height = 0;
+
+					for ( int i = 0; i < this.OrderedHeaders.Count; i++ )
+					{
+						HeaderBase header = this.OrderedHeaders[i];
+						if ( !header.Hidden )
+						{
+							GroupHeader groupHeader = header as GroupHeader;
+							if (null != groupHeader)
+							{
+								UltraGridGroup group = groupHeader.Group;
+								foreach (UltraGridColumn col in group.ColumnsResolved)
+								{
+									if (col.HiddenResolved == false)
+										height += col.CardCellHeight;
+								}
+							}
+							else
+							{
+								ColumnHeader columnHeader = header as ColumnHeader;
+								if (null != columnHeader)
+									height += columnHeader.Column.CardCellHeight;
+							}
+						}
+					}
+
+					this.cachedCardHeight = height;
+				}
+
+				int border = this.layout.GetBorderThickness( this.BorderStyleRowResolved );
+
+				return this.cachedCardHeight + this.CardCaptionHeight + ( 2 * border );
+			}
+		}
+		#endregion //CardHeight
+
+		#region CardLabelWidthResolvedHelper
+		internal int CardLabelWidthResolvedHelper( bool forWrapHeaderTextCalculations )
+		{
+            // Labels are hidden when column headers are off, unless the band uses group layout
+            // with group headers showing.
+            if (false == this.ColHeadersVisible && (this.RowLayoutStyle != RowLayoutStyle.GroupLayout || !this.GroupHeadersVisible))
+				return 0;
+
+			if ( this.CardSettings.LabelWidth > 0 )
+				return this.CardSettings.LabelWidth;
+
+			if ( this.UseRowLayoutResolved )
+				return this.PreferredHeaderLayoutSize.Width;
+
+			int fixedCardLabelArea = this.cachedCardLabelAreaWidth;
+
+			// If the value is dirty, we need to recalculate it.
+			// Don't use the cache when wrapping the header text so we get the correct value.
+			if ( fixedCardLabelArea < 1 || forWrapHeaderTextCalculations )
+			{
+				int gridWidth = 0;
+
+				if ( null != this.Layout.Grid &&
+					null != this.Layout.Grid.ControlForGridDisplay &&
+					this.Layout.Grid.ControlForGridDisplay.Created &&
+					this.Layout.Grid.ControlForGridDisplay.IsHandleCreated )
+				{
+					gridWidth = this.Layout.Grid.ControlForGridDisplayClientAreaRectangle.Width
+						- 2 * this.layout.GetBorderThickness( this.layout.BorderStyleResolved );
+
+					if ( this.layout.AutoFitAllColumns )
+						gridWidth -= this.GetOrigin( BandOrigin.RowSelector );
+
+					// A grid narrower than 10 pixels returns 10 at once, without updating the
+					// cache.
+					if ( gridWidth < 10 )
+						return 10;
+				}
+
+				if ( false == forWrapHeaderTextCalculations )
+				{
+					// Take into account multicell headers when determining the card area label width.
+					// We should only be looking at visible headers.
+					//
+					for ( int i = 0; i < this.OrderedHeaders.Count; i++ )
+					{
+						HeaderBase header = this.OrderedHeaders[i];
+
+						if ( !header.Hidden )
+						{
+							GroupHeader groupHeader = header as GroupHeader;
+							if (null != groupHeader)
+							{
+								UltraGridGroup group = groupHeader.Group;
+
+								foreach (UltraGridColumn col in group.ColumnsResolved)
+								{
+									if (col.HiddenResolved == false)
+									{
+										fixedCardLabelArea = Math.Max(fixedCardLabelArea, col.CardLabelSize.Width);
+									}
+
+								}
+							}
+							else
+							{
+								ColumnHeader columnHeader = header as ColumnHeader;
+								if (null != columnHeader)
+								{
+									fixedCardLabelArea = Math.Max(fixedCardLabelArea, columnHeader.Column.CardLabelSize.Width);
+								}
+							}
+						}
+					}
+				}
+
+				// If we were able to obtain the grid width, we don't want the label taking up more
+				// then 75% of the grid width.
+				if ( gridWidth > 0 )
+                {
+					// Example: a grid width of 400 caps the label area at 300.
+					fixedCardLabelArea = Math.Min( fixedCardLabelArea, gridWidth * 3 / 4 ); // 75% of the grid width
+				}
+
+				// Don't use the cache when wrapping the header text so we get the correct value.
+				if ( false == forWrapHeaderTextCalculations )
+					this.cachedCardLabelAreaWidth = fixedCardLabelArea;
+				
+			}
+
+			return fixedCardLabelArea;
+		}
+		#endregion //CardLabelWidthResolvedHelper
+
+		#region CardLabelWidthResolved
+		/// <summary>
+		/// Returns the width in pixels of the card label area as it is currently displayed in cardview mode.
+		/// </summary>
+        /// <remarks>
+        /// <p class="body">
+        /// If this value is <b>0</b>, it indicates that the card label area is not displayed in cardview. 
+        /// If the card settings specify a label width, that value is returned. If the band is using RowLayout, 
+        /// the width of the <see cref="UltraGridBand.PreferredHeaderLayoutSize">PreferredHeaderLayoutSize</see> is returned.
+        /// Otherwise the value is the greatest <see cref="UltraGridColumn.CardLabelSize">CardLabelSize</see> width of the 
+        /// visible columns, limited to 3/4 of the display width of the control.
+        /// </p>
+        /// </remarks>
+		[ EditorBrowsable( EditorBrowsableState.Advanced ), Browsable( false ), DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
+		public int CardLabelWidthResolved
+		{
+			get
+			{
+				return this.CardLabelWidthResolvedHelper( false );
+			}
+		}
+		#endregion //CardLabelWidthResolved
+
+		#region CardCellAreaWidth
+		private int CardCellAreaWidth
+		{
+			get
+			{
+				if ( this.UseRowLayoutResolved )
+					return this.PreferredRowLayoutSize.Width;
+
+				if ( this.cachedCardCellAreaWidth < 1 )
+				{
+					int maxWidth = 0;
+
+					int gridWidth = 0;
+
+					if ( null != this.Layout.Grid &&
+						null != this.Layout.Grid.ControlForGridDisplay &&
+						this.Layout.Grid.ControlForGridDisplay.Created &&
+						this.Layout.Grid.ControlForGridDisplay.IsHandleCreated )
+					{
+						gridWidth = this.Layout.Grid.ControlForGridDisplayClientAreaRectangle.Width
+							- 2 * this.layout.GetBorderThickness( this.layout.BorderStyleResolved );
+
+						if ( this.layout.AutoFitAllColumns )
+							gridWidth -= this.GetOrigin( BandOrigin.RowSelector );
+
+						// Cell area width is whatever grid width remains after the label area.
+						gridWidth -= this.CardLabelWidthResolved;
+
+						if ( gridWidth < 10 )
+							return 10;
+					}
+
+					for ( int i = 0; i < this.OrderedHeaders.Count; i++ )
+					{
+						HeaderBase header = this.OrderedHeaders[i];
+
+						if ( !header.Hidden )
+						{
+							GroupHeader groupHeader = header as GroupHeader;
+							if (null != groupHeader)
+							{
+								UltraGridGroup group = groupHeader.Group;
+								foreach (UltraGridColumn col in group.ColumnsResolved)
+								{
+									if (col.HiddenResolved == false )
+									{
+										maxWidth = Math.Max(maxWidth, col.CellWidthDefault);
+
+									}
+								}
+							}
+							else
+							{
+								ColumnHeader columnHeader = header as ColumnHeader;
+								if (null != columnHeader)
+								{
+									maxWidth = Math.Max(maxWidth, columnHeader.Column.CellWidthDefault);
+								}
+							}
+						}
+					}
+					if ( gridWidth > 0 )
+						maxWidth = Math.Min( maxWidth, gridWidth );
+
+					// The cache uses values below 1 to mean dirty, so at least 1 is stored and the
+					// width is not recalculated on every read.
+					this.cachedCardCellAreaWidth = Math.Max( 1, maxWidth );
+				}
+
+				return this.cachedCardCellAreaWidth;
+			}
+		}
+		#endregion //CardCellAreaWidth
+
+		#region CardWidth
+		/// <summary>
+		/// Returns the width in pixels of an individual card as it is currently displayed in cardview mode.
+		/// </summary>
+		/// <remarks>
+		/// <p class="body">
+		/// If the <see cref="UltraGridBand.CardSettings"/> specify a width, then this value is used. 
+		/// If the band uses RowLayout or the card style has merged labels, this value equals the width of the 
+		/// card cell area. Otherwise it equals the width of the card cell area plus the 
+		/// <see cref="UltraGridBand.CardLabelWidthResolved"/> value of the band.
+		/// </p>
+		/// </remarks>
+		[ EditorBrowsable( EditorBrowsableState.Advanced ), Browsable( false ), DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
+		public int CardWidthResolved
+		{
+			get
+			{
+				if ( this.CardSettings.Width > 0 )
+					return this.CardSettings.Width;
+
+				if ( this.UseRowLayoutResolved || Infragistics.Win.UltraWinGrid.CardStyle.MergedLabels == this.CardSettings.StyleResolved )
+					return this.CardCellAreaWidth;
+
+				return this.CardCellAreaWidth + this.CardLabelWidthResolved;
+			}
+		}
+		#endregion //CardWidth
+
+		#region CardMergedLabelAreaWidth
+		internal int CardMergedLabelAreaWidth
+		{
+			get
+			{
+                if (Infragistics.Win.UltraWinGrid.CardStyle.MergedLabels == this.CardSettings.StyleResolved)
+					return this.CardLabelWidthResolved;
+
+				return 0;
+			}
+		}
+		#endregion //CardMergedLabelAreaWidth
+
+		#region CardSpacingVertical
+		internal int CardSpacingVertical
+		{
+			get
+			{
+				// We always need to account for both sides.
+				return this.CardSpacingResolved * 2;
+			}
+		}
+		#endregion //CardSpacingVertical
+
+		#region CardSpacingHorizontal
+		internal int CardSpacingHorizontal
+		{
+			get
+			{
+				// The left side is already accounted for in the CardArea Margins. We just 
+				// need to account for the Right side of the last card.
+				return this.CardSpacingResolved;
+			}
+		}
+		#endregion //CardSpacingHorizontal
+
+		#region GetHeightAvailableForCards
+		/// <summary>
+		/// Returns the height available for cards in the card area.
+		/// </summary>
+		/// <param name="totalCardAreaHeight">Total height of the card area including the card area settings</param>
+		/// <returns></returns>
+		internal int GetHeightAvailableForCards( int totalCardAreaHeight )
+		{
+			int cardAreaBorder = this.layout.GetBorderThickness( this.BorderStyleCardAreaResolved );
+
+			// Margins and borders apply on both sides. The horizontal scrollbar height is reserved
+			// below the cards.
+			return totalCardAreaHeight -
+				2 * ( this.CardAreaMarginsResolved + cardAreaBorder ) -
+				this.CardAreaHorizontalScrollbarHeightResolved;
+		}
+		#endregion //GetHeightAvailableForCards
+
+		#region GetWidthAvailableForCards
+		/// <summary>
+		/// Returns the width available for cards in the card area.
+		/// </summary>
+		/// <param name="totalCardAreaWidth">Total width of the card area including the label area in separate card mode</param>
+		/// <returns></returns>
+		internal int GetWidthAvailableForCards( int totalCardAreaWidth )
+		{
+			int cardAreaBorder = this.layout.GetBorderThickness( this.BorderStyleCardAreaResolved );
+
+			// In merged-label style the shared label area takes up part of the card area width.
+			return totalCardAreaWidth -
+				2 * ( this.CardAreaMarginsResolved + cardAreaBorder ) -
+				this.CardMergedLabelAreaWidth;
+		}
+		#endregion //GetWidthAvailableForCards
+
+		#region GetTotalRowsInCardArea
+		internal int GetTotalRowsInCardArea( int totalCardAreaHeight )
+		{
+			// height of a single card
+			int height = this.CardHeight;
+
+			// get total available height and remove one card height from it
+			int widthAvailable = GetHeightAvailableForCards( totalCardAreaHeight ) - height;
+
+			// one card is visible by default
+			int visibleRows = 1;
+
+			// At least one card is always reported, even when the area is shorter than a card.
+			// Extra rows are counted only in the space left after the first card. Example:
+			// available 300, card height 100, vertical spacing 10 gives 1 + 200/110 = 2 rows.
+			if ( widthAvailable > 0 )
+				visibleRows += widthAvailable / Math.Max( 1, height + this.CardSpacingVertical );
+
+			// if this band has a max. limit on card rows respect that
+			if ( this.CardSettings.MaxCardAreaRows > 0 )
+				visibleRows = Math.Min( this.CardSettings.MaxCardAreaRows, visibleRows );
+
+			return visibleRows;
+		}
+		#endregion //GetTotalRowsInCardArea
+
+		#region GetTotalColsInCardArea
+		internal int GetTotalColsInCardArea( int totalCardAreaWidth )
+		{
+			// width of a single card
+			int width = this.CardWidthResolved;
+
+			// get total available width and remove one card width from it
+			int widthAvailable = GetWidthAvailableForCards( totalCardAreaWidth ) - width;
+
+			int visibleCols = 1;
+
+			// Same scheme as rows, but the divisor is not clamped, so a card width plus spacing of
+			// 0 would divide by zero. Example: available 500, card 150, spacing 5 gives 1 +
+			// 350/155 = 3 cards.
+			if ( widthAvailable > 0 )
+				visibleCols += widthAvailable / ( width + this.CardSpacingHorizontal );
+
+			// if this band has a max. limit on card cols respect that
+			if ( this.CardSettings.MaxCardAreaCols > 0 )
+				visibleCols = Math.Min( this.CardSettings.MaxCardAreaCols, visibleCols );
+
+			return visibleCols;
+		}
+		#endregion //GetTotalColsInCardArea
+
+		#region CalculateRequiredCardAreaWidth
+
+		/// <summary>
+		/// Given a specific number of card columns this method will return the 
+		/// width required by the layout to accomidate the cards
+		/// </summary>
+		/// <param name="cardColumns"></param>
+		/// <returns></returns>
+		internal int CalculateRequiredCardAreaWidth( int cardColumns )
+		{
+			// this ensures that we always calculate at least one column
+			cardColumns = Math.Max( cardColumns, 1 );
+
+			int	cardWidth			= this.CardWidthResolved;
+			int	cardSpacing			= this.CardSpacingHorizontal;
+			int cardAreaBorder		= this.layout.GetBorderThickness( this.BorderStyleCardAreaResolved );
+
+			// start with margins
+			int minAreaWidth = 2 * ( this.CardAreaMarginsResolved + cardAreaBorder );
+
+			// add the merged label area
+			minAreaWidth += this.CardMergedLabelAreaWidth;
+
+			// always add one last extra spacing
+			minAreaWidth += cardSpacing;
+
+			// now add the extents of each card plus the spacing between each card
+			minAreaWidth += cardColumns * cardWidth;
+			// Spacing between cards is one fewer than the card count, and the single trailing
+			// spacing was added above. Example: 3 cards of 150 with spacing 5 and margins plus
+			// borders of 2*(4+1)=10 gives 10+5+450+10 = 475.
+			minAreaWidth += (cardColumns-1) * cardSpacing;
+
+			return minAreaWidth;
+		}
+		#endregion //CalculateRequiredCardAreaWidth
+
+		#region CalculateRequiredCardAreaHeight
+
+		/// <summary>
+		/// Given a specific number of card rows this method will return the 
+		/// height required by the layout to accomidate the cards
+		/// </summary>
+		/// <param name="cardRows"></param>
+		/// <returns></returns>
+		internal int CalculateRequiredCardAreaHeight( int cardRows )
+		{
+			// this ensures that we always calculate at least one row
+			cardRows = Math.Max( cardRows, 1 );
+
+			int	cardHeight			= this.CardHeight;
+			int	cardSpacing			= this.CardSpacingVertical;
+			int cardAreaBorder		= this.layout.GetBorderThickness( this.BorderStyleCardAreaResolved );
+
+			// start with margins
+			int minAreaHeight = 2 * ( this.CardAreaMarginsResolved + cardAreaBorder );
+
+			// always add this what if there is a scrollbar visible below the cards since it take up space.
+			minAreaHeight += this.CardAreaHorizontalScrollbarHeightResolved;
+
+			// now add the extents of each card plus the spacing between each card
+			minAreaHeight += cardRows * cardHeight;
+			// Vertical spacing already counts both sides of a card (CardSpacingResolved * 2), so
+			// each gap between rows uses the doubled value.
+			minAreaHeight += (cardRows-1) * cardSpacing;
+
+			return minAreaHeight;
+		}
+		#endregion //CalculateRequiredCardAreaHeight
+
+		#region ClearCachedHeightValues
+		internal void ClearCachedHeightValues( )
+		{
+			// Version bumps make dependent row height caches recalculate. The flags below cover
+			// the values this band caches itself.
+			this.BumpMajorRowHeightVersion();
+
+			// Clear the min row height cache so the band will recalculate it next time around.
+			//
+			this.isMinRowHeightCached = false;
+			this.isColHdrFontHeightCached = false;
+			this.isGroupHdrFontHeightCached = false;
+
+			// We also need to clear the fontheight cache.
+			// 
+			this.isRowFontHeightCached = false;
+
+			this.isCardCaptionFontHeightCached = false;
+			this.isCardLabelFontHeightCached = false;
+
+			// Mark the column/group card font cache dirty too.
+			// 
+			this.isColumnCardFontCacheDirty = true;
+			
+            if (null != this.Layout)
+			{
+				// Bump our operations stamp
+				//
+				this.layout.BumpColumnHeaderHeightVersionNumber( );
+			}
+		}
+		#endregion // ClearCachedHeightValues
+
+		#region ValidateColumnCardFontCache
+		internal void ValidateColumnCardFontCache( )
+		{
+			if ( this.isColumnCardFontCacheDirty )
+			{
+				this.isColumnCardFontCacheDirty = false;
+				// Card height depends on column card fonts, so it is cleared together with the
+				// fonts.
+				this.cachedCardHeight = 0;
+				
+				// Clear font caches and font height caches.
+				//
+				if ( null != this.columns )
+				{
+					for ( int i = 0; i < this.columns.Count; i++ )
+					{
+						UltraGridColumn column = this.columns[i];
+						column.ClearFontCache( false );
+                        column.RowLayoutColumnInfo.ClearCachedRects( true, false );
+					}
+				}
+			}
+		}
+		#endregion // ValidateColumnCardFontCache
+
+		#region ClearCachedHeaderFontHeights
+		internal void ClearCachedHeaderFontHeights()
+		{
+			this.isColHdrFontHeightCached = false;
+			this.isGroupHdrFontHeightCached = false;
+			this.isColumnCardFontCacheDirty = true;
+
+			// Don't do anything if the col scroll regions are not set yet.
+			if ( null != this.layout && null != this.layout.ColScrollRegions )
+			{
+				this.Layout.DirtyGridElement( true );
+
+				this.Layout.ColScrollRegions.DirtyMetrics();
+			}
+
+			// Bumping the version invalidates values that are cached per GrandVerifyVersion, such
+			// as the row connector offset and IsFilterUIEnabled.
+			if ( null != this.layout )
+				this.layout.BumpGrandVerifyVersion( );
+		}
+		#endregion // ClearCachedHeaderFontHeights
+
+		#region ClearDrawCache
+		
+		internal void ClearDrawCache( )
+		{
+			this.cachedCardHeight = 0;
+			this.cachedCardLabelAreaWidth = 0;
+			this.cachedCardCellAreaWidth = 0;
+
+			this.BumpCellAppearanceCacheVersion();
+		}
+		#endregion // ClearDrawCache
+
+		#region HasRowSelectors
+		internal bool HasRowSelectors
+		{
+			get
+			{
+				// Cards never show row selectors, whatever the resolved setting.
+				if ( this.CardView )
+					return false;
+
+				return DefaultableBoolean.True == this.RowSelectorsResolved;
+			}
+		}
+		#endregion // HasRowSelectors
+
+		#region GetOrigin( UltraGridBand.BandOrigin area )
+
+		/// <summary>
+		/// This method returns the origin of the actual row area within the band.
+		/// It accounts for the pre-row area(an area before the row, typically used for
+		/// displaying band label, expansion indicators and connector lines
+		/// </summary>
+		/// <param name="area"></param>
+		/// <returns></returns>
+		public int GetOrigin(
+			UltraGridBand.BandOrigin area
+		)
+		{
+			int originMod = this.origin;
+
+			switch ( area )
+			{
+				case BandOrigin.RowSelector:
+
+					// Row selectors begin after the pre-row area. The cell area begins after both.
+					// PreRowArea keeps the band origin unchanged.
+					originMod += this.PreRowAreaExtent;
+
+					break;
+
+				case BandOrigin.RowCellArea:
+
+					originMod += this.PreRowAreaExtent + this.RowSelectorExtent;
+
+					break;
+			}
+			
+			return
+				originMod;
+		}
+
+		#endregion //GetOrigin( UltraGridBand.BandOrigin area )
+
+		#region GetOrigin()
+
+		/// <summary>
+		/// This method returns the origin of the band including the origin of the pre-row area.
+		/// </summary>
+		/// <returns></returns>
+		public int GetOrigin()
+		{
+			// return the origin including any pre-row area
+			return 
+				this.GetOrigin( BandOrigin.PreRowArea );
+		}
+
+		#endregion // GetOrigin()
+
+		#region GetExtent(UltraGridBand.BandOrigin area)
+
+		/// <summary>
+		/// This method returns the extent of the specified area within the band.
+		/// It accounts for the pre-row area(an area before the row, typically used for
+		/// displaying band label, expansion indicators and connector lines
+		/// </summary>
+		/// <param name="area"></param>
+		/// <returns></returns>
+		public int GetExtent(
+			UltraGridBand.BandOrigin area
+		)
+		{
+			int extentMod = this.extent;
+
+			switch ( area )
+			{
+				case BandOrigin.RowSelector:
+
+					extentMod -= this.PreRowAreaExtent;
+
+					break;
+
+				case BandOrigin.RowCellArea:
+
+					extentMod -= this.PreRowAreaExtent + this.RowSelectorExtent;
+
+					break;
+				
+				case BandOrigin.PreRowArea:
+
+					break;
+			}
+
+			return
+				extentMod;
+		}
+		#endregion //GetExtent(UltraGridBand.BandOrigin area)
+
+		#region GetActualWidth
+
+		/// <summary>
+		/// Returns the extent of the band including the pre-row area.
+		/// </summary>
+		/// <param name="ignoreDraggingWidth">Not used.</param>
+		/// <returns></returns>
+		internal int GetActualWidth( bool ignoreDraggingWidth )
+		{
+			return this.GetExtent();
+		}
+
+		#endregion // GetActualWidth
+		
+		#region GetExtent()
+
+		/// <summary>
+		/// This method returns the extent of the band including the extent of the pre-row area.
+		/// </summary>
+		/// <returns></returns>
+		public int GetExtent()
+		{
+			return this.GetExtent( BandOrigin.PreRowArea );
+		}
+		#endregion //GetExtent()
+
+		// added method to increment groupby hierarchy stamp
+		//
+		internal void BumpGroupByHierarchyVersion()
+		{
+			this.groupByHierarchyVersion++;
+
+            if (null != this.Layout)
+            {
+                // When we bump a band's grouby version we need to bump
+                // the layout's grand verify version since this can cause
+                // the group by hierarchy to change
+                //
+                this.layout.BumpGrandVerifyVersion();
+                // We need to bump the scrollable row count version number to recalculate
+                // the group by row count.
+                //
+                this.layout.BumpScrollableRowCountVersion();
+            }
+		}
+		internal int GroupByHierarchyVersion
+		{
+			get
+			{
+				return this.groupByHierarchyVersion;
+			}
+		}
+
+        internal AllowRowSummaries AllowRowSummariesResolved
+        {
+            get
+            {
+                if (this.HasOverride && this.Override.ShouldSerializeAllowRowSummaries())
+                    return this.Override.AllowRowSummaries;
+
+                return this.Layout.AllowRowSummariesDefault;
+            }
+        }        
+
+        internal bool IsFilterUIEnabled
+        {
+            get
+            {
+                if (null != this.Layout)
+                {
+                    // The cache holds only while a layout exists. Without one, the value is
+                    // recalculated every time.
+                    if (this.Layout.GrandVerifyVersion == this.verifiedIsFilterUIEnabledVersionNumber)
+                        return this.cachedIsFilterUIEnabled;
+                    this.verifiedIsFilterUIEnabledVersionNumber = this.Layout.GrandVerifyVersion;
+                }
+
+                this.cachedIsFilterUIEnabled = false;
+                
+                for (int i = 0; i < this.Columns.Count; i++)
+                {
+                    UltraGridColumn column = this.Columns[i];
+                    if (!column.HiddenResolved &&
+                        DefaultableBoolean.True == column.AllowRowFilteringResolved)
+                    {
+                        this.cachedIsFilterUIEnabled = true;
+                        break;
+                    }
+                }
+
+                return this.cachedIsFilterUIEnabled;
+            }
+        }    
+	}
+}

@@ -1,0 +1,12 @@
+namespace ALDATO.Document_Panels
+{
+    /// <summary>
+    /// Members are ordered from least to most disruptive response, with Ignore as the default of 0.
+    /// </summary>
+    public enum CollisionHandling
+    {
+        Ignore,
+        Show,
+        Stop
+    }
+}

@@ -1,0 +1,40 @@
+using System.Drawing.Design;
+using System.Windows.Forms;
+
+using Infragistics.Win;
+using Infragistics.Win.UltraWinToolbars;
+
+using DpUtils.General;
+using DpUtils.Dialogs;
+
+using gdml.Nodes;
+using gdml.Nodes.V02_00;
+
+using ALDATO.General;
+using ALDATO.Properties;
+using ALDATO.TreeNodes.V01_00;
+using ALDATO.Visitors;
+using gdml;
+using gdml.SimpleElements;
+using ALDATO.Design;
+using ALDATO.Dialogs.V02_00;
+
+namespace ALDATO.TreeNodes.V02_00
+{
+	/// <summary>
+	/// Workpiece handling device node; it inherits its component behaviour and only overrides how
+	/// visitors dispatch to it.
+	/// </summary>
+	public class TN_WorkpieceHandlingDevice : TN__Component
+	{
+		protected TN_WorkpieceHandlingDevice(WorkpieceHandlingDevice gdmlNode, TN parentTreeNode)
+			: base(gdmlNode, parentTreeNode)
+		{
+		}
+
+		internal override void Accept(TNVisitorBase visitor)
+		{
+			visitor.VisitWorkpieceHandlingDevice(this);
+		}
+	}
+}
