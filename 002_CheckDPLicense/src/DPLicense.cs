@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Pipes;
 using System.Text;
 using DPTechnology.SecSystem.SecInterfaces;
 
@@ -12,6 +13,15 @@ namespace CheckDPLicense
   internal static class DPLicense
   {
     private static readonly UTF8Encoding Utf8;
+
+    /// <summary>
+    /// Mono has no message-mode pipes: there each message travels behind its length, as four
+    /// bytes, over a byte-mode pipe.
+    /// </summary>
+    public static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+
+    public static PipeTransmissionMode TransmissionMode =>
+      IsMono ? PipeTransmissionMode.Byte : PipeTransmissionMode.Message;
 
     static DPLicense()
     {
@@ -37,8 +47,41 @@ namespace CheckDPLicense
     public static byte[] GetBytes(Stream stream, out int count)
     {
       var bytes = new byte[1024];
-      count = stream.Read(bytes, 0, bytes.Length);
+      if (!IsMono)
+      {
+        count = stream.Read(bytes, 0, bytes.Length);
+        return bytes;
+      }
+
+      var length = ReadFully(stream, bytes, 4) ? BitConverter.ToInt32(bytes, 0) : 0;
+      count = ReadFully(stream, bytes, Math.Min(length, bytes.Length)) ? Math.Min(length, bytes.Length) : 0;
       return bytes;
+    }
+
+    private static bool ReadFully(Stream stream, byte[] bytes, int length)
+    {
+      var done = 0;
+      int read;
+      while (done < length && (read = stream.Read(bytes, done, length - done)) > 0)
+      {
+        done += read;
+      }
+
+      return done == length;
+    }
+
+    /// <summary>
+    /// Writes one message: all bytes in one write, behind their length where the pipe has no
+    /// messages.
+    /// </summary>
+    private static void WriteMessage(Stream stream, byte[] bytes)
+    {
+      if (IsMono)
+      {
+        stream.Write(BitConverter.GetBytes(bytes.Length), 0, 4);
+      }
+
+      stream.Write(bytes, 0, bytes.Length);
     }
 
     /// <summary>
@@ -98,13 +141,13 @@ namespace CheckDPLicense
     public static void Serialize(this int value, Stream stream)
     {
       var bytes = BitConverter.GetBytes(value);
-      stream.Write(bytes, 0, bytes.Length);
+      WriteMessage(stream, bytes);
     }
 
     public static void Serialize(this double value, Stream stream)
     {
       var bytes = BitConverter.GetBytes(value);
-      stream.Write(bytes, 0, bytes.Length);
+      WriteMessage(stream, bytes);
     }
 
     /// <summary>
@@ -127,7 +170,7 @@ namespace CheckDPLicense
           break;
       }
 
-      stream.Write(bytes, 0, bytes.Length);
+      WriteMessage(stream, bytes);
     }
   }
 }

@@ -23,9 +23,10 @@ namespace CheckDPLicense
     private static readonly TimeSpan waitTime = TimeSpan.FromMinutes(10);
     private bool Kill { get; }
     private readonly int ownPid = Process.GetCurrentProcess().Id;
-    private readonly string ownFile = Path.GetFileName(Process.GetCurrentProcess().MainModule.FileName);
+    private readonly string ownFile = FileOf(Process.GetCurrentProcess());
     private NamedPipeServerStream _namedPipeServer;
     private Mutex _requestMutex;
+    private FileStream _requestLock;
     private CDptSecSystem _dptSecSystem;
     private IDptSecEnforcementMgr _dptSecEnforcementMgr;
     private IContainer components;
@@ -53,11 +54,33 @@ namespace CheckDPLicense
     {
       try
       {
-        return Path.GetFileName(p.MainModule.FileName) == ownFile && p.Id != ownPid;
+        return FileOf(p) == ownFile && p.Id != ownPid;
       }
       catch (Win32Exception e) when (e.ErrorCode == -2147467259)
       {
         return false;
+      }
+    }
+
+    /// <summary>
+    /// Under Mono the main module is the runtime itself; the program's file is then the first
+    /// ".exe" on the process's command line (null where that can't be read).
+    /// </summary>
+    private static string FileOf(Process p)
+    {
+      if (!DPLicense.IsMono)
+      {
+        return Path.GetFileName(p.MainModule.FileName);
+      }
+
+      try
+      {
+        var args = File.ReadAllText($"/proc/{p.Id}/cmdline").Split('\0');
+        return Path.GetFileName(args.FirstOrDefault(a => a.EndsWith(".exe", StringComparison.OrdinalIgnoreCase)));
+      }
+      catch (IOException)
+      {
+        return null;
       }
     }
 
@@ -74,6 +97,21 @@ namespace CheckDPLicense
         // The request mutex is the single-instance check: if it already exists, another copy owns
         // the pipe.
         _requestMutex = new Mutex(true, Constants.RequestMutexName, out createdNew);
+        if (DPLicense.IsMono)
+        {
+          // Mono does not share named mutexes between processes: a lock on a file of the same
+          // name, held until this process ends, tells the copies apart instead.
+          _requestLock = new FileStream(Path.Combine(Path.GetTempPath(), Constants.RequestMutexName),
+            FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+          try
+          {
+            _requestLock.Lock(0, 1);
+          }
+          catch (IOException)
+          {
+            createdNew = false;
+          }
+        }
         if (!createdNew)
         {
           // This instance does not own the mutex, so it is only disposed, not released.
@@ -104,7 +142,7 @@ namespace CheckDPLicense
         Log.Info("Creating named pipe server.");
         // Only one server instance is allowed, so a second client waits until Disconnect.
         _namedPipeServer = new NamedPipeServerStream(Constants.PipeName, PipeDirection.InOut, 1,
-          PipeTransmissionMode.Message, PipeOptions.Asynchronous);
+          DPLicense.TransmissionMode, PipeOptions.Asynchronous);
         Log.Info("Waiting for connection.");
         var waited = _namedPipeServer.BeginWaitForConnection(ConnectionIncoming, null);
         // The handle stays open after release, so the named mutex persists and later starts still
