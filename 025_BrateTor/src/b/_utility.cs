@@ -261,6 +261,12 @@ internal unsafe struct NativeHandle
 	private long value;
 }
 
+[StructLayout(LayoutKind.Sequential, Size = 4), System.Runtime.CompilerServices.NativeCppClass]
+internal unsafe struct GLUquadric
+{
+	private int value;
+}
+
 namespace BrateTor.OpenGL
 {
 	#region public enum Attrib : uint

@@ -297,6 +297,19 @@ namespace BrateTor.OpenGL
     Terxture = 0x1702,
   }
 
+  /// <summary>
+  /// State queried with gl.Get; Get(MatrixMode) answers a Matrix value.
+  /// </summary>
+  public enum Parameter : uint
+  {
+    DepthTest = 0x0B71,
+    LineWidth = 0x0B21,
+    MatrixMode = 0x0BA0,
+    ModelviewMatrix = 0x0BA6,
+    ProjectionMatrix = 0x0BA7,
+    Viewport = 0x0BA2,
+  }
+
   public enum PixelFormat : uint
   {
     Alpha = 0x1906,

@@ -763,6 +763,64 @@ namespace BrateTor.OpenGL
         #endregion
 
 
+        #region public static void Get(Parameter pname, bool[] @params)
+
+        /// <summary>
+        /// Each Get overload fills the array from the start; it must hold every value GL returns
+        /// for pname, e.g. 16 for ModelviewMatrix and 4 for Viewport.
+        /// </summary>
+        public static void Get(Parameter pname, bool[] @params)
+        {
+            // A GLboolean is one byte, so the values are read as bytes and then converted.
+            byte[] values = new byte[@params.Length];
+            Module1.glGetBooleanv((uint)pname, values);
+            for (int i = 0; i < values.Length; i++)
+                @params[i] = values[i] != 0;
+        }
+
+        #endregion
+
+        #region public static void Get(Parameter pname, double[] @params)
+
+        public static void Get(Parameter pname, double[] @params)
+        {
+            Module1.glGetDoublev((uint)pname, @params);
+        }
+
+        #endregion
+
+        #region public static void Get(Parameter pname, float[] @params)
+
+        public static void Get(Parameter pname, float[] @params)
+        {
+            Module1.glGetFloatv((uint)pname, @params);
+        }
+
+        #endregion
+
+        #region public static void Get(Parameter pname, int[] @params)
+
+        public static void Get(Parameter pname, int[] @params)
+        {
+            Module1.glGetIntegerv((uint)pname, @params);
+        }
+
+        #endregion
+
+        #region public static void Get(Parameter pname, out float param)
+
+        /// <summary>
+        /// For parameters with a single value, such as LineWidth.
+        /// </summary>
+        public static void Get(Parameter pname, out float param)
+        {
+            float[] values = new float[1];
+            Module1.glGetFloatv((uint)pname, values);
+            param = values[0];
+        }
+
+        #endregion
+
 
 
 
@@ -959,22 +1017,22 @@ namespace BrateTor.OpenGL
 
 
 
-        #region public static void Light(Lg light, LgParameter pname, int param)
+        #region public static void Light(Light light, LgParameter pname, int param)
 
         /// <summary>
         /// Scalar form only; vector parameters such as position or color cannot be set through
         /// these overloads.
         /// </summary>
-        public static void Light(Lg light, LgParameter pname, int param)
+        public static void Light(Light light, LgParameter pname, int param)
         {
             Module1.glLighti((uint)light, (uint)pname, param);
         }
 
         #endregion
 
-        #region public static void Light(Lg light, LgParameter pname, float param)
+        #region public static void Light(Light light, LgParameter pname, float param)
 
-        public static void Light(Lg light, LgParameter pname, float param)
+        public static void Light(Light light, LgParameter pname, float param)
         {
             Module1.glLightf((uint)light, (uint)pname, param);
         }
@@ -1035,6 +1093,18 @@ namespace BrateTor.OpenGL
 
             // Calls the float array overload with the four channels in RGBA order.
             Material(face, mode, rgba);
+        }
+
+        #endregion
+
+        #region public static void Material(FaceSide face, MaterialMode mode, float[] @params)
+
+        /// <summary>
+        /// Takes the RGBA channels already in the 0..1 range.
+        /// </summary>
+        public static void Material(FaceSide face, MaterialMode mode, float[] @params)
+        {
+            Module1.glMaterialfv((uint)face, (uint)mode, @params);
         }
 
         #endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace BrateTor.OpenGL
 {
@@ -19,6 +20,33 @@ namespace BrateTor.OpenGL
         public static void Perspective(double fovy, double aspect, double zNear, double zFar)
         {
             Module1.gluPerspective(fovy, aspect, zNear, zFar);
+        }
+
+        #endregion
+
+        #region public static bool Project(double objX, double objY, double objZ, double[] modelMatrix, double[] projMatrix, int[] viewport, out double winX, out double winY, out double winZ)
+
+        /// <summary>
+        /// Maps object coordinates to window coordinates; the matrices are 16 values in GL's
+        /// column order and viewport is x, y, width, height. False when the mapping fails.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static bool Project(double objX, double objY, double objZ, double[] modelMatrix, double[] projMatrix, int[] viewport, out double winX, out double winY, out double winZ)
+        {
+            return Module1.gluProject(objX, objY, objZ, modelMatrix, projMatrix, viewport, out winX, out winY, out winZ) != 0;
+        }
+
+        #endregion
+
+        #region public static bool UnProject(double winX, double winY, double winZ, double[] modelMatrix, double[] projMatrix, int[] viewport, out double objX, out double objY, out double objZ)
+
+        /// <summary>
+        /// The inverse of Project; false when the matrices cannot be inverted.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static bool UnProject(double winX, double winY, double winZ, double[] modelMatrix, double[] projMatrix, int[] viewport, out double objX, out double objY, out double objZ)
+        {
+            return Module1.gluUnProject(winX, winY, winZ, modelMatrix, projMatrix, viewport, out objX, out objY, out objZ) != 0;
         }
 
         #endregion
