@@ -13,6 +13,11 @@ namespace EspritTNGCustomDataIO
 {
     static class ExtensionMethods
     {
+        /// <summary>
+        /// The folder, below a user or system data folder, that holds example custom settings files.
+        /// </summary>
+        internal const string ExampleCustomSettingsDirectory = "CustomSettings";
+
         #region String
 
         [StringFormatMethod("format")]
@@ -189,4 +194,8 @@ namespace EspritTNGCustomDataIO
         }
         #endregion
     }
+}
+
+namespace EspritTNGCustomDataIO.Classes.Extensions
+{
 }

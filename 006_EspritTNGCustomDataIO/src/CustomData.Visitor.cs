@@ -45,10 +45,6 @@ namespace EspritTNGCustomDataIO
         public virtual void VisitCoolantTypes(Classes.CoolantTypes coolantTypes) { }
         public virtual void VisitStandardCoolantTypes(Classes.StandardCoolantTypes standardCoolantTypes) { }
         public virtual void VisitCustomCoolantTypes(Classes.CustomCoolantTypes customCoolantTypes) { }
-        /// <summary>
-        /// This hook is not virtual, so a subclass cannot override it and calls through this type
-        /// always run the empty body.
-        /// </summary>
-        public void VisitCoolantType(Classes.CoolantType coolantType) { }
+        public virtual void VisitCoolantType(Classes.CoolantType coolantType) { }
     }
 }

@@ -21,6 +21,7 @@ namespace EspritTNGCustomDataIO
 		public const string NSProject = "http://schemas.bratetor.com/Project";
 		public const string NSPrefix = "http://schemas.callania.com/ESPRIT/CustomData";
 		public const string CurrentVersionString = "9.0";
+		public const string DATA_ELEMENT_NAME = "Data";
 		public static string NS = string.Format("{0}/{1}", NSPrefix, CurrentVersionString);
 		public static XNamespace XNS = string.Format("{0}/{1}", NSPrefix, CurrentVersionString);
 		public static string NS1 = string.Format("{0}/{1}", NSPrefix, "1.0");
@@ -38,7 +39,10 @@ namespace EspritTNGCustomDataIO
 
 			AppDomain.CurrentDomain.UnhandledException += CurrentDomainOnUnhandledException;
 			AppDomain.CurrentDomain.AssemblyResolve += OnAssemblyResolve;
-			dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments), @"CallaNia\ESPRIT Machine Tool Builder\CustomData");
+			string documents = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
+			if (documents.Length == 0) // no shared documents folder (Mono on Linux)
+				documents = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+			dataPath = Path.Combine(documents, "CallaNia", "ESPRIT Machine Tool Builder", "CustomData");
 			if (dataPath.Length > 0) Directory.CreateDirectory(dataPath);
 			try
 			{

@@ -6,19 +6,6 @@ namespace EspritTNGCustomDataIO.Annotations
 {
 
     /// <summary>
-    /// These attributes are markers only and change nothing at run time; code analysis tools
-    /// recognize them by name.
-    /// </summary>
-    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.Field)]
-    public sealed class CanBeNullAttribute : Attribute { }
-
-    /// <summary>
-    /// Indicates that the value of a marked element could never be <c>null</c>
-    /// </summary>
-    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.Field)]
-    public sealed class NotNullAttribute : Attribute { }
-
-    /// <summary>
     /// Indicates that a method that callees subscribers to changes of a property.
     /// </summary>
     [AttributeUsage(AttributeTargets.Method)]

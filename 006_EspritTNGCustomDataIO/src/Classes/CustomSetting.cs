@@ -90,13 +90,13 @@ namespace EspritTNGCustomDataIO.Classes
 			}
 		}
 
-		private static readonly Dictionary<EspCustomSettingType, string > savedDefault = new Dictionary<EspCustomSettingType, string >();
-		private static readonly Dictionary<EspCustomSettingType, string > savedDefaultInch = new Dictionary<EspCustomSettingType, string >();
+		private readonly Dictionary<EspCustomSettingType, string > savedDefault = new Dictionary<EspCustomSettingType, string >();
+		private readonly Dictionary<EspCustomSettingType, string > savedDefaultInch = new Dictionary<EspCustomSettingType, string >();
 
 		/// <summary>
 		/// Switching type parks the current default and inch default under the old type and
 		/// restores any parked values for the new type, so toggling back returns the earlier
-		/// values. The parking dictionaries are static, so the values are shared by every instance.
+		/// values of this setting.
 		/// </summary>
 		private void ChangeValueTypes(EspCustomSettingType newType)
 		{
@@ -561,7 +561,7 @@ namespace EspritTNGCustomDataIO.Classes
 		{
 			// Constants are read first so that setting Type below can resolve a pick-list default
 			// from them. Each constant gets its parent through the collection handler.
-			if (elt.TryFindElement(nsmgr, "c:UserDefinedEnum/c:Constant", out var xConstants))
+			if (elt.TryFindElement(nsmgr, "c:UserDefinedEnum/c:Constant", out IEnumerable<XmlElement> xConstants))
 			{
 				foreach (var eConstant in xConstants)
 				{

@@ -27,6 +27,23 @@ namespace EspritTNGCustomDataIO.Classes
             }
         }
 
+        public override System.Xml.Linq.XElement GetElement()
+        {
+            var root = CreateElement();
+            root.AddData(this, nameof(FileName));
+            return root;
+        }
+
+        public override void ReadFromXML(System.Xml.XmlElement elt, System.Xml.XmlNamespaceManager nsmgr,
+            System.Text.StringBuilder errors, bool preV1)
+        {
+            string data;
+            if (elt.TryFindElement(nsmgr, $"c:{nameof(FileName)}", out data))
+            {
+                this._fileName = data;
+            }
+        }
+
         /// <summary>
         /// This item has no children, so the visit ends here.
         /// </summary>

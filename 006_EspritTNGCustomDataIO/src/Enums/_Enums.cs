@@ -26,7 +26,22 @@ namespace EspritTNGCustomDataIO.Enums
         /// <summary>
         /// Interpoaltes between AnyNonLateralMovement and AxialOnlyMovement, configured by the AxialFeedrateInterpolationFactor
         /// </summary>
-        Interpolate
+        Interpolate,
+
+        /// <summary>
+        /// Axial feedrate given per minute
+        /// </summary>
+        MillimetersPerMinute,
+
+        /// <summary>
+        /// Axial feedrate given per spindle revolution
+        /// </summary>
+        MillimetersPerRevolution,
+
+        /// <summary>
+        /// Axial feedrate given per tooth
+        /// </summary>
+        MillimetersPerTooth
     }
 
     /// <summary>
@@ -72,6 +87,16 @@ namespace EspritTNGCustomDataIO.Enums
         /// Incremental coordinate mode (frame)
         /// </summary>
         Incremental = 91,
+
+        /// <summary>
+        /// NC output in the coordinates of the tool orientation plane (TOP)
+        /// </summary>
+        Top,
+
+        /// <summary>
+        /// NC output in the coordinates of the reference frame
+        /// </summary>
+        Reference,
     }
 
     /// <summary>
@@ -134,7 +159,22 @@ namespace EspritTNGCustomDataIO.Enums
         /// <summary>
         /// advanced: safer move along lead in and lead out
         /// </summary>
-        AlongLeadInOut = 2
+        AlongLeadInOut = 2,
+
+        /// <summary>
+        /// The simulation follows the offset moves as programmed (custom)
+        /// </summary>
+        Follow = 3,
+
+        /// <summary>
+        /// The offset is applied by the NC control
+        /// </summary>
+        NCControlled = 4,
+
+        /// <summary>
+        /// The offset is applied by the post processor
+        /// </summary>
+        PPControlled = 5
     }
 
     /// <summary>
