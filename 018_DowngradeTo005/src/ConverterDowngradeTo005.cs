@@ -10,7 +10,7 @@ namespace DowngradeTo005
 {
     public class ConverterDowngradeTo005 : ICustomDataConverter
     {
-        const string NSPrefix = "http://schemas.dptechnology.com/ESPRIT/CustomData";
+        const string NSPrefix = CustomData.NSPrefix;
         public Version VersionFrom => Version.Parse("6.0");
 
         public Version VersionTo => Version.Parse("5.0");
@@ -20,7 +20,7 @@ namespace DowngradeTo005
             if (oldData.OwnerDocument == null)
             {
                 errors.AppendLine("Data element must be part of a document.");
-                return IOResult.Error;
+                return IOResult.InternalError;
             }
 
             string namespaceFrom = $"{NSPrefix}/{VersionFrom}";
@@ -31,7 +31,7 @@ namespace DowngradeTo005
             if (oldData.NamespaceURI != $"{NSPrefix}/{VersionFrom}")
             {
                 errors.AppendLine($"Invalid version. Ecpected: {VersionFrom}, found: {oldData.NamespaceURI.Split('/').Last()}");
-                return IOResult.ErrorUnsupportedVersion;
+                return IOResult.UnknownVersion;
             }
 
             XmlElement data;
@@ -45,7 +45,7 @@ namespace DowngradeTo005
             if (data == null)
             {
                 errors.AppendLine("New data element can't be created.");
-                return IOResult.Error;
+                return IOResult.InternalError;
             }
 
             XmlNamespaceManager nsMgr = new XmlNamespaceManager(oldData.OwnerDocument.NameTable);
@@ -53,7 +53,7 @@ namespace DowngradeTo005
 
             //new version number
             XmlElement versionNode = data.SelectSingleNode("c:Version", nsMgr) as XmlElement;
-            if (versionNode == null) return IOResult.Error;
+            if (versionNode == null) return IOResult.InternalError;
             versionNode.InnerText = VersionTo.Major.ToString();
 
             //remove/replace unsupported settings (those not existing in version 5.0)
@@ -70,7 +70,7 @@ namespace DowngradeTo005
                 }
 
             XmlElement customSettingsNode = data.SelectSingleNode("c:CustomSettings", nsMgr) as XmlElement;
-            if (customSettingsNode == null) return IOResult.Error;
+            if (customSettingsNode == null) return IOResult.InternalError;
 
             XmlElement newCustomSettingsNode = oldData.OwnerDocument.CreateElement("CustomSettings", namespaceTo);
             // Owners, categories and settings are flattened in document order; an owner or
@@ -88,16 +88,13 @@ namespace DowngradeTo005
 
                         XmlElement typeNode = (XmlElement)newCustomSettingNode.SelectSingleNode("c:Type", nsMgr);
                         XmlElement ownerNode = oldData.OwnerDocument.CreateElement("Owner", namespaceTo);
-                        // GetAttribute with a namespace only matches a name attribute qualified
-                        // with the target namespace; an unqualified attribute gives an empty
-                        // string, leaving Owner empty.
-                        ownerNode.InnerText = owner.GetAttribute("name", namespaceTo);
+                        ownerNode.InnerText = owner.GetAttribute("name");
                         // If the setting has no Type child, typeNode is null and InsertAfter puts
                         // Owner first; Category then always follows Owner.
                         newCustomSettingNode.InsertAfter(ownerNode, typeNode);
 
                         XmlElement categoryNode = oldData.OwnerDocument.CreateElement("Category", namespaceTo);
-                        categoryNode.InnerText = category.GetAttribute("name", namespaceTo);
+                        categoryNode.InnerText = category.GetAttribute("name");
                         newCustomSettingNode.InsertAfter(categoryNode, ownerNode);
 
                         newCustomSettingsNode.AppendChild(newCustomSettingNode);
