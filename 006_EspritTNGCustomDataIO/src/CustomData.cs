@@ -169,7 +169,8 @@ namespace EspritTNGCustomDataIO
 				settings.Schemas.Add(schema);
 				settings.ValidationEventHandler += delegate(object s, ValidationEventArgs e) {errors.AppendLine(e.Message);};
 
-				xmlDocument.Load(XmlReader.Create(projectFileName, settings));
+				using (XmlReader r = XmlReader.Create(projectFileName, settings))
+					xmlDocument.Load(r);
 				if (errors.Length > 0) return IOResult.XMLValidationFailed;
 				var dataNodes = xmlDocument.SelectNodes(@"/p:Project/p:CustomData[@scope='ESPRIT']", xmlns);
 				if (dataNodes == null) return IOResult.NoSingleInstance;
