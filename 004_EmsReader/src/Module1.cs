@@ -1,14 +1,11 @@
 internal class Module1 {
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe Enums.SpindleLocationType GetSpindleLocation(EmsData.MachineSolid* p0);
+    internal static unsafe Enums.SpindleLocationType GetSpindleLocation(EmsData.MachineSolid* p0) { return NativeMethods.GetSpindleLocation(p0); }
     /// <summary>
-    /// GetStationIndex is implemented in native code. SuppressUnmanagedCodeSecurity skips the stack
-    /// walk for unmanaged-code permission on each call.
+    /// GetStationIndex is implemented by the native reader library (NativeMethods).
     /// </summary>
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int GetStationIndex(EmsData.MachineSolid* p0);
+    internal static unsafe int GetStationIndex(EmsData.MachineSolid* p0) { return NativeMethods.GetStationIndex(p0); }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsStationSolid(EmsData.MachineSolid* solid) {
         // Only indices above zero count as a station, so zero and negative results mean the solid

@@ -25,6 +25,18 @@ namespace EmsReader
         private double m_rapid_feedrate;
         private double m_orientation_angle;
 
+        internal unsafe LatheSteadyRest(EmsData.LatheSteadyRest* steadyRest)
+        {
+            m_solids = Solid.List(&steadyRest->Solids);
+            m_axes = Native.List<EmsData.MachineAxis, Axis>(steadyRest->Axes, a => new Axis(a));
+            m_home_position = new Point3(steadyRest->HomePosition);
+            m_type = (ESteadyRestType)steadyRest->SteadyRestType;
+            m_name = Native.String(steadyRest->Name);
+            m_number = steadyRest->Number;
+            m_rapid_feedrate = steadyRest->RapidFeedrate;
+            m_orientation_angle = steadyRest->OrientationAngle;
+        }
+
         #region Properties
 
         /// <summary>

@@ -77,6 +77,15 @@ namespace EmsReader
         private TailstockGeometry m_geometry;
         private ETailstockType m_type;
 
+        internal unsafe LatheTailstock(EmsData.LatheTailstock* tailstock)
+        {
+            m_solids = Solid.List(&tailstock->Solids);
+            m_axes = Native.List<EmsData.MachineAxis, Axis>(tailstock->Axes, a => new Axis(a));
+            m_home_position = new Point3(tailstock->HomePosition);
+            m_type = (ETailstockType)tailstock->TailstockType;
+            m_geometry = new TailstockGeometry(tailstock);
+        }
+
         #region Properties
 
         /// <summary>
@@ -140,6 +149,18 @@ namespace EmsReader
         private IList<LatheTurret> m_turrets;
         private IList<LatheSpindle> m_spindles;
         private IList<LatheSteadyRest> m_steady_rests;
+        private LatheSpindle m_live_spindle;
+
+        internal unsafe LatheAssembly(EmsData.MachineSetup* setup)
+        {
+            m_machine_base = new LatheBase(&setup->BaseSolids);
+            m_tailstock = setup->Tailstock == null ? null : new LatheTailstock(setup->Tailstock);
+            m_turrets = Native.List<EmsData.LatheTurret, LatheTurret>(setup->Turrets, t => new LatheTurret(t));
+            m_spindles = Native.List<EmsData.LatheSpindle, LatheSpindle>(setup->Spindles, s => new LatheSpindle(s));
+            m_steady_rests = Native.List<EmsData.LatheSteadyRest, LatheSteadyRest>(setup->SteadyRests, r => new LatheSteadyRest(r));
+            if (setup->LiveSpindle >= 0 && setup->LiveSpindle < m_spindles.Count)
+                m_live_spindle = m_spindles[setup->LiveSpindle];
+        }
 
         #region Properties
 
@@ -184,6 +205,15 @@ namespace EmsReader
         public IList<LatheSteadyRest> SteadyRests
         {
             get { return m_steady_rests; }
+        }
+
+        /// <summary>
+        /// The live spindle.
+        /// Null if the file names none.
+        /// </summary>
+        public LatheSpindle LiveSpindle
+        {
+            get { return m_live_spindle; }
         }
 
         #endregion // Properties

@@ -75,6 +75,20 @@ namespace EmsReader
             m_rotary_clearance = 0.0;
         }
 
+        /// <summary>
+        /// Takes the settings the file holds.
+        /// </summary>
+        internal unsafe void Read(EmsData.Project* project)
+        {
+            NcOutputUnit = (ENcOutputUnit)project->NcOutputUnit;
+            NcOutputCoordinateMode = (ENcOutputCoordinateMode)project->NcOutputCoordinateMode;
+            NcOffsetSimulation = (ENcOffsetSimulation)project->NcOffsetSimulation;
+            AxialFeedrateMode = (EAxialFeedrateMode)project->AxialFeedrateMode;
+            RtcpCoordinateMode = (ERtcpCoordinateMode)project->RtcpCoordinateMode;
+            RotaryRetractPosition = (ERotaryRetractPosition)project->RotaryRetractPosition;
+            RotaryClearance = project->RotaryClearance;
+        }
+
         #region Properties
 
         /// <summary>
@@ -204,6 +218,15 @@ namespace EmsReader
         private Point3 m_home_position;
         private double m_rapid_feedrate;
 
+        internal unsafe MillHead(EmsData.MillHead* head)
+        {
+            m_solids = Solid.List(&head->Solids);
+            m_axes = Native.List<EmsData.MachineAxis, Axis>(head->Axes, a => new Axis(a));
+            m_stations = Native.List<EmsData.ToolStation, Station>(head->Stations, s => new Station(s));
+            m_home_position = new Point3(head->HomePosition);
+            m_rapid_feedrate = head->RapidFeedrate;
+        }
+
         #region Properties
 
         /// <summary>
@@ -264,6 +287,12 @@ namespace EmsReader
         private IList<Solid> m_solids;
         private IList<Axis> m_axes;
 
+        internal unsafe MillTable(EmsData.MillTable* table)
+        {
+            m_solids = Solid.List(&table->Solids);
+            m_axes = Native.List<EmsData.MachineAxis, Axis>(table->Axes, a => new Axis(a));
+        }
+
         #region Properties
 
         /// <summary>
@@ -299,6 +328,13 @@ namespace EmsReader
         /// </summary>
         private MillHead m_head;
         private MillTable m_table;
+
+        internal unsafe MillAssembly(EmsData.MachineSetup* setup)
+        {
+            m_machine_base = new MillBase(&setup->BaseSolids);
+            m_head = new MillHead(&setup->Head);
+            m_table = new MillTable(&setup->Table);
+        }
 
         #region Properties
 

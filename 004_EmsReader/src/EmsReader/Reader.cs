@@ -16,6 +16,28 @@ namespace EmsReader
         {
         }
 
+        /// <summary>
+        /// Reads an ems file.
+        /// </summary>
+        /// <returns>The lathe or mill setup, or null for a file that cannot be read or holds
+        /// another kind of setup.</returns>
+        public unsafe MachineSetup Read(string fileName)
+        {
+            EmsData.MachineSetup* setup = NativeMethods.mdemsreader_read(fileName);
+            if (setup == null)
+                return null;
+
+            switch ((EMachineSetup)setup->SetupType)
+            {
+                case EMachineSetup.Lathe:
+                    return new LatheMachineSetup(setup);
+                case EMachineSetup.Mill:
+                    return new MillMachineSetup(setup);
+                default:
+                    return null;
+            }
+        }
+
         #region Cleanup code - Managed/Non-Managed
 
         /// <summary>Called in Dispose(true) to cleanup managed resources</summary>
