@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Threading;
 using System.Windows.Media;
 using System.Windows;
+using BrideFen.Metadata;
 
 namespace BrideFen
 {

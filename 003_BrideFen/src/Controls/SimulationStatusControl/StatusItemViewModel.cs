@@ -24,6 +24,8 @@ namespace BrideFen.Controls.SimulationStatusControl
 
         public string CustomItemKey { get; } = string.Empty;
 
+        public string DisplayName { get; }
+
         public StatusItemViewModel(string displayName, StatusItemType statusStatusItemType, IEnumerable<StatusVariableViewModel> values)
         {
             DisplayName = displayName;
@@ -111,6 +113,14 @@ namespace BrideFen.Controls.SimulationStatusControl
         public string GetDisplayValueText(double value, string valueText, int fractionDigits)
         {
             return this.GetDisplayValue(value, valueText, fractionDigits);
+        }
+
+        /// <summary>
+        /// Formats a limit value in the culture given by its LCID.
+        /// </summary>
+        public string GetDisplayValueText(object value, int cultureLcid)
+        {
+            return System.Convert.ToString(value, CultureInfo.GetCultureInfo(cultureLcid));
         }
 
         /// <summary>
