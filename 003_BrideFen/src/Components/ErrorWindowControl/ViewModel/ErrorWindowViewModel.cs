@@ -41,7 +41,8 @@ namespace BrideFen.Components.ErrorWindowControl.ViewModel
         /// </summary>
         private readonly ObservableCollection<LogEventItem> messageItems = new ObservableCollection<LogEventItem>();
         private string selectedCategory;
-        private ObservableCollection<string> categories = new ObservableCollection<string>();
+        // The first entry, the empty category, lists every message; ClearFilter returns to it.
+        private ObservableCollection<string> categories = new ObservableCollection<string> { string.Empty };
 
         /// <summary>
         /// Every call adds a new item, so the same message added twice is listed twice.
