@@ -63,8 +63,6 @@ namespace BrideFen.Controls
 
         public DriveStatus()
         {
-            DefaultStyleKey = typeof(DriveStatus);
-
             SizeChanged += (a, b) => SetCurrentValuePosEllipse();
         }
 
