@@ -126,4 +126,22 @@ namespace Infragistics.Shared
 		/// </summary>
 		UltraLicense License { get; }
 	}
+
+	/// <summary>
+	/// Licence of an Infragistics component, as handed out by the <see cref="UltraLicenseProvider"/>.
+	/// </summary>
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	[System.Runtime.InteropServices.ComVisible( false )]
+	public abstract class UltraLicense : License
+	{
+		/// <summary>
+		/// Returns the result of the licence validation.
+		/// </summary>
+		public abstract LicenseStatus Status { get; }
+
+		/// <summary>
+		/// Returns the optional features the licence covers.
+		/// </summary>
+		public abstract LicenseOptions LicenseOptions { get; }
+	}
 }

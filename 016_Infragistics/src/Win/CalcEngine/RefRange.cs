@@ -273,11 +273,11 @@ namespace Infragistics.Win.CalcEngine
 			RefParser targetFromRP = null;
 			// Each end is normalized on its own clone, so neither original parsed reference
 			// changes.
-			this.NormalizeOne(fromRP, out targetFromRP);
+			RefRange.NormalizeOne(fromRP, out targetFromRP);
 			RefParser targetToRP = null;
 			// Can throw for scope combinations NormalizeOne does not handle; VerifyNormalized
 			// swallows that.
-			this.NormalizeOne(toRP, out targetToRP);
+			RefRange.NormalizeOne(toRP, out targetToRP);
 
 
 			// build the references
@@ -814,6 +814,23 @@ namespace Infragistics.Win.CalcEngine
 		{
 			// A new enumerator is made on every call, so separate walks do not share a position.
 			return new RefRangeEnumerator(this);
+		}
+
+		/// <summary>
+		/// Returns the number of elements in the range, counted by walking it.
+		/// </summary>
+		public int Count
+		{
+			get
+			{
+				int count = 0;
+				IEnumerator enumerator = this.GetEnumerator();
+
+				while ( enumerator.MoveNext() )
+					count++;
+
+				return count;
+			}
 		}
 
 		#endregion

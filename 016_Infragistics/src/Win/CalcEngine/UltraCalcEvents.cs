@@ -15,4 +15,32 @@ namespace Infragistics.Win.CalcEngine
 		object						sender,
 		UltraCalcReferenceEventArgs		e);
     #endregion	//UltraCalcReferenceEventHandler
+
+    #region		UltraCalcReferenceEventArgs
+
+    /// <summary>
+    ///	<para>Event arguments that name the reference an event is about.</para>
+    /// </summary>
+	public class UltraCalcReferenceEventArgs : EventArgs
+	{
+		private IUltraCalcReference reference;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="UltraCalcReferenceEventArgs"/> class.
+		/// </summary>
+		/// <param name="reference">The reference the event is about.</param>
+		public UltraCalcReferenceEventArgs( IUltraCalcReference reference )
+		{
+			this.reference = reference;
+		}
+
+		/// <summary>
+		/// Returns the reference the event is about.
+		/// </summary>
+		public IUltraCalcReference Reference
+		{
+			get { return this.reference; }
+		}
+	}
+    #endregion	//UltraCalcReferenceEventArgs
 }

@@ -413,7 +413,7 @@ namespace Infragistics.Win.CalcEngine
 				string xStringValue = xResolvedValue.ToString();
 				string yStringValue = yResolvedValue.ToString();
 
-				if (Infragistics.Documents.Core.StringUtilities.StringCompare(xStringValue, yStringValue, x.Culture, CompareOptions.IgnoreCase) == 0)
+				if (Utilities.StringCompare(xStringValue, yStringValue, x.Culture, CompareOptions.IgnoreCase) == 0)
 				{
 					return true;
 				}
