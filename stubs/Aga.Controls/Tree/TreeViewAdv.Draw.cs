@@ -39,6 +39,9 @@ namespace Aga.Controls.Tree
 				int v = Math.Max(0, Math.Min(value, max));
 				if (v != vScroll.Value)
 				{
+					// Before the first layout the bar may not reach that far yet.
+					if (v > vScroll.Maximum)
+						vScroll.Maximum = v;
 					vScroll.Value = v;
 					Invalidate();
 				}

@@ -54,6 +54,7 @@ namespace Aga.Controls.Tree
 			{
 				editTimer.Dispose();
 				toolTip?.Dispose();
+				selection.Clear();
 				Model = null;
 			}
 			base.Dispose(disposing);

@@ -179,6 +179,9 @@ namespace Aga.Controls.Tree
 				List<TreeNodeAdv> children = parent.LoadedChildren;
 				for (int i = 0; i < e.Children.Length; i++)
 				{
+					// A row read from the model after the insertion already shows the object.
+					if (children.Any(n => Equals(n.Tag, e.Children[i])))
+						continue;
 					int index = i < e.Indices.Length ? e.Indices[i] : children.Count;
 					children.Insert(Math.Max(0, Math.Min(index, children.Count)), new TreeNodeAdv(this, parent, e.Children[i]));
 				}
