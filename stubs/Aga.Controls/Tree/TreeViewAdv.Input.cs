@@ -356,9 +356,11 @@ namespace Aga.Controls.Tree
 		internal void HideEditor(Control editor)
 		{
 			editingControl = null;
+			bool hadFocus = editor.ContainsFocus;
 			Controls.Remove(editor);
 			editor.Dispose();
-			Focus();
+			if (hadFocus)
+				Focus();
 			OnLayoutChanged();
 		}
 

@@ -145,9 +145,15 @@ namespace Aga.Controls.Tree.NodeControls
 			TreeNodeAdv node = editNode;
 			editor = null;
 			editNode = null;
-			if (applyChanges)
-				ApplyChanges(node, closing);
-			Parent?.HideEditor(closing);
+			try
+			{
+				if (applyChanges)
+					ApplyChanges(node, closing);
+			}
+			finally
+			{
+				Parent?.HideEditor(closing);
+			}
 			EditEnded?.Invoke(this, new EditEventArgs(node, closing) { ApplyChanges = applyChanges });
 		}
 
