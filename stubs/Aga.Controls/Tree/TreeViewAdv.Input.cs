@@ -126,7 +126,9 @@ namespace Aga.Controls.Tree
 				resizingColumn.Width = Math.Max(5, resizeStartWidth + e.X - resizeStartX);
 				return;
 			}
-			Cursor = ColumnEdgeAt(e.Location) != null ? Cursors.VSplit : Cursors.Default;
+			Cursor cursor = ColumnEdgeAt(e.Location) != null ? Cursors.VSplit : Cursors.Default;
+			if (Cursor != cursor)
+				Cursor = cursor;
 			if (mouseDownNode != null && e.Button == MouseButtons.Left && selection.Count > 0)
 			{
 				Size drag = SystemInformation.DragSize;
