@@ -244,10 +244,10 @@ namespace ALDATO.Design.CE
             Values.Add((NCValue)GetValue(tree, TokenType.NCValue, i));
          }
 
-         // GCode keeps the second character of the code text, so "G2" becomes '2'.
+         // GCode keeps the digit of the code text, so "G2" and "G02" become '2'.
          return new Line
          { 
-            GCode = GetValue(tree, TokenType.GCode, 0).ToString()[1], 
+            GCode = GetValue(tree, TokenType.GCode, 0).ToString().TrimStart('G', 'g', '0')[0], 
             Values = Values.ToArray() 
          };
       }
