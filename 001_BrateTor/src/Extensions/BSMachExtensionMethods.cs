@@ -28,8 +28,8 @@ namespace BrateTor.Extensions
 			EResult result;
 			STransformation3 t1;
 			result = MachineNodeBase.GetAccumulatedTransformation( null, true, ax, false, null, null, out t1 );
-			// Any result other than OK, warnings included, returns early with a zero direction.
-			if ( result != EResult.OK ) {
+			// Any result other than SUCCESS, warnings included, returns early with a zero direction.
+			if ( result != EResult.SUCCESS ) {
 				o_axisDirection = SVector3.ZERO;
 				return result;
 			}

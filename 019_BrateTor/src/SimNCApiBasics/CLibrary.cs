@@ -94,6 +94,16 @@ namespace BrateTor.SimNCApiBasics
         WARNING_OUT_OF_COMMANDS = 536870919,
         WARNING_NO_SUCH_ELEMENT = 536870920,
         WARNING_BAD_GEOMETRY = 536870921,
+        /// <summary>
+        /// Band bits: a result is an error when it has ERROR_MASK set, a warning when it has
+        /// WARNING_MASK set.
+        /// </summary>
+        ERROR_MASK = 1073741824,
+        WARNING_MASK = 536870912,
+        /// <summary>
+        /// Placeholder a result variable holds before the native call sets it.
+        /// </summary>
+        _INVALID_VALUE = -1,
     }
     /// <summary>
     /// Values are single bits (1, 2, 4 up to 2048), so they can be combined with bitwise OR even

@@ -100,7 +100,7 @@ namespace BrateTor.SimNCCoreApi
 
       // Any result other than OK becomes an exception, so the caller never gets an index from a
       // failed add.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // BSInfo carries the native result code, so the caller can see which engine error
         // occurred.
@@ -179,7 +179,7 @@ namespace BrateTor.SimNCCoreApi
 
       // On failure the exception replaces the return value, so no partial index reaches the
       // caller.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -256,7 +256,7 @@ namespace BrateTor.SimNCCoreApi
         );
 
       // Any result other than OK becomes an exception, so a failed add never returns an index.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -318,7 +318,7 @@ namespace BrateTor.SimNCCoreApi
         );
 
       // Any result other than OK becomes an exception, so a failed add never returns an index.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -417,7 +417,7 @@ namespace BrateTor.SimNCCoreApi
 
       // If this throws, do not rely on the out values. The exception leaves the method before the
       // caller can use them.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -469,7 +469,7 @@ namespace BrateTor.SimNCCoreApi
       EResult eResult = Create(i_startPoint0, i_startAxis0, i_startAxis1, i_startDistToPlane0, i_startPoint1, i_startDistToPlane1, i_interpolationType, out n_result);
       // Any result other than OK becomes an exception, so no half-built instance reaches the
       // caller.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -581,7 +581,7 @@ namespace BrateTor.SimNCCoreApi
 
       // Any result other than OK becomes an exception. The out values are then never handed to the
       // caller.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -681,7 +681,7 @@ namespace BrateTor.SimNCCoreApi
 
       // Any result other than OK becomes an exception, so the out values are never used after a
       // failure.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -732,7 +732,7 @@ namespace BrateTor.SimNCCoreApi
 
       // Any result other than OK becomes an exception, so the out values are never used after a
       // failure.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -793,7 +793,7 @@ namespace BrateTor.SimNCCoreApi
 
       // Any result other than OK becomes an exception, for example when the engine rejects the
       // index or the fraction.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -827,7 +827,7 @@ namespace BrateTor.SimNCCoreApi
       EResult eResult = GetSize(out n_result);
 
       // Any result other than OK becomes an exception, so a failed query never returns a count.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -881,7 +881,7 @@ namespace BrateTor.SimNCCoreApi
 
       // Any result other than OK becomes an exception, so the out values are never used after a
       // failure.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -980,7 +980,7 @@ namespace BrateTor.SimNCCoreApi
 
       // Any result other than OK becomes an exception, so the out values are never used after a
       // failure.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -1067,7 +1067,7 @@ namespace BrateTor.SimNCCoreApi
 
       // Any result other than OK becomes an exception, so the out values are never used after a
       // failure.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -1182,7 +1182,7 @@ namespace BrateTor.SimNCCoreApi
 
       // Any result other than OK becomes an exception, so the out values are never used after a
       // failure.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -1212,7 +1212,7 @@ namespace BrateTor.SimNCCoreApi
 
       // Any result other than OK becomes an exception, for example for an index the engine
       // rejects.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));
@@ -1261,7 +1261,7 @@ namespace BrateTor.SimNCCoreApi
       EResult eResult = Reset(i_startPoint0, i_startAxis0, i_startAxis1, i_startDistToPlane0, i_startPoint1, i_startDistToPlane1, i_interpolationType);
       // Any result other than OK becomes an exception, so the caller learns when the reset did not
       // succeed.
-      if (eResult != BrateTor.SimNCApiBasics.EResult.OK)
+      if (eResult != BrateTor.SimNCApiBasics.EResult.SUCCESS)
       {
         // The engine's result code is wrapped unchanged in the exception.
         throw new SimNCException(new BSInfo(eResult));

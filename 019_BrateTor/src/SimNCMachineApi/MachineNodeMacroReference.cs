@@ -24,7 +24,7 @@ namespace BrateTor.SimNCMachineApi
             BrateTor.SimNCApiBasics.EResult resultValue = AddMacroParameter( i_parameterName, i_parameterValue );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         /// <summary>
@@ -40,7 +40,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = Create( out newHandle );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return newHandle;
         }
@@ -58,7 +58,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetMacroName( out macroName);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return macroName;
         }
@@ -72,7 +72,7 @@ namespace BrateTor.SimNCMachineApi
             BrateTor.SimNCApiBasics.EResult resultValue = GetMacroParameter( i_index, out o_parameterName, out o_parameterValue );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         public Double MacroVersion { get { return XGetMacroVersion(); } set { XSetMacroVersion(value); } }
@@ -85,7 +85,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetMacroVersion( out o_macroVersion);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_macroVersion;
         }
@@ -101,7 +101,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetNumberOfMacroParameters( out o_numberOfParameters);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_numberOfParameters;
         }
@@ -110,7 +110,7 @@ namespace BrateTor.SimNCMachineApi
             BrateTor.SimNCApiBasics.EResult resultValue = RemoveAllMacroParameters();
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         /// <summary>
@@ -141,7 +141,7 @@ finally
             BrateTor.SimNCApiBasics.EResult resultValue = RemoveMacroParameter( i_index );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         /// <summary>
@@ -169,7 +169,7 @@ finally
             BrateTor.SimNCApiBasics.EResult resultValue = SetMacroName( i_macroName );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         public void XSetMacroVersion( Double i_macroVersion )
@@ -177,7 +177,7 @@ finally
             BrateTor.SimNCApiBasics.EResult resultValue = SetMacroVersion( i_macroVersion );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         /// <summary>

@@ -25,7 +25,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = Create( out newHandle );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return newHandle;
         }
@@ -41,7 +41,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetCapacity( out o_capacity);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_capacity;
         }
@@ -55,7 +55,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetMagazineType( out o_magazineType);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_magazineType;
         }
@@ -64,7 +64,7 @@ namespace BrateTor.SimNCMachineApi
             BrateTor.SimNCApiBasics.EResult resultValue = SetCapacity( i_capacity );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         /// <summary>
@@ -92,7 +92,7 @@ finally
             BrateTor.SimNCApiBasics.EResult resultValue = SetMagazineType( i_magazineType );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         public BrateTor.SimNCApiBasics.EResult SetMagazineType( EMagazineType i_magazineType )

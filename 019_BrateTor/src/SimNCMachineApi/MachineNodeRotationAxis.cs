@@ -25,7 +25,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = Create( out newHandle );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return newHandle;
         }
@@ -41,7 +41,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetMaxRpm( out o_maxRpm);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_maxRpm;
         }
@@ -55,7 +55,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetRatioRpm( out o_ratioRpm);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_ratioRpm;
         }
@@ -68,7 +68,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetRotationCenter( out o_rotationCenter);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_rotationCenter;
         }
@@ -82,7 +82,7 @@ namespace BrateTor.SimNCMachineApi
             BrateTor.SimNCApiBasics.EResult resultValue = GetSpindleAccelerations( out o_useAccelerations, out o_acceleration, out o_deceleration );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         public Boolean UseSpindle { get { return XGetUseSpindle(); } set { XSetUseSpindle(value); } }
@@ -94,7 +94,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetUseSpindle( out o_useSpindle);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_useSpindle;
         }
@@ -103,7 +103,7 @@ namespace BrateTor.SimNCMachineApi
             BrateTor.SimNCApiBasics.EResult resultValue = SetMaxRpm( i_maxRpm );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         public BrateTor.SimNCApiBasics.EResult SetMaxRpm( Int32 i_maxRpm )
@@ -127,7 +127,7 @@ finally
             BrateTor.SimNCApiBasics.EResult resultValue = SetRatioRpm( i_ratioRpm );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         public BrateTor.SimNCApiBasics.EResult SetRatioRpm( Double i_ratioRpm )
@@ -151,7 +151,7 @@ finally
             BrateTor.SimNCApiBasics.EResult resultValue = SetRotationCenter( i_rotationCenter );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         /// <summary>
@@ -163,7 +163,7 @@ finally
             BrateTor.SimNCApiBasics.EResult resultValue = SetSpindleAccelerations( i_acceleration, i_deceleration );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         public BrateTor.SimNCApiBasics.EResult SetSpindleAccelerations( double i_acceleration, double i_deceleration )
@@ -187,7 +187,7 @@ finally
             BrateTor.SimNCApiBasics.EResult resultValue = SetUseSpindle( i_useSpindle );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         /// <summary>
@@ -227,7 +227,7 @@ finally
             BrateTor.SimNCApiBasics.EResult resultValue = SetUseSpindleAccelerations( i_useAccelerations );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         /// <summary>

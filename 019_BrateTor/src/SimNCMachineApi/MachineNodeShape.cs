@@ -23,7 +23,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = Create( out newHandle );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return newHandle;
         }

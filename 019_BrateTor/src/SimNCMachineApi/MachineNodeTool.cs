@@ -24,7 +24,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = Create( out newHandle );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return newHandle;
         }
@@ -38,7 +38,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetDriven( out o_driven);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_driven;
         }
@@ -51,7 +51,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetToolActivationState( out o_isActive);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_isActive;
         }
@@ -65,7 +65,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetToolType( out o_toolType);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_toolType;
         }
@@ -74,7 +74,7 @@ namespace BrateTor.SimNCMachineApi
             BrateTor.SimNCApiBasics.EResult resultValue = SetDriven( i_driven );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         /// <summary>
@@ -107,7 +107,7 @@ finally
             BrateTor.SimNCApiBasics.EResult resultValue = SetToolActivationState( i_isActive );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         /// <summary>
@@ -140,7 +140,7 @@ finally
             BrateTor.SimNCApiBasics.EResult resultValue = SetToolType( i_toolType );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         public BrateTor.SimNCApiBasics.EResult SetToolType( BrateTor.SimNCApiBasics.EToolType i_toolType )

@@ -23,7 +23,7 @@ namespace BrateTor.SimNCMachineApi
             BrateTor.SimNCApiBasics.EResult resultValue = AddMounting( i_mountingKey, i_mountingValue );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         /// <summary>
@@ -44,7 +44,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = Create( out newHandle );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return newHandle;
         }
@@ -59,7 +59,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = ExistMountingKey( i_mountingKey, out o_exists);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_exists;
         }
@@ -80,7 +80,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetFirstMountingKey( out o_mountingKey);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_mountingKey;
         }
@@ -99,7 +99,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetMountingValue( i_mountingKey, out o_mountingValue);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_mountingValue;
         }
@@ -118,7 +118,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetNextMountingKey( i_currentMountingKey, out o_nextMountingKey);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_nextMountingKey;
         }
@@ -137,7 +137,7 @@ namespace BrateTor.SimNCMachineApi
             resultValue = GetNumberOfMountings( out o_numberOfMountings);
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
             return o_numberOfMountings;
         }
@@ -153,7 +153,7 @@ namespace BrateTor.SimNCMachineApi
             BrateTor.SimNCApiBasics.EResult resultValue = RemoveAllMountings();
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         public new BrateTor.SimNCApiBasics.EResult RemoveAllMountings(  )
@@ -169,7 +169,7 @@ namespace BrateTor.SimNCMachineApi
             BrateTor.SimNCApiBasics.EResult resultValue = RemoveMounting( i_mountingKey );
             if( resultValue != BrateTor.SimNCApiBasics.EResult.SUCCESS )
             {
-                throw new BrateTor.SimNCApiBasics.SimNCException( new BSInfo( resultValue) ); 
+                throw new BrateTor.SimNCException( new BSInfo( resultValue) ); 
             }
         }
         public  new BrateTor.SimNCApiBasics.EResult RemoveMounting( String i_mountingKey )
