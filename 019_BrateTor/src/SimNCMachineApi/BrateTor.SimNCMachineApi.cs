@@ -67,7 +67,7 @@ public EResult CalcPermanentCollisionsOverMultipleAxes(UInt32 i_numAxes
  try {
  // The native status is reinterpreted as EResult without validation, so unknown native codes pass
  // through unchanged.
- ret= (EResult)(Module1.bsMachine_MachineCalcPermanentCollisionsOverMultipleAxes(this.m_handle, i_numAxes, i_stepWidth, i_maxNumOfTests));
+ ret= (EResult)(Module1.bsMachine_MachineCalcPermanentCollisionsOverMultipleAxes(this.Handle, i_numAxes, i_stepWidth, i_maxNumOfTests));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -86,7 +86,7 @@ public EResult ChangeTagAtCollisionDataLayer(UInt32 i_position
 ) {
  EResult ret= EResult.SUCCESS;
  try {
- ret= (EResult)(Module1.bsMachine_MachineChangeTagAtCollisionDataLayer(this.m_handle, i_position, i_tag));
+ ret= (EResult)(Module1.bsMachine_MachineChangeTagAtCollisionDataLayer(this.Handle, i_position, i_tag));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -149,7 +149,7 @@ public void XDisablePermanentCollisionLayer() {
 public EResult DisablePermanentCollisionLayer() {
  EResult ret= EResult.SUCCESS;
  try {
- ret= (EResult)(Module1.bsMachine_MachineDisablePermanentCollisionLayer(this.m_handle));
+ ret= (EResult)(Module1.bsMachine_MachineDisablePermanentCollisionLayer(this.Handle));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -166,7 +166,7 @@ public void XEnterModificationMode() {
 public EResult EnterModificationMode() {
  EResult ret= EResult.SUCCESS;
  try {
- ret= (EResult)(Module1.bsMachine_MachineEnterModificationMode(this.m_handle));
+ ret= (EResult)(Module1.bsMachine_MachineEnterModificationMode(this.Handle));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -509,7 +509,7 @@ public void XLeaveModificationMode() {
 public EResult LeaveModificationMode() {
  EResult ret= EResult.SUCCESS;
  try {
- ret= (EResult)(Module1.bsMachine_MachineLeaveModificationMode(this.m_handle));
+ ret= (EResult)(Module1.bsMachine_MachineLeaveModificationMode(this.Handle));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -530,7 +530,7 @@ public EResult MarkAsClamped(MachineNodeBase i_part
  try {
  // Both node arguments are dereferenced for their handles, so a null part or fixture raises
  // NullReferenceException before the native call.
- ret= (EResult)(Module1.bsMachine_MachineMarkAsClamped(this.m_handle, i_part.Handle, i_machineNodeFixture.Handle));
+ ret= (EResult)(Module1.bsMachine_MachineMarkAsClamped(this.Handle, i_part.Handle, i_machineNodeFixture.Handle));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -550,7 +550,7 @@ public EResult MarkAsHeld(MachineNodeBase i_part
  EResult ret= EResult.SUCCESS;
  try {
  // A null part or fixture fails here when its Handle is read, not in native code.
- ret= (EResult)(Module1.bsMachine_MachineMarkAsHeld(this.m_handle, i_part.Handle, i_machineNodeFixture.Handle));
+ ret= (EResult)(Module1.bsMachine_MachineMarkAsHeld(this.Handle, i_part.Handle, i_machineNodeFixture.Handle));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -570,7 +570,7 @@ public EResult MarkAsReleased(MachineNodeBase i_part
  EResult ret= EResult.SUCCESS;
  try {
  // A null part or fixture fails here when its Handle is read, not in native code.
- ret= (EResult)(Module1.bsMachine_MachineMarkAsReleased(this.m_handle, i_part.Handle, i_machineNodeFixture.Handle));
+ ret= (EResult)(Module1.bsMachine_MachineMarkAsReleased(this.Handle, i_part.Handle, i_machineNodeFixture.Handle));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -590,7 +590,7 @@ public EResult PassNode(MachineNodeBase i_machineNodeBase
  EResult ret= EResult.SUCCESS;
  try {
  // Both node and adapter must be non-null because their Handles are read here.
- ret= (EResult)(Module1.bsMachine_MachinePassNode(this.m_handle, i_machineNodeBase.Handle, i_machineNodeAdapterBase.Handle));
+ ret= (EResult)(Module1.bsMachine_MachinePassNode(this.Handle, i_machineNodeBase.Handle, i_machineNodeAdapterBase.Handle));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -607,7 +607,7 @@ public EResult Release(MachineNodeFixture i_machineNodeFixture
  EResult ret= EResult.SUCCESS;
  try {
  // A null fixture fails when its Handle is read.
- ret= (EResult)(Module1.bsMachine_MachineRelease(this.m_handle, i_machineNodeFixture.Handle));
+ ret= (EResult)(Module1.bsMachine_MachineRelease(this.Handle, i_machineNodeFixture.Handle));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -620,7 +620,7 @@ public void XRemoveAllCollisionDataLayers() {
 public EResult RemoveAllCollisionDataLayers() {
  EResult ret= EResult.SUCCESS;
  try {
- ret= (EResult)(Module1.bsMachine_MachineRemoveAllCollisionDataLayers(this.m_handle));
+ ret= (EResult)(Module1.bsMachine_MachineRemoveAllCollisionDataLayers(this.Handle));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -640,7 +640,7 @@ public EResult RemoveCollisionDataLayer(UInt32 i_position
 ) {
  EResult ret= EResult.SUCCESS;
  try {
- ret= (EResult)(Module1.bsMachine_MachineRemoveCollisionDataLayer(this.m_handle, i_position));
+ ret= (EResult)(Module1.bsMachine_MachineRemoveCollisionDataLayer(this.Handle, i_position));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -670,7 +670,7 @@ public EResult SetLaserState(MachineNodeTool i_machineNodeTool
   tmp_i_enable = t0;
  }
  // A null tool fails when its Handle is read, before the native call.
- ret= (EResult)(Module1.bsMachine_MachineSetLaserState(this.m_handle, i_machineNodeTool.Handle, tmp_i_enable));
+ ret= (EResult)(Module1.bsMachine_MachineSetLaserState(this.Handle, i_machineNodeTool.Handle, tmp_i_enable));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -686,7 +686,7 @@ public EResult SetMotionAccuracy(double i_accuracy
 ) {
  EResult ret= EResult.SUCCESS;
  try {
- ret= (EResult)(Module1.bsMachine_MachineSetMotionAccuracy(this.m_handle, i_accuracy));
+ ret= (EResult)(Module1.bsMachine_MachineSetMotionAccuracy(this.Handle, i_accuracy));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -718,7 +718,7 @@ public EResult SetPermanentCollisionLayer(UInt32 i_position
 ) {
  EResult ret= EResult.SUCCESS;
  try {
- ret= (EResult)(Module1.bsMachine_MachineSetPermanentCollisionLayer(this.m_handle, i_position));
+ ret= (EResult)(Module1.bsMachine_MachineSetPermanentCollisionLayer(this.Handle, i_position));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -734,7 +734,7 @@ public EResult SetRemovalVolumeConnectedComponents(double i_volume
 ) {
  EResult ret= EResult.SUCCESS;
  try {
- ret= (EResult)(Module1.bsMachine_MachineSetRemovalVolumeConnectedComponents(this.m_handle, i_volume));
+ ret= (EResult)(Module1.bsMachine_MachineSetRemovalVolumeConnectedComponents(this.Handle, i_volume));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -759,7 +759,7 @@ public EResult SetRemovalVolumeConnectedComponentsRelative(double i_removalFract
 ) {
  EResult ret= EResult.SUCCESS;
  try {
- ret= (EResult)(Module1.bsMachine_MachineSetRemovalVolumeConnectedComponentsRelative(this.m_handle, i_removalFraction));
+ ret= (EResult)(Module1.bsMachine_MachineSetRemovalVolumeConnectedComponentsRelative(this.Handle, i_removalFraction));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -785,7 +785,7 @@ public EResult SetSimulationCollisionDetectionEnabled([MarshalAs(UnmanagedType.U
   }
   tmp_i_enable = t0;
  }
- ret= (EResult)(Module1.bsMachine_MachineSetSimulationCollisionDetectionEnabled(this.m_handle, tmp_i_enable));
+ ret= (EResult)(Module1.bsMachine_MachineSetSimulationCollisionDetectionEnabled(this.Handle, tmp_i_enable));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -809,7 +809,7 @@ public EResult SetSimulationMode(ESimulationMode i_simulationMode
  try {
  // The managed mode value is cast directly to the native enum, so both enums must keep the same
  // underlying numbers.
- ret= (EResult)(Module1.bsMachine_MachineSetSimulationMode(this.m_handle, (BSMACHINE_SimulationMode)i_simulationMode));
+ ret= (EResult)(Module1.bsMachine_MachineSetSimulationMode(this.Handle, (BSMACHINE_SimulationMode)i_simulationMode));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
@@ -834,7 +834,7 @@ public EResult SetWorkpieceToolCollisionBarrierDisabled([MarshalAs(UnmanagedType
   }
   tmp_i_disable = t0;
  }
- ret= (EResult)(Module1.bsMachine_MachineSetWorkpieceToolCollisionBarrierDisabled(this.m_handle, tmp_i_disable));
+ ret= (EResult)(Module1.bsMachine_MachineSetWorkpieceToolCollisionBarrierDisabled(this.Handle, tmp_i_disable));
  if ((ret & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return ret;
  return ret; }
  finally {
