@@ -20,7 +20,7 @@ namespace BrateTor.SimNCMachineApi
 {
     internal abstract class Module1 : Native { }
     internal abstract class NativeMethods : Native { }
-    internal abstract class BsMachine : Native { }
+    internal abstract partial class BsMachine : Native { }
 }
 
 namespace BrateTor.SimNCControllerApi

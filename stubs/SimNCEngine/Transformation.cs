@@ -89,7 +89,7 @@ namespace SimNCEngine
         }
 
         /// <summary>The transformation that applies i_second first and then i_first.</summary>
-        public static BS_Result MultTransformation(BS_Transformation3 i_first, BS_Transformation3 i_second, out BS_Transformation3 o_result)
+        public static BS_Result BS_MultTransformation(BS_Transformation3 i_first, BS_Transformation3 i_second, out BS_Transformation3 o_result)
         {
             double[] ra = new double[9], va = new double[3], rb = new double[9], vb = new double[3];
             ToMatrix(i_first, ra, va);
@@ -105,7 +105,7 @@ namespace SimNCEngine
             return BS_Result.BS_SUCCESS;
         }
 
-        public static BS_Result InvertTransformation(BS_Transformation3 i_transformation, out BS_Transformation3 o_result)
+        public static BS_Result BS_InvertTransformation(BS_Transformation3 i_transformation, out BS_Transformation3 o_result)
         {
             double[] r = new double[9], v = new double[3];
             ToMatrix(i_transformation, r, v);
@@ -120,7 +120,7 @@ namespace SimNCEngine
         }
 
         /// <summary>Moves a point and turns two directions by a transformation.</summary>
-        public static BS_Result ApplyTransformation(BS_Transformation3 i_transformation, BS_Point3 i_point, BS_Vector3 i_axis0, BS_Vector3 i_axis1,
+        public static BS_Result BS_ApplyTransformation(BS_Transformation3 i_transformation, BS_Point3 i_point, BS_Vector3 i_axis0, BS_Vector3 i_axis1,
             out BS_Point3 o_point, out BS_Vector3 o_axis0, out BS_Vector3 o_axis1)
         {
             double[] r = new double[9], v = new double[3];
@@ -163,7 +163,7 @@ namespace SimNCEngine
         /// The transformation that carries the first frame (point and two directions) onto the
         /// second one.
         /// </summary>
-        public static BS_Result CalcTransformation(BS_Point3 i_firstPoint, BS_Vector3 i_firstAxis0, BS_Vector3 i_firstAxis1,
+        public static BS_Result BS_CalcTransformation(BS_Point3 i_firstPoint, BS_Vector3 i_firstAxis0, BS_Vector3 i_firstAxis1,
             BS_Point3 i_secondPoint, BS_Vector3 i_secondAxis0, BS_Vector3 i_secondAxis1, out BS_Transformation3 o_result)
         {
             o_result = new BS_Transformation3();

@@ -198,6 +198,16 @@ namespace BrateTor.SimNCApiBasics
             return M;
         }
 
+        /// <summary>
+        /// Turns a direction by the 3x3 block, row by column; the translation row is not applied.
+        /// </summary>
+        public static SVector3 operator *(SMatrix4 M, SVector3 v)
+        {
+            return new SVector3(M._M[0] * v.X + M._M[1] * v.Y + M._M[2] * v.Z,
+                M._M[4] * v.X + M._M[5] * v.Y + M._M[6] * v.Z,
+                M._M[8] * v.X + M._M[9] * v.Y + M._M[10] * v.Z);
+        }
+
         public SVector3 TranslationPart
         {
             get { return new SVector3(_M[12], _M[13], _M[14]); }

@@ -9,7 +9,7 @@ namespace BrateTor.SimNCCoreApi
 	/// result-returning method and raises SimNCException for any result other than SUCCESS, so a
 	/// returned value always comes from a successful call.
 	/// </summary>
-	public class TurnMotionContainer : TechMotionContainer
+	public partial class TurnMotionContainer : TechMotionContainer
 	{
 		public override BrateTor.SimNCApiBasics.EHandleType HandleType
 		{
@@ -277,7 +277,7 @@ namespace BrateTor.SimNCCoreApi
 	/// any result other than SUCCESS. The non-X methods return that result unchecked, which leaves
 	/// the check to the caller.
 	/// </summary>
-	public class TurnTool : Tool
+	public partial class TurnTool : Tool
 	{
 		public override BrateTor.SimNCApiBasics.EHandleType HandleType
 		{

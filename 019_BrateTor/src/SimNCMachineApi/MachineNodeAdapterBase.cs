@@ -2,7 +2,7 @@ using BrateTor.SimNCApiBasics;
 
 namespace BrateTor.SimNCMachineApi
 {
-	public class MachineNodeAdapterBase : MachineNodeTransformationBase
+	public partial class MachineNodeAdapterBase : MachineNodeTransformationBase
 	{
 		/// <summary>
 		/// Reports the same handle type as its base classes.

@@ -2,7 +2,7 @@ using BrateTor.SimNCApiBasics;
 
 namespace BrateTor.SimNCMachineApi
 {
-	public class MachineNodeTransformationBase : MachineNodeParentBase
+	public partial class MachineNodeTransformationBase : MachineNodeParentBase
 	{
 		public override EHandleType HandleType
 		{

@@ -1,0 +1,133 @@
+// The raw halves of the wrapper methods: each returns the engine's result code, and the
+// throwing X... methods are built on them. Made from the call sites by a script: getters
+// read what the matching setters stored on the engine object, Create/Clone make engine
+// objects, other calls check the handle and leave their outputs at their defaults.
+using System;
+using BrateTor.SimNCApiBasics;
+
+namespace BrateTor.SimNCApiBasics
+{
+    partial class Global
+    {
+        public static EResult GetMessage(uint i_index, out string messageText, out BrateTor.SimNCApiBasics.EMessageId messageId, out BrateTor.SimNCApiBasics.BaseClass baseClass0, out BrateTor.SimNCApiBasics.BaseClass baseClass1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "Message", new object[] { i_index }, out lo_values);
+            messageText = EngineValues.As<string>(lo_values, 0);
+            messageId = EngineValues.As<BrateTor.SimNCApiBasics.EMessageId>(lo_values, 1);
+            baseClass0 = EngineValues.As<BrateTor.SimNCApiBasics.BaseClass>(lo_values, 2);
+            baseClass1 = EngineValues.As<BrateTor.SimNCApiBasics.BaseClass>(lo_values, 3);
+            return lo_result;
+        }
+
+        public static EResult AcquireLocksForDpGraphics(BrateTor.SimNCApiBasics.BaseClass[] i_baseClassArray)
+        {
+            return EResult.SUCCESS;
+        }
+
+        public static EResult GetActualMaximumNumberOfThreads(out uint o_numberOfThreads)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "ActualMaximumNumberOfThreads", new object[] {  }, out lo_values);
+            o_numberOfThreads = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetInputTolerance(out double o_tolerance)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "InputTolerance", new object[] {  }, out lo_values);
+            o_tolerance = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetName(BrateTor.SimNCApiBasics.BaseClass i_baseClass, out string o_name)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "Name", new object[] { i_baseClass }, out lo_values);
+            o_name = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetNumberOfMessages(out uint o_numberOfMessages)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "NumberOfMessages", new object[] {  }, out lo_values);
+            o_numberOfMessages = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult ReleaseLocksForDpGraphics(BrateTor.SimNCApiBasics.BaseClass[] i_baseClassArray)
+        {
+            return EResult.SUCCESS;
+        }
+
+        public static EResult SetLogFileComment(string i_comment)
+        {
+            return EngineValues.Set(null, "LogFileComment", 0, i_comment);
+        }
+
+        public static EResult SetName(BrateTor.SimNCApiBasics.BaseClass i_baseClass, string i_name)
+        {
+            return EngineValues.Set(null, "Name", 1, i_baseClass, i_name);
+        }
+    }
+
+    partial class RayIntersectionDescription
+    {
+        public static EResult Create(out BrateTor.SimNCApiBasics.RayIntersectionDescription outObj)
+        {
+            return EngineValues.Create(out outObj);
+        }
+
+        public EResult GetCalcAll(out bool retVal)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "CalcAll", new object[] {  }, out lo_values);
+            retVal = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetClippingPlanesDataObject(out BrateTor.SimNCApiBasics.BaseClass retVal)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ClippingPlanesDataObject", new object[] {  }, out lo_values);
+            retVal = EngineValues.As<BrateTor.SimNCApiBasics.BaseClass>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult SetDirection(BrateTor.SimNCApiBasics.SVector3 value)
+        {
+            return EngineValues.Set(this, "Direction", 0, value);
+        }
+
+        public EResult GetDirection(out BrateTor.SimNCApiBasics.SVector3 retVal)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Direction", new object[] {  }, out lo_values);
+            retVal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFrontFacesOnly(out bool retVal)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FrontFacesOnly", new object[] {  }, out lo_values);
+            retVal = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult SetPoint(BrateTor.SimNCApiBasics.SPoint3 value)
+        {
+            return EngineValues.Set(this, "Point", 0, value);
+        }
+
+        public EResult GetPoint(out BrateTor.SimNCApiBasics.SPoint3 retVal)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Point", new object[] {  }, out lo_values);
+            retVal = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            return lo_result;
+        }
+    }
+}

@@ -1,0 +1,2737 @@
+// The raw halves of the wrapper methods: each returns the engine's result code, and the
+// throwing X... methods are built on them. Made from the call sites by a script: getters
+// read what the matching setters stored on the engine object, Create/Clone make engine
+// objects, other calls check the handle and leave their outputs at their defaults.
+using System;
+using BrateTor.SimNCApiBasics;
+
+namespace BrateTor.SimNCControllerApi
+{
+    partial class ControllerDescription
+    {
+        public EResult Clone(out BrateTor.SimNCControllerApi.ControllerDescription o_newControllerDescription)
+        {
+            return EngineValues.Clone(this, out o_newControllerDescription);
+        }
+
+        public static EResult Create(out BrateTor.SimNCControllerApi.ControllerDescription o_controllerDescription)
+        {
+            return EngineValues.Create(out o_controllerDescription);
+        }
+
+        public static EResult CreateFromController(BrateTor.SimNCControllerApi.Controller i_controller, out BrateTor.SimNCControllerApi.ControllerDescription o_controllerDescription)
+        {
+            o_controllerDescription = default(BrateTor.SimNCControllerApi.ControllerDescription);
+            return EResult.SUCCESS;
+        }
+
+        public static EResult GetFirstChannelConfigurationKey(out string o_firstChannelControllerConfigurationKey)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "FirstChannelConfigurationKey", new object[] {  }, out lo_values);
+            o_firstChannelControllerConfigurationKey = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetFirstConfigurationKey(out string o_firstControllerConfigurationKey)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "FirstConfigurationKey", new object[] {  }, out lo_values);
+            o_firstControllerConfigurationKey = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetNextChannelConfigurationKey(string i_currentConfigurationKey, out string o_nextChannelControllerConfigurationKey)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "NextChannelConfigurationKey", new object[] { i_currentConfigurationKey }, out lo_values);
+            o_nextChannelControllerConfigurationKey = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetNextConfigurationKey(string i_currentConfigurationKey, out string o_nextControllerConfigurationKey)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "NextConfigurationKey", new object[] { i_currentConfigurationKey }, out lo_values);
+            o_nextControllerConfigurationKey = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetNumberOfChannelConfigurations(out uint o_numberOfChannelControllerConfigurations)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "NumberOfChannelConfigurations", new object[] {  }, out lo_values);
+            o_numberOfChannelControllerConfigurations = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetNumberOfConfigurations(out uint o_numberOfControllerConfigurations)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "NumberOfConfigurations", new object[] {  }, out lo_values);
+            o_numberOfControllerConfigurations = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult LoadFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, string i_controllerId, out BrateTor.SimNCControllerApi.ControllerDescription o_controllerDescription)
+        {
+            o_controllerDescription = default(BrateTor.SimNCControllerApi.ControllerDescription);
+            return EResult.SUCCESS;
+        }
+    }
+
+    partial class Dump
+    {
+        public static EResult Create(BrateTor.SimNCControllerApi.Controller i_controller, out BrateTor.SimNCControllerApi.Dump o_dump)
+        {
+            return EngineValues.Create(out o_dump, i_controller);
+        }
+
+        public static EResult CreateWithBasicMachineState(BrateTor.SimNCControllerApi.Controller i_controller, out BrateTor.SimNCControllerApi.Dump o_dump)
+        {
+            o_dump = default(BrateTor.SimNCControllerApi.Dump);
+            return EResult.SUCCESS;
+        }
+    }
+
+    partial class Global
+    {
+        public static EResult GetAxisValuesWithoutLocalOffset(BrateTor.SimNCControllerApi.MachineComponent[] i_machineComponentArray, out double[] o_axisValuesArray)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "AxisValuesWithoutLocalOffset", new object[] { i_machineComponentArray }, out lo_values);
+            o_axisValuesArray = EngineValues.As<double[]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetAxisValuesWithoutLocalOffsetOrSpindleAngles(BrateTor.SimNCControllerApi.MachineComponent[] i_machineComponentArray, out double[] o_axisValuesArray)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "AxisValuesWithoutLocalOffsetOrSpindleAngles", new object[] { i_machineComponentArray }, out lo_values);
+            o_axisValuesArray = EngineValues.As<double[]>(lo_values, 0);
+            return lo_result;
+        }
+    }
+
+    partial class Channel
+    {
+        public EResult SetMotionToolTipCircularMotion(BrateTor.SimNCApiBasics.SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, BrateTor.SimNCApiBasics.SPoint3 i_center, uint i_centerBitmask, BrateTor.SimNCCoreApi.ERotationDirection i_rotationDirection, uint i_numberOfFullCircles, bool i_sameTargetPointIsFullCircle, uint i_kinematicsIndex)
+        {
+            return EngineValues.Set(this, "MotionToolTipCircularMotion", 0, i_toolTipPosition, i_toolTipPositionBitmask, i_center, i_centerBitmask, i_rotationDirection, i_numberOfFullCircles, i_sameTargetPointIsFullCircle, i_kinematicsIndex);
+        }
+
+        public EResult SetMotionToolTipCircularMotionWithRadius(BrateTor.SimNCApiBasics.SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, double i_radius, BrateTor.SimNCCoreApi.ERotationDirection i_rotationDirection, uint i_numberOfFullCircles, uint i_kinematicsIndex)
+        {
+            return EngineValues.Set(this, "MotionToolTipCircularMotionWithRadius", 0, i_toolTipPosition, i_toolTipPositionBitmask, i_radius, i_rotationDirection, i_numberOfFullCircles, i_kinematicsIndex);
+        }
+
+        public EResult AddActivateDefaultKinematicsSettings(bool i_setRotationAxesUnused, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddAppendKinematicsDefinition(string i_kinematicsDefinitionName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddBreak(out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddChangeAccessRight(string i_componentName, uint i_otherChannel, BrateTor.SimNCControllerApi.EAccessRight i_newAccessRight, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddChangeAxisUsageMode(uint i_kinematicsIndex, string i_axisName, BrateTor.SimNCControllerApi.EAxisUsageMode i_usageMode, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddChangeAxisUsageModeAtMultipleChannels(string i_axisName, BrateTor.SimNCControllerApi.EAxisUsageMode[] i_axisUsageModesArray, uint[] i_channelIndicesArray, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddChangeCoordinateMapping(uint i_kinematicsIndex, string i_axisName, BrateTor.SimNCControllerApi.ECoordinate i_coordinateName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddCheckAxesValues(string[] i_axesNamesArray, double[] i_valuesArray, ulong[] i_userDataArray, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddCheckAxisValue(string i_axisName, double i_value, ulong i_userData, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddCheckToolTipPosition(uint i_kinematicsIndex, BrateTor.SimNCApiBasics.SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, BrateTor.SimNCApiBasics.SPoint3 i_toolOrientation, uint i_toolOrientationBitmask, ulong i_userData, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddCoupleAxis(string i_masterAxis, string i_slaveAxis, double i_factor, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddCoupleSpindleSpeed(string i_masterSpindleName, string i_slaveSpindleName, bool i_isAdditive, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddDecouple(string i_slaveComponent, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddDecoupleAxis(string i_slaveAxis, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddDecoupleSpindleSpeed(string i_spindleName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddDisableBackOffset(bool i_disable, uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddDisableFrontOffset(bool i_disable, uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddEndOfProgram(out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddFixtureClose(string i_fixtureName, BrateTor.SimNCMachineApi.MachineNodeBase[] i_machineNodeBaseArray, bool i_additionalHoldCheck, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddFixtureOpen(string i_fixtureName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddFlipAxisOfActiveKinematics(string i_axisName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddIdle(out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddKinematicsDefinition(string i_kinematicsDefinitionName, string i_startMachineNodeName, bool i_includeStartNode, string i_endMachineNodeName, bool i_includeEndNode)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddKinematicsDefinitionAsExtension(string i_newKinematicsDefinitionName, string i_baseKinematicsDefinitionName, string i_startMachineNodeName, string i_endMachineNodeName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddLockSpindleValue(string i_spindleName, double i_spindleRpm, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddLookAheadStopper(out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddPassObject(string i_source, string i_target, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddPopAllOffsetsFromBack(uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddPopAllOffsetsFromFront(uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddPopOffsetFromBack(uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddPopOffsetFromFront(uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddPreselectComponent(string i_carrier, string i_component, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddPreselectIndex(string i_carrier, int i_index, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddPushMirrorAtFront(BrateTor.SimNCControllerApi.EPlane i_mirrorPlane, uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddPushRotationAtBack(BrateTor.SimNCApiBasics.SPoint3 i_rotationCenter, BrateTor.SimNCApiBasics.SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddPushRotationAtFront(BrateTor.SimNCApiBasics.SPoint3 i_rotationCenter, BrateTor.SimNCApiBasics.SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddPushTranslationAtBack(BrateTor.SimNCApiBasics.SVector3 i_translation, uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddPushTranslationAtFront(BrateTor.SimNCApiBasics.SVector3 i_translation, uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddRemoveObject(string i_object, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddResetAllLocalAxisOffsets(out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSelectKinematicsDefinition(string i_kinematicsDefinitionName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSelectToolData(int i_toolIndex, string i_toolNameAtMap, BrateTor.SimNCControllerApi.EToolDataProperty i_properties, string i_workingToolName, uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSelectWireEdmKinematics(string i_kinematicsDefinition0, string i_kinematicsDefinition1, BrateTor.SimNCApiBasics.SPoint3 i_planeOrigin0, BrateTor.SimNCApiBasics.SVector3 i_planeXAxis0, BrateTor.SimNCApiBasics.SVector3 i_planeYAxis0, BrateTor.SimNCApiBasics.SPoint3 i_planeOrigin1, BrateTor.SimNCApiBasics.SVector3 i_planeXAxis1, BrateTor.SimNCApiBasics.SVector3 i_planeYAxis1, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSet5axisProgrammingMode(BrateTor.SimNCControllerApi.EProgrammingMode5axis i_programmingMode5axis, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetAbsoluteCenterCoordinates(BrateTor.SimNCControllerApi.ECoordinate[] i_coordinatesArray, bool[] i_isAbsoluteArray, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetAbsoluteCoordinates(BrateTor.SimNCControllerApi.ECoordinate[] i_coordinatesArray, bool[] i_isAbsoluteArray, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetAngleSynchronization(string i_slaveSpindleName, double i_angle, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetAxisOffset(string i_axis, double i_offset, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetAxisValueForUnusedAxis(uint i_kinematicsIndex, string i_axisName, double i_axisValue, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetAxisValueForUnusedAxisToCurrentValue(uint i_kinematicsIndex, string i_axisName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetCompensationDirection(BrateTor.SimNCApiBasics.SPoint2 i_direction, uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetCompensationRadius(double i_radius, uint i_kinematicsIndex, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetComponentMapEntry(string i_localName, string i_globalName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetConstantCuttingSpeedLimit(string i_spindleName, int i_speedLimit, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetControlSpindle(string i_spindleName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetCylinderFrontRapidMotionMode(bool i_isInterpolated, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetCylinderMantleRadius(double i_radius, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetFeedRate(double i_feedRate, BrateTor.SimNCControllerApi.EFeedRateMode i_feedRateMode, BrateTor.SimNCControllerApi.EValueSettingType i_valueSettingType, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetInterpolationPlane(BrateTor.SimNCControllerApi.EPlane i_plane, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetLaserState(string i_toolComponentName, bool i_laserState, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetLocalAxisOffset(string i_axis, double i_offset, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetLowerConstantCuttingSpeedLimit(string i_spindleName, int i_speedLimit, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetRapidMotionMode(BrateTor.SimNCControllerApi.ERapidMotionMode i_rapidMotionMode, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetRotationDirection(string[] i_axisNameArray, BrateTor.SimNCControllerApi.ERotationDirection[] i_feedModeArray, BrateTor.SimNCControllerApi.ERotationDirection[] i_rapidModeArray, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetRtcpMode(bool i_activate, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetSpindlePositionedOff(string i_spindleName, double i_axisValue, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetSpindleValue(string i_spindleName, double i_spindleRpm, BrateTor.SimNCControllerApi.EValueSettingType i_valueSettingType, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSetThreadCuttingLead(BrateTor.SimNCControllerApi.ECoordinate i_leadCoordinate, double i_leadValue, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSleep(double i_seconds, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddStartConstantCuttingSpeed(BrateTor.SimNCControllerApi.ECoordinate i_definingCoordinate, double i_constantCuttingSpeed, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddStartThreadCuttingMode(double i_startAngle, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddStartUAxisTurning(string i_axisName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddStopConstantCuttingSpeed(out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddStopThreadCuttingMode(out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddStopUAxisTurning(out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSwapAxesOfActiveKinematics(string i_axisName0, string i_axisName1, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSwapObjects(string i_object0, string i_object1, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSyncBarrier(string i_barrierName, uint[] i_otherChannelsArray, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSyncLock(string i_lockName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSyncPass(string i_syncName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSyncUnlock(string i_lockName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSyncWait(string i_syncName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddUnlockSpindleValue(string i_spindleName, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddUserEvent(BrateTor.SimNCControllerApi.ESimulationEvent i_simulationEvent, ulong i_userData, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddUserEventWithText(BrateTor.SimNCControllerApi.ESimulationEvent i_simulationEvent, ulong i_userData, string i_userText, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult BeginCommandGroup(BrateTor.SimNCControllerApi.ECommandGroupType i_type, out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CloneKinematicsDefinition(string i_oldKinematicsDefinitionName, string i_newKinematicsDefinitionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult CopyCompleteActiveKinematicsDefinition(uint i_kinematicsIndex, string i_kinematicsDefinitionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult MapResult(SimNCEngine.BSCONTROLLER_Result i_result)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult EvaluateKinematicsDefinition(string i_kinematicsDefinitionName, uint i_startIndex, uint i_endIndex, BrateTor.SimNCControllerApi.MachineComponent[] i_machineComponentArray, double[] i_valueArray, BrateTor.SimNCApiBasics.SPoint3 i_position, BrateTor.SimNCApiBasics.SVector3 i_direction0, BrateTor.SimNCApiBasics.SVector3 i_direction1, out BrateTor.SimNCApiBasics.SPoint3 o_targetPosition, out BrateTor.SimNCApiBasics.SVector3 o_targetDirection0, out BrateTor.SimNCApiBasics.SVector3 o_targetDirection1)
+        {
+            o_targetPosition = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_targetDirection0 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_targetDirection1 = default(BrateTor.SimNCApiBasics.SVector3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult FinishMotionCommand(out uint o_commandIndex)
+        {
+            o_commandIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult GetActiveCommand(out BrateTor.SimNCControllerApi.SCommandPointer o_commandInfo)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ActiveCommand", new object[] {  }, out lo_values);
+            o_commandInfo = EngineValues.As<BrateTor.SimNCControllerApi.SCommandPointer>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetActiveKinematicsDefinition(uint i_kinematicsIndex, out string o_name)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ActiveKinematicsDefinition", new object[] { i_kinematicsIndex }, out lo_values);
+            o_name = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetActiveProgrammedCoordinate(uint i_kinematicsIndex, out BrateTor.SimNCApiBasics.SPoint3 o_toolTipPosition, out BrateTor.SimNCApiBasics.SPoint3 o_toolOrientation)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ActiveProgrammedCoordinate", new object[] { i_kinematicsIndex }, out lo_values);
+            o_toolTipPosition = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_toolOrientation = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetActiveToolOffset(uint i_kinematicsIndex, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ActiveToolOffset", new object[] { i_kinematicsIndex }, out lo_values);
+            o_transformation = EngineValues.As<BrateTor.SimNCApiBasics.STransformation3>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetActiveWorkpieceOffset(uint i_kinematicsIndex, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ActiveWorkpieceOffset", new object[] { i_kinematicsIndex }, out lo_values);
+            o_transformation = EngineValues.As<BrateTor.SimNCApiBasics.STransformation3>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetComponentMapEntry(string i_channelComponentName, out string o_globalName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ComponentMapEntry", new object[] { i_channelComponentName }, out lo_values);
+            o_globalName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetControlSpindle(out BrateTor.SimNCControllerApi.MachineComponent o_controlSpindle)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ControlSpindle", new object[] {  }, out lo_values);
+            o_controlSpindle = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetCurrentCoordinate(uint i_kinematicsIndex, out BrateTor.SimNCApiBasics.SPoint3 o_toolTipPosition, out BrateTor.SimNCApiBasics.SPoint3 o_toolOrientation)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "CurrentCoordinate", new object[] { i_kinematicsIndex }, out lo_values);
+            o_toolTipPosition = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_toolOrientation = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetExecutedFunctions(out string o_executedFunctions)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ExecutedFunctions", new object[] {  }, out lo_values);
+            o_executedFunctions = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFeedRate(out double o_programmedFeedRate, out BrateTor.SimNCControllerApi.EFeedRateMode o_feedRateMode, out double o_currentFeedRate)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FeedRate", new object[] {  }, out lo_values);
+            o_programmedFeedRate = EngineValues.As<double>(lo_values, 0);
+            o_feedRateMode = EngineValues.As<BrateTor.SimNCControllerApi.EFeedRateMode>(lo_values, 1);
+            o_currentFeedRate = EngineValues.As<double>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetFirstComponentMapName(out string o_firstComponentMapName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstComponentMapName", new object[] {  }, out lo_values);
+            o_firstComponentMapName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetInsertedFunctions(out string o_insertedFunctions)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "InsertedFunctions", new object[] {  }, out lo_values);
+            o_insertedFunctions = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetKinematicsDefinitionName(uint i_index, out string o_name)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "KinematicsDefinitionName", new object[] { i_index }, out lo_values);
+            o_name = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetMotionType(out BrateTor.SimNCControllerApi.EAxisMotionType o_motionType)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "MotionType", new object[] {  }, out lo_values);
+            o_motionType = EngineValues.As<BrateTor.SimNCControllerApi.EAxisMotionType>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNextComponentMapName(string i_currentComponentName, out string o_nextComponentMapName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextComponentMapName", new object[] { i_currentComponentName }, out lo_values);
+            o_nextComponentMapName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfCommands(out uint o_numberOfCommands)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfCommands", new object[] {  }, out lo_values);
+            o_numberOfCommands = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfComponentMapEntries(out uint o_numberOfEntries)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfComponentMapEntries", new object[] {  }, out lo_values);
+            o_numberOfEntries = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfKinematicsDefinition(out uint o_number)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfKinematicsDefinition", new object[] {  }, out lo_values);
+            o_number = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetUsageModeOfKinematicsAxis(string i_kinematicsDefinitionName, BrateTor.SimNCControllerApi.MachineComponent i_machineComponent, out BrateTor.SimNCControllerApi.EAxisUsageMode o_usageMode)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "UsageModeOfKinematicsAxis", new object[] { i_kinematicsDefinitionName, i_machineComponent }, out lo_values);
+            o_usageMode = EngineValues.As<BrateTor.SimNCControllerApi.EAxisUsageMode>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult KinematicsDefinitionGetAxisElement(string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCControllerApi.MachineComponent o_machineComponent, out BrateTor.SimNCApiBasics.SVector3 o_direction)
+        {
+            o_machineComponent = default(BrateTor.SimNCControllerApi.MachineComponent);
+            o_direction = default(BrateTor.SimNCApiBasics.SVector3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetCoordinateMapping(string i_kinematicsDefinitionName, BrateTor.SimNCControllerApi.ECoordinate i_coordinateName, out BrateTor.SimNCControllerApi.MachineComponent o_machineComponent)
+        {
+            o_machineComponent = default(BrateTor.SimNCControllerApi.MachineComponent);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetElementType(string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCControllerApi.EKinematicsDefinitionElementType o_elementType)
+        {
+            o_elementType = default(BrateTor.SimNCControllerApi.EKinematicsDefinitionElementType);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetEndReference(string i_kinematicsDefinitionName, out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        {
+            o_machineNodeName = default(string);
+            o_transformation = default(BrateTor.SimNCApiBasics.STransformation3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetNumberOfElements(string i_kinematicsDefinitionName, out uint o_numberOfElements)
+        {
+            o_numberOfElements = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetRotation(string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCApiBasics.SPoint3 o_rotCenter, out BrateTor.SimNCApiBasics.SVector3 o_rotAxis, out double o_rotationAngle)
+        {
+            o_rotCenter = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_rotAxis = default(BrateTor.SimNCApiBasics.SVector3);
+            o_rotationAngle = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetStartAndEndPosition(string i_kinematicsDefinitionName, out BrateTor.SimNCMachineApi.MachineNodeBase o_start, out BrateTor.SimNCApiBasics.STransformation3 o_startTransformation, out BrateTor.SimNCMachineApi.MachineNodeBase o_end, out BrateTor.SimNCApiBasics.STransformation3 o_endTransformation)
+        {
+            o_start = default(BrateTor.SimNCMachineApi.MachineNodeBase);
+            o_startTransformation = default(BrateTor.SimNCApiBasics.STransformation3);
+            o_end = default(BrateTor.SimNCMachineApi.MachineNodeBase);
+            o_endTransformation = default(BrateTor.SimNCApiBasics.STransformation3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetStartReference(string i_kinematicsDefinitionName, out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        {
+            o_machineNodeName = default(string);
+            o_transformation = default(BrateTor.SimNCApiBasics.STransformation3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetTranslation(string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCApiBasics.SVector3 o_trans)
+        {
+            o_trans = default(BrateTor.SimNCApiBasics.SVector3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionRemoveElement(string i_kinematicsDefinitionName, uint i_elementIndex)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult ReadCommandsFromFile(string i_fileName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveKinematicsDefinition(string i_kinematicsDefinitionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult SetMotionAxis(double i_value, string i_axisName)
+        {
+            return EngineValues.Set(this, "MotionAxis", 0, i_value, i_axisName);
+        }
+
+        public EResult SetMotionAxisRelative(double i_value, string i_axisName)
+        {
+            return EngineValues.Set(this, "MotionAxisRelative", 0, i_value, i_axisName);
+        }
+
+        public EResult SetMotionToolOrientation(BrateTor.SimNCApiBasics.SPoint3 i_toolOrientation, uint i_toolOrientationBitmask, uint i_kinematicsIndex)
+        {
+            return EngineValues.Set(this, "MotionToolOrientation", 0, i_toolOrientation, i_toolOrientationBitmask, i_kinematicsIndex);
+        }
+
+        public EResult SetMotionToolTipLinearMotion(BrateTor.SimNCApiBasics.SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, uint i_kinematicsIndex)
+        {
+            return EngineValues.Set(this, "MotionToolTipLinearMotion", 0, i_toolTipPosition, i_toolTipPositionBitmask, i_kinematicsIndex);
+        }
+
+        public EResult StartDumpCommandQueueOnTheFly(string i_fileName)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class Controller
+    {
+        public EResult Clone(BrateTor.SimNCMachineApi.Machine i_machine, out BrateTor.SimNCControllerApi.Controller xResult)
+        {
+            return EngineValues.Clone(this, out xResult);
+        }
+
+        public static EResult Create(BrateTor.SimNCControllerApi.ControllerDescription i_controllerDescription, BrateTor.SimNCMachineApi.Machine i_machine, out BrateTor.SimNCControllerApi.Controller xResult)
+        {
+            return EngineValues.Create(out xResult, i_controllerDescription, i_machine);
+        }
+
+        public static EResult CreateFromDump(BrateTor.SimNCControllerApi.Dump i_dump, out BrateTor.SimNCControllerApi.Controller xResult)
+        {
+            xResult = default(BrateTor.SimNCControllerApi.Controller);
+            return EResult.SUCCESS;
+        }
+
+        public static EResult CreateFromDumpFile(string i_fileName, bool i_force, out BrateTor.SimNCControllerApi.Controller xResult)
+        {
+            xResult = default(BrateTor.SimNCControllerApi.Controller);
+            return EResult.SUCCESS;
+        }
+
+        public EResult DumpControllerAndMachine(string i_fileName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult ExportAsGdml(string i_fileName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult GetAccelerationAccuracy(out double o_linearVelocityFeed, out double o_rotationVelocityFeed, out double o_linearVelocityRapid, out double o_rotationVelocityRapid)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "AccelerationAccuracy", new object[] {  }, out lo_values);
+            o_linearVelocityFeed = EngineValues.As<double>(lo_values, 0);
+            o_rotationVelocityFeed = EngineValues.As<double>(lo_values, 1);
+            o_linearVelocityRapid = EngineValues.As<double>(lo_values, 2);
+            o_rotationVelocityRapid = EngineValues.As<double>(lo_values, 3);
+            return lo_result;
+        }
+
+        public EResult GetActiveCommands(out BrateTor.SimNCControllerApi.SCommandPointer[] o_value0)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ActiveCommands", new object[] {  }, out lo_values);
+            o_value0 = EngineValues.As<BrateTor.SimNCControllerApi.SCommandPointer[]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetChannelObject(uint i_channelIndex, out BrateTor.SimNCControllerApi.Channel xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ChannelObject", new object[] { i_channelIndex }, out lo_values);
+            xResult = EngineValues.As<BrateTor.SimNCControllerApi.Channel>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetCurrentSimulationTime(out double xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "CurrentSimulationTime", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFirstComponent(out BrateTor.SimNCControllerApi.MachineComponent xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstComponent", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFirstReferenceAxisPositionEntry(string i_referenceAxisPositionName, out string o_axisComponentName, out double o_axisValue)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstReferenceAxisPositionEntry", new object[] { i_referenceAxisPositionName }, out lo_values);
+            o_axisComponentName = EngineValues.As<string>(lo_values, 0);
+            o_axisValue = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetFirstReferenceAxisPositionName(out string xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstReferenceAxisPositionName", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFirstReferenceCoordinateSystemPositionName(out string o_coordinateSystemName, out string o_referencePositionName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstReferenceCoordinateSystemPositionName", new object[] {  }, out lo_values);
+            o_coordinateSystemName = EngineValues.As<string>(lo_values, 0);
+            o_referencePositionName = EngineValues.As<string>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetFirstToolData(out int o_index, out string o_toolName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstToolData", new object[] {  }, out lo_values);
+            o_index = EngineValues.As<int>(lo_values, 0);
+            o_toolName = EngineValues.As<string>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetIgnoreAcceleration(out bool xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "IgnoreAcceleration", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetInterpolateAcceleration(out bool xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "InterpolateAcceleration", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetMachine(out BrateTor.SimNCMachineApi.Machine xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Machine", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<BrateTor.SimNCMachineApi.Machine>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetMaximumNumberOfMachineMotions(out uint xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "MaximumNumberOfMachineMotions", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNextComponent(BrateTor.SimNCControllerApi.MachineComponent i_currentComponent, out BrateTor.SimNCControllerApi.MachineComponent xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextComponent", new object[] { i_currentComponent }, out lo_values);
+            xResult = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNextReferenceAxisPositionEntry(string i_referenceAxisPositionName, string i_currentAxisComponentName, out string o_nextAxisComponentName, out double o_axisValue)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextReferenceAxisPositionEntry", new object[] { i_referenceAxisPositionName, i_currentAxisComponentName }, out lo_values);
+            o_nextAxisComponentName = EngineValues.As<string>(lo_values, 0);
+            o_axisValue = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNextReferenceAxisPositionName(string i_currentReferenceAxisPositionName, out string xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextReferenceAxisPositionName", new object[] { i_currentReferenceAxisPositionName }, out lo_values);
+            xResult = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNextReferenceCoordinateSystemPositionName(string i_coordinateSystemName, string i_referencePositionName, out string o_nextCoordinateSystemName, out string o_nextReferencePositionName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextReferenceCoordinateSystemPositionName", new object[] { i_coordinateSystemName, i_referencePositionName }, out lo_values);
+            o_nextCoordinateSystemName = EngineValues.As<string>(lo_values, 0);
+            o_nextReferencePositionName = EngineValues.As<string>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNextToolData(int i_currentIndex, string i_currentToolName, out int o_nextIndex, out string o_nextToolName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextToolData", new object[] { i_currentIndex, i_currentToolName }, out lo_values);
+            o_nextIndex = EngineValues.As<int>(lo_values, 0);
+            o_nextToolName = EngineValues.As<string>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfChannels(out uint xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfChannels", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfComponentMapEntries(out uint xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfComponentMapEntries", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfReferenceAxisPositions(out uint xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfReferenceAxisPositions", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfReferenceCoordinateSystemPositions(out uint xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfReferenceCoordinateSystemPositions", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfToolDataEntries(out uint xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfToolDataEntries", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetPathAccuracy(out double xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "PathAccuracy", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetProgramInputAccuracy(out double xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProgramInputAccuracy", new object[] {  }, out lo_values);
+            xResult = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetReferenceCoordinateSystemPosition(string i_coordinateSystemName, string i_referencePositionName, out BrateTor.SimNCApiBasics.SPoint3 xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ReferenceCoordinateSystemPosition", new object[] { i_coordinateSystemName, i_referencePositionName }, out lo_values);
+            xResult = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetStopAtEvent(BrateTor.SimNCControllerApi.ESimulationEvent i_simulationEvent, out bool xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "StopAtEvent", new object[] { i_simulationEvent }, out lo_values);
+            xResult = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetToolData(int i_index, string i_toolName, out BrateTor.SimNCMachineApi.SCorrectionData xResult)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ToolData", new object[] { i_index, i_toolName }, out lo_values);
+            xResult = EngineValues.As<BrateTor.SimNCMachineApi.SCorrectionData>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult ReferenceAxisPositionGetNumberOfEntries(string i_referenceAxisPositionName, out uint xResult)
+        {
+            xResult = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAllReferencePositionsOfCoordinateSystem(string i_coordinateSystemName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveReferenceAxisPosition(string i_referenceAxisPositionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveReferenceCoordinateSystemPosition(string i_coordinateSystemName, string i_referencePositionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult ResetController(BrateTor.SimNCControllerApi.SControllerResetScope i_scope)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult SearchComponentByName(string i_componentName, out BrateTor.SimNCControllerApi.MachineComponent xResult)
+        {
+            xResult = default(BrateTor.SimNCControllerApi.MachineComponent);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SearchComponentByType(BrateTor.SimNCControllerApi.EMachineComponentType i_componentType, BrateTor.SimNCApiBasics.BaseClass i_scopeNode, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out BrateTor.SimNCControllerApi.MachineComponent[] o_value3)
+        {
+            o_value3 = default(BrateTor.SimNCControllerApi.MachineComponent[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SearchComponentByMachineNode(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, out BrateTor.SimNCControllerApi.MachineComponent[] o_value1)
+        {
+            o_value1 = default(BrateTor.SimNCControllerApi.MachineComponent[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SearchHoldingComponentByAdapterNode(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, out BrateTor.SimNCControllerApi.MachineComponent o_machineComponent, out int o_index)
+        {
+            o_machineComponent = default(BrateTor.SimNCControllerApi.MachineComponent);
+            o_index = default(int);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SearchMachineNodesSuitedAsAdapterComponents(BrateTor.SimNCApiBasics.BaseClass i_baseClass, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out BrateTor.SimNCMachineApi.MachineNodeBase[] o_value2)
+        {
+            o_value2 = default(BrateTor.SimNCMachineApi.MachineNodeBase[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SearchParallelAxes(BrateTor.SimNCControllerApi.MachineComponent i_referenceAxis, BrateTor.SimNCApiBasics.BaseClass i_scopeNode, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out BrateTor.SimNCControllerApi.MachineComponent[] o_machineComponentArray, out bool[] o_sameDirectionArray)
+        {
+            o_machineComponentArray = default(BrateTor.SimNCControllerApi.MachineComponent[]);
+            o_sameDirectionArray = default(bool[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult GetParallelAxesOfKinematicsChains(out BrateTor.SimNCControllerApi.MachineComponent[][] o_value0)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ParallelAxesOfKinematicsChains", new object[] {  }, out lo_values);
+            o_value0 = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent[][]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult AddComponent(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, string i_componentName, BrateTor.SimNCControllerApi.MachineComponent i_target, int i_targetIndex, out BrateTor.SimNCControllerApi.MachineComponent xResult)
+        {
+            xResult = default(BrateTor.SimNCControllerApi.MachineComponent);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddExistingComponent(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, string i_componentName, BrateTor.SimNCControllerApi.EMachineComponentType i_componentType, out BrateTor.SimNCControllerApi.MachineComponent xResult)
+        {
+            xResult = default(BrateTor.SimNCControllerApi.MachineComponent);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SetAxesWithoutMotion(BrateTor.SimNCControllerApi.MachineComponent[] i_machineComponentArray, double[] i_positionArray, BrateTor.SimNCControllerApi.SimulationResult i_simulationResult)
+        {
+            return EngineValues.Set(this, "AxesWithoutMotion", 0, i_machineComponentArray, i_positionArray, i_simulationResult);
+        }
+
+        public EResult SetStopAtEvents(BrateTor.SimNCControllerApi.ESimulationEvent[] i_simulationEventsArray, bool[] i_stopAfterEventsArray)
+        {
+            return EngineValues.Set(this, "StopAtEvents", 0, i_simulationEventsArray, i_stopAfterEventsArray);
+        }
+    }
+
+    partial class InverseKinematics
+    {
+        public EResult CalculateSolutions(out uint _OutNumberSolutions)
+        {
+            _OutNumberSolutions = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Clone(out BrateTor.SimNCControllerApi.InverseKinematics _o_inverseKinematicsClone)
+        {
+            return EngineValues.Clone(this, out _o_inverseKinematicsClone);
+        }
+
+        public static EResult Create(BrateTor.SimNCControllerApi.Controller i_controller, out BrateTor.SimNCControllerApi.InverseKinematics _o_inverseKinematics)
+        {
+            return EngineValues.Create(out _o_inverseKinematics, i_controller);
+        }
+
+        public EResult GetAxis(uint i_axisIndex, out BrateTor.SimNCControllerApi.MachineComponent _o_axis)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Axis", new object[] { i_axisIndex }, out lo_values);
+            _o_axis = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetAxisUsageMode(BrateTor.SimNCControllerApi.MachineComponent i_axis, uint i_kinematicsIndex, out BrateTor.SimNCControllerApi.EAxisUsageMode _o_axisUsageMode)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "AxisUsageMode", new object[] { i_axis, i_kinematicsIndex }, out lo_values);
+            _o_axisUsageMode = EngineValues.As<BrateTor.SimNCControllerApi.EAxisUsageMode>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetAxisValue(BrateTor.SimNCControllerApi.MachineComponent i_axis, out double _o_axisValue)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "AxisValue", new object[] { i_axis }, out lo_values);
+            _o_axisValue = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetControlledAxis(uint i_axisIndex, out BrateTor.SimNCControllerApi.MachineComponent _o_axis)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ControlledAxis", new object[] { i_axisIndex }, out lo_values);
+            _o_axis = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetCoordinates(uint i_kinematicsIndex, out BrateTor.SimNCApiBasics.SPoint3 o_toolTipPosition, out BrateTor.SimNCApiBasics.SVector3 o_toolOrientation)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Coordinates", new object[] { i_kinematicsIndex }, out lo_values);
+            o_toolTipPosition = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_toolOrientation = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetCurrentCoordinates(uint i_kinematicsIndex, out BrateTor.SimNCApiBasics.SPoint3 o_toolTipPosition, out BrateTor.SimNCApiBasics.SVector3 o_toolOrientation)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "CurrentCoordinates", new object[] { i_kinematicsIndex }, out lo_values);
+            o_toolTipPosition = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_toolOrientation = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetCylinderMantleRadius(out double _o_radius)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "CylinderMantleRadius", new object[] {  }, out lo_values);
+            _o_radius = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfAxes(out uint _o_numberOfAxes)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfAxes", new object[] {  }, out lo_values);
+            _o_numberOfAxes = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfControlledAxes(out uint _o_numberOfAxes)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfControlledAxes", new object[] {  }, out lo_values);
+            _o_numberOfAxes = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfOtherAxes(out uint _o_numberOfAxes)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfOtherAxes", new object[] {  }, out lo_values);
+            _o_numberOfAxes = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetOtherAxis(uint i_axisIndex, out BrateTor.SimNCControllerApi.MachineComponent _o_axis)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "OtherAxis", new object[] { i_axisIndex }, out lo_values);
+            _o_axis = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetProgrammingMode5axis(out BrateTor.SimNCControllerApi.EProgrammingMode5axis _o_programmingMode5axis)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProgrammingMode5axis", new object[] {  }, out lo_values);
+            _o_programmingMode5axis = EngineValues.As<BrateTor.SimNCControllerApi.EProgrammingMode5axis>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetSolution(uint i_solutionIndex, out double[] o_axisValuesArray, out BrateTor.SimNCControllerApi.EAxisSolutionType[] o_axisSolutionTypeArray, out BrateTor.SimNCControllerApi.ERotarySolutionSide o_rotarySolutionSide)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Solution", new object[] { i_solutionIndex }, out lo_values);
+            o_axisValuesArray = EngineValues.As<double[]>(lo_values, 0);
+            o_axisSolutionTypeArray = EngineValues.As<BrateTor.SimNCControllerApi.EAxisSolutionType[]>(lo_values, 1);
+            o_rotarySolutionSide = EngineValues.As<BrateTor.SimNCControllerApi.ERotarySolutionSide>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult InitWithKinematicsName(BrateTor.SimNCControllerApi.Channel i_channel, string i_kinematicsName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult PushRotationAtBack(BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult PushRotationAtFront(BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult PushToolDataAtBack(int i_toolIndex, string i_toolNameAtMap, uint i_kinematicsIndex)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult PushTranslationAtBack(BrateTor.SimNCApiBasics.SVector3 i_translation, uint i_kinematicsIndex)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult PushTranslationAtFront(BrateTor.SimNCApiBasics.SVector3 i_translation, uint i_kinematicsIndex)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult SetCoordinates(BrateTor.SimNCApiBasics.SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, BrateTor.SimNCApiBasics.SPoint3 i_toolOrientation, uint i_toolOrientationBitmask, uint i_kinematicsIndex)
+        {
+            return EngineValues.Set(this, "Coordinates", 1, i_toolTipPosition, i_toolTipPositionBitmask, i_toolOrientation, i_toolOrientationBitmask, i_kinematicsIndex);
+        }
+    }
+
+    partial class ControllerDescriptionSetupBase
+    {
+        public EResult AddAxisLimitCondition(string i_conditionName, string i_expression)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddChannelComponentMapEntry(uint i_channelIndex, string i_channelComponentName, string i_componentName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddControllerComponentMapChildComponentLocationEntry(string i_componentName, int i_index, string i_machineNodeName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddControllerComponentMapEntry(string i_componentName, string i_machineNodeName, BrateTor.SimNCControllerApi.EMachineComponentType i_componentType)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddCoordinateSystem(string i_coordinateSystemName, string i_machineNodeName, bool i_includeNode, BrateTor.SimNCApiBasics.STransformation3 i_transformation)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddInterpreterParameter(string i_parameterKey, string i_parameterValue)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddKinematicsDefinition(uint i_channelIndex, string i_kinematicsDefinitionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddReferenceAxisPosition(string i_referenceAxisPositionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddReferenceCoordinateSystemPosition(string i_coordinateSystemName, string i_referencePositionName, BrateTor.SimNCApiBasics.SPoint3 i_position)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddToolData(int i_index, string i_toolName, BrateTor.SimNCMachineApi.SCorrectionData i_toolData)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AppendControllerComponentMapToolCarrierReferencePosition(string i_componentName, int i_stationIndex, string i_referencePositionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult ClearKinematicsDefinition(uint i_channelIndex, string i_kinematicsDefinitionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult ClearReferenceAxisPosition(string i_referenceAxisPositionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult CloneKinematicsDefinition(uint i_oldChannelIndex, string i_oldKinematicsDefinitionName, uint i_newChannelIndex, string i_newKinematicsDefinitionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult ControllerComponentMapChildComponentLocationsGivenAsList(string i_componentName, out bool useList)
+        {
+            useList = default(bool);
+            return EngineValues.Check(this);
+        }
+
+        public EResult ExistInterpreterParameterKey(string i_parameterKey, out bool found)
+        {
+            found = default(bool);
+            return EngineValues.Check(this);
+        }
+
+        public EResult GetAxisLimitCondition(string i_conditionName, out string expression)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "AxisLimitCondition", new object[] { i_conditionName }, out lo_values);
+            expression = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetChannelComponentMapEntry(uint i_channelIndex, string i_channelComponentName, out string componentName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ChannelComponentMapEntry", new object[] { i_channelIndex, i_channelComponentName }, out lo_values);
+            componentName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetChannelConfigurationValue(uint i_channelIndex, string i_configurationKey, out string configurationValue)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ChannelConfigurationValue", new object[] { i_channelIndex, i_configurationKey }, out lo_values);
+            configurationValue = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetComponentAccessRightEntry(string i_componentName, uint i_channelIndex, out BrateTor.SimNCControllerApi.EAccessRight accessRight)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ComponentAccessRightEntry", new object[] { i_componentName, i_channelIndex }, out lo_values);
+            accessRight = EngineValues.As<BrateTor.SimNCControllerApi.EAccessRight>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetConfigurationValue(string i_configurationKey, out string configurationValue)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ConfigurationValue", new object[] { i_configurationKey }, out lo_values);
+            configurationValue = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetControllerComponentMapAxisFullStopTime(string i_componentName, out double fullStopTime)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ControllerComponentMapAxisFullStopTime", new object[] { i_componentName }, out lo_values);
+            fullStopTime = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetControllerComponentMapAxisSoftLimits(string i_componentName, out double o_lowerLimit, out double o_upperLimit)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ControllerComponentMapAxisSoftLimits", new object[] { i_componentName }, out lo_values);
+            o_lowerLimit = EngineValues.As<double>(lo_values, 0);
+            o_upperLimit = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetControllerComponentMapChildComponentLocationEntryNodeName(string i_componentName, int i_index, out string machineNodeName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ControllerComponentMapChildComponentLocationEntryNodeName", new object[] { i_componentName, i_index }, out lo_values);
+            machineNodeName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetControllerComponentMapEntry(string i_componentName, out string o_machineNodeName, out BrateTor.SimNCControllerApi.EMachineComponentType o_componentType)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ControllerComponentMapEntry", new object[] { i_componentName }, out lo_values);
+            o_machineNodeName = EngineValues.As<string>(lo_values, 0);
+            o_componentType = EngineValues.As<BrateTor.SimNCControllerApi.EMachineComponentType>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetControllerComponentMapFixtureTimes(string i_componentName, out double o_closeTime, out double o_openTime)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ControllerComponentMapFixtureTimes", new object[] { i_componentName }, out lo_values);
+            o_closeTime = EngineValues.As<double>(lo_values, 0);
+            o_openTime = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetControllerComponentMapFixtureUseAdditionalTimeFromJaws(string i_componentName, out bool useAdditionalTime)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ControllerComponentMapFixtureUseAdditionalTimeFromJaws", new object[] { i_componentName }, out lo_values);
+            useAdditionalTime = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetControllerComponentMapGenericChildComponentLocations(string i_componentName, out int o_firstIndex, out int o_increment, out string o_prefix)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ControllerComponentMapGenericChildComponentLocations", new object[] { i_componentName }, out lo_values);
+            o_firstIndex = EngineValues.As<int>(lo_values, 0);
+            o_increment = EngineValues.As<int>(lo_values, 1);
+            o_prefix = EngineValues.As<string>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetControllerComponentMapSpindleSpeedLimits(string i_componentName, out int o_speedLimit, out int o_speedLimitConstantCuttingSpeed)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ControllerComponentMapSpindleSpeedLimits", new object[] { i_componentName }, out lo_values);
+            o_speedLimit = EngineValues.As<int>(lo_values, 0);
+            o_speedLimitConstantCuttingSpeed = EngineValues.As<int>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetControllerComponentMapToolCarrierReferencePosition(string i_componentName, int i_stationIndex, uint i_referencePositionIndex, out string referencePositionName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ControllerComponentMapToolCarrierReferencePosition", new object[] { i_componentName, i_stationIndex, i_referencePositionIndex }, out lo_values);
+            referencePositionName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetCoordinateSystem(string i_coordinateSystemName, out string o_machineNodeName, out bool o_includeNode, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "CoordinateSystem", new object[] { i_coordinateSystemName }, out lo_values);
+            o_machineNodeName = EngineValues.As<string>(lo_values, 0);
+            o_includeNode = EngineValues.As<bool>(lo_values, 1);
+            o_transformation = EngineValues.As<BrateTor.SimNCApiBasics.STransformation3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetFirstAxisLimitCondition(out string conditionName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstAxisLimitCondition", new object[] {  }, out lo_values);
+            conditionName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFirstChannelComponentMapName(uint i_channelIndex, out string channelComponentName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstChannelComponentMapName", new object[] { i_channelIndex }, out lo_values);
+            channelComponentName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFirstComponentAccessRightEntry(string i_componentName, out uint channelIndex)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstComponentAccessRightEntry", new object[] { i_componentName }, out lo_values);
+            channelIndex = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFirstControllerComponentMapChildComponentLocationEntryIndex(string i_componentName, out int componentIndex)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstControllerComponentMapChildComponentLocationEntryIndex", new object[] { i_componentName }, out lo_values);
+            componentIndex = EngineValues.As<int>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFirstControllerComponentMapName(out string componentName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstControllerComponentMapName", new object[] {  }, out lo_values);
+            componentName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFirstCoordinateSystem(out string coordinateSystemName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstCoordinateSystem", new object[] {  }, out lo_values);
+            coordinateSystemName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFirstInterpreterParameterKey(out string parameterKey)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstInterpreterParameterKey", new object[] {  }, out lo_values);
+            parameterKey = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFirstReferenceAxisPositionEntry(string i_referenceAxisPositionName, out string o_axisComponentName, out double o_axisValue)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstReferenceAxisPositionEntry", new object[] { i_referenceAxisPositionName }, out lo_values);
+            o_axisComponentName = EngineValues.As<string>(lo_values, 0);
+            o_axisValue = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetFirstReferenceAxisPositionName(out string referenceAxisPositionName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstReferenceAxisPositionName", new object[] {  }, out lo_values);
+            referenceAxisPositionName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFirstReferenceCoordinateSystemPositionName(out string o_coordinateSystemName, out string o_referencePositionName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstReferenceCoordinateSystemPositionName", new object[] {  }, out lo_values);
+            o_coordinateSystemName = EngineValues.As<string>(lo_values, 0);
+            o_referencePositionName = EngineValues.As<string>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetFirstToolData(out int o_index, out string o_toolName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstToolData", new object[] {  }, out lo_values);
+            o_index = EngineValues.As<int>(lo_values, 0);
+            o_toolName = EngineValues.As<string>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetInitialStandardKinematics(uint i_channelIndex, out string kinematicsDefinitionName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "InitialStandardKinematics", new object[] { i_channelIndex }, out lo_values);
+            kinematicsDefinitionName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetInitialWireEdmKinematics(uint i_channelIndex, out string o_kinematicsDefinition0, out string o_kinematicsDefinition1, out BrateTor.SimNCApiBasics.SPoint3 o_planeOrigin0, out BrateTor.SimNCApiBasics.SVector3 o_planeXAxis0, out BrateTor.SimNCApiBasics.SVector3 o_planeYAxis0, out BrateTor.SimNCApiBasics.SPoint3 o_planeOrigin1, out BrateTor.SimNCApiBasics.SVector3 o_planeXAxis1, out BrateTor.SimNCApiBasics.SVector3 o_planeYAxis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "InitialWireEdmKinematics", new object[] { i_channelIndex }, out lo_values);
+            o_kinematicsDefinition0 = EngineValues.As<string>(lo_values, 0);
+            o_kinematicsDefinition1 = EngineValues.As<string>(lo_values, 1);
+            o_planeOrigin0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_planeXAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_planeYAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_planeOrigin1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
+            o_planeXAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
+            o_planeYAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
+            return lo_result;
+        }
+
+        public EResult GetInterpreterParameterValue(string i_parameterKey, out string parameterValue)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "InterpreterParameterValue", new object[] { i_parameterKey }, out lo_values);
+            parameterValue = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetKinematicsDefinitionName(uint i_channelIndex, uint i_index, out string kinematicsDefinitionName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "KinematicsDefinitionName", new object[] { i_channelIndex, i_index }, out lo_values);
+            kinematicsDefinitionName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetMachineCoordinateSystem(out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "MachineCoordinateSystem", new object[] {  }, out lo_values);
+            o_machineNodeName = EngineValues.As<string>(lo_values, 0);
+            o_transformation = EngineValues.As<BrateTor.SimNCApiBasics.STransformation3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNextAxisLimitCondition(string i_currentConditionName, out string conditionName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextAxisLimitCondition", new object[] { i_currentConditionName }, out lo_values);
+            conditionName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNextChannelComponentMapName(uint i_channelIndex, string i_currentChannelComponentName, out string channelComponentName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextChannelComponentMapName", new object[] { i_channelIndex, i_currentChannelComponentName }, out lo_values);
+            channelComponentName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNextComponentAccessRightEntry(string i_componentName, uint i_currentChannelIndex, out uint channelIndex)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextComponentAccessRightEntry", new object[] { i_componentName, i_currentChannelIndex }, out lo_values);
+            channelIndex = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNextControllerComponentMapChildComponentLocationEntryIndex(string i_componentName, int i_currentIndex, out int componentIndex)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextControllerComponentMapChildComponentLocationEntryIndex", new object[] { i_componentName, i_currentIndex }, out lo_values);
+            componentIndex = EngineValues.As<int>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNextControllerComponentMapName(string i_currentComponentName, out string componentName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextControllerComponentMapName", new object[] { i_currentComponentName }, out lo_values);
+            componentName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNextCoordinateSystem(string i_coordinateSystemName, out string nextCoordinateSystemName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextCoordinateSystem", new object[] { i_coordinateSystemName }, out lo_values);
+            nextCoordinateSystemName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNextInterpreterParameterKey(string i_currentParameterKey, out string parameterKey)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextInterpreterParameterKey", new object[] { i_currentParameterKey }, out lo_values);
+            parameterKey = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNextReferenceAxisPositionEntry(string i_referenceAxisPositionName, string i_currentAxisComponentName, out string o_nextAxisComponentName, out double o_axisValue)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextReferenceAxisPositionEntry", new object[] { i_referenceAxisPositionName, i_currentAxisComponentName }, out lo_values);
+            o_nextAxisComponentName = EngineValues.As<string>(lo_values, 0);
+            o_axisValue = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNextReferenceAxisPositionName(string i_currentReferenceAxisPositionName, out string referenceAxisPositionName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextReferenceAxisPositionName", new object[] { i_currentReferenceAxisPositionName }, out lo_values);
+            referenceAxisPositionName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNextReferenceCoordinateSystemPositionName(string i_coordinateSystemName, string i_referencePositionName, out string o_nextCoordinateSystemName, out string o_nextReferencePositionName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextReferenceCoordinateSystemPositionName", new object[] { i_coordinateSystemName, i_referencePositionName }, out lo_values);
+            o_nextCoordinateSystemName = EngineValues.As<string>(lo_values, 0);
+            o_nextReferencePositionName = EngineValues.As<string>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNextToolData(int i_currentIndex, string i_currentToolName, out int o_nextIndex, out string o_nextToolName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextToolData", new object[] { i_currentIndex, i_currentToolName }, out lo_values);
+            o_nextIndex = EngineValues.As<int>(lo_values, 0);
+            o_nextToolName = EngineValues.As<string>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfAxisLimitConditions(out uint numberOfConditions)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfAxisLimitConditions", new object[] {  }, out lo_values);
+            numberOfConditions = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfChannelComponentMapEntries(uint i_channelIndex, out uint numberOfMappings)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfChannelComponentMapEntries", new object[] { i_channelIndex }, out lo_values);
+            numberOfMappings = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfChannels(out uint numberOfChannels)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfChannels", new object[] {  }, out lo_values);
+            numberOfChannels = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfComponentAccessRightEntries(string i_componentName, out uint numberOfAccessRight)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfComponentAccessRightEntries", new object[] { i_componentName }, out lo_values);
+            numberOfAccessRight = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfControllerComponentMapChildComponentLocationEntries(string i_componentName, out uint numberOfLocations)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfControllerComponentMapChildComponentLocationEntries", new object[] { i_componentName }, out lo_values);
+            numberOfLocations = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfControllerComponentMapEntries(out uint numberOfEntries)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfControllerComponentMapEntries", new object[] {  }, out lo_values);
+            numberOfEntries = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfControllerComponentMapToolCarrierReferencePositions(string i_componentName, int i_stationIndex, out uint numberOfPositions)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfControllerComponentMapToolCarrierReferencePositions", new object[] { i_componentName, i_stationIndex }, out lo_values);
+            numberOfPositions = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfCoordinateSystems(out uint numberOfCoordinateSystems)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfCoordinateSystems", new object[] {  }, out lo_values);
+            numberOfCoordinateSystems = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfInterpreterParameters(out uint numberOfParameters)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfInterpreterParameters", new object[] {  }, out lo_values);
+            numberOfParameters = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfKinematicsDefinition(uint i_channelIndex, out uint numberOfKinematicsDefintion)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfKinematicsDefinition", new object[] { i_channelIndex }, out lo_values);
+            numberOfKinematicsDefintion = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfReferenceAxisPositions(out uint numberOfReferenceAxisPositions)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfReferenceAxisPositions", new object[] {  }, out lo_values);
+            numberOfReferenceAxisPositions = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfReferenceCoordinateSystemPositions(out uint numberOfReferenceCoordinateSystemPositions)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfReferenceCoordinateSystemPositions", new object[] {  }, out lo_values);
+            numberOfReferenceCoordinateSystemPositions = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfToolDataEntries(out uint numberOfToolDataEntries)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfToolDataEntries", new object[] {  }, out lo_values);
+            numberOfToolDataEntries = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetReferenceCoordinateSystemPosition(string i_coordinateSystemName, string i_referencePositionName, out BrateTor.SimNCApiBasics.SPoint3 o_position)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ReferenceCoordinateSystemPosition", new object[] { i_coordinateSystemName, i_referencePositionName }, out lo_values);
+            o_position = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetToolData(int i_index, string i_toolName, out BrateTor.SimNCMachineApi.SCorrectionData o_toolData)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ToolData", new object[] { i_index, i_toolName }, out lo_values);
+            o_toolData = EngineValues.As<BrateTor.SimNCMachineApi.SCorrectionData>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult KinematicsDefinitionGet5axisSolutionSelectionRule(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_index, out BrateTor.SimNCControllerApi.ESolutionSelectionType o_solutionSelectionType, out string o_axisComponentName)
+        {
+            o_solutionSelectionType = default(BrateTor.SimNCControllerApi.ESolutionSelectionType);
+            o_axisComponentName = default(string);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetAxisElement(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out string o_componentName, out BrateTor.SimNCApiBasics.SVector3 o_direction)
+        {
+            o_componentName = default(string);
+            o_direction = default(BrateTor.SimNCApiBasics.SVector3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetAxisUsageMode(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_index, out BrateTor.SimNCControllerApi.EAxisUsageMode o_axisUsageMode, out string o_axisComponentName)
+        {
+            o_axisUsageMode = default(BrateTor.SimNCControllerApi.EAxisUsageMode);
+            o_axisComponentName = default(string);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetCoordinateMapping(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_index, out BrateTor.SimNCControllerApi.ECoordinate o_coordinateName, out string o_axisComponentName)
+        {
+            o_coordinateName = default(BrateTor.SimNCControllerApi.ECoordinate);
+            o_axisComponentName = default(string);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetElementType(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCControllerApi.EKinematicsDefinitionElementType type)
+        {
+            type = default(BrateTor.SimNCControllerApi.EKinematicsDefinitionElementType);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetEndReference(uint i_channelIndex, string i_kinematicsDefinitionName, out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        {
+            o_machineNodeName = default(string);
+            o_transformation = default(BrateTor.SimNCApiBasics.STransformation3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetFromMachineElement(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out string o_startMachineNodeName, out bool o_includeStartNode, out string o_endMachineNodeName, out bool o_includeEndNode)
+        {
+            o_startMachineNodeName = default(string);
+            o_includeStartNode = default(bool);
+            o_endMachineNodeName = default(string);
+            o_includeEndNode = default(bool);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetNumberOf5axisSolutionSelectionRules(uint i_channelIndex, string i_kinematicsDefinitionName, out uint numberOf5axisSolutionSelectionRules)
+        {
+            numberOf5axisSolutionSelectionRules = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetNumberOfAxisUsageModeEntries(uint i_channelIndex, string i_kinematicsDefinitionName, out uint numberOfAxisUsageModeEntries)
+        {
+            numberOfAxisUsageModeEntries = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetNumberOfCoordinateMappings(uint i_channelIndex, string i_kinematicsDefinitionName, out uint numberOfCoordinateMappings)
+        {
+            numberOfCoordinateMappings = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetNumberOfElements(uint i_channelIndex, string i_kinematicsDefinitionName, out uint numberOfElements)
+        {
+            numberOfElements = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetRotation(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCApiBasics.SPoint3 o_rotCenter, out BrateTor.SimNCApiBasics.SVector3 o_rotAxis, out double o_rotationAngle)
+        {
+            o_rotCenter = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_rotAxis = default(BrateTor.SimNCApiBasics.SVector3);
+            o_rotationAngle = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetStartReference(uint i_channelIndex, string i_kinematicsDefinitionName, out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        {
+            o_machineNodeName = default(string);
+            o_transformation = default(BrateTor.SimNCApiBasics.STransformation3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetStaticReferenceElement(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out string startMachineNodeName)
+        {
+            startMachineNodeName = default(string);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionGetTranslation(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCApiBasics.SVector3 o_translation)
+        {
+            o_translation = default(BrateTor.SimNCApiBasics.SVector3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionPopLastElement(uint i_channelIndex, string i_kinematicsDefinitionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionPushAxis(uint i_channelIndex, string i_kinematicsDefinitionName, string i_componentName, BrateTor.SimNCApiBasics.SVector3 i_direction)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionPushFromMachine(uint i_channelIndex, string i_kinematicsDefinitionName, string i_startMachineNodeName, bool i_includeStartNode, string i_endMachineNodeName, bool i_includeEndNode)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionPushRotation(uint i_channelIndex, string i_kinematicsDefinitionName, BrateTor.SimNCApiBasics.SPoint3 i_rotCenter, BrateTor.SimNCApiBasics.SVector3 i_rotAxis, double i_rotationAngle)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionPushStaticReference(uint i_channelIndex, string i_kinematicsDefinitionName, string i_coordinateSystemName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionPushTranslation(uint i_channelIndex, string i_kinematicsDefinitionName, BrateTor.SimNCApiBasics.SVector3 i_translation)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionRemoveElement(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionSet5axisSolutionSelectionRules(uint i_channelIndex, string i_kinematicsDefinitionName, BrateTor.SimNCControllerApi.ESolutionSelectionType[] i_solutionSelectionTypeArray, string[] i_axisComponentArray)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionSetAxisUsageMode(uint i_channelIndex, string i_kinematicsDefinitionName, string i_axisComponentName, BrateTor.SimNCControllerApi.EAxisUsageMode i_axisUsageMode)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionSetCoordinateMapping(uint i_channelIndex, string i_kinematicsDefinitionName, string i_axisComponentName, BrateTor.SimNCControllerApi.ECoordinate i_coordinateName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionSetEndReference(uint i_channelIndex, string i_kinematicsDefinitionName, string i_machineNodeName, BrateTor.SimNCApiBasics.STransformation3 i_transformation)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult KinematicsDefinitionSetStartReference(uint i_channelIndex, string i_kinematicsDefinitionName, string i_machineNodeName, BrateTor.SimNCApiBasics.STransformation3 i_transformation)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult ReferenceAxisPositionGetNumberOfEntries(string i_referenceAxisPositionName, out uint numberOfEntries)
+        {
+            numberOfEntries = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAllAxisLimitConditions()
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAllChannelComponentMapEntries(uint i_channelIndex)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAllComponentAccessRightEntries(string i_componentName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAllControllerComponentMapChildComponentLocationEntries(string i_componentName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAllControllerComponentMapEntries()
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAllControllerComponentMapToolCarrierReferencePositions(string i_componentName, int i_stationIndex)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAllCoordinateSystems()
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAllInterpreterParameters()
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAllReferenceAxisPositions()
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAllReferenceCoordinateSystemPositions()
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAllReferencePositionsOfCoordinateSystem(string i_coordinateSystemName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAllToolData()
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveAxisLimitCondition(string i_conditionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveChannelComponentMapEntry(uint i_channelIndex, string i_channelComponentName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveComponentAccessRightEntry(string i_componentName, uint i_channelIndex)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveControllerComponentMapChildComponentLocationEntry(string i_componentName, int i_index)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveControllerComponentMapEntry(string i_componentName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveControllerComponentMapToolCarrierReferencePosition(string i_componentName, int i_stationIndex, uint i_referencePositionIndex)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveCoordinateSystem(string i_coordinateSystemName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveInterpreterParameter(string i_parameterKey)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveKinematicsDefinition(uint i_channelIndex, string i_kinematicsDefinitionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveReferenceAxisPosition(string i_referenceAxisPositionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveReferenceAxisPositionEntry(string i_referenceAxisPositionName, string i_axisComponentName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveReferenceCoordinateSystemPosition(string i_coordinateSystemName, string i_referencePositionName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveToolData(int i_index, string i_toolName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult SaveToGdml(string i_fileName)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult SetChannelConfiguration(uint i_channelIndex, string i_configurationKey, string i_configurationValue)
+        {
+            return EngineValues.Set(this, "ChannelConfiguration", 0, i_channelIndex, i_configurationKey, i_configurationValue);
+        }
+
+        public EResult SetComponentAccessRightEntry(string i_componentName, uint i_channelIndex, BrateTor.SimNCControllerApi.EAccessRight i_accessRight)
+        {
+            return EngineValues.Set(this, "ComponentAccessRightEntry", 2, i_componentName, i_channelIndex, i_accessRight);
+        }
+
+        public EResult SetConfiguration(string i_configurationKey, string i_configurationValue)
+        {
+            return EngineValues.Set(this, "Configuration", 0, i_configurationKey, i_configurationValue);
+        }
+
+        public EResult SetControllerComponentMapAxisFullStopTime(string i_componentName, double i_fullStopTime)
+        {
+            return EngineValues.Set(this, "ControllerComponentMapAxisFullStopTime", 1, i_componentName, i_fullStopTime);
+        }
+
+        public EResult SetControllerComponentMapAxisSoftLimits(string i_componentName, double i_lowerLimit, double i_upperLimit)
+        {
+            return EngineValues.Set(this, "ControllerComponentMapAxisSoftLimits", 1, i_componentName, i_lowerLimit, i_upperLimit);
+        }
+
+        public EResult SetControllerComponentMapFixtureTimes(string i_componentName, double i_closeTime, double i_openTime)
+        {
+            return EngineValues.Set(this, "ControllerComponentMapFixtureTimes", 1, i_componentName, i_closeTime, i_openTime);
+        }
+
+        public EResult SetControllerComponentMapFixtureUseAdditionalTimeFromJaws(string i_componentName, bool i_useAdditionalTime)
+        {
+            return EngineValues.Set(this, "ControllerComponentMapFixtureUseAdditionalTimeFromJaws", 1, i_componentName, i_useAdditionalTime);
+        }
+
+        public EResult SetControllerComponentMapGenericChildComponentLocations(string i_componentName, int i_firstIndex, int i_increment, string i_prefix)
+        {
+            return EngineValues.Set(this, "ControllerComponentMapGenericChildComponentLocations", 1, i_componentName, i_firstIndex, i_increment, i_prefix);
+        }
+
+        public EResult SetControllerComponentMapSpindleSpeedLimits(string i_componentName, int i_speedLimit, int i_speedLimitConstantCuttingSpeed)
+        {
+            return EngineValues.Set(this, "ControllerComponentMapSpindleSpeedLimits", 1, i_componentName, i_speedLimit, i_speedLimitConstantCuttingSpeed);
+        }
+
+        public EResult SetInitialStandardKinematics(uint i_channelIndex, string i_kinematicsDefinitionName)
+        {
+            return EngineValues.Set(this, "InitialStandardKinematics", 1, i_channelIndex, i_kinematicsDefinitionName);
+        }
+
+        public EResult SetInitialWireEdmKinematics(uint i_channelIndex, string i_kinematicsDefinition0, string i_kinematicsDefinition1, BrateTor.SimNCApiBasics.SPoint3 i_planeOrigin0, BrateTor.SimNCApiBasics.SVector3 i_planeXAxis0, BrateTor.SimNCApiBasics.SVector3 i_planeYAxis0, BrateTor.SimNCApiBasics.SPoint3 i_planeOrigin1, BrateTor.SimNCApiBasics.SVector3 i_planeXAxis1, BrateTor.SimNCApiBasics.SVector3 i_planeYAxis1)
+        {
+            return EngineValues.Set(this, "InitialWireEdmKinematics", 1, i_channelIndex, i_kinematicsDefinition0, i_kinematicsDefinition1, i_planeOrigin0, i_planeXAxis0, i_planeYAxis0, i_planeOrigin1, i_planeXAxis1, i_planeYAxis1);
+        }
+
+        public EResult SetMachineCoordinateSystem(string i_machineNodeName, BrateTor.SimNCApiBasics.STransformation3 i_transformation)
+        {
+            return EngineValues.Set(this, "MachineCoordinateSystem", 0, i_machineNodeName, i_transformation);
+        }
+
+        public EResult SetReferenceAxisPositionEntry(string i_referenceAxisPositionName, string i_axisComponentName, double i_axisValue)
+        {
+            return EngineValues.Set(this, "ReferenceAxisPositionEntry", 0, i_referenceAxisPositionName, i_axisComponentName, i_axisValue);
+        }
+    }
+
+    partial class ControllerSetup
+    {
+        public EResult Clone(out BrateTor.SimNCControllerApi.ControllerSetup o_newControllerSetup)
+        {
+            return EngineValues.Clone(this, out o_newControllerSetup);
+        }
+
+        public static EResult Create(uint i_numberOfChannels, out BrateTor.SimNCControllerApi.ControllerSetup o_controllerSetup)
+        {
+            return EngineValues.Create(out o_controllerSetup, i_numberOfChannels);
+        }
+
+        public static EResult GetFirstChannelConfigurationKey(out string o_firstChannelControllerConfigurationKey)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "FirstChannelConfigurationKey", new object[] {  }, out lo_values);
+            o_firstChannelControllerConfigurationKey = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetFirstConfigurationKey(out string o_firstControllerConfigurationKey)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "FirstConfigurationKey", new object[] {  }, out lo_values);
+            o_firstControllerConfigurationKey = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetNextChannelConfigurationKey(string i_currentConfigurationKey, out string o_nextChannelControllerConfigurationKey)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "NextChannelConfigurationKey", new object[] { i_currentConfigurationKey }, out lo_values);
+            o_nextChannelControllerConfigurationKey = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetNextConfigurationKey(string i_currentConfigurationKey, out string o_nextControllerConfigurationKey)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "NextConfigurationKey", new object[] { i_currentConfigurationKey }, out lo_values);
+            o_nextControllerConfigurationKey = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetNumberOfChannelConfigurations(out uint o_numberOfChannelControllerConfigurations)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "NumberOfChannelConfigurations", new object[] {  }, out lo_values);
+            o_numberOfChannelControllerConfigurations = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult GetNumberOfConfigurations(out uint o_numberOfControllerConfigurations)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(null, "NumberOfConfigurations", new object[] {  }, out lo_values);
+            o_numberOfControllerConfigurations = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public static EResult LoadFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, out BrateTor.SimNCControllerApi.ControllerSetup o_controllerSetup)
+        {
+            o_controllerSetup = default(BrateTor.SimNCControllerApi.ControllerSetup);
+            return EResult.SUCCESS;
+        }
+    }
+
+    partial class MachineComponent
+    {
+        public EResult CollectKinematicsData(BrateTor.SimNCControllerApi.StatisticsCB i_statisticsCallback, object i_user)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult GetAccessRight(uint i_channelIndex, out BrateTor.SimNCControllerApi.EAccessRight accessRight)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "AccessRight", new object[] { i_channelIndex }, out lo_values);
+            accessRight = EngineValues.As<BrateTor.SimNCControllerApi.EAccessRight>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetAxisLimits(out double o_lowerLimit, out double o_upperLimit, out bool o_hasLimits)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "AxisLimits", new object[] {  }, out lo_values);
+            o_lowerLimit = EngineValues.As<double>(lo_values, 0);
+            o_upperLimit = EngineValues.As<double>(lo_values, 1);
+            o_hasLimits = EngineValues.As<bool>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetAxisValue(out double o_axisValue)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "AxisValue", new object[] {  }, out lo_values);
+            o_axisValue = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetAxisValueWithoutLocalOffset(uint i_channelIndex, out double o_axisValue)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "AxisValueWithoutLocalOffset", new object[] { i_channelIndex }, out lo_values);
+            o_axisValue = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetComponentName(out string ppcName_)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ComponentName", new object[] {  }, out lo_values);
+            ppcName_ = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetComponentType(out BrateTor.SimNCControllerApi.EMachineComponentType componentType)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ComponentType", new object[] {  }, out lo_values);
+            componentType = EngineValues.As<BrateTor.SimNCControllerApi.EMachineComponentType>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFirstFreeLocationEntryIndex(out int OutFirstFreeIndex)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstFreeLocationEntryIndex", new object[] {  }, out lo_values);
+            OutFirstFreeIndex = EngineValues.As<int>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFirstLocationEntryIndex(out int OutFirstIndex)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FirstLocationEntryIndex", new object[] {  }, out lo_values);
+            OutFirstIndex = EngineValues.As<int>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetLocatedComponent(int i_index, out BrateTor.SimNCControllerApi.MachineComponent component)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "LocatedComponent", new object[] { i_index }, out lo_values);
+            component = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetLocation(out BrateTor.SimNCControllerApi.MachineComponent o_storingComponent, out int o_index)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Location", new object[] {  }, out lo_values);
+            o_storingComponent = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            o_index = EngineValues.As<int>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetMachineNode(out BrateTor.SimNCMachineApi.MachineNodeBase ppMachineNode_)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "MachineNode", new object[] {  }, out lo_values);
+            ppMachineNode_ = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeBase>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetMasterComponent(out BrateTor.SimNCControllerApi.MachineComponent o_master, out double o_couplingValue, out bool o_isAdditive)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "MasterComponent", new object[] {  }, out lo_values);
+            o_master = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            o_couplingValue = EngineValues.As<double>(lo_values, 1);
+            o_isAdditive = EngineValues.As<bool>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetNextLocationEntryIndex(int i_currentIndex, out int OutNextIndex)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NextLocationEntryIndex", new object[] { i_currentIndex }, out lo_values);
+            OutNextIndex = EngineValues.As<int>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfLocationEntries(out uint o_maxEntries)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfLocationEntries", new object[] {  }, out lo_values);
+            o_maxEntries = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfToolCarrierReferencePositions(int i_stationIndex, out uint o_numReferencePositions)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfToolCarrierReferencePositions", new object[] { i_stationIndex }, out lo_values);
+            o_numReferencePositions = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetSlaveComponents(out BrateTor.SimNCControllerApi.MachineComponent[] o_componentHandles)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SlaveComponents", new object[] {  }, out lo_values);
+            o_componentHandles = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent[]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetSpindleAngle(out double spindleAngle)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SpindleAngle", new object[] {  }, out lo_values);
+            spindleAngle = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetSpindleSpeedLimits(out int o_speedLimit, out int o_speedLimitConstantCuttingSpeed)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SpindleSpeedLimits", new object[] {  }, out lo_values);
+            o_speedLimit = EngineValues.As<int>(lo_values, 0);
+            o_speedLimitConstantCuttingSpeed = EngineValues.As<int>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetSpindleState(out double o_currentSpindleRpm, out double o_programmedSpindleRpm)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SpindleState", new object[] {  }, out lo_values);
+            o_currentSpindleRpm = EngineValues.As<double>(lo_values, 0);
+            o_programmedSpindleRpm = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetToolCarrierReferencePosition(int i_stationIndex, uint i_referencePositionIndex, out string OutReferencePositionName)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ToolCarrierReferencePosition", new object[] { i_stationIndex, i_referencePositionIndex }, out lo_values);
+            OutReferencePositionName = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetToolCarrierStation(int i_stationIndex, out BrateTor.SimNCMachineApi.MachineNodeBase o_toolCarrierMachineNodeBaseHandle)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ToolCarrierStation", new object[] { i_stationIndex }, out lo_values);
+            o_toolCarrierMachineNodeBaseHandle = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeBase>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult RenameComponent(string i_newComponentName)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class NodeTrace
+    {
+        public static EResult Create(BrateTor.SimNCControllerApi.Controller i_controller, BrateTor.SimNCMachineApi.MachineNodeBase i_start, BrateTor.SimNCMachineApi.MachineNodeBase i_end, out BrateTor.SimNCControllerApi.NodeTrace o_instance)
+        {
+            return EngineValues.Create(out o_instance, i_controller, i_start, i_end);
+        }
+
+        public EResult GetDataCollectionActive(out bool o_active)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "DataCollectionActive", new object[] {  }, out lo_values);
+            o_active = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetEnableLinearMovementOptimization(out bool o_optimizationEnabled)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "EnableLinearMovementOptimization", new object[] {  }, out lo_values);
+            o_optimizationEnabled = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetMaxTimeStep(out double o_maxTimeStep)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "MaxTimeStep", new object[] {  }, out lo_values);
+            o_maxTimeStep = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetSpatialResolution(out double o_spatialResolution)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SpatialResolution", new object[] {  }, out lo_values);
+            o_spatialResolution = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult RetrieveNewTrace(out BrateTor.SimNCControllerApi.SNodeTraceSegment[] o_traces)
+        {
+            o_traces = default(BrateTor.SimNCControllerApi.SNodeTraceSegment[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SetEndNodeOffset(BrateTor.SimNCApiBasics.SVector3 i_offset)
+        {
+            return EngineValues.Set(this, "EndNodeOffset", 0, i_offset);
+        }
+
+        public EResult SetTransformations(BrateTor.SimNCApiBasics.STransformation3 i_beforeStart, BrateTor.SimNCApiBasics.STransformation3 i_afterEnd)
+        {
+            return EngineValues.Set(this, "Transformations", 0, i_beforeStart, i_afterEnd);
+        }
+    }
+
+    partial class SimulationResult
+    {
+        public static EResult Create(BrateTor.SimNCControllerApi.Controller i_controller, out BrateTor.SimNCControllerApi.SimulationResult o_instance)
+        {
+            return EngineValues.Create(out o_instance, i_controller);
+        }
+
+        public EResult GetActiveCommandOfChannel(uint i_eventIndex, uint i_channelIndex, out BrateTor.SimNCControllerApi.SCommandPointer o_result)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ActiveCommandOfChannel", new object[] { i_eventIndex, i_channelIndex }, out lo_values);
+            o_result = EngineValues.As<BrateTor.SimNCControllerApi.SCommandPointer>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetActiveCommands(uint i_eventIndex, out BrateTor.SimNCControllerApi.SCommandPointer[] o_result)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ActiveCommands", new object[] { i_eventIndex }, out lo_values);
+            o_result = EngineValues.As<BrateTor.SimNCControllerApi.SCommandPointer[]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetEvents(out BrateTor.SimNCControllerApi.SSimulationResultElement[] events)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Events", new object[] {  }, out lo_values);
+            events = EngineValues.As<BrateTor.SimNCControllerApi.SSimulationResultElement[]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfEvents(out uint o_numberOfEvents)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfEvents", new object[] {  }, out lo_values);
+            o_numberOfEvents = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetReasonToStop(out BrateTor.SimNCControllerApi.SSimulationResultElement element)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ReasonToStop", new object[] {  }, out lo_values);
+            element = EngineValues.As<BrateTor.SimNCControllerApi.SSimulationResultElement>(lo_values, 0);
+            return lo_result;
+        }
+    }
+}

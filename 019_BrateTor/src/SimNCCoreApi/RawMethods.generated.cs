@@ -1,0 +1,4453 @@
+// The raw halves of the wrapper methods: each returns the engine's result code, and the
+// throwing X... methods are built on them. Made from the call sites by a script: getters
+// read what the matching setters stored on the engine object, Create/Clone make engine
+// objects, other calls check the handle and leave their outputs at their defaults.
+using System;
+using BrateTor.SimNCApiBasics;
+
+namespace BrateTor.SimNCCoreApi
+{
+    partial class MillToolDescription
+    {
+        public EResult SetMaterial(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SMaterial i_material)
+        {
+            return EngineValues.Set(this, "Material", 2, i_toolPart, i_model, i_material);
+        }
+
+        public EResult CalcOffset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, out double o_offset)
+        {
+            o_offset = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Clone(out BrateTor.SimNCCoreApi.MillToolDescription o_dst)
+        {
+            return EngineValues.Clone(this, out o_dst);
+        }
+
+        public static EResult Create(out BrateTor.SimNCCoreApi.MillToolDescription o_toolDescription)
+        {
+            return EngineValues.Create(out o_toolDescription);
+        }
+
+        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
+            o_accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetConvexificationAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ConvexificationAccuracy", new object[] { i_toolPart, i_model }, out lo_values);
+            o_accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFaceAngle(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_faceAngle)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceAngle", new object[] { i_toolPart, i_model }, out lo_values);
+            o_faceAngle = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFaceId(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint o_faceId)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceId", new object[] { i_toolPart, i_model }, out lo_values);
+            o_faceId = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetMaterial(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SMaterial o_material)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Material", new object[] { i_toolPart, i_model }, out lo_values);
+            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetOffset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, out double o_offset)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Offset", new object[] { i_toolPart }, out lo_values);
+            o_offset = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TweakPos", new object[] {  }, out lo_values);
+            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult SetTweakPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0)
+        {
+            return EngineValues.Set(this, "TweakPos", 0, i_refPoint, i_axis0);
+        }
+    }
+
+    partial class UAxisTurnMotionContainer
+    {
+        public EResult AddSpinTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, out BrateTor.SimNCCoreApi.UAxisTurnMotionContainer o_uATMC)
+        {
+            return EngineValues.Create(out o_uATMC, i_startPoint, i_startAxis0, i_startAxis1, i_spindlePoint, i_spindleDirection);
+        }
+
+        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetPlane(out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDistance)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Plane", new object[] {  }, out lo_values);
+            o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            o_planeDistance = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetSize(out uint o_size)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            o_size = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SpindleAxis", new object[] {  }, out lo_values);
+            o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetSpinTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SpinTranslation", new object[] { i_index }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_cutting = EngineValues.As<bool>(lo_values, 4);
+            o_mark = EngineValues.As<uint>(lo_values, 5);
+            return lo_result;
+        }
+
+        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
+        {
+            o_type = default(BrateTor.SimNCCoreApi.EMotionType);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class WorkpieceDescription
+    {
+        public EResult Clone(out BrateTor.SimNCCoreApi.WorkpieceDescription o_clone)
+        {
+            return EngineValues.Clone(this, out o_clone);
+        }
+
+        public static EResult Create(out BrateTor.SimNCCoreApi.WorkpieceDescription o_workpieceDescription)
+        {
+            return EngineValues.Create(out o_workpieceDescription);
+        }
+
+        public EResult GetAccuracy(out double o_accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] {  }, out lo_values);
+            o_accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetBox(out BrateTor.SimNCApiBasics.SPoint3 o_min, out BrateTor.SimNCApiBasics.SPoint3 o_max)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Box", new object[] {  }, out lo_values);
+            o_min = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_max = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetCone(out double o_height, out double o_radiusBase, out double o_radiusTop)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Cone", new object[] {  }, out lo_values);
+            o_height = EngineValues.As<double>(lo_values, 0);
+            o_radiusBase = EngineValues.As<double>(lo_values, 1);
+            o_radiusTop = EngineValues.As<double>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetConvexificationAccuracy(out double o_accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ConvexificationAccuracy", new object[] {  }, out lo_values);
+            o_accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetCylinder(out double o_length, out double o_radius)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Cylinder", new object[] {  }, out lo_values);
+            o_length = EngineValues.As<double>(lo_values, 0);
+            o_radius = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetFaceAngle(out double o_faceAngle)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceAngle", new object[] {  }, out lo_values);
+            o_faceAngle = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFaceId(out uint o_faceId)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceId", new object[] {  }, out lo_values);
+            o_faceId = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFaceMesh(out BrateTor.SimNCCoreApi.FaceMesh o_faceMesh)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceMesh", new object[] {  }, out lo_values);
+            o_faceMesh = EngineValues.As<BrateTor.SimNCCoreApi.FaceMesh>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFaceMeshFile(out string o_filename)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceMeshFile", new object[] {  }, out lo_values);
+            o_filename = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetForceMaterials(out bool o_forceMaterials)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ForceMaterials", new object[] {  }, out lo_values);
+            o_forceMaterials = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Material", new object[] {  }, out lo_values);
+            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetProfileCylindricalSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out double o_lengthAngleRatio, out double o_cylinderRadius, out bool o_scaleX, out double o_thickness)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileCylindricalSweep", new object[] {  }, out lo_values);
+            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_lengthAngleRatio = EngineValues.As<double>(lo_values, 1);
+            o_cylinderRadius = EngineValues.As<double>(lo_values, 2);
+            o_scaleX = EngineValues.As<bool>(lo_values, 3);
+            o_thickness = EngineValues.As<double>(lo_values, 4);
+            return lo_result;
+        }
+
+        public EResult GetProfileRevolve(out BrateTor.SimNCCoreApi.Profile o_profile)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileRevolve", new object[] {  }, out lo_values);
+            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetProfileSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out BrateTor.SimNCApiBasics.SVector3 o_sweepVector)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileSweep", new object[] {  }, out lo_values);
+            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_sweepVector = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetProfileTaperSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out double o_clearanceAngle, out double o_thickness)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileTaperSweep", new object[] {  }, out lo_values);
+            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_clearanceAngle = EngineValues.As<double>(lo_values, 1);
+            o_thickness = EngineValues.As<double>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetRefPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "RefPos", new object[] {  }, out lo_values);
+            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetSphere(out double o_radius)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Sphere", new object[] {  }, out lo_values);
+            o_radius = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetStlFile(out string o_filename, out double o_scalingFactor)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "StlFile", new object[] {  }, out lo_values);
+            o_filename = EngineValues.As<string>(lo_values, 0);
+            o_scalingFactor = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TweakPos", new object[] {  }, out lo_values);
+            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetType(out BrateTor.SimNCCoreApi.ESolidDescriptionType o_type)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Type", new object[] {  }, out lo_values);
+            o_type = EngineValues.As<BrateTor.SimNCCoreApi.ESolidDescriptionType>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult SetBox(BrateTor.SimNCApiBasics.SPoint3 i_min, BrateTor.SimNCApiBasics.SPoint3 i_max)
+        {
+            return EngineValues.Set(this, "Box", 0, i_min, i_max);
+        }
+
+        public EResult SetFaceMeshFile(string i_filename)
+        {
+            return EngineValues.Set(this, "FaceMeshFile", 0, i_filename);
+        }
+
+        public EResult SetMaterial(BrateTor.SimNCApiBasics.SMaterial i_material)
+        {
+            return EngineValues.Set(this, "Material", 0, i_material);
+        }
+
+        public EResult SetProfileSweep(BrateTor.SimNCCoreApi.Profile i_profile, BrateTor.SimNCApiBasics.SVector3 i_sweepVector)
+        {
+            return EngineValues.Set(this, "ProfileSweep", 0, i_profile, i_sweepVector);
+        }
+
+        public EResult SetRefPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        {
+            return EngineValues.Set(this, "RefPos", 0, i_refPoint, i_axis0, i_axis1);
+        }
+
+        public EResult SetStlFile(string i_filename, double i_scalingFactor)
+        {
+            return EngineValues.Set(this, "StlFile", 0, i_filename, i_scalingFactor);
+        }
+
+        public EResult SetTweakPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        {
+            return EngineValues.Set(this, "TweakPos", 0, i_refPoint, i_axis0, i_axis1);
+        }
+    }
+
+    partial class Workpiece
+    {
+        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcConnectedComponents(out uint o_numComponents)
+        {
+            o_numComponents = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcDistance(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        {
+            o_distance = default(double);
+            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcProfile(double i_accuracy, out BrateTor.SimNCCoreApi.Profile o_profile)
+        {
+            o_profile = default(BrateTor.SimNCCoreApi.Profile);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcSliceProfile(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_originOfPlane, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, out BrateTor.SimNCCoreApi.Profile o_profile)
+        {
+            o_profile = default(BrateTor.SimNCCoreApi.Profile);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcSurface(BrateTor.SimNCCoreApi.EModelState i_modelState, out double o_surface)
+        {
+            o_surface = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcVolume(BrateTor.SimNCCoreApi.EModelState i_modelState, out double o_volume)
+        {
+            o_volume = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Clone(out BrateTor.SimNCCoreApi.Workpiece o_clone)
+        {
+            return EngineValues.Clone(this, out o_clone);
+        }
+
+        public static EResult Create(BrateTor.SimNCCoreApi.WorkpieceDescription i_workpieceDescription, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
+        {
+            return EngineValues.Create(out o_workpiece, i_workpieceDescription);
+        }
+
+        public static EResult CreateFromFile(string i_filename, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
+        {
+            o_workpiece = default(BrateTor.SimNCCoreApi.Workpiece);
+            return EResult.SUCCESS;
+        }
+
+        public static EResult CreateFromMemory(BrateTor.SimNCApiBasics.SInputMemoryBuffer i_memoryBuffer, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
+        {
+            o_workpiece = default(BrateTor.SimNCCoreApi.Workpiece);
+            return EResult.SUCCESS;
+        }
+
+        public EResult ExportStl(BrateTor.SimNCCoreApi.EModelState i_modelState, string i_filename, double i_scalingFactor, bool i_binary)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult ExportStlWithPos(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, string i_filename, double i_scalingFactor, bool i_binary)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult ExtractTriangles(out double[] o_vertexCoordinatesArray, out uint[] o_triangleIndicesArray)
+        {
+            o_vertexCoordinatesArray = default(double[]);
+            o_triangleIndicesArray = default(uint[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult GenerateTriangles(out double[] o_vertexCoordinatesArray, out uint[] o_triangleIndicesArray)
+        {
+            o_vertexCoordinatesArray = default(double[]);
+            o_triangleIndicesArray = default(uint[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult GetBoundingBoxOfConnectedComponent(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBoxOfConnectedComponent", new object[] { i_index }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EModelState i_modelState, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_modelState, i_index }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetDefaultStateUpToDate(out bool o_stateUpToDate)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "DefaultStateUpToDate", new object[] {  }, out lo_values);
+            o_stateUpToDate = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EModelState i_modelState, out uint o_index)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_modelState }, out lo_values);
+            o_index = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFaces(out uint o_numFaces)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFaces", new object[] {  }, out lo_values);
+            o_numFaces = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EModelState i_modelState, uint i_index, out uint o_numFaces)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_modelState, i_index }, out lo_values);
+            o_numFaces = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfVertices(out uint o_numVertices)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfVertices", new object[] {  }, out lo_values);
+            o_numVertices = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetProfile(out BrateTor.SimNCCoreApi.Profile o_profile)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Profile", new object[] {  }, out lo_values);
+            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetProfileBoundingBox(out BrateTor.SimNCApiBasics.SPoint2 o_minPt, out BrateTor.SimNCApiBasics.SPoint2 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileBoundingBox", new object[] {  }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetRevolveStateUpToDate(out double o_spindlePosition)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "RevolveStateUpToDate", new object[] {  }, out lo_values);
+            o_spindlePosition = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SpindleAxis", new object[] {  }, out lo_values);
+            o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetSurface(BrateTor.SimNCCoreApi.EModelState i_modelState, out double o_surface)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Surface", new object[] { i_modelState }, out lo_values);
+            o_surface = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetVolume(BrateTor.SimNCCoreApi.EModelState i_modelState, out double o_volume)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_modelState }, out lo_values);
+            o_volume = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult RayIntersection(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double o_length)
+        {
+            o_length = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_lengths)
+        {
+            o_lengths = default(double[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult RemoveConnectedComponentByPoint(BrateTor.SimNCApiBasics.SPoint3 i_point, bool i_removeOtherComponent)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult Save(string i_filename, bool i_useCompression)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult Save_Old(string i_filename, bool i_useCompression)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult SaveToMemory(bool i_useCompression, out BrateTor.SimNCApiBasics.SInputMemoryBuffer o_memoryBuffer)
+        {
+            o_memoryBuffer = default(BrateTor.SimNCApiBasics.SInputMemoryBuffer);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        {
+            return EngineValues.Set(this, "Pos", 0, i_point, i_axis0, i_axis1);
+        }
+
+        public EResult SetSpindleAxis(BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection)
+        {
+            return EngineValues.Set(this, "SpindleAxis", 0, i_spindlePoint, i_spindleDirection);
+        }
+
+        public EResult SplitConnectedComponent(uint i_index, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
+        {
+            o_workpiece = default(BrateTor.SimNCCoreApi.Workpiece);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SplitConnectedComponentByPoint(BrateTor.SimNCApiBasics.SPoint3 i_point, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
+        {
+            o_workpiece = default(BrateTor.SimNCCoreApi.Workpiece);
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshFile(BrateTor.SimNCCoreApi.EModelState i_modelState, string i_filename)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshFileWithPos(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, string i_filename)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class FaceMesh
+    {
+        public EResult GetFace(uint i_index, out uint[] o_vertexArray, out uint[] o_normalArray, out uint o_faceId, out BrateTor.SimNCApiBasics.SMaterial o_material, out BrateTor.SimNCApiBasics.SVector3 o_faceNormal)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Face", new object[] { i_index }, out lo_values);
+            o_vertexArray = EngineValues.As<uint[]>(lo_values, 0);
+            o_normalArray = EngineValues.As<uint[]>(lo_values, 1);
+            o_faceId = EngineValues.As<uint>(lo_values, 2);
+            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 3);
+            o_faceNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            return lo_result;
+        }
+
+        public EResult AddFace(uint[] i_vertexArray, uint[] i_normalArray, BrateTor.SimNCApiBasics.SMaterial i_material, uint i_faceId, out uint o_addedFaceIndex)
+        {
+            o_addedFaceIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddNormal(BrateTor.SimNCApiBasics.SVector3 i_normal, out uint o_addedNormalIndex)
+        {
+            o_addedNormalIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddNormals(BrateTor.SimNCApiBasics.SVector3[] i_normalArray, out uint o_addedNormalIndex)
+        {
+            o_addedNormalIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddTriangles(uint[] i_vertexArray, uint[] i_normalArray, BrateTor.SimNCApiBasics.SMaterial[] i_materialArray, uint[] i_faceIdArray)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddVertex(BrateTor.SimNCApiBasics.SPoint3 i_vertex, out uint o_addedVertexIndex)
+        {
+            o_addedVertexIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddVertices(BrateTor.SimNCApiBasics.SPoint3[] i_vertexArray, out uint o_addedVertexIndex)
+        {
+            o_addedVertexIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcCylinder(out bool o_isCylinder, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_direction, out double o_radius)
+        {
+            o_isCylinder = default(bool);
+            o_point = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_direction = default(BrateTor.SimNCApiBasics.SVector3);
+            o_radius = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcFeatureEdges(out BrateTor.SimNCApiBasics.SPoint3[] o_point3Array)
+        {
+            o_point3Array = default(BrateTor.SimNCApiBasics.SPoint3[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcFeatureProfiles(out BrateTor.SimNCCoreApi.SFeatureProfile[] o_featureProfileArray, out BrateTor.SimNCApiBasics.SPoint3[] o_point3Array)
+        {
+            o_featureProfileArray = default(BrateTor.SimNCCoreApi.SFeatureProfile[]);
+            o_point3Array = default(BrateTor.SimNCApiBasics.SPoint3[]);
+            return EngineValues.Check(this);
+        }
+
+        public static EResult Create(out BrateTor.SimNCCoreApi.FaceMesh o_clientInstance)
+        {
+            return EngineValues.Create(out o_clientInstance);
+        }
+
+        public static EResult CreateFromFile(string i_filename, out BrateTor.SimNCCoreApi.FaceMesh o_clientInstance)
+        {
+            o_clientInstance = default(BrateTor.SimNCCoreApi.FaceMesh);
+            return EResult.SUCCESS;
+        }
+
+        public static EResult CreateFromStlFile(string i_filename, double i_scalingFactor, out BrateTor.SimNCCoreApi.FaceMesh o_clientInstance)
+        {
+            o_clientInstance = default(BrateTor.SimNCCoreApi.FaceMesh);
+            return EResult.SUCCESS;
+        }
+
+        public static EResult CreateFromTriangles(float[] i_vertexArray, int[] i_triangleArray, out BrateTor.SimNCCoreApi.FaceMesh o_clientInstance)
+        {
+            o_clientInstance = default(BrateTor.SimNCCoreApi.FaceMesh);
+            return EResult.SUCCESS;
+        }
+
+        public EResult ExportStl(string i_filename, double i_scalingFactor, bool i_binary)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult GetMaterial(uint i_index, out BrateTor.SimNCApiBasics.SMaterial o_material)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Material", new object[] { i_index }, out lo_values);
+            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNormal(uint i_index, out BrateTor.SimNCApiBasics.SVector3 o_normal)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Normal", new object[] { i_index }, out lo_values);
+            o_normal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNormals(out BrateTor.SimNCApiBasics.SVector3[] o_normalArray)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Normals", new object[] {  }, out lo_values);
+            o_normalArray = EngineValues.As<BrateTor.SimNCApiBasics.SVector3[]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFaces(out uint o_numberOfFaces)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFaces", new object[] {  }, out lo_values);
+            o_numberOfFaces = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFaceVertices(uint i_faceIndex, out uint o_numberOfFaceVertices)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFaceVertices", new object[] { i_faceIndex }, out lo_values);
+            o_numberOfFaceVertices = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfMaterials(out uint o_numberOfMaterials)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfMaterials", new object[] {  }, out lo_values);
+            o_numberOfMaterials = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfNormals(out uint o_numberOfNormals)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfNormals", new object[] {  }, out lo_values);
+            o_numberOfNormals = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfVertices(out uint o_numberOfVertices)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfVertices", new object[] {  }, out lo_values);
+            o_numberOfVertices = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetVertex(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_vertex)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Vertex", new object[] { i_index }, out lo_values);
+            o_vertex = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetVertices(out BrateTor.SimNCApiBasics.SPoint3[] o_vertexArray)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Vertices", new object[] {  }, out lo_values);
+            o_vertexArray = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3[]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult HasNormals(out bool o_hasNormals)
+        {
+            o_hasNormals = default(bool);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Save(string i_filename, bool i_useCompression)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult SetMaterials(BrateTor.SimNCApiBasics.SMaterial i_material, bool i_forceMaterials)
+        {
+            return EngineValues.Set(this, "Materials", 0, i_material, i_forceMaterials);
+        }
+
+        public EResult Transform(BrateTor.SimNCApiBasics.STransformation3 i_transformation)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class CutDescription
+    {
+        public EResult Clone(out BrateTor.SimNCCoreApi.CutDescription o_obj)
+        {
+            return EngineValues.Clone(this, out o_obj);
+        }
+
+        public static EResult Create(out BrateTor.SimNCCoreApi.CutDescription o_obj)
+        {
+            return EngineValues.Create(out o_obj);
+        }
+
+        public EResult GetAccuracy(out double o_accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] {  }, out lo_values);
+            o_accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetAdjustAxis1(out bool o_enable)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "AdjustAxis1", new object[] {  }, out lo_values);
+            o_enable = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetApplyPos(out bool o_enable)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ApplyPos", new object[] {  }, out lo_values);
+            o_enable = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetCollisionAccuracy(out double o_optimalDistance)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "CollisionAccuracy", new object[] {  }, out lo_values);
+            o_optimalDistance = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetCollisionBarriers(out double o_errorBarrier, out double o_warningBarrier)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "CollisionBarriers", new object[] {  }, out lo_values);
+            o_errorBarrier = EngineValues.As<double>(lo_values, 0);
+            o_warningBarrier = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetCollisionEvent(BrateTor.SimNCCoreApi.ECollisionEvent i_event, out bool o_show, out bool o_stop)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "CollisionEvent", new object[] { i_event }, out lo_values);
+            o_show = EngineValues.As<bool>(lo_values, 0);
+            o_stop = EngineValues.As<bool>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetCollisionNoCollisionAtStart(out bool o_enable)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "CollisionNoCollisionAtStart", new object[] {  }, out lo_values);
+            o_enable = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetCollisionToolPart(out BrateTor.SimNCCoreApi.EToolPart o_part)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "CollisionToolPart", new object[] {  }, out lo_values);
+            o_part = EngineValues.As<BrateTor.SimNCCoreApi.EToolPart>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetCollisionType(out BrateTor.SimNCCoreApi.ECollisionType o_type)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "CollisionType", new object[] {  }, out lo_values);
+            o_type = EngineValues.As<BrateTor.SimNCCoreApi.ECollisionType>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetEnableOptimizationAtomic(out bool o_enable)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "EnableOptimizationAtomic", new object[] {  }, out lo_values);
+            o_enable = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetEnableOuterPreview(out bool o_enable)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "EnableOuterPreview", new object[] {  }, out lo_values);
+            o_enable = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetEvent(BrateTor.SimNCCoreApi.ECutEvent i_event, out bool o_show, out bool o_stop)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Event", new object[] { i_event }, out lo_values);
+            o_show = EngineValues.As<bool>(lo_values, 0);
+            o_stop = EngineValues.As<bool>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetMaterial(out BrateTor.SimNCApiBasics.SMaterial o_mat)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Material", new object[] {  }, out lo_values);
+            o_mat = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetMergeToolTraces(out bool o_enable)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "MergeToolTraces", new object[] {  }, out lo_values);
+            o_enable = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetOrientationAngleBound(out double o_angle)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "OrientationAngleBound", new object[] {  }, out lo_values);
+            o_angle = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetRealTimeLimitSeconds(out double o_target, out double o_limit)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "RealTimeLimitSeconds", new object[] {  }, out lo_values);
+            o_target = EngineValues.As<double>(lo_values, 0);
+            o_limit = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetRemovalVolumeConnectedComponents(out double o_volume)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "RemovalVolumeConnectedComponents", new object[] {  }, out lo_values);
+            o_volume = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetRespectAccuracyIntervalOnMillToolAxis(out double o_lowerBorder, out double o_upperBorder)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "RespectAccuracyIntervalOnMillToolAxis", new object[] {  }, out lo_values);
+            o_lowerBorder = EngineValues.As<double>(lo_values, 0);
+            o_upperBorder = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetSingleAccuracy(out bool o_enable)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SingleAccuracy", new object[] {  }, out lo_values);
+            o_enable = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetTool(out BrateTor.SimNCCoreApi.Tool o_tool, out BrateTor.SimNCCoreApi.TechMotionContainer o_techMotionContainer, out BrateTor.SimNCApiBasics.ETech o_tech)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Tool", new object[] {  }, out lo_values);
+            o_tool = EngineValues.As<BrateTor.SimNCCoreApi.Tool>(lo_values, 0);
+            o_techMotionContainer = EngineValues.As<BrateTor.SimNCCoreApi.TechMotionContainer>(lo_values, 1);
+            o_tech = EngineValues.As<BrateTor.SimNCApiBasics.ETech>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetToolMotionEnd(out uint o_indexMotion, out double o_fraction)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ToolMotionEnd", new object[] {  }, out lo_values);
+            o_indexMotion = EngineValues.As<uint>(lo_values, 0);
+            o_fraction = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetToolMotionStart(out uint o_indexMotion, out double o_fraction)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ToolMotionStart", new object[] {  }, out lo_values);
+            o_indexMotion = EngineValues.As<uint>(lo_values, 0);
+            o_fraction = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetTotallyInsideTest(out bool o_enable)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TotallyInsideTest", new object[] {  }, out lo_values);
+            o_enable = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetUseGPUAcceleration(out bool o_enable)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "UseGPUAcceleration", new object[] {  }, out lo_values);
+            o_enable = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetWorkpiece(out BrateTor.SimNCCoreApi.Workpiece o_workpiece, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Workpiece", new object[] {  }, out lo_values);
+            o_workpiece = EngineValues.As<BrateTor.SimNCCoreApi.Workpiece>(lo_values, 0);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            return lo_result;
+        }
+
+        public EResult SetMaterial(BrateTor.SimNCApiBasics.SMaterial i_material)
+        {
+            return EngineValues.Set(this, "Material", 0, i_material);
+        }
+
+        public EResult SetWorkpiece(BrateTor.SimNCCoreApi.Workpiece i_workpiece, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        {
+            return EngineValues.Set(this, "Workpiece", 0, i_workpiece, i_point, i_axis0, i_axis1);
+        }
+    }
+
+    partial class WireToolDescription
+    {
+        public EResult SetMaterial(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SMaterial i_material)
+        {
+            return EngineValues.Set(this, "Material", 1, i_model, i_material);
+        }
+
+        public EResult Clone(out BrateTor.SimNCCoreApi.WireToolDescription o_wireToolDescription)
+        {
+            return EngineValues.Clone(this, out o_wireToolDescription);
+        }
+
+        public static EResult Create(out BrateTor.SimNCCoreApi.WireToolDescription o_wireToolDescription)
+        {
+            return EngineValues.Create(out o_wireToolDescription);
+        }
+
+        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EModel i_model, out double o_accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_model }, out lo_values);
+            o_accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetCutter(out double o_radiusMaterialRemoval, out double o_radiusCollision, out double o_radiusRender)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Cutter", new object[] {  }, out lo_values);
+            o_radiusMaterialRemoval = EngineValues.As<double>(lo_values, 0);
+            o_radiusCollision = EngineValues.As<double>(lo_values, 1);
+            o_radiusRender = EngineValues.As<double>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetFaceAngle(BrateTor.SimNCCoreApi.EModel i_model, out double o_faceAngle)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceAngle", new object[] { i_model }, out lo_values);
+            o_faceAngle = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFaceId(BrateTor.SimNCCoreApi.EModel i_model, out uint o_faceId)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceId", new object[] { i_model }, out lo_values);
+            o_faceId = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetMaterial(BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SMaterial o_material)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Material", new object[] { i_model }, out lo_values);
+            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetShank(out BrateTor.SimNCCoreApi.SolidDescription o_collisionDescription0, out BrateTor.SimNCCoreApi.SolidDescription o_renderDescription0, out BrateTor.SimNCCoreApi.SolidDescription o_collisionDescription1, out BrateTor.SimNCCoreApi.SolidDescription o_renderDescription1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Shank", new object[] {  }, out lo_values);
+            o_collisionDescription0 = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 0);
+            o_renderDescription0 = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 1);
+            o_collisionDescription1 = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 2);
+            o_renderDescription1 = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 3);
+            return lo_result;
+        }
+    }
+
+    partial class MillTool
+    {
+        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        {
+            o_distance = default(double);
+            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
+        {
+            o_volume = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Clone(out BrateTor.SimNCCoreApi.MillTool o_millTool)
+        {
+            return EngineValues.Clone(this, out o_millTool);
+        }
+
+        public static EResult Create(BrateTor.SimNCCoreApi.MillToolDescription i_millToolDescription, out BrateTor.SimNCCoreApi.MillTool o_millTool)
+        {
+            return EngineValues.Create(out o_millTool, i_millToolDescription);
+        }
+
+        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
+            o_accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] { i_toolPart, i_model }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint o_numberOfSubsets)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_toolPart, i_model }, out lo_values);
+            o_numberOfSubsets = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out uint o_numberOfFaces)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
+            o_numberOfFaces = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_pos, out BrateTor.SimNCApiBasics.SVector3 o_ori)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            o_pos = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_ori = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetProfileRevolve(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCCoreApi.Profile o_profile)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileRevolve", new object[] { i_toolPart, i_model }, out lo_values);
+            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_toolPart, i_model }, out lo_values);
+            o_volume = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double o_t)
+        {
+            o_t = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_ts)
+        {
+            o_ts = default(double[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_pos, BrateTor.SimNCApiBasics.SVector3 i_ori)
+        {
+            return EngineValues.Set(this, "Pos", 0, i_pos, i_ori);
+        }
+
+        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshWithDescr(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class Global
+    {
+        public static EResult CalcAffectedRegion(BrateTor.SimNCCoreApi.CutDescription i_cutDescription, out BrateTor.SimNCCoreApi.Solid o_affectedRegion)
+        {
+            o_affectedRegion = default(BrateTor.SimNCCoreApi.Solid);
+            return EResult.SUCCESS;
+        }
+    }
+
+    partial class CheckGeometryResult
+    {
+        public static EResult Create(out BrateTor.SimNCCoreApi.CheckGeometryResult o_object)
+        {
+            return EngineValues.Create(out o_object);
+        }
+
+        public EResult GetIntersectingFacePairs(out uint[] o_intersectingFacePairsArray0, out uint[] o_intersectingFacePairsArray1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "IntersectingFacePairs", new object[] {  }, out lo_values);
+            o_intersectingFacePairsArray0 = EngineValues.As<uint[]>(lo_values, 0);
+            o_intersectingFacePairsArray1 = EngineValues.As<uint[]>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfIntersectingFacePairs(out uint o_numberOfIntersectingFacePairs)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfIntersectingFacePairs", new object[] {  }, out lo_values);
+            o_numberOfIntersectingFacePairs = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfVertexIssues(out uint o_numberOfVertexIssues)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfVertexIssues", new object[] {  }, out lo_values);
+            o_numberOfVertexIssues = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetVertexIssues(out uint[] o_vertexIssues)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "VertexIssues", new object[] {  }, out lo_values);
+            o_vertexIssues = EngineValues.As<uint[]>(lo_values, 0);
+            return lo_result;
+        }
+    }
+
+    partial class WorkpieceRenderDescription
+    {
+        public EResult Clone(out BrateTor.SimNCCoreApi.WorkpieceRenderDescription ret)
+        {
+            return EngineValues.Clone(this, out ret);
+        }
+
+        public static EResult Create(out BrateTor.SimNCCoreApi.WorkpieceRenderDescription ret)
+        {
+            return EngineValues.Create(out ret);
+        }
+
+        public EResult GetClippingMode(out BrateTor.SimNCApiBasics.EClippingMode ret)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ClippingMode", new object[] {  }, out lo_values);
+            ret = EngineValues.As<BrateTor.SimNCApiBasics.EClippingMode>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetClippingPlaneColors(out BrateTor.SimNCApiBasics.SColor[] o_colorsArray)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ClippingPlaneColors", new object[] {  }, out lo_values);
+            o_colorsArray = EngineValues.As<BrateTor.SimNCApiBasics.SColor[]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetClippingPlanes(out BrateTor.SimNCApiBasics.SVector3[] o_normalsArray, out double[] o_distancesArray)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ClippingPlanes", new object[] {  }, out lo_values);
+            o_normalsArray = EngineValues.As<BrateTor.SimNCApiBasics.SVector3[]>(lo_values, 0);
+            o_distancesArray = EngineValues.As<double[]>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetFaceMeshSubset(out int o_index)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceMeshSubset", new object[] {  }, out lo_values);
+            o_index = EngineValues.As<int>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetModelState(out BrateTor.SimNCCoreApi.EModelState ret)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ModelState", new object[] {  }, out lo_values);
+            ret = EngineValues.As<BrateTor.SimNCCoreApi.EModelState>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetOutline(out BrateTor.SimNCApiBasics.EOutlineMode ret)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Outline", new object[] {  }, out lo_values);
+            ret = EngineValues.As<BrateTor.SimNCApiBasics.EOutlineMode>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetOutlineProperties(out double o_edgeAngle, out double o_lineWidth, out BrateTor.SimNCApiBasics.SColor o_lineColor, out double o_transparency)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "OutlineProperties", new object[] {  }, out lo_values);
+            o_edgeAngle = EngineValues.As<double>(lo_values, 0);
+            o_lineWidth = EngineValues.As<double>(lo_values, 1);
+            o_lineColor = EngineValues.As<BrateTor.SimNCApiBasics.SColor>(lo_values, 2);
+            o_transparency = EngineValues.As<double>(lo_values, 3);
+            return lo_result;
+        }
+
+        public EResult GetOverrideMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material, out double o_overrideFactor)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "OverrideMaterial", new object[] {  }, out lo_values);
+            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_overrideFactor = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetTransparency(out double ret)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Transparency", new object[] {  }, out lo_values);
+            ret = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult SetClippingPlaneColors(BrateTor.SimNCApiBasics.SColor[] i_colorsArray)
+        {
+            return EngineValues.Set(this, "ClippingPlaneColors", 0, i_colorsArray);
+        }
+
+        public EResult SetClippingPlanes(BrateTor.SimNCApiBasics.SVector3[] i_normalsArray, double[] i_distancesArray)
+        {
+            return EngineValues.Set(this, "ClippingPlanes", 0, i_normalsArray, i_distancesArray);
+        }
+
+        public EResult SetOutlineProperties(double i_edgeAngle, double i_lineWidth, BrateTor.SimNCApiBasics.SColor i_lineColor, double i_transparency)
+        {
+            return EngineValues.Set(this, "OutlineProperties", 0, i_edgeAngle, i_lineWidth, i_lineColor, i_transparency);
+        }
+
+        public EResult SetOverrideMaterial(BrateTor.SimNCApiBasics.SMaterial i_material, double i_overrideFactor)
+        {
+            return EngineValues.Set(this, "OverrideMaterial", 0, i_material, i_overrideFactor);
+        }
+    }
+
+    partial class PolygonCuttingMotionContainer
+    {
+        public EResult AddArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, uint i_turnsWp, uint i_turnsTool, double i_angleWp, double i_angleTool, out BrateTor.SimNCCoreApi.PolygonCuttingMotionContainer o_container)
+        {
+            return EngineValues.Create(out o_container, i_startPoint, i_startAxis0, i_startAxis1, i_spindlePoint, i_spindleDirection, i_turnsWp, i_turnsTool, i_angleWp, i_angleTool);
+        }
+
+        public EResult GetAngleTool(out double o_angle)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "AngleTool", new object[] {  }, out lo_values);
+            o_angle = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetAngleWp(out double o_angle)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "AngleWp", new object[] {  }, out lo_values);
+            o_angle = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetArc(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Arc", new object[] { i_index }, out lo_values);
+            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_arcPlaneNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 6);
+            o_cutting = EngineValues.As<bool>(lo_values, 7);
+            o_mark = EngineValues.As<uint>(lo_values, 8);
+            return lo_result;
+        }
+
+        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetSize(out uint o_size)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            o_size = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SpindleAxis", new object[] {  }, out lo_values);
+            o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Translation", new object[] { i_index }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_cutting = EngineValues.As<bool>(lo_values, 4);
+            o_mark = EngineValues.As<uint>(lo_values, 5);
+            return lo_result;
+        }
+
+        public EResult GetTurnsTool(out uint o_turns)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TurnsTool", new object[] {  }, out lo_values);
+            o_turns = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetTurnsWp(out uint o_turns)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TurnsWp", new object[] {  }, out lo_values);
+            o_turns = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
+        {
+            o_type = default(BrateTor.SimNCCoreApi.EMotionType);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, uint i_turnsWp, uint i_turnsTool, double i_angleWp, double i_angleTool)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class SolidRenderDescription
+    {
+        public EResult Clone(out BrateTor.SimNCCoreApi.SolidRenderDescription o_clone)
+        {
+            return EngineValues.Clone(this, out o_clone);
+        }
+
+        public static EResult Create(out BrateTor.SimNCCoreApi.SolidRenderDescription o_handle)
+        {
+            return EngineValues.Create(out o_handle);
+        }
+
+        public EResult GetClippingMode(out BrateTor.SimNCApiBasics.EClippingMode o_status)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ClippingMode", new object[] {  }, out lo_values);
+            o_status = EngineValues.As<BrateTor.SimNCApiBasics.EClippingMode>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetClippingPlaneColors(out BrateTor.SimNCApiBasics.SColor[] o_colorsArray)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ClippingPlaneColors", new object[] {  }, out lo_values);
+            o_colorsArray = EngineValues.As<BrateTor.SimNCApiBasics.SColor[]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetClippingPlanes(out BrateTor.SimNCApiBasics.SVector3[] o_normalsArray, out double[] o_distancesArray)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ClippingPlanes", new object[] {  }, out lo_values);
+            o_normalsArray = EngineValues.As<BrateTor.SimNCApiBasics.SVector3[]>(lo_values, 0);
+            o_distancesArray = EngineValues.As<double[]>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetFaceMeshSubset(out int o_meshIndex)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceMeshSubset", new object[] {  }, out lo_values);
+            o_meshIndex = EngineValues.As<int>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetModel(out BrateTor.SimNCCoreApi.EModel o_viewModel)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Model", new object[] {  }, out lo_values);
+            o_viewModel = EngineValues.As<BrateTor.SimNCCoreApi.EModel>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetModelState(out BrateTor.SimNCCoreApi.EModelState o_modelState)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ModelState", new object[] {  }, out lo_values);
+            o_modelState = EngineValues.As<BrateTor.SimNCCoreApi.EModelState>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetOutline(out BrateTor.SimNCApiBasics.EOutlineMode o_drawOutline)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Outline", new object[] {  }, out lo_values);
+            o_drawOutline = EngineValues.As<BrateTor.SimNCApiBasics.EOutlineMode>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetOutlineProperties(out double o_edgeAngle, out double o_lineWidth, out BrateTor.SimNCApiBasics.SColor o_lineColor, out double o_transparency)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "OutlineProperties", new object[] {  }, out lo_values);
+            o_edgeAngle = EngineValues.As<double>(lo_values, 0);
+            o_lineWidth = EngineValues.As<double>(lo_values, 1);
+            o_lineColor = EngineValues.As<BrateTor.SimNCApiBasics.SColor>(lo_values, 2);
+            o_transparency = EngineValues.As<double>(lo_values, 3);
+            return lo_result;
+        }
+
+        public EResult GetOverrideMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material, out double o_overrideFactor)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "OverrideMaterial", new object[] {  }, out lo_values);
+            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_overrideFactor = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetTransparency(out double o_trans)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Transparency", new object[] {  }, out lo_values);
+            o_trans = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult SetClippingPlaneColors(BrateTor.SimNCApiBasics.SColor[] i_colorsArray)
+        {
+            return EngineValues.Set(this, "ClippingPlaneColors", 0, i_colorsArray);
+        }
+
+        public EResult SetClippingPlanes(BrateTor.SimNCApiBasics.SVector3[] i_normalsArray, double[] i_distancesArray)
+        {
+            return EngineValues.Set(this, "ClippingPlanes", 0, i_normalsArray, i_distancesArray);
+        }
+
+        public EResult SetOutlineProperties(double i_edgeAngle, double i_lineWidth, BrateTor.SimNCApiBasics.SColor i_lineColor, double i_transparency)
+        {
+            return EngineValues.Set(this, "OutlineProperties", 0, i_edgeAngle, i_lineWidth, i_lineColor, i_transparency);
+        }
+
+        public EResult SetOverrideMaterial(BrateTor.SimNCApiBasics.SMaterial i_material, double i_overrideFactor)
+        {
+            return EngineValues.Set(this, "OverrideMaterial", 0, i_material, i_overrideFactor);
+        }
+    }
+
+    partial class SolidMotionContainer
+    {
+        public EResult AddArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddArcWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, BrateTor.SimNCApiBasics.SVector3 i_endAxis1, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddHelix(BrateTor.SimNCApiBasics.SPoint3 i_helixAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_helixAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddHelixWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_helixAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_helixAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, BrateTor.SimNCApiBasics.SVector3 i_endAxis1, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddOriChange(BrateTor.SimNCApiBasics.SVector3 i_endAxis0, BrateTor.SimNCApiBasics.SVector3 i_endAxis1, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddRotation(BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_rotationAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_index)
+        {
+            o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddSpinTranslation(BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddTranslationWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, BrateTor.SimNCApiBasics.SVector3 i_endAxis1, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, out BrateTor.SimNCCoreApi.SolidMotionContainer o_newMotionContainer)
+        {
+            return EngineValues.Create(out o_newMotionContainer, i_startPoint, i_startAxis0, i_startAxis1);
+        }
+
+        public EResult GetArc(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out uint o_numberOfFullTurns)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Arc", new object[] { i_index }, out lo_values);
+            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_arcPlaneNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 6);
+            return lo_result;
+        }
+
+        public EResult GetArcWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_numberOfFullTurns)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ArcWithOriChange", new object[] { i_index }, out lo_values);
+            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_arcPlaneNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
+            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 8);
+            return lo_result;
+        }
+
+        public EResult GetHelix(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_helixAxisPoint, out BrateTor.SimNCApiBasics.SVector3 o_helixAxisDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out uint o_numberOfFullTurns)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Helix", new object[] { i_index }, out lo_values);
+            o_helixAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_helixAxisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 6);
+            return lo_result;
+        }
+
+        public EResult GetHelixWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_helixAxisPoint, out BrateTor.SimNCApiBasics.SVector3 o_helixAxisDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "HelixWithOriChange", new object[] { i_index }, out lo_values);
+            o_helixAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_helixAxisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 4);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
+            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 8);
+            return lo_result;
+        }
+
+        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "OriChange", new object[] { i_index }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            return lo_result;
+        }
+
+        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetRotation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_rotationAxisPoint, out BrateTor.SimNCApiBasics.SVector3 o_rotationAxisDirection, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Rotation", new object[] { i_index }, out lo_values);
+            o_rotationAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_rotationAxisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 2);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
+            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 8);
+            return lo_result;
+        }
+
+        public EResult GetSize(out uint o_num)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            o_num = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetSpinTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SpinTranslation", new object[] { i_index }, out lo_values);
+            o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            return lo_result;
+        }
+
+        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Translation", new object[] { i_index }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            return lo_result;
+        }
+
+        public EResult GetTranslationWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TranslationWithOriChange", new object[] { i_index }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            return lo_result;
+        }
+
+        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
+        {
+            o_type = default(BrateTor.SimNCCoreApi.EMotionType);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class MillMotionContainer
+    {
+        public EResult AddArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddArcWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddHelix(BrateTor.SimNCApiBasics.SPoint3 i_helixAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_helixAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddHelixWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_helixAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_helixAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddOriChange(BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddRotation(BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_rotationAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out uint o_index)
+        {
+            o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddTranslationWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, out BrateTor.SimNCCoreApi.MillMotionContainer o_millMotionContainer)
+        {
+            return EngineValues.Create(out o_millMotionContainer, i_startPoint, i_startAxis0);
+        }
+
+        public static EResult CreateWithArray(BrateTor.SimNCApiBasics.SPoint3[] i_pointsArray, BrateTor.SimNCApiBasics.SVector3[] i_axesArray0, out BrateTor.SimNCCoreApi.MillMotionContainer o_millMotionContainer)
+        {
+            o_millMotionContainer = default(BrateTor.SimNCCoreApi.MillMotionContainer);
+            return EResult.SUCCESS;
+        }
+
+        public EResult GetArc(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Arc", new object[] { i_index }, out lo_values);
+            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_arcPlaneNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 5);
+            o_cutting = EngineValues.As<bool>(lo_values, 6);
+            o_mark = EngineValues.As<uint>(lo_values, 7);
+            return lo_result;
+        }
+
+        public EResult GetArcWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ArcWithOriChange", new object[] { i_index }, out lo_values);
+            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_arcPlaneNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 4);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
+            o_cutting = EngineValues.As<bool>(lo_values, 7);
+            o_mark = EngineValues.As<uint>(lo_values, 8);
+            return lo_result;
+        }
+
+        public EResult GetHelix(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_helixAxisPoint, out BrateTor.SimNCApiBasics.SVector3 o_helixAxisDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Helix", new object[] { i_index }, out lo_values);
+            o_helixAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_helixAxisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 5);
+            o_cutting = EngineValues.As<bool>(lo_values, 6);
+            o_mark = EngineValues.As<uint>(lo_values, 7);
+            return lo_result;
+        }
+
+        public EResult GetHelixWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_helixAxisPoint, out BrateTor.SimNCApiBasics.SVector3 o_helixAxisDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "HelixWithOriChange", new object[] { i_index }, out lo_values);
+            o_helixAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_helixAxisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 4);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
+            o_cutting = EngineValues.As<bool>(lo_values, 7);
+            o_mark = EngineValues.As<uint>(lo_values, 8);
+            return lo_result;
+        }
+
+        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "OriChange", new object[] { i_index }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_cutting = EngineValues.As<bool>(lo_values, 3);
+            o_mark = EngineValues.As<uint>(lo_values, 4);
+            return lo_result;
+        }
+
+        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetRotation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_rotationAxisPoint, out BrateTor.SimNCApiBasics.SVector3 o_rotationAxisDirection, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Rotation", new object[] { i_index }, out lo_values);
+            o_rotationAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_rotationAxisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 2);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
+            o_cutting = EngineValues.As<bool>(lo_values, 7);
+            o_mark = EngineValues.As<uint>(lo_values, 8);
+            return lo_result;
+        }
+
+        public EResult GetSize(out uint o_size)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            o_size = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Translation", new object[] { i_index }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_cutting = EngineValues.As<bool>(lo_values, 3);
+            o_mark = EngineValues.As<uint>(lo_values, 4);
+            return lo_result;
+        }
+
+        public EResult GetTranslationWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TranslationWithOriChange", new object[] { i_index }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_cutting = EngineValues.As<bool>(lo_values, 4);
+            o_mark = EngineValues.As<uint>(lo_values, 5);
+            return lo_result;
+        }
+
+        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
+        {
+            o_type = default(BrateTor.SimNCCoreApi.EMotionType);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult ResetWithArray(BrateTor.SimNCApiBasics.SPoint3[] i_pointsArray, BrateTor.SimNCApiBasics.SVector3[] i_axesArray0)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class TurnMotionContainer
+    {
+        public EResult AddArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCCoreApi.ERotationDirection i_arcDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddArcWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCCoreApi.ERotationDirection i_arcDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddOriChange(BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddRotation(BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCCoreApi.ERotationDirection i_rotationDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_index)
+        {
+            o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddTranslationWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, bool i_allowOffPlaneMotions, out BrateTor.SimNCCoreApi.TurnMotionContainer o_motionContainer)
+        {
+            return EngineValues.Create(out o_motionContainer, i_startPoint, i_startAxis0, i_startAxis1, i_allowOffPlaneMotions);
+        }
+
+        public EResult GetArc(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCCoreApi.ERotationDirection o_arcDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Arc", new object[] { i_index }, out lo_values);
+            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_arcDirection = EngineValues.As<BrateTor.SimNCCoreApi.ERotationDirection>(lo_values, 1);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 6);
+            o_cutting = EngineValues.As<bool>(lo_values, 7);
+            o_mark = EngineValues.As<uint>(lo_values, 8);
+            return lo_result;
+        }
+
+        public EResult GetArcWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCCoreApi.ERotationDirection o_arcDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ArcWithOriChange", new object[] { i_index }, out lo_values);
+            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_arcDirection = EngineValues.As<BrateTor.SimNCCoreApi.ERotationDirection>(lo_values, 1);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 4);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
+            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 8);
+            o_cutting = EngineValues.As<bool>(lo_values, 9);
+            o_mark = EngineValues.As<uint>(lo_values, 10);
+            return lo_result;
+        }
+
+        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "OriChange", new object[] { i_index }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_cutting = EngineValues.As<bool>(lo_values, 5);
+            o_mark = EngineValues.As<uint>(lo_values, 6);
+            return lo_result;
+        }
+
+        public EResult GetPlane(out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDist)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Plane", new object[] {  }, out lo_values);
+            o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            o_planeDist = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetRotation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_rotationrotationAxisPoint, out BrateTor.SimNCCoreApi.ERotationDirection o_rotationDirection, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Rotation", new object[] { i_index }, out lo_values);
+            o_rotationrotationAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_rotationDirection = EngineValues.As<BrateTor.SimNCCoreApi.ERotationDirection>(lo_values, 1);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 2);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
+            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 8);
+            o_cutting = EngineValues.As<bool>(lo_values, 9);
+            o_mark = EngineValues.As<uint>(lo_values, 10);
+            return lo_result;
+        }
+
+        public EResult GetSize(out uint o_size)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            o_size = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Translation", new object[] { i_index }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_cutting = EngineValues.As<bool>(lo_values, 4);
+            o_mark = EngineValues.As<uint>(lo_values, 5);
+            return lo_result;
+        }
+
+        public EResult GetTranslationWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TranslationWithOriChange", new object[] { i_index }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_cutting = EngineValues.As<bool>(lo_values, 6);
+            o_mark = EngineValues.As<uint>(lo_values, 7);
+            return lo_result;
+        }
+
+        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
+        {
+            o_type = default(BrateTor.SimNCCoreApi.EMotionType);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, bool i_allowOffPlaneMotions)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class TurnTool
+    {
+        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_subsetIndex)
+        {
+            o_subsetIndex = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        {
+            o_distance = default(double);
+            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
+        {
+            o_volume = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Clone(out BrateTor.SimNCCoreApi.TurnTool o_turnToolClone)
+        {
+            return EngineValues.Clone(this, out o_turnToolClone);
+        }
+
+        public static EResult Create(BrateTor.SimNCCoreApi.TurnToolDescription i_turnToolDescription, out BrateTor.SimNCCoreApi.TurnTool o_turnTool)
+        {
+            return EngineValues.Create(out o_turnTool, i_turnToolDescription);
+        }
+
+        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
+            o_accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] { i_toolPart, i_model }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint o_numberOfFaceMeshSubsets)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_toolPart, i_model }, out lo_values);
+            o_numberOfFaceMeshSubsets = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out uint o_numberOfFaces)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
+            o_numberOfFaces = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetProfileSweep(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCCoreApi.Profile o_profile, out BrateTor.SimNCApiBasics.SVector3 o_hSweepVector)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileSweep", new object[] { i_toolPart, i_model }, out lo_values);
+            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_hSweepVector = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetProfileTaperSweep(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCCoreApi.Profile o_profile, out double o_clearanceAngle, out double o_thickness)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileTaperSweep", new object[] { i_toolPart, i_model }, out lo_values);
+            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_clearanceAngle = EngineValues.As<double>(lo_values, 1);
+            o_thickness = EngineValues.As<double>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_toolPart, i_model }, out lo_values);
+            o_volume = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double o_distance)
+        {
+            o_distance = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_value8)
+        {
+            o_value8 = default(double[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        {
+            return EngineValues.Set(this, "Pos", 0, i_point, i_axis0, i_axis1);
+        }
+
+        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshWithDescr(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class ToolRenderDescription
+    {
+        public EResult Clone(out BrateTor.SimNCCoreApi.ToolRenderDescription xreturn)
+        {
+            return EngineValues.Clone(this, out xreturn);
+        }
+
+        public static EResult Create(out BrateTor.SimNCCoreApi.ToolRenderDescription xreturn)
+        {
+            return EngineValues.Create(out xreturn);
+        }
+
+        public EResult GetClippingMode(out BrateTor.SimNCApiBasics.EClippingMode xreturn)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ClippingMode", new object[] {  }, out lo_values);
+            xreturn = EngineValues.As<BrateTor.SimNCApiBasics.EClippingMode>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetClippingPlaneColors(out BrateTor.SimNCApiBasics.SColor[] xreturn)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ClippingPlaneColors", new object[] {  }, out lo_values);
+            xreturn = EngineValues.As<BrateTor.SimNCApiBasics.SColor[]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetClippingPlanes(out BrateTor.SimNCApiBasics.SVector3[] o_normalsArray, out double[] o_distancesArray)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ClippingPlanes", new object[] {  }, out lo_values);
+            o_normalsArray = EngineValues.As<BrateTor.SimNCApiBasics.SVector3[]>(lo_values, 0);
+            o_distancesArray = EngineValues.As<double[]>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetFaceMeshSubset(out int xreturn)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceMeshSubset", new object[] {  }, out lo_values);
+            xreturn = EngineValues.As<int>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetModel(out BrateTor.SimNCCoreApi.EModel xreturn)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Model", new object[] {  }, out lo_values);
+            xreturn = EngineValues.As<BrateTor.SimNCCoreApi.EModel>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetOutline(out BrateTor.SimNCApiBasics.EOutlineMode xreturn)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Outline", new object[] {  }, out lo_values);
+            xreturn = EngineValues.As<BrateTor.SimNCApiBasics.EOutlineMode>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetOutlineProperties(out double o_edgeAngle, out double o_lineWidth, out BrateTor.SimNCApiBasics.SColor o_lineColor, out double o_transparency)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "OutlineProperties", new object[] {  }, out lo_values);
+            o_edgeAngle = EngineValues.As<double>(lo_values, 0);
+            o_lineWidth = EngineValues.As<double>(lo_values, 1);
+            o_lineColor = EngineValues.As<BrateTor.SimNCApiBasics.SColor>(lo_values, 2);
+            o_transparency = EngineValues.As<double>(lo_values, 3);
+            return lo_result;
+        }
+
+        public EResult GetOverrideMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material, out double o_overrideFactor)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "OverrideMaterial", new object[] {  }, out lo_values);
+            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_overrideFactor = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetToolPart(out BrateTor.SimNCCoreApi.EToolPart xreturn)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ToolPart", new object[] {  }, out lo_values);
+            xreturn = EngineValues.As<BrateTor.SimNCCoreApi.EToolPart>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetTransparency(out double xreturn)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Transparency", new object[] {  }, out lo_values);
+            xreturn = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult SetClippingPlaneColors(BrateTor.SimNCApiBasics.SColor[] i_colorsArray)
+        {
+            return EngineValues.Set(this, "ClippingPlaneColors", 0, i_colorsArray);
+        }
+
+        public EResult SetClippingPlanes(BrateTor.SimNCApiBasics.SVector3[] i_normalsArray, double[] i_distancesArray)
+        {
+            return EngineValues.Set(this, "ClippingPlanes", 0, i_normalsArray, i_distancesArray);
+        }
+
+        public EResult SetOutlineProperties(double i_edgeAngle, double i_lineWidth, BrateTor.SimNCApiBasics.SColor i_lineColor, double i_transparency)
+        {
+            return EngineValues.Set(this, "OutlineProperties", 0, i_edgeAngle, i_lineWidth, i_lineColor, i_transparency);
+        }
+
+        public EResult SetOverrideMaterial(BrateTor.SimNCApiBasics.SMaterial i_material, double i_overrideFactor)
+        {
+            return EngineValues.Set(this, "OverrideMaterial", 0, i_material, i_overrideFactor);
+        }
+    }
+
+    partial class DedTool
+    {
+        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint result)
+        {
+            result = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        {
+            o_distance = default(double);
+            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double result)
+        {
+            result = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Clone(out BrateTor.SimNCCoreApi.DedTool result)
+        {
+            return EngineValues.Clone(this, out result);
+        }
+
+        public static EResult Create(BrateTor.SimNCCoreApi.MillToolDescription i_millToolDescription, out BrateTor.SimNCCoreApi.DedTool result)
+        {
+            return EngineValues.Create(out result, i_millToolDescription);
+        }
+
+        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double result)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
+            result = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] { i_toolPart, i_model }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetLaserState(out bool result)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "LaserState", new object[] {  }, out lo_values);
+            result = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint result)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_toolPart, i_model }, out lo_values);
+            result = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out uint result)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
+            result = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_pos, out BrateTor.SimNCApiBasics.SVector3 o_ori)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            o_pos = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_ori = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetProfileRevolve(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCCoreApi.Profile result)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileRevolve", new object[] { i_toolPart, i_model }, out lo_values);
+            result = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double result)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_toolPart, i_model }, out lo_values);
+            result = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double result)
+        {
+            result = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] result)
+        {
+            result = default(double[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_pos, BrateTor.SimNCApiBasics.SVector3 i_ori)
+        {
+            return EngineValues.Set(this, "Pos", 0, i_pos, i_ori);
+        }
+
+        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshWithDescr(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class WireTool
+    {
+        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_index)
+        {
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        {
+            o_distance = default(double);
+            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
+        {
+            o_volume = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Clone(out BrateTor.SimNCCoreApi.WireTool o_wireTool)
+        {
+            return EngineValues.Clone(this, out o_wireTool);
+        }
+
+        public static EResult Create(BrateTor.SimNCCoreApi.WireToolDescription i_wireToolDescription, out BrateTor.SimNCCoreApi.WireTool o_wireTool)
+        {
+            return EngineValues.Create(out o_wireTool, i_wireToolDescription);
+        }
+
+        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
+            o_accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] { i_toolPart, i_model }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint o_numberOfFaceMeshSubsets)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_toolPart, i_model }, out lo_values);
+            o_numberOfFaceMeshSubsets = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out uint o_numberOfFaces)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
+            o_numberOfFaces = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_pos0, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out BrateTor.SimNCApiBasics.SPoint3 o_pos1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            o_pos0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_pos1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            return lo_result;
+        }
+
+        public EResult GetVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_toolPart, i_model }, out lo_values);
+            o_volume = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double o_intersection)
+        {
+            o_intersection = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_intersections)
+        {
+            o_intersections = default(double[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_pos0, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, BrateTor.SimNCApiBasics.SPoint3 i_pos1)
+        {
+            return EngineValues.Set(this, "Pos", 0, i_pos0, i_axis0, i_axis1, i_pos1);
+        }
+
+        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshWithDescr(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point0, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, BrateTor.SimNCApiBasics.SPoint3 i_point1, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class Profile
+    {
+        public EResult AddArcSegment(BrateTor.SimNCApiBasics.SPoint2 i_endPoint, BrateTor.SimNCApiBasics.SPoint2 i_center, BrateTor.SimNCCoreApi.ERotationDirection i_direction, BrateTor.SimNCApiBasics.SMaterial i_material, out uint u)
+        {
+            u = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddComponentStartPoint(BrateTor.SimNCApiBasics.SPoint2 i_startPoint, out uint u)
+        {
+            u = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddLineSegment(BrateTor.SimNCApiBasics.SPoint2 i_endPoint, BrateTor.SimNCApiBasics.SMaterial i_material, out uint u)
+        {
+            u = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CloseComponent(BrateTor.SimNCApiBasics.SMaterial i_material, BrateTor.SimNCCoreApi.ERotationDirection i_direction_Desired, out BrateTor.SimNCCoreApi.ERotationDirection o_direction, out BrateTor.SimNCApiBasics.SPoint2 o_endPoint, out uint o_index)
+        {
+            o_direction = default(BrateTor.SimNCCoreApi.ERotationDirection);
+            o_endPoint = default(BrateTor.SimNCApiBasics.SPoint2);
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public static EResult Create(out BrateTor.SimNCCoreApi.Profile lo_profile)
+        {
+            return EngineValues.Create(out lo_profile);
+        }
+
+        public EResult GetArcSegment(uint i_index, out BrateTor.SimNCApiBasics.SPoint2 o_startPoint, out BrateTor.SimNCApiBasics.SPoint2 o_endPoint, out BrateTor.SimNCApiBasics.SPoint2 o_center, out BrateTor.SimNCCoreApi.ERotationDirection o_arcDirection, out BrateTor.SimNCApiBasics.SMaterial o_material)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ArcSegment", new object[] { i_index }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 1);
+            o_center = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 2);
+            o_arcDirection = EngineValues.As<BrateTor.SimNCCoreApi.ERotationDirection>(lo_values, 3);
+            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 4);
+            return lo_result;
+        }
+
+        public EResult GetBoundingBox(out BrateTor.SimNCApiBasics.SPoint2 o_minPt, out BrateTor.SimNCApiBasics.SPoint2 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] {  }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetComponentStartPoint(uint i_index, out BrateTor.SimNCApiBasics.SPoint2 lo_Point2)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ComponentStartPoint", new object[] { i_index }, out lo_values);
+            lo_Point2 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetLineSegment(uint i_index, out BrateTor.SimNCApiBasics.SPoint2 o_startPoint, out BrateTor.SimNCApiBasics.SPoint2 o_endPoint, out BrateTor.SimNCApiBasics.SMaterial o_material)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "LineSegment", new object[] { i_index }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 1);
+            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfConnectedComponents(out uint u)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfConnectedComponents", new object[] {  }, out lo_values);
+            u = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfSegments(out uint u)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfSegments", new object[] {  }, out lo_values);
+            u = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetSegmentType(uint i_index, out BrateTor.SimNCCoreApi.EProfileSegmentType profileSegmentType)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SegmentType", new object[] { i_index }, out lo_values);
+            profileSegmentType = EngineValues.As<BrateTor.SimNCCoreApi.EProfileSegmentType>(lo_values, 0);
+            return lo_result;
+        }
+    }
+
+    partial class CutResult
+    {
+        public static EResult Create(out BrateTor.SimNCCoreApi.CutResult result)
+        {
+            return EngineValues.Create(out result);
+        }
+
+        public EResult GetCollisionEvents(out BrateTor.SimNCCoreApi.SCollisionElement[] result)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "CollisionEvents", new object[] {  }, out lo_values);
+            result = EngineValues.As<BrateTor.SimNCCoreApi.SCollisionElement[]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetEvents(out BrateTor.SimNCCoreApi.SCutElement[] result)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Events", new object[] {  }, out lo_values);
+            result = EngineValues.As<BrateTor.SimNCCoreApi.SCutElement[]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfCollisionEvents(out uint result)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfCollisionEvents", new object[] {  }, out lo_values);
+            result = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfEvents(out uint result)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfEvents", new object[] {  }, out lo_values);
+            result = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+    }
+
+    partial class ThreadMotionContainer
+    {
+        public EResult AddArcThreadMotion(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCCoreApi.ERotationDirection i_arcDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endPlaneNormal, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_index)
+        {
+            o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddThreadMotion(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endPlaneNormal, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_index)
+        {
+            o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, out BrateTor.SimNCCoreApi.ThreadMotionContainer xreturn)
+        {
+            return EngineValues.Create(out xreturn, i_startPoint, i_startAxis0, i_startAxis1, i_spindlePoint, i_spindleDirection);
+        }
+
+        public EResult GetArcThreadMotion(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCCoreApi.ERotationDirection o_arcDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ArcThreadMotion", new object[] { i_index }, out lo_values);
+            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_arcDirection = EngineValues.As<BrateTor.SimNCCoreApi.ERotationDirection>(lo_values, 1);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
+            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 8);
+            o_cutting = EngineValues.As<bool>(lo_values, 9);
+            o_mark = EngineValues.As<uint>(lo_values, 10);
+            return lo_result;
+        }
+
+        public EResult GetLastPlane(out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDist)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "LastPlane", new object[] {  }, out lo_values);
+            o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            o_planeDist = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetPlane(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDist)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Plane", new object[] { i_index, i_fraction }, out lo_values);
+            o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            o_planeDist = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetSize(out uint xreturn)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            xreturn = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SpindleAxis", new object[] {  }, out lo_values);
+            o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetStartPlane(out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDist)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "StartPlane", new object[] {  }, out lo_values);
+            o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            o_planeDist = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetThreadMotion(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ThreadMotion", new object[] { i_index }, out lo_values);
+            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 6);
+            o_cutting = EngineValues.As<bool>(lo_values, 7);
+            o_mark = EngineValues.As<uint>(lo_values, 8);
+            return lo_result;
+        }
+
+        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType xreturn)
+        {
+            xreturn = default(BrateTor.SimNCCoreApi.EMotionType);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class Solid
+    {
+        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 lo_minPt, BrateTor.SimNCApiBasics.SPoint3 lo_maxPt)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint u)
+        {
+            u = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcDistance(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        {
+            o_distance = default(double);
+            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcProfile(BrateTor.SimNCCoreApi.EModel i_model, double i_accuracy, out BrateTor.SimNCCoreApi.Profile lo_profile)
+        {
+            lo_profile = default(BrateTor.SimNCCoreApi.Profile);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcSurface(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, out double d)
+        {
+            d = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcVolume(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, out double d)
+        {
+            d = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Clone(out BrateTor.SimNCCoreApi.Solid lo_solid)
+        {
+            return EngineValues.Clone(this, out lo_solid);
+        }
+
+        public static EResult Create(BrateTor.SimNCCoreApi.SolidDescription i_collision, BrateTor.SimNCCoreApi.SolidDescription i_render, bool i_useCollisionRefPos, out BrateTor.SimNCCoreApi.Solid lo_solid)
+        {
+            return EngineValues.Create(out lo_solid, i_collision, i_render, i_useCollisionRefPos);
+        }
+
+        public EResult ExportStl(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, string i_filename, double i_scalingFactor, bool i_binary)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult ExportStlWithPos(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, string i_filename, double i_scalingFactor, bool i_binary)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_model, i_modelState, i_index }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, out uint u)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_model, i_modelState }, out lo_values);
+            u = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, uint i_index, out uint u)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_model, i_modelState, i_index }, out lo_values);
+            u = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetProfile(BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCCoreApi.Profile lo_profile)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Profile", new object[] { i_model }, out lo_values);
+            lo_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetProfileBoundingBox(BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint2 o_minPt, out BrateTor.SimNCApiBasics.SPoint2 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileBoundingBox", new object[] { i_model }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetRevolveStateUpToDate(BrateTor.SimNCCoreApi.EModel i_model, out double d)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "RevolveStateUpToDate", new object[] { i_model }, out lo_values);
+            d = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SpindleAxis", new object[] {  }, out lo_values);
+            o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetSurface(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, out double d)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Surface", new object[] { i_model, i_modelState }, out lo_values);
+            d = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetVolume(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, out double d)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_model, i_modelState }, out lo_values);
+            d = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult RayIntersection(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double lo_distance)
+        {
+            lo_distance = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] lo_distances)
+        {
+            lo_distances = default(double[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        {
+            return EngineValues.Set(this, "Pos", 0, i_point, i_axis0, i_axis1);
+        }
+
+        public EResult SetSpindleAxis(BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection)
+        {
+            return EngineValues.Set(this, "SpindleAxis", 0, i_spindlePoint, i_spindleDirection);
+        }
+
+        public EResult WriteToFaceMeshFile(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, string i_filename)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshFileWithPos(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, string i_filename)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class SolidDescription
+    {
+        public EResult Clone(out BrateTor.SimNCCoreApi.SolidDescription solidDescriptionClone)
+        {
+            return EngineValues.Clone(this, out solidDescriptionClone);
+        }
+
+        public static EResult Create(out BrateTor.SimNCCoreApi.SolidDescription solidDescription)
+        {
+            return EngineValues.Create(out solidDescription);
+        }
+
+        public EResult GetAccuracy(out double o_accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] {  }, out lo_values);
+            o_accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetBox(out BrateTor.SimNCApiBasics.SPoint3 o_min, out BrateTor.SimNCApiBasics.SPoint3 o_max)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Box", new object[] {  }, out lo_values);
+            o_min = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_max = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetCone(out double o_height, out double o_radiusBase, out double o_radiusTop)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Cone", new object[] {  }, out lo_values);
+            o_height = EngineValues.As<double>(lo_values, 0);
+            o_radiusBase = EngineValues.As<double>(lo_values, 1);
+            o_radiusTop = EngineValues.As<double>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetConvexificationAccuracy(out double o_accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ConvexificationAccuracy", new object[] {  }, out lo_values);
+            o_accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetCylinder(out double o_length, out double o_radius)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Cylinder", new object[] {  }, out lo_values);
+            o_length = EngineValues.As<double>(lo_values, 0);
+            o_radius = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetFaceAngle(out double o_faceAngle)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceAngle", new object[] {  }, out lo_values);
+            o_faceAngle = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFaceId(out uint o_faceId)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceId", new object[] {  }, out lo_values);
+            o_faceId = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFaceMesh(out BrateTor.SimNCCoreApi.FaceMesh o_faceMesh)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceMesh", new object[] {  }, out lo_values);
+            o_faceMesh = EngineValues.As<BrateTor.SimNCCoreApi.FaceMesh>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFaceMeshFile(out string o_filename)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceMeshFile", new object[] {  }, out lo_values);
+            o_filename = EngineValues.As<string>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetForceMaterials(out bool o_forceMaterialsSet)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ForceMaterials", new object[] {  }, out lo_values);
+            o_forceMaterialsSet = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Material", new object[] {  }, out lo_values);
+            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetProfileCylindricalSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out double o_lengthAngleRatio, out double o_cylinderRadius, out bool o_scaleX, out double o_thickness)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileCylindricalSweep", new object[] {  }, out lo_values);
+            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_lengthAngleRatio = EngineValues.As<double>(lo_values, 1);
+            o_cylinderRadius = EngineValues.As<double>(lo_values, 2);
+            o_scaleX = EngineValues.As<bool>(lo_values, 3);
+            o_thickness = EngineValues.As<double>(lo_values, 4);
+            return lo_result;
+        }
+
+        public EResult GetProfileRevolve(out BrateTor.SimNCCoreApi.Profile o_profile)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileRevolve", new object[] {  }, out lo_values);
+            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetProfileSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out BrateTor.SimNCApiBasics.SVector3 o_sweepVector)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileSweep", new object[] {  }, out lo_values);
+            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_sweepVector = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetProfileTaperSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out double o_clearanceAngle, out double o_thickness)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProfileTaperSweep", new object[] {  }, out lo_values);
+            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_clearanceAngle = EngineValues.As<double>(lo_values, 1);
+            o_thickness = EngineValues.As<double>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetRefPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "RefPos", new object[] {  }, out lo_values);
+            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetSphere(out double o_radiusBase)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Sphere", new object[] {  }, out lo_values);
+            o_radiusBase = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetStlFile(out string o_filename, out double o_scalingFactor)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "StlFile", new object[] {  }, out lo_values);
+            o_filename = EngineValues.As<string>(lo_values, 0);
+            o_scalingFactor = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TweakPos", new object[] {  }, out lo_values);
+            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetType(out BrateTor.SimNCCoreApi.ESolidDescriptionType type)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Type", new object[] {  }, out lo_values);
+            type = EngineValues.As<BrateTor.SimNCCoreApi.ESolidDescriptionType>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult SetBox(BrateTor.SimNCApiBasics.SPoint3 i_min, BrateTor.SimNCApiBasics.SPoint3 i_max)
+        {
+            return EngineValues.Set(this, "Box", 0, i_min, i_max);
+        }
+
+        public EResult SetFaceMeshFile(string i_filename)
+        {
+            return EngineValues.Set(this, "FaceMeshFile", 0, i_filename);
+        }
+
+        public EResult SetMaterial(BrateTor.SimNCApiBasics.SMaterial i_material)
+        {
+            return EngineValues.Set(this, "Material", 0, i_material);
+        }
+
+        public EResult SetProfileSweep(BrateTor.SimNCCoreApi.Profile i_profile, BrateTor.SimNCApiBasics.SVector3 i_sweepVector)
+        {
+            return EngineValues.Set(this, "ProfileSweep", 0, i_profile, i_sweepVector);
+        }
+
+        public EResult SetRefPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        {
+            return EngineValues.Set(this, "RefPos", 0, i_refPoint, i_axis0, i_axis1);
+        }
+
+        public EResult SetStlFile(string i_filename, double i_scalingFactor)
+        {
+            return EngineValues.Set(this, "StlFile", 0, i_filename, i_scalingFactor);
+        }
+
+        public EResult SetTweakPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        {
+            return EngineValues.Set(this, "TweakPos", 0, i_refPoint, i_axis0, i_axis1);
+        }
+    }
+
+    partial class TurnToolDescription
+    {
+        public EResult SetMaterial(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SMaterial i_material)
+        {
+            return EngineValues.Set(this, "Material", 1, i_model, i_material);
+        }
+
+        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, BrateTor.SimNCApiBasics.SVector3 i_sweepVector, BrateTor.SimNCCoreApi.Profile i_collision, BrateTor.SimNCCoreApi.Profile i_render)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, BrateTor.SimNCApiBasics.SVector3 i_sweepVector, BrateTor.SimNCCoreApi.SolidDescription i_collision, BrateTor.SimNCCoreApi.Profile i_render)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, BrateTor.SimNCApiBasics.SVector3 i_sweepVector, BrateTor.SimNCCoreApi.Profile i_collision, BrateTor.SimNCCoreApi.SolidDescription i_render)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, BrateTor.SimNCApiBasics.SVector3 i_sweepVector, BrateTor.SimNCCoreApi.SolidDescription i_collision, BrateTor.SimNCCoreApi.SolidDescription i_render)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcOffset(out double o_profileOffset, out double o_sweepVectorOffset)
+        {
+            o_profileOffset = default(double);
+            o_sweepVectorOffset = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Clone(out BrateTor.SimNCCoreApi.TurnToolDescription clone)
+        {
+            return EngineValues.Clone(this, out clone);
+        }
+
+        public static EResult Create(out BrateTor.SimNCCoreApi.TurnToolDescription td)
+        {
+            return EngineValues.Create(out td);
+        }
+
+        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EModel i_model, out double accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_model }, out lo_values);
+            accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetConvexificationAccuracy(BrateTor.SimNCCoreApi.EModel i_model, out double accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ConvexificationAccuracy", new object[] { i_model }, out lo_values);
+            accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFaceAngle(BrateTor.SimNCCoreApi.EModel i_model, out double faceAngle)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceAngle", new object[] { i_model }, out lo_values);
+            faceAngle = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFaceId(BrateTor.SimNCCoreApi.EModel i_model, out uint faceId)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceId", new object[] { i_model }, out lo_values);
+            faceId = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetMaterial(BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SMaterial material)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Material", new object[] { i_model }, out lo_values);
+            material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetOffset(out double o_profileOffset, out double o_sweepVectorOffset)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Offset", new object[] {  }, out lo_values);
+            o_profileOffset = EngineValues.As<double>(lo_values, 0);
+            o_sweepVectorOffset = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetShank(out BrateTor.SimNCCoreApi.SolidDescription o_collision, out BrateTor.SimNCCoreApi.SolidDescription o_render)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Shank", new object[] {  }, out lo_values);
+            o_collision = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 0);
+            o_render = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TweakPos", new object[] {  }, out lo_values);
+            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult SetTweakPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        {
+            return EngineValues.Set(this, "TweakPos", 0, i_refPoint, i_axis0, i_axis1);
+        }
+    }
+
+    partial class WireMotionContainer
+    {
+        public EResult AddArcArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter0, BrateTor.SimNCCoreApi.ERotationDirection i_direction0, BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, uint i_numberOfFullTurns0, BrateTor.SimNCApiBasics.SPoint3 i_arcCenter1, BrateTor.SimNCCoreApi.ERotationDirection i_direction1, BrateTor.SimNCApiBasics.SPoint3 i_endPoint1, double i_endDistToPlane1, uint i_numberOfFullTurns1, bool i_cutting, uint i_mark, out uint result)
+        {
+            result = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddArcTranslation(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter0, BrateTor.SimNCCoreApi.ERotationDirection i_direction0, BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, uint i_numberOfFullTurns0, BrateTor.SimNCApiBasics.SPoint3 i_endPoint1, double i_endDistToPlane1, bool i_cutting, uint i_mark, out uint result)
+        {
+            result = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddTranslationArc(BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, BrateTor.SimNCApiBasics.SPoint3 i_arcCenter1, BrateTor.SimNCCoreApi.ERotationDirection i_direction1, BrateTor.SimNCApiBasics.SPoint3 i_endPoint1, double i_endDistToPlane1, uint i_numberOfFullTurns1, bool i_cutting, uint i_mark, out uint result)
+        {
+            result = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddTranslationTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, BrateTor.SimNCApiBasics.SPoint3 i_endPoint1, double i_endDistToPlane1, bool i_cutting, uint i_mark, out uint result)
+        {
+            result = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult AddTranslationTranslationAndRotation(BrateTor.SimNCApiBasics.SPoint3 i_translationEndPoint0, BrateTor.SimNCApiBasics.SPoint3 i_translationEndPoint1, BrateTor.SimNCApiBasics.SVector3 i_rotationAxis, BrateTor.SimNCApiBasics.SPoint3 i_rotationCenter, BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, double i_endDistToPlane1, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint1, out uint o_index)
+        {
+            o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_endPoint1 = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint0, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, double i_startDistToPlane0, BrateTor.SimNCApiBasics.SPoint3 i_startPoint1, double i_startDistToPlane1, BrateTor.SimNCCoreApi.EInterpolationType i_interpolationType, out BrateTor.SimNCCoreApi.WireMotionContainer n_result)
+        {
+            return EngineValues.Create(out n_result, i_startPoint0, i_startAxis0, i_startAxis1, i_startDistToPlane0, i_startPoint1, i_startDistToPlane1, i_interpolationType);
+        }
+
+        public EResult GetArcArc(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter0, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal0, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint0, out double o_startDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint0, out double o_endDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint0, out uint o_numberOfFullTurns0, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter1, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal1, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint1, out double o_startDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint1, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint1, out double o_endDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint1, out uint o_numberOfFullTurns1, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ArcArc", new object[] { i_index }, out lo_values);
+            o_arcCenter0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_arcPlaneNormal0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_startDistToPlane0 = EngineValues.As<double>(lo_values, 3);
+            o_startGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
+            o_endPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
+            o_endDistToPlane0 = EngineValues.As<double>(lo_values, 6);
+            o_endGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 7);
+            o_numberOfFullTurns0 = EngineValues.As<uint>(lo_values, 8);
+            o_arcCenter1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 9);
+            o_arcPlaneNormal1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 10);
+            o_startPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 11);
+            o_startDistToPlane1 = EngineValues.As<double>(lo_values, 12);
+            o_startGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 13);
+            o_endPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 14);
+            o_endDistToPlane1 = EngineValues.As<double>(lo_values, 15);
+            o_endGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 16);
+            o_numberOfFullTurns1 = EngineValues.As<uint>(lo_values, 17);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 18);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 19);
+            o_cutting = EngineValues.As<bool>(lo_values, 20);
+            o_mark = EngineValues.As<uint>(lo_values, 21);
+            return lo_result;
+        }
+
+        public EResult GetArcTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter0, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal0, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint0, out double o_startDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint0, out double o_endDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint0, out uint o_numberOfFullTurns0, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint1, out double o_startDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint1, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint1, out double o_endDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint1, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ArcTranslation", new object[] { i_index }, out lo_values);
+            o_arcCenter0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_arcPlaneNormal0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_startDistToPlane0 = EngineValues.As<double>(lo_values, 3);
+            o_startGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
+            o_endPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
+            o_endDistToPlane0 = EngineValues.As<double>(lo_values, 6);
+            o_endGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 7);
+            o_numberOfFullTurns0 = EngineValues.As<uint>(lo_values, 8);
+            o_startPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 9);
+            o_startDistToPlane1 = EngineValues.As<double>(lo_values, 10);
+            o_startGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 11);
+            o_endPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 12);
+            o_endDistToPlane1 = EngineValues.As<double>(lo_values, 13);
+            o_endGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 14);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 15);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 16);
+            o_cutting = EngineValues.As<bool>(lo_values, 17);
+            o_mark = EngineValues.As<uint>(lo_values, 18);
+            return lo_result;
+        }
+
+        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point0, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out double o_distToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_guidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_point1, out double o_distToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_guidePoint1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            o_point0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_distToPlane0 = EngineValues.As<double>(lo_values, 3);
+            o_guidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
+            o_point1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
+            o_distToPlane1 = EngineValues.As<double>(lo_values, 6);
+            o_guidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 7);
+            return lo_result;
+        }
+
+        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point0, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out double o_distToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_guidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_point1, out double o_distToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_guidePoint1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
+            o_point0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_distToPlane0 = EngineValues.As<double>(lo_values, 3);
+            o_guidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
+            o_point1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
+            o_distToPlane1 = EngineValues.As<double>(lo_values, 6);
+            o_guidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 7);
+            return lo_result;
+        }
+
+        public EResult GetSize(out uint n_result)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            n_result = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out double o_startDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint1, out double o_startDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            o_startPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_startDistToPlane0 = EngineValues.As<double>(lo_values, 3);
+            o_startGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
+            o_startPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
+            o_startDistToPlane1 = EngineValues.As<double>(lo_values, 6);
+            o_startGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 7);
+            return lo_result;
+        }
+
+        public EResult GetTranslationArc(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint0, out double o_startDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint0, out double o_endDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter1, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal1, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint1, out double o_startDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint1, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint1, out double o_endDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint1, out uint o_numberOfFullTurns1, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TranslationArc", new object[] { i_index }, out lo_values);
+            o_startPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startDistToPlane0 = EngineValues.As<double>(lo_values, 1);
+            o_startGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_endDistToPlane0 = EngineValues.As<double>(lo_values, 4);
+            o_endGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
+            o_arcCenter1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 6);
+            o_arcPlaneNormal1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
+            o_startPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 8);
+            o_startDistToPlane1 = EngineValues.As<double>(lo_values, 9);
+            o_startGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 10);
+            o_endPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 11);
+            o_endDistToPlane1 = EngineValues.As<double>(lo_values, 12);
+            o_endGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 13);
+            o_numberOfFullTurns1 = EngineValues.As<uint>(lo_values, 14);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 15);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 16);
+            o_cutting = EngineValues.As<bool>(lo_values, 17);
+            o_mark = EngineValues.As<uint>(lo_values, 18);
+            return lo_result;
+        }
+
+        public EResult GetTranslationTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint0, out double o_startDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint0, out double o_endDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint1, out double o_startDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint1, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint1, out double o_endDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint1, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TranslationTranslation", new object[] { i_index }, out lo_values);
+            o_startPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startDistToPlane0 = EngineValues.As<double>(lo_values, 1);
+            o_startGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_endPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_endDistToPlane0 = EngineValues.As<double>(lo_values, 4);
+            o_endGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
+            o_startPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 6);
+            o_startDistToPlane1 = EngineValues.As<double>(lo_values, 7);
+            o_startGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 8);
+            o_endPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 9);
+            o_endDistToPlane1 = EngineValues.As<double>(lo_values, 10);
+            o_endGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 11);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 12);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 13);
+            o_cutting = EngineValues.As<bool>(lo_values, 14);
+            o_mark = EngineValues.As<uint>(lo_values, 15);
+            return lo_result;
+        }
+
+        public EResult GetTranslationTranslationAndRotation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint0, out double o_startDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_translationEndPoint0, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint1, out double o_startDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint1, out BrateTor.SimNCApiBasics.SPoint3 o_translationEndPoint1, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_rotationAxis, out BrateTor.SimNCApiBasics.SPoint3 o_rotationCenter, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint0, out double o_endDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint1, out double o_endDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TranslationTranslationAndRotation", new object[] { i_index }, out lo_values);
+            o_startPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startDistToPlane0 = EngineValues.As<double>(lo_values, 1);
+            o_startGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_translationEndPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_startPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
+            o_startDistToPlane1 = EngineValues.As<double>(lo_values, 5);
+            o_startGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 6);
+            o_translationEndPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 7);
+            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 8);
+            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 9);
+            o_rotationAxis = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 10);
+            o_rotationCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 11);
+            o_endPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 12);
+            o_endDistToPlane0 = EngineValues.As<double>(lo_values, 13);
+            o_endGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 14);
+            o_endPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 15);
+            o_endDistToPlane1 = EngineValues.As<double>(lo_values, 16);
+            o_endGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 17);
+            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 18);
+            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 19);
+            o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 20);
+            o_cutting = EngineValues.As<bool>(lo_values, 21);
+            o_mark = EngineValues.As<uint>(lo_values, 22);
+            return lo_result;
+        }
+
+        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EWireMotionType n_result)
+        {
+            n_result = default(BrateTor.SimNCCoreApi.EWireMotionType);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint0, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, double i_startDistToPlane0, BrateTor.SimNCApiBasics.SPoint3 i_startPoint1, double i_startDistToPlane1, BrateTor.SimNCCoreApi.EInterpolationType i_interpolationType)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class CollisionTestDescription
+    {
+        public EResult Clone(out BrateTor.SimNCCoreApi.CollisionTestDescription o_collisionTestDescription)
+        {
+            return EngineValues.Clone(this, out o_collisionTestDescription);
+        }
+
+        public static EResult Create(out BrateTor.SimNCCoreApi.CollisionTestDescription o_collisionTestDescription)
+        {
+            return EngineValues.Create(out o_collisionTestDescription);
+        }
+
+        public EResult Get3dObject(BrateTor.SimNCCoreApi.ECollisionObject i_objectIndex, out BrateTor.SimNCApiBasics.BaseObject o_baseObject, out BrateTor.SimNCCoreApi.BaseMotionContainer o_baseMotionContainer)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "3dObject", new object[] { i_objectIndex }, out lo_values);
+            o_baseObject = EngineValues.As<BrateTor.SimNCApiBasics.BaseObject>(lo_values, 0);
+            o_baseMotionContainer = EngineValues.As<BrateTor.SimNCCoreApi.BaseMotionContainer>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult Get3dObjectModelState(BrateTor.SimNCCoreApi.ECollisionObject i_objectIndex, out BrateTor.SimNCCoreApi.EModelState o_modelState)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "3dObjectModelState", new object[] { i_objectIndex }, out lo_values);
+            o_modelState = EngineValues.As<BrateTor.SimNCCoreApi.EModelState>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetAccuracy(out double o_accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] {  }, out lo_values);
+            o_accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetBarriers(out double o_errorBarrier, out double o_warningBarrier)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Barriers", new object[] {  }, out lo_values);
+            o_errorBarrier = EngineValues.As<double>(lo_values, 0);
+            o_warningBarrier = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetEnd(BrateTor.SimNCCoreApi.ECollisionObject i_objectIndex, out uint o_objectIndexMotion, out double o_fraction)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "End", new object[] { i_objectIndex }, out lo_values);
+            o_objectIndexMotion = EngineValues.As<uint>(lo_values, 0);
+            o_fraction = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetEvent(BrateTor.SimNCCoreApi.ECollisionEvent i_event, out bool o_show, out bool o_stop)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Event", new object[] { i_event }, out lo_values);
+            o_show = EngineValues.As<bool>(lo_values, 0);
+            o_stop = EngineValues.As<bool>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNoCollisionAtStart(out bool o_enable)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NoCollisionAtStart", new object[] {  }, out lo_values);
+            o_enable = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetStart(BrateTor.SimNCCoreApi.ECollisionObject i_objectIndex, out uint o_objectIndexMotion, out double o_fraction)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Start", new object[] { i_objectIndex }, out lo_values);
+            o_objectIndexMotion = EngineValues.As<uint>(lo_values, 0);
+            o_fraction = EngineValues.As<double>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetToolPart(BrateTor.SimNCCoreApi.ECollisionObject i_objectIndex, out BrateTor.SimNCCoreApi.EToolPart o_toolPart)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ToolPart", new object[] { i_objectIndex }, out lo_values);
+            o_toolPart = EngineValues.As<BrateTor.SimNCCoreApi.EToolPart>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetTotallyInsideTest(out bool o_enable)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TotallyInsideTest", new object[] {  }, out lo_values);
+            o_enable = EngineValues.As<bool>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetType(out BrateTor.SimNCCoreApi.ECollisionType o_collisionType)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Type", new object[] {  }, out lo_values);
+            o_collisionType = EngineValues.As<BrateTor.SimNCCoreApi.ECollisionType>(lo_values, 0);
+            return lo_result;
+        }
+    }
+
+    partial class PolygonCuttingToolDescription
+    {
+        public EResult SetMaterial(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SMaterial i_material)
+        {
+            return EngineValues.Set(this, "Material", 2, i_toolPart, i_model, i_material);
+        }
+
+        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, double[] i_bladeAnglesArray, BrateTor.SimNCCoreApi.Profile i_collision, BrateTor.SimNCCoreApi.Profile i_render)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, double[] i_bladeAnglesArray, BrateTor.SimNCCoreApi.SolidDescription i_collision, BrateTor.SimNCCoreApi.Profile i_render)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, double[] i_bladeAnglesArray, BrateTor.SimNCCoreApi.Profile i_collision, BrateTor.SimNCCoreApi.SolidDescription i_render)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, double[] i_bladeAnglesArray, BrateTor.SimNCCoreApi.SolidDescription i_collision, BrateTor.SimNCCoreApi.SolidDescription i_render)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcOffset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, out double l_o_Offset)
+        {
+            l_o_Offset = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Clone(out BrateTor.SimNCCoreApi.PolygonCuttingToolDescription l_o_PolygonCuttingToolDescriptionCommon)
+        {
+            return EngineValues.Clone(this, out l_o_PolygonCuttingToolDescriptionCommon);
+        }
+
+        public static EResult Create(out BrateTor.SimNCCoreApi.PolygonCuttingToolDescription l_o_PolygonCuttingToolDescriptionCommon)
+        {
+            return EngineValues.Create(out l_o_PolygonCuttingToolDescriptionCommon);
+        }
+
+        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double l_o_Accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
+            l_o_Accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetConvexificationAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double l_o_Accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ConvexificationAccuracy", new object[] { i_toolPart, i_model }, out lo_values);
+            l_o_Accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFaceAngle(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double l_o_FaceAngle)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceAngle", new object[] { i_toolPart, i_model }, out lo_values);
+            l_o_FaceAngle = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetFaceId(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint l_o_FaceID)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "FaceId", new object[] { i_toolPart, i_model }, out lo_values);
+            l_o_FaceID = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetMaterial(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SMaterial l_o_Material)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Material", new object[] { i_toolPart, i_model }, out lo_values);
+            l_o_Material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfBlades(out uint l_o_NumberOfBlades)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfBlades", new object[] {  }, out lo_values);
+            l_o_NumberOfBlades = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetOffset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, out double l_o_Offset)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Offset", new object[] { i_toolPart }, out lo_values);
+            l_o_Offset = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "TweakPos", new object[] {  }, out lo_values);
+            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult SetTweakPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0)
+        {
+            return EngineValues.Set(this, "TweakPos", 0, i_refPoint, i_axis0);
+        }
+    }
+
+    partial class PolygonCuttingTool
+    {
+        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint l_index)
+        {
+            l_index = default(uint);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        {
+            o_distance = default(double);
+            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            return EngineValues.Check(this);
+        }
+
+        public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double l_o_Volume)
+        {
+            l_o_Volume = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult Clone(out BrateTor.SimNCCoreApi.PolygonCuttingTool l_o_ToolCommon)
+        {
+            return EngineValues.Clone(this, out l_o_ToolCommon);
+        }
+
+        public static EResult Create(BrateTor.SimNCCoreApi.PolygonCuttingToolDescription i_polygonCuttingToolDescription, out BrateTor.SimNCCoreApi.PolygonCuttingTool l_o_ToolCommon)
+        {
+            return EngineValues.Create(out l_o_ToolCommon, i_polygonCuttingToolDescription);
+        }
+
+        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double l_o_Accuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
+            l_o_Accuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] { i_toolPart, i_model }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
+            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint l_o_Count)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_toolPart, i_model }, out lo_values);
+            l_o_Count = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out uint l_o_Count)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
+            l_o_Count = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_pos, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            o_pos = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            return lo_result;
+        }
+
+        public EResult GetVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double l_o_Volume)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_toolPart, i_model }, out lo_values);
+            l_o_Volume = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double l_o_Distance)
+        {
+            l_o_Distance = default(double);
+            return EngineValues.Check(this);
+        }
+
+        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] l_o_Distances)
+        {
+            l_o_Distances = default(double[]);
+            return EngineValues.Check(this);
+        }
+
+        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_pos, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        {
+            return EngineValues.Set(this, "Pos", 0, i_pos, i_axis0, i_axis1);
+        }
+
+        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshWithDescr(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        {
+            return EngineValues.Check(this);
+        }
+
+        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        {
+            return EngineValues.Check(this);
+        }
+    }
+
+    partial class Comparison
+    {
+        public static EResult Create(out BrateTor.SimNCCoreApi.Comparison o_comparison)
+        {
+            return EngineValues.Create(out o_comparison);
+        }
+
+        public EResult GetMaterialMap(out double[] o_intervalValuesArray, out BrateTor.SimNCApiBasics.SMaterial[] o_materialsArray)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "MaterialMap", new object[] {  }, out lo_values);
+            o_intervalValuesArray = EngineValues.As<double[]>(lo_values, 0);
+            o_materialsArray = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial[]>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetObject0(out BrateTor.SimNCCoreApi.FaceMesh o_faceMesh)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Object0", new object[] {  }, out lo_values);
+            o_faceMesh = EngineValues.As<BrateTor.SimNCCoreApi.FaceMesh>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetObject1(out BrateTor.SimNCCoreApi.Solid o_solid, out BrateTor.SimNCCoreApi.EModel o_model)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Object1", new object[] {  }, out lo_values);
+            o_solid = EngineValues.As<BrateTor.SimNCCoreApi.Solid>(lo_values, 0);
+            o_model = EngineValues.As<BrateTor.SimNCCoreApi.EModel>(lo_values, 1);
+            return lo_result;
+        }
+
+        public EResult GetProgressInfo(out uint o_countEffectiveSamples)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "ProgressInfo", new object[] {  }, out lo_values);
+            o_countEffectiveSamples = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetSampleAccuracy(out double o_sampleAccuracy)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "SampleAccuracy", new object[] {  }, out lo_values);
+            o_sampleAccuracy = EngineValues.As<double>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult SetMaterialMap(double[] i_intervalValuesArray, BrateTor.SimNCApiBasics.SMaterial[] i_materialsArray)
+        {
+            return EngineValues.Set(this, "MaterialMap", 0, i_intervalValuesArray, i_materialsArray);
+        }
+    }
+
+    partial class CollisionTestResult
+    {
+        public static EResult Create(out BrateTor.SimNCCoreApi.CollisionTestResult o_collisionTestResult)
+        {
+            return EngineValues.Create(out o_collisionTestResult);
+        }
+
+        public EResult GetEvents(out BrateTor.SimNCCoreApi.SCollisionElement[] o_collisionElements)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Events", new object[] {  }, out lo_values);
+            o_collisionElements = EngineValues.As<BrateTor.SimNCCoreApi.SCollisionElement[]>(lo_values, 0);
+            return lo_result;
+        }
+
+        public EResult GetNumberOfEvents(out uint o_numberOfEvents)
+        {
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "NumberOfEvents", new object[] {  }, out lo_values);
+            o_numberOfEvents = EngineValues.As<uint>(lo_values, 0);
+            return lo_result;
+        }
+    }
+}
