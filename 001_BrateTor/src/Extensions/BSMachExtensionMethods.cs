@@ -37,7 +37,7 @@ namespace BrateTor.Extensions
 			// X-prefixed calls report errors as SimNCException. They are caught here so this
 			// method reports by code instead of throwing.
 			try {
-				t1 = Global.XMultTransformation( t1, ax.XGetTransformation() );
+				t1 = SimNCApiBasics.Global.XMultTransformation( t1, ax.XGetTransformation() );
 				axisDir = ax.XGetAxisDirection();
 			} catch ( SimNCException ex ) {
 				o_axisDirection = SVector3.ZERO;
@@ -47,7 +47,7 @@ namespace BrateTor.Extensions
 			SVector3 vx;
 			// Only the transformed direction is returned. The transformed origin and vx are
 			// discarded.
-			result = Global.ApplyTransformation( t1, SPoint3.ORIGIN, axisDir, SVector3.X_AXIS_POS, out origin, out o_axisDirection, out vx );
+			result = SimNCApiBasics.Global.ApplyTransformation( t1, SPoint3.ORIGIN, axisDir, SVector3.X_AXIS_POS, out origin, out o_axisDirection, out vx );
 			return result;
 		}
 
