@@ -593,22 +593,12 @@ namespace SimNCEngine
             return (BS_Result)CheckHandle(p0);
         }
 
-        public static BS_Result bsCore_FaceMeshClear(uint p0)
-        {
-            return (BS_Result)CheckHandle(p0);
-        }
-
         public static BS_Result bsCore_FaceMeshIdentifyVertices(uint p0, double p1)
         {
             return (BS_Result)CheckHandle(p0);
         }
 
         public static BS_Result bsCore_FaceMeshIdentifyVerticesAndWriteToFaceMesh(uint p0, double p1, uint p2)
-        {
-            return (BS_Result)CheckHandle(p0);
-        }
-
-        public static BS_Result bsCore_FaceMeshRemoveNormals(uint p0)
         {
             return (BS_Result)CheckHandle(p0);
         }

@@ -351,6 +351,19 @@ namespace SimNCEngine
             return BS_Result.BS_SUCCESS;
         }
 
+        /// <summary>A face mesh keeps its vertices, normals and faces as values.</summary>
+        public static BS_Result bsCore_FaceMeshClear(uint h)
+        {
+            RemoveValues(h, "Vertices");
+            RemoveValues(h, "Normals");
+            return RemoveValues(h, "Faces");
+        }
+
+        public static BS_Result bsCore_FaceMeshRemoveNormals(uint h)
+        {
+            return RemoveValues(h, "Normals");
+        }
+
         /// <summary>A machine description holds its root node as its one child.</summary>
         public static BS_Result bsMachine_MachineDescriptionSetRootNode(uint h, uint root)
         {

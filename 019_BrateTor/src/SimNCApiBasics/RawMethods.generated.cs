@@ -28,7 +28,7 @@ namespace BrateTor.SimNCApiBasics
         public static EResult GetActualMaximumNumberOfThreads(out uint o_numberOfThreads)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(null, "ActualMaximumNumberOfThreads", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(null, "ActualMaximumNumberOfThreads", null, out lo_values);
             o_numberOfThreads = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -36,7 +36,7 @@ namespace BrateTor.SimNCApiBasics
         public static EResult GetInputTolerance(out double o_tolerance)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(null, "InputTolerance", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(null, "InputTolerance", null, out lo_values);
             o_tolerance = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -52,7 +52,7 @@ namespace BrateTor.SimNCApiBasics
         public static EResult GetNumberOfMessages(out uint o_numberOfMessages)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(null, "NumberOfMessages", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(null, "NumberOfMessages", null, out lo_values);
             o_numberOfMessages = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -83,7 +83,7 @@ namespace BrateTor.SimNCApiBasics
         public EResult GetCalcAll(out bool retVal)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CalcAll", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CalcAll", null, out lo_values);
             retVal = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -91,7 +91,7 @@ namespace BrateTor.SimNCApiBasics
         public EResult GetClippingPlanesDataObject(out BrateTor.SimNCApiBasics.BaseClass retVal)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClippingPlanesDataObject", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClippingPlanesDataObject", null, out lo_values);
             retVal = EngineValues.As<BrateTor.SimNCApiBasics.BaseClass>(lo_values, 0);
             return lo_result;
         }
@@ -104,7 +104,7 @@ namespace BrateTor.SimNCApiBasics
         public EResult GetDirection(out BrateTor.SimNCApiBasics.SVector3 retVal)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Direction", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Direction", null, out lo_values);
             retVal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
             return lo_result;
         }
@@ -112,7 +112,7 @@ namespace BrateTor.SimNCApiBasics
         public EResult GetFrontFacesOnly(out bool retVal)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FrontFacesOnly", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FrontFacesOnly", null, out lo_values);
             retVal = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -125,7 +125,7 @@ namespace BrateTor.SimNCApiBasics
         public EResult GetPoint(out BrateTor.SimNCApiBasics.SPoint3 retVal)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Point", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Point", null, out lo_values);
             retVal = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             return lo_result;
         }

@@ -61,7 +61,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetAdvancedFeaturesSettings(out bool o_phongShading, out int o_depthPeeling, out bool o_overSampling)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AdvancedFeaturesSettings", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AdvancedFeaturesSettings", null, out lo_values);
             o_phongShading = EngineValues.As<bool>(lo_values, 0);
             o_depthPeeling = EngineValues.As<int>(lo_values, 1);
             o_overSampling = EngineValues.As<bool>(lo_values, 2);
@@ -71,7 +71,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetAdvancedFeaturesSupported(out bool o_phongShading, out bool o_depthPeeling)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AdvancedFeaturesSupported", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AdvancedFeaturesSupported", null, out lo_values);
             o_phongShading = EngineValues.As<bool>(lo_values, 0);
             o_depthPeeling = EngineValues.As<bool>(lo_values, 1);
             return lo_result;
@@ -80,7 +80,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetAllObjectContainers(out BrateTor.SimNCApiGfx.ObjectContainer[] o_objectContainerArray, out uint[] o_indicesArray)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AllObjectContainers", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AllObjectContainers", null, out lo_values);
             o_objectContainerArray = EngineValues.As<BrateTor.SimNCApiGfx.ObjectContainer[]>(lo_values, 0);
             o_indicesArray = EngineValues.As<uint[]>(lo_values, 1);
             return lo_result;
@@ -89,7 +89,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetBackgroundColor(out BrateTor.SimNCApiBasics.SColor o_color)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "BackgroundColor", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "BackgroundColor", null, out lo_values);
             o_color = EngineValues.As<BrateTor.SimNCApiBasics.SColor>(lo_values, 0);
             return lo_result;
         }
@@ -97,7 +97,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetBoundingBox(out BrateTor.SimNCApiBasics.SPoint3 o_ptMin, out BrateTor.SimNCApiBasics.SPoint3 o_ptMax)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "BoundingBox", null, out lo_values);
             o_ptMin = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_ptMax = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
             return lo_result;
@@ -106,7 +106,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetCamera(out BrateTor.SimNCApiGfx.Camera o_camera)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Camera", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Camera", null, out lo_values);
             o_camera = EngineValues.As<BrateTor.SimNCApiGfx.Camera>(lo_values, 0);
             return lo_result;
         }
@@ -114,7 +114,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetCursorPosition(out BrateTor.SimNCApiBasics.SPoint2 o_p2D)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CursorPosition", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CursorPosition", null, out lo_values);
             o_p2D = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
             return lo_result;
         }
@@ -140,7 +140,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetMaximumNumberFramesPerSecond(out uint o_fps)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MaximumNumberFramesPerSecond", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MaximumNumberFramesPerSecond", null, out lo_values);
             o_fps = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -156,7 +156,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetObjectContainersCount(out uint o_count)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ObjectContainersCount", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ObjectContainersCount", null, out lo_values);
             o_count = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -164,7 +164,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetOpenGLInformation(out string o_info)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "OpenGLInformation", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "OpenGLInformation", null, out lo_values);
             o_info = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -172,7 +172,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetRenderAsynchronous(out bool o_renderAsynchronous)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "RenderAsynchronous", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "RenderAsynchronous", null, out lo_values);
             o_renderAsynchronous = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -180,7 +180,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetStereographicEnabled(out bool o_stereo)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "StereographicEnabled", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "StereographicEnabled", null, out lo_values);
             o_stereo = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -188,7 +188,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetStereographicSupported(out bool o_stereo)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "StereographicSupported", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "StereographicSupported", null, out lo_values);
             o_stereo = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -196,7 +196,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetUserLighting(out bool o_lighting)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "UserLighting", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "UserLighting", null, out lo_values);
             o_lighting = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -204,7 +204,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetViewport(out uint o_width, out uint o_height)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Viewport", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Viewport", null, out lo_values);
             o_width = EngineValues.As<uint>(lo_values, 0);
             o_height = EngineValues.As<uint>(lo_values, 1);
             return lo_result;
@@ -213,7 +213,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetWaitForVerticalRefresh(out bool o_verticalRefresh)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "WaitForVerticalRefresh", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "WaitForVerticalRefresh", null, out lo_values);
             o_verticalRefresh = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -257,7 +257,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetBoundingBox(out BrateTor.SimNCApiBasics.SPoint3 o_ptMin, out BrateTor.SimNCApiBasics.SPoint3 o_ptMax)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "BoundingBox", null, out lo_values);
             o_ptMin = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_ptMax = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
             return lo_result;
@@ -287,7 +287,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetBoundingBox(out BrateTor.SimNCApiBasics.SPoint3 o_ptMin, out BrateTor.SimNCApiBasics.SPoint3 o_ptMax)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "BoundingBox", null, out lo_values);
             o_ptMin = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_ptMax = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
             return lo_result;
@@ -296,7 +296,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetFieldOfViewAngle(out double i_fov)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FieldOfViewAngle", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FieldOfViewAngle", null, out lo_values);
             i_fov = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -304,7 +304,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetFocalLength(out double o_focalLength)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FocalLength", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FocalLength", null, out lo_values);
             o_focalLength = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -312,7 +312,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetLookAt(out BrateTor.SimNCApiBasics.SVector3 o_direction, out BrateTor.SimNCApiBasics.SVector3 o_lookUp, out double o_distance)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LookAt", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "LookAt", null, out lo_values);
             o_direction = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
             o_lookUp = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_distance = EngineValues.As<double>(lo_values, 2);
@@ -322,7 +322,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetLookFront(out BrateTor.SimNCApiBasics.SVector3 o_direction)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LookFront", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "LookFront", null, out lo_values);
             o_direction = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
             return lo_result;
         }
@@ -330,7 +330,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetLookRight(out BrateTor.SimNCApiBasics.SVector3 o_lookUp)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LookRight", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "LookRight", null, out lo_values);
             o_lookUp = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
             return lo_result;
         }
@@ -338,7 +338,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetPosition(out BrateTor.SimNCApiBasics.SPoint3 o_position)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Position", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Position", null, out lo_values);
             o_position = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             return lo_result;
         }
@@ -346,7 +346,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetRotationCenter(out BrateTor.SimNCApiBasics.SPoint3 o_rotationCenter)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "RotationCenter", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "RotationCenter", null, out lo_values);
             o_rotationCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             return lo_result;
         }
@@ -354,7 +354,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetStereographicSettings(out double o_intensity, out double o_negativeParallaxBound)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "StereographicSettings", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "StereographicSettings", null, out lo_values);
             o_intensity = EngineValues.As<double>(lo_values, 0);
             o_negativeParallaxBound = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -363,7 +363,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetView(out bool o_bPersp)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "View", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "View", null, out lo_values);
             o_bPersp = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -371,7 +371,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetViewDistance(out double o_viewDistance)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ViewDistance", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ViewDistance", null, out lo_values);
             o_viewDistance = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -379,7 +379,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetViewHeight(out double o_viewHeight)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ViewHeight", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ViewHeight", null, out lo_values);
             o_viewHeight = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -387,7 +387,7 @@ namespace BrateTor.SimNCApiGfx
         public EResult GetZoomMode(out BrateTor.SimNCApiGfx.EZoomMode o_zoomMode)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ZoomMode", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ZoomMode", null, out lo_values);
             o_zoomMode = EngineValues.As<BrateTor.SimNCApiGfx.EZoomMode>(lo_values, 0);
             return lo_result;
         }

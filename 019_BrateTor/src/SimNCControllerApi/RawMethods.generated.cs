@@ -28,7 +28,7 @@ namespace BrateTor.SimNCControllerApi
         public static EResult GetFirstChannelConfigurationKey(out string o_firstChannelControllerConfigurationKey)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(null, "FirstChannelConfigurationKey", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(null, "FirstChannelConfigurationKey", null, out lo_values);
             o_firstChannelControllerConfigurationKey = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -36,7 +36,7 @@ namespace BrateTor.SimNCControllerApi
         public static EResult GetFirstConfigurationKey(out string o_firstControllerConfigurationKey)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(null, "FirstConfigurationKey", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(null, "FirstConfigurationKey", null, out lo_values);
             o_firstControllerConfigurationKey = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -60,7 +60,7 @@ namespace BrateTor.SimNCControllerApi
         public static EResult GetNumberOfChannelConfigurations(out uint o_numberOfChannelControllerConfigurations)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(null, "NumberOfChannelConfigurations", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(null, "NumberOfChannelConfigurations", null, out lo_values);
             o_numberOfChannelControllerConfigurations = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -68,7 +68,7 @@ namespace BrateTor.SimNCControllerApi
         public static EResult GetNumberOfConfigurations(out uint o_numberOfControllerConfigurations)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(null, "NumberOfConfigurations", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(null, "NumberOfConfigurations", null, out lo_values);
             o_numberOfControllerConfigurations = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -671,7 +671,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetActiveCommand(out BrateTor.SimNCControllerApi.SCommandPointer o_commandInfo)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ActiveCommand", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ActiveCommand", null, out lo_values);
             o_commandInfo = EngineValues.As<BrateTor.SimNCControllerApi.SCommandPointer>(lo_values, 0);
             return lo_result;
         }
@@ -720,7 +720,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetControlSpindle(out BrateTor.SimNCControllerApi.MachineComponent o_controlSpindle)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ControlSpindle", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ControlSpindle", null, out lo_values);
             o_controlSpindle = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
             return lo_result;
         }
@@ -737,7 +737,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetExecutedFunctions(out string o_executedFunctions)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ExecutedFunctions", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ExecutedFunctions", null, out lo_values);
             o_executedFunctions = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -745,7 +745,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFeedRate(out double o_programmedFeedRate, out BrateTor.SimNCControllerApi.EFeedRateMode o_feedRateMode, out double o_currentFeedRate)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FeedRate", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FeedRate", null, out lo_values);
             o_programmedFeedRate = EngineValues.As<double>(lo_values, 0);
             o_feedRateMode = EngineValues.As<BrateTor.SimNCControllerApi.EFeedRateMode>(lo_values, 1);
             o_currentFeedRate = EngineValues.As<double>(lo_values, 2);
@@ -755,7 +755,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstComponentMapName(out string o_firstComponentMapName)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstComponentMapName", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstComponentMapName", null, out lo_values);
             o_firstComponentMapName = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -763,7 +763,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetInsertedFunctions(out string o_insertedFunctions)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "InsertedFunctions", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "InsertedFunctions", null, out lo_values);
             o_insertedFunctions = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -779,7 +779,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetMotionType(out BrateTor.SimNCControllerApi.EAxisMotionType o_motionType)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MotionType", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MotionType", null, out lo_values);
             o_motionType = EngineValues.As<BrateTor.SimNCControllerApi.EAxisMotionType>(lo_values, 0);
             return lo_result;
         }
@@ -795,7 +795,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfCommands(out uint o_numberOfCommands)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfCommands", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfCommands", null, out lo_values);
             o_numberOfCommands = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -803,7 +803,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfComponentMapEntries(out uint o_numberOfEntries)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfComponentMapEntries", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfComponentMapEntries", null, out lo_values);
             o_numberOfEntries = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -811,7 +811,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfKinematicsDefinition(out uint o_number)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfKinematicsDefinition", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfKinematicsDefinition", null, out lo_values);
             o_number = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -964,7 +964,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetAccelerationAccuracy(out double o_linearVelocityFeed, out double o_rotationVelocityFeed, out double o_linearVelocityRapid, out double o_rotationVelocityRapid)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AccelerationAccuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AccelerationAccuracy", null, out lo_values);
             o_linearVelocityFeed = EngineValues.As<double>(lo_values, 0);
             o_rotationVelocityFeed = EngineValues.As<double>(lo_values, 1);
             o_linearVelocityRapid = EngineValues.As<double>(lo_values, 2);
@@ -975,7 +975,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetActiveCommands(out BrateTor.SimNCControllerApi.SCommandPointer[] o_value0)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ActiveCommands", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ActiveCommands", null, out lo_values);
             o_value0 = EngineValues.As<BrateTor.SimNCControllerApi.SCommandPointer[]>(lo_values, 0);
             return lo_result;
         }
@@ -991,7 +991,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetCurrentSimulationTime(out double xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CurrentSimulationTime", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CurrentSimulationTime", null, out lo_values);
             xResult = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -999,7 +999,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstComponent(out BrateTor.SimNCControllerApi.MachineComponent xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstComponent", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstComponent", null, out lo_values);
             xResult = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
             return lo_result;
         }
@@ -1016,7 +1016,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstReferenceAxisPositionName(out string xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstReferenceAxisPositionName", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstReferenceAxisPositionName", null, out lo_values);
             xResult = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -1024,7 +1024,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstReferenceCoordinateSystemPositionName(out string o_coordinateSystemName, out string o_referencePositionName)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstReferenceCoordinateSystemPositionName", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstReferenceCoordinateSystemPositionName", null, out lo_values);
             o_coordinateSystemName = EngineValues.As<string>(lo_values, 0);
             o_referencePositionName = EngineValues.As<string>(lo_values, 1);
             return lo_result;
@@ -1033,7 +1033,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstToolData(out int o_index, out string o_toolName)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstToolData", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstToolData", null, out lo_values);
             o_index = EngineValues.As<int>(lo_values, 0);
             o_toolName = EngineValues.As<string>(lo_values, 1);
             return lo_result;
@@ -1042,7 +1042,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetIgnoreAcceleration(out bool xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "IgnoreAcceleration", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "IgnoreAcceleration", null, out lo_values);
             xResult = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -1050,7 +1050,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetInterpolateAcceleration(out bool xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "InterpolateAcceleration", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "InterpolateAcceleration", null, out lo_values);
             xResult = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -1058,7 +1058,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetMachine(out BrateTor.SimNCMachineApi.Machine xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Machine", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Machine", null, out lo_values);
             xResult = EngineValues.As<BrateTor.SimNCMachineApi.Machine>(lo_values, 0);
             return lo_result;
         }
@@ -1066,7 +1066,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetMaximumNumberOfMachineMotions(out uint xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MaximumNumberOfMachineMotions", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MaximumNumberOfMachineMotions", null, out lo_values);
             xResult = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1117,7 +1117,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfChannels(out uint xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfChannels", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfChannels", null, out lo_values);
             xResult = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1125,7 +1125,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfComponentMapEntries(out uint xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfComponentMapEntries", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfComponentMapEntries", null, out lo_values);
             xResult = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1133,7 +1133,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfReferenceAxisPositions(out uint xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfReferenceAxisPositions", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfReferenceAxisPositions", null, out lo_values);
             xResult = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1141,7 +1141,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfReferenceCoordinateSystemPositions(out uint xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfReferenceCoordinateSystemPositions", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfReferenceCoordinateSystemPositions", null, out lo_values);
             xResult = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1149,7 +1149,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfToolDataEntries(out uint xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfToolDataEntries", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfToolDataEntries", null, out lo_values);
             xResult = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1157,7 +1157,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetPathAccuracy(out double xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "PathAccuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "PathAccuracy", null, out lo_values);
             xResult = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1165,7 +1165,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetProgramInputAccuracy(out double xResult)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ProgramInputAccuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ProgramInputAccuracy", null, out lo_values);
             xResult = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1261,7 +1261,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetParallelAxesOfKinematicsChains(out BrateTor.SimNCControllerApi.MachineComponent[][] o_value0)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ParallelAxesOfKinematicsChains", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ParallelAxesOfKinematicsChains", null, out lo_values);
             o_value0 = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent[][]>(lo_values, 0);
             return lo_result;
         }
@@ -1360,7 +1360,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetCylinderMantleRadius(out double _o_radius)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CylinderMantleRadius", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CylinderMantleRadius", null, out lo_values);
             _o_radius = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1368,7 +1368,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfAxes(out uint _o_numberOfAxes)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfAxes", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfAxes", null, out lo_values);
             _o_numberOfAxes = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1376,7 +1376,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfControlledAxes(out uint _o_numberOfAxes)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfControlledAxes", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfControlledAxes", null, out lo_values);
             _o_numberOfAxes = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1384,7 +1384,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfOtherAxes(out uint _o_numberOfAxes)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfOtherAxes", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfOtherAxes", null, out lo_values);
             _o_numberOfAxes = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1400,7 +1400,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetProgrammingMode5axis(out BrateTor.SimNCControllerApi.EProgrammingMode5axis _o_programmingMode5axis)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ProgrammingMode5axis", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ProgrammingMode5axis", null, out lo_values);
             _o_programmingMode5axis = EngineValues.As<BrateTor.SimNCControllerApi.EProgrammingMode5axis>(lo_values, 0);
             return lo_result;
         }
@@ -1666,7 +1666,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstAxisLimitCondition(out string conditionName)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstAxisLimitCondition", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstAxisLimitCondition", null, out lo_values);
             conditionName = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -1698,7 +1698,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstControllerComponentMapName(out string componentName)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstControllerComponentMapName", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstControllerComponentMapName", null, out lo_values);
             componentName = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -1706,7 +1706,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstCoordinateSystem(out string coordinateSystemName)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstCoordinateSystem", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstCoordinateSystem", null, out lo_values);
             coordinateSystemName = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -1714,7 +1714,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstInterpreterParameterKey(out string parameterKey)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstInterpreterParameterKey", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstInterpreterParameterKey", null, out lo_values);
             parameterKey = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -1731,7 +1731,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstReferenceAxisPositionName(out string referenceAxisPositionName)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstReferenceAxisPositionName", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstReferenceAxisPositionName", null, out lo_values);
             referenceAxisPositionName = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -1739,7 +1739,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstReferenceCoordinateSystemPositionName(out string o_coordinateSystemName, out string o_referencePositionName)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstReferenceCoordinateSystemPositionName", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstReferenceCoordinateSystemPositionName", null, out lo_values);
             o_coordinateSystemName = EngineValues.As<string>(lo_values, 0);
             o_referencePositionName = EngineValues.As<string>(lo_values, 1);
             return lo_result;
@@ -1748,7 +1748,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstToolData(out int o_index, out string o_toolName)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstToolData", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstToolData", null, out lo_values);
             o_index = EngineValues.As<int>(lo_values, 0);
             o_toolName = EngineValues.As<string>(lo_values, 1);
             return lo_result;
@@ -1796,7 +1796,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetMachineCoordinateSystem(out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MachineCoordinateSystem", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MachineCoordinateSystem", null, out lo_values);
             o_machineNodeName = EngineValues.As<string>(lo_values, 0);
             o_transformation = EngineValues.As<BrateTor.SimNCApiBasics.STransformation3>(lo_values, 1);
             return lo_result;
@@ -1896,7 +1896,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfAxisLimitConditions(out uint numberOfConditions)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfAxisLimitConditions", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfAxisLimitConditions", null, out lo_values);
             numberOfConditions = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1912,7 +1912,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfChannels(out uint numberOfChannels)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfChannels", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfChannels", null, out lo_values);
             numberOfChannels = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1936,7 +1936,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfControllerComponentMapEntries(out uint numberOfEntries)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfControllerComponentMapEntries", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfControllerComponentMapEntries", null, out lo_values);
             numberOfEntries = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1952,7 +1952,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfCoordinateSystems(out uint numberOfCoordinateSystems)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfCoordinateSystems", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfCoordinateSystems", null, out lo_values);
             numberOfCoordinateSystems = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1960,7 +1960,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfInterpreterParameters(out uint numberOfParameters)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfInterpreterParameters", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfInterpreterParameters", null, out lo_values);
             numberOfParameters = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1976,7 +1976,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfReferenceAxisPositions(out uint numberOfReferenceAxisPositions)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfReferenceAxisPositions", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfReferenceAxisPositions", null, out lo_values);
             numberOfReferenceAxisPositions = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1984,7 +1984,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfReferenceCoordinateSystemPositions(out uint numberOfReferenceCoordinateSystemPositions)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfReferenceCoordinateSystemPositions", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfReferenceCoordinateSystemPositions", null, out lo_values);
             numberOfReferenceCoordinateSystemPositions = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1992,7 +1992,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfToolDataEntries(out uint numberOfToolDataEntries)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfToolDataEntries", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfToolDataEntries", null, out lo_values);
             numberOfToolDataEntries = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -2391,7 +2391,7 @@ namespace BrateTor.SimNCControllerApi
         public static EResult GetFirstChannelConfigurationKey(out string o_firstChannelControllerConfigurationKey)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(null, "FirstChannelConfigurationKey", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(null, "FirstChannelConfigurationKey", null, out lo_values);
             o_firstChannelControllerConfigurationKey = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -2399,7 +2399,7 @@ namespace BrateTor.SimNCControllerApi
         public static EResult GetFirstConfigurationKey(out string o_firstControllerConfigurationKey)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(null, "FirstConfigurationKey", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(null, "FirstConfigurationKey", null, out lo_values);
             o_firstControllerConfigurationKey = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -2423,7 +2423,7 @@ namespace BrateTor.SimNCControllerApi
         public static EResult GetNumberOfChannelConfigurations(out uint o_numberOfChannelControllerConfigurations)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(null, "NumberOfChannelConfigurations", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(null, "NumberOfChannelConfigurations", null, out lo_values);
             o_numberOfChannelControllerConfigurations = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -2431,7 +2431,7 @@ namespace BrateTor.SimNCControllerApi
         public static EResult GetNumberOfConfigurations(out uint o_numberOfControllerConfigurations)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(null, "NumberOfConfigurations", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(null, "NumberOfConfigurations", null, out lo_values);
             o_numberOfControllerConfigurations = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -2461,7 +2461,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetAxisLimits(out double o_lowerLimit, out double o_upperLimit, out bool o_hasLimits)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AxisLimits", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AxisLimits", null, out lo_values);
             o_lowerLimit = EngineValues.As<double>(lo_values, 0);
             o_upperLimit = EngineValues.As<double>(lo_values, 1);
             o_hasLimits = EngineValues.As<bool>(lo_values, 2);
@@ -2471,7 +2471,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetAxisValue(out double o_axisValue)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AxisValue", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AxisValue", null, out lo_values);
             o_axisValue = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -2487,7 +2487,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetComponentName(out string ppcName_)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ComponentName", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ComponentName", null, out lo_values);
             ppcName_ = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -2495,7 +2495,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetComponentType(out BrateTor.SimNCControllerApi.EMachineComponentType componentType)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ComponentType", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ComponentType", null, out lo_values);
             componentType = EngineValues.As<BrateTor.SimNCControllerApi.EMachineComponentType>(lo_values, 0);
             return lo_result;
         }
@@ -2503,7 +2503,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstFreeLocationEntryIndex(out int OutFirstFreeIndex)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstFreeLocationEntryIndex", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstFreeLocationEntryIndex", null, out lo_values);
             OutFirstFreeIndex = EngineValues.As<int>(lo_values, 0);
             return lo_result;
         }
@@ -2511,7 +2511,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetFirstLocationEntryIndex(out int OutFirstIndex)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FirstLocationEntryIndex", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FirstLocationEntryIndex", null, out lo_values);
             OutFirstIndex = EngineValues.As<int>(lo_values, 0);
             return lo_result;
         }
@@ -2527,7 +2527,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetLocation(out BrateTor.SimNCControllerApi.MachineComponent o_storingComponent, out int o_index)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Location", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Location", null, out lo_values);
             o_storingComponent = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
             o_index = EngineValues.As<int>(lo_values, 1);
             return lo_result;
@@ -2536,7 +2536,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetMachineNode(out BrateTor.SimNCMachineApi.MachineNodeBase ppMachineNode_)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MachineNode", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MachineNode", null, out lo_values);
             ppMachineNode_ = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeBase>(lo_values, 0);
             return lo_result;
         }
@@ -2544,7 +2544,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetMasterComponent(out BrateTor.SimNCControllerApi.MachineComponent o_master, out double o_couplingValue, out bool o_isAdditive)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MasterComponent", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MasterComponent", null, out lo_values);
             o_master = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
             o_couplingValue = EngineValues.As<double>(lo_values, 1);
             o_isAdditive = EngineValues.As<bool>(lo_values, 2);
@@ -2562,7 +2562,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfLocationEntries(out uint o_maxEntries)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfLocationEntries", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfLocationEntries", null, out lo_values);
             o_maxEntries = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -2578,7 +2578,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetSlaveComponents(out BrateTor.SimNCControllerApi.MachineComponent[] o_componentHandles)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SlaveComponents", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SlaveComponents", null, out lo_values);
             o_componentHandles = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent[]>(lo_values, 0);
             return lo_result;
         }
@@ -2586,7 +2586,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetSpindleAngle(out double spindleAngle)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SpindleAngle", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SpindleAngle", null, out lo_values);
             spindleAngle = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -2594,7 +2594,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetSpindleSpeedLimits(out int o_speedLimit, out int o_speedLimitConstantCuttingSpeed)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SpindleSpeedLimits", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SpindleSpeedLimits", null, out lo_values);
             o_speedLimit = EngineValues.As<int>(lo_values, 0);
             o_speedLimitConstantCuttingSpeed = EngineValues.As<int>(lo_values, 1);
             return lo_result;
@@ -2603,7 +2603,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetSpindleState(out double o_currentSpindleRpm, out double o_programmedSpindleRpm)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SpindleState", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SpindleState", null, out lo_values);
             o_currentSpindleRpm = EngineValues.As<double>(lo_values, 0);
             o_programmedSpindleRpm = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -2641,7 +2641,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetDataCollectionActive(out bool o_active)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "DataCollectionActive", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "DataCollectionActive", null, out lo_values);
             o_active = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -2649,7 +2649,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetEnableLinearMovementOptimization(out bool o_optimizationEnabled)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "EnableLinearMovementOptimization", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "EnableLinearMovementOptimization", null, out lo_values);
             o_optimizationEnabled = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -2657,7 +2657,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetMaxTimeStep(out double o_maxTimeStep)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MaxTimeStep", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MaxTimeStep", null, out lo_values);
             o_maxTimeStep = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -2665,7 +2665,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetSpatialResolution(out double o_spatialResolution)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SpatialResolution", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SpatialResolution", null, out lo_values);
             o_spatialResolution = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -2713,7 +2713,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetEvents(out BrateTor.SimNCControllerApi.SSimulationResultElement[] events)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Events", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Events", null, out lo_values);
             events = EngineValues.As<BrateTor.SimNCControllerApi.SSimulationResultElement[]>(lo_values, 0);
             return lo_result;
         }
@@ -2721,7 +2721,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetNumberOfEvents(out uint o_numberOfEvents)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfEvents", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfEvents", null, out lo_values);
             o_numberOfEvents = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -2729,7 +2729,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult GetReasonToStop(out BrateTor.SimNCControllerApi.SSimulationResultElement element)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ReasonToStop", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ReasonToStop", null, out lo_values);
             element = EngineValues.As<BrateTor.SimNCControllerApi.SSimulationResultElement>(lo_values, 0);
             return lo_result;
         }

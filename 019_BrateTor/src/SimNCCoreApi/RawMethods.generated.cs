@@ -81,7 +81,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "TweakPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "TweakPos", null, out lo_values);
             o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             return lo_result;
@@ -109,7 +109,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
             o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -119,7 +119,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetPlane(out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDistance)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Plane", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Plane", null, out lo_values);
             o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
             o_planeDistance = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -138,7 +138,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSize(out uint o_size)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Size", null, out lo_values);
             o_size = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -146,7 +146,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SpindleAxis", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SpindleAxis", null, out lo_values);
             o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             return lo_result;
@@ -168,7 +168,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
             o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -202,7 +202,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetAccuracy(out double o_accuracy)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Accuracy", null, out lo_values);
             o_accuracy = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -210,7 +210,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetBox(out BrateTor.SimNCApiBasics.SPoint3 o_min, out BrateTor.SimNCApiBasics.SPoint3 o_max)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Box", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Box", null, out lo_values);
             o_min = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_max = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
             return lo_result;
@@ -219,7 +219,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetCone(out double o_height, out double o_radiusBase, out double o_radiusTop)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Cone", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Cone", null, out lo_values);
             o_height = EngineValues.As<double>(lo_values, 0);
             o_radiusBase = EngineValues.As<double>(lo_values, 1);
             o_radiusTop = EngineValues.As<double>(lo_values, 2);
@@ -229,7 +229,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetConvexificationAccuracy(out double o_accuracy)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ConvexificationAccuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ConvexificationAccuracy", null, out lo_values);
             o_accuracy = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -237,7 +237,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetCylinder(out double o_length, out double o_radius)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Cylinder", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Cylinder", null, out lo_values);
             o_length = EngineValues.As<double>(lo_values, 0);
             o_radius = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -246,7 +246,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetFaceAngle(out double o_faceAngle)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FaceAngle", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FaceAngle", null, out lo_values);
             o_faceAngle = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -254,7 +254,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetFaceId(out uint o_faceId)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FaceId", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FaceId", null, out lo_values);
             o_faceId = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -262,7 +262,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetFaceMesh(out BrateTor.SimNCCoreApi.FaceMesh o_faceMesh)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FaceMesh", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FaceMesh", null, out lo_values);
             o_faceMesh = EngineValues.As<BrateTor.SimNCCoreApi.FaceMesh>(lo_values, 0);
             return lo_result;
         }
@@ -270,7 +270,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetFaceMeshFile(out string o_filename)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FaceMeshFile", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FaceMeshFile", null, out lo_values);
             o_filename = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -278,7 +278,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetForceMaterials(out bool o_forceMaterials)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ForceMaterials", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ForceMaterials", null, out lo_values);
             o_forceMaterials = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -286,7 +286,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Material", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Material", null, out lo_values);
             o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
             return lo_result;
         }
@@ -294,7 +294,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetProfileCylindricalSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out double o_lengthAngleRatio, out double o_cylinderRadius, out bool o_scaleX, out double o_thickness)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ProfileCylindricalSweep", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ProfileCylindricalSweep", null, out lo_values);
             o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
             o_lengthAngleRatio = EngineValues.As<double>(lo_values, 1);
             o_cylinderRadius = EngineValues.As<double>(lo_values, 2);
@@ -306,7 +306,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetProfileRevolve(out BrateTor.SimNCCoreApi.Profile o_profile)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ProfileRevolve", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ProfileRevolve", null, out lo_values);
             o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
             return lo_result;
         }
@@ -314,7 +314,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetProfileSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out BrateTor.SimNCApiBasics.SVector3 o_sweepVector)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ProfileSweep", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ProfileSweep", null, out lo_values);
             o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
             o_sweepVector = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             return lo_result;
@@ -323,7 +323,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetProfileTaperSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out double o_clearanceAngle, out double o_thickness)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ProfileTaperSweep", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ProfileTaperSweep", null, out lo_values);
             o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
             o_clearanceAngle = EngineValues.As<double>(lo_values, 1);
             o_thickness = EngineValues.As<double>(lo_values, 2);
@@ -333,7 +333,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetRefPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "RefPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "RefPos", null, out lo_values);
             o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -343,7 +343,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSphere(out double o_radius)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Sphere", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Sphere", null, out lo_values);
             o_radius = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -351,7 +351,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetStlFile(out string o_filename, out double o_scalingFactor)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "StlFile", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "StlFile", null, out lo_values);
             o_filename = EngineValues.As<string>(lo_values, 0);
             o_scalingFactor = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -360,7 +360,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "TweakPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "TweakPos", null, out lo_values);
             o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -370,7 +370,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetType(out BrateTor.SimNCCoreApi.ESolidDescriptionType o_type)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Type", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Type", null, out lo_values);
             o_type = EngineValues.As<BrateTor.SimNCCoreApi.ESolidDescriptionType>(lo_values, 0);
             return lo_result;
         }
@@ -533,7 +533,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetDefaultStateUpToDate(out bool o_stateUpToDate)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "DefaultStateUpToDate", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "DefaultStateUpToDate", null, out lo_values);
             o_stateUpToDate = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -549,7 +549,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetNumberOfFaces(out uint o_numFaces)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfFaces", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfFaces", null, out lo_values);
             o_numFaces = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -565,7 +565,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetNumberOfVertices(out uint o_numVertices)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfVertices", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfVertices", null, out lo_values);
             o_numVertices = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -573,7 +573,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
             o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -583,7 +583,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetProfile(out BrateTor.SimNCCoreApi.Profile o_profile)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Profile", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Profile", null, out lo_values);
             o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
             return lo_result;
         }
@@ -591,7 +591,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetProfileBoundingBox(out BrateTor.SimNCApiBasics.SPoint2 o_minPt, out BrateTor.SimNCApiBasics.SPoint2 o_maxPt)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ProfileBoundingBox", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ProfileBoundingBox", null, out lo_values);
             o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
             o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 1);
             return lo_result;
@@ -600,7 +600,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetRevolveStateUpToDate(out double o_spindlePosition)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "RevolveStateUpToDate", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "RevolveStateUpToDate", null, out lo_values);
             o_spindlePosition = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -608,7 +608,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SpindleAxis", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SpindleAxis", null, out lo_values);
             o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             return lo_result;
@@ -703,50 +703,8 @@ namespace BrateTor.SimNCCoreApi
 
     partial class FaceMesh
     {
-        public EResult GetFace(uint i_index, out uint[] o_vertexArray, out uint[] o_normalArray, out uint o_faceId, out BrateTor.SimNCApiBasics.SMaterial o_material, out BrateTor.SimNCApiBasics.SVector3 o_faceNormal)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Face", new object[] { i_index }, out lo_values);
-            o_vertexArray = EngineValues.As<uint[]>(lo_values, 0);
-            o_normalArray = EngineValues.As<uint[]>(lo_values, 1);
-            o_faceId = EngineValues.As<uint>(lo_values, 2);
-            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 3);
-            o_faceNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
-            return lo_result;
-        }
-
-        public EResult AddFace(uint[] i_vertexArray, uint[] i_normalArray, BrateTor.SimNCApiBasics.SMaterial i_material, uint i_faceId, out uint o_addedFaceIndex)
-        {
-            o_addedFaceIndex = default(uint);
-            return EngineValues.Check(this);
-        }
-
-        public EResult AddNormal(BrateTor.SimNCApiBasics.SVector3 i_normal, out uint o_addedNormalIndex)
-        {
-            o_addedNormalIndex = default(uint);
-            return EngineValues.Check(this);
-        }
-
-        public EResult AddNormals(BrateTor.SimNCApiBasics.SVector3[] i_normalArray, out uint o_addedNormalIndex)
-        {
-            o_addedNormalIndex = default(uint);
-            return EngineValues.Check(this);
-        }
-
         public EResult AddTriangles(uint[] i_vertexArray, uint[] i_normalArray, BrateTor.SimNCApiBasics.SMaterial[] i_materialArray, uint[] i_faceIdArray)
         {
-            return EngineValues.Check(this);
-        }
-
-        public EResult AddVertex(BrateTor.SimNCApiBasics.SPoint3 i_vertex, out uint o_addedVertexIndex)
-        {
-            o_addedVertexIndex = default(uint);
-            return EngineValues.Check(this);
-        }
-
-        public EResult AddVertices(BrateTor.SimNCApiBasics.SPoint3[] i_vertexArray, out uint o_addedVertexIndex)
-        {
-            o_addedVertexIndex = default(uint);
             return EngineValues.Check(this);
         }
 
@@ -808,82 +766,12 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetNormal(uint i_index, out BrateTor.SimNCApiBasics.SVector3 o_normal)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Normal", new object[] { i_index }, out lo_values);
-            o_normal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
-            return lo_result;
-        }
-
-        public EResult GetNormals(out BrateTor.SimNCApiBasics.SVector3[] o_normalArray)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Normals", new object[] {  }, out lo_values);
-            o_normalArray = EngineValues.As<BrateTor.SimNCApiBasics.SVector3[]>(lo_values, 0);
-            return lo_result;
-        }
-
-        public EResult GetNumberOfFaces(out uint o_numberOfFaces)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfFaces", new object[] {  }, out lo_values);
-            o_numberOfFaces = EngineValues.As<uint>(lo_values, 0);
-            return lo_result;
-        }
-
-        public EResult GetNumberOfFaceVertices(uint i_faceIndex, out uint o_numberOfFaceVertices)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfFaceVertices", new object[] { i_faceIndex }, out lo_values);
-            o_numberOfFaceVertices = EngineValues.As<uint>(lo_values, 0);
-            return lo_result;
-        }
-
         public EResult GetNumberOfMaterials(out uint o_numberOfMaterials)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfMaterials", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfMaterials", null, out lo_values);
             o_numberOfMaterials = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
-        }
-
-        public EResult GetNumberOfNormals(out uint o_numberOfNormals)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfNormals", new object[] {  }, out lo_values);
-            o_numberOfNormals = EngineValues.As<uint>(lo_values, 0);
-            return lo_result;
-        }
-
-        public EResult GetNumberOfVertices(out uint o_numberOfVertices)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfVertices", new object[] {  }, out lo_values);
-            o_numberOfVertices = EngineValues.As<uint>(lo_values, 0);
-            return lo_result;
-        }
-
-        public EResult GetVertex(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_vertex)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Vertex", new object[] { i_index }, out lo_values);
-            o_vertex = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            return lo_result;
-        }
-
-        public EResult GetVertices(out BrateTor.SimNCApiBasics.SPoint3[] o_vertexArray)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Vertices", new object[] {  }, out lo_values);
-            o_vertexArray = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3[]>(lo_values, 0);
-            return lo_result;
-        }
-
-        public EResult HasNormals(out bool o_hasNormals)
-        {
-            o_hasNormals = default(bool);
-            return EngineValues.Check(this);
         }
 
         public EResult Save(string i_filename, bool i_useCompression)
@@ -917,7 +805,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetAccuracy(out double o_accuracy)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Accuracy", null, out lo_values);
             o_accuracy = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -925,7 +813,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetAdjustAxis1(out bool o_enable)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AdjustAxis1", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AdjustAxis1", null, out lo_values);
             o_enable = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -933,7 +821,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetApplyPos(out bool o_enable)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ApplyPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ApplyPos", null, out lo_values);
             o_enable = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -941,7 +829,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetCollisionAccuracy(out double o_optimalDistance)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CollisionAccuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CollisionAccuracy", null, out lo_values);
             o_optimalDistance = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -949,7 +837,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetCollisionBarriers(out double o_errorBarrier, out double o_warningBarrier)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CollisionBarriers", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CollisionBarriers", null, out lo_values);
             o_errorBarrier = EngineValues.As<double>(lo_values, 0);
             o_warningBarrier = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -967,7 +855,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetCollisionNoCollisionAtStart(out bool o_enable)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CollisionNoCollisionAtStart", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CollisionNoCollisionAtStart", null, out lo_values);
             o_enable = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -975,7 +863,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetCollisionToolPart(out BrateTor.SimNCCoreApi.EToolPart o_part)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CollisionToolPart", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CollisionToolPart", null, out lo_values);
             o_part = EngineValues.As<BrateTor.SimNCCoreApi.EToolPart>(lo_values, 0);
             return lo_result;
         }
@@ -983,7 +871,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetCollisionType(out BrateTor.SimNCCoreApi.ECollisionType o_type)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CollisionType", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CollisionType", null, out lo_values);
             o_type = EngineValues.As<BrateTor.SimNCCoreApi.ECollisionType>(lo_values, 0);
             return lo_result;
         }
@@ -991,7 +879,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetEnableOptimizationAtomic(out bool o_enable)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "EnableOptimizationAtomic", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "EnableOptimizationAtomic", null, out lo_values);
             o_enable = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -999,7 +887,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetEnableOuterPreview(out bool o_enable)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "EnableOuterPreview", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "EnableOuterPreview", null, out lo_values);
             o_enable = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -1016,7 +904,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetMaterial(out BrateTor.SimNCApiBasics.SMaterial o_mat)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Material", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Material", null, out lo_values);
             o_mat = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
             return lo_result;
         }
@@ -1024,7 +912,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetMergeToolTraces(out bool o_enable)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MergeToolTraces", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MergeToolTraces", null, out lo_values);
             o_enable = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -1032,7 +920,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetOrientationAngleBound(out double o_angle)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "OrientationAngleBound", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "OrientationAngleBound", null, out lo_values);
             o_angle = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1040,7 +928,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetRealTimeLimitSeconds(out double o_target, out double o_limit)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "RealTimeLimitSeconds", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "RealTimeLimitSeconds", null, out lo_values);
             o_target = EngineValues.As<double>(lo_values, 0);
             o_limit = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -1049,7 +937,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetRemovalVolumeConnectedComponents(out double o_volume)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "RemovalVolumeConnectedComponents", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "RemovalVolumeConnectedComponents", null, out lo_values);
             o_volume = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1057,7 +945,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetRespectAccuracyIntervalOnMillToolAxis(out double o_lowerBorder, out double o_upperBorder)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "RespectAccuracyIntervalOnMillToolAxis", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "RespectAccuracyIntervalOnMillToolAxis", null, out lo_values);
             o_lowerBorder = EngineValues.As<double>(lo_values, 0);
             o_upperBorder = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -1066,7 +954,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSingleAccuracy(out bool o_enable)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SingleAccuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SingleAccuracy", null, out lo_values);
             o_enable = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -1074,7 +962,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetTool(out BrateTor.SimNCCoreApi.Tool o_tool, out BrateTor.SimNCCoreApi.TechMotionContainer o_techMotionContainer, out BrateTor.SimNCApiBasics.ETech o_tech)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Tool", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Tool", null, out lo_values);
             o_tool = EngineValues.As<BrateTor.SimNCCoreApi.Tool>(lo_values, 0);
             o_techMotionContainer = EngineValues.As<BrateTor.SimNCCoreApi.TechMotionContainer>(lo_values, 1);
             o_tech = EngineValues.As<BrateTor.SimNCApiBasics.ETech>(lo_values, 2);
@@ -1084,7 +972,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetToolMotionEnd(out uint o_indexMotion, out double o_fraction)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ToolMotionEnd", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ToolMotionEnd", null, out lo_values);
             o_indexMotion = EngineValues.As<uint>(lo_values, 0);
             o_fraction = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -1093,7 +981,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetToolMotionStart(out uint o_indexMotion, out double o_fraction)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ToolMotionStart", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ToolMotionStart", null, out lo_values);
             o_indexMotion = EngineValues.As<uint>(lo_values, 0);
             o_fraction = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -1102,7 +990,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetTotallyInsideTest(out bool o_enable)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "TotallyInsideTest", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "TotallyInsideTest", null, out lo_values);
             o_enable = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -1110,7 +998,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetUseGPUAcceleration(out bool o_enable)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "UseGPUAcceleration", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "UseGPUAcceleration", null, out lo_values);
             o_enable = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -1118,7 +1006,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetWorkpiece(out BrateTor.SimNCCoreApi.Workpiece o_workpiece, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Workpiece", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Workpiece", null, out lo_values);
             o_workpiece = EngineValues.As<BrateTor.SimNCCoreApi.Workpiece>(lo_values, 0);
             o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -1165,7 +1053,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetCutter(out double o_radiusMaterialRemoval, out double o_radiusCollision, out double o_radiusRender)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Cutter", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Cutter", null, out lo_values);
             o_radiusMaterialRemoval = EngineValues.As<double>(lo_values, 0);
             o_radiusCollision = EngineValues.As<double>(lo_values, 1);
             o_radiusRender = EngineValues.As<double>(lo_values, 2);
@@ -1199,7 +1087,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetShank(out BrateTor.SimNCCoreApi.SolidDescription o_collisionDescription0, out BrateTor.SimNCCoreApi.SolidDescription o_renderDescription0, out BrateTor.SimNCCoreApi.SolidDescription o_collisionDescription1, out BrateTor.SimNCCoreApi.SolidDescription o_renderDescription1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Shank", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Shank", null, out lo_values);
             o_collisionDescription0 = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 0);
             o_renderDescription0 = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 1);
             o_collisionDescription1 = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 2);
@@ -1291,7 +1179,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_pos, out BrateTor.SimNCApiBasics.SVector3 o_ori)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
             o_pos = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_ori = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             return lo_result;
@@ -1365,7 +1253,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetIntersectingFacePairs(out uint[] o_intersectingFacePairsArray0, out uint[] o_intersectingFacePairsArray1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "IntersectingFacePairs", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "IntersectingFacePairs", null, out lo_values);
             o_intersectingFacePairsArray0 = EngineValues.As<uint[]>(lo_values, 0);
             o_intersectingFacePairsArray1 = EngineValues.As<uint[]>(lo_values, 1);
             return lo_result;
@@ -1374,7 +1262,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetNumberOfIntersectingFacePairs(out uint o_numberOfIntersectingFacePairs)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfIntersectingFacePairs", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfIntersectingFacePairs", null, out lo_values);
             o_numberOfIntersectingFacePairs = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1382,7 +1270,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetNumberOfVertexIssues(out uint o_numberOfVertexIssues)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfVertexIssues", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfVertexIssues", null, out lo_values);
             o_numberOfVertexIssues = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1390,7 +1278,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetVertexIssues(out uint[] o_vertexIssues)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "VertexIssues", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "VertexIssues", null, out lo_values);
             o_vertexIssues = EngineValues.As<uint[]>(lo_values, 0);
             return lo_result;
         }
@@ -1411,7 +1299,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetClippingMode(out BrateTor.SimNCApiBasics.EClippingMode ret)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClippingMode", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClippingMode", null, out lo_values);
             ret = EngineValues.As<BrateTor.SimNCApiBasics.EClippingMode>(lo_values, 0);
             return lo_result;
         }
@@ -1419,7 +1307,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetClippingPlaneColors(out BrateTor.SimNCApiBasics.SColor[] o_colorsArray)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClippingPlaneColors", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClippingPlaneColors", null, out lo_values);
             o_colorsArray = EngineValues.As<BrateTor.SimNCApiBasics.SColor[]>(lo_values, 0);
             return lo_result;
         }
@@ -1427,7 +1315,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetClippingPlanes(out BrateTor.SimNCApiBasics.SVector3[] o_normalsArray, out double[] o_distancesArray)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClippingPlanes", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClippingPlanes", null, out lo_values);
             o_normalsArray = EngineValues.As<BrateTor.SimNCApiBasics.SVector3[]>(lo_values, 0);
             o_distancesArray = EngineValues.As<double[]>(lo_values, 1);
             return lo_result;
@@ -1436,7 +1324,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetFaceMeshSubset(out int o_index)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FaceMeshSubset", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FaceMeshSubset", null, out lo_values);
             o_index = EngineValues.As<int>(lo_values, 0);
             return lo_result;
         }
@@ -1444,7 +1332,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetModelState(out BrateTor.SimNCCoreApi.EModelState ret)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ModelState", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ModelState", null, out lo_values);
             ret = EngineValues.As<BrateTor.SimNCCoreApi.EModelState>(lo_values, 0);
             return lo_result;
         }
@@ -1452,7 +1340,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetOutline(out BrateTor.SimNCApiBasics.EOutlineMode ret)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Outline", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Outline", null, out lo_values);
             ret = EngineValues.As<BrateTor.SimNCApiBasics.EOutlineMode>(lo_values, 0);
             return lo_result;
         }
@@ -1460,7 +1348,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetOutlineProperties(out double o_edgeAngle, out double o_lineWidth, out BrateTor.SimNCApiBasics.SColor o_lineColor, out double o_transparency)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "OutlineProperties", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "OutlineProperties", null, out lo_values);
             o_edgeAngle = EngineValues.As<double>(lo_values, 0);
             o_lineWidth = EngineValues.As<double>(lo_values, 1);
             o_lineColor = EngineValues.As<BrateTor.SimNCApiBasics.SColor>(lo_values, 2);
@@ -1471,7 +1359,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetOverrideMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material, out double o_overrideFactor)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "OverrideMaterial", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "OverrideMaterial", null, out lo_values);
             o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
             o_overrideFactor = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -1480,7 +1368,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetTransparency(out double ret)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Transparency", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Transparency", null, out lo_values);
             ret = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1528,7 +1416,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetAngleTool(out double o_angle)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AngleTool", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AngleTool", null, out lo_values);
             o_angle = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1536,7 +1424,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetAngleWp(out double o_angle)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AngleWp", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AngleWp", null, out lo_values);
             o_angle = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1560,7 +1448,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
             o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -1580,7 +1468,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSize(out uint o_size)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Size", null, out lo_values);
             o_size = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1588,7 +1476,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SpindleAxis", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SpindleAxis", null, out lo_values);
             o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             return lo_result;
@@ -1597,7 +1485,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
             o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -1620,7 +1508,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetTurnsTool(out uint o_turns)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "TurnsTool", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "TurnsTool", null, out lo_values);
             o_turns = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1628,7 +1516,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetTurnsWp(out uint o_turns)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "TurnsWp", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "TurnsWp", null, out lo_values);
             o_turns = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1660,7 +1548,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetClippingMode(out BrateTor.SimNCApiBasics.EClippingMode o_status)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClippingMode", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClippingMode", null, out lo_values);
             o_status = EngineValues.As<BrateTor.SimNCApiBasics.EClippingMode>(lo_values, 0);
             return lo_result;
         }
@@ -1668,7 +1556,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetClippingPlaneColors(out BrateTor.SimNCApiBasics.SColor[] o_colorsArray)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClippingPlaneColors", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClippingPlaneColors", null, out lo_values);
             o_colorsArray = EngineValues.As<BrateTor.SimNCApiBasics.SColor[]>(lo_values, 0);
             return lo_result;
         }
@@ -1676,7 +1564,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetClippingPlanes(out BrateTor.SimNCApiBasics.SVector3[] o_normalsArray, out double[] o_distancesArray)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClippingPlanes", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClippingPlanes", null, out lo_values);
             o_normalsArray = EngineValues.As<BrateTor.SimNCApiBasics.SVector3[]>(lo_values, 0);
             o_distancesArray = EngineValues.As<double[]>(lo_values, 1);
             return lo_result;
@@ -1685,7 +1573,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetFaceMeshSubset(out int o_meshIndex)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FaceMeshSubset", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FaceMeshSubset", null, out lo_values);
             o_meshIndex = EngineValues.As<int>(lo_values, 0);
             return lo_result;
         }
@@ -1693,7 +1581,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetModel(out BrateTor.SimNCCoreApi.EModel o_viewModel)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Model", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Model", null, out lo_values);
             o_viewModel = EngineValues.As<BrateTor.SimNCCoreApi.EModel>(lo_values, 0);
             return lo_result;
         }
@@ -1701,7 +1589,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetModelState(out BrateTor.SimNCCoreApi.EModelState o_modelState)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ModelState", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ModelState", null, out lo_values);
             o_modelState = EngineValues.As<BrateTor.SimNCCoreApi.EModelState>(lo_values, 0);
             return lo_result;
         }
@@ -1709,7 +1597,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetOutline(out BrateTor.SimNCApiBasics.EOutlineMode o_drawOutline)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Outline", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Outline", null, out lo_values);
             o_drawOutline = EngineValues.As<BrateTor.SimNCApiBasics.EOutlineMode>(lo_values, 0);
             return lo_result;
         }
@@ -1717,7 +1605,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetOutlineProperties(out double o_edgeAngle, out double o_lineWidth, out BrateTor.SimNCApiBasics.SColor o_lineColor, out double o_transparency)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "OutlineProperties", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "OutlineProperties", null, out lo_values);
             o_edgeAngle = EngineValues.As<double>(lo_values, 0);
             o_lineWidth = EngineValues.As<double>(lo_values, 1);
             o_lineColor = EngineValues.As<BrateTor.SimNCApiBasics.SColor>(lo_values, 2);
@@ -1728,7 +1616,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetOverrideMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material, out double o_overrideFactor)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "OverrideMaterial", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "OverrideMaterial", null, out lo_values);
             o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
             o_overrideFactor = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -1737,7 +1625,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetTransparency(out double o_trans)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Transparency", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Transparency", null, out lo_values);
             o_trans = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1889,7 +1777,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
             o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -1937,7 +1825,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSize(out uint o_num)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Size", null, out lo_values);
             o_num = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1958,7 +1846,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
             o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -2128,7 +2016,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
             o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             return lo_result;
@@ -2174,7 +2062,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSize(out uint o_size)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Size", null, out lo_values);
             o_size = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -2182,7 +2070,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
             o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             return lo_result;
@@ -2312,7 +2200,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
             o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -2336,7 +2224,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetPlane(out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDist)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Plane", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Plane", null, out lo_values);
             o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
             o_planeDist = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -2373,7 +2261,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSize(out uint o_size)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Size", null, out lo_values);
             o_size = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -2381,7 +2269,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
             o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -2511,7 +2399,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
             o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -2593,7 +2481,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetClippingMode(out BrateTor.SimNCApiBasics.EClippingMode xreturn)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClippingMode", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClippingMode", null, out lo_values);
             xreturn = EngineValues.As<BrateTor.SimNCApiBasics.EClippingMode>(lo_values, 0);
             return lo_result;
         }
@@ -2601,7 +2489,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetClippingPlaneColors(out BrateTor.SimNCApiBasics.SColor[] xreturn)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClippingPlaneColors", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClippingPlaneColors", null, out lo_values);
             xreturn = EngineValues.As<BrateTor.SimNCApiBasics.SColor[]>(lo_values, 0);
             return lo_result;
         }
@@ -2609,7 +2497,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetClippingPlanes(out BrateTor.SimNCApiBasics.SVector3[] o_normalsArray, out double[] o_distancesArray)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClippingPlanes", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClippingPlanes", null, out lo_values);
             o_normalsArray = EngineValues.As<BrateTor.SimNCApiBasics.SVector3[]>(lo_values, 0);
             o_distancesArray = EngineValues.As<double[]>(lo_values, 1);
             return lo_result;
@@ -2618,7 +2506,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetFaceMeshSubset(out int xreturn)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FaceMeshSubset", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FaceMeshSubset", null, out lo_values);
             xreturn = EngineValues.As<int>(lo_values, 0);
             return lo_result;
         }
@@ -2626,7 +2514,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetModel(out BrateTor.SimNCCoreApi.EModel xreturn)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Model", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Model", null, out lo_values);
             xreturn = EngineValues.As<BrateTor.SimNCCoreApi.EModel>(lo_values, 0);
             return lo_result;
         }
@@ -2634,7 +2522,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetOutline(out BrateTor.SimNCApiBasics.EOutlineMode xreturn)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Outline", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Outline", null, out lo_values);
             xreturn = EngineValues.As<BrateTor.SimNCApiBasics.EOutlineMode>(lo_values, 0);
             return lo_result;
         }
@@ -2642,7 +2530,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetOutlineProperties(out double o_edgeAngle, out double o_lineWidth, out BrateTor.SimNCApiBasics.SColor o_lineColor, out double o_transparency)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "OutlineProperties", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "OutlineProperties", null, out lo_values);
             o_edgeAngle = EngineValues.As<double>(lo_values, 0);
             o_lineWidth = EngineValues.As<double>(lo_values, 1);
             o_lineColor = EngineValues.As<BrateTor.SimNCApiBasics.SColor>(lo_values, 2);
@@ -2653,7 +2541,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetOverrideMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material, out double o_overrideFactor)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "OverrideMaterial", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "OverrideMaterial", null, out lo_values);
             o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
             o_overrideFactor = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -2662,7 +2550,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetToolPart(out BrateTor.SimNCCoreApi.EToolPart xreturn)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ToolPart", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ToolPart", null, out lo_values);
             xreturn = EngineValues.As<BrateTor.SimNCCoreApi.EToolPart>(lo_values, 0);
             return lo_result;
         }
@@ -2670,7 +2558,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetTransparency(out double xreturn)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Transparency", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Transparency", null, out lo_values);
             xreturn = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -2763,7 +2651,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetLaserState(out bool result)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LaserState", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "LaserState", null, out lo_values);
             result = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -2787,7 +2675,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_pos, out BrateTor.SimNCApiBasics.SVector3 o_ori)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
             o_pos = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_ori = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             return lo_result;
@@ -2925,7 +2813,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_pos0, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out BrateTor.SimNCApiBasics.SPoint3 o_pos1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
             o_pos0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -2976,98 +2864,9 @@ namespace BrateTor.SimNCCoreApi
 
     partial class Profile
     {
-        public EResult AddArcSegment(BrateTor.SimNCApiBasics.SPoint2 i_endPoint, BrateTor.SimNCApiBasics.SPoint2 i_center, BrateTor.SimNCCoreApi.ERotationDirection i_direction, BrateTor.SimNCApiBasics.SMaterial i_material, out uint u)
-        {
-            u = default(uint);
-            return EngineValues.Check(this);
-        }
-
-        public EResult AddComponentStartPoint(BrateTor.SimNCApiBasics.SPoint2 i_startPoint, out uint u)
-        {
-            u = default(uint);
-            return EngineValues.Check(this);
-        }
-
-        public EResult AddLineSegment(BrateTor.SimNCApiBasics.SPoint2 i_endPoint, BrateTor.SimNCApiBasics.SMaterial i_material, out uint u)
-        {
-            u = default(uint);
-            return EngineValues.Check(this);
-        }
-
-        public EResult CloseComponent(BrateTor.SimNCApiBasics.SMaterial i_material, BrateTor.SimNCCoreApi.ERotationDirection i_direction_Desired, out BrateTor.SimNCCoreApi.ERotationDirection o_direction, out BrateTor.SimNCApiBasics.SPoint2 o_endPoint, out uint o_index)
-        {
-            o_direction = default(BrateTor.SimNCCoreApi.ERotationDirection);
-            o_endPoint = default(BrateTor.SimNCApiBasics.SPoint2);
-            o_index = default(uint);
-            return EngineValues.Check(this);
-        }
-
         public static EResult Create(out BrateTor.SimNCCoreApi.Profile lo_profile)
         {
             return EngineValues.Create(out lo_profile);
-        }
-
-        public EResult GetArcSegment(uint i_index, out BrateTor.SimNCApiBasics.SPoint2 o_startPoint, out BrateTor.SimNCApiBasics.SPoint2 o_endPoint, out BrateTor.SimNCApiBasics.SPoint2 o_center, out BrateTor.SimNCCoreApi.ERotationDirection o_arcDirection, out BrateTor.SimNCApiBasics.SMaterial o_material)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ArcSegment", new object[] { i_index }, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 1);
-            o_center = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 2);
-            o_arcDirection = EngineValues.As<BrateTor.SimNCCoreApi.ERotationDirection>(lo_values, 3);
-            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 4);
-            return lo_result;
-        }
-
-        public EResult GetBoundingBox(out BrateTor.SimNCApiBasics.SPoint2 o_minPt, out BrateTor.SimNCApiBasics.SPoint2 o_maxPt)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] {  }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 1);
-            return lo_result;
-        }
-
-        public EResult GetComponentStartPoint(uint i_index, out BrateTor.SimNCApiBasics.SPoint2 lo_Point2)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ComponentStartPoint", new object[] { i_index }, out lo_values);
-            lo_Point2 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
-            return lo_result;
-        }
-
-        public EResult GetLineSegment(uint i_index, out BrateTor.SimNCApiBasics.SPoint2 o_startPoint, out BrateTor.SimNCApiBasics.SPoint2 o_endPoint, out BrateTor.SimNCApiBasics.SMaterial o_material)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LineSegment", new object[] { i_index }, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 1);
-            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 2);
-            return lo_result;
-        }
-
-        public EResult GetNumberOfConnectedComponents(out uint u)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfConnectedComponents", new object[] {  }, out lo_values);
-            u = EngineValues.As<uint>(lo_values, 0);
-            return lo_result;
-        }
-
-        public EResult GetNumberOfSegments(out uint u)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfSegments", new object[] {  }, out lo_values);
-            u = EngineValues.As<uint>(lo_values, 0);
-            return lo_result;
-        }
-
-        public EResult GetSegmentType(uint i_index, out BrateTor.SimNCCoreApi.EProfileSegmentType profileSegmentType)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SegmentType", new object[] { i_index }, out lo_values);
-            profileSegmentType = EngineValues.As<BrateTor.SimNCCoreApi.EProfileSegmentType>(lo_values, 0);
-            return lo_result;
         }
     }
 
@@ -3081,7 +2880,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetCollisionEvents(out BrateTor.SimNCCoreApi.SCollisionElement[] result)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CollisionEvents", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CollisionEvents", null, out lo_values);
             result = EngineValues.As<BrateTor.SimNCCoreApi.SCollisionElement[]>(lo_values, 0);
             return lo_result;
         }
@@ -3089,7 +2888,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetEvents(out BrateTor.SimNCCoreApi.SCutElement[] result)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Events", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Events", null, out lo_values);
             result = EngineValues.As<BrateTor.SimNCCoreApi.SCutElement[]>(lo_values, 0);
             return lo_result;
         }
@@ -3097,7 +2896,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetNumberOfCollisionEvents(out uint result)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfCollisionEvents", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfCollisionEvents", null, out lo_values);
             result = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -3105,7 +2904,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetNumberOfEvents(out uint result)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfEvents", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfEvents", null, out lo_values);
             result = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -3155,7 +2954,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetLastPlane(out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDist)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LastPlane", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "LastPlane", null, out lo_values);
             o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
             o_planeDist = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -3164,7 +2963,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
             o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -3193,7 +2992,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSize(out uint xreturn)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Size", null, out lo_values);
             xreturn = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -3201,7 +3000,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SpindleAxis", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SpindleAxis", null, out lo_values);
             o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             return lo_result;
@@ -3210,7 +3009,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetStartPlane(out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDist)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "StartPlane", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "StartPlane", null, out lo_values);
             o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
             o_planeDist = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -3219,7 +3018,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
             o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -3345,7 +3144,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
             o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -3380,7 +3179,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SpindleAxis", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SpindleAxis", null, out lo_values);
             o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             return lo_result;
@@ -3455,7 +3254,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetAccuracy(out double o_accuracy)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Accuracy", null, out lo_values);
             o_accuracy = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -3463,7 +3262,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetBox(out BrateTor.SimNCApiBasics.SPoint3 o_min, out BrateTor.SimNCApiBasics.SPoint3 o_max)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Box", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Box", null, out lo_values);
             o_min = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_max = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
             return lo_result;
@@ -3472,7 +3271,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetCone(out double o_height, out double o_radiusBase, out double o_radiusTop)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Cone", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Cone", null, out lo_values);
             o_height = EngineValues.As<double>(lo_values, 0);
             o_radiusBase = EngineValues.As<double>(lo_values, 1);
             o_radiusTop = EngineValues.As<double>(lo_values, 2);
@@ -3482,7 +3281,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetConvexificationAccuracy(out double o_accuracy)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ConvexificationAccuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ConvexificationAccuracy", null, out lo_values);
             o_accuracy = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -3490,7 +3289,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetCylinder(out double o_length, out double o_radius)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Cylinder", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Cylinder", null, out lo_values);
             o_length = EngineValues.As<double>(lo_values, 0);
             o_radius = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -3499,7 +3298,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetFaceAngle(out double o_faceAngle)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FaceAngle", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FaceAngle", null, out lo_values);
             o_faceAngle = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -3507,7 +3306,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetFaceId(out uint o_faceId)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FaceId", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FaceId", null, out lo_values);
             o_faceId = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -3515,7 +3314,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetFaceMesh(out BrateTor.SimNCCoreApi.FaceMesh o_faceMesh)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FaceMesh", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FaceMesh", null, out lo_values);
             o_faceMesh = EngineValues.As<BrateTor.SimNCCoreApi.FaceMesh>(lo_values, 0);
             return lo_result;
         }
@@ -3523,7 +3322,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetFaceMeshFile(out string o_filename)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FaceMeshFile", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FaceMeshFile", null, out lo_values);
             o_filename = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -3531,7 +3330,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetForceMaterials(out bool o_forceMaterialsSet)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ForceMaterials", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ForceMaterials", null, out lo_values);
             o_forceMaterialsSet = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -3539,7 +3338,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Material", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Material", null, out lo_values);
             o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
             return lo_result;
         }
@@ -3547,7 +3346,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetProfileCylindricalSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out double o_lengthAngleRatio, out double o_cylinderRadius, out bool o_scaleX, out double o_thickness)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ProfileCylindricalSweep", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ProfileCylindricalSweep", null, out lo_values);
             o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
             o_lengthAngleRatio = EngineValues.As<double>(lo_values, 1);
             o_cylinderRadius = EngineValues.As<double>(lo_values, 2);
@@ -3559,7 +3358,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetProfileRevolve(out BrateTor.SimNCCoreApi.Profile o_profile)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ProfileRevolve", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ProfileRevolve", null, out lo_values);
             o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
             return lo_result;
         }
@@ -3567,7 +3366,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetProfileSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out BrateTor.SimNCApiBasics.SVector3 o_sweepVector)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ProfileSweep", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ProfileSweep", null, out lo_values);
             o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
             o_sweepVector = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             return lo_result;
@@ -3576,7 +3375,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetProfileTaperSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out double o_clearanceAngle, out double o_thickness)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ProfileTaperSweep", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ProfileTaperSweep", null, out lo_values);
             o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
             o_clearanceAngle = EngineValues.As<double>(lo_values, 1);
             o_thickness = EngineValues.As<double>(lo_values, 2);
@@ -3586,7 +3385,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetRefPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "RefPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "RefPos", null, out lo_values);
             o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -3596,7 +3395,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSphere(out double o_radiusBase)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Sphere", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Sphere", null, out lo_values);
             o_radiusBase = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -3604,7 +3403,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetStlFile(out string o_filename, out double o_scalingFactor)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "StlFile", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "StlFile", null, out lo_values);
             o_filename = EngineValues.As<string>(lo_values, 0);
             o_scalingFactor = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -3613,7 +3412,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "TweakPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "TweakPos", null, out lo_values);
             o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -3623,7 +3422,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetType(out BrateTor.SimNCCoreApi.ESolidDescriptionType type)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Type", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Type", null, out lo_values);
             type = EngineValues.As<BrateTor.SimNCCoreApi.ESolidDescriptionType>(lo_values, 0);
             return lo_result;
         }
@@ -3751,7 +3550,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetOffset(out double o_profileOffset, out double o_sweepVectorOffset)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Offset", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Offset", null, out lo_values);
             o_profileOffset = EngineValues.As<double>(lo_values, 0);
             o_sweepVectorOffset = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -3760,7 +3559,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetShank(out BrateTor.SimNCCoreApi.SolidDescription o_collision, out BrateTor.SimNCCoreApi.SolidDescription o_render)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Shank", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Shank", null, out lo_values);
             o_collision = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 0);
             o_render = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 1);
             return lo_result;
@@ -3769,7 +3568,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "TweakPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "TweakPos", null, out lo_values);
             o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -3880,7 +3679,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point0, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out double o_distToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_guidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_point1, out double o_distToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_guidePoint1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LastPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
             o_point0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -3910,7 +3709,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSize(out uint n_result)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Size", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Size", null, out lo_values);
             n_result = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -3918,7 +3717,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out double o_startDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint1, out double o_startDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "StartPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
             o_startPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -4053,7 +3852,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetAccuracy(out double o_accuracy)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Accuracy", null, out lo_values);
             o_accuracy = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -4061,7 +3860,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetBarriers(out double o_errorBarrier, out double o_warningBarrier)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Barriers", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Barriers", null, out lo_values);
             o_errorBarrier = EngineValues.As<double>(lo_values, 0);
             o_warningBarrier = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -4088,7 +3887,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetNoCollisionAtStart(out bool o_enable)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NoCollisionAtStart", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NoCollisionAtStart", null, out lo_values);
             o_enable = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -4113,7 +3912,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetTotallyInsideTest(out bool o_enable)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "TotallyInsideTest", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "TotallyInsideTest", null, out lo_values);
             o_enable = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -4121,7 +3920,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetType(out BrateTor.SimNCCoreApi.ECollisionType o_collisionType)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Type", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Type", null, out lo_values);
             o_collisionType = EngineValues.As<BrateTor.SimNCCoreApi.ECollisionType>(lo_values, 0);
             return lo_result;
         }
@@ -4213,7 +4012,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetNumberOfBlades(out uint l_o_NumberOfBlades)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfBlades", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfBlades", null, out lo_values);
             l_o_NumberOfBlades = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -4229,7 +4028,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "TweakPos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "TweakPos", null, out lo_values);
             o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             return lo_result;
@@ -4324,7 +4123,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_pos, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Pos", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
             o_pos = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
@@ -4382,7 +4181,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetMaterialMap(out double[] o_intervalValuesArray, out BrateTor.SimNCApiBasics.SMaterial[] o_materialsArray)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MaterialMap", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MaterialMap", null, out lo_values);
             o_intervalValuesArray = EngineValues.As<double[]>(lo_values, 0);
             o_materialsArray = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial[]>(lo_values, 1);
             return lo_result;
@@ -4391,7 +4190,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetObject0(out BrateTor.SimNCCoreApi.FaceMesh o_faceMesh)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Object0", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Object0", null, out lo_values);
             o_faceMesh = EngineValues.As<BrateTor.SimNCCoreApi.FaceMesh>(lo_values, 0);
             return lo_result;
         }
@@ -4399,7 +4198,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetObject1(out BrateTor.SimNCCoreApi.Solid o_solid, out BrateTor.SimNCCoreApi.EModel o_model)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Object1", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Object1", null, out lo_values);
             o_solid = EngineValues.As<BrateTor.SimNCCoreApi.Solid>(lo_values, 0);
             o_model = EngineValues.As<BrateTor.SimNCCoreApi.EModel>(lo_values, 1);
             return lo_result;
@@ -4408,7 +4207,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetProgressInfo(out uint o_countEffectiveSamples)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ProgressInfo", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ProgressInfo", null, out lo_values);
             o_countEffectiveSamples = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -4416,7 +4215,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetSampleAccuracy(out double o_sampleAccuracy)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SampleAccuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SampleAccuracy", null, out lo_values);
             o_sampleAccuracy = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -4437,7 +4236,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetEvents(out BrateTor.SimNCCoreApi.SCollisionElement[] o_collisionElements)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Events", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Events", null, out lo_values);
             o_collisionElements = EngineValues.As<BrateTor.SimNCCoreApi.SCollisionElement[]>(lo_values, 0);
             return lo_result;
         }
@@ -4445,7 +4244,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult GetNumberOfEvents(out uint o_numberOfEvents)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfEvents", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfEvents", null, out lo_values);
             o_numberOfEvents = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }

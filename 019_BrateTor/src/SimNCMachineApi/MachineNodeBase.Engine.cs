@@ -23,7 +23,7 @@ namespace BrateTor.SimNCMachineApi
             return EngineValues.Clone(this, out lo_machineNodeBase);
         }
 
-        public new EResult GetType(out EMachineNodeType lo_type)
+        public EResult GetType(out EMachineNodeType lo_type)
         {
             BSMACHINE_MachineNodeType type;
             EResult result = (EResult)Native.BS_GetMachineNodeType(Handle, out type);

@@ -22,7 +22,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetAllAnnotations(out BrateTor.SimNCApiBasics.SKeyValuePair[] o_allAnnotationsArray)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AllAnnotations", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AllAnnotations", null, out lo_values);
             o_allAnnotationsArray = EngineValues.As<BrateTor.SimNCApiBasics.SKeyValuePair[]>(lo_values, 0);
             return lo_result;
         }
@@ -173,7 +173,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetDetailLevel(out int lo_detailLevel)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "DetailLevel", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "DetailLevel", null, out lo_values);
             lo_detailLevel = EngineValues.As<int>(lo_values, 0);
             return lo_result;
         }
@@ -181,7 +181,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetMaximumDetailLevel(out int lo_detailLevel)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MaximumDetailLevel", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MaximumDetailLevel", null, out lo_values);
             lo_detailLevel = EngineValues.As<int>(lo_values, 0);
             return lo_result;
         }
@@ -189,7 +189,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetMinimumDetailLevel(out int lo_detailLevel)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MinimumDetailLevel", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MinimumDetailLevel", null, out lo_values);
             lo_detailLevel = EngineValues.As<int>(lo_values, 0);
             return lo_result;
         }
@@ -244,7 +244,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetMacroName(out string macroName)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MacroName", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MacroName", null, out lo_values);
             macroName = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -261,7 +261,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetMacroVersion(out double o_macroVersion)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MacroVersion", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MacroVersion", null, out lo_values);
             o_macroVersion = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -304,7 +304,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfRayIntersections(out uint o_numberOfRayIntersections)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfRayIntersections", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfRayIntersections", null, out lo_values);
             o_numberOfRayIntersections = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -397,7 +397,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetRootNode(out BrateTor.SimNCMachineApi.MachineNodeBase o_rootNode)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "RootNode", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "RootNode", null, out lo_values);
             o_rootNode = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeBase>(lo_values, 0);
             return lo_result;
         }
@@ -516,7 +516,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetContentType(out BrateTor.SimNCMachineApi.EGdmlContentType o_contentType)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ContentType", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ContentType", null, out lo_values);
             o_contentType = EngineValues.As<BrateTor.SimNCMachineApi.EGdmlContentType>(lo_values, 0);
             return lo_result;
         }
@@ -532,7 +532,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfComponents(out uint o_numberOfComponents)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfComponents", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfComponents", null, out lo_values);
             o_numberOfComponents = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -540,7 +540,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfConfigurations(out uint o_numberOfConfigurations)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfConfigurations", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfConfigurations", null, out lo_values);
             o_numberOfConfigurations = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -548,7 +548,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfSetups(out uint o_numberOfSetups)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfSetups", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfSetups", null, out lo_values);
             o_numberOfSetups = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -564,7 +564,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetSchemaVersion(out uint o_majorVersion, out uint o_minorVersion)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SchemaVersion", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SchemaVersion", null, out lo_values);
             o_majorVersion = EngineValues.As<uint>(lo_values, 0);
             o_minorVersion = EngineValues.As<uint>(lo_values, 1);
             return lo_result;
@@ -632,7 +632,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetMaxRpm(out int o_maxRpm)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MaxRpm", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MaxRpm", null, out lo_values);
             o_maxRpm = EngineValues.As<int>(lo_values, 0);
             return lo_result;
         }
@@ -640,7 +640,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetRatioRpm(out double o_ratioRpm)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "RatioRpm", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "RatioRpm", null, out lo_values);
             o_ratioRpm = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -648,7 +648,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetRotationCenter(out BrateTor.SimNCApiBasics.SPoint3 o_rotationCenter)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "RotationCenter", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "RotationCenter", null, out lo_values);
             o_rotationCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
             return lo_result;
         }
@@ -656,7 +656,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetSpindleAccelerations(out bool o_useAccelerations, out double o_acceleration, out double o_deceleration)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SpindleAccelerations", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SpindleAccelerations", null, out lo_values);
             object[] lo_use;
             EngineValues.Get(this, "UseSpindleAccelerations", null, out lo_use);
             o_useAccelerations = EngineValues.As<bool>(lo_use, 0);
@@ -668,7 +668,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetUseSpindle(out bool o_useSpindle)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "UseSpindle", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "UseSpindle", null, out lo_values);
             o_useSpindle = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -689,7 +689,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetDriven(out bool o_driven)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Driven", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Driven", null, out lo_values);
             o_driven = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -697,7 +697,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetToolActivationState(out bool o_isActive)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ToolActivationState", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ToolActivationState", null, out lo_values);
             o_isActive = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -705,7 +705,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetToolType(out BrateTor.SimNCApiBasics.EToolType o_toolType)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ToolType", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ToolType", null, out lo_values);
             o_toolType = EngineValues.As<BrateTor.SimNCApiBasics.EToolType>(lo_values, 0);
             return lo_result;
         }
@@ -716,7 +716,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetAccelerations(out bool o_useAccelerations, out double o_acceleration, out double o_deceleration)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Accelerations", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Accelerations", null, out lo_values);
             object[] lo_use;
             EngineValues.Get(this, "UseAccelerations", null, out lo_use);
             o_useAccelerations = EngineValues.As<bool>(lo_use, 0);
@@ -728,7 +728,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetAxisDirection(out BrateTor.SimNCApiBasics.SVector3 axisDirection)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AxisDirection", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AxisDirection", null, out lo_values);
             axisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
             return lo_result;
         }
@@ -736,7 +736,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetAxisType(out string axisType)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AxisType", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AxisType", null, out lo_values);
             axisType = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -744,7 +744,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetAxisValue(out double axisValue)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AxisValue", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AxisValue", null, out lo_values);
             axisValue = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -752,7 +752,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetDesignValue(out double designValue)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "DesignValue", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "DesignValue", null, out lo_values);
             designValue = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -760,7 +760,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetFeedRates(out double o_rapidFeedRate, out double o_maxFeedRate)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "FeedRates", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "FeedRates", null, out lo_values);
             o_rapidFeedRate = EngineValues.As<double>(lo_values, 0);
             o_maxFeedRate = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -769,7 +769,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetLimits(out bool o_useLimits, out double o_lowerLimit, out double o_upperLimit)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Limits", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Limits", null, out lo_values);
             object[] lo_use;
             EngineValues.Get(this, "UseAxisLimits", null, out lo_use);
             o_useLimits = EngineValues.As<bool>(lo_use, 0);
@@ -781,7 +781,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetLockTimes(out bool o_useLockTimes, out double o_lockTime, out double o_unlockTime)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "LockTimes", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "LockTimes", null, out lo_values);
             object[] lo_use;
             EngineValues.Get(this, "UseLockTimes", null, out lo_use);
             o_useLockTimes = EngineValues.As<bool>(lo_use, 0);
@@ -793,7 +793,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetManualAxis(out bool b_manualAxis)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ManualAxis", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ManualAxis", null, out lo_values);
             b_manualAxis = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -801,7 +801,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfPositions(out uint numberOfPositions)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfPositions", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfPositions", null, out lo_values);
             numberOfPositions = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -809,7 +809,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetPositionsAsSet(out double[] axisPositions)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "PositionsAsSet", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "PositionsAsSet", null, out lo_values);
             axisPositions = EngineValues.As<double[]>(lo_values, 0);
             return lo_result;
         }
@@ -817,7 +817,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetPositionType(out BrateTor.SimNCMachineApi.EPositionType type)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "PositionType", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "PositionType", null, out lo_values);
             type = EngineValues.As<BrateTor.SimNCMachineApi.EPositionType>(lo_values, 0);
             return lo_result;
         }
@@ -825,7 +825,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetUseAxis(out bool useAxis)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "UseAxis", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "UseAxis", null, out lo_values);
             useAxis = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -833,7 +833,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetUsePositions(out bool b_usePositions)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "UsePositions", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "UsePositions", null, out lo_values);
             b_usePositions = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -888,7 +888,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetCalcPermanentCollisions(out bool o_calcPermanentCollisions)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CalcPermanentCollisions", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CalcPermanentCollisions", null, out lo_values);
             o_calcPermanentCollisions = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -896,7 +896,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetCollisionData(out bool o_defaultCheckAll, out BrateTor.SimNCMachineApi.MachineNodeBase[] o_machineNodeBaseArray0, out BrateTor.SimNCMachineApi.MachineNodeBase[] o_machineNodeBaseArray1)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CollisionData", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CollisionData", null, out lo_values);
             o_defaultCheckAll = EngineValues.As<bool>(lo_values, 0);
             o_machineNodeBaseArray0 = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeBase[]>(lo_values, 1);
             o_machineNodeBaseArray1 = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeBase[]>(lo_values, 2);
@@ -914,7 +914,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetMotionAccuracy(out double o_motionAccuracy)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MotionAccuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MotionAccuracy", null, out lo_values);
             o_motionAccuracy = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -935,7 +935,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetPermanentCollisionsCalculationResolution(out double o_stepWidth, out uint o_maxNumOfTests)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "PermanentCollisionsCalculationResolution", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "PermanentCollisionsCalculationResolution", null, out lo_values);
             o_stepWidth = EngineValues.As<double>(lo_values, 0);
             o_maxNumOfTests = EngineValues.As<uint>(lo_values, 1);
             return lo_result;
@@ -1088,7 +1088,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetMotionAccuracy(out double o_accuracy)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MotionAccuracy", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MotionAccuracy", null, out lo_values);
             o_accuracy = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1096,7 +1096,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetMovableAxes(out BrateTor.SimNCMachineApi.MachineNodeAxisBase[] o_machineAxisNodeArray)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MovableAxes", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MovableAxes", null, out lo_values);
             o_machineAxisNodeArray = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeAxisBase[]>(lo_values, 0);
             return lo_result;
         }
@@ -1104,7 +1104,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfCollisionDataLayers(out uint o_numberOfLayers)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfCollisionDataLayers", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfCollisionDataLayers", null, out lo_values);
             o_numberOfLayers = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1112,7 +1112,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetPermanentCollisionLayer(out uint o_permanentCollisionLayer)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "PermanentCollisionLayer", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "PermanentCollisionLayer", null, out lo_values);
             o_permanentCollisionLayer = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1120,7 +1120,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetPermanentCollisionsCalculationProgress(out double o_progress)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "PermanentCollisionsCalculationProgress", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "PermanentCollisionsCalculationProgress", null, out lo_values);
             o_progress = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1128,7 +1128,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetRemovalVolumeConnectedComponents(out double o_volume)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "RemovalVolumeConnectedComponents", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "RemovalVolumeConnectedComponents", null, out lo_values);
             o_volume = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1136,7 +1136,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetSimulationCollisionDetectionEnabled(out bool o_enable)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SimulationCollisionDetectionEnabled", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SimulationCollisionDetectionEnabled", null, out lo_values);
             o_enable = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -1144,7 +1144,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetSimulationConfiguration(out BrateTor.SimNCMachineApi.SSimulationConfiguration o_simulationConfiguration)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SimulationConfiguration", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SimulationConfiguration", null, out lo_values);
             o_simulationConfiguration = EngineValues.As<BrateTor.SimNCMachineApi.SSimulationConfiguration>(lo_values, 0);
             return lo_result;
         }
@@ -1152,7 +1152,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetSimulationMode(out BrateTor.SimNCMachineApi.ESimulationMode o_simulationMode)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SimulationMode", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SimulationMode", null, out lo_values);
             o_simulationMode = EngineValues.As<BrateTor.SimNCMachineApi.ESimulationMode>(lo_values, 0);
             return lo_result;
         }
@@ -1168,7 +1168,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetWorkpieceToolCollisionBarrierDisabled(out bool o_disable)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "WorkpieceToolCollisionBarrierDisabled", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "WorkpieceToolCollisionBarrierDisabled", null, out lo_values);
             o_disable = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -1205,53 +1205,6 @@ namespace BrateTor.SimNCMachineApi
         }
     }
 
-    partial class MachineNodeAdapterBase
-    {
-        public EResult AddMounting(string i_mountingKey, string i_mountingValue)
-        {
-            return EngineValues.MapAdd(this, "Mounting", 1, i_mountingKey, i_mountingValue);
-        }
-
-        public EResult ExistMountingKey(string i_mountingKey, out bool o_exists)
-        {
-            return EngineValues.MapExist(this, "Mounting", out o_exists, i_mountingKey);
-        }
-
-        public EResult GetFirstMountingKey(out string o_mountingKey)
-        {
-            object[] lo_entry;
-            EResult lo_result = EngineValues.MapNext(this, "Mounting", null, out lo_entry);
-            o_mountingKey = EngineValues.As<string>(lo_entry, 0);
-            return lo_result;
-        }
-
-        public EResult GetMountingValue(string i_mountingKey, out string o_mountingValue)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.MapGet(this, "Mounting", new object[] { i_mountingKey }, out lo_values);
-            o_mountingValue = EngineValues.As<string>(lo_values, 0);
-            return lo_result;
-        }
-
-        public EResult GetNextMountingKey(string i_currentMountingKey, out string o_nextMountingKey)
-        {
-            object[] lo_entry;
-            EResult lo_result = EngineValues.MapNext(this, "Mounting", new object[] { i_currentMountingKey }, out lo_entry);
-            o_nextMountingKey = EngineValues.As<string>(lo_entry, 0);
-            return lo_result;
-        }
-
-        public EResult GetNumberOfMountings(out uint o_numberOfMountings)
-        {
-            return EngineValues.MapCount(this, "Mounting", out o_numberOfMountings);
-        }
-
-        public EResult RemoveMounting(string i_mountingKey)
-        {
-            return EngineValues.MapRemove(this, "Mounting", i_mountingKey);
-        }
-    }
-
     partial class MachineNodeToolAdapter
     {
         public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeToolAdapter newHandle)
@@ -1270,7 +1223,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetChildNodeTypesSet(out BrateTor.SimNCMachineApi.EMachineNodeType[] childNodeTypes)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ChildNodeTypesSet", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ChildNodeTypesSet", null, out lo_values);
             childNodeTypes = EngineValues.As<BrateTor.SimNCMachineApi.EMachineNodeType[]>(lo_values, 0);
             return lo_result;
         }
@@ -1297,7 +1250,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetAutomaticMode(out bool o_automatic)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "AutomaticMode", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "AutomaticMode", null, out lo_values);
             o_automatic = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -1305,7 +1258,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetClampCheckType(out BrateTor.SimNCMachineApi.EClampCheckType o_clampCheckType)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClampCheckType", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClampCheckType", null, out lo_values);
             o_clampCheckType = EngineValues.As<BrateTor.SimNCMachineApi.EClampCheckType>(lo_values, 0);
             return lo_result;
         }
@@ -1313,7 +1266,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetClampDistance(out double o_clampDistance)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClampDistance", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClampDistance", null, out lo_values);
             o_clampDistance = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1321,7 +1274,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetClampType(out BrateTor.SimNCMachineApi.EClampType o_clampType)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClampType", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClampType", null, out lo_values);
             o_clampType = EngineValues.As<BrateTor.SimNCMachineApi.EClampType>(lo_values, 0);
             return lo_result;
         }
@@ -1340,53 +1293,6 @@ namespace BrateTor.SimNCMachineApi
         public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeGroup o_machineNode)
         {
             return EngineValues.Create(out o_machineNode);
-        }
-    }
-
-    partial class MachineNodeTransformationBase
-    {
-        public EResult AddMounting(string i_mountingKey, string i_mountingValue)
-        {
-            return EngineValues.MapAdd(this, "Mounting", 1, i_mountingKey, i_mountingValue);
-        }
-
-        public EResult ExistMountingKey(string i_mountingKey, out bool o_exists)
-        {
-            return EngineValues.MapExist(this, "Mounting", out o_exists, i_mountingKey);
-        }
-
-        public EResult GetFirstMountingKey(out string o_mountingKey)
-        {
-            object[] lo_entry;
-            EResult lo_result = EngineValues.MapNext(this, "Mounting", null, out lo_entry);
-            o_mountingKey = EngineValues.As<string>(lo_entry, 0);
-            return lo_result;
-        }
-
-        public EResult GetMountingValue(string i_mountingKey, out string o_mountingValue)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.MapGet(this, "Mounting", new object[] { i_mountingKey }, out lo_values);
-            o_mountingValue = EngineValues.As<string>(lo_values, 0);
-            return lo_result;
-        }
-
-        public EResult GetNextMountingKey(string i_currentMountingKey, out string o_nextMountingKey)
-        {
-            object[] lo_entry;
-            EResult lo_result = EngineValues.MapNext(this, "Mounting", new object[] { i_currentMountingKey }, out lo_entry);
-            o_nextMountingKey = EngineValues.As<string>(lo_entry, 0);
-            return lo_result;
-        }
-
-        public EResult GetNumberOfMountings(out uint o_numberOfMountings)
-        {
-            return EngineValues.MapCount(this, "Mounting", out o_numberOfMountings);
-        }
-
-        public EResult RemoveMounting(string i_mountingKey)
-        {
-            return EngineValues.MapRemove(this, "Mounting", i_mountingKey);
         }
     }
 
@@ -1416,7 +1322,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetClampDistance(out double o_clampDistance)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClampDistance", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClampDistance", null, out lo_values);
             o_clampDistance = EngineValues.As<double>(lo_values, 0);
             return lo_result;
         }
@@ -1424,7 +1330,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetClampRange(out double o_clampOpen, out double o_clampClosed)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ClampRange", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ClampRange", null, out lo_values);
             o_clampOpen = EngineValues.As<double>(lo_values, 0);
             o_clampClosed = EngineValues.As<double>(lo_values, 1);
             return lo_result;
@@ -1639,7 +1545,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfAxisModifications(out uint o_numberOfAxisModifications)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfAxisModifications", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfAxisModifications", null, out lo_values);
             o_numberOfAxisModifications = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1647,7 +1553,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfCollisionData(out uint o_numberOfCollisionData)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfCollisionData", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfCollisionData", null, out lo_values);
             o_numberOfCollisionData = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1655,7 +1561,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfComponents(out uint o_numberOfComponents)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfComponents", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfComponents", null, out lo_values);
             o_numberOfComponents = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1663,7 +1569,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfFixtureData(out uint o_numberOfFixtureData)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfFixtureData", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfFixtureData", null, out lo_values);
             o_numberOfFixtureData = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1671,7 +1577,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfJawData(out uint o_numberOfJawData)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfJawData", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfJawData", null, out lo_values);
             o_numberOfJawData = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1708,7 +1614,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetPropertyName(out string o_propertyName)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "PropertyName", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "PropertyName", null, out lo_values);
             o_propertyName = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -1716,7 +1622,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetPropertyValue(out string o_propertyValue)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "PropertyValue", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "PropertyValue", null, out lo_values);
             o_propertyValue = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -1724,7 +1630,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetSectionName(out string o_sectionName)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "SectionName", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "SectionName", null, out lo_values);
             o_sectionName = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -1763,7 +1669,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfAttributes(out uint o_numberOfAttributes)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfAttributes", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfAttributes", null, out lo_values);
             o_numberOfAttributes = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1779,7 +1685,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetId(out string id)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Id", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Id", null, out lo_values);
             id = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -1787,7 +1693,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetReference(out string reference)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Reference", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Reference", null, out lo_values);
             reference = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -1795,7 +1701,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetReferenceFile(out string referenceFile)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ReferenceFile", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ReferenceFile", null, out lo_values);
             referenceFile = EngineValues.As<string>(lo_values, 0);
             return lo_result;
         }
@@ -1821,7 +1727,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetMaxNumberOfChildren(out uint maxNumberOfChildren)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MaxNumberOfChildren", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MaxNumberOfChildren", null, out lo_values);
             maxNumberOfChildren = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1851,7 +1757,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetCapacity(out uint o_capacity)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Capacity", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Capacity", null, out lo_values);
             o_capacity = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1859,7 +1765,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetMagazineType(out BrateTor.SimNCMachineApi.EMagazineType o_magazineType)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "MagazineType", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "MagazineType", null, out lo_values);
             o_magazineType = EngineValues.As<BrateTor.SimNCMachineApi.EMagazineType>(lo_values, 0);
             return lo_result;
         }
@@ -1892,7 +1798,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetAxes(out BrateTor.SimNCMachineApi.MachineNodeAxisBase[] o_machineNodeAxisBaseArray)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Axes", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Axes", null, out lo_values);
             o_machineNodeAxisBaseArray = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeAxisBase[]>(lo_values, 0);
             return lo_result;
         }
@@ -1908,7 +1814,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetIgnoreAllCollisionPairs(out bool o_ignoreCollisionPairs)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "IgnoreAllCollisionPairs", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "IgnoreAllCollisionPairs", null, out lo_values);
             o_ignoreCollisionPairs = EngineValues.As<bool>(lo_values, 0);
             return lo_result;
         }
@@ -1935,7 +1841,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfMotions(out uint o_numberOfMotions)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfMotions", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfMotions", null, out lo_values);
             o_numberOfMotions = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -1971,7 +1877,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetDirectDrive(out BrateTor.SimNCMachineApi.EDirectDriveType o_directDrive)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "DirectDrive", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "DirectDrive", null, out lo_values);
             o_directDrive = EngineValues.As<BrateTor.SimNCMachineApi.EDirectDriveType>(lo_values, 0);
             return lo_result;
         }
@@ -2005,7 +1911,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetEvents(out BrateTor.SimNCMachineApi.SMotionResultElement[] o_motionResultElements)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Events", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Events", null, out lo_values);
             o_motionResultElements = EngineValues.As<BrateTor.SimNCMachineApi.SMotionResultElement[]>(lo_values, 0);
             return lo_result;
         }
@@ -2013,7 +1919,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfEvents(out uint o_numberOfEvents)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfEvents", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfEvents", null, out lo_values);
             o_numberOfEvents = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
@@ -2021,7 +1927,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetReasonToStop(out BrateTor.SimNCMachineApi.SMotionResultElement o_motionResultElement)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "ReasonToStop", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "ReasonToStop", null, out lo_values);
             o_motionResultElement = EngineValues.As<BrateTor.SimNCMachineApi.SMotionResultElement>(lo_values, 0);
             return lo_result;
         }
@@ -2112,7 +2018,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetTechnologyTypes(out BrateTor.SimNCApiBasics.ETech o_technologyTypes)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "TechnologyTypes", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "TechnologyTypes", null, out lo_values);
             o_technologyTypes = EngineValues.As<BrateTor.SimNCApiBasics.ETech>(lo_values, 0);
             return lo_result;
         }
@@ -2133,7 +2039,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetCutterType(out BrateTor.SimNCApiBasics.EToolType o_cutterType)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CutterType", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CutterType", null, out lo_values);
             o_cutterType = EngineValues.As<BrateTor.SimNCApiBasics.EToolType>(lo_values, 0);
             return lo_result;
         }
@@ -2152,7 +2058,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetSolid(out BrateTor.SimNCApiBasics.BaseObject o_baseObject)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Solid", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "Solid", null, out lo_values);
             o_baseObject = EngineValues.As<BrateTor.SimNCApiBasics.BaseObject>(lo_values, 0);
             return lo_result;
         }
@@ -2168,7 +2074,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetCutterShapeCutMaterial(out BrateTor.SimNCApiBasics.SMaterial o_cutMaterial)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "CutterShapeCutMaterial", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "CutterShapeCutMaterial", null, out lo_values);
             o_cutMaterial = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
             return lo_result;
         }
@@ -2210,7 +2116,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult GetNumberOfEmbeddedFiles(out uint o_numberOfFiles)
         {
             object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "NumberOfEmbeddedFiles", new object[] {  }, out lo_values);
+            EResult lo_result = EngineValues.Get(this, "NumberOfEmbeddedFiles", null, out lo_values);
             o_numberOfFiles = EngineValues.As<uint>(lo_values, 0);
             return lo_result;
         }
