@@ -2,6 +2,8 @@ using System;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
 
+using Global = BrateTor.SimNCApiBasics.Global;
+
 namespace MatingLib
 {
     /// <summary>

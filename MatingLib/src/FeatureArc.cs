@@ -6,7 +6,7 @@ namespace MatingLib
 {
     /// <summary>
     /// A circular piece of a face outline, from StartVertex to EndVertex around Center in the
-    /// sense of Orientation (POSITIVE: counterclockwise about the face normal).
+    /// sense of Orientation (CCW: counterclockwise about the face normal).
     /// </summary>
     public class FeatureArc : Feature
     {

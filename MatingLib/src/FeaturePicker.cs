@@ -78,7 +78,7 @@ namespace MatingLib
                 return new FeatureCircle(node, p, frame, nearest.Center, nearest.Radius);
             if (nearest.IsArc)
                 return new FeatureArc(node, p, frame, nearest.Center, nearest.Radius, nearest.Start, nearest.End,
-                    nearest.Ccw ? ERotationDirection.POSITIVE : ERotationDirection.NEGATIVE);
+                    nearest.Ccw ? ERotationDirection.CCW : ERotationDirection.CW);
             return new FeatureEdge(node, p, frame, nearest.Start, nearest.End);
         }
 

@@ -4,6 +4,8 @@ using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCCoreApi;
 using BrateTor.SimNCMachineApi;
 
+using Global = BrateTor.SimNCApiBasics.Global;
+
 namespace MatingLib
 {
     /// <summary>

@@ -71,7 +71,7 @@ namespace MatingLib.Tests
             Assert.Equal(new SPoint3(0, 0, 1), arc.Center);
             Assert.Equal(new SPoint3(0, -1, 1), arc.StartVertex);
             Assert.Equal(new SPoint3(0, 1, 1), arc.EndVertex);
-            Assert.Equal(ERotationDirection.POSITIVE, arc.Orientation);
+            Assert.Equal(ERotationDirection.CCW, arc.Orientation);
 
             // On the arc's circle but off its span there is no outline, only the face.
             Assert.IsType<FeatureFace>(Scene.Pick(scene.ShapeB, mesh, new SPoint3(-1, 0, 1)));

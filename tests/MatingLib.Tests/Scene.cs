@@ -5,6 +5,8 @@ using BrateTor.SimNCCoreApi;
 using BrateTor.SimNCMachineApi;
 using MatingLib;
 
+using Global = BrateTor.SimNCApiBasics.Global;
+
 namespace MatingLib.Tests
 {
     /// <summary>
