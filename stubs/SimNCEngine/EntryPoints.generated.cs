@@ -1368,6 +1368,31 @@ namespace SimNCEngine
             return (BS_Result)CheckHandle(p0);
         }
 
+        public static BS_Result bsMachine_MachineDescriptionRemoveAllAliasNames(uint p0)
+        {
+            return (BS_Result)RemoveValues(p0, "Map:AliasName");
+        }
+
+        public static BS_Result bsMachine_MachineDescriptionSetCalcPermanentCollisions(uint p0, int p1)
+        {
+            return (BS_Result)SetNative(p0, "CalcPermanentCollisions", 0, p1);
+        }
+
+        public static BS_Result bsMachine_MachineDescriptionSetMotionAccuracy(uint p0, double p1)
+        {
+            return (BS_Result)SetNative(p0, "MotionAccuracy", 0, p1);
+        }
+
+        public static BS_Result bsMachine_MachineDescriptionSetPermanentCollisionsCalculationResolution(uint p0, double p1, uint p2)
+        {
+            return (BS_Result)SetNative(p0, "PermanentCollisionsCalculationResolution", 0, p1, p2);
+        }
+
+        public static BS_Result bsMachine_MachineDescriptionValidate(uint p0)
+        {
+            return (BS_Result)CheckHandle(p0);
+        }
+
         public static BS_Result bsMachine_MachineDisablePermanentCollisionLayer(uint p0)
         {
             return (BS_Result)CheckHandle(p0);

@@ -86,15 +86,19 @@ namespace SimNCEngine
     /// <summary>Opaque window handle of the Win32 headers.</summary>
     public struct HWND__ { }
 
-    /// <summary>A 4x4 matrix as 16 doubles, row by row.</summary>
+    /// <summary>
+    /// A 4x4 matrix as 16 doubles, row by row. The elements are sixteen fields rather than a
+    /// fixed buffer, so copies of the struct (and of structs holding it) carry all of them
+    /// under Mono as well.
+    /// </summary>
     public unsafe struct S4x4
     {
-        private fixed double m[16];
+        private double m0, m1, m2, m3, m4, m5, m6, m7, m8, m9, m10, m11, m12, m13, m14, m15;
 
         public double this[int i]
         {
-            get { fixed (double* p = m) return p[i]; }
-            set { fixed (double* p = m) p[i] = value; }
+            get { if ((uint)i >= 16) throw new IndexOutOfRangeException(); fixed (double* p = &m0) return p[i]; }
+            set { if ((uint)i >= 16) throw new IndexOutOfRangeException(); fixed (double* p = &m0) p[i] = value; }
         }
     }
 }

@@ -218,11 +218,11 @@ namespace BrateTor.SimNCApiBasics
                 return EResult.ERROR_INVALID_HANDLE_USED;
             }
 
-            // Looks only for a non-public parameterless instance constructor, matching the
-            // protected constructors of the wrappers.
+            // Looks for the parameterless instance constructor, protected in most wrappers and
+            // public in the others.
             var ctor = baseType.GetConstructor(
               System.Reflection.BindingFlags.Instance
-              | System.Reflection.BindingFlags.NonPublic,
+              | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public,
               null, new Type[] { }, null);
 
             try

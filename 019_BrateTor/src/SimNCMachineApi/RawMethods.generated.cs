@@ -958,39 +958,6 @@ namespace BrateTor.SimNCMachineApi
         }
     }
 
-    partial class BsMachine
-    {
-        public static EResult MachineDescriptionRemoveAllAliasNames(uint i_value0)
-        {
-            return EResult.SUCCESS;
-        }
-
-        public static EResult MachineDescriptionSetCalcPermanentCollisions(uint i_value0, int i_back)
-        {
-            return EResult.SUCCESS;
-        }
-
-        public static EResult MachineDescriptionSetMotionAccuracy(uint i_value0, double i_accuracy)
-        {
-            return EResult.SUCCESS;
-        }
-
-        public static EResult MachineDescriptionSetPermanentCollisionsCalculationResolution(uint i_value0, double i_stepWidth, uint i_maxNumOfTests)
-        {
-            return EResult.SUCCESS;
-        }
-
-        public static EResult MachineDescriptionSetRootNode(uint i_value0, uint i_machineNodeBaseHandle)
-        {
-            return EResult.SUCCESS;
-        }
-
-        public static EResult MachineDescriptionValidate(uint i_value0)
-        {
-            return EResult.SUCCESS;
-        }
-    }
-
     partial class Machine
     {
         public EResult GetFixturePartConnectionMap(BrateTor.SimNCMachineApi.MachineNodeBase i_part, BrateTor.SimNCMachineApi.MachineNodeFixture i_machineNodeFixture, out BrateTor.SimNCMachineApi.MachineNodeBase[] o_partArray, out BrateTor.SimNCMachineApi.MachineNodeFixture[] o_fixtureArray, out BrateTor.SimNCMachineApi.EClampType[] o_clampTypeArray)
@@ -2125,6 +2092,39 @@ namespace BrateTor.SimNCMachineApi
         {
             o_archiveFile = default(BrateTor.SimNCMachineApi.ArchiveFile);
             return EResult.SUCCESS;
+        }
+    }
+
+    partial class BsMachine
+    {
+        public static BS_Result MachineDescriptionRemoveAllAliasNames(uint p0)
+        {
+            return bsMachine_MachineDescriptionRemoveAllAliasNames(p0);
+        }
+
+        public static BS_Result MachineDescriptionSetCalcPermanentCollisions(uint p0, int p1)
+        {
+            return bsMachine_MachineDescriptionSetCalcPermanentCollisions(p0, p1);
+        }
+
+        public static BS_Result MachineDescriptionSetMotionAccuracy(uint p0, double p1)
+        {
+            return bsMachine_MachineDescriptionSetMotionAccuracy(p0, p1);
+        }
+
+        public static BS_Result MachineDescriptionSetPermanentCollisionsCalculationResolution(uint p0, double p1, uint p2)
+        {
+            return bsMachine_MachineDescriptionSetPermanentCollisionsCalculationResolution(p0, p1, p2);
+        }
+
+        public static BS_Result MachineDescriptionSetRootNode(uint p0, uint p1)
+        {
+            return bsMachine_MachineDescriptionSetRootNode(p0, p1);
+        }
+
+        public static BS_Result MachineDescriptionValidate(uint p0)
+        {
+            return bsMachine_MachineDescriptionValidate(p0);
         }
     }
 }
