@@ -122,7 +122,8 @@ namespace MatingLib
                         sides.Add((a, b));
                 }
             }
-            var shared = new HashSet<(int, int)>(sides.Where(s => sides.Contains((s.Item2, s.Item1))));
+            var all = new HashSet<(int, int)>(sides);
+            var shared = new HashSet<(int, int)>(sides.Where(s => all.Contains((s.Item2, s.Item1))));
             var next = new Dictionary<int, Queue<int>>();
             foreach ((int a, int b) in sides.Where(s => !shared.Contains(s)))
             {
