@@ -33,6 +33,18 @@ namespace MatingLib.Tests
         }
 
         [Fact]
+        public void TrianglesOfOnePlaneMakeOneFace()
+        {
+            var scene = new Scene(STransformation3.IDENTITY);
+            FaceMesh box = Scene.Box(0, 0, 0, 4, 2, 1, true);
+            // On the inner diagonal of the top: no edge there, the face of both triangles.
+            var face = Assert.IsType<FeatureFace>(Scene.Pick(scene.ShapeB, box, new SPoint3(2, 1, 1)));
+            Assert.Equal(2u, face.NumberOfFaces);
+            var edge = Assert.IsType<FeatureEdge>(Scene.Pick(scene.ShapeB, box, new SPoint3(2, 0.02, 1)));
+            Assert.Equal(4.0, edge.Length, 9);
+        }
+
+        [Fact]
         public void SnapToleranceFollowsSnapPixels()
         {
             var scene = new Scene(STransformation3.IDENTITY);

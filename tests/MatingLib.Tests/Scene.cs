@@ -61,9 +61,10 @@ namespace MatingLib.Tests
         }
 
         /// <summary>
-        /// Axis-parallel box, corners counterclockwise seen from outside.
+        /// Axis-parallel box, corners counterclockwise seen from outside; each side one quad, or
+        /// two triangles when triangles is set.
         /// </summary>
-        internal static FaceMesh Box(double x0, double y0, double z0, double x1, double y1, double z1)
+        internal static FaceMesh Box(double x0, double y0, double z0, double x1, double y1, double z1, bool triangles = false)
         {
             FaceMesh mesh = FaceMesh.XCreate();
             for (int k = 0; k < 8; k++)
@@ -74,7 +75,15 @@ namespace MatingLib.Tests
                 new uint[] { 1, 3, 7, 5 }, new uint[] { 0, 1, 5, 4 }, new uint[] { 2, 6, 7, 3 },
             };
             foreach (uint[] f in faces)
-                mesh.XAddFace(f, new uint[0], new SMaterial(), 0);
+            {
+                if (!triangles)
+                {
+                    mesh.XAddFace(f, new uint[0], new SMaterial(), 0);
+                    continue;
+                }
+                mesh.XAddFace(new[] { f[0], f[1], f[2] }, new uint[0], new SMaterial(), 0);
+                mesh.XAddFace(new[] { f[0], f[2], f[3] }, new uint[0], new SMaterial(), 0);
+            }
             return mesh;
         }
 
