@@ -229,6 +229,16 @@ namespace BrateTor.SimNCApiBasics
             return Check(i_object);
         }
 
+        /// <summary>Appends an element (its inputs) to a container and gives its index.</summary>
+        public static EResult ListAdd(BaseClass i_object, string i_name, out uint o_index, params object[] i_element)
+        {
+            object[] values;
+            Native.BS_GetValues(HandleOf(i_object), "List:" + i_name, null, out values);
+            values = values ?? new object[0];
+            o_index = (uint)values.Length;
+            return (EResult)Native.BS_SetValues(HandleOf(i_object), "List:" + i_name, null, values.Concat(new object[] { ToNative(i_element) }).ToArray());
+        }
+
         /// <summary>The entry after the one with the given keys; the first entry when i_current is null.</summary>
         public static EResult MapNext(BaseClass i_object, string i_name, object[] i_current, out object[] o_entry)
         {

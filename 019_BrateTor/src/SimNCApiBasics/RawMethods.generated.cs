@@ -1,7 +1,8 @@
 // The raw halves of the wrapper methods: each returns the engine's result code, and the
 // throwing X... methods are built on them. Made from the call sites by a script: getters
 // read what the matching setters stored on the engine object, Create/Clone make engine
-// objects, other calls check the handle and leave their outputs at their defaults.
+// objects, Add... calls append and answer the index, other calls check the handle, and
+// those whose outputs the stand-in engine does not compute answer ERROR_NOT_IMPLEMENTED.
 using System;
 using BrateTor.SimNCApiBasics;
 

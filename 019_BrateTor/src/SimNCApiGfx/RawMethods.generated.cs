@@ -1,7 +1,8 @@
 // The raw halves of the wrapper methods: each returns the engine's result code, and the
 // throwing X... methods are built on them. Made from the call sites by a script: getters
 // read what the matching setters stored on the engine object, Create/Clone make engine
-// objects, other calls check the handle and leave their outputs at their defaults.
+// objects, Add... calls append and answer the index, other calls check the handle, and
+// those whose outputs the stand-in engine does not compute answer ERROR_NOT_IMPLEMENTED.
 using System;
 using BrateTor.SimNCApiBasics;
 
@@ -11,28 +12,27 @@ namespace BrateTor.SimNCApiGfx
     {
         public EResult AddObjectContainer(BrateTor.SimNCApiGfx.ObjectContainer i_objectContainer, bool i_bUpdateBBox, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "ObjectContainer", out o_index, i_objectContainer, i_bUpdateBBox);
         }
 
         public EResult CalculateBoundingBox(bool i_forceCalculation, out BrateTor.SimNCApiBasics.SPoint3 o_ptMin, out BrateTor.SimNCApiBasics.SPoint3 o_ptMax)
         {
             o_ptMin = default(BrateTor.SimNCApiBasics.SPoint3);
             o_ptMax = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Convert2Dto3D(BrateTor.SimNCApiBasics.SPoint2 i_p2D, double i_distance, out BrateTor.SimNCApiBasics.SPoint3 o_p3DHit)
         {
             o_p3DHit = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Convert3Dto2D(BrateTor.SimNCApiBasics.SPoint3 i_p3D, out BrateTor.SimNCApiBasics.SPoint2 o_p2D, out double o_distance)
         {
             o_p2D = default(BrateTor.SimNCApiBasics.SPoint2);
             o_distance = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public static EResult Create(System.IntPtr i_hwnd, BrateTor.SimNCApiGfx.Camera i_camera, out BrateTor.SimNCApiGfx.Gfx o_gfx)
@@ -43,19 +43,19 @@ namespace BrateTor.SimNCApiGfx
         public static EResult CreateBasedOnVertexArrays(System.IntPtr i_hwnd, BrateTor.SimNCApiGfx.Camera i_camera, out BrateTor.SimNCApiGfx.Gfx o_gfx)
         {
             o_gfx = default(BrateTor.SimNCApiGfx.Gfx);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public static EResult CreateDpGraphics(byte[] i_dpGfxArray, uint i_hDpLayerHandle, out BrateTor.SimNCApiGfx.Gfx o_gfx)
         {
             o_gfx = default(BrateTor.SimNCApiGfx.Gfx);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult FindObjectContainer(BrateTor.SimNCApiGfx.ObjectContainer i_objectContainer, out uint o_index)
         {
             o_index = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult GetAdvancedFeaturesSettings(out bool o_phongShading, out int o_depthPeeling, out bool o_overSampling)
@@ -238,15 +238,14 @@ namespace BrateTor.SimNCApiGfx
     {
         public EResult Add(BrateTor.SimNCApiBasics.BaseRenderObject i_baseRenderObject, BrateTor.SimNCApiBasics.BaseRenderDescription i_baseRenderDescription, bool i_bUpdateBBox, out uint o_addedIndex)
         {
-            o_addedIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "", out o_addedIndex, i_baseRenderObject, i_baseRenderDescription, i_bUpdateBBox);
         }
 
         public EResult CalculateBoundingBox(out BrateTor.SimNCApiBasics.SPoint3 o_ptMin, out BrateTor.SimNCApiBasics.SPoint3 o_ptMax)
         {
             o_ptMin = default(BrateTor.SimNCApiBasics.SPoint3);
             o_ptMax = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public static EResult Create(out BrateTor.SimNCApiGfx.ObjectContainer o_object)
@@ -412,7 +411,7 @@ namespace BrateTor.SimNCApiGfx
             o_position = default(BrateTor.SimNCApiBasics.SPoint3);
             o_orientation = default(BrateTor.SimNCApiBasics.SVector3);
             o_angle = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SetBoundingBox(BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)

@@ -1,7 +1,8 @@
 // The raw halves of the wrapper methods: each returns the engine's result code, and the
 // throwing X... methods are built on them. Made from the call sites by a script: getters
 // read what the matching setters stored on the engine object, Create/Clone make engine
-// objects, other calls check the handle and leave their outputs at their defaults.
+// objects, Add... calls append and answer the index, other calls check the handle, and
+// those whose outputs the stand-in engine does not compute answer ERROR_NOT_IMPLEMENTED.
 using System;
 using BrateTor.SimNCApiBasics;
 
@@ -22,7 +23,7 @@ namespace BrateTor.SimNCControllerApi
         public static EResult CreateFromController(BrateTor.SimNCControllerApi.Controller i_controller, out BrateTor.SimNCControllerApi.ControllerDescription o_controllerDescription)
         {
             o_controllerDescription = default(BrateTor.SimNCControllerApi.ControllerDescription);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public static EResult GetFirstChannelConfigurationKey(out string o_firstChannelControllerConfigurationKey)
@@ -76,7 +77,7 @@ namespace BrateTor.SimNCControllerApi
         public static EResult LoadFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, string i_controllerId, out BrateTor.SimNCControllerApi.ControllerDescription o_controllerDescription)
         {
             o_controllerDescription = default(BrateTor.SimNCControllerApi.ControllerDescription);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
@@ -90,7 +91,7 @@ namespace BrateTor.SimNCControllerApi
         public static EResult CreateWithBasicMachineState(BrateTor.SimNCControllerApi.Controller i_controller, out BrateTor.SimNCControllerApi.Dump o_dump)
         {
             o_dump = default(BrateTor.SimNCControllerApi.Dump);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
@@ -127,134 +128,112 @@ namespace BrateTor.SimNCControllerApi
 
         public EResult AddActivateDefaultKinematicsSettings(bool i_setRotationAxesUnused, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "ActivateDefaultKinematicsSettings", out o_commandIndex, i_setRotationAxesUnused);
         }
 
         public EResult AddAppendKinematicsDefinition(string i_kinematicsDefinitionName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "AppendKinematicsDefinition", out o_commandIndex, i_kinematicsDefinitionName);
         }
 
         public EResult AddBreak(out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Break", out o_commandIndex);
         }
 
         public EResult AddChangeAccessRight(string i_componentName, uint i_otherChannel, BrateTor.SimNCControllerApi.EAccessRight i_newAccessRight, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "ChangeAccessRight", out o_commandIndex, i_componentName, i_otherChannel, i_newAccessRight);
         }
 
         public EResult AddChangeAxisUsageMode(uint i_kinematicsIndex, string i_axisName, BrateTor.SimNCControllerApi.EAxisUsageMode i_usageMode, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "ChangeAxisUsageMode", out o_commandIndex, i_kinematicsIndex, i_axisName, i_usageMode);
         }
 
         public EResult AddChangeAxisUsageModeAtMultipleChannels(string i_axisName, BrateTor.SimNCControllerApi.EAxisUsageMode[] i_axisUsageModesArray, uint[] i_channelIndicesArray, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "ChangeAxisUsageModeAtMultipleChannels", out o_commandIndex, i_axisName, i_axisUsageModesArray, i_channelIndicesArray);
         }
 
         public EResult AddChangeCoordinateMapping(uint i_kinematicsIndex, string i_axisName, BrateTor.SimNCControllerApi.ECoordinate i_coordinateName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "ChangeCoordinateMapping", out o_commandIndex, i_kinematicsIndex, i_axisName, i_coordinateName);
         }
 
         public EResult AddCheckAxesValues(string[] i_axesNamesArray, double[] i_valuesArray, ulong[] i_userDataArray, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "CheckAxesValues", out o_commandIndex, i_axesNamesArray, i_valuesArray, i_userDataArray);
         }
 
         public EResult AddCheckAxisValue(string i_axisName, double i_value, ulong i_userData, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "CheckAxisValue", out o_commandIndex, i_axisName, i_value, i_userData);
         }
 
         public EResult AddCheckToolTipPosition(uint i_kinematicsIndex, BrateTor.SimNCApiBasics.SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, BrateTor.SimNCApiBasics.SPoint3 i_toolOrientation, uint i_toolOrientationBitmask, ulong i_userData, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "CheckToolTipPosition", out o_commandIndex, i_kinematicsIndex, i_toolTipPosition, i_toolTipPositionBitmask, i_toolOrientation, i_toolOrientationBitmask, i_userData);
         }
 
         public EResult AddCoupleAxis(string i_masterAxis, string i_slaveAxis, double i_factor, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "CoupleAxis", out o_commandIndex, i_masterAxis, i_slaveAxis, i_factor);
         }
 
         public EResult AddCoupleSpindleSpeed(string i_masterSpindleName, string i_slaveSpindleName, bool i_isAdditive, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "CoupleSpindleSpeed", out o_commandIndex, i_masterSpindleName, i_slaveSpindleName, i_isAdditive);
         }
 
         public EResult AddDecouple(string i_slaveComponent, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Decouple", out o_commandIndex, i_slaveComponent);
         }
 
         public EResult AddDecoupleAxis(string i_slaveAxis, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "DecoupleAxis", out o_commandIndex, i_slaveAxis);
         }
 
         public EResult AddDecoupleSpindleSpeed(string i_spindleName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "DecoupleSpindleSpeed", out o_commandIndex, i_spindleName);
         }
 
         public EResult AddDisableBackOffset(bool i_disable, uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "DisableBackOffset", out o_commandIndex, i_disable, i_kinematicsIndex);
         }
 
         public EResult AddDisableFrontOffset(bool i_disable, uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "DisableFrontOffset", out o_commandIndex, i_disable, i_kinematicsIndex);
         }
 
         public EResult AddEndOfProgram(out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "EndOfProgram", out o_commandIndex);
         }
 
         public EResult AddFixtureClose(string i_fixtureName, BrateTor.SimNCMachineApi.MachineNodeBase[] i_machineNodeBaseArray, bool i_additionalHoldCheck, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "FixtureClose", out o_commandIndex, i_fixtureName, i_machineNodeBaseArray, i_additionalHoldCheck);
         }
 
         public EResult AddFixtureOpen(string i_fixtureName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "FixtureOpen", out o_commandIndex, i_fixtureName);
         }
 
         public EResult AddFlipAxisOfActiveKinematics(string i_axisName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "FlipAxisOfActiveKinematics", out o_commandIndex, i_axisName);
         }
 
         public EResult AddIdle(out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Idle", out o_commandIndex);
         }
 
         public EResult AddKinematicsDefinition(string i_kinematicsDefinitionName, string i_startMachineNodeName, bool i_includeStartNode, string i_endMachineNodeName, bool i_includeEndNode)
@@ -269,374 +248,313 @@ namespace BrateTor.SimNCControllerApi
 
         public EResult AddLockSpindleValue(string i_spindleName, double i_spindleRpm, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "LockSpindleValue", out o_commandIndex, i_spindleName, i_spindleRpm);
         }
 
         public EResult AddLookAheadStopper(out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "LookAheadStopper", out o_commandIndex);
         }
 
         public EResult AddPassObject(string i_source, string i_target, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "PassObject", out o_commandIndex, i_source, i_target);
         }
 
         public EResult AddPopAllOffsetsFromBack(uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "PopAllOffsetsFromBack", out o_commandIndex, i_kinematicsIndex);
         }
 
         public EResult AddPopAllOffsetsFromFront(uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "PopAllOffsetsFromFront", out o_commandIndex, i_kinematicsIndex);
         }
 
         public EResult AddPopOffsetFromBack(uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "PopOffsetFromBack", out o_commandIndex, i_kinematicsIndex);
         }
 
         public EResult AddPopOffsetFromFront(uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "PopOffsetFromFront", out o_commandIndex, i_kinematicsIndex);
         }
 
         public EResult AddPreselectComponent(string i_carrier, string i_component, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "PreselectComponent", out o_commandIndex, i_carrier, i_component);
         }
 
         public EResult AddPreselectIndex(string i_carrier, int i_index, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "PreselectIndex", out o_commandIndex, i_carrier, i_index);
         }
 
         public EResult AddPushMirrorAtFront(BrateTor.SimNCControllerApi.EPlane i_mirrorPlane, uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "PushMirrorAtFront", out o_commandIndex, i_mirrorPlane, i_kinematicsIndex);
         }
 
         public EResult AddPushRotationAtBack(BrateTor.SimNCApiBasics.SPoint3 i_rotationCenter, BrateTor.SimNCApiBasics.SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "PushRotationAtBack", out o_commandIndex, i_rotationCenter, i_rotationDirection, i_rotationAngle, i_kinematicsIndex);
         }
 
         public EResult AddPushRotationAtFront(BrateTor.SimNCApiBasics.SPoint3 i_rotationCenter, BrateTor.SimNCApiBasics.SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "PushRotationAtFront", out o_commandIndex, i_rotationCenter, i_rotationDirection, i_rotationAngle, i_kinematicsIndex);
         }
 
         public EResult AddPushTranslationAtBack(BrateTor.SimNCApiBasics.SVector3 i_translation, uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "PushTranslationAtBack", out o_commandIndex, i_translation, i_kinematicsIndex);
         }
 
         public EResult AddPushTranslationAtFront(BrateTor.SimNCApiBasics.SVector3 i_translation, uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "PushTranslationAtFront", out o_commandIndex, i_translation, i_kinematicsIndex);
         }
 
         public EResult AddRemoveObject(string i_object, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "RemoveObject", out o_commandIndex, i_object);
         }
 
         public EResult AddResetAllLocalAxisOffsets(out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "ResetAllLocalAxisOffsets", out o_commandIndex);
         }
 
         public EResult AddSelectKinematicsDefinition(string i_kinematicsDefinitionName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SelectKinematicsDefinition", out o_commandIndex, i_kinematicsDefinitionName);
         }
 
         public EResult AddSelectToolData(int i_toolIndex, string i_toolNameAtMap, BrateTor.SimNCControllerApi.EToolDataProperty i_properties, string i_workingToolName, uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SelectToolData", out o_commandIndex, i_toolIndex, i_toolNameAtMap, i_properties, i_workingToolName, i_kinematicsIndex);
         }
 
         public EResult AddSelectWireEdmKinematics(string i_kinematicsDefinition0, string i_kinematicsDefinition1, BrateTor.SimNCApiBasics.SPoint3 i_planeOrigin0, BrateTor.SimNCApiBasics.SVector3 i_planeXAxis0, BrateTor.SimNCApiBasics.SVector3 i_planeYAxis0, BrateTor.SimNCApiBasics.SPoint3 i_planeOrigin1, BrateTor.SimNCApiBasics.SVector3 i_planeXAxis1, BrateTor.SimNCApiBasics.SVector3 i_planeYAxis1, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SelectWireEdmKinematics", out o_commandIndex, i_kinematicsDefinition0, i_kinematicsDefinition1, i_planeOrigin0, i_planeXAxis0, i_planeYAxis0, i_planeOrigin1, i_planeXAxis1, i_planeYAxis1);
         }
 
         public EResult AddSet5axisProgrammingMode(BrateTor.SimNCControllerApi.EProgrammingMode5axis i_programmingMode5axis, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Set5axisProgrammingMode", out o_commandIndex, i_programmingMode5axis);
         }
 
         public EResult AddSetAbsoluteCenterCoordinates(BrateTor.SimNCControllerApi.ECoordinate[] i_coordinatesArray, bool[] i_isAbsoluteArray, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetAbsoluteCenterCoordinates", out o_commandIndex, i_coordinatesArray, i_isAbsoluteArray);
         }
 
         public EResult AddSetAbsoluteCoordinates(BrateTor.SimNCControllerApi.ECoordinate[] i_coordinatesArray, bool[] i_isAbsoluteArray, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetAbsoluteCoordinates", out o_commandIndex, i_coordinatesArray, i_isAbsoluteArray);
         }
 
         public EResult AddSetAngleSynchronization(string i_slaveSpindleName, double i_angle, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetAngleSynchronization", out o_commandIndex, i_slaveSpindleName, i_angle);
         }
 
         public EResult AddSetAxisOffset(string i_axis, double i_offset, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetAxisOffset", out o_commandIndex, i_axis, i_offset);
         }
 
         public EResult AddSetAxisValueForUnusedAxis(uint i_kinematicsIndex, string i_axisName, double i_axisValue, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetAxisValueForUnusedAxis", out o_commandIndex, i_kinematicsIndex, i_axisName, i_axisValue);
         }
 
         public EResult AddSetAxisValueForUnusedAxisToCurrentValue(uint i_kinematicsIndex, string i_axisName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetAxisValueForUnusedAxisToCurrentValue", out o_commandIndex, i_kinematicsIndex, i_axisName);
         }
 
         public EResult AddSetCompensationDirection(BrateTor.SimNCApiBasics.SPoint2 i_direction, uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetCompensationDirection", out o_commandIndex, i_direction, i_kinematicsIndex);
         }
 
         public EResult AddSetCompensationRadius(double i_radius, uint i_kinematicsIndex, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetCompensationRadius", out o_commandIndex, i_radius, i_kinematicsIndex);
         }
 
         public EResult AddSetComponentMapEntry(string i_localName, string i_globalName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetComponentMapEntry", out o_commandIndex, i_localName, i_globalName);
         }
 
         public EResult AddSetConstantCuttingSpeedLimit(string i_spindleName, int i_speedLimit, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetConstantCuttingSpeedLimit", out o_commandIndex, i_spindleName, i_speedLimit);
         }
 
         public EResult AddSetControlSpindle(string i_spindleName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetControlSpindle", out o_commandIndex, i_spindleName);
         }
 
         public EResult AddSetCylinderFrontRapidMotionMode(bool i_isInterpolated, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetCylinderFrontRapidMotionMode", out o_commandIndex, i_isInterpolated);
         }
 
         public EResult AddSetCylinderMantleRadius(double i_radius, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetCylinderMantleRadius", out o_commandIndex, i_radius);
         }
 
         public EResult AddSetFeedRate(double i_feedRate, BrateTor.SimNCControllerApi.EFeedRateMode i_feedRateMode, BrateTor.SimNCControllerApi.EValueSettingType i_valueSettingType, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetFeedRate", out o_commandIndex, i_feedRate, i_feedRateMode, i_valueSettingType);
         }
 
         public EResult AddSetInterpolationPlane(BrateTor.SimNCControllerApi.EPlane i_plane, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetInterpolationPlane", out o_commandIndex, i_plane);
         }
 
         public EResult AddSetLaserState(string i_toolComponentName, bool i_laserState, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetLaserState", out o_commandIndex, i_toolComponentName, i_laserState);
         }
 
         public EResult AddSetLocalAxisOffset(string i_axis, double i_offset, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetLocalAxisOffset", out o_commandIndex, i_axis, i_offset);
         }
 
         public EResult AddSetLowerConstantCuttingSpeedLimit(string i_spindleName, int i_speedLimit, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetLowerConstantCuttingSpeedLimit", out o_commandIndex, i_spindleName, i_speedLimit);
         }
 
         public EResult AddSetRapidMotionMode(BrateTor.SimNCControllerApi.ERapidMotionMode i_rapidMotionMode, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetRapidMotionMode", out o_commandIndex, i_rapidMotionMode);
         }
 
         public EResult AddSetRotationDirection(string[] i_axisNameArray, BrateTor.SimNCControllerApi.ERotationDirection[] i_feedModeArray, BrateTor.SimNCControllerApi.ERotationDirection[] i_rapidModeArray, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetRotationDirection", out o_commandIndex, i_axisNameArray, i_feedModeArray, i_rapidModeArray);
         }
 
         public EResult AddSetRtcpMode(bool i_activate, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetRtcpMode", out o_commandIndex, i_activate);
         }
 
         public EResult AddSetSpindlePositionedOff(string i_spindleName, double i_axisValue, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetSpindlePositionedOff", out o_commandIndex, i_spindleName, i_axisValue);
         }
 
         public EResult AddSetSpindleValue(string i_spindleName, double i_spindleRpm, BrateTor.SimNCControllerApi.EValueSettingType i_valueSettingType, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetSpindleValue", out o_commandIndex, i_spindleName, i_spindleRpm, i_valueSettingType);
         }
 
         public EResult AddSetThreadCuttingLead(BrateTor.SimNCControllerApi.ECoordinate i_leadCoordinate, double i_leadValue, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SetThreadCuttingLead", out o_commandIndex, i_leadCoordinate, i_leadValue);
         }
 
         public EResult AddSleep(double i_seconds, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Sleep", out o_commandIndex, i_seconds);
         }
 
         public EResult AddStartConstantCuttingSpeed(BrateTor.SimNCControllerApi.ECoordinate i_definingCoordinate, double i_constantCuttingSpeed, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "StartConstantCuttingSpeed", out o_commandIndex, i_definingCoordinate, i_constantCuttingSpeed);
         }
 
         public EResult AddStartThreadCuttingMode(double i_startAngle, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "StartThreadCuttingMode", out o_commandIndex, i_startAngle);
         }
 
         public EResult AddStartUAxisTurning(string i_axisName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "StartUAxisTurning", out o_commandIndex, i_axisName);
         }
 
         public EResult AddStopConstantCuttingSpeed(out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "StopConstantCuttingSpeed", out o_commandIndex);
         }
 
         public EResult AddStopThreadCuttingMode(out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "StopThreadCuttingMode", out o_commandIndex);
         }
 
         public EResult AddStopUAxisTurning(out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "StopUAxisTurning", out o_commandIndex);
         }
 
         public EResult AddSwapAxesOfActiveKinematics(string i_axisName0, string i_axisName1, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SwapAxesOfActiveKinematics", out o_commandIndex, i_axisName0, i_axisName1);
         }
 
         public EResult AddSwapObjects(string i_object0, string i_object1, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SwapObjects", out o_commandIndex, i_object0, i_object1);
         }
 
         public EResult AddSyncBarrier(string i_barrierName, uint[] i_otherChannelsArray, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SyncBarrier", out o_commandIndex, i_barrierName, i_otherChannelsArray);
         }
 
         public EResult AddSyncLock(string i_lockName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SyncLock", out o_commandIndex, i_lockName);
         }
 
         public EResult AddSyncPass(string i_syncName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SyncPass", out o_commandIndex, i_syncName);
         }
 
         public EResult AddSyncUnlock(string i_lockName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SyncUnlock", out o_commandIndex, i_lockName);
         }
 
         public EResult AddSyncWait(string i_syncName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SyncWait", out o_commandIndex, i_syncName);
         }
 
         public EResult AddUnlockSpindleValue(string i_spindleName, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "UnlockSpindleValue", out o_commandIndex, i_spindleName);
         }
 
         public EResult AddUserEvent(BrateTor.SimNCControllerApi.ESimulationEvent i_simulationEvent, ulong i_userData, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "UserEvent", out o_commandIndex, i_simulationEvent, i_userData);
         }
 
         public EResult AddUserEventWithText(BrateTor.SimNCControllerApi.ESimulationEvent i_simulationEvent, ulong i_userData, string i_userText, out uint o_commandIndex)
         {
-            o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "UserEventWithText", out o_commandIndex, i_simulationEvent, i_userData, i_userText);
         }
 
         public EResult BeginCommandGroup(BrateTor.SimNCControllerApi.ECommandGroupType i_type, out uint o_commandIndex)
         {
             o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CloneKinematicsDefinition(string i_oldKinematicsDefinitionName, string i_newKinematicsDefinitionName)
@@ -659,13 +577,13 @@ namespace BrateTor.SimNCControllerApi
             o_targetPosition = default(BrateTor.SimNCApiBasics.SPoint3);
             o_targetDirection0 = default(BrateTor.SimNCApiBasics.SVector3);
             o_targetDirection1 = default(BrateTor.SimNCApiBasics.SVector3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult FinishMotionCommand(out uint o_commandIndex)
         {
             o_commandIndex = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult GetActiveCommand(out BrateTor.SimNCControllerApi.SCommandPointer o_commandInfo)
@@ -828,32 +746,32 @@ namespace BrateTor.SimNCControllerApi
         {
             o_machineComponent = default(BrateTor.SimNCControllerApi.MachineComponent);
             o_direction = default(BrateTor.SimNCApiBasics.SVector3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetCoordinateMapping(string i_kinematicsDefinitionName, BrateTor.SimNCControllerApi.ECoordinate i_coordinateName, out BrateTor.SimNCControllerApi.MachineComponent o_machineComponent)
         {
             o_machineComponent = default(BrateTor.SimNCControllerApi.MachineComponent);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetElementType(string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCControllerApi.EKinematicsDefinitionElementType o_elementType)
         {
             o_elementType = default(BrateTor.SimNCControllerApi.EKinematicsDefinitionElementType);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetEndReference(string i_kinematicsDefinitionName, out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
         {
             o_machineNodeName = default(string);
             o_transformation = default(BrateTor.SimNCApiBasics.STransformation3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetNumberOfElements(string i_kinematicsDefinitionName, out uint o_numberOfElements)
         {
             o_numberOfElements = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetRotation(string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCApiBasics.SPoint3 o_rotCenter, out BrateTor.SimNCApiBasics.SVector3 o_rotAxis, out double o_rotationAngle)
@@ -861,7 +779,7 @@ namespace BrateTor.SimNCControllerApi
             o_rotCenter = default(BrateTor.SimNCApiBasics.SPoint3);
             o_rotAxis = default(BrateTor.SimNCApiBasics.SVector3);
             o_rotationAngle = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetStartAndEndPosition(string i_kinematicsDefinitionName, out BrateTor.SimNCMachineApi.MachineNodeBase o_start, out BrateTor.SimNCApiBasics.STransformation3 o_startTransformation, out BrateTor.SimNCMachineApi.MachineNodeBase o_end, out BrateTor.SimNCApiBasics.STransformation3 o_endTransformation)
@@ -870,20 +788,20 @@ namespace BrateTor.SimNCControllerApi
             o_startTransformation = default(BrateTor.SimNCApiBasics.STransformation3);
             o_end = default(BrateTor.SimNCMachineApi.MachineNodeBase);
             o_endTransformation = default(BrateTor.SimNCApiBasics.STransformation3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetStartReference(string i_kinematicsDefinitionName, out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
         {
             o_machineNodeName = default(string);
             o_transformation = default(BrateTor.SimNCApiBasics.STransformation3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetTranslation(string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCApiBasics.SVector3 o_trans)
         {
             o_trans = default(BrateTor.SimNCApiBasics.SVector3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionRemoveElement(string i_kinematicsDefinitionName, uint i_elementIndex)
@@ -942,13 +860,13 @@ namespace BrateTor.SimNCControllerApi
         public static EResult CreateFromDump(BrateTor.SimNCControllerApi.Dump i_dump, out BrateTor.SimNCControllerApi.Controller xResult)
         {
             xResult = default(BrateTor.SimNCControllerApi.Controller);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public static EResult CreateFromDumpFile(string i_fileName, bool i_force, out BrateTor.SimNCControllerApi.Controller xResult)
         {
             xResult = default(BrateTor.SimNCControllerApi.Controller);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult DumpControllerAndMachine(string i_fileName)
@@ -1197,7 +1115,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult ReferenceAxisPositionGetNumberOfEntries(string i_referenceAxisPositionName, out uint xResult)
         {
             xResult = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult RemoveAllReferencePositionsOfCoordinateSystem(string i_coordinateSystemName)
@@ -1223,39 +1141,39 @@ namespace BrateTor.SimNCControllerApi
         public EResult SearchComponentByName(string i_componentName, out BrateTor.SimNCControllerApi.MachineComponent xResult)
         {
             xResult = default(BrateTor.SimNCControllerApi.MachineComponent);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SearchComponentByType(BrateTor.SimNCControllerApi.EMachineComponentType i_componentType, BrateTor.SimNCApiBasics.BaseClass i_scopeNode, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out BrateTor.SimNCControllerApi.MachineComponent[] o_value3)
         {
             o_value3 = default(BrateTor.SimNCControllerApi.MachineComponent[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SearchComponentByMachineNode(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, out BrateTor.SimNCControllerApi.MachineComponent[] o_value1)
         {
             o_value1 = default(BrateTor.SimNCControllerApi.MachineComponent[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SearchHoldingComponentByAdapterNode(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, out BrateTor.SimNCControllerApi.MachineComponent o_machineComponent, out int o_index)
         {
             o_machineComponent = default(BrateTor.SimNCControllerApi.MachineComponent);
             o_index = default(int);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SearchMachineNodesSuitedAsAdapterComponents(BrateTor.SimNCApiBasics.BaseClass i_baseClass, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out BrateTor.SimNCMachineApi.MachineNodeBase[] o_value2)
         {
             o_value2 = default(BrateTor.SimNCMachineApi.MachineNodeBase[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SearchParallelAxes(BrateTor.SimNCControllerApi.MachineComponent i_referenceAxis, BrateTor.SimNCApiBasics.BaseClass i_scopeNode, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out BrateTor.SimNCControllerApi.MachineComponent[] o_machineComponentArray, out bool[] o_sameDirectionArray)
         {
             o_machineComponentArray = default(BrateTor.SimNCControllerApi.MachineComponent[]);
             o_sameDirectionArray = default(bool[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult GetParallelAxesOfKinematicsChains(out BrateTor.SimNCControllerApi.MachineComponent[][] o_value0)
@@ -1269,13 +1187,13 @@ namespace BrateTor.SimNCControllerApi
         public EResult AddComponent(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, string i_componentName, BrateTor.SimNCControllerApi.MachineComponent i_target, int i_targetIndex, out BrateTor.SimNCControllerApi.MachineComponent xResult)
         {
             xResult = default(BrateTor.SimNCControllerApi.MachineComponent);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult AddExistingComponent(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, string i_componentName, BrateTor.SimNCControllerApi.EMachineComponentType i_componentType, out BrateTor.SimNCControllerApi.MachineComponent xResult)
         {
             xResult = default(BrateTor.SimNCControllerApi.MachineComponent);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SetAxesWithoutMotion(BrateTor.SimNCControllerApi.MachineComponent[] i_machineComponentArray, double[] i_positionArray, BrateTor.SimNCControllerApi.SimulationResult i_simulationResult)
@@ -1294,7 +1212,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult CalculateSolutions(out uint _OutNumberSolutions)
         {
             _OutNumberSolutions = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Clone(out BrateTor.SimNCControllerApi.InverseKinematics _o_inverseKinematicsClone)
@@ -1526,13 +1444,13 @@ namespace BrateTor.SimNCControllerApi
         public EResult ControllerComponentMapChildComponentLocationsGivenAsList(string i_componentName, out bool useList)
         {
             useList = default(bool);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult ExistInterpreterParameterKey(string i_parameterKey, out bool found)
         {
             found = default(bool);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult GetAxisLimitCondition(string i_conditionName, out string expression)
@@ -2017,41 +1935,41 @@ namespace BrateTor.SimNCControllerApi
         {
             o_solutionSelectionType = default(BrateTor.SimNCControllerApi.ESolutionSelectionType);
             o_axisComponentName = default(string);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetAxisElement(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out string o_componentName, out BrateTor.SimNCApiBasics.SVector3 o_direction)
         {
             o_componentName = default(string);
             o_direction = default(BrateTor.SimNCApiBasics.SVector3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetAxisUsageMode(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_index, out BrateTor.SimNCControllerApi.EAxisUsageMode o_axisUsageMode, out string o_axisComponentName)
         {
             o_axisUsageMode = default(BrateTor.SimNCControllerApi.EAxisUsageMode);
             o_axisComponentName = default(string);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetCoordinateMapping(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_index, out BrateTor.SimNCControllerApi.ECoordinate o_coordinateName, out string o_axisComponentName)
         {
             o_coordinateName = default(BrateTor.SimNCControllerApi.ECoordinate);
             o_axisComponentName = default(string);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetElementType(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCControllerApi.EKinematicsDefinitionElementType type)
         {
             type = default(BrateTor.SimNCControllerApi.EKinematicsDefinitionElementType);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetEndReference(uint i_channelIndex, string i_kinematicsDefinitionName, out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
         {
             o_machineNodeName = default(string);
             o_transformation = default(BrateTor.SimNCApiBasics.STransformation3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetFromMachineElement(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out string o_startMachineNodeName, out bool o_includeStartNode, out string o_endMachineNodeName, out bool o_includeEndNode)
@@ -2060,31 +1978,31 @@ namespace BrateTor.SimNCControllerApi
             o_includeStartNode = default(bool);
             o_endMachineNodeName = default(string);
             o_includeEndNode = default(bool);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetNumberOf5axisSolutionSelectionRules(uint i_channelIndex, string i_kinematicsDefinitionName, out uint numberOf5axisSolutionSelectionRules)
         {
             numberOf5axisSolutionSelectionRules = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetNumberOfAxisUsageModeEntries(uint i_channelIndex, string i_kinematicsDefinitionName, out uint numberOfAxisUsageModeEntries)
         {
             numberOfAxisUsageModeEntries = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetNumberOfCoordinateMappings(uint i_channelIndex, string i_kinematicsDefinitionName, out uint numberOfCoordinateMappings)
         {
             numberOfCoordinateMappings = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetNumberOfElements(uint i_channelIndex, string i_kinematicsDefinitionName, out uint numberOfElements)
         {
             numberOfElements = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetRotation(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCApiBasics.SPoint3 o_rotCenter, out BrateTor.SimNCApiBasics.SVector3 o_rotAxis, out double o_rotationAngle)
@@ -2092,26 +2010,26 @@ namespace BrateTor.SimNCControllerApi
             o_rotCenter = default(BrateTor.SimNCApiBasics.SPoint3);
             o_rotAxis = default(BrateTor.SimNCApiBasics.SVector3);
             o_rotationAngle = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetStartReference(uint i_channelIndex, string i_kinematicsDefinitionName, out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
         {
             o_machineNodeName = default(string);
             o_transformation = default(BrateTor.SimNCApiBasics.STransformation3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetStaticReferenceElement(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out string startMachineNodeName)
         {
             startMachineNodeName = default(string);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionGetTranslation(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCApiBasics.SVector3 o_translation)
         {
             o_translation = default(BrateTor.SimNCApiBasics.SVector3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult KinematicsDefinitionPopLastElement(uint i_channelIndex, string i_kinematicsDefinitionName)
@@ -2177,7 +2095,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult ReferenceAxisPositionGetNumberOfEntries(string i_referenceAxisPositionName, out uint numberOfEntries)
         {
             numberOfEntries = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult RemoveAllAxisLimitConditions()
@@ -2439,7 +2357,7 @@ namespace BrateTor.SimNCControllerApi
         public static EResult LoadFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, out BrateTor.SimNCControllerApi.ControllerSetup o_controllerSetup)
         {
             o_controllerSetup = default(BrateTor.SimNCControllerApi.ControllerSetup);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
@@ -2673,7 +2591,7 @@ namespace BrateTor.SimNCControllerApi
         public EResult RetrieveNewTrace(out BrateTor.SimNCControllerApi.SNodeTraceSegment[] o_traces)
         {
             o_traces = default(BrateTor.SimNCControllerApi.SNodeTraceSegment[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SetEndNodeOffset(BrateTor.SimNCApiBasics.SVector3 i_offset)

@@ -1,7 +1,8 @@
 // The raw halves of the wrapper methods: each returns the engine's result code, and the
 // throwing X... methods are built on them. Made from the call sites by a script: getters
 // read what the matching setters stored on the engine object, Create/Clone make engine
-// objects, other calls check the handle and leave their outputs at their defaults.
+// objects, Add... calls append and answer the index, other calls check the handle, and
+// those whose outputs the stand-in engine does not compute answer ERROR_NOT_IMPLEMENTED.
 using System;
 using BrateTor.SimNCApiBasics;
 
@@ -17,7 +18,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult CalcOffset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, out double o_offset)
         {
             o_offset = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Clone(out BrateTor.SimNCCoreApi.MillToolDescription o_dst)
@@ -97,8 +98,7 @@ namespace BrateTor.SimNCCoreApi
     {
         public EResult AddSpinTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SpinTranslation", out o_index, i_endPoint, i_cutting, i_mark);
         }
 
         public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, out BrateTor.SimNCCoreApi.UAxisTurnMotionContainer o_uATMC)
@@ -178,7 +178,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
         {
             o_type = default(BrateTor.SimNCCoreApi.EMotionType);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection)
@@ -425,45 +425,44 @@ namespace BrateTor.SimNCCoreApi
 
         public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "FaceMeshSubset", out o_index, i_modelState, i_writeToFaceMeshDescription);
         }
 
         public EResult CalcConnectedComponents(out uint o_numComponents)
         {
             o_numComponents = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcDistance(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
             o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcProfile(double i_accuracy, out BrateTor.SimNCCoreApi.Profile o_profile)
         {
             o_profile = default(BrateTor.SimNCCoreApi.Profile);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcSliceProfile(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_originOfPlane, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, out BrateTor.SimNCCoreApi.Profile o_profile)
         {
             o_profile = default(BrateTor.SimNCCoreApi.Profile);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcSurface(BrateTor.SimNCCoreApi.EModelState i_modelState, out double o_surface)
         {
             o_surface = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcVolume(BrateTor.SimNCCoreApi.EModelState i_modelState, out double o_volume)
         {
             o_volume = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Clone(out BrateTor.SimNCCoreApi.Workpiece o_clone)
@@ -479,13 +478,13 @@ namespace BrateTor.SimNCCoreApi
         public static EResult CreateFromFile(string i_filename, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
         {
             o_workpiece = default(BrateTor.SimNCCoreApi.Workpiece);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public static EResult CreateFromMemory(BrateTor.SimNCApiBasics.SInputMemoryBuffer i_memoryBuffer, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
         {
             o_workpiece = default(BrateTor.SimNCCoreApi.Workpiece);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult ExportStl(BrateTor.SimNCCoreApi.EModelState i_modelState, string i_filename, double i_scalingFactor, bool i_binary)
@@ -502,14 +501,14 @@ namespace BrateTor.SimNCCoreApi
         {
             o_vertexCoordinatesArray = default(double[]);
             o_triangleIndicesArray = default(uint[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult GenerateTriangles(out double[] o_vertexCoordinatesArray, out uint[] o_triangleIndicesArray)
         {
             o_vertexCoordinatesArray = default(double[]);
             o_triangleIndicesArray = default(uint[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult GetBoundingBoxOfConnectedComponent(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
@@ -633,13 +632,13 @@ namespace BrateTor.SimNCCoreApi
         public EResult RayIntersection(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double o_length)
         {
             o_length = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_lengths)
         {
             o_lengths = default(double[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult RemoveConnectedComponentByPoint(BrateTor.SimNCApiBasics.SPoint3 i_point, bool i_removeOtherComponent)
@@ -660,7 +659,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult SaveToMemory(bool i_useCompression, out BrateTor.SimNCApiBasics.SInputMemoryBuffer o_memoryBuffer)
         {
             o_memoryBuffer = default(BrateTor.SimNCApiBasics.SInputMemoryBuffer);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
@@ -676,13 +675,13 @@ namespace BrateTor.SimNCCoreApi
         public EResult SplitConnectedComponent(uint i_index, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
         {
             o_workpiece = default(BrateTor.SimNCCoreApi.Workpiece);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SplitConnectedComponentByPoint(BrateTor.SimNCApiBasics.SPoint3 i_point, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
         {
             o_workpiece = default(BrateTor.SimNCCoreApi.Workpiece);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult WriteToFaceMeshFile(BrateTor.SimNCCoreApi.EModelState i_modelState, string i_filename)
@@ -714,20 +713,20 @@ namespace BrateTor.SimNCCoreApi
             o_point = default(BrateTor.SimNCApiBasics.SPoint3);
             o_direction = default(BrateTor.SimNCApiBasics.SVector3);
             o_radius = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcFeatureEdges(out BrateTor.SimNCApiBasics.SPoint3[] o_point3Array)
         {
             o_point3Array = default(BrateTor.SimNCApiBasics.SPoint3[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcFeatureProfiles(out BrateTor.SimNCCoreApi.SFeatureProfile[] o_featureProfileArray, out BrateTor.SimNCApiBasics.SPoint3[] o_point3Array)
         {
             o_featureProfileArray = default(BrateTor.SimNCCoreApi.SFeatureProfile[]);
             o_point3Array = default(BrateTor.SimNCApiBasics.SPoint3[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public static EResult Create(out BrateTor.SimNCCoreApi.FaceMesh o_clientInstance)
@@ -738,19 +737,19 @@ namespace BrateTor.SimNCCoreApi
         public static EResult CreateFromFile(string i_filename, out BrateTor.SimNCCoreApi.FaceMesh o_clientInstance)
         {
             o_clientInstance = default(BrateTor.SimNCCoreApi.FaceMesh);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public static EResult CreateFromStlFile(string i_filename, double i_scalingFactor, out BrateTor.SimNCCoreApi.FaceMesh o_clientInstance)
         {
             o_clientInstance = default(BrateTor.SimNCCoreApi.FaceMesh);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public static EResult CreateFromTriangles(float[] i_vertexArray, int[] i_triangleArray, out BrateTor.SimNCCoreApi.FaceMesh o_clientInstance)
         {
             o_clientInstance = default(BrateTor.SimNCCoreApi.FaceMesh);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult ExportStl(string i_filename, double i_scalingFactor, bool i_binary)
@@ -1100,28 +1099,27 @@ namespace BrateTor.SimNCCoreApi
     {
         public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "FaceMeshSubset", out o_index, i_toolPart, i_model, i_writeToFaceMeshDescription);
         }
 
         public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
         {
             o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
             o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
             o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
         {
             o_volume = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Clone(out BrateTor.SimNCCoreApi.MillTool o_millTool)
@@ -1204,13 +1202,13 @@ namespace BrateTor.SimNCCoreApi
         public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double o_t)
         {
             o_t = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_ts)
         {
             o_ts = default(double[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_pos, BrateTor.SimNCApiBasics.SVector3 i_ori)
@@ -1239,7 +1237,7 @@ namespace BrateTor.SimNCCoreApi
         public static EResult CalcAffectedRegion(BrateTor.SimNCCoreApi.CutDescription i_cutDescription, out BrateTor.SimNCCoreApi.Solid o_affectedRegion)
         {
             o_affectedRegion = default(BrateTor.SimNCCoreApi.Solid);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
@@ -1398,14 +1396,12 @@ namespace BrateTor.SimNCCoreApi
     {
         public EResult AddArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Arc", out o_index, i_arcCenter, i_arcPlaneNormal, i_endPoint, i_numberOfFullTurns, i_cutting, i_mark);
         }
 
         public EResult AddTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Translation", out o_index, i_endPoint, i_cutting, i_mark);
         }
 
         public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, uint i_turnsWp, uint i_turnsTool, double i_angleWp, double i_angleTool, out BrateTor.SimNCCoreApi.PolygonCuttingMotionContainer o_container)
@@ -1524,7 +1520,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
         {
             o_type = default(BrateTor.SimNCCoreApi.EMotionType);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, uint i_turnsWp, uint i_turnsTool, double i_angleWp, double i_angleTool)
@@ -1655,32 +1651,27 @@ namespace BrateTor.SimNCCoreApi
     {
         public EResult AddArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Arc", out o_index, i_arcCenter, i_arcPlaneNormal, i_endPoint, i_numberOfFullTurns);
         }
 
         public EResult AddArcWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, BrateTor.SimNCApiBasics.SVector3 i_endAxis1, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "ArcWithOriChange", out o_index, i_arcCenter, i_arcPlaneNormal, i_endPoint, i_numberOfFullTurns, i_endAxis0, i_endAxis1);
         }
 
         public EResult AddHelix(BrateTor.SimNCApiBasics.SPoint3 i_helixAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_helixAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Helix", out o_index, i_helixAxisPoint, i_helixAxisDirection, i_endPoint, i_numberOfFullTurns);
         }
 
         public EResult AddHelixWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_helixAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_helixAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, BrateTor.SimNCApiBasics.SVector3 i_endAxis1, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "HelixWithOriChange", out o_index, i_helixAxisPoint, i_helixAxisDirection, i_endPoint, i_numberOfFullTurns, i_endAxis0, i_endAxis1);
         }
 
         public EResult AddOriChange(BrateTor.SimNCApiBasics.SVector3 i_endAxis0, BrateTor.SimNCApiBasics.SVector3 i_endAxis1, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "OriChange", out o_index, i_endAxis0, i_endAxis1);
         }
 
         public EResult AddRotation(BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_rotationAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_index)
@@ -1688,25 +1679,22 @@ namespace BrateTor.SimNCCoreApi
             o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
             o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
             o_index = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult AddSpinTranslation(BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SpinTranslation", out o_index, i_spindlePoint, i_spindleDirection, i_endPoint);
         }
 
         public EResult AddTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Translation", out o_index, i_endPoint);
         }
 
         public EResult AddTranslationWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, BrateTor.SimNCApiBasics.SVector3 i_endAxis1, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "TranslationWithOriChange", out o_index, i_endPoint, i_endAxis0, i_endAxis1);
         }
 
         public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, out BrateTor.SimNCCoreApi.SolidMotionContainer o_newMotionContainer)
@@ -1880,7 +1868,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
         {
             o_type = default(BrateTor.SimNCCoreApi.EMotionType);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1)
@@ -1893,51 +1881,44 @@ namespace BrateTor.SimNCCoreApi
     {
         public EResult AddArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Arc", out o_index, i_arcCenter, i_arcPlaneNormal, i_endPoint, i_numberOfFullTurns, i_cutting, i_mark);
         }
 
         public EResult AddArcWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "ArcWithOriChange", out o_index, i_arcCenter, i_arcPlaneNormal, i_endPoint, i_numberOfFullTurns, i_endAxis0, i_cutting, i_mark);
         }
 
         public EResult AddHelix(BrateTor.SimNCApiBasics.SPoint3 i_helixAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_helixAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Helix", out o_index, i_helixAxisPoint, i_helixAxisDirection, i_endPoint, i_numberOfFullTurns, i_cutting, i_mark);
         }
 
         public EResult AddHelixWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_helixAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_helixAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "HelixWithOriChange", out o_index, i_helixAxisPoint, i_helixAxisDirection, i_endPoint, i_numberOfFullTurns, i_endAxis0, i_cutting, i_mark);
         }
 
         public EResult AddOriChange(BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "OriChange", out o_index, i_endAxis0, i_cutting, i_mark);
         }
 
         public EResult AddRotation(BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_rotationAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out uint o_index)
         {
             o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
             o_index = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult AddTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Translation", out o_index, i_endPoint, i_cutting, i_mark);
         }
 
         public EResult AddTranslationWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "TranslationWithOriChange", out o_index, i_endPoint, i_endAxis0, i_cutting, i_mark);
         }
 
         public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, out BrateTor.SimNCCoreApi.MillMotionContainer o_millMotionContainer)
@@ -1948,7 +1929,7 @@ namespace BrateTor.SimNCCoreApi
         public static EResult CreateWithArray(BrateTor.SimNCApiBasics.SPoint3[] i_pointsArray, BrateTor.SimNCApiBasics.SVector3[] i_axesArray0, out BrateTor.SimNCCoreApi.MillMotionContainer o_millMotionContainer)
         {
             o_millMotionContainer = default(BrateTor.SimNCCoreApi.MillMotionContainer);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult GetArc(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
@@ -2104,7 +2085,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
         {
             o_type = default(BrateTor.SimNCCoreApi.EMotionType);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0)
@@ -2122,20 +2103,17 @@ namespace BrateTor.SimNCCoreApi
     {
         public EResult AddArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCCoreApi.ERotationDirection i_arcDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Arc", out o_index, i_arcCenter, i_arcDirection, i_endPoint, i_numberOfFullTurns, i_cutting, i_mark);
         }
 
         public EResult AddArcWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCCoreApi.ERotationDirection i_arcDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "ArcWithOriChange", out o_index, i_arcCenter, i_arcDirection, i_endPoint, i_numberOfFullTurns, i_endAxis0, i_cutting, i_mark);
         }
 
         public EResult AddOriChange(BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "OriChange", out o_index, i_endAxis0, i_cutting, i_mark);
         }
 
         public EResult AddRotation(BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCCoreApi.ERotationDirection i_rotationDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_index)
@@ -2143,19 +2121,17 @@ namespace BrateTor.SimNCCoreApi
             o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
             o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
             o_index = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult AddTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Translation", out o_index, i_endPoint, i_cutting, i_mark);
         }
 
         public EResult AddTranslationWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "TranslationWithOriChange", out o_index, i_endPoint, i_endAxis0, i_cutting, i_mark);
         }
 
         public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, bool i_allowOffPlaneMotions, out BrateTor.SimNCCoreApi.TurnMotionContainer o_motionContainer)
@@ -2307,7 +2283,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
         {
             o_type = default(BrateTor.SimNCCoreApi.EMotionType);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, bool i_allowOffPlaneMotions)
@@ -2320,28 +2296,27 @@ namespace BrateTor.SimNCCoreApi
     {
         public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_subsetIndex)
         {
-            o_subsetIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "FaceMeshSubset", out o_subsetIndex, i_toolPart, i_model, i_writeToFaceMeshDescription);
         }
 
         public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
         {
             o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
             o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
             o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
         {
             o_volume = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Clone(out BrateTor.SimNCCoreApi.TurnTool o_turnToolClone)
@@ -2436,13 +2411,13 @@ namespace BrateTor.SimNCCoreApi
         public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double o_distance)
         {
             o_distance = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_value8)
         {
             o_value8 = default(double[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
@@ -2588,28 +2563,27 @@ namespace BrateTor.SimNCCoreApi
     {
         public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint result)
         {
-            result = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "FaceMeshSubset", out result, i_toolPart, i_model, i_writeToFaceMeshDescription);
         }
 
         public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
         {
             o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
             o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
             o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double result)
         {
             result = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Clone(out BrateTor.SimNCCoreApi.DedTool result)
@@ -2700,13 +2674,13 @@ namespace BrateTor.SimNCCoreApi
         public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double result)
         {
             result = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] result)
         {
             result = default(double[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_pos, BrateTor.SimNCApiBasics.SVector3 i_ori)
@@ -2734,28 +2708,27 @@ namespace BrateTor.SimNCCoreApi
     {
         public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "FaceMeshSubset", out o_index, i_toolPart, i_model, i_writeToFaceMeshDescription);
         }
 
         public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
         {
             o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
             o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
             o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
         {
             o_volume = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Clone(out BrateTor.SimNCCoreApi.WireTool o_wireTool)
@@ -2832,13 +2805,13 @@ namespace BrateTor.SimNCCoreApi
         public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double o_intersection)
         {
             o_intersection = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_intersections)
         {
             o_intersections = default(double[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_pos0, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, BrateTor.SimNCApiBasics.SPoint3 i_pos1)
@@ -2917,7 +2890,7 @@ namespace BrateTor.SimNCCoreApi
             o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
             o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
             o_index = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult AddThreadMotion(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endPlaneNormal, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_index)
@@ -2925,7 +2898,7 @@ namespace BrateTor.SimNCCoreApi
             o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
             o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
             o_index = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, out BrateTor.SimNCCoreApi.ThreadMotionContainer xreturn)
@@ -3044,7 +3017,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType xreturn)
         {
             xreturn = default(BrateTor.SimNCCoreApi.EMotionType);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection)
@@ -3067,33 +3040,32 @@ namespace BrateTor.SimNCCoreApi
 
         public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint u)
         {
-            u = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "FaceMeshSubset", out u, i_model, i_modelState, i_writeToFaceMeshDescription);
         }
 
         public EResult CalcDistance(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
             o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcProfile(BrateTor.SimNCCoreApi.EModel i_model, double i_accuracy, out BrateTor.SimNCCoreApi.Profile lo_profile)
         {
             lo_profile = default(BrateTor.SimNCCoreApi.Profile);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcSurface(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, out double d)
         {
             d = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcVolume(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, out double d)
         {
             d = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Clone(out BrateTor.SimNCCoreApi.Solid lo_solid)
@@ -3204,13 +3176,13 @@ namespace BrateTor.SimNCCoreApi
         public EResult RayIntersection(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double lo_distance)
         {
             lo_distance = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] lo_distances)
         {
             lo_distances = default(double[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
@@ -3494,7 +3466,7 @@ namespace BrateTor.SimNCCoreApi
         {
             o_profileOffset = default(double);
             o_sweepVectorOffset = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Clone(out BrateTor.SimNCCoreApi.TurnToolDescription clone)
@@ -3585,26 +3557,22 @@ namespace BrateTor.SimNCCoreApi
     {
         public EResult AddArcArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter0, BrateTor.SimNCCoreApi.ERotationDirection i_direction0, BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, uint i_numberOfFullTurns0, BrateTor.SimNCApiBasics.SPoint3 i_arcCenter1, BrateTor.SimNCCoreApi.ERotationDirection i_direction1, BrateTor.SimNCApiBasics.SPoint3 i_endPoint1, double i_endDistToPlane1, uint i_numberOfFullTurns1, bool i_cutting, uint i_mark, out uint result)
         {
-            result = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "ArcArc", out result, i_arcCenter0, i_direction0, i_endPoint0, i_endDistToPlane0, i_numberOfFullTurns0, i_arcCenter1, i_direction1, i_endPoint1, i_endDistToPlane1, i_numberOfFullTurns1, i_cutting, i_mark);
         }
 
         public EResult AddArcTranslation(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter0, BrateTor.SimNCCoreApi.ERotationDirection i_direction0, BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, uint i_numberOfFullTurns0, BrateTor.SimNCApiBasics.SPoint3 i_endPoint1, double i_endDistToPlane1, bool i_cutting, uint i_mark, out uint result)
         {
-            result = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "ArcTranslation", out result, i_arcCenter0, i_direction0, i_endPoint0, i_endDistToPlane0, i_numberOfFullTurns0, i_endPoint1, i_endDistToPlane1, i_cutting, i_mark);
         }
 
         public EResult AddTranslationArc(BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, BrateTor.SimNCApiBasics.SPoint3 i_arcCenter1, BrateTor.SimNCCoreApi.ERotationDirection i_direction1, BrateTor.SimNCApiBasics.SPoint3 i_endPoint1, double i_endDistToPlane1, uint i_numberOfFullTurns1, bool i_cutting, uint i_mark, out uint result)
         {
-            result = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "TranslationArc", out result, i_endPoint0, i_endDistToPlane0, i_arcCenter1, i_direction1, i_endPoint1, i_endDistToPlane1, i_numberOfFullTurns1, i_cutting, i_mark);
         }
 
         public EResult AddTranslationTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, BrateTor.SimNCApiBasics.SPoint3 i_endPoint1, double i_endDistToPlane1, bool i_cutting, uint i_mark, out uint result)
         {
-            result = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "TranslationTranslation", out result, i_endPoint0, i_endDistToPlane0, i_endPoint1, i_endDistToPlane1, i_cutting, i_mark);
         }
 
         public EResult AddTranslationTranslationAndRotation(BrateTor.SimNCApiBasics.SPoint3 i_translationEndPoint0, BrateTor.SimNCApiBasics.SPoint3 i_translationEndPoint1, BrateTor.SimNCApiBasics.SVector3 i_rotationAxis, BrateTor.SimNCApiBasics.SPoint3 i_rotationCenter, BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, double i_endDistToPlane1, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint1, out uint o_index)
@@ -3613,7 +3581,7 @@ namespace BrateTor.SimNCCoreApi
             o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
             o_endPoint1 = default(BrateTor.SimNCApiBasics.SPoint3);
             o_index = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint0, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, double i_startDistToPlane0, BrateTor.SimNCApiBasics.SPoint3 i_startPoint1, double i_startDistToPlane1, BrateTor.SimNCCoreApi.EInterpolationType i_interpolationType, out BrateTor.SimNCCoreApi.WireMotionContainer n_result)
@@ -3811,7 +3779,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EWireMotionType n_result)
         {
             n_result = default(BrateTor.SimNCCoreApi.EWireMotionType);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint0, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, double i_startDistToPlane0, BrateTor.SimNCApiBasics.SPoint3 i_startPoint1, double i_startDistToPlane1, BrateTor.SimNCCoreApi.EInterpolationType i_interpolationType)
@@ -3956,7 +3924,7 @@ namespace BrateTor.SimNCCoreApi
         public EResult CalcOffset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, out double l_o_Offset)
         {
             l_o_Offset = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Clone(out BrateTor.SimNCCoreApi.PolygonCuttingToolDescription l_o_PolygonCuttingToolDescriptionCommon)
@@ -4044,28 +4012,27 @@ namespace BrateTor.SimNCCoreApi
     {
         public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint l_index)
         {
-            l_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "FaceMeshSubset", out l_index, i_toolPart, i_model, i_writeToFaceMeshDescription);
         }
 
         public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
         {
             o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
             o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
             o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double l_o_Volume)
         {
             l_o_Volume = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult Clone(out BrateTor.SimNCCoreApi.PolygonCuttingTool l_o_ToolCommon)
@@ -4141,13 +4108,13 @@ namespace BrateTor.SimNCCoreApi
         public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double l_o_Distance)
         {
             l_o_Distance = default(double);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] l_o_Distances)
         {
             l_o_Distances = default(double[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_pos, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)

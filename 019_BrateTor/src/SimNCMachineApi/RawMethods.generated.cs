@@ -1,7 +1,8 @@
 // The raw halves of the wrapper methods: each returns the engine's result code, and the
 // throwing X... methods are built on them. Made from the call sites by a script: getters
 // read what the matching setters stored on the engine object, Create/Clone make engine
-// objects, other calls check the handle and leave their outputs at their defaults.
+// objects, Add... calls append and answer the index, other calls check the handle, and
+// those whose outputs the stand-in engine does not compute answer ERROR_NOT_IMPLEMENTED.
 using System;
 using BrateTor.SimNCApiBasics;
 
@@ -134,7 +135,7 @@ namespace BrateTor.SimNCMachineApi
         public static EResult CreateComponentFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, string i_componentId, out BrateTor.SimNCMachineApi.MachineNodeBase o_value2)
         {
             o_value2 = default(BrateTor.SimNCMachineApi.MachineNodeBase);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult ExportAsGdml(string i_fileName)
@@ -145,7 +146,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult ExportAsGdmlIntoMemoryBuffer(BrateTor.SimNCApiBasics.SInputMemoryBuffer i_buffer, out ulong lo_writtenBytes)
         {
             lo_writtenBytes = default(ulong);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult ExportAsJson(string i_fileName)
@@ -205,7 +206,7 @@ namespace BrateTor.SimNCMachineApi
         public static EResult SearchAdapterForContentType(BrateTor.SimNCMachineApi.EMachineNodeType i_type, BrateTor.SimNCMachineApi.MachineNodeBase i_scopeNode, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out BrateTor.SimNCMachineApi.MachineNodeBase[] lo_matches)
         {
             lo_matches = default(BrateTor.SimNCMachineApi.MachineNodeBase[]);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
@@ -219,13 +220,13 @@ namespace BrateTor.SimNCMachineApi
         public EResult Split(out BrateTor.SimNCMachineApi.MachineNodeWorkpiece[] o_workpieces)
         {
             o_workpieces = default(BrateTor.SimNCMachineApi.MachineNodeWorkpiece[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SplitAutomatic(bool i_keepAllParts, out BrateTor.SimNCMachineApi.MachineNodeWorkpiece[] o_workpieces)
         {
             o_workpieces = default(BrateTor.SimNCMachineApi.MachineNodeWorkpiece[]);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
@@ -324,8 +325,7 @@ namespace BrateTor.SimNCMachineApi
 
         public EResult AddSubsetRenderDescription(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, BrateTor.SimNCApiBasics.BaseRenderDescription i_baseRenderDescription, out uint o_index)
         {
-            o_index = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "SubsetRenderDescription", out o_index, i_machineNodeData, i_baseRenderDescription);
         }
 
         public EResult Clone(out BrateTor.SimNCMachineApi.RenderTree o_clone)
@@ -494,7 +494,7 @@ namespace BrateTor.SimNCMachineApi
         public static EResult OpenFromFile(string tempFileName, out BrateTor.SimNCMachineApi.Gdml o_gdml)
         {
             o_gdml = default(BrateTor.SimNCMachineApi.Gdml);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult GetComponentId(uint i_index, out string o_componentId)
@@ -600,25 +600,25 @@ namespace BrateTor.SimNCMachineApi
         public EResult HasMachine(out bool o_hasMachine)
         {
             o_hasMachine = default(bool);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult IsEncrypted(out bool o_isEncrypted)
         {
             o_isEncrypted = default(bool);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public static EResult LoadFromMemoryBuffer(BrateTor.SimNCApiBasics.SInputMemoryBuffer i_buffer, out BrateTor.SimNCMachineApi.Gdml o_gdml)
         {
             o_gdml = default(BrateTor.SimNCMachineApi.Gdml);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public static EResult OpenFromArchive(BrateTor.SimNCMachineApi.ArchiveFile i_archiveFile, string i_fileName, out BrateTor.SimNCMachineApi.Gdml o_gdml)
         {
             o_gdml = default(BrateTor.SimNCMachineApi.Gdml);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
@@ -874,7 +874,7 @@ namespace BrateTor.SimNCMachineApi
         public static EResult CreateFromMachine(BrateTor.SimNCMachineApi.Machine i_machine, out BrateTor.SimNCMachineApi.MachineDescription o_machineDescription)
         {
             o_machineDescription = default(BrateTor.SimNCMachineApi.MachineDescription);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult GetAliasName(string i_aliasName, out string o_nodeName)
@@ -944,7 +944,7 @@ namespace BrateTor.SimNCMachineApi
         public static EResult LoadFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, string i_configurationName, out BrateTor.SimNCMachineApi.MachineDescription o_machineDescription)
         {
             o_machineDescription = default(BrateTor.SimNCMachineApi.MachineDescription);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult RemoveAliasName(string i_aliasName)
@@ -1003,13 +1003,13 @@ namespace BrateTor.SimNCMachineApi
         public EResult FindCollisionDataLayerByTag(int i_tag, uint i_startPosition, out uint o_position)
         {
             o_position = default(uint);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult FindSetupComponentNode(BrateTor.SimNCMachineApi.MachineSetup i_machineSetup, uint i_index, out BrateTor.SimNCMachineApi.MachineNodeBase o_machineNodeBase)
         {
             o_machineNodeBase = default(BrateTor.SimNCMachineApi.MachineNodeBase);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult GenerateSetup(string i_fileName)
@@ -1158,7 +1158,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult IsAtModificationMode(out bool o_enable)
         {
             o_enable = default(bool);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SetMultipleSpindles(BrateTor.SimNCMachineApi.MachineNodeBase[] i_spindleRootArray, int[] i_rpmArray, bool i_performUpdates, BrateTor.SimNCMachineApi.MotionResult i_motionResult)
@@ -1198,7 +1198,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult IsValidChildNodeType(BrateTor.SimNCMachineApi.EMachineNodeType i_childNodeType, out bool isValid)
         {
             isValid = default(bool);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult SetChildNodeTypesSet(BrateTor.SimNCMachineApi.EMachineNodeType[] i_childNodeTypesArray)
@@ -1365,7 +1365,7 @@ namespace BrateTor.SimNCMachineApi
         public static EResult CreateFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, string i_setupId, out BrateTor.SimNCMachineApi.MachineSetup o_machineSetup)
         {
             o_machineSetup = default(BrateTor.SimNCMachineApi.MachineSetup);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
         public EResult GetAxisModification(uint i_index, out string o_axisNodeName, out BrateTor.SimNCMachineApi.SAxisModificationData o_axisModificationData)
@@ -1702,7 +1702,7 @@ namespace BrateTor.SimNCMachineApi
         public EResult IsValidChild(BrateTor.SimNCMachineApi.MachineNodeBase i_child, out bool isValid)
         {
             isValid = default(bool);
-            return EngineValues.Check(this);
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
@@ -1742,14 +1742,12 @@ namespace BrateTor.SimNCMachineApi
     {
         public EResult AddMotion(BrateTor.SimNCMachineApi.MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray, BrateTor.SimNCMachineApi.EAxisMotionType[] i_motionTypeArray, uint i_id, out uint o_containerMotionIndex)
         {
-            o_containerMotionIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "Motion", out o_containerMotionIndex, i_machineNodeAxisBaseArray, i_positionArray, i_motionTypeArray, i_id);
         }
 
         public EResult AddRtcpMotion(BrateTor.SimNCMachineApi.MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray, BrateTor.SimNCMachineApi.EAxisMotionType[] i_motionTypeArray, BrateTor.SimNCMachineApi.EMotionInterpolationType i_motionInterpolationType, BrateTor.SimNCMachineApi.MachineNodeAxisBase i_toolTipReference, BrateTor.SimNCApiBasics.SPoint3 i_toolTipOffset, BrateTor.SimNCMachineApi.MachineNodeAxisBase[] i_compoundAxesArray, uint i_id, out uint o_containerMotionIndex)
         {
-            o_containerMotionIndex = default(uint);
-            return EngineValues.Check(this);
+            return EngineValues.ListAdd(this, "RtcpMotion", out o_containerMotionIndex, i_machineNodeAxisBaseArray, i_positionArray, i_motionTypeArray, i_motionInterpolationType, i_toolTipReference, i_toolTipOffset, i_compoundAxesArray, i_id);
         }
 
         public EResult Clone(out BrateTor.SimNCMachineApi.AxesMotionContainer o_axesMotionContainerClone)
@@ -2091,7 +2089,7 @@ namespace BrateTor.SimNCMachineApi
         public static EResult Open(string i_fileName, out BrateTor.SimNCMachineApi.ArchiveFile o_archiveFile)
         {
             o_archiveFile = default(BrateTor.SimNCMachineApi.ArchiveFile);
-            return EResult.SUCCESS;
+            return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
