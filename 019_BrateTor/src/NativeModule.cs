@@ -33,10 +33,7 @@ namespace Wrapper64
     internal abstract class Module1 : Native { }
 }
 
-namespace Wrapper32
-{
-    internal abstract class Module1 : Native { }
-}
+namespace Wrapper32 { }
 
 namespace BrateTor.SimNCMegmaCoreApi { }
 

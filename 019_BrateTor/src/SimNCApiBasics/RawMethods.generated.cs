@@ -10,18 +10,18 @@ namespace BrateTor.SimNCApiBasics
 {
     partial class Global
     {
-        public static EResult GetMessage(uint i_index, out string messageText, out BrateTor.SimNCApiBasics.EMessageId messageId, out BrateTor.SimNCApiBasics.BaseClass baseClass0, out BrateTor.SimNCApiBasics.BaseClass baseClass1)
+        public static EResult GetMessage(uint i_index, out string messageText, out EMessageId messageId, out BaseClass baseClass0, out BaseClass baseClass1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(null, "Message", new object[] { i_index }, out lo_values);
             messageText = EngineValues.As<string>(lo_values, 0);
-            messageId = EngineValues.As<BrateTor.SimNCApiBasics.EMessageId>(lo_values, 1);
-            baseClass0 = EngineValues.As<BrateTor.SimNCApiBasics.BaseClass>(lo_values, 2);
-            baseClass1 = EngineValues.As<BrateTor.SimNCApiBasics.BaseClass>(lo_values, 3);
+            messageId = EngineValues.As<EMessageId>(lo_values, 1);
+            baseClass0 = EngineValues.As<BaseClass>(lo_values, 2);
+            baseClass1 = EngineValues.As<BaseClass>(lo_values, 3);
             return lo_result;
         }
 
-        public static EResult AcquireLocksForDpGraphics(BrateTor.SimNCApiBasics.BaseClass[] i_baseClassArray)
+        public static EResult AcquireLocksForDpGraphics(BaseClass[] i_baseClassArray)
         {
             return EResult.SUCCESS;
         }
@@ -42,7 +42,7 @@ namespace BrateTor.SimNCApiBasics
             return lo_result;
         }
 
-        public static EResult GetName(BrateTor.SimNCApiBasics.BaseClass i_baseClass, out string o_name)
+        public static EResult GetName(BaseClass i_baseClass, out string o_name)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(null, "Name", new object[] { i_baseClass }, out lo_values);
@@ -58,7 +58,7 @@ namespace BrateTor.SimNCApiBasics
             return lo_result;
         }
 
-        public static EResult ReleaseLocksForDpGraphics(BrateTor.SimNCApiBasics.BaseClass[] i_baseClassArray)
+        public static EResult ReleaseLocksForDpGraphics(BaseClass[] i_baseClassArray)
         {
             return EResult.SUCCESS;
         }
@@ -68,7 +68,7 @@ namespace BrateTor.SimNCApiBasics
             return EngineValues.Set(null, "LogFileComment", 0, i_comment);
         }
 
-        public static EResult SetName(BrateTor.SimNCApiBasics.BaseClass i_baseClass, string i_name)
+        public static EResult SetName(BaseClass i_baseClass, string i_name)
         {
             return EngineValues.Set(null, "Name", 1, i_baseClass, i_name);
         }
@@ -76,7 +76,7 @@ namespace BrateTor.SimNCApiBasics
 
     partial class RayIntersectionDescription
     {
-        public static EResult Create(out BrateTor.SimNCApiBasics.RayIntersectionDescription outObj)
+        public static EResult Create(out RayIntersectionDescription outObj)
         {
             return EngineValues.Create(out outObj);
         }
@@ -89,24 +89,24 @@ namespace BrateTor.SimNCApiBasics
             return lo_result;
         }
 
-        public EResult GetClippingPlanesDataObject(out BrateTor.SimNCApiBasics.BaseClass retVal)
+        public EResult GetClippingPlanesDataObject(out BaseClass retVal)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClippingPlanesDataObject", null, out lo_values);
-            retVal = EngineValues.As<BrateTor.SimNCApiBasics.BaseClass>(lo_values, 0);
+            retVal = EngineValues.As<BaseClass>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult SetDirection(BrateTor.SimNCApiBasics.SVector3 value)
+        public EResult SetDirection(SVector3 value)
         {
             return EngineValues.Set(this, "Direction", 0, value);
         }
 
-        public EResult GetDirection(out BrateTor.SimNCApiBasics.SVector3 retVal)
+        public EResult GetDirection(out SVector3 retVal)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Direction", null, out lo_values);
-            retVal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            retVal = EngineValues.As<SVector3>(lo_values, 0);
             return lo_result;
         }
 
@@ -118,16 +118,16 @@ namespace BrateTor.SimNCApiBasics
             return lo_result;
         }
 
-        public EResult SetPoint(BrateTor.SimNCApiBasics.SPoint3 value)
+        public EResult SetPoint(SPoint3 value)
         {
             return EngineValues.Set(this, "Point", 0, value);
         }
 
-        public EResult GetPoint(out BrateTor.SimNCApiBasics.SPoint3 retVal)
+        public EResult GetPoint(out SPoint3 retVal)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Point", null, out lo_values);
-            retVal = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            retVal = EngineValues.As<SPoint3>(lo_values, 0);
             return lo_result;
         }
     }

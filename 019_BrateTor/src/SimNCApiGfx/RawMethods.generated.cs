@@ -10,49 +10,49 @@ namespace BrateTor.SimNCApiGfx
 {
     partial class Gfx
     {
-        public EResult AddObjectContainer(BrateTor.SimNCApiGfx.ObjectContainer i_objectContainer, bool i_bUpdateBBox, out uint o_index)
+        public EResult AddObjectContainer(ObjectContainer i_objectContainer, bool i_bUpdateBBox, out uint o_index)
         {
             return EngineValues.ListAdd(this, "ObjectContainer", out o_index, i_objectContainer, i_bUpdateBBox);
         }
 
-        public EResult CalculateBoundingBox(bool i_forceCalculation, out BrateTor.SimNCApiBasics.SPoint3 o_ptMin, out BrateTor.SimNCApiBasics.SPoint3 o_ptMax)
+        public EResult CalculateBoundingBox(bool i_forceCalculation, out SPoint3 o_ptMin, out SPoint3 o_ptMax)
         {
-            o_ptMin = default(BrateTor.SimNCApiBasics.SPoint3);
-            o_ptMax = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_ptMin = default(SPoint3);
+            o_ptMax = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Convert2Dto3D(BrateTor.SimNCApiBasics.SPoint2 i_p2D, double i_distance, out BrateTor.SimNCApiBasics.SPoint3 o_p3DHit)
+        public EResult Convert2Dto3D(SPoint2 i_p2D, double i_distance, out SPoint3 o_p3DHit)
         {
-            o_p3DHit = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_p3DHit = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Convert3Dto2D(BrateTor.SimNCApiBasics.SPoint3 i_p3D, out BrateTor.SimNCApiBasics.SPoint2 o_p2D, out double o_distance)
+        public EResult Convert3Dto2D(SPoint3 i_p3D, out SPoint2 o_p2D, out double o_distance)
         {
-            o_p2D = default(BrateTor.SimNCApiBasics.SPoint2);
+            o_p2D = default(SPoint2);
             o_distance = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public static EResult Create(System.IntPtr i_hwnd, BrateTor.SimNCApiGfx.Camera i_camera, out BrateTor.SimNCApiGfx.Gfx o_gfx)
+        public static EResult Create(System.IntPtr i_hwnd, Camera i_camera, out Gfx o_gfx)
         {
             return EngineValues.Create(out o_gfx, i_hwnd, i_camera);
         }
 
-        public static EResult CreateBasedOnVertexArrays(System.IntPtr i_hwnd, BrateTor.SimNCApiGfx.Camera i_camera, out BrateTor.SimNCApiGfx.Gfx o_gfx)
+        public static EResult CreateBasedOnVertexArrays(System.IntPtr i_hwnd, Camera i_camera, out Gfx o_gfx)
         {
-            o_gfx = default(BrateTor.SimNCApiGfx.Gfx);
+            o_gfx = default(Gfx);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public static EResult CreateDpGraphics(byte[] i_dpGfxArray, uint i_hDpLayerHandle, out BrateTor.SimNCApiGfx.Gfx o_gfx)
+        public static EResult CreateDpGraphics(byte[] i_dpGfxArray, uint i_hDpLayerHandle, out Gfx o_gfx)
         {
-            o_gfx = default(BrateTor.SimNCApiGfx.Gfx);
+            o_gfx = default(Gfx);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult FindObjectContainer(BrateTor.SimNCApiGfx.ObjectContainer i_objectContainer, out uint o_index)
+        public EResult FindObjectContainer(ObjectContainer i_objectContainer, out uint o_index)
         {
             o_index = default(uint);
             return EResult.ERROR_NOT_IMPLEMENTED;
@@ -77,45 +77,45 @@ namespace BrateTor.SimNCApiGfx
             return lo_result;
         }
 
-        public EResult GetAllObjectContainers(out BrateTor.SimNCApiGfx.ObjectContainer[] o_objectContainerArray, out uint[] o_indicesArray)
+        public EResult GetAllObjectContainers(out ObjectContainer[] o_objectContainerArray, out uint[] o_indicesArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "AllObjectContainers", null, out lo_values);
-            o_objectContainerArray = EngineValues.As<BrateTor.SimNCApiGfx.ObjectContainer[]>(lo_values, 0);
+            o_objectContainerArray = EngineValues.As<ObjectContainer[]>(lo_values, 0);
             o_indicesArray = EngineValues.As<uint[]>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetBackgroundColor(out BrateTor.SimNCApiBasics.SColor o_color)
+        public EResult GetBackgroundColor(out SColor o_color)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BackgroundColor", null, out lo_values);
-            o_color = EngineValues.As<BrateTor.SimNCApiBasics.SColor>(lo_values, 0);
+            o_color = EngineValues.As<SColor>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetBoundingBox(out BrateTor.SimNCApiBasics.SPoint3 o_ptMin, out BrateTor.SimNCApiBasics.SPoint3 o_ptMax)
+        public EResult GetBoundingBox(out SPoint3 o_ptMin, out SPoint3 o_ptMax)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBox", null, out lo_values);
-            o_ptMin = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_ptMax = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_ptMin = EngineValues.As<SPoint3>(lo_values, 0);
+            o_ptMax = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetCamera(out BrateTor.SimNCApiGfx.Camera o_camera)
+        public EResult GetCamera(out Camera o_camera)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Camera", null, out lo_values);
-            o_camera = EngineValues.As<BrateTor.SimNCApiGfx.Camera>(lo_values, 0);
+            o_camera = EngineValues.As<Camera>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetCursorPosition(out BrateTor.SimNCApiBasics.SPoint2 o_p2D)
+        public EResult GetCursorPosition(out SPoint2 o_p2D)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "CursorPosition", null, out lo_values);
-            o_p2D = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
+            o_p2D = EngineValues.As<SPoint2>(lo_values, 0);
             return lo_result;
         }
 
@@ -127,12 +127,12 @@ namespace BrateTor.SimNCApiGfx
             return lo_result;
         }
 
-        public EResult GetLightInfo(uint i_lightSourceIndex, out BrateTor.SimNCApiBasics.SPoint3 o_position, out BrateTor.SimNCApiBasics.SColor o_color, out bool o_directional)
+        public EResult GetLightInfo(uint i_lightSourceIndex, out SPoint3 o_position, out SColor o_color, out bool o_directional)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LightInfo", new object[] { i_lightSourceIndex }, out lo_values);
-            o_position = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_color = EngineValues.As<BrateTor.SimNCApiBasics.SColor>(lo_values, 1);
+            o_position = EngineValues.As<SPoint3>(lo_values, 0);
+            o_color = EngineValues.As<SColor>(lo_values, 1);
             o_directional = EngineValues.As<bool>(lo_values, 2);
             return lo_result;
         }
@@ -145,11 +145,11 @@ namespace BrateTor.SimNCApiGfx
             return lo_result;
         }
 
-        public EResult GetObjectContainer(uint i_index, out BrateTor.SimNCApiGfx.ObjectContainer o_objectContainer)
+        public EResult GetObjectContainer(uint i_index, out ObjectContainer o_objectContainer)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ObjectContainer", new object[] { i_index }, out lo_values);
-            o_objectContainer = EngineValues.As<BrateTor.SimNCApiGfx.ObjectContainer>(lo_values, 0);
+            o_objectContainer = EngineValues.As<ObjectContainer>(lo_values, 0);
             return lo_result;
         }
 
@@ -218,17 +218,17 @@ namespace BrateTor.SimNCApiGfx
             return lo_result;
         }
 
-        public EResult SaveSnapshot(string i_strFileName, BrateTor.SimNCApiGfx.EPictureFormat i_fileType)
+        public EResult SaveSnapshot(string i_strFileName, EPictureFormat i_fileType)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult SetBackgroundColor(BrateTor.SimNCApiBasics.SColor i_color)
+        public EResult SetBackgroundColor(SColor i_color)
         {
             return EngineValues.Set(this, "BackgroundColor", 0, i_color);
         }
 
-        public EResult SetLightInfo(uint i_lightSourceIndex, BrateTor.SimNCApiBasics.SPoint3 i_position, BrateTor.SimNCApiBasics.SColor i_color, bool i_directional)
+        public EResult SetLightInfo(uint i_lightSourceIndex, SPoint3 i_position, SColor i_color, bool i_directional)
         {
             return EngineValues.Set(this, "LightInfo", 1, i_lightSourceIndex, i_position, i_color, i_directional);
         }
@@ -236,59 +236,59 @@ namespace BrateTor.SimNCApiGfx
 
     partial class ObjectContainer
     {
-        public EResult Add(BrateTor.SimNCApiBasics.BaseRenderObject i_baseRenderObject, BrateTor.SimNCApiBasics.BaseRenderDescription i_baseRenderDescription, bool i_bUpdateBBox, out uint o_addedIndex)
+        public EResult Add(BaseRenderObject i_baseRenderObject, BaseRenderDescription i_baseRenderDescription, bool i_bUpdateBBox, out uint o_addedIndex)
         {
             return EngineValues.ListAdd(this, "", out o_addedIndex, i_baseRenderObject, i_baseRenderDescription, i_bUpdateBBox);
         }
 
-        public EResult CalculateBoundingBox(out BrateTor.SimNCApiBasics.SPoint3 o_ptMin, out BrateTor.SimNCApiBasics.SPoint3 o_ptMax)
+        public EResult CalculateBoundingBox(out SPoint3 o_ptMin, out SPoint3 o_ptMax)
         {
-            o_ptMin = default(BrateTor.SimNCApiBasics.SPoint3);
-            o_ptMax = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_ptMin = default(SPoint3);
+            o_ptMax = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public static EResult Create(out BrateTor.SimNCApiGfx.ObjectContainer o_object)
+        public static EResult Create(out ObjectContainer o_object)
         {
             return EngineValues.Create(out o_object);
         }
 
-        public EResult GetBoundingBox(out BrateTor.SimNCApiBasics.SPoint3 o_ptMin, out BrateTor.SimNCApiBasics.SPoint3 o_ptMax)
+        public EResult GetBoundingBox(out SPoint3 o_ptMin, out SPoint3 o_ptMax)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBox", null, out lo_values);
-            o_ptMin = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_ptMax = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_ptMin = EngineValues.As<SPoint3>(lo_values, 0);
+            o_ptMax = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetRenderObject(uint i_index, out BrateTor.SimNCApiBasics.BaseRenderObject o_baseRenderObject)
+        public EResult GetRenderObject(uint i_index, out BaseRenderObject o_baseRenderObject)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "RenderObject", new object[] { i_index }, out lo_values);
-            o_baseRenderObject = EngineValues.As<BrateTor.SimNCApiBasics.BaseRenderObject>(lo_values, 0);
+            o_baseRenderObject = EngineValues.As<BaseRenderObject>(lo_values, 0);
             return lo_result;
         }
     }
 
     partial class Camera
     {
-        public EResult AdjustViewDistanceToBox(BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult AdjustViewDistanceToBox(SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
 
-        public static EResult Create(bool i_bPersp, out BrateTor.SimNCApiGfx.Camera o_camera)
+        public static EResult Create(bool i_bPersp, out Camera o_camera)
         {
             return EngineValues.Create(out o_camera, i_bPersp);
         }
 
-        public EResult GetBoundingBox(out BrateTor.SimNCApiBasics.SPoint3 o_ptMin, out BrateTor.SimNCApiBasics.SPoint3 o_ptMax)
+        public EResult GetBoundingBox(out SPoint3 o_ptMin, out SPoint3 o_ptMax)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBox", null, out lo_values);
-            o_ptMin = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_ptMax = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_ptMin = EngineValues.As<SPoint3>(lo_values, 0);
+            o_ptMax = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
@@ -308,45 +308,45 @@ namespace BrateTor.SimNCApiGfx
             return lo_result;
         }
 
-        public EResult GetLookAt(out BrateTor.SimNCApiBasics.SVector3 o_direction, out BrateTor.SimNCApiBasics.SVector3 o_lookUp, out double o_distance)
+        public EResult GetLookAt(out SVector3 o_direction, out SVector3 o_lookUp, out double o_distance)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LookAt", null, out lo_values);
-            o_direction = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
-            o_lookUp = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_direction = EngineValues.As<SVector3>(lo_values, 0);
+            o_lookUp = EngineValues.As<SVector3>(lo_values, 1);
             o_distance = EngineValues.As<double>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetLookFront(out BrateTor.SimNCApiBasics.SVector3 o_direction)
+        public EResult GetLookFront(out SVector3 o_direction)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LookFront", null, out lo_values);
-            o_direction = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            o_direction = EngineValues.As<SVector3>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetLookRight(out BrateTor.SimNCApiBasics.SVector3 o_lookUp)
+        public EResult GetLookRight(out SVector3 o_lookUp)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LookRight", null, out lo_values);
-            o_lookUp = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            o_lookUp = EngineValues.As<SVector3>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetPosition(out BrateTor.SimNCApiBasics.SPoint3 o_position)
+        public EResult GetPosition(out SPoint3 o_position)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Position", null, out lo_values);
-            o_position = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_position = EngineValues.As<SPoint3>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetRotationCenter(out BrateTor.SimNCApiBasics.SPoint3 o_rotationCenter)
+        public EResult GetRotationCenter(out SPoint3 o_rotationCenter)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "RotationCenter", null, out lo_values);
-            o_rotationCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_rotationCenter = EngineValues.As<SPoint3>(lo_values, 0);
             return lo_result;
         }
 
@@ -383,58 +383,58 @@ namespace BrateTor.SimNCApiGfx
             return lo_result;
         }
 
-        public EResult GetZoomMode(out BrateTor.SimNCApiGfx.EZoomMode o_zoomMode)
+        public EResult GetZoomMode(out EZoomMode o_zoomMode)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ZoomMode", null, out lo_values);
-            o_zoomMode = EngineValues.As<BrateTor.SimNCApiGfx.EZoomMode>(lo_values, 0);
+            o_zoomMode = EngineValues.As<EZoomMode>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult Load(BrateTor.SimNCApiBasics.SPoint3 i_position, BrateTor.SimNCApiBasics.SVector3 i_orientation, double i_angle)
+        public EResult Load(SPoint3 i_position, SVector3 i_orientation, double i_angle)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult RotateAroundOrigin(BrateTor.SimNCApiBasics.SVector3 i_rotAxis, double i_angle)
+        public EResult RotateAroundOrigin(SVector3 i_rotAxis, double i_angle)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult RotateAroundRotationCenter(BrateTor.SimNCApiBasics.SVector3 i_rotAxis, double i_angle)
+        public EResult RotateAroundRotationCenter(SVector3 i_rotAxis, double i_angle)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult Save(out BrateTor.SimNCApiBasics.SPoint3 o_position, out BrateTor.SimNCApiBasics.SVector3 o_orientation, out double o_angle)
+        public EResult Save(out SPoint3 o_position, out SVector3 o_orientation, out double o_angle)
         {
-            o_position = default(BrateTor.SimNCApiBasics.SPoint3);
-            o_orientation = default(BrateTor.SimNCApiBasics.SVector3);
+            o_position = default(SPoint3);
+            o_orientation = default(SVector3);
             o_angle = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SetBoundingBox(BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult SetBoundingBox(SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Set(this, "BoundingBox", 0, i_ptMin, i_ptMax);
         }
 
-        public EResult SetLookAt(BrateTor.SimNCApiBasics.SVector3 i_direction, BrateTor.SimNCApiBasics.SVector3 i_lookUp, double i_distance)
+        public EResult SetLookAt(SVector3 i_direction, SVector3 i_lookUp, double i_distance)
         {
             return EngineValues.Set(this, "LookAt", 0, i_direction, i_lookUp, i_distance);
         }
 
-        public EResult SetPosition(BrateTor.SimNCApiBasics.SPoint3 i_position)
+        public EResult SetPosition(SPoint3 i_position)
         {
             return EngineValues.Set(this, "Position", 0, i_position);
         }
 
-        public EResult SetRotationCenter(BrateTor.SimNCApiBasics.SPoint3 i_rotationCenter)
+        public EResult SetRotationCenter(SPoint3 i_rotationCenter)
         {
             return EngineValues.Set(this, "RotationCenter", 0, i_rotationCenter);
         }
 
-        public EResult Translate(BrateTor.SimNCApiBasics.SVector3 i_trans)
+        public EResult Translate(SVector3 i_trans)
         {
             return EngineValues.Check(this);
         }

@@ -10,19 +10,19 @@ namespace BrateTor.SimNCControllerApi
 {
     partial class ControllerDescription
     {
-        public EResult Clone(out BrateTor.SimNCControllerApi.ControllerDescription o_newControllerDescription)
+        public EResult Clone(out ControllerDescription o_newControllerDescription)
         {
             return EngineValues.Clone(this, out o_newControllerDescription);
         }
 
-        public static EResult Create(out BrateTor.SimNCControllerApi.ControllerDescription o_controllerDescription)
+        public static EResult Create(out ControllerDescription o_controllerDescription)
         {
             return EngineValues.Create(out o_controllerDescription);
         }
 
-        public static EResult CreateFromController(BrateTor.SimNCControllerApi.Controller i_controller, out BrateTor.SimNCControllerApi.ControllerDescription o_controllerDescription)
+        public static EResult CreateFromController(Controller i_controller, out ControllerDescription o_controllerDescription)
         {
-            o_controllerDescription = default(BrateTor.SimNCControllerApi.ControllerDescription);
+            o_controllerDescription = default(ControllerDescription);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -74,30 +74,30 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public static EResult LoadFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, string i_controllerId, out BrateTor.SimNCControllerApi.ControllerDescription o_controllerDescription)
+        public static EResult LoadFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, string i_controllerId, out ControllerDescription o_controllerDescription)
         {
-            o_controllerDescription = default(BrateTor.SimNCControllerApi.ControllerDescription);
+            o_controllerDescription = default(ControllerDescription);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
     partial class Dump
     {
-        public static EResult Create(BrateTor.SimNCControllerApi.Controller i_controller, out BrateTor.SimNCControllerApi.Dump o_dump)
+        public static EResult Create(Controller i_controller, out Dump o_dump)
         {
             return EngineValues.Create(out o_dump, i_controller);
         }
 
-        public static EResult CreateWithBasicMachineState(BrateTor.SimNCControllerApi.Controller i_controller, out BrateTor.SimNCControllerApi.Dump o_dump)
+        public static EResult CreateWithBasicMachineState(Controller i_controller, out Dump o_dump)
         {
-            o_dump = default(BrateTor.SimNCControllerApi.Dump);
+            o_dump = default(Dump);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
     partial class Global
     {
-        public static EResult GetAxisValuesWithoutLocalOffset(BrateTor.SimNCControllerApi.MachineComponent[] i_machineComponentArray, out double[] o_axisValuesArray)
+        public static EResult GetAxisValuesWithoutLocalOffset(MachineComponent[] i_machineComponentArray, out double[] o_axisValuesArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(null, "AxisValuesWithoutLocalOffset", new object[] { i_machineComponentArray }, out lo_values);
@@ -105,7 +105,7 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public static EResult GetAxisValuesWithoutLocalOffsetOrSpindleAngles(BrateTor.SimNCControllerApi.MachineComponent[] i_machineComponentArray, out double[] o_axisValuesArray)
+        public static EResult GetAxisValuesWithoutLocalOffsetOrSpindleAngles(MachineComponent[] i_machineComponentArray, out double[] o_axisValuesArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(null, "AxisValuesWithoutLocalOffsetOrSpindleAngles", new object[] { i_machineComponentArray }, out lo_values);
@@ -116,12 +116,12 @@ namespace BrateTor.SimNCControllerApi
 
     partial class Channel
     {
-        public EResult SetMotionToolTipCircularMotion(BrateTor.SimNCApiBasics.SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, BrateTor.SimNCApiBasics.SPoint3 i_center, uint i_centerBitmask, BrateTor.SimNCCoreApi.ERotationDirection i_rotationDirection, uint i_numberOfFullCircles, bool i_sameTargetPointIsFullCircle, uint i_kinematicsIndex)
+        public EResult SetMotionToolTipCircularMotion(SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, SPoint3 i_center, uint i_centerBitmask, BrateTor.SimNCCoreApi.ERotationDirection i_rotationDirection, uint i_numberOfFullCircles, bool i_sameTargetPointIsFullCircle, uint i_kinematicsIndex)
         {
             return EngineValues.Set(this, "MotionToolTipCircularMotion", 0, i_toolTipPosition, i_toolTipPositionBitmask, i_center, i_centerBitmask, i_rotationDirection, i_numberOfFullCircles, i_sameTargetPointIsFullCircle, i_kinematicsIndex);
         }
 
-        public EResult SetMotionToolTipCircularMotionWithRadius(BrateTor.SimNCApiBasics.SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, double i_radius, BrateTor.SimNCCoreApi.ERotationDirection i_rotationDirection, uint i_numberOfFullCircles, uint i_kinematicsIndex)
+        public EResult SetMotionToolTipCircularMotionWithRadius(SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, double i_radius, BrateTor.SimNCCoreApi.ERotationDirection i_rotationDirection, uint i_numberOfFullCircles, uint i_kinematicsIndex)
         {
             return EngineValues.Set(this, "MotionToolTipCircularMotionWithRadius", 0, i_toolTipPosition, i_toolTipPositionBitmask, i_radius, i_rotationDirection, i_numberOfFullCircles, i_kinematicsIndex);
         }
@@ -141,22 +141,22 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.ListAdd(this, "Break", out o_commandIndex);
         }
 
-        public EResult AddChangeAccessRight(string i_componentName, uint i_otherChannel, BrateTor.SimNCControllerApi.EAccessRight i_newAccessRight, out uint o_commandIndex)
+        public EResult AddChangeAccessRight(string i_componentName, uint i_otherChannel, EAccessRight i_newAccessRight, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "ChangeAccessRight", out o_commandIndex, i_componentName, i_otherChannel, i_newAccessRight);
         }
 
-        public EResult AddChangeAxisUsageMode(uint i_kinematicsIndex, string i_axisName, BrateTor.SimNCControllerApi.EAxisUsageMode i_usageMode, out uint o_commandIndex)
+        public EResult AddChangeAxisUsageMode(uint i_kinematicsIndex, string i_axisName, EAxisUsageMode i_usageMode, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "ChangeAxisUsageMode", out o_commandIndex, i_kinematicsIndex, i_axisName, i_usageMode);
         }
 
-        public EResult AddChangeAxisUsageModeAtMultipleChannels(string i_axisName, BrateTor.SimNCControllerApi.EAxisUsageMode[] i_axisUsageModesArray, uint[] i_channelIndicesArray, out uint o_commandIndex)
+        public EResult AddChangeAxisUsageModeAtMultipleChannels(string i_axisName, EAxisUsageMode[] i_axisUsageModesArray, uint[] i_channelIndicesArray, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "ChangeAxisUsageModeAtMultipleChannels", out o_commandIndex, i_axisName, i_axisUsageModesArray, i_channelIndicesArray);
         }
 
-        public EResult AddChangeCoordinateMapping(uint i_kinematicsIndex, string i_axisName, BrateTor.SimNCControllerApi.ECoordinate i_coordinateName, out uint o_commandIndex)
+        public EResult AddChangeCoordinateMapping(uint i_kinematicsIndex, string i_axisName, ECoordinate i_coordinateName, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "ChangeCoordinateMapping", out o_commandIndex, i_kinematicsIndex, i_axisName, i_coordinateName);
         }
@@ -171,7 +171,7 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.ListAdd(this, "CheckAxisValue", out o_commandIndex, i_axisName, i_value, i_userData);
         }
 
-        public EResult AddCheckToolTipPosition(uint i_kinematicsIndex, BrateTor.SimNCApiBasics.SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, BrateTor.SimNCApiBasics.SPoint3 i_toolOrientation, uint i_toolOrientationBitmask, ulong i_userData, out uint o_commandIndex)
+        public EResult AddCheckToolTipPosition(uint i_kinematicsIndex, SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, SPoint3 i_toolOrientation, uint i_toolOrientationBitmask, ulong i_userData, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "CheckToolTipPosition", out o_commandIndex, i_kinematicsIndex, i_toolTipPosition, i_toolTipPositionBitmask, i_toolOrientation, i_toolOrientationBitmask, i_userData);
         }
@@ -291,27 +291,27 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.ListAdd(this, "PreselectIndex", out o_commandIndex, i_carrier, i_index);
         }
 
-        public EResult AddPushMirrorAtFront(BrateTor.SimNCControllerApi.EPlane i_mirrorPlane, uint i_kinematicsIndex, out uint o_commandIndex)
+        public EResult AddPushMirrorAtFront(EPlane i_mirrorPlane, uint i_kinematicsIndex, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "PushMirrorAtFront", out o_commandIndex, i_mirrorPlane, i_kinematicsIndex);
         }
 
-        public EResult AddPushRotationAtBack(BrateTor.SimNCApiBasics.SPoint3 i_rotationCenter, BrateTor.SimNCApiBasics.SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex, out uint o_commandIndex)
+        public EResult AddPushRotationAtBack(SPoint3 i_rotationCenter, SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "PushRotationAtBack", out o_commandIndex, i_rotationCenter, i_rotationDirection, i_rotationAngle, i_kinematicsIndex);
         }
 
-        public EResult AddPushRotationAtFront(BrateTor.SimNCApiBasics.SPoint3 i_rotationCenter, BrateTor.SimNCApiBasics.SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex, out uint o_commandIndex)
+        public EResult AddPushRotationAtFront(SPoint3 i_rotationCenter, SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "PushRotationAtFront", out o_commandIndex, i_rotationCenter, i_rotationDirection, i_rotationAngle, i_kinematicsIndex);
         }
 
-        public EResult AddPushTranslationAtBack(BrateTor.SimNCApiBasics.SVector3 i_translation, uint i_kinematicsIndex, out uint o_commandIndex)
+        public EResult AddPushTranslationAtBack(SVector3 i_translation, uint i_kinematicsIndex, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "PushTranslationAtBack", out o_commandIndex, i_translation, i_kinematicsIndex);
         }
 
-        public EResult AddPushTranslationAtFront(BrateTor.SimNCApiBasics.SVector3 i_translation, uint i_kinematicsIndex, out uint o_commandIndex)
+        public EResult AddPushTranslationAtFront(SVector3 i_translation, uint i_kinematicsIndex, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "PushTranslationAtFront", out o_commandIndex, i_translation, i_kinematicsIndex);
         }
@@ -331,27 +331,27 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.ListAdd(this, "SelectKinematicsDefinition", out o_commandIndex, i_kinematicsDefinitionName);
         }
 
-        public EResult AddSelectToolData(int i_toolIndex, string i_toolNameAtMap, BrateTor.SimNCControllerApi.EToolDataProperty i_properties, string i_workingToolName, uint i_kinematicsIndex, out uint o_commandIndex)
+        public EResult AddSelectToolData(int i_toolIndex, string i_toolNameAtMap, EToolDataProperty i_properties, string i_workingToolName, uint i_kinematicsIndex, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "SelectToolData", out o_commandIndex, i_toolIndex, i_toolNameAtMap, i_properties, i_workingToolName, i_kinematicsIndex);
         }
 
-        public EResult AddSelectWireEdmKinematics(string i_kinematicsDefinition0, string i_kinematicsDefinition1, BrateTor.SimNCApiBasics.SPoint3 i_planeOrigin0, BrateTor.SimNCApiBasics.SVector3 i_planeXAxis0, BrateTor.SimNCApiBasics.SVector3 i_planeYAxis0, BrateTor.SimNCApiBasics.SPoint3 i_planeOrigin1, BrateTor.SimNCApiBasics.SVector3 i_planeXAxis1, BrateTor.SimNCApiBasics.SVector3 i_planeYAxis1, out uint o_commandIndex)
+        public EResult AddSelectWireEdmKinematics(string i_kinematicsDefinition0, string i_kinematicsDefinition1, SPoint3 i_planeOrigin0, SVector3 i_planeXAxis0, SVector3 i_planeYAxis0, SPoint3 i_planeOrigin1, SVector3 i_planeXAxis1, SVector3 i_planeYAxis1, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "SelectWireEdmKinematics", out o_commandIndex, i_kinematicsDefinition0, i_kinematicsDefinition1, i_planeOrigin0, i_planeXAxis0, i_planeYAxis0, i_planeOrigin1, i_planeXAxis1, i_planeYAxis1);
         }
 
-        public EResult AddSet5axisProgrammingMode(BrateTor.SimNCControllerApi.EProgrammingMode5axis i_programmingMode5axis, out uint o_commandIndex)
+        public EResult AddSet5axisProgrammingMode(EProgrammingMode5axis i_programmingMode5axis, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "Set5axisProgrammingMode", out o_commandIndex, i_programmingMode5axis);
         }
 
-        public EResult AddSetAbsoluteCenterCoordinates(BrateTor.SimNCControllerApi.ECoordinate[] i_coordinatesArray, bool[] i_isAbsoluteArray, out uint o_commandIndex)
+        public EResult AddSetAbsoluteCenterCoordinates(ECoordinate[] i_coordinatesArray, bool[] i_isAbsoluteArray, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "SetAbsoluteCenterCoordinates", out o_commandIndex, i_coordinatesArray, i_isAbsoluteArray);
         }
 
-        public EResult AddSetAbsoluteCoordinates(BrateTor.SimNCControllerApi.ECoordinate[] i_coordinatesArray, bool[] i_isAbsoluteArray, out uint o_commandIndex)
+        public EResult AddSetAbsoluteCoordinates(ECoordinate[] i_coordinatesArray, bool[] i_isAbsoluteArray, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "SetAbsoluteCoordinates", out o_commandIndex, i_coordinatesArray, i_isAbsoluteArray);
         }
@@ -376,7 +376,7 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.ListAdd(this, "SetAxisValueForUnusedAxisToCurrentValue", out o_commandIndex, i_kinematicsIndex, i_axisName);
         }
 
-        public EResult AddSetCompensationDirection(BrateTor.SimNCApiBasics.SPoint2 i_direction, uint i_kinematicsIndex, out uint o_commandIndex)
+        public EResult AddSetCompensationDirection(SPoint2 i_direction, uint i_kinematicsIndex, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "SetCompensationDirection", out o_commandIndex, i_direction, i_kinematicsIndex);
         }
@@ -411,12 +411,12 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.ListAdd(this, "SetCylinderMantleRadius", out o_commandIndex, i_radius);
         }
 
-        public EResult AddSetFeedRate(double i_feedRate, BrateTor.SimNCControllerApi.EFeedRateMode i_feedRateMode, BrateTor.SimNCControllerApi.EValueSettingType i_valueSettingType, out uint o_commandIndex)
+        public EResult AddSetFeedRate(double i_feedRate, EFeedRateMode i_feedRateMode, EValueSettingType i_valueSettingType, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "SetFeedRate", out o_commandIndex, i_feedRate, i_feedRateMode, i_valueSettingType);
         }
 
-        public EResult AddSetInterpolationPlane(BrateTor.SimNCControllerApi.EPlane i_plane, out uint o_commandIndex)
+        public EResult AddSetInterpolationPlane(EPlane i_plane, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "SetInterpolationPlane", out o_commandIndex, i_plane);
         }
@@ -436,7 +436,7 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.ListAdd(this, "SetLowerConstantCuttingSpeedLimit", out o_commandIndex, i_spindleName, i_speedLimit);
         }
 
-        public EResult AddSetRapidMotionMode(BrateTor.SimNCControllerApi.ERapidMotionMode i_rapidMotionMode, out uint o_commandIndex)
+        public EResult AddSetRapidMotionMode(ERapidMotionMode i_rapidMotionMode, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "SetRapidMotionMode", out o_commandIndex, i_rapidMotionMode);
         }
@@ -456,12 +456,12 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.ListAdd(this, "SetSpindlePositionedOff", out o_commandIndex, i_spindleName, i_axisValue);
         }
 
-        public EResult AddSetSpindleValue(string i_spindleName, double i_spindleRpm, BrateTor.SimNCControllerApi.EValueSettingType i_valueSettingType, out uint o_commandIndex)
+        public EResult AddSetSpindleValue(string i_spindleName, double i_spindleRpm, EValueSettingType i_valueSettingType, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "SetSpindleValue", out o_commandIndex, i_spindleName, i_spindleRpm, i_valueSettingType);
         }
 
-        public EResult AddSetThreadCuttingLead(BrateTor.SimNCControllerApi.ECoordinate i_leadCoordinate, double i_leadValue, out uint o_commandIndex)
+        public EResult AddSetThreadCuttingLead(ECoordinate i_leadCoordinate, double i_leadValue, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "SetThreadCuttingLead", out o_commandIndex, i_leadCoordinate, i_leadValue);
         }
@@ -471,7 +471,7 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.ListAdd(this, "Sleep", out o_commandIndex, i_seconds);
         }
 
-        public EResult AddStartConstantCuttingSpeed(BrateTor.SimNCControllerApi.ECoordinate i_definingCoordinate, double i_constantCuttingSpeed, out uint o_commandIndex)
+        public EResult AddStartConstantCuttingSpeed(ECoordinate i_definingCoordinate, double i_constantCuttingSpeed, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "StartConstantCuttingSpeed", out o_commandIndex, i_definingCoordinate, i_constantCuttingSpeed);
         }
@@ -541,17 +541,17 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.ListAdd(this, "UnlockSpindleValue", out o_commandIndex, i_spindleName);
         }
 
-        public EResult AddUserEvent(BrateTor.SimNCControllerApi.ESimulationEvent i_simulationEvent, ulong i_userData, out uint o_commandIndex)
+        public EResult AddUserEvent(ESimulationEvent i_simulationEvent, ulong i_userData, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "UserEvent", out o_commandIndex, i_simulationEvent, i_userData);
         }
 
-        public EResult AddUserEventWithText(BrateTor.SimNCControllerApi.ESimulationEvent i_simulationEvent, ulong i_userData, string i_userText, out uint o_commandIndex)
+        public EResult AddUserEventWithText(ESimulationEvent i_simulationEvent, ulong i_userData, string i_userText, out uint o_commandIndex)
         {
             return EngineValues.ListAdd(this, "UserEventWithText", out o_commandIndex, i_simulationEvent, i_userData, i_userText);
         }
 
-        public EResult BeginCommandGroup(BrateTor.SimNCControllerApi.ECommandGroupType i_type, out uint o_commandIndex)
+        public EResult BeginCommandGroup(ECommandGroupType i_type, out uint o_commandIndex)
         {
             o_commandIndex = default(uint);
             return EResult.ERROR_NOT_IMPLEMENTED;
@@ -572,11 +572,11 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.Check(this);
         }
 
-        public EResult EvaluateKinematicsDefinition(string i_kinematicsDefinitionName, uint i_startIndex, uint i_endIndex, BrateTor.SimNCControllerApi.MachineComponent[] i_machineComponentArray, double[] i_valueArray, BrateTor.SimNCApiBasics.SPoint3 i_position, BrateTor.SimNCApiBasics.SVector3 i_direction0, BrateTor.SimNCApiBasics.SVector3 i_direction1, out BrateTor.SimNCApiBasics.SPoint3 o_targetPosition, out BrateTor.SimNCApiBasics.SVector3 o_targetDirection0, out BrateTor.SimNCApiBasics.SVector3 o_targetDirection1)
+        public EResult EvaluateKinematicsDefinition(string i_kinematicsDefinitionName, uint i_startIndex, uint i_endIndex, MachineComponent[] i_machineComponentArray, double[] i_valueArray, SPoint3 i_position, SVector3 i_direction0, SVector3 i_direction1, out SPoint3 o_targetPosition, out SVector3 o_targetDirection0, out SVector3 o_targetDirection1)
         {
-            o_targetPosition = default(BrateTor.SimNCApiBasics.SPoint3);
-            o_targetDirection0 = default(BrateTor.SimNCApiBasics.SVector3);
-            o_targetDirection1 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_targetPosition = default(SPoint3);
+            o_targetDirection0 = default(SVector3);
+            o_targetDirection1 = default(SVector3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -586,11 +586,11 @@ namespace BrateTor.SimNCControllerApi
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult GetActiveCommand(out BrateTor.SimNCControllerApi.SCommandPointer o_commandInfo)
+        public EResult GetActiveCommand(out SCommandPointer o_commandInfo)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ActiveCommand", null, out lo_values);
-            o_commandInfo = EngineValues.As<BrateTor.SimNCControllerApi.SCommandPointer>(lo_values, 0);
+            o_commandInfo = EngineValues.As<SCommandPointer>(lo_values, 0);
             return lo_result;
         }
 
@@ -602,28 +602,28 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetActiveProgrammedCoordinate(uint i_kinematicsIndex, out BrateTor.SimNCApiBasics.SPoint3 o_toolTipPosition, out BrateTor.SimNCApiBasics.SPoint3 o_toolOrientation)
+        public EResult GetActiveProgrammedCoordinate(uint i_kinematicsIndex, out SPoint3 o_toolTipPosition, out SPoint3 o_toolOrientation)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ActiveProgrammedCoordinate", new object[] { i_kinematicsIndex }, out lo_values);
-            o_toolTipPosition = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_toolOrientation = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_toolTipPosition = EngineValues.As<SPoint3>(lo_values, 0);
+            o_toolOrientation = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetActiveToolOffset(uint i_kinematicsIndex, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        public EResult GetActiveToolOffset(uint i_kinematicsIndex, out STransformation3 o_transformation)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ActiveToolOffset", new object[] { i_kinematicsIndex }, out lo_values);
-            o_transformation = EngineValues.As<BrateTor.SimNCApiBasics.STransformation3>(lo_values, 0);
+            o_transformation = EngineValues.As<STransformation3>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetActiveWorkpieceOffset(uint i_kinematicsIndex, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        public EResult GetActiveWorkpieceOffset(uint i_kinematicsIndex, out STransformation3 o_transformation)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ActiveWorkpieceOffset", new object[] { i_kinematicsIndex }, out lo_values);
-            o_transformation = EngineValues.As<BrateTor.SimNCApiBasics.STransformation3>(lo_values, 0);
+            o_transformation = EngineValues.As<STransformation3>(lo_values, 0);
             return lo_result;
         }
 
@@ -635,20 +635,20 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetControlSpindle(out BrateTor.SimNCControllerApi.MachineComponent o_controlSpindle)
+        public EResult GetControlSpindle(out MachineComponent o_controlSpindle)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ControlSpindle", null, out lo_values);
-            o_controlSpindle = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            o_controlSpindle = EngineValues.As<MachineComponent>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetCurrentCoordinate(uint i_kinematicsIndex, out BrateTor.SimNCApiBasics.SPoint3 o_toolTipPosition, out BrateTor.SimNCApiBasics.SPoint3 o_toolOrientation)
+        public EResult GetCurrentCoordinate(uint i_kinematicsIndex, out SPoint3 o_toolTipPosition, out SPoint3 o_toolOrientation)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "CurrentCoordinate", new object[] { i_kinematicsIndex }, out lo_values);
-            o_toolTipPosition = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_toolOrientation = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_toolTipPosition = EngineValues.As<SPoint3>(lo_values, 0);
+            o_toolOrientation = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
@@ -660,12 +660,12 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetFeedRate(out double o_programmedFeedRate, out BrateTor.SimNCControllerApi.EFeedRateMode o_feedRateMode, out double o_currentFeedRate)
+        public EResult GetFeedRate(out double o_programmedFeedRate, out EFeedRateMode o_feedRateMode, out double o_currentFeedRate)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FeedRate", null, out lo_values);
             o_programmedFeedRate = EngineValues.As<double>(lo_values, 0);
-            o_feedRateMode = EngineValues.As<BrateTor.SimNCControllerApi.EFeedRateMode>(lo_values, 1);
+            o_feedRateMode = EngineValues.As<EFeedRateMode>(lo_values, 1);
             o_currentFeedRate = EngineValues.As<double>(lo_values, 2);
             return lo_result;
         }
@@ -734,37 +734,37 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetUsageModeOfKinematicsAxis(string i_kinematicsDefinitionName, BrateTor.SimNCControllerApi.MachineComponent i_machineComponent, out BrateTor.SimNCControllerApi.EAxisUsageMode o_usageMode)
+        public EResult GetUsageModeOfKinematicsAxis(string i_kinematicsDefinitionName, MachineComponent i_machineComponent, out EAxisUsageMode o_usageMode)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "UsageModeOfKinematicsAxis", new object[] { i_kinematicsDefinitionName, i_machineComponent }, out lo_values);
-            o_usageMode = EngineValues.As<BrateTor.SimNCControllerApi.EAxisUsageMode>(lo_values, 0);
+            o_usageMode = EngineValues.As<EAxisUsageMode>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult KinematicsDefinitionGetAxisElement(string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCControllerApi.MachineComponent o_machineComponent, out BrateTor.SimNCApiBasics.SVector3 o_direction)
+        public EResult KinematicsDefinitionGetAxisElement(string i_kinematicsDefinitionName, uint i_elementIndex, out MachineComponent o_machineComponent, out SVector3 o_direction)
         {
-            o_machineComponent = default(BrateTor.SimNCControllerApi.MachineComponent);
-            o_direction = default(BrateTor.SimNCApiBasics.SVector3);
+            o_machineComponent = default(MachineComponent);
+            o_direction = default(SVector3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetCoordinateMapping(string i_kinematicsDefinitionName, BrateTor.SimNCControllerApi.ECoordinate i_coordinateName, out BrateTor.SimNCControllerApi.MachineComponent o_machineComponent)
+        public EResult KinematicsDefinitionGetCoordinateMapping(string i_kinematicsDefinitionName, ECoordinate i_coordinateName, out MachineComponent o_machineComponent)
         {
-            o_machineComponent = default(BrateTor.SimNCControllerApi.MachineComponent);
+            o_machineComponent = default(MachineComponent);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetElementType(string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCControllerApi.EKinematicsDefinitionElementType o_elementType)
+        public EResult KinematicsDefinitionGetElementType(string i_kinematicsDefinitionName, uint i_elementIndex, out EKinematicsDefinitionElementType o_elementType)
         {
-            o_elementType = default(BrateTor.SimNCControllerApi.EKinematicsDefinitionElementType);
+            o_elementType = default(EKinematicsDefinitionElementType);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetEndReference(string i_kinematicsDefinitionName, out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        public EResult KinematicsDefinitionGetEndReference(string i_kinematicsDefinitionName, out string o_machineNodeName, out STransformation3 o_transformation)
         {
             o_machineNodeName = default(string);
-            o_transformation = default(BrateTor.SimNCApiBasics.STransformation3);
+            o_transformation = default(STransformation3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -774,33 +774,33 @@ namespace BrateTor.SimNCControllerApi
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetRotation(string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCApiBasics.SPoint3 o_rotCenter, out BrateTor.SimNCApiBasics.SVector3 o_rotAxis, out double o_rotationAngle)
+        public EResult KinematicsDefinitionGetRotation(string i_kinematicsDefinitionName, uint i_elementIndex, out SPoint3 o_rotCenter, out SVector3 o_rotAxis, out double o_rotationAngle)
         {
-            o_rotCenter = default(BrateTor.SimNCApiBasics.SPoint3);
-            o_rotAxis = default(BrateTor.SimNCApiBasics.SVector3);
+            o_rotCenter = default(SPoint3);
+            o_rotAxis = default(SVector3);
             o_rotationAngle = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetStartAndEndPosition(string i_kinematicsDefinitionName, out BrateTor.SimNCMachineApi.MachineNodeBase o_start, out BrateTor.SimNCApiBasics.STransformation3 o_startTransformation, out BrateTor.SimNCMachineApi.MachineNodeBase o_end, out BrateTor.SimNCApiBasics.STransformation3 o_endTransformation)
+        public EResult KinematicsDefinitionGetStartAndEndPosition(string i_kinematicsDefinitionName, out BrateTor.SimNCMachineApi.MachineNodeBase o_start, out STransformation3 o_startTransformation, out BrateTor.SimNCMachineApi.MachineNodeBase o_end, out STransformation3 o_endTransformation)
         {
             o_start = default(BrateTor.SimNCMachineApi.MachineNodeBase);
-            o_startTransformation = default(BrateTor.SimNCApiBasics.STransformation3);
+            o_startTransformation = default(STransformation3);
             o_end = default(BrateTor.SimNCMachineApi.MachineNodeBase);
-            o_endTransformation = default(BrateTor.SimNCApiBasics.STransformation3);
+            o_endTransformation = default(STransformation3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetStartReference(string i_kinematicsDefinitionName, out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        public EResult KinematicsDefinitionGetStartReference(string i_kinematicsDefinitionName, out string o_machineNodeName, out STransformation3 o_transformation)
         {
             o_machineNodeName = default(string);
-            o_transformation = default(BrateTor.SimNCApiBasics.STransformation3);
+            o_transformation = default(STransformation3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetTranslation(string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCApiBasics.SVector3 o_trans)
+        public EResult KinematicsDefinitionGetTranslation(string i_kinematicsDefinitionName, uint i_elementIndex, out SVector3 o_trans)
         {
-            o_trans = default(BrateTor.SimNCApiBasics.SVector3);
+            o_trans = default(SVector3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -829,12 +829,12 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.Set(this, "MotionAxisRelative", 0, i_value, i_axisName);
         }
 
-        public EResult SetMotionToolOrientation(BrateTor.SimNCApiBasics.SPoint3 i_toolOrientation, uint i_toolOrientationBitmask, uint i_kinematicsIndex)
+        public EResult SetMotionToolOrientation(SPoint3 i_toolOrientation, uint i_toolOrientationBitmask, uint i_kinematicsIndex)
         {
             return EngineValues.Set(this, "MotionToolOrientation", 0, i_toolOrientation, i_toolOrientationBitmask, i_kinematicsIndex);
         }
 
-        public EResult SetMotionToolTipLinearMotion(BrateTor.SimNCApiBasics.SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, uint i_kinematicsIndex)
+        public EResult SetMotionToolTipLinearMotion(SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, uint i_kinematicsIndex)
         {
             return EngineValues.Set(this, "MotionToolTipLinearMotion", 0, i_toolTipPosition, i_toolTipPositionBitmask, i_kinematicsIndex);
         }
@@ -847,25 +847,25 @@ namespace BrateTor.SimNCControllerApi
 
     partial class Controller
     {
-        public EResult Clone(BrateTor.SimNCMachineApi.Machine i_machine, out BrateTor.SimNCControllerApi.Controller xResult)
+        public EResult Clone(BrateTor.SimNCMachineApi.Machine i_machine, out Controller xResult)
         {
             return EngineValues.Clone(this, out xResult);
         }
 
-        public static EResult Create(BrateTor.SimNCControllerApi.ControllerDescription i_controllerDescription, BrateTor.SimNCMachineApi.Machine i_machine, out BrateTor.SimNCControllerApi.Controller xResult)
+        public static EResult Create(ControllerDescription i_controllerDescription, BrateTor.SimNCMachineApi.Machine i_machine, out Controller xResult)
         {
             return EngineValues.Create(out xResult, i_controllerDescription, i_machine);
         }
 
-        public static EResult CreateFromDump(BrateTor.SimNCControllerApi.Dump i_dump, out BrateTor.SimNCControllerApi.Controller xResult)
+        public static EResult CreateFromDump(Dump i_dump, out Controller xResult)
         {
-            xResult = default(BrateTor.SimNCControllerApi.Controller);
+            xResult = default(Controller);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public static EResult CreateFromDumpFile(string i_fileName, bool i_force, out BrateTor.SimNCControllerApi.Controller xResult)
+        public static EResult CreateFromDumpFile(string i_fileName, bool i_force, out Controller xResult)
         {
-            xResult = default(BrateTor.SimNCControllerApi.Controller);
+            xResult = default(Controller);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -890,19 +890,19 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetActiveCommands(out BrateTor.SimNCControllerApi.SCommandPointer[] o_value0)
+        public EResult GetActiveCommands(out SCommandPointer[] o_value0)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ActiveCommands", null, out lo_values);
-            o_value0 = EngineValues.As<BrateTor.SimNCControllerApi.SCommandPointer[]>(lo_values, 0);
+            o_value0 = EngineValues.As<SCommandPointer[]>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetChannelObject(uint i_channelIndex, out BrateTor.SimNCControllerApi.Channel xResult)
+        public EResult GetChannelObject(uint i_channelIndex, out Channel xResult)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ChannelObject", new object[] { i_channelIndex }, out lo_values);
-            xResult = EngineValues.As<BrateTor.SimNCControllerApi.Channel>(lo_values, 0);
+            xResult = EngineValues.As<Channel>(lo_values, 0);
             return lo_result;
         }
 
@@ -914,11 +914,11 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetFirstComponent(out BrateTor.SimNCControllerApi.MachineComponent xResult)
+        public EResult GetFirstComponent(out MachineComponent xResult)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FirstComponent", null, out lo_values);
-            xResult = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            xResult = EngineValues.As<MachineComponent>(lo_values, 0);
             return lo_result;
         }
 
@@ -989,11 +989,11 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetNextComponent(BrateTor.SimNCControllerApi.MachineComponent i_currentComponent, out BrateTor.SimNCControllerApi.MachineComponent xResult)
+        public EResult GetNextComponent(MachineComponent i_currentComponent, out MachineComponent xResult)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NextComponent", new object[] { i_currentComponent }, out lo_values);
-            xResult = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            xResult = EngineValues.As<MachineComponent>(lo_values, 0);
             return lo_result;
         }
 
@@ -1088,15 +1088,15 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetReferenceCoordinateSystemPosition(string i_coordinateSystemName, string i_referencePositionName, out BrateTor.SimNCApiBasics.SPoint3 xResult)
+        public EResult GetReferenceCoordinateSystemPosition(string i_coordinateSystemName, string i_referencePositionName, out SPoint3 xResult)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ReferenceCoordinateSystemPosition", new object[] { i_coordinateSystemName, i_referencePositionName }, out lo_values);
-            xResult = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            xResult = EngineValues.As<SPoint3>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetStopAtEvent(BrateTor.SimNCControllerApi.ESimulationEvent i_simulationEvent, out bool xResult)
+        public EResult GetStopAtEvent(ESimulationEvent i_simulationEvent, out bool xResult)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "StopAtEvent", new object[] { i_simulationEvent }, out lo_values);
@@ -1133,75 +1133,75 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.Check(this);
         }
 
-        public EResult ResetController(BrateTor.SimNCControllerApi.SControllerResetScope i_scope)
+        public EResult ResetController(SControllerResetScope i_scope)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult SearchComponentByName(string i_componentName, out BrateTor.SimNCControllerApi.MachineComponent xResult)
+        public EResult SearchComponentByName(string i_componentName, out MachineComponent xResult)
         {
-            xResult = default(BrateTor.SimNCControllerApi.MachineComponent);
+            xResult = default(MachineComponent);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SearchComponentByType(BrateTor.SimNCControllerApi.EMachineComponentType i_componentType, BrateTor.SimNCApiBasics.BaseClass i_scopeNode, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out BrateTor.SimNCControllerApi.MachineComponent[] o_value3)
+        public EResult SearchComponentByType(EMachineComponentType i_componentType, BaseClass i_scopeNode, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out MachineComponent[] o_value3)
         {
-            o_value3 = default(BrateTor.SimNCControllerApi.MachineComponent[]);
+            o_value3 = default(MachineComponent[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SearchComponentByMachineNode(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, out BrateTor.SimNCControllerApi.MachineComponent[] o_value1)
+        public EResult SearchComponentByMachineNode(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, out MachineComponent[] o_value1)
         {
-            o_value1 = default(BrateTor.SimNCControllerApi.MachineComponent[]);
+            o_value1 = default(MachineComponent[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SearchHoldingComponentByAdapterNode(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, out BrateTor.SimNCControllerApi.MachineComponent o_machineComponent, out int o_index)
+        public EResult SearchHoldingComponentByAdapterNode(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, out MachineComponent o_machineComponent, out int o_index)
         {
-            o_machineComponent = default(BrateTor.SimNCControllerApi.MachineComponent);
+            o_machineComponent = default(MachineComponent);
             o_index = default(int);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SearchMachineNodesSuitedAsAdapterComponents(BrateTor.SimNCApiBasics.BaseClass i_baseClass, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out BrateTor.SimNCMachineApi.MachineNodeBase[] o_value2)
+        public EResult SearchMachineNodesSuitedAsAdapterComponents(BaseClass i_baseClass, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out BrateTor.SimNCMachineApi.MachineNodeBase[] o_value2)
         {
             o_value2 = default(BrateTor.SimNCMachineApi.MachineNodeBase[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SearchParallelAxes(BrateTor.SimNCControllerApi.MachineComponent i_referenceAxis, BrateTor.SimNCApiBasics.BaseClass i_scopeNode, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out BrateTor.SimNCControllerApi.MachineComponent[] o_machineComponentArray, out bool[] o_sameDirectionArray)
+        public EResult SearchParallelAxes(MachineComponent i_referenceAxis, BaseClass i_scopeNode, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out MachineComponent[] o_machineComponentArray, out bool[] o_sameDirectionArray)
         {
-            o_machineComponentArray = default(BrateTor.SimNCControllerApi.MachineComponent[]);
+            o_machineComponentArray = default(MachineComponent[]);
             o_sameDirectionArray = default(bool[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult GetParallelAxesOfKinematicsChains(out BrateTor.SimNCControllerApi.MachineComponent[][] o_value0)
+        public EResult GetParallelAxesOfKinematicsChains(out MachineComponent[][] o_value0)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ParallelAxesOfKinematicsChains", null, out lo_values);
-            o_value0 = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent[][]>(lo_values, 0);
+            o_value0 = EngineValues.As<MachineComponent[][]>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult AddComponent(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, string i_componentName, BrateTor.SimNCControllerApi.MachineComponent i_target, int i_targetIndex, out BrateTor.SimNCControllerApi.MachineComponent xResult)
+        public EResult AddComponent(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, string i_componentName, MachineComponent i_target, int i_targetIndex, out MachineComponent xResult)
         {
-            xResult = default(BrateTor.SimNCControllerApi.MachineComponent);
+            xResult = default(MachineComponent);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult AddExistingComponent(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, string i_componentName, BrateTor.SimNCControllerApi.EMachineComponentType i_componentType, out BrateTor.SimNCControllerApi.MachineComponent xResult)
+        public EResult AddExistingComponent(BrateTor.SimNCMachineApi.MachineNodeBase i_machineNodeBase, string i_componentName, EMachineComponentType i_componentType, out MachineComponent xResult)
         {
-            xResult = default(BrateTor.SimNCControllerApi.MachineComponent);
+            xResult = default(MachineComponent);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SetAxesWithoutMotion(BrateTor.SimNCControllerApi.MachineComponent[] i_machineComponentArray, double[] i_positionArray, BrateTor.SimNCControllerApi.SimulationResult i_simulationResult)
+        public EResult SetAxesWithoutMotion(MachineComponent[] i_machineComponentArray, double[] i_positionArray, SimulationResult i_simulationResult)
         {
             return EngineValues.Set(this, "AxesWithoutMotion", 0, i_machineComponentArray, i_positionArray, i_simulationResult);
         }
 
-        public EResult SetStopAtEvents(BrateTor.SimNCControllerApi.ESimulationEvent[] i_simulationEventsArray, bool[] i_stopAfterEventsArray)
+        public EResult SetStopAtEvents(ESimulationEvent[] i_simulationEventsArray, bool[] i_stopAfterEventsArray)
         {
             return EngineValues.Set(this, "StopAtEvents", 0, i_simulationEventsArray, i_stopAfterEventsArray);
         }
@@ -1215,33 +1215,33 @@ namespace BrateTor.SimNCControllerApi
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Clone(out BrateTor.SimNCControllerApi.InverseKinematics _o_inverseKinematicsClone)
+        public EResult Clone(out InverseKinematics _o_inverseKinematicsClone)
         {
             return EngineValues.Clone(this, out _o_inverseKinematicsClone);
         }
 
-        public static EResult Create(BrateTor.SimNCControllerApi.Controller i_controller, out BrateTor.SimNCControllerApi.InverseKinematics _o_inverseKinematics)
+        public static EResult Create(Controller i_controller, out InverseKinematics _o_inverseKinematics)
         {
             return EngineValues.Create(out _o_inverseKinematics, i_controller);
         }
 
-        public EResult GetAxis(uint i_axisIndex, out BrateTor.SimNCControllerApi.MachineComponent _o_axis)
+        public EResult GetAxis(uint i_axisIndex, out MachineComponent _o_axis)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Axis", new object[] { i_axisIndex }, out lo_values);
-            _o_axis = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            _o_axis = EngineValues.As<MachineComponent>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetAxisUsageMode(BrateTor.SimNCControllerApi.MachineComponent i_axis, uint i_kinematicsIndex, out BrateTor.SimNCControllerApi.EAxisUsageMode _o_axisUsageMode)
+        public EResult GetAxisUsageMode(MachineComponent i_axis, uint i_kinematicsIndex, out EAxisUsageMode _o_axisUsageMode)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "AxisUsageMode", new object[] { i_axis, i_kinematicsIndex }, out lo_values);
-            _o_axisUsageMode = EngineValues.As<BrateTor.SimNCControllerApi.EAxisUsageMode>(lo_values, 0);
+            _o_axisUsageMode = EngineValues.As<EAxisUsageMode>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetAxisValue(BrateTor.SimNCControllerApi.MachineComponent i_axis, out double _o_axisValue)
+        public EResult GetAxisValue(MachineComponent i_axis, out double _o_axisValue)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "AxisValue", new object[] { i_axis }, out lo_values);
@@ -1249,29 +1249,29 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetControlledAxis(uint i_axisIndex, out BrateTor.SimNCControllerApi.MachineComponent _o_axis)
+        public EResult GetControlledAxis(uint i_axisIndex, out MachineComponent _o_axis)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ControlledAxis", new object[] { i_axisIndex }, out lo_values);
-            _o_axis = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            _o_axis = EngineValues.As<MachineComponent>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetCoordinates(uint i_kinematicsIndex, out BrateTor.SimNCApiBasics.SPoint3 o_toolTipPosition, out BrateTor.SimNCApiBasics.SVector3 o_toolOrientation)
+        public EResult GetCoordinates(uint i_kinematicsIndex, out SPoint3 o_toolTipPosition, out SVector3 o_toolOrientation)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Coordinates", new object[] { i_kinematicsIndex }, out lo_values);
-            o_toolTipPosition = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_toolOrientation = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_toolTipPosition = EngineValues.As<SPoint3>(lo_values, 0);
+            o_toolOrientation = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetCurrentCoordinates(uint i_kinematicsIndex, out BrateTor.SimNCApiBasics.SPoint3 o_toolTipPosition, out BrateTor.SimNCApiBasics.SVector3 o_toolOrientation)
+        public EResult GetCurrentCoordinates(uint i_kinematicsIndex, out SPoint3 o_toolTipPosition, out SVector3 o_toolOrientation)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "CurrentCoordinates", new object[] { i_kinematicsIndex }, out lo_values);
-            o_toolTipPosition = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_toolOrientation = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_toolTipPosition = EngineValues.As<SPoint3>(lo_values, 0);
+            o_toolOrientation = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
@@ -1307,43 +1307,43 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetOtherAxis(uint i_axisIndex, out BrateTor.SimNCControllerApi.MachineComponent _o_axis)
+        public EResult GetOtherAxis(uint i_axisIndex, out MachineComponent _o_axis)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "OtherAxis", new object[] { i_axisIndex }, out lo_values);
-            _o_axis = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            _o_axis = EngineValues.As<MachineComponent>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetProgrammingMode5axis(out BrateTor.SimNCControllerApi.EProgrammingMode5axis _o_programmingMode5axis)
+        public EResult GetProgrammingMode5axis(out EProgrammingMode5axis _o_programmingMode5axis)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProgrammingMode5axis", null, out lo_values);
-            _o_programmingMode5axis = EngineValues.As<BrateTor.SimNCControllerApi.EProgrammingMode5axis>(lo_values, 0);
+            _o_programmingMode5axis = EngineValues.As<EProgrammingMode5axis>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetSolution(uint i_solutionIndex, out double[] o_axisValuesArray, out BrateTor.SimNCControllerApi.EAxisSolutionType[] o_axisSolutionTypeArray, out BrateTor.SimNCControllerApi.ERotarySolutionSide o_rotarySolutionSide)
+        public EResult GetSolution(uint i_solutionIndex, out double[] o_axisValuesArray, out EAxisSolutionType[] o_axisSolutionTypeArray, out ERotarySolutionSide o_rotarySolutionSide)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Solution", new object[] { i_solutionIndex }, out lo_values);
             o_axisValuesArray = EngineValues.As<double[]>(lo_values, 0);
-            o_axisSolutionTypeArray = EngineValues.As<BrateTor.SimNCControllerApi.EAxisSolutionType[]>(lo_values, 1);
-            o_rotarySolutionSide = EngineValues.As<BrateTor.SimNCControllerApi.ERotarySolutionSide>(lo_values, 2);
+            o_axisSolutionTypeArray = EngineValues.As<EAxisSolutionType[]>(lo_values, 1);
+            o_rotarySolutionSide = EngineValues.As<ERotarySolutionSide>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult InitWithKinematicsName(BrateTor.SimNCControllerApi.Channel i_channel, string i_kinematicsName)
+        public EResult InitWithKinematicsName(Channel i_channel, string i_kinematicsName)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult PushRotationAtBack(BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex)
+        public EResult PushRotationAtBack(SPoint3 i_rotationAxisPoint, SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult PushRotationAtFront(BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex)
+        public EResult PushRotationAtFront(SPoint3 i_rotationAxisPoint, SVector3 i_rotationDirection, double i_rotationAngle, uint i_kinematicsIndex)
         {
             return EngineValues.Check(this);
         }
@@ -1353,17 +1353,17 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.Check(this);
         }
 
-        public EResult PushTranslationAtBack(BrateTor.SimNCApiBasics.SVector3 i_translation, uint i_kinematicsIndex)
+        public EResult PushTranslationAtBack(SVector3 i_translation, uint i_kinematicsIndex)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult PushTranslationAtFront(BrateTor.SimNCApiBasics.SVector3 i_translation, uint i_kinematicsIndex)
+        public EResult PushTranslationAtFront(SVector3 i_translation, uint i_kinematicsIndex)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult SetCoordinates(BrateTor.SimNCApiBasics.SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, BrateTor.SimNCApiBasics.SPoint3 i_toolOrientation, uint i_toolOrientationBitmask, uint i_kinematicsIndex)
+        public EResult SetCoordinates(SPoint3 i_toolTipPosition, uint i_toolTipPositionBitmask, SPoint3 i_toolOrientation, uint i_toolOrientationBitmask, uint i_kinematicsIndex)
         {
             return EngineValues.Set(this, "Coordinates", 1, i_toolTipPosition, i_toolTipPositionBitmask, i_toolOrientation, i_toolOrientationBitmask, i_kinematicsIndex);
         }
@@ -1386,12 +1386,12 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.Check(this);
         }
 
-        public EResult AddControllerComponentMapEntry(string i_componentName, string i_machineNodeName, BrateTor.SimNCControllerApi.EMachineComponentType i_componentType)
+        public EResult AddControllerComponentMapEntry(string i_componentName, string i_machineNodeName, EMachineComponentType i_componentType)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult AddCoordinateSystem(string i_coordinateSystemName, string i_machineNodeName, bool i_includeNode, BrateTor.SimNCApiBasics.STransformation3 i_transformation)
+        public EResult AddCoordinateSystem(string i_coordinateSystemName, string i_machineNodeName, bool i_includeNode, STransformation3 i_transformation)
         {
             return EngineValues.Check(this);
         }
@@ -1411,7 +1411,7 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.Check(this);
         }
 
-        public EResult AddReferenceCoordinateSystemPosition(string i_coordinateSystemName, string i_referencePositionName, BrateTor.SimNCApiBasics.SPoint3 i_position)
+        public EResult AddReferenceCoordinateSystemPosition(string i_coordinateSystemName, string i_referencePositionName, SPoint3 i_position)
         {
             return EngineValues.Check(this);
         }
@@ -1477,11 +1477,11 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetComponentAccessRightEntry(string i_componentName, uint i_channelIndex, out BrateTor.SimNCControllerApi.EAccessRight accessRight)
+        public EResult GetComponentAccessRightEntry(string i_componentName, uint i_channelIndex, out EAccessRight accessRight)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ComponentAccessRightEntry", new object[] { i_componentName, i_channelIndex }, out lo_values);
-            accessRight = EngineValues.As<BrateTor.SimNCControllerApi.EAccessRight>(lo_values, 0);
+            accessRight = EngineValues.As<EAccessRight>(lo_values, 0);
             return lo_result;
         }
 
@@ -1518,12 +1518,12 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetControllerComponentMapEntry(string i_componentName, out string o_machineNodeName, out BrateTor.SimNCControllerApi.EMachineComponentType o_componentType)
+        public EResult GetControllerComponentMapEntry(string i_componentName, out string o_machineNodeName, out EMachineComponentType o_componentType)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ControllerComponentMapEntry", new object[] { i_componentName }, out lo_values);
             o_machineNodeName = EngineValues.As<string>(lo_values, 0);
-            o_componentType = EngineValues.As<BrateTor.SimNCControllerApi.EMachineComponentType>(lo_values, 1);
+            o_componentType = EngineValues.As<EMachineComponentType>(lo_values, 1);
             return lo_result;
         }
 
@@ -1571,13 +1571,13 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetCoordinateSystem(string i_coordinateSystemName, out string o_machineNodeName, out bool o_includeNode, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        public EResult GetCoordinateSystem(string i_coordinateSystemName, out string o_machineNodeName, out bool o_includeNode, out STransformation3 o_transformation)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "CoordinateSystem", new object[] { i_coordinateSystemName }, out lo_values);
             o_machineNodeName = EngineValues.As<string>(lo_values, 0);
             o_includeNode = EngineValues.As<bool>(lo_values, 1);
-            o_transformation = EngineValues.As<BrateTor.SimNCApiBasics.STransformation3>(lo_values, 2);
+            o_transformation = EngineValues.As<STransformation3>(lo_values, 2);
             return lo_result;
         }
 
@@ -1680,18 +1680,18 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetInitialWireEdmKinematics(uint i_channelIndex, out string o_kinematicsDefinition0, out string o_kinematicsDefinition1, out BrateTor.SimNCApiBasics.SPoint3 o_planeOrigin0, out BrateTor.SimNCApiBasics.SVector3 o_planeXAxis0, out BrateTor.SimNCApiBasics.SVector3 o_planeYAxis0, out BrateTor.SimNCApiBasics.SPoint3 o_planeOrigin1, out BrateTor.SimNCApiBasics.SVector3 o_planeXAxis1, out BrateTor.SimNCApiBasics.SVector3 o_planeYAxis1)
+        public EResult GetInitialWireEdmKinematics(uint i_channelIndex, out string o_kinematicsDefinition0, out string o_kinematicsDefinition1, out SPoint3 o_planeOrigin0, out SVector3 o_planeXAxis0, out SVector3 o_planeYAxis0, out SPoint3 o_planeOrigin1, out SVector3 o_planeXAxis1, out SVector3 o_planeYAxis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "InitialWireEdmKinematics", new object[] { i_channelIndex }, out lo_values);
             o_kinematicsDefinition0 = EngineValues.As<string>(lo_values, 0);
             o_kinematicsDefinition1 = EngineValues.As<string>(lo_values, 1);
-            o_planeOrigin0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_planeXAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
-            o_planeYAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
-            o_planeOrigin1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
-            o_planeXAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
-            o_planeYAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
+            o_planeOrigin0 = EngineValues.As<SPoint3>(lo_values, 2);
+            o_planeXAxis0 = EngineValues.As<SVector3>(lo_values, 3);
+            o_planeYAxis0 = EngineValues.As<SVector3>(lo_values, 4);
+            o_planeOrigin1 = EngineValues.As<SPoint3>(lo_values, 5);
+            o_planeXAxis1 = EngineValues.As<SVector3>(lo_values, 6);
+            o_planeYAxis1 = EngineValues.As<SVector3>(lo_values, 7);
             return lo_result;
         }
 
@@ -1711,12 +1711,12 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetMachineCoordinateSystem(out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        public EResult GetMachineCoordinateSystem(out string o_machineNodeName, out STransformation3 o_transformation)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "MachineCoordinateSystem", null, out lo_values);
             o_machineNodeName = EngineValues.As<string>(lo_values, 0);
-            o_transformation = EngineValues.As<BrateTor.SimNCApiBasics.STransformation3>(lo_values, 1);
+            o_transformation = EngineValues.As<STransformation3>(lo_values, 1);
             return lo_result;
         }
 
@@ -1915,11 +1915,11 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetReferenceCoordinateSystemPosition(string i_coordinateSystemName, string i_referencePositionName, out BrateTor.SimNCApiBasics.SPoint3 o_position)
+        public EResult GetReferenceCoordinateSystemPosition(string i_coordinateSystemName, string i_referencePositionName, out SPoint3 o_position)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ReferenceCoordinateSystemPosition", new object[] { i_coordinateSystemName, i_referencePositionName }, out lo_values);
-            o_position = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_position = EngineValues.As<SPoint3>(lo_values, 0);
             return lo_result;
         }
 
@@ -1931,44 +1931,44 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult KinematicsDefinitionGet5axisSolutionSelectionRule(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_index, out BrateTor.SimNCControllerApi.ESolutionSelectionType o_solutionSelectionType, out string o_axisComponentName)
+        public EResult KinematicsDefinitionGet5axisSolutionSelectionRule(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_index, out ESolutionSelectionType o_solutionSelectionType, out string o_axisComponentName)
         {
-            o_solutionSelectionType = default(BrateTor.SimNCControllerApi.ESolutionSelectionType);
+            o_solutionSelectionType = default(ESolutionSelectionType);
             o_axisComponentName = default(string);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetAxisElement(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out string o_componentName, out BrateTor.SimNCApiBasics.SVector3 o_direction)
+        public EResult KinematicsDefinitionGetAxisElement(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out string o_componentName, out SVector3 o_direction)
         {
             o_componentName = default(string);
-            o_direction = default(BrateTor.SimNCApiBasics.SVector3);
+            o_direction = default(SVector3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetAxisUsageMode(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_index, out BrateTor.SimNCControllerApi.EAxisUsageMode o_axisUsageMode, out string o_axisComponentName)
+        public EResult KinematicsDefinitionGetAxisUsageMode(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_index, out EAxisUsageMode o_axisUsageMode, out string o_axisComponentName)
         {
-            o_axisUsageMode = default(BrateTor.SimNCControllerApi.EAxisUsageMode);
+            o_axisUsageMode = default(EAxisUsageMode);
             o_axisComponentName = default(string);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetCoordinateMapping(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_index, out BrateTor.SimNCControllerApi.ECoordinate o_coordinateName, out string o_axisComponentName)
+        public EResult KinematicsDefinitionGetCoordinateMapping(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_index, out ECoordinate o_coordinateName, out string o_axisComponentName)
         {
-            o_coordinateName = default(BrateTor.SimNCControllerApi.ECoordinate);
+            o_coordinateName = default(ECoordinate);
             o_axisComponentName = default(string);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetElementType(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCControllerApi.EKinematicsDefinitionElementType type)
+        public EResult KinematicsDefinitionGetElementType(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out EKinematicsDefinitionElementType type)
         {
-            type = default(BrateTor.SimNCControllerApi.EKinematicsDefinitionElementType);
+            type = default(EKinematicsDefinitionElementType);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetEndReference(uint i_channelIndex, string i_kinematicsDefinitionName, out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        public EResult KinematicsDefinitionGetEndReference(uint i_channelIndex, string i_kinematicsDefinitionName, out string o_machineNodeName, out STransformation3 o_transformation)
         {
             o_machineNodeName = default(string);
-            o_transformation = default(BrateTor.SimNCApiBasics.STransformation3);
+            o_transformation = default(STransformation3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -2005,18 +2005,18 @@ namespace BrateTor.SimNCControllerApi
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetRotation(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCApiBasics.SPoint3 o_rotCenter, out BrateTor.SimNCApiBasics.SVector3 o_rotAxis, out double o_rotationAngle)
+        public EResult KinematicsDefinitionGetRotation(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out SPoint3 o_rotCenter, out SVector3 o_rotAxis, out double o_rotationAngle)
         {
-            o_rotCenter = default(BrateTor.SimNCApiBasics.SPoint3);
-            o_rotAxis = default(BrateTor.SimNCApiBasics.SVector3);
+            o_rotCenter = default(SPoint3);
+            o_rotAxis = default(SVector3);
             o_rotationAngle = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetStartReference(uint i_channelIndex, string i_kinematicsDefinitionName, out string o_machineNodeName, out BrateTor.SimNCApiBasics.STransformation3 o_transformation)
+        public EResult KinematicsDefinitionGetStartReference(uint i_channelIndex, string i_kinematicsDefinitionName, out string o_machineNodeName, out STransformation3 o_transformation)
         {
             o_machineNodeName = default(string);
-            o_transformation = default(BrateTor.SimNCApiBasics.STransformation3);
+            o_transformation = default(STransformation3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -2026,9 +2026,9 @@ namespace BrateTor.SimNCControllerApi
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult KinematicsDefinitionGetTranslation(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out BrateTor.SimNCApiBasics.SVector3 o_translation)
+        public EResult KinematicsDefinitionGetTranslation(uint i_channelIndex, string i_kinematicsDefinitionName, uint i_elementIndex, out SVector3 o_translation)
         {
-            o_translation = default(BrateTor.SimNCApiBasics.SVector3);
+            o_translation = default(SVector3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -2037,7 +2037,7 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.Check(this);
         }
 
-        public EResult KinematicsDefinitionPushAxis(uint i_channelIndex, string i_kinematicsDefinitionName, string i_componentName, BrateTor.SimNCApiBasics.SVector3 i_direction)
+        public EResult KinematicsDefinitionPushAxis(uint i_channelIndex, string i_kinematicsDefinitionName, string i_componentName, SVector3 i_direction)
         {
             return EngineValues.Check(this);
         }
@@ -2047,7 +2047,7 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.Check(this);
         }
 
-        public EResult KinematicsDefinitionPushRotation(uint i_channelIndex, string i_kinematicsDefinitionName, BrateTor.SimNCApiBasics.SPoint3 i_rotCenter, BrateTor.SimNCApiBasics.SVector3 i_rotAxis, double i_rotationAngle)
+        public EResult KinematicsDefinitionPushRotation(uint i_channelIndex, string i_kinematicsDefinitionName, SPoint3 i_rotCenter, SVector3 i_rotAxis, double i_rotationAngle)
         {
             return EngineValues.Check(this);
         }
@@ -2057,7 +2057,7 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.Check(this);
         }
 
-        public EResult KinematicsDefinitionPushTranslation(uint i_channelIndex, string i_kinematicsDefinitionName, BrateTor.SimNCApiBasics.SVector3 i_translation)
+        public EResult KinematicsDefinitionPushTranslation(uint i_channelIndex, string i_kinematicsDefinitionName, SVector3 i_translation)
         {
             return EngineValues.Check(this);
         }
@@ -2067,27 +2067,27 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.Check(this);
         }
 
-        public EResult KinematicsDefinitionSet5axisSolutionSelectionRules(uint i_channelIndex, string i_kinematicsDefinitionName, BrateTor.SimNCControllerApi.ESolutionSelectionType[] i_solutionSelectionTypeArray, string[] i_axisComponentArray)
+        public EResult KinematicsDefinitionSet5axisSolutionSelectionRules(uint i_channelIndex, string i_kinematicsDefinitionName, ESolutionSelectionType[] i_solutionSelectionTypeArray, string[] i_axisComponentArray)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult KinematicsDefinitionSetAxisUsageMode(uint i_channelIndex, string i_kinematicsDefinitionName, string i_axisComponentName, BrateTor.SimNCControllerApi.EAxisUsageMode i_axisUsageMode)
+        public EResult KinematicsDefinitionSetAxisUsageMode(uint i_channelIndex, string i_kinematicsDefinitionName, string i_axisComponentName, EAxisUsageMode i_axisUsageMode)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult KinematicsDefinitionSetCoordinateMapping(uint i_channelIndex, string i_kinematicsDefinitionName, string i_axisComponentName, BrateTor.SimNCControllerApi.ECoordinate i_coordinateName)
+        public EResult KinematicsDefinitionSetCoordinateMapping(uint i_channelIndex, string i_kinematicsDefinitionName, string i_axisComponentName, ECoordinate i_coordinateName)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult KinematicsDefinitionSetEndReference(uint i_channelIndex, string i_kinematicsDefinitionName, string i_machineNodeName, BrateTor.SimNCApiBasics.STransformation3 i_transformation)
+        public EResult KinematicsDefinitionSetEndReference(uint i_channelIndex, string i_kinematicsDefinitionName, string i_machineNodeName, STransformation3 i_transformation)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult KinematicsDefinitionSetStartReference(uint i_channelIndex, string i_kinematicsDefinitionName, string i_machineNodeName, BrateTor.SimNCApiBasics.STransformation3 i_transformation)
+        public EResult KinematicsDefinitionSetStartReference(uint i_channelIndex, string i_kinematicsDefinitionName, string i_machineNodeName, STransformation3 i_transformation)
         {
             return EngineValues.Check(this);
         }
@@ -2233,7 +2233,7 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.Set(this, "ChannelConfiguration", 0, i_channelIndex, i_configurationKey, i_configurationValue);
         }
 
-        public EResult SetComponentAccessRightEntry(string i_componentName, uint i_channelIndex, BrateTor.SimNCControllerApi.EAccessRight i_accessRight)
+        public EResult SetComponentAccessRightEntry(string i_componentName, uint i_channelIndex, EAccessRight i_accessRight)
         {
             return EngineValues.Set(this, "ComponentAccessRightEntry", 2, i_componentName, i_channelIndex, i_accessRight);
         }
@@ -2278,12 +2278,12 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.Set(this, "InitialStandardKinematics", 1, i_channelIndex, i_kinematicsDefinitionName);
         }
 
-        public EResult SetInitialWireEdmKinematics(uint i_channelIndex, string i_kinematicsDefinition0, string i_kinematicsDefinition1, BrateTor.SimNCApiBasics.SPoint3 i_planeOrigin0, BrateTor.SimNCApiBasics.SVector3 i_planeXAxis0, BrateTor.SimNCApiBasics.SVector3 i_planeYAxis0, BrateTor.SimNCApiBasics.SPoint3 i_planeOrigin1, BrateTor.SimNCApiBasics.SVector3 i_planeXAxis1, BrateTor.SimNCApiBasics.SVector3 i_planeYAxis1)
+        public EResult SetInitialWireEdmKinematics(uint i_channelIndex, string i_kinematicsDefinition0, string i_kinematicsDefinition1, SPoint3 i_planeOrigin0, SVector3 i_planeXAxis0, SVector3 i_planeYAxis0, SPoint3 i_planeOrigin1, SVector3 i_planeXAxis1, SVector3 i_planeYAxis1)
         {
             return EngineValues.Set(this, "InitialWireEdmKinematics", 1, i_channelIndex, i_kinematicsDefinition0, i_kinematicsDefinition1, i_planeOrigin0, i_planeXAxis0, i_planeYAxis0, i_planeOrigin1, i_planeXAxis1, i_planeYAxis1);
         }
 
-        public EResult SetMachineCoordinateSystem(string i_machineNodeName, BrateTor.SimNCApiBasics.STransformation3 i_transformation)
+        public EResult SetMachineCoordinateSystem(string i_machineNodeName, STransformation3 i_transformation)
         {
             return EngineValues.Set(this, "MachineCoordinateSystem", 0, i_machineNodeName, i_transformation);
         }
@@ -2296,12 +2296,12 @@ namespace BrateTor.SimNCControllerApi
 
     partial class ControllerSetup
     {
-        public EResult Clone(out BrateTor.SimNCControllerApi.ControllerSetup o_newControllerSetup)
+        public EResult Clone(out ControllerSetup o_newControllerSetup)
         {
             return EngineValues.Clone(this, out o_newControllerSetup);
         }
 
-        public static EResult Create(uint i_numberOfChannels, out BrateTor.SimNCControllerApi.ControllerSetup o_controllerSetup)
+        public static EResult Create(uint i_numberOfChannels, out ControllerSetup o_controllerSetup)
         {
             return EngineValues.Create(out o_controllerSetup, i_numberOfChannels);
         }
@@ -2354,9 +2354,9 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public static EResult LoadFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, out BrateTor.SimNCControllerApi.ControllerSetup o_controllerSetup)
+        public static EResult LoadFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, out ControllerSetup o_controllerSetup)
         {
-            o_controllerSetup = default(BrateTor.SimNCControllerApi.ControllerSetup);
+            o_controllerSetup = default(ControllerSetup);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
@@ -2368,11 +2368,11 @@ namespace BrateTor.SimNCControllerApi
             return EngineValues.Check(this);
         }
 
-        public EResult GetAccessRight(uint i_channelIndex, out BrateTor.SimNCControllerApi.EAccessRight accessRight)
+        public EResult GetAccessRight(uint i_channelIndex, out EAccessRight accessRight)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "AccessRight", new object[] { i_channelIndex }, out lo_values);
-            accessRight = EngineValues.As<BrateTor.SimNCControllerApi.EAccessRight>(lo_values, 0);
+            accessRight = EngineValues.As<EAccessRight>(lo_values, 0);
             return lo_result;
         }
 
@@ -2410,11 +2410,11 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetComponentType(out BrateTor.SimNCControllerApi.EMachineComponentType componentType)
+        public EResult GetComponentType(out EMachineComponentType componentType)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ComponentType", null, out lo_values);
-            componentType = EngineValues.As<BrateTor.SimNCControllerApi.EMachineComponentType>(lo_values, 0);
+            componentType = EngineValues.As<EMachineComponentType>(lo_values, 0);
             return lo_result;
         }
 
@@ -2434,19 +2434,19 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetLocatedComponent(int i_index, out BrateTor.SimNCControllerApi.MachineComponent component)
+        public EResult GetLocatedComponent(int i_index, out MachineComponent component)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LocatedComponent", new object[] { i_index }, out lo_values);
-            component = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            component = EngineValues.As<MachineComponent>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetLocation(out BrateTor.SimNCControllerApi.MachineComponent o_storingComponent, out int o_index)
+        public EResult GetLocation(out MachineComponent o_storingComponent, out int o_index)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Location", null, out lo_values);
-            o_storingComponent = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            o_storingComponent = EngineValues.As<MachineComponent>(lo_values, 0);
             o_index = EngineValues.As<int>(lo_values, 1);
             return lo_result;
         }
@@ -2459,11 +2459,11 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetMasterComponent(out BrateTor.SimNCControllerApi.MachineComponent o_master, out double o_couplingValue, out bool o_isAdditive)
+        public EResult GetMasterComponent(out MachineComponent o_master, out double o_couplingValue, out bool o_isAdditive)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "MasterComponent", null, out lo_values);
-            o_master = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent>(lo_values, 0);
+            o_master = EngineValues.As<MachineComponent>(lo_values, 0);
             o_couplingValue = EngineValues.As<double>(lo_values, 1);
             o_isAdditive = EngineValues.As<bool>(lo_values, 2);
             return lo_result;
@@ -2493,11 +2493,11 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetSlaveComponents(out BrateTor.SimNCControllerApi.MachineComponent[] o_componentHandles)
+        public EResult GetSlaveComponents(out MachineComponent[] o_componentHandles)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "SlaveComponents", null, out lo_values);
-            o_componentHandles = EngineValues.As<BrateTor.SimNCControllerApi.MachineComponent[]>(lo_values, 0);
+            o_componentHandles = EngineValues.As<MachineComponent[]>(lo_values, 0);
             return lo_result;
         }
 
@@ -2551,7 +2551,7 @@ namespace BrateTor.SimNCControllerApi
 
     partial class NodeTrace
     {
-        public static EResult Create(BrateTor.SimNCControllerApi.Controller i_controller, BrateTor.SimNCMachineApi.MachineNodeBase i_start, BrateTor.SimNCMachineApi.MachineNodeBase i_end, out BrateTor.SimNCControllerApi.NodeTrace o_instance)
+        public static EResult Create(Controller i_controller, BrateTor.SimNCMachineApi.MachineNodeBase i_start, BrateTor.SimNCMachineApi.MachineNodeBase i_end, out NodeTrace o_instance)
         {
             return EngineValues.Create(out o_instance, i_controller, i_start, i_end);
         }
@@ -2588,18 +2588,18 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult RetrieveNewTrace(out BrateTor.SimNCControllerApi.SNodeTraceSegment[] o_traces)
+        public EResult RetrieveNewTrace(out SNodeTraceSegment[] o_traces)
         {
-            o_traces = default(BrateTor.SimNCControllerApi.SNodeTraceSegment[]);
+            o_traces = default(SNodeTraceSegment[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SetEndNodeOffset(BrateTor.SimNCApiBasics.SVector3 i_offset)
+        public EResult SetEndNodeOffset(SVector3 i_offset)
         {
             return EngineValues.Set(this, "EndNodeOffset", 0, i_offset);
         }
 
-        public EResult SetTransformations(BrateTor.SimNCApiBasics.STransformation3 i_beforeStart, BrateTor.SimNCApiBasics.STransformation3 i_afterEnd)
+        public EResult SetTransformations(STransformation3 i_beforeStart, STransformation3 i_afterEnd)
         {
             return EngineValues.Set(this, "Transformations", 0, i_beforeStart, i_afterEnd);
         }
@@ -2607,32 +2607,32 @@ namespace BrateTor.SimNCControllerApi
 
     partial class SimulationResult
     {
-        public static EResult Create(BrateTor.SimNCControllerApi.Controller i_controller, out BrateTor.SimNCControllerApi.SimulationResult o_instance)
+        public static EResult Create(Controller i_controller, out SimulationResult o_instance)
         {
             return EngineValues.Create(out o_instance, i_controller);
         }
 
-        public EResult GetActiveCommandOfChannel(uint i_eventIndex, uint i_channelIndex, out BrateTor.SimNCControllerApi.SCommandPointer o_result)
+        public EResult GetActiveCommandOfChannel(uint i_eventIndex, uint i_channelIndex, out SCommandPointer o_result)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ActiveCommandOfChannel", new object[] { i_eventIndex, i_channelIndex }, out lo_values);
-            o_result = EngineValues.As<BrateTor.SimNCControllerApi.SCommandPointer>(lo_values, 0);
+            o_result = EngineValues.As<SCommandPointer>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetActiveCommands(uint i_eventIndex, out BrateTor.SimNCControllerApi.SCommandPointer[] o_result)
+        public EResult GetActiveCommands(uint i_eventIndex, out SCommandPointer[] o_result)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ActiveCommands", new object[] { i_eventIndex }, out lo_values);
-            o_result = EngineValues.As<BrateTor.SimNCControllerApi.SCommandPointer[]>(lo_values, 0);
+            o_result = EngineValues.As<SCommandPointer[]>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetEvents(out BrateTor.SimNCControllerApi.SSimulationResultElement[] events)
+        public EResult GetEvents(out SSimulationResultElement[] events)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Events", null, out lo_values);
-            events = EngineValues.As<BrateTor.SimNCControllerApi.SSimulationResultElement[]>(lo_values, 0);
+            events = EngineValues.As<SSimulationResultElement[]>(lo_values, 0);
             return lo_result;
         }
 
@@ -2644,11 +2644,11 @@ namespace BrateTor.SimNCControllerApi
             return lo_result;
         }
 
-        public EResult GetReasonToStop(out BrateTor.SimNCControllerApi.SSimulationResultElement element)
+        public EResult GetReasonToStop(out SSimulationResultElement element)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ReasonToStop", null, out lo_values);
-            element = EngineValues.As<BrateTor.SimNCControllerApi.SSimulationResultElement>(lo_values, 0);
+            element = EngineValues.As<SSimulationResultElement>(lo_values, 0);
             return lo_result;
         }
     }

@@ -10,28 +10,28 @@ namespace BrateTor.SimNCCoreApi
 {
     partial class MillToolDescription
     {
-        public EResult SetMaterial(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SMaterial i_material)
+        public EResult SetMaterial(EToolPart i_toolPart, EModel i_model, SMaterial i_material)
         {
             return EngineValues.Set(this, "Material", 2, i_toolPart, i_model, i_material);
         }
 
-        public EResult CalcOffset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, out double o_offset)
+        public EResult CalcOffset(EToolPart i_toolPart, out double o_offset)
         {
             o_offset = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Clone(out BrateTor.SimNCCoreApi.MillToolDescription o_dst)
+        public EResult Clone(out MillToolDescription o_dst)
         {
             return EngineValues.Clone(this, out o_dst);
         }
 
-        public static EResult Create(out BrateTor.SimNCCoreApi.MillToolDescription o_toolDescription)
+        public static EResult Create(out MillToolDescription o_toolDescription)
         {
             return EngineValues.Create(out o_toolDescription);
         }
 
-        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_accuracy)
+        public EResult GetAccuracy(EToolPart i_toolPart, EModel i_model, out double o_accuracy)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
@@ -39,7 +39,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetConvexificationAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_accuracy)
+        public EResult GetConvexificationAccuracy(EToolPart i_toolPart, EModel i_model, out double o_accuracy)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ConvexificationAccuracy", new object[] { i_toolPart, i_model }, out lo_values);
@@ -47,7 +47,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetFaceAngle(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_faceAngle)
+        public EResult GetFaceAngle(EToolPart i_toolPart, EModel i_model, out double o_faceAngle)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FaceAngle", new object[] { i_toolPart, i_model }, out lo_values);
@@ -55,7 +55,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetFaceId(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint o_faceId)
+        public EResult GetFaceId(EToolPart i_toolPart, EModel i_model, out uint o_faceId)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FaceId", new object[] { i_toolPart, i_model }, out lo_values);
@@ -63,15 +63,15 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetMaterial(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SMaterial o_material)
+        public EResult GetMaterial(EToolPart i_toolPart, EModel i_model, out SMaterial o_material)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Material", new object[] { i_toolPart, i_model }, out lo_values);
-            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_material = EngineValues.As<SMaterial>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetOffset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, out double o_offset)
+        public EResult GetOffset(EToolPart i_toolPart, out double o_offset)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Offset", new object[] { i_toolPart }, out lo_values);
@@ -79,16 +79,16 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0)
+        public EResult GetTweakPos(out SPoint3 o_refPoint, out SVector3 o_axis0)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "TweakPos", null, out lo_values);
-            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_refPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult SetTweakPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0)
+        public EResult SetTweakPos(SPoint3 i_refPoint, SVector3 i_axis0)
         {
             return EngineValues.Set(this, "TweakPos", 0, i_refPoint, i_axis0);
         }
@@ -96,42 +96,42 @@ namespace BrateTor.SimNCCoreApi
 
     partial class UAxisTurnMotionContainer
     {
-        public EResult AddSpinTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddSpinTranslation(SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "SpinTranslation", out o_index, i_endPoint, i_cutting, i_mark);
         }
 
-        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, out BrateTor.SimNCCoreApi.UAxisTurnMotionContainer o_uATMC)
+        public static EResult Create(SPoint3 i_startPoint, SVector3 i_startAxis0, SVector3 i_startAxis1, SPoint3 i_spindlePoint, SVector3 i_spindleDirection, out UAxisTurnMotionContainer o_uATMC)
         {
             return EngineValues.Create(out o_uATMC, i_startPoint, i_startAxis0, i_startAxis1, i_spindlePoint, i_spindleDirection);
         }
 
-        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetLastPos(out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetPlane(out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDistance)
+        public EResult GetPlane(out SVector3 o_planeNormal, out double o_planeDistance)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Plane", null, out lo_values);
-            o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            o_planeNormal = EngineValues.As<SVector3>(lo_values, 0);
             o_planeDistance = EngineValues.As<double>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetPos(uint i_index, double i_fraction, out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
@@ -143,45 +143,45 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
+        public EResult GetSpindleAxis(out SPoint3 o_spindlePoint, out SVector3 o_spindleDirection)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "SpindleAxis", null, out lo_values);
-            o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_spindlePoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_spindleDirection = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetSpinTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        public EResult GetSpinTranslation(uint i_index, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_axis0, out SVector3 o_axis1, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "SpinTranslation", new object[] { i_index }, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 1);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 2);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 3);
             o_cutting = EngineValues.As<bool>(lo_values, 4);
             o_mark = EngineValues.As<uint>(lo_values, 5);
             return lo_result;
         }
 
-        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
+        public EResult GetStartPos(out SPoint3 o_startPoint, out SVector3 o_startAxis0, out SVector3 o_startAxis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
+        public EResult MotionGetType(uint i_index, out EMotionType o_type)
         {
-            o_type = default(BrateTor.SimNCCoreApi.EMotionType);
+            o_type = default(EMotionType);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection)
+        public EResult Reset(SPoint3 i_startPoint, SVector3 i_startAxis0, SVector3 i_startAxis1, SPoint3 i_spindlePoint, SVector3 i_spindleDirection)
         {
             return EngineValues.Check(this);
         }
@@ -189,12 +189,12 @@ namespace BrateTor.SimNCCoreApi
 
     partial class WorkpieceDescription
     {
-        public EResult Clone(out BrateTor.SimNCCoreApi.WorkpieceDescription o_clone)
+        public EResult Clone(out WorkpieceDescription o_clone)
         {
             return EngineValues.Clone(this, out o_clone);
         }
 
-        public static EResult Create(out BrateTor.SimNCCoreApi.WorkpieceDescription o_workpieceDescription)
+        public static EResult Create(out WorkpieceDescription o_workpieceDescription)
         {
             return EngineValues.Create(out o_workpieceDescription);
         }
@@ -207,12 +207,12 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetBox(out BrateTor.SimNCApiBasics.SPoint3 o_min, out BrateTor.SimNCApiBasics.SPoint3 o_max)
+        public EResult GetBox(out SPoint3 o_min, out SPoint3 o_max)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Box", null, out lo_values);
-            o_min = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_max = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_min = EngineValues.As<SPoint3>(lo_values, 0);
+            o_max = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
@@ -259,11 +259,11 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetFaceMesh(out BrateTor.SimNCCoreApi.FaceMesh o_faceMesh)
+        public EResult GetFaceMesh(out FaceMesh o_faceMesh)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FaceMesh", null, out lo_values);
-            o_faceMesh = EngineValues.As<BrateTor.SimNCCoreApi.FaceMesh>(lo_values, 0);
+            o_faceMesh = EngineValues.As<FaceMesh>(lo_values, 0);
             return lo_result;
         }
 
@@ -283,19 +283,19 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material)
+        public EResult GetMaterial(out SMaterial o_material)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Material", null, out lo_values);
-            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_material = EngineValues.As<SMaterial>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetProfileCylindricalSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out double o_lengthAngleRatio, out double o_cylinderRadius, out bool o_scaleX, out double o_thickness)
+        public EResult GetProfileCylindricalSweep(out Profile o_profile, out double o_lengthAngleRatio, out double o_cylinderRadius, out bool o_scaleX, out double o_thickness)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileCylindricalSweep", null, out lo_values);
-            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_profile = EngineValues.As<Profile>(lo_values, 0);
             o_lengthAngleRatio = EngineValues.As<double>(lo_values, 1);
             o_cylinderRadius = EngineValues.As<double>(lo_values, 2);
             o_scaleX = EngineValues.As<bool>(lo_values, 3);
@@ -303,40 +303,40 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetProfileRevolve(out BrateTor.SimNCCoreApi.Profile o_profile)
+        public EResult GetProfileRevolve(out Profile o_profile)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileRevolve", null, out lo_values);
-            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_profile = EngineValues.As<Profile>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetProfileSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out BrateTor.SimNCApiBasics.SVector3 o_sweepVector)
+        public EResult GetProfileSweep(out Profile o_profile, out SVector3 o_sweepVector)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileSweep", null, out lo_values);
-            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
-            o_sweepVector = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_profile = EngineValues.As<Profile>(lo_values, 0);
+            o_sweepVector = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetProfileTaperSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out double o_clearanceAngle, out double o_thickness)
+        public EResult GetProfileTaperSweep(out Profile o_profile, out double o_clearanceAngle, out double o_thickness)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileTaperSweep", null, out lo_values);
-            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_profile = EngineValues.As<Profile>(lo_values, 0);
             o_clearanceAngle = EngineValues.As<double>(lo_values, 1);
             o_thickness = EngineValues.As<double>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetRefPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetRefPos(out SPoint3 o_refPoint, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "RefPos", null, out lo_values);
-            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_refPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
@@ -357,25 +357,25 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetTweakPos(out SPoint3 o_refPoint, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "TweakPos", null, out lo_values);
-            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_refPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetType(out BrateTor.SimNCCoreApi.ESolidDescriptionType o_type)
+        public EResult GetType(out ESolidDescriptionType o_type)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Type", null, out lo_values);
-            o_type = EngineValues.As<BrateTor.SimNCCoreApi.ESolidDescriptionType>(lo_values, 0);
+            o_type = EngineValues.As<ESolidDescriptionType>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult SetBox(BrateTor.SimNCApiBasics.SPoint3 i_min, BrateTor.SimNCApiBasics.SPoint3 i_max)
+        public EResult SetBox(SPoint3 i_min, SPoint3 i_max)
         {
             return EngineValues.Set(this, "Box", 0, i_min, i_max);
         }
@@ -385,17 +385,17 @@ namespace BrateTor.SimNCCoreApi
             return EngineValues.Set(this, "FaceMeshFile", 0, i_filename);
         }
 
-        public EResult SetMaterial(BrateTor.SimNCApiBasics.SMaterial i_material)
+        public EResult SetMaterial(SMaterial i_material)
         {
             return EngineValues.Set(this, "Material", 0, i_material);
         }
 
-        public EResult SetProfileSweep(BrateTor.SimNCCoreApi.Profile i_profile, BrateTor.SimNCApiBasics.SVector3 i_sweepVector)
+        public EResult SetProfileSweep(Profile i_profile, SVector3 i_sweepVector)
         {
             return EngineValues.Set(this, "ProfileSweep", 0, i_profile, i_sweepVector);
         }
 
-        public EResult SetRefPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        public EResult SetRefPos(SPoint3 i_refPoint, SVector3 i_axis0, SVector3 i_axis1)
         {
             return EngineValues.Set(this, "RefPos", 0, i_refPoint, i_axis0, i_axis1);
         }
@@ -405,7 +405,7 @@ namespace BrateTor.SimNCCoreApi
             return EngineValues.Set(this, "StlFile", 0, i_filename, i_scalingFactor);
         }
 
-        public EResult SetTweakPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        public EResult SetTweakPos(SPoint3 i_refPoint, SVector3 i_axis0, SVector3 i_axis1)
         {
             return EngineValues.Set(this, "TweakPos", 0, i_refPoint, i_axis0, i_axis1);
         }
@@ -413,17 +413,17 @@ namespace BrateTor.SimNCCoreApi
 
     partial class Workpiece
     {
-        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult WriteToFaceMesh(EModelState i_modelState, FaceMesh i_faceMesh, SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        public EResult WriteToFaceMesh(EModelState i_modelState, FaceMesh i_faceMesh, SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_index)
+        public EResult AddFaceMeshSubset(EModelState i_modelState, SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_index)
         {
             return EngineValues.ListAdd(this, "FaceMeshSubset", out o_index, i_modelState, i_writeToFaceMeshDescription);
         }
@@ -434,65 +434,65 @@ namespace BrateTor.SimNCCoreApi
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcDistance(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        public EResult CalcDistance(EModelState i_modelState, SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
-            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_pointOnObject = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcProfile(double i_accuracy, out BrateTor.SimNCCoreApi.Profile o_profile)
+        public EResult CalcProfile(double i_accuracy, out Profile o_profile)
         {
-            o_profile = default(BrateTor.SimNCCoreApi.Profile);
+            o_profile = default(Profile);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcSliceProfile(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_originOfPlane, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, out BrateTor.SimNCCoreApi.Profile o_profile)
+        public EResult CalcSliceProfile(EModelState i_modelState, SPoint3 i_originOfPlane, SVector3 i_axis0, SVector3 i_axis1, out Profile o_profile)
         {
-            o_profile = default(BrateTor.SimNCCoreApi.Profile);
+            o_profile = default(Profile);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcSurface(BrateTor.SimNCCoreApi.EModelState i_modelState, out double o_surface)
+        public EResult CalcSurface(EModelState i_modelState, out double o_surface)
         {
             o_surface = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcVolume(BrateTor.SimNCCoreApi.EModelState i_modelState, out double o_volume)
+        public EResult CalcVolume(EModelState i_modelState, out double o_volume)
         {
             o_volume = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Clone(out BrateTor.SimNCCoreApi.Workpiece o_clone)
+        public EResult Clone(out Workpiece o_clone)
         {
             return EngineValues.Clone(this, out o_clone);
         }
 
-        public static EResult Create(BrateTor.SimNCCoreApi.WorkpieceDescription i_workpieceDescription, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
+        public static EResult Create(WorkpieceDescription i_workpieceDescription, out Workpiece o_workpiece)
         {
             return EngineValues.Create(out o_workpiece, i_workpieceDescription);
         }
 
-        public static EResult CreateFromFile(string i_filename, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
+        public static EResult CreateFromFile(string i_filename, out Workpiece o_workpiece)
         {
-            o_workpiece = default(BrateTor.SimNCCoreApi.Workpiece);
+            o_workpiece = default(Workpiece);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public static EResult CreateFromMemory(BrateTor.SimNCApiBasics.SInputMemoryBuffer i_memoryBuffer, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
+        public static EResult CreateFromMemory(SInputMemoryBuffer i_memoryBuffer, out Workpiece o_workpiece)
         {
-            o_workpiece = default(BrateTor.SimNCCoreApi.Workpiece);
+            o_workpiece = default(Workpiece);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult ExportStl(BrateTor.SimNCCoreApi.EModelState i_modelState, string i_filename, double i_scalingFactor, bool i_binary)
+        public EResult ExportStl(EModelState i_modelState, string i_filename, double i_scalingFactor, bool i_binary)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult ExportStlWithPos(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, string i_filename, double i_scalingFactor, bool i_binary)
+        public EResult ExportStlWithPos(EModelState i_modelState, SPoint3 i_point, SVector3 i_axis0, SVector3 i_axis1, string i_filename, double i_scalingFactor, bool i_binary)
         {
             return EngineValues.Check(this);
         }
@@ -511,21 +511,21 @@ namespace BrateTor.SimNCCoreApi
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult GetBoundingBoxOfConnectedComponent(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult GetBoundingBoxOfConnectedComponent(uint i_index, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBoxOfConnectedComponent", new object[] { i_index }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EModelState i_modelState, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(EModelState i_modelState, uint i_index, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_modelState, i_index }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
@@ -537,7 +537,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EModelState i_modelState, out uint o_index)
+        public EResult GetNumberOfFaceMeshSubsets(EModelState i_modelState, out uint o_index)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_modelState }, out lo_values);
@@ -553,7 +553,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EModelState i_modelState, uint i_index, out uint o_numFaces)
+        public EResult GetNumberOfFacesInFaceMeshSubset(EModelState i_modelState, uint i_index, out uint o_numFaces)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_modelState, i_index }, out lo_values);
@@ -569,30 +569,30 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetPos(out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetProfile(out BrateTor.SimNCCoreApi.Profile o_profile)
+        public EResult GetProfile(out Profile o_profile)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Profile", null, out lo_values);
-            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_profile = EngineValues.As<Profile>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetProfileBoundingBox(out BrateTor.SimNCApiBasics.SPoint2 o_minPt, out BrateTor.SimNCApiBasics.SPoint2 o_maxPt)
+        public EResult GetProfileBoundingBox(out SPoint2 o_minPt, out SPoint2 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileBoundingBox", null, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint2>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint2>(lo_values, 1);
             return lo_result;
         }
 
@@ -604,16 +604,16 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
+        public EResult GetSpindleAxis(out SPoint3 o_spindlePoint, out SVector3 o_spindleDirection)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "SpindleAxis", null, out lo_values);
-            o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_spindlePoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_spindleDirection = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetSurface(BrateTor.SimNCCoreApi.EModelState i_modelState, out double o_surface)
+        public EResult GetSurface(EModelState i_modelState, out double o_surface)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Surface", new object[] { i_modelState }, out lo_values);
@@ -621,7 +621,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetVolume(BrateTor.SimNCCoreApi.EModelState i_modelState, out double o_volume)
+        public EResult GetVolume(EModelState i_modelState, out double o_volume)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_modelState }, out lo_values);
@@ -629,19 +629,19 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult RayIntersection(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double o_length)
+        public EResult RayIntersection(EModelState i_modelState, SPoint3 i_rayStart, SVector3 i_rayDirection, FaceMesh i_faceMesh, out double o_length)
         {
             o_length = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_lengths)
+        public EResult RayIntersectionGrid(EModelState i_modelState, SPoint3 i_raysStart, SVector3 i_raysDirection, SVector3 i_directionX, SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_lengths)
         {
             o_lengths = default(double[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult RemoveConnectedComponentByPoint(BrateTor.SimNCApiBasics.SPoint3 i_point, bool i_removeOtherComponent)
+        public EResult RemoveConnectedComponentByPoint(SPoint3 i_point, bool i_removeOtherComponent)
         {
             return EngineValues.Check(this);
         }
@@ -656,45 +656,45 @@ namespace BrateTor.SimNCCoreApi
             return EngineValues.Check(this);
         }
 
-        public EResult SaveToMemory(bool i_useCompression, out BrateTor.SimNCApiBasics.SInputMemoryBuffer o_memoryBuffer)
+        public EResult SaveToMemory(bool i_useCompression, out SInputMemoryBuffer o_memoryBuffer)
         {
-            o_memoryBuffer = default(BrateTor.SimNCApiBasics.SInputMemoryBuffer);
+            o_memoryBuffer = default(SInputMemoryBuffer);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        public EResult SetPos(SPoint3 i_point, SVector3 i_axis0, SVector3 i_axis1)
         {
             return EngineValues.Set(this, "Pos", 0, i_point, i_axis0, i_axis1);
         }
 
-        public EResult SetSpindleAxis(BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection)
+        public EResult SetSpindleAxis(SPoint3 i_spindlePoint, SVector3 i_spindleDirection)
         {
             return EngineValues.Set(this, "SpindleAxis", 0, i_spindlePoint, i_spindleDirection);
         }
 
-        public EResult SplitConnectedComponent(uint i_index, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
+        public EResult SplitConnectedComponent(uint i_index, out Workpiece o_workpiece)
         {
-            o_workpiece = default(BrateTor.SimNCCoreApi.Workpiece);
+            o_workpiece = default(Workpiece);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SplitConnectedComponentByPoint(BrateTor.SimNCApiBasics.SPoint3 i_point, out BrateTor.SimNCCoreApi.Workpiece o_workpiece)
+        public EResult SplitConnectedComponentByPoint(SPoint3 i_point, out Workpiece o_workpiece)
         {
-            o_workpiece = default(BrateTor.SimNCCoreApi.Workpiece);
+            o_workpiece = default(Workpiece);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult WriteToFaceMeshFile(BrateTor.SimNCCoreApi.EModelState i_modelState, string i_filename)
+        public EResult WriteToFaceMeshFile(EModelState i_modelState, string i_filename)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshFileWithPos(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, string i_filename)
+        public EResult WriteToFaceMeshFileWithPos(EModelState i_modelState, SPoint3 i_point, SVector3 i_axis0, SVector3 i_axis1, string i_filename)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult WriteToFaceMeshWithPos(EModelState i_modelState, SPoint3 i_point, SVector3 i_axis0, SVector3 i_axis1, FaceMesh i_faceMesh, SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
@@ -702,53 +702,53 @@ namespace BrateTor.SimNCCoreApi
 
     partial class FaceMesh
     {
-        public EResult AddTriangles(uint[] i_vertexArray, uint[] i_normalArray, BrateTor.SimNCApiBasics.SMaterial[] i_materialArray, uint[] i_faceIdArray)
+        public EResult AddTriangles(uint[] i_vertexArray, uint[] i_normalArray, SMaterial[] i_materialArray, uint[] i_faceIdArray)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult CalcCylinder(out bool o_isCylinder, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_direction, out double o_radius)
+        public EResult CalcCylinder(out bool o_isCylinder, out SPoint3 o_point, out SVector3 o_direction, out double o_radius)
         {
             o_isCylinder = default(bool);
-            o_point = default(BrateTor.SimNCApiBasics.SPoint3);
-            o_direction = default(BrateTor.SimNCApiBasics.SVector3);
+            o_point = default(SPoint3);
+            o_direction = default(SVector3);
             o_radius = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcFeatureEdges(out BrateTor.SimNCApiBasics.SPoint3[] o_point3Array)
+        public EResult CalcFeatureEdges(out SPoint3[] o_point3Array)
         {
-            o_point3Array = default(BrateTor.SimNCApiBasics.SPoint3[]);
+            o_point3Array = default(SPoint3[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcFeatureProfiles(out BrateTor.SimNCCoreApi.SFeatureProfile[] o_featureProfileArray, out BrateTor.SimNCApiBasics.SPoint3[] o_point3Array)
+        public EResult CalcFeatureProfiles(out SFeatureProfile[] o_featureProfileArray, out SPoint3[] o_point3Array)
         {
-            o_featureProfileArray = default(BrateTor.SimNCCoreApi.SFeatureProfile[]);
-            o_point3Array = default(BrateTor.SimNCApiBasics.SPoint3[]);
+            o_featureProfileArray = default(SFeatureProfile[]);
+            o_point3Array = default(SPoint3[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public static EResult Create(out BrateTor.SimNCCoreApi.FaceMesh o_clientInstance)
+        public static EResult Create(out FaceMesh o_clientInstance)
         {
             return EngineValues.Create(out o_clientInstance);
         }
 
-        public static EResult CreateFromFile(string i_filename, out BrateTor.SimNCCoreApi.FaceMesh o_clientInstance)
+        public static EResult CreateFromFile(string i_filename, out FaceMesh o_clientInstance)
         {
-            o_clientInstance = default(BrateTor.SimNCCoreApi.FaceMesh);
+            o_clientInstance = default(FaceMesh);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public static EResult CreateFromStlFile(string i_filename, double i_scalingFactor, out BrateTor.SimNCCoreApi.FaceMesh o_clientInstance)
+        public static EResult CreateFromStlFile(string i_filename, double i_scalingFactor, out FaceMesh o_clientInstance)
         {
-            o_clientInstance = default(BrateTor.SimNCCoreApi.FaceMesh);
+            o_clientInstance = default(FaceMesh);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public static EResult CreateFromTriangles(float[] i_vertexArray, int[] i_triangleArray, out BrateTor.SimNCCoreApi.FaceMesh o_clientInstance)
+        public static EResult CreateFromTriangles(float[] i_vertexArray, int[] i_triangleArray, out FaceMesh o_clientInstance)
         {
-            o_clientInstance = default(BrateTor.SimNCCoreApi.FaceMesh);
+            o_clientInstance = default(FaceMesh);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -757,11 +757,11 @@ namespace BrateTor.SimNCCoreApi
             return EngineValues.Check(this);
         }
 
-        public EResult GetMaterial(uint i_index, out BrateTor.SimNCApiBasics.SMaterial o_material)
+        public EResult GetMaterial(uint i_index, out SMaterial o_material)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Material", new object[] { i_index }, out lo_values);
-            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_material = EngineValues.As<SMaterial>(lo_values, 0);
             return lo_result;
         }
 
@@ -778,12 +778,12 @@ namespace BrateTor.SimNCCoreApi
             return EngineValues.Check(this);
         }
 
-        public EResult SetMaterials(BrateTor.SimNCApiBasics.SMaterial i_material, bool i_forceMaterials)
+        public EResult SetMaterials(SMaterial i_material, bool i_forceMaterials)
         {
             return EngineValues.Set(this, "Materials", 0, i_material, i_forceMaterials);
         }
 
-        public EResult Transform(BrateTor.SimNCApiBasics.STransformation3 i_transformation)
+        public EResult Transform(STransformation3 i_transformation)
         {
             return EngineValues.Check(this);
         }
@@ -791,12 +791,12 @@ namespace BrateTor.SimNCCoreApi
 
     partial class CutDescription
     {
-        public EResult Clone(out BrateTor.SimNCCoreApi.CutDescription o_obj)
+        public EResult Clone(out CutDescription o_obj)
         {
             return EngineValues.Clone(this, out o_obj);
         }
 
-        public static EResult Create(out BrateTor.SimNCCoreApi.CutDescription o_obj)
+        public static EResult Create(out CutDescription o_obj)
         {
             return EngineValues.Create(out o_obj);
         }
@@ -842,7 +842,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetCollisionEvent(BrateTor.SimNCCoreApi.ECollisionEvent i_event, out bool o_show, out bool o_stop)
+        public EResult GetCollisionEvent(ECollisionEvent i_event, out bool o_show, out bool o_stop)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "CollisionEvent", new object[] { i_event }, out lo_values);
@@ -859,19 +859,19 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetCollisionToolPart(out BrateTor.SimNCCoreApi.EToolPart o_part)
+        public EResult GetCollisionToolPart(out EToolPart o_part)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "CollisionToolPart", null, out lo_values);
-            o_part = EngineValues.As<BrateTor.SimNCCoreApi.EToolPart>(lo_values, 0);
+            o_part = EngineValues.As<EToolPart>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetCollisionType(out BrateTor.SimNCCoreApi.ECollisionType o_type)
+        public EResult GetCollisionType(out ECollisionType o_type)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "CollisionType", null, out lo_values);
-            o_type = EngineValues.As<BrateTor.SimNCCoreApi.ECollisionType>(lo_values, 0);
+            o_type = EngineValues.As<ECollisionType>(lo_values, 0);
             return lo_result;
         }
 
@@ -891,7 +891,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetEvent(BrateTor.SimNCCoreApi.ECutEvent i_event, out bool o_show, out bool o_stop)
+        public EResult GetEvent(ECutEvent i_event, out bool o_show, out bool o_stop)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Event", new object[] { i_event }, out lo_values);
@@ -900,11 +900,11 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetMaterial(out BrateTor.SimNCApiBasics.SMaterial o_mat)
+        public EResult GetMaterial(out SMaterial o_mat)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Material", null, out lo_values);
-            o_mat = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_mat = EngineValues.As<SMaterial>(lo_values, 0);
             return lo_result;
         }
 
@@ -958,13 +958,13 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetTool(out BrateTor.SimNCCoreApi.Tool o_tool, out BrateTor.SimNCCoreApi.TechMotionContainer o_techMotionContainer, out BrateTor.SimNCApiBasics.ETech o_tech)
+        public EResult GetTool(out Tool o_tool, out TechMotionContainer o_techMotionContainer, out ETech o_tech)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Tool", null, out lo_values);
-            o_tool = EngineValues.As<BrateTor.SimNCCoreApi.Tool>(lo_values, 0);
-            o_techMotionContainer = EngineValues.As<BrateTor.SimNCCoreApi.TechMotionContainer>(lo_values, 1);
-            o_tech = EngineValues.As<BrateTor.SimNCApiBasics.ETech>(lo_values, 2);
+            o_tool = EngineValues.As<Tool>(lo_values, 0);
+            o_techMotionContainer = EngineValues.As<TechMotionContainer>(lo_values, 1);
+            o_tech = EngineValues.As<ETech>(lo_values, 2);
             return lo_result;
         }
 
@@ -1002,23 +1002,23 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetWorkpiece(out BrateTor.SimNCCoreApi.Workpiece o_workpiece, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetWorkpiece(out Workpiece o_workpiece, out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Workpiece", null, out lo_values);
-            o_workpiece = EngineValues.As<BrateTor.SimNCCoreApi.Workpiece>(lo_values, 0);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_workpiece = EngineValues.As<Workpiece>(lo_values, 0);
+            o_point = EngineValues.As<SPoint3>(lo_values, 1);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 2);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 3);
             return lo_result;
         }
 
-        public EResult SetMaterial(BrateTor.SimNCApiBasics.SMaterial i_material)
+        public EResult SetMaterial(SMaterial i_material)
         {
             return EngineValues.Set(this, "Material", 0, i_material);
         }
 
-        public EResult SetWorkpiece(BrateTor.SimNCCoreApi.Workpiece i_workpiece, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        public EResult SetWorkpiece(Workpiece i_workpiece, SPoint3 i_point, SVector3 i_axis0, SVector3 i_axis1)
         {
             return EngineValues.Set(this, "Workpiece", 0, i_workpiece, i_point, i_axis0, i_axis1);
         }
@@ -1026,22 +1026,22 @@ namespace BrateTor.SimNCCoreApi
 
     partial class WireToolDescription
     {
-        public EResult SetMaterial(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SMaterial i_material)
+        public EResult SetMaterial(EModel i_model, SMaterial i_material)
         {
             return EngineValues.Set(this, "Material", 1, i_model, i_material);
         }
 
-        public EResult Clone(out BrateTor.SimNCCoreApi.WireToolDescription o_wireToolDescription)
+        public EResult Clone(out WireToolDescription o_wireToolDescription)
         {
             return EngineValues.Clone(this, out o_wireToolDescription);
         }
 
-        public static EResult Create(out BrateTor.SimNCCoreApi.WireToolDescription o_wireToolDescription)
+        public static EResult Create(out WireToolDescription o_wireToolDescription)
         {
             return EngineValues.Create(out o_wireToolDescription);
         }
 
-        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EModel i_model, out double o_accuracy)
+        public EResult GetAccuracy(EModel i_model, out double o_accuracy)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_model }, out lo_values);
@@ -1059,7 +1059,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetFaceAngle(BrateTor.SimNCCoreApi.EModel i_model, out double o_faceAngle)
+        public EResult GetFaceAngle(EModel i_model, out double o_faceAngle)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FaceAngle", new object[] { i_model }, out lo_values);
@@ -1067,7 +1067,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetFaceId(BrateTor.SimNCCoreApi.EModel i_model, out uint o_faceId)
+        public EResult GetFaceId(EModel i_model, out uint o_faceId)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FaceId", new object[] { i_model }, out lo_values);
@@ -1075,64 +1075,64 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetMaterial(BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SMaterial o_material)
+        public EResult GetMaterial(EModel i_model, out SMaterial o_material)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Material", new object[] { i_model }, out lo_values);
-            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_material = EngineValues.As<SMaterial>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetShank(out BrateTor.SimNCCoreApi.SolidDescription o_collisionDescription0, out BrateTor.SimNCCoreApi.SolidDescription o_renderDescription0, out BrateTor.SimNCCoreApi.SolidDescription o_collisionDescription1, out BrateTor.SimNCCoreApi.SolidDescription o_renderDescription1)
+        public EResult GetShank(out SolidDescription o_collisionDescription0, out SolidDescription o_renderDescription0, out SolidDescription o_collisionDescription1, out SolidDescription o_renderDescription1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Shank", null, out lo_values);
-            o_collisionDescription0 = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 0);
-            o_renderDescription0 = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 1);
-            o_collisionDescription1 = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 2);
-            o_renderDescription1 = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 3);
+            o_collisionDescription0 = EngineValues.As<SolidDescription>(lo_values, 0);
+            o_renderDescription0 = EngineValues.As<SolidDescription>(lo_values, 1);
+            o_collisionDescription1 = EngineValues.As<SolidDescription>(lo_values, 2);
+            o_renderDescription1 = EngineValues.As<SolidDescription>(lo_values, 3);
             return lo_result;
         }
     }
 
     partial class MillTool
     {
-        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_index)
+        public EResult AddFaceMeshSubset(EToolPart i_toolPart, EModel i_model, SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_index)
         {
             return EngineValues.ListAdd(this, "FaceMeshSubset", out o_index, i_toolPart, i_model, i_writeToFaceMeshDescription);
         }
 
-        public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult CalcBoundingBox(EToolPart i_toolPart, EModel i_model, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
-            o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
-            o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_minPt = default(SPoint3);
+            o_maxPt = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        public EResult CalcDistance(EToolPart i_toolPart, EModel i_model, SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
-            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_pointOnObject = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
+        public EResult CalcVolume(EToolPart i_toolPart, EModel i_model, out double o_volume)
         {
             o_volume = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Clone(out BrateTor.SimNCCoreApi.MillTool o_millTool)
+        public EResult Clone(out MillTool o_millTool)
         {
             return EngineValues.Clone(this, out o_millTool);
         }
 
-        public static EResult Create(BrateTor.SimNCCoreApi.MillToolDescription i_millToolDescription, out BrateTor.SimNCCoreApi.MillTool o_millTool)
+        public static EResult Create(MillToolDescription i_millToolDescription, out MillTool o_millTool)
         {
             return EngineValues.Create(out o_millTool, i_millToolDescription);
         }
 
-        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_accuracy)
+        public EResult GetAccuracy(EToolPart i_toolPart, EModel i_model, out double o_accuracy)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
@@ -1140,25 +1140,25 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult GetBoundingBox(EToolPart i_toolPart, EModel i_model, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] { i_toolPart, i_model }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(EToolPart i_toolPart, EModel i_model, uint i_index, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint o_numberOfSubsets)
+        public EResult GetNumberOfFaceMeshSubsets(EToolPart i_toolPart, EModel i_model, out uint o_numberOfSubsets)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_toolPart, i_model }, out lo_values);
@@ -1166,7 +1166,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out uint o_numberOfFaces)
+        public EResult GetNumberOfFacesInFaceMeshSubset(EToolPart i_toolPart, EModel i_model, uint i_index, out uint o_numberOfFaces)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
@@ -1174,24 +1174,24 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_pos, out BrateTor.SimNCApiBasics.SVector3 o_ori)
+        public EResult GetPos(out SPoint3 o_pos, out SVector3 o_ori)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
-            o_pos = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_ori = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_pos = EngineValues.As<SPoint3>(lo_values, 0);
+            o_ori = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetProfileRevolve(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCCoreApi.Profile o_profile)
+        public EResult GetProfileRevolve(EToolPart i_toolPart, EModel i_model, out Profile o_profile)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileRevolve", new object[] { i_toolPart, i_model }, out lo_values);
-            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_profile = EngineValues.As<Profile>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
+        public EResult GetVolume(EToolPart i_toolPart, EModel i_model, out double o_volume)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_toolPart, i_model }, out lo_values);
@@ -1199,34 +1199,34 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double o_t)
+        public EResult RayIntersection(EToolPart i_toolPart, EModel i_model, SPoint3 i_rayStart, SVector3 i_rayDirection, FaceMesh i_faceMesh, out double o_t)
         {
             o_t = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_ts)
+        public EResult RayIntersectionGrid(EToolPart i_toolPart, EModel i_model, SPoint3 i_raysStart, SVector3 i_raysDirection, SVector3 i_directionX, SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_ts)
         {
             o_ts = default(double[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_pos, BrateTor.SimNCApiBasics.SVector3 i_ori)
+        public EResult SetPos(SPoint3 i_pos, SVector3 i_ori)
         {
             return EngineValues.Set(this, "Pos", 0, i_pos, i_ori);
         }
 
-        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult WriteToFaceMesh(EToolPart i_toolPart, EModel i_model, FaceMesh i_faceMesh, SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshWithDescr(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        public EResult WriteToFaceMeshWithDescr(EToolPart i_toolPart, EModel i_model, FaceMesh i_faceMesh, SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult WriteToFaceMeshWithPos(EToolPart i_toolPart, EModel i_model, SPoint3 i_point, SVector3 i_axis, FaceMesh i_faceMesh, SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
@@ -1234,16 +1234,16 @@ namespace BrateTor.SimNCCoreApi
 
     partial class Global
     {
-        public static EResult CalcAffectedRegion(BrateTor.SimNCCoreApi.CutDescription i_cutDescription, out BrateTor.SimNCCoreApi.Solid o_affectedRegion)
+        public static EResult CalcAffectedRegion(CutDescription i_cutDescription, out Solid o_affectedRegion)
         {
-            o_affectedRegion = default(BrateTor.SimNCCoreApi.Solid);
+            o_affectedRegion = default(Solid);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
     partial class CheckGeometryResult
     {
-        public static EResult Create(out BrateTor.SimNCCoreApi.CheckGeometryResult o_object)
+        public static EResult Create(out CheckGeometryResult o_object)
         {
             return EngineValues.Create(out o_object);
         }
@@ -1284,37 +1284,37 @@ namespace BrateTor.SimNCCoreApi
 
     partial class WorkpieceRenderDescription
     {
-        public EResult Clone(out BrateTor.SimNCCoreApi.WorkpieceRenderDescription ret)
+        public EResult Clone(out WorkpieceRenderDescription ret)
         {
             return EngineValues.Clone(this, out ret);
         }
 
-        public static EResult Create(out BrateTor.SimNCCoreApi.WorkpieceRenderDescription ret)
+        public static EResult Create(out WorkpieceRenderDescription ret)
         {
             return EngineValues.Create(out ret);
         }
 
-        public EResult GetClippingMode(out BrateTor.SimNCApiBasics.EClippingMode ret)
+        public EResult GetClippingMode(out EClippingMode ret)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClippingMode", null, out lo_values);
-            ret = EngineValues.As<BrateTor.SimNCApiBasics.EClippingMode>(lo_values, 0);
+            ret = EngineValues.As<EClippingMode>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetClippingPlaneColors(out BrateTor.SimNCApiBasics.SColor[] o_colorsArray)
+        public EResult GetClippingPlaneColors(out SColor[] o_colorsArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClippingPlaneColors", null, out lo_values);
-            o_colorsArray = EngineValues.As<BrateTor.SimNCApiBasics.SColor[]>(lo_values, 0);
+            o_colorsArray = EngineValues.As<SColor[]>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetClippingPlanes(out BrateTor.SimNCApiBasics.SVector3[] o_normalsArray, out double[] o_distancesArray)
+        public EResult GetClippingPlanes(out SVector3[] o_normalsArray, out double[] o_distancesArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClippingPlanes", null, out lo_values);
-            o_normalsArray = EngineValues.As<BrateTor.SimNCApiBasics.SVector3[]>(lo_values, 0);
+            o_normalsArray = EngineValues.As<SVector3[]>(lo_values, 0);
             o_distancesArray = EngineValues.As<double[]>(lo_values, 1);
             return lo_result;
         }
@@ -1327,38 +1327,38 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetModelState(out BrateTor.SimNCCoreApi.EModelState ret)
+        public EResult GetModelState(out EModelState ret)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ModelState", null, out lo_values);
-            ret = EngineValues.As<BrateTor.SimNCCoreApi.EModelState>(lo_values, 0);
+            ret = EngineValues.As<EModelState>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetOutline(out BrateTor.SimNCApiBasics.EOutlineMode ret)
+        public EResult GetOutline(out EOutlineMode ret)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Outline", null, out lo_values);
-            ret = EngineValues.As<BrateTor.SimNCApiBasics.EOutlineMode>(lo_values, 0);
+            ret = EngineValues.As<EOutlineMode>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetOutlineProperties(out double o_edgeAngle, out double o_lineWidth, out BrateTor.SimNCApiBasics.SColor o_lineColor, out double o_transparency)
+        public EResult GetOutlineProperties(out double o_edgeAngle, out double o_lineWidth, out SColor o_lineColor, out double o_transparency)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "OutlineProperties", null, out lo_values);
             o_edgeAngle = EngineValues.As<double>(lo_values, 0);
             o_lineWidth = EngineValues.As<double>(lo_values, 1);
-            o_lineColor = EngineValues.As<BrateTor.SimNCApiBasics.SColor>(lo_values, 2);
+            o_lineColor = EngineValues.As<SColor>(lo_values, 2);
             o_transparency = EngineValues.As<double>(lo_values, 3);
             return lo_result;
         }
 
-        public EResult GetOverrideMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material, out double o_overrideFactor)
+        public EResult GetOverrideMaterial(out SMaterial o_material, out double o_overrideFactor)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "OverrideMaterial", null, out lo_values);
-            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_material = EngineValues.As<SMaterial>(lo_values, 0);
             o_overrideFactor = EngineValues.As<double>(lo_values, 1);
             return lo_result;
         }
@@ -1371,22 +1371,22 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult SetClippingPlaneColors(BrateTor.SimNCApiBasics.SColor[] i_colorsArray)
+        public EResult SetClippingPlaneColors(SColor[] i_colorsArray)
         {
             return EngineValues.Set(this, "ClippingPlaneColors", 0, i_colorsArray);
         }
 
-        public EResult SetClippingPlanes(BrateTor.SimNCApiBasics.SVector3[] i_normalsArray, double[] i_distancesArray)
+        public EResult SetClippingPlanes(SVector3[] i_normalsArray, double[] i_distancesArray)
         {
             return EngineValues.Set(this, "ClippingPlanes", 0, i_normalsArray, i_distancesArray);
         }
 
-        public EResult SetOutlineProperties(double i_edgeAngle, double i_lineWidth, BrateTor.SimNCApiBasics.SColor i_lineColor, double i_transparency)
+        public EResult SetOutlineProperties(double i_edgeAngle, double i_lineWidth, SColor i_lineColor, double i_transparency)
         {
             return EngineValues.Set(this, "OutlineProperties", 0, i_edgeAngle, i_lineWidth, i_lineColor, i_transparency);
         }
 
-        public EResult SetOverrideMaterial(BrateTor.SimNCApiBasics.SMaterial i_material, double i_overrideFactor)
+        public EResult SetOverrideMaterial(SMaterial i_material, double i_overrideFactor)
         {
             return EngineValues.Set(this, "OverrideMaterial", 0, i_material, i_overrideFactor);
         }
@@ -1394,17 +1394,17 @@ namespace BrateTor.SimNCCoreApi
 
     partial class PolygonCuttingMotionContainer
     {
-        public EResult AddArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddArc(SPoint3 i_arcCenter, SVector3 i_arcPlaneNormal, SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "Arc", out o_index, i_arcCenter, i_arcPlaneNormal, i_endPoint, i_numberOfFullTurns, i_cutting, i_mark);
         }
 
-        public EResult AddTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddTranslation(SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "Translation", out o_index, i_endPoint, i_cutting, i_mark);
         }
 
-        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, uint i_turnsWp, uint i_turnsTool, double i_angleWp, double i_angleTool, out BrateTor.SimNCCoreApi.PolygonCuttingMotionContainer o_container)
+        public static EResult Create(SPoint3 i_startPoint, SVector3 i_startAxis0, SVector3 i_startAxis1, SPoint3 i_spindlePoint, SVector3 i_spindleDirection, uint i_turnsWp, uint i_turnsTool, double i_angleWp, double i_angleTool, out PolygonCuttingMotionContainer o_container)
         {
             return EngineValues.Create(out o_container, i_startPoint, i_startAxis0, i_startAxis1, i_spindlePoint, i_spindleDirection, i_turnsWp, i_turnsTool, i_angleWp, i_angleTool);
         }
@@ -1425,39 +1425,39 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetArc(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        public EResult GetArc(uint i_index, out SPoint3 o_arcCenter, out SVector3 o_arcPlaneNormal, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_axis0, out SVector3 o_axis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Arc", new object[] { i_index }, out lo_values);
-            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_arcPlaneNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_arcCenter = EngineValues.As<SPoint3>(lo_values, 0);
+            o_arcPlaneNormal = EngineValues.As<SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 4);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 5);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 6);
             o_cutting = EngineValues.As<bool>(lo_values, 7);
             o_mark = EngineValues.As<uint>(lo_values, 8);
             return lo_result;
         }
 
-        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetLastPos(out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetPos(uint i_index, double i_fraction, out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
@@ -1469,33 +1469,33 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
+        public EResult GetSpindleAxis(out SPoint3 o_spindlePoint, out SVector3 o_spindleDirection)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "SpindleAxis", null, out lo_values);
-            o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_spindlePoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_spindleDirection = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
+        public EResult GetStartPos(out SPoint3 o_startPoint, out SVector3 o_startAxis0, out SVector3 o_startAxis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        public EResult GetTranslation(uint i_index, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_axis0, out SVector3 o_axis1, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Translation", new object[] { i_index }, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 1);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 2);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 3);
             o_cutting = EngineValues.As<bool>(lo_values, 4);
             o_mark = EngineValues.As<uint>(lo_values, 5);
             return lo_result;
@@ -1517,13 +1517,13 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
+        public EResult MotionGetType(uint i_index, out EMotionType o_type)
         {
-            o_type = default(BrateTor.SimNCCoreApi.EMotionType);
+            o_type = default(EMotionType);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, uint i_turnsWp, uint i_turnsTool, double i_angleWp, double i_angleTool)
+        public EResult Reset(SPoint3 i_startPoint, SVector3 i_startAxis0, SVector3 i_startAxis1, SPoint3 i_spindlePoint, SVector3 i_spindleDirection, uint i_turnsWp, uint i_turnsTool, double i_angleWp, double i_angleTool)
         {
             return EngineValues.Check(this);
         }
@@ -1531,37 +1531,37 @@ namespace BrateTor.SimNCCoreApi
 
     partial class SolidRenderDescription
     {
-        public EResult Clone(out BrateTor.SimNCCoreApi.SolidRenderDescription o_clone)
+        public EResult Clone(out SolidRenderDescription o_clone)
         {
             return EngineValues.Clone(this, out o_clone);
         }
 
-        public static EResult Create(out BrateTor.SimNCCoreApi.SolidRenderDescription o_handle)
+        public static EResult Create(out SolidRenderDescription o_handle)
         {
             return EngineValues.Create(out o_handle);
         }
 
-        public EResult GetClippingMode(out BrateTor.SimNCApiBasics.EClippingMode o_status)
+        public EResult GetClippingMode(out EClippingMode o_status)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClippingMode", null, out lo_values);
-            o_status = EngineValues.As<BrateTor.SimNCApiBasics.EClippingMode>(lo_values, 0);
+            o_status = EngineValues.As<EClippingMode>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetClippingPlaneColors(out BrateTor.SimNCApiBasics.SColor[] o_colorsArray)
+        public EResult GetClippingPlaneColors(out SColor[] o_colorsArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClippingPlaneColors", null, out lo_values);
-            o_colorsArray = EngineValues.As<BrateTor.SimNCApiBasics.SColor[]>(lo_values, 0);
+            o_colorsArray = EngineValues.As<SColor[]>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetClippingPlanes(out BrateTor.SimNCApiBasics.SVector3[] o_normalsArray, out double[] o_distancesArray)
+        public EResult GetClippingPlanes(out SVector3[] o_normalsArray, out double[] o_distancesArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClippingPlanes", null, out lo_values);
-            o_normalsArray = EngineValues.As<BrateTor.SimNCApiBasics.SVector3[]>(lo_values, 0);
+            o_normalsArray = EngineValues.As<SVector3[]>(lo_values, 0);
             o_distancesArray = EngineValues.As<double[]>(lo_values, 1);
             return lo_result;
         }
@@ -1574,46 +1574,46 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetModel(out BrateTor.SimNCCoreApi.EModel o_viewModel)
+        public EResult GetModel(out EModel o_viewModel)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Model", null, out lo_values);
-            o_viewModel = EngineValues.As<BrateTor.SimNCCoreApi.EModel>(lo_values, 0);
+            o_viewModel = EngineValues.As<EModel>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetModelState(out BrateTor.SimNCCoreApi.EModelState o_modelState)
+        public EResult GetModelState(out EModelState o_modelState)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ModelState", null, out lo_values);
-            o_modelState = EngineValues.As<BrateTor.SimNCCoreApi.EModelState>(lo_values, 0);
+            o_modelState = EngineValues.As<EModelState>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetOutline(out BrateTor.SimNCApiBasics.EOutlineMode o_drawOutline)
+        public EResult GetOutline(out EOutlineMode o_drawOutline)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Outline", null, out lo_values);
-            o_drawOutline = EngineValues.As<BrateTor.SimNCApiBasics.EOutlineMode>(lo_values, 0);
+            o_drawOutline = EngineValues.As<EOutlineMode>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetOutlineProperties(out double o_edgeAngle, out double o_lineWidth, out BrateTor.SimNCApiBasics.SColor o_lineColor, out double o_transparency)
+        public EResult GetOutlineProperties(out double o_edgeAngle, out double o_lineWidth, out SColor o_lineColor, out double o_transparency)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "OutlineProperties", null, out lo_values);
             o_edgeAngle = EngineValues.As<double>(lo_values, 0);
             o_lineWidth = EngineValues.As<double>(lo_values, 1);
-            o_lineColor = EngineValues.As<BrateTor.SimNCApiBasics.SColor>(lo_values, 2);
+            o_lineColor = EngineValues.As<SColor>(lo_values, 2);
             o_transparency = EngineValues.As<double>(lo_values, 3);
             return lo_result;
         }
 
-        public EResult GetOverrideMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material, out double o_overrideFactor)
+        public EResult GetOverrideMaterial(out SMaterial o_material, out double o_overrideFactor)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "OverrideMaterial", null, out lo_values);
-            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_material = EngineValues.As<SMaterial>(lo_values, 0);
             o_overrideFactor = EngineValues.As<double>(lo_values, 1);
             return lo_result;
         }
@@ -1626,22 +1626,22 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult SetClippingPlaneColors(BrateTor.SimNCApiBasics.SColor[] i_colorsArray)
+        public EResult SetClippingPlaneColors(SColor[] i_colorsArray)
         {
             return EngineValues.Set(this, "ClippingPlaneColors", 0, i_colorsArray);
         }
 
-        public EResult SetClippingPlanes(BrateTor.SimNCApiBasics.SVector3[] i_normalsArray, double[] i_distancesArray)
+        public EResult SetClippingPlanes(SVector3[] i_normalsArray, double[] i_distancesArray)
         {
             return EngineValues.Set(this, "ClippingPlanes", 0, i_normalsArray, i_distancesArray);
         }
 
-        public EResult SetOutlineProperties(double i_edgeAngle, double i_lineWidth, BrateTor.SimNCApiBasics.SColor i_lineColor, double i_transparency)
+        public EResult SetOutlineProperties(double i_edgeAngle, double i_lineWidth, SColor i_lineColor, double i_transparency)
         {
             return EngineValues.Set(this, "OutlineProperties", 0, i_edgeAngle, i_lineWidth, i_lineColor, i_transparency);
         }
 
-        public EResult SetOverrideMaterial(BrateTor.SimNCApiBasics.SMaterial i_material, double i_overrideFactor)
+        public EResult SetOverrideMaterial(SMaterial i_material, double i_overrideFactor)
         {
             return EngineValues.Set(this, "OverrideMaterial", 0, i_material, i_overrideFactor);
         }
@@ -1649,164 +1649,164 @@ namespace BrateTor.SimNCCoreApi
 
     partial class SolidMotionContainer
     {
-        public EResult AddArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, out uint o_index)
+        public EResult AddArc(SPoint3 i_arcCenter, SVector3 i_arcPlaneNormal, SPoint3 i_endPoint, uint i_numberOfFullTurns, out uint o_index)
         {
             return EngineValues.ListAdd(this, "Arc", out o_index, i_arcCenter, i_arcPlaneNormal, i_endPoint, i_numberOfFullTurns);
         }
 
-        public EResult AddArcWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, BrateTor.SimNCApiBasics.SVector3 i_endAxis1, out uint o_index)
+        public EResult AddArcWithOriChange(SPoint3 i_arcCenter, SVector3 i_arcPlaneNormal, SPoint3 i_endPoint, uint i_numberOfFullTurns, SVector3 i_endAxis0, SVector3 i_endAxis1, out uint o_index)
         {
             return EngineValues.ListAdd(this, "ArcWithOriChange", out o_index, i_arcCenter, i_arcPlaneNormal, i_endPoint, i_numberOfFullTurns, i_endAxis0, i_endAxis1);
         }
 
-        public EResult AddHelix(BrateTor.SimNCApiBasics.SPoint3 i_helixAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_helixAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, out uint o_index)
+        public EResult AddHelix(SPoint3 i_helixAxisPoint, SVector3 i_helixAxisDirection, SPoint3 i_endPoint, uint i_numberOfFullTurns, out uint o_index)
         {
             return EngineValues.ListAdd(this, "Helix", out o_index, i_helixAxisPoint, i_helixAxisDirection, i_endPoint, i_numberOfFullTurns);
         }
 
-        public EResult AddHelixWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_helixAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_helixAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, BrateTor.SimNCApiBasics.SVector3 i_endAxis1, out uint o_index)
+        public EResult AddHelixWithOriChange(SPoint3 i_helixAxisPoint, SVector3 i_helixAxisDirection, SPoint3 i_endPoint, uint i_numberOfFullTurns, SVector3 i_endAxis0, SVector3 i_endAxis1, out uint o_index)
         {
             return EngineValues.ListAdd(this, "HelixWithOriChange", out o_index, i_helixAxisPoint, i_helixAxisDirection, i_endPoint, i_numberOfFullTurns, i_endAxis0, i_endAxis1);
         }
 
-        public EResult AddOriChange(BrateTor.SimNCApiBasics.SVector3 i_endAxis0, BrateTor.SimNCApiBasics.SVector3 i_endAxis1, out uint o_index)
+        public EResult AddOriChange(SVector3 i_endAxis0, SVector3 i_endAxis1, out uint o_index)
         {
             return EngineValues.ListAdd(this, "OriChange", out o_index, i_endAxis0, i_endAxis1);
         }
 
-        public EResult AddRotation(BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_rotationAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_index)
+        public EResult AddRotation(SPoint3 i_rotationAxisPoint, SVector3 i_rotationAxisDirection, SPoint3 i_endPoint, uint i_numberOfFullTurns, out SVector3 o_endAxis0, out SVector3 o_endAxis1, out uint o_index)
         {
-            o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
-            o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_endAxis0 = default(SVector3);
+            o_endAxis1 = default(SVector3);
             o_index = default(uint);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult AddSpinTranslation(BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, out uint o_index)
+        public EResult AddSpinTranslation(SPoint3 i_spindlePoint, SVector3 i_spindleDirection, SPoint3 i_endPoint, out uint o_index)
         {
             return EngineValues.ListAdd(this, "SpinTranslation", out o_index, i_spindlePoint, i_spindleDirection, i_endPoint);
         }
 
-        public EResult AddTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, out uint o_index)
+        public EResult AddTranslation(SPoint3 i_endPoint, out uint o_index)
         {
             return EngineValues.ListAdd(this, "Translation", out o_index, i_endPoint);
         }
 
-        public EResult AddTranslationWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, BrateTor.SimNCApiBasics.SVector3 i_endAxis1, out uint o_index)
+        public EResult AddTranslationWithOriChange(SPoint3 i_endPoint, SVector3 i_endAxis0, SVector3 i_endAxis1, out uint o_index)
         {
             return EngineValues.ListAdd(this, "TranslationWithOriChange", out o_index, i_endPoint, i_endAxis0, i_endAxis1);
         }
 
-        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, out BrateTor.SimNCCoreApi.SolidMotionContainer o_newMotionContainer)
+        public static EResult Create(SPoint3 i_startPoint, SVector3 i_startAxis0, SVector3 i_startAxis1, out SolidMotionContainer o_newMotionContainer)
         {
             return EngineValues.Create(out o_newMotionContainer, i_startPoint, i_startAxis0, i_startAxis1);
         }
 
-        public EResult GetArc(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out uint o_numberOfFullTurns)
+        public EResult GetArc(uint i_index, out SPoint3 o_arcCenter, out SVector3 o_arcPlaneNormal, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_axis0, out SVector3 o_axis1, out uint o_numberOfFullTurns)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Arc", new object[] { i_index }, out lo_values);
-            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_arcPlaneNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_arcCenter = EngineValues.As<SPoint3>(lo_values, 0);
+            o_arcPlaneNormal = EngineValues.As<SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 4);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 5);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 6);
             return lo_result;
         }
 
-        public EResult GetArcWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_numberOfFullTurns)
+        public EResult GetArcWithOriChange(uint i_index, out SPoint3 o_arcCenter, out SVector3 o_arcPlaneNormal, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out SVector3 o_startAxis1, out SVector3 o_endAxis1, out uint o_numberOfFullTurns)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ArcWithOriChange", new object[] { i_index }, out lo_values);
-            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_arcPlaneNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
-            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
+            o_arcCenter = EngineValues.As<SPoint3>(lo_values, 0);
+            o_arcPlaneNormal = EngineValues.As<SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 3);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 4);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 5);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 6);
+            o_endAxis1 = EngineValues.As<SVector3>(lo_values, 7);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 8);
             return lo_result;
         }
 
-        public EResult GetHelix(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_helixAxisPoint, out BrateTor.SimNCApiBasics.SVector3 o_helixAxisDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out uint o_numberOfFullTurns)
+        public EResult GetHelix(uint i_index, out SPoint3 o_helixAxisPoint, out SVector3 o_helixAxisDirection, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_axis0, out SVector3 o_axis1, out uint o_numberOfFullTurns)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Helix", new object[] { i_index }, out lo_values);
-            o_helixAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_helixAxisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_helixAxisPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_helixAxisDirection = EngineValues.As<SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 4);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 5);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 6);
             return lo_result;
         }
 
-        public EResult GetHelixWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_helixAxisPoint, out BrateTor.SimNCApiBasics.SVector3 o_helixAxisDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1)
+        public EResult GetHelixWithOriChange(uint i_index, out SPoint3 o_helixAxisPoint, out SVector3 o_helixAxisDirection, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out uint o_numberOfFullTurns, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out SVector3 o_startAxis1, out SVector3 o_endAxis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "HelixWithOriChange", new object[] { i_index }, out lo_values);
-            o_helixAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_helixAxisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_helixAxisPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_helixAxisDirection = EngineValues.As<SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 3);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 4);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
-            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 8);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 6);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 7);
+            o_endAxis1 = EngineValues.As<SVector3>(lo_values, 8);
             return lo_result;
         }
 
-        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetLastPos(out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1)
+        public EResult GetOriChange(uint i_index, out SPoint3 o_point, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out SVector3 o_startAxis1, out SVector3 o_endAxis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "OriChange", new object[] { i_index }, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
-            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 2);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 3);
+            o_endAxis1 = EngineValues.As<SVector3>(lo_values, 4);
             return lo_result;
         }
 
-        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetPos(uint i_index, double i_fraction, out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetRotation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_rotationAxisPoint, out BrateTor.SimNCApiBasics.SVector3 o_rotationAxisDirection, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1)
+        public EResult GetRotation(uint i_index, out SPoint3 o_rotationAxisPoint, out SVector3 o_rotationAxisDirection, out uint o_numberOfFullTurns, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out SVector3 o_startAxis1, out SVector3 o_endAxis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Rotation", new object[] { i_index }, out lo_values);
-            o_rotationAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_rotationAxisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_rotationAxisPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_rotationAxisDirection = EngineValues.As<SVector3>(lo_values, 1);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 2);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
-            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 8);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 3);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 4);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 6);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 7);
+            o_endAxis1 = EngineValues.As<SVector3>(lo_values, 8);
             return lo_result;
         }
 
@@ -1818,60 +1818,60 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetSpinTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetSpinTranslation(uint i_index, out SPoint3 o_spindlePoint, out SVector3 o_spindleDirection, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "SpinTranslation", new object[] { i_index }, out lo_values);
-            o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_spindlePoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_spindleDirection = EngineValues.As<SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 4);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 5);
             return lo_result;
         }
 
-        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
+        public EResult GetStartPos(out SPoint3 o_startPoint, out SVector3 o_startAxis0, out SVector3 o_startAxis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetTranslation(uint i_index, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Translation", new object[] { i_index }, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 1);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 2);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 3);
             return lo_result;
         }
 
-        public EResult GetTranslationWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1)
+        public EResult GetTranslationWithOriChange(uint i_index, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out SVector3 o_startAxis1, out SVector3 o_endAxis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "TranslationWithOriChange", new object[] { i_index }, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
-            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 1);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 2);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 3);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 4);
+            o_endAxis1 = EngineValues.As<SVector3>(lo_values, 5);
             return lo_result;
         }
 
-        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
+        public EResult MotionGetType(uint i_index, out EMotionType o_type)
         {
-            o_type = default(BrateTor.SimNCCoreApi.EMotionType);
+            o_type = default(EMotionType);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1)
+        public EResult Reset(SPoint3 i_startPoint, SVector3 i_startAxis0, SVector3 i_startAxis1)
         {
             return EngineValues.Check(this);
         }
@@ -1879,162 +1879,162 @@ namespace BrateTor.SimNCCoreApi
 
     partial class MillMotionContainer
     {
-        public EResult AddArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddArc(SPoint3 i_arcCenter, SVector3 i_arcPlaneNormal, SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "Arc", out o_index, i_arcCenter, i_arcPlaneNormal, i_endPoint, i_numberOfFullTurns, i_cutting, i_mark);
         }
 
-        public EResult AddArcWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCApiBasics.SVector3 i_arcPlaneNormal, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddArcWithOriChange(SPoint3 i_arcCenter, SVector3 i_arcPlaneNormal, SPoint3 i_endPoint, uint i_numberOfFullTurns, SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "ArcWithOriChange", out o_index, i_arcCenter, i_arcPlaneNormal, i_endPoint, i_numberOfFullTurns, i_endAxis0, i_cutting, i_mark);
         }
 
-        public EResult AddHelix(BrateTor.SimNCApiBasics.SPoint3 i_helixAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_helixAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddHelix(SPoint3 i_helixAxisPoint, SVector3 i_helixAxisDirection, SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "Helix", out o_index, i_helixAxisPoint, i_helixAxisDirection, i_endPoint, i_numberOfFullTurns, i_cutting, i_mark);
         }
 
-        public EResult AddHelixWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_helixAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_helixAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddHelixWithOriChange(SPoint3 i_helixAxisPoint, SVector3 i_helixAxisDirection, SPoint3 i_endPoint, uint i_numberOfFullTurns, SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "HelixWithOriChange", out o_index, i_helixAxisPoint, i_helixAxisDirection, i_endPoint, i_numberOfFullTurns, i_endAxis0, i_cutting, i_mark);
         }
 
-        public EResult AddOriChange(BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddOriChange(SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "OriChange", out o_index, i_endAxis0, i_cutting, i_mark);
         }
 
-        public EResult AddRotation(BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_rotationAxisDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out uint o_index)
+        public EResult AddRotation(SPoint3 i_rotationAxisPoint, SVector3 i_rotationAxisDirection, SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out SVector3 o_endAxis0, out uint o_index)
         {
-            o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_endAxis0 = default(SVector3);
             o_index = default(uint);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult AddTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddTranslation(SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "Translation", out o_index, i_endPoint, i_cutting, i_mark);
         }
 
-        public EResult AddTranslationWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddTranslationWithOriChange(SPoint3 i_endPoint, SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "TranslationWithOriChange", out o_index, i_endPoint, i_endAxis0, i_cutting, i_mark);
         }
 
-        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, out BrateTor.SimNCCoreApi.MillMotionContainer o_millMotionContainer)
+        public static EResult Create(SPoint3 i_startPoint, SVector3 i_startAxis0, out MillMotionContainer o_millMotionContainer)
         {
             return EngineValues.Create(out o_millMotionContainer, i_startPoint, i_startAxis0);
         }
 
-        public static EResult CreateWithArray(BrateTor.SimNCApiBasics.SPoint3[] i_pointsArray, BrateTor.SimNCApiBasics.SVector3[] i_axesArray0, out BrateTor.SimNCCoreApi.MillMotionContainer o_millMotionContainer)
+        public static EResult CreateWithArray(SPoint3[] i_pointsArray, SVector3[] i_axesArray0, out MillMotionContainer o_millMotionContainer)
         {
-            o_millMotionContainer = default(BrateTor.SimNCCoreApi.MillMotionContainer);
+            o_millMotionContainer = default(MillMotionContainer);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult GetArc(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        public EResult GetArc(uint i_index, out SPoint3 o_arcCenter, out SVector3 o_arcPlaneNormal, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_axis0, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Arc", new object[] { i_index }, out lo_values);
-            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_arcPlaneNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_arcCenter = EngineValues.As<SPoint3>(lo_values, 0);
+            o_arcPlaneNormal = EngineValues.As<SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 4);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 5);
             o_cutting = EngineValues.As<bool>(lo_values, 6);
             o_mark = EngineValues.As<uint>(lo_values, 7);
             return lo_result;
         }
 
-        public EResult GetArcWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
+        public EResult GetArcWithOriChange(uint i_index, out SPoint3 o_arcCenter, out SVector3 o_arcPlaneNormal, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out uint o_numberOfFullTurns, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ArcWithOriChange", new object[] { i_index }, out lo_values);
-            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_arcPlaneNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_arcCenter = EngineValues.As<SPoint3>(lo_values, 0);
+            o_arcPlaneNormal = EngineValues.As<SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 3);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 4);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 6);
             o_cutting = EngineValues.As<bool>(lo_values, 7);
             o_mark = EngineValues.As<uint>(lo_values, 8);
             return lo_result;
         }
 
-        public EResult GetHelix(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_helixAxisPoint, out BrateTor.SimNCApiBasics.SVector3 o_helixAxisDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        public EResult GetHelix(uint i_index, out SPoint3 o_helixAxisPoint, out SVector3 o_helixAxisDirection, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_axis0, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Helix", new object[] { i_index }, out lo_values);
-            o_helixAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_helixAxisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_helixAxisPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_helixAxisDirection = EngineValues.As<SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 4);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 5);
             o_cutting = EngineValues.As<bool>(lo_values, 6);
             o_mark = EngineValues.As<uint>(lo_values, 7);
             return lo_result;
         }
 
-        public EResult GetHelixWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_helixAxisPoint, out BrateTor.SimNCApiBasics.SVector3 o_helixAxisDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
+        public EResult GetHelixWithOriChange(uint i_index, out SPoint3 o_helixAxisPoint, out SVector3 o_helixAxisDirection, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out uint o_numberOfFullTurns, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "HelixWithOriChange", new object[] { i_index }, out lo_values);
-            o_helixAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_helixAxisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_helixAxisPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_helixAxisDirection = EngineValues.As<SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 3);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 4);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 6);
             o_cutting = EngineValues.As<bool>(lo_values, 7);
             o_mark = EngineValues.As<uint>(lo_values, 8);
             return lo_result;
         }
 
-        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0)
+        public EResult GetLastPos(out SPoint3 o_point, out SVector3 o_axis0)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
+        public EResult GetOriChange(uint i_index, out SPoint3 o_point, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "OriChange", new object[] { i_index }, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 2);
             o_cutting = EngineValues.As<bool>(lo_values, 3);
             o_mark = EngineValues.As<uint>(lo_values, 4);
             return lo_result;
         }
 
-        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0)
+        public EResult GetPos(uint i_index, double i_fraction, out SPoint3 o_point, out SVector3 o_axis0)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetRotation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_rotationAxisPoint, out BrateTor.SimNCApiBasics.SVector3 o_rotationAxisDirection, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
+        public EResult GetRotation(uint i_index, out SPoint3 o_rotationAxisPoint, out SVector3 o_rotationAxisDirection, out uint o_numberOfFullTurns, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Rotation", new object[] { i_index }, out lo_values);
-            o_rotationAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_rotationAxisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_rotationAxisPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_rotationAxisDirection = EngineValues.As<SVector3>(lo_values, 1);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 2);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 3);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 4);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 6);
             o_cutting = EngineValues.As<bool>(lo_values, 7);
             o_mark = EngineValues.As<uint>(lo_values, 8);
             return lo_result;
@@ -2048,52 +2048,52 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0)
+        public EResult GetStartPos(out SPoint3 o_startPoint, out SVector3 o_startAxis0)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out bool o_cutting, out uint o_mark)
+        public EResult GetTranslation(uint i_index, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_axis0, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Translation", new object[] { i_index }, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 1);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 2);
             o_cutting = EngineValues.As<bool>(lo_values, 3);
             o_mark = EngineValues.As<uint>(lo_values, 4);
             return lo_result;
         }
 
-        public EResult GetTranslationWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
+        public EResult GetTranslationWithOriChange(uint i_index, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "TranslationWithOriChange", new object[] { i_index }, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 1);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 2);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 3);
             o_cutting = EngineValues.As<bool>(lo_values, 4);
             o_mark = EngineValues.As<uint>(lo_values, 5);
             return lo_result;
         }
 
-        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
+        public EResult MotionGetType(uint i_index, out EMotionType o_type)
         {
-            o_type = default(BrateTor.SimNCCoreApi.EMotionType);
+            o_type = default(EMotionType);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0)
+        public EResult Reset(SPoint3 i_startPoint, SVector3 i_startAxis0)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult ResetWithArray(BrateTor.SimNCApiBasics.SPoint3[] i_pointsArray, BrateTor.SimNCApiBasics.SVector3[] i_axesArray0)
+        public EResult ResetWithArray(SPoint3[] i_pointsArray, SVector3[] i_axesArray0)
         {
             return EngineValues.Check(this);
         }
@@ -2101,134 +2101,134 @@ namespace BrateTor.SimNCCoreApi
 
     partial class TurnMotionContainer
     {
-        public EResult AddArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCCoreApi.ERotationDirection i_arcDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddArc(SPoint3 i_arcCenter, BrateTor.SimNCCoreApi.ERotationDirection i_arcDirection, SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "Arc", out o_index, i_arcCenter, i_arcDirection, i_endPoint, i_numberOfFullTurns, i_cutting, i_mark);
         }
 
-        public EResult AddArcWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCCoreApi.ERotationDirection i_arcDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddArcWithOriChange(SPoint3 i_arcCenter, BrateTor.SimNCCoreApi.ERotationDirection i_arcDirection, SPoint3 i_endPoint, uint i_numberOfFullTurns, SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "ArcWithOriChange", out o_index, i_arcCenter, i_arcDirection, i_endPoint, i_numberOfFullTurns, i_endAxis0, i_cutting, i_mark);
         }
 
-        public EResult AddOriChange(BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddOriChange(SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "OriChange", out o_index, i_endAxis0, i_cutting, i_mark);
         }
 
-        public EResult AddRotation(BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCCoreApi.ERotationDirection i_rotationDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_index)
+        public EResult AddRotation(SPoint3 i_rotationAxisPoint, BrateTor.SimNCCoreApi.ERotationDirection i_rotationDirection, SPoint3 i_endPoint, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out SVector3 o_endAxis0, out SVector3 o_endAxis1, out uint o_index)
         {
-            o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
-            o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_endAxis0 = default(SVector3);
+            o_endAxis1 = default(SVector3);
             o_index = default(uint);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult AddTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddTranslation(SPoint3 i_endPoint, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "Translation", out o_index, i_endPoint, i_cutting, i_mark);
         }
 
-        public EResult AddTranslationWithOriChange(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
+        public EResult AddTranslationWithOriChange(SPoint3 i_endPoint, SVector3 i_endAxis0, bool i_cutting, uint i_mark, out uint o_index)
         {
             return EngineValues.ListAdd(this, "TranslationWithOriChange", out o_index, i_endPoint, i_endAxis0, i_cutting, i_mark);
         }
 
-        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, bool i_allowOffPlaneMotions, out BrateTor.SimNCCoreApi.TurnMotionContainer o_motionContainer)
+        public static EResult Create(SPoint3 i_startPoint, SVector3 i_startAxis0, SVector3 i_startAxis1, bool i_allowOffPlaneMotions, out TurnMotionContainer o_motionContainer)
         {
             return EngineValues.Create(out o_motionContainer, i_startPoint, i_startAxis0, i_startAxis1, i_allowOffPlaneMotions);
         }
 
-        public EResult GetArc(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCCoreApi.ERotationDirection o_arcDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        public EResult GetArc(uint i_index, out SPoint3 o_arcCenter, out BrateTor.SimNCCoreApi.ERotationDirection o_arcDirection, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_axis0, out SVector3 o_axis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Arc", new object[] { i_index }, out lo_values);
-            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_arcCenter = EngineValues.As<SPoint3>(lo_values, 0);
             o_arcDirection = EngineValues.As<BrateTor.SimNCCoreApi.ERotationDirection>(lo_values, 1);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 3);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 4);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 5);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 6);
             o_cutting = EngineValues.As<bool>(lo_values, 7);
             o_mark = EngineValues.As<uint>(lo_values, 8);
             return lo_result;
         }
 
-        public EResult GetArcWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCCoreApi.ERotationDirection o_arcDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out bool o_cutting, out uint o_mark)
+        public EResult GetArcWithOriChange(uint i_index, out SPoint3 o_arcCenter, out BrateTor.SimNCCoreApi.ERotationDirection o_arcDirection, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out uint o_numberOfFullTurns, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out SVector3 o_startAxis1, out SVector3 o_endAxis1, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ArcWithOriChange", new object[] { i_index }, out lo_values);
-            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_arcCenter = EngineValues.As<SPoint3>(lo_values, 0);
             o_arcDirection = EngineValues.As<BrateTor.SimNCCoreApi.ERotationDirection>(lo_values, 1);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 3);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 4);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
-            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 8);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 6);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 7);
+            o_endAxis1 = EngineValues.As<SVector3>(lo_values, 8);
             o_cutting = EngineValues.As<bool>(lo_values, 9);
             o_mark = EngineValues.As<uint>(lo_values, 10);
             return lo_result;
         }
 
-        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetLastPos(out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out bool o_cutting, out uint o_mark)
+        public EResult GetOriChange(uint i_index, out SPoint3 o_point, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out SVector3 o_startAxis1, out SVector3 o_endAxis1, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "OriChange", new object[] { i_index }, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
-            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 2);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 3);
+            o_endAxis1 = EngineValues.As<SVector3>(lo_values, 4);
             o_cutting = EngineValues.As<bool>(lo_values, 5);
             o_mark = EngineValues.As<uint>(lo_values, 6);
             return lo_result;
         }
 
-        public EResult GetPlane(out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDist)
+        public EResult GetPlane(out SVector3 o_planeNormal, out double o_planeDist)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Plane", null, out lo_values);
-            o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            o_planeNormal = EngineValues.As<SVector3>(lo_values, 0);
             o_planeDist = EngineValues.As<double>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetPos(uint i_index, double i_fraction, out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetRotation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_rotationrotationAxisPoint, out BrateTor.SimNCCoreApi.ERotationDirection o_rotationDirection, out uint o_numberOfFullTurns, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out bool o_cutting, out uint o_mark)
+        public EResult GetRotation(uint i_index, out SPoint3 o_rotationrotationAxisPoint, out BrateTor.SimNCCoreApi.ERotationDirection o_rotationDirection, out uint o_numberOfFullTurns, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out SVector3 o_startAxis1, out SVector3 o_endAxis1, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Rotation", new object[] { i_index }, out lo_values);
-            o_rotationrotationAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_rotationrotationAxisPoint = EngineValues.As<SPoint3>(lo_values, 0);
             o_rotationDirection = EngineValues.As<BrateTor.SimNCCoreApi.ERotationDirection>(lo_values, 1);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 2);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
-            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 8);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 3);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 4);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 5);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 6);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 7);
+            o_endAxis1 = EngineValues.As<SVector3>(lo_values, 8);
             o_cutting = EngineValues.As<bool>(lo_values, 9);
             o_mark = EngineValues.As<uint>(lo_values, 10);
             return lo_result;
@@ -2242,51 +2242,51 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
+        public EResult GetStartPos(out SPoint3 o_startPoint, out SVector3 o_startAxis0, out SVector3 o_startAxis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        public EResult GetTranslation(uint i_index, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_axis0, out SVector3 o_axis1, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Translation", new object[] { i_index }, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 1);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 2);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 3);
             o_cutting = EngineValues.As<bool>(lo_values, 4);
             o_mark = EngineValues.As<uint>(lo_values, 5);
             return lo_result;
         }
 
-        public EResult GetTranslationWithOriChange(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out bool o_cutting, out uint o_mark)
+        public EResult GetTranslationWithOriChange(uint i_index, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out SVector3 o_startAxis1, out SVector3 o_endAxis1, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "TranslationWithOriChange", new object[] { i_index }, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
-            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 1);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 2);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 3);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 4);
+            o_endAxis1 = EngineValues.As<SVector3>(lo_values, 5);
             o_cutting = EngineValues.As<bool>(lo_values, 6);
             o_mark = EngineValues.As<uint>(lo_values, 7);
             return lo_result;
         }
 
-        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType o_type)
+        public EResult MotionGetType(uint i_index, out EMotionType o_type)
         {
-            o_type = default(BrateTor.SimNCCoreApi.EMotionType);
+            o_type = default(EMotionType);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, bool i_allowOffPlaneMotions)
+        public EResult Reset(SPoint3 i_startPoint, SVector3 i_startAxis0, SVector3 i_startAxis1, bool i_allowOffPlaneMotions)
         {
             return EngineValues.Check(this);
         }
@@ -2294,42 +2294,42 @@ namespace BrateTor.SimNCCoreApi
 
     partial class TurnTool
     {
-        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_subsetIndex)
+        public EResult AddFaceMeshSubset(EToolPart i_toolPart, EModel i_model, SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_subsetIndex)
         {
             return EngineValues.ListAdd(this, "FaceMeshSubset", out o_subsetIndex, i_toolPart, i_model, i_writeToFaceMeshDescription);
         }
 
-        public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult CalcBoundingBox(EToolPart i_toolPart, EModel i_model, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
-            o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
-            o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_minPt = default(SPoint3);
+            o_maxPt = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        public EResult CalcDistance(EToolPart i_toolPart, EModel i_model, SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
-            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_pointOnObject = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
+        public EResult CalcVolume(EToolPart i_toolPart, EModel i_model, out double o_volume)
         {
             o_volume = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Clone(out BrateTor.SimNCCoreApi.TurnTool o_turnToolClone)
+        public EResult Clone(out TurnTool o_turnToolClone)
         {
             return EngineValues.Clone(this, out o_turnToolClone);
         }
 
-        public static EResult Create(BrateTor.SimNCCoreApi.TurnToolDescription i_turnToolDescription, out BrateTor.SimNCCoreApi.TurnTool o_turnTool)
+        public static EResult Create(TurnToolDescription i_turnToolDescription, out TurnTool o_turnTool)
         {
             return EngineValues.Create(out o_turnTool, i_turnToolDescription);
         }
 
-        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_accuracy)
+        public EResult GetAccuracy(EToolPart i_toolPart, EModel i_model, out double o_accuracy)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
@@ -2337,25 +2337,25 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult GetBoundingBox(EToolPart i_toolPart, EModel i_model, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] { i_toolPart, i_model }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(EToolPart i_toolPart, EModel i_model, uint i_index, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint o_numberOfFaceMeshSubsets)
+        public EResult GetNumberOfFaceMeshSubsets(EToolPart i_toolPart, EModel i_model, out uint o_numberOfFaceMeshSubsets)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_toolPart, i_model }, out lo_values);
@@ -2363,7 +2363,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out uint o_numberOfFaces)
+        public EResult GetNumberOfFacesInFaceMeshSubset(EToolPart i_toolPart, EModel i_model, uint i_index, out uint o_numberOfFaces)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
@@ -2371,36 +2371,36 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetPos(out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetProfileSweep(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCCoreApi.Profile o_profile, out BrateTor.SimNCApiBasics.SVector3 o_hSweepVector)
+        public EResult GetProfileSweep(EToolPart i_toolPart, EModel i_model, out Profile o_profile, out SVector3 o_hSweepVector)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileSweep", new object[] { i_toolPart, i_model }, out lo_values);
-            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
-            o_hSweepVector = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_profile = EngineValues.As<Profile>(lo_values, 0);
+            o_hSweepVector = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetProfileTaperSweep(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCCoreApi.Profile o_profile, out double o_clearanceAngle, out double o_thickness)
+        public EResult GetProfileTaperSweep(EToolPart i_toolPart, EModel i_model, out Profile o_profile, out double o_clearanceAngle, out double o_thickness)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileTaperSweep", new object[] { i_toolPart, i_model }, out lo_values);
-            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_profile = EngineValues.As<Profile>(lo_values, 0);
             o_clearanceAngle = EngineValues.As<double>(lo_values, 1);
             o_thickness = EngineValues.As<double>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
+        public EResult GetVolume(EToolPart i_toolPart, EModel i_model, out double o_volume)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_toolPart, i_model }, out lo_values);
@@ -2408,34 +2408,34 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double o_distance)
+        public EResult RayIntersection(EToolPart i_toolPart, EModel i_model, SPoint3 i_rayStart, SVector3 i_rayDirection, FaceMesh i_faceMesh, out double o_distance)
         {
             o_distance = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_value8)
+        public EResult RayIntersectionGrid(EToolPart i_toolPart, EModel i_model, SPoint3 i_raysStart, SVector3 i_raysDirection, SVector3 i_directionX, SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_value8)
         {
             o_value8 = default(double[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        public EResult SetPos(SPoint3 i_point, SVector3 i_axis0, SVector3 i_axis1)
         {
             return EngineValues.Set(this, "Pos", 0, i_point, i_axis0, i_axis1);
         }
 
-        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult WriteToFaceMesh(EToolPart i_toolPart, EModel i_model, FaceMesh i_faceMesh, SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshWithDescr(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        public EResult WriteToFaceMeshWithDescr(EToolPart i_toolPart, EModel i_model, FaceMesh i_faceMesh, SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult WriteToFaceMeshWithPos(EToolPart i_toolPart, EModel i_model, SPoint3 i_point, SVector3 i_axis0, SVector3 i_axis1, FaceMesh i_faceMesh, SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
@@ -2443,37 +2443,37 @@ namespace BrateTor.SimNCCoreApi
 
     partial class ToolRenderDescription
     {
-        public EResult Clone(out BrateTor.SimNCCoreApi.ToolRenderDescription xreturn)
+        public EResult Clone(out ToolRenderDescription xreturn)
         {
             return EngineValues.Clone(this, out xreturn);
         }
 
-        public static EResult Create(out BrateTor.SimNCCoreApi.ToolRenderDescription xreturn)
+        public static EResult Create(out ToolRenderDescription xreturn)
         {
             return EngineValues.Create(out xreturn);
         }
 
-        public EResult GetClippingMode(out BrateTor.SimNCApiBasics.EClippingMode xreturn)
+        public EResult GetClippingMode(out EClippingMode xreturn)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClippingMode", null, out lo_values);
-            xreturn = EngineValues.As<BrateTor.SimNCApiBasics.EClippingMode>(lo_values, 0);
+            xreturn = EngineValues.As<EClippingMode>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetClippingPlaneColors(out BrateTor.SimNCApiBasics.SColor[] xreturn)
+        public EResult GetClippingPlaneColors(out SColor[] xreturn)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClippingPlaneColors", null, out lo_values);
-            xreturn = EngineValues.As<BrateTor.SimNCApiBasics.SColor[]>(lo_values, 0);
+            xreturn = EngineValues.As<SColor[]>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetClippingPlanes(out BrateTor.SimNCApiBasics.SVector3[] o_normalsArray, out double[] o_distancesArray)
+        public EResult GetClippingPlanes(out SVector3[] o_normalsArray, out double[] o_distancesArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClippingPlanes", null, out lo_values);
-            o_normalsArray = EngineValues.As<BrateTor.SimNCApiBasics.SVector3[]>(lo_values, 0);
+            o_normalsArray = EngineValues.As<SVector3[]>(lo_values, 0);
             o_distancesArray = EngineValues.As<double[]>(lo_values, 1);
             return lo_result;
         }
@@ -2486,47 +2486,47 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetModel(out BrateTor.SimNCCoreApi.EModel xreturn)
+        public EResult GetModel(out EModel xreturn)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Model", null, out lo_values);
-            xreturn = EngineValues.As<BrateTor.SimNCCoreApi.EModel>(lo_values, 0);
+            xreturn = EngineValues.As<EModel>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetOutline(out BrateTor.SimNCApiBasics.EOutlineMode xreturn)
+        public EResult GetOutline(out EOutlineMode xreturn)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Outline", null, out lo_values);
-            xreturn = EngineValues.As<BrateTor.SimNCApiBasics.EOutlineMode>(lo_values, 0);
+            xreturn = EngineValues.As<EOutlineMode>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetOutlineProperties(out double o_edgeAngle, out double o_lineWidth, out BrateTor.SimNCApiBasics.SColor o_lineColor, out double o_transparency)
+        public EResult GetOutlineProperties(out double o_edgeAngle, out double o_lineWidth, out SColor o_lineColor, out double o_transparency)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "OutlineProperties", null, out lo_values);
             o_edgeAngle = EngineValues.As<double>(lo_values, 0);
             o_lineWidth = EngineValues.As<double>(lo_values, 1);
-            o_lineColor = EngineValues.As<BrateTor.SimNCApiBasics.SColor>(lo_values, 2);
+            o_lineColor = EngineValues.As<SColor>(lo_values, 2);
             o_transparency = EngineValues.As<double>(lo_values, 3);
             return lo_result;
         }
 
-        public EResult GetOverrideMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material, out double o_overrideFactor)
+        public EResult GetOverrideMaterial(out SMaterial o_material, out double o_overrideFactor)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "OverrideMaterial", null, out lo_values);
-            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_material = EngineValues.As<SMaterial>(lo_values, 0);
             o_overrideFactor = EngineValues.As<double>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetToolPart(out BrateTor.SimNCCoreApi.EToolPart xreturn)
+        public EResult GetToolPart(out EToolPart xreturn)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ToolPart", null, out lo_values);
-            xreturn = EngineValues.As<BrateTor.SimNCCoreApi.EToolPart>(lo_values, 0);
+            xreturn = EngineValues.As<EToolPart>(lo_values, 0);
             return lo_result;
         }
 
@@ -2538,22 +2538,22 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult SetClippingPlaneColors(BrateTor.SimNCApiBasics.SColor[] i_colorsArray)
+        public EResult SetClippingPlaneColors(SColor[] i_colorsArray)
         {
             return EngineValues.Set(this, "ClippingPlaneColors", 0, i_colorsArray);
         }
 
-        public EResult SetClippingPlanes(BrateTor.SimNCApiBasics.SVector3[] i_normalsArray, double[] i_distancesArray)
+        public EResult SetClippingPlanes(SVector3[] i_normalsArray, double[] i_distancesArray)
         {
             return EngineValues.Set(this, "ClippingPlanes", 0, i_normalsArray, i_distancesArray);
         }
 
-        public EResult SetOutlineProperties(double i_edgeAngle, double i_lineWidth, BrateTor.SimNCApiBasics.SColor i_lineColor, double i_transparency)
+        public EResult SetOutlineProperties(double i_edgeAngle, double i_lineWidth, SColor i_lineColor, double i_transparency)
         {
             return EngineValues.Set(this, "OutlineProperties", 0, i_edgeAngle, i_lineWidth, i_lineColor, i_transparency);
         }
 
-        public EResult SetOverrideMaterial(BrateTor.SimNCApiBasics.SMaterial i_material, double i_overrideFactor)
+        public EResult SetOverrideMaterial(SMaterial i_material, double i_overrideFactor)
         {
             return EngineValues.Set(this, "OverrideMaterial", 0, i_material, i_overrideFactor);
         }
@@ -2561,42 +2561,42 @@ namespace BrateTor.SimNCCoreApi
 
     partial class DedTool
     {
-        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint result)
+        public EResult AddFaceMeshSubset(EToolPart i_toolPart, EModel i_model, SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint result)
         {
             return EngineValues.ListAdd(this, "FaceMeshSubset", out result, i_toolPart, i_model, i_writeToFaceMeshDescription);
         }
 
-        public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult CalcBoundingBox(EToolPart i_toolPart, EModel i_model, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
-            o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
-            o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_minPt = default(SPoint3);
+            o_maxPt = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        public EResult CalcDistance(EToolPart i_toolPart, EModel i_model, SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
-            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_pointOnObject = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double result)
+        public EResult CalcVolume(EToolPart i_toolPart, EModel i_model, out double result)
         {
             result = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Clone(out BrateTor.SimNCCoreApi.DedTool result)
+        public EResult Clone(out DedTool result)
         {
             return EngineValues.Clone(this, out result);
         }
 
-        public static EResult Create(BrateTor.SimNCCoreApi.MillToolDescription i_millToolDescription, out BrateTor.SimNCCoreApi.DedTool result)
+        public static EResult Create(MillToolDescription i_millToolDescription, out DedTool result)
         {
             return EngineValues.Create(out result, i_millToolDescription);
         }
 
-        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double result)
+        public EResult GetAccuracy(EToolPart i_toolPart, EModel i_model, out double result)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
@@ -2604,21 +2604,21 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult GetBoundingBox(EToolPart i_toolPart, EModel i_model, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] { i_toolPart, i_model }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(EToolPart i_toolPart, EModel i_model, uint i_index, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
@@ -2630,7 +2630,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint result)
+        public EResult GetNumberOfFaceMeshSubsets(EToolPart i_toolPart, EModel i_model, out uint result)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_toolPart, i_model }, out lo_values);
@@ -2638,7 +2638,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out uint result)
+        public EResult GetNumberOfFacesInFaceMeshSubset(EToolPart i_toolPart, EModel i_model, uint i_index, out uint result)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
@@ -2646,24 +2646,24 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_pos, out BrateTor.SimNCApiBasics.SVector3 o_ori)
+        public EResult GetPos(out SPoint3 o_pos, out SVector3 o_ori)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
-            o_pos = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_ori = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_pos = EngineValues.As<SPoint3>(lo_values, 0);
+            o_ori = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetProfileRevolve(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCCoreApi.Profile result)
+        public EResult GetProfileRevolve(EToolPart i_toolPart, EModel i_model, out Profile result)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileRevolve", new object[] { i_toolPart, i_model }, out lo_values);
-            result = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            result = EngineValues.As<Profile>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double result)
+        public EResult GetVolume(EToolPart i_toolPart, EModel i_model, out double result)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_toolPart, i_model }, out lo_values);
@@ -2671,34 +2671,34 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double result)
+        public EResult RayIntersection(EToolPart i_toolPart, EModel i_model, SPoint3 i_rayStart, SVector3 i_rayDirection, FaceMesh i_faceMesh, out double result)
         {
             result = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] result)
+        public EResult RayIntersectionGrid(EToolPart i_toolPart, EModel i_model, SPoint3 i_raysStart, SVector3 i_raysDirection, SVector3 i_directionX, SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] result)
         {
             result = default(double[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_pos, BrateTor.SimNCApiBasics.SVector3 i_ori)
+        public EResult SetPos(SPoint3 i_pos, SVector3 i_ori)
         {
             return EngineValues.Set(this, "Pos", 0, i_pos, i_ori);
         }
 
-        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult WriteToFaceMesh(EToolPart i_toolPart, EModel i_model, FaceMesh i_faceMesh, SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshWithDescr(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        public EResult WriteToFaceMeshWithDescr(EToolPart i_toolPart, EModel i_model, FaceMesh i_faceMesh, SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult WriteToFaceMeshWithPos(EToolPart i_toolPart, EModel i_model, SPoint3 i_point, SVector3 i_axis, FaceMesh i_faceMesh, SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
@@ -2706,42 +2706,42 @@ namespace BrateTor.SimNCCoreApi
 
     partial class WireTool
     {
-        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_index)
+        public EResult AddFaceMeshSubset(EToolPart i_toolPart, EModel i_model, SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint o_index)
         {
             return EngineValues.ListAdd(this, "FaceMeshSubset", out o_index, i_toolPart, i_model, i_writeToFaceMeshDescription);
         }
 
-        public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult CalcBoundingBox(EToolPart i_toolPart, EModel i_model, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
-            o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
-            o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_minPt = default(SPoint3);
+            o_maxPt = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        public EResult CalcDistance(EToolPart i_toolPart, EModel i_model, SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
-            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_pointOnObject = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
+        public EResult CalcVolume(EToolPart i_toolPart, EModel i_model, out double o_volume)
         {
             o_volume = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Clone(out BrateTor.SimNCCoreApi.WireTool o_wireTool)
+        public EResult Clone(out WireTool o_wireTool)
         {
             return EngineValues.Clone(this, out o_wireTool);
         }
 
-        public static EResult Create(BrateTor.SimNCCoreApi.WireToolDescription i_wireToolDescription, out BrateTor.SimNCCoreApi.WireTool o_wireTool)
+        public static EResult Create(WireToolDescription i_wireToolDescription, out WireTool o_wireTool)
         {
             return EngineValues.Create(out o_wireTool, i_wireToolDescription);
         }
 
-        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_accuracy)
+        public EResult GetAccuracy(EToolPart i_toolPart, EModel i_model, out double o_accuracy)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
@@ -2749,25 +2749,25 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult GetBoundingBox(EToolPart i_toolPart, EModel i_model, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] { i_toolPart, i_model }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(EToolPart i_toolPart, EModel i_model, uint i_index, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint o_numberOfFaceMeshSubsets)
+        public EResult GetNumberOfFaceMeshSubsets(EToolPart i_toolPart, EModel i_model, out uint o_numberOfFaceMeshSubsets)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_toolPart, i_model }, out lo_values);
@@ -2775,7 +2775,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out uint o_numberOfFaces)
+        public EResult GetNumberOfFacesInFaceMeshSubset(EToolPart i_toolPart, EModel i_model, uint i_index, out uint o_numberOfFaces)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
@@ -2783,18 +2783,18 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_pos0, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out BrateTor.SimNCApiBasics.SPoint3 o_pos1)
+        public EResult GetPos(out SPoint3 o_pos0, out SVector3 o_axis0, out SVector3 o_axis1, out SPoint3 o_pos1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
-            o_pos0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
-            o_pos1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_pos0 = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
+            o_pos1 = EngineValues.As<SPoint3>(lo_values, 3);
             return lo_result;
         }
 
-        public EResult GetVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double o_volume)
+        public EResult GetVolume(EToolPart i_toolPart, EModel i_model, out double o_volume)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_toolPart, i_model }, out lo_values);
@@ -2802,34 +2802,34 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double o_intersection)
+        public EResult RayIntersection(EToolPart i_toolPart, EModel i_model, SPoint3 i_rayStart, SVector3 i_rayDirection, FaceMesh i_faceMesh, out double o_intersection)
         {
             o_intersection = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_intersections)
+        public EResult RayIntersectionGrid(EToolPart i_toolPart, EModel i_model, SPoint3 i_raysStart, SVector3 i_raysDirection, SVector3 i_directionX, SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] o_intersections)
         {
             o_intersections = default(double[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_pos0, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, BrateTor.SimNCApiBasics.SPoint3 i_pos1)
+        public EResult SetPos(SPoint3 i_pos0, SVector3 i_axis0, SVector3 i_axis1, SPoint3 i_pos1)
         {
             return EngineValues.Set(this, "Pos", 0, i_pos0, i_axis0, i_axis1, i_pos1);
         }
 
-        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult WriteToFaceMesh(EToolPart i_toolPart, EModel i_model, FaceMesh i_faceMesh, SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshWithDescr(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        public EResult WriteToFaceMeshWithDescr(EToolPart i_toolPart, EModel i_model, FaceMesh i_faceMesh, SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point0, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, BrateTor.SimNCApiBasics.SPoint3 i_point1, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult WriteToFaceMeshWithPos(EToolPart i_toolPart, EModel i_model, SPoint3 i_point0, SVector3 i_axis0, SVector3 i_axis1, SPoint3 i_point1, FaceMesh i_faceMesh, SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
@@ -2837,7 +2837,7 @@ namespace BrateTor.SimNCCoreApi
 
     partial class Profile
     {
-        public static EResult Create(out BrateTor.SimNCCoreApi.Profile lo_profile)
+        public static EResult Create(out Profile lo_profile)
         {
             return EngineValues.Create(out lo_profile);
         }
@@ -2845,24 +2845,24 @@ namespace BrateTor.SimNCCoreApi
 
     partial class CutResult
     {
-        public static EResult Create(out BrateTor.SimNCCoreApi.CutResult result)
+        public static EResult Create(out CutResult result)
         {
             return EngineValues.Create(out result);
         }
 
-        public EResult GetCollisionEvents(out BrateTor.SimNCCoreApi.SCollisionElement[] result)
+        public EResult GetCollisionEvents(out SCollisionElement[] result)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "CollisionEvents", null, out lo_values);
-            result = EngineValues.As<BrateTor.SimNCCoreApi.SCollisionElement[]>(lo_values, 0);
+            result = EngineValues.As<SCollisionElement[]>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetEvents(out BrateTor.SimNCCoreApi.SCutElement[] result)
+        public EResult GetEvents(out SCutElement[] result)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Events", null, out lo_values);
-            result = EngineValues.As<BrateTor.SimNCCoreApi.SCutElement[]>(lo_values, 0);
+            result = EngineValues.As<SCutElement[]>(lo_values, 0);
             return lo_result;
         }
 
@@ -2885,80 +2885,80 @@ namespace BrateTor.SimNCCoreApi
 
     partial class ThreadMotionContainer
     {
-        public EResult AddArcThreadMotion(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter, BrateTor.SimNCCoreApi.ERotationDirection i_arcDirection, BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endPlaneNormal, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_index)
+        public EResult AddArcThreadMotion(SPoint3 i_arcCenter, BrateTor.SimNCCoreApi.ERotationDirection i_arcDirection, SPoint3 i_endPoint, SVector3 i_endPlaneNormal, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out SVector3 o_endAxis0, out SVector3 o_endAxis1, out uint o_index)
         {
-            o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
-            o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_endAxis0 = default(SVector3);
+            o_endAxis1 = default(SVector3);
             o_index = default(uint);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult AddThreadMotion(BrateTor.SimNCApiBasics.SPoint3 i_endPoint, BrateTor.SimNCApiBasics.SVector3 i_endPlaneNormal, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_index)
+        public EResult AddThreadMotion(SPoint3 i_endPoint, SVector3 i_endPlaneNormal, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out SVector3 o_endAxis0, out SVector3 o_endAxis1, out uint o_index)
         {
-            o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
-            o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
+            o_endAxis0 = default(SVector3);
+            o_endAxis1 = default(SVector3);
             o_index = default(uint);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection, out BrateTor.SimNCCoreApi.ThreadMotionContainer xreturn)
+        public static EResult Create(SPoint3 i_startPoint, SVector3 i_startAxis0, SVector3 i_startAxis1, SPoint3 i_spindlePoint, SVector3 i_spindleDirection, out ThreadMotionContainer xreturn)
         {
             return EngineValues.Create(out xreturn, i_startPoint, i_startAxis0, i_startAxis1, i_spindlePoint, i_spindleDirection);
         }
 
-        public EResult GetArcThreadMotion(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter, out BrateTor.SimNCCoreApi.ERotationDirection o_arcDirection, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        public EResult GetArcThreadMotion(uint i_index, out SPoint3 o_arcCenter, out BrateTor.SimNCCoreApi.ERotationDirection o_arcDirection, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out SVector3 o_startAxis1, out SVector3 o_endAxis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ArcThreadMotion", new object[] { i_index }, out lo_values);
-            o_arcCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_arcCenter = EngineValues.As<SPoint3>(lo_values, 0);
             o_arcDirection = EngineValues.As<BrateTor.SimNCCoreApi.ERotationDirection>(lo_values, 1);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 6);
-            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 3);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 4);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 5);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 6);
+            o_endAxis1 = EngineValues.As<SVector3>(lo_values, 7);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 8);
             o_cutting = EngineValues.As<bool>(lo_values, 9);
             o_mark = EngineValues.As<uint>(lo_values, 10);
             return lo_result;
         }
 
-        public EResult GetLastPlane(out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDist)
+        public EResult GetLastPlane(out SVector3 o_planeNormal, out double o_planeDist)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LastPlane", null, out lo_values);
-            o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            o_planeNormal = EngineValues.As<SVector3>(lo_values, 0);
             o_planeDist = EngineValues.As<double>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetLastPos(out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetPlane(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDist)
+        public EResult GetPlane(uint i_index, double i_fraction, out SVector3 o_planeNormal, out double o_planeDist)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Plane", new object[] { i_index, i_fraction }, out lo_values);
-            o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            o_planeNormal = EngineValues.As<SVector3>(lo_values, 0);
             o_planeDist = EngineValues.As<double>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetPos(uint i_index, double i_fraction, out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
@@ -2970,57 +2970,57 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
+        public EResult GetSpindleAxis(out SPoint3 o_spindlePoint, out SVector3 o_spindleDirection)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "SpindleAxis", null, out lo_values);
-            o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_spindlePoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_spindleDirection = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetStartPlane(out BrateTor.SimNCApiBasics.SVector3 o_planeNormal, out double o_planeDist)
+        public EResult GetStartPlane(out SVector3 o_planeNormal, out double o_planeDist)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "StartPlane", null, out lo_values);
-            o_planeNormal = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            o_planeNormal = EngineValues.As<SVector3>(lo_values, 0);
             o_planeDist = EngineValues.As<double>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1)
+        public EResult GetStartPos(out SPoint3 o_startPoint, out SVector3 o_startAxis0, out SVector3 o_startAxis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetThreadMotion(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        public EResult GetThreadMotion(uint i_index, out SPoint3 o_startPoint, out SPoint3 o_endPoint, out SVector3 o_startAxis0, out SVector3 o_endAxis0, out SVector3 o_startAxis1, out SVector3 o_endAxis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ThreadMotion", new object[] { i_index }, out lo_values);
-            o_startPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_endPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 3);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 4);
-            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 5);
+            o_startPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_endPoint = EngineValues.As<SPoint3>(lo_values, 1);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 2);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 3);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 4);
+            o_endAxis1 = EngineValues.As<SVector3>(lo_values, 5);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 6);
             o_cutting = EngineValues.As<bool>(lo_values, 7);
             o_mark = EngineValues.As<uint>(lo_values, 8);
             return lo_result;
         }
 
-        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EMotionType xreturn)
+        public EResult MotionGetType(uint i_index, out EMotionType xreturn)
         {
-            xreturn = default(BrateTor.SimNCCoreApi.EMotionType);
+            xreturn = default(EMotionType);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection)
+        public EResult Reset(SPoint3 i_startPoint, SVector3 i_startAxis0, SVector3 i_startAxis1, SPoint3 i_spindlePoint, SVector3 i_spindleDirection)
         {
             return EngineValues.Check(this);
         }
@@ -3028,76 +3028,76 @@ namespace BrateTor.SimNCCoreApi
 
     partial class Solid
     {
-        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 lo_minPt, BrateTor.SimNCApiBasics.SPoint3 lo_maxPt)
+        public EResult WriteToFaceMesh(EModel i_model, EModelState i_modelState, FaceMesh i_faceMesh, SPoint3 lo_minPt, SPoint3 lo_maxPt)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        public EResult WriteToFaceMesh(EModel i_model, EModelState i_modelState, FaceMesh i_faceMesh, SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint u)
+        public EResult AddFaceMeshSubset(EModel i_model, EModelState i_modelState, SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint u)
         {
             return EngineValues.ListAdd(this, "FaceMeshSubset", out u, i_model, i_modelState, i_writeToFaceMeshDescription);
         }
 
-        public EResult CalcDistance(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        public EResult CalcDistance(EModel i_model, EModelState i_modelState, SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
-            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_pointOnObject = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcProfile(BrateTor.SimNCCoreApi.EModel i_model, double i_accuracy, out BrateTor.SimNCCoreApi.Profile lo_profile)
+        public EResult CalcProfile(EModel i_model, double i_accuracy, out Profile lo_profile)
         {
-            lo_profile = default(BrateTor.SimNCCoreApi.Profile);
+            lo_profile = default(Profile);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcSurface(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, out double d)
-        {
-            d = default(double);
-            return EResult.ERROR_NOT_IMPLEMENTED;
-        }
-
-        public EResult CalcVolume(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, out double d)
+        public EResult CalcSurface(EModel i_model, EModelState i_modelState, out double d)
         {
             d = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Clone(out BrateTor.SimNCCoreApi.Solid lo_solid)
+        public EResult CalcVolume(EModel i_model, EModelState i_modelState, out double d)
+        {
+            d = default(double);
+            return EResult.ERROR_NOT_IMPLEMENTED;
+        }
+
+        public EResult Clone(out Solid lo_solid)
         {
             return EngineValues.Clone(this, out lo_solid);
         }
 
-        public static EResult Create(BrateTor.SimNCCoreApi.SolidDescription i_collision, BrateTor.SimNCCoreApi.SolidDescription i_render, bool i_useCollisionRefPos, out BrateTor.SimNCCoreApi.Solid lo_solid)
+        public static EResult Create(SolidDescription i_collision, SolidDescription i_render, bool i_useCollisionRefPos, out Solid lo_solid)
         {
             return EngineValues.Create(out lo_solid, i_collision, i_render, i_useCollisionRefPos);
         }
 
-        public EResult ExportStl(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, string i_filename, double i_scalingFactor, bool i_binary)
+        public EResult ExportStl(EModel i_model, EModelState i_modelState, string i_filename, double i_scalingFactor, bool i_binary)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult ExportStlWithPos(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, string i_filename, double i_scalingFactor, bool i_binary)
+        public EResult ExportStlWithPos(EModel i_model, EModelState i_modelState, SPoint3 i_point, SVector3 i_axis0, SVector3 i_axis1, string i_filename, double i_scalingFactor, bool i_binary)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(EModel i_model, EModelState i_modelState, uint i_index, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_model, i_modelState, i_index }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, out uint u)
+        public EResult GetNumberOfFaceMeshSubsets(EModel i_model, EModelState i_modelState, out uint u)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_model, i_modelState }, out lo_values);
@@ -3105,7 +3105,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, uint i_index, out uint u)
+        public EResult GetNumberOfFacesInFaceMeshSubset(EModel i_model, EModelState i_modelState, uint i_index, out uint u)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_model, i_modelState, i_index }, out lo_values);
@@ -3113,34 +3113,34 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_point, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetPos(out SPoint3 o_point, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
-            o_point = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetProfile(BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCCoreApi.Profile lo_profile)
+        public EResult GetProfile(EModel i_model, out Profile lo_profile)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Profile", new object[] { i_model }, out lo_values);
-            lo_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            lo_profile = EngineValues.As<Profile>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetProfileBoundingBox(BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint2 o_minPt, out BrateTor.SimNCApiBasics.SPoint2 o_maxPt)
+        public EResult GetProfileBoundingBox(EModel i_model, out SPoint2 o_minPt, out SPoint2 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileBoundingBox", new object[] { i_model }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint2>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint2>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint2>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetRevolveStateUpToDate(BrateTor.SimNCCoreApi.EModel i_model, out double d)
+        public EResult GetRevolveStateUpToDate(EModel i_model, out double d)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "RevolveStateUpToDate", new object[] { i_model }, out lo_values);
@@ -3148,16 +3148,16 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetSpindleAxis(out BrateTor.SimNCApiBasics.SPoint3 o_spindlePoint, out BrateTor.SimNCApiBasics.SVector3 o_spindleDirection)
+        public EResult GetSpindleAxis(out SPoint3 o_spindlePoint, out SVector3 o_spindleDirection)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "SpindleAxis", null, out lo_values);
-            o_spindlePoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_spindleDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_spindlePoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_spindleDirection = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetSurface(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, out double d)
+        public EResult GetSurface(EModel i_model, EModelState i_modelState, out double d)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Surface", new object[] { i_model, i_modelState }, out lo_values);
@@ -3165,7 +3165,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetVolume(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, out double d)
+        public EResult GetVolume(EModel i_model, EModelState i_modelState, out double d)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_model, i_modelState }, out lo_values);
@@ -3173,39 +3173,39 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult RayIntersection(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double lo_distance)
+        public EResult RayIntersection(EModel i_model, EModelState i_modelState, SPoint3 i_rayStart, SVector3 i_rayDirection, FaceMesh i_faceMesh, out double lo_distance)
         {
             lo_distance = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] lo_distances)
+        public EResult RayIntersectionGrid(EModel i_model, EModelState i_modelState, SPoint3 i_raysStart, SVector3 i_raysDirection, SVector3 i_directionX, SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] lo_distances)
         {
             lo_distances = default(double[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        public EResult SetPos(SPoint3 i_point, SVector3 i_axis0, SVector3 i_axis1)
         {
             return EngineValues.Set(this, "Pos", 0, i_point, i_axis0, i_axis1);
         }
 
-        public EResult SetSpindleAxis(BrateTor.SimNCApiBasics.SPoint3 i_spindlePoint, BrateTor.SimNCApiBasics.SVector3 i_spindleDirection)
+        public EResult SetSpindleAxis(SPoint3 i_spindlePoint, SVector3 i_spindleDirection)
         {
             return EngineValues.Set(this, "SpindleAxis", 0, i_spindlePoint, i_spindleDirection);
         }
 
-        public EResult WriteToFaceMeshFile(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, string i_filename)
+        public EResult WriteToFaceMeshFile(EModel i_model, EModelState i_modelState, string i_filename)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshFileWithPos(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, string i_filename)
+        public EResult WriteToFaceMeshFileWithPos(EModel i_model, EModelState i_modelState, SPoint3 i_point, SVector3 i_axis0, SVector3 i_axis1, string i_filename)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.EModelState i_modelState, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult WriteToFaceMeshWithPos(EModel i_model, EModelState i_modelState, SPoint3 i_point, SVector3 i_axis0, SVector3 i_axis1, FaceMesh i_faceMesh, SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
@@ -3213,12 +3213,12 @@ namespace BrateTor.SimNCCoreApi
 
     partial class SolidDescription
     {
-        public EResult Clone(out BrateTor.SimNCCoreApi.SolidDescription solidDescriptionClone)
+        public EResult Clone(out SolidDescription solidDescriptionClone)
         {
             return EngineValues.Clone(this, out solidDescriptionClone);
         }
 
-        public static EResult Create(out BrateTor.SimNCCoreApi.SolidDescription solidDescription)
+        public static EResult Create(out SolidDescription solidDescription)
         {
             return EngineValues.Create(out solidDescription);
         }
@@ -3231,12 +3231,12 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetBox(out BrateTor.SimNCApiBasics.SPoint3 o_min, out BrateTor.SimNCApiBasics.SPoint3 o_max)
+        public EResult GetBox(out SPoint3 o_min, out SPoint3 o_max)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Box", null, out lo_values);
-            o_min = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_max = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_min = EngineValues.As<SPoint3>(lo_values, 0);
+            o_max = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
@@ -3283,11 +3283,11 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetFaceMesh(out BrateTor.SimNCCoreApi.FaceMesh o_faceMesh)
+        public EResult GetFaceMesh(out FaceMesh o_faceMesh)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FaceMesh", null, out lo_values);
-            o_faceMesh = EngineValues.As<BrateTor.SimNCCoreApi.FaceMesh>(lo_values, 0);
+            o_faceMesh = EngineValues.As<FaceMesh>(lo_values, 0);
             return lo_result;
         }
 
@@ -3307,19 +3307,19 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetMaterial(out BrateTor.SimNCApiBasics.SMaterial o_material)
+        public EResult GetMaterial(out SMaterial o_material)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Material", null, out lo_values);
-            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_material = EngineValues.As<SMaterial>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetProfileCylindricalSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out double o_lengthAngleRatio, out double o_cylinderRadius, out bool o_scaleX, out double o_thickness)
+        public EResult GetProfileCylindricalSweep(out Profile o_profile, out double o_lengthAngleRatio, out double o_cylinderRadius, out bool o_scaleX, out double o_thickness)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileCylindricalSweep", null, out lo_values);
-            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_profile = EngineValues.As<Profile>(lo_values, 0);
             o_lengthAngleRatio = EngineValues.As<double>(lo_values, 1);
             o_cylinderRadius = EngineValues.As<double>(lo_values, 2);
             o_scaleX = EngineValues.As<bool>(lo_values, 3);
@@ -3327,40 +3327,40 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetProfileRevolve(out BrateTor.SimNCCoreApi.Profile o_profile)
+        public EResult GetProfileRevolve(out Profile o_profile)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileRevolve", null, out lo_values);
-            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_profile = EngineValues.As<Profile>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetProfileSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out BrateTor.SimNCApiBasics.SVector3 o_sweepVector)
+        public EResult GetProfileSweep(out Profile o_profile, out SVector3 o_sweepVector)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileSweep", null, out lo_values);
-            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
-            o_sweepVector = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_profile = EngineValues.As<Profile>(lo_values, 0);
+            o_sweepVector = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetProfileTaperSweep(out BrateTor.SimNCCoreApi.Profile o_profile, out double o_clearanceAngle, out double o_thickness)
+        public EResult GetProfileTaperSweep(out Profile o_profile, out double o_clearanceAngle, out double o_thickness)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ProfileTaperSweep", null, out lo_values);
-            o_profile = EngineValues.As<BrateTor.SimNCCoreApi.Profile>(lo_values, 0);
+            o_profile = EngineValues.As<Profile>(lo_values, 0);
             o_clearanceAngle = EngineValues.As<double>(lo_values, 1);
             o_thickness = EngineValues.As<double>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetRefPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetRefPos(out SPoint3 o_refPoint, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "RefPos", null, out lo_values);
-            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_refPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
@@ -3381,25 +3381,25 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetTweakPos(out SPoint3 o_refPoint, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "TweakPos", null, out lo_values);
-            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_refPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetType(out BrateTor.SimNCCoreApi.ESolidDescriptionType type)
+        public EResult GetType(out ESolidDescriptionType type)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Type", null, out lo_values);
-            type = EngineValues.As<BrateTor.SimNCCoreApi.ESolidDescriptionType>(lo_values, 0);
+            type = EngineValues.As<ESolidDescriptionType>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult SetBox(BrateTor.SimNCApiBasics.SPoint3 i_min, BrateTor.SimNCApiBasics.SPoint3 i_max)
+        public EResult SetBox(SPoint3 i_min, SPoint3 i_max)
         {
             return EngineValues.Set(this, "Box", 0, i_min, i_max);
         }
@@ -3409,17 +3409,17 @@ namespace BrateTor.SimNCCoreApi
             return EngineValues.Set(this, "FaceMeshFile", 0, i_filename);
         }
 
-        public EResult SetMaterial(BrateTor.SimNCApiBasics.SMaterial i_material)
+        public EResult SetMaterial(SMaterial i_material)
         {
             return EngineValues.Set(this, "Material", 0, i_material);
         }
 
-        public EResult SetProfileSweep(BrateTor.SimNCCoreApi.Profile i_profile, BrateTor.SimNCApiBasics.SVector3 i_sweepVector)
+        public EResult SetProfileSweep(Profile i_profile, SVector3 i_sweepVector)
         {
             return EngineValues.Set(this, "ProfileSweep", 0, i_profile, i_sweepVector);
         }
 
-        public EResult SetRefPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        public EResult SetRefPos(SPoint3 i_refPoint, SVector3 i_axis0, SVector3 i_axis1)
         {
             return EngineValues.Set(this, "RefPos", 0, i_refPoint, i_axis0, i_axis1);
         }
@@ -3429,7 +3429,7 @@ namespace BrateTor.SimNCCoreApi
             return EngineValues.Set(this, "StlFile", 0, i_filename, i_scalingFactor);
         }
 
-        public EResult SetTweakPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        public EResult SetTweakPos(SPoint3 i_refPoint, SVector3 i_axis0, SVector3 i_axis1)
         {
             return EngineValues.Set(this, "TweakPos", 0, i_refPoint, i_axis0, i_axis1);
         }
@@ -3437,27 +3437,27 @@ namespace BrateTor.SimNCCoreApi
 
     partial class TurnToolDescription
     {
-        public EResult SetMaterial(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SMaterial i_material)
+        public EResult SetMaterial(EModel i_model, SMaterial i_material)
         {
             return EngineValues.Set(this, "Material", 1, i_model, i_material);
         }
 
-        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, BrateTor.SimNCApiBasics.SVector3 i_sweepVector, BrateTor.SimNCCoreApi.Profile i_collision, BrateTor.SimNCCoreApi.Profile i_render)
+        public EResult __SetCutter(Profile i_materialRemoval, SVector3 i_sweepVector, Profile i_collision, Profile i_render)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, BrateTor.SimNCApiBasics.SVector3 i_sweepVector, BrateTor.SimNCCoreApi.SolidDescription i_collision, BrateTor.SimNCCoreApi.Profile i_render)
+        public EResult __SetCutter(Profile i_materialRemoval, SVector3 i_sweepVector, SolidDescription i_collision, Profile i_render)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, BrateTor.SimNCApiBasics.SVector3 i_sweepVector, BrateTor.SimNCCoreApi.Profile i_collision, BrateTor.SimNCCoreApi.SolidDescription i_render)
+        public EResult __SetCutter(Profile i_materialRemoval, SVector3 i_sweepVector, Profile i_collision, SolidDescription i_render)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, BrateTor.SimNCApiBasics.SVector3 i_sweepVector, BrateTor.SimNCCoreApi.SolidDescription i_collision, BrateTor.SimNCCoreApi.SolidDescription i_render)
+        public EResult __SetCutter(Profile i_materialRemoval, SVector3 i_sweepVector, SolidDescription i_collision, SolidDescription i_render)
         {
             return EngineValues.Check(this);
         }
@@ -3469,17 +3469,17 @@ namespace BrateTor.SimNCCoreApi
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Clone(out BrateTor.SimNCCoreApi.TurnToolDescription clone)
+        public EResult Clone(out TurnToolDescription clone)
         {
             return EngineValues.Clone(this, out clone);
         }
 
-        public static EResult Create(out BrateTor.SimNCCoreApi.TurnToolDescription td)
+        public static EResult Create(out TurnToolDescription td)
         {
             return EngineValues.Create(out td);
         }
 
-        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EModel i_model, out double accuracy)
+        public EResult GetAccuracy(EModel i_model, out double accuracy)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_model }, out lo_values);
@@ -3487,7 +3487,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetConvexificationAccuracy(BrateTor.SimNCCoreApi.EModel i_model, out double accuracy)
+        public EResult GetConvexificationAccuracy(EModel i_model, out double accuracy)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ConvexificationAccuracy", new object[] { i_model }, out lo_values);
@@ -3495,7 +3495,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetFaceAngle(BrateTor.SimNCCoreApi.EModel i_model, out double faceAngle)
+        public EResult GetFaceAngle(EModel i_model, out double faceAngle)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FaceAngle", new object[] { i_model }, out lo_values);
@@ -3503,7 +3503,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetFaceId(BrateTor.SimNCCoreApi.EModel i_model, out uint faceId)
+        public EResult GetFaceId(EModel i_model, out uint faceId)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FaceId", new object[] { i_model }, out lo_values);
@@ -3511,11 +3511,11 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetMaterial(BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SMaterial material)
+        public EResult GetMaterial(EModel i_model, out SMaterial material)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Material", new object[] { i_model }, out lo_values);
-            material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            material = EngineValues.As<SMaterial>(lo_values, 0);
             return lo_result;
         }
 
@@ -3528,26 +3528,26 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetShank(out BrateTor.SimNCCoreApi.SolidDescription o_collision, out BrateTor.SimNCCoreApi.SolidDescription o_render)
+        public EResult GetShank(out SolidDescription o_collision, out SolidDescription o_render)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Shank", null, out lo_values);
-            o_collision = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 0);
-            o_render = EngineValues.As<BrateTor.SimNCCoreApi.SolidDescription>(lo_values, 1);
+            o_collision = EngineValues.As<SolidDescription>(lo_values, 0);
+            o_render = EngineValues.As<SolidDescription>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetTweakPos(out SPoint3 o_refPoint, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "TweakPos", null, out lo_values);
-            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_refPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult SetTweakPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        public EResult SetTweakPos(SPoint3 i_refPoint, SVector3 i_axis0, SVector3 i_axis1)
         {
             return EngineValues.Set(this, "TweakPos", 0, i_refPoint, i_axis0, i_axis1);
         }
@@ -3555,122 +3555,122 @@ namespace BrateTor.SimNCCoreApi
 
     partial class WireMotionContainer
     {
-        public EResult AddArcArc(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter0, BrateTor.SimNCCoreApi.ERotationDirection i_direction0, BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, uint i_numberOfFullTurns0, BrateTor.SimNCApiBasics.SPoint3 i_arcCenter1, BrateTor.SimNCCoreApi.ERotationDirection i_direction1, BrateTor.SimNCApiBasics.SPoint3 i_endPoint1, double i_endDistToPlane1, uint i_numberOfFullTurns1, bool i_cutting, uint i_mark, out uint result)
+        public EResult AddArcArc(SPoint3 i_arcCenter0, BrateTor.SimNCCoreApi.ERotationDirection i_direction0, SPoint3 i_endPoint0, double i_endDistToPlane0, uint i_numberOfFullTurns0, SPoint3 i_arcCenter1, BrateTor.SimNCCoreApi.ERotationDirection i_direction1, SPoint3 i_endPoint1, double i_endDistToPlane1, uint i_numberOfFullTurns1, bool i_cutting, uint i_mark, out uint result)
         {
             return EngineValues.ListAdd(this, "ArcArc", out result, i_arcCenter0, i_direction0, i_endPoint0, i_endDistToPlane0, i_numberOfFullTurns0, i_arcCenter1, i_direction1, i_endPoint1, i_endDistToPlane1, i_numberOfFullTurns1, i_cutting, i_mark);
         }
 
-        public EResult AddArcTranslation(BrateTor.SimNCApiBasics.SPoint3 i_arcCenter0, BrateTor.SimNCCoreApi.ERotationDirection i_direction0, BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, uint i_numberOfFullTurns0, BrateTor.SimNCApiBasics.SPoint3 i_endPoint1, double i_endDistToPlane1, bool i_cutting, uint i_mark, out uint result)
+        public EResult AddArcTranslation(SPoint3 i_arcCenter0, BrateTor.SimNCCoreApi.ERotationDirection i_direction0, SPoint3 i_endPoint0, double i_endDistToPlane0, uint i_numberOfFullTurns0, SPoint3 i_endPoint1, double i_endDistToPlane1, bool i_cutting, uint i_mark, out uint result)
         {
             return EngineValues.ListAdd(this, "ArcTranslation", out result, i_arcCenter0, i_direction0, i_endPoint0, i_endDistToPlane0, i_numberOfFullTurns0, i_endPoint1, i_endDistToPlane1, i_cutting, i_mark);
         }
 
-        public EResult AddTranslationArc(BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, BrateTor.SimNCApiBasics.SPoint3 i_arcCenter1, BrateTor.SimNCCoreApi.ERotationDirection i_direction1, BrateTor.SimNCApiBasics.SPoint3 i_endPoint1, double i_endDistToPlane1, uint i_numberOfFullTurns1, bool i_cutting, uint i_mark, out uint result)
+        public EResult AddTranslationArc(SPoint3 i_endPoint0, double i_endDistToPlane0, SPoint3 i_arcCenter1, BrateTor.SimNCCoreApi.ERotationDirection i_direction1, SPoint3 i_endPoint1, double i_endDistToPlane1, uint i_numberOfFullTurns1, bool i_cutting, uint i_mark, out uint result)
         {
             return EngineValues.ListAdd(this, "TranslationArc", out result, i_endPoint0, i_endDistToPlane0, i_arcCenter1, i_direction1, i_endPoint1, i_endDistToPlane1, i_numberOfFullTurns1, i_cutting, i_mark);
         }
 
-        public EResult AddTranslationTranslation(BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, BrateTor.SimNCApiBasics.SPoint3 i_endPoint1, double i_endDistToPlane1, bool i_cutting, uint i_mark, out uint result)
+        public EResult AddTranslationTranslation(SPoint3 i_endPoint0, double i_endDistToPlane0, SPoint3 i_endPoint1, double i_endDistToPlane1, bool i_cutting, uint i_mark, out uint result)
         {
             return EngineValues.ListAdd(this, "TranslationTranslation", out result, i_endPoint0, i_endDistToPlane0, i_endPoint1, i_endDistToPlane1, i_cutting, i_mark);
         }
 
-        public EResult AddTranslationTranslationAndRotation(BrateTor.SimNCApiBasics.SPoint3 i_translationEndPoint0, BrateTor.SimNCApiBasics.SPoint3 i_translationEndPoint1, BrateTor.SimNCApiBasics.SVector3 i_rotationAxis, BrateTor.SimNCApiBasics.SPoint3 i_rotationCenter, BrateTor.SimNCApiBasics.SPoint3 i_endPoint0, double i_endDistToPlane0, double i_endDistToPlane1, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint1, out uint o_index)
+        public EResult AddTranslationTranslationAndRotation(SPoint3 i_translationEndPoint0, SPoint3 i_translationEndPoint1, SVector3 i_rotationAxis, SPoint3 i_rotationCenter, SPoint3 i_endPoint0, double i_endDistToPlane0, double i_endDistToPlane1, uint i_numberOfFullTurns, bool i_cutting, uint i_mark, out SVector3 o_endAxis0, out SVector3 o_endAxis1, out SPoint3 o_endPoint1, out uint o_index)
         {
-            o_endAxis0 = default(BrateTor.SimNCApiBasics.SVector3);
-            o_endAxis1 = default(BrateTor.SimNCApiBasics.SVector3);
-            o_endPoint1 = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_endAxis0 = default(SVector3);
+            o_endAxis1 = default(SVector3);
+            o_endPoint1 = default(SPoint3);
             o_index = default(uint);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public static EResult Create(BrateTor.SimNCApiBasics.SPoint3 i_startPoint0, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, double i_startDistToPlane0, BrateTor.SimNCApiBasics.SPoint3 i_startPoint1, double i_startDistToPlane1, BrateTor.SimNCCoreApi.EInterpolationType i_interpolationType, out BrateTor.SimNCCoreApi.WireMotionContainer n_result)
+        public static EResult Create(SPoint3 i_startPoint0, SVector3 i_startAxis0, SVector3 i_startAxis1, double i_startDistToPlane0, SPoint3 i_startPoint1, double i_startDistToPlane1, EInterpolationType i_interpolationType, out WireMotionContainer n_result)
         {
             return EngineValues.Create(out n_result, i_startPoint0, i_startAxis0, i_startAxis1, i_startDistToPlane0, i_startPoint1, i_startDistToPlane1, i_interpolationType);
         }
 
-        public EResult GetArcArc(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter0, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal0, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint0, out double o_startDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint0, out double o_endDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint0, out uint o_numberOfFullTurns0, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter1, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal1, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint1, out double o_startDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint1, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint1, out double o_endDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint1, out uint o_numberOfFullTurns1, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        public EResult GetArcArc(uint i_index, out SPoint3 o_arcCenter0, out SVector3 o_arcPlaneNormal0, out SPoint3 o_startPoint0, out double o_startDistToPlane0, out SPoint3 o_startGuidePoint0, out SPoint3 o_endPoint0, out double o_endDistToPlane0, out SPoint3 o_endGuidePoint0, out uint o_numberOfFullTurns0, out SPoint3 o_arcCenter1, out SVector3 o_arcPlaneNormal1, out SPoint3 o_startPoint1, out double o_startDistToPlane1, out SPoint3 o_startGuidePoint1, out SPoint3 o_endPoint1, out double o_endDistToPlane1, out SPoint3 o_endGuidePoint1, out uint o_numberOfFullTurns1, out SVector3 o_axis0, out SVector3 o_axis1, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ArcArc", new object[] { i_index }, out lo_values);
-            o_arcCenter0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_arcPlaneNormal0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_arcCenter0 = EngineValues.As<SPoint3>(lo_values, 0);
+            o_arcPlaneNormal0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_startPoint0 = EngineValues.As<SPoint3>(lo_values, 2);
             o_startDistToPlane0 = EngineValues.As<double>(lo_values, 3);
-            o_startGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
-            o_endPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
+            o_startGuidePoint0 = EngineValues.As<SPoint3>(lo_values, 4);
+            o_endPoint0 = EngineValues.As<SPoint3>(lo_values, 5);
             o_endDistToPlane0 = EngineValues.As<double>(lo_values, 6);
-            o_endGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 7);
+            o_endGuidePoint0 = EngineValues.As<SPoint3>(lo_values, 7);
             o_numberOfFullTurns0 = EngineValues.As<uint>(lo_values, 8);
-            o_arcCenter1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 9);
-            o_arcPlaneNormal1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 10);
-            o_startPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 11);
+            o_arcCenter1 = EngineValues.As<SPoint3>(lo_values, 9);
+            o_arcPlaneNormal1 = EngineValues.As<SVector3>(lo_values, 10);
+            o_startPoint1 = EngineValues.As<SPoint3>(lo_values, 11);
             o_startDistToPlane1 = EngineValues.As<double>(lo_values, 12);
-            o_startGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 13);
-            o_endPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 14);
+            o_startGuidePoint1 = EngineValues.As<SPoint3>(lo_values, 13);
+            o_endPoint1 = EngineValues.As<SPoint3>(lo_values, 14);
             o_endDistToPlane1 = EngineValues.As<double>(lo_values, 15);
-            o_endGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 16);
+            o_endGuidePoint1 = EngineValues.As<SPoint3>(lo_values, 16);
             o_numberOfFullTurns1 = EngineValues.As<uint>(lo_values, 17);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 18);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 19);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 18);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 19);
             o_cutting = EngineValues.As<bool>(lo_values, 20);
             o_mark = EngineValues.As<uint>(lo_values, 21);
             return lo_result;
         }
 
-        public EResult GetArcTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter0, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal0, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint0, out double o_startDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint0, out double o_endDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint0, out uint o_numberOfFullTurns0, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint1, out double o_startDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint1, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint1, out double o_endDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint1, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        public EResult GetArcTranslation(uint i_index, out SPoint3 o_arcCenter0, out SVector3 o_arcPlaneNormal0, out SPoint3 o_startPoint0, out double o_startDistToPlane0, out SPoint3 o_startGuidePoint0, out SPoint3 o_endPoint0, out double o_endDistToPlane0, out SPoint3 o_endGuidePoint0, out uint o_numberOfFullTurns0, out SPoint3 o_startPoint1, out double o_startDistToPlane1, out SPoint3 o_startGuidePoint1, out SPoint3 o_endPoint1, out double o_endDistToPlane1, out SPoint3 o_endGuidePoint1, out SVector3 o_axis0, out SVector3 o_axis1, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ArcTranslation", new object[] { i_index }, out lo_values);
-            o_arcCenter0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_arcPlaneNormal0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
+            o_arcCenter0 = EngineValues.As<SPoint3>(lo_values, 0);
+            o_arcPlaneNormal0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_startPoint0 = EngineValues.As<SPoint3>(lo_values, 2);
             o_startDistToPlane0 = EngineValues.As<double>(lo_values, 3);
-            o_startGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
-            o_endPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
+            o_startGuidePoint0 = EngineValues.As<SPoint3>(lo_values, 4);
+            o_endPoint0 = EngineValues.As<SPoint3>(lo_values, 5);
             o_endDistToPlane0 = EngineValues.As<double>(lo_values, 6);
-            o_endGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 7);
+            o_endGuidePoint0 = EngineValues.As<SPoint3>(lo_values, 7);
             o_numberOfFullTurns0 = EngineValues.As<uint>(lo_values, 8);
-            o_startPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 9);
+            o_startPoint1 = EngineValues.As<SPoint3>(lo_values, 9);
             o_startDistToPlane1 = EngineValues.As<double>(lo_values, 10);
-            o_startGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 11);
-            o_endPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 12);
+            o_startGuidePoint1 = EngineValues.As<SPoint3>(lo_values, 11);
+            o_endPoint1 = EngineValues.As<SPoint3>(lo_values, 12);
             o_endDistToPlane1 = EngineValues.As<double>(lo_values, 13);
-            o_endGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 14);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 15);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 16);
+            o_endGuidePoint1 = EngineValues.As<SPoint3>(lo_values, 14);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 15);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 16);
             o_cutting = EngineValues.As<bool>(lo_values, 17);
             o_mark = EngineValues.As<uint>(lo_values, 18);
             return lo_result;
         }
 
-        public EResult GetLastPos(out BrateTor.SimNCApiBasics.SPoint3 o_point0, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out double o_distToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_guidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_point1, out double o_distToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_guidePoint1)
+        public EResult GetLastPos(out SPoint3 o_point0, out SVector3 o_axis0, out SVector3 o_axis1, out double o_distToPlane0, out SPoint3 o_guidePoint0, out SPoint3 o_point1, out double o_distToPlane1, out SPoint3 o_guidePoint1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LastPos", null, out lo_values);
-            o_point0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point0 = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             o_distToPlane0 = EngineValues.As<double>(lo_values, 3);
-            o_guidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
-            o_point1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
+            o_guidePoint0 = EngineValues.As<SPoint3>(lo_values, 4);
+            o_point1 = EngineValues.As<SPoint3>(lo_values, 5);
             o_distToPlane1 = EngineValues.As<double>(lo_values, 6);
-            o_guidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 7);
+            o_guidePoint1 = EngineValues.As<SPoint3>(lo_values, 7);
             return lo_result;
         }
 
-        public EResult GetPos(uint i_index, double i_fraction, out BrateTor.SimNCApiBasics.SPoint3 o_point0, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out double o_distToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_guidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_point1, out double o_distToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_guidePoint1)
+        public EResult GetPos(uint i_index, double i_fraction, out SPoint3 o_point0, out SVector3 o_axis0, out SVector3 o_axis1, out double o_distToPlane0, out SPoint3 o_guidePoint0, out SPoint3 o_point1, out double o_distToPlane1, out SPoint3 o_guidePoint1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", new object[] { i_index, i_fraction }, out lo_values);
-            o_point0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_point0 = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             o_distToPlane0 = EngineValues.As<double>(lo_values, 3);
-            o_guidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
-            o_point1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
+            o_guidePoint0 = EngineValues.As<SPoint3>(lo_values, 4);
+            o_point1 = EngineValues.As<SPoint3>(lo_values, 5);
             o_distToPlane1 = EngineValues.As<double>(lo_values, 6);
-            o_guidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 7);
+            o_guidePoint1 = EngineValues.As<SPoint3>(lo_values, 7);
             return lo_result;
         }
 
@@ -3682,107 +3682,107 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetStartPos(out BrateTor.SimNCApiBasics.SPoint3 o_startPoint0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out double o_startDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint1, out double o_startDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint1)
+        public EResult GetStartPos(out SPoint3 o_startPoint0, out SVector3 o_startAxis0, out SVector3 o_startAxis1, out double o_startDistToPlane0, out SPoint3 o_startGuidePoint0, out SPoint3 o_startPoint1, out double o_startDistToPlane1, out SPoint3 o_startGuidePoint1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "StartPos", null, out lo_values);
-            o_startPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_startPoint0 = EngineValues.As<SPoint3>(lo_values, 0);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 2);
             o_startDistToPlane0 = EngineValues.As<double>(lo_values, 3);
-            o_startGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
-            o_startPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
+            o_startGuidePoint0 = EngineValues.As<SPoint3>(lo_values, 4);
+            o_startPoint1 = EngineValues.As<SPoint3>(lo_values, 5);
             o_startDistToPlane1 = EngineValues.As<double>(lo_values, 6);
-            o_startGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 7);
+            o_startGuidePoint1 = EngineValues.As<SPoint3>(lo_values, 7);
             return lo_result;
         }
 
-        public EResult GetTranslationArc(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint0, out double o_startDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint0, out double o_endDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_arcCenter1, out BrateTor.SimNCApiBasics.SVector3 o_arcPlaneNormal1, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint1, out double o_startDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint1, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint1, out double o_endDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint1, out uint o_numberOfFullTurns1, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        public EResult GetTranslationArc(uint i_index, out SPoint3 o_startPoint0, out double o_startDistToPlane0, out SPoint3 o_startGuidePoint0, out SPoint3 o_endPoint0, out double o_endDistToPlane0, out SPoint3 o_endGuidePoint0, out SPoint3 o_arcCenter1, out SVector3 o_arcPlaneNormal1, out SPoint3 o_startPoint1, out double o_startDistToPlane1, out SPoint3 o_startGuidePoint1, out SPoint3 o_endPoint1, out double o_endDistToPlane1, out SPoint3 o_endGuidePoint1, out uint o_numberOfFullTurns1, out SVector3 o_axis0, out SVector3 o_axis1, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "TranslationArc", new object[] { i_index }, out lo_values);
-            o_startPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startPoint0 = EngineValues.As<SPoint3>(lo_values, 0);
             o_startDistToPlane0 = EngineValues.As<double>(lo_values, 1);
-            o_startGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_startGuidePoint0 = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint0 = EngineValues.As<SPoint3>(lo_values, 3);
             o_endDistToPlane0 = EngineValues.As<double>(lo_values, 4);
-            o_endGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
-            o_arcCenter1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 6);
-            o_arcPlaneNormal1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 7);
-            o_startPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 8);
+            o_endGuidePoint0 = EngineValues.As<SPoint3>(lo_values, 5);
+            o_arcCenter1 = EngineValues.As<SPoint3>(lo_values, 6);
+            o_arcPlaneNormal1 = EngineValues.As<SVector3>(lo_values, 7);
+            o_startPoint1 = EngineValues.As<SPoint3>(lo_values, 8);
             o_startDistToPlane1 = EngineValues.As<double>(lo_values, 9);
-            o_startGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 10);
-            o_endPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 11);
+            o_startGuidePoint1 = EngineValues.As<SPoint3>(lo_values, 10);
+            o_endPoint1 = EngineValues.As<SPoint3>(lo_values, 11);
             o_endDistToPlane1 = EngineValues.As<double>(lo_values, 12);
-            o_endGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 13);
+            o_endGuidePoint1 = EngineValues.As<SPoint3>(lo_values, 13);
             o_numberOfFullTurns1 = EngineValues.As<uint>(lo_values, 14);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 15);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 16);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 15);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 16);
             o_cutting = EngineValues.As<bool>(lo_values, 17);
             o_mark = EngineValues.As<uint>(lo_values, 18);
             return lo_result;
         }
 
-        public EResult GetTranslationTranslation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint0, out double o_startDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint0, out double o_endDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint1, out double o_startDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint1, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint1, out double o_endDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint1, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1, out bool o_cutting, out uint o_mark)
+        public EResult GetTranslationTranslation(uint i_index, out SPoint3 o_startPoint0, out double o_startDistToPlane0, out SPoint3 o_startGuidePoint0, out SPoint3 o_endPoint0, out double o_endDistToPlane0, out SPoint3 o_endGuidePoint0, out SPoint3 o_startPoint1, out double o_startDistToPlane1, out SPoint3 o_startGuidePoint1, out SPoint3 o_endPoint1, out double o_endDistToPlane1, out SPoint3 o_endGuidePoint1, out SVector3 o_axis0, out SVector3 o_axis1, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "TranslationTranslation", new object[] { i_index }, out lo_values);
-            o_startPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startPoint0 = EngineValues.As<SPoint3>(lo_values, 0);
             o_startDistToPlane0 = EngineValues.As<double>(lo_values, 1);
-            o_startGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_endPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
+            o_startGuidePoint0 = EngineValues.As<SPoint3>(lo_values, 2);
+            o_endPoint0 = EngineValues.As<SPoint3>(lo_values, 3);
             o_endDistToPlane0 = EngineValues.As<double>(lo_values, 4);
-            o_endGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 5);
-            o_startPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 6);
+            o_endGuidePoint0 = EngineValues.As<SPoint3>(lo_values, 5);
+            o_startPoint1 = EngineValues.As<SPoint3>(lo_values, 6);
             o_startDistToPlane1 = EngineValues.As<double>(lo_values, 7);
-            o_startGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 8);
-            o_endPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 9);
+            o_startGuidePoint1 = EngineValues.As<SPoint3>(lo_values, 8);
+            o_endPoint1 = EngineValues.As<SPoint3>(lo_values, 9);
             o_endDistToPlane1 = EngineValues.As<double>(lo_values, 10);
-            o_endGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 11);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 12);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 13);
+            o_endGuidePoint1 = EngineValues.As<SPoint3>(lo_values, 11);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 12);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 13);
             o_cutting = EngineValues.As<bool>(lo_values, 14);
             o_mark = EngineValues.As<uint>(lo_values, 15);
             return lo_result;
         }
 
-        public EResult GetTranslationTranslationAndRotation(uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint0, out double o_startDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_translationEndPoint0, out BrateTor.SimNCApiBasics.SPoint3 o_startPoint1, out double o_startDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_startGuidePoint1, out BrateTor.SimNCApiBasics.SPoint3 o_translationEndPoint1, out BrateTor.SimNCApiBasics.SVector3 o_startAxis0, out BrateTor.SimNCApiBasics.SVector3 o_startAxis1, out BrateTor.SimNCApiBasics.SVector3 o_rotationAxis, out BrateTor.SimNCApiBasics.SPoint3 o_rotationCenter, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint0, out double o_endDistToPlane0, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint0, out BrateTor.SimNCApiBasics.SPoint3 o_endPoint1, out double o_endDistToPlane1, out BrateTor.SimNCApiBasics.SPoint3 o_endGuidePoint1, out BrateTor.SimNCApiBasics.SVector3 o_endAxis0, out BrateTor.SimNCApiBasics.SVector3 o_endAxis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
+        public EResult GetTranslationTranslationAndRotation(uint i_index, out SPoint3 o_startPoint0, out double o_startDistToPlane0, out SPoint3 o_startGuidePoint0, out SPoint3 o_translationEndPoint0, out SPoint3 o_startPoint1, out double o_startDistToPlane1, out SPoint3 o_startGuidePoint1, out SPoint3 o_translationEndPoint1, out SVector3 o_startAxis0, out SVector3 o_startAxis1, out SVector3 o_rotationAxis, out SPoint3 o_rotationCenter, out SPoint3 o_endPoint0, out double o_endDistToPlane0, out SPoint3 o_endGuidePoint0, out SPoint3 o_endPoint1, out double o_endDistToPlane1, out SPoint3 o_endGuidePoint1, out SVector3 o_endAxis0, out SVector3 o_endAxis1, out uint o_numberOfFullTurns, out bool o_cutting, out uint o_mark)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "TranslationTranslationAndRotation", new object[] { i_index }, out lo_values);
-            o_startPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_startPoint0 = EngineValues.As<SPoint3>(lo_values, 0);
             o_startDistToPlane0 = EngineValues.As<double>(lo_values, 1);
-            o_startGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 2);
-            o_translationEndPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 3);
-            o_startPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 4);
+            o_startGuidePoint0 = EngineValues.As<SPoint3>(lo_values, 2);
+            o_translationEndPoint0 = EngineValues.As<SPoint3>(lo_values, 3);
+            o_startPoint1 = EngineValues.As<SPoint3>(lo_values, 4);
             o_startDistToPlane1 = EngineValues.As<double>(lo_values, 5);
-            o_startGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 6);
-            o_translationEndPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 7);
-            o_startAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 8);
-            o_startAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 9);
-            o_rotationAxis = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 10);
-            o_rotationCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 11);
-            o_endPoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 12);
+            o_startGuidePoint1 = EngineValues.As<SPoint3>(lo_values, 6);
+            o_translationEndPoint1 = EngineValues.As<SPoint3>(lo_values, 7);
+            o_startAxis0 = EngineValues.As<SVector3>(lo_values, 8);
+            o_startAxis1 = EngineValues.As<SVector3>(lo_values, 9);
+            o_rotationAxis = EngineValues.As<SVector3>(lo_values, 10);
+            o_rotationCenter = EngineValues.As<SPoint3>(lo_values, 11);
+            o_endPoint0 = EngineValues.As<SPoint3>(lo_values, 12);
             o_endDistToPlane0 = EngineValues.As<double>(lo_values, 13);
-            o_endGuidePoint0 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 14);
-            o_endPoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 15);
+            o_endGuidePoint0 = EngineValues.As<SPoint3>(lo_values, 14);
+            o_endPoint1 = EngineValues.As<SPoint3>(lo_values, 15);
             o_endDistToPlane1 = EngineValues.As<double>(lo_values, 16);
-            o_endGuidePoint1 = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 17);
-            o_endAxis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 18);
-            o_endAxis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 19);
+            o_endGuidePoint1 = EngineValues.As<SPoint3>(lo_values, 17);
+            o_endAxis0 = EngineValues.As<SVector3>(lo_values, 18);
+            o_endAxis1 = EngineValues.As<SVector3>(lo_values, 19);
             o_numberOfFullTurns = EngineValues.As<uint>(lo_values, 20);
             o_cutting = EngineValues.As<bool>(lo_values, 21);
             o_mark = EngineValues.As<uint>(lo_values, 22);
             return lo_result;
         }
 
-        public EResult MotionGetType(uint i_index, out BrateTor.SimNCCoreApi.EWireMotionType n_result)
+        public EResult MotionGetType(uint i_index, out EWireMotionType n_result)
         {
-            n_result = default(BrateTor.SimNCCoreApi.EWireMotionType);
+            n_result = default(EWireMotionType);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Reset(BrateTor.SimNCApiBasics.SPoint3 i_startPoint0, BrateTor.SimNCApiBasics.SVector3 i_startAxis0, BrateTor.SimNCApiBasics.SVector3 i_startAxis1, double i_startDistToPlane0, BrateTor.SimNCApiBasics.SPoint3 i_startPoint1, double i_startDistToPlane1, BrateTor.SimNCCoreApi.EInterpolationType i_interpolationType)
+        public EResult Reset(SPoint3 i_startPoint0, SVector3 i_startAxis0, SVector3 i_startAxis1, double i_startDistToPlane0, SPoint3 i_startPoint1, double i_startDistToPlane1, EInterpolationType i_interpolationType)
         {
             return EngineValues.Check(this);
         }
@@ -3790,30 +3790,30 @@ namespace BrateTor.SimNCCoreApi
 
     partial class CollisionTestDescription
     {
-        public EResult Clone(out BrateTor.SimNCCoreApi.CollisionTestDescription o_collisionTestDescription)
+        public EResult Clone(out CollisionTestDescription o_collisionTestDescription)
         {
             return EngineValues.Clone(this, out o_collisionTestDescription);
         }
 
-        public static EResult Create(out BrateTor.SimNCCoreApi.CollisionTestDescription o_collisionTestDescription)
+        public static EResult Create(out CollisionTestDescription o_collisionTestDescription)
         {
             return EngineValues.Create(out o_collisionTestDescription);
         }
 
-        public EResult Get3dObject(BrateTor.SimNCCoreApi.ECollisionObject i_objectIndex, out BrateTor.SimNCApiBasics.BaseObject o_baseObject, out BrateTor.SimNCCoreApi.BaseMotionContainer o_baseMotionContainer)
+        public EResult Get3dObject(ECollisionObject i_objectIndex, out BaseObject o_baseObject, out BaseMotionContainer o_baseMotionContainer)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "3dObject", new object[] { i_objectIndex }, out lo_values);
-            o_baseObject = EngineValues.As<BrateTor.SimNCApiBasics.BaseObject>(lo_values, 0);
-            o_baseMotionContainer = EngineValues.As<BrateTor.SimNCCoreApi.BaseMotionContainer>(lo_values, 1);
+            o_baseObject = EngineValues.As<BaseObject>(lo_values, 0);
+            o_baseMotionContainer = EngineValues.As<BaseMotionContainer>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult Get3dObjectModelState(BrateTor.SimNCCoreApi.ECollisionObject i_objectIndex, out BrateTor.SimNCCoreApi.EModelState o_modelState)
+        public EResult Get3dObjectModelState(ECollisionObject i_objectIndex, out EModelState o_modelState)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "3dObjectModelState", new object[] { i_objectIndex }, out lo_values);
-            o_modelState = EngineValues.As<BrateTor.SimNCCoreApi.EModelState>(lo_values, 0);
+            o_modelState = EngineValues.As<EModelState>(lo_values, 0);
             return lo_result;
         }
 
@@ -3834,7 +3834,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetEnd(BrateTor.SimNCCoreApi.ECollisionObject i_objectIndex, out uint o_objectIndexMotion, out double o_fraction)
+        public EResult GetEnd(ECollisionObject i_objectIndex, out uint o_objectIndexMotion, out double o_fraction)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "End", new object[] { i_objectIndex }, out lo_values);
@@ -3843,7 +3843,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetEvent(BrateTor.SimNCCoreApi.ECollisionEvent i_event, out bool o_show, out bool o_stop)
+        public EResult GetEvent(ECollisionEvent i_event, out bool o_show, out bool o_stop)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Event", new object[] { i_event }, out lo_values);
@@ -3860,7 +3860,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetStart(BrateTor.SimNCCoreApi.ECollisionObject i_objectIndex, out uint o_objectIndexMotion, out double o_fraction)
+        public EResult GetStart(ECollisionObject i_objectIndex, out uint o_objectIndexMotion, out double o_fraction)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Start", new object[] { i_objectIndex }, out lo_values);
@@ -3869,11 +3869,11 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetToolPart(BrateTor.SimNCCoreApi.ECollisionObject i_objectIndex, out BrateTor.SimNCCoreApi.EToolPart o_toolPart)
+        public EResult GetToolPart(ECollisionObject i_objectIndex, out EToolPart o_toolPart)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ToolPart", new object[] { i_objectIndex }, out lo_values);
-            o_toolPart = EngineValues.As<BrateTor.SimNCCoreApi.EToolPart>(lo_values, 0);
+            o_toolPart = EngineValues.As<EToolPart>(lo_values, 0);
             return lo_result;
         }
 
@@ -3885,59 +3885,59 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetType(out BrateTor.SimNCCoreApi.ECollisionType o_collisionType)
+        public EResult GetType(out ECollisionType o_collisionType)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Type", null, out lo_values);
-            o_collisionType = EngineValues.As<BrateTor.SimNCCoreApi.ECollisionType>(lo_values, 0);
+            o_collisionType = EngineValues.As<ECollisionType>(lo_values, 0);
             return lo_result;
         }
     }
 
     partial class PolygonCuttingToolDescription
     {
-        public EResult SetMaterial(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SMaterial i_material)
+        public EResult SetMaterial(EToolPart i_toolPart, EModel i_model, SMaterial i_material)
         {
             return EngineValues.Set(this, "Material", 2, i_toolPart, i_model, i_material);
         }
 
-        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, double[] i_bladeAnglesArray, BrateTor.SimNCCoreApi.Profile i_collision, BrateTor.SimNCCoreApi.Profile i_render)
+        public EResult __SetCutter(Profile i_materialRemoval, double[] i_bladeAnglesArray, Profile i_collision, Profile i_render)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, double[] i_bladeAnglesArray, BrateTor.SimNCCoreApi.SolidDescription i_collision, BrateTor.SimNCCoreApi.Profile i_render)
+        public EResult __SetCutter(Profile i_materialRemoval, double[] i_bladeAnglesArray, SolidDescription i_collision, Profile i_render)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, double[] i_bladeAnglesArray, BrateTor.SimNCCoreApi.Profile i_collision, BrateTor.SimNCCoreApi.SolidDescription i_render)
+        public EResult __SetCutter(Profile i_materialRemoval, double[] i_bladeAnglesArray, Profile i_collision, SolidDescription i_render)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult __SetCutter(BrateTor.SimNCCoreApi.Profile i_materialRemoval, double[] i_bladeAnglesArray, BrateTor.SimNCCoreApi.SolidDescription i_collision, BrateTor.SimNCCoreApi.SolidDescription i_render)
+        public EResult __SetCutter(Profile i_materialRemoval, double[] i_bladeAnglesArray, SolidDescription i_collision, SolidDescription i_render)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult CalcOffset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, out double l_o_Offset)
+        public EResult CalcOffset(EToolPart i_toolPart, out double l_o_Offset)
         {
             l_o_Offset = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Clone(out BrateTor.SimNCCoreApi.PolygonCuttingToolDescription l_o_PolygonCuttingToolDescriptionCommon)
+        public EResult Clone(out PolygonCuttingToolDescription l_o_PolygonCuttingToolDescriptionCommon)
         {
             return EngineValues.Clone(this, out l_o_PolygonCuttingToolDescriptionCommon);
         }
 
-        public static EResult Create(out BrateTor.SimNCCoreApi.PolygonCuttingToolDescription l_o_PolygonCuttingToolDescriptionCommon)
+        public static EResult Create(out PolygonCuttingToolDescription l_o_PolygonCuttingToolDescriptionCommon)
         {
             return EngineValues.Create(out l_o_PolygonCuttingToolDescriptionCommon);
         }
 
-        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double l_o_Accuracy)
+        public EResult GetAccuracy(EToolPart i_toolPart, EModel i_model, out double l_o_Accuracy)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
@@ -3945,7 +3945,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetConvexificationAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double l_o_Accuracy)
+        public EResult GetConvexificationAccuracy(EToolPart i_toolPart, EModel i_model, out double l_o_Accuracy)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ConvexificationAccuracy", new object[] { i_toolPart, i_model }, out lo_values);
@@ -3953,7 +3953,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetFaceAngle(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double l_o_FaceAngle)
+        public EResult GetFaceAngle(EToolPart i_toolPart, EModel i_model, out double l_o_FaceAngle)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FaceAngle", new object[] { i_toolPart, i_model }, out lo_values);
@@ -3961,7 +3961,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetFaceId(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint l_o_FaceID)
+        public EResult GetFaceId(EToolPart i_toolPart, EModel i_model, out uint l_o_FaceID)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FaceId", new object[] { i_toolPart, i_model }, out lo_values);
@@ -3969,11 +3969,11 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetMaterial(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SMaterial l_o_Material)
+        public EResult GetMaterial(EToolPart i_toolPart, EModel i_model, out SMaterial l_o_Material)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Material", new object[] { i_toolPart, i_model }, out lo_values);
-            l_o_Material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            l_o_Material = EngineValues.As<SMaterial>(lo_values, 0);
             return lo_result;
         }
 
@@ -3985,7 +3985,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetOffset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, out double l_o_Offset)
+        public EResult GetOffset(EToolPart i_toolPart, out double l_o_Offset)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Offset", new object[] { i_toolPart }, out lo_values);
@@ -3993,16 +3993,16 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetTweakPos(out BrateTor.SimNCApiBasics.SPoint3 o_refPoint, out BrateTor.SimNCApiBasics.SVector3 o_axis0)
+        public EResult GetTweakPos(out SPoint3 o_refPoint, out SVector3 o_axis0)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "TweakPos", null, out lo_values);
-            o_refPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_refPoint = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult SetTweakPos(BrateTor.SimNCApiBasics.SPoint3 i_refPoint, BrateTor.SimNCApiBasics.SVector3 i_axis0)
+        public EResult SetTweakPos(SPoint3 i_refPoint, SVector3 i_axis0)
         {
             return EngineValues.Set(this, "TweakPos", 0, i_refPoint, i_axis0);
         }
@@ -4010,42 +4010,42 @@ namespace BrateTor.SimNCCoreApi
 
     partial class PolygonCuttingTool
     {
-        public EResult AddFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint l_index)
+        public EResult AddFaceMeshSubset(EToolPart i_toolPart, EModel i_model, SWriteToFaceMeshDescription i_writeToFaceMeshDescription, out uint l_index)
         {
             return EngineValues.ListAdd(this, "FaceMeshSubset", out l_index, i_toolPart, i_model, i_writeToFaceMeshDescription);
         }
 
-        public EResult CalcBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult CalcBoundingBox(EToolPart i_toolPart, EModel i_model, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
-            o_minPt = default(BrateTor.SimNCApiBasics.SPoint3);
-            o_maxPt = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_minPt = default(SPoint3);
+            o_maxPt = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcDistance(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out BrateTor.SimNCApiBasics.SPoint3 o_pointOnObject)
+        public EResult CalcDistance(EToolPart i_toolPart, EModel i_model, SPoint3 i_point, double i_minimumDistance, double i_maximumDistance, out double o_distance, out SPoint3 o_pointOnObject)
         {
             o_distance = default(double);
-            o_pointOnObject = default(BrateTor.SimNCApiBasics.SPoint3);
+            o_pointOnObject = default(SPoint3);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult CalcVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double l_o_Volume)
+        public EResult CalcVolume(EToolPart i_toolPart, EModel i_model, out double l_o_Volume)
         {
             l_o_Volume = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult Clone(out BrateTor.SimNCCoreApi.PolygonCuttingTool l_o_ToolCommon)
+        public EResult Clone(out PolygonCuttingTool l_o_ToolCommon)
         {
             return EngineValues.Clone(this, out l_o_ToolCommon);
         }
 
-        public static EResult Create(BrateTor.SimNCCoreApi.PolygonCuttingToolDescription i_polygonCuttingToolDescription, out BrateTor.SimNCCoreApi.PolygonCuttingTool l_o_ToolCommon)
+        public static EResult Create(PolygonCuttingToolDescription i_polygonCuttingToolDescription, out PolygonCuttingTool l_o_ToolCommon)
         {
             return EngineValues.Create(out l_o_ToolCommon, i_polygonCuttingToolDescription);
         }
 
-        public EResult GetAccuracy(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double l_o_Accuracy)
+        public EResult GetAccuracy(EToolPart i_toolPart, EModel i_model, out double l_o_Accuracy)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Accuracy", new object[] { i_toolPart, i_model }, out lo_values);
@@ -4053,25 +4053,25 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetBoundingBox(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult GetBoundingBox(EToolPart i_toolPart, EModel i_model, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBox", new object[] { i_toolPart, i_model }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out BrateTor.SimNCApiBasics.SPoint3 o_minPt, out BrateTor.SimNCApiBasics.SPoint3 o_maxPt)
+        public EResult GetBoundingBoxOfFacesInFaceMeshSubset(EToolPart i_toolPart, EModel i_model, uint i_index, out SPoint3 o_minPt, out SPoint3 o_maxPt)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "BoundingBoxOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
-            o_minPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_maxPt = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
+            o_minPt = EngineValues.As<SPoint3>(lo_values, 0);
+            o_maxPt = EngineValues.As<SPoint3>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetNumberOfFaceMeshSubsets(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out uint l_o_Count)
+        public EResult GetNumberOfFaceMeshSubsets(EToolPart i_toolPart, EModel i_model, out uint l_o_Count)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFaceMeshSubsets", new object[] { i_toolPart, i_model }, out lo_values);
@@ -4079,7 +4079,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetNumberOfFacesInFaceMeshSubset(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, uint i_index, out uint l_o_Count)
+        public EResult GetNumberOfFacesInFaceMeshSubset(EToolPart i_toolPart, EModel i_model, uint i_index, out uint l_o_Count)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfFacesInFaceMeshSubset", new object[] { i_toolPart, i_model, i_index }, out lo_values);
@@ -4087,17 +4087,17 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetPos(out BrateTor.SimNCApiBasics.SPoint3 o_pos, out BrateTor.SimNCApiBasics.SVector3 o_axis0, out BrateTor.SimNCApiBasics.SVector3 o_axis1)
+        public EResult GetPos(out SPoint3 o_pos, out SVector3 o_axis0, out SVector3 o_axis1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Pos", null, out lo_values);
-            o_pos = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_axis0 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
-            o_axis1 = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_pos = EngineValues.As<SPoint3>(lo_values, 0);
+            o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
+            o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult GetVolume(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, out double l_o_Volume)
+        public EResult GetVolume(EToolPart i_toolPart, EModel i_model, out double l_o_Volume)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Volume", new object[] { i_toolPart, i_model }, out lo_values);
@@ -4105,34 +4105,34 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult RayIntersection(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_rayStart, BrateTor.SimNCApiBasics.SVector3 i_rayDirection, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out double l_o_Distance)
+        public EResult RayIntersection(EToolPart i_toolPart, EModel i_model, SPoint3 i_rayStart, SVector3 i_rayDirection, FaceMesh i_faceMesh, out double l_o_Distance)
         {
             l_o_Distance = default(double);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult RayIntersectionGrid(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_raysStart, BrateTor.SimNCApiBasics.SVector3 i_raysDirection, BrateTor.SimNCApiBasics.SVector3 i_directionX, BrateTor.SimNCApiBasics.SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] l_o_Distances)
+        public EResult RayIntersectionGrid(EToolPart i_toolPart, EModel i_model, SPoint3 i_raysStart, SVector3 i_raysDirection, SVector3 i_directionX, SVector3 i_directionY, uint i_pointsX, uint i_pointsY, out double[] l_o_Distances)
         {
             l_o_Distances = default(double[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SetPos(BrateTor.SimNCApiBasics.SPoint3 i_pos, BrateTor.SimNCApiBasics.SVector3 i_axis0, BrateTor.SimNCApiBasics.SVector3 i_axis1)
+        public EResult SetPos(SPoint3 i_pos, SVector3 i_axis0, SVector3 i_axis1)
         {
             return EngineValues.Set(this, "Pos", 0, i_pos, i_axis0, i_axis1);
         }
 
-        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult WriteToFaceMesh(EToolPart i_toolPart, EModel i_model, FaceMesh i_faceMesh, SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshWithDescr(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCCoreApi.SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
+        public EResult WriteToFaceMeshWithDescr(EToolPart i_toolPart, EModel i_model, FaceMesh i_faceMesh, SWriteToFaceMeshDescription i_writeToFaceMeshDescription)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMeshWithPos(BrateTor.SimNCCoreApi.EToolPart i_toolPart, BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCApiBasics.SPoint3 i_point, BrateTor.SimNCApiBasics.SVector3 i_axis, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCApiBasics.SPoint3 i_ptMin, BrateTor.SimNCApiBasics.SPoint3 i_ptMax)
+        public EResult WriteToFaceMeshWithPos(EToolPart i_toolPart, EModel i_model, SPoint3 i_point, SVector3 i_axis, FaceMesh i_faceMesh, SPoint3 i_ptMin, SPoint3 i_ptMax)
         {
             return EngineValues.Check(this);
         }
@@ -4140,34 +4140,34 @@ namespace BrateTor.SimNCCoreApi
 
     partial class Comparison
     {
-        public static EResult Create(out BrateTor.SimNCCoreApi.Comparison o_comparison)
+        public static EResult Create(out Comparison o_comparison)
         {
             return EngineValues.Create(out o_comparison);
         }
 
-        public EResult GetMaterialMap(out double[] o_intervalValuesArray, out BrateTor.SimNCApiBasics.SMaterial[] o_materialsArray)
+        public EResult GetMaterialMap(out double[] o_intervalValuesArray, out SMaterial[] o_materialsArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "MaterialMap", null, out lo_values);
             o_intervalValuesArray = EngineValues.As<double[]>(lo_values, 0);
-            o_materialsArray = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial[]>(lo_values, 1);
+            o_materialsArray = EngineValues.As<SMaterial[]>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetObject0(out BrateTor.SimNCCoreApi.FaceMesh o_faceMesh)
+        public EResult GetObject0(out FaceMesh o_faceMesh)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Object0", null, out lo_values);
-            o_faceMesh = EngineValues.As<BrateTor.SimNCCoreApi.FaceMesh>(lo_values, 0);
+            o_faceMesh = EngineValues.As<FaceMesh>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetObject1(out BrateTor.SimNCCoreApi.Solid o_solid, out BrateTor.SimNCCoreApi.EModel o_model)
+        public EResult GetObject1(out Solid o_solid, out EModel o_model)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Object1", null, out lo_values);
-            o_solid = EngineValues.As<BrateTor.SimNCCoreApi.Solid>(lo_values, 0);
-            o_model = EngineValues.As<BrateTor.SimNCCoreApi.EModel>(lo_values, 1);
+            o_solid = EngineValues.As<Solid>(lo_values, 0);
+            o_model = EngineValues.As<EModel>(lo_values, 1);
             return lo_result;
         }
 
@@ -4187,7 +4187,7 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult SetMaterialMap(double[] i_intervalValuesArray, BrateTor.SimNCApiBasics.SMaterial[] i_materialsArray)
+        public EResult SetMaterialMap(double[] i_intervalValuesArray, SMaterial[] i_materialsArray)
         {
             return EngineValues.Set(this, "MaterialMap", 0, i_intervalValuesArray, i_materialsArray);
         }
@@ -4195,16 +4195,16 @@ namespace BrateTor.SimNCCoreApi
 
     partial class CollisionTestResult
     {
-        public static EResult Create(out BrateTor.SimNCCoreApi.CollisionTestResult o_collisionTestResult)
+        public static EResult Create(out CollisionTestResult o_collisionTestResult)
         {
             return EngineValues.Create(out o_collisionTestResult);
         }
 
-        public EResult GetEvents(out BrateTor.SimNCCoreApi.SCollisionElement[] o_collisionElements)
+        public EResult GetEvents(out SCollisionElement[] o_collisionElements)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Events", null, out lo_values);
-            o_collisionElements = EngineValues.As<BrateTor.SimNCCoreApi.SCollisionElement[]>(lo_values, 0);
+            o_collisionElements = EngineValues.As<SCollisionElement[]>(lo_values, 0);
             return lo_result;
         }
 

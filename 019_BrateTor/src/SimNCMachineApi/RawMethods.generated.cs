@@ -20,11 +20,11 @@ namespace BrateTor.SimNCMachineApi
             return EngineValues.MapExist(this, "Annotation", out o_annotationExists, i_annotationKey);
         }
 
-        public EResult GetAllAnnotations(out BrateTor.SimNCApiBasics.SKeyValuePair[] o_allAnnotationsArray)
+        public EResult GetAllAnnotations(out SKeyValuePair[] o_allAnnotationsArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "AllAnnotations", null, out lo_values);
-            o_allAnnotationsArray = EngineValues.As<BrateTor.SimNCApiBasics.SKeyValuePair[]>(lo_values, 0);
+            o_allAnnotationsArray = EngineValues.As<SKeyValuePair[]>(lo_values, 0);
             return lo_result;
         }
 
@@ -65,7 +65,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeWorkpieceAdapter
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeWorkpieceAdapter o_machineNodeWorkpieceAdapter)
+        public static EResult Create(out MachineNodeWorkpieceAdapter o_machineNodeWorkpieceAdapter)
         {
             return EngineValues.Create(out o_machineNodeWorkpieceAdapter);
         }
@@ -73,12 +73,12 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeBase
     {
-        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCMachineApi.EMachineNodeType[] i_stopNodeTypesArray)
+        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, EMachineNodeType[] i_stopNodeTypesArray)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, BrateTor.SimNCMachineApi.MachineNodeBase[] i_machineNodeBaseArray)
+        public EResult WriteToFaceMesh(BrateTor.SimNCCoreApi.EModel i_model, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, MachineNodeBase[] i_machineNodeBaseArray)
         {
             return EngineValues.Check(this);
         }
@@ -127,14 +127,14 @@ namespace BrateTor.SimNCMachineApi
             return EngineValues.MapRemove(this, "Mounting", i_mountingKey);
         }
 
-        public EResult Clone(out BrateTor.SimNCMachineApi.MachineNodeBase lo_machineNodeBase)
+        public EResult Clone(out MachineNodeBase lo_machineNodeBase)
         {
             return EngineValues.Clone(this, out lo_machineNodeBase);
         }
 
-        public static EResult CreateComponentFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, string i_componentId, out BrateTor.SimNCMachineApi.MachineNodeBase o_value2)
+        public static EResult CreateComponentFromGdml(Gdml i_gdml, string i_componentId, out MachineNodeBase o_value2)
         {
-            o_value2 = default(BrateTor.SimNCMachineApi.MachineNodeBase);
+            o_value2 = default(MachineNodeBase);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -143,7 +143,7 @@ namespace BrateTor.SimNCMachineApi
             return EngineValues.Check(this);
         }
 
-        public EResult ExportAsGdmlIntoMemoryBuffer(BrateTor.SimNCApiBasics.SInputMemoryBuffer i_buffer, out ulong lo_writtenBytes)
+        public EResult ExportAsGdmlIntoMemoryBuffer(SInputMemoryBuffer i_buffer, out ulong lo_writtenBytes)
         {
             lo_writtenBytes = default(ulong);
             return EResult.ERROR_NOT_IMPLEMENTED;
@@ -203,29 +203,29 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public static EResult SearchAdapterForContentType(BrateTor.SimNCMachineApi.EMachineNodeType i_type, BrateTor.SimNCMachineApi.MachineNodeBase i_scopeNode, BrateTor.SimNCMachineApi.ESearchScope i_scopeType, out BrateTor.SimNCMachineApi.MachineNodeBase[] lo_matches)
+        public static EResult SearchAdapterForContentType(EMachineNodeType i_type, MachineNodeBase i_scopeNode, ESearchScope i_scopeType, out MachineNodeBase[] lo_matches)
         {
-            lo_matches = default(BrateTor.SimNCMachineApi.MachineNodeBase[]);
+            lo_matches = default(MachineNodeBase[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
     partial class MachineNodeWorkpiece
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeWorkpiece o_machineNodeWorkpiece)
+        public static EResult Create(out MachineNodeWorkpiece o_machineNodeWorkpiece)
         {
             return EngineValues.Create(out o_machineNodeWorkpiece);
         }
 
-        public EResult Split(out BrateTor.SimNCMachineApi.MachineNodeWorkpiece[] o_workpieces)
+        public EResult Split(out MachineNodeWorkpiece[] o_workpieces)
         {
-            o_workpieces = default(BrateTor.SimNCMachineApi.MachineNodeWorkpiece[]);
+            o_workpieces = default(MachineNodeWorkpiece[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SplitAutomatic(bool i_keepAllParts, out BrateTor.SimNCMachineApi.MachineNodeWorkpiece[] o_workpieces)
+        public EResult SplitAutomatic(bool i_keepAllParts, out MachineNodeWorkpiece[] o_workpieces)
         {
-            o_workpieces = default(BrateTor.SimNCMachineApi.MachineNodeWorkpiece[]);
+            o_workpieces = default(MachineNodeWorkpiece[]);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
@@ -237,7 +237,7 @@ namespace BrateTor.SimNCMachineApi
             return EngineValues.MapAdd(this, "MacroParameter", 1, i_parameterName, i_parameterValue);
         }
 
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeMacroReference newHandle)
+        public static EResult Create(out MachineNodeMacroReference newHandle)
         {
             return EngineValues.Create(out newHandle);
         }
@@ -280,7 +280,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeShape
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeShape newHandle)
+        public static EResult Create(out MachineNodeShape newHandle)
         {
             return EngineValues.Create(out newHandle);
         }
@@ -288,16 +288,16 @@ namespace BrateTor.SimNCMachineApi
 
     partial class RayIntersectionResult
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.RayIntersectionResult o_rayIntersectionResult)
+        public static EResult Create(out RayIntersectionResult o_rayIntersectionResult)
         {
             return EngineValues.Create(out o_rayIntersectionResult);
         }
 
-        public EResult GetIntersection(uint i_index, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out BrateTor.SimNCMachineApi.MachineNodeBase o_machineNodeBase, out double o_distance)
+        public EResult GetIntersection(uint i_index, BrateTor.SimNCCoreApi.FaceMesh i_faceMesh, out MachineNodeBase o_machineNodeBase, out double o_distance)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Intersection", new object[] { i_index, i_faceMesh }, out lo_values);
-            o_machineNodeBase = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeBase>(lo_values, 0);
+            o_machineNodeBase = EngineValues.As<MachineNodeBase>(lo_values, 0);
             o_distance = EngineValues.As<double>(lo_values, 1);
             return lo_result;
         }
@@ -313,52 +313,52 @@ namespace BrateTor.SimNCMachineApi
 
     partial class RenderTree
     {
-        public static EResult Create(BrateTor.SimNCMachineApi.Machine i_machine, out BrateTor.SimNCMachineApi.RenderTree o_renderTree)
+        public static EResult Create(Machine i_machine, out RenderTree o_renderTree)
         {
             return EngineValues.Create(out o_renderTree, i_machine);
         }
 
-        public static EResult Create(BrateTor.SimNCMachineApi.MachineDescription i_machineDescription, out BrateTor.SimNCMachineApi.RenderTree o_renderTree)
+        public static EResult Create(MachineDescription i_machineDescription, out RenderTree o_renderTree)
         {
             return EngineValues.Create(out o_renderTree, i_machineDescription);
         }
 
-        public EResult AddSubsetRenderDescription(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, BrateTor.SimNCApiBasics.BaseRenderDescription i_baseRenderDescription, out uint o_index)
+        public EResult AddSubsetRenderDescription(SMachineNodeData i_machineNodeData, BaseRenderDescription i_baseRenderDescription, out uint o_index)
         {
             return EngineValues.ListAdd(this, "SubsetRenderDescription", out o_index, i_machineNodeData, i_baseRenderDescription);
         }
 
-        public EResult Clone(out BrateTor.SimNCMachineApi.RenderTree o_clone)
+        public EResult Clone(out RenderTree o_clone)
         {
             return EngineValues.Clone(this, out o_clone);
         }
 
-        public EResult GetClippingMode(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, out BrateTor.SimNCApiBasics.EClippingMode o_clippingMode)
+        public EResult GetClippingMode(SMachineNodeData i_machineNodeData, out EClippingMode o_clippingMode)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClippingMode", new object[] { i_machineNodeData }, out lo_values);
-            o_clippingMode = EngineValues.As<BrateTor.SimNCApiBasics.EClippingMode>(lo_values, 0);
+            o_clippingMode = EngineValues.As<EClippingMode>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetClippingPlaneColors(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, out BrateTor.SimNCApiBasics.SColor[] o_colorsArray)
+        public EResult GetClippingPlaneColors(SMachineNodeData i_machineNodeData, out SColor[] o_colorsArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClippingPlaneColors", new object[] { i_machineNodeData }, out lo_values);
-            o_colorsArray = EngineValues.As<BrateTor.SimNCApiBasics.SColor[]>(lo_values, 0);
+            o_colorsArray = EngineValues.As<SColor[]>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetClippingPlanes(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, out BrateTor.SimNCApiBasics.SVector3[] o_normalsArray, out double[] o_distancesArray)
+        public EResult GetClippingPlanes(SMachineNodeData i_machineNodeData, out SVector3[] o_normalsArray, out double[] o_distancesArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClippingPlanes", new object[] { i_machineNodeData }, out lo_values);
-            o_normalsArray = EngineValues.As<BrateTor.SimNCApiBasics.SVector3[]>(lo_values, 0);
+            o_normalsArray = EngineValues.As<SVector3[]>(lo_values, 0);
             o_distancesArray = EngineValues.As<double[]>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetNumberOfSubsetRenderDescriptions(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, out uint o_number)
+        public EResult GetNumberOfSubsetRenderDescriptions(SMachineNodeData i_machineNodeData, out uint o_number)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "NumberOfSubsetRenderDescriptions", new object[] { i_machineNodeData }, out lo_values);
@@ -366,48 +366,48 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetOutline(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, out BrateTor.SimNCApiBasics.EOutlineMode o_outlineMode)
+        public EResult GetOutline(SMachineNodeData i_machineNodeData, out EOutlineMode o_outlineMode)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Outline", new object[] { i_machineNodeData }, out lo_values);
-            o_outlineMode = EngineValues.As<BrateTor.SimNCApiBasics.EOutlineMode>(lo_values, 0);
+            o_outlineMode = EngineValues.As<EOutlineMode>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetOutlineProperties(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, out double o_edgeAngle, out double o_lineWidth, out BrateTor.SimNCApiBasics.SColor o_lineColor, out double o_transparency)
+        public EResult GetOutlineProperties(SMachineNodeData i_machineNodeData, out double o_edgeAngle, out double o_lineWidth, out SColor o_lineColor, out double o_transparency)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "OutlineProperties", new object[] { i_machineNodeData }, out lo_values);
             o_edgeAngle = EngineValues.As<double>(lo_values, 0);
             o_lineWidth = EngineValues.As<double>(lo_values, 1);
-            o_lineColor = EngineValues.As<BrateTor.SimNCApiBasics.SColor>(lo_values, 2);
+            o_lineColor = EngineValues.As<SColor>(lo_values, 2);
             o_transparency = EngineValues.As<double>(lo_values, 3);
             return lo_result;
         }
 
-        public EResult GetOverrideMaterial(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, out BrateTor.SimNCApiBasics.SMaterial o_material, out double o_overrideFactor)
+        public EResult GetOverrideMaterial(SMachineNodeData i_machineNodeData, out SMaterial o_material, out double o_overrideFactor)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "OverrideMaterial", new object[] { i_machineNodeData }, out lo_values);
-            o_material = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_material = EngineValues.As<SMaterial>(lo_values, 0);
             o_overrideFactor = EngineValues.As<double>(lo_values, 1);
             return lo_result;
         }
 
-        public EResult GetRootNode(out BrateTor.SimNCMachineApi.MachineNodeBase o_rootNode)
+        public EResult GetRootNode(out MachineNodeBase o_rootNode)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "RootNode", null, out lo_values);
-            o_rootNode = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeBase>(lo_values, 0);
+            o_rootNode = EngineValues.As<MachineNodeBase>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetSubsetRenderDescription(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, uint i_index, BrateTor.SimNCApiBasics.BaseRenderDescription i_baseRenderDescription)
+        public EResult GetSubsetRenderDescription(SMachineNodeData i_machineNodeData, uint i_index, BaseRenderDescription i_baseRenderDescription)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult GetTransparency(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, out double o_trans)
+        public EResult GetTransparency(SMachineNodeData i_machineNodeData, out double o_trans)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Transparency", new object[] { i_machineNodeData }, out lo_values);
@@ -415,7 +415,7 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetVisible(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, out bool o_visible)
+        public EResult GetVisible(SMachineNodeData i_machineNodeData, out bool o_visible)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Visible", new object[] { i_machineNodeData }, out lo_values);
@@ -423,67 +423,67 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult RemoveAllSubsetRenderDescriptions(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData)
+        public EResult RemoveAllSubsetRenderDescriptions(SMachineNodeData i_machineNodeData)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult RemoveSubsetRenderDescription(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, uint i_index)
+        public EResult RemoveSubsetRenderDescription(SMachineNodeData i_machineNodeData, uint i_index)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult SetClippingMode(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, BrateTor.SimNCApiBasics.EClippingMode i_clippingMode, bool i_force)
+        public EResult SetClippingMode(SMachineNodeData i_machineNodeData, EClippingMode i_clippingMode, bool i_force)
         {
             return EngineValues.Set(this, "ClippingMode", 1, i_machineNodeData, i_clippingMode, i_force);
         }
 
-        public EResult SetClippingPlaneByAxis(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, BrateTor.SimNCApiBasics.SPoint3 i_startPoint, BrateTor.SimNCApiBasics.SVector3 i_axis, BrateTor.SimNCApiBasics.SVector3 i_startVector, double i_sweepAngle, bool i_fixedPoint, bool i_fixedOrientation, bool i_eyeOrientation, bool i_force)
+        public EResult SetClippingPlaneByAxis(SMachineNodeData i_machineNodeData, SPoint3 i_startPoint, SVector3 i_axis, SVector3 i_startVector, double i_sweepAngle, bool i_fixedPoint, bool i_fixedOrientation, bool i_eyeOrientation, bool i_force)
         {
             return EngineValues.Set(this, "ClippingPlaneByAxis", 0, i_machineNodeData, i_startPoint, i_axis, i_startVector, i_sweepAngle, i_fixedPoint, i_fixedOrientation, i_eyeOrientation, i_force);
         }
 
-        public EResult SetClippingPlaneColors(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, BrateTor.SimNCApiBasics.SColor[] i_colorsArray, bool i_force)
+        public EResult SetClippingPlaneColors(SMachineNodeData i_machineNodeData, SColor[] i_colorsArray, bool i_force)
         {
             return EngineValues.Set(this, "ClippingPlaneColors", 1, i_machineNodeData, i_colorsArray, i_force);
         }
 
-        public EResult SetClippingPlanes(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, BrateTor.SimNCApiBasics.SVector3[] i_normalsArray, double[] i_distancesArray, bool i_force)
+        public EResult SetClippingPlanes(SMachineNodeData i_machineNodeData, SVector3[] i_normalsArray, double[] i_distancesArray, bool i_force)
         {
             return EngineValues.Set(this, "ClippingPlanes", 1, i_machineNodeData, i_normalsArray, i_distancesArray, i_force);
         }
 
-        public EResult SetClipRegionAttributes(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, byte[] i_clipRegionAttributesArray, bool i_force)
+        public EResult SetClipRegionAttributes(SMachineNodeData i_machineNodeData, byte[] i_clipRegionAttributesArray, bool i_force)
         {
             return EngineValues.Set(this, "ClipRegionAttributes", 0, i_machineNodeData, i_clipRegionAttributesArray, i_force);
         }
 
-        public EResult SetOutline(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, BrateTor.SimNCApiBasics.EOutlineMode i_outlineMode, bool i_force)
+        public EResult SetOutline(SMachineNodeData i_machineNodeData, EOutlineMode i_outlineMode, bool i_force)
         {
             return EngineValues.Set(this, "Outline", 1, i_machineNodeData, i_outlineMode, i_force);
         }
 
-        public EResult SetOutlineProperties(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, double i_edgeAngle, double i_lineWidth, BrateTor.SimNCApiBasics.SColor i_lineColor, double i_transparency, bool i_force)
+        public EResult SetOutlineProperties(SMachineNodeData i_machineNodeData, double i_edgeAngle, double i_lineWidth, SColor i_lineColor, double i_transparency, bool i_force)
         {
             return EngineValues.Set(this, "OutlineProperties", 1, i_machineNodeData, i_edgeAngle, i_lineWidth, i_lineColor, i_transparency, i_force);
         }
 
-        public EResult SetOverrideMaterial(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, BrateTor.SimNCApiBasics.SMaterial i_material, double i_overrideFactor, bool i_force)
+        public EResult SetOverrideMaterial(SMachineNodeData i_machineNodeData, SMaterial i_material, double i_overrideFactor, bool i_force)
         {
             return EngineValues.Set(this, "OverrideMaterial", 1, i_machineNodeData, i_material, i_overrideFactor, i_force);
         }
 
-        public EResult SetSubsetRenderDescription(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, uint i_index, BrateTor.SimNCApiBasics.BaseRenderDescription i_baseRenderDescription)
+        public EResult SetSubsetRenderDescription(SMachineNodeData i_machineNodeData, uint i_index, BaseRenderDescription i_baseRenderDescription)
         {
             return EngineValues.Set(this, "SubsetRenderDescription", 3, i_machineNodeData, i_index, i_baseRenderDescription);
         }
 
-        public EResult SetTransparency(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, double i_trans, bool i_force)
+        public EResult SetTransparency(SMachineNodeData i_machineNodeData, double i_trans, bool i_force)
         {
             return EngineValues.Set(this, "Transparency", 1, i_machineNodeData, i_trans, i_force);
         }
 
-        public EResult SetVisible(BrateTor.SimNCMachineApi.SMachineNodeData i_machineNodeData, bool i_visible, bool i_force)
+        public EResult SetVisible(SMachineNodeData i_machineNodeData, bool i_visible, bool i_force)
         {
             return EngineValues.Set(this, "Visible", 1, i_machineNodeData, i_visible, i_force);
         }
@@ -491,9 +491,9 @@ namespace BrateTor.SimNCMachineApi
 
     partial class Gdml
     {
-        public static EResult OpenFromFile(string tempFileName, out BrateTor.SimNCMachineApi.Gdml o_gdml)
+        public static EResult OpenFromFile(string tempFileName, out Gdml o_gdml)
         {
-            o_gdml = default(BrateTor.SimNCMachineApi.Gdml);
+            o_gdml = default(Gdml);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -513,11 +513,11 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetContentType(out BrateTor.SimNCMachineApi.EGdmlContentType o_contentType)
+        public EResult GetContentType(out EGdmlContentType o_contentType)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ContentType", null, out lo_values);
-            o_contentType = EngineValues.As<BrateTor.SimNCMachineApi.EGdmlContentType>(lo_values, 0);
+            o_contentType = EngineValues.As<EGdmlContentType>(lo_values, 0);
             return lo_result;
         }
 
@@ -578,12 +578,12 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetViewData(string i_configurationId, string i_viewId, out BrateTor.SimNCApiBasics.SPoint3 o_position, out BrateTor.SimNCApiBasics.SVector3 o_orientation, out double o_angle, out double o_fieldOfView)
+        public EResult GetViewData(string i_configurationId, string i_viewId, out SPoint3 o_position, out SVector3 o_orientation, out double o_angle, out double o_fieldOfView)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ViewData", new object[] { i_configurationId, i_viewId }, out lo_values);
-            o_position = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
-            o_orientation = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 1);
+            o_position = EngineValues.As<SPoint3>(lo_values, 0);
+            o_orientation = EngineValues.As<SVector3>(lo_values, 1);
             o_angle = EngineValues.As<double>(lo_values, 2);
             o_fieldOfView = EngineValues.As<double>(lo_values, 3);
             return lo_result;
@@ -609,22 +609,22 @@ namespace BrateTor.SimNCMachineApi
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public static EResult LoadFromMemoryBuffer(BrateTor.SimNCApiBasics.SInputMemoryBuffer i_buffer, out BrateTor.SimNCMachineApi.Gdml o_gdml)
+        public static EResult LoadFromMemoryBuffer(SInputMemoryBuffer i_buffer, out Gdml o_gdml)
         {
-            o_gdml = default(BrateTor.SimNCMachineApi.Gdml);
+            o_gdml = default(Gdml);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public static EResult OpenFromArchive(BrateTor.SimNCMachineApi.ArchiveFile i_archiveFile, string i_fileName, out BrateTor.SimNCMachineApi.Gdml o_gdml)
+        public static EResult OpenFromArchive(ArchiveFile i_archiveFile, string i_fileName, out Gdml o_gdml)
         {
-            o_gdml = default(BrateTor.SimNCMachineApi.Gdml);
+            o_gdml = default(Gdml);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
 
     partial class MachineNodeRotationAxis
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeRotationAxis newHandle)
+        public static EResult Create(out MachineNodeRotationAxis newHandle)
         {
             return EngineValues.Create(out newHandle);
         }
@@ -645,11 +645,11 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetRotationCenter(out BrateTor.SimNCApiBasics.SPoint3 o_rotationCenter)
+        public EResult GetRotationCenter(out SPoint3 o_rotationCenter)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "RotationCenter", null, out lo_values);
-            o_rotationCenter = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 0);
+            o_rotationCenter = EngineValues.As<SPoint3>(lo_values, 0);
             return lo_result;
         }
 
@@ -673,7 +673,7 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult SetRotationCenter(BrateTor.SimNCApiBasics.SPoint3 i_rotationCenter)
+        public EResult SetRotationCenter(SPoint3 i_rotationCenter)
         {
             return EngineValues.Set(this, "RotationCenter", 0, i_rotationCenter);
         }
@@ -681,7 +681,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeTool
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeTool newHandle)
+        public static EResult Create(out MachineNodeTool newHandle)
         {
             return EngineValues.Create(out newHandle);
         }
@@ -702,11 +702,11 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetToolType(out BrateTor.SimNCApiBasics.EToolType o_toolType)
+        public EResult GetToolType(out EToolType o_toolType)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ToolType", null, out lo_values);
-            o_toolType = EngineValues.As<BrateTor.SimNCApiBasics.EToolType>(lo_values, 0);
+            o_toolType = EngineValues.As<EToolType>(lo_values, 0);
             return lo_result;
         }
     }
@@ -725,11 +725,11 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetAxisDirection(out BrateTor.SimNCApiBasics.SVector3 axisDirection)
+        public EResult GetAxisDirection(out SVector3 axisDirection)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "AxisDirection", null, out lo_values);
-            axisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
+            axisDirection = EngineValues.As<SVector3>(lo_values, 0);
             return lo_result;
         }
 
@@ -814,11 +814,11 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetPositionType(out BrateTor.SimNCMachineApi.EPositionType type)
+        public EResult GetPositionType(out EPositionType type)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "PositionType", null, out lo_values);
-            type = EngineValues.As<BrateTor.SimNCMachineApi.EPositionType>(lo_values, 0);
+            type = EngineValues.As<EPositionType>(lo_values, 0);
             return lo_result;
         }
 
@@ -838,7 +838,7 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult SetAxisDirection(BrateTor.SimNCApiBasics.SVector3 i_axisDirection)
+        public EResult SetAxisDirection(SVector3 i_axisDirection)
         {
             return EngineValues.Set(this, "AxisDirection", 0, i_axisDirection);
         }
@@ -861,19 +861,19 @@ namespace BrateTor.SimNCMachineApi
             return EngineValues.MapAdd(this, "AliasName", 1, i_aliasName, i_nodeName);
         }
 
-        public EResult Clone(out BrateTor.SimNCMachineApi.MachineDescription o_machineClone)
+        public EResult Clone(out MachineDescription o_machineClone)
         {
             return EngineValues.Clone(this, out o_machineClone);
         }
 
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineDescription o_machineDescription)
+        public static EResult Create(out MachineDescription o_machineDescription)
         {
             return EngineValues.Create(out o_machineDescription);
         }
 
-        public static EResult CreateFromMachine(BrateTor.SimNCMachineApi.Machine i_machine, out BrateTor.SimNCMachineApi.MachineDescription o_machineDescription)
+        public static EResult CreateFromMachine(Machine i_machine, out MachineDescription o_machineDescription)
         {
-            o_machineDescription = default(BrateTor.SimNCMachineApi.MachineDescription);
+            o_machineDescription = default(MachineDescription);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -893,13 +893,13 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetCollisionData(out bool o_defaultCheckAll, out BrateTor.SimNCMachineApi.MachineNodeBase[] o_machineNodeBaseArray0, out BrateTor.SimNCMachineApi.MachineNodeBase[] o_machineNodeBaseArray1)
+        public EResult GetCollisionData(out bool o_defaultCheckAll, out MachineNodeBase[] o_machineNodeBaseArray0, out MachineNodeBase[] o_machineNodeBaseArray1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "CollisionData", null, out lo_values);
             o_defaultCheckAll = EngineValues.As<bool>(lo_values, 0);
-            o_machineNodeBaseArray0 = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeBase[]>(lo_values, 1);
-            o_machineNodeBaseArray1 = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeBase[]>(lo_values, 2);
+            o_machineNodeBaseArray0 = EngineValues.As<MachineNodeBase[]>(lo_values, 1);
+            o_machineNodeBaseArray1 = EngineValues.As<MachineNodeBase[]>(lo_values, 2);
             return lo_result;
         }
 
@@ -941,9 +941,9 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public static EResult LoadFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, string i_configurationName, out BrateTor.SimNCMachineApi.MachineDescription o_machineDescription)
+        public static EResult LoadFromGdml(Gdml i_gdml, string i_configurationName, out MachineDescription o_machineDescription)
         {
-            o_machineDescription = default(BrateTor.SimNCMachineApi.MachineDescription);
+            o_machineDescription = default(MachineDescription);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -952,7 +952,7 @@ namespace BrateTor.SimNCMachineApi
             return EngineValues.MapRemove(this, "AliasName", i_aliasName);
         }
 
-        public EResult SetCollisionData(bool i_defaultCheckAll, BrateTor.SimNCMachineApi.MachineNodeBase[] i_machineNodeBaseArray0, BrateTor.SimNCMachineApi.MachineNodeBase[] i_machineNodeBaseArray1)
+        public EResult SetCollisionData(bool i_defaultCheckAll, MachineNodeBase[] i_machineNodeBaseArray0, MachineNodeBase[] i_machineNodeBaseArray1)
         {
             return EngineValues.Set(this, "CollisionData", 0, i_defaultCheckAll, i_machineNodeBaseArray0, i_machineNodeBaseArray1);
         }
@@ -960,32 +960,32 @@ namespace BrateTor.SimNCMachineApi
 
     partial class Machine
     {
-        public EResult GetFixturePartConnectionMap(BrateTor.SimNCMachineApi.MachineNodeBase i_part, BrateTor.SimNCMachineApi.MachineNodeFixture i_machineNodeFixture, out BrateTor.SimNCMachineApi.MachineNodeBase[] o_partArray, out BrateTor.SimNCMachineApi.MachineNodeFixture[] o_fixtureArray, out BrateTor.SimNCMachineApi.EClampType[] o_clampTypeArray)
+        public EResult GetFixturePartConnectionMap(MachineNodeBase i_part, MachineNodeFixture i_machineNodeFixture, out MachineNodeBase[] o_partArray, out MachineNodeFixture[] o_fixtureArray, out EClampType[] o_clampTypeArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FixturePartConnectionMap", new object[] { i_part, i_machineNodeFixture }, out lo_values);
-            o_partArray = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeBase[]>(lo_values, 0);
-            o_fixtureArray = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeFixture[]>(lo_values, 1);
-            o_clampTypeArray = EngineValues.As<BrateTor.SimNCMachineApi.EClampType[]>(lo_values, 2);
+            o_partArray = EngineValues.As<MachineNodeBase[]>(lo_values, 0);
+            o_fixtureArray = EngineValues.As<MachineNodeFixture[]>(lo_values, 1);
+            o_clampTypeArray = EngineValues.As<EClampType[]>(lo_values, 2);
             return lo_result;
         }
 
-        public EResult ApplySetup(BrateTor.SimNCMachineApi.MachineSetup i_machineSetup, BrateTor.SimNCApiBasics.BaseClass[] i_baseClassArray)
+        public EResult ApplySetup(MachineSetup i_machineSetup, BaseClass[] i_baseClassArray)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult Clamp(BrateTor.SimNCMachineApi.MachineNodeBase[] i_partArray, BrateTor.SimNCMachineApi.MachineNodeFixture i_machineNodeFixture, BrateTor.SimNCMachineApi.MachineNodeAdapterBase i_machineNodeAdapterBase, BrateTor.SimNCMachineApi.MotionResult i_motionResult)
+        public EResult Clamp(MachineNodeBase[] i_partArray, MachineNodeFixture i_machineNodeFixture, MachineNodeAdapterBase i_machineNodeAdapterBase, MotionResult i_motionResult)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult ClampTest(BrateTor.SimNCMachineApi.MachineNodeBase[] i_partArray, BrateTor.SimNCMachineApi.MachineNodeFixture i_machineNodeFixture, BrateTor.SimNCMachineApi.MotionResult i_motionResult)
+        public EResult ClampTest(MachineNodeBase[] i_partArray, MachineNodeFixture i_machineNodeFixture, MotionResult i_motionResult)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult Clone(bool i_cloneSpindleAndFixtureState, bool i_cloneGeometries, out BrateTor.SimNCMachineApi.Machine o_clonedMachine)
+        public EResult Clone(bool i_cloneSpindleAndFixtureState, bool i_cloneGeometries, out Machine o_clonedMachine)
         {
             return EngineValues.Clone(this, out o_clonedMachine);
         }
@@ -1006,9 +1006,9 @@ namespace BrateTor.SimNCMachineApi
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult FindSetupComponentNode(BrateTor.SimNCMachineApi.MachineSetup i_machineSetup, uint i_index, out BrateTor.SimNCMachineApi.MachineNodeBase o_machineNodeBase)
+        public EResult FindSetupComponentNode(MachineSetup i_machineSetup, uint i_index, out MachineNodeBase o_machineNodeBase)
         {
-            o_machineNodeBase = default(BrateTor.SimNCMachineApi.MachineNodeBase);
+            o_machineNodeBase = default(MachineNodeBase);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
@@ -1025,14 +1025,14 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetCollisionDataLayer(uint i_position, out int o_tag, out bool o_removeCollisions, out BrateTor.SimNCMachineApi.MachineNodeBase[] o_machineNodeBaseArray0, out BrateTor.SimNCMachineApi.MachineNodeBase[] o_machineNodeBaseArray1)
+        public EResult GetCollisionDataLayer(uint i_position, out int o_tag, out bool o_removeCollisions, out MachineNodeBase[] o_machineNodeBaseArray0, out MachineNodeBase[] o_machineNodeBaseArray1)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "CollisionDataLayer", new object[] { i_position }, out lo_values);
             o_tag = EngineValues.As<int>(lo_values, 0);
             o_removeCollisions = EngineValues.As<bool>(lo_values, 1);
-            o_machineNodeBaseArray0 = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeBase[]>(lo_values, 2);
-            o_machineNodeBaseArray1 = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeBase[]>(lo_values, 3);
+            o_machineNodeBaseArray0 = EngineValues.As<MachineNodeBase[]>(lo_values, 2);
+            o_machineNodeBaseArray1 = EngineValues.As<MachineNodeBase[]>(lo_values, 3);
             return lo_result;
         }
 
@@ -1044,7 +1044,7 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetLaserState(BrateTor.SimNCMachineApi.MachineNodeTool i_machineNodeTool, out bool o_enable)
+        public EResult GetLaserState(MachineNodeTool i_machineNodeTool, out bool o_enable)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "LaserState", new object[] { i_machineNodeTool }, out lo_values);
@@ -1060,11 +1060,11 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetMovableAxes(out BrateTor.SimNCMachineApi.MachineNodeAxisBase[] o_machineAxisNodeArray)
+        public EResult GetMovableAxes(out MachineNodeAxisBase[] o_machineAxisNodeArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "MovableAxes", null, out lo_values);
-            o_machineAxisNodeArray = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeAxisBase[]>(lo_values, 0);
+            o_machineAxisNodeArray = EngineValues.As<MachineNodeAxisBase[]>(lo_values, 0);
             return lo_result;
         }
 
@@ -1108,23 +1108,23 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetSimulationConfiguration(out BrateTor.SimNCMachineApi.SSimulationConfiguration o_simulationConfiguration)
+        public EResult GetSimulationConfiguration(out SSimulationConfiguration o_simulationConfiguration)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "SimulationConfiguration", null, out lo_values);
-            o_simulationConfiguration = EngineValues.As<BrateTor.SimNCMachineApi.SSimulationConfiguration>(lo_values, 0);
+            o_simulationConfiguration = EngineValues.As<SSimulationConfiguration>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetSimulationMode(out BrateTor.SimNCMachineApi.ESimulationMode o_simulationMode)
+        public EResult GetSimulationMode(out ESimulationMode o_simulationMode)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "SimulationMode", null, out lo_values);
-            o_simulationMode = EngineValues.As<BrateTor.SimNCMachineApi.ESimulationMode>(lo_values, 0);
+            o_simulationMode = EngineValues.As<ESimulationMode>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetSpindleRpmValue(BrateTor.SimNCMachineApi.MachineNodeRotationAxis i_machineNodeRotationAxis, out int o_value)
+        public EResult GetSpindleRpmValue(MachineNodeRotationAxis i_machineNodeRotationAxis, out int o_value)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "SpindleRpmValue", new object[] { i_machineNodeRotationAxis }, out lo_values);
@@ -1140,17 +1140,17 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult Hold(BrateTor.SimNCMachineApi.MachineNodeBase[] i_partArray, BrateTor.SimNCMachineApi.MachineNodeFixture i_machineNodeFixture, BrateTor.SimNCMachineApi.MachineNodeAdapterBase i_machineNodeAdapterBase, BrateTor.SimNCMachineApi.MotionResult i_motionResult)
+        public EResult Hold(MachineNodeBase[] i_partArray, MachineNodeFixture i_machineNodeFixture, MachineNodeAdapterBase i_machineNodeAdapterBase, MotionResult i_motionResult)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult HoldTest(BrateTor.SimNCMachineApi.MachineNodeBase[] i_partArray, BrateTor.SimNCMachineApi.MachineNodeFixture i_machineNodeFixture, BrateTor.SimNCMachineApi.MotionResult i_motionResult)
+        public EResult HoldTest(MachineNodeBase[] i_partArray, MachineNodeFixture i_machineNodeFixture, MotionResult i_motionResult)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult InsertCollisionDataLayer(uint i_insertBeforePosition, int i_tag, bool i_removeCollisions, BrateTor.SimNCMachineApi.MachineNodeBase[] i_machineNodeBaseArray0, BrateTor.SimNCMachineApi.MachineNodeBase[] i_machineNodeBaseArray1)
+        public EResult InsertCollisionDataLayer(uint i_insertBeforePosition, int i_tag, bool i_removeCollisions, MachineNodeBase[] i_machineNodeBaseArray0, MachineNodeBase[] i_machineNodeBaseArray1)
         {
             return EngineValues.Check(this);
         }
@@ -1161,12 +1161,12 @@ namespace BrateTor.SimNCMachineApi
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SetMultipleSpindles(BrateTor.SimNCMachineApi.MachineNodeBase[] i_spindleRootArray, int[] i_rpmArray, bool i_performUpdates, BrateTor.SimNCMachineApi.MotionResult i_motionResult)
+        public EResult SetMultipleSpindles(MachineNodeBase[] i_spindleRootArray, int[] i_rpmArray, bool i_performUpdates, MotionResult i_motionResult)
         {
             return EngineValues.Set(this, "MultipleSpindles", 0, i_spindleRootArray, i_rpmArray, i_performUpdates, i_motionResult);
         }
 
-        public EResult SetSimulationConfiguration(BrateTor.SimNCMachineApi.SSimulationConfiguration i_simulationConfiguration)
+        public EResult SetSimulationConfiguration(SSimulationConfiguration i_simulationConfiguration)
         {
             return EngineValues.Set(this, "SimulationConfiguration", 0, i_simulationConfiguration);
         }
@@ -1174,7 +1174,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeToolAdapter
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeToolAdapter newHandle)
+        public static EResult Create(out MachineNodeToolAdapter newHandle)
         {
             return EngineValues.Create(out newHandle);
         }
@@ -1182,26 +1182,26 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeAdapter
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeAdapter machineNodeAdapter)
+        public static EResult Create(out MachineNodeAdapter machineNodeAdapter)
         {
             return EngineValues.Create(out machineNodeAdapter);
         }
 
-        public EResult GetChildNodeTypesSet(out BrateTor.SimNCMachineApi.EMachineNodeType[] childNodeTypes)
+        public EResult GetChildNodeTypesSet(out EMachineNodeType[] childNodeTypes)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ChildNodeTypesSet", null, out lo_values);
-            childNodeTypes = EngineValues.As<BrateTor.SimNCMachineApi.EMachineNodeType[]>(lo_values, 0);
+            childNodeTypes = EngineValues.As<EMachineNodeType[]>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult IsValidChildNodeType(BrateTor.SimNCMachineApi.EMachineNodeType i_childNodeType, out bool isValid)
+        public EResult IsValidChildNodeType(EMachineNodeType i_childNodeType, out bool isValid)
         {
             isValid = default(bool);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult SetChildNodeTypesSet(BrateTor.SimNCMachineApi.EMachineNodeType[] i_childNodeTypesArray)
+        public EResult SetChildNodeTypesSet(EMachineNodeType[] i_childNodeTypesArray)
         {
             return EngineValues.Set(this, "ChildNodeTypesSet", 0, i_childNodeTypesArray);
         }
@@ -1209,7 +1209,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeFixture
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeFixture o_machineNode)
+        public static EResult Create(out MachineNodeFixture o_machineNode)
         {
             return EngineValues.Create(out o_machineNode);
         }
@@ -1222,11 +1222,11 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetClampCheckType(out BrateTor.SimNCMachineApi.EClampCheckType o_clampCheckType)
+        public EResult GetClampCheckType(out EClampCheckType o_clampCheckType)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClampCheckType", null, out lo_values);
-            o_clampCheckType = EngineValues.As<BrateTor.SimNCMachineApi.EClampCheckType>(lo_values, 0);
+            o_clampCheckType = EngineValues.As<EClampCheckType>(lo_values, 0);
             return lo_result;
         }
 
@@ -1238,18 +1238,18 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetClampType(out BrateTor.SimNCMachineApi.EClampType o_clampType)
+        public EResult GetClampType(out EClampType o_clampType)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ClampType", null, out lo_values);
-            o_clampType = EngineValues.As<BrateTor.SimNCMachineApi.EClampType>(lo_values, 0);
+            o_clampType = EngineValues.As<EClampType>(lo_values, 0);
             return lo_result;
         }
     }
 
     partial class MachineNodeFixtureAdapter
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeFixtureAdapter o_machineNodeFixtureAdapter)
+        public static EResult Create(out MachineNodeFixtureAdapter o_machineNodeFixtureAdapter)
         {
             return EngineValues.Create(out o_machineNodeFixtureAdapter);
         }
@@ -1257,7 +1257,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeGroup
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeGroup o_machineNode)
+        public static EResult Create(out MachineNodeGroup o_machineNode)
         {
             return EngineValues.Create(out o_machineNode);
         }
@@ -1265,7 +1265,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeHolder
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeHolder o_machineNode)
+        public static EResult Create(out MachineNodeHolder o_machineNode)
         {
             return EngineValues.Create(out o_machineNode);
         }
@@ -1273,7 +1273,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeHolderAdapter
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeHolderAdapter o_machineNodeHolderAdapter)
+        public static EResult Create(out MachineNodeHolderAdapter o_machineNodeHolderAdapter)
         {
             return EngineValues.Create(out o_machineNodeHolderAdapter);
         }
@@ -1281,7 +1281,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeJaw
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeJaw o_machineNode)
+        public static EResult Create(out MachineNodeJaw o_machineNode)
         {
             return EngineValues.Create(out o_machineNode);
         }
@@ -1306,7 +1306,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeJawAdapter
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeJawAdapter o_machineNodeJawAdapter)
+        public static EResult Create(out MachineNodeJawAdapter o_machineNodeJawAdapter)
         {
             return EngineValues.Create(out o_machineNodeJawAdapter);
         }
@@ -1314,7 +1314,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeLinearAxis
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeLinearAxis o_machineNode)
+        public static EResult Create(out MachineNodeLinearAxis o_machineNode)
         {
             return EngineValues.Create(out o_machineNode);
         }
@@ -1322,12 +1322,12 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineSetup
     {
-        public EResult AddAxisModification(string i_axisNodeName, BrateTor.SimNCMachineApi.SAxisModificationData i_axisModificationData)
+        public EResult AddAxisModification(string i_axisNodeName, SAxisModificationData i_axisModificationData)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult AddCollisionData(string i_firstNodeName, string i_secondNodeName, BrateTor.SimNCMachineApi.EObstacleType i_obstacleType)
+        public EResult AddCollisionData(string i_firstNodeName, string i_secondNodeName, EObstacleType i_obstacleType)
         {
             return EngineValues.Check(this);
         }
@@ -1337,7 +1337,7 @@ namespace BrateTor.SimNCMachineApi
             return EngineValues.Check(this);
         }
 
-        public EResult AddFixtureData(string i_fixtureNodeName, BrateTor.SimNCMachineApi.EFixtureState i_fixtureState)
+        public EResult AddFixtureData(string i_fixtureNodeName, EFixtureState i_fixtureState)
         {
             return EngineValues.Check(this);
         }
@@ -1352,28 +1352,28 @@ namespace BrateTor.SimNCMachineApi
             return EngineValues.Check(this);
         }
 
-        public EResult Clone(out BrateTor.SimNCMachineApi.MachineSetup o_machineSetup)
+        public EResult Clone(out MachineSetup o_machineSetup)
         {
             return EngineValues.Clone(this, out o_machineSetup);
         }
 
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineSetup o_machineSetup)
+        public static EResult Create(out MachineSetup o_machineSetup)
         {
             return EngineValues.Create(out o_machineSetup);
         }
 
-        public static EResult CreateFromGdml(BrateTor.SimNCMachineApi.Gdml i_gdml, string i_setupId, out BrateTor.SimNCMachineApi.MachineSetup o_machineSetup)
+        public static EResult CreateFromGdml(Gdml i_gdml, string i_setupId, out MachineSetup o_machineSetup)
         {
-            o_machineSetup = default(BrateTor.SimNCMachineApi.MachineSetup);
+            o_machineSetup = default(MachineSetup);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
 
-        public EResult GetAxisModification(uint i_index, out string o_axisNodeName, out BrateTor.SimNCMachineApi.SAxisModificationData o_axisModificationData)
+        public EResult GetAxisModification(uint i_index, out string o_axisNodeName, out SAxisModificationData o_axisModificationData)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "AxisModification", new object[] { i_index }, out lo_values);
             o_axisNodeName = EngineValues.As<string>(lo_values, 0);
-            o_axisModificationData = EngineValues.As<BrateTor.SimNCMachineApi.SAxisModificationData>(lo_values, 1);
+            o_axisModificationData = EngineValues.As<SAxisModificationData>(lo_values, 1);
             return lo_result;
         }
 
@@ -1385,11 +1385,11 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetCollisionDataObstacleType(uint i_index, out BrateTor.SimNCMachineApi.EObstacleType o_obstacleType)
+        public EResult GetCollisionDataObstacleType(uint i_index, out EObstacleType o_obstacleType)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "CollisionDataObstacleType", new object[] { i_index }, out lo_values);
-            o_obstacleType = EngineValues.As<BrateTor.SimNCMachineApi.EObstacleType>(lo_values, 0);
+            o_obstacleType = EngineValues.As<EObstacleType>(lo_values, 0);
             return lo_result;
         }
 
@@ -1441,13 +1441,13 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetComponentTransformation(uint i_index, out BrateTor.SimNCApiBasics.SVector3 o_translation, out BrateTor.SimNCApiBasics.SPoint3 o_rotationAxisPoint, out BrateTor.SimNCApiBasics.SVector3 o_rotationAxisDirection, out double o_rotationDegree)
+        public EResult GetComponentTransformation(uint i_index, out SVector3 o_translation, out SPoint3 o_rotationAxisPoint, out SVector3 o_rotationAxisDirection, out double o_rotationDegree)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ComponentTransformation", new object[] { i_index }, out lo_values);
-            o_translation = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 0);
-            o_rotationAxisPoint = EngineValues.As<BrateTor.SimNCApiBasics.SPoint3>(lo_values, 1);
-            o_rotationAxisDirection = EngineValues.As<BrateTor.SimNCApiBasics.SVector3>(lo_values, 2);
+            o_translation = EngineValues.As<SVector3>(lo_values, 0);
+            o_rotationAxisPoint = EngineValues.As<SPoint3>(lo_values, 1);
+            o_rotationAxisDirection = EngineValues.As<SVector3>(lo_values, 2);
             o_rotationDegree = EngineValues.As<double>(lo_values, 3);
             return lo_result;
         }
@@ -1460,11 +1460,11 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetFixtureDataFixtureState(uint i_index, out BrateTor.SimNCMachineApi.EFixtureState o_fixtureState)
+        public EResult GetFixtureDataFixtureState(uint i_index, out EFixtureState o_fixtureState)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "FixtureDataFixtureState", new object[] { i_index }, out lo_values);
-            o_fixtureState = EngineValues.As<BrateTor.SimNCMachineApi.EFixtureState>(lo_values, 0);
+            o_fixtureState = EngineValues.As<EFixtureState>(lo_values, 0);
             return lo_result;
         }
 
@@ -1554,7 +1554,7 @@ namespace BrateTor.SimNCMachineApi
             return EngineValues.Check(this);
         }
 
-        public EResult SetComponentTransformation(uint i_index, BrateTor.SimNCApiBasics.SVector3 i_translation, BrateTor.SimNCApiBasics.SPoint3 i_rotationAxisPoint, BrateTor.SimNCApiBasics.SVector3 i_rotationAxisDirection, double i_rotationDegree)
+        public EResult SetComponentTransformation(uint i_index, SVector3 i_translation, SPoint3 i_rotationAxisPoint, SVector3 i_rotationAxisDirection, double i_rotationDegree)
         {
             return EngineValues.Set(this, "ComponentTransformation", 1, i_index, i_translation, i_rotationAxisPoint, i_rotationAxisDirection, i_rotationDegree);
         }
@@ -1610,7 +1610,7 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public static EResult Create(BrateTor.SimNCMachineApi.Gdml i_gdml, out BrateTor.SimNCMachineApi.GdmlInfoIterator o_gdmlIterator)
+        public static EResult Create(Gdml i_gdml, out GdmlInfoIterator o_gdmlIterator)
         {
             return EngineValues.Create(out o_gdmlIterator, i_gdml);
         }
@@ -1644,7 +1644,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeComponentReference
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeComponentReference newObject)
+        public static EResult Create(out MachineNodeComponentReference newObject)
         {
             return EngineValues.Create(out newObject);
         }
@@ -1699,7 +1699,7 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult IsValidChild(BrateTor.SimNCMachineApi.MachineNodeBase i_child, out bool isValid)
+        public EResult IsValidChild(MachineNodeBase i_child, out bool isValid)
         {
             isValid = default(bool);
             return EResult.ERROR_NOT_IMPLEMENTED;
@@ -1708,7 +1708,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeWorkpieceShape
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeWorkpieceShape o_machineNodeWorkpieceShape)
+        public static EResult Create(out MachineNodeWorkpieceShape o_machineNodeWorkpieceShape)
         {
             return EngineValues.Create(out o_machineNodeWorkpieceShape);
         }
@@ -1716,7 +1716,7 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeMagazine
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeMagazine newHandle)
+        public static EResult Create(out MachineNodeMagazine newHandle)
         {
             return EngineValues.Create(out newHandle);
         }
@@ -1729,46 +1729,46 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetMagazineType(out BrateTor.SimNCMachineApi.EMagazineType o_magazineType)
+        public EResult GetMagazineType(out EMagazineType o_magazineType)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "MagazineType", null, out lo_values);
-            o_magazineType = EngineValues.As<BrateTor.SimNCMachineApi.EMagazineType>(lo_values, 0);
+            o_magazineType = EngineValues.As<EMagazineType>(lo_values, 0);
             return lo_result;
         }
     }
 
     partial class AxesMotionContainer
     {
-        public EResult AddMotion(BrateTor.SimNCMachineApi.MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray, BrateTor.SimNCMachineApi.EAxisMotionType[] i_motionTypeArray, uint i_id, out uint o_containerMotionIndex)
+        public EResult AddMotion(MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray, BrateTor.SimNCMachineApi.EAxisMotionType[] i_motionTypeArray, uint i_id, out uint o_containerMotionIndex)
         {
             return EngineValues.ListAdd(this, "Motion", out o_containerMotionIndex, i_machineNodeAxisBaseArray, i_positionArray, i_motionTypeArray, i_id);
         }
 
-        public EResult AddRtcpMotion(BrateTor.SimNCMachineApi.MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray, BrateTor.SimNCMachineApi.EAxisMotionType[] i_motionTypeArray, BrateTor.SimNCMachineApi.EMotionInterpolationType i_motionInterpolationType, BrateTor.SimNCMachineApi.MachineNodeAxisBase i_toolTipReference, BrateTor.SimNCApiBasics.SPoint3 i_toolTipOffset, BrateTor.SimNCMachineApi.MachineNodeAxisBase[] i_compoundAxesArray, uint i_id, out uint o_containerMotionIndex)
+        public EResult AddRtcpMotion(MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray, BrateTor.SimNCMachineApi.EAxisMotionType[] i_motionTypeArray, EMotionInterpolationType i_motionInterpolationType, MachineNodeAxisBase i_toolTipReference, SPoint3 i_toolTipOffset, MachineNodeAxisBase[] i_compoundAxesArray, uint i_id, out uint o_containerMotionIndex)
         {
             return EngineValues.ListAdd(this, "RtcpMotion", out o_containerMotionIndex, i_machineNodeAxisBaseArray, i_positionArray, i_motionTypeArray, i_motionInterpolationType, i_toolTipReference, i_toolTipOffset, i_compoundAxesArray, i_id);
         }
 
-        public EResult Clone(out BrateTor.SimNCMachineApi.AxesMotionContainer o_axesMotionContainerClone)
+        public EResult Clone(out AxesMotionContainer o_axesMotionContainerClone)
         {
             return EngineValues.Clone(this, out o_axesMotionContainerClone);
         }
 
-        public static EResult Create(BrateTor.SimNCMachineApi.Machine i_machine, out BrateTor.SimNCMachineApi.AxesMotionContainer o_axesMotionContainer)
+        public static EResult Create(Machine i_machine, out AxesMotionContainer o_axesMotionContainer)
         {
             return EngineValues.Create(out o_axesMotionContainer, i_machine);
         }
 
-        public EResult GetAxes(out BrateTor.SimNCMachineApi.MachineNodeAxisBase[] o_machineNodeAxisBaseArray)
+        public EResult GetAxes(out MachineNodeAxisBase[] o_machineNodeAxisBaseArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Axes", null, out lo_values);
-            o_machineNodeAxisBaseArray = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeAxisBase[]>(lo_values, 0);
+            o_machineNodeAxisBaseArray = EngineValues.As<MachineNodeAxisBase[]>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult GetAxisPositions(uint i_index, double i_fraction, BrateTor.SimNCMachineApi.MachineNodeAxisBase[] i_machineNodeAxisBaseArray, out double[] o_positionArray)
+        public EResult GetAxisPositions(uint i_index, double i_fraction, MachineNodeAxisBase[] i_machineNodeAxisBaseArray, out double[] o_positionArray)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "AxisPositions", new object[] { i_index, i_fraction, i_machineNodeAxisBaseArray }, out lo_values);
@@ -1784,11 +1784,11 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetMotion(uint i_index, out BrateTor.SimNCMachineApi.MachineNodeAxisBase[] o_axisArray, out double[] o_positionArray, out BrateTor.SimNCMachineApi.EAxisMotionType[] o_motionTypeArray, out uint o_id)
+        public EResult GetMotion(uint i_index, out MachineNodeAxisBase[] o_axisArray, out double[] o_positionArray, out BrateTor.SimNCMachineApi.EAxisMotionType[] o_motionTypeArray, out uint o_id)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Motion", new object[] { i_index }, out lo_values);
-            o_axisArray = EngineValues.As<BrateTor.SimNCMachineApi.MachineNodeAxisBase[]>(lo_values, 0);
+            o_axisArray = EngineValues.As<MachineNodeAxisBase[]>(lo_values, 0);
             o_positionArray = EngineValues.As<double[]>(lo_values, 1);
             o_motionTypeArray = EngineValues.As<BrateTor.SimNCMachineApi.EAxisMotionType[]>(lo_values, 2);
             o_id = EngineValues.As<uint>(lo_values, 3);
@@ -1811,17 +1811,17 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult ModifyStartPositions(BrateTor.SimNCMachineApi.MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray)
+        public EResult ModifyStartPositions(MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult Reset(BrateTor.SimNCMachineApi.MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray)
+        public EResult Reset(MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray)
         {
             return EngineValues.Check(this);
         }
 
-        public EResult ResetMotions(BrateTor.SimNCMachineApi.MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray)
+        public EResult ResetMotions(MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray)
         {
             return EngineValues.Check(this);
         }
@@ -1834,16 +1834,16 @@ namespace BrateTor.SimNCMachineApi
             return EngineValues.MapAdd(this, "MagazineReference", 1, i_magazineReference);
         }
 
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeToolCarrier o_machineNodeToolCarrier)
+        public static EResult Create(out MachineNodeToolCarrier o_machineNodeToolCarrier)
         {
             return EngineValues.Create(out o_machineNodeToolCarrier);
         }
 
-        public EResult GetDirectDrive(out BrateTor.SimNCMachineApi.EDirectDriveType o_directDrive)
+        public EResult GetDirectDrive(out EDirectDriveType o_directDrive)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "DirectDrive", null, out lo_values);
-            o_directDrive = EngineValues.As<BrateTor.SimNCMachineApi.EDirectDriveType>(lo_values, 0);
+            o_directDrive = EngineValues.As<EDirectDriveType>(lo_values, 0);
             return lo_result;
         }
 
@@ -1868,16 +1868,16 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MotionResult
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MotionResult o_motionResult)
+        public static EResult Create(out MotionResult o_motionResult)
         {
             return EngineValues.Create(out o_motionResult);
         }
 
-        public EResult GetEvents(out BrateTor.SimNCMachineApi.SMotionResultElement[] o_motionResultElements)
+        public EResult GetEvents(out SMotionResultElement[] o_motionResultElements)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Events", null, out lo_values);
-            o_motionResultElements = EngineValues.As<BrateTor.SimNCMachineApi.SMotionResultElement[]>(lo_values, 0);
+            o_motionResultElements = EngineValues.As<SMotionResultElement[]>(lo_values, 0);
             return lo_result;
         }
 
@@ -1889,23 +1889,23 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetReasonToStop(out BrateTor.SimNCMachineApi.SMotionResultElement o_motionResultElement)
+        public EResult GetReasonToStop(out SMotionResultElement o_motionResultElement)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "ReasonToStop", null, out lo_values);
-            o_motionResultElement = EngineValues.As<BrateTor.SimNCMachineApi.SMotionResultElement>(lo_values, 0);
+            o_motionResultElement = EngineValues.As<SMotionResultElement>(lo_values, 0);
             return lo_result;
         }
     }
 
     partial class MachineNodeCutterToolBase
     {
-        public EResult AddCorrectionData(uint i_correctionIndex, BrateTor.SimNCMachineApi.SCorrectionData i_correctionData)
+        public EResult AddCorrectionData(uint i_correctionIndex, SCorrectionData i_correctionData)
         {
             return EngineValues.MapAdd(this, "CorrectionData", 1, i_correctionIndex, i_correctionData);
         }
 
-        public EResult AddTechnologyData(BrateTor.SimNCApiBasics.ETech i_technology, string i_itemKey, string i_itemValue)
+        public EResult AddTechnologyData(ETech i_technology, string i_itemKey, string i_itemValue)
         {
             return EngineValues.MapAdd(this, "TechnologyData", 2, i_technology, i_itemKey, i_itemValue);
         }
@@ -1915,16 +1915,16 @@ namespace BrateTor.SimNCMachineApi
             return EngineValues.MapExist(this, "CorrectionData", out o_exists, i_correctionIndex);
         }
 
-        public EResult ExistTechnologyDataKey(BrateTor.SimNCApiBasics.ETech i_technology, string i_itemKey, out bool o_exists)
+        public EResult ExistTechnologyDataKey(ETech i_technology, string i_itemKey, out bool o_exists)
         {
             return EngineValues.MapExist(this, "TechnologyData", out o_exists, i_technology, i_itemKey);
         }
 
-        public EResult GetCorrectionDataValue(uint i_correctionIndex, out BrateTor.SimNCMachineApi.SCorrectionData o_correctionData)
+        public EResult GetCorrectionDataValue(uint i_correctionIndex, out SCorrectionData o_correctionData)
         {
             object[] lo_entry;
             EResult lo_result = EngineValues.MapAt(this, "CorrectionData", i_correctionIndex, out lo_entry);
-            o_correctionData = EngineValues.As<BrateTor.SimNCMachineApi.SCorrectionData>(lo_entry, 1);
+            o_correctionData = EngineValues.As<SCorrectionData>(lo_entry, 1);
             return lo_result;
         }
 
@@ -1936,11 +1936,11 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetFirstTechnologyDataKey(out BrateTor.SimNCApiBasics.ETech o_technology, out string o_itemKey)
+        public EResult GetFirstTechnologyDataKey(out ETech o_technology, out string o_itemKey)
         {
             object[] lo_entry;
             EResult lo_result = EngineValues.MapNext(this, "TechnologyData", null, out lo_entry);
-            o_technology = EngineValues.As<BrateTor.SimNCApiBasics.ETech>(lo_entry, 0);
+            o_technology = EngineValues.As<ETech>(lo_entry, 0);
             o_itemKey = EngineValues.As<string>(lo_entry, 1);
             return lo_result;
         }
@@ -1953,11 +1953,11 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetNextTechnologyDataKey(BrateTor.SimNCApiBasics.ETech i_currentTechnology, string i_currentItemKey, out BrateTor.SimNCApiBasics.ETech o_nextTechnology, out string o_nextItemKey)
+        public EResult GetNextTechnologyDataKey(ETech i_currentTechnology, string i_currentItemKey, out ETech o_nextTechnology, out string o_nextItemKey)
         {
             object[] lo_entry;
             EResult lo_result = EngineValues.MapNext(this, "TechnologyData", new object[] { i_currentTechnology, i_currentItemKey }, out lo_entry);
-            o_nextTechnology = EngineValues.As<BrateTor.SimNCApiBasics.ETech>(lo_entry, 0);
+            o_nextTechnology = EngineValues.As<ETech>(lo_entry, 0);
             o_nextItemKey = EngineValues.As<string>(lo_entry, 1);
             return lo_result;
         }
@@ -1972,7 +1972,7 @@ namespace BrateTor.SimNCMachineApi
             return EngineValues.MapCount(this, "TechnologyData", out o_numberOfTechnologyData);
         }
 
-        public EResult GetTechnologyDataValue(BrateTor.SimNCApiBasics.ETech i_technology, string i_itemKey, out string o_itemValue)
+        public EResult GetTechnologyDataValue(ETech i_technology, string i_itemKey, out string o_itemValue)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.MapGet(this, "TechnologyData", new object[] { i_technology, i_itemKey }, out lo_values);
@@ -1980,15 +1980,15 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public EResult GetTechnologyTypes(out BrateTor.SimNCApiBasics.ETech o_technologyTypes)
+        public EResult GetTechnologyTypes(out ETech o_technologyTypes)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "TechnologyTypes", null, out lo_values);
-            o_technologyTypes = EngineValues.As<BrateTor.SimNCApiBasics.ETech>(lo_values, 0);
+            o_technologyTypes = EngineValues.As<ETech>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult RemoveTechnologyData(BrateTor.SimNCApiBasics.ETech i_technology, string i_itemKey)
+        public EResult RemoveTechnologyData(ETech i_technology, string i_itemKey)
         {
             return EngineValues.MapRemove(this, "TechnologyData", i_technology, i_itemKey);
         }
@@ -1996,23 +1996,23 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeCutter
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeCutter o_machineNodeCutter)
+        public static EResult Create(out MachineNodeCutter o_machineNodeCutter)
         {
             return EngineValues.Create(out o_machineNodeCutter);
         }
 
-        public EResult GetCutterType(out BrateTor.SimNCApiBasics.EToolType o_cutterType)
+        public EResult GetCutterType(out EToolType o_cutterType)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "CutterType", null, out lo_values);
-            o_cutterType = EngineValues.As<BrateTor.SimNCApiBasics.EToolType>(lo_values, 0);
+            o_cutterType = EngineValues.As<EToolType>(lo_values, 0);
             return lo_result;
         }
     }
 
     partial class MachineNodeCutterAdapter
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeCutterAdapter o_machineNodeAdapterCutter)
+        public static EResult Create(out MachineNodeCutterAdapter o_machineNodeAdapterCutter)
         {
             return EngineValues.Create(out o_machineNodeAdapterCutter);
         }
@@ -2020,31 +2020,31 @@ namespace BrateTor.SimNCMachineApi
 
     partial class MachineNodeShapeBase
     {
-        public EResult GetSolid(out BrateTor.SimNCApiBasics.BaseObject o_baseObject)
+        public EResult GetSolid(out BaseObject o_baseObject)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "Solid", null, out lo_values);
-            o_baseObject = EngineValues.As<BrateTor.SimNCApiBasics.BaseObject>(lo_values, 0);
+            o_baseObject = EngineValues.As<BaseObject>(lo_values, 0);
             return lo_result;
         }
     }
 
     partial class MachineNodeCutterShape
     {
-        public static EResult Create(out BrateTor.SimNCMachineApi.MachineNodeCutterShape o_machineNodeShapeCutter)
+        public static EResult Create(out MachineNodeCutterShape o_machineNodeShapeCutter)
         {
             return EngineValues.Create(out o_machineNodeShapeCutter);
         }
 
-        public EResult GetCutterShapeCutMaterial(out BrateTor.SimNCApiBasics.SMaterial o_cutMaterial)
+        public EResult GetCutterShapeCutMaterial(out SMaterial o_cutMaterial)
         {
             object[] lo_values;
             EResult lo_result = EngineValues.Get(this, "CutterShapeCutMaterial", null, out lo_values);
-            o_cutMaterial = EngineValues.As<BrateTor.SimNCApiBasics.SMaterial>(lo_values, 0);
+            o_cutMaterial = EngineValues.As<SMaterial>(lo_values, 0);
             return lo_result;
         }
 
-        public EResult SetCutterShapeCutMaterial(BrateTor.SimNCApiBasics.SMaterial i_material)
+        public EResult SetCutterShapeCutMaterial(SMaterial i_material)
         {
             return EngineValues.Set(this, "CutterShapeCutMaterial", 0, i_material);
         }
@@ -2052,17 +2052,17 @@ namespace BrateTor.SimNCMachineApi
 
     partial class Global
     {
-        public static EResult CollisionTestAlongDirection(BrateTor.SimNCApiBasics.BaseClass i_baseClass, BrateTor.SimNCApiBasics.SVector3 i_direction, double i_distance, BrateTor.SimNCMachineApi.MachineNodeBase i_movingPart, BrateTor.SimNCMachineApi.MachineNodeBase i_staticPart, double i_collisionBarrier, BrateTor.SimNCMachineApi.MotionResult i_motionResult)
+        public static EResult CollisionTestAlongDirection(BaseClass i_baseClass, SVector3 i_direction, double i_distance, MachineNodeBase i_movingPart, MachineNodeBase i_staticPart, double i_collisionBarrier, MotionResult i_motionResult)
         {
             return EResult.SUCCESS;
         }
 
-        public static EResult OneAxisCollisionTestForHolding(BrateTor.SimNCApiBasics.BaseClass i_baseClass, BrateTor.SimNCMachineApi.MachineNodeAxisBase i_machineNodeAxisBase, double i_startValue, double i_endValue, BrateTor.SimNCMachineApi.MachineNodeBase i_staticPart, BrateTor.SimNCMachineApi.MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray, BrateTor.SimNCMachineApi.MotionResult i_motionResult)
+        public static EResult OneAxisCollisionTestForHolding(BaseClass i_baseClass, MachineNodeAxisBase i_machineNodeAxisBase, double i_startValue, double i_endValue, MachineNodeBase i_staticPart, MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray, MotionResult i_motionResult)
         {
             return EResult.SUCCESS;
         }
 
-        public static EResult SetAxesWithoutMotionByAxisArray(BrateTor.SimNCMachineApi.Machine i_machine, BrateTor.SimNCMachineApi.MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray, BrateTor.SimNCMachineApi.MotionResult i_motionResult)
+        public static EResult SetAxesWithoutMotionByAxisArray(Machine i_machine, MachineNodeAxisBase[] i_machineNodeAxisBaseArray, double[] i_positionArray, MotionResult i_motionResult)
         {
             return EngineValues.Set(null, "AxesWithoutMotionByAxisArray", 0, i_machine, i_machineNodeAxisBaseArray, i_positionArray, i_motionResult);
         }
@@ -2086,9 +2086,9 @@ namespace BrateTor.SimNCMachineApi
             return lo_result;
         }
 
-        public static EResult Open(string i_fileName, out BrateTor.SimNCMachineApi.ArchiveFile o_archiveFile)
+        public static EResult Open(string i_fileName, out ArchiveFile o_archiveFile)
         {
-            o_archiveFile = default(BrateTor.SimNCMachineApi.ArchiveFile);
+            o_archiveFile = default(ArchiveFile);
             return EResult.ERROR_NOT_IMPLEMENTED;
         }
     }
