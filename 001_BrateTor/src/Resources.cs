@@ -9,6 +9,11 @@ namespace BrateTor
 	{
 		private static readonly ResourceManager s_resourceManager = new ResourceManager( "BrateTor.Resources", typeof( Resources ).Assembly );
 
+		/// <summary>Meldung, wenn ein 2D-Vektor nicht aus genau zwei Werten besteht.</summary>
+		internal static string ERR_2_ELEMENTS {
+			get { return s_resourceManager.GetString( "ERR_2_ELEMENTS", null ); }
+		}
+
 		/// <summary>Meldung, wenn ein Vektor nicht aus genau drei Werten besteht.</summary>
 		internal static string ERR_3_ELEMENTS {
 			get { return s_resourceManager.GetString( "ERR_3_ELEMENTS", null ); }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Globalization;
 using BrateTor.Extensions;
 using BrateTor.SimNCApiBasics;
@@ -66,6 +67,17 @@ namespace BrateTor.SimNCControllerApiGfx.Design.Tests
             Assert.Equal("1.5 -2 3.1235", c.ConvertTo(null, CultureInfo.InvariantCulture, v, typeof(string)));
             Assert.Equal("1,5;-2;3,1235", c.ConvertTo(null, German, v, typeof(string)));
             Assert.Equal(new SVector3(1.5, -2, 0), c.ConvertFrom(null, German, "1,5;-2;0"));
+        }
+
+        [Fact]
+        public void VectorTypesFindTheirConvertersInThisAssembly()
+        {
+            // The wrapper's vector types name their converters by type and assembly name.
+            Assert.IsType<SVector3Converter>(TypeDescriptor.GetConverter(typeof(SVector3)));
+            TypeConverter c = TypeDescriptor.GetConverter(typeof(SVector2));
+            Assert.IsType<SVector2Converter>(c);
+            Assert.Equal(new SVector2(1, -2.5), c.ConvertFrom(null, CultureInfo.InvariantCulture, "1 -2.5"));
+            Assert.Throws<ArgumentException>(() => c.ConvertFrom(null, CultureInfo.InvariantCulture, "1 2 3"));
         }
 
         [Fact]
