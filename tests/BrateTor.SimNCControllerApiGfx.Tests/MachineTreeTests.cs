@@ -168,6 +168,13 @@ namespace BrateTor.SimNCControllerApiGfx.Tests
             shape.XCalcLocalBoundingBox(out min, out max);
             Near(new SVector3(0, 0, 0), min);
 
+            // The shape given last counts.
+            box.XSetCylinder(50, 5);
+            Assert.Equal(ESolidDescriptionType.CYLINDER, box.Type);
+            solid.XCalcBoundingBox(EModel.RENDER, EModelState.DEFAULT, out min, out max);
+            Near(new SVector3(-5, -5, 0), min);
+            Near(new SVector3(5, 5, 50), max);
+
             var empty = Node<MachineNodeGroup>(EMachineNodeType.GROUP, "Empty", null);
             Assert.Equal(EResult.WARNING_EMPTY_BBOX, empty.CalcBoundingBox(out min, out max));
         }

@@ -367,14 +367,6 @@ namespace BrateTor.SimNCCoreApi
             return lo_result;
         }
 
-        public EResult GetType(out ESolidDescriptionType o_type)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Type", null, out lo_values);
-            o_type = EngineValues.As<ESolidDescriptionType>(lo_values, 0);
-            return lo_result;
-        }
-
         public EResult SetBox(SPoint3 i_min, SPoint3 i_max)
         {
             return EngineValues.Set(this, "Box", 0, i_min, i_max);
@@ -3388,14 +3380,6 @@ namespace BrateTor.SimNCCoreApi
             o_refPoint = EngineValues.As<SPoint3>(lo_values, 0);
             o_axis0 = EngineValues.As<SVector3>(lo_values, 1);
             o_axis1 = EngineValues.As<SVector3>(lo_values, 2);
-            return lo_result;
-        }
-
-        public EResult GetType(out ESolidDescriptionType type)
-        {
-            object[] lo_values;
-            EResult lo_result = EngineValues.Get(this, "Type", null, out lo_values);
-            type = EngineValues.As<ESolidDescriptionType>(lo_values, 0);
             return lo_result;
         }
 

@@ -1,3 +1,4 @@
+using System;
 using BrateTor.SimNCApiBasics;
 
 namespace BrateTor.SimNCCoreApi
@@ -40,5 +41,32 @@ namespace BrateTor.SimNCCoreApi
         {
             return CalcBoundingBox(i_modelState, out o_minPt, out o_maxPt);
         }
+    }
+}
+
+namespace BrateTor.SimNCCoreApi
+{
+    /// <summary>The shape a description was given last, in the order of ESolidDescriptionType.</summary>
+    internal static class DescriptionShape
+    {
+        private static readonly string[] s_shapes = { "Box", "Cylinder", "Sphere", "Cone", "ProfileRevolve", "ProfileSweep", "ProfileTaperSweep",
+            "ProfileCylindricalSweep", "FaceMesh", "StlFile", "FaceMeshFile" };
+
+        public static EResult Get(BaseClass i_description, out ESolidDescriptionType o_type)
+        {
+            string shape = Native.BS_LatestOf(i_description.Handle, s_shapes);
+            o_type = (ESolidDescriptionType)(Array.IndexOf(s_shapes, shape) + 1);
+            return EngineValues.Check(i_description);
+        }
+    }
+
+    public partial class SolidDescription
+    {
+        public EResult GetType(out ESolidDescriptionType type) { return DescriptionShape.Get(this, out type); }
+    }
+
+    public partial class WorkpieceDescription
+    {
+        public EResult GetType(out ESolidDescriptionType o_type) { return DescriptionShape.Get(this, out o_type); }
     }
 }
