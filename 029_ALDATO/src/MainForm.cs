@@ -1407,6 +1407,15 @@ namespace ALDATO
         // Bring the window to the foreground
         internal void SetForeground()
         {
+            // Not on Windows (Mono), user32 is not there.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                if (this.WindowState == FormWindowState.Minimized)
+                    this.WindowState = FormWindowState.Normal;
+                this.BringToFront();
+                return;
+            }
+
             // First make sure form is not minimized
             if (this.WindowState == FormWindowState.Minimized)
             {

@@ -560,10 +560,10 @@ namespace ALDATO
                     doc = XmlDocument.CloneNode(true) as XmlDocument;
                 string fn = filename;
                 // Each InternalComponent filename is taken as relative to the old project
-                // directory, made absolute and then expressed relative to the new file. For a
+                // directory, made absolute and then expressed relative to the new file's folder. For a
                 // project that has never been saved, the value is used as it stands.
                 string originalFullName = string.IsNullOrEmpty(filename) ? null : Path.GetDirectoryName(fn);
-                string newPath = Path.GetFullPath(saveFilename);
+                string newPath = Path.GetDirectoryName(Path.GetFullPath(saveFilename));
                 foreach (XmlAttribute ic in doc.SelectNodes("//ActionNsPrefix:InternalComponent/@filename"))
                 {
                     string s = ic.Value;
