@@ -295,7 +295,7 @@ namespace ALDATO
           // at depth 3, one change and one undo bring the depth back to 3. Redo always reports
           // modified.
           Program.AddUpdateActions(this.UndoS.Count == this.undoSavePoint ?
-            UpdateActions.DocumentSaved : UpdateActions.DocumentModified);
+            UpdateActions.DocumentUnmodified : UpdateActions.DocumentModified);
           Program.AddUpdateActions(UpdateActions.RefreshPropertyGrid);
         }
       }
