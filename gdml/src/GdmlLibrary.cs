@@ -1,0 +1,44 @@
+using System;
+using System.Runtime.InteropServices;
+using BrateTor.SimNCApiBasics;
+using BrateTor.SimNCCoreApi;
+
+namespace gdml
+{
+    /// <summary>Settings of the library: who edits the documents written.</summary>
+    public static class GdmlLibrary
+    {
+        /// <summary>Written as the creator / modifier name of saved documents.</summary>
+        public static string Editor { get; set; }
+        /// <summary>Written as the creator / modifier organization of saved documents.</summary>
+        public static string Organization { get; set; }
+    }
+
+    /// <summary>An error in a GDML document or in the library's use.</summary>
+    public class GdmlException : Exception
+    {
+        public GdmlException(string message) : base(message) { }
+        public GdmlException(string message, Exception inner) : base(message, inner) { }
+    }
+
+    /// <summary>
+    /// The packed form of a face mesh (<see cref="Nodes.V01_00.FaceMesh.PackedData"/>): vertex
+    /// count, vertices (x, y, z), normal count, normals, face count, then per face its vertex
+    /// count, vertex indices and normal indices; counts are 32-bit, coordinates doubles,
+    /// little-endian.
+    /// </summary>
+    public static class FaceMeshExtensions
+    {
+        /// <summary>Builds an engine face mesh from packed data.</summary>
+        public static FaceMesh ReadFromMemory(byte[] data)
+        {
+            var mesh = FaceMesh.XCreate();
+            var d = Nodes.V01_00.FaceMesh.Unpack(data);
+            foreach (var v in d.Vertices) mesh.XAddVertex(new SPoint3(v.X, v.Y, v.Z));
+            foreach (var n in d.Normals) mesh.XAddNormal(n);
+            var noMaterial = default(SMaterial);
+            foreach (var f in d.Faces) mesh.XAddFace(f.Item1, f.Item2, noMaterial, 0);
+            return mesh;
+        }
+    }
+}
