@@ -80,6 +80,7 @@ namespace gdml.IO
                 var target = fields.FirstOrDefault(f => !XmlValue.IsAttribute(f.FieldType) && !(f.GetValue(node) is INodeList)
                                  && string.Equals(f.Name, child.LocalName, StringComparison.OrdinalIgnoreCase) && Accepts(f).IsInstanceOfType(childNode))
                              ?? fields.FirstOrDefault(f => typeof(__Node).IsAssignableFrom(f.FieldType) && f.GetValue(node) == null && Accepts(f).IsInstanceOfType(childNode))
+                             ?? fields.FirstOrDefault(f => typeof(__Node).IsAssignableFrom(f.FieldType) && Accepts(f).IsInstanceOfType(childNode))
                              ?? fields.FirstOrDefault(f => f.GetValue(node) is INodeList && Accepts(f).IsInstanceOfType(childNode));
                 if (target == null)
                     Errors.Add($"'{child.Name}' is not allowed in '{element.Name}'.");

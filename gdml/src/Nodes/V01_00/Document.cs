@@ -13,7 +13,7 @@ namespace gdml.Nodes.V01_00
     public class GDML : __Node, IDisposable
     {
         private V02_00.Content content;
-        private __Node machineDefinition;
+        private V02_00.KeyNode machineDefinition;
         private readonly NodeList<ControllerDefinition> controllerDefinitions;
         private readonly NodeList<MachineComponent> machineComponents;
         private readonly NodeList<MachineSetup> machineSetups;
@@ -27,7 +27,8 @@ namespace gdml.Nodes.V01_00
 
         /// <summary>Header and key node of a schema 2 document.</summary>
         public V02_00.Content Content { get => content; set => content = Adopt(value); }
-        public __Node MachineDefinition { get => machineDefinition; set => machineDefinition = Adopt(value); }
+        /// <summary>The machine definition of a schema 1 document.</summary>
+        public __Node MachineDefinition { get => machineDefinition; set => machineDefinition = Adopt((V02_00.KeyNode)value); }
         public ObservableCollection<ControllerDefinition> ControllerDefinitions => controllerDefinitions;
         public ObservableCollection<MachineComponent> MachineComponents => machineComponents;
         public ObservableCollection<MachineSetup> MachineSetups => machineSetups;
