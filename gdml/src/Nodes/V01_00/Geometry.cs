@@ -404,9 +404,10 @@ namespace gdml.Nodes.V01_00
         /// <summary>Loads an STL file, its coordinates scaled by <paramref name="unit"/>.</summary>
         public bool LoadSTL(string fileName, double unit, out BSInfo info)
         {
-            info = new BSInfo();
-            if (!File.Exists(fileName)) return false;
-            using (var mesh = BrateTor.SimNCCoreApi.FaceMesh.XCreateFromStlFile(fileName, unit))
+            var result = BrateTor.SimNCCoreApi.FaceMesh.CreateFromStlFile(fileName, unit, out var mesh);
+            info = new BSInfo(result);
+            if (result != EResult.SUCCESS) return false;
+            using (mesh)
                 return SetFaceMesh(mesh);
         }
 
@@ -415,9 +416,10 @@ namespace gdml.Nodes.V01_00
         /// <summary>Loads a face-mesh file of the engine.</summary>
         public bool LoadFM(string fileName, out BSInfo info)
         {
-            info = new BSInfo();
-            if (!File.Exists(fileName)) return false;
-            using (var mesh = BrateTor.SimNCCoreApi.FaceMesh.XCreateFromFile(fileName))
+            var result = BrateTor.SimNCCoreApi.FaceMesh.CreateFromFile(fileName, out var mesh);
+            info = new BSInfo(result);
+            if (result != EResult.SUCCESS) return false;
+            using (mesh)
                 return SetFaceMesh(mesh);
         }
 
