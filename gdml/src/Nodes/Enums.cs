@@ -3,8 +3,8 @@ using System.Drawing;
 
 namespace gdml.Nodes
 {
-    /// <summary>Turning direction of an arc.</summary>
-    public enum ArcDirection { CW, CCW }
+    /// <summary>Turning direction of an arc or a profile; PRT marks a profile found valid as it is.</summary>
+    public enum ArcDirection { CW, CCW, PRT, CLOCKWISE = CW }
 
     /// <summary>How the positions of an axis are given.</summary>
     public enum AxisPositionType { Explicit, Set, Discrete, Sequence, seq, PatternSequence }

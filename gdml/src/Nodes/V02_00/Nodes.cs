@@ -290,7 +290,8 @@ namespace gdml.Nodes.V02_00
         public static View FromString(string text) => UnnamedView.FromString<View>(text);
     }
 
-    public static class UnnamedView
+    /// <summary>A view without a name, such as a document's default view.</summary>
+    public class UnnamedView : View
     {
         /// <summary>Reads a view from the text of <see cref="View.ToString"/>; null when it is not one.</summary>
         public static T FromString<T>(string text) where T : View, new()
@@ -313,7 +314,7 @@ namespace gdml.Nodes.V02_00
     }
 
     /// <summary>The view a document opens with.</summary>
-    public class DefaultView : View
+    public class DefaultView : UnnamedView
     {
         /// <summary>The default view of a document read by the engine, or null.</summary>
         public static T FromGdmlInfoIterator<T>(BrateTor.SimNCMachineApi.GdmlInfoIterator iterator) where T : View, new()
