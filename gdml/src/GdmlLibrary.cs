@@ -24,8 +24,8 @@ namespace gdml
     /// <summary>
     /// The packed form of a face mesh (<see cref="Nodes.V01_00.FaceMesh.PackedData"/>): vertex
     /// count, vertices (x, y, z), normal count, normals, face count, then per face its vertex
-    /// count, vertex indices and normal indices; counts are 32-bit, coordinates doubles,
-    /// little-endian.
+    /// count and indices, normal count and indices, id, and material if it has one; counts are
+    /// 32-bit, coordinates doubles, little-endian.
     /// </summary>
     public static class FaceMeshExtensions
     {
@@ -36,8 +36,7 @@ namespace gdml
             var d = Nodes.V01_00.FaceMesh.Unpack(data);
             foreach (var v in d.Vertices) mesh.XAddVertex(new SPoint3(v.X, v.Y, v.Z));
             foreach (var n in d.Normals) mesh.XAddNormal(n);
-            var noMaterial = default(SMaterial);
-            foreach (var f in d.Faces) mesh.XAddFace(f.Item1, f.Item2, noMaterial, 0);
+            foreach (var f in d.Faces) mesh.XAddFace(f.Vertices, f.Normals, f.Material, f.Id);
             return mesh;
         }
     }

@@ -351,7 +351,7 @@ namespace gdml.Nodes.V01_00
     public class FaceMesh : _GeometryNodes
     {
         private int? edgeAngle;
-        private byte[] packedData = Pack(new List<SVector3>(), new List<SVector3>(), new List<Tuple<uint[], uint[]>>());
+        private byte[] packedData = Pack(new List<SVector3>(), new List<SVector3>(), new List<MeshFace>());
 
         /// <summary>Angle in degrees above which an edge between faces is drawn sharp.</summary>
         public int? EdgeAngle { get => edgeAngle; set => edgeAngle = value; }
@@ -376,8 +376,8 @@ namespace gdml.Nodes.V01_00
                 foreach (var f in Unpack(packedData).Faces)
                 {
                     var face = new Face();
-                    face.VertexIndices.Indices.AddRange(f.Item1.Select(i => (int)i));
-                    face.NormalIndices.Indices.AddRange(f.Item2.Select(i => (int)i));
+                    face.VertexIndices.Indices.AddRange(f.Vertices.Select(i => (int)i));
+                    face.NormalIndices.Indices.AddRange(f.Normals.Select(i => (int)i));
                     l.Faces.Add(face);
                 }
                 return l;
@@ -390,11 +390,11 @@ namespace gdml.Nodes.V01_00
             if (mesh == null) return false;
             var vertices = mesh.Vertices.Select(p => (SVector3)p).ToList();
             var normals = mesh.Normals.ToList();
-            var faces = new List<Tuple<uint[], uint[]>>();
+            var faces = new List<MeshFace>();
             for (uint i = 0; i < mesh.NumberOfFaces; i++)
             {
-                mesh.XGetFace(i, out var vi, out var ni, out _, out _, out _);
-                faces.Add(Tuple.Create(vi, ni ?? new uint[0]));
+                mesh.XGetFace(i, out var vi, out var ni, out var id, out var material, out _);
+                faces.Add(new MeshFace { Vertices = vi, Normals = ni ?? new uint[0], Id = id, Material = material });
             }
             packedData = Pack(vertices, normals, faces);
             if (!keepEdgeAngle) edgeAngle = null;
@@ -427,10 +427,22 @@ namespace gdml.Nodes.V01_00
         {
             public List<SVector3> Vertices = new List<SVector3>();
             public List<SVector3> Normals = new List<SVector3>();
-            public List<Tuple<uint[], uint[]>> Faces = new List<Tuple<uint[], uint[]>>();
+            public List<MeshFace> Faces = new List<MeshFace>();
         }
 
-        internal static byte[] Pack(IList<SVector3> vertices, IList<SVector3> normals, IList<Tuple<uint[], uint[]>> faces)
+        /// <summary>A face: its vertex and normal indices, id and material.</summary>
+        internal class MeshFace
+        {
+            public uint[] Vertices, Normals;
+            public uint Id;
+            public SMaterial Material = SMaterial.NOT_SET;
+        }
+
+        private static void Write(BinaryWriter w, SColor c) { w.Write(c.R); w.Write(c.G); w.Write(c.B); }
+
+        private static SColor ReadColor(BinaryReader r) => new SColor(r.ReadInt16(), r.ReadInt16(), r.ReadInt16());
+
+        internal static byte[] Pack(IList<SVector3> vertices, IList<SVector3> normals, IList<MeshFace> faces)
         {
             using (var ms = new MemoryStream())
             using (var w = new BinaryWriter(ms))
@@ -443,10 +455,19 @@ namespace gdml.Nodes.V01_00
                 w.Write(faces.Count);
                 foreach (var f in faces)
                 {
-                    w.Write(f.Item1.Length);
-                    foreach (var i in f.Item1) w.Write(i);
-                    w.Write(f.Item2.Length);
-                    foreach (var i in f.Item2) w.Write(i);
+                    w.Write(f.Vertices.Length);
+                    foreach (var i in f.Vertices) w.Write(i);
+                    w.Write(f.Normals.Length);
+                    foreach (var i in f.Normals) w.Write(i);
+                    w.Write(f.Id);
+                    w.Write(f.Material.IsSet);
+                    if (!f.Material.IsSet) continue;
+                    Write(w, f.Material.Color);
+                    w.Write(f.Material.Transparency);
+                    w.Write(f.Material.Shininess);
+                    Write(w, f.Material.SpecularIntensity);
+                    Write(w, f.Material.Ambient);
+                    Write(w, f.Material.Emission);
                 }
                 w.Flush();
                 return ms.ToArray();
@@ -467,7 +488,10 @@ namespace gdml.Nodes.V01_00
                     for (int i = 0; i < vi.Length; i++) vi[i] = r.ReadUInt32();
                     var ni = new uint[r.ReadInt32()];
                     for (int i = 0; i < ni.Length; i++) ni[i] = r.ReadUInt32();
-                    d.Faces.Add(Tuple.Create(vi, ni));
+                    var face = new MeshFace { Vertices = vi, Normals = ni, Id = r.ReadUInt32() };
+                    if (r.ReadBoolean())
+                        face.Material = new SMaterial(ReadColor(r), r.ReadDouble(), r.ReadDouble(), ReadColor(r), ReadColor(r), ReadColor(r));
+                    d.Faces.Add(face);
                 }
             }
             return d;
