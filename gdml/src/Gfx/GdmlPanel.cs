@@ -245,7 +245,7 @@ namespace gdml.Gfx
             if (boundingBox.IsEmpty) return;
             var c = new SPoint3((boundingBox.PtMin.X + boundingBox.PtMax.X) / 2, (boundingBox.PtMin.Y + boundingBox.PtMax.Y) / 2, (boundingBox.PtMin.Z + boundingBox.PtMax.Z) / 2);
             double size = Math.Max(1e-6, new SVector3(boundingBox.PtMin, boundingBox.PtMax).Norm);
-            if (Camera.AdjustViewDistanceToBox(boundingBox.PtMin, boundingBox.PtMax) != EResult.SUCCESS || Camera.GetViewHeight(out _) != EResult.SUCCESS)
+            if (Camera.AdjustViewDistanceToBox(boundingBox.PtMin, boundingBox.PtMax) != EResult.SUCCESS || !(Camera.GetViewHeight(out var h) == EResult.SUCCESS && h > 0))
             {
                 GetCameraFrame(out _, out var f, out var up, out _);
                 Camera.SetLookAt(f, up, size);
