@@ -223,7 +223,8 @@ namespace gdml.Tests
         public void EncryptedKeyNodeIsRecognisedNotRead()
         {
             var file = Path.Combine(dir, "enc.gdml");
-            File.WriteAllText(file, "<gdml schemaVersion=\"2.0\"><info><volume><xs:simpleContent xmlns:xs=\"urn:x\">AAAA</xs:simpleContent><Signature/></volume></info></gdml>");
+            File.WriteAllText(file, "<gdml schemaVersion=\"2.0\"><info><documentInfo><DocumentInfo keyNode=\"volume\"/></documentInfo>"
+                + "<xs:simpleContent xmlns:xs=\"http://www.w3.org/2001/XMLSchema\">AAAA</xs:simpleContent><Signature/></info></gdml>");
 
             var doc = (V2.GDML)GdmlFile.LoadFromFile(file, out var version);
 

@@ -11,7 +11,8 @@ namespace gdml.IO
     /// <summary>
     /// Reads node trees from XML written by <see cref="GdmlSaver"/>. What does not fit the model
     /// (an unknown element, a value that cannot be read) is left out and listed in
-    /// <see cref="Errors"/>.
+    /// <see cref="Errors"/>. An encrypted body (element "simpleContent") or a signature
+    /// ("Signature") is recognised and marked on the key node, not decrypted or checked.
     /// </summary>
     public class GdmlLoader
     {
@@ -89,6 +90,14 @@ namespace gdml.IO
             }
             if ((encrypted || signed) && node is V2.KeyNode key)
                 key.SetProtection(encrypted, signed);
+            // An encrypted body stands in the place of the key node; the header says which it is.
+            if (encrypted && node is V2.Content content && content.KeyNode == null
+                && FindNodeType(version, content.GdmlInfo?.DocumentInfo?.KeyNode ?? "") is Type keyType && typeof(V2.KeyNode).IsAssignableFrom(keyType))
+            {
+                var hidden = (V2.KeyNode)Activator.CreateInstance(keyType, true);
+                hidden.SetProtection(true, signed);
+                content.KeyNode = hidden;
+            }
         }
 
         private static void Assign(__Node node, FieldInfo field, __Node child)
