@@ -137,6 +137,38 @@ namespace gdml.Tests
         }
 
         [Fact]
+        public void ConfigurationsPlaceComponentsFromTheirFiles()
+        {
+            foreach (var name in new[] { "A", "B" })
+            {
+                var c = new V2.GDML();
+                c.Content.KeyNode = new V2.MachineComponent { Child = new V1.Group { NodeName = name } };
+                GdmlFile.SaveToFile(c, new GdmlFileInfo(Path.Combine(dir, name + ".gdml")), null);
+            }
+            var cref = new V2.ComponentReference { Id = "r1", ReferencedFile = "A.gdml" };
+            var root = new V1.Group { NodeName = "Machine" };
+            root.Children.Add(cref);
+            var machine = new V1.Machine { Child = root };
+            var alt = new V1.Configuration { ConfigurationName = "Alt", Assembly = new V1.Assembly() };
+            alt.Assembly.References.Add(new V2.Reference { Location = "r1", ReferencedFile = "B.gdml" });
+
+            Assert.True(machine.ApplyConfiguration(dir, machine, null));
+            Assert.False(machine.ApplyConfiguration(dir, machine, null));
+            Assert.Equal("A", cref.MachineComponent.Child.NodeName);
+            Assert.True(machine.ApplyConfiguration(dir, machine, alt));
+            Assert.Equal(Path.Combine(dir, "B.gdml"), cref.CurrentFile);
+
+            var byName = new FindByName();
+            Assert.True(byName.Apply(machine, "B", false, false, false));
+            Assert.False(new Find<V1.Group>().Apply(machine, "B", false));
+            Assert.True(new Find<V1.Group>().Apply(machine, "B", true));
+
+            var broken = new V2.ComponentReference { ReferencedFile = "missing.gdml" };
+            Assert.False(new V1.Machine { Child = broken }.ApplyConfiguration(dir, machine, null));
+            Assert.True(broken.ReferenceError);
+        }
+
+        [Fact]
         public void PackedSaveWritesAnArchive()
         {
             var name = Path.Combine(dir, "packed.gdml");

@@ -99,18 +99,25 @@ namespace gdml.Nodes.V01_00
 
         public override void Accept(VisitorBase visitor) => visitor.VisitComponentReference(this);
 
-        internal virtual bool Resolve(string basePath, __Node root)
+        [NonSerialized] private string resolvedFrom;
+
+        /// <summary>
+        /// Gives the reference the component <paramref name="component"/> of <paramref name="file"/>;
+        /// false when it already has it or it cannot be found.
+        /// </summary>
+        internal bool Resolve(string basePath, __Node root, string file, string component)
         {
-            if (!FindMachineComponent(basePath, referencedFile, referencedComponent, root, out var mc)) return false;
-            SetResolved(mc, string.IsNullOrEmpty(referencedFile) ? null : Path.GetFullPath(Path.Combine(basePath ?? "", referencedFile)));
+            var key = file + "|" + component;
+            if (machineComponent != null && key == resolvedFrom) return false;
+            if (!Find(basePath, root, file, component, out var mc)) return false;
+            resolvedFrom = key;
+            machineComponent = mc;
+            currentFile = string.IsNullOrEmpty(file) ? null : Path.GetFullPath(Path.Combine(basePath ?? "", file));
             return true;
         }
 
-        protected void SetResolved(MachineComponent mc, string file)
-        {
-            machineComponent = mc;
-            currentFile = file;
-        }
+        private protected virtual bool Find(string basePath, __Node root, string file, string component, out MachineComponent mc) =>
+            FindMachineComponent(basePath, file, component, root, out mc);
 
         /// <summary>
         /// Finds the machine component with id <paramref name="component"/> in <paramref name="file"/>

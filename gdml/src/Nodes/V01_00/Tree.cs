@@ -315,10 +315,11 @@ namespace gdml.Nodes.V01_00
 
         /// <summary>
         /// Resolves the component references of the machine tree for <paramref name="configuration"/>:
-        /// each reference still without its component is given the referenced component, read
-        /// from the file it names (relative to <paramref name="basePath"/>) or found in
-        /// <paramref name="root"/>. Returns true when a reference was resolved, so that callers
-        /// repeat until the tree holds no unresolved reference.
+        /// a reference takes the component the configuration's assembly places at it (a
+        /// <see cref="Reference"/> whose location is the reference's id), or else its own; the
+        /// component is read from its file (relative to <paramref name="basePath"/>) or found in
+        /// <paramref name="root"/>. Returns true when a reference got a new component, so that
+        /// callers repeat until the components brought in hold no unresolved reference.
         /// </summary>
         public bool ApplyConfiguration(string basePath, __Node root, Configuration configuration)
         {
@@ -327,8 +328,9 @@ namespace gdml.Nodes.V01_00
             bool resolved = false;
             foreach (var cref in finder.FoundNodes)
             {
-                if (cref.MachineComponent != null) continue;
-                resolved |= cref.Resolve(basePath, root);
+                var placed = configuration?.Assembly?.References.FirstOrDefault(r => r.Location == cref.Id);
+                resolved |= cref.Resolve(basePath, root, placed?.ReferencedFile ?? cref.ReferencedFile,
+                    placed != null ? placed.ReferencedComponent : cref.ReferencedComponent);
             }
             return resolved;
         }

@@ -66,12 +66,11 @@ namespace gdml.Nodes.V02_00
         /// <summary>True when the referenced file could not be read.</summary>
         public bool ReferenceError => referenceError;
 
-        internal override bool Resolve(string basePath, __Node root)
+        private protected override bool Find(string basePath, __Node root, string file, string component, out V1.MachineComponent mc)
         {
-            referenceError = !FindMachineComponent(basePath, ReferencedFile, root, out var mc);
-            if (referenceError) return false;
-            SetResolved(mc, string.IsNullOrEmpty(ReferencedFile) ? null : Path.GetFullPath(Path.Combine(basePath ?? "", ReferencedFile)));
-            return true;
+            referenceError = !FindMachineComponent(basePath, file, root, out var found);
+            mc = found;
+            return !referenceError;
         }
 
         /// <summary>Writes the resolved component to <see cref="V1.ComponentReference.ReferencedFile"/> (relative to <paramref name="basePath"/>).</summary>
