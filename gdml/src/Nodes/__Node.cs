@@ -124,16 +124,19 @@ namespace gdml.Nodes
         /// <summary>The fields that hold the node's state, base class first.</summary>
         internal static IEnumerable<FieldInfo> StateFields(Type type)
         {
-            if (!FieldCache.TryGetValue(type, out var fields))
+            lock (FieldCache)
             {
-                var chain = new List<Type>();
-                for (var t = type; t != null && t != typeof(object); t = t.BaseType) chain.Insert(0, t);
-                fields = chain.SelectMany(t => t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
-                    .Where(f => !f.IsNotSerialized && !f.Name.Contains("<"))
-                    .ToArray();
-                lock (FieldCache) FieldCache[type] = fields;
+                if (!FieldCache.TryGetValue(type, out var fields))
+                {
+                    var chain = new List<Type>();
+                    for (var t = type; t != null && t != typeof(object); t = t.BaseType) chain.Insert(0, t);
+                    fields = chain.SelectMany(t => t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                        .Where(f => !f.IsNotSerialized && !f.Name.Contains("<"))
+                        .ToArray();
+                    FieldCache[type] = fields;
+                }
+                return fields;
             }
-            return fields;
         }
 
         private static readonly Dictionary<Type, FieldInfo[]> FieldCache = new Dictionary<Type, FieldInfo[]>();
