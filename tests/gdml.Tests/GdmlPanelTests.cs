@@ -3,6 +3,9 @@ using BrateTor.SimNCApiBasics;
 using gdml.Gfx;
 using Xunit;
 
+// The engine stand-in behind the panel and the face meshes is one process-wide state.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace gdml.Tests
 {
     /// <summary>The 3-D panel's camera work, over the engine stand-in (which draws nothing).</summary>
