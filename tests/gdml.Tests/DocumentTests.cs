@@ -132,8 +132,14 @@ namespace gdml.Tests
             Assert.False(new GdmlFileInfo(archive, "missing.gdml").Exists);
             var read = (V2.GDML)GdmlFile.LoadFromFile(entry, out _);
             Assert.Equal("Table", ((V2.MachineComponent)read.Content.KeyNode).Child.NodeName);
+            var throughArchive = new GdmlFileInfo(Path.Combine(archive, "table.gdml"));
+            Assert.Equal(archive, throughArchive.ArchivePath);
+            Assert.Equal("table.gdml", throughArchive.PathInArchive);
+            // the main document's reference finds its component next to it in the archive
             var main = (V2.GDML)GdmlFile.LoadFromFile(new GdmlFileInfo(archive, "main.gdml"), out _);
-            Assert.Equal("table.gdml", Find<V2.ComponentReference>.FindFirst(main).ReferencedFile);
+            var cref = Find<V2.ComponentReference>.FindFirst(main);
+            Assert.True(V2.ComponentReference.FindMachineComponent(archive, cref.ReferencedFile, main, out var mc));
+            Assert.Equal("Table", mc.Child.NodeName);
         }
 
         [Fact]

@@ -95,7 +95,7 @@ namespace gdml.IO
         }
 
         /// <summary>Saves <paramref name="node"/> as the file or archive entry <paramref name="file"/>, with optional write hooks.</summary>
-        public static void SaveToFile(__Node node, GdmlFileInfo file, Dictionary<Type, GDMLWriteHook> hooks)
+        public static void SaveToFile(__Node node, GdmlFileInfo file, Dictionary<Type, GDMLWriteHook> hooks = null)
         {
             var saver = new GdmlSaver(node) { Hooks = hooks };
             file.Write(saver.Save);

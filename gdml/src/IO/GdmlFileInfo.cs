@@ -8,12 +8,27 @@ namespace gdml.IO
     /// <summary>Names a document: a file, or an entry of a zip archive (.gdz, .zip).</summary>
     public class GdmlFileInfo
     {
-        /// <summary>A file, or an archive when <paramref name="path"/> has an archive extension.</summary>
+        /// <summary>
+        /// A file; an archive when <paramref name="path"/> has an archive extension; or an entry
+        /// when the path goes through an archive, e.g. "C:\m\a.gdz\sub\x.gdml".
+        /// </summary>
         public GdmlFileInfo(string path)
         {
+            for (int i = path.Length > 1 ? path.IndexOfAny(Separators, 1) : -1; i > 0; i = path.IndexOfAny(Separators, i + 1))
+            {
+                var prefix = path.Substring(0, i);
+                if (IsArchiveName(prefix) && !Directory.Exists(prefix))
+                {
+                    ArchivePath = prefix;
+                    PathInArchive = path.Substring(i + 1);
+                    return;
+                }
+            }
             if (IsArchiveName(path)) ArchivePath = path;
             else FilePath = path;
         }
+
+        private static readonly char[] Separators = { '\\', '/' };
 
         /// <summary>The entry <paramref name="pathInArchive"/> of the archive <paramref name="archivePath"/>.</summary>
         public GdmlFileInfo(string archivePath, string pathInArchive)
@@ -24,7 +39,10 @@ namespace gdml.IO
 
         private string FilePath { get; }
         public string ArchivePath { get; }
+        /// <summary>The entry's path in the archive ('/' or '\\' between folders).</summary>
         public string PathInArchive { get; set; }
+
+        private string EntryName => PathInArchive?.Replace('\\', '/');
 
         public bool IsFile => FilePath != null;
         public bool IsArchive => ArchivePath != null;
@@ -38,7 +56,7 @@ namespace gdml.IO
                 if (!File.Exists(ArchivePath)) return false;
                 if (!IsInArchive) return true;
                 using (var zip = new ZipFile(ArchivePath))
-                    return zip.GetEntry(PathInArchive) != null;
+                    return zip.GetEntry(EntryName) != null;
             }
         }
 
@@ -50,7 +68,7 @@ namespace gdml.IO
                 if (!File.Exists(ArchivePath)) return null;
                 if (!IsInArchive) return File.GetLastWriteTime(ArchivePath);
                 using (var zip = new ZipFile(ArchivePath))
-                    return zip.GetEntry(PathInArchive)?.DateTime;
+                    return zip.GetEntry(EntryName)?.DateTime;
             }
         }
 
@@ -60,7 +78,7 @@ namespace gdml.IO
             if (IsFile) return File.OpenRead(FilePath);
             using (var zip = new ZipFile(ArchivePath))
             {
-                var entry = IsInArchive ? zip.GetEntry(PathInArchive)
+                var entry = IsInArchive ? zip.GetEntry(EntryName)
                     : zip.Cast<ZipEntry>().FirstOrDefault(e => e.IsFile && e.Name.EndsWith(".gdml", StringComparison.OrdinalIgnoreCase));
                 if (entry == null) throw new FileNotFoundException($"'{PathInArchive}' is not in '{ArchivePath}'.", ArchivePath);
                 var ms = new MemoryStream();
@@ -81,7 +99,7 @@ namespace gdml.IO
             var ms = new MemoryStream();
             write(ms);
             ms.Position = 0;
-            var name = IsInArchive ? PathInArchive : Path.GetFileNameWithoutExtension(ArchivePath) + ".gdml";
+            var name = IsInArchive ? EntryName : Path.GetFileNameWithoutExtension(ArchivePath) + ".gdml";
             if (!File.Exists(ArchivePath))
             {
                 using (var zs = new ZipOutputStream(File.Create(ArchivePath)))

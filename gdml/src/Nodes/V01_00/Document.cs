@@ -129,9 +129,9 @@ namespace gdml.Nodes.V01_00
             __Node searched = root;
             if (!string.IsNullOrEmpty(file))
             {
-                var path = Path.Combine(basePath ?? "", file);
-                if (!File.Exists(path)) return false;
-                searched = GdmlFile.LoadFromFile(path, out _);
+                var info = new GdmlFileInfo(Path.Combine(basePath ?? "", file));
+                if (!info.Exists) return false;
+                searched = GdmlFile.LoadFromFile(info, out _);
             }
             if (searched == null) return false;
             var finder = new Find<MachineComponent>();
