@@ -115,6 +115,11 @@ namespace gdml.Tests
             Assert.IsType<V2.ControllerDefinition>(docs["Ctrl.gdml"].Content.KeyNode);
             Assert.Equal(V2.KeyNode.MachineDefinition, docs["Mill.gdml"].Content.GdmlInfo.DocumentInfo.KeyNode);
             Assert.IsType<V1.RotationAxis>(Find<V1.RotationAxis>.FindFirst(read));
+
+            var archive = Path.Combine(dir, "converted.gdz");
+            using (var fs = File.Create(archive)) GdmlFile.SaveToStream(docs, fs);
+            Assert.IsType<V2.MachineComponent>(((V2.GDML)GdmlFile.LoadFromFile(new GdmlFileInfo(archive, "Vise.gdml"), out var v2)).Content.KeyNode);
+            Assert.Equal(GdmlVersion.V02_00, v2);
         }
 
         [Fact]
