@@ -180,6 +180,30 @@ namespace gdml.Tests
         }
 
         [Fact]
+        public void WriteHooksReplaceTheWritingOfTheirType()
+        {
+            var doc = Machine();
+            ((V2.MachineDefinition)doc.Content.KeyNode).MachineData.Configuration.Add(new V1.Configuration { ConfigurationName = "Other" });
+            var hooks = new System.Collections.Generic.Dictionary<Type, GDMLWriteHook>
+            {
+                [typeof(V1.Configuration)] = new GDMLWriteHook
+                {
+                    handler = (node, w, saver, writeDefault, data) =>
+                    {
+                        if (((V1.Configuration)node).ConfigurationName == (string)data)
+                            writeDefault(node, new WriteDefaultEventArgs(w, saver));
+                    },
+                    userData = "Other",
+                },
+            };
+            var file = Path.Combine(dir, "flat.gdml");
+            GdmlFile.SaveToFile(doc, new GdmlFileInfo(file), hooks);
+
+            var read = (V2.MachineDefinition)((V2.GDML)GdmlFile.LoadFromFile(file, out _)).Content.KeyNode;
+            Assert.Equal(new[] { "Other" }, read.MachineData.Configuration.Select(c => c.ConfigurationName));
+        }
+
+        [Fact]
         public void PackedSaveWritesAnArchive()
         {
             var name = Path.Combine(dir, "packed.gdml");
