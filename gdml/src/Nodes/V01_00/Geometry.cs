@@ -158,7 +158,7 @@ namespace gdml.Nodes.V01_00
         public Material(Color color, Color? ambient, Color emissive, double shininess, Color specularIntensity, int transparency)
             : base(color, ambient, emissive, shininess, specularIntensity) { this.transparency = transparency; }
 
-        /// <summary>Transparency in percent.</summary>
+        /// <summary>Transparency from 0 (opaque, or not set) to 255; the engine takes (255 - it) / 255.</summary>
         public int Transparency { get => transparency; set => transparency = value; }
 
         public static Material Default => new Material();
@@ -172,9 +172,9 @@ namespace gdml.Nodes.V01_00
         public static Material FromApi(SMaterial m) => new Material(
             m.Color.SysColor, m.Ambient == SColor.NOT_SET ? (Color?)null : m.Ambient.SysColor,
             m.Emission == SColor.NOT_SET ? Color.Black : m.Emission.SysColor, m.Shininess,
-            m.SpecularIntensity.SysColor, (int)Math.Round(m.Transparency * 100));
+            m.SpecularIntensity.SysColor, m.Transparency < 0 ? 0 : (int)Math.Round(255 - m.Transparency * 255));
 
-        public static SMaterial ToApi(Material m) => new SMaterial(new SColor(m.Color), m.Transparency / 100.0, m.Shininess,
+        public static SMaterial ToApi(Material m) => new SMaterial(new SColor(m.Color), m.Transparency == 0 ? -1 : (255 - m.Transparency) / 255.0, m.Shininess,
             new SColor(m.SpecularIntensity), m.Ambient.HasValue ? new SColor(m.Ambient.Value) : SColor.NOT_SET, new SColor(m.Emissive));
     }
 

@@ -75,7 +75,7 @@ namespace gdml.Nodes.V01_00
         private bool manualAxis, useAxis = true, useLimits, useAccelerations, useLockTimes, usePositions;
         private AxisPositionType positionType;
         private List<double> positionSet = new List<double>();
-        private int sequenceCount;
+        private uint sequenceCount;
         private double sequenceStart, sequenceIncrement;
 
         public SVector3 AxisDirection { get => axisDirection; set => axisDirection = value; }
@@ -103,7 +103,7 @@ namespace gdml.Nodes.V01_00
             get => positionSet;
             set => positionSet = value == null ? new List<double>() : value.ToList();
         }
-        public int SequenceCount { get => sequenceCount; set => sequenceCount = value; }
+        public uint SequenceCount { get => sequenceCount; set => sequenceCount = value; }
         public double SequenceStart { get => sequenceStart; set => sequenceStart = value; }
         public double SequenceIncrement { get => sequenceIncrement; set => sequenceIncrement = value; }
     }
