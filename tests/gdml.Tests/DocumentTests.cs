@@ -264,6 +264,22 @@ namespace gdml.Tests
         }
 
         [Fact]
+        public void TransformationEditsSayWhenNothingIsLeft()
+        {
+            V1.Transformation none = null;
+            var t = none.AlwaysClone();
+            Assert.False(t.SetRotation(new V1.Rotation(SVector3.X_AXIS_POS, 45)));
+            Assert.False(t.SetTranslation(new SVector3(0, 0, 0)));
+            Assert.True(t.SetRotation(new V1.Rotation(t.Rotation) { RotAngle = 0 }));
+            Assert.Equal(SVector3.X_AXIS_POS, t.GetRotationAxis());
+
+            var group = new V1.Group { Transformation = t };
+            var copy = group.Transformation.AlwaysClone();
+            copy.SetTranslation(new SVector3(1, 0, 0));
+            Assert.Equal(new SVector3(0, 0, 0), group.Transformation.GetTranslation());
+        }
+
+        [Fact]
         public void BrokenDocumentRaisesValidationFailed()
         {
             var file = Path.Combine(dir, "broken.gdml");

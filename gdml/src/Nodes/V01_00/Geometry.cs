@@ -25,6 +25,8 @@ namespace gdml.Nodes.V01_00
         public Rotation() { }
         public Rotation(SVector3 rotAxis, double rotAngle) { this.rotAxis = rotAxis; this.rotAngle = rotAngle; }
         public Rotation(SVector3 rotAxis, double rotAngle, SVector3 rotCenter) : this(rotAxis, rotAngle) { this.rotCenter = rotCenter; }
+        /// <summary>A copy of <paramref name="other"/>, or the null rotation.</summary>
+        public Rotation(Rotation other) { if (other != null) other.CopyTo(this); }
 
         public SVector3 RotAxis { get => rotAxis; set => rotAxis = value; }
         public SVector3 RotCenter { get => rotCenter; set => rotCenter = value; }
@@ -106,21 +108,18 @@ namespace gdml.Nodes.V01_00
         public SVector3 GetRotationCenter() => Rotation?.RotCenter ?? new SVector3(0, 0, 0);
         public SVector3 GetTranslation() => Translation?.Trans ?? new SVector3(0, 0, 0);
 
-        /// <summary>Sets the rotation; returns true when it changed.</summary>
+        /// <summary>Sets the rotation; returns true when the transformation is then the identity (and may be dropped).</summary>
         public bool SetRotation(Rotation rotation)
         {
-            if (rotation?.RotAngle == Rotation?.RotAngle && rotation?.RotAxis == Rotation?.RotAxis && rotation?.RotCenter == Rotation?.RotCenter)
-                return false;
             Rotation = rotation;
-            return true;
+            return IsIdentity;
         }
 
-        /// <summary>Sets the translation; returns true when it changed.</summary>
+        /// <summary>Sets the translation; returns true when the transformation is then the identity (and may be dropped).</summary>
         public bool SetTranslation(SVector3 trans)
         {
-            if (GetTranslation() == trans) return false;
             Translation = new Translation(trans);
-            return true;
+            return IsIdentity;
         }
     }
 
