@@ -173,7 +173,8 @@ namespace gdml.Nodes.V01_00
             m.Emission == SColor.NOT_SET ? Color.Black : m.Emission.SysColor, m.Shininess,
             m.SpecularIntensity.SysColor, m.Transparency < 0 ? 0 : (int)Math.Round(255 - m.Transparency * 255));
 
-        public static SMaterial ToApi(Material m) => new SMaterial(new SColor(m.Color), m.Transparency == 0 ? -1 : (255 - m.Transparency) / 255.0, m.Shininess,
+        /// <summary>The material as the engine takes it; no material (null) is <see cref="SMaterial.NOT_SET"/>.</summary>
+        public static SMaterial ToApi(Material m) => m == null ? SMaterial.NOT_SET : new SMaterial(new SColor(m.Color), m.Transparency == 0 ? -1 : (255 - m.Transparency) / 255.0, m.Shininess,
             new SColor(m.SpecularIntensity), m.Ambient.HasValue ? new SColor(m.Ambient.Value) : SColor.NOT_SET, new SColor(m.Emissive));
     }
 
