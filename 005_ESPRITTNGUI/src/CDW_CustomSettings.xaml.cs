@@ -13,12 +13,12 @@ namespace ESPRIT_TNG.UI
     using System.Windows.Controls.Primitives;
     using System.Windows.Data;
     using System.Windows.Input;
-    using System.Windows.Interactivity;
     using System.Windows.Threading;
     using System.Xml;
     using System.Xml.Linq;
     using ESPRIT_TNG.UI.WPF;
     using EspritTNGCustomDataIO;
+    using EspritTNGCustomDataIO.Annotations;
     using EspritTNGCustomDataIO.Classes;
     using EspritTNGCustomDataIO.Enums;
     using Microsoft.WindowsAPICodePack.Dialogs;
@@ -60,10 +60,10 @@ namespace ESPRIT_TNG.UI
             var selector = (CSTypeTabSelector) this.FindResource("CSTypeTabSelector");
 
             // The values table is shown only for the UserDefinedEnum type. Its visibility is bound
-            // to DataContext.CSType through the tab selector converter. FallbackValue Collapsed
+            // to DataContext.Type through the tab selector converter. FallbackValue Collapsed
             // hides it while no setting is selected and the DataContext is null.
             BindingOperations.ClearBinding(this.CustomSettingUDE, VisibilityProperty);
-            var binding = new Binding("DataContext.CSType")
+            var binding = new Binding("DataContext.Type")
             {
                 Converter = selector,
                 ConverterParameter = EspCustomSettingType.UserDefinedEnum,
@@ -72,13 +72,11 @@ namespace ESPRIT_TNG.UI
             var bindingExpression = BindingOperations.SetBinding(this.CustomSettingUDE, VisibilityProperty, binding);
 
             BindingOperations.ClearBinding(this.CustomSettingUDETitle, VisibilityProperty);
-            // The "Values" title uses a wider flag set (UserDefinedEnum | UserDefinedEnumInch)
-            // than the table above. This lets the title stay visible for the inch variant of the
-            // type as well.
-            binding = new Binding("DataContext.CSType")
+            // The "Values" title is shown for the same type as the table above.
+            binding = new Binding("DataContext.Type")
             {
                 Converter = selector,
-                ConverterParameter = EspCustomSettingType.UserDefinedEnum | EspCustomSettingType.UserDefinedEnumInch,
+                ConverterParameter = EspCustomSettingType.UserDefinedEnum,
                 FallbackValue = Visibility.Collapsed
             };
             var bindingExpressionTile = BindingOperations.SetBinding(this.CustomSettingUDETitle, VisibilityProperty, binding);

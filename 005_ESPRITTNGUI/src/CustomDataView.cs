@@ -173,7 +173,7 @@ namespace ESPRIT_TNG.UI
                                 string name = string.Format(@"ESPRIT-TNG\{0}",
                                     ++i);
 
-                                _externalComponents.Add(name, path, ExternalComponentType.File);
+                                _externalComponents.Add(name, path, ExternalComponentType.undefined);
                             }
                             catch(Exception)
                             {
@@ -184,7 +184,7 @@ namespace ESPRIT_TNG.UI
                 }
                 finally
                 {
-                    _externalComponents.EndUpdate(UnAssign: true);
+                    _externalComponents.EndUpdate(updateNow: true);
                     Environment.CurrentDirectory = currentDirectory;
                 }
             }

@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using ESPRIT_TNG.UI.Helpers;
 using EspritTNGCustomDataIO.Classes;
+using EspritTNGCustomDataIO.Enums;
+using MergeAction = EspritTNGCustomDataIO.Classes.MergeAction;
 using Appearance = Infragistics.Win.Appearance;
 
 namespace ESPRIT_TNG.UI
@@ -265,6 +267,13 @@ namespace ESPRIT_TNG.UI
             SetNewSetting(csPair?.New);
         }
 
+        /// <summary>
+        /// Every row may be selected; grid_AfterSelectChange shows the details of the new one.
+        /// </summary>
+        private void grid_BeforeSelectChange(object sender, Infragistics.Win.UltraWinGrid.BeforeSelectChangeEventArgs e)
+        {
+        }
+
         private void SetOldSetting(CustomSetting cs)
         {
             if (cs == null)
@@ -274,9 +283,9 @@ namespace ESPRIT_TNG.UI
             else
             {
                 oldDescriptionGroup.Visible = oldCLCodeGroup.Visible = oldVisible.Visible = oldReadOnly.Visible = oldDefaultGroup.Visible = oldDefaultInchGroup.Visible = oldKeyGroup.Visible = true;
-                // The user-defined enum list is shown only for TypePopupEditAdv settings; every
+                // The user-defined enum list is shown only for UserDefinedEnum settings; every
                 // other detail group appears whenever a setting exists on that side.
-                oldUDEGroup.Visible = cs.Type == CustomSetting.TypeName.TypePopupEditAdv;
+                oldUDEGroup.Visible = cs.Type == EspCustomSettingType.UserDefinedEnum;
 
                 oldDescription.Value = cs.Description;
                 oldCLCode.Value = cs.CLCode;
@@ -310,7 +319,7 @@ namespace ESPRIT_TNG.UI
             else
             {
                 newDescriptionGroup.Visible = newCLCodeGroup.Visible = newVisible.Visible = newReadOnly.Visible = newDefaultGroup.Visible = newDefaultInchGroup.Visible = newKeyGroup.Visible = true;
-                newUDEGroup.Visible = cs.Type == CustomSetting.TypeName.TypePopupEditAdv;
+                newUDEGroup.Visible = cs.Type == EspCustomSettingType.UserDefinedEnum;
 
                 newDescription.Value = cs.Description;
                 newCLCode.Value = cs.CLCode;

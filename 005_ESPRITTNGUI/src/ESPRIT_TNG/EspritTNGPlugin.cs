@@ -97,14 +97,14 @@ namespace ESPRIT_TNG
 				var mprjDocument = selectItem as IMprjDocument;
 
 				var state = new StringBuilder();
-				var loadResult = CustomData.LoadCustomData(eltCustomData, out Data data, state, LoadFlags.Tolerant, mprjDocument?.BasePath);
+				var loadResult = CustomData.LoadCustomData(eltCustomData, out Data data, state, LoadFlags.UseFallback, mprjDocument?.BasePath);
 				if (loadResult < 0)
 				{
 					// Negative results are failures; any negative value not listed here throws.
 					switch (loadResult)
 					{
-						case IOResult.Failed:
-						case IOResult.VersionError:
+						case IOResult.InternalError:
+						case IOResult.UnknownVersion:
 							{
 								if (outputPanel != null && parentLine != null)
 								{
@@ -123,7 +123,7 @@ namespace ESPRIT_TNG
 								break;
 							}
 
-						case IOResult.ReadError:
+						case IOResult.XMLValidationFailed:
 							break;
 
 						default:
@@ -131,8 +131,8 @@ namespace ESPRIT_TNG
 					}
 				}
 
-				// Any non-success result also reports each state line as a warning, so Failed and
-				// VersionError lines appear once as errors and once as warnings.
+				// Any non-success result also reports each state line as a warning, so InternalError and
+				// UnknownVersion lines appear once as errors and once as warnings.
 				if (loadResult != IOResult.Success && outputPanel != null && parentLine != null)
 				{
 					using (var conversionReader = new StringReader(state.ToString()))

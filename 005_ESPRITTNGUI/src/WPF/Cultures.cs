@@ -6,6 +6,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Xml.Linq;
+using EspritTNGCustomDataIO.Annotations;
 using EspritTNGCustomDataIO.Classes;
 using ESPRIT_TNG.Properties;
 

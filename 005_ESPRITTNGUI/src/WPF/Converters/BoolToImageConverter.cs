@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 
-using ESPRIT_TNG.UI.WPF.UniGroup;
 
 
 namespace ESPRIT_TNG.UI.WPF.Converters

@@ -4,21 +4,13 @@ using System.Resources;
 using System.Windows.Controls;
 using System.Windows;
 using Microsoft.WindowsAPICodePack.Dialogs;
-using TNG_Boundary;
-using ESPRIT_TNG.UI.WPF.CustomControls;
-using ALDATO.XMLValAccess;
 using ESPRIT_TNG;
-using UserProtocol;
 using ESPRIT_TNG.UI.WPF.CustomMarkupExtensions;
-using ESPRIT_TNG.UI.WPF.Dialogs;
 using System.Windows.Data;
-using EspUI;
 using System.Xml.Serialization;
 using System.IO.Compression;
 using System.Windows;
 using ESPRIT_TNG.UI.WPF.Converters;
-using ESPRIT_TNG.UI.WPF.UniGroup;
-using ESPRIT_TNG.UI.WPF.UniPropGrid;
 
 namespace ESPRIT_TNG.UI.WPF.Converters
 {

@@ -21,7 +21,7 @@ namespace ESPRIT_TNG.UI.WPF.Converters
         {
             var type = (EspCustomSettingType) values[0];
 
-            if (type == EspCustomSettingType.BOOL)
+            if (type == EspCustomSettingType.Boolean)
             {
 				// Only the exact string "True" shows as True; anything else, including null, shows
 				// as False.
@@ -36,9 +36,9 @@ namespace ESPRIT_TNG.UI.WPF.Converters
 					return result;
 				}
 			}
-            else if (type == EspCustomSettingType.INT || type == EspCustomSettingType.TEXT)
+            else if (type == EspCustomSettingType.Integer || type == EspCustomSettingType.String)
                 return values[2];
-            else if (type == EspCustomSettingType.UE_CONSTANT)
+            else if (type == EspCustomSettingType.UserDefinedEnum)
             {
                 var constants = values[1] as IEnumerable<Constant>;
                 if (constants == null)
@@ -52,7 +52,7 @@ namespace ESPRIT_TNG.UI.WPF.Converters
             }
 
 
-            else if (type == EspCustomSettingType.DOUBLE)
+            else if (type == EspCustomSettingType.Double)
             {
                 // Stored doubles use invariant culture; the text is shown with three decimals in
                 // the current culture, so "2.5" becomes "2.500".

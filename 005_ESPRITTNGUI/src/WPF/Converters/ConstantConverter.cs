@@ -25,7 +25,7 @@ namespace ESPRIT_TNG.UI.WPF.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // Unusable input gives position 0, but unparsable text gives the string "0".
-            if (CurrentCD == null || CurrentCD.Type != EspCustomSettingType.UE_CONSTANT || !(value is string)) return 0;
+            if (CurrentCD == null || CurrentCD.Type != EspCustomSettingType.UserDefinedEnum || !(value is string)) return 0;
             int intValue;
             if (!int.TryParse((string) value, out intValue)) return "0";
             // A number with no matching constant gives the result of IndexOf for no match.
@@ -34,7 +34,7 @@ namespace ESPRIT_TNG.UI.WPF.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (CurrentCD == null || CurrentCD.Type != EspCustomSettingType.UE_CONSTANT || !(value is int))
+            if (CurrentCD == null || CurrentCD.Type != EspCustomSettingType.UserDefinedEnum || !(value is int))
                 return 0;
             var index = (int) value;
             // Index must be within the constant list, otherwise First throws.
