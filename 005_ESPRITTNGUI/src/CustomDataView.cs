@@ -204,7 +204,7 @@ namespace ESPRIT_TNG.UI
             IOutputPanel output = Document.IOutputPanel;
             // The line is cleared first so its MessageType reflects only this validation run; the
             // visitor raises it as it finds problems.
-            MessageLine messageLine = output.GetMessageLine(Resources.doe_CustomData, MessageType.Success);
+            MessageLine messageLine = output.GetMessageLine(Resources.MSG_CustomData, MessageType.Success);
             messageLine.Clear();
 
             // Validiere die Daten

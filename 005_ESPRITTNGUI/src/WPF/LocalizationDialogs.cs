@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using System.Xml.Linq;
 using EspritTNGCustomDataIO.Classes;
 
 namespace ESPRIT_TNG.UI.WPF

@@ -26,7 +26,7 @@ namespace ESPRIT_TNG.UI.WPF.Converters
                 return category.Name;
             if (!string.IsNullOrEmpty(owner.Name))
                 return owner.Name;
-            return Resources.ESOOwnerDefaultSelected;
+            return Resources.NotSet;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -21,7 +21,7 @@ namespace ESPRIT_TNG.UI.WPF.Converters
                 return value;
             if (!string.IsNullOrEmpty(owner.Name))
                 return owner.Name;
-            return Resources.ESOOwnerDefaultSelected;
+            return Resources.NotSet;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
