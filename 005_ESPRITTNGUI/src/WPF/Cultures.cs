@@ -60,7 +60,7 @@ namespace ESPRIT_TNG.UI.WPF
         {
             if (CustomSettings == null) { return; }
 
-            var allAttribs = ((_CustomDataItem)CustomSettings).GetElement().DescendantNodes().OfType<XElement>().Attributes(XName.Get("Language")).ToArray();
+            var allAttribs = ((_CustomDataItem)CustomSettings).GetElement().DescendantNodes().OfType<XElement>().Attributes(XName.Get("lang")).ToArray();
             var distinctLanguages = allAttribs.Select(a => a.Value).Distinct().ToArray();
 
             // Languages found outside the standard list are added once and are never removed here.

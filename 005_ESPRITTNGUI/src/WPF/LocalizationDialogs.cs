@@ -139,7 +139,7 @@ namespace ESPRIT_TNG.UI.WPF
         internal static void Export(CustomSettings customSettings, IList<string> cultureIds, string fileName)
         {
             var element = customSettings.GetElement();
-            foreach (var attribute in element.Descendants().Attributes("Language").Where(a => a.Value != "" && !cultureIds.Contains(a.Value)).ToList())
+            foreach (var attribute in element.Descendants().Attributes("lang").Where(a => a.Value != "" && !cultureIds.Contains(a.Value)).ToList())
                 attribute.Parent.Remove();
             foreach (var elt in element.DescendantsAndSelf())
                 elt.Name = elt.Name.LocalName;
