@@ -1,0 +1,7 @@
+namespace Infragistics.Win.AppStyling
+{
+	public enum PropertyTypeIndexesRegistered
+	{
+		OverflowIndicatorImage
+	}
+}

@@ -1,0 +1,18 @@
+namespace Infragistics.Win.AppStyling.Runtime
+{
+	public enum ApplyAppStyling
+	{
+		Never,
+		Apply,
+		DoNotApply,
+		Always,
+		AutoEnable,
+		IfApplicable,
+		IfNotRunningFromDE,
+		InboxFormDefaults,
+		No,
+		SameAsOtherAppStylingEnabledControls,
+		UseControlSettingAndDefaultToDisabled,
+		Yes
+	}
+}

@@ -1,0 +1,7 @@
+namespace Infragistics.Win.AppStyling.Runtime
+{
+	public enum ComponentRoleFilterState
+	{
+		NotAffectedByCurrentStyleSet
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win.AppStyling.Runtime
+{
+	public enum RoleSelectionAction
+	{
+		FilterByComponentRole,
+		SelectComponentRole,
+		SelectRole
+	}
+}

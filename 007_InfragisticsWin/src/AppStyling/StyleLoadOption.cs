@@ -1,0 +1,9 @@
+namespace Infragistics.Win.AppStyling
+{
+	public enum StyleLoadOption
+	{
+		None,
+		ValidateAndDiscard,
+		ValidateAndStore
+	}
+}

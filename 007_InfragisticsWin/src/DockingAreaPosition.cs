@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum DockingAreaPosition
+	{
+		Back,
+		Front,
+		AutoHideFlyout,
+		Top
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	public enum ClearFloatingElements
+	{
+		Default,
+		None,
+		All,
+		Left,
+		Right
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	public enum FloatType
+	{
+		Default,
+		None,
+		Right,
+		Left
+	}
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	public enum FormattedTextMenuItems
+	{
+		Default,
+		Standard
+	}
+}

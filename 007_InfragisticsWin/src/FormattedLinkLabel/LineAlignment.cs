@@ -1,0 +1,12 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	public enum LineAlignment
+	{
+		Default,
+		Center,
+		Left,
+		Right,
+		Distributed,
+		Justify
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	[System.Flags]
+	public enum TextMeasureCacheCategory
+	{
+		WidthsWordsAndSpaces = 0x1,
+		All = WidthsWordsAndSpaces
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	public enum TextSectionBreakMode
+	{
+		Default,
+		NewTag,
+		OnlyWhenNecessary,
+		Word
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	public enum TextSmoothingMode
+	{
+		Default,
+		AntiAlias,
+		SystemSettings
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	public enum UnderlineLink
+	{
+		Default,
+		Always,
+		Never,
+		WhenHovered
+	}
+}

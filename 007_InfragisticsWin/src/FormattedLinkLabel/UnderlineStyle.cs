@@ -1,0 +1,12 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	public enum UnderlineStyle
+	{
+		Default,
+		None,
+		Single,
+		Double,
+		DoubleAccounting,
+		SingleAccounting
+	}
+}

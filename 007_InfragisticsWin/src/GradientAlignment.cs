@@ -1,0 +1,14 @@
+namespace Infragistics.Win
+{
+	public enum GradientAlignment
+	{
+		Default,
+		Element,
+		Client,
+		Form,
+		Container,
+		Control,
+		Group,
+		ToolbarTop
+	}
+}

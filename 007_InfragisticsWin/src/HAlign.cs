@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum HAlign
+	{
+		Default,
+		Center,
+		Left,
+		Right
+	}
+}

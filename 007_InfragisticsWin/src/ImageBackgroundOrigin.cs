@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum ImageBackgroundOrigin
+	{
+		Relative,
+		Client,
+		Container,
+		Form
+	}
+}

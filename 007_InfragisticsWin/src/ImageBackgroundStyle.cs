@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum ImageBackgroundStyle
+	{
+		Default,
+		Stretched,
+		Centered,
+		Tiled
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win
+{
+	public enum IndicatorAlignment
+	{
+		Far,
+		Near,
+		Center
+	}
+}

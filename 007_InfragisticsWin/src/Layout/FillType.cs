@@ -1,0 +1,10 @@
+namespace Infragistics.Win.Layout
+{
+	public enum FillType
+	{
+		None,
+		Both,
+		Horizontal,
+		Vertical
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum MarginsPropertyIds
+	{
+		Bottom,
+		Left,
+		Right,
+		Top
+	}
+}

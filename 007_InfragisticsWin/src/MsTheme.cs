@@ -1,0 +1,11 @@
+namespace Infragistics.Win
+{
+	public enum MsTheme
+	{
+		Aero,
+		LunaBlue,
+		LunaGreen,
+		LunaSilver,
+		Royale
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Win.Notifications
+{
+	public enum DisplayPosition
+	{
+		Default,
+		TopRight,
+		BottomLeft,
+		BottomRight,
+		TopLeft
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win.Notifications
+{
+	public enum NotificationBadgeVisibility
+	{
+		Default,
+		NonNullOrEmpty,
+		Never
+	}
+}

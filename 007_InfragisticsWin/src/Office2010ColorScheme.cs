@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum Office2010ColorScheme
+	{
+		Default,
+		Blue,
+		Black,
+		Silver
+	}
+}

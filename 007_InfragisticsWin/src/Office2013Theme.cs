@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum Office2013Theme
+	{
+		Default,
+		Word,
+		Excel,
+		Outlook
+	}
+}

@@ -1,0 +1,12 @@
+namespace Infragistics.Win.Peek
+{
+	public enum PeekLocation
+	{
+		Default,
+		AboveItem,
+		BelowItem,
+		LeftOfItem,
+		RightOfItem,
+		Bottom
+	}
+}

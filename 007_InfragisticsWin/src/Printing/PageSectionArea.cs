@@ -1,0 +1,11 @@
+namespace Infragistics.Win.Printing
+{
+	public enum PageSectionArea
+	{
+		WithinPadding,
+		WithinBorders,
+		WithinMargins,
+		EntireSection,
+		Overall
+	}
+}

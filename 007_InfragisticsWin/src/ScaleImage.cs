@@ -1,0 +1,14 @@
+namespace Infragistics.Win
+{
+	public enum ScaleImage
+	{
+		Default,
+		OnlyWhenNeeded,
+		Never,
+		Always,
+		No,
+		Yes,
+		SystemMetrics,
+		UpOrDown
+	}
+}

@@ -1,0 +1,12 @@
+namespace Infragistics.Win
+{
+	public enum SelectState
+	{
+		PreDrag,
+		ExtSelect,
+		PotentialPreDrag,
+		CtlClick,
+		SingleSelect,
+		PreEdit
+	}
+}

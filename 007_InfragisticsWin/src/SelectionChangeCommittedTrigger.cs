@@ -1,0 +1,11 @@
+namespace Infragistics.Win
+{
+	public enum SelectionChangeCommittedTrigger
+	{
+		EnterKey,
+		MouseClick,
+		AutoSuggest,
+		NavigationKey,
+		ToggleDropDown
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum ShowInkButton
+	{
+		Default,
+		Never,
+		Always,
+		WhenInkAvailable
+	}
+}

@@ -1,0 +1,7 @@
+namespace Infragistics.Win
+{
+	public enum ShowWindowStyles
+	{
+		SW_SHOWNA = 8
+	}
+}

@@ -1,0 +1,15 @@
+namespace Infragistics.Win
+{
+	public enum SoundEvents
+	{
+		Question,
+		Asterisk,
+		Exclamation,
+		Hand,
+		Error,
+		Exit,
+		Information,
+		Start,
+		Warning
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum SpinButtonDisplayStyle
+	{
+		Default,
+		None,
+		OnRight,
+		OnLeft
+	}
+}

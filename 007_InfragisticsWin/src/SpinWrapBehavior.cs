@@ -1,0 +1,14 @@
+namespace Infragistics.Win
+{
+	public enum SpinWrapBehavior
+	{
+		Default,
+		NoWrapping,
+		WrapAcrossSections,
+		End,
+		Restrict,
+		RevertValue,
+		WrapCurrentSection,
+		WrapNormally
+	}
+}

@@ -1,0 +1,18 @@
+namespace Infragistics.Win
+{
+	public enum SplitMonitorAction
+	{
+		None,
+		PutMainWindowOnMonitorOfLargerArea,
+		ShiftToMonitorWithExclusionRect,
+		UseMonitorWithLargerDropRectPortion,
+		AdjustActualDropDownSize,
+		AnimateOnce,
+		DropDown,
+		MoveMonitorAwayAndClose,
+		QuitAlwaysAnimate,
+		Reposition,
+		ShiftToMonitorWithCursor,
+		UseMonitorWithCursor
+	}
+}

@@ -1,0 +1,33 @@
+namespace Infragistics.Win
+{
+	public enum SystemColor
+	{
+		Control,
+		InactiveCaptionText,
+		Window,
+		ActiveCaptionText,
+		Highlight,
+		WindowText,
+		ActiveBorder,
+		ActiveCaption,
+		AppWorkspace,
+		CaptionText,
+		ControlDark,
+		ControlDarkDark,
+		ControlLight,
+		ControlLightLight,
+		ControlText,
+		Desktop,
+		GrayText,
+		HighlightText,
+		HotTrack,
+		InactiveBorder,
+		InactiveCaption,
+		Info,
+		InfoText,
+		Menu,
+		MenuText,
+		ScrollBar,
+		WindowFrame
+	}
+}

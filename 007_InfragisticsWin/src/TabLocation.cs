@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum TabLocation
+	{
+		Top,
+		Bottom,
+		Left,
+		Right
+	}
+}

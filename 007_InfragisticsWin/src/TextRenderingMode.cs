@@ -1,0 +1,12 @@
+namespace Infragistics.Win
+{
+	public enum TextRenderingMode
+	{
+		Default,
+		GDI,
+		GDIPlus,
+		DefaultResolution,
+		GdiPlus,
+		SystemDrawing
+	}
+}

@@ -1,0 +1,14 @@
+namespace Infragistics.Win
+{
+	public enum ThemeColorProperty
+	{
+		TEXTCOLOR,
+		BORDERCOLOR,
+		FILLCOLOR,
+		ACCENTCOLORHINT,
+		BORDERCOLORHINT,
+		EDGEDKSHADOWCOLOR,
+		GRADIENTCOLOR1,
+		GRADIENTCOLOR2
+	}
+}

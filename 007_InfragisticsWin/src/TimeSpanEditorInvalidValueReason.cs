@@ -1,0 +1,11 @@
+namespace Infragistics.Win
+{
+	public enum TimeSpanEditorInvalidValueReason
+	{
+		None,
+		CouldNotParse,
+		GreaterThanMax,
+		LessThanMin,
+		ValueIsNull
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Win
+{
+	public enum TimeSpanFormat
+	{
+		Days,
+		Standard,
+		Weeks,
+		Hours,
+		Minutes
+	}
+}

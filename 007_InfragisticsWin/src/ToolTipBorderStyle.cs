@@ -1,0 +1,11 @@
+namespace Infragistics.Win
+{
+	public enum ToolTipBorderStyle
+	{
+		Default,
+		None,
+		Solid,
+		Raised,
+		FixedSingle
+	}
+}

@@ -1,0 +1,12 @@
+namespace Infragistics.Win
+{
+	public enum ToolTipImage
+	{
+		Default,
+		None,
+		Custom,
+		Error,
+		Info,
+		Warning
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win.Touch
+{
+	public enum TouchElementSizes
+	{
+		InfrequentUse,
+		CommandControl,
+		MiddleToolbar,
+		RibbonGroupDialogBoxLauncher
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win.Touch
+{
+	public enum TouchSupportLevel
+	{
+		None,
+		Gestures,
+		Flicks
+	}
+}

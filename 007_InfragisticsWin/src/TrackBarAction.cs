@@ -1,0 +1,12 @@
+namespace Infragistics.Win
+{
+	public enum TrackBarAction
+	{
+		First,
+		Last,
+		SmallDecrement,
+		SmallIncrement,
+		LargeDecrement,
+		LargeIncrement
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum TrackBarButtonLocation
+	{
+		Default,
+		Split,
+		Far,
+		Near
+	}
+}

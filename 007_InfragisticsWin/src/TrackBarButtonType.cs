@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum TrackBarButtonType
+	{
+		Decrement,
+		Increment,
+		Maximum,
+		Minimum
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Win
+{
+	public enum TrackClickAction
+	{
+		Default,
+		LargeChange,
+		UseLargeChange,
+		SetValue,
+		UseSmallChange
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum TreatValueAs
+	{
+		FormattedText,
+		URL,
+		UltraFormattedText,
+		Auto
+	}
+}

@@ -1,0 +1,32 @@
+namespace Infragistics.Win.UIAutomation
+{
+	public enum AutomationPatternIds
+	{
+		ExpandCollapsePatternId,
+		DockPatternId,
+		GridItemPatternId,
+		GridPatternId,
+		MultipleViewPatternId,
+		RangeValuePatternId,
+		ScrollPatternId,
+		SelectionItemPatternId,
+		SelectionPatternId,
+		TableItemPatternId,
+		TablePatternId,
+		TogglePatternId,
+		TransformPatternId,
+		ValuePatternId,
+		WindowPatternId,
+		InvokePatternId,
+		ItemContainerPatternId,
+		ScrollItemPatternId,
+		SynchronizedInputPatternId,
+		TextPatternId,
+		VirtualizedItemPatternId,
+		ExpandCollapsePattern,
+		Invoke,
+		ScrollPattern,
+		SelectionPattern,
+		Toggle
+	}
+}

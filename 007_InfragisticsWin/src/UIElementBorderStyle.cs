@@ -1,0 +1,32 @@
+namespace Infragistics.Win
+{
+	public enum UIElementBorderStyle
+	{
+		Default,
+		None,
+		Solid,
+		Rounded1,
+		RaisedSoft,
+		Raised,
+		Inset,
+		InsetSoft,
+		Dotted,
+		Rounded1Etched,
+		Rounded4,
+		Etched,
+		Dashed,
+		TwoColor,
+		Rounded4Thick,
+		Rounded3,
+		WindowsVista,
+		ToolbarExpansion,
+		ToolWindowContent,
+		TabWindow3D,
+		ToolWindowHeader,
+		Rounded4Etched,
+		SolidRaised3DHighlight,
+		TabWindow,
+		ToolsOptionsPage,
+		VisualStudio2008Dialog
+	}
+}

@@ -1,0 +1,14 @@
+namespace Infragistics.Win
+{
+	public enum UIElementTransitionType
+	{
+		None,
+		BackColor,
+		FadeOut,
+		HotTracking,
+		AnimationManager,
+		Fade,
+		FadeBackground,
+		InternalStateChanged
+	}
+}

@@ -1,0 +1,7 @@
+namespace Infragistics.Win.UltraActivityIndicator
+{
+	public enum ActivityIndicatorRolePropertyIds
+	{
+		BorderStyle
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraActivityIndicator
+{
+	public enum ActivityIndicatorViewStyle
+	{
+		Default,
+		Aero,
+		Standard
+	}
+}

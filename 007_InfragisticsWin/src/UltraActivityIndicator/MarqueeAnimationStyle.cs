@@ -1,0 +1,8 @@
+namespace Infragistics.Win.UltraActivityIndicator
+{
+	public enum MarqueeAnimationStyle
+	{
+		AlwaysFromStart,
+		BounceBack
+	}
+}

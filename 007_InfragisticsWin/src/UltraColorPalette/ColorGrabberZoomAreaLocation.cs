@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraColorPalette
+{
+	public enum ColorGrabberZoomAreaLocation
+	{
+		Default,
+		Centered,
+		Offset
+	}
+}

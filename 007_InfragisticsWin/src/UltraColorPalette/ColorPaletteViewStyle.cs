@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraColorPalette
+{
+	public enum ColorPaletteViewStyle
+	{
+		Combined,
+		Compact,
+		GridPalette,
+		Minimal,
+		ContinuousPalette
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraColorPalette
+{
+	public enum ColorPickerImage
+	{
+		ColorGrabberNormal,
+		OptionsButtonNormal,
+		SwapButtonNormal,
+		SwapButtonNormalSmall
+	}
+}

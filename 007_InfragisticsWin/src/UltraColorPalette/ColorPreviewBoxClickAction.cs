@@ -1,0 +1,8 @@
+namespace Infragistics.Win.UltraColorPalette
+{
+	public enum ColorPreviewBoxClickAction
+	{
+		ColorPickerDropdown,
+		ShowDialog
+	}
+}

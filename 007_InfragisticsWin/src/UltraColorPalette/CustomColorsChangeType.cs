@@ -1,0 +1,7 @@
+namespace Infragistics.Win.UltraColorPalette
+{
+	public enum CustomColorsChangeType
+	{
+
+	}
+}

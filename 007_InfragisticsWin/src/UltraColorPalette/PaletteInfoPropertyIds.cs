@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraColorPalette
+{
+	public enum PaletteInfoPropertyIds
+	{
+		Color,
+		ColumnsCollection,
+		RowsCollection,
+		SpacingAfter,
+		SpacingBefore
+	}
+}

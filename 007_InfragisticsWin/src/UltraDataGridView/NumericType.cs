@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraDataGridView
+{
+	public enum NumericType
+	{
+		Double,
+		Integer,
+		Decimal
+	}
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Win.UltraImageEditor
+{
+	public enum BrushType
+	{
+		Circle,
+		Square
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraImageEditor
+{
+	public enum ImageChangeType
+	{
+		NewChange,
+		Undo,
+		Redo
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraImageEditor
+{
+	public enum ImageEditColorType
+	{
+		BackColor,
+		ForeColor,
+		Transparent,
+		Background
+	}
+}

@@ -1,0 +1,12 @@
+namespace Infragistics.Win.UltraMessageBox
+{
+	public enum MessageBoxElement
+	{
+		HeaderArea,
+		ContentArea,
+		FooterArea,
+		Base,
+		ButtonArea,
+		Button
+	}
+}

@@ -1,0 +1,35 @@
+namespace Infragistics.Win.UltraMessageBox
+{
+	public enum MessageBoxPropertyIds
+	{
+		Appearance,
+		ButtonAppearance,
+		ButtonAreaAppearance,
+		ButtonHotTrackAppearance,
+		ButtonPressedAppearance,
+		Caption,
+		ContentAreaAppearance,
+		EnableSounds,
+		FooterAppearance,
+		HeaderAppearance,
+		Owner,
+		Appearances,
+		ButtonAlignment,
+		Buttons,
+		DefaultButton,
+		Footer,
+		FooterFormatted,
+		Header,
+		HeaderFormatted,
+		HelpInfo,
+		Icon,
+		MaximumWidth,
+		MinimumWidth,
+		ShowHelpButton,
+		StartLocation,
+		StartPosition,
+		Style,
+		Text,
+		TextFormatted
+	}
+}

@@ -1,0 +1,7 @@
+namespace Infragistics.Win.UltraWinEditors
+{
+	public enum ButtonType
+	{
+		WithFlyoutArrow
+	}
+}

@@ -1,0 +1,38 @@
+namespace Infragistics.Win.UltraWinEditors
+{
+	public enum EditorButtonPropertyId
+	{
+		Appearance,
+		ButtonsLeft,
+		ButtonsRight,
+		PressedAppearance,
+		AcceleratedInterval,
+		AccelerationEnabled,
+		AccelerationThreshold,
+		ButtonStyle,
+		DropDownResizeHandleAppearance,
+		EditorButton,
+		InitialDelay,
+		Interval,
+		AccessibleDescription,
+		AccessibleName,
+		Appearances,
+		CanSpinFirst,
+		CanSpinLast,
+		CanSpinNextItem,
+		CanSpinNextPage,
+		CanSpinPreviousItem,
+		CanSpinPreviousPage,
+		CheckState,
+		Control,
+		DisplayStyle,
+		DropDownResizeHandleStyle,
+		Enabled,
+		Orientation,
+		RightAlignDropDown,
+		SpinButtonType,
+		Text,
+		Visible,
+		Width
+	}
+}

@@ -1,0 +1,12 @@
+namespace Infragistics.Win.UltraWinEditors
+{
+	public enum SpinButtonItem
+	{
+		Last,
+		First,
+		NextItem,
+		NextPage,
+		PreviousItem,
+		PreviousPage
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinEditors
+{
+	public enum StateButtonDisplayStyle
+	{
+		CheckBox,
+		CheckBoxTriState,
+		StateButtonTriState,
+		RadioButton,
+		StateButton
+	}
+}

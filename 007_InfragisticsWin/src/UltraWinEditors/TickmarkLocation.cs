@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinEditors
+{
+	public enum TickmarkLocation
+	{
+		Default,
+		Center,
+		Both,
+		BottomOrRight,
+		TopOrLeft
+	}
+}

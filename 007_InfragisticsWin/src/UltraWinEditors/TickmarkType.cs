@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraWinEditors
+{
+	public enum TickmarkType
+	{
+		Midpoint,
+		Major,
+		Minor
+	}
+}

@@ -1,0 +1,7 @@
+namespace Infragistics.Win.UltraWinForm
+{
+	public enum ImageAndTextElement
+	{
+		ImageElement
+	}
+}

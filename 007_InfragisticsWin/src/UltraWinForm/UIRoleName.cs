@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraWinForm
+{
+	public enum UIRoleName
+	{
+		Base,
+		Button,
+		ControlArea
+	}
+}

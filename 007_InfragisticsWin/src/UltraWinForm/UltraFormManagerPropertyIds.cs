@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinForm
+{
+	public enum UltraFormManagerPropertyIds
+	{
+		AccessibleDescription,
+		Appearances,
+		FormStyleSettings,
+		ShowToolTips
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraWinForm
+{
+	public enum UltraformAccessibleChildItem
+	{
+		CloseButton,
+		MaximizeButton,
+		MinimizeButton
+	}
+}

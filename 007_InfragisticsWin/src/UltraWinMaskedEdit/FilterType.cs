@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraWinMaskedEdit
+{
+	public enum FilterType
+	{
+		LowerCase,
+		Unchanged,
+		UpperCase
+	}
+}

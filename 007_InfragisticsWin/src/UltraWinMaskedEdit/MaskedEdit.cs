@@ -1,0 +1,7 @@
+namespace Infragistics.Win.UltraWinMaskedEdit
+{
+	public enum MaskedEdit
+	{
+		SpinWrappingAllowed
+	}
+}

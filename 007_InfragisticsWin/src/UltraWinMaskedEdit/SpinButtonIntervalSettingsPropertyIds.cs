@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinMaskedEdit
+{
+	public enum SpinButtonIntervalSettingsPropertyIds
+	{
+		AcceleratedInterval,
+		AccelerationEnabled,
+		AccelerationThreshold,
+		InitialDelay,
+		Interval
+	}
+}

@@ -1,0 +1,7 @@
+namespace Infragistics.Win.UltraWinProgressBar
+{
+	public enum ControlUIRole
+	{
+		Control
+	}
+}

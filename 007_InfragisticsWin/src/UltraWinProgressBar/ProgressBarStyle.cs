@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinProgressBar
+{
+	public enum ProgressBarStyle
+	{
+		Default,
+		Office2007Continuous,
+		Continuous,
+		Segmented,
+		SegmentedPartial
+	}
+}

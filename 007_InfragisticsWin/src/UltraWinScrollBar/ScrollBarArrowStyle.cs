@@ -1,0 +1,12 @@
+namespace Infragistics.Win.UltraWinScrollBar
+{
+	public enum ScrollBarArrowStyle
+	{
+		Default,
+		None,
+		BothAtEachEnd,
+		OneAtEachEnd,
+		BothAtLeftTop,
+		BothAtRightBottom
+	}
+}

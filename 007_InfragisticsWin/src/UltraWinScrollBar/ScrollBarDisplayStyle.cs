@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinScrollBar
+{
+	public enum ScrollBarDisplayStyle
+	{
+		Never,
+		Always,
+		Automatic,
+		WhenNeeded
+	}
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Win.UltraWinScrollBar
+{
+	public enum ScrollBarState
+	{
+		None,
+		ThumbDrag
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraWinScrollBar
+{
+	public enum UltraScrollBarEventGroups
+	{
+		AfterEvents,
+		AllEvents,
+		BeforeEvents
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraWinScrollBar
+{
+	public enum UltraScrollBarEventIds
+	{
+		Scroll,
+		ThumbDragStart,
+		ValueChanged
+	}
+}

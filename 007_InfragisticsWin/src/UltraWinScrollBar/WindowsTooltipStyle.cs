@@ -1,0 +1,7 @@
+namespace Infragistics.Win.UltraWinScrollBar
+{
+	public enum WindowsTooltipStyle
+	{
+		NONE
+	}
+}

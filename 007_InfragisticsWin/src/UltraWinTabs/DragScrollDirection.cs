@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinTabs
+{
+	public enum DragScrollDirection
+	{
+		None,
+		Next,
+		Left,
+		Previous
+	}
+}

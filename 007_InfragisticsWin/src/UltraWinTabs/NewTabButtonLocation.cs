@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinTabs
+{
+	public enum NewTabButtonLocation
+	{
+		None,
+		Start,
+		AfterTabs,
+		End,
+		Hidden
+	}
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Win.UltraWinTabs
+{
+	public enum RelativePosition
+	{
+		After,
+		Before
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinTabs
+{
+	public enum ScrollArrowStyle
+	{
+		Default,
+		None,
+		VisualStudio,
+		Standard,
+		WindowsXP
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinTabs
+{
+	public enum SelectTabDirection
+	{
+		FirstVisibleTab,
+		LastVisibleTab,
+		NextVisibleTab,
+		PreviousVisibleTab
+	}
+}

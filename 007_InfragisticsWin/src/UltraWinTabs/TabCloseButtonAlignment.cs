@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinTabs
+{
+	public enum TabCloseButtonAlignment
+	{
+		Default,
+		BeforeContent,
+		AfterContent,
+		Left
+	}
+}

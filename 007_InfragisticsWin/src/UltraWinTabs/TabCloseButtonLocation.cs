@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinTabs
+{
+	public enum TabCloseButtonLocation
+	{
+		Default,
+		None,
+		HeaderArea,
+		Tab
+	}
+}

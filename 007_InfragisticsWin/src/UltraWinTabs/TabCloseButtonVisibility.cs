@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinTabs
+{
+	public enum TabCloseButtonVisibility
+	{
+		Default,
+		Always,
+		Never,
+		WhenSelected,
+		WhenSelectedOrHotTracked
+	}
+}

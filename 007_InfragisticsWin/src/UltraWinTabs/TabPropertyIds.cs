@@ -1,0 +1,38 @@
+namespace Infragistics.Win.UltraWinTabs
+{
+	public enum TabPropertyIds
+	{
+		TabItem,
+		HotTrackTabAppearance,
+		SelectedTabAppearance,
+		Settings,
+		TabAppearance,
+		TabAreaAppearance,
+		TabSizing,
+		Appearances,
+		AutoSelect,
+		AutoSelectDelay,
+		ButtonStyle,
+		CaptionOrientation,
+		HotTracking,
+		HotkeyPrefix,
+		ImageList,
+		ImageSize,
+		InterTabSpacing,
+		MaxTabWidth,
+		Padding,
+		ScaleImages,
+		ScrollArrowStyle,
+		ScrollButtons,
+		ShowButtonSeparators,
+		ShowCloseButton,
+		ShowToolTips,
+		TabButtonStyle,
+		TabHeight,
+		TabLocation,
+		TabStyle,
+		TabWidth,
+		Tabs,
+		TabsPerRow
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinTabs
+{
+	public enum TabScrollButtons
+	{
+		None,
+		Automatic,
+		VisibilityBasedOnContent,
+		Always,
+		TriangleButtons
+	}
+}

@@ -1,0 +1,35 @@
+namespace Infragistics.Win.UltraWinToolbars
+{
+	public enum ToolbarFormBorderStyle
+	{
+		None,
+		Office2010,
+		Office2007,
+		Office2013,
+		NonThemed,
+		Themed,
+		ScenicRibbon,
+		Flat,
+		MdiChildRoundedResizingModeNoStyles,
+		Rounded,
+		RoundedResizingModeNoStyles,
+		Sizable,
+		Custom,
+		Dialog,
+		FloatingDialog,
+		Glass,
+		MdiChildRounded,
+		Office2003,
+		OfficeScenic,
+		OfficeTheme,
+		RoundSized,
+		RoundedNoStyles,
+		RoundedResizingMode,
+		RoundedThemes,
+		SizableToolWindow,
+		WindowsVista,
+		WindowsXP,
+		XP,
+		XPContentArea
+	}
+}

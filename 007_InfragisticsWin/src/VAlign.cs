@@ -1,0 +1,10 @@
+namespace Infragistics.Win
+{
+	public enum VAlign
+	{
+		Default,
+		Middle,
+		Bottom,
+		Top
+	}
+}

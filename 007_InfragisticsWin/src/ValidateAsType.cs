@@ -1,0 +1,8 @@
+namespace Infragistics.Win
+{
+	public enum ValidateAsType
+	{
+		None,
+		Unknown
+	}
+}

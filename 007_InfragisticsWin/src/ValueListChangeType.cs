@@ -1,0 +1,12 @@
+namespace Infragistics.Win
+{
+	public enum ValueListChangeType
+	{
+		ItemAdded,
+		ItemRemoved,
+		ListCleared,
+		ItemChanged,
+		DataBound,
+		ItemsAdded
+	}
+}

@@ -1,0 +1,12 @@
+namespace Infragistics.Win
+{
+	public enum ValueListDisplayStyle
+	{
+		Default,
+		Picture,
+		DisplayTextAndPicture,
+		DataValueAndPicture,
+		DataValue,
+		DisplayText
+	}
+}

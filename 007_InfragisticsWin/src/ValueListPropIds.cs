@@ -1,0 +1,30 @@
+namespace Infragistics.Win
+{
+	public enum ValueListPropIds
+	{
+		Add,
+		Clear,
+		Remove,
+		Appearance,
+		AutoSuggestHighlightAppearance,
+		AutoSuggestHighlightSelectedAppearance,
+		CheckState,
+		AddRange,
+		DisplayStyle,
+		DropDownResizeHandleAppearance,
+		PreferredDropDownSize,
+		CheckBoxAlignment,
+		CheckBoxStyle,
+		DataValue,
+		DisplayText,
+		DropDownResizeHandleStyle,
+		FormatFilteredItems,
+		Items,
+		SelectedItemIndex,
+		SortStyle,
+		Value,
+		ValueList,
+		ValueListItem,
+		ValueListItems
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Win
+{
+	public enum ValueListSortStyle
+	{
+		None,
+		DescendingByValue,
+		Ascending,
+		AscendingByValue,
+		Descending
+	}
+}
