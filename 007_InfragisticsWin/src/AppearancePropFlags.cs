@@ -8,6 +8,7 @@ namespace Infragistics.Win
 	[ComVisible(false), Flags]
 	public enum AppearancePropFlags : long
 	{
+		None = 0L,
 		BackColor = 1L,
 		ForeColor = 2L,
 		BorderColor = 4L,
@@ -17,6 +18,7 @@ namespace Infragistics.Win
 		ImageHAlign = 64L,
 		ImageVAlign = 128L,
 		Image = 256L,
+		UseImageTransparent = 512L,
 		ImageBackgroundOrigin = 1024L,
 		ImageBackgroundStyle = 2048L,
 		ImageBackground = 4096L,
@@ -25,6 +27,7 @@ namespace Infragistics.Win
 		AlphaLevel = 32768L,
 		BackColorAlpha = 65536L,
 		ForegroundAlpha = 131072L,
+		ForeAlpha = ForegroundAlpha,
 		BorderAlpha = 262144L,
 		ForeColorDisabled = 524288L,
 		BackColorDisabled = 1048576L,
@@ -37,6 +40,7 @@ namespace Infragistics.Win
 		/// FontData is the union of FontName and the five font style and size flags.
 		/// </summary>
 		FontData = 65011720L,
+		TextFont = FontData,
 		BackColor2 = 67108864L,
 		BackColorDisabled2 = 134217728L,
 		BackGradientStyle = 268435456L,
@@ -55,6 +59,10 @@ namespace Infragistics.Win
 		/// </summary>
 		AllRender = 137438953471L,
 		Cursor = 137438953472L,
-		AllRenderAndCursor = 274877906943L
+		AllRenderAndCursor = 274877906943L,
+		FontSizeDelta = 274877906944L,
+		FontVariantPositionAdjusted = 549755813888L,
+		ForceApplyResolvedProps = 1099511627776L,
+		ActiveAppearance = 2199023255552L
 	}
 }

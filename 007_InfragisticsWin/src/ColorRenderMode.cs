@@ -4,6 +4,7 @@ namespace Infragistics.Win
 	{
 		Color,
 		GrayScale,
-		Monochrome
+		Monochrome,
+		Normal = Color
 	}
 }

@@ -8,6 +8,8 @@ namespace Infragistics.Win
 		Office2003,
 		VisualStudio2005,
 		Office2007,
-		Office2013
+		Office2013,
+		Default,
+		Indicator
 	}
 }

@@ -1186,7 +1186,11 @@ namespace Infragistics.Win
             /// <summary>
             /// Custom images are displayed
             /// </summary>
-            CustomImage
+            CustomImage,
+            /// <summary>
+            /// Same as Arrows
+            /// </summary>
+            Arrow = Arrows
         }
 
         /// <summary>

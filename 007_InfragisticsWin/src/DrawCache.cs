@@ -1408,7 +1408,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// The values index the pen and penColor arrays; MaxPenTypes is 14, so adding a member
+		/// The values index the pen and penColor arrays; MaxPenTypes is 23, so adding a member
 		/// needs that constant raised.
 		/// </summary>
 		public enum PenType : int
@@ -1427,6 +1427,19 @@ namespace Infragistics.Win
 			ControlDarkDark	 = 11,
 			Thick			 = 12,
 			Solid2			 = 13,
+			Solid3			 = 14,
+			Solid4			 = 15,
+			Solid5			 = 16,
+			Solid6			 = 17,
+			Border			 = 18,
+			WindowFrame		 = 19,
+			Text			 = 20,
+			LightShadow		 = 21,
+			DarkShadow		 = 22,
+			ThreeDShadow	 = ControlDark,
+			ThreeDHighlight	 = ControlLightLight,
+			ThreeDLightShadow = ControlLight,
+			ThreeDDarkShadow = ControlDarkDark,
 		}
 
 		internal Pen GetPen( PenType penType, Color color )
@@ -2511,7 +2524,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Must equal the number of PenType members, which index the pen arrays.
 		/// </summary>
-		private readonly int		MaxPenTypes					= 14;
+		private readonly int		MaxPenTypes					= 23;
 		private AlphaBlendMode		alphaBlendMode;
 
 		private Dictionary<uint, StringFormat> stringFormats = null;

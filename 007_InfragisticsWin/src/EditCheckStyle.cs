@@ -4,6 +4,7 @@ namespace Infragistics.Win
 	{
 		Check,
 		Button,
-		Custom
+		Custom,
+		CheckBox = Check
 	}
 }

@@ -11,6 +11,9 @@ namespace Infragistics.Win
 		Fill,
 		DropDown,
 		Custom,
-		NullText
+		NullText,
+		Element = Default,
+		WholeControl = Default,
+		Editor = Default
 	}
 }

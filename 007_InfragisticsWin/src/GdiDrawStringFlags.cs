@@ -15,6 +15,10 @@ namespace Infragistics.Win
 		GDI = 8,
 		NoPadding = 16,
 		Themed = 32,
-		ThemedWithGlow = 64
+		ThemedWithGlow = 64,
+		UseGDIPlus = GDIPlus,
+		UseGDI = GDI,
+		UseGdiPlusMode = GDIPlus,
+		UseGdiCompatibleMode = GDI
 	}
 }

@@ -3,6 +3,9 @@ namespace Infragistics.Win
 	public enum GlyphType
 	{
 		CheckBox,
-		RadioButton
+		RadioButton,
+		CheckOff = CheckBox,
+		Option = RadioButton,
+		OptionSet = RadioButton
 	}
 }

@@ -83,7 +83,17 @@ namespace Infragistics.Win
 			/// <summary>
             /// HeaderItem for the last column
             /// </summary>
-            HeaderItemRight
+            HeaderItemRight,
+
+			/// <summary>
+            /// Same as HeaderItem
+            /// </summary>
+			Normal = HeaderItem,
+
+			/// <summary>
+            /// Same as HeaderItem
+            /// </summary>
+			DontSmoothEdges = HeaderItem
         }
 
 	}

@@ -311,7 +311,20 @@ namespace Infragistics.Win.UltraWinForm
             /// One past the last bitmap index, used as the count. Keep it last and renumber it when
             /// an entry is added.
             /// </summary>
-            NextIndex = 45
+            NextIndex = 45,
+
+			CloseWindow2007BlackMDI = CloseWindowMdi2007Black,
+			CloseWindow2007BlueMDI = CloseWindowMdi2007Blue,
+			CloseWindow2007SilverMDI = CloseWindowMdi2007Silver,
+			MaximizeWindow2007BlackMDI = MaximizeWindowMdi2007Black,
+			MaximizeWindow2007BlueMDI = MaximizeWindowMdi2007Blue,
+			MaximizeWindow2007SilverMDI = MaximizeWindowMdi2007Silver,
+			MinimizeWindow2007BlackMDI = MinimizeWindowMdi2007Black,
+			MinimizeWindow2007BlueMDI = MinimizeWindowMdi2007Blue,
+			MinimizeWindow2007SilverMDI = MinimizeWindowMdi2007Silver,
+			RestoreWindow2007BlackMDI = RestoreWindowMdi2007Black,
+			RestoreWindow2007BlueMDI = RestoreWindowMdi2007Blue,
+			RestoreWindow2007SilverMDI = RestoreWindowMdi2007Silver
 
 		}
 

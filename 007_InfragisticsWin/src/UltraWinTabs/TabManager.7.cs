@@ -43,6 +43,12 @@ namespace Infragistics.Win.UltraWinTabs
 			DropDownVS2005,
 			DropDownNoBarVS2005,
 			NewTab,
+			Next = ScrollItem,
+			NextPage = ScrollPage,
+			First = ScrollMax,
+			NextXP = ScrollItemXp,
+			NextPageXP = ScrollPageXp,
+			FirstXP = ScrollMaxXp,
 		}
 
 		#endregion // TabButtonImage Enum
@@ -60,7 +66,8 @@ namespace Infragistics.Win.UltraWinTabs
             CloseButton,
             TabListButton,
             SelectedTabItemCloseButton,
-            NewTabButton
+            NewTabButton,
+            CloseButtonOfActiveTab = SelectedTabItemCloseButton
         }
 
         #endregion //TabRole Enum		
