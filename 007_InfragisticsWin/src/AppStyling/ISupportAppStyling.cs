@@ -1,0 +1,7 @@
+namespace Infragistics.Win.AppStyling
+{
+	public interface ISupportAppStyling
+	{
+		ComponentRole ComponentRole { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	public interface IIMEHostControl
+	{
+		void OnRequestImeStartComposition();
+	}
+}

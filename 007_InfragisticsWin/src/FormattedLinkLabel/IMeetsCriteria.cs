@@ -1,0 +1,6 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	public interface IMeetsCriteria
+	{
+	}
+}

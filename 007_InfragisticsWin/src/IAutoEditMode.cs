@@ -1,0 +1,7 @@
+namespace Infragistics.Win
+{
+	public interface IAutoEditMode
+	{
+		bool EnterEditMode(out EmbeddableEditorBase editor);
+	}
+}

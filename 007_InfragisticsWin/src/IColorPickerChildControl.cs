@@ -1,0 +1,14 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Shared;
+
+namespace Infragistics.Win
+{
+	internal interface IColorPickerChildControl
+	{
+		bool ProcessKey(Keys keyData);
+		ColorPickerControlSelectionCommittedDelegate SelectionCommittedDelegate { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Infragistics.Win
+{
+	public interface IConditionContextProvider
+	{
+		object Context { get; }
+	}
+}

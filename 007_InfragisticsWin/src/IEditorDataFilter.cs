@@ -1,0 +1,7 @@
+namespace Infragistics.Win
+{
+	public interface IEditorDataFilter
+	{
+		object Convert(EditorDataFilterConvertArgs conversionArgs);
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win
+{
+	public enum IMETextStyle
+	{
+		Default,
+		IMENotConverted,
+		IMEConverted
+	}
+}

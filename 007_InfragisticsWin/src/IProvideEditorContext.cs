@@ -1,0 +1,7 @@
+namespace Infragistics.Win
+{
+	public interface IProvideEditorContext
+	{
+		object GetOwnerContext();
+	}
+}

@@ -1,0 +1,6 @@
+namespace Infragistics.Win
+{
+	public interface IUIElementCursorFilter
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Win
+{
+	public interface IUIElementDrawFilter
+	{
+		DrawPhase GetPhasesToFilter(ref UIElementDrawParams drawParams);
+		bool DrawElement(DrawPhase drawPhase, ref UIElementDrawParams drawParams);
+	}
+}

@@ -1,0 +1,28 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win.FormattedLinkLabel;
+
+namespace Infragistics.Win
+{
+	public interface IUIElementImageAndFormattedTextProvider
+	{
+		void AdjustImageDisplayRect(ImageAndFormattedTextUIElement element, ref Rectangle displayRect);
+		void AdjustTextDisplayRect(ImageAndFormattedTextUIElement element, ref Rectangle displayRect);
+		Image GetImage(ImageAndFormattedTextUIElement element);
+		Size GetImagePadding(ImageAndFormattedTextUIElement element);
+		Size GetPadding(ImageAndFormattedTextUIElement element);
+		Size GetScaledImageSize(ImageAndFormattedTextUIElement element);
+		Size GetTextPadding(ImageAndFormattedTextUIElement element);
+		TextPlacement GetTextPlacement(ImageAndFormattedTextUIElement element);
+		ParsedFormattedTextValue GetValue(ImageAndFormattedTextUIElement element);
+		bool ReserveShadowSpace(ImageAndFormattedTextUIElement element);
+		ScaleImage ScaleImage(ImageAndFormattedTextUIElement element);
+		bool ShadowImage(ImageAndFormattedTextUIElement element);
+		bool UseTextPlacement(ImageAndFormattedTextUIElement element);
+		DefaultableBoolean WrapText(ImageAndFormattedTextUIElement element);
+		void InitElementAppearance(UIElement element, ref AppearanceData appearance, ref AppearancePropFlags requestedProps);
+		UIElementBorderStyle GetBorderStyle(UIElement element);
+		Border3DSide GetBorderSides(UIElement element);
+		Cursor GetCursor(UIElement element);
+	}
+}

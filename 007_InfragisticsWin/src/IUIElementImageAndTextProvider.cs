@@ -1,0 +1,34 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Text;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+	public interface IUIElementImageAndTextProvider
+	{
+		void AdjustImageDisplayRect(ImageAndTextUIElement element, ref Rectangle displayRect);
+		void AdjustTextDisplayRect(ImageAndTextUIElement element, ref Rectangle displayRect);
+		Image GetImage(ImageAndTextUIElement element);
+		Size GetImagePadding(ImageAndTextUIElement element);
+		System.Drawing.Size GetPadding(ImageAndTextUIElement element);
+		System.Drawing.Size GetScaledImageSize(ImageAndTextUIElement element);
+		string GetText(ImageAndTextUIElement element);
+		Size GetTextPadding(ImageAndTextUIElement element);
+		TextPlacement GetTextPlacement(ImageAndTextUIElement element);
+		HotkeyPrefix HotkeyPrefix(ImageAndTextUIElement element);
+		bool IsMultiLine(ImageAndTextUIElement element);
+		bool IsVertical(ImageAndTextUIElement element);
+		bool ReserveShadowSpace(ImageAndTextUIElement element);
+		bool RotateText(ImageAndTextUIElement element);
+		ScaleImage ScaleImage(ImageAndTextUIElement element);
+		bool ShadowImage(ImageAndTextUIElement element);
+		bool UseTextPlacement(ImageAndTextUIElement element);
+		bool WrapText(ImageAndTextUIElement element);
+		void InitElementAppearance(UIElement element, ref AppearanceData appearance, ref AppearancePropFlags requestedProps);
+		UIElementBorderStyle GetBorderStyle(UIElement element);
+		Border3DSide GetBorderSides(UIElement element);
+		Cursor GetCursor(UIElement element);
+	}
+}

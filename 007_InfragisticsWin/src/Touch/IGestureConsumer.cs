@@ -1,0 +1,30 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Security.Permissions;
+using System.Text;
+using System.Windows.Automation.Provider;
+using System.Windows.Forms;
+using Infragistics.Shared;
+using Infragistics.Win.FormattedLinkLabel;
+using Infragistics.Win.LayeredForm;
+using Infragistics.Win.UltraWinScrollBar;
+
+namespace Infragistics.Win.Touch
+{
+	public interface IGestureConsumer
+	{
+		int ConvertItemsToScrollUnits(UIElement containerElement, Orientation orientation, int items);
+		int ConvertPixelsToScrollUnits(UIElement containerElement, Orientation orientation, int pixels);
+		bool GesturesEnabled { get; }
+		GestureInfo GetGestureInfo(Point clientPos);
+		SupportedPanningActions GetSupportedPanningActions(UIElement containerElement, Point clientPos);
+		bool PerformDefaultAction(GestureEventArgs eventArgs);
+		void RaiseEvent(GestureEventIds eventId, EventArgs eventArgs);
+		bool StartDragSelection(UIElement containerElement, Keys modifierKeys, out IEnumerable<ISelectableItem> initialSelection, out Type selectableItemType);
+		void StartGesture(Gesture gesture);
+		bool SupportsPressAndHold(Point clientPos);
+	}
+}

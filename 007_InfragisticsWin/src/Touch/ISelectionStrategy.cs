@@ -1,0 +1,7 @@
+namespace Infragistics.Win.Touch
+{
+	public interface ISelectionStrategy
+	{
+		bool IsMultiSelect { get; }
+	}
+}

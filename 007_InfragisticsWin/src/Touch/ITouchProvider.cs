@@ -1,0 +1,6 @@
+namespace Infragistics.Win.Touch
+{
+	public interface ITouchProvider
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+namespace Infragistics.Win.UltraWinForm
+{
+	public interface IFormManagerDesigner
+	{
+		void CheckForFillControl(Control containerControl);
+	}
+}
