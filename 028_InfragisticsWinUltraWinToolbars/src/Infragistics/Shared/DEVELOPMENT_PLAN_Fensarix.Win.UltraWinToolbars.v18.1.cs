@@ -1061,40 +1061,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		AllCommands
 	}
 	#endregion // CategoryType enum
-	#region DockedPosition Enum
-
-	/// <summary>
-	/// Specifies the location of the toolbar within the dockable area or whether the toolbar is floating.
-	/// </summary>
-	/// <seealso cref="UltraToolbarsManager.Toolbars"/>
-	public enum DockedPosition
-	{
-		/// <summary>
-		/// The toolbar is docked along the top of the containing control
-		/// </summary>
-		Top,
-
-		/// <summary>
-		/// The toolbar is docked along the bottom of the containing control
-		/// </summary>
-		Bottom,
-
-		/// <summary>
-		/// The toolbar is docked close to the left edge of the containing control.
-		/// </summary>
-		Left,
-
-		/// <summary>
-		/// The toolbar is docked close to the right edge of the containing control.
-		/// </summary>
-		Right,
-
-		/// <summary>
-		/// The toolbar is floating.
-		/// </summary>
-		Floating
-	}
-	#endregion // DockedPosition Enum	
 	#region DragItemType Enum
 
 	/// <summary>
@@ -1224,31 +1190,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		ApplicationMenu2010,
 	}
 	#endregion // FileMenuStyle Enum
-	#region FormCaptionButtons Enum
-
-	/// <summary>
-	/// Flags values, each a distinct bit, so any set of caption buttons can be combined with
-	/// bitwise OR. For example, Close | Minimize | Maximize = 7.
-	/// </summary>
-	[Flags()]
-	internal enum FormCaptionButtons
-	{
-		Close				= 1,
-
-		Minimize			= 2,
-
-		Maximize			= 4,
-
-		Restore				= 8,
-
-		ContextHelp			= 16,
-
-		/// <summary>
-		/// Bit 32. A new button would need the next free power of two, 64.
-		/// </summary>
-		RibbonDisplayOptions= 32
-	}
-	#endregion // FormCaptionButtons Enum	
 	#region GalleryArea Enum
 	/// <summary>
 	/// Specifies an area in a <see cref="GalleryTool"/>

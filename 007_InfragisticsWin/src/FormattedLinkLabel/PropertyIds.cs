@@ -1,0 +1,31 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	public enum PropertyIds
+	{
+		BaseURL,
+		BorderStyle,
+		HideSelection,
+		ScrollBarDisplayStyle,
+		ScrollBarLook,
+		ShowTitleToolTips,
+		TextSmoothingMode,
+		TreatValueAs,
+		UnderlineLinks,
+		ContextMenuItems,
+		ReadOnly,
+		TextSectionBreakMode,
+		WrapText,
+		ActiveLinkAppearance,
+		AlwaysInEditMode,
+		Appearance,
+		AutoSize,
+		DisplayStyle,
+		HotTrackLinkAppearance,
+		LinkAppearance,
+		Padding,
+		SpellChecker,
+		TextRenderingMode,
+		VisitedLinkAppearance,
+		VisitedLinksManager
+	}
+}

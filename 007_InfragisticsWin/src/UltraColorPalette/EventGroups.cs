@@ -1,0 +1,9 @@
+namespace Infragistics.Win.UltraColorPalette
+{
+	public enum EventGroups
+	{
+		AllEvents,
+		BeforeEvents,
+		AfterEvents
+	}
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinMaskedEdit
+{
+	public enum MaskMode
+	{
+		Raw,
+		IncludeLiterals,
+		IncludePromptChars,
+		IncludeBoth,
+		IncludeLiteralsWithPadding
+	}
+}

@@ -1,0 +1,38 @@
+namespace Infragistics.Win.UltraWinToolbars
+{
+	public enum FormDisplayStyle
+	{
+		Default,
+		Standard,
+		StandardWithRibbon,
+		RoundedSizable,
+		RoundedFixed,
+		Flat,
+		Rounded,
+		Scenic,
+		StandardToolWindow,
+		Adaptive,
+		AllMenus,
+		AllowAppearanceChanges,
+		GlassWithToolbar,
+		MdiTabsBottom,
+		Office2010InitialRelease,
+		Office2013,
+		RibbonCaptionArea,
+		RibbonWithStatusBar,
+		RibbonWithToolbars,
+		RoundedCorners,
+		RoundedMdiChild,
+		RoundedSmall,
+		RoundedTop,
+		StandardMdiChildForm,
+		StandardValidOSVersionOnly,
+		StandardValidOnly,
+		TabbedMdi,
+		VisualStudio2003Frame,
+		WindowsVistaFrameReplacement,
+		WindowsVistaFullFrame,
+		WindowsXP,
+		w2003Menus
+	}
+}
