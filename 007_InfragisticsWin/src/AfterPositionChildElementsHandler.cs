@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	internal delegate void AfterPositionChildElementsHandler(UIElement parent);
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win.AppStyling
+{
+	public delegate void AssemblyStyleInfoLoadedEventHandler(object sender, AssemblyStyleInfoLoadedEventArgs e);
+}

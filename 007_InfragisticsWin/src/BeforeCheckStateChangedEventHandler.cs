@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void BeforeCheckStateChangedEventHandler(object sender, BeforeCheckStateChangedEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void BeforeEditorButtonDropDownEventHandler(object sender, BeforeEditorButtonDropDownEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void InitializeCheckStateEventHandler(object sender, InitializeCheckStateEventArgs e);
+}

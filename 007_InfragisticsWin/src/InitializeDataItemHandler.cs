@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void InitializeDataItemHandler(object sender, InitializeDataItemEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void MeasureValueListItemEventHandler(object sender, MeasureValueListItemEventArgs e);
+}

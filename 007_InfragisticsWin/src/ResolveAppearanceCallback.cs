@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void ResolveAppearanceCallback(ref AppearanceData appearance, ref AppearancePropFlags requestedProps);
+}

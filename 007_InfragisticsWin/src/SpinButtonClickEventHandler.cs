@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void SpinButtonClickEventHandler(object sender, SpinButtonClickEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void StyleChangedEventHandler(object sender, StyleChangedEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win.Touch
+{
+	public delegate void GestureCompletedHandler(object sender, GestureCompletedEventArgs e);
+}

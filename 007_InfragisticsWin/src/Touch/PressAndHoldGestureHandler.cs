@@ -1,0 +1,4 @@
+namespace Infragistics.Win.Touch
+{
+	public delegate void PressAndHoldGestureHandler(object sender, PressAndHoldGestureEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win.Touch
+{
+	public delegate void PressAndTapGestureHandler(object sender, PressAndTapGestureEventArgs e);
+}

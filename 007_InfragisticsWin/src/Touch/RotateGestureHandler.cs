@@ -1,0 +1,4 @@
+namespace Infragistics.Win.Touch
+{
+	public delegate void RotateGestureHandler(object sender, RotateGestureEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void TrackBarValueChangingEventHandler(object sender, Infragistics.Win.UltraWinEditors.TrackBarValueChangingEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void UIElementAdjustedEventHandler(object sender, UIElementAdjustedEventArgs e);
+}

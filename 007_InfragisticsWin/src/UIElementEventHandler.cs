@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void UIElementEventHandler(object sender, UIElementEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win.UltraImageEditor
+{
+	public delegate void AfterImageEditedEventHandler(object sender, AfterImageEditedEventArgs e);
+}

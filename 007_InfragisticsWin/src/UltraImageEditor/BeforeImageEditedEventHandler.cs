@@ -1,0 +1,4 @@
+namespace Infragistics.Win.UltraImageEditor
+{
+	public delegate void BeforeImageEditedEventHandler(object sender, BeforeImageEditedEventArgs e);
+}

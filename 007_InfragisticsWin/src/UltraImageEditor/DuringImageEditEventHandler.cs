@@ -1,0 +1,4 @@
+namespace Infragistics.Win.UltraImageEditor
+{
+	public delegate void DuringImageEditEventHandler(object sender, DuringImageEditEventArgs e);
+}

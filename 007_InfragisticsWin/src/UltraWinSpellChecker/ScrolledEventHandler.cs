@@ -1,0 +1,4 @@
+namespace Infragistics.Win.UltraWinSpellChecker
+{
+	public delegate void ScrolledEventHandler(object sender, ScrolledEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win.UltraWinTabs
+{
+	public delegate void TabScrolledEventHandler(object sender, TabScrolledEventArgs e);
+}

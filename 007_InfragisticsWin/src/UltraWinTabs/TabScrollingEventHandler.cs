@@ -1,0 +1,4 @@
+namespace Infragistics.Win.UltraWinTabs
+{
+	public delegate void TabScrollingEventHandler(object sender, TabScrollingEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Infragistics.Win
+{
+	public delegate void ValueListChangedEventHandler(object sender, ValueListChangedEventArgs e);
+}
