@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinToolbars;
 
 namespace Infragistics.Win.UltraWinForm
 {

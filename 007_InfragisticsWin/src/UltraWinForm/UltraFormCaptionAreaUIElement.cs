@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinToolbars;
 using System.ComponentModel;
 
 namespace Infragistics.Win.UltraWinForm

@@ -11,6 +11,11 @@ namespace Infragistics.Win.UltraWinToolbars
 	[Flags()]
 	internal enum FormCaptionButtons
 	{
+		/// <summary>
+		/// No caption buttons
+		/// </summary>
+		None				= 0,
+
 		Close				= 1,
 
 		Minimize			= 2,

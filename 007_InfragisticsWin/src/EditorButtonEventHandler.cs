@@ -1,4 +1,0 @@
-namespace Infragistics.Win
-{
-	public delegate void EditorButtonEventHandler(object sender, Infragistics.Win.UltraWinEditors.EditorButtonEventArgs e);
-}

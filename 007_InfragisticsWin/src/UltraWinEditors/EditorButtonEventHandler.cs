@@ -1,0 +1,4 @@
+namespace Infragistics.Win.UltraWinEditors
+{
+	public delegate void EditorButtonEventHandler(object sender, EditorButtonEventArgs e);
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Win.UltraWinForm
+{
+	public enum DockedPosition
+	{
+		None,
+		Top,
+		Bottom,
+		Left,
+		Right
+	}
+}
