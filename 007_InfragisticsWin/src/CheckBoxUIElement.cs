@@ -95,22 +95,22 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				ButtonState buttonState = ButtonState.Normal;
+				ButtonState buttonState = System.Windows.Forms.ButtonState.Normal;
 
 				UIElementButtonState uiElementButtonState = this.ButtonState;
 				// Pushed needs both mouse-down and mouse-over; pressing and dragging away shows
 				// the normal look.
 				if ((uiElementButtonState & UIElementButtonState.MouseDownAndOver) == UIElementButtonState.MouseDownAndOver)
-					buttonState |= ButtonState.Pushed;
+					buttonState |= System.Windows.Forms.ButtonState.Pushed;
 				else
-					buttonState |= ButtonState.Normal;
+					buttonState |= System.Windows.Forms.ButtonState.Normal;
 
 				// Indeterminate also sets Checked so the mixed glyph is drawn filled.
 				if (CheckState.Checked == this.checkState || CheckState.Indeterminate == this.checkState)
-					buttonState |= ButtonState.Checked;
+					buttonState |= System.Windows.Forms.ButtonState.Checked;
 
 				if (!this.Enabled)
-					buttonState |= ButtonState.Inactive;
+					buttonState |= System.Windows.Forms.ButtonState.Inactive;
 
 				// If the control is a flat mode control, we should render in the flat style.
 				ControlUIElementBase controlElement = this.ControlElement;

@@ -106,7 +106,7 @@ namespace Infragistics.Win
 			// When auto complete is active and the user tabs out, set a flag
 			// to ensure that we process the key accordingly.
 			//
-			if ( AutoCompleteMode != AutoCompleteMode.None )
+			if ( AutoCompleteMode != System.Windows.Forms.AutoCompleteMode.None )
 			{
 				if ( keyData == Keys.Tab 
 					|| keyData == ( Keys.Shift | Keys.Tab ) )

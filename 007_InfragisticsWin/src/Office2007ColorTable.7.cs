@@ -27,7 +27,7 @@ namespace Infragistics.Win
 		{
 			// Color is a struct, so the caller receives a copy, and changing it cannot alter the
 			// value stored in the table.
-			get { return this.outlookScrollbarButtonPressedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarButtonPressedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		/// <summary>
@@ -36,12 +36,12 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color OutlookScrollbarThumbBorderColor
 		{
-			get { return this.outlookScrollbarThumbBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarThumbHotTrackBorderColor
 		{
-			get { return this.outlookScrollbarThumbHotTrackBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbHotTrackBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		/// <summary>
@@ -51,52 +51,52 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color OutlookScrollbarThumbHorizontalGradientDark
 		{
-			get { return this.outlookScrollbarThumbHorizontalGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbHorizontalGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarThumbHorizontalGradientLight
 		{
-			get { return this.outlookScrollbarThumbHorizontalGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbHorizontalGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarThumbHorizontalHotTrackGradientDark
 		{
-			get { return this.outlookScrollbarThumbHorizontalHotTrackGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbHorizontalHotTrackGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarThumbHorizontalHotTrackGradientLight
 		{
-			get { return this.outlookScrollbarThumbHorizontalHotTrackGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbHorizontalHotTrackGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarThumbHorizontalPressedGradientDark
 		{
-			get { return this.outlookScrollbarThumbHorizontalPressedGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbHorizontalPressedGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarThumbHorizontalPressedGradientLight
 		{
-			get { return this.outlookScrollbarThumbHorizontalPressedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbHorizontalPressedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarTrackGradientDark
 		{
-			get { return this.outlookScrollbarTrackGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarTrackGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarTrackGradientLight
 		{
-			get { return this.outlookScrollbarTrackGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarTrackGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarTrackPressedGradientDark
 		{
-			get { return this.outlookScrollbarTrackPressedGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarTrackPressedGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarTrackPressedGradientLight
 		{
-			get { return this.outlookScrollbarTrackPressedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarTrackPressedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		/// <summary>
@@ -105,37 +105,37 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color OutlookScrollbarThumbVerticalGradientDark
 		{
-			get { return this.outlookScrollbarThumbVerticalGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbVerticalGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarThumbVerticalGradientLight
 		{
-			get { return this.outlookScrollbarThumbVerticalGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbVerticalGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarThumbVerticalHotTrackGradientDark
 		{
-			get { return this.outlookScrollbarThumbVerticalHotTrackGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbVerticalHotTrackGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarThumbVerticalHotTrackGradientLight
 		{
-			get { return this.outlookScrollbarThumbVerticalHotTrackGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbVerticalHotTrackGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarThumbVerticalPressedGradientDark
 		{
-			get { return this.outlookScrollbarThumbVerticalPressedGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbVerticalPressedGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarThumbVerticalPressedGradientLight
 		{
-			get { return this.outlookScrollbarThumbVerticalPressedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarThumbVerticalPressedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookScrollbarButtonForeColor
 		{
-			get { return this.outlookScrollbarButtonForeColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookScrollbarButtonForeColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		#endregion OutlookScrollbar
@@ -149,27 +149,27 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneExpansionButtonHotGradientLight
 		{
-			get { return this.outlookNavPaneExpansionButtonHotGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookNavPaneExpansionButtonHotGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public override Color OutlookNavPaneExpansionButtonHotGradientDark
 		{
-			get { return this.outlookNavPaneExpansionButtonHotGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookNavPaneExpansionButtonHotGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public override Color OutlookNavPaneExpansionButtonPressedGradientLight
 		{
-			get { return this.outlookNavPaneExpansionButtonPressedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookNavPaneExpansionButtonPressedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public override Color OutlookNavPaneExpansionButtonPressedGradientDark
 		{
-			get { return this.outlookNavPaneExpansionButtonPressedGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookNavPaneExpansionButtonPressedGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public override Color OutlookNavPaneExpansionButtonForeColor
 		{
-			get { return this.outlookNavPaneExpansionButtonForeColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookNavPaneExpansionButtonForeColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		/// <summary>
@@ -178,17 +178,17 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneCollapsedGroupAreaBackColor
 		{
-			get { return this.outlookNavPaneCollapsedGroupAreaBackColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookNavPaneCollapsedGroupAreaBackColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public override Color OutlookNavPaneCollapsedGroupAreaPressedBackColor
 		{
-			get { return this.outlookNavPaneCollapsedGroupAreaPressedBackColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookNavPaneCollapsedGroupAreaPressedBackColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public override Color OutlookNavPaneCollapsedGroupAreaSelectedBackColor
 		{
-			get { return this.outlookNavPaneCollapsedGroupAreaSelectedBackColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookNavPaneCollapsedGroupAreaSelectedBackColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		#endregion OutlookNavPane
@@ -201,12 +201,12 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color MenuHeaderBackColor
 		{
-			get { return this.menuHeaderBackColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.menuHeaderBackColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color MenuItemForeColor
 		{
-			get { return this.menuItemForeColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.menuItemForeColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		#endregion PopupMenu
@@ -220,17 +220,17 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color PopupGalleryItemHotTrackedGradientDark
 		{
-			get { return this.popupGalleryItemHotTrackedGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryItemHotTrackedGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryItemHotTrackedGradientLight
 		{
-			get { return this.popupGalleryItemHotTrackedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryItemHotTrackedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryItemHotTrackedBorderColor
 		{
-			get { return this.popupGalleryItemHotTrackedBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryItemHotTrackedBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		/// <summary>
@@ -239,52 +239,52 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color PopupGalleryItemHotTrackedSelectedGradientDark
 		{
-			get { return this.popupGalleryItemHotTrackedSelectedGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryItemHotTrackedSelectedGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryItemHotTrackedSelectedGradientLight
 		{
-			get { return this.popupGalleryItemHotTrackedSelectedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryItemHotTrackedSelectedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryItemPressedGradientDark
 		{
-			get { return this.popupGalleryItemPressedGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryItemPressedGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryItemPressedGradientLight
 		{
-			get { return this.popupGalleryItemPressedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryItemPressedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryItemSelectedGradientDark
 		{
-			get { return this.popupGalleryItemSelectedGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryItemSelectedGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryItemSelectedGradientLight
 		{
-			get { return this.popupGalleryItemSelectedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryItemSelectedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryItemImageHighlightBackColor
 		{
-			get { return this.popupGalleryItemImageHighlightBackColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryItemImageHighlightBackColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryItemImageHighlightBorderColor
 		{
-			get { return this.popupGalleryItemImageHighlightBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryItemImageHighlightBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryGroupHeaderBackColor
 		{
-			get { return this.popupGalleryGroupHeaderBackColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryGroupHeaderBackColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryGroupHeaderBorderColor
 		{
-			get { return this.popupGalleryGroupHeaderBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryGroupHeaderBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		/// <summary>
@@ -293,77 +293,77 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color PopupGalleryGroupHeaderBorderColor2
 		{
-			get { return this.popupGalleryGroupHeaderBorderColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryGroupHeaderBorderColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryGroupHeaderForeColor
 		{
-			get { return this.popupGalleryGroupHeaderForeColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryGroupHeaderForeColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryGroupAreaBackColor
 		{
-			get { return this.popupGalleryGroupAreaBackColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryGroupAreaBackColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryPreviewBorderColor
 		{
-			get { return this.popupGalleryPreviewBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryPreviewBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryControlBorderColor
 		{
-			get { return this.popupGalleryControlBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryControlBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryPreviewItemAreaBackColor
 		{
-			get { return this.popupGalleryPreviewItemAreaBackColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryPreviewItemAreaBackColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryFilterBarBackColor
 		{
-			get { return this.popupGalleryFilterBarBackColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryFilterBarBackColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryFilterBarBorderColor
 		{
-			get { return this.popupGalleryFilterBarBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryFilterBarBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryFilterBarForeColor
 		{
-			get { return this.popupGalleryFilterBarForeColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryFilterBarForeColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryFilterBarHotTrackedForeColor
 		{
-			get { return this.popupGalleryFilterBarHotTrackedForeColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryFilterBarHotTrackedForeColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryResizeHandleGradientLight
 		{
-			get { return this.popupGalleryResizeHandleGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryResizeHandleGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryResizeHandleGradientDark
 		{
-			get { return this.popupGalleryResizeHandleGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryResizeHandleGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryResizeHandleBorderColor
 		{
-			get { return this.popupGalleryResizeHandleBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryResizeHandleBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryPreviewItemAreaHotTrackedBackColor
 		{
-			get { return this.popupGalleryPreviewItemAreaHotTrackedBackColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryPreviewItemAreaHotTrackedBackColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupGalleryItemForeColor
 		{
-			get { return this.popupGalleryItemForeColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupGalleryItemForeColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		/// <summary>
@@ -372,42 +372,42 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color GalleryPreviewButtonBorderColor
 		{
-			get { return this.galleryPreviewButtonBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonBorderColor2
 		{
-			get { return this.galleryPreviewButtonBorderColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonBorderColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonForeColor
 		{
-			get { return this.galleryPreviewButtonForeColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonForeColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonForeColor2
 		{
-			get { return this.galleryPreviewButtonForeColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonForeColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonGradientDark
 		{
-			get { return this.galleryPreviewButtonGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonGradientLight
 		{
-			get { return this.galleryPreviewButtonGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonInnerGradientDark
 		{
-			get { return this.galleryPreviewButtonInnerGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonInnerGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonInnerGradientLight
 		{
-			get { return this.galleryPreviewButtonInnerGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonInnerGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		/// <summary>
@@ -417,122 +417,122 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color GalleryPreviewButtonDisabledBorderColor
 		{
-			get { return this.galleryPreviewButtonDisabledBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonDisabledBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonDisabledBorderColor2
 		{
-			get { return this.galleryPreviewButtonDisabledBorderColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonDisabledBorderColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonDisabledForeColor
 		{
-			get { return this.galleryPreviewButtonDisabledForeColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonDisabledForeColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonDisabledForeColor2
 		{
-			get { return this.galleryPreviewButtonDisabledForeColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonDisabledForeColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonDisabledGradientDark
 		{
-			get { return this.galleryPreviewButtonDisabledGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonDisabledGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonDisabledGradientLight
 		{
-			get { return this.galleryPreviewButtonDisabledGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonDisabledGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonDisabledInnerGradientDark
 		{
-			get { return this.galleryPreviewButtonDisabledInnerGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonDisabledInnerGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonDisabledInnerGradientLight
 		{
-			get { return this.galleryPreviewButtonDisabledInnerGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonDisabledInnerGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonHotTrackedBorderColor
 		{
-			get { return this.galleryPreviewButtonHotTrackedBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonHotTrackedBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonHotTrackedBorderColor2
 		{
-			get { return this.galleryPreviewButtonHotTrackedBorderColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonHotTrackedBorderColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonHotTrackedForeColor
 		{
-			get { return this.galleryPreviewButtonHotTrackedForeColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonHotTrackedForeColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonHotTrackedForeColor2
 		{
-			get { return this.galleryPreviewButtonHotTrackedForeColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonHotTrackedForeColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonHotTrackedGradientDark
 		{
-			get { return this.galleryPreviewButtonHotTrackedGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonHotTrackedGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonHotTrackedGradientLight
 		{
-			get { return this.galleryPreviewButtonHotTrackedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonHotTrackedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonHotTrackedInnerGradientDark
 		{
-			get { return this.galleryPreviewButtonHotTrackedInnerGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonHotTrackedInnerGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonHotTrackedInnerGradientLight
 		{
-			get { return this.galleryPreviewButtonHotTrackedInnerGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonHotTrackedInnerGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonPressedBorderColor
 		{
-			get { return this.galleryPreviewButtonPressedBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonPressedBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonPressedBorderColor2
 		{
-			get { return this.galleryPreviewButtonPressedBorderColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonPressedBorderColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonPressedForeColor
 		{
-			get { return this.galleryPreviewButtonPressedForeColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonPressedForeColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonPressedForeColor2
 		{
-			get { return this.galleryPreviewButtonPressedForeColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonPressedForeColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonPressedGradientDark
 		{
-			get { return this.galleryPreviewButtonPressedGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonPressedGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonPressedGradientLight
 		{
-			get { return this.galleryPreviewButtonPressedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonPressedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonPressedInnerGradientDark
 		{
-			get { return this.galleryPreviewButtonPressedInnerGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonPressedInnerGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color GalleryPreviewButtonPressedInnerGradientLight
 		{
-			get { return this.galleryPreviewButtonPressedInnerGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.galleryPreviewButtonPressedInnerGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		#endregion PopupGallery
@@ -545,52 +545,52 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color ApplicationMenuBorderColor
 		{
-			get { return this.applicationMenuBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color ApplicationMenuBorderColor2
 		{
-			get { return this.applicationMenuBorderColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuBorderColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color ApplicationMenuFooterGradientDark
 		{
-			get { return this.applicationMenuFooterGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuFooterGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color ApplicationMenuFooterGradientLight
 		{
-			get { return this.applicationMenuFooterGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuFooterGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color ApplicationMenuFooterToolGradientDark
 		{
-			get { return this.applicationMenuFooterToolGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuFooterToolGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color ApplicationMenuFooterToolGradientLight
 		{
-			get { return this.applicationMenuFooterToolGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuFooterToolGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color ApplicationMenuHeaderGradientDark
 		{
-			get { return this.applicationMenuHeaderGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuHeaderGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color ApplicationMenuHeaderGradientLight
 		{
-			get { return this.applicationMenuHeaderGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuHeaderGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color ApplicationMenuMainAreaBorderColor
 		{
-			get { return this.applicationMenuMainAreaBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuMainAreaBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color ApplicationMenuMainAreaBorderColor2
 		{
-			get { return this.applicationMenuMainAreaBorderColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuMainAreaBorderColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		/// <summary>
@@ -599,22 +599,22 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color ApplicationMenuMainAreaLeftBackColor
 		{
-			get { return this.applicationMenuMainAreaLeftBackColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuMainAreaLeftBackColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color ApplicationMenuMainAreaRightBackColor
 		{
-			get { return this.applicationMenuMainAreaRightBackColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuMainAreaRightBackColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color ApplicationMenuSideStripGradientDark
 		{
-			get { return this.applicationMenuSideStripGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuSideStripGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color ApplicationMenuSideStripGradientLight
 		{
-			get { return this.applicationMenuSideStripGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.applicationMenuSideStripGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		#endregion ApplicationMenu
@@ -627,62 +627,62 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color PopupRibbonGroupButtonGradientDark
 		{
-			get { return this.popupRibbonGroupButtonGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupRibbonGroupButtonGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupRibbonGroupButtonGradientLight
 		{
-			get { return this.popupRibbonGroupButtonGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupRibbonGroupButtonGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupRibbonGroupButtonBorderColor
 		{
-			get { return this.popupRibbonGroupButtonBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupRibbonGroupButtonBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupRibbonGroupButtonBorderColor2
 		{
-			get { return this.popupRibbonGroupButtonBorderColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupRibbonGroupButtonBorderColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupRibbonGroupButtonHotTrackedGradientDark
 		{
-			get { return this.popupRibbonGroupButtonHotTrackedGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupRibbonGroupButtonHotTrackedGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupRibbonGroupButtonHotTrackedGradientLight
 		{
-			get { return this.popupRibbonGroupButtonHotTrackedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupRibbonGroupButtonHotTrackedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupRibbonGroupButtonHotTrackedBorderColor
 		{
-			get { return this.popupRibbonGroupButtonHotTrackedBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupRibbonGroupButtonHotTrackedBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupRibbonGroupButtonHotTrackedBorderColor2
 		{
-			get { return this.popupRibbonGroupButtonHotTrackedBorderColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupRibbonGroupButtonHotTrackedBorderColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupRibbonGroupButtonPressedGradientDark
 		{
-			get { return this.popupRibbonGroupButtonPressedGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupRibbonGroupButtonPressedGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupRibbonGroupButtonPressedGradientLight
 		{
-			get { return this.popupRibbonGroupButtonPressedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupRibbonGroupButtonPressedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupRibbonGroupButtonPressedBorderColor
 		{
-			get { return this.popupRibbonGroupButtonPressedBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupRibbonGroupButtonPressedBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupRibbonGroupButtonPressedBorderColor2
 		{
-			get { return this.popupRibbonGroupButtonPressedBorderColor2[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupRibbonGroupButtonPressedBorderColor2[Office2007ColorTable.colorSchemeIndex]; }
 		}
 		#endregion PopupRibbonGroup
 
@@ -693,32 +693,32 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color PopupMenuScrollItemGradientDark
 		{
-			get { return this.popupMenuScrollItemGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupMenuScrollItemGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupMenuScrollItemGradientLight
 		{
-			get { return this.popupMenuScrollItemGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupMenuScrollItemGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupMenuScrollItemBorder
 		{
-			get { return this.popupMenuScrollItemBorder[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupMenuScrollItemBorder[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupMenuScrollItemHotTrackedGradientDark
 		{
-			get { return this.popupMenuScrollItemHotTrackedGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupMenuScrollItemHotTrackedGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupMenuScrollItemHotTrackedGradientLight
 		{
-			get { return this.popupMenuScrollItemHotTrackedGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupMenuScrollItemHotTrackedGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupMenuScrollItemHotTrackedBorder
 		{
-			get { return this.popupMenuScrollItemHotTrackedBorder[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupMenuScrollItemHotTrackedBorder[Office2007ColorTable.colorSchemeIndex]; }
 		}
 		#endregion PopupMenu + ScrollItems
 
@@ -730,12 +730,12 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color MiniToolbarBackColor
 		{
-			get { return this.miniToolbarBackColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.miniToolbarBackColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color MiniToolbarBorderColor
 		{
-			get { return this.miniToolbarBorderColor[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.miniToolbarBorderColor[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		#endregion MiniToolbar
@@ -747,12 +747,12 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color PopupMenuSegmentedBorderLight
 		{
-			get { return this.popupMenuSegmentedBorderLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupMenuSegmentedBorderLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color PopupMenuSegmentedBorderDark
 		{
-			get { return this.popupMenuSegmentedBorderDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.popupMenuSegmentedBorderDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 		#endregion SegmentedPopupMenu, iV-49987
 		
@@ -763,17 +763,17 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color OutlookDesktopAlertWindowBorder
 		{
-			get { return this.outlookDesktopAlertWindowBorder[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookDesktopAlertWindowBorder[Office2007ColorTable.colorSchemeIndex]; }
 		}
 		
 		public Color OutlookDesktopAlertWindowGradientDark
 		{
-			get { return this.outlookDesktopAlertWindowGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookDesktopAlertWindowGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color OutlookDesktopAlertWindowGradientLight
 		{
-			get { return this.outlookDesktopAlertWindowGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.outlookDesktopAlertWindowGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		/// <summary>
@@ -782,12 +782,12 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color OutlookDesktopAlertGripAreaGradientDark
 		{
-			get { return this.outlookDesktopAlertGripAreaGradientDark[this.colorSchemeIndex]; }		
+			get { return Office2007ColorTable.outlookDesktopAlertGripAreaGradientDark[Office2007ColorTable.colorSchemeIndex]; }		
 		}
 
 		public Color OutlookDesktopAlertGripAreaGradientLight
 		{
-			get { return this.outlookDesktopAlertGripAreaGradientLight[this.colorSchemeIndex]; }		
+			get { return Office2007ColorTable.outlookDesktopAlertGripAreaGradientLight[Office2007ColorTable.colorSchemeIndex]; }		
 		}
 
 		#endregion OutlookDesktopAlert, IG2982
@@ -800,22 +800,22 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color TrackBarTrackGradientDark
 		{
-			get { return this.trackBarTrackGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.trackBarTrackGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color TrackBarTrackGradientLight
 		{
-			get { return this.trackBarTrackGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.trackBarTrackGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color TrackBarGradientDark
 		{
-			get { return this.trackBarGradientDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.trackBarGradientDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color TrackBarGradientLight
 		{
-			get { return this.trackBarGradientLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.trackBarGradientLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		/// <summary>
@@ -824,12 +824,12 @@ namespace Infragistics.Win
 		/// </summary>
 		public Color TrackBarMidpointTickmarkDark
 		{
-			get { return this.trackBarMidpointTickmarkDark[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.trackBarMidpointTickmarkDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		public Color TrackBarMidpointTickmarkLight
 		{
-			get { return this.trackBarMidpointTickmarkLight[this.colorSchemeIndex]; }
+			get { return Office2007ColorTable.trackBarMidpointTickmarkLight[Office2007ColorTable.colorSchemeIndex]; }
 		}
 
 		#endregion TrackBar

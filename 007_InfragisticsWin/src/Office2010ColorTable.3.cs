@@ -2576,7 +2576,7 @@ namespace Infragistics.Win
 			{
 				// This override replaces the base color table's nav bar color with the value from
 				// this class's array for the current scheme.
-				return this.officeNavBarBackColor[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarBackColor[colorSchemeIndex];
 			}
 		}
 
@@ -2591,7 +2591,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarBackColor2[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarBackColor2[colorSchemeIndex];
 			}
 		}
 
@@ -2606,7 +2606,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarBorderColor[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarBorderColor[colorSchemeIndex];
 			}
 		}
 
@@ -2621,7 +2621,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarForeColor[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarForeColor[colorSchemeIndex];
 			}
 		}
 
@@ -2639,7 +2639,7 @@ namespace Infragistics.Win
 				// The selected nav bar item has back, border and fore colors, and the back and
 				// border colors each come with a second color. All are overridden here and indexed
 				// by colorSchemeIndex.
-				return this.officeNavBarItemSelectedBackColor[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarItemSelectedBackColor[colorSchemeIndex];
 			}
 		}
 
@@ -2654,7 +2654,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarItemSelectedBackColor2[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarItemSelectedBackColor2[colorSchemeIndex];
 			}
 		}
 
@@ -2669,7 +2669,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarItemSelectedBorderColor[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarItemSelectedBorderColor[colorSchemeIndex];
 			}
 		}
 
@@ -2684,7 +2684,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarItemSelectedBorderColor2[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarItemSelectedBorderColor2[colorSchemeIndex];
 			}
 		}
 
@@ -2699,7 +2699,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarItemSelectedForeColor[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarItemSelectedForeColor[colorSchemeIndex];
 			}
 		}
 

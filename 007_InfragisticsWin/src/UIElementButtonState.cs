@@ -4,12 +4,11 @@ namespace Infragistics.Win
 	public enum UIElementButtonState
 	{
 		None = 0,
+		Normal = 0,
 		MouseOver = 0x1,
 		MouseDown = 0x2,
-		MouseDownAndOver = 0x4,
 		Inactive = 0x8,
 		StateButtonDown = 0x10,
-		Normal = 0x20,
 		Indeterminate = 0x40,
 		HotTracked = 0x80,
 		Selected = 0x100,
@@ -30,6 +29,7 @@ namespace Infragistics.Win
 		HotTracking = 0x800000,
 		MouseCaptured = 0x1000000,
 		MouseOverElement = 0x2000000,
-		PopupActive = 0x4000000
+		PopupActive = 0x4000000,
+		MouseDownAndOver = MouseDown | MouseOver
 	}
 }

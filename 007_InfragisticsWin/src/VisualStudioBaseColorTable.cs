@@ -110,92 +110,92 @@ namespace Infragistics.Win
 
 
             // ToolbarGradientLight
-            this.toolbarGradientLight[3] = CombineRgbColors(SystemColors.Window, 0.80m, SystemColors.Control, 0.20m);
+            VisualStudioBaseColorTable.toolbarGradientLight[3] = CombineRgbColors(SystemColors.Window, 0.80m, SystemColors.Control, 0.20m);
 
 
             // ToolbarGradientDark
-            this.toolbarGradientDark[3] = CombineRgbColors(SystemColors.Window, 0.16m, SystemColors.Control, 0.84m);
+            VisualStudioBaseColorTable.toolbarGradientDark[3] = CombineRgbColors(SystemColors.Window, 0.16m, SystemColors.Control, 0.84m);
 
 
             // MainMenuBarGradientLight
-            this.mainMenuBarGradientLight[3] = CombineRgbColors
+            VisualStudioBaseColorTable.mainMenuBarGradientLight[3] = CombineRgbColors
                 (SystemColors.Window, 0.80m, SystemColors.Control, 0.20m);
 
 
             // MainMenuBarGradientDark
-            this.mainMenuBarGradientDark[3] = SystemColors.Control;
+            VisualStudioBaseColorTable.mainMenuBarGradientDark[3] = SystemColors.Control;
 
 
             // DockAreaGradientLight
-            this.dockAreaGradientLight[3] = CombineRgbColors
+            VisualStudioBaseColorTable.dockAreaGradientLight[3] = CombineRgbColors
                 (SystemColors.Window, 0.80m, SystemColors.Control, 0.20m);
 
 
             // DockAreaGradientDark
-            this.dockAreaGradientDark[3] = SystemColors.Control;
+            VisualStudioBaseColorTable.dockAreaGradientDark[3] = SystemColors.Control;
 
 
             // QuickCustomizeGradientLight
-            this.quickCustomizeGradientLight[3] = CombineRgbColors
+            VisualStudioBaseColorTable.quickCustomizeGradientLight[3] = CombineRgbColors
                 (SystemColors.Window, 0.80m, SystemColors.ControlDark, 0.20m);
 
 
             // QuickCustomizeGradientDark
-            this.quickCustomizeGradientDark[3] = SystemColors.ControlDark;
+            VisualStudioBaseColorTable.quickCustomizeGradientDark[3] = SystemColors.ControlDark;
 
 
             // PopupMenuToolOpenGradientLight
-            this.popupMenuToolOpenGradientLight[3] = CombineRgbColors(SystemColors.Window, 0.855m, SystemColors.Control, 0.145m);
+            VisualStudioBaseColorTable.popupMenuToolOpenGradientLight[3] = CombineRgbColors(SystemColors.Window, 0.855m, SystemColors.Control, 0.145m);
 
 
             // PopupMenuToolOpenGradientDark
-            this.popupMenuToolOpenGradientDark[3] = CombineRgbColors(SystemColors.Window, 0.58m, SystemColors.Control, 0.42m);
+            VisualStudioBaseColorTable.popupMenuToolOpenGradientDark[3] = CombineRgbColors(SystemColors.Window, 0.58m, SystemColors.Control, 0.42m);
 
 
             // MenuIconAreaExpandedGradientLight
-            this.menuIconAreaExpandedGradientLight[3] = CombineRgbColors(SystemColors.Window, 0.40m, SystemColors.Control, 0.60m);
+            VisualStudioBaseColorTable.menuIconAreaExpandedGradientLight[3] = CombineRgbColors(SystemColors.Window, 0.40m, SystemColors.Control, 0.60m);
 
             // MenuIconAreaExpandedGradientDark
-            this.menuIconAreaExpandedGradientDark[3] = CombineRgbColors(SystemColors.Window, 0.09m, SystemColors.Control, 0.91m);
+            VisualStudioBaseColorTable.menuIconAreaExpandedGradientDark[3] = CombineRgbColors(SystemColors.Window, 0.09m, SystemColors.Control, 0.91m);
 
             // MenuIconAreaGradientLight
-            this.menuIconAreaGradientLight[3] = CombineRgbColors(SystemColors.Window, 0.855m, SystemColors.Control, 0.145m);
+            VisualStudioBaseColorTable.menuIconAreaGradientLight[3] = CombineRgbColors(SystemColors.Window, 0.855m, SystemColors.Control, 0.145m);
 
             // MenuIconAreaGradientDark
-            this.menuIconAreaGradientDark[3] = CombineRgbColors(SystemColors.Window, 0.075m, SystemColors.Control, 0.925m);
+            VisualStudioBaseColorTable.menuIconAreaGradientDark[3] = CombineRgbColors(SystemColors.Window, 0.075m, SystemColors.Control, 0.925m);
 
             // MenuExpandButtonGradientLight
-            this.menuExpandButtonGradientLight[3] = CombineRgbColors(SystemColors.Window, 0.86m, SystemColors.Control, 0.14m);
+            VisualStudioBaseColorTable.menuExpandButtonGradientLight[3] = CombineRgbColors(SystemColors.Window, 0.86m, SystemColors.Control, 0.14m);
 
             // MenuExpandButtonGradientDark
-            this.menuExpandButtonGradientDark[3] = CombineRgbColors(SystemColors.Window, 0.525m, SystemColors.Control, 0.475m);
+            VisualStudioBaseColorTable.menuExpandButtonGradientDark[3] = CombineRgbColors(SystemColors.Window, 0.525m, SystemColors.Control, 0.475m);
 
             // DroppedBackColor
-            this.menuDroppedBackColor[3] = CombineRgbColors(SystemColors.Control, 0.145m, SystemColors.Window, 0.855m);
+            VisualStudioBaseColorTable.menuDroppedBackColor[3] = CombineRgbColors(SystemColors.Control, 0.145m, SystemColors.Window, 0.855m);
 
 
             // HighlightPressedGradientLight
-            this.highlightPressedGradientLight[3] = XPItemColor.HighlightMouseDown;
+            VisualStudioBaseColorTable.highlightPressedGradientLight[3] = XPItemColor.HighlightMouseDown;
 
 
             // HighlightPressedGradientDark
-            this.highlightPressedGradientDark[3] = XPItemColor.HighlightMouseDown;
+            VisualStudioBaseColorTable.highlightPressedGradientDark[3] = XPItemColor.HighlightMouseDown;
 
 
             // HighlightMouseDownGradientLight
-            this.highlightMouseDownGradientLight[3] = XPItemColor.HighlightMouseDown;
+            VisualStudioBaseColorTable.highlightMouseDownGradientLight[3] = XPItemColor.HighlightMouseDown;
 
 
             // HighlightMouseDownGradientDark
-            this.highlightMouseDownGradientDark[3] = XPItemColor.HighlightMouseDown;
+            VisualStudioBaseColorTable.highlightMouseDownGradientDark[3] = XPItemColor.HighlightMouseDown;
 
 
             // HighlightNotPressedGradientLight
-            this.highlightNotPressedGradientLight[3] = XPItemColor.HighlightMouseOver;
+            VisualStudioBaseColorTable.highlightNotPressedGradientLight[3] = XPItemColor.HighlightMouseOver;
 
 
             // HighlightNotPressedGradientDark
-            this.highlightNotPressedGradientDark[3] = XPItemColor.HighlightMouseOver;
+            VisualStudioBaseColorTable.highlightNotPressedGradientDark[3] = XPItemColor.HighlightMouseOver;
 
 
             // HighlightQuickCustomizeGradientLight
@@ -204,87 +204,87 @@ namespace Infragistics.Win
 
             // The same blended value is used for both the light and dark slots, so this gradient
             // renders as a flat color in slot 3.
-            this.highlightQuickCustomizeGradientLight[3] = lightGradientColor;
+            VisualStudioBaseColorTable.highlightQuickCustomizeGradientLight[3] = lightGradientColor;
 
 
             // HighlightQuickCustomizeGradientDark
-            this.highlightQuickCustomizeGradientDark[3] = lightGradientColor;
+            VisualStudioBaseColorTable.highlightQuickCustomizeGradientDark[3] = lightGradientColor;
 
 
             // HighlightQuickCustomizeFloating
-            this.highlightQuickCustomizeFloating[3] = XPItemColor.HighlightMouseOver;
+            VisualStudioBaseColorTable.highlightQuickCustomizeFloating[3] = XPItemColor.HighlightMouseOver;
 
 
             // HighlightPopupMenuItem
-            this.highlightPopupMenuItem[3] = XPItemColor.HighlightMouseOver;
+            VisualStudioBaseColorTable.highlightPopupMenuItem[3] = XPItemColor.HighlightMouseOver;
 
 
             // PressedGradientLight
-            this.pressedGradientLight[3] = XPItemColor.HighlightStateToolPressed;
+            VisualStudioBaseColorTable.pressedGradientLight[3] = XPItemColor.HighlightStateToolPressed;
 
 
             // PressedGradientDark
-            this.pressedGradientDark[3] = XPItemColor.HighlightStateToolPressed;
+            VisualStudioBaseColorTable.pressedGradientDark[3] = XPItemColor.HighlightStateToolPressed;
 
 
             // AddRemoveHighlight
-            this.addRemoveHighlight[3] = XPItemColor.HighlightMouseOver;
+            VisualStudioBaseColorTable.addRemoveHighlight[3] = XPItemColor.HighlightMouseOver;
 
 
             // AddRemoveOpenHighlight
-            this.addRemoveOpenHighlight[3] = CombineRgbColors
+            VisualStudioBaseColorTable.addRemoveOpenHighlight[3] = CombineRgbColors
                 (SystemColors.Control, 0.86m, SystemColors.Window, 0.14m);
 
 
             // ToolbarUnderline
-            this.toolbarUnderline[3] = CombineRgbColors
+            VisualStudioBaseColorTable.toolbarUnderline[3] = CombineRgbColors
                 (SystemColors.ControlDark, .70m, SystemColors.Window, .30m);
 
 
             // FloatingToolbarCaption
-            this.floatingToolbarCaption[3] = SystemColors.ControlDark;
+            VisualStudioBaseColorTable.floatingToolbarCaption[3] = SystemColors.ControlDark;
 
 
             // FloatingToolbarCaptionText
-            this.floatingToolbarCaptionText[3] = SystemColors.ControlLightLight;
+            VisualStudioBaseColorTable.floatingToolbarCaptionText[3] = SystemColors.ControlLightLight;
 
 
             // ToolBorder
-            this.toolBorder[3] =
+            VisualStudioBaseColorTable.toolBorder[3] =
                 XPItemColor.HighlightBorder;
 
 
             // PopupMenuBorder
-            this.popupMenuBorder[3] = CombineRgbColors
+            VisualStudioBaseColorTable.popupMenuBorder[3] = CombineRgbColors
                 (SystemColors.ControlDark, 0.80m, SystemColors.ControlText, 0.20m);
 
 
             // GrabHandleDarkSquare
-            this.grabHandleDarkSquare[3] = CombineRgbColors
+            VisualStudioBaseColorTable.grabHandleDarkSquare[3] = CombineRgbColors
                 (SystemColors.ControlDark, 0.75m, SystemColors.Window, 0.25m);
 
 
             // SeparatorLight
-            this.separatorLight[3] = Color.White;
+            VisualStudioBaseColorTable.separatorLight[3] = Color.White;
 
 
             // SeparatorDark
-            this.separatorDark[3] = CombineRgbColors
+            VisualStudioBaseColorTable.separatorDark[3] = CombineRgbColors
                 (SystemColors.ControlDark, 0.70m, SystemColors.Window, 0.30m);
 
 
             // ToolbarCornerShadowLight
-            this.toolbarCornerShadowLight[3] = CombineRgbColors
+            VisualStudioBaseColorTable.toolbarCornerShadowLight[3] = CombineRgbColors
                 (SystemColors.Control, 0.60m, SystemColors.Window, 0.40m);
 
 
             // ToolbarCornerShadowMedium
-            this.toolbarCornerShadowMedium[3] = CombineRgbColors
+            VisualStudioBaseColorTable.toolbarCornerShadowMedium[3] = CombineRgbColors
                 (SystemColors.Control, 0.10m, SystemColors.Window, 0.40m, SystemColors.ControlDark, 0.50m);
 
 
             // ToolbarCornerShadowDark
-            this.toolbarCornerShadowDark[3] = CombineRgbColors
+            VisualStudioBaseColorTable.toolbarCornerShadowDark[3] = CombineRgbColors
                 (SystemColors.Control, 0.10m, SystemColors.Window, 0.55m, SystemColors.ControlDark, 0.35m);
 
 
@@ -294,191 +294,191 @@ namespace Infragistics.Win
 
             // lightGradientColor is reused here with a new three-color blend (0.42 + 0.48 + 0.10 =
             // 1.00). It no longer holds the quick-customize highlight value.
-            this.quickCustomizeOpenGradientLight[3] = lightGradientColor;
+            VisualStudioBaseColorTable.quickCustomizeOpenGradientLight[3] = lightGradientColor;
 
 
             // QuickCustomizeOpenGradientDark
-            this.quickCustomizeOpenGradientDark[3] = lightGradientColor;
+            VisualStudioBaseColorTable.quickCustomizeOpenGradientDark[3] = lightGradientColor;
 
 
             // QuickCustomizeOpenFloating
-            this.quickCustomizeOpenFloating[3] = CombineRgbColors
+            VisualStudioBaseColorTable.quickCustomizeOpenFloating[3] = CombineRgbColors
                 (SystemColors.Control, 0.84m, SystemColors.Window, 0.16m);
 
 
             // ToolbarMenuItemCheckmark
-            this.menuItemCheckmark[3] = XPItemColor.HighlightStateToolPressed;
+            VisualStudioBaseColorTable.menuItemCheckmark[3] = XPItemColor.HighlightStateToolPressed;
 
 
             // ToolbarMenuItemCheckmarkHighlight
-            this.menuItemCheckmarkHighlight[3] = XPItemColor.HighlightMouseOver;
+            VisualStudioBaseColorTable.menuItemCheckmarkHighlight[3] = XPItemColor.HighlightMouseOver;
 
 
             // TearawayStrip
-            this.tearawayStrip[3] = CombineRgbColors
+            VisualStudioBaseColorTable.tearawayStrip[3] = CombineRgbColors
                 (SystemColors.Control, 0.84m, SystemColors.Window, 0.16m);
 
 
             // FloatingControlContainerToolbar
-            this.floatingControlContainerToolbar[3] = CombineRgbColors
+            VisualStudioBaseColorTable.floatingControlContainerToolbar[3] = CombineRgbColors
                 (SystemColors.Control, 0.86m, SystemColors.Window, 0.14m);
 
 
             // OutlookNavPaneSelectedGroupHeaderGradientLight
-            this.outlookNavPaneSelectedGroupHeaderGradientLight[3] = XPItemColor.HighlightStateToolPressed;
+            VisualStudioBaseColorTable.outlookNavPaneSelectedGroupHeaderGradientLight[3] = XPItemColor.HighlightStateToolPressed;
 
 
             // OutlookNavPaneSelectedGroupHeaderGradientDark
-            this.outlookNavPaneSelectedGroupHeaderGradientDark[3] = XPItemColor.HighlightStateToolPressed;
+            VisualStudioBaseColorTable.outlookNavPaneSelectedGroupHeaderGradientDark[3] = XPItemColor.HighlightStateToolPressed;
 
 
             // OutlookNavPaneHotGroupHeaderGradientLight
-            this.outlookNavPaneHotGroupHeaderGradientLight[3] = XPItemColor.HighlightMouseOver;
+            VisualStudioBaseColorTable.outlookNavPaneHotGroupHeaderGradientLight[3] = XPItemColor.HighlightMouseOver;
 
 
             // OutlookNavPaneHotGroupHeaderGradientDark
-            this.outlookNavPaneHotGroupHeaderGradientDark[3] = XPItemColor.HighlightMouseOver;
+            VisualStudioBaseColorTable.outlookNavPaneHotGroupHeaderGradientDark[3] = XPItemColor.HighlightMouseOver;
 
 
             // OutlookNavPanePressedGroupHeaderGradientLight
-            this.outlookNavPanePressedGroupHeaderGradientLight[3] = XPItemColor.HighlightMouseDown;
+            VisualStudioBaseColorTable.outlookNavPanePressedGroupHeaderGradientLight[3] = XPItemColor.HighlightMouseDown;
 
 
             // OutlookNavPanePressedGroupHeaderGradientDark
-            this.outlookNavPanePressedGroupHeaderGradientDark[3] = XPItemColor.HighlightMouseDown;
+            VisualStudioBaseColorTable.outlookNavPanePressedGroupHeaderGradientDark[3] = XPItemColor.HighlightMouseDown;
 
 
             // OutlookNavPanePressedOverflowButtonGradientLight
-            this.outlookNavPanePressedOverflowButtonGradientLight[3] = XPItemColor.HighlightMouseDown;
+            VisualStudioBaseColorTable.outlookNavPanePressedOverflowButtonGradientLight[3] = XPItemColor.HighlightMouseDown;
 
 
             // OutlookNavPanePressedOverflowButtonGradientDark
-            this.outlookNavPanePressedOverflowButtonGradientDark[3] = XPItemColor.HighlightMouseDown;
+            VisualStudioBaseColorTable.outlookNavPanePressedOverflowButtonGradientDark[3] = XPItemColor.HighlightMouseDown;
 
 
             // OutlookNavPaneHotOverflowButtonGradientLight
-            this.outlookNavPaneHotOverflowButtonGradientLight[3] = XPItemColor.HighlightMouseOver;
+            VisualStudioBaseColorTable.outlookNavPaneHotOverflowButtonGradientLight[3] = XPItemColor.HighlightMouseOver;
 
 
             // OutlookNavPaneHotOverflowButtonGradientDark
-            this.outlookNavPaneHotOverflowButtonGradientDark[3] = XPItemColor.HighlightMouseOver;
+            VisualStudioBaseColorTable.outlookNavPaneHotOverflowButtonGradientDark[3] = XPItemColor.HighlightMouseOver;
 
 
             // OutlookNavPaneSelectedOverflowButtonGradientLight
-            this.outlookNavPaneSelectedOverflowButtonGradientLight[3] = XPItemColor.HighlightStateToolPressed;
+            VisualStudioBaseColorTable.outlookNavPaneSelectedOverflowButtonGradientLight[3] = XPItemColor.HighlightStateToolPressed;
 
 
             // Outlook NavPane OverflowButton GradientDark
-            this.outlookNavPaneSelectedOverflowButtonGradientDark[3] = XPItemColor.HighlightStateToolPressed;
+            VisualStudioBaseColorTable.outlookNavPaneSelectedOverflowButtonGradientDark[3] = XPItemColor.HighlightStateToolPressed;
 
 
             // OutlookNavPaneLabelItemGradientLight
-            this.outlookNavPaneLabelItemGradientLight[3] = this.toolbarGradientLight[3];
+            VisualStudioBaseColorTable.outlookNavPaneLabelItemGradientLight[3] = VisualStudioBaseColorTable.toolbarGradientLight[3];
 
 
             // ToolboxGroupHeaderGradientLight
-            this.toolboxGroupHeaderGradientLight[3] = SystemColors.ControlDark;
+            VisualStudioBaseColorTable.toolboxGroupHeaderGradientLight[3] = SystemColors.ControlDark;
 
 
             // ToolboxGroupHeaderBackColor
-            this.toolboxGroupHeaderBackColor[3] = SystemColors.Control;
+            VisualStudioBaseColorTable.toolboxGroupHeaderBackColor[3] = SystemColors.Control;
 
 
             // ToolboxItemAreaGradientDark
-            this.toolboxItemAreaGradientDark[3] = SystemColors.ControlDark;
+            VisualStudioBaseColorTable.toolboxItemAreaGradientDark[3] = SystemColors.ControlDark;
 
 
             // ToolboxItemAreaGradientLight
-            this.toolboxItemAreaGradientLight[3] = SystemColors.ControlLightLight;
+            VisualStudioBaseColorTable.toolboxItemAreaGradientLight[3] = SystemColors.ControlLightLight;
 
 
             // ToolboxItemCheckedBackColor
-            this.toolboxItemCheckedBackColor[3] = CombineRgbColors
+            VisualStudioBaseColorTable.toolboxItemCheckedBackColor[3] = CombineRgbColors
                 (SystemColors.Control, 0.84m, SystemColors.Window, 0.16m);
 
 
             // ToolboxItemHotTrackingBackColor
-            this.toolboxItemHotTrackingBackColor[3] = CombineRgbColors
+            VisualStudioBaseColorTable.toolboxItemHotTrackingBackColor[3] = CombineRgbColors
                 (SystemColors.Highlight, 0.29m, SystemColors.Window, 0.71m);
 
 
             // ToolboxItemHotTrackingAndCheckedBackColor
-            this.toolboxItemHotTrackingAndCheckedBackColor[3] = CombineRgbColors
+            VisualStudioBaseColorTable.toolboxItemHotTrackingAndCheckedBackColor[3] = CombineRgbColors
                 (SystemColors.Highlight, 0.490m, SystemColors.Window, 0.510m);
 
 
             // ToolboxItemBorderColor
-            this.toolboxItemBorderColor[3] = SystemColors.Highlight;
+            VisualStudioBaseColorTable.toolboxItemBorderColor[3] = SystemColors.Highlight;
 
 
             // DockManagerTabAreaGradientLight
-            this.dockManagerTabAreaGradientLight[3] = CombineRgbColors
+            VisualStudioBaseColorTable.dockManagerTabAreaGradientLight[3] = CombineRgbColors
                 (SystemColors.ControlLight, 0.20m, SystemColors.ControlLightLight, 0.80m);
 
 
             // DropDownButtonGradientLight
-            this.dropdownButtonGradientLight[3] = CombineRgbColors
+            VisualStudioBaseColorTable.dropdownButtonGradientLight[3] = CombineRgbColors
                 (SystemColors.Window, 0.68m, SystemColors.Control, 0.32m);
 
 
             // DropDownButtonGradientDark
-            this.dropdownButtonGradientDark[3] = CombineRgbColors
+            VisualStudioBaseColorTable.dropdownButtonGradientDark[3] = CombineRgbColors
                 (SystemColors.Window, 0.21m, SystemColors.Control, 0.79m);
 
 
             // TaskPaneScrollButton
-            this.taskPaneScrollButton[3] = SystemColors.Control;
+            VisualStudioBaseColorTable.taskPaneScrollButton[3] = SystemColors.Control;
 
 
             // TaskPaneScrollButtonBorder
-            this.taskPaneScrollButtonBorder[3] = SystemColors.ControlDark;
+            VisualStudioBaseColorTable.taskPaneScrollButtonBorder[3] = SystemColors.ControlDark;
 
 
             // HighlightTaskPaneScrollButton
-            this.highlightTaskPaneScrollButton[3] = XPItemColor.HighlightMouseOver;
+            VisualStudioBaseColorTable.highlightTaskPaneScrollButton[3] = XPItemColor.HighlightMouseOver;
 
 
             // HighlightTaskPaneScrollButtonBorder
-            this.highlightTaskPaneScrollButtonBorder[3] = XPItemColor.HighlightBorder;
+            VisualStudioBaseColorTable.highlightTaskPaneScrollButtonBorder[3] = XPItemColor.HighlightBorder;
 
 
             // TaskPaneBorder
-            this.taskPaneBorder[3] = CombineRgbColors(SystemColors.Control, 0.5m, SystemColors.Window, 0.5m);
+            VisualStudioBaseColorTable.taskPaneBorder[3] = CombineRgbColors(SystemColors.Control, 0.5m, SystemColors.Window, 0.5m);
 
 
             // TaskPaneContentArea
-            this.taskPaneContentArea[3] = CombineRgbColors(SystemColors.Control, 0.5m, SystemColors.Window, 0.5m);
+            VisualStudioBaseColorTable.taskPaneContentArea[3] = CombineRgbColors(SystemColors.Control, 0.5m, SystemColors.Window, 0.5m);
 
 
             // TaskPaneNavigationArea
-            this.taskPaneNavigationArea[3] = CombineRgbColors
+            VisualStudioBaseColorTable.taskPaneNavigationArea[3] = CombineRgbColors
                 (SystemColors.ControlDark, 0.70m, SystemColors.Window, 0.30m);
 
 
             // TaskPaneNavigationToolSeparatorDark
-            this.taskPaneNavigationToolSeparatorDark[3] = SystemColors.Control;
+            VisualStudioBaseColorTable.taskPaneNavigationToolSeparatorDark[3] = SystemColors.Control;
 
 
             // TaskPaneNavigationToolSeparatorLight
-            this.taskPaneNavigationToolSeparatorLight[3] = CombineRgbColors
+            VisualStudioBaseColorTable.taskPaneNavigationToolSeparatorLight[3] = CombineRgbColors
                 (SystemColors.Control, 0.5m, SystemColors.Window, 0.5m);
 
 
             // TaskPaneActiveCaptionLight
-            this.taskPaneActiveCaptionLight[3] = this.pressedGradientLight[3];
+            VisualStudioBaseColorTable.taskPaneActiveCaptionLight[3] = VisualStudioBaseColorTable.pressedGradientLight[3];
 
 
             // TaskPaneActiveCaptionDark
-            this.taskPaneActiveCaptionDark[3] = this.pressedGradientDark[3];
+            VisualStudioBaseColorTable.taskPaneActiveCaptionDark[3] = VisualStudioBaseColorTable.pressedGradientDark[3];
 
 
             // HighlightNotPressedTaskPaneNavigationAreaButton
-            this.highlightNotPressedTaskPaneNavigationAreaButton[3] = CombineRgbColors
+            VisualStudioBaseColorTable.highlightNotPressedTaskPaneNavigationAreaButton[3] = CombineRgbColors
                 (SystemColors.Window, 0.70m, SystemColors.Highlight, 0.30m);
 
 
             // HighlightPressedTaskPaneNavigationAreaButton
-            this.highlightPressedTaskPaneNavigationAreaButton[3] = CombineRgbColors
+            VisualStudioBaseColorTable.highlightPressedTaskPaneNavigationAreaButton[3] = CombineRgbColors
                 (SystemColors.Window, 0.60m, SystemColors.Highlight, 0.40m);
         }
 

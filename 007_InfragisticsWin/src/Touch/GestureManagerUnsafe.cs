@@ -1380,7 +1380,7 @@ namespace Infragistics.Win.Touch
 
 				ScrollBarInfo scrollBar = this.gestureInfo.HorizontalScrollBar;
 
-				this.Scroll( scrollBar, this.CreateDelta( hDelta ) );
+				GestureManagerUnsafe.Scroll( scrollBar, this.CreateDelta( hDelta ) );
 
 				if (hInertia != 0)
 				{
@@ -1398,7 +1398,7 @@ namespace Infragistics.Win.Touch
 
 				ScrollBarInfo scrollBar = this.gestureInfo.VerticalScrollBar;
 
-				this.Scroll( scrollBar, this.CreateDelta( vDelta ) );
+				GestureManagerUnsafe.Scroll( scrollBar, this.CreateDelta( vDelta ) );
 
 				if (vInertia != 0)
 				{

@@ -919,14 +919,14 @@ namespace Infragistics.Win.UltraWinForm
                 // through BeginInvoke.
                 if (form == null || form.Disposing || !form.IsHandleCreated)
                 {
-                    this.DisposeToolTipHelper(oldToolTip);
+                    UltraFormManager.DisposeToolTipHelper(oldToolTip);
                 }
                 else
                 {
                     // Dispose a tool tip asynchronously so the call to hide has a chance
                     // to come through.
                     this.Form.BeginInvoke(
-                        new DisposeToolTipDelegate(this.DisposeToolTipHelper),
+                        new DisposeToolTipDelegate(UltraFormManager.DisposeToolTipHelper),
                         new object[] { oldToolTip });
                 }
             }

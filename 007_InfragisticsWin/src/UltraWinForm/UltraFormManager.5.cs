@@ -544,7 +544,7 @@ namespace Infragistics.Win.UltraWinForm
 				// A form can host only one of these managers, and not together with a toolbars
 				// manager. If either is present, the user is told, and the new manager destroys
 				// itself as if it had never been added.
-				errorCondition = null != this.GetIToolbarsManagerFromForm(form);
+				errorCondition = null != UltraFormManager.GetIToolbarsManagerFromForm(form);
 
 				if (!errorCondition)
 				{

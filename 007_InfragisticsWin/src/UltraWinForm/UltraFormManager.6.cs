@@ -605,7 +605,7 @@ namespace Infragistics.Win.UltraWinForm
 								&& !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor))
 							{
 								if (this.StyleResolved == UltraFormStyle.OfficeXP)
-									appearance.BackColor = this.LightenColor(this.DefaultBackColor);
+									appearance.BackColor = UltraFormManager.LightenColor(this.DefaultBackColor);
 								else if (this.MSColors != null)
 								{
 									// Leave the color transparent, and take the color from the form later

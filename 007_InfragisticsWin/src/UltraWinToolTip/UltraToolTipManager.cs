@@ -912,7 +912,7 @@ namespace Infragistics.Win.UltraWinToolTip
 
 			// Use the method to resolve all these properties
 			//
-			this.tooltip.ToolTipText = this.GetResolvedToolTipText( ti, this.tooltip.ToolTipTextStyle );
+			this.tooltip.ToolTipText = UltraToolTipManager.GetResolvedToolTipText( ti, this.tooltip.ToolTipTextStyle );
 			this.tooltip.ToolTipImage = this.GetResolvedToolTipImage( ti );
 			this.tooltip.ToolTipTitle = this.GetResolvedToolTipTitle( ti );			
 			
