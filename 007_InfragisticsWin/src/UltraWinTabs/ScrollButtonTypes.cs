@@ -3,7 +3,6 @@ namespace Infragistics.Win.UltraWinTabs
 	[System.Flags]
 	public enum ScrollButtonTypes
 	{
-		Default = 0,
 		None = 0,
 		NextPrevious = 0x1,
 		Thumb = 0x2,
@@ -12,6 +11,7 @@ namespace Infragistics.Win.UltraWinTabs
 		Arrows = 0x10,
 		Auto = 0x20,
 		Galley = 0x40,
-		StandardButtons = 0x80
+		StandardButtons = 0x80,
+		Default = 0x100
 	}
 }
