@@ -9,70 +9,7 @@ using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinEditors
 {
-	#region Event Argument classes
-
-	#region ValidationErrorEventArgs class
-	//
-	/// <summary>
-	/// Provides data for the <see cref="UltraNumericEditorBase.ValidationError"/> event.
-	/// </summary>
-	public class ValidationErrorEventArgs : EventArgs
-	{
-		private object value;
-		private string text;
-		private bool retainFocus;
-		private bool beep;
-
-		/// <summary>
-		/// Class Constructor
-		/// </summary>
-		/// <param name="value">The current Value of the control</param>
-		/// <param name="text">The current displayed text of the control.</param>
-		public ValidationErrorEventArgs (object value, string text)
-		{
-			this.value = value;
-			this.text = text;
-		}
-
-		/// <summary>
-		/// If set to 'true' when used in an event handler for ValueError, the control will not lose focus.
-		/// </summary>
-		/// <see cref="UltraNumericEditorBase.ValidationError"/>
-		public bool RetainFocus
-		{
-			get { return this.retainFocus; }
-			set { this.retainFocus = value; }
-		}
-
-		/// <summary>
-		/// Gets or sets a value indicating whether a beep sound should be sounded if validation fails in the control. 
-		/// </summary>
-		public bool Beep
-		{
-			get { return this.beep; }
-			set { this.beep = value; }
-		}
-
-		/// <summary>
-		/// The current Value of the control
-		/// </summary>
-		public object Value
-		{
-			get { return this.value; }
-		}
-
-		/// <summary>
-		/// The text of the control.
-		/// </summary>
-		public string Text
-		{
-			get { return this.text; }
-		}
-	}
-	//
-	#endregion 
-
-	#endregion Event Argument classes
+	// ValidationErrorEventArgs is the one in Infragistics.Win (UltraWinEditors/ValidationErrorEventArgs.cs).
 
 	#region UltraNumericEditorBase class
 
