@@ -9,7 +9,6 @@ using System.Security.Permissions;
 
 
 using Infragistics.Win.Touch;
-using Infragistics.Win.ComponentRoleSupport;
 using Infragistics.Shared.Serialization;
 
 namespace Infragistics.Win

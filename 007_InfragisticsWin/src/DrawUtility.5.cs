@@ -11,7 +11,6 @@ using System.Drawing;
 using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
-using Infragistics.Shared.Resources;
 
 
 namespace Infragistics.Win

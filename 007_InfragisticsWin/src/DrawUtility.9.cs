@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using Infragistics.Win.Threading;
 using System.ComponentModel;
 
 namespace Infragistics.Win {

@@ -7,11 +7,9 @@ using System.Drawing.Imaging;
 using System.Drawing.Text;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinSpellChecker;
-using Infragistics.Win.UltraWinTouch;
 using Infragistics.Win.UltraWinEditors;
 using System.Windows.Forms.VisualStyles;
 using Infragistics.Win.UIAutomation;
-using Infragistics.UIAutomation;
 using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win

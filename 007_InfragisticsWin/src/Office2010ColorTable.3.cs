@@ -2,7 +2,6 @@ using Win=Infragistics.Win;
 using System.Drawing;
 using Infragistics.Shared;
 using System.ComponentModel;
-using Infragistics.Win.Resources;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using Infragistics.Win.Layout;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
-using Infragistics.Shared.PlatformSpecific;
 
 #pragma warning disable 0618
 namespace Infragistics.Win

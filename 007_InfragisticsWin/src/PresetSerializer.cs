@@ -5,7 +5,6 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
 using Infragistics.Shared;
-using Infragistics.Shared.PlatformSpecific;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.Serialization;
 

@@ -4,7 +4,6 @@ using System.Drawing.Design;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.Layout;
-using Infragistics.Win.PropertyGridStuff;
 using Infragistics.Win.AppStyling;
 
 #pragma warning disable 1587

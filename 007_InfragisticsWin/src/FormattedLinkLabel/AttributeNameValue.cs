@@ -1,7 +1,6 @@
 using System;
 using Infragistics.Shared;
 using System.Windows.Forms;
-using Infragistics.Win.Collections;
 
 
 namespace Infragistics.Win.FormattedLinkLabel

@@ -1,6 +1,5 @@
 using System;
 using Infragistics.Win;
-using Infragistics.Win.Misc;
 using Infragistics.Shared;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,6 +1,5 @@
 using System;
 
-using Infragistics.Win.UIElementDrawFilters;
 
 namespace Infragistics.Win.FormattedLinkLabel
 {

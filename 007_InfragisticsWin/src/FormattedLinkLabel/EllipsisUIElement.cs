@@ -1,4 +1,3 @@
-using Infragistics.Win.UIElementDrawing;
 
 namespace Infragistics.Win.FormattedLinkLabel
 {

@@ -8,7 +8,6 @@ using System.Globalization;
 using System.IO;
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.Misc;
 using System.ComponentModel;
 
 namespace Infragistics.Win.FormattedLinkLabel

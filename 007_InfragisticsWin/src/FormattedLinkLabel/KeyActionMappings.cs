@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Infragistics.Shared;
-using Infragistics.Win.Misc;
 using System.Runtime.CompilerServices;
 using Infragistics.Shared.Serialization;
 

@@ -1,6 +1,5 @@
 using Infragistics.Shared;
 using System.Windows.Forms;
-using Infragistics.Win.Collections;
 
 
 namespace Infragistics.Win.FormattedLinkLabel

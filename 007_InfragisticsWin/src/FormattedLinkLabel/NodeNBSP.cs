@@ -2,7 +2,6 @@ using System;
 using System.Text;
 
 using System.Drawing;
-using FLLProperties = Infragistics.Win.FormattedLinkLabel.FormattedLinkLabelProperties;
 
 namespace Infragistics.Win.FormattedLinkLabel
 {

@@ -2,7 +2,6 @@ using System.Text;
 using System.Collections.Generic;
 
 using Infragistics.Shared;
-using FLLProperties = Infragistics.Win.FormattedLinkLabel.FormattedLinkLabelProperties;
 
 namespace Infragistics.Win.FormattedLinkLabel
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Drawing;
 using System.Security.Permissions;
-using Infragistics.Win.ComponentUI;
 using System.Drawing.Text;
 using System.Diagnostics;
 

@@ -4,7 +4,6 @@ using System.Text;
 using Infragistics.Shared;
 using System.Drawing;
 using System.Windows.Forms;
-using Infragistics.Win.Collections;
 
 
 namespace Infragistics.Win.FormattedLinkLabel

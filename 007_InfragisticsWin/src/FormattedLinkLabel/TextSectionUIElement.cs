@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using Infragistics.Win.UIElementDrawing;
-using Infragistics.Win.TextUI;
 namespace Infragistics.Win.FormattedLinkLabel
 {
 	/// <summary>

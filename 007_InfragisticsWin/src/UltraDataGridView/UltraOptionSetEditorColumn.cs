@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using System.ComponentModel;
 using Infragistics.Win.UltraWinMaskedEdit;
-using Infragistics.Win.UltraWinOptionSet;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Shared;
 

@@ -13,7 +13,6 @@ using System.Security.Permissions;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.VisualStyles;
 using Infragistics.Win.Touch;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;

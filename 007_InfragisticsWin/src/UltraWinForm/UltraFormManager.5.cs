@@ -28,13 +28,11 @@ using System.Runtime.Versioning;
 
 
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.AppStyling.Helpers;
 using Infragistics.Win.UltraMessageBox;
 
 using Microsoft.Win32;
 
 
-using Infragistics.Win.Resizing;
 
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;

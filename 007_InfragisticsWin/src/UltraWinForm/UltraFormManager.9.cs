@@ -19,7 +19,6 @@ using Bitmap		= System.Drawing.Bitmap;
 using Rectangle		= System.Drawing.Rectangle;
 using Region		= System.Drawing.Region;
 using UIRole        = Infragistics.Win.AppStyling.UIRole;
-using VisualStyle   = Infragistics.Win.AppStyling.VisualStyle;
 using BorderStyle   = Infragistics.Win.UIElementBorderStyle;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinForm;

@@ -3,7 +3,6 @@ using Infragistics.Shared;
 using System.ComponentModel;
 using Infragistics.Win.AppStyling.Definitions;
 using Infragistics.Win.UltraWinForm;
-using Infragistics.Win.AppStyling.Collections;
 
 namespace Infragistics.Win.UltraWinForm
 {

@@ -4,7 +4,6 @@ using System;
 using System.ComponentModel;
 using Infragistics.Shared;
 using Infragistics.Win.Design;
-using Infragistics.Win.Editors.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Drawing;

@@ -3,11 +3,8 @@ using System.ComponentModel;
 using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
-using EmbeddableElements = Infragistics.Win.EmbeddableElements;
 using Infragistics.Shared;
 using Infragistics.Win;
-using DrawParams = Infragistics.Win.DrawParams;
-using Infragistics.Win.Layout.DirectionUtilities;
 using Infragistics.Win.AppStyling;
 
 

@@ -6,15 +6,8 @@ using Infragistics.Win.UltraWinScrollBar;
 
 using Infragistics.Shared;
 using Infragistics.Win;
-using BitFlags = Infragistics.Shared.BitFlags;
 using DisposableObject = Infragistics.Shared.DisposableObject;
 using EmbeddableUIElementBase = Infragistics.Win.EmbeddableUIElementBase;
-using IDisplayItem = Infragistics.Win.IDisplayItem;
-using LayoutOrder = Infragistics.Win.LayoutOrder;
-using ToolTipItem = Infragistics.Win.ToolTipItem;
-using ToolTipProvider = Infragistics.Win.ToolTipProvider;
-using TriState = Infragistics.Win.TriState;
-using ResourceAppearance = Infragistics.Win.ResourceAppearance;
 using Infragistics.Win.Layout;
 
 namespace Infragistics.Win.UltraWinTabs

@@ -2,17 +2,10 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
-using ImageAndTextEventArgs = Infragistics.Win.ImageAndTextEventArgs;
 
 using EmbeddableImageRenderer = Infragistics.Win.EmbeddableImageRenderer;
-using EmbeddableImageRendererArgs = Infragistics.Win.EmbeddableImageRendererArgs;
-using ImageAndTextAlignInfo = Infragistics.Win.ImageAndTextAlignInfo;
-using IEmbeddableUIElementWithImageAndText = Infragistics.Win.IEmbeddableUIElementWithImageAndText;
 using EmbeddableUIElementBase = Infragistics.Win.EmbeddableUIElementBase;
-using EmbeddableElementTextProvider = Infragistics.Win.EmbeddableElementTextProvider;
-using EmbeddableTextRenderer = Infragistics.Win.EmbeddableTextRenderer;
 using UltraControlBase = Infragistics.Win.UltraControlBase;
-using IEmbeddableElementAdditionalImageAndTextProvider = Infragistics.Win.IEmbeddableElementAdditionalImageAndTextProvider;
 
 namespace Infragistics.Win.UltraWinTabs
 {

@@ -1,9 +1,7 @@
 namespace Infragistics.Win.AppStyling.Runtime
 {
 	using Infragistics.Win.AppStyling.Definitions;
-	using Infragistics.Win.AppStyling.ComponentModel;
 	using System.ComponentModel;
-	using Infragistics.Win.AppStyling.Runtime.WPF;
 	using Infragistics.Win.AppStyling.Runtime;
 	using System.Windows.Forms;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using Infragistics.Win.AppStyling.Definitions;
-using Infragistics.Win.AppStyling.ComponentModel;
 using System.ComponentModel;
-using Infragistics.Win.AppStyling.Runtime.WPF;
 using System.Globalization;
 using System.Collections.Generic;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Automation.Provider;
 using System.Windows.Automation;
 using Infragistics.Win.UIAutomation.Proxies;
-using Infragistics.Win.UIAutomation.Events;
 using System.Windows;
 using System.Windows.Forms;
 using System.Drawing;
