@@ -206,7 +206,7 @@ namespace Infragistics.Win.Layout
 					// reported as a change of this constraint's Insets. The getter never returns
 					// null.
 					this.insets = new Insets(0, 0, 0, 0);
-					this.insets.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+					this.insets.SubObjectPropChanged += new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 				}
 
 

@@ -579,7 +579,7 @@ namespace Infragistics.Win.UltraColorPalette
 			// Items restored from the stream have no change handler until this point; after
 			// hooking them, the subclass gets its OnDeserialization hook.
 			foreach (T item in this)
-				item.SubObjectPropChanged += new PropChangeEventHandler(base.SubObjectPropChangeHandler); 
+				item.SubObjectPropChanged += new SubObjectPropChangeEventHandler(base.SubObjectPropChangeHandler); 
 			this.OnDeserialization();
 		}
 

@@ -178,56 +178,56 @@ namespace Infragistics.Win.UltraMessageBox
 			{
 				// Each holder is unhooked before it is reset, so the reset does not raise change
 				// notifications back into this disposing object.
-				this.appearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.appearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.appearanceHolder.Reset();
 				this.appearanceHolder = null;
 			}
 
 			if ( null != this.headerAppearanceHolder )
 			{
-				this.headerAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.headerAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.headerAppearanceHolder.Reset();
 				this.headerAppearanceHolder = null;
 			}
 
 			if ( null != this.contentAreaAppearanceHolder )
 			{
-				this.contentAreaAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.contentAreaAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.contentAreaAppearanceHolder.Reset();
 				this.contentAreaAppearanceHolder = null;
 			}
 
 			if ( null != this.buttonAreaAppearanceHolder )
 			{
-				this.buttonAreaAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.buttonAreaAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.buttonAreaAppearanceHolder.Reset();
 				this.buttonAreaAppearanceHolder = null;
 			}
 
 			if ( null != this.buttonAppearanceHolder )
 			{
-				this.buttonAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.buttonAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.buttonAppearanceHolder.Reset();
 				this.buttonAppearanceHolder = null;
 			}
 
 			if ( null != this.footerAppearanceHolder )
 			{
-				this.footerAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.footerAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.footerAppearanceHolder.Reset();
 				this.footerAppearanceHolder = null;
 			}
 
 			if ( null != this.buttonPressedAppearanceHolder )
 			{
-				this.buttonPressedAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.buttonPressedAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.buttonPressedAppearanceHolder.Reset();
 				this.buttonPressedAppearanceHolder = null;
 			}
 
 			if ( null != this.buttonHotTrackAppearanceHolder )
 			{
-				this.buttonHotTrackAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.buttonHotTrackAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.buttonHotTrackAppearanceHolder.Reset();
 				this.buttonHotTrackAppearanceHolder = null;
 			}
@@ -295,7 +295,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if ( this.appearanceHolder == null )
 				{
 					this.appearanceHolder = new AppearanceHolder();
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 				// update the collection in case we were hooked into the one
 				// on the control before
@@ -314,7 +314,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if ( this.appearanceHolder == null )
 					{
 						this.appearanceHolder = new AppearanceHolder();
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 					// update the collection in case we were hooked into the one
 					// on the control before
@@ -410,7 +410,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if ( this.appearances == null )
 				{
 					this.appearances = new AppearancesCollection( null );
-					this.appearances.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearances.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.appearances;
@@ -477,7 +477,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if ( null == this.buttonAppearanceHolder )
 				{
 					this.buttonAppearanceHolder = new AppearanceHolder();
-					this.buttonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.buttonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// update the collection in case we were hooked into the one
@@ -495,7 +495,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if ( null == this.buttonAppearanceHolder )
 					{
 						this.buttonAppearanceHolder = new AppearanceHolder();
-						this.buttonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.buttonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					// update the collection in case we were hooked into the one
@@ -561,7 +561,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if ( null == this.buttonPressedAppearanceHolder )
 				{
 					this.buttonPressedAppearanceHolder = new AppearanceHolder();
-					this.buttonPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.buttonPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// update the collection in case we were hooked into the one
@@ -579,7 +579,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if ( null == this.buttonPressedAppearanceHolder )
 					{
 						this.buttonPressedAppearanceHolder = new AppearanceHolder();
-						this.buttonPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.buttonPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					// update the collection in case we were hooked into the one
@@ -644,7 +644,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if ( null == this.buttonHotTrackAppearanceHolder )
 				{
 					this.buttonHotTrackAppearanceHolder = new AppearanceHolder();
-					this.buttonHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.buttonHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// update the collection in case we were hooked into the one
@@ -662,7 +662,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if ( null == this.buttonHotTrackAppearanceHolder )
 					{
 						this.buttonHotTrackAppearanceHolder = new AppearanceHolder();
-						this.buttonHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.buttonHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					// update the collection in case we were hooked into the one
@@ -731,7 +731,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if ( null == this.buttonAreaAppearanceHolder )
 				{
 					this.buttonAreaAppearanceHolder = new AppearanceHolder();
-					this.buttonAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.buttonAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// update the collection in case we were hooked into the one
@@ -749,7 +749,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if ( null == this.buttonAreaAppearanceHolder )
 					{
 						this.buttonAreaAppearanceHolder = new AppearanceHolder();
-						this.buttonAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.buttonAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					// update the collection in case we were hooked into the one
@@ -863,7 +863,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if ( this.contentAreaAppearanceHolder == null )
 				{
 					this.contentAreaAppearanceHolder = new AppearanceHolder();
-					this.contentAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.contentAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 				// update the collection in case we were hooked into the one
 				// on the control before
@@ -880,7 +880,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if ( this.contentAreaAppearanceHolder == null )
 					{
 						this.contentAreaAppearanceHolder = new AppearanceHolder();
-						this.contentAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.contentAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 					// update the collection in case we were hooked into the one
 					// on the control before
@@ -1013,7 +1013,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if ( this.footerAppearanceHolder == null )
 				{
 					this.footerAppearanceHolder = new AppearanceHolder();
-					this.footerAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.footerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 				// update the collection in case we were hooked into the one
 				// on the control before
@@ -1030,7 +1030,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if ( this.footerAppearanceHolder == null )
 					{
 						this.footerAppearanceHolder = new AppearanceHolder();
-						this.footerAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.footerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 					// update the collection in case we were hooked into the one
 					// on the control before
@@ -1144,7 +1144,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if ( this.headerAppearanceHolder == null )
 				{
 					this.headerAppearanceHolder = new AppearanceHolder();
-					this.headerAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.headerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 				// update the collection in case we were hooked into the one
 				// on the control before
@@ -1161,7 +1161,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if ( this.headerAppearanceHolder == null )
 					{
 						this.headerAppearanceHolder = new AppearanceHolder();
-						this.headerAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.headerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 					// update the collection in case we were hooked into the one
 					// on the control before

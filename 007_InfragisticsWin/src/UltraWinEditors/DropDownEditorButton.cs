@@ -276,7 +276,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (null == this.dropdownResizeHandleAppearanceHolder)
 				{
 					this.dropdownResizeHandleAppearanceHolder = new AppearanceHolder();
-					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.dropdownResizeHandleAppearanceHolder.Appearance;
@@ -287,7 +287,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (null == this.dropdownResizeHandleAppearanceHolder)
 				{
 					this.dropdownResizeHandleAppearanceHolder = new AppearanceHolder();
-					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				this.dropdownResizeHandleAppearanceHolder.Appearance = value;
@@ -768,7 +768,7 @@ namespace Infragistics.Win.UltraWinEditors
 			if (null != this.dropdownResizeHandleAppearanceHolder)
 			{
 				// The handler is unhooked so the holder no longer refers back to this button.
-				this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.dropdownResizeHandleAppearanceHolder = null;
 			}
 

@@ -599,7 +599,7 @@ namespace Infragistics.Win.UltraWinForm
 				// Holders are created on demand, so even a plain read allocates a holder and hooks
 				// its change handler.
 				this.appearanceHolder[index] = new AppearanceHolder();
-				this.appearanceHolder[index].SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(SubObjectPropChangeHandler);
+				this.appearanceHolder[index].SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 			}
 			
 			// Needs to be called here to make sure the collection has been set.
@@ -626,10 +626,10 @@ namespace Infragistics.Win.UltraWinForm
 			if (this.appearanceHolder[index] == null)
 			{
 				this.appearanceHolder[index] = new AppearanceHolder();
-				this.appearanceHolder[index].SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(SubObjectPropChangeHandler);
+				this.appearanceHolder[index].SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 			}
 			else
-				this.appearanceHolder[index].SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(SubObjectPropChangeHandler);
+				this.appearanceHolder[index].SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 
 			this.SetCollection (this.appearanceHolder[index]);
 
@@ -755,7 +755,7 @@ namespace Infragistics.Win.UltraWinForm
 					AppearanceHolder holder = this.appearanceHolder[i];
 					if ( null != holder )
 					{
-						holder.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						holder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 						if ( holder.HasAppearance )
 							holder.Appearance.Dispose( );

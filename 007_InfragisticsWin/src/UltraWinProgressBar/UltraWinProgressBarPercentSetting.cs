@@ -102,7 +102,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 					this.appearanceHolder = new AppearanceHolder();
 					// hook-up prop change notifications...
 					//
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 				
 				// reset the appearance collection as it may have changed
@@ -125,7 +125,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 
 						// hook-up prop change notifications...
 						//
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					// reset the appearance collection as it may have changed
@@ -199,7 +199,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 					this.fillAppearanceHolder = new AppearanceHolder();
 					// hook-up prop change notifications...
 					//
-					this.fillAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.fillAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 				
 				// reset the appearance collection as it may have changed
@@ -222,7 +222,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 
 						// hook-up prop change notifications...
 						//
-						this.fillAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.fillAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					// reset the appearance collection as it may have changed

@@ -547,7 +547,7 @@ namespace Infragistics.Win.UltraWinTabs
 				if ( null == this.settings )
 				{
 					this.settings = new TabSettings();
-					this.settings.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.settings.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.settings;
@@ -562,12 +562,12 @@ namespace Infragistics.Win.UltraWinTabs
 					return;
 
 				if( null != this.settings )
-					this.settings.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.settings.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 				this.settings = value;
 
 				if( null != this.settings )
-					this.settings.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.settings.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 				NotifyPropChange( TabPropertyIds.Settings );
 			}
@@ -615,7 +615,7 @@ namespace Infragistics.Win.UltraWinTabs
                 if ( null == this.tabs )
                 {
                     this.tabs = new TabItemsCollection( this );
-                    this.tabs.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                    this.tabs.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
                 }
 
                 return this.tabs;

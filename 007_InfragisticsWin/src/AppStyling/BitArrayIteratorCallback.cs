@@ -1,0 +1,4 @@
+namespace Infragistics.Win.AppStyling
+{
+	internal delegate void BitArrayIteratorCallback(long propertyBit, object context);
+}
