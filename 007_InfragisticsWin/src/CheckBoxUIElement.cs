@@ -117,7 +117,7 @@ namespace Infragistics.Win
 				if (controlElement != null &&
 					controlElement.UltraControl.IsFlatMode)
 				{
-					buttonState |= ButtonState.Flat;
+					buttonState |= System.Windows.Forms.ButtonState.Flat;
 				}
 
 				return buttonState;

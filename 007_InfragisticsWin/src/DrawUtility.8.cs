@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using OverlayOrientation = System.Windows.Forms.Orientation;
 using System.Drawing.Imaging;
 using Infragistics.Shared;
 using System.Runtime.InteropServices;

@@ -5715,7 +5715,7 @@ namespace Infragistics.Win
                     if (valueList == null)
                         return false;
 
-                    return valueList.CheckBoxStyle != CheckBoxStyle.None;
+                    return valueList.CheckBoxStyle != CheckStyle.None;
                 }
 
                 #endregion //Protected/Internal

@@ -3,6 +3,8 @@ namespace Infragistics.Win
 	public enum IMETextStyle
 	{
 		Default,
+		Normal,
+		LineMode,
 		IMENotConverted,
 		IMEConverted
 	}

@@ -687,7 +687,7 @@ namespace Infragistics.Win
             if ( checkBoxInfo == null )
                 return;
 
-            if ( checkBoxInfo.Style == ValueListCheckStyle.None )
+            if ( checkBoxInfo.Style == CheckStyle.None )
                 return;
 
             VAlign vAlign = VAlign.Middle;
@@ -735,7 +735,7 @@ namespace Infragistics.Win
             if ( checkBoxInfo == null )
                 return Rectangle.Empty;
 
-            if ( checkBoxInfo.Style == ValueListCheckStyle.None )
+            if ( checkBoxInfo.Style == CheckStyle.None )
                 return Rectangle.Empty;
 
             Rectangle checkBoxRect = Rectangle.Empty;

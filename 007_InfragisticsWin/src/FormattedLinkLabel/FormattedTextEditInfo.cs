@@ -1303,7 +1303,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         {
             if (null != style)
             {
-				if (style.IMETextStyle == Infragistics.Win.FormattedLinkLabel.IMETextAppearance.NormalText)
+				if (style.IMETextStyle == IMETextStyle.Normal)
 				{
 					NodeSpan styleNode = new NodeSpan();
 					// The style is cloned so the inserted nodes never share a StyleInfo instance
@@ -3188,7 +3188,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			if (null != ownerStrip && !(ownerStrip is IGEmptyContextMenuStrip))
 				return;
 
-			if (Editor.ContextMenuItems != FormattedLinkEditorActions.None)
+			if (Editor.ContextMenuItems != FormattedTextMenuItems.None)
 			{
 				this.ContextMenu.Show(ctl, point);
 			}

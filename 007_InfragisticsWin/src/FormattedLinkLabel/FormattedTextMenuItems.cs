@@ -3,6 +3,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 	public enum FormattedTextMenuItems
 	{
 		Default,
+		None,
 		Standard
 	}
 }

@@ -1,6 +1,7 @@
 namespace Infragistics.Win.FormattedLinkLabel
 {
-	public interface IMeetsCriteria
+	public interface IMeetsCriteria<T>
 	{
+		bool MeetsCriteria(T item);
 	}
 }

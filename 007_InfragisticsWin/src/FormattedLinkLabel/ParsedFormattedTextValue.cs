@@ -676,7 +676,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			{
 				// The default appearance is merged only in the MinWidth context. Other contexts
 				// resolve from the nodes alone.
-				if (DrawContext.MinWidth == info.context)
+				if (ResolveAppearanceContext.Context.MinWidth == info.context)
 				{
 					// Merge fills only the properties still flagged and clears the flags it sets.
 					// This keeps values already resolved by the nodes.

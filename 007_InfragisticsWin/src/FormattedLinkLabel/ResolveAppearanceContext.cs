@@ -25,6 +25,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             LinkHovered,
             LinkActive,
             LinkVisited,
+            MinWidth,
         }
 
 		/// <summary>

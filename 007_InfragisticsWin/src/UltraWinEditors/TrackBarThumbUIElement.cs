@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using TrackBarOrientation = System.Windows.Forms.Orientation;
 using System.Drawing;
 using System.Drawing.Imaging;
 using Infragistics.Shared;

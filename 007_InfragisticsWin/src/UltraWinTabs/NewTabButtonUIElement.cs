@@ -69,7 +69,7 @@ namespace Infragistics.Win.UltraWinTabs
 				// With a tab manager, the button is disabled only when its location is Hidden, and
 				// the value passed to the setter is ignored.
 				if ( tabManager != null )
-					return TabNewTabButtonLocation.Hidden != tabManager.NewTabButtonLocation;
+					return NewTabButtonLocation.Hidden != tabManager.NewTabButtonLocation;
 
 				return base.Enabled;
 			}

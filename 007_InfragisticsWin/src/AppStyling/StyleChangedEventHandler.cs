@@ -1,4 +1,4 @@
-namespace Infragistics.Win
+namespace Infragistics.Win.AppStyling
 {
 	public delegate void StyleChangedEventHandler(object sender, StyleChangedEventArgs e);
 }

@@ -1,4 +1,4 @@
-namespace Infragistics.Win
+namespace Infragistics.Win.UltraWinEditors
 {
 	public delegate void BeforeCheckStateChangedEventHandler(object sender, BeforeCheckStateChangedEventArgs e);
 }

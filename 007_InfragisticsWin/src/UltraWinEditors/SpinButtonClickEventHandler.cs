@@ -1,4 +1,4 @@
-namespace Infragistics.Win
+namespace Infragistics.Win.UltraWinEditors
 {
 	public delegate void SpinButtonClickEventHandler(object sender, SpinButtonClickEventArgs e);
 }

@@ -1,6 +1,0 @@
-namespace Infragistics.Win.FormattedLinkLabel
-{
-	public interface IMETextAppearance
-	{
-	}
-}

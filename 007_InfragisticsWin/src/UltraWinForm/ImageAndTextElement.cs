@@ -1,7 +1,0 @@
-namespace Infragistics.Win.UltraWinForm
-{
-	public enum ImageAndTextElement
-	{
-		ImageElement
-	}
-}

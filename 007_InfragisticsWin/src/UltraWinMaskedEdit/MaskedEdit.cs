@@ -1,7 +1,0 @@
-namespace Infragistics.Win.UltraWinMaskedEdit
-{
-	public enum MaskedEdit
-	{
-		SpinWrappingAllowed
-	}
-}
