@@ -2013,7 +2013,7 @@ namespace Infragistics.Win
 
 		#region iNotifyPropertyChanged_PropertyChanged
 
-		private void iNotifyPropertyChanged_PropertyChanged(object sender, PropertyChangedEventArgs e)
+		private void iNotifyPropertyChanged_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
 		{
 			// The editing control's info is always used here. Only the editing control is ever
 			// hooked for property changes.

@@ -2212,25 +2212,25 @@ namespace Infragistics.Win
 			// through ref.
 			if ( ( requestedProps & AppearancePropFlags.BackColor ) != 0 && !appData.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
 			{
-				appData.BackColor = System.Windows.Forms.SystemColors.Control;
+				appData.BackColor = System.Drawing.SystemColors.Control;
 				requestedProps = requestedProps & ~AppearancePropFlags.BackColor;
 			}
 
 			if ( ( requestedProps & AppearancePropFlags.ForeColor ) != 0 && !appData.HasPropertyBeenSet( AppearancePropFlags.ForeColor ) )
 			{
-				appData.ForeColor = System.Windows.Forms.SystemColors.WindowText;
+				appData.ForeColor = System.Drawing.SystemColors.WindowText;
 				requestedProps = requestedProps & ~AppearancePropFlags.ForeColor;
 			}
 
 			if ( ( requestedProps & AppearancePropFlags.BackColorDisabled ) != 0 && !appData.HasPropertyBeenSet( AppearancePropFlags.BackColorDisabled ) )
 			{
-				appData.BackColorDisabled = System.Windows.Forms.SystemColors.Control;
+				appData.BackColorDisabled = System.Drawing.SystemColors.Control;
 				requestedProps = requestedProps & ~AppearancePropFlags.BackColorDisabled;
 			}
 
 			if ( ( requestedProps & AppearancePropFlags.ForeColorDisabled ) != 0 && !appData.HasPropertyBeenSet( AppearancePropFlags.ForeColorDisabled ) )
 			{
-				appData.ForeColorDisabled = System.Windows.Forms.SystemColors.ControlDark;
+				appData.ForeColorDisabled = System.Drawing.SystemColors.ControlDark;
 				requestedProps = requestedProps & ~AppearancePropFlags.ForeColorDisabled;
 			}
 		}

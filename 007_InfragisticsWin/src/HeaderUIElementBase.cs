@@ -111,7 +111,7 @@ namespace Infragistics.Win
                         // If we're in design mode then we don't want to draw active theme mouse tracking
                         if ( 0 != headerState )
                         {
-                            ISite site = c.Site;
+                            System.ComponentModel.ISite site = c.Site;
                             // Hover and press are suppressed in the designer so the design surface
                             // draws headers flat.
                             if ( null != site && site.DesignMode )

@@ -1294,7 +1294,7 @@ namespace Infragistics.Win
 						// The text padding is written onto the parsed value's root style on every
 						// read, so the provider's current padding always applies to all four
 						// sides.
-						retVal.RootNode.Style.Padding = new StyleInfo.MarginsInfo( padding.Width , padding.Height , padding.Width, padding.Height ); ;
+						retVal.RootNode.Style.Padding = new FormattedLinkLabel.StyleInfo.MarginsInfo( padding.Width , padding.Height , padding.Width, padding.Height ); ;
 					}
 
 					return retVal;

@@ -308,7 +308,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				throw new ArgumentNullException( SR.GetString( null, "LE_V2_Exception_39" ), SR.GetString( null, "LE_V2_Exception_40" ) );
 
 			IFormatter formatter = CreateFormatter( xml );
-			formatter.Binder = new Binder();
+			formatter.Binder = new Infragistics.Win.Serialization.Binder();
 			ObjectStreamer streamer = formatter.Deserialize( stream ) as ObjectStreamer;
 			
 			this.Clear();

@@ -8,6 +8,7 @@ using Infragistics.Win;
 
 
 using Infragistics.Win.AppStyling;
+using Infragistics.Win.UltraWinEditors;
 
 
 

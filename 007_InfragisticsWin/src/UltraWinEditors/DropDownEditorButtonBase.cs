@@ -122,7 +122,7 @@ namespace Infragistics.Win.UltraWinEditors
 
         #region DoDefaultAction
 
-        protected override void DoDefaultAction(Infragistics.Win.EditorButtonBase.EditorButtonBaseUIAProviderStub button, Infragistics.Win.EmbeddableEditorBase.EmbeddableEditorUIAProviderStub parent)
+        protected override void DoDefaultAction(Infragistics.Win.UltraWinEditors.EditorButtonBase.EditorButtonBaseUIAProviderStub button, Infragistics.Win.EmbeddableEditorBase.EmbeddableEditorUIAProviderStub parent)
         {
 			// Without both the button provider and its parent editor provider there is no edit
 			// mode to check or enter, so the action is ignored.

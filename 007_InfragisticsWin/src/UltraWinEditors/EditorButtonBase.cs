@@ -634,7 +634,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// For framework use only
 		/// </summary>
-        protected internal virtual AccessibleObject CreateAccessibilityInstance(Infragistics.Win.UltraWinEditors.EmbeddableEditorBase.EmbeddableEditorAccessibleObject parent)
+        protected internal virtual AccessibleObject CreateAccessibilityInstance(Infragistics.Win.EmbeddableEditorBase.EmbeddableEditorAccessibleObject parent)
 		{
 			return new EditorButtonBaseAccessibleObject( parent, this ).AccessibleObject;
 		} 

@@ -602,7 +602,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             // settings can only come from the section appearance or the literal appearance.
             requestedProps &= ~(AppearancePropFlags.FontName | AppearancePropFlags.FontSize | AppearancePropFlags.FontSizeDelta | AppearancePropFlags.FontBold | AppearancePropFlags.FontUnderline |AppearancePropFlags.FontItalic | AppearancePropFlags.FontStrikeout);
 
-            UltraWinMaskedEdit.EditorWithMask.ResolveAppearance( ref appData, ref requestedProps, owner, ownerContext);
+            EditorWithMask.ResolveAppearance( ref appData, ref requestedProps, owner, ownerContext);
 		}
         internal virtual void InternalCopy( SectionBase dest )
         {

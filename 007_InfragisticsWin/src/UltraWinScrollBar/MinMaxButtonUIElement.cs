@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using Infragistics.Win;
 using Infragistics.Shared;
+using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.UltraWinScrollBar
 {

@@ -6,6 +6,7 @@ using System.Text;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
+using System.Diagnostics;
 
 using Infragistics.Shared;
 using Microsoft.Win32;

@@ -2,6 +2,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 {
     using System;
     using System.ComponentModel;
+    using System.Diagnostics;
     using System.Drawing;
     using System.IO;
 

@@ -3,6 +3,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 	using System;
 	using System.Collections.Generic;
 	using System.Globalization;
+	using System.Diagnostics;
 	using System.Windows.Automation.Provider;
 	using Infragistics.Win.UIAutomation;
 	using Infragistics.Win.UIAutomation.Stubs;

@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 					// and ShowMinMaxButtons are present, the one read last wins.
 					case "MinMaxButtonsVisible":
 						{
-							bool val = (bool)Serialization.Utils.DeserializeProperty(
+							bool val = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
                                     entry, typeof(bool), false );
 
 							// The legacy boolean maps only true to True. A saved false leaves
@@ -135,77 +135,77 @@ namespace Infragistics.Win.UltraWinScrollBar
 						}
 						break;
 					case "ViewStyle":
-						this.viewStyle = (ScrollBarViewStyle)Serialization.Utils.DeserializeProperty(
+						this.viewStyle = (ScrollBarViewStyle)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(ScrollBarViewStyle), this.viewStyle); 
 						break;
 
 					case "ShowMinMaxButtons":
-						this.showMinMaxButtons = (DefaultableBoolean)Serialization.Utils.DeserializeProperty(
+						this.showMinMaxButtons = (DefaultableBoolean)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
                                 entry, typeof(DefaultableBoolean), this.showMinMaxButtons );
 						break;
 					case "ScrollBarArrowStyle":
 						// Unlike the other cases, this goes through the property setter. An
 						// undefined value throws, and a change notification is raised during
 						// deserialization.
-						this.ScrollBarArrowStyle = (ScrollBarArrowStyle)Serialization.Utils.DeserializeProperty(
+						this.ScrollBarArrowStyle = (ScrollBarArrowStyle)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(ScrollBarArrowStyle), this.ScrollBarArrowStyle);
 						break;
 					case "Appearance":
-						this.appearanceHolder = (AppearanceHolder)Serialization.Utils.DeserializeProperty(
+						this.appearanceHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(AppearanceHolder), this.appearanceHolder);
 						break;
 					case "AppearanceHorizontal":
-						this.appearanceHorizontalHolder = (AppearanceHolder)Serialization.Utils.DeserializeProperty(
+						this.appearanceHorizontalHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(AppearanceHolder), this.appearanceHorizontalHolder);
 						break;
 					case "AppearanceVertical":
-						this.appearanceVerticalHolder = (AppearanceHolder)Serialization.Utils.DeserializeProperty(
+						this.appearanceVerticalHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(AppearanceHolder), this.appearanceVerticalHolder);
 						break;
 					case "ButtonAppearance":
-						this.buttonAppearanceHolder = (AppearanceHolder)Serialization.Utils.DeserializeProperty(
+						this.buttonAppearanceHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(AppearanceHolder), this.buttonAppearanceHolder);
 						break;
 					case "ButtonAppearanceHorizontal":
-						this.buttonAppearanceHorizontalHolder = (AppearanceHolder)Serialization.Utils.DeserializeProperty(
+						this.buttonAppearanceHorizontalHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(AppearanceHolder), this.buttonAppearanceHorizontalHolder);
 						break;
 					case "ButtonAppearanceVertical":
-						this.buttonAppearanceVerticalHolder = (AppearanceHolder)Serialization.Utils.DeserializeProperty(
+						this.buttonAppearanceVerticalHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(AppearanceHolder), this.buttonAppearanceVerticalHolder);
 						break;
 					case "ThumbAppearance":
-						this.thumbAppearanceHolder = (AppearanceHolder)Serialization.Utils.DeserializeProperty(
+						this.thumbAppearanceHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(AppearanceHolder), this.thumbAppearanceHolder);
 						break;
 					case "ThumbAppearanceHorizontal":
-						this.thumbAppearanceHorizontalHolder = (AppearanceHolder)Serialization.Utils.DeserializeProperty(
+						this.thumbAppearanceHorizontalHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(AppearanceHolder), this.thumbAppearanceHorizontalHolder);
 						break;
 					case "ThumbAppearanceVertical":
-						this.thumbAppearanceVerticalHolder = (AppearanceHolder)Serialization.Utils.DeserializeProperty(
+						this.thumbAppearanceVerticalHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(AppearanceHolder), this.thumbAppearanceVerticalHolder);
 						break;
 					case "TrackAppearance":
-						this.trackAppearanceHolder = (AppearanceHolder)Serialization.Utils.DeserializeProperty(
+						this.trackAppearanceHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(AppearanceHolder), this.trackAppearanceHolder);
 						break;
 					case "TrackAppearanceHorizontal":
-						this.trackAppearanceHorizontalHolder = (AppearanceHolder)Serialization.Utils.DeserializeProperty(
+						this.trackAppearanceHorizontalHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(AppearanceHolder), this.trackAppearanceHorizontalHolder);
 						break;
 					case "TrackAppearanceVertical":
-						this.trackAppearanceVerticalHolder = (AppearanceHolder)Serialization.Utils.DeserializeProperty(
+						this.trackAppearanceVerticalHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(AppearanceHolder), this.trackAppearanceVerticalHolder);
 						break;
 					// Minimum thumb sizes are read straight into the fields, so the setter's
 					// negative-value check is not applied to stored data.
 					case "MinimumThumbHeight":
-						this.minimumThumbHeight = (int)Serialization.Utils.DeserializeProperty(
+						this.minimumThumbHeight = (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(int), this.minimumThumbHeight);
 						break;
 					case "MinimumThumbWidth":
-						this.minimumThumbWidth = (int)Serialization.Utils.DeserializeProperty(
+						this.minimumThumbWidth = (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(int), this.minimumThumbWidth);
 						break;
 					case "Tag":
@@ -214,19 +214,19 @@ namespace Infragistics.Win.UltraWinScrollBar
 						break;
 
 					case "HorizontalScrollBarArrowWidth":
-						this.horizontalScrollBarArrowWidth = (int)Serialization.Utils.DeserializeProperty(
+						this.horizontalScrollBarArrowWidth = (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(int), this.horizontalScrollBarArrowWidth);
 						break;
 					case "HorizontalScrollBarHeight":
-						this.horizontalScrollBarHeight = (int)Serialization.Utils.DeserializeProperty(
+						this.horizontalScrollBarHeight = (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(int), this.horizontalScrollBarHeight);
 						break;
 					case "VerticalScrollBarArrowHeight":
-						this.verticalScrollBarArrowHeight = (int)Serialization.Utils.DeserializeProperty(
+						this.verticalScrollBarArrowHeight = (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(int), this.verticalScrollBarArrowHeight);
 						break;
 					case "VerticalScrollBarWidth":
-						this.verticalScrollBarWidth = (int)Serialization.Utils.DeserializeProperty(
+						this.verticalScrollBarWidth = (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty(
 							entry, typeof(int), this.verticalScrollBarWidth);
 						break;
 				}
@@ -244,43 +244,43 @@ namespace Infragistics.Win.UltraWinScrollBar
 			// Only values that differ from their defaults are written. A missing entry on load
 			// therefore means the constructor default.
 			if ( this.ShouldSerializeAppearance() )
-				Serialization.Utils.SerializeProperty( info, "Appearance", this.appearanceHolder );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Appearance", this.appearanceHolder );
 
 			if ( this.ShouldSerializeAppearanceHorizontal() )
-				Serialization.Utils.SerializeProperty( info, "AppearanceHorizontal", this.appearanceHorizontalHolder );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "AppearanceHorizontal", this.appearanceHorizontalHolder );
 
 			if ( this.ShouldSerializeAppearanceVertical() )
-				Serialization.Utils.SerializeProperty( info, "AppearanceVertical", this.appearanceVerticalHolder );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "AppearanceVertical", this.appearanceVerticalHolder );
 
 			if ( this.ShouldSerializeButtonAppearance() )
-				Serialization.Utils.SerializeProperty( info, "ButtonAppearance", this.buttonAppearanceHolder );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ButtonAppearance", this.buttonAppearanceHolder );
 
 			if ( this.ShouldSerializeButtonAppearanceHorizontal() )
-				Serialization.Utils.SerializeProperty( info, "ButtonAppearanceHorizontal", this.buttonAppearanceHorizontalHolder );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ButtonAppearanceHorizontal", this.buttonAppearanceHorizontalHolder );
 
 			if ( this.ShouldSerializeButtonAppearanceVertical() )
-				Serialization.Utils.SerializeProperty( info, "ButtonAppearanceVertical", this.buttonAppearanceVerticalHolder );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ButtonAppearanceVertical", this.buttonAppearanceVerticalHolder );
 
 			if ( this.ShouldSerializeTrackAppearance() )
-				Serialization.Utils.SerializeProperty( info, "TrackAppearance", this.trackAppearanceHolder );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "TrackAppearance", this.trackAppearanceHolder );
 
 			if ( this.ShouldSerializeTrackAppearanceHorizontal() )
-				Serialization.Utils.SerializeProperty( info, "TrackAppearanceHorizontal", this.trackAppearanceHorizontalHolder );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "TrackAppearanceHorizontal", this.trackAppearanceHorizontalHolder );
 
 			if ( this.ShouldSerializeTrackAppearanceVertical() )
-				Serialization.Utils.SerializeProperty( info, "TrackAppearanceVertical", this.trackAppearanceVerticalHolder );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "TrackAppearanceVertical", this.trackAppearanceVerticalHolder );
 
 			if ( this.ShouldSerializeThumbAppearance() )
-				Serialization.Utils.SerializeProperty( info, "ThumbAppearance", this.thumbAppearanceHolder );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ThumbAppearance", this.thumbAppearanceHolder );
 
 			if ( this.ShouldSerializeThumbAppearanceHorizontal() )
-				Serialization.Utils.SerializeProperty( info, "ThumbAppearanceHorizontal", this.thumbAppearanceHorizontalHolder );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ThumbAppearanceHorizontal", this.thumbAppearanceHorizontalHolder );
 
 			if ( this.ShouldSerializeThumbAppearanceVertical() )
-				Serialization.Utils.SerializeProperty( info, "ThumbAppearanceVertical", this.thumbAppearanceVerticalHolder );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ThumbAppearanceVertical", this.thumbAppearanceVerticalHolder );
 
 			if ( this.ShouldSerializeScrollBarArrowStyle( ) )
-				Serialization.Utils.SerializeProperty( info, "ScrollBarArrowStyle", this.scrollBarArrowStyle );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ScrollBarArrowStyle", this.scrollBarArrowStyle );
 
 			// The base class decides whether the tag is written.
 			base.SerializeTag( info );
@@ -288,30 +288,30 @@ namespace Infragistics.Win.UltraWinScrollBar
 			// ShowMinMaxButtons is serialized as a DefaultableBoolean.
 			// 
 			if ( DefaultableBoolean.Default != this.showMinMaxButtons )
-				Serialization.Utils.SerializeProperty( info, "ShowMinMaxButtons", this.showMinMaxButtons );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ShowMinMaxButtons", this.showMinMaxButtons );
 
 			// The raw Default style is compared here rather than DefaultViewStyle. A derived class
 			// with a different default still writes its value whenever it is not Default.
 			if ( this.ViewStyle != ScrollBarViewStyle.Default )
-				Serialization.Utils.SerializeProperty( info, "ViewStyle", this.viewStyle );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ViewStyle", this.viewStyle );
 
 			if ( this.MinimumThumbHeight != DefaultMinScrollThumbExtent )
-				Serialization.Utils.SerializeProperty( info, "MinimumThumbHeight", this.minimumThumbHeight );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "MinimumThumbHeight", this.minimumThumbHeight );
 
 			if ( this.MinimumThumbWidth != DefaultMinScrollThumbExtent )
-				Serialization.Utils.SerializeProperty( info, "MinimumThumbWidth", this.minimumThumbWidth );
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "MinimumThumbWidth", this.minimumThumbWidth );
 
 			if ( this.ShouldSerializeHorizontalScrollBarArrowWidth())
-				Serialization.Utils.SerializeProperty( info, "HorizontalScrollBarArrowWidth", this.horizontalScrollBarArrowWidth);
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "HorizontalScrollBarArrowWidth", this.horizontalScrollBarArrowWidth);
 
 			if ( this.ShouldSerializeHorizontalScrollBarHeight())
-				Serialization.Utils.SerializeProperty( info, "HorizontalScrollBarHeight", this.horizontalScrollBarHeight);
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "HorizontalScrollBarHeight", this.horizontalScrollBarHeight);
 
 			if ( this.ShouldSerializeVerticalScrollBarArrowHeight())
-				Serialization.Utils.SerializeProperty( info, "VerticalScrollBarArrowHeight", this.verticalScrollBarArrowHeight);
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "VerticalScrollBarArrowHeight", this.verticalScrollBarArrowHeight);
 
 			if ( this.ShouldSerializeVerticalScrollBarWidth())
-				Serialization.Utils.SerializeProperty( info, "VerticalScrollBarWidth", this.verticalScrollBarWidth);
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "VerticalScrollBarWidth", this.verticalScrollBarWidth);
 
 			// invoke the derived class' implentation so they can persist stuff
 			//

@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 	public class ScrollContextMenu : IGContextMenu
 	{
 		private UltraScrollBar				scrollBar;
-		private System.Windows.Forms.Point	position = new Point( 0, 0 );
+		private System.Drawing.Point	position = new System.Drawing.Point( 0, 0 );
 		private MenuItem					scrollHereMenuItem;
 		private MenuItem					topLeftEdgeMenuItem;
 		private MenuItem					bottomRightEdgeMenuItem;
@@ -106,7 +106,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 				// to the origin and Scroll Here is disabled.
 				if ( this.scrollBar.Disposing || this.scrollBar.IsDisposed )
 				{
-					this.position = Point.Empty;
+					this.position = System.Drawing.Point.Empty;
 					this.scrollHereMenuItem.Enabled = false;
 				}
 				else

@@ -176,8 +176,8 @@ namespace Infragistics.Win.AppStyling.Definitions
 					return null;
 				else if (type == typeof(Font))
 					return null;
-				else if (type == typeof(Infragistics.DefaultableInteger))
-					return Infragistics.DefaultableInteger.Default;
+				else if (type == typeof(Infragistics.Win.DefaultableInteger))
+					return Infragistics.Win.DefaultableInteger.Default;
 				else if (type == typeof(GlyphInfoBase))
 					return null;
 
@@ -214,8 +214,8 @@ namespace Infragistics.Win.AppStyling.Definitions
 						return true;
 					else if (value is Size)
 						return true;
-					else if (value is Infragistics.DefaultableInteger)
-						return !((Infragistics.DefaultableInteger)value).IsDefault;
+					else if (value is Infragistics.Win.DefaultableInteger)
+						return !((Infragistics.Win.DefaultableInteger)value).IsDefault;
 					else
 					{
 						Type t = value.GetType();

@@ -207,7 +207,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             if (properties == null)
                 properties = new 
 #if !DEBUG
-                Infragistics.Win.AppStyling.
+                Infragistics.Win.AppStyling.Definitions.
 #endif
                 AppStyleProperty[0];
             AppStylePropertyDescriptor [] newProps = new AppStylePropertyDescriptor[properties.Length];
