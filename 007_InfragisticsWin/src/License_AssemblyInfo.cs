@@ -18,6 +18,6 @@ using System.Runtime.CompilerServices;
 [assembly: AssemblyCopyright("Copyright \x00a9 Infragistics 2001-2012")]
 [assembly: AssemblyTrademark("")]
 [assembly: AssemblyCulture("")]
-[assembly: Infragistics.GAC.Attributes.AssemblyFileVersion("14.2.0")]
+[assembly: AssemblyFileVersion("14.2.0")]
 [assembly: AssemblyInformationalVersion("14.2.0")]
 [assembly: AssemblyVersion("18.1.20181.177")]

@@ -1,0 +1,6 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	internal enum VerticalDistribution
+	{
+	}
+}

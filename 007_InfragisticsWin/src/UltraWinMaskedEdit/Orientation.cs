@@ -1,0 +1,8 @@
+namespace Infragistics.Win.UltraWinMaskedEdit
+{
+	public enum Orientation
+	{
+		LeftToRight,
+		RightToLeft
+	}
+}
