@@ -1,0 +1,9 @@
+namespace Infragistics.Win
+{
+	public enum DefaultableOrientation
+	{
+		Default,
+		Horizontal,
+		Vertical
+	}
+}

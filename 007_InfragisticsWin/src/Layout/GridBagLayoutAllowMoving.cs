@@ -1,0 +1,9 @@
+namespace Infragistics.Win.Layout
+{
+	public enum GridBagLayoutAllowMoving
+	{
+		Default,
+		None,
+		AllowAll
+	}
+}

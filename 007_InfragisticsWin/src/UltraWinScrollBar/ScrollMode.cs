@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinScrollBar
+{
+	public enum ScrollMode
+	{
+		Default,
+		ScrollToFillWindow,
+		ScrollToBottom,
+		Deferred
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Win.UltraWinScrollBar
+{
+	public enum ScrollTipStyle
+	{
+		Default,
+		Show,
+		ShowHints,
+		PageNumberHints
+	}
+}
