@@ -7,10 +7,9 @@ using Infragistics.Shared;
 
 namespace Infragistics.Win
 {
-	public interface ICondition
+	public interface ICondition : ICloneable
 	{
 		bool Matches(object value, IConditionContextProvider contextProvider);
 		event EventHandler PropertyChanged;
-		object Clone();
 	}
 }

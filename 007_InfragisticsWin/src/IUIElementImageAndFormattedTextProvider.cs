@@ -4,7 +4,7 @@ using Infragistics.Win.FormattedLinkLabel;
 
 namespace Infragistics.Win
 {
-	public interface IUIElementImageAndFormattedTextProvider
+	public interface IUIElementImageAndFormattedTextProvider : IUIElementProvider
 	{
 		void AdjustImageDisplayRect(ImageAndFormattedTextUIElement element, ref Rectangle displayRect);
 		void AdjustTextDisplayRect(ImageAndFormattedTextUIElement element, ref Rectangle displayRect);
@@ -20,9 +20,5 @@ namespace Infragistics.Win
 		bool ShadowImage(ImageAndFormattedTextUIElement element);
 		bool UseTextPlacement(ImageAndFormattedTextUIElement element);
 		DefaultableBoolean WrapText(ImageAndFormattedTextUIElement element);
-		void InitElementAppearance(UIElement element, ref AppearanceData appearance, ref AppearancePropFlags requestedProps);
-		UIElementBorderStyle GetBorderStyle(UIElement element);
-		Border3DSide GetBorderSides(UIElement element);
-		Cursor GetCursor(UIElement element);
 	}
 }

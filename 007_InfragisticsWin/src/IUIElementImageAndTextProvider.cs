@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win
 {
-	public interface IUIElementImageAndTextProvider
+	public interface IUIElementImageAndTextProvider : IUIElementProvider
 	{
 		void AdjustImageDisplayRect(ImageAndTextUIElement element, ref Rectangle displayRect);
 		void AdjustTextDisplayRect(ImageAndTextUIElement element, ref Rectangle displayRect);
@@ -26,9 +26,5 @@ namespace Infragistics.Win
 		bool ShadowImage(ImageAndTextUIElement element);
 		bool UseTextPlacement(ImageAndTextUIElement element);
 		bool WrapText(ImageAndTextUIElement element);
-		void InitElementAppearance(UIElement element, ref AppearanceData appearance, ref AppearancePropFlags requestedProps);
-		UIElementBorderStyle GetBorderStyle(UIElement element);
-		Border3DSide GetBorderSides(UIElement element);
-		Cursor GetCursor(UIElement element);
 	}
 }

@@ -19,7 +19,7 @@ using Infragistics.Win.UIAutomation.Stubs;
 
 namespace Infragistics.Win
 {
-	public interface IUIElementTextProvider
+	public interface IUIElementTextProvider : IUIElementProvider
 	{
 		void AdjustTextDisplayRect(DependentTextUIElement element, ref Rectangle displayRect);
 		string GetText(DependentTextUIElement element);
@@ -28,8 +28,5 @@ namespace Infragistics.Win
 		bool IsMultiLine(DependentTextUIElement element);
 		bool IsVertical(DependentTextUIElement element);
 		bool WrapText(DependentTextUIElement element);
-		void InitElementAppearance(UIElement element, ref AppearanceData appearance, ref AppearancePropFlags requestedProps);
-		UIElementBorderStyle GetBorderStyle(UIElement element);
-		Border3DSide GetBorderSides(UIElement element);
 	}
 }

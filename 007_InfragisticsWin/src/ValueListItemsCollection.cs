@@ -32,7 +32,7 @@ namespace Infragistics.Win
 	/// <seealso cref="Infragistics.Win.ValueListItem"/>
 	[Serializable()]
 	[ListBindable(false)]
-	public class ValueListItemsCollection : SubObjectsCollectionBase, ISerializable
+	public class ValueListItemsCollection : SubObjectsCollectionBase, IList, ISerializable
 	{
 		#region Member Variables
 

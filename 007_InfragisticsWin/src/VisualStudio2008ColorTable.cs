@@ -38,22 +38,6 @@ namespace Infragistics.Win
 		{
 		}
 
-		private static VisualStudio2008ColorTable colors;
-
-		/// <summary>
-		/// Returns the shared color table instance. (read-only)
-		/// </summary>
-		public static VisualStudio2008ColorTable Colors
-		{
-			get
-			{
-				if (VisualStudio2008ColorTable.colors == null)
-					VisualStudio2008ColorTable.colors = new VisualStudio2008ColorTable();
-
-				return VisualStudio2008ColorTable.colors;
-			}
-		}
-
 		#endregion private structure
 
 		#region Base Class Overrides

@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraDataGridView
     /// Provides a base implementation for a class, which may be used to customize the attributes 
     /// of all the cells in a column and format their values.
     /// </summary>
-    [Infragistics.Shared.UltraLicense("UltraColumnBase")]
+    [UltraLicense("UltraColumnBase")]
     [LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
     public abstract class UltraColumnBase : System.Windows.Forms.DataGridViewColumn
        , IUltraControl
