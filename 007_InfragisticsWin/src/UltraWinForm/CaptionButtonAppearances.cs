@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using Infragistics.Shared;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 

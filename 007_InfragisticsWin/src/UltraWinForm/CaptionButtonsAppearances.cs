@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using System.ComponentModel;
+using Infragistics.Shared;
 using System.Security.Permissions;
 
 using System.Collections.Generic;
