@@ -902,7 +902,7 @@ namespace Infragistics.Win
 		{
 			// Nothing is drawn and no pens are resolved when there are no sides or no border
 			// style.
-			if ( Border3DSide.None == sides )
+			if ( (Border3DSide)0 == sides )
 				return;
 
 			if ( UIElementBorderStyle.None == style || UIElementBorderStyle.Default == style )
@@ -1121,7 +1121,7 @@ namespace Infragistics.Win
         {
             // This overload takes the pens directly instead of resolving them from colours, but
             // applies the same early exits and style adjustment.
-            if ( Border3DSide.None == sides )
+            if ( (Border3DSide)0 == sides )
                 return;
 
             if ( UIElementBorderStyle.None == style || UIElementBorderStyle.Default == style )

@@ -1,10 +1,13 @@
 namespace Infragistics.Win.UltraWinForm
 {
-	[System.Flags]
-	public enum WmPaintEvents
+	public partial class UltraFormManager
 	{
-		None = 0,
-		WM_NCPAINT = 1,
-		WM_ERASEBKGND = 2
+		[System.Flags]
+		internal enum WmPaintEvents
+		{
+			None = 0,
+			WM_NCPAINT = 0x1,
+			WM_ERASEBKGND = 0x2
+		}
 	}
 }
