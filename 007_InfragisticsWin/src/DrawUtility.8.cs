@@ -1,14 +1,12 @@
 using System;
 using System.Drawing;
+using OverlayOrientation = System.Windows.Forms.Orientation;
 using System.Drawing.Imaging;
 using Infragistics.Shared;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.Resources;
-using Infragistics.Win.Data;
-using Infragistics.Win.TextRenderers;
 using Infragistics.Win.UltraWinTabs;
 using System.Runtime.InteropServices.ComTypes;
 using System.Reflection.Emit;

@@ -2,7 +2,6 @@ using System.Text;
 using System.Collections.Generic;
 
 using Infragistics.Shared;
-using FLLProperties = Infragistics.Win.FormattedLinkLabel.FormattedLinkLabelProperties;
 
 namespace Infragistics.Win.FormattedLinkLabel
 {
@@ -62,7 +61,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             {
                 // Wraps the content in a "p" element only when a style or wrap setting actually
                 // produces attributes.
-                if (this.HasStyle || this.WrapText != FormattingOption.Default)
+                if (this.HasStyle || this.WrapText != DefaultableBoolean.Default)
                 {
                     StringBuilder attributes = new StringBuilder();
                     this.GetAttributes(attributes);

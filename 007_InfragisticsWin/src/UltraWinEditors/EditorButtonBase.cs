@@ -5,7 +5,6 @@ using Infragistics.Shared;
 using System.ComponentModel;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
-using Infragistics.Win.Util;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Windows.Forms;
@@ -635,7 +634,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// For framework use only
 		/// </summary>
-        protected internal virtual AccessibleObject CreateAccessibilityInstance(Infragistics.Win.UltraWinEditors.EmbeddableEditorBase.EmbeddableEditorAccessibleObject parent)
+        protected internal virtual AccessibleObject CreateAccessibilityInstance(Infragistics.Win.EmbeddableEditorBase.EmbeddableEditorAccessibleObject parent)
 		{
 			return new EditorButtonBaseAccessibleObject( parent, this ).AccessibleObject;
 		} 

@@ -28,13 +28,11 @@ using System.Runtime.Versioning;
 
 
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.AppStyling.Helpers;
 using Infragistics.Win.UltraMessageBox;
 
 using Microsoft.Win32;
 
 
-using Infragistics.Win.Resizing;
 
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
@@ -544,7 +542,7 @@ namespace Infragistics.Win.UltraWinForm
 				// A form can host only one of these managers, and not together with a toolbars
 				// manager. If either is present, the user is told, and the new manager destroys
 				// itself as if it had never been added.
-				errorCondition = null != this.GetIToolbarsManagerFromForm(form);
+				errorCondition = null != UltraFormManager.GetIToolbarsManagerFromForm(form);
 
 				if (!errorCondition)
 				{

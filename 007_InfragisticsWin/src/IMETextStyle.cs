@@ -1,0 +1,11 @@
+namespace Infragistics.Win
+{
+	public enum IMETextStyle
+	{
+		Default,
+		Normal,
+		LineMode,
+		IMENotConverted,
+		IMEConverted
+	}
+}
