@@ -216,7 +216,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The way text is rendered: the control's setting, else the default.
 		/// </summary>
-		public virtual TextRenderingMode TextRenderingMode
+		internal virtual TextRenderingMode TextRenderingMode
 		{
 			get
 			{
@@ -263,7 +263,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Returns true if the capture ends when the button that took it is released.
 		/// </summary>
-		protected virtual bool TerminateCaptureOnMouseUp
+		internal virtual bool TerminateCaptureOnMouseUp
 		{
 			get { return true; }
 		}
@@ -271,7 +271,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Returns true if the capture ends when the control loses the focus.
 		/// </summary>
-		protected virtual bool TerminateCaptureOnLostFocus
+		internal virtual bool TerminateCaptureOnLostFocus
 		{
 			get { return true; }
 		}
