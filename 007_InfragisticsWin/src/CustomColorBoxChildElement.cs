@@ -137,7 +137,7 @@ namespace Infragistics.Win
 
         internal CustomColorBoxUIElement CustomColorBoxUIElement
         {
-            get { return this.ParentElement as CustomColorBoxUIElement; }
+            get { return this.Parent as CustomColorBoxUIElement; }
         }
 
         internal bool IsCustomizable

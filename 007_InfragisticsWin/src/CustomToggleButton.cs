@@ -64,7 +64,7 @@ namespace Infragistics.Win
 
         private EmbeddableToggleUIElementBase CheckUIElement
         {
-            get { return this.ParentElement as EmbeddableToggleUIElementBase; }
+            get { return this.Parent as EmbeddableToggleUIElementBase; }
         }
 
         protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)

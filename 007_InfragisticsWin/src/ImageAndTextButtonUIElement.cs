@@ -57,6 +57,164 @@ namespace Infragistics.Win
             this.ButtonType = buttonType;
         }
         /// <summary>
+        /// Changing this affects layout, so it dirties child elements rather than just repainting.
+        /// </summary>
+        public bool UseTextPlacement
+        {
+            get
+            {
+                return this.useTextPlacement;
+            }
+            set
+            {
+                if (this.useTextPlacement == value) return;
+
+                this.useTextPlacement = value;
+
+                if (!this.IsDrawing)
+                {
+                    this.DirtyChildElements();
+                }
+            }
+        }
+
+        public Size Padding
+        {
+            get
+            {
+                return this.padding;
+            }
+            set
+            {
+                if (this.padding == value) return;
+
+                this.padding = value;
+                // Passing !IsDrawing re-lays out children immediately unless a paint is in
+                // progress.
+                this.DirtyChildElements(!this.IsDrawing);
+            }
+        }
+
+        public bool ReserveShadowSpace
+        {
+            get
+            {
+                return this.reserveShadowSpace;
+            }
+            set
+            {
+                if (this.reserveShadowSpace == value) return;
+
+                this.reserveShadowSpace = value;
+
+                if (!this.IsDrawing)
+                    this.Invalidate();
+            }
+        }
+
+
+        public bool ShadowImage
+        {
+            get
+            {
+                return this.shadowimage;
+            }
+            set
+            {
+                if (this.shadowimage == value) return;
+
+                // Writes here may be overwritten by VerifyShadowImageSetting on the next state
+                // change, appearance pass or layout.
+                this.shadowimage = value;
+
+                if (!this.IsDrawing)
+                    this.DirtyChildElements(true);
+            }
+        }
+
+        public TextPlacement TextPlacement
+        {
+            get
+            {
+                return this.textplacement;
+            }
+            set
+            {
+                if (this.textplacement == value) return;
+
+                this.textplacement = value;
+                this.DirtyChildElements(!this.IsDrawing);
+            }
+        }
+
+        public Size ScaledImageSize
+        {
+            get
+            {
+                return this.scaledSize;
+            }
+            set
+            {
+                if (this.scaledSize == value) return;
+
+                this.scaledSize = value;
+
+                if (!this.IsDrawing)
+                    this.Invalidate();
+            }
+        }
+
+        public Image Image
+        {
+            get
+            {
+                return this.image;
+            }
+            set
+            {
+                if (this.image == value) return;
+
+                this.image = value;
+                if (!this.IsDrawing)
+                    this.DirtyChildElements();
+            }
+        }
+
+        public Size ImagePadding
+        {
+            get
+            {
+                return this.imagepadding;
+            }
+            set
+            {
+                if (this.imagepadding == value) return;
+
+                this.imagepadding = value;
+
+                if (!this.IsDrawing)
+                    this.Invalidate();
+            }
+        }
+
+        public ScaleImage ScaleImage
+        {
+            get
+            {
+                return this.scaleimage;
+            }
+            set
+            {
+                if (this.scaleimage == value) return;
+
+                this.scaleimage = value;
+
+                if (!this.IsDrawing)
+                    this.Invalidate();
+            }
+        }
+
+        /// <summary>
         /// The text of the button.
         /// </summary>
         public string Text
