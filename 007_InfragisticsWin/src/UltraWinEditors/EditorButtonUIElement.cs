@@ -1573,7 +1573,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 		#region InitializeAccelerationSettings
 
-		private void InitializeAccelerationSettings( int acceleratedInterval, int accelerationThreshold, 
+		internal void InitializeAccelerationSettings( int acceleratedInterval, int accelerationThreshold, 
 			bool accelerationEnabled )
 		{
 			this.AccelerationEnabled = accelerationEnabled;
