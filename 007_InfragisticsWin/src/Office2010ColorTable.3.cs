@@ -2,7 +2,6 @@ using Win=Infragistics.Win;
 using System.Drawing;
 using Infragistics.Shared;
 using System.ComponentModel;
-using Infragistics.Win.Resources;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using Infragistics.Win.Layout;
@@ -2576,7 +2575,7 @@ namespace Infragistics.Win
 			{
 				// This override replaces the base color table's nav bar color with the value from
 				// this class's array for the current scheme.
-				return this.officeNavBarBackColor[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarBackColor[colorSchemeIndex];
 			}
 		}
 
@@ -2591,7 +2590,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarBackColor2[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarBackColor2[colorSchemeIndex];
 			}
 		}
 
@@ -2606,7 +2605,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarBorderColor[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarBorderColor[colorSchemeIndex];
 			}
 		}
 
@@ -2621,7 +2620,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarForeColor[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarForeColor[colorSchemeIndex];
 			}
 		}
 
@@ -2639,7 +2638,7 @@ namespace Infragistics.Win
 				// The selected nav bar item has back, border and fore colors, and the back and
 				// border colors each come with a second color. All are overridden here and indexed
 				// by colorSchemeIndex.
-				return this.officeNavBarItemSelectedBackColor[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarItemSelectedBackColor[colorSchemeIndex];
 			}
 		}
 
@@ -2654,7 +2653,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarItemSelectedBackColor2[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarItemSelectedBackColor2[colorSchemeIndex];
 			}
 		}
 
@@ -2669,7 +2668,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarItemSelectedBorderColor[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarItemSelectedBorderColor[colorSchemeIndex];
 			}
 		}
 
@@ -2684,7 +2683,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarItemSelectedBorderColor2[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarItemSelectedBorderColor2[colorSchemeIndex];
 			}
 		}
 
@@ -2699,7 +2698,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.officeNavBarItemSelectedForeColor[colorSchemeIndex];
+				return Office2010ColorTable.officeNavBarItemSelectedForeColor[colorSchemeIndex];
 			}
 		}
 
