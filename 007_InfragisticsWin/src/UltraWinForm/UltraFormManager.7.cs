@@ -27,7 +27,7 @@ namespace Infragistics.Win.UltraWinForm
 	/// <summary>
 	/// The <b>UltraFormManager</b> keeps toolbars and ribbons docked to a form from repainting their captions when the form loses focus and automatically provides MDI consolidation.
 	/// </summary>
-	public partial class UltraFormManager : Infragistics.Win.UltraWinForm.UltraComponentControlManagerBase, Infragistics.Shared.IUltraLicensedComponent, ISupportInitialize,
+	public partial class UltraFormManager : Infragistics.Win.UltraComponentControlManagerBase, Infragistics.Shared.IUltraLicensedComponent, ISupportInitialize,
 		Infragistics.Win.UltraWinToolbars.IToolbarsManager, IHandleUserPreferenceChanged
 	{
 		#region Methods
