@@ -812,6 +812,22 @@ namespace Infragistics.Win
 		{
 		}
 
+		/// <summary>
+		/// Called when the state of the ink provider of the control's form changes.
+		/// </summary>
+		protected internal virtual void OnInkProviderStateChange( bool invalidate )
+		{
+			this.DirtyChildElements( invalidate );
+		}
+
+		/// <summary>
+		/// Called when an ink provider is registered on the control's form or unregistered.
+		/// </summary>
+		protected internal virtual void OnInkProviderRegistrationChanged( IInkProvider inkProvider, int inkProviderListVersion )
+		{
+			this.DirtyChildElements();
+		}
+
 		#endregion Verify / draw
 
 		#region Transitions

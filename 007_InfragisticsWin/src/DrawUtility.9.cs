@@ -15,7 +15,7 @@ namespace Infragistics.Win {
 		/// <remarks>Note that the underlying Graphics.DrawString method requires that the Graphics.TextRenderingHint be <see cref="System.Drawing.Text.TextRenderingHint.SystemDefault"/> (default) or <see cref="System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit"/> in order to draw the text correctly when rotating text within a Graphics whose page unit is points (as opposed to pixels).</remarks>
 		public static void DrawString(ref DrawStringParameters parameters)
 		{
-			TextOrientationResolved resolvedOrientation = parameters.TextOrientationResolved;
+			TextOrientationInfo resolvedOrientation = parameters.TextOrientationResolved;
 
 			// Unknown flow values fall through to horizontal flow.
 			switch (resolvedOrientation.FlowDirection)
