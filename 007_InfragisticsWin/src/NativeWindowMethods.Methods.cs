@@ -1411,14 +1411,14 @@ namespace Infragistics.Win
 		#region Themes and desktop composition
 
 		internal static int DrawThemeTextExApi( IntPtr hTheme, IntPtr hDC, int partId, int stateId, string text, int length,
-			int flags, ref RECT rect, ref DTTOPTS options )
+			uint flags, ref RECT rect, ref DTTOPTS options )
 		{
 			// E_FAIL off Windows: the callers fall back to their other text renderers.
 			return IsWin32Available ? DrawThemeTextEx( hTheme, hDC, partId, stateId, text, length, flags, ref rect, ref options ) : unchecked( (int)0x80004005 );
 		}
 
 		internal static int GetThemeTextExtentApi( IntPtr hTheme, IntPtr hDC, int partId, int stateId, string text, int length,
-			int flags, ref RECT boundingRect, out RECT extentRect )
+			uint flags, ref RECT boundingRect, out RECT extentRect )
 		{
 			extentRect = new RECT();
 			return IsWin32Available ? GetThemeTextExtent( hTheme, hDC, partId, stateId, text, length, flags, ref boundingRect, out extentRect ) : unchecked( (int)0x80004005 );
@@ -1756,9 +1756,9 @@ namespace Infragistics.Win
 		[DllImport( "user32.dll", EntryPoint = "UpdateLayeredWindow" )]
 		private static extern bool UpdateLayeredWindowNative( IntPtr hWnd, IntPtr hdcDest, ref POINT destination, ref SIZE size, IntPtr hdcSrc, ref POINT source, int colorKey, ref BLENDFUNCTION blend, int flags );
 		[DllImport( "uxtheme.dll", CharSet = CharSet.Unicode )]
-		private static extern int DrawThemeTextEx( IntPtr hTheme, IntPtr hDC, int partId, int stateId, string text, int length, int flags, ref RECT rect, ref DTTOPTS options );
+		private static extern int DrawThemeTextEx( IntPtr hTheme, IntPtr hDC, int partId, int stateId, string text, int length, uint flags, ref RECT rect, ref DTTOPTS options );
 		[DllImport( "uxtheme.dll", CharSet = CharSet.Unicode )]
-		private static extern int GetThemeTextExtent( IntPtr hTheme, IntPtr hDC, int partId, int stateId, string text, int length, int flags, ref RECT boundingRect, out RECT extentRect );
+		private static extern int GetThemeTextExtent( IntPtr hTheme, IntPtr hDC, int partId, int stateId, string text, int length, uint flags, ref RECT boundingRect, out RECT extentRect );
 		[DllImport( "dwmapi.dll", EntryPoint = "DwmDefWindowProc" )]
 		private static extern bool DwmDefWindowProcNative( IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam, out IntPtr result );
 		[DllImport( "dwmapi.dll" )]
