@@ -592,7 +592,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                     // ReleaseGraphicsHdc is not caught unless it is a SecurityException.
                     System.IntPtr hdc = this.graphics.GetHdc();
                     System.IntPtr hfont = font.ToHfont();
-                    System.IntPtr hOldFnt = Infragistics.Win.AppStyling.NativeWindowMethods.SelectObject(hdc, hfont);
+                    System.IntPtr hOldFnt = Infragistics.Win.NativeWindowMethods.SelectObject(hdc, hfont);
                     System.Security.CodeAccessPermission.RevertAssert();
 
                     const uint DTT_CALCRECT = 0x00000008;
@@ -606,12 +606,12 @@ namespace Infragistics.Win.FormattedLinkLabel
                     uint flags = DTT_CALCRECT | DT_CALCRECT | DT_LEFT | DT_WORDBREAK | DT_NOPREFIX | DT_NOCLIP;
 
                     System.Windows.Forms.VisualStyles.VisualStyleRenderer vsr = new System.Windows.Forms.VisualStyles.VisualStyleRenderer(System.Windows.Forms.VisualStyles.VisualStyleElement.Window.Caption.Active);
-                    Infragistics.Win.AppStyling.NativeWindowMethods.RECT rect = new Infragistics.Win.AppStyling.NativeWindowMethods.RECT(0, 0, 0, 0);
-                    Infragistics.Win.AppStyling.NativeWindowMethods.RECT textExtent;
-                    Infragistics.Win.AppStyling.NativeWindowMethods.GetThemeTextExtentApi(vsr.Handle, hdc, 1, 0, text, text.Length, flags, ref rect, out textExtent);
+                    Infragistics.Win.NativeWindowMethods.RECT rect = new Infragistics.Win.NativeWindowMethods.RECT(0, 0, 0, 0);
+                    Infragistics.Win.NativeWindowMethods.RECT textExtent;
+                    Infragistics.Win.NativeWindowMethods.GetThemeTextExtentApi(vsr.Handle, hdc, 1, 0, text, text.Length, flags, ref rect, out textExtent);
 
-                    Infragistics.Win.AppStyling.NativeWindowMethods.SelectObject(hdc, hOldFnt);
-                    Infragistics.Win.AppStyling.NativeWindowMethods.DeleteObject(hfont);
+                    Infragistics.Win.NativeWindowMethods.SelectObject(hdc, hOldFnt);
+                    Infragistics.Win.NativeWindowMethods.DeleteObject(hfont);
 
                     Infragistics.Win.Utilities.ReleaseGraphicsHdc(this.graphics, hdc);
 
