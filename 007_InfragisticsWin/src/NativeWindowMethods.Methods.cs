@@ -713,7 +713,7 @@ namespace Infragistics.Win
 			}
 		}
 
-		internal static int LBItemFromPt( IntPtr hWndListBox, Point screenPoint, bool autoScroll )
+		internal static int LBItemFromPt( IntPtr hWndListBox, POINT screenPoint, bool autoScroll )
 		{
 			if ( !IsWin32Available )
 			{
@@ -722,10 +722,10 @@ namespace Infragistics.Win
 				if ( listBox == null )
 					return -1;
 
-				return listBox.IndexFromPoint( listBox.PointToClient( screenPoint ) );
+				return listBox.IndexFromPoint( listBox.PointToClient( screenPoint.ToPoint() ) );
 			}
 
-			return LBItemFromPtNative( hWndListBox, POINT.FromPoint( screenPoint ), autoScroll );
+			return LBItemFromPtNative( hWndListBox, screenPoint, autoScroll );
 		}
 
 		#endregion // Window queries
@@ -1483,7 +1483,7 @@ namespace Infragistics.Win
 
 		internal static bool ImmSetCompositionFont( IntPtr hIMC, LOGFONT font )
 		{
-			return IsWin32Available && hIMC != IntPtr.Zero && ImmSetCompositionFontNative( hIMC, ref font );
+			return IsWin32Available && hIMC != IntPtr.Zero && ImmSetCompositionFontNative( hIMC, font );
 		}
 
 		#endregion // IME
@@ -1778,7 +1778,7 @@ namespace Infragistics.Win
 		[DllImport( "imm32.dll", EntryPoint = "ImmSetCandidateWindow" )]
 		private static extern bool ImmSetCandidateWindowNative( IntPtr hIMC, ref CANDIDATEFORM candidate );
 		[DllImport( "imm32.dll", EntryPoint = "ImmSetCompositionFontW", CharSet = CharSet.Unicode )]
-		private static extern bool ImmSetCompositionFontNative( IntPtr hIMC, ref LOGFONT font );
+		private static extern bool ImmSetCompositionFontNative( IntPtr hIMC, [In] LOGFONT font );
 		[DllImport( "kernel32.dll", CharSet = CharSet.Auto )]
 		private static extern IntPtr LoadLibrary( string fileName );
 		[DllImport( "kernel32.dll", EntryPoint = "LoadLibraryEx", CharSet = CharSet.Auto )]

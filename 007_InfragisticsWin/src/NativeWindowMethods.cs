@@ -327,12 +327,13 @@ namespace Infragistics.Win
 			DTT_COMPOSITED = 1 << 13,
 		}
 
-		internal enum HitTest
+		// Compared with plain int hit test codes, so these are constants rather than an enum.
+		internal static class HitTest
 		{
-			NOWHERE = HTNOWHERE,
-			CLIENT = HTCLIENT,
-			CAPTION = HTCAPTION,
-			BORDER = HTBORDER,
+			internal const int NOWHERE = HTNOWHERE;
+			internal const int CLIENT = HTCLIENT;
+			internal const int CAPTION = HTCAPTION;
+			internal const int BORDER = HTBORDER;
 		}
 
 		internal enum NCHitTestResults
@@ -440,6 +441,11 @@ namespace Infragistics.Win
 			{
 				this.X = x;
 				this.Y = y;
+			}
+
+			public POINT( Point point )
+				: this( point.X, point.Y )
+			{
 			}
 
 			public static POINT FromPoint( Point point )
@@ -587,7 +593,7 @@ namespace Infragistics.Win
 
 			public DTTOPTS( int dwSize, int dwFlags, uint crText, uint crBorder, uint crShadow, int iTextShadowType,
 				POINT ptShadowOffset, int iBorderSize, int iFontPropId, int iColorPropId, int iStateId,
-				bool fApplyOverlay, int iGlowSize, IntPtr pfnDrawTextCallback, IntPtr lParam )
+				bool fApplyOverlay, int iGlowSize, int pfnDrawTextCallback, IntPtr lParam )
 			{
 				this.dwSize = dwSize;
 				this.dwFlags = dwFlags;
@@ -602,7 +608,7 @@ namespace Infragistics.Win
 				this.iStateId = iStateId;
 				this.fApplyOverlay = fApplyOverlay;
 				this.iGlowSize = iGlowSize;
-				this.pfnDrawTextCallback = pfnDrawTextCallback;
+				this.pfnDrawTextCallback = new IntPtr( pfnDrawTextCallback );
 				this.lParam = lParam;
 			}
 		}
@@ -613,7 +619,7 @@ namespace Infragistics.Win
 			public int dwSize;
 			public int dwCharPos;
 			public POINT pt;
-			public int cLineHeight;
+			public uint cLineHeight;
 			public RECT rcDocument;
 		}
 
@@ -623,15 +629,17 @@ namespace Infragistics.Win
 			public int dwSize;
 			public int dwICC;
 
-			public INITCommonControls( int commonControlType )
+			// The flags of the control classes to register, as the caller's enum of them.
+			public INITCommonControls( Enum commonControlType )
 			{
 				this.dwSize = Marshal.SizeOf( typeof( INITCommonControls ) );
-				this.dwICC = commonControlType;
+				this.dwICC = Convert.ToInt32( commonControlType );
 			}
 		}
 
+		// A class, so that Font.ToLogFont can fill it in place.
 		[StructLayout( LayoutKind.Sequential, CharSet = CharSet.Auto )]
-		internal struct LOGFONT
+		internal class LOGFONT
 		{
 			public int lfHeight;
 			public int lfWidth;
@@ -652,9 +660,6 @@ namespace Infragistics.Win
 			// The flag only picks this constructor; every field starts cleared.
 			public LOGFONT( bool unused )
 			{
-				this.lfHeight = this.lfWidth = this.lfEscapement = this.lfOrientation = this.lfWeight = 0;
-				this.lfItalic = this.lfUnderline = this.lfStrikeOut = this.lfCharSet = 0;
-				this.lfOutPrecision = this.lfClipPrecision = this.lfQuality = this.lfPitchAndFamily = 0;
 				this.lfFaceName = string.Empty;
 			}
 		}
