@@ -100,7 +100,7 @@ namespace Infragistics.Win.Tests
 			Assert.Equal( IntPtr.Zero, NativeWindowMethods.GetDC( IntPtr.Zero ) );
 			Assert.Equal( IntPtr.Zero, NativeWindowMethods.CreateCompatibleDC( IntPtr.Zero ) );
 			Assert.False( NativeWindowMethods.BitBltApi( IntPtr.Zero, 0, 0, 1, 1, IntPtr.Zero, 0, 0, NativeWindowMethods.SRCCOPY ) );
-			Assert.Equal( IntPtr.Zero, NativeWindowMethods.SetWindowsHookEx( NativeWindowMethods.WH_CALLWNDPROC, delegate { return IntPtr.Zero; }, IntPtr.Zero, 0 ) );
+			Assert.Equal( IntPtr.Zero, NativeWindowMethods.SetWindowsHookEx( NativeWindowMethods.WH_CALLWNDPROC, new NativeWindowMethods.HookProc( delegate { return IntPtr.Zero; } ), IntPtr.Zero, 0 ) );
 			Assert.False( NativeWindowMethods.IsDWMCompositionEnabled );
 			Assert.False( XPThemes.ThemesSupported );
 			Assert.False( XPThemes.IsThemeActive );
