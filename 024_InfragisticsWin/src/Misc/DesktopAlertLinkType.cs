@@ -1,0 +1,12 @@
+namespace Infragistics.Win.Misc
+{
+	/// <summary>
+	/// Desktop Alert Link Type values.
+	/// </summary>
+	public enum DesktopAlertLinkType
+	{
+		Caption = 0,
+		Text,
+		Footer
+	}
+}

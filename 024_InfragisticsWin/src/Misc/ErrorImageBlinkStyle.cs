@@ -1,0 +1,11 @@
+namespace Infragistics.Win.Misc
+{
+	/// <summary>
+	/// Error Image Blink Style values.
+	/// </summary>
+	public enum ErrorImageBlinkStyle
+	{
+		Never = 0,
+		Always
+	}
+}

@@ -1,0 +1,12 @@
+namespace Infragistics.Win.Misc
+{
+	/// <summary>
+	/// Multiple Window Display Style values.
+	/// </summary>
+	public enum MultipleWindowDisplayStyle
+	{
+		None = 0,
+		Default,
+		Tiled
+	}
+}

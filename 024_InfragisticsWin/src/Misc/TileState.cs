@@ -1,0 +1,11 @@
+namespace Infragistics.Win.Misc
+{
+	/// <summary>
+	/// Tile State values.
+	/// </summary>
+	public enum TileState
+	{
+		Large = 0,
+		Normal
+	}
+}

@@ -1,0 +1,28 @@
+namespace Infragistics.Win.Misc
+{
+	/// <summary>
+	/// Ultra Navigation Bar Event Ids values.
+	/// </summary>
+	public enum UltraNavigationBarEventIds
+	{
+		ActiveLocationChanging = 0,
+		ActiveLocationChanged,
+		SelectedLocationChanging,
+		SelectedLocationChanged,
+		ActionButtonClicked,
+		PreviousLocationsDropDownButtonToolTipDisplaying,
+		MouseEnterElement,
+		MouseLeaveElement,
+		ActionButtonToolTipDisplaying,
+		LocationToolTipDisplaying,
+		EnteringEditMode,
+		EnteredEditMode,
+		ExitingEditMode,
+		ExitedEditMode,
+		InitializeLocations,
+		LocationExpanding,
+		LocationExpanded,
+		NavigationPathParseError,
+		LocationCollapsed
+	}
+}

@@ -1,0 +1,16 @@
+namespace Infragistics.Win.Misc
+{
+	/// <summary>
+	/// Validation Status values.
+	/// </summary>
+	public enum ValidationStatus
+	{
+		Success = 0,
+		Valid,
+		EditorValueInvalid,
+		ConversionFailure,
+		ConditionFailure,
+		ValueNullOrEmpty,
+		ProgrammaticFailure
+	}
+}

@@ -1,0 +1,14 @@
+namespace Infragistics.Win.Misc
+{
+	/// <summary>
+	/// Validation Trigger values.
+	/// </summary>
+	public enum ValidationTrigger
+	{
+		Default = 0,
+		OnValidating,
+		Programmatic,
+		OnPropertyValueChanged,
+		LostFocus
+	}
+}
