@@ -1,4 +1,4 @@
-namespace Infragistics.Win.Misc
+namespace Infragistics.Win.Misc.TilePanel.UIActionNotification
 {
 	/// <summary>
 	/// Tile Panel UINotification values.
