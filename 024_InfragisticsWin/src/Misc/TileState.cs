@@ -5,7 +5,7 @@ namespace Infragistics.Win.Misc
 	/// </summary>
 	public enum TileState
 	{
-		Large = 0,
-		Normal
+		Normal = 0,
+		Large
 	}
 }
