@@ -10,7 +10,6 @@ using System.ComponentModel.Design;
 using System.Reflection;
 using System.ComponentModel;
 using System.Diagnostics;
-using Infragistics.Shared.Design;
 using System.Drawing;
 using Infragistics.Win.Misc.CommonControls;
 using Infragistics.Win.Layout;

@@ -6,7 +6,6 @@ namespace Infragistics.Win.Misc
     using System.ComponentModel;
     using Infragistics.Win.AppStyling;
     using Infragistics.Shared;
-	using Infragistics.Util;
 
 	/// <summary>
 	/// A drop down button control with built in support for PopupItem display.

@@ -7,7 +7,6 @@ using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.Layout;
 using Infragistics.Win.AppStyling;
-using AccessibilityUtility = Infragistics.Win.AccessibilityUtility;
 namespace Infragistics.Win.Misc
 {
     #region UltraLabel

@@ -5,7 +5,6 @@ using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.Layout;
 using Infragistics.Win.AppStyling;
-using AccessibilityUtility = Infragistics.Win.AccessibilityUtility;
 namespace Infragistics.Win.Misc
 {
 	#region UltraLabelControlUIElement

@@ -23,7 +23,6 @@ using System.Runtime.InteropServices;
 using System.Drawing.Design;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinScrollBar;
-using Infragistics.Win.AutoLayout;
 using Infragistics.Shared.Serialization;
 using System.Drawing.Drawing2D;
 using Infragistics.Win.Misc;

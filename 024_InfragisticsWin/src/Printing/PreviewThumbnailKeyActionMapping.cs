@@ -4,7 +4,6 @@ using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Shared;
 using Infragistics.Win.Printing;
-using Infragistics.Win.UIElementActions;
 
 
 
