@@ -317,7 +317,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Invoked when the element is clicked on.
 		/// </summary>
-        protected override void OnClick()
+        protected internal override void OnClick()
         {
             // Base handling runs first, before the alert or any Click handler is notified.
             base.OnClick();

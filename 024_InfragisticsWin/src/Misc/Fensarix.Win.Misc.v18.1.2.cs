@@ -1031,7 +1031,7 @@ namespace Infragistics.Win.Misc
 		/// <param name="adjustableArea">Indicates whether the area the element occupies is adjustable.</param>
 		/// <param name="captureMouseForElement">Allows the element to request capture on the control and have all mouse messages passed to it.</param>
 		/// <returns>True if the passed in message should be flushed and not passed on to any other elements, otherwise false.</returns>
-		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			// Clear out this value.
 			lastLeftButtonDown = new Point(-1, -1);
@@ -1060,7 +1060,7 @@ namespace Infragistics.Win.Misc
 		/// Called when a mouse move message is received for the object.
 		/// </summary>
 		/// <param name="e">The event object containing information about the mouse message.</param>
-		protected override void OnMouseMove(MouseEventArgs e)
+		protected internal override void OnMouseMove(MouseEventArgs e)
 		{
 			// Are we currently moving the desktop alert.
 			if (this.lastLeftButtonDown.X >= 0)

@@ -256,7 +256,7 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Called when the mouse goes down on the element. 
         /// </summary>
-        protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+        protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
         {
             // Only the left button arms the click toggle. The element captures the mouse so the
             // matching mouse up comes back here even if the pointer has moved away.
@@ -281,7 +281,7 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Called when the mouse enters the element's rect.
         /// </summary>
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             UltraExpandableGroupBox expandableGroupBox = this.GroupBox as UltraExpandableGroupBox;
 
@@ -300,7 +300,7 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Called when the mouse leaves the element's rect.
         /// </summary>
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             UltraExpandableGroupBox expandableGroupBox = this.GroupBox as UltraExpandableGroupBox;
 
@@ -317,7 +317,7 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Called when the mouse up message is sent to the element. Returns true if the message was consumed.
         /// </summary>
-        protected override bool OnMouseUp(MouseEventArgs e)
+        protected internal override bool OnMouseUp(MouseEventArgs e)
         {
            UltraExpandableGroupBox expGroupBox = this.GroupBox as UltraExpandableGroupBox;
 

@@ -900,7 +900,7 @@ namespace Infragistics.Win.Misc
             /// <summary>
             /// Gets the default Name of the <see cref="UltraControlUIAProviderStub.UltraControl"/>.
             /// </summary>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 // Text becomes the automation name when present; empty or null text falls back to
                 // the base name.

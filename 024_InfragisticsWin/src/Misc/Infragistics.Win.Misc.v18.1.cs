@@ -149,7 +149,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Invoked when the cursor enters the element.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			base.OnMouseEnter();
 
@@ -163,7 +163,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Invoked when the cursor leaves the element.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			base.OnMouseLeave();
 
@@ -315,7 +315,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Called when the user clicks on the element.
 		/// </summary>
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
 			base.OnClick();
 
@@ -344,7 +344,7 @@ namespace Infragistics.Win.Misc
 		/// <param name="adjustableArea">Indicates if the cursor is in an area where a drag-resize operation should occur.</param>
 		/// <param name="captureMouseForElement">Initially null. A reference to an element can be assigned which should receive subsequent mouse events.</param>
 		/// <returns>True if the element consumes the mouse event, false otherwise.</returns>
-		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			this.lastButtonDown = e.Button;
 
@@ -454,7 +454,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Called when the mouse is hovering over the location ui element.
 		/// </summary>
-		protected override void OnMouseHover()
+		protected internal override void OnMouseHover()
 		{
 			base.OnMouseHover();
 
@@ -968,7 +968,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Called when the user clicks on the element.
 		/// </summary>
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
 			base.OnClick();
 

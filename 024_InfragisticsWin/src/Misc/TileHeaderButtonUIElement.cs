@@ -171,7 +171,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Shows tooltip. 
 		/// </summary>
-		protected override void OnMouseHover() 
+		protected internal override void OnMouseHover() 
 		{
 			UltraTile tile = this.Tile;
 
@@ -186,7 +186,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Hides the tooltip for the <see cref="UltraToolTip"/>.
 		/// </summary>
-		protected override void OnMouseLeave() 
+		protected internal override void OnMouseLeave() 
 		{
 			UltraTile tile = this.Tile;
 

@@ -79,7 +79,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Shows the tooltip for the <see cref="ToolTipUIElement"/>.
 		/// </summary>
-		protected override void OnMouseHover() 
+		protected internal override void OnMouseHover() 
 		{
             // The caption tooltip appears only when the caption is clipped; a fully visible or
             // missing caption gets no tooltip.
@@ -104,7 +104,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Hides the tooltip for the <see cref="ToolTipUIElement"/>.
 		/// </summary>
-		protected override void OnMouseLeave() 
+		protected internal override void OnMouseLeave() 
 		{
 			UltraTile tile = this.Tile;
 

@@ -1670,7 +1670,7 @@ namespace Infragistics.Win.Misc
         /// </summary>
         /// <param name="pt">The point in client coordinates.</param>
         /// <returns>True if the point is used to interact with the design time features of the control</returns>
-        protected override bool IsPointDesignTimeActive(Point pt)
+        protected internal override bool IsPointDesignTimeActive(Point pt)
         {
 			if (this.UIElement != null)
 			{

@@ -651,7 +651,7 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Called when the mouse enters the element.
         /// </summary>
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             // The flag is set before invalidating so the repaint sees the new hot-tracking state.
             // Invalidate(true) repaints the children as well.
@@ -663,7 +663,7 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Called when the mouse leaves the element.
         /// </summary>
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             isMouseOver = false;
             base.OnMouseLeave();

@@ -2813,7 +2813,7 @@ namespace Infragistics.Win.Misc
 
         #region OnGestureQueryStatus
 
-        protected override void OnGestureQueryStatus(Touch.GestureQueryStatusEventArgs e)
+        protected internal override void OnGestureQueryStatus(Touch.GestureQueryStatusEventArgs e)
         {
             for (UIElement element = this.controlElement != null ? this.controlElement.ElementFromPoint(e.Location) : null;
                 element != null; element = element.Parent)

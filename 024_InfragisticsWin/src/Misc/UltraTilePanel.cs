@@ -4504,7 +4504,7 @@ namespace Infragistics.Win.Misc {
 		/// </summary>
 		/// <param name="touchProvider">The touch provider.</param>
 		/// <param name="touchProviderListVersion">The version of the touch provider list.</param>
-		protected override void OnTouchProviderRegistrationChanged( ITouchProvider touchProvider, int touchProviderListVersion )
+		protected internal override void OnTouchProviderRegistrationChanged( ITouchProvider touchProvider, int touchProviderListVersion )
 		{
 			this.DirtyTiles( );
 			base.OnTouchProviderRegistrationChanged( touchProvider, touchProviderListVersion );
@@ -4514,7 +4514,7 @@ namespace Infragistics.Win.Misc {
 		/// Invoked when the state of the touch provider has changed.
 		/// </summary>
 		/// <param name="invalidate">Indicates whether the control should be invalidated.</param>
-		protected override void OnTouchProviderStateChange( bool invalidate )
+		protected internal override void OnTouchProviderStateChange( bool invalidate )
 		{
 			this.DirtyTiles( );
 			base.OnTouchProviderStateChange( invalidate );

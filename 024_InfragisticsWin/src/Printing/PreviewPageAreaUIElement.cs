@@ -438,7 +438,7 @@ namespace Infragistics.Win.Printing
 		/// <param name="adjustableArea"></param>
 		/// <param name="captureMouseForElement"></param>
 		/// <returns></returns>
-		protected override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			// A new press ends any capture still held from an earlier action, which resets the
 			// action state.
@@ -526,7 +526,7 @@ namespace Infragistics.Win.Printing
 		#region OnMouseMove
 
 		/// <param name="e"></param>
-		protected override void OnMouseMove( MouseEventArgs e )
+		protected internal override void OnMouseMove( MouseEventArgs e )
 		{
 			if ( this.currentMouseAction != PreviewMouseAction.None )
 				this.ProcessMouseMove( e.X, e.Y );
@@ -541,7 +541,7 @@ namespace Infragistics.Win.Printing
 
 		/// <param name="e"></param>
 		/// <returns></returns>
-		protected override bool OnMouseUp( MouseEventArgs e )
+		protected internal override bool OnMouseUp( MouseEventArgs e )
 		{
 			UltraPrintPreviewControlBase preview = (UltraPrintPreviewControlBase)this.PreviewControl;
 			if ( preview == null ) return false;
@@ -655,7 +655,7 @@ namespace Infragistics.Win.Printing
 
 		#region OnCaptureAborted
 
-		protected override void OnCaptureAborted()
+		protected internal override void OnCaptureAborted()
 		{
 			// Losing capture ends the action the same way releasing the button does, stopping the
 			// auto-scroll timer.

@@ -113,7 +113,7 @@ namespace Infragistics.Win.Printing
 
 		/// <param name="e"></param>
 		/// <returns></returns>
-		protected override bool OnMouseUp( System.Windows.Forms.MouseEventArgs e )
+		protected internal override bool OnMouseUp( System.Windows.Forms.MouseEventArgs e )
 		{
 			UltraPrintPreviewControlBase preview = this.PreviewControl;
 			if ( preview == null )

@@ -244,7 +244,7 @@ namespace Infragistics.Win.Printing
 		/// <param name="captureMouseForElement">UI element to capture mouse for (to receive mouse events) or null.</param>
 		/// <returns>True if some action was performed. False if the event should be passed onto the base class.</returns>
 		/// 
-		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
         {
 			UltraPrintPreviewControlBase previewControl = this.PreviewControl;
 
@@ -266,7 +266,7 @@ namespace Infragistics.Win.Printing
         /// Called when the user releases the mouse button.
         /// </summary>
 		/// <param name="e">Event parameters</param>
-		protected override bool OnMouseUp(MouseEventArgs e)
+		protected internal override bool OnMouseUp(MouseEventArgs e)
         {
 			UltraPrintPreviewControlBase previewControl = this.PreviewControl;
 

@@ -191,7 +191,7 @@ namespace Infragistics.Win.Printing
 		/// <param name="adjustableArea">If true, the mouse was depressed inside an area which can be adjusted.</param>
 		/// <param name="captureMouseForElement"></param>
 		/// <returns></returns>
-		protected override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			if ( this.InternalProcessMouseDown( e, adjustableArea, ref captureMouseForElement ) )
 				return true;
@@ -287,7 +287,7 @@ namespace Infragistics.Win.Printing
 		/// Overriden. Called when mouse moves.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
+		protected internal override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
 		{
 			// Repeated move events at the same point are ignored, which avoids needless scrolling
 			// and repainting.
@@ -357,7 +357,7 @@ namespace Infragistics.Win.Printing
 		/// Called when the user releases the mouse button.
 		/// </summary>
 		/// <param name="e">Event parameters</param>
-		protected override bool OnMouseUp( System.Windows.Forms.MouseEventArgs e )
+		protected internal override bool OnMouseUp( System.Windows.Forms.MouseEventArgs e )
 		{
 			if ( this.viewBeingRepositioned )
 			{
@@ -388,7 +388,7 @@ namespace Infragistics.Win.Printing
 		/// <summary>
 		/// Overridden. Called when capture is aborted.
 		/// </summary>
-		protected override void OnCaptureAborted()
+		protected internal override void OnCaptureAborted()
 		{
 			if ( this.viewBeingRepositioned )
 				this.OnRepositionEnded();

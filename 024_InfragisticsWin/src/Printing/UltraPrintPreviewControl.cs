@@ -314,7 +314,7 @@ namespace Infragistics.Win.Printing
 		/// </summary>
 		/// <param name="pt">The point to test.</param>
 		/// <returns></returns>
-		protected override bool IsPointDesignTimeActive( Point pt )
+		protected internal override bool IsPointDesignTimeActive( Point pt )
 		{
 			// At design time the classes are placed in design mode to disallow user manipulation of them,
 			// thus without this code a user also couldn't click on the areas.
