@@ -1,4 +1,4 @@
-namespace Infragistics.Win.Misc
+namespace Infragistics.Win.Printing
 {
 	/// <summary>
 	/// Page Number Display Style values.
