@@ -861,13 +861,13 @@ namespace Infragistics.Win.FormattedLinkLabel
             {
                 // Only messages listed in the WindowMessages enumeration are examined. Everything
                 // else, and every handled case that breaks out, goes to the base window procedure.
-                if ( System.Enum.IsDefined( typeof( Infragistics.Win.Misc.CommonControls.NativeWindowMethods.WindowMessages ), msg.Msg ) )
+                if ( System.Enum.IsDefined( typeof( Infragistics.Win.NativeWindowMethods.WindowMessages ), msg.Msg ) )
                 {
-                    Infragistics.Win.Misc.CommonControls.NativeWindowMethods.WindowMessages wmsg = (Infragistics.Win.Misc.CommonControls.NativeWindowMethods.WindowMessages)msg.Msg;
+                    Infragistics.Win.NativeWindowMethods.WindowMessages wmsg = (Infragistics.Win.NativeWindowMethods.WindowMessages)msg.Msg;
 
                     switch ( wmsg )
                     {
-                        case Infragistics.Win.Misc.CommonControls.NativeWindowMethods.WindowMessages.EM_GETSEL:
+                        case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_GETSEL:
                         {
                             int start = this.control.EditInfo.SelectionStart;
                             // The end is exclusive, start plus length, so an empty selection
@@ -890,7 +890,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                             msg.Result = new IntPtr( start + ( end << 16 ) );
                             return;
                         }
-                        case Infragistics.Win.Misc.CommonControls.NativeWindowMethods.WindowMessages.EM_SETSEL:
+                        case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_SETSEL:
                         {
                             // A zero WParam or LParam leaves that end at 0, so a message carrying
                             // only an end selects from the first character to that end.
@@ -934,14 +934,14 @@ namespace Infragistics.Win.FormattedLinkLabel
                             }
                             return;
                         }
-                        case Infragistics.Win.Misc.CommonControls.NativeWindowMethods.WindowMessages.EM_GETLINECOUNT:
+                        case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_GETLINECOUNT:
                         {
                             int count = this.control.EditInfo.GetLineCount( );
 
                             msg.Result = new IntPtr( count );
                             return;
                         }
-                        case Infragistics.Win.Misc.CommonControls.NativeWindowMethods.WindowMessages.EM_LINEFROMCHAR:
+                        case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_LINEFROMCHAR:
                         {
                             IntPtr tmp = msg.WParam;
                             int index = (int)tmp.ToInt64( );
@@ -960,7 +960,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                             msg.Result = new IntPtr( lineNumber );
                             return;
                         }
-                        case Infragistics.Win.Misc.CommonControls.NativeWindowMethods.WindowMessages.EM_GETFIRSTVISIBLELINE:
+                        case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_GETFIRSTVISIBLELINE:
                         {
                             UIElement container = this.control.UIElement;
 
@@ -999,7 +999,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                             // default handler.
                             break;
                         }
-                        case Infragistics.Win.Misc.CommonControls.NativeWindowMethods.WindowMessages.EM_GETCHARFORMAT:
+                        case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_GETCHARFORMAT:
                         {
                             IntPtr tmp = msg.WParam;
                             int wparam = (int)tmp.ToInt64( );
@@ -1022,7 +1022,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                                     return;
                             }
 
-                            Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 charFormat2;
+                            Infragistics.Win.NativeWindowMethods.CHARFORMAT2 charFormat2;
                             if ( IntPtr.Zero == msg.LParam )
                             {
                                 base.WndProc( ref msg );
@@ -1032,7 +1032,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                             // The caller's structure is read first so its cbSize survives.
                             // GetCharFormat uses that size to decide whether to fill the extended
                             // fields.
-                            charFormat2 = (Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2)Marshal.PtrToStructure( msg.LParam, typeof( Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 ) );
+                            charFormat2 = (Infragistics.Win.NativeWindowMethods.CHARFORMAT2)Marshal.PtrToStructure( msg.LParam, typeof( Infragistics.Win.NativeWindowMethods.CHARFORMAT2 ) );
 
                             Font baseFont = this.control.Font;
 
@@ -1069,7 +1069,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                                     }
                                     else
                                     {
-                                        Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 charFormat2_1 = new Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2( );
+                                        Infragistics.Win.NativeWindowMethods.CHARFORMAT2 charFormat2_1 = new Infragistics.Win.NativeWindowMethods.CHARFORMAT2( );
                                         this.GetCharFormat( ref charFormat2_1, ref appData, appearancePropFlags, baseFont );
                                         this.MergeCharFormats( charFormat2, charFormat2_1 );
                                     }
@@ -1082,7 +1082,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                             msg.Result = new IntPtr( charFormat2.dwMask );
                             return;
                         }
-                        case Infragistics.Win.Misc.CommonControls.NativeWindowMethods.WindowMessages.WM_CLEAR:
+                        case Infragistics.Win.NativeWindowMethods.WindowMessages.WM_CLEAR:
                         {
                             // WM_CLEAR deletes only when text is selected. With an empty selection
                             // it does nothing and the default handler is skipped.
@@ -1104,10 +1104,10 @@ namespace Infragistics.Win.FormattedLinkLabel
             /// The structure sizes are computed once. charFormat2Size is what tells an extended
             /// caller apart from a basic one.
             /// </summary>
-            private static readonly int charFormatSize = Marshal.SizeOf( typeof( Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT ) );
-            private static readonly int charFormat2Size = Marshal.SizeOf( typeof( Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 ) );
+            private static readonly int charFormatSize = Marshal.SizeOf( typeof( Infragistics.Win.NativeWindowMethods.CHARFORMAT ) );
+            private static readonly int charFormat2Size = Marshal.SizeOf( typeof( Infragistics.Win.NativeWindowMethods.CHARFORMAT2 ) );
 
-            private void GetCharFormat( ref Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 charFormat2, ref AppearanceData appData, AppearancePropFlags appearancePropFlags, Font baseFont )
+            private void GetCharFormat( ref Infragistics.Win.NativeWindowMethods.CHARFORMAT2 charFormat2, ref AppearanceData appData, AppearancePropFlags appearancePropFlags, Font baseFont )
             {
                 // Mask and effects are cleared first, so only bits set below reach the caller,
                 // whatever the structure held before.
@@ -1131,7 +1131,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                 else
                     font = tmp;
 
-                Infragistics.Win.Misc.CommonControls.NativeWindowMethods.LOGFONT logFont = new Infragistics.Win.Misc.CommonControls.NativeWindowMethods.LOGFONT( );
+                Infragistics.Win.NativeWindowMethods.LOGFONT logFont = new Infragistics.Win.NativeWindowMethods.LOGFONT( );
                 font.ToLogFont( logFont );
 
                 // The height is given in twentieths of a point, so a 9 point font gives 180.
@@ -1286,7 +1286,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                     tmp.Dispose();
             }
 
-            private void MergeCharFormatProperty( Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 charFormat2, Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 mergedCharFormat2, int maskPropFlag, object firstValue, object mergeValue )
+            private void MergeCharFormatProperty( Infragistics.Win.NativeWindowMethods.CHARFORMAT2 charFormat2, Infragistics.Win.NativeWindowMethods.CHARFORMAT2 mergedCharFormat2, int maskPropFlag, object firstValue, object mergeValue )
             {
                 // A property stays in the mask only while the first format has it and the merged
                 // value equals the first one. Any difference clears that bit, so the mask lists
@@ -1303,7 +1303,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                 }
             }
 
-            private void MergeCharFormatProperty( Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 charFormat2, Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 mergedCharFormat2, int maskPropFlag )
+            private void MergeCharFormatProperty( Infragistics.Win.NativeWindowMethods.CHARFORMAT2 charFormat2, Infragistics.Win.NativeWindowMethods.CHARFORMAT2 mergedCharFormat2, int maskPropFlag )
             {
                 bool containsMaskFlag = this.IsMaskPropFlagSet( charFormat2, maskPropFlag );
                 bool mergedCharFormatContainsPrpoFlag = this.IsMaskPropFlagSet( mergedCharFormat2, maskPropFlag );
@@ -1322,7 +1322,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                 }
             }
 
-            private static bool CompareEffects( ref Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 charFormat2, ref Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 mergedCharFormat2, int effectsPropFlag )
+            private static bool CompareEffects( ref Infragistics.Win.NativeWindowMethods.CHARFORMAT2 charFormat2, ref Infragistics.Win.NativeWindowMethods.CHARFORMAT2 mergedCharFormat2, int effectsPropFlag )
             {
                 // Each side counts as having the effect only when every bit of the flag is
                 // present.
@@ -1376,14 +1376,14 @@ namespace Infragistics.Win.FormattedLinkLabel
                 }
             }
 
-            private bool IsMaskPropFlagSet( Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 charFormat2, int maskPropFlag )
+            private bool IsMaskPropFlagSet( Infragistics.Win.NativeWindowMethods.CHARFORMAT2 charFormat2, int maskPropFlag )
             {
                 // All bits of the flag must be present, which matters for the multi-bit value
                 // 0x30000.
                 return ( charFormat2.dwMask & maskPropFlag ) == maskPropFlag;
             }
 
-            private bool IsEffectsPropFlagSet( Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 charFormat2, int effectPropFlag )
+            private bool IsEffectsPropFlagSet( Infragistics.Win.NativeWindowMethods.CHARFORMAT2 charFormat2, int effectPropFlag )
             {
                 return ( charFormat2.dwEffects & effectPropFlag ) == effectPropFlag;
             }
@@ -1392,7 +1392,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             /// Value-carrying properties are compared by their stored values, and effect-only
             /// properties are compared through their effects bits.
             /// </summary>
-            private void MergeCharFormats( Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 firstCharFormat2, Infragistics.Win.Misc.CommonControls.NativeWindowMethods.CHARFORMAT2 mergeCharFormat2 )
+            private void MergeCharFormats( Infragistics.Win.NativeWindowMethods.CHARFORMAT2 firstCharFormat2, Infragistics.Win.NativeWindowMethods.CHARFORMAT2 mergeCharFormat2 )
             {
                 this.MergeCharFormatProperty( firstCharFormat2,
                     mergeCharFormat2,

@@ -17,7 +17,7 @@ namespace Infragistics.Win.Misc
 	/// </summary>
 	[DefaultEvent("ExpandedStateChanging")]
 	[Designer("Infragistics.Win.Misc.Design.UltraExpandableGroupBoxDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
-	[System.Drawing.ToolboxBitmapAttribute(typeof(Infragistics.Win.ControlBase), "ToolboxBitmaps.CLR2.UltraExpandableGroupBox.png")]
+	[System.Drawing.ToolboxBitmapAttribute(typeof(Infragistics.Win.Misc.ControlBase), "ToolboxBitmaps.CLR2.UltraExpandableGroupBox.png")]
     [UltraLicense("UltraExpandableGroupBox")]
 	[LicenseProvider(typeof(UltraLicenseProvider))]
 	[LocalizedDescription("LD_UltraExpandableGroupBox")]

@@ -1,4 +1,4 @@
-namespace Infragistics.Win.Misc
+namespace Infragistics.Win.Misc.UltraWinNavigationBar
 {
 	/// <summary>
 	/// The application styling roles of the <see cref="UltraNavigationBar"/>. A role's name is the
