@@ -51,7 +51,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// </summary>
 		internal bool CanFireEvent(EventIds eventId)
 		{
-			return this.IsEnabled(eventId);
+			return this.AllEventsEnabled && this.IsEnabled(eventId);
 		}
 
 		internal void IncrementInProgress(EventIds eventId)
