@@ -2,6 +2,5 @@ namespace Infragistics.Win.AppStyling
 {
 	public enum ColorPickerCachedProperty
 	{
-
 	}
 }

@@ -2,6 +2,5 @@ namespace Infragistics.Win.UltraColorPalette
 {
 	public enum PaletteInfoEventIds
 	{
-
 	}
 }

@@ -2,6 +2,5 @@ namespace Infragistics.Win.AppStyling.Runtime
 {
 	public enum RoleStateCategory
 	{
-
 	}
 }
