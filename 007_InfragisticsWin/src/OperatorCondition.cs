@@ -72,9 +72,9 @@ namespace Infragistics.Win
 			{
 				switch (entry.Name)
 				{
-					case "CompareValue" : this.compareValue = Utils.DeserializeObjectProperty(entry); break;
-					case "ConditionOperator" : this.conditionOperator = (ConditionOperator)Utils.DeserializeProperty(entry, typeof(ConditionOperator), OperatorCondition.DefaultConditionOperator); break;
-					case "IsCaseSensitive" : this.isCaseSensitive = (bool)Utils.DeserializeProperty(entry, typeof(bool), true); break;
+					case "CompareValue" : this.compareValue = Infragistics.Shared.Serialization.Utils.DeserializeObjectProperty(entry); break;
+					case "ConditionOperator" : this.conditionOperator = (ConditionOperator)Infragistics.Shared.Serialization.Utils.DeserializeProperty(entry, typeof(ConditionOperator), OperatorCondition.DefaultConditionOperator); break;
+					case "IsCaseSensitive" : this.isCaseSensitive = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty(entry, typeof(bool), true); break;
 				}
 			}
 		}
@@ -653,13 +653,13 @@ namespace Infragistics.Win
 		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			if (this.ShouldSerializeCompareValue())
-				Utils.SerializeObjectProperty(info, "CompareValue", this.CompareValue);
+				Infragistics.Shared.Serialization.Utils.SerializeObjectProperty(info, "CompareValue", this.CompareValue);
 
 			if (this.ShouldSerializeConditionOperator())
-				Utils.SerializeProperty(info, "ConditionOperator", this.ConditionOperator);
+				Infragistics.Shared.Serialization.Utils.SerializeProperty(info, "ConditionOperator", this.ConditionOperator);
 
 			if (this.ShouldSerializeIsCaseSensitive())
-				Utils.SerializeProperty(info, "IsCaseSensitive", this.IsCaseSensitive);
+				Infragistics.Shared.Serialization.Utils.SerializeProperty(info, "IsCaseSensitive", this.IsCaseSensitive);
 		}
 
 		#endregion ISerializable Members

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Infragistics.Shared;
 using Infragistics.Win.WelviLia;
 
 namespace Infragistics.Win.UltraWinScrollBar
