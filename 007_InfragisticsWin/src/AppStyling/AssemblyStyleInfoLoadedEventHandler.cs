@@ -1,4 +1,4 @@
 namespace Infragistics.Win.AppStyling
 {
-	public delegate void AssemblyStyleInfoLoadedEventHandler(object sender, AssemblyStyleInfoLoadedEventArgs e);
+	internal delegate void AssemblyStyleInfoLoadedEventHandler(object sender, AssemblyStyleInfoLoadedEventArgs e);
 }
