@@ -1,4 +1,5 @@
 using System;
+using Infragistics.Shared;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;

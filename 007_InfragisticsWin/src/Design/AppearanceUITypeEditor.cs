@@ -1,4 +1,5 @@
 using System;
+using Infragistics.Shared;
 using System.Collections.Generic;
 using System.Text;
 
