@@ -28,6 +28,7 @@ namespace Infragistics.Win.UltraWinForm
 		private UltraFormDockAreaUIElement controlElement;
 		private Control hiddenContainer;
 		private bool refreshingSize;
+		private int updateCount;
 
 		#endregion Private Members
 
@@ -371,6 +372,27 @@ namespace Infragistics.Win.UltraWinForm
 			this.hiddenContainer = null;
 		}
 
+		/// <summary>
+		/// Stops the area from drawing until the matching <see cref="EndUpdate"/>.
+		/// </summary>
+		internal void BeginUpdate()
+		{
+			this.updateCount++;
+		}
+
+		/// <summary>
+		/// Ends a <see cref="BeginUpdate"/>; the last one redraws the area when
+		/// <paramref name="invalidate"/> is true.
+		/// </summary>
+		internal void EndUpdate( bool invalidate )
+		{
+			if ( this.updateCount > 0 )
+				this.updateCount--;
+
+			if ( this.updateCount == 0 && invalidate )
+				this.Invalidate( true );
+		}
+
 		private static DockStyle GetDockStyle( DockedPosition position )
 		{
 			switch ( position )
@@ -394,7 +416,7 @@ namespace Infragistics.Win.UltraWinForm
 		{
 			ControlUIElementBase element = this.ControlUIElement;
 
-			if ( element == null )
+			if ( element == null || this.updateCount > 0 )
 			{
 				base.OnPaint( e );
 				return;
