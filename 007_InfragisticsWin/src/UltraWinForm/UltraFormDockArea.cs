@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinForm
 	/// </summary>
 	[ToolboxItem(false)]
 	[DesignTimeVisible(false)]
-	public class UltraFormDockArea : Control, IUltraControlElement
+	public class UltraFormDockArea : Control, IUltraControlElement, ISupportGlass
 	{
 		#region Private Members
 
@@ -29,6 +29,7 @@ namespace Infragistics.Win.UltraWinForm
 		private Control hiddenContainer;
 		private bool refreshingSize;
 		private int updateCount;
+		private Region transparentRegion;
 
 		#endregion Private Members
 
@@ -407,6 +408,61 @@ namespace Infragistics.Win.UltraWinForm
 
 		#endregion Methods
 
+		#region ISupportGlass
+
+		/// <summary>
+		/// True when the area lies on the form's glass: only the top area does, and only while
+		/// the form manager extends the glass frame into the caption.
+		/// </summary>
+		bool ISupportGlass.HasTransparentRegion
+		{
+			get { return this.IsOnGlass; }
+		}
+
+		/// <summary>
+		/// The part of the area left to the glass, in client coordinates; null when the area has none.
+		/// </summary>
+		Region ISupportGlass.TransparentRegion
+		{
+			get
+			{
+				if ( !this.IsOnGlass )
+					return null;
+
+				if ( this.transparentRegion == null )
+					((ISupportGlass)this).UpdateTransparentRegion();
+
+				return this.transparentRegion;
+			}
+		}
+
+		/// <summary>
+		/// Builds the glass region anew from the area's current size.
+		/// </summary>
+		void ISupportGlass.UpdateTransparentRegion()
+		{
+			if ( this.transparentRegion != null )
+			{
+				this.transparentRegion.Dispose();
+				this.transparentRegion = null;
+			}
+
+			if ( this.IsOnGlass )
+				this.transparentRegion = new Region( this.ClientRectangle );
+		}
+
+		private bool IsOnGlass
+		{
+			get
+			{
+				return this.formManager != null &&
+					this.dockedPosition == DockedPosition.Top &&
+					this.formManager.FormStyleSettings.HasGlassArea;
+			}
+		}
+
+		#endregion ISupportGlass
+
 		#region Base Class Overrides
 
 		/// <summary>
@@ -432,6 +488,14 @@ namespace Infragistics.Win.UltraWinForm
 		protected override void OnResize( EventArgs e )
 		{
 			base.OnResize( e );
+
+			// The glass region follows the size; it is built again when next asked for.
+			if ( this.transparentRegion != null )
+			{
+				this.transparentRegion.Dispose();
+				this.transparentRegion = null;
+			}
+
 			ControlUIElementBase.ProcessControlEvent( this, ControlUIElementBase.ProcessEvent.Resize, e );
 		}
 
@@ -518,6 +582,12 @@ namespace Infragistics.Win.UltraWinForm
 				ControlUIElementBase.ProcessControlEvent( this, ControlUIElementBase.ProcessEvent.Disposed, EventArgs.Empty );
 				this.controlElement = null;
 				this.formManager = null;
+
+				if ( this.transparentRegion != null )
+				{
+					this.transparentRegion.Dispose();
+					this.transparentRegion = null;
+				}
 			}
 
 			base.Dispose( disposing );
