@@ -813,7 +813,7 @@ namespace Infragistics.Win
                             // The assert is made only when CanAssert allows it. A
                             // SecurityException from setting the region is swallowed, leaving a
                             // rectangular form instead of a shaped one.
-                            if ( Infragistics.Shared.Utilities.CanAssert )
+                            if ( Infragistics.Win.Utilities.CanAssert )
                                 permission.Assert();
 
                             // The form gets a clone so that it owns its own Region, independent of
@@ -870,7 +870,7 @@ namespace Infragistics.Win
                 // CreateForm requires UnmanagedCode permission
                 SecurityPermission permission = new SecurityPermission(SecurityPermissionFlag.UnmanagedCode);
 
-                if (Infragistics.Shared.Utilities.CanAssert)
+                if (Infragistics.Win.Utilities.CanAssert)
                     permission.Assert();
 
                 return CreateIndicatorForm();
@@ -943,7 +943,7 @@ namespace Infragistics.Win
                 // showing the form requires UnmanagedCode permission
                 SecurityPermission permission = new SecurityPermission(SecurityPermissionFlag.UnmanagedCode);
 
-                if (Infragistics.Shared.Utilities.CanAssert)
+                if (Infragistics.Win.Utilities.CanAssert)
                     permission.Assert();
 
                 this.ShowFormUnsafe( form, rect );

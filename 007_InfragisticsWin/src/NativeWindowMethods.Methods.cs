@@ -1235,6 +1235,11 @@ namespace Infragistics.Win
 			return IsWin32Available && hMenu != IntPtr.Zero && RemoveMenu( hMenu, item, flags );
 		}
 
+		internal static bool EnableMenuItemApi( IntPtr hMenu, uint item, uint flags )
+		{
+			return IsWin32Available && hMenu != IntPtr.Zero && EnableMenuItem( hMenu, item, flags ) != -1;
+		}
+
 		internal static bool SetMenuInfo( IntPtr hMenu, ref MENUINFO info )
 		{
 			return IsWin32Available && hMenu != IntPtr.Zero && SetMenuInfoNative( hMenu, ref info );
@@ -1709,6 +1714,8 @@ namespace Infragistics.Win
 		private static extern int GetMenuStringPtr( IntPtr hMenu, uint item, IntPtr text, int maxCount, uint flags );
 		[DllImport( "user32.dll" )]
 		private static extern bool RemoveMenu( IntPtr hMenu, uint item, uint flags );
+		[DllImport( "user32.dll" )]
+		private static extern int EnableMenuItem( IntPtr hMenu, uint item, uint flags );
 		[DllImport( "user32.dll", EntryPoint = "SetMenuInfo" )]
 		private static extern bool SetMenuInfoNative( IntPtr hMenu, ref MENUINFO info );
 		[DllImport( "user32.dll" )]

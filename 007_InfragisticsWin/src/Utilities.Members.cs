@@ -326,6 +326,22 @@ namespace Infragistics.Win
 			return focused;
 		}
 
+		/// <summary>
+		/// Enables or greys the close command of the form's system menu (and with it the close
+		/// button of its caption).
+		/// </summary>
+		internal static void EnableFormCloseButton( Form form, bool enable )
+		{
+			if ( null == form || !form.IsHandleCreated )
+				return;
+
+			IntPtr systemMenu = NativeWindowMethods.GetSystemMenuApi( form.Handle, false );
+
+			if ( systemMenu != IntPtr.Zero )
+				NativeWindowMethods.EnableMenuItemApi( systemMenu, (uint)NativeWindowMethods.SC_CLOSE,
+					NativeWindowMethods.MF_BYCOMMAND | ( enable ? 0u : NativeWindowMethods.MF_GRAYED ) );
+		}
+
 		internal static void SetControlCapture( Control control, bool capture )
 		{
 			if ( null == control )
@@ -517,7 +533,7 @@ namespace Infragistics.Win
 			Point location = container.DisplayRectangle.Location;
 			Rectangle bounds = container.RectangleToClient( control.RectangleToScreen( control.ClientRectangle ) );
 
-			if ( container.HScroll && client.Width > 0 )
+			if ( container.HorizontalScroll.Visible && client.Width > 0 )
 			{
 				if ( bounds.Right > client.Right )
 					location.X += client.Right - bounds.Right;
@@ -526,7 +542,7 @@ namespace Infragistics.Win
 					location.X = container.DisplayRectangle.X + client.Left - bounds.Left;
 			}
 
-			if ( container.VScroll && client.Height > 0 )
+			if ( container.VerticalScroll.Visible && client.Height > 0 )
 			{
 				if ( bounds.Bottom > client.Bottom )
 					location.Y += client.Bottom - bounds.Bottom;

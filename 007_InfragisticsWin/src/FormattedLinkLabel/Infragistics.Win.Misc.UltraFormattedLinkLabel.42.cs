@@ -585,7 +585,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                         System.Security.Permissions.SecurityPermissionFlag.UnmanagedCode);
                     // The assert is reverted right after the handles are obtained, so native
                     // drawing calls below run without it.
-                    if (Infragistics.Shared.Utilities.CanAssert)
+                    if (Infragistics.Win.Utilities.CanAssert)
                         unmanagedCodePermission.Assert();
                     // The HDC, the selected HFONT and the created font handle are released in
                     // reverse order below; an exception thrown between GetHdc and

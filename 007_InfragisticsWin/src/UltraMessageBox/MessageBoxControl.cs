@@ -446,7 +446,7 @@ namespace Infragistics.Win.UltraMessageBox
 					Form parent = this.FindForm();
 
 					if (parent != null)
-						Infragistics.Win.UltraMessageBox.Utilities.EnableFormCloseButton(parent, this.allowClose);
+						Infragistics.Win.Utilities.EnableFormCloseButton(parent, this.allowClose);
 				}
 			}
 		}

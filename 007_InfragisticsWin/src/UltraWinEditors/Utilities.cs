@@ -5,7 +5,7 @@ namespace Infragistics.Win.UltraWinEditors
 {
     #region Utilities Class
 
-    internal class Utilities
+    internal partial class Utilities
     {
         #region Constructor
         private Utilities() { }

@@ -10,6 +10,7 @@ namespace Infragistics.Win.UltraWinForm
 	using Infragistics.Shared;
 	using Infragistics.Win.UltraWinToolbars;
 	using Infragistics.Win;
+	using NativeWindowMethods = Infragistics.Win.NativeWindowMethods;
 
 	public partial class UltraFormManager : UltraComponentControlManagerBase, IUltraLicensedComponent, System.ComponentModel.ISupportInitialize, IToolbarsManager, IHandleUserPreferenceChanged
 	{
