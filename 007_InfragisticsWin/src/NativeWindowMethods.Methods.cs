@@ -1435,6 +1435,14 @@ namespace Infragistics.Win
 			return IsDWMCompositionEnabled && DwmDefWindowProcNative( hWnd, msg, wParam, lParam, out result );
 		}
 
+		internal static bool DwmDefWindowProc( IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam, out int result )
+		{
+			IntPtr value;
+			bool handled = DwmDefWindowProc( hWnd, msg, wParam, lParam, out value );
+			result = (int)value.ToInt64();
+			return handled;
+		}
+
 		internal static int DwmExtendFrameIntoClientAreaApi( IntPtr hWnd, ref MARGINS margins )
 		{
 			return IsDWMCompositionEnabled ? DwmExtendFrameIntoClientArea( hWnd, ref margins ) : unchecked( (int)0x80004005 );

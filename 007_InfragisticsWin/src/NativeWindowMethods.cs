@@ -870,4 +870,19 @@ namespace Infragistics.Win
 
 		#endregion // Structs
 	}
+
+	/// <summary>
+	/// The indices of device capabilities that GetDeviceCaps reads.
+	/// </summary>
+	internal enum DeviceCap
+	{
+		HORZRES = 8,
+		VERTRES = 10,
+		BITSPIXEL = 12,
+		PLANES = 14,
+		LOGPIXELSX = 88,
+		LOGPIXELSY = 90,
+		DESKTOPVERTRES = 117,
+		DESKTOPHORZRES = 118,
+	}
 }

@@ -879,6 +879,14 @@ namespace Infragistics.Win
 			return (int)Math.Round( scaleDown ? value / zoomFactor : value * zoomFactor );
 		}
 
+		/// <summary>
+		/// The value zoomed by the control's zoom factor.
+		/// </summary>
+		internal static int GetZoomedValue( int value, UltraControlBase control, bool scaleDown )
+		{
+			return null == control ? value : GetZoomedValue( value, control.ZoomFactor, scaleDown );
+		}
+
 		internal static Rectangle GetRectangleForZoomFactor( Rectangle rect, float zoomFactor, bool scaleDown )
 		{
 			if ( zoomFactor == 1f || zoomFactor <= 0f )
@@ -1005,7 +1013,12 @@ namespace Infragistics.Win
 			return new Pen( color );
 		}
 
-		internal static Brush CreateSolidBrush( Color color )
+		internal static Pen CreatePen( Color color, float width )
+		{
+			return new Pen( color, width );
+		}
+
+		internal static SolidBrush CreateSolidBrush( Color color )
 		{
 			return new SolidBrush( color );
 		}

@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinEditors
 			get { return Infragistics.Win.Utilities.CanAssert; }
 		}
 
-		internal static Brush CreateSolidBrush( Color color )
+		internal static SolidBrush CreateSolidBrush( Color color )
 		{
 			return Infragistics.Win.Utilities.CreateSolidBrush( color );
 		}
