@@ -713,7 +713,7 @@ namespace Infragistics.Win
 			}
 		}
 
-		internal static int LBItemFromPt( IntPtr hWndListBox, Point screenPoint, bool autoScroll )
+		internal static int LBItemFromPt( IntPtr hWndListBox, POINT screenPoint, bool autoScroll )
 		{
 			if ( !IsWin32Available )
 			{
@@ -722,10 +722,10 @@ namespace Infragistics.Win
 				if ( listBox == null )
 					return -1;
 
-				return listBox.IndexFromPoint( listBox.PointToClient( screenPoint ) );
+				return listBox.IndexFromPoint( listBox.PointToClient( screenPoint.ToPoint() ) );
 			}
 
-			return LBItemFromPtNative( hWndListBox, POINT.FromPoint( screenPoint ), autoScroll );
+			return LBItemFromPtNative( hWndListBox, screenPoint, autoScroll );
 		}
 
 		#endregion // Window queries
@@ -1235,6 +1235,11 @@ namespace Infragistics.Win
 			return IsWin32Available && hMenu != IntPtr.Zero && RemoveMenu( hMenu, item, flags );
 		}
 
+		internal static bool EnableMenuItemApi( IntPtr hMenu, uint item, uint flags )
+		{
+			return IsWin32Available && hMenu != IntPtr.Zero && EnableMenuItem( hMenu, item, flags ) != -1;
+		}
+
 		internal static bool SetMenuInfo( IntPtr hMenu, ref MENUINFO info )
 		{
 			return IsWin32Available && hMenu != IntPtr.Zero && SetMenuInfoNative( hMenu, ref info );
@@ -1411,14 +1416,14 @@ namespace Infragistics.Win
 		#region Themes and desktop composition
 
 		internal static int DrawThemeTextExApi( IntPtr hTheme, IntPtr hDC, int partId, int stateId, string text, int length,
-			int flags, ref RECT rect, ref DTTOPTS options )
+			uint flags, ref RECT rect, ref DTTOPTS options )
 		{
 			// E_FAIL off Windows: the callers fall back to their other text renderers.
 			return IsWin32Available ? DrawThemeTextEx( hTheme, hDC, partId, stateId, text, length, flags, ref rect, ref options ) : unchecked( (int)0x80004005 );
 		}
 
 		internal static int GetThemeTextExtentApi( IntPtr hTheme, IntPtr hDC, int partId, int stateId, string text, int length,
-			int flags, ref RECT boundingRect, out RECT extentRect )
+			uint flags, ref RECT boundingRect, out RECT extentRect )
 		{
 			extentRect = new RECT();
 			return IsWin32Available ? GetThemeTextExtent( hTheme, hDC, partId, stateId, text, length, flags, ref boundingRect, out extentRect ) : unchecked( (int)0x80004005 );
@@ -1428,6 +1433,14 @@ namespace Infragistics.Win
 		{
 			result = IntPtr.Zero;
 			return IsDWMCompositionEnabled && DwmDefWindowProcNative( hWnd, msg, wParam, lParam, out result );
+		}
+
+		internal static bool DwmDefWindowProc( IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam, out int result )
+		{
+			IntPtr value;
+			bool handled = DwmDefWindowProc( hWnd, msg, wParam, lParam, out value );
+			result = (int)value.ToInt64();
+			return handled;
 		}
 
 		internal static int DwmExtendFrameIntoClientAreaApi( IntPtr hWnd, ref MARGINS margins )
@@ -1483,7 +1496,7 @@ namespace Infragistics.Win
 
 		internal static bool ImmSetCompositionFont( IntPtr hIMC, LOGFONT font )
 		{
-			return IsWin32Available && hIMC != IntPtr.Zero && ImmSetCompositionFontNative( hIMC, ref font );
+			return IsWin32Available && hIMC != IntPtr.Zero && ImmSetCompositionFontNative( hIMC, font );
 		}
 
 		#endregion // IME
@@ -1709,6 +1722,8 @@ namespace Infragistics.Win
 		private static extern int GetMenuStringPtr( IntPtr hMenu, uint item, IntPtr text, int maxCount, uint flags );
 		[DllImport( "user32.dll" )]
 		private static extern bool RemoveMenu( IntPtr hMenu, uint item, uint flags );
+		[DllImport( "user32.dll" )]
+		private static extern int EnableMenuItem( IntPtr hMenu, uint item, uint flags );
 		[DllImport( "user32.dll", EntryPoint = "SetMenuInfo" )]
 		private static extern bool SetMenuInfoNative( IntPtr hMenu, ref MENUINFO info );
 		[DllImport( "user32.dll" )]
@@ -1756,9 +1771,9 @@ namespace Infragistics.Win
 		[DllImport( "user32.dll", EntryPoint = "UpdateLayeredWindow" )]
 		private static extern bool UpdateLayeredWindowNative( IntPtr hWnd, IntPtr hdcDest, ref POINT destination, ref SIZE size, IntPtr hdcSrc, ref POINT source, int colorKey, ref BLENDFUNCTION blend, int flags );
 		[DllImport( "uxtheme.dll", CharSet = CharSet.Unicode )]
-		private static extern int DrawThemeTextEx( IntPtr hTheme, IntPtr hDC, int partId, int stateId, string text, int length, int flags, ref RECT rect, ref DTTOPTS options );
+		private static extern int DrawThemeTextEx( IntPtr hTheme, IntPtr hDC, int partId, int stateId, string text, int length, uint flags, ref RECT rect, ref DTTOPTS options );
 		[DllImport( "uxtheme.dll", CharSet = CharSet.Unicode )]
-		private static extern int GetThemeTextExtent( IntPtr hTheme, IntPtr hDC, int partId, int stateId, string text, int length, int flags, ref RECT boundingRect, out RECT extentRect );
+		private static extern int GetThemeTextExtent( IntPtr hTheme, IntPtr hDC, int partId, int stateId, string text, int length, uint flags, ref RECT boundingRect, out RECT extentRect );
 		[DllImport( "dwmapi.dll", EntryPoint = "DwmDefWindowProc" )]
 		private static extern bool DwmDefWindowProcNative( IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam, out IntPtr result );
 		[DllImport( "dwmapi.dll" )]
@@ -1778,7 +1793,7 @@ namespace Infragistics.Win
 		[DllImport( "imm32.dll", EntryPoint = "ImmSetCandidateWindow" )]
 		private static extern bool ImmSetCandidateWindowNative( IntPtr hIMC, ref CANDIDATEFORM candidate );
 		[DllImport( "imm32.dll", EntryPoint = "ImmSetCompositionFontW", CharSet = CharSet.Unicode )]
-		private static extern bool ImmSetCompositionFontNative( IntPtr hIMC, ref LOGFONT font );
+		private static extern bool ImmSetCompositionFontNative( IntPtr hIMC, [In] LOGFONT font );
 		[DllImport( "kernel32.dll", CharSet = CharSet.Auto )]
 		private static extern IntPtr LoadLibrary( string fileName );
 		[DllImport( "kernel32.dll", EntryPoint = "LoadLibraryEx", CharSet = CharSet.Auto )]

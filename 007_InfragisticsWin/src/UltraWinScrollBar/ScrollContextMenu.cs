@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Infragistics.Shared;
 using Infragistics.Win.WelviLia;
 
 namespace Infragistics.Win.UltraWinScrollBar
@@ -12,7 +13,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 	public class ScrollContextMenu : IGContextMenu
 	{
 		private UltraScrollBar				scrollBar;
-		private System.Windows.Forms.Point	position = new Point( 0, 0 );
+		private System.Drawing.Point	position = new System.Drawing.Point( 0, 0 );
 		private MenuItem					scrollHereMenuItem;
 		private MenuItem					topLeftEdgeMenuItem;
 		private MenuItem					bottomRightEdgeMenuItem;
@@ -106,7 +107,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 				// to the origin and Scroll Here is disabled.
 				if ( this.scrollBar.Disposing || this.scrollBar.IsDisposed )
 				{
-					this.position = Point.Empty;
+					this.position = System.Drawing.Point.Empty;
 					this.scrollHereMenuItem.Enabled = false;
 				}
 				else

@@ -1,7 +1,8 @@
 namespace Infragistics.Win.UltraWinMaskedEdit
 {
-	public enum MaskedEdit
+	public enum Orientation
 	{
-		SpinWrappingAllowed
+		LeftToRight,
+		RightToLeft
 	}
 }
