@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinForm
 	/// </summary>
 	[ToolboxItem(false)]
 	[DesignTimeVisible(false)]
-	public class UltraFormDockArea : Control, IUltraControlElement
+	public class UltraFormDockArea : Control, IUltraControlElement, ISupportGlass
 	{
 		#region Private Members
 
@@ -28,6 +28,8 @@ namespace Infragistics.Win.UltraWinForm
 		private UltraFormDockAreaUIElement controlElement;
 		private Control hiddenContainer;
 		private bool refreshingSize;
+		private int updateCount;
+		private Region transparentRegion;
 
 		#endregion Private Members
 
@@ -371,6 +373,27 @@ namespace Infragistics.Win.UltraWinForm
 			this.hiddenContainer = null;
 		}
 
+		/// <summary>
+		/// Stops the area from drawing until the matching <see cref="EndUpdate"/>.
+		/// </summary>
+		internal void BeginUpdate()
+		{
+			this.updateCount++;
+		}
+
+		/// <summary>
+		/// Ends a <see cref="BeginUpdate"/>; the last one redraws the area when
+		/// <paramref name="invalidate"/> is true.
+		/// </summary>
+		internal void EndUpdate( bool invalidate )
+		{
+			if ( this.updateCount > 0 )
+				this.updateCount--;
+
+			if ( this.updateCount == 0 && invalidate )
+				this.Invalidate( true );
+		}
+
 		private static DockStyle GetDockStyle( DockedPosition position )
 		{
 			switch ( position )
@@ -385,6 +408,61 @@ namespace Infragistics.Win.UltraWinForm
 
 		#endregion Methods
 
+		#region ISupportGlass
+
+		/// <summary>
+		/// True when the area lies on the form's glass: only the top area does, and only while
+		/// the form manager extends the glass frame into the caption.
+		/// </summary>
+		bool ISupportGlass.HasTransparentRegion
+		{
+			get { return this.IsOnGlass; }
+		}
+
+		/// <summary>
+		/// The part of the area left to the glass, in client coordinates; null when the area has none.
+		/// </summary>
+		Region ISupportGlass.TransparentRegion
+		{
+			get
+			{
+				if ( !this.IsOnGlass )
+					return null;
+
+				if ( this.transparentRegion == null )
+					((ISupportGlass)this).UpdateTransparentRegion();
+
+				return this.transparentRegion;
+			}
+		}
+
+		/// <summary>
+		/// Builds the glass region anew from the area's current size.
+		/// </summary>
+		void ISupportGlass.UpdateTransparentRegion()
+		{
+			if ( this.transparentRegion != null )
+			{
+				this.transparentRegion.Dispose();
+				this.transparentRegion = null;
+			}
+
+			if ( this.IsOnGlass )
+				this.transparentRegion = new Region( this.ClientRectangle );
+		}
+
+		private bool IsOnGlass
+		{
+			get
+			{
+				return this.formManager != null &&
+					this.dockedPosition == DockedPosition.Top &&
+					this.formManager.FormStyleSettings.HasGlassArea;
+			}
+		}
+
+		#endregion ISupportGlass
+
 		#region Base Class Overrides
 
 		/// <summary>
@@ -394,7 +472,7 @@ namespace Infragistics.Win.UltraWinForm
 		{
 			ControlUIElementBase element = this.ControlUIElement;
 
-			if ( element == null )
+			if ( element == null || this.updateCount > 0 )
 			{
 				base.OnPaint( e );
 				return;
@@ -410,6 +488,14 @@ namespace Infragistics.Win.UltraWinForm
 		protected override void OnResize( EventArgs e )
 		{
 			base.OnResize( e );
+
+			// The glass region follows the size; it is built again when next asked for.
+			if ( this.transparentRegion != null )
+			{
+				this.transparentRegion.Dispose();
+				this.transparentRegion = null;
+			}
+
 			ControlUIElementBase.ProcessControlEvent( this, ControlUIElementBase.ProcessEvent.Resize, e );
 		}
 
@@ -496,6 +582,12 @@ namespace Infragistics.Win.UltraWinForm
 				ControlUIElementBase.ProcessControlEvent( this, ControlUIElementBase.ProcessEvent.Disposed, EventArgs.Empty );
 				this.controlElement = null;
 				this.formManager = null;
+
+				if ( this.transparentRegion != null )
+				{
+					this.transparentRegion.Dispose();
+					this.transparentRegion = null;
+				}
 			}
 
 			base.Dispose( disposing );
