@@ -40,7 +40,7 @@ namespace Infragistics.Win.Misc {
     [UltraLicense("UltraTilePanel")]
     [LicenseProvider(typeof(UltraLicenseProvider))]
 	[LocalizedDescription("LD_UltraTilePanel")]
-    public class UltraTilePanel : UltraControlBase, IAutoScrollControl, IImageListProvider, ISupportInitialize, IUltraLicensedComponent, IUIActionNotifier
+    public partial class UltraTilePanel : UltraControlBase, IAutoScrollControl, IImageListProvider, ISupportInitialize, IUltraLicensedComponent, IUIActionNotifier
     {
         #region Ids
         // Appearance ids.
