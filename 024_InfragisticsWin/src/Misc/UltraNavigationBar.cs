@@ -28,7 +28,7 @@ namespace Infragistics.Win.Misc
 	/// </remarks>
 	[ToolboxBitmap(typeof(ControlBase), "ToolboxBitmaps.CLR2.UltraNavigationBar.png")]
 	[LicenseProvider(typeof(UltraLicenseProvider))]
-	[UltraLicense("UltraNavigationBar")]
+	[Infragistics.Shared.UltraLicense("UltraNavigationBar")]
 	[DefaultEvent("SelectedLocationChanged")]
 	[DefaultProperty("RootLocation")]
 	[Designer("Infragistics.Win.Misc.UltraWinNavigationBar.Design.UltraNavigationBarDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]

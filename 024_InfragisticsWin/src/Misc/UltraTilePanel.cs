@@ -37,7 +37,7 @@ namespace Infragistics.Win.Misc {
     [DefaultProperty("Tiles")]
     [DefaultEvent("TileStateChanged")]
     [Designer("Infragistics.Win.Misc.Design.UltraTilePanelDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
-    [UltraLicense("UltraTilePanel")]
+    [Infragistics.Shared.UltraLicense("UltraTilePanel")]
     [LicenseProvider(typeof(UltraLicenseProvider))]
 	[LocalizedDescription("LD_UltraTilePanel")]
     public partial class UltraTilePanel : UltraControlBase, IAutoScrollControl, IImageListProvider, ISupportInitialize, IUltraLicensedComponent, IUIActionNotifier
@@ -481,7 +481,7 @@ namespace Infragistics.Win.Misc {
         /// Invoked when the property is changed on the control.
         /// </summary>
         /// <param name="e">PropertyChangedEventArgs.</param>
-        protected override void OnPropertyChanged(PropertyChangedEventArgs e)
+        protected override void OnPropertyChanged(Infragistics.Win.PropertyChangedEventArgs e)
         {
             if (e.ChangeInfo.PropId is TilePanelPropertyIds)
             {
