@@ -1149,7 +1149,7 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Method is invoked when the user clicks the left mouse button on a clickable element.
         /// </summary>
-        protected override void OnClick()
+        protected internal override void OnClick()
         {
             if (this.Enabled)
                 base.OnClick();

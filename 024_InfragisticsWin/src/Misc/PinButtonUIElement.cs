@@ -265,7 +265,7 @@ namespace Infragistics.Win.Misc
 		/// <summary>
 		/// Invoked when the element is clicked on.
 		/// </summary>
-        protected override void OnClick()
+        protected internal override void OnClick()
         {
 			UltraDesktopAlertWindowInfo windowInfo = this.WindowInfo;
 

@@ -2137,7 +2137,7 @@ namespace Infragistics.Win.Misc
             return this.SupportsPressAndHoldHelper(clientPos);
         }
 
-        Touch.SupportedPanningActions Touch.IGestureConsumer.GetSupportedPanningActions(UIElement containerElement, Point clientPos)
+        SupportedPanningActions Touch.IGestureConsumer.GetSupportedPanningActions(UIElement containerElement, Point clientPos)
         {
             return this.GetSupportedPanningActionsHelper(containerElement, clientPos);
         }
@@ -2260,9 +2260,9 @@ namespace Infragistics.Win.Misc
             return true;
         }
 
-        protected virtual Touch.SupportedPanningActions GetSupportedPanningActionsHelper(UIElement containerElement, Point clientPos)
+        protected virtual SupportedPanningActions GetSupportedPanningActionsHelper(UIElement containerElement, Point clientPos)
         {
-            return Touch.SupportedPanningActions.None;
+            return SupportedPanningActions.None;
         }
 
         protected virtual bool PerformDefaultActionHelper(Touch.GestureEventArgs eventArgs)
