@@ -43,6 +43,8 @@ namespace Infragistics.Win.Misc
 		Visible,
 		AlertButtonAdded,
 		AlertButtonRemoved,
-		AlertButtonsCleared
+		AlertButtonsCleared,
+		Enabled,
+		ToolTipText
 	}
 }
