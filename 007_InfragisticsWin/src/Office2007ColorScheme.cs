@@ -5,6 +5,7 @@ namespace Infragistics.Win
 		Default,
 		Blue,
 		Black,
-		Silver
+		Silver,
+		ObsidianBlack
 	}
 }

@@ -4,6 +4,7 @@ namespace Infragistics.Win
 	{
 		Default,
 		Formatted,
-		Raw
+		Raw,
+		Plain
 	}
 }

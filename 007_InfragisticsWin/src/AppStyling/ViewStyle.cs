@@ -17,6 +17,8 @@ namespace Infragistics.Win.AppStyling
 		VisualStudio2013,
 		Windows7,
 		WindowsVista,
-		XP
+		XP,
+		VisualStudio2010,
+		IDE
 	}
 }

@@ -4,6 +4,7 @@ namespace Infragistics.Win.UltraActivityIndicator
 	{
 		Default,
 		Aero,
-		Standard
+		Standard,
+		IE8
 	}
 }

@@ -3,6 +3,7 @@ namespace Infragistics.Win.UltraActivityIndicator
 	public enum MarqueeAnimationStyle
 	{
 		AlwaysFromStart,
-		BounceBack
+		BounceBack,
+		BackAndForth
 	}
 }

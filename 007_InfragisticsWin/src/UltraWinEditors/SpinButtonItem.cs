@@ -7,6 +7,10 @@ namespace Infragistics.Win.UltraWinEditors
 		NextItem,
 		NextPage,
 		PreviousItem,
-		PreviousPage
+		PreviousPage,
+		Next,
+		Previous,
+		SpinUp,
+		SpinDown
 	}
 }

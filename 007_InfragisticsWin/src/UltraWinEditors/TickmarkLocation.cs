@@ -6,6 +6,7 @@ namespace Infragistics.Win.UltraWinEditors
 		Center,
 		Both,
 		BottomOrRight,
-		TopOrLeft
+		TopOrLeft,
+		Left
 	}
 }

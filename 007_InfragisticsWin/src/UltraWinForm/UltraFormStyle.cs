@@ -11,6 +11,9 @@ namespace Infragistics.Win.UltraWinForm
 		OfficeXP,
 		VisualStudio2005,
 		Office2000,
-		Office2003
+		Office2003,
+		Office2007SilverAlternate,
+		Office2010Silver,
+		Vista
 	}
 }

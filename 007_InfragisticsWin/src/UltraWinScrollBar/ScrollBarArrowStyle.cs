@@ -7,6 +7,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 		BothAtEachEnd,
 		OneAtEachEnd,
 		BothAtLeftTop,
-		BothAtRightBottom
+		BothAtRightBottom,
+		Standard
 	}
 }

@@ -17,6 +17,7 @@ namespace Infragistics.Win.WelviLia
 		StandardMenu,
 		WindowsVistaToolbar,
 		Custom,
-		WindowsXP
+		WindowsXP,
+		Lotus123
 	}
 }
