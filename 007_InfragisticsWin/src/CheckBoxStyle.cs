@@ -1,7 +1,0 @@
-namespace Infragistics.Win
-{
-	public enum CheckBoxStyle
-	{
-		None
-	}
-}

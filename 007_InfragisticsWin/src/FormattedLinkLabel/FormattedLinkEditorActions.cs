@@ -1,7 +1,0 @@
-namespace Infragistics.Win.FormattedLinkLabel
-{
-	public enum FormattedLinkEditorActions
-	{
-		None
-	}
-}

@@ -1,7 +1,0 @@
-namespace Infragistics.Win.UltraWinTabs
-{
-	public enum TabNewTabButtonLocation
-	{
-		Hidden
-	}
-}
