@@ -1,8 +1,4 @@
-using System;
-using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
-using Infragistics.Shared;
 
 namespace Infragistics.Win
 {

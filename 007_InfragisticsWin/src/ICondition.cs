@@ -1,9 +1,4 @@
 using System;
-using System.Collections;
-using System.ComponentModel;
-using System.Runtime.Serialization;
-using System.Security.Permissions;
-using Infragistics.Shared;
 
 namespace Infragistics.Win
 {

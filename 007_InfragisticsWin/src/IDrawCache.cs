@@ -1,7 +1,5 @@
-using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using Infragistics.Shared;
 
 namespace Infragistics.Win
 {

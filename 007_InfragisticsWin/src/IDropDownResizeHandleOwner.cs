@@ -1,11 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.ComponentModel.Design.Serialization;
 using System.Drawing;
-using System.Windows.Forms;
-using Infragistics.Shared;
 
 namespace Infragistics.Win
 {

@@ -1,19 +1,4 @@
-using System;
-using System.ComponentModel;
-using System.Drawing;
-using System.Globalization;
-using System.IO;
-using System.Security;
-using System.Security.Permissions;
-using System.Text;
 using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Win.AppStyling;
-using Infragistics.Win.Touch;
-using Infragistics.Win.UIAutomation;
-using Infragistics.Win.UIAutomation.Stubs;
-using Infragistics.Win.UltraWinEditors;
-using Infragistics.Win.UltraWinSpellChecker;
 
 namespace Infragistics.Win
 {

@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Windows.Forms;
 using Infragistics.Win.FormattedLinkLabel;
 
 namespace Infragistics.Win

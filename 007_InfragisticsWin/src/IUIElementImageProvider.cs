@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Windows.Forms;
 namespace Infragistics.Win
 {
 	public interface IUIElementImageProvider : IUIElementProvider

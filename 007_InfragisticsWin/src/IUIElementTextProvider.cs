@@ -1,21 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.ComponentModel.Design;
-using System.ComponentModel.Design.Serialization;
 using System.Drawing;
-using System.Runtime.InteropServices;
-using System.Windows.Automation.Provider;
-using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Shared.Serialization;
-using Infragistics.Win.AppStyling;
-using Infragistics.Win.AppStyling.Runtime;
-using Infragistics.Win.CalcEngine;
-using Infragistics.Win.Layout;
-using Infragistics.Win.Touch;
-using Infragistics.Win.UIAutomation.Stubs;
 
 namespace Infragistics.Win
 {

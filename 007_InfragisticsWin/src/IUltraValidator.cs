@@ -1,14 +1,4 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Diagnostics.CodeAnalysis;
-using System.Drawing;
-using System.Drawing.Design;
-using System.IO;
-using System.Security.Permissions;
 using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Win.UltraWinToolTip;
 
 namespace Infragistics.Win
 {

@@ -1,13 +1,5 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
-using System.Windows.Automation.Provider;
 using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Win.AppStyling;
-using Infragistics.Win.UIAutomation;
-using Infragistics.Win.UIAutomation.Stubs;
 using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win

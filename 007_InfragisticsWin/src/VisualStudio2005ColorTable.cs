@@ -1,5 +1,3 @@
-using System;
-
 namespace Infragistics.Win
 {
 	/// <summary>

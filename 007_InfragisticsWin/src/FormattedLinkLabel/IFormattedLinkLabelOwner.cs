@@ -1,10 +1,5 @@
-using System;
-using System.ComponentModel;
-using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using Infragistics.Win;
-using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.FormattedLinkLabel
 {

@@ -1,9 +1,3 @@
-using System;
-using System.ComponentModel;
-using System.ComponentModel.Design.Serialization;
-using System.Text;
-using Infragistics.Shared;
-
 namespace Infragistics.Win.Layout
 {
 	public interface IGridBagConstraint

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Infragistics.Win;
 
 namespace Infragistics.Win.Layout
 {

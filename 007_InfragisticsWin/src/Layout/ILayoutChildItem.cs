@@ -1,14 +1,3 @@
-using System;
-using System.ComponentModel;
-using System.ComponentModel.Design.Serialization;
-using System.Diagnostics;
-using System.Drawing;
-using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Shared.Serialization;
-using Infragistics.Win.AppStyling;
-using Infragistics.Win.UltraWinScrollBar;
-
 namespace Infragistics.Win.Layout
 {
 	public interface ILayoutChildItem

@@ -1,12 +1,4 @@
-using System;
-using System.Collections;
-using System.ComponentModel;
-using System.ComponentModel.Design;
 using System.Drawing;
-using System.Drawing.Design;
-using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.Layout
 {

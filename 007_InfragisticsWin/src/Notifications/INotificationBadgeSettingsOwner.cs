@@ -1,5 +1,3 @@
-using Infragistics.Shared;
-
 namespace Infragistics.Win.Notifications
 {
 	public interface INotificationBadgeSettingsOwner

@@ -1,16 +1,8 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
-using System.Security.Permissions;
-using System.Text;
-using System.Windows.Automation.Provider;
 using System.Windows.Forms;
 using Infragistics.Shared;
-using Infragistics.Win.FormattedLinkLabel;
-using Infragistics.Win.LayeredForm;
-using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win.Touch
 {

@@ -1,7 +1,3 @@
-using System;
-using System.ComponentModel;
-using Infragistics.Win;
-
 namespace Infragistics.Win.UIActionNotification
 {
 	public interface IUIActionEventArgs

@@ -1,13 +1,3 @@
-using System;
-using System.ComponentModel;
-using System.ComponentModel.Design.Serialization;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Win.AppStyling;
-using Infragistics.Win.Layout;
-
 namespace Infragistics.Win.UltraWinDock
 {
 	public interface IDockingArea

@@ -1,8 +1,3 @@
-using System;
-using System.Drawing;
-using System.Windows.Forms;
-using Infragistics.Win.WelviLia;
-
 namespace Infragistics.Win.UltraWinTabs
 {
 	public interface ICustomMdiTab

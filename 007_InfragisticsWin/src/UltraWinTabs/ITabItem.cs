@@ -1,15 +1,5 @@
-using System;
-using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Text;
-using System.Runtime.Serialization;
-using System.Runtime.Serialization.Formatters;
-using System.Security.Permissions;
 using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Shared.Serialization;
-using Infragistics.Win;
-using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.UltraWinTabs
 {

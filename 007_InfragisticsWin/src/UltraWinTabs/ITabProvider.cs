@@ -1,11 +1,7 @@
-using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.UltraWinTabs
 {

@@ -1,19 +1,4 @@
 using System;
-using System.ComponentModel;
-using System.ComponentModel.Design;
-using System.ComponentModel.Design.Serialization;
-using System.Diagnostics;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.Runtime.Serialization.Formatters.Soap;
-using System.Security;
-using System.Security.Permissions;
-using System.Threading;
-using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Win.AppStyling;
-using Infragistics.Win.UltraWinDock;
-using Infragistics.Win.UltraWinTabs;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
