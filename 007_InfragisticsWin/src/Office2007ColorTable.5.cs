@@ -48,7 +48,7 @@ namespace Infragistics.Win
 		{
 			// Notify subscribers to the static color scheme changed event.
 			//
-			Office2007ColorTable.colorSchemeChanged( null, e );
+			Office2007ColorTable.colorSchemeChanged.Invoke( null, e );
 
 			// Notify UltraControls and UltraDockManager
 			// that there has been a Theme/Scheme change

@@ -30,7 +30,7 @@ namespace Infragistics.Win
         {
             Office2010ColorTable.applicationMenu2010ButtonInnerBorder = Color.Empty;
 
-            colorSchemeChanged(null, e);
+            colorSchemeChanged.Invoke(null, e);
 
             // Raised after the local event, so the class-level handlers run before the notifier's
             // listeners.

@@ -3131,7 +3131,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// This stays null until a color set is assigned. Code that reads it must handle null.
 		/// </summary>
-		static Color[] colors = null;
+		static Office2010ColorTable colors = null;
 
 		/// <summary>
 		/// The requested scheme (colorScheme) is kept apart from the value actually in use
