@@ -942,6 +942,37 @@ namespace Infragistics.Win.UltraWinMaskedEdit
         
       
         /// <summary>
+        /// Returns <paramref name="str"/> without the editor's prompt and pad characters, so a
+        /// string typed into the section ("_5" with '_' as prompt) can be read as its value ("5").
+        /// A null string gives an empty one.
+        /// </summary>
+        internal static string StripOutPadPromptCharacters( string str, SectionBase section )
+        {
+            if ( str == null )
+                return string.Empty;
+
+            MaskInfo maskInfo = section != null ? section.MaskInfo : null;
+
+            if ( maskInfo == null )
+                return str;
+
+            char prompt = maskInfo.PromptChar;
+            char pad = maskInfo.PadChar;
+
+            System.Text.StringBuilder sb = new System.Text.StringBuilder( str.Length );
+
+            for ( int i = 0; i < str.Length; i++ )
+            {
+                char c = str[i];
+
+                if ( c != prompt && c != pad && c != '\0' )
+                    sb.Append( c );
+            }
+
+            return sb.ToString();
+        }
+
+        /// <summary>
         /// Returns true if the given string consists of an optional sign followed by digits only.
         /// </summary>
 
