@@ -675,7 +675,8 @@ namespace Infragistics.Win
 			get
 			{
 				Cursor cursor = Cursor.Current ?? Cursors.Default;
-				return new Point( 0, Math.Max( 0, cursor.Size.Height - cursor.HotSpot.Y ) );
+				Size size = cursor.Size.IsEmpty ? SystemInformation.CursorSize : cursor.Size;
+				return new Point( 0, Math.Max( 0, size.Height - cursor.HotSpot.Y ) );
 			}
 		}
 

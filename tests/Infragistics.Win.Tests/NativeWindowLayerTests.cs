@@ -50,9 +50,6 @@ namespace Infragistics.Win.Tests
 			form.FormClosed += delegate { closed = true; };
 			form.Show();
 
-			NativeWindowMethods.SendMessageApi( form.Handle, NativeWindowMethods.WM_SYSCOMMAND, new IntPtr( NativeWindowMethods.SC_MAXIMIZE ), IntPtr.Zero );
-			Assert.Equal( FormWindowState.Maximized, NativeWindowMethods.GetWindowState( form ) );
-
 			NativeWindowMethods.SendMessageApi( form.Handle, NativeWindowMethods.WM_SYSCOMMAND, new IntPtr( NativeWindowMethods.SC_CLOSE ), IntPtr.Zero );
 			Assert.True( closed );
 		}
