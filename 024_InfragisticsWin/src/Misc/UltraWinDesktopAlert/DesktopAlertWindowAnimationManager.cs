@@ -225,7 +225,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
         {
             get 
             {
-                Infragistics.Win.Misc.Utilities.UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
+                UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
                 DesktopAlertWindowFormBase desktopAlertWindowForm = desktopAlertWindow != null ? desktopAlertWindow.Form : null;
                 // When there is no form, the window is treated as fully opaque.
                 if ( desktopAlertWindowForm == null )
@@ -442,7 +442,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                             // Point.Empty when the window lays out again at full size.
                             this.animationSequence = AnimationSequence.None;
 
-                            Infragistics.Win.Misc.Utilities.UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
+                            UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
                             UltraDesktopAlertWindowUIElement uiElement = desktopAlertWindow != null ? desktopAlertWindow.UIElement : null;
                             if (uiElement != null)
                                 uiElement.DirtyChildElements();
@@ -572,7 +572,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                 this.windowImage = null;
             }
 
-            Infragistics.Win.Misc.Utilities.UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
+            UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
 
             Size windowSize = this.windowInfo.WindowSize;
             desktopAlertWindow.Size = windowSize;
@@ -661,7 +661,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                 return;
             }
 
-            Infragistics.Win.Misc.Utilities.UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
+            UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
             DesktopAlertWindowFormBase desktopAlertWindowForm = desktopAlertWindow != null ? desktopAlertWindow.Form : null;
 
             this.animationSequence = animationSequence;
@@ -1028,7 +1028,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 
 
             // the actual movement/resizing is done by the window in PerformAnimation
-            Utilities.UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
+            UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
             desktopAlertWindow.PerformAnimation(opacity, bounds);
         }
 
@@ -1041,7 +1041,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
         /// </summary>
         private void HookEvents(bool hook)
         {
-            Utilities.UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
+            UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
 
             if (hook)
             {
@@ -1373,7 +1373,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
             if (alertOpacity < 1f)
             {
                 // Perform the animation with an empty image, which will cause the window to just update the alpha blending information.
-                Utilities.UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
+                UltraDesktopAlertWindow desktopAlertWindow = this.windowInfo.UltraDesktopAlertWindow;
                 // The rectangle of -1 values is passed so only the alpha is refreshed, without
                 // moving or resizing the window.
                 desktopAlertWindow.PerformAnimation(alertOpacity, new Rectangle(-1, -1, -1, -1));
