@@ -211,7 +211,7 @@ namespace Infragistics.Win.Misc
         /// <summary>
         /// Handles the click event for this element.
         /// </summary>
-        protected override void OnClick()
+        protected internal override void OnClick()
         {
             // Invoke the base class method
             //
