@@ -45,6 +45,7 @@ namespace Infragistics.Win.Misc
 		AlertButtonRemoved,
 		AlertButtonsCleared,
 		Enabled,
-		ToolTipText
+		ToolTipText,
+		OfficeStyle
 	}
 }

@@ -97,19 +97,24 @@ namespace Infragistics.Win.Misc
 
 	#endregion // LinkUIElement
 
-	#region TextAreaUIElement
+	#region DesktopAlertLinkAreaUIElementBase
 
 	/// <summary>
-	/// The area of an alert window that shows its text.
+	/// An area of an alert window that shows one of its texts, filled by a <see cref="LinkUIElement"/>.
 	/// </summary>
-	public class TextAreaUIElement : DesktopAlertUIElementBase
+	public abstract class DesktopAlertLinkAreaUIElementBase : DesktopAlertUIElementBase
 	{
 		/// <summary>
-		/// Creates the text area of the window's client area.
+		/// Initializes the area.
 		/// </summary>
-		public TextAreaUIElement(UIElement parent) : base(parent)
+		protected DesktopAlertLinkAreaUIElementBase(UIElement parent) : base(parent)
 		{
 		}
+
+		/// <summary>
+		/// Which text of the window the area shows.
+		/// </summary>
+		protected abstract DesktopAlertLinkType LinkType { get; }
 
 		/// <summary>
 		/// The text fills the area.
@@ -131,14 +136,87 @@ namespace Infragistics.Win.Misc
 		{
 			LinkUIElement link = UIElement.ExtractExistingElement(oldElements, typeof(LinkUIElement), true) as LinkUIElement;
 			if (link == null)
-				link = new LinkUIElement(this, DesktopAlertLinkType.Text);
+				link = new LinkUIElement(this, this.LinkType);
 
 			link.Rect = this.Rect;
 			this.ChildElements.Add(link);
 		}
 	}
 
-	#endregion // TextAreaUIElement
+	/// <summary>
+	/// The area of an alert window that shows its caption.
+	/// </summary>
+	public class CaptionAreaUIElement : DesktopAlertLinkAreaUIElementBase
+	{
+		/// <summary>
+		/// Creates the caption area.
+		/// </summary>
+		public CaptionAreaUIElement(UIElement parent) : base(parent)
+		{
+		}
+
+		/// <summary>
+		/// The caption.
+		/// </summary>
+		protected override DesktopAlertLinkType LinkType
+		{
+			get { return DesktopAlertLinkType.Caption; }
+		}
+
+		/// <summary>
+		/// Takes the caption area appearance.
+		/// </summary>
+		protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+			UltraDesktopAlert alert = this.DesktopAlert;
+			if (alert != null)
+				alert.AppearanceManager.ResolveCaptionAreaAppearance(ref appearance, ref requestedProps);
+		}
+	}
+
+	/// <summary>
+	/// The area of an alert window that shows its text.
+	/// </summary>
+	public class TextAreaUIElement : DesktopAlertLinkAreaUIElementBase
+	{
+		/// <summary>
+		/// Creates the text area.
+		/// </summary>
+		public TextAreaUIElement(UIElement parent) : base(parent)
+		{
+		}
+
+		/// <summary>
+		/// The text.
+		/// </summary>
+		protected override DesktopAlertLinkType LinkType
+		{
+			get { return DesktopAlertLinkType.Text; }
+		}
+	}
+
+	/// <summary>
+	/// The area of an alert window that shows its footer text.
+	/// </summary>
+	public class FooterAreaUIElement : DesktopAlertLinkAreaUIElementBase
+	{
+		/// <summary>
+		/// Creates the footer area.
+		/// </summary>
+		public FooterAreaUIElement(UIElement parent) : base(parent)
+		{
+		}
+
+		/// <summary>
+		/// The footer text.
+		/// </summary>
+		protected override DesktopAlertLinkType LinkType
+		{
+			get { return DesktopAlertLinkType.Footer; }
+		}
+	}
+
+	#endregion // DesktopAlertLinkAreaUIElementBase
 
 	#region MainImageAreaUIElement
 

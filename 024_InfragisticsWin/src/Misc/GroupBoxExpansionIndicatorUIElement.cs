@@ -3,11 +3,15 @@ using System.Drawing;
 namespace Infragistics.Win.Misc
 {
 	/// <summary>
-	/// Draws the expansion indicator in the header of an <see cref="UltraExpandableGroupBox"/>.
-	/// Mouse messages go on to the header, which expands or collapses the group box.
+	/// The expansion indicator in the header of an <see cref="UltraExpandableGroupBox"/>: the header
+	/// sets the image of its image element for the group box's expanded or collapsed state. Mouse
+	/// messages go on to the header, which expands or collapses the group box.
 	/// </summary>
 	public class GroupBoxExpansionIndicatorUIElement : UIElement
 	{
+		private ImageUIElement imageElem;
+		private bool hotTracking;
+
 		/// <summary>
 		/// Initializes a new <see cref="GroupBoxExpansionIndicatorUIElement"/>.
 		/// </summary>
@@ -15,27 +19,39 @@ namespace Infragistics.Win.Misc
 		{
 		}
 
-		internal UltraExpandableGroupBox GroupBox
+		/// <summary>
+		/// The element that draws the indicator's image.
+		/// </summary>
+		internal ImageUIElement ImageElem
 		{
 			get
 			{
-				GroupBoxHeaderUIElement header = this.Parent as GroupBoxHeaderUIElement;
-				return header != null ? header.GroupBox as UltraExpandableGroupBox : null;
+				if (this.imageElem == null)
+					this.imageElem = new ImageUIElement(this, null);
+
+				return this.imageElem;
 			}
 		}
 
 		/// <summary>
-		/// Draws the image for the group box's expanded or collapsed state.
+		/// Whether the indicator is drawn hot-tracked while the mouse is over the header.
 		/// </summary>
-		protected override void DrawImage(ref UIElementDrawParams drawParams)
+		internal bool HotTracking
 		{
-			UltraExpandableGroupBox groupBox = this.GroupBox;
-			if (groupBox == null)
-				return;
+			get { return this.hotTracking; }
+			set { this.hotTracking = value; }
+		}
 
-			Image image = groupBox.ExpansionIndicatorImage;
-			if (image != null)
-				drawParams.DrawImage(image, this.Rect, false, null);
+		/// <summary>
+		/// The image fills the indicator.
+		/// </summary>
+		protected override void PositionChildElements()
+		{
+			this.ChildElements.Clear();
+
+			ImageUIElement image = this.ImageElem;
+			image.Rect = this.Rect;
+			this.ChildElements.Add(image);
 		}
 	}
 }

@@ -335,7 +335,7 @@ namespace Infragistics.Win.Misc
 			{ 
 				// The default button resolves a different style role, so changing IsDefault can
 				// change appearance.
-				StyleUtils.Role role = this.IsDefault ? StyleUtils.Role.Button_Default : StyleUtils.Role.Button_Normal;
+				StyleUtils.Role role = this.IsDefault ? StyleUtils.Role.UltraButtonDefault : StyleUtils.Role.UltraButton;
 				return StyleUtils.GetRole( this, role );
 			}
 		}

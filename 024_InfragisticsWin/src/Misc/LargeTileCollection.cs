@@ -328,7 +328,7 @@ namespace Infragistics.Win.Misc
 			// In a random collection of tiles, the indexes may not be correct so we need to perform
 			// a sort based on the index which currently exists. Then we need to fix its indexes.
 			//
-			Utilities.SortMergeGeneric(this.List, IndexInLargeTileCollectionComparer.Instance);
+			Infragistics.Win.Utilities.SortMergeGeneric(this.List, IndexInLargeTileCollectionComparer.Instance);
 
 			for (int i = 0; i < this.Count; i++)
 				this[i].IndexInLargeTileCollection = i;

@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.Misc
 {
@@ -132,14 +131,6 @@ namespace Infragistics.Win.Misc
 			public SplitButtonUIElementAccessibleObject(SplitButtonUIElement element) : base(element)
 			{
 			}
-
-			/// <summary>
-			/// Returns this object.
-			/// </summary>
-			public AccessibleObject AccessibleObject
-			{
-				get { return this; }
-			}
 		}
 	}
 
@@ -232,14 +223,6 @@ namespace Infragistics.Win.Misc
 			/// </summary>
 			public SplitButtonDropDownUIElementAccessibleObject(SplitButtonDropDownUIElement element) : base(element)
 			{
-			}
-
-			/// <summary>
-			/// Returns this object.
-			/// </summary>
-			public AccessibleObject AccessibleObject
-			{
-				get { return this; }
 			}
 		}
 	}

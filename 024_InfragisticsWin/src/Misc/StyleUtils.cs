@@ -298,7 +298,7 @@ namespace Infragistics.Win.Misc
 				"ImageTransparentColor",        typeof(System.Drawing.Color),	System.Drawing.Color.Empty,                     null,                                       null,			ComponentType.UltraButton | ComponentType.UltraDropDownButton | ComponentType.UltraFormattedLinkLabel | ComponentType.UltraLabel,						 "LD_ControlBase_P_ImageTransparentColor", 
 				"BorderStyleInner",				typeof(UIElementBorderStyle),	Infragistics.Win.UIElementBorderStyle.Default,  null,										null,			ComponentType.UltraLabel,						 "LD_UltraLabel_P_BorderStyleInner", 
 
-				"BorderStyle",					typeof(GroupBoxBorderStyle),	Infragistics.Win.GroupBoxBorderStyle.Default,   null,										null,			ComponentType.UltraExpandableGroupBox | ComponentType.UltraGroupBox,	 "LD_UltraFormattedLinkLabel_P_BorderStyle", 
+				"BorderStyle",					typeof(GroupBoxBorderStyle),	Infragistics.Win.Misc.GroupBoxBorderStyle.Default,   null,										null,			ComponentType.UltraExpandableGroupBox | ComponentType.UltraGroupBox,	 "LD_UltraFormattedLinkLabel_P_BorderStyle", 
 				"CaptionAlignment",				typeof(GroupBoxCaptionAlignment),GroupBoxCaptionAlignment.Default,				null,										null,			ComponentType.UltraExpandableGroupBox | ComponentType.UltraGroupBox,		"LD_UltraGroupBox_P_CaptionAlignment", 
 				"HeaderPosition",				typeof(GroupBoxHeaderPosition),	GroupBoxHeaderPosition.Default,					null,										null,			ComponentType.UltraExpandableGroupBox | ComponentType.UltraGroupBox,		"LD_UltraGroupBox_P_HeaderPosition", 
 				"VerticalTextOrientation",		typeof(GroupBoxVerticalTextOrientation),GroupBoxVerticalTextOrientation.Default,null,										null,			ComponentType.UltraExpandableGroupBox | ComponentType.UltraGroupBox,	 "LD_UltraGroupBox_P_VerticalTextOrientation", 

@@ -167,6 +167,14 @@ namespace Infragistics.Win.Misc
 			get { return this.animationType; }
 		}
 
+		/// <summary>
+		/// Whether the animations were started and have not ended.
+		/// </summary>
+		internal bool IsRunning
+		{
+			get { return this.running; }
+		}
+
 		internal void AddAnimation(ControlAnimationBase animation)
 		{
 			ControlAnimationBase existing;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Infragistics.Win.Misc.UltraWinDesktopAlert;
 
 namespace Infragistics.Win.Misc
 {
@@ -81,10 +80,7 @@ namespace Infragistics.Win.Misc
 			get
 			{
 				if (this.form == null)
-				{
-					this.form = new DesktopAlertWindowFormBase();
-					this.form.Controls.Add(this);
-				}
+					this.form = new DesktopAlertWindowForm(this);
 
 				return this.form;
 			}
@@ -99,11 +95,7 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		internal void Show(Rectangle bounds, float opacity)
 		{
-			DesktopAlertWindowFormBase form = this.Form;
-			form.Bounds = bounds;
-			form.Opacity = opacity;
-			this.Visible = true;
-			form.Show();
+			this.Form.ShowWindow(bounds, opacity);
 		}
 
 		/// <summary>
@@ -111,9 +103,7 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		internal void PerformAnimation(float opacity, Rectangle bounds)
 		{
-			DesktopAlertWindowFormBase form = this.Form;
-			form.Opacity = opacity;
-			form.Bounds = bounds;
+			this.Form.ShowWindow(bounds, opacity);
 		}
 
 		/// <summary>

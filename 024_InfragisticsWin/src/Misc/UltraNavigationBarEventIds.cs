@@ -1,4 +1,4 @@
-namespace Infragistics.Win.Misc
+namespace Infragistics.Win.Misc.UltraWinNavigationBar
 {
 	/// <summary>
 	/// Ultra Navigation Bar Event Ids values.

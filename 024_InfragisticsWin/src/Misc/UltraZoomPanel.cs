@@ -317,8 +317,8 @@ namespace Infragistics.Win.Misc
         /// </summary>
         private void VerifyScrollableArea(float zoomFactor)
         {
-            int width = Utilities.GetZoomedValue(this.ClientSize.Width, zoomFactor, false);
-            int height = Utilities.GetZoomedValue(this.ClientSize.Height, zoomFactor, false);
+            int width = Infragistics.Win.Utilities.GetZoomedValue(this.ClientSize.Width, zoomFactor, false);
+            int height = Infragistics.Win.Utilities.GetZoomedValue(this.ClientSize.Height, zoomFactor, false);
 
             // this is trick, we need to be able to scroll even if the size of the contained control
             // is smaller than the ClientArea
@@ -522,7 +522,7 @@ namespace Infragistics.Win.Misc
         protected override int ConvertItemsToScrollUnitsHelper(UIElement containerElement, Orientation orientation, int items)
         {
             // Item counts become scroll units by scaling with the current zoom factor.
-            return Utilities.GetZoomedValue(items, this.ZoomProperties.ZoomFactor, false);
+            return Infragistics.Win.Utilities.GetZoomedValue(items, this.ZoomProperties.ZoomFactor, false);
         }
 
         /// <summary>
@@ -822,7 +822,7 @@ namespace Infragistics.Win.Misc
                 // Packs the converted point back as y in the high word and x in the low word.
                 m.LParam = (IntPtr)((offsetFormMouseCoordinates.Y << 16) | offsetFormMouseCoordinates.X);
 
-                bool result = Infragistics.Win.Misc.CommonControls.NativeWindowMethods.PostMessageApi(new System.Runtime.InteropServices.HandleRef(zoomPanel.ClientArea, zoomPanel.ClientArea.Handle),
+                bool result = Infragistics.Win.NativeWindowMethods.PostMessageApi(new System.Runtime.InteropServices.HandleRef(zoomPanel.ClientArea, zoomPanel.ClientArea.Handle),
                                                                                                               m.Msg,
                                                                                                               m.WParam,
                                                                                                               m.LParam);
@@ -882,7 +882,7 @@ namespace Infragistics.Win.Misc
             {
                 try
                 {
-                    Utilities.AddMessageFilter(this);
+                    Infragistics.Win.Utilities.AddMessageFilter(this);
                     // The count goes up only after AddMessageFilter succeeds, so a failed install
                     // leaves it at zero.
                     this.numberOfPanels++;
@@ -906,7 +906,7 @@ namespace Infragistics.Win.Misc
             this.numberOfPanels--;
 
             if (this.numberOfPanels == 0)
-                Utilities.RemoveMessageFilter(this);
+                Infragistics.Win.Utilities.RemoveMessageFilter(this);
         }
 
         #region IMessageFilter Members

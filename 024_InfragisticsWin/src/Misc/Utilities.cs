@@ -194,7 +194,7 @@ namespace Infragistics.Win.Misc
 			{
 				try			
 				{
-					Infragistics.Win.Misc.CommonControls.NativeWindowMethods.SetCursorPosApi(screenPosition);
+					Infragistics.Win.NativeWindowMethods.SetCursorPosApi(screenPosition);
 				}
 				catch (System.Security.SecurityException)
 				{
@@ -221,7 +221,7 @@ namespace Infragistics.Win.Misc
 				try
 				{
 					if (control.CanFocus)
-						Infragistics.Win.Misc.CommonControls.NativeWindowMethods.SetFocusApi(control.Handle);
+						Infragistics.Win.NativeWindowMethods.SetFocusApi(control.Handle);
 				}
 				catch (System.Security.SecurityException) {}
 			}
@@ -309,5 +309,19 @@ namespace Infragistics.Win.Misc
 		}
 
 		#endregion // CanAssert
+
+		#region GetDistance
+
+		/// <summary>
+		/// Returns the distance between the two points.
+		/// </summary>
+		internal static double GetDistance(Point point1, Point point2)
+		{
+			double dx = point1.X - point2.X;
+			double dy = point1.Y - point2.Y;
+			return Math.Sqrt(dx * dx + dy * dy);
+		}
+
+		#endregion // GetDistance
 	}
 }

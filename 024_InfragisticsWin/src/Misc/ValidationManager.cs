@@ -105,7 +105,7 @@ namespace Infragistics.Win.Misc
 			get
 			{
 				if (this.errorImageBlinkTimer == null)
-					this.errorImageBlinkTimer = Utilities.CreateTimer();
+					this.errorImageBlinkTimer = Infragistics.Win.Utilities.CreateTimer();
 
 				return this.errorImageBlinkTimer;
 			}

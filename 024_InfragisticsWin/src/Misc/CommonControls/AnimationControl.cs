@@ -35,7 +35,7 @@ namespace Infragistics.Win.Misc.CommonControls
 	Designer("Infragistics.Win.Misc.CommonControls.Design.AnimationControlDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner)),
 	LocalizedDescription("LD_AnimationControl")
 	]
-	public class AnimationControl : CommonControlBase, IUltraLicensedComponent
+	public partial class AnimationControl : CommonControlBase, IUltraLicensedComponent
 	{
 		#region Member Variables
 

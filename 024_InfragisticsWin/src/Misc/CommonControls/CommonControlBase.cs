@@ -197,7 +197,7 @@ namespace Infragistics.Win.Misc.CommonControls
 			if ( !this.IsHandleCreated )
 				return;
 
-			int currentStyle = NativeWindowMethods.GetWindowLong ( this.Handle, NativeWindowMethods.GWL_STYLE );
+			int currentStyle = (int)NativeWindowMethods.GetWindowLong ( this.Handle, NativeWindowMethods.GWL_STYLE );
 			int newStyle = currentStyle | styleToAdd;
 
 			NativeWindowMethods.SetWindowLong ( this.Handle, NativeWindowMethods.GWL_STYLE, newStyle );
@@ -215,7 +215,7 @@ namespace Infragistics.Win.Misc.CommonControls
 			if ( !this.IsHandleCreated )
 				return;
 
-			int currentStyle = NativeWindowMethods.GetWindowLong ( this.Handle, NativeWindowMethods.GWL_EXSTYLE );
+			int currentStyle = (int)NativeWindowMethods.GetWindowLong ( this.Handle, NativeWindowMethods.GWL_EXSTYLE );
 			int newStyle = currentStyle | styleToAdd;
 
 			NativeWindowMethods.SetWindowLong ( this.Handle, NativeWindowMethods.GWL_EXSTYLE, newStyle );
@@ -233,7 +233,7 @@ namespace Infragistics.Win.Misc.CommonControls
 			if ( !this.IsHandleCreated )
 				return;
 
-			int currentStyle = NativeWindowMethods.GetWindowLong ( this.Handle, NativeWindowMethods.GWL_STYLE );
+			int currentStyle = (int)NativeWindowMethods.GetWindowLong ( this.Handle, NativeWindowMethods.GWL_STYLE );
 			int newStyle = currentStyle & ~styleToRemove;
 
 			NativeWindowMethods.SetWindowLong ( this.Handle, NativeWindowMethods.GWL_STYLE, newStyle );
@@ -251,7 +251,7 @@ namespace Infragistics.Win.Misc.CommonControls
 			if ( !this.IsHandleCreated )
 				return;
 
-			int currentStyle = NativeWindowMethods.GetWindowLong ( this.Handle, NativeWindowMethods.GWL_EXSTYLE );
+			int currentStyle = (int)NativeWindowMethods.GetWindowLong ( this.Handle, NativeWindowMethods.GWL_EXSTYLE );
 			int newStyle = currentStyle & ~styleToRemove;
 
 			NativeWindowMethods.SetWindowLong ( this.Handle, NativeWindowMethods.GWL_EXSTYLE, newStyle );
@@ -316,8 +316,8 @@ namespace Infragistics.Win.Misc.CommonControls
 			// arrange that.
 			if ( !this.IsHandleCreated ) return;
 
-			int currentStyle = NativeWindowMethods.GetWindowLong ( this.Handle, NativeWindowMethods.GWL_STYLE );
-			int currentExStyle = NativeWindowMethods.GetWindowLong ( this.Handle, NativeWindowMethods.GWL_EXSTYLE );
+			int currentStyle = (int)NativeWindowMethods.GetWindowLong ( this.Handle, NativeWindowMethods.GWL_STYLE );
+			int currentExStyle = (int)NativeWindowMethods.GetWindowLong ( this.Handle, NativeWindowMethods.GWL_EXSTYLE );
 
 			this.AddBorderStyle(ref currentStyle, ref currentExStyle, borderStyle);
 

@@ -4,6 +4,7 @@ using System;
 using Infragistics.Win;
 using System.Drawing;
 using Infragistics.Win.AppStyling;
+using Infragistics.Win.Misc.UltraWinNavigationBar;
 
 #endregion // Using directives
 

@@ -197,6 +197,52 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 		}
 
 		/// <summary>
+		/// The definitions of the desktop alert's roles for the style library.
+		/// </summary>
+		internal static class Roles
+		{
+			private static UIRoleDefinition[] definitions;
+
+			internal static UIRoleDefinition[] UIRoleDefinitions
+			{
+				get
+				{
+					if (definitions == null)
+					{
+						string[] names = RoleNames;
+						definitions = new UIRoleDefinition[names.Length];
+						for (int i = 0; i < names.Length; i++)
+						{
+							UltraDesktopAlertApplicationStylingRole roleId = (UltraDesktopAlertApplicationStylingRole)i;
+							switch (roleId)
+							{
+								case UltraDesktopAlertApplicationStylingRole.DesktopAlertControlArea:
+									definitions[i] = new UIRoleDefinition(names[i], "ControlArea", RoleState.Normal);
+									break;
+								case UltraDesktopAlertApplicationStylingRole.DesktopAlertPinButton:
+								case UltraDesktopAlertApplicationStylingRole.DesktopAlertCloseButton:
+								case UltraDesktopAlertApplicationStylingRole.DesktopAlertDropDownButton:
+								case UltraDesktopAlertApplicationStylingRole.DesktopAlertAlertButton:
+									definitions[i] = new UIRoleDefinition(names[i], "Button", RoleState.Normal | RoleState.HotTracked | RoleState.Pressed);
+									break;
+								case UltraDesktopAlertApplicationStylingRole.DesktopAlertCaption:
+								case UltraDesktopAlertApplicationStylingRole.DesktopAlertText:
+								case UltraDesktopAlertApplicationStylingRole.DesktopAlertFooterText:
+									definitions[i] = new UIRoleDefinition(names[i], "Base", RoleState.Normal | RoleState.HotTracked);
+									break;
+								default:
+									definitions[i] = new UIRoleDefinition(names[i], "Base", RoleState.Normal);
+									break;
+							}
+						}
+					}
+
+					return definitions;
+				}
+			}
+		}
+
+		/// <summary>
 		/// Describes the desktop alert's roles to the style library.
 		/// </summary>
 		internal static ComponentRoleDefinition GetComponentRoleDefinition()

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Infragistics.Shared;
+using Infragistics.Win.Misc.UltraWinNavigationBar;
 
 namespace Infragistics.Win.Misc
 {
@@ -213,9 +214,17 @@ namespace Infragistics.Win.Misc
 				this.Remove(this[i]);
 		}
 
-		internal void Reset()
+		/// <summary>
+		/// Removes all the locations; with reInitialize, the navigation bar then raises
+		/// InitializeLocations so that the application can fill the collection again.
+		/// </summary>
+		internal void Reset(bool reInitialize)
 		{
 			this.Clear();
+
+			UltraNavigationBar navigationBar = this.NavigationBar;
+			if (reInitialize && navigationBar != null)
+				navigationBar.OnInitializeLocations(new InitializeLocationsEventArgs(this.parent));
 		}
 
 		internal bool ShouldSerialize()
@@ -226,6 +235,25 @@ namespace Infragistics.Win.Misc
 		internal void ResetVisibleMembers()
 		{
 			this.visibleMembers = null;
+		}
+
+		/// <summary>
+		/// Throws if the text of the location or of any location below it contains the navigation
+		/// bar's path separator.
+		/// </summary>
+		internal static void VerifyAgainstPathSeparator(UltraNavigationBarLocation location, UltraNavigationBar navigationBar)
+		{
+			if (location == null)
+				return;
+
+			location.VerifyTextAgainstPathSeparator(navigationBar);
+
+			if (!location.HasLocations)
+				return;
+
+			NavigationBarLocationsCollection locations = location.Locations;
+			for (int i = 0; i < locations.Count; i++)
+				VerifyAgainstPathSeparator(locations[i], navigationBar);
 		}
 
 		private void OnCollectionChanged()

@@ -154,7 +154,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 
 		public override bool DesignMode
 		{
-			get { return this.navigationBar.DesignMode; }
+			get { return this.navigationBar.IsDesignMode; }
 		}
 
 		public override Control GetControl(object ownerContext)
