@@ -33,6 +33,18 @@ namespace Infragistics.Win.Misc
 
         #region Constructor
 
+        /// <summary>
+        /// Initializes the main element of the tile.
+        /// </summary>
+        public UltraTileControlUIElement(UltraTile tile) : base(tile, tile)
+        {
+            this.tile = tile;
+        }
+
+        #endregion // Constructor
+
+        #region Constructor
+
         internal UltraTileSettingsResolved(UltraTile tile)
         {
             this.tile = tile;
