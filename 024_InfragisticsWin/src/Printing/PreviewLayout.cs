@@ -125,6 +125,11 @@ namespace Infragistics.Win.Printing
 	/// </summary>
 	internal class PageOffsetInfo
 	{
+		/// <summary>
+		/// The top left of the first page: the view scrolled to the start.
+		/// </summary>
+		internal static readonly PageOffsetInfo UpperLeftOrigin = new PageOffsetInfo(0, Point.Empty, Point.Empty, 1.0);
+
 		internal readonly int PageNumber;
 		internal readonly Point ScaleableOffset;
 		internal readonly Point NonScalableOffset;

@@ -1264,7 +1264,7 @@ namespace Infragistics.Win.Printing
 			ResolutionOrderInfo resolutionOrder;
 			UIRole role = Infragistics.Win.Misc.StyleUtils.GetRole( this
 				, isIntersectionArea
-					? Infragistics.Win.Misc.StyleUtils.Role.PrintPreviewRulerIntersectionArea
+					? Infragistics.Win.Misc.StyleUtils.Role.PrintPreviewRulerAreaIntersection
 					: Infragistics.Win.Misc.StyleUtils.Role.PrintPreviewRulerArea
 				, out resolutionOrder );
 

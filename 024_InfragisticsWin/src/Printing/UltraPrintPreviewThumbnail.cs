@@ -442,7 +442,7 @@ namespace Infragistics.Win.Printing
 				if ( value == this.viewBoxDisplayStyle )
 				    return;
 
-				Utilities.VerifyIsValidEnum(typeof(ViewBoxDisplayStyle), (int)value);
+				Misc.Utilities.VerifyIsValidEnum(typeof(ViewBoxDisplayStyle), (int)value);
 
 				this.viewBoxDisplayStyle = value;
 
@@ -479,7 +479,7 @@ namespace Infragistics.Win.Printing
 				if (value == viewBoxDragMode)
 					return;
 
-				Utilities.VerifyIsValidEnum(typeof(ViewBoxDragMode), (int)value);
+				Misc.Utilities.VerifyIsValidEnum(typeof(ViewBoxDragMode), (int)value);
 
 				this.viewBoxDragMode = value;
 
@@ -762,13 +762,13 @@ namespace Infragistics.Win.Printing
 				role.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
 	
 			// set some defaults
-			if ( Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackColor ) )
+			if ( Misc.Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackColor ) )
 			{
 				appearance.BackColor = System.Drawing.Color.Transparent;
 				requestedProps &= ~AppearancePropFlags.BackColor;
 			}
 
-			if ( Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BorderColor ) )
+			if ( Misc.Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BorderColor ) )
 			{ 
 				appearance.BorderColor = System.Drawing.Color.Red; 
 				requestedProps &= ~AppearancePropFlags.BorderColor;
@@ -850,13 +850,13 @@ namespace Infragistics.Win.Printing
 					role.ResolveAppearance( ref appearance, ref requestedProps, RoleState.CurrentPrintPreviewPage );
 
 				// this takes precedence over both of the control-level objects
-				if (Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackColor))
+				if (Misc.Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackColor))
 				{
 					appearance.BackColor = SystemColors.Highlight;
 					requestedProps &= ~(AppearancePropFlags.BackColor);
 				}
 
-				if (Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.ForeColor))
+				if (Misc.Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.ForeColor))
 				{
 					appearance.ForeColor = SystemColors.HighlightText;
 					requestedProps &= ~(AppearancePropFlags.ForeColor);
