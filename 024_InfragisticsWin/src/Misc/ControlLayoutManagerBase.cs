@@ -717,7 +717,7 @@ namespace Infragistics.Win.Misc
 			if (this.ContainerControl == control)
 				return true;
 
-			if (this.ContainerControl is IStatusBar)
+			if (this.ContainerControl is Infragistics.Win.UltraWinForm.IStatusBar)
 				return false;
 
 			#region Container control already managed by another LayoutManager
