@@ -309,9 +309,6 @@ namespace Infragistics.Win.Printing
 			if (this.appearanceHolders[index] == null)
 			{
 				this.appearanceHolders[index] = new AppearanceHolder();
-				if (this.control != null)
-					this.appearanceHolders[index].Collection = this.control.Appearances;
-
 				this.appearanceHolders[index].SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			}
 
