@@ -33,18 +33,6 @@ namespace Infragistics.Win.Misc
 
         #region Constructor
 
-        /// <summary>
-        /// Initializes the main element of the tile.
-        /// </summary>
-        public UltraTileControlUIElement(UltraTile tile) : base(tile, tile)
-        {
-            this.tile = tile;
-        }
-
-        #endregion // Constructor
-
-        #region Constructor
-
         internal UltraTileSettingsResolved(UltraTile tile)
         {
             this.tile = tile;
@@ -744,6 +732,18 @@ namespace Infragistics.Win.Misc
         private UltraTile tile;
 
         #endregion // Member Variable Declarations
+
+        #region Constructor
+
+        /// <summary>
+        /// Initializes the main element of the tile.
+        /// </summary>
+        public UltraTileControlUIElement(UltraTile tile) : base(tile, tile)
+        {
+            this.tile = tile;
+        }
+
+        #endregion // Constructor
 
         #region Properties
 
