@@ -115,7 +115,7 @@ namespace Infragistics.Win.Misc
 				if ( null == this.pressedAppearanceHolder )
 				{
 					this.pressedAppearanceHolder = new AppearanceHolder();
-                    this.pressedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.pressedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// The holder is pointed at the current Appearances collection on every access,
@@ -137,7 +137,7 @@ namespace Infragistics.Win.Misc
 					if ( null == this.pressedAppearanceHolder )
 					{
 						this.pressedAppearanceHolder = new AppearanceHolder();
-                        this.pressedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        this.pressedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.pressedAppearanceHolder.Collection = this.Appearances;
@@ -799,7 +799,7 @@ namespace Infragistics.Win.Misc
 				{
                     // Detach the handler so the holder no longer keeps this control alive or calls
                     // into it after disposal.
-                    this.pressedAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.pressedAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.pressedAppearanceHolder = null;
 				} 
 			}

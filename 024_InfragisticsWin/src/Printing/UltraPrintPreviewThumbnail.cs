@@ -683,7 +683,7 @@ namespace Infragistics.Win.Printing
 			{
 				appearanceHolder = new AppearanceHolder();
 
-				appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 		}
 
@@ -706,7 +706,7 @@ namespace Infragistics.Win.Printing
 			{
 				// The handler is detached before the reset, so resetting the holder during
 				// disposal raises no property change back into this control.
-				appearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				appearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				appearanceHolder.Reset();
 				appearanceHolder = null;
 			}
