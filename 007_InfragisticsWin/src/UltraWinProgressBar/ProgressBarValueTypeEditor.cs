@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 	/// The ProgressBarValueTypeEditor Class.
 	/// </summary>
 	[ComVisible(false)]
-	public class ProgressBarValueTypeEditor : TrackBarEditor
+	public class ProgressBarValueTypeEditor : Infragistics.Win.Design.TrackBarEditor
     {
         /// <summary>
         /// Gets a value indicating whether the component supports a picture representation of itself
