@@ -17,7 +17,7 @@ namespace Infragistics.Win
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	[Serializable]
-	public class Appearance : AppearanceBase
+	public partial class Appearance : AppearanceBase
 	{
 		#region Private Members
 

@@ -23,40 +23,41 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The control events that <see cref="ProcessControlEvent"/> routes to the control element.
 		/// </summary>
+		[Flags]
 		public enum ProcessEvent
 		{
 			/// <summary>The control was clicked.</summary>
-			Click,
+			Click = 0x1,
 			/// <summary>The control was double clicked.</summary>
-			DoubleClick,
+			DoubleClick = 0x2,
 			/// <summary>The control's font changed.</summary>
-			FontChanged,
+			FontChanged = 0x4,
 			/// <summary>The control got the focus.</summary>
-			GotFocus,
+			GotFocus = 0x8,
 			/// <summary>The control lost the focus.</summary>
-			LostFocus,
+			LostFocus = 0x10,
 			/// <summary>A key was pressed.</summary>
-			KeyDown,
+			KeyDown = 0x20,
 			/// <summary>A mouse button was pressed.</summary>
-			MouseDown,
+			MouseDown = 0x40,
 			/// <summary>The mouse entered the control.</summary>
-			MouseEnter,
+			MouseEnter = 0x80,
 			/// <summary>The mouse rested over the control.</summary>
-			MouseHover,
+			MouseHover = 0x100,
 			/// <summary>The mouse left the control.</summary>
-			MouseLeave,
+			MouseLeave = 0x200,
 			/// <summary>The mouse moved.</summary>
-			MouseMove,
+			MouseMove = 0x400,
 			/// <summary>A mouse button was released.</summary>
-			MouseUp,
+			MouseUp = 0x800,
 			/// <summary>The control's parent changed.</summary>
-			ParentChanged,
+			ParentChanged = 0x1000,
 			/// <summary>The control was resized.</summary>
-			Resize,
+			Resize = 0x2000,
 			/// <summary>The control's visibility changed.</summary>
-			VisibleChanged,
+			VisibleChanged = 0x4000,
 			/// <summary>The control was disposed.</summary>
-			Disposed,
+			Disposed = 0x8000,
 		}
 
 		#endregion ProcessEvent
@@ -97,6 +98,125 @@ namespace Infragistics.Win
 
 			if ( control != null )
 				this.Rect = control.ClientRectangle;
+		}
+
+		/// <summary>
+		/// Initializes a new instance for the control; with <paramref name="hookEvents"/> the
+		/// element subscribes to all the control's events itself, so the control need not forward
+		/// them with <see cref="ProcessControlEvent"/>.
+		/// </summary>
+		protected ControlUIElementBase( Control control, IUltraControl ultraControl, bool hookEvents )
+			: this( control, ultraControl, hookEvents ? AllEvents : (ProcessEvent)0 )
+		{
+		}
+
+		/// <summary>
+		/// Initializes a new instance for the control that subscribes to the control events in
+		/// <paramref name="eventsToHook"/> itself.
+		/// </summary>
+		protected ControlUIElementBase( Control control, IUltraControl ultraControl, ProcessEvent eventsToHook )
+			: this( control, ultraControl )
+		{
+			if ( control != null && eventsToHook != 0 )
+				this.HookEvents( eventsToHook );
+		}
+
+		private const ProcessEvent AllEvents = ProcessEvent.Click | ProcessEvent.DoubleClick | ProcessEvent.FontChanged |
+			ProcessEvent.GotFocus | ProcessEvent.LostFocus | ProcessEvent.KeyDown | ProcessEvent.MouseDown |
+			ProcessEvent.MouseEnter | ProcessEvent.MouseHover | ProcessEvent.MouseLeave | ProcessEvent.MouseMove |
+			ProcessEvent.MouseUp | ProcessEvent.ParentChanged | ProcessEvent.Resize | ProcessEvent.VisibleChanged |
+			ProcessEvent.Disposed;
+
+		private ProcessEvent hookedEvents;
+
+		/// <summary>
+		/// Subscribes to the control events in <paramref name="events"/>.
+		/// </summary>
+		private void HookEvents( ProcessEvent events )
+		{
+			Control c = this.control;
+			this.hookedEvents = events;
+
+			if ( ( events & ProcessEvent.Click ) != 0 ) c.Click += this.OnHookedClick;
+			if ( ( events & ProcessEvent.DoubleClick ) != 0 ) c.DoubleClick += this.OnHookedDoubleClick;
+			if ( ( events & ProcessEvent.FontChanged ) != 0 ) c.FontChanged += this.OnHookedFontChanged;
+			if ( ( events & ProcessEvent.GotFocus ) != 0 ) c.GotFocus += this.OnHookedGotFocus;
+			if ( ( events & ProcessEvent.LostFocus ) != 0 ) c.LostFocus += this.OnHookedLostFocus;
+			if ( ( events & ProcessEvent.KeyDown ) != 0 ) c.KeyDown += this.OnHookedKeyDown;
+			if ( ( events & ProcessEvent.MouseDown ) != 0 ) c.MouseDown += this.OnHookedMouseDown;
+			if ( ( events & ProcessEvent.MouseEnter ) != 0 ) c.MouseEnter += this.OnHookedMouseEnter;
+			if ( ( events & ProcessEvent.MouseHover ) != 0 ) c.MouseHover += this.OnHookedMouseHover;
+			if ( ( events & ProcessEvent.MouseLeave ) != 0 ) c.MouseLeave += this.OnHookedMouseLeave;
+			if ( ( events & ProcessEvent.MouseMove ) != 0 ) c.MouseMove += this.OnHookedMouseMove;
+			if ( ( events & ProcessEvent.MouseUp ) != 0 ) c.MouseUp += this.OnHookedMouseUp;
+			if ( ( events & ProcessEvent.ParentChanged ) != 0 ) c.ParentChanged += this.OnHookedParentChanged;
+			if ( ( events & ProcessEvent.Resize ) != 0 ) c.Resize += this.OnHookedResize;
+			if ( ( events & ProcessEvent.VisibleChanged ) != 0 ) c.VisibleChanged += this.OnHookedVisibleChanged;
+
+			// The element always lets go of the control when the control goes away.
+			c.Disposed += this.OnHookedDisposed;
+		}
+
+		private void UnhookEvents()
+		{
+			Control c = this.control;
+			ProcessEvent events = this.hookedEvents;
+
+			if ( c == null || events == 0 )
+				return;
+
+			this.hookedEvents = 0;
+
+			c.Click -= this.OnHookedClick;
+			c.DoubleClick -= this.OnHookedDoubleClick;
+			c.FontChanged -= this.OnHookedFontChanged;
+			c.GotFocus -= this.OnHookedGotFocus;
+			c.LostFocus -= this.OnHookedLostFocus;
+			c.KeyDown -= this.OnHookedKeyDown;
+			c.MouseDown -= this.OnHookedMouseDown;
+			c.MouseEnter -= this.OnHookedMouseEnter;
+			c.MouseHover -= this.OnHookedMouseHover;
+			c.MouseLeave -= this.OnHookedMouseLeave;
+			c.MouseMove -= this.OnHookedMouseMove;
+			c.MouseUp -= this.OnHookedMouseUp;
+			c.ParentChanged -= this.OnHookedParentChanged;
+			c.Resize -= this.OnHookedResize;
+			c.VisibleChanged -= this.OnHookedVisibleChanged;
+			c.Disposed -= this.OnHookedDisposed;
+		}
+
+		private void OnHookedClick( object sender, EventArgs e ) { this.OnControlEvent( ProcessEvent.Click, e ); }
+		private void OnHookedDoubleClick( object sender, EventArgs e ) { this.OnControlEvent( ProcessEvent.DoubleClick, e ); }
+		private void OnHookedFontChanged( object sender, EventArgs e ) { this.OnControlEvent( ProcessEvent.FontChanged, e ); }
+		private void OnHookedGotFocus( object sender, EventArgs e ) { this.OnControlEvent( ProcessEvent.GotFocus, e ); }
+		private void OnHookedLostFocus( object sender, EventArgs e ) { this.OnControlEvent( ProcessEvent.LostFocus, e ); }
+		private void OnHookedKeyDown( object sender, KeyEventArgs e ) { this.OnControlEvent( ProcessEvent.KeyDown, e ); }
+		private void OnHookedMouseDown( object sender, MouseEventArgs e ) { this.OnControlEvent( ProcessEvent.MouseDown, e ); }
+		private void OnHookedMouseEnter( object sender, EventArgs e ) { this.OnControlEvent( ProcessEvent.MouseEnter, e ); }
+		private void OnHookedMouseHover( object sender, EventArgs e ) { this.OnControlEvent( ProcessEvent.MouseHover, e ); }
+		private void OnHookedMouseLeave( object sender, EventArgs e ) { this.OnControlEvent( ProcessEvent.MouseLeave, e ); }
+		private void OnHookedMouseMove( object sender, MouseEventArgs e ) { this.OnControlEvent( ProcessEvent.MouseMove, e ); }
+		private void OnHookedMouseUp( object sender, MouseEventArgs e ) { this.OnControlEvent( ProcessEvent.MouseUp, e ); }
+		private void OnHookedParentChanged( object sender, EventArgs e ) { this.OnControlEvent( ProcessEvent.ParentChanged, e ); }
+		private void OnHookedResize( object sender, EventArgs e ) { this.OnControlEvent( ProcessEvent.Resize, e ); }
+		private void OnHookedVisibleChanged( object sender, EventArgs e ) { this.OnControlEvent( ProcessEvent.VisibleChanged, e ); }
+
+		private void OnHookedDisposed( object sender, EventArgs e )
+		{
+			if ( ( this.hookedEvents & ProcessEvent.Disposed ) != 0 )
+				this.OnControlEvent( ProcessEvent.Disposed, e );
+
+			this.UnhookEvents();
+		}
+
+		/// <summary>
+		/// Lets go of the control's events when the element is disposed.
+		/// </summary>
+		protected override void OnDispose()
+		{
+			this.UnhookEvents();
+			this.StopTransitions();
+			base.OnDispose();
 		}
 
 		#endregion Constructor
@@ -436,6 +556,31 @@ namespace Infragistics.Win
 		protected virtual bool SupportsSelection( UIElement element, MouseEventArgs mouseDownEventArgs )
 		{
 			return true;
+		}
+
+		/// <summary>
+		/// Routes a mouse down of the control to the elements; shaped as an event handler so it
+		/// can be attached to the control's MouseDown.
+		/// </summary>
+		protected void ProcessMouseDown( object sender, MouseEventArgs e )
+		{
+			this.ProcessMouseDown( e );
+		}
+
+		/// <summary>
+		/// Routes a mouse move of the control to the elements.
+		/// </summary>
+		protected void ProcessMouseMove( object sender, MouseEventArgs e )
+		{
+			this.ProcessMouseMove( e );
+		}
+
+		/// <summary>
+		/// Routes a mouse up of the control to the elements.
+		/// </summary>
+		protected void ProcessMouseUp( object sender, MouseEventArgs e )
+		{
+			this.ProcessMouseUp( e );
 		}
 
 		private void ProcessMouseDown( MouseEventArgs e )
