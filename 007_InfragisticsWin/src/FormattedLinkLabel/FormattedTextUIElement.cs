@@ -714,7 +714,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         #region DrawChildElements
 
-        private Infragistics.Win.PositionElementsCache.TextSmoothingModeSetter textSmoothingModeSetter;
+        private PositionElementsCache.TextSmoothingModeSetter textSmoothingModeSetter;
 
 		protected override void DrawChildElements(  ref UIElementDrawParams drawParams )
 		{

@@ -551,6 +551,46 @@ namespace Infragistics.Win.FormattedLinkLabel
 		}
 
 		/// <summary>
+		/// The first node of this subtree in document order, under this node.
+		/// </summary>
+		public NodeBase GetMinimum()
+		{
+			NodeBase n = this;
+			while (null != n.firstChild)
+				n = n.firstChild;
+
+			return n;
+		}
+
+		/// <summary>
+		/// Splits this node after the child: a copy of this node takes the child nodes that follow
+		/// it and is inserted right after this node. Returns the copy, or null when nothing follows
+		/// the child.
+		/// </summary>
+		internal NodeBase Split(NodeBase child)
+		{
+			if (null == child || child.parent != this || null == child.nextSibling)
+				return null;
+
+			NodeBase right = this.CloneSelf();
+			right.parent = null;
+
+			while (null != child.nextSibling)
+			{
+				NodeBase n = child.nextSibling;
+				n.Remove();
+				right.AddChildNode(n);
+			}
+
+			if (null != this.parent)
+				this.parent.InsertChildNode(this, right);
+			else
+				this.InsertSiblingNode(right);
+
+			return right;
+		}
+
+		/// <summary>
 		/// The next node in document order.
 		/// </summary>
 		public NodeBase GetSuccessor()

@@ -154,7 +154,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             // determining editable regions in FormattedText (and the resulting RenderText).
 
             // We don't want zero-width-space characters at the end of a line to affect the height of the line, so we call the lower-overhead version of AddLineItem, that doesn't expect an image, below.
-            NodeText.LineItem item = this.AddLineItem(ref info, 0, text.Length, textInfoSz,
+            LineItem item = this.AddLineItem(ref info, 0, text.Length, textInfoSz,
                                                         false, height, baselineOffset,
                                                         (this is NodeEditSpace) ? true : false,			// CaretPositionOffset for space nodes = 1                                                    
                                                         (this is NodeEditSpace) ? true : false);		// CanContainCaret and DefaultCaretOffset )   

@@ -61,7 +61,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             {
                 // Wraps the content in a "p" element only when a style or wrap setting actually
                 // produces attributes.
-                if (this.HasStyle || this.WrapText != FormattingOption.Default)
+                if (this.HasStyle || this.WrapText != DefaultableBoolean.Default)
                 {
                     StringBuilder attributes = new StringBuilder();
                     this.GetAttributes(attributes);
