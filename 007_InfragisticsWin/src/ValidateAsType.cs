@@ -3,6 +3,12 @@ namespace Infragistics.Win
 	public enum ValidateAsType
 	{
 		None,
-		Unknown
+		Unknown,
+		Text,
+		Boolean,
+		Integer,
+		Decimal,
+		DateTime,
+		TimeSpan
 	}
 }
