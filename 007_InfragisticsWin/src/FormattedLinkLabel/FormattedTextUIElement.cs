@@ -714,7 +714,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         #region DrawChildElements
 
-        private PositionElementsCache.TextSmoothingModeSetter textSmoothingModeSetter;
+        private Infragistics.Win.PositionElementsCache.TextSmoothingModeSetter textSmoothingModeSetter;
 
 		protected override void DrawChildElements(  ref UIElementDrawParams drawParams )
 		{
