@@ -1,7 +1,6 @@
 namespace Infragistics.Win.FormattedLinkLabel
 {
-	public enum DrawContext
+	internal enum VerticalDistribution
 	{
-		MinWidth
 	}
 }
