@@ -1006,7 +1006,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				AccessibleTextManager.OnEnterEditMode( this );
 
 				// MBS 3/27/09 - TFS15072
-				this.IMENativeWindowManager.OnEnterEditMode(this);
+				IMENativeWindowManager.OnEnterEditMode(this);
 			}
 						
 			// call the base
@@ -1054,7 +1054,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			AccessibleTextManager.OnExitEditMode( this );
 
 			// MBS 3/27/09 - TFS15072
-			this.IMENativeWindowManager.OnExitEditMode(this);
+			IMENativeWindowManager.OnExitEditMode(this);
 // -------------------------------------------------------------
 
 			// call the base

@@ -29,7 +29,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		public override void ResolveAppearance(ref AppearanceData appData, ref ResolveAppearanceContext info)
 		{
-			if ( ResolveAppearanceContext.DrawAppearance == info.context )
+			if ( ResolveAppearanceContext.Context.None == info.context )
 			{
 				this.formattedTextElem.InitAppearanceInternal( ref appData, ref info.flags );
 

@@ -1,0 +1,4 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	public delegate void LinkClickedEventHandler(object sender, LinkClickedEventArgs e);
+}
