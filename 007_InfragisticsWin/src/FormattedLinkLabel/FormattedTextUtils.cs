@@ -524,9 +524,9 @@ namespace Infragistics.Win.FormattedLinkLabel
             return nodes;
         }
 
-        internal static object GetSpellCheckerTarget(FormattedTextEditInfo editInfo)
+        internal static ISpellCheckTarget GetSpellCheckerTarget(FormattedTextEditInfo editInfo)
         {
-            return editInfo.Editor;
+            return editInfo.SpellCheckerTarget;
         }
 
         /// <summary>
