@@ -1689,7 +1689,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				// The text is parsed as plain text and the result is stored through Value, so
 				// setting Text raises ValueChanged like any other value change. Parse errors are
 				// rethrown only after Value has been assigned.
-				this.Value = ParsedFormattedTextValue.Parse( value, ParsedFormattedTextValue.ValueType.Text, out exception );
+				this.Value = ParsedFormattedTextValue.Parse( value, ParsedFormattedTextValue.ValueType.Raw, out exception );
 
 				if ( null != exception )
 					throw exception;
