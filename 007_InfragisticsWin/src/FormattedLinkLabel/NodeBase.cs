@@ -975,11 +975,16 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		private void ResolveAppearance(ref AppearanceData appData, ref ResolveAppearanceContext info, NodeBase stopAtNode)
 		{
+			// a node may switch the context (links do); each node starts with the caller's
+			ResolveAppearanceContext.Context context = info.context;
+
 			for (NodeBase n = this; null != n && n != stopAtNode && 0 != info.flags; n = n.parent)
 			{
-				info.context = ResolveAppearanceContext.Context.None;
+				info.context = context;
 				n.ResolveSelfAppearance(ref appData, ref info);
 			}
+
+			info.context = context;
 		}
 
 		/// <summary>
