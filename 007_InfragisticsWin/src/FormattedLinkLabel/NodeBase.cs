@@ -1061,68 +1061,82 @@ namespace Infragistics.Win.FormattedLinkLabel
 		public string GetText(bool raw)
 		{
 			StringBuilder sb = new StringBuilder();
-			this.GetText(sb, raw);
+
+			if (raw)
+			{
+				bool pendingLineBreak = false;
+				this.GetRawText(sb, ref pendingLineBreak);
+			}
+			else
+				this.GetFormattedText(sb);
+
 			return sb.ToString();
 		}
 
-		private void GetText(StringBuilder sb, bool raw)
+		/// <summary>
+		/// Appends the plain text. The line breaks that blocks put before and after their content
+		/// only separate content: they are written before the next text, once, and not at the start
+		/// or the end.
+		/// </summary>
+		private void GetRawText(StringBuilder sb, ref bool pendingLineBreak)
 		{
-			if (raw)
+			if (!string.IsNullOrEmpty(this.FormattingPrefix) && sb.Length > 0)
+				pendingLineBreak = true;
+
+			int start = sb.Length;
+			this.GetNodeText(sb, true);
+
+			if (sb.Length > start && pendingLineBreak)
 			{
-				// block breaks become new lines, without doubling one that is already there
-				AppendLineBreak(sb, this.FormattingPrefix, false);
+				string newLine = Parser.NEW_LINE;
+				bool brokenBefore = start >= newLine.Length && sb.ToString(start - newLine.Length, newLine.Length) == newLine;
+				bool brokenAfter = sb.Length - start >= newLine.Length && sb.ToString(start, newLine.Length) == newLine;
 
-				this.GetNodeText(sb, true);
+				if (start > 0 && !brokenBefore && !brokenAfter)
+					sb.Insert(start, newLine);
 
-				for (NodeBase child = this.firstChild; null != child; child = child.nextSibling)
-					child.GetText(sb, true);
-
-				AppendLineBreak(sb, this.FormattingPostfix, true);
-				return;
+				pendingLineBreak = false;
 			}
 
-			string elementName = this.XmlElementName;
+			for (NodeBase child = this.firstChild; null != child; child = child.nextSibling)
+				child.GetRawText(sb, ref pendingLineBreak);
 
-			if (null != elementName)
-			{
-				sb.Append('<').Append(elementName);
-				this.GetAttributes(sb);
-
-				int contentStart = sb.Length;
-				sb.Append('>');
-
-				this.GetNodeText(sb, false);
-
-				for (NodeBase child = this.firstChild; null != child; child = child.nextSibling)
-					child.GetText(sb, false);
-
-				if (sb.Length == contentStart + 1)
-					sb.Insert(contentStart, '/');
-				else
-					sb.Append("</").Append(elementName).Append('>');
-			}
-			else
-			{
-				this.GetNodeText(sb, false);
-
-				for (NodeBase child = this.firstChild; null != child; child = child.nextSibling)
-					child.GetText(sb, false);
-			}
+			if (!string.IsNullOrEmpty(this.FormattingPostfix))
+				pendingLineBreak = true;
 		}
 
-		private static void AppendLineBreak(StringBuilder sb, string lineBreak, bool atEnd)
+		/// <summary>
+		/// Appends the node as formatted text: its element with its attributes around its content.
+		/// </summary>
+		private void GetFormattedText(StringBuilder sb)
 		{
-			if (string.IsNullOrEmpty(lineBreak))
-				return;
+			string elementName = this.XmlElementName;
 
-			if (!atEnd && 0 == sb.Length)
-				return;
+			if (null == elementName)
+			{
+				this.GetNodeText(sb, false);
 
-			string newLine = Parser.NEW_LINE;
-			if (sb.Length >= newLine.Length && sb.ToString(sb.Length - newLine.Length, newLine.Length) == newLine)
-				return;
+				for (NodeBase child = this.firstChild; null != child; child = child.nextSibling)
+					child.GetFormattedText(sb);
 
-			sb.Append(lineBreak);
+				return;
+			}
+
+			sb.Append('<').Append(elementName);
+			this.GetAttributes(sb);
+
+			int contentStart = sb.Length;
+			sb.Append('>');
+
+			this.GetNodeText(sb, false);
+
+			for (NodeBase child = this.firstChild; null != child; child = child.nextSibling)
+				child.GetFormattedText(sb);
+
+			if (sb.Length == contentStart + 1)
+				sb.Insert(contentStart, '/');
+			else
+				sb.Append("</").Append(elementName).Append('>');
 		}
 
 		/// <summary>
