@@ -72,10 +72,10 @@ namespace Infragistics.Win.Tests
 			Assert.Same( copy.GetMaximum( ), mapping[ef] );
 			Assert.Equal( "<i>cd<u>ef</u></i>", copy.GetText( false ) );
 
-			// replacing puts the new node in the old one's place
+			// replacing puts the new node in the old one's place, with its content
 			NodeSpan span = new NodeSpan( );
 			italics.ReplaceSelfWith( span );
-			Assert.Equal( "ab<span/><i>gh</i>", root.GetText( false ) );
+			Assert.Equal( "ab<span>cd<u>ef</u></span><i>gh</i>", root.GetText( false ) );
 		}
 	}
 

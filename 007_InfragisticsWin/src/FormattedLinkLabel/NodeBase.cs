@@ -345,25 +345,26 @@ namespace Infragistics.Win.FormattedLinkLabel
 		}
 
 		/// <summary>
-		/// Puts the node in this node's place. This node keeps its own child nodes.
+		/// Puts the node in this node's place; this node's child nodes follow the node's own.
 		/// </summary>
 		internal void ReplaceSelfWith(NodeBase node)
 		{
 			if (null == node || node == this)
 				return;
 
+			if (null != node.parent)
+				node.Remove();
+			else
+				node.DetachFromChain();
+
 			NodeBase p = this.parent;
 			NodeBase after = this.prevSibling;
 
 			this.Remove();
+			NodeBase.MoveChildren(node, this);
 
 			if (null != p)
-			{
-				if (after == node)
-					after = node.prevSibling;
-
 				p.InsertChildNode(after, node);
-			}
 		}
 
 		/// <summary>
@@ -754,8 +755,9 @@ namespace Infragistics.Win.FormattedLinkLabel
 		}
 
 		/// <summary>
-		/// The node to keep after the attributes are cleared from it, or null when nothing of it
-		/// remains; a formatting node without a style of its own is taken out.
+		/// The node to keep after the attributes are cleared from it: the node itself while it
+		/// still formats, a span with its remaining style when only that is left of a formatting
+		/// node, or null when nothing of it remains.
 		/// </summary>
 		public virtual NodeBase GetEquivalentNodeAfterClearingAttributes(string[] attributesToClear)
 		{
@@ -763,10 +765,21 @@ namespace Infragistics.Win.FormattedLinkLabel
 			if (null != style)
 				style.RemoveAttributes(attributesToClear);
 
-			if (this.IsFormattingNode && (null == style || style.IsEmpty))
+			if (!this.IsFormattingNode)
+				return this;
+
+			StyleInfo equivalent = this.GetNodeSpanEquivalent();
+			if (null != equivalent)
+			{
+				equivalent.RemoveAttributes(attributesToClear);
+				if (!equivalent.IsEmpty)
+					return this;
+			}
+
+			if (null == style || style.IsEmpty)
 				return null;
 
-			return this;
+			return new NodeSpan(style);
 		}
 
 		public virtual LineAlignment LineAlignmentResolved
