@@ -227,33 +227,35 @@ namespace Infragistics.Win.FormattedLinkLabel
 		}
 
 		/// <summary>
-		/// Inserts the node right after this one. When this node has no parent the two are only
-		/// linked into a chain of siblings.
+		/// Inserts the node right after this one. A parentless node brings the chain of siblings
+		/// that follows it. When this node has no parent the nodes are only linked into its chain.
 		/// </summary>
 		public void InsertSiblingNode(NodeBase node)
 		{
-			if (null == node)
+			if (null == node || node == this)
 				return;
 
 			if (null != this.parent)
 			{
-				if (null != node.parent)
-					node.Remove();
-				else
-					node.DetachFromChain();
-
 				this.parent.InsertChildNode(this, node);
 				return;
 			}
 
 			if (null != node.parent)
 				node.Remove();
-			else
-				node.DetachFromChain();
+			else if (null != node.prevSibling)
+			{
+				node.prevSibling.nextSibling = null;
+				node.prevSibling = null;
+			}
 
-			node.nextSibling = this.nextSibling;
+			NodeBase last = node;
+			while (null != last.nextSibling)
+				last = last.nextSibling;
+
+			last.nextSibling = this.nextSibling;
 			if (null != this.nextSibling)
-				this.nextSibling.prevSibling = node;
+				this.nextSibling.prevSibling = last;
 
 			node.prevSibling = this;
 			this.nextSibling = node;
@@ -264,23 +266,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// </summary>
 		internal void InsertSiblingNodes(NodeBase nodes)
 		{
-			if (null == nodes)
-				return;
-
-			if (null == this.parent || null != nodes.parent)
-			{
-				NodeBase after = this;
-				for (NodeBase n = nodes; null != n; )
-				{
-					NodeBase next = null == nodes.parent ? n.nextSibling : null;
-					after.InsertSiblingNode(n);
-					after = n;
-					n = next;
-				}
-				return;
-			}
-
-			this.parent.InsertChildNode(this, nodes);
+			this.InsertSiblingNode(nodes);
 		}
 
 		/// <summary>
