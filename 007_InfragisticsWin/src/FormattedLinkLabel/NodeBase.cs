@@ -1330,11 +1330,49 @@ namespace Infragistics.Win.FormattedLinkLabel
 		}
 
 		/// <summary>
-		/// Makes the element of a line or block item; nodes without an element of their own
-		/// leave it null.
+		/// Makes the element of a line or block item. A floating block gets a block element with
+		/// its content laid out inside, at the origin; the float is moved into place afterwards.
+		/// Other nodes without an element of their own leave it null.
 		/// </summary>
 		public virtual void CreateUIElement(ref PositionElementsInfo info, ItemBase item)
 		{
+			if (!(item is BlockItem) || null == info.ContainerElemInfo)
+				return;
+
+			BlockUIElement elem = info.ContainerElemInfo.CreateBlockElement(this);
+
+			Rectangle rect = new Rectangle(Point.Empty, item.size);
+			StyleInfo.AdjustForMargins(ref rect, this, false);
+			elem.Rect = rect;
+
+			Rectangle contentRect = rect;
+			StyleInfo.MarginsInfo.Deflate(ref contentRect, this.PaddingResolved);
+			this.AdjustForBorders(ref contentRect, false);
+
+			PositionElementsInfo content = new PositionElementsInfo(info.Cache, elem);
+			try
+			{
+				content.layoutRect = contentRect;
+				content.percentageSize = contentRect.Size;
+				content.calcSizeRect = new Rectangle(contentRect.Location, Size.Empty);
+				content.InitializeFirstLine();
+				content.CurrNode = this;
+
+				for (NodeBase child = this.firstChild; null != child; child = child.nextSibling)
+				{
+					child.Position(ref content);
+					content.CurrNode = this;
+				}
+
+				content.FinishCurrentLine();
+				content.PositionPendingFloatingObjects();
+			}
+			finally
+			{
+				content.Dispose();
+			}
+
+			item.Elem = elem;
 		}
 
 		public virtual void CleanUpLineItem(LineItem item)
@@ -1379,6 +1417,61 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// Lays the node and its child nodes out at the current position.
 		/// </summary>
 		private void Position(ref PositionElementsInfo info)
+		{
+			if (this.IsFloating)
+				this.PositionFloating(ref info);
+			else
+				this.PositionInFlow(ref info);
+		}
+
+		/// <summary>
+		/// Whether the node is taken out of the lines and floated to the left or right: images
+		/// and blocks whose style says so.
+		/// </summary>
+		private bool IsFloating
+		{
+			get
+			{
+				if (!(this is NodeImage || this is NodeBlock) || this is NodeRoot || null == this.parent)
+					return false;
+
+				StyleInfo style = this.StyleIfAllocated;
+				return null != style && (FloatType.Left == style.FloatType || FloatType.Right == style.FloatType);
+			}
+		}
+
+		/// <summary>
+		/// Measures the node on its own, as wide as its content within the line's width, and hands
+		/// it to the layout as a floating item.
+		/// </summary>
+		private void PositionFloating(ref PositionElementsInfo info)
+		{
+			Size size;
+			PositionElementsInfo measure = new PositionElementsInfo(info.Cache, null);
+			measure.CalcSizeOnly = true;
+			try
+			{
+				Rectangle layoutRect = new Rectangle(0, 0, Math.Max(0, info.currLineInfo.LayoutAreaWidth), 0);
+				measure.layoutRect = layoutRect;
+				measure.percentageSize = info.percentageSize;
+				measure.calcSizeRect = Rectangle.Empty;
+				measure.InitializeFirstLine();
+
+				this.PositionInFlow(ref measure);
+
+				measure.FinishCurrentLine();
+				measure.PositionPendingFloatingObjects();
+				size = measure.calcSizeRect.Size;
+			}
+			finally
+			{
+				measure.Dispose();
+			}
+
+			info.AddFloatingItem(new BlockItem(this, size, null));
+		}
+
+		private void PositionInFlow(ref PositionElementsInfo info)
 		{
 			NodeBase prevNode = info.CurrNode;
 			info.CurrNode = this;
