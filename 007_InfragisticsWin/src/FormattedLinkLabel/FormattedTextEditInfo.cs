@@ -8,7 +8,6 @@ using System.Globalization;
 using System.IO;
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.Misc;
 using System.ComponentModel;
 
 namespace Infragistics.Win.FormattedLinkLabel
@@ -1304,7 +1303,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         {
             if (null != style)
             {
-				if (style.IMETextStyle == Infragistics.Win.FormattedLinkLabel.IMETextAppearance.NormalText)
+				if (style.IMETextStyle == IMETextStyle.Normal)
 				{
 					NodeSpan styleNode = new NodeSpan();
 					// The style is cloned so the inserted nodes never share a StyleInfo instance
@@ -3189,7 +3188,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			if (null != ownerStrip && !(ownerStrip is IGEmptyContextMenuStrip))
 				return;
 
-			if (Editor.ContextMenuItems != FormattedLinkEditorActions.None)
+			if (Editor.ContextMenuItems != FormattedTextMenuItems.None)
 			{
 				this.ContextMenu.Show(ctl, point);
 			}

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using Infragistics.Win.AppStyling.Definitions;
-using Infragistics.Win.AppStyling.ComponentModel;
 using System.ComponentModel;
-using Infragistics.Win.AppStyling.Runtime.WPF;
 using System.Globalization;
 using System.Collections.Generic;
 
@@ -209,7 +207,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             if (properties == null)
                 properties = new 
 #if !DEBUG
-                Infragistics.Win.AppStyling.
+                Infragistics.Win.AppStyling.Definitions.
 #endif
                 AppStyleProperty[0];
             AppStylePropertyDescriptor [] newProps = new AppStylePropertyDescriptor[properties.Length];

@@ -1,0 +1,6 @@
+namespace Infragistics.Win.AppStyling
+{
+	public enum ColorPickerCachedProperty
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Infragistics.Win.AppStyling.Runtime
+{
+	public enum RoleStateCategory
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Infragistics.Win.UltraColorPalette
+{
+	public enum PaletteInfoEventIds
+	{
+	}
+}
