@@ -7,7 +7,6 @@ using System.Windows.Forms.Design;
 using ALDATO.TreeNodes;
 using System.ComponentModel;
 using System.Reflection;
-using ALDATO.Misc;
 using gdml.Nodes;
 using System.Collections;
 using System.Windows.Forms;

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
-using ALDATO.Misc;
 using System.Reflection;
 using System.Drawing;
 

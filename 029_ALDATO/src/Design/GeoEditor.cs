@@ -13,7 +13,6 @@ using gdml.Nodes.V01_00;
 using BrateTor.SimNCApiBasics;
 
 using ALDATO.TreeNodes;
-using ALDATO.Views;
 using System.Collections.ObjectModel;
 
 namespace ALDATO.Design

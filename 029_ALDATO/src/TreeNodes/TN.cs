@@ -16,7 +16,6 @@ using Aga.Controls.Tree.NodeControls;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
 
-using gdml.Attributes;
 using gdml.Nodes;
 using gdml.Nodes.V01_00;
 using gdml.Nodes.V02_00;

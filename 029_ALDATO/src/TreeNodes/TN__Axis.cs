@@ -1,11 +1,8 @@
 using BrateTor;
 using BrateTor.SimNCApiBasics;
-using BrateTor.SimNCApiGfx.GfxNodes;
-using BrateTor.SimNCApiGfx.Pipeline;
 using BrateTor.SimNCMachineApi;
 using gdml.Nodes;
 using gdml.Nodes.V01_00;
-using GdmllAbstract;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using ALDATO.Design;
 using ALDATO.Document_Panels;

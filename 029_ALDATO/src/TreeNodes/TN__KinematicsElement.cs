@@ -3,8 +3,6 @@ using System.Windows.Media.Media3D;
 using Infragistics.Win.UltraWinToolbars;
 using gdml;
 using gdml.Nodes.V01_00;
-using ALDATO.ExportNC;
-using ALDATO.Helpers;
 using ALDATO.API;
 
 namespace ALDATO.TreeNodes

@@ -4,7 +4,6 @@ using System.ComponentModel.Design;
 using Infragistics.Win.UltraWinToolbars;
 using gdml_dotNet      = gdml.Nodes;
 using LocalNodes       = gdml.Nodes.V01_00;
-using iStd             = BrateTor.SimNCMachineApi.iStd;
 using MachineNodes     = BrateTor.SimNCMachineApi;
 using TypeConverters   = ALDATO.Design;
 using MD               = ALDATO.Design;

@@ -9,7 +9,6 @@ using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCCoreApi;
 
 using ALDATO.Design;
-using ALDATO.Editors;
 using ALDATO.Properties;
 
 using ALDATO.PluginDefs;

@@ -6,14 +6,10 @@ using BrateTor.Extensions;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCControllerApi;
 using BrateTor.SimNCMachineApi;
-using BrateTor.SimNCPathApi;
 using gdml;
 using gdml.Nodes;
 
-using ALDATO.ExportNC;
-using ALDATO.Helpers;
 using ALDATO.TreeNodes;
-using ALDATO.ViewProcessor;
 using ALDATO.API;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ALDATO.Language;
 namespace ALDATO.Design.Condition
 {
     public class ParseTreeView : System.Windows.Forms.Form

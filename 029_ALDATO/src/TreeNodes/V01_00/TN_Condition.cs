@@ -1,7 +1,6 @@
 using gdml.Nodes;
 using ALDATO.Design.Condition;
 using ALDATO.PluginDefs;
-using ALDATO.UIStates;
 using ALDATO.Visitors;
 using System;
 using System.Collections.Generic;

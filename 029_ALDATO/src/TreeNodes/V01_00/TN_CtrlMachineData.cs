@@ -9,7 +9,6 @@ using System.Drawing.Design;
 using gdml.Nodes;
 using Infragistics.Win.UltraWinToolbars;
 using BrateTor.SimNCApiBasics;
-using BrateTor.SimNCController;
 using ALDATO.Design;
 
 namespace ALDATO.TreeNodes.V01_00

@@ -6,7 +6,6 @@ using Infragistics.Win.UltraWinToolbars;
 using ALDATO.Visitors;
 using gdml;
 using System.Drawing.Design;
-using ALDATO.Commands;
 using System.ComponentModel;
 using ALDATO.Design;
 

@@ -1,5 +1,4 @@
 using BrateTor.SimNCApiBasics;
-using BrateTor.SimNCControllerApiGfx;
 using BrateTor.SimNCMachineApi;
 using gdml.Nodes;
 using gdml.Nodes.V01_00;

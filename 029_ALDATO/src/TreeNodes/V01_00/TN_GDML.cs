@@ -8,8 +8,6 @@ using gdml.Nodes.V01_00;
 using Infragistics.Win.UltraWinToolbars;
 using ALDATO.Design;
 using ALDATO.Localization;
-using ALDATO.Nodes.PGNodes.V01_00;
-using ALDATO.Nodes.V01_00;
 using ALDATO.Visitors;
 using ALDATO.Properties;
 using System.Linq;

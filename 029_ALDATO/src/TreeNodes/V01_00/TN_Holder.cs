@@ -7,7 +7,6 @@ using BrateTor.SimNCMachineApi;
 using gdml.Nodes.V01_00;
 using ALDATO.API;
 using ALDATO.Design;
-using ALDATO.Nodes.V01_00;
 using ALDATO.Visitors;
 using ALDATO.Properties;
 

@@ -11,7 +11,6 @@ using Infragistics.Win.UltraWinToolbars;
 using ALDATO.API;
 using ALDATO.Design;
 using ALDATO.Localization;
-using ALDATO.Nodes.V01_00;
 using ALDATO.Visitors;
 using ALDATO.Properties;
 

@@ -9,9 +9,7 @@ using gdml.Nodes.V01_00;
 using Infragistics.Win.UltraWinToolbars;
 using ALDATO.API;
 using ALDATO.Design;
-using ALDATO.Nodes.V01_00;
 using ALDATO.Visitors;
-using WspSys;
 using ALDATO.Properties;
 
 namespace ALDATO.TreeNodes.V01_00 {

@@ -10,11 +10,8 @@ using System.Windows.Forms;
 using BrateTor.OpenGL;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
-using BrateTor.SimNCMachineApi.Utilities;
 using BrateTor.SimNCControllerApi;
 using DPTechnology;
-using DPTechnology.IO;
-using DPTechnology.Library;
 
 using gdml;
 using gdml.Nodes;
@@ -24,11 +21,7 @@ using Infragistics.Win.UltraWinToolbars;
 
 using ALDATO.API;
 using ALDATO.Design;
-using ALDATO.DesignerHelpers;
 using ALDATO.Localization;
-using ALDATO.TreeNodes.V01_00_BM;
-using ALDATO.UndoRedoHelpers;
-using ALDATO.Views;
 using ALDATO.Visitors;
 
 using __Node = gdml.Nodes.__Node;

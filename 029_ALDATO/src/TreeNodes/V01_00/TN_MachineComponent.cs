@@ -1,6 +1,4 @@
 using BrateTor.SimNCApiBasics;
-using BrateTor.SimNCApiGfxSupport.RenderDescription;
-using BrateTor.SimNCApiGfxSupport.RenderPropertyHandling;
 using BrateTor.SimNCMachineApi;
 using gdml.Nodes;
 using Infragistics.Win.UltraWinToolbars;

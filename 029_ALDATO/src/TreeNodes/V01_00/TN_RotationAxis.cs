@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using BrateTor.OpenGL;
-using BrateTor.SimNC.Export;
 using BrateTor.SimNCApiBasics;
 using ALDATO;
 using ALDATO.API;
@@ -15,8 +14,6 @@ using ALDATO.Properties;
 using ALDATO.Visitors;
 using gdml.Nodes;
 using gdml.Nodes.V01_00;
-using ALDATO.Forms;
-using MC = ALDATO.Constants;
 namespace ALDATO.TreeNodes.V01_00
 {
   /// <summary>

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using ALDATO.Visitors;
 using gdml.Nodes.V01_00;
-using ALDATO.Forms;
 using ALDATO.Design;
-using MC = ALDATO.Constants;
 using ALDATO.Properties;
 
 namespace ALDATO.TreeNodes.V01_00

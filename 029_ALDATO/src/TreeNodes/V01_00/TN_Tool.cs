@@ -3,7 +3,6 @@ using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
 using gdml;
 using gdml.Design;
-using gdml.Model;
 using gdml.Nodes;
 using gdml.Nodes.V01_00;
 using Infragistics.Win.UltraWinToolbars;

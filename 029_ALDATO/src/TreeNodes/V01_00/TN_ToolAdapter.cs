@@ -2,7 +2,6 @@ using System.Linq;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
 using gdml.Nodes;
-using gdml.Model;
 using gdml.Nodes.V01_00;
 using Infragistics.Win.UltraWinToolbars;
 using ALDATO.API;

@@ -1,5 +1,4 @@
 using BrateTor.SimNCMachineApi;
-using gdml.Model;
 using gdml.Nodes;
 using MachineNodeType = BrateTor.SimNCMachineApi.MachineNodeToolCarrier;
 using gdml.Nodes.V01_00;

@@ -8,15 +8,11 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 
-using DpUtils.General;
-using DpUtils.Dialogs;
 
 using gdml.Nodes;
 using gdml.Nodes.V01_00;
 using gdml.Nodes.V02_00;
-using gdml.SimpleElements;
 
-using ALDATO.General;
 using ALDATO.Properties;
 using ALDATO.TreeNodes.V01_00;
 using ALDATO.Visitors;

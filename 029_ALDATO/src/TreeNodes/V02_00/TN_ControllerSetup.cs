@@ -4,12 +4,9 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 
 using Infragistics.Win.UltraWinToolbars;
-using DpUtils.General;
-using DpUtils.Dialogs;
 
 using gdml.Nodes.V02_00;
 
-using ALDATO.Dialogs.V02_00;
 using ALDATO.Properties;
 using ALDATO.Visitors;
 using ALDATO.Design;

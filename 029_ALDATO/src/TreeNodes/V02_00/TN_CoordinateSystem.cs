@@ -6,7 +6,6 @@ using Infragistics.Win.UltraWinToolbars;
 
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCCoreApi;
-using BrateTor.Geom3D;
 
 using ALDATO.Design;
 using ALDATO.Visitors;

@@ -10,7 +10,6 @@ using ALDATO.Localization;
 using Node = gdml.Nodes.__Node;
 using DefaultValueAttribute = System.ComponentModel.DefaultValueAttribute;
 using ALDATO.Visitors;
-using MKernel.Math;
 
 namespace ALDATO.TreeNodes.V02_00
 {

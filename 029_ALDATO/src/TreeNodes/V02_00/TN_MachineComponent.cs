@@ -1,6 +1,5 @@
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
-using BrateTor.SimNCMachineApi.PartProgram;
 using gdml.Nodes;
 using gdml.Nodes.V01_00;
 using gdml.Nodes.V02_00;
@@ -16,7 +15,6 @@ using R = ALDATO.Properties.Resources;
 using System.ComponentModel;
 using System.Drawing;
 using G = gdml.Nodes;
-using ALDATO.Solids;
 
 namespace ALDATO.TreeNodes.V02_00
 {

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
-using DpUtils.Dialogs;
-using DpUtils.General;
 
 using gdml.Nodes;
 using gdml.Nodes.V01_00;

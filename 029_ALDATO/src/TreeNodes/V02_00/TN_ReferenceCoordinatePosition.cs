@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Infragistics.Win.UltraWinToolbars;
 
-using BrateTor.Geom3D;
 using BrateTor.SimNCApiBasics;
 
 using ALDATO.Design;

@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using System.Linq;
 using Infragistics.Win.UltraWinToolbars;
 
-using BrateTor.Geom3D;
 using BrateTor.SimNCApiBasics;
 using ALDATO.Design;
 using ALDATO.Visitors;

@@ -4,20 +4,15 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 
-using DpUtils.General;
-using DpUtils.Dialogs;
 
 using gdml.Nodes;
 using gdml.Nodes.V02_00;
 
-using ALDATO.General;
 using ALDATO.Properties;
 using ALDATO.TreeNodes.V01_00;
 using ALDATO.Visitors;
 using gdml;
-using gdml.SimpleElements;
 using ALDATO.Design;
-using ALDATO.Dialogs.V02_00;
 
 namespace ALDATO.TreeNodes.V02_00
 {
