@@ -55,7 +55,7 @@ namespace ALDATO.TreeNodes {
                 index = Math.Min(index, this._Parent.Children.Count);
                 // The addition is recorded with the clamped index before the insert, so undo
                 // removes the child at the position it actually received.
-                base.UndoStack.RecordNodeAdded(base.Owner, index, typeof(_ChildNode), this._Parent, child);
+                UndoStack.RecordNodeAdded(base.Owner, index, typeof(_ChildNode), this._Parent, child);
                 this._Parent.Children.Insert(index, child as _ChildNode);
             }
             return base.AddChild(index, type, child);
@@ -72,7 +72,7 @@ namespace ALDATO.TreeNodes {
                 {
                     // The removal is recorded before RemoveAt, while the index is still valid, so
                     // undo can reinsert the child at the same position.
-                    base.UndoStack.RecordNodeRemoved(base.Owner, index, typeof(_ChildNode), this._Parent, child);
+                    UndoStack.RecordNodeRemoved(base.Owner, index, typeof(_ChildNode), this._Parent, child);
                     this._Parent.Children.RemoveAt(index);
                 }
             }

@@ -38,7 +38,7 @@ namespace ALDATO.TreeNodes
         BrateTor.SimNCApiBasics.STransformation3 Transformation { get; set; }
     }
 
-    public interface ITreeNodeOwner : Actions.IUndoStackOwner, IGdmlDocument
+    public interface ITreeNodeOwner : IUndoStackOwner, IGdmlDocument
     {
         void OnNodesChanged(__Node node);
         void OnNodesInserted(int index, __Node node);
