@@ -4,7 +4,6 @@ namespace ALDATO.TreeNodes
     using BrateTor;
     using BrateTor.SimNCApiBasics;
     using BrateTor.SimNCCoreApi;
-    using BrateTor.SimNCProgramApi;
     using gdml.Nodes;
     using gdml.Nodes.V01_00;
     using Infragistics.Win.UltraWinToolbars;
@@ -17,6 +16,8 @@ namespace ALDATO.TreeNodes
     using System.Drawing;
     using System.Drawing.Design;
     using System.Windows.Forms;
+    using Solid = BrateTor.SimNCCoreApi.Solid;
+    using FaceMesh = gdml.Nodes.V01_00.FaceMesh;
 
     public abstract class TN__Shape : TN__WorkpieceShape
     {

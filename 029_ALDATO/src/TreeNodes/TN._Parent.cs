@@ -2,7 +2,6 @@ namespace ALDATO.TreeNodes {
     using Aga.Controls.Tree;
     using BrateTor;
     using BrateTor.SimNCCoreApi;
-    using BrateTor.SimNCProgramApi;
     using gdml.Nodes;
     using gdml.Nodes.V01_00;
     using Infragistics.Win.UltraWinToolbars;

@@ -28,6 +28,7 @@ using ALDATO.Design;
 using ALDATO.PluginDefs;
 using ALDATO.Visitors;
 using ALDATO.Properties;
+using Global = BrateTor.SimNCMachineApi.Global;
 
 namespace ALDATO.TreeNodes
 {

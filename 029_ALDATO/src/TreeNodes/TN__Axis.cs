@@ -14,6 +14,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Linq;
+using Global = BrateTor.SimNCMachineApi.Global;
 
 namespace ALDATO.TreeNodes
 {

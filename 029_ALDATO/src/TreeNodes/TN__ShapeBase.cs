@@ -15,6 +15,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Reflection;
 using FaceMesh = gdml.Nodes.V01_00.FaceMesh;
+using Solid = BrateTor.SimNCCoreApi.Solid;
+using Workpiece = BrateTor.SimNCCoreApi.Workpiece;
 
 
 namespace ALDATO.TreeNodes

@@ -11,6 +11,7 @@ using gdml.Nodes;
 
 using ALDATO.TreeNodes;
 using ALDATO.API;
+using Global = BrateTor.SimNCApiBasics.Global;
 
 
 namespace ALDATO.Visitors

@@ -23,6 +23,8 @@ namespace ALDATO.Design.CE
     using GarnoLix.Controls;
     using ALDATO.PluginDefs;
     using FastColoredTextBoxNS;
+    using Global = BrateTor.SimNCApiBasics.Global;
+    using Assembly = System.Reflection.Assembly;
 
     internal class GCodeEditor : System.Windows.Forms.Form, IContourEditor
     {

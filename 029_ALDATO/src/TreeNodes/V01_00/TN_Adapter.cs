@@ -10,10 +10,8 @@ namespace ALDATO.TreeNodes.V01_00
 	using gdml.Nodes;
 	using Infragistics.Win.UltraWinToolbars;
 	using ALDATO.API;
-	using ALDATO.CLI;
 	using ALDATO.Design;
 	using ALDATO.Localization;
-	using ALDATO.OpenGL;
 	using ALDATO.Properties;
 	using ALDATO.Visitors;
 	using System;

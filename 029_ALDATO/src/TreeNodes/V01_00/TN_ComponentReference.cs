@@ -20,10 +20,8 @@ namespace ALDATO.TreeNodes.V01_00
 	using Infragistics.Win.UltraWinExplorerBar;
 	using ALDATO;
     using ALDATO.API;
-	using ALDATO.CLI;
 	using ALDATO.Design;
 	using ALDATO.Localization;
-	using ALDATO.OpenGL;
     using ALDATO.Properties;
 	using ALDATO.Visitors;
 	using Gdml = gdml.Nodes;

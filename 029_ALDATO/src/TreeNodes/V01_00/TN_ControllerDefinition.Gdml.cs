@@ -12,11 +12,9 @@ namespace ALDATO.TreeNodes.V01_00
 	using gdml;
 	using gdml.Design;
 	using gdml.Nodes;
-	using gdml.Transaction;
 	using ALDATO;
 	using ALDATO.Localization;
 	using ALDATO.Design;
-    using ALDATO.CLI;
 	using ALDATO.Visitors;
     using ALDATO.Properties;
     using Gdml = gdml.Nodes;

@@ -11,6 +11,7 @@ using ALDATO.Localization;
 using ALDATO.Visitors;
 using ALDATO.Properties;
 using System.Linq;
+using gdml.Nodes;
 
 namespace ALDATO.TreeNodes.V01_00 {
     /// <summary>

@@ -9,6 +9,7 @@ using System.ComponentModel;
 using System.Linq;
 using ALDATO.API;
 using V = gdml.Nodes.V01_00;
+using Global = BrateTor.SimNCMachineApi.Global;
 
 namespace ALDATO.TreeNodes.V01_00
 {

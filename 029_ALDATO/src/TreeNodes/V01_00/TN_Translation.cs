@@ -40,6 +40,8 @@ namespace ALDATO.TreeNodes.V01_00
 			asReplacement = false;
 			return false;
 		}
+		internal override TN InsertItem(Type type) { return null; }
+		internal override TN AddChild(__Node child) { return null; }
 
 		internal override int IndexOf(__Node child)
 		{

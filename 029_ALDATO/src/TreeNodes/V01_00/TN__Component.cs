@@ -18,12 +18,9 @@ namespace ALDATO.TreeNodes.V01_00
 	using Infragistics.Win.UltraWinExplorerBar;
 	using ALDATO;
     using ALDATO.API;
-	using ALDATO.CLI;
 	using ALDATO.Design;
 	using ALDATO.Localization;
-    using ALDATO.OpenGL;
     using ALDATO.Properties;
-	using ALDATO.Services;
 	using ALDATO.Visitors;
 	using Gdml = gdml.Nodes;
 
@@ -39,7 +36,7 @@ namespace ALDATO.TreeNodes.V01_00
         /// </summary>
         /// <param name="gdmlNode">The GDML node.</param>
         /// <param name="parentTreeNode">The parent tree node.</param>
-        protected TN__Component(_Component gdmlNode, TN parentTreeNode) : base(gdmlNode, parentTreeNode)
+        protected TN__Component(Gdml.V01_00._Component gdmlNode, TN parentTreeNode) : base(gdmlNode, parentTreeNode)
         {
         }
 
@@ -111,6 +108,9 @@ namespace ALDATO.TreeNodes.V01_00
             asReplacement = false;
             return false;
         }
+        internal override TN InsertItem(Type type) { return null; }
+        internal override TN AddChild(__Node child) { return null; }
+        internal override int IndexOf(__Node child) { return -1; }
 
         #endregion
 

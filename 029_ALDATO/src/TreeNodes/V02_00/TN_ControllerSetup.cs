@@ -52,6 +52,9 @@ namespace ALDATO.TreeNodes.V02_00
 			asReplacement = false;
 			return false;
 		}
+		internal override TN InsertItem(Type type) { return null; }
+		internal override TN AddChild(gdml.Nodes.__Node child) { return null; }
+		internal override int IndexOf(gdml.Nodes.__Node child) { return -1; }
 
 		internal override void Accept(TNVisitorBase visitor)
 		{

@@ -15,6 +15,7 @@ using R = ALDATO.Properties.Resources;
 using System.ComponentModel;
 using System.Drawing;
 using G = gdml.Nodes;
+using Global = BrateTor.SimNCMachineApi.Global;
 
 namespace ALDATO.TreeNodes.V02_00
 {

@@ -10,6 +10,7 @@ using gdml.Nodes.V02_00;
 using ALDATO.API;
 using ALDATO.Design;
 using ALDATO.Visitors;
+using Global = BrateTor.SimNCMachineApi.Global;
 
 namespace ALDATO.TreeNodes.V02_00
 {

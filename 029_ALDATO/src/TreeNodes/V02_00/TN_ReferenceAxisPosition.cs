@@ -61,6 +61,9 @@ namespace ALDATO.TreeNodes.V02_00
 			asReplacement = false;
 			return false;
 		}
+		internal override TN InsertItem(Type type) { return null; }
+		internal override TN AddChild(__Node child) { return null; }
+		internal override int IndexOf(__Node child) { return -1; }
 
 		internal override void Accept(TNVisitorBase visitor)
 		{
