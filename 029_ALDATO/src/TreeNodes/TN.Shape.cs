@@ -69,7 +69,7 @@ namespace ALDATO.TreeNodes
                             this.typeofCollisionGeometry = null;
                             _GeometryNodes newGeometry = null;
                             this.CollisionGeometry = null;
-                            base.UndoStack.RecordGeometryChanged(owner, this, oldType, oldGeometry, newType, newGeometry);
+                            UndoStack.RecordGeometryChanged(owner, this, oldType, oldGeometry, newType, newGeometry);
                         }
                         else if (value == typeof(MacroReference))
                         {
@@ -82,7 +82,7 @@ namespace ALDATO.TreeNodes
                             Type newType = this.typeofCollisionGeometry = value;
                             _GeometryNodes newGeometry = null;
                             this.CollisionGeometry = null;
-                            base.UndoStack.RecordGeometryChanged(owner2, this, oldType, oldGeometry, newType, newGeometry);
+                            UndoStack.RecordGeometryChanged(owner2, this, oldType, oldGeometry, newType, newGeometry);
                         }
                         else
                         {
@@ -90,7 +90,7 @@ namespace ALDATO.TreeNodes
                             // are read before the assignments inside the call replace them. If
                             // CreateInstance yields a non-_GeometryNodes type, the "as" gives null
                             // and the solid is removed.
-                            base.UndoStack.RecordGeometryChanged(base.Owner, this, this.typeofCollisionGeometry, this.CollisionGeometry, this.typeofCollisionGeometry = value, this.CollisionGeometry = Activator.CreateInstance(this.typeofCollisionGeometry) as _GeometryNodes);
+                            UndoStack.RecordGeometryChanged(base.Owner, this, this.typeofCollisionGeometry, this.CollisionGeometry, this.typeofCollisionGeometry = value, this.CollisionGeometry = Activator.CreateInstance(this.typeofCollisionGeometry) as _GeometryNodes);
                         }
                     }
                     finally

@@ -21,6 +21,13 @@ namespace ALDATO.TreeNodes
     /// </summary>
     public abstract class TN__WorkpieceShape : TN__ShapeBase
     {
+        // Names of the properties whose changes are recorded for undo.
+        private const string XH_RenderGeometryType = nameof(RenderGeometryType);
+        private const string XH_RenderGeometry = nameof(RenderGeometry);
+        private const string XH_ShapeTranslation = nameof(RenderSolidTranslation);
+        private const string XH_ShapeRotationAxis = nameof(RenderSolidRotationAxis);
+        private const string XH_ShapeRotationAngle = nameof(RenderSolidRotationAngle);
+        private const string XH_ShapeRotationCenter = nameof(RenderSolidRotationCenter);
         /// <summary>
         /// Caches the geometry type picked in the property grid; it can be set before any render
         /// geometry exists.

@@ -266,7 +266,7 @@ namespace ALDATO.TreeNodes.V01_00
 				gdml.Nodes.V01_00.MachineCoordinateSystem oldValue = CtrlMachineData.MachineCoordinateSystem;
 				CtrlMachineData.MachineCoordinateSystem = value;
 				Program.AddUpdateActions(UpdateActions.RefreshPropertyGrid | UpdateActions.Redraw);
-				this.UndoStack.RecordPropertyChanged(Owner,
+				UndoStack.RecordPropertyChanged(Owner,
 						this, A.Symbol("MachineCoordinateSystem"),
 						oldValue, value);
 			}

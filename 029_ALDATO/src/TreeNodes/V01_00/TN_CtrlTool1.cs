@@ -117,7 +117,7 @@ namespace ALDATO.TreeNodes.V01_00
 				// tool by its name.
 				this.Owner.OnNodesChanged(CtrlTool1);
 				Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.RefreshPropertyGrid | UpdateActions.ConfigurationPanel);
-				this.UndoStack.RecordPropertyChanged(Owner,
+				UndoStack.RecordPropertyChanged(Owner,
 						this, A.Symbol("Name"),
 						name, value);
 			}

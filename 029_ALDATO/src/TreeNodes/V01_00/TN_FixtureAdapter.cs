@@ -128,7 +128,7 @@ namespace ALDATO.TreeNodes.V01_00
         index = Math.Min(index, FixtureAdapter.Fixtures.Count);
         // The undo record is written before the add, so it holds the position the fixture will
         // take.
-        this.UndoStack.RecordNodeAdded(this.Owner, this.FixtureAdapter.Fixtures.Count, typeof(_Fixture), this.FixtureAdapter, child);
+        UndoStack.RecordNodeAdded(this.Owner, this.FixtureAdapter.Fixtures.Count, typeof(_Fixture), this.FixtureAdapter, child);
         this.FixtureAdapter.Fixtures.Add(child as _Fixture);
       }
       return base.AddChild(index, type, child);
@@ -145,7 +145,7 @@ namespace ALDATO.TreeNodes.V01_00
         {
           // The undo record keeps the position before removal so undo can put the fixture back in
           // the same place.
-          this.UndoStack.RecordNodeRemoved(this.Owner, index, typeof(_Fixture), this.FixtureAdapter, child);
+          UndoStack.RecordNodeRemoved(this.Owner, index, typeof(_Fixture), this.FixtureAdapter, child);
           this.FixtureAdapter.Fixtures.RemoveAt(index);
         }
       }

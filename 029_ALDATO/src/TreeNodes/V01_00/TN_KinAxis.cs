@@ -106,7 +106,7 @@ namespace ALDATO.TreeNodes.V01_00
 				string oldValue = KinAxis.ComponentName;
 				KinAxis.ComponentName = value;
 				InvalidateKinematicChain();
-				this.UndoStack.RecordPropertyChanged(Owner,
+				UndoStack.RecordPropertyChanged(Owner,
 						this, A.Symbol("ComponentName"),
 						oldValue, value);
 			}
@@ -142,7 +142,7 @@ namespace ALDATO.TreeNodes.V01_00
 				InvalidateKinematicChain();
 				// The undo record stores the value as entered, not the replacement made for a zero
 				// vector.
-				this.UndoStack.RecordPropertyChanged(Owner,
+				UndoStack.RecordPropertyChanged(Owner,
 						this, A.Symbol("Direction"),
 						oldValue as object, value as object);
 			}

@@ -236,7 +236,7 @@ namespace ALDATO.TreeNodes.V01_00
                     __Node item = System.Activator.CreateInstance( type ) as __Node;
                     // The undo entry is recorded before the child is swapped, so it captures the
                     // old child as the replaced node.
-                    this.UndoStack.RecordNodeReplaced( this.Owner, typeof( V._ChildNode ), this.MachineComponent, this.MachineComponent.Child as __Node, item );
+                    UndoStack.RecordNodeReplaced( this.Owner, typeof( V._ChildNode ), this.MachineComponent, this.MachineComponent.Child as __Node, item );
                     this.MachineComponent.Child = item as V._ChildNode;
                     // update attached machine parts
                     this.InvalidateRenderRoot();
@@ -276,7 +276,7 @@ namespace ALDATO.TreeNodes.V01_00
             {
                 if( typeof( V._ChildNode ).IsAssignableFrom( type ) )
                 {
-                    this.UndoStack.RecordNodeAdded( this.Owner, -1, type, this.MachineComponent, child );
+                    UndoStack.RecordNodeAdded( this.Owner, -1, type, this.MachineComponent, child );
                     this.MachineComponent.Child = child as V._ChildNode;
                 }
             }
@@ -291,7 +291,7 @@ namespace ALDATO.TreeNodes.V01_00
                 // child; the base removal runs in either case.
                 if( this.MachineComponent.Child == child )
                 {
-                    this.UndoStack.RecordNodeRemoved( this.Owner, -1, typeof( V._ChildNode ), this.MachineComponent, child );
+                    UndoStack.RecordNodeRemoved( this.Owner, -1, typeof( V._ChildNode ), this.MachineComponent, child );
                     this.MachineComponent.Child = null;
                 }
             }

@@ -71,7 +71,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 				Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.RefreshPropertyGrid);
 				// The undo record comes after the model change and the queued refresh, and holds
 				// both the old and the new value.
-				this.UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(33936), oldDriven, value);
+				UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(33936), oldDriven, value);
 			}
 		}
 
@@ -89,7 +89,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 				var oldType = this.Tool.ToolData.ToolType;
 				this.Tool.ToolData.ToolType = value;
 				Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.RefreshPropertyGrid);
-				this.UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(28112), oldType, value);
+				UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(28112), oldType, value);
 			}
 		}
 
@@ -108,7 +108,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 				var oldTechnologyType = this.Tool.ToolData.TechnologyType;
 				this.Tool.ToolData.TechnologyType = value;
 				Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.RefreshPropertyGrid);
-				this.UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(31311), oldTechnologyType, value);
+				UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(31311), oldTechnologyType, value);
 			}
 		}
 

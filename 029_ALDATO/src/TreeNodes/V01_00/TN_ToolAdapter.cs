@@ -132,7 +132,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 					var inserted = Activator.CreateInstance(type) as __Node;
 					// The replacement goes on the undo record before the model is changed, so the
 					// record still sees the old tool.
-					this.UndoStack.RecordNodeReplaced(this.Owner, type, this.ToolAdapter, this.ToolAdapter.Tool as __Node, inserted);
+					UndoStack.RecordNodeReplaced(this.Owner, type, this.ToolAdapter, this.ToolAdapter.Tool as __Node, inserted);
 					this.ToolAdapter.Tool = inserted as _Tool;
 					return TN.Create(inserted, this, this.View);
 				}
@@ -164,7 +164,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 			// straight to the base.
 			if (index == -1) {
 				if (typeof(_Tool).IsAssignableFrom(type)) {
-					this.UndoStack.RecordNodeAdded(this.Owner, -1, type, this.ToolAdapter, child);
+					UndoStack.RecordNodeAdded(this.Owner, -1, type, this.ToolAdapter, child);
 					this.ToolAdapter.Tool = child as _Tool;
 				}
 			}
@@ -180,7 +180,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 			if (child is _Tool) {
 				// A tool that is not the current one is left alone and gets no undo entry.
 				if (this.ToolAdapter.Tool == child) {
-					this.UndoStack.RecordNodeRemoved(this.Owner, -1, typeof(_Tool), this.ToolAdapter, child);
+					UndoStack.RecordNodeRemoved(this.Owner, -1, typeof(_Tool), this.ToolAdapter, child);
 					this.ToolAdapter.Tool = null;
 				}
 			}
@@ -235,7 +235,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 				// stored.
 				EResult r = this.MN<MachineNodeType>().SetTranslation(this.Translation);
 				Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.Redraw);
-				this.UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(30282), oldTranslation, value);
+				UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(30282), oldTranslation, value);
 			}
 		}
 
@@ -263,7 +263,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 				// the machine node takes them together.
 				EResult r = this.MN<MachineNodeType>().SetRotation(this.RotationCenter, this.RotationAxis, this.RotationAngle);
 				Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.Redraw);
-				this.UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(30305), oldRotationAxis, value);
+				UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(30305), oldRotationAxis, value);
 			}
 		}
 
@@ -290,7 +290,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 				// and angle together.
 				EResult r = this.MN<MachineNodeType>().SetRotation(this.RotationCenter, this.RotationAxis, this.RotationAngle);
 				Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.Redraw);
-				this.UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(30330), oldAngle, value);
+				UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(30330), oldAngle, value);
 			}
 		}
 
@@ -317,7 +317,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 				// with the model.
 				EResult r = this.MN<MachineNodeType>().SetRotation(this.RotationCenter, this.RotationAxis, this.RotationAngle);
 				Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.Redraw);
-				this.UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(30357), oldCenter, value);
+				UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(30357), oldCenter, value);
 			}
 		}
 

@@ -57,7 +57,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 					Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.RefreshPropertyGrid);
 				}
 				// The incoming array itself is stored for undo, not a copy of it.
-				this.UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(34023), oldMagazineRef, value);
+				UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(34023), oldMagazineRef, value);
 			}
 		}
 

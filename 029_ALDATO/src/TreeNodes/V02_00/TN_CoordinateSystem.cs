@@ -22,6 +22,14 @@ namespace ALDATO.TreeNodes.V02_00
     [NodeNameProperty("CoordinateSystemName")]
     internal class TN_CoordinateSystem : TN, ITransformable
     {
+        // Names of the properties whose changes are recorded for undo.
+        private const string XH_Translation = nameof(Translation);
+        private const string XH_RotationAxis = nameof(RotationAxis);
+        private const string XH_RotationAngle = nameof(RotationAngle);
+        private const string XH_RotationCenter = nameof(RotationCenter);
+        private const string XH_NodeName = nameof(NodeName);
+        private const string XH_CoordinateSystemName = nameof(CoordinateSystemName);
+        private const string XH_IncludeNode = nameof(IncludeNode);
         /// <summary>
         /// Default icon for the type; NodeIcon can replace it.
         /// </summary>

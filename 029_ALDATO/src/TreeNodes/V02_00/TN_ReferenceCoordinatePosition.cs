@@ -17,6 +17,9 @@ namespace ALDATO.TreeNodes.V02_00
     [NodeNameProperty("Name")]
     class TN_ReferenceCoordinatePosition : TN
     {
+        // Names of the properties whose changes are recorded for undo.
+        private const string XH_Name = nameof(Name);
+        private const string XH_Position = nameof(Position);
         protected TN_ReferenceCoordinatePosition(gdml.Nodes.V02_00.ReferenceCoordinatePosition gdmlNode, TN parentTreeNode)
             : base(gdmlNode, parentTreeNode) 
         {

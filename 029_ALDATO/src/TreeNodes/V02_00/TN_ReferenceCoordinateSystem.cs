@@ -17,6 +17,8 @@ namespace ALDATO.TreeNodes.V02_00
     [NodeNameProperty("Name")]
     class TN_ReferenceCoordinateSystem : TN
     {
+        // Names of the properties whose changes are recorded for undo.
+        private const string XH_CoordinateSystemName = nameof(CoordinateSystemName);
         protected TN_ReferenceCoordinateSystem(gdml.Nodes.V02_00.ReferenceCoordinateSystem gdmlNode, TN parentTreeNode)
             : base(gdmlNode, parentTreeNode)
         {}
