@@ -173,6 +173,10 @@ namespace gdml.Nodes
             return copy;
         }
 
+        /// <summary>A copy of <paramref name="node"/>, or a new node when it is null.</summary>
+        public static T AlwaysClone<T>(T node) where T : __Node, new() =>
+            node == null ? new T() : (T)node.Clone();
+
         /// <summary>Copies the state of this node into <paramref name="target"/>, an instance of this type or a subclass.</summary>
         internal void CopyTo(__Node target)
         {
