@@ -189,13 +189,13 @@ namespace ALDATO.TreeNodes.V02_00
             {
                 // Each getter works on a clone, so reading a value never creates or changes the
                 // stored transformation.
-                Transformation xfm = AlwaysClone<Transformation>(CutterAdapter.Transformation);
+                Transformation xfm = Node.AlwaysClone<Transformation>(CutterAdapter.Transformation);
                 return xfm.GetTranslation();
             }
             set
             {
                 MVector3 old = Translation;
-                Transformation xfm = AlwaysClone<Transformation>(CutterAdapter.Transformation);
+                Transformation xfm = Node.AlwaysClone<Transformation>(CutterAdapter.Transformation);
                 // When the setter returns true the stored transformation is set to null, and
                 // otherwise the edited clone is stored.
                 CutterAdapter.Transformation = xfm.SetTranslation(value) ? null : xfm;
@@ -214,13 +214,13 @@ namespace ALDATO.TreeNodes.V02_00
         {
             get
             {
-                Transformation xfm = AlwaysClone<Transformation>(CutterAdapter.Transformation);
+                Transformation xfm = Node.AlwaysClone<Transformation>(CutterAdapter.Transformation);
                 return xfm.GetRotationAxis();
             }
             set
             {
                 MVector3 old = RotationAxis;
-                Transformation xfm = AlwaysClone<Transformation>(CutterAdapter.Transformation);
+                Transformation xfm = Node.AlwaysClone<Transformation>(CutterAdapter.Transformation);
                 // The new rotation is copied from the current one, so the other two rotation
                 // values stay unchanged.
                 Rotation newRot = new Rotation(xfm.Rotation);
@@ -242,13 +242,13 @@ namespace ALDATO.TreeNodes.V02_00
         {
             get
             {
-                Transformation xfm = AlwaysClone<Transformation>(CutterAdapter.Transformation);
+                Transformation xfm = Node.AlwaysClone<Transformation>(CutterAdapter.Transformation);
                 return xfm.GetRotationAngle();
             }
             set
             {
                 double old = RotationAngle;
-                Transformation xfm = AlwaysClone<Transformation>(CutterAdapter.Transformation);
+                Transformation xfm = Node.AlwaysClone<Transformation>(CutterAdapter.Transformation);
                 Rotation newRot = new Rotation(xfm.Rotation);
                 newRot.RotAngle = value;
                 CutterAdapter.Transformation = xfm.SetRotation(newRot) ? null : xfm;
@@ -266,13 +266,13 @@ namespace ALDATO.TreeNodes.V02_00
         {
             get
             {
-                Transformation xfm = AlwaysClone<Transformation>(CutterAdapter.Transformation);
+                Transformation xfm = Node.AlwaysClone<Transformation>(CutterAdapter.Transformation);
                 return xfm.GetRotationCenter();
             }
             set
             {
                 MVector3 old = RotationCenter;
-                Transformation xfm = AlwaysClone<Transformation>(CutterAdapter.Transformation);
+                Transformation xfm = Node.AlwaysClone<Transformation>(CutterAdapter.Transformation);
                 Rotation newRot = new Rotation(xfm.Rotation);
                 newRot.RotCenter = value;
                 CutterAdapter.Transformation = xfm.SetRotation(newRot) ? null : xfm;
@@ -289,7 +289,7 @@ namespace ALDATO.TreeNodes.V02_00
             base.SetMachineNodeProperties(thisNode);
             // Translation and rotation are each applied only when they are present in the
             // transformation.
-            Transformation xfm = AlwaysClone<Transformation>(CutterAdapter.Transformation);
+            Transformation xfm = Node.AlwaysClone<Transformation>(CutterAdapter.Transformation);
             Translation t = xfm.Translation;
             if (t != null)
             {
