@@ -66,16 +66,16 @@ namespace ALDATO.TreeNodes.V02_00
 			// States not listed here keep the current icon, and the tree is refreshed either way.
 			switch (Owner.VerificationState)
 			{
-				case TOwnerNode.VerificationState.Unknown:
+				case ALDATO.VerificationState.Unknown:
 					nodeIcon = base.nc_NodeIcon;
 					break;
-				case TOwnerNode.VerificationState.Ok:
+				case ALDATO.VerificationState.Ok:
 					nodeIcon = R.VerifyMachineComponentOk16;
 					break;
-				case TOwnerNode.VerificationState.Errors:
+				case ALDATO.VerificationState.Errors:
 					nodeIcon = R.VerifyMachineComponentError16;
 					break;
-				case TOwnerNode.VerificationState.Warnings:
+				case ALDATO.VerificationState.Warnings:
 					nodeIcon = R.VerifyMachineComponentWarning16;
 					break;
 			}
