@@ -10,13 +10,13 @@ namespace ALDATO.Design
 	{
 		Matrix _mode;
 
-		public TransformationScope(STransformation3 T, bool global = true, Matrix mode = Matrix.MODELVIEW)
+		public TransformationScope(STransformation3 T, bool global = true, Matrix mode = Matrix.ModelView)
 		{
 			PushMatrix(global, mode);
 			ApplyTransformation(T);
 		}
 
-		public TransformationScope(SPoint3 P, SVector3 X, SVector3 Y, bool global = true, Matrix mode = Matrix.MODELVIEW)
+		public TransformationScope(SPoint3 P, SVector3 X, SVector3 Y, bool global = true, Matrix mode = Matrix.ModelView)
 		{
 			PushMatrix(global, mode);
 			ApplyTransformation(P, X, Y);
@@ -25,7 +25,7 @@ namespace ALDATO.Design
 		void PushMatrix(bool global, Matrix mode)
 		{
 			int[] matrix = new int[5];
-			gl.Get(Parameter.MATRIX_MODE, matrix);
+			gl.Get(Parameter.MatrixMode, matrix);
 			_mode = (Matrix)matrix[0];
 
 			gl.MatrixMode(mode);

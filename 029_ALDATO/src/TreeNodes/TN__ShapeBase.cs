@@ -482,7 +482,7 @@ namespace ALDATO.TreeNodes
 		public static void DisposeSolidDescription(SolidDescription sd)
 		{
 			BrateTor.SimNCCoreApi.FaceMesh fm;
-			if (sd.GetFaceMesh(out fm) == EResult.NO_ERROR)
+			if (sd.GetFaceMesh(out fm) == EResult.SUCCESS)
 			{
 				if (fm != null)
 				{
@@ -491,29 +491,29 @@ namespace ALDATO.TreeNodes
 				}
 			}
 			Profile profileRev;
-			if (sd.GetProfileRevolve(out profileRev) == EResult.NO_ERROR)
+			if (sd.GetProfileRevolve(out profileRev) == EResult.SUCCESS)
 				profileRev.Dispose();
 			SVector3 swpVect;
-			if (sd.GetProfileSweep(out profileRev, out swpVect) == EResult.NO_ERROR)
+			if (sd.GetProfileSweep(out profileRev, out swpVect) == EResult.SUCCESS)
 				profileRev.Dispose();
 			double cA, th;
-			if (sd.GetProfileTaperSweep(out profileRev, out cA, out th) == EResult.NO_ERROR)
+			if (sd.GetProfileTaperSweep(out profileRev, out cA, out th) == EResult.SUCCESS)
 				profileRev.Dispose();
 			sd.Dispose();
 		}
 		public static void DisposeWorkpieceDescription(WorkpieceDescription wd)
 		{
 			BrateTor.SimNCCoreApi.FaceMesh fm;
-			if (wd.GetFaceMesh(out fm) == EResult.NO_ERROR)
+			if (wd.GetFaceMesh(out fm) == EResult.SUCCESS)
 				fm.Dispose();
 			Profile profileRev;
-			if (wd.GetProfileRevolve(out profileRev) == EResult.NO_ERROR)
+			if (wd.GetProfileRevolve(out profileRev) == EResult.SUCCESS)
 				profileRev.Dispose();
 			SVector3 swpVect;
-			if (wd.GetProfileSweep(out profileRev, out swpVect) == EResult.NO_ERROR)
+			if (wd.GetProfileSweep(out profileRev, out swpVect) == EResult.SUCCESS)
 				profileRev.Dispose();
 			double cA, th;
-			if (wd.GetProfileTaperSweep(out profileRev, out cA, out th) == EResult.NO_ERROR)
+			if (wd.GetProfileTaperSweep(out profileRev, out cA, out th) == EResult.SUCCESS)
 				profileRev.Dispose();
 			wd.Dispose();
 		}
@@ -611,7 +611,7 @@ namespace ALDATO.TreeNodes
 				if (pc is Arc)
 				{
 					Arc a = pc as Arc;
-					er = new BSInfo(profile.AddArcSegment(a.EndPoint, a.ArcCenter, a.ArcDirection, SMaterial.NOT_SET, out dummy1));
+					er = new BSInfo(profile.AddArcSegment(a.EndPoint, a.ArcCenter, (ERotationDirection)a.ArcDirection, SMaterial.NOT_SET, out dummy1));
 					if (!er.SucceededStrictly)
 						Owner.OutputPanel.AddSimNCMessage(GdmlNode.NodeID.ToString(), View as ISelectItem, er, GdmlNode);
 					if (!er.Succeeded)
@@ -962,11 +962,11 @@ namespace ALDATO.TreeNodes
 			Profile profile;
 			EResult er = Profile.Create(out profile);
 			uint id = 0;
-			ERotationDirection rdirection = ERotationDirection.CLOCKWISE;
+			ERotationDirection rdirection = ERotationDirection.CW;
 			er = profile.AddComponentStartPoint(new SPoint2(50, 0), out id);
-			er = profile.AddArcSegment(new SPoint2(30.0, 20.0), new SPoint2(30.0, 0.0), ERotationDirection.CLOCKWISE, SMaterial.NOT_SET, out id);
+			er = profile.AddArcSegment(new SPoint2(30.0, 20.0), new SPoint2(30.0, 0.0), ERotationDirection.CW, SMaterial.NOT_SET, out id);
 			er = profile.AddLineSegment(new SPoint2(-30.0, 20.0), SMaterial.NOT_SET, out id);
-			er = profile.AddArcSegment(new SPoint2(-50.0, 0.0), new SPoint2(-30.0, 0.0), ERotationDirection.CLOCKWISE, SMaterial.NOT_SET, out id);
+			er = profile.AddArcSegment(new SPoint2(-50.0, 0.0), new SPoint2(-30.0, 0.0), ERotationDirection.CW, SMaterial.NOT_SET, out id);
 			SPoint2 center;
 			er = profile.CloseComponent(SMaterial.NOT_SET, rdirection, out rdirection, out center, out id);
 
@@ -985,11 +985,11 @@ namespace ALDATO.TreeNodes
 			Profile profile;
 			EResult er = Profile.Create(out profile);
 			uint id = 0;
-			ERotationDirection rdirection = ERotationDirection.CLOCKWISE;
+			ERotationDirection rdirection = ERotationDirection.CW;
 			er = profile.AddComponentStartPoint(new SPoint2(50, 0), out id);
-			er = profile.AddArcSegment(new SPoint2(30.0, 20.0), new SPoint2(30.0, 0.0), ERotationDirection.CLOCKWISE, SMaterial.NOT_SET, out id);
+			er = profile.AddArcSegment(new SPoint2(30.0, 20.0), new SPoint2(30.0, 0.0), ERotationDirection.CW, SMaterial.NOT_SET, out id);
 			er = profile.AddLineSegment(new SPoint2(-30.0, 20.0), SMaterial.NOT_SET, out id);
-			er = profile.AddArcSegment(new SPoint2(-50.0, 0.0), new SPoint2(-30.0, 0.0), ERotationDirection.CLOCKWISE, SMaterial.NOT_SET, out id);
+			er = profile.AddArcSegment(new SPoint2(-50.0, 0.0), new SPoint2(-30.0, 0.0), ERotationDirection.CW, SMaterial.NOT_SET, out id);
 			SPoint2 center;
 			er = profile.CloseComponent(SMaterial.NOT_SET, rdirection, out rdirection, out center, out id);
 
@@ -1009,11 +1009,11 @@ namespace ALDATO.TreeNodes
 			Profile profile;
 			EResult er = Profile.Create(out profile);
 			uint id = 0;
-			ERotationDirection rdirection = ERotationDirection.CLOCKWISE;
+			ERotationDirection rdirection = ERotationDirection.CW;
 			er = profile.AddComponentStartPoint(new SPoint2(50, 0), out id);
-			er = profile.AddArcSegment(new SPoint2(30.0, 20.0), new SPoint2(30.0, 0.0), ERotationDirection.CLOCKWISE, SMaterial.NOT_SET, out id);
+			er = profile.AddArcSegment(new SPoint2(30.0, 20.0), new SPoint2(30.0, 0.0), ERotationDirection.CW, SMaterial.NOT_SET, out id);
 			er = profile.AddLineSegment(new SPoint2(-30.0, 20.0), SMaterial.NOT_SET, out id);
-			er = profile.AddArcSegment(new SPoint2(-50.0, 0.0), new SPoint2(-30.0, 0.0), ERotationDirection.CLOCKWISE, SMaterial.NOT_SET, out id);
+			er = profile.AddArcSegment(new SPoint2(-50.0, 0.0), new SPoint2(-30.0, 0.0), ERotationDirection.CW, SMaterial.NOT_SET, out id);
 			SPoint2 center;
 			er = profile.CloseComponent(SMaterial.NOT_SET, rdirection, out rdirection, out center, out id);
 
@@ -1037,7 +1037,7 @@ namespace ALDATO.TreeNodes
 			Profile profile;
 			EResult er = Profile.Create(out profile);
 			uint id = 0;
-			ERotationDirection rdirection = ERotationDirection.CLOCKWISE;
+			ERotationDirection rdirection = ERotationDirection.CW;
 			er = profile.AddComponentStartPoint(new SPoint2(-scaleX / 2, 0), out id);
 			er = profile.AddLineSegment(new SPoint2(scaleX / 2, 0), SMaterial.NOT_SET, out id);
 			er = profile.AddLineSegment(new SPoint2(scaleX / 2, scaleY * 3 / 5), SMaterial.NOT_SET, out id);

@@ -188,7 +188,7 @@ namespace ALDATO.Design.CE
 
                 if ((arc = profileElement as Arc) != null)
                 {
-                    res = this.testProfile.AddArcSegment((SPoint2)arc.EndPoint, (SPoint2)arc.ArcCenter, arc.ArcDirection, SMaterial.NOT_SET, out numElementAdded);
+                    res = this.testProfile.AddArcSegment((SPoint2)arc.EndPoint, (SPoint2)arc.ArcCenter, (ERotationDirection)arc.ArcDirection, SMaterial.NOT_SET, out numElementAdded);
                     // pathInfo.elementTypes receives exactly one entry per element, in element
                     // order. The close step passes null, so it adds no entry.
                     this.CheckProfileError(res, pathInfo, ref messageType, messageLines);

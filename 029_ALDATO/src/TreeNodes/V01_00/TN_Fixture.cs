@@ -48,7 +48,7 @@ namespace ALDATO.TreeNodes.V01_00
         UndoStack.RecordPropertyChanged(Owner, this, nameof(ClampType), oldValue, value);
         // The machine node is given the value read back from the gdml node, so it matches what was
         // stored.
-        EResult result = MN<MachineNodeFixture>().SetClampType(Fixture.ClampType);
+        EResult result = MN<MachineNodeFixture>().SetClampType((EClampType)Fixture.ClampType);
         Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.RefreshPropertyGrid);
       }
     }
@@ -63,7 +63,7 @@ namespace ALDATO.TreeNodes.V01_00
         Fixture.ClampCheckType = value;
 
         // Unlike ClampType, the undo record here comes after the machine node and update actions.
-        EResult result = MN<MachineNodeFixture>().SetClampCheckType(Fixture.ClampCheckType);
+        EResult result = MN<MachineNodeFixture>().SetClampCheckType((EClampCheckType)Fixture.ClampCheckType);
         Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.RefreshPropertyGrid);
 
         UndoStack.RecordPropertyChanged(Owner, this, nameof(ClampCheckType), oldValue, value);
@@ -119,8 +119,8 @@ namespace ALDATO.TreeNodes.V01_00
 
       // thisNode is expected to be a MachineNodeFixture; any other type gives null here.
       MachineNodeFixture mnf = thisNode as MachineNodeFixture;
-      EResult result = (thisNode as MachineNodeFixture).SetClampCheckType(this.ClampCheckType);
-      result = mnf.SetClampType(ClampType);
+      EResult result = (thisNode as MachineNodeFixture).SetClampCheckType((EClampCheckType)this.ClampCheckType);
+      result = mnf.SetClampType((EClampType)ClampType);
       Boolean automatic = AutomaticMode;
       mnf.SetAutomaticMode(automatic);
     }

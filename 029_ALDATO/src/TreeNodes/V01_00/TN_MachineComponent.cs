@@ -349,7 +349,7 @@ namespace ALDATO.TreeNodes.V01_00
                 if( this.renderTree == null || !this.renderTree.IsValid )
                 {
                     // When creation fails, null is returned and the next read tries again.
-                    if( RenderTree.Create( this.GetMachineDescription(), out this.renderTree ) != EResult.NoError )
+                    if( RenderTree.Create( this.GetMachineDescription(), out this.renderTree ) != EResult.SUCCESS )
                     {
                         return null;
                     }

@@ -275,7 +275,7 @@ namespace ALDATO.TreeNodes.V02_00
 					// If creation fails, null is returned and nothing is cached, so the next read
 					// tries again.
 					EResult r = RenderTree.Create(materialDescription, out this.renderTree);
-					if (r != EResult.Code.Ok)
+					if (r != EResult.SUCCESS)
 					{
 						return null;
 					}

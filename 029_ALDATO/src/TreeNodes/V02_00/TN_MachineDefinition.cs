@@ -278,7 +278,7 @@ namespace ALDATO.TreeNodes.V02_00
 				{
 					// On failure null is returned and the field stays null, so the next access
 					// tries again.
-					if(RenderTree.Create(GetMachineDescription(), out renderTree) != BrateTor.SimNCApiBasics.EResult.Ok)
+					if(RenderTree.Create(GetMachineDescription(), out renderTree) != BrateTor.SimNCApiBasics.EResult.SUCCESS)
 						return null;
 				}
 				return renderTree;
