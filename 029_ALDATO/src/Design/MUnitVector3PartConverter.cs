@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.ComponentModel;
+using BrateTor.SimNCApiBasics;
 
 
 namespace ALDATO.Design {
@@ -21,7 +22,7 @@ namespace ALDATO.Design {
 				var vector = new MVector3(context.Instance);
 				// Text that cannot be parsed becomes 0 instead of an error.
 				if(!double.TryParse((value as string).Trim(), System.Globalization.NumberStyles.Float, culture, out double double_value)) double_value = 0;
-				double_value = double_value.IsZero() ? 0 : double_value;
+				double_value = BS.IsZero(double_value) ? 0 : double_value;
 				if(context.PropertyDescriptor.Name == "X") vector.X = double_value;
 				else if(context.PropertyDescriptor.Name == "Y") vector.Y = double_value;
 				else if(context.PropertyDescriptor.Name == "Z") vector.Z = double_value;
@@ -47,7 +48,7 @@ namespace ALDATO.Design {
 				}
 				// Asks for a grid refresh so the other two parts show their renormalized values.
 				Program.AddUpdateActions( UpdateActions.RefreshPropertyGrid );
-				return double_value.IsZero() ? 0 : double_value;
+				return BS.IsZero(double_value) ? 0 : double_value;
             }
             return base.ConvertFrom(context, culture, value);
 		}

@@ -127,14 +127,14 @@ namespace ALDATO.Design {
 		public MVector3 Normalized {
 			get {
 				var norm = this.Norm;
-				if(norm.IsZero()) throw new System.ArithmeticException();
+				if(BS.IsZero(norm)) throw new System.ArithmeticException();
 				return new MVector3(this.X / norm, this.Y / norm, this.Z / norm);
 			}
 		}
 
 		public void Normalize() {
 			var norm = this.Norm;
-			if(norm.IsZero()) throw new System.ArithmeticException();
+			if(BS.IsZero(norm)) throw new System.ArithmeticException();
 			this.X = this.X / norm;
 			this.Y = this.Y / norm;
 			this.Z = this.Z / norm;

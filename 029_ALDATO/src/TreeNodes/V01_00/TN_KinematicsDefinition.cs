@@ -395,7 +395,7 @@ namespace ALDATO.TreeNodes.V01_00
                 {
                     chain0[t] = T;
                     chainList.Add(T);
-                    T = T.Mult(new STransformation3(t.Trans));
+                    T = T * (new STransformation3(t.Trans));
                     chain1[t] = T;
                     chainList.Add(T);
                 }
@@ -405,7 +405,7 @@ namespace ALDATO.TreeNodes.V01_00
                 {
                     chain0[r] = T;
                     chainList.Add(T);
-                    T = T.Mult(new STransformation3(SVector3.ZERO, (SPoint3)r.RotCenter, r.RotAxis, r.RotAngle));
+                    T = T * (new STransformation3(SVector3.ZERO, (SPoint3)r.RotCenter, r.RotAxis, r.RotAngle));
                     chain1[r] = T;
                     chainList.Add(T);
                 }
@@ -488,7 +488,7 @@ namespace ALDATO.TreeNodes.V01_00
                             // A rotation axis turns about the origin along the normalized
                             // direction by the live axis value. If the axis has no Direction,
                             // chain1 equals chain0.
-                            T = T.Mult(new STransformation3(SVector3.ZERO, (SVector3)axis, v));
+                            T = T * (new STransformation3(SVector3.ZERO, (SVector3)axis, v));
                         }
                     }
                     var linAxeNode = machineNode as MachineNodeLinearAxis;
@@ -502,7 +502,7 @@ namespace ALDATO.TreeNodes.V01_00
                             // A linear axis moves along the normalized direction by the live axis
                             // value, for example a direction of (0,0,2) with a value of 5 gives
                             // (0,0,5).
-                            T = T.Mult(new STransformation3(axis * v));
+                            T = T * (new STransformation3(axis * v));
                         }
                     }
 
@@ -554,7 +554,7 @@ namespace ALDATO.TreeNodes.V01_00
                         var axis = ka.Direction.Value.Normalized;
                         // Unlike the outer loop, ka.Direction.Value is read here without a
                         // HasValue check, so a KinAxis without a Direction throws.
-                        T = T.Mult(new STransformation3(SVector3.ZERO, SPoint3.ORIGIN, axis, v));
+                        T = T * (new STransformation3(SVector3.ZERO, SPoint3.ORIGIN, axis, v));
 
                         chain1[ka] = T;
                         chainList.Add(T);
@@ -565,7 +565,7 @@ namespace ALDATO.TreeNodes.V01_00
                         double v;
                         var result = linAxeNode.GetAxisValue(out v);
                         var axis = ka.Direction.Value.Normalized;
-                        T = T.Mult(new STransformation3(axis * v));
+                        T = T * (new STransformation3(axis * v));
                         chain1[ka] = T;
                         chainList.Add(T);
 
@@ -578,7 +578,7 @@ namespace ALDATO.TreeNodes.V01_00
                 {
                     chain0[t] = T;
                     chainList.Add(T);
-                    T = T.Mult(new STransformation3(t.Trans));
+                    T = T * (new STransformation3(t.Trans));
                     chain1[t] = T;
                     chainList.Add(T);
                 }
@@ -588,7 +588,7 @@ namespace ALDATO.TreeNodes.V01_00
                 {
                     chain0[r] = T;
                     chainList.Add(T);
-                    T = T.Mult(new STransformation3(SVector3.ZERO, (SPoint3)r.RotCenter, r.RotAxis, r.RotAngle));
+                    T = T * (new STransformation3(SVector3.ZERO, (SPoint3)r.RotCenter, r.RotAxis, r.RotAngle));
                     chain1[r] = T;
                     chainList.Add(T);
                 }
@@ -616,7 +616,7 @@ namespace ALDATO.TreeNodes.V01_00
                     chainList.Insert(0, T);
                     // Applying the negated translation gives the entry transform; for example, an
                     // exit at x=10 with Trans x=4 gives an entry at x=6.
-                    T = T.Mult(new STransformation3(-t.Trans));
+                    T = T * (new STransformation3(-t.Trans));
                     chain0[t] = T;
                     chainList.Insert(0, T);
                 }
@@ -626,7 +626,7 @@ namespace ALDATO.TreeNodes.V01_00
                 {
                     chain1[r] = T;
                     chainList.Insert(0, T);
-                    T = T.Mult(new STransformation3(SVector3.ZERO, (SPoint3)r.RotCenter, r.RotAxis, -r.RotAngle));
+                    T = T * (new STransformation3(SVector3.ZERO, (SPoint3)r.RotCenter, r.RotAxis, -r.RotAngle));
                     chain0[r] = T;
                     chainList.Insert(0, T);
                 }
