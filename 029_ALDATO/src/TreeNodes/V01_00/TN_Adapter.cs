@@ -365,22 +365,22 @@ namespace ALDATO.TreeNodes.V01_00
         {
             base.GetSerialEditPropertyNames(list);
             list.Add(new SEPD<TN_Adapter, MVector3>(Resources.CAT_Transformation, NameResolver.NameOf(() => Translation), Resources.DN_Translation_Trans,
-                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.x), NameResolver.NameOf(() => Translation.x)),
-                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.y), NameResolver.NameOf(() => Translation.y)),
-                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.z), NameResolver.NameOf(() => Translation.z))
+                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.X), NameResolver.NameOf(() => Translation.X)),
+                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.Y), NameResolver.NameOf(() => Translation.Y)),
+                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.Z), NameResolver.NameOf(() => Translation.Z))
                                     ));
-            // The child entries for the axis and the center reuse the names Translation.x, .y and
-            // .z. Only the member name is resolved, so these resolve to "x", "y" and "z".
+            // The child entries for the axis and the center reuse the names Translation.X, .Y and
+            // .Z. Only the member name is resolved, so these resolve to "X", "Y" and "Z".
             list.Add(new SEPD<TN_Adapter, MVector3>(Resources.CAT_Transformation, NameResolver.NameOf(() => RotationAxis), Resources.DN_Rotation_RotAxis,
-                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.x), NameResolver.NameOf(() => Translation.x)),
-                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.y), NameResolver.NameOf(() => Translation.y)),
-                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.z), NameResolver.NameOf(() => Translation.z))
+                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.X), NameResolver.NameOf(() => Translation.X)),
+                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.Y), NameResolver.NameOf(() => Translation.Y)),
+                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.Z), NameResolver.NameOf(() => Translation.Z))
                                     ));
             list.Add(new SEPD<TN_Adapter, double>(Resources.CAT_Transformation, NameResolver.NameOf(() => RotationAngle), Resources.DN_Rotation_RotAngle));
             list.Add(new SEPD<TN_Adapter, MVector3>(Resources.CAT_Transformation, NameResolver.NameOf(() => RotationCenter), Resources.DN_Rotation_RotCenter,
-                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.x), NameResolver.NameOf(() => Translation.x)),
-                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.y), NameResolver.NameOf(() => Translation.y)),
-                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.z), NameResolver.NameOf(() => Translation.z))
+                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.X), NameResolver.NameOf(() => Translation.X)),
+                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.Y), NameResolver.NameOf(() => Translation.Y)),
+                                new SEPD<MVector3, double>("", NameResolver.NameOf(() => Translation.Z), NameResolver.NameOf(() => Translation.Z))
                                     ));
             list.Add(new SEPD<TN_Adapter, ChildNodeType>(Resources.CAT_Adapter, NameResolver.NameOf(() => ChildNodeTypes), Resources.DN_TN_Adapter_ChildNodeTypes));
         }

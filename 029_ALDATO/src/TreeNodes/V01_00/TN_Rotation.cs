@@ -72,7 +72,7 @@ namespace ALDATO.TreeNodes.V01_00
 			set
 			{
 				MVector3 oldvalue = (MVector3)Rotation.RotAxis;
-				Rotation.RotAxis = (SVector3?)value;
+				Rotation.RotAxis = (SVector3)value;
 				Program.AddUpdateActions(UpdateActions.DocumentModified);
 				InvalidateKinematicChain();
 				UndoStack.RecordPropertyChanged(Owner, this, nameof(RotationAxis), oldvalue, value);
@@ -116,7 +116,7 @@ namespace ALDATO.TreeNodes.V01_00
 			set
 			{
 				MVector3 oldvalue = (MVector3)Rotation.RotCenter;
-				Rotation.RotCenter = (SVector3?)value;
+				Rotation.RotCenter = (SVector3)value;
 				Program.AddUpdateActions(UpdateActions.DocumentModified);
 				InvalidateKinematicChain();
 				UndoStack.RecordPropertyChanged(Owner, this, nameof(RotationCenter), oldvalue, value);

@@ -71,7 +71,7 @@ namespace ALDATO.TreeNodes.V01_00
 				// the change the kinematic chain is invalidated so dependent positions are
 				// recomputed.
 				MVector3 oldvalue = (MVector3)Translation.Trans;
-				Translation.Trans = (SVector3?)value;
+				Translation.Trans = (SVector3)value;
 				Program.AddUpdateActions(UpdateActions.DocumentModified);
 				InvalidateKinematicChain();
 				UndoStack.RecordPropertyChanged(Owner, this, nameof(Direction), oldvalue, value);
