@@ -267,6 +267,9 @@ namespace gdml.Nodes.V01_00
 
     public abstract class _GeometryBase : _GeometryNodes { }
 
+    /// <summary>A geometry with no shape: the editor's choice for a solid that draws nothing.</summary>
+    public class Empty : _GeometryNodes { }
+
     public class Cube : _GeometryBase
     {
         private int sizeX, sizeY, sizeZ;
