@@ -150,7 +150,7 @@ namespace ALDATO.TreeNodes
             get => 
                 this._Shape.CollisionSolid;
             set => 
-                (this._Shape.CollisionSolid = value as CollisionSolid);
+                this._Shape.CollisionSolid = value as CollisionSolid;
         }
 
         public override MVector3 CollisionSolidTranslation
@@ -160,7 +160,7 @@ namespace ALDATO.TreeNodes
             get => 
                 (MVector3) ((_Transformation) this.CollisionSolid.Transformation).Translation.Trans;
             set => 
-                (((_Transformation) this.CollisionSolid.Transformation).Translation.Trans = (SVector3) value);
+                ((_Transformation) this.CollisionSolid.Transformation).Translation.Trans = (SVector3) value;
         }
 
         public override MVector3 CollisionSolidRotationAxis
@@ -168,7 +168,7 @@ namespace ALDATO.TreeNodes
             get => 
                 (MVector3) ((_Transformation) this.CollisionSolid.Transformation).Rotation.RotAxis;
             set => 
-                (((_Transformation) this.CollisionSolid.Transformation).Rotation.RotAxis = (SVector3) value);
+                ((_Transformation) this.CollisionSolid.Transformation).Rotation.RotAxis = (SVector3) value;
         }
 
         public override double CollisionSolidRotationAngle
@@ -176,7 +176,7 @@ namespace ALDATO.TreeNodes
             get => 
                 ((_Transformation) this.CollisionSolid.Transformation).Rotation.RotAngle;
             set => 
-                (((_Transformation) this.CollisionSolid.Transformation).Rotation.RotAngle = value);
+                ((_Transformation) this.CollisionSolid.Transformation).Rotation.RotAngle = value;
         }
 
         public override MVector3 CollisionSolidRotationCenter
@@ -184,7 +184,7 @@ namespace ALDATO.TreeNodes
             get => 
                 (MVector3) ((_Transformation) this.CollisionSolid.Transformation).Rotation.RotCenter;
             set => 
-                (((_Transformation) this.CollisionSolid.Transformation).Rotation.RotCenter = (SVector3) value);
+                ((_Transformation) this.CollisionSolid.Transformation).Rotation.RotCenter = (SVector3) value;
         }
 
         public override Image nc_X2

@@ -79,7 +79,7 @@ namespace ALDATO.TreeNodes
             // tree, axis list panel and modified flag are refreshed in every case.
             if (UsePositions && PositionType == AxisPositionType.Set)
             {
-                MN<MachineNodeAxisBase>().SetPositionsAsSet(_Axis.PositionSet);
+                MN<MachineNodeAxisBase>().SetPositionsAsSet(_Axis.PositionSet.ToArray());
             }
 
             Invalidate();
@@ -189,7 +189,7 @@ namespace ALDATO.TreeNodes
                 else if (PositionType == AxisPositionType.Set)
                 {
                     // Set positions
-                    BSInfo.Throw(mna.SetPositionsAsSet(_Axis.PositionSet));
+                    BSInfo.Throw(mna.SetPositionsAsSet(_Axis.PositionSet.ToArray()));
                 }
             }
         }

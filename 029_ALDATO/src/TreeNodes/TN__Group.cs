@@ -150,10 +150,10 @@ namespace ALDATO.TreeNodes
 			var t = _Group.Transformation.AlwaysClone();
 			var t1 = t.Translation;
 			if( t1 != null )
-				thisNode.SetTranslation(t1.Trans).Throw();
+				BrateTor.BSInfo.Throw(thisNode.SetTranslation(t1.Trans));
 			var r1 = t.Rotation;
 			if( r1 != null )
-				thisNode.SetRotation(r1.RotCenter, r1.RotAxis, r1.RotAngle).Throw();
+				BrateTor.BSInfo.Throw(thisNode.SetRotation(r1.RotCenter, r1.RotAxis, r1.RotAngle));
 		}
 		#endregion
 
