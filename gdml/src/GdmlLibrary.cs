@@ -39,5 +39,13 @@ namespace gdml
             foreach (var f in d.Faces) mesh.XAddFace(f.Vertices, f.Normals, f.Material, f.Id);
             return mesh;
         }
+
+        /// <summary>Writes an engine face mesh in packed form.</summary>
+        public static void WriteFaceMesh(FaceMesh mesh, out System.IO.MemoryStream stream)
+        {
+            var node = new Nodes.V01_00.FaceMesh();
+            node.SetFaceMesh(mesh);
+            stream = new System.IO.MemoryStream(node.PackedData);
+        }
     }
 }
