@@ -50,7 +50,7 @@ namespace ALDATO.Design
                     var v = prop.GetValue(n);
                     // The label is the value's ToString and the tag is the value itself. Nodes
                     // sharing a value produce duplicate entries.
-                    var sn = selector.AddNode(v.ToString(), v);
+                    var sn = selector.AddNode(v.ToString(), v, null);
                 }
             }
         }

@@ -100,7 +100,7 @@ namespace ALDATO.Positioning
         private void AddPoint(STransformation3 tr, SPoint3 sourcePoint)
         {
             SPoint3 targetPoint;
-            EResult result = BrateTor.SimNCApiBasics.Global.ApplyTransformation(tr, sourcePoint, out targetPoint);
+            EResult result = BrateTor.SimNCApiBasics.Global.ApplyTransformation(tr, sourcePoint, SVector3.Z_AXIS_POS, SVector3.X_AXIS_POS, out targetPoint, out _, out _);
 
             AddPoint(targetPoint);
         }

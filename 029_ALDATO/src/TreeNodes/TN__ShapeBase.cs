@@ -567,7 +567,7 @@ namespace ALDATO.TreeNodes
 				er = fm.AddFace(vids, nids, Material.ToApi(this.Material), 0, out dummy);
 			}
 
-			ALDATO.Design.FaceMeshExtensions.WriteFaceMesh(fm, out System.IO.MemoryStream stream);
+			gdml.FaceMeshExtensions.WriteFaceMesh(fm, out System.IO.MemoryStream stream);
 			bool ok = geo.SetFaceMesh(fm);
 			return fm;
 		}
