@@ -14,7 +14,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 	/// Provides the functionality for <see cref="ToolCarrier"/> in treeview-style applications.
 	/// </summary>
 	[AutoNodeName("ToolCarrier_{0}")]
-	class TN_ToolCarrier : TN__Parent, IMachineNode {
+	class TN_ToolCarrier : TN__Parent, API.IMachineNode {
 		protected TN_ToolCarrier(ToolCarrier gdmlNode, TN parentTreeNode)
 		: base(gdmlNode, parentTreeNode) {
 		}

@@ -55,7 +55,7 @@ namespace ALDATO.TreeNodes.V02_00
 					// are not kept between calls and have to be applied again each time.
 					TN node = TN.Create(child.Child as G.__Node, this, View);
 					if (ReferenceIsReadOnly)
-						node.SetTreePermissions(node.Permissions & ~TNPermissions.RemovePermissions);
+						node.SetTreePermissions(node.Permissions & ~(TNPermissions.Edit | TNPermissions.Delete));
 					// Encrypted content keeps its remove rights unless the reference is read-only,
 					// but it can never be edited through this reference.
 					if (child.WasEncrypted)
@@ -140,7 +140,7 @@ namespace ALDATO.TreeNodes.V02_00
 				{
 					TN node = ch[0];
 					if (ReferenceIsReadOnly)
-						node.SetTreePermissions(node.Permissions & ~TNPermissions.RemovePermissions);
+						node.SetTreePermissions(node.Permissions & ~(TNPermissions.Edit | TNPermissions.Delete));
 					else
 						node.SetTreePermissions(node.Permissions | TNPermissions.Edit | TNPermissions.Delete);
 					node.Invalidate();

@@ -35,9 +35,9 @@ namespace ALDATO.TreeNodes.V02_00
 			// A signed definition cannot be deleted, and an encrypted one can be neither edited
 			// nor inserted into.
 			if (KeyNode.WasSigned)
-				Permissions &= ~TNPermissions.Deletable;
+				Permissions &= ~TNPermissions.Delete;
 			if (KeyNode.WasEncrypted)
-				Permissions &= ~(TNPermissions.Editable | TNPermissions.Insertable);
+				Permissions &= ~TNPermissions.Edit;
 			// Starts with the base icon so the node has an icon before any verification result
 			// arrives.
 			nodeIcon = base.nc_NodeIcon;

@@ -36,9 +36,9 @@ namespace ALDATO.TreeNodes.V02_00
 		protected TN_MachineDefinition(gdml.Nodes.V02_00.MachineDefinition gdmlNode, TN parentTreeNode) : base(gdmlNode, parentTreeNode)
 		{
 			if(KeyNode.WasSigned)
-				Permissions &= ~TNPermissions.DeleteDescendants;
+				Permissions &= ~TNPermissions.Delete;
 			if (KeyNode.WasEncrypted)
-				Permissions &= ~TNPermissions.EditDescendants;
+				Permissions &= ~TNPermissions.Edit;
 
 			nodeIcon = base.nc_NodeIcon;
 		}
