@@ -265,12 +265,12 @@ namespace ALDATO.TreeNodes.V01_00
                 return KinematicsDefinition.AdditionalSettings; 
             }
         }
-        private SolutionSelectionRules SSR
+        private System.Collections.ObjectModel.ObservableCollection<gdml.Nodes.V01_00.Rule> SSR
         {
             get
             {
                 if (AS.SolutionSelectionRules == null)
-                    AS.SolutionSelectionRules = new SolutionSelectionRules();
+                    AS.SolutionSelectionRules = new System.Collections.ObjectModel.ObservableCollection<gdml.Nodes.V01_00.Rule>();
                 return AS.SolutionSelectionRules;
             }
         }
@@ -278,7 +278,7 @@ namespace ALDATO.TreeNodes.V01_00
         [TypeConverter(typeof(CollectionCountTypeConverter<NoCollectionExclude, gdml.Nodes.V01_00.Rule>))]
         [Category("CAT_AdditionalSettings")]
         [Editor(typeof(CollectionEditorEx<NoCollectionExclude, gdml.Nodes.V01_00.Rule>), typeof(UITypeEditor))]
-        public System.Collections.ObjectModel.ObservableCollection<gdml.Nodes.V01_00.Rule> SolutionSelectionRules { get { return SSR.Rules; } }
+        public System.Collections.ObjectModel.ObservableCollection<gdml.Nodes.V01_00.Rule> SolutionSelectionRules { get { return SSR; } }
 
         [TypeConverter(typeof(CollectionCountTypeConverter<NoCollectionExclude, gdml.Nodes.V02_00.AxisUsage>))]
         [Category("CAT_AdditionalSettings")]
