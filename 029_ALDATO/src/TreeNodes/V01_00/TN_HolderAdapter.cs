@@ -268,13 +268,13 @@ namespace ALDATO.TreeNodes.V01_00 {
         public override void GetSerialEditPropertyNames(List<_SEPD> list) {
             base.GetSerialEditPropertyNames(list);
 
-            list.Add(new SEPD<TN_HolderAdapter, MVector3>(Resources.CAT_Transformation, "Translation", Resources.DN_Translation_Trans, new SEPD[] {
+            list.Add(new SEPD<TN_HolderAdapter, MVector3>(Resources.CAT_Transformation, "Translation", Resources.DN_Translation_Trans, new _SEPD[] {
                 new SEPD<MVector3, double>("", "X", "X"),
                 new SEPD<MVector3, double>("", "Y", "Y"),
                 new SEPD<MVector3, double>("", "Z", "Z")
             }));
 
-            list.Add(new SEPD<TN_HolderAdapter, MVector3>(Resources.CAT_Transformation, "RotationAxis", Resources.DN_Rotation_RotAxis, new SEPD[] {
+            list.Add(new SEPD<TN_HolderAdapter, MVector3>(Resources.CAT_Transformation, "RotationAxis", Resources.DN_Rotation_RotAxis, new _SEPD[] {
                 new SEPD<MVector3, double>("", "X", "X"),
                 new SEPD<MVector3, double>("", "Y", "Y"),
                 new SEPD<MVector3, double>("", "Z", "Z")
@@ -282,7 +282,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 
             list.Add(new SEPD<TN_HolderAdapter, double>(Resources.CAT_Transformation, "RotationAngle", Resources.DN_Rotation_RotAngle));
 
-            list.Add(new SEPD<TN_HolderAdapter, MVector3>(Resources.CAT_Transformation, "RotationCenter", Resources.DN_Rotation_RotCenter, new SEPD[] {
+            list.Add(new SEPD<TN_HolderAdapter, MVector3>(Resources.CAT_Transformation, "RotationCenter", Resources.DN_Rotation_RotCenter, new _SEPD[] {
                 new SEPD<MVector3, double>("", "X", "X"),
                 new SEPD<MVector3, double>("", "Y", "Y"),
                 new SEPD<MVector3, double>("", "Z", "Z")
