@@ -29,6 +29,7 @@ using ALDATO.PluginDefs;
 using ALDATO.Visitors;
 using ALDATO.Properties;
 using Global = BrateTor.SimNCMachineApi.Global;
+using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.TreeNodes
 {

@@ -15,6 +15,7 @@ using System.Collections.ObjectModel;
 using ALDATO.Properties;
 using System.Drawing;
 using Node = gdml.Nodes.__Node;
+using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.TreeNodes.V02_00
 {
