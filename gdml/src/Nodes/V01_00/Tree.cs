@@ -265,7 +265,7 @@ namespace gdml.Nodes.V01_00
         public _Tool Tool { get => tool; set => tool = Adopt(value); }
     }
 
-    public class Workpiece : _Node { }
+    public class Workpiece : _Group { }
 
     public class WorkpieceAdapter : _Adapter
     {
