@@ -4,7 +4,6 @@ namespace ALDATO.TreeNodes
     using BrateTor;
     using BrateTor.SimNCApiBasics;
     using BrateTor.SimNCCoreApi;
-    using BrateTor.SimNCProgramApi;
     using gdml.Nodes;
     using gdml.Nodes.V01_00;
     using Infragistics.Win.UltraWinToolbars;
@@ -17,6 +16,8 @@ namespace ALDATO.TreeNodes
     using System.Drawing;
     using System.Drawing.Design;
     using System.Windows.Forms;
+    using Solid = BrateTor.SimNCCoreApi.Solid;
+    using FaceMesh = gdml.Nodes.V01_00.FaceMesh;
 
     public abstract class TN__Shape : TN__WorkpieceShape
     {
@@ -68,7 +69,7 @@ namespace ALDATO.TreeNodes
                             this.typeofCollisionGeometry = null;
                             _GeometryNodes newGeometry = null;
                             this.CollisionGeometry = null;
-                            base.UndoStack.RecordGeometryChanged(owner, this, oldType, oldGeometry, newType, newGeometry);
+                            UndoStack.RecordGeometryChanged(owner, this, oldType, oldGeometry, newType, newGeometry);
                         }
                         else if (value == typeof(MacroReference))
                         {
@@ -81,7 +82,7 @@ namespace ALDATO.TreeNodes
                             Type newType = this.typeofCollisionGeometry = value;
                             _GeometryNodes newGeometry = null;
                             this.CollisionGeometry = null;
-                            base.UndoStack.RecordGeometryChanged(owner2, this, oldType, oldGeometry, newType, newGeometry);
+                            UndoStack.RecordGeometryChanged(owner2, this, oldType, oldGeometry, newType, newGeometry);
                         }
                         else
                         {
@@ -89,7 +90,7 @@ namespace ALDATO.TreeNodes
                             // are read before the assignments inside the call replace them. If
                             // CreateInstance yields a non-_GeometryNodes type, the "as" gives null
                             // and the solid is removed.
-                            base.UndoStack.RecordGeometryChanged(base.Owner, this, this.typeofCollisionGeometry, this.CollisionGeometry, this.typeofCollisionGeometry = value, this.CollisionGeometry = Activator.CreateInstance(this.typeofCollisionGeometry) as _GeometryNodes);
+                            UndoStack.RecordGeometryChanged(base.Owner, this, this.typeofCollisionGeometry, this.CollisionGeometry, this.typeofCollisionGeometry = value, this.CollisionGeometry = Activator.CreateInstance(this.typeofCollisionGeometry) as _GeometryNodes);
                         }
                     }
                     finally
@@ -149,7 +150,7 @@ namespace ALDATO.TreeNodes
             get => 
                 this._Shape.CollisionSolid;
             set => 
-                (this._Shape.CollisionSolid = value as CollisionSolid);
+                this._Shape.CollisionSolid = value as CollisionSolid;
         }
 
         public override MVector3 CollisionSolidTranslation
@@ -159,7 +160,7 @@ namespace ALDATO.TreeNodes
             get => 
                 (MVector3) ((_Transformation) this.CollisionSolid.Transformation).Translation.Trans;
             set => 
-                (((_Transformation) this.CollisionSolid.Transformation).Translation.Trans = (SVector3) value);
+                ((_Transformation) this.CollisionSolid.Transformation).Translation.Trans = (SVector3) value;
         }
 
         public override MVector3 CollisionSolidRotationAxis
@@ -167,7 +168,7 @@ namespace ALDATO.TreeNodes
             get => 
                 (MVector3) ((_Transformation) this.CollisionSolid.Transformation).Rotation.RotAxis;
             set => 
-                (((_Transformation) this.CollisionSolid.Transformation).Rotation.RotAxis = (SVector3) value);
+                ((_Transformation) this.CollisionSolid.Transformation).Rotation.RotAxis = (SVector3) value;
         }
 
         public override double CollisionSolidRotationAngle
@@ -175,7 +176,7 @@ namespace ALDATO.TreeNodes
             get => 
                 ((_Transformation) this.CollisionSolid.Transformation).Rotation.RotAngle;
             set => 
-                (((_Transformation) this.CollisionSolid.Transformation).Rotation.RotAngle = value);
+                ((_Transformation) this.CollisionSolid.Transformation).Rotation.RotAngle = value;
         }
 
         public override MVector3 CollisionSolidRotationCenter
@@ -183,7 +184,7 @@ namespace ALDATO.TreeNodes
             get => 
                 (MVector3) ((_Transformation) this.CollisionSolid.Transformation).Rotation.RotCenter;
             set => 
-                (((_Transformation) this.CollisionSolid.Transformation).Rotation.RotCenter = (SVector3) value);
+                ((_Transformation) this.CollisionSolid.Transformation).Rotation.RotCenter = (SVector3) value;
         }
 
         public override Image nc_X2

@@ -2,7 +2,6 @@ namespace ALDATO.TreeNodes {
     using Aga.Controls.Tree;
     using BrateTor;
     using BrateTor.SimNCCoreApi;
-    using BrateTor.SimNCProgramApi;
     using gdml.Nodes;
     using gdml.Nodes.V01_00;
     using Infragistics.Win.UltraWinToolbars;
@@ -55,7 +54,7 @@ namespace ALDATO.TreeNodes {
                 index = Math.Min(index, this._Parent.Children.Count);
                 // The addition is recorded with the clamped index before the insert, so undo
                 // removes the child at the position it actually received.
-                base.UndoStack.RecordNodeAdded(base.Owner, index, typeof(_ChildNode), this._Parent, child);
+                UndoStack.RecordNodeAdded(base.Owner, index, typeof(_ChildNode), this._Parent, child);
                 this._Parent.Children.Insert(index, child as _ChildNode);
             }
             return base.AddChild(index, type, child);
@@ -72,7 +71,7 @@ namespace ALDATO.TreeNodes {
                 {
                     // The removal is recorded before RemoveAt, while the index is still valid, so
                     // undo can reinsert the child at the same position.
-                    base.UndoStack.RecordNodeRemoved(base.Owner, index, typeof(_ChildNode), this._Parent, child);
+                    UndoStack.RecordNodeRemoved(base.Owner, index, typeof(_ChildNode), this._Parent, child);
                     this._Parent.Children.RemoveAt(index);
                 }
             }

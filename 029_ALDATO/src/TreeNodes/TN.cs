@@ -16,7 +16,6 @@ using Aga.Controls.Tree.NodeControls;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
 
-using gdml.Attributes;
 using gdml.Nodes;
 using gdml.Nodes.V01_00;
 using gdml.Nodes.V02_00;
@@ -29,6 +28,8 @@ using ALDATO.Design;
 using ALDATO.PluginDefs;
 using ALDATO.Visitors;
 using ALDATO.Properties;
+using Global = BrateTor.SimNCMachineApi.Global;
+using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.TreeNodes
 {

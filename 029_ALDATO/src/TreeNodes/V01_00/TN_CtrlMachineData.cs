@@ -9,7 +9,6 @@ using System.Drawing.Design;
 using gdml.Nodes;
 using Infragistics.Win.UltraWinToolbars;
 using BrateTor.SimNCApiBasics;
-using BrateTor.SimNCController;
 using ALDATO.Design;
 
 namespace ALDATO.TreeNodes.V01_00
@@ -267,7 +266,7 @@ namespace ALDATO.TreeNodes.V01_00
 				gdml.Nodes.V01_00.MachineCoordinateSystem oldValue = CtrlMachineData.MachineCoordinateSystem;
 				CtrlMachineData.MachineCoordinateSystem = value;
 				Program.AddUpdateActions(UpdateActions.RefreshPropertyGrid | UpdateActions.Redraw);
-				this.UndoStack.RecordPropertyChanged(Owner,
+				UndoStack.RecordPropertyChanged(Owner,
 						this, A.Symbol("MachineCoordinateSystem"),
 						oldValue, value);
 			}

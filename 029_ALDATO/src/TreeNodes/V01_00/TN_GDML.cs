@@ -8,11 +8,10 @@ using gdml.Nodes.V01_00;
 using Infragistics.Win.UltraWinToolbars;
 using ALDATO.Design;
 using ALDATO.Localization;
-using ALDATO.Nodes.PGNodes.V01_00;
-using ALDATO.Nodes.V01_00;
 using ALDATO.Visitors;
 using ALDATO.Properties;
 using System.Linq;
+using gdml.Nodes;
 
 namespace ALDATO.TreeNodes.V01_00 {
     /// <summary>

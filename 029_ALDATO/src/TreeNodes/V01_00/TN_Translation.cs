@@ -40,6 +40,8 @@ namespace ALDATO.TreeNodes.V01_00
 			asReplacement = false;
 			return false;
 		}
+		internal override TN InsertItem(Type type) { return null; }
+		internal override TN AddChild(__Node child) { return null; }
 
 		internal override int IndexOf(__Node child)
 		{
@@ -69,7 +71,7 @@ namespace ALDATO.TreeNodes.V01_00
 				// the change the kinematic chain is invalidated so dependent positions are
 				// recomputed.
 				MVector3 oldvalue = (MVector3)Translation.Trans;
-				Translation.Trans = (SVector3?)value;
+				Translation.Trans = (SVector3)value;
 				Program.AddUpdateActions(UpdateActions.DocumentModified);
 				InvalidateKinematicChain();
 				UndoStack.RecordPropertyChanged(Owner, this, nameof(Direction), oldvalue, value);

@@ -8,15 +8,11 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 
-using DpUtils.General;
-using DpUtils.Dialogs;
 
 using gdml.Nodes;
 using gdml.Nodes.V01_00;
 using gdml.Nodes.V02_00;
-using gdml.SimpleElements;
 
-using ALDATO.General;
 using ALDATO.Properties;
 using ALDATO.TreeNodes.V01_00;
 using ALDATO.Visitors;
@@ -39,9 +35,9 @@ namespace ALDATO.TreeNodes.V02_00
 			// A signed definition cannot be deleted, and an encrypted one can be neither edited
 			// nor inserted into.
 			if (KeyNode.WasSigned)
-				Permissions &= ~TNPermissions.Deletable;
+				Permissions &= ~TNPermissions.Delete;
 			if (KeyNode.WasEncrypted)
-				Permissions &= ~(TNPermissions.Editable | TNPermissions.Insertable);
+				Permissions &= ~TNPermissions.Edit;
 			// Starts with the base icon so the node has an icon before any verification result
 			// arrives.
 			nodeIcon = base.nc_NodeIcon;

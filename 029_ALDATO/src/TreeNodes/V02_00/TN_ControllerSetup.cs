@@ -4,12 +4,9 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 
 using Infragistics.Win.UltraWinToolbars;
-using DpUtils.General;
-using DpUtils.Dialogs;
 
 using gdml.Nodes.V02_00;
 
-using ALDATO.Dialogs.V02_00;
 using ALDATO.Properties;
 using ALDATO.Visitors;
 using ALDATO.Design;
@@ -55,6 +52,9 @@ namespace ALDATO.TreeNodes.V02_00
 			asReplacement = false;
 			return false;
 		}
+		internal override TN InsertItem(Type type) { return null; }
+		internal override TN AddChild(gdml.Nodes.__Node child) { return null; }
+		internal override int IndexOf(gdml.Nodes.__Node child) { return -1; }
 
 		internal override void Accept(TNVisitorBase visitor)
 		{

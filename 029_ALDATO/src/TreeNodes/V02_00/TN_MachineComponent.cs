@@ -1,6 +1,5 @@
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
-using BrateTor.SimNCMachineApi.PartProgram;
 using gdml.Nodes;
 using gdml.Nodes.V01_00;
 using gdml.Nodes.V02_00;
@@ -16,7 +15,7 @@ using R = ALDATO.Properties.Resources;
 using System.ComponentModel;
 using System.Drawing;
 using G = gdml.Nodes;
-using ALDATO.Solids;
+using Global = BrateTor.SimNCMachineApi.Global;
 
 namespace ALDATO.TreeNodes.V02_00
 {
@@ -67,16 +66,16 @@ namespace ALDATO.TreeNodes.V02_00
 			// States not listed here keep the current icon, and the tree is refreshed either way.
 			switch (Owner.VerificationState)
 			{
-				case TOwnerNode.VerificationState.Unknown:
+				case ALDATO.VerificationState.Unknown:
 					nodeIcon = base.nc_NodeIcon;
 					break;
-				case TOwnerNode.VerificationState.Ok:
+				case ALDATO.VerificationState.Ok:
 					nodeIcon = R.VerifyMachineComponentOk16;
 					break;
-				case TOwnerNode.VerificationState.Errors:
+				case ALDATO.VerificationState.Errors:
 					nodeIcon = R.VerifyMachineComponentError16;
 					break;
-				case TOwnerNode.VerificationState.Warnings:
+				case ALDATO.VerificationState.Warnings:
 					nodeIcon = R.VerifyMachineComponentWarning16;
 					break;
 			}
@@ -276,7 +275,7 @@ namespace ALDATO.TreeNodes.V02_00
 					// If creation fails, null is returned and nothing is cached, so the next read
 					// tries again.
 					EResult r = RenderTree.Create(materialDescription, out this.renderTree);
-					if (r != EResult.Code.Ok)
+					if (r != EResult.SUCCESS)
 					{
 						return null;
 					}

@@ -10,6 +10,7 @@ using gdml.Nodes.V02_00;
 using ALDATO.API;
 using ALDATO.Design;
 using ALDATO.Visitors;
+using Global = BrateTor.SimNCMachineApi.Global;
 
 namespace ALDATO.TreeNodes.V02_00
 {
@@ -35,9 +36,9 @@ namespace ALDATO.TreeNodes.V02_00
 		protected TN_MachineDefinition(gdml.Nodes.V02_00.MachineDefinition gdmlNode, TN parentTreeNode) : base(gdmlNode, parentTreeNode)
 		{
 			if(KeyNode.WasSigned)
-				Permissions &= ~TNPermissions.DeleteDescendants;
+				Permissions &= ~TNPermissions.Delete;
 			if (KeyNode.WasEncrypted)
-				Permissions &= ~TNPermissions.EditDescendants;
+				Permissions &= ~TNPermissions.Edit;
 
 			nodeIcon = base.nc_NodeIcon;
 		}
@@ -277,7 +278,7 @@ namespace ALDATO.TreeNodes.V02_00
 				{
 					// On failure null is returned and the field stays null, so the next access
 					// tries again.
-					if(RenderTree.Create(GetMachineDescription(), out renderTree) != BrateTor.SimNCApiBasics.EResult.Ok)
+					if(RenderTree.Create(GetMachineDescription(), out renderTree) != BrateTor.SimNCApiBasics.EResult.SUCCESS)
 						return null;
 				}
 				return renderTree;
