@@ -1,100 +1,108 @@
+using System;
 using System.Drawing;
-using System.Windows.Forms;
+using Infragistics.Shared;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinSpellChecker;
 
 namespace Infragistics.Win.FormattedLinkLabel
 {
 	/// <summary>
-	/// The owner through which the formatted link editor of a formatted text control reads the
-	/// control's value and settings.
+	/// The owner through which the <see cref="FormattedLinkEditor"/> of a formatted text control
+	/// reads the control's value, appearances and settings.
 	/// </summary>
 	public class FormattedTextEditorOwnerInfo : EditorButtonControlBase.EditorButtonOwnerInfo
 	{
+		#region Private Members
+
 		private UltraFormattedTextEditorBase control;
 
+		#endregion // Private Members
+
+		#region Constructor
+
 		/// <summary>
-		/// Creates the owner of the given control's editor.
+		/// Creates the owner of the control's editor.
 		/// </summary>
-		public FormattedTextEditorOwnerInfo(UltraFormattedTextEditorBase control) : base(control)
+		public FormattedTextEditorOwnerInfo( UltraFormattedTextEditorBase control ) : base( control )
 		{
 			this.control = control;
 		}
 
+		#endregion // Constructor
+
+		#region Overrides
+
 		/// <summary>
-		/// Returns the control's value.
+		/// The control's value.
 		/// </summary>
-		public override object GetValue(object ownerContext)
+		public override object GetValue( object ownerContext )
 		{
 			return this.control.Value;
 		}
 
 		/// <summary>
-		/// Resolves the control's appearance.
+		/// The control's appearance, or the link appearance the custom area names.
 		/// </summary>
-		public override bool ResolveAppearance(object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps,
-			EmbeddableEditorArea area, bool hotTracking, string customArea)
+		public override bool ResolveAppearance( object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorArea area, bool hotTracking, string customArea )
 		{
-			this.control.ResolveAppearance(ref appearance, ref requestedProps);
+			if ( EmbeddableEditorArea.Custom == area )
+				return this.control.ResolveCustomAreaAppearance( ref appearance, ref requestedProps, customArea );
+
+			this.control.ResolveAppearance( ref appearance, ref requestedProps );
 			return true;
 		}
 
 		/// <summary>
-		/// Returns the control's border style.
+		/// The control draws the borders itself, so the editor's element has none.
 		/// </summary>
-		public override bool GetBorderStyle(object ownerContext, out UIElementBorderStyle borderStyle)
+		public override bool GetBorderStyle( object ownerContext, out UIElementBorderStyle borderStyle )
 		{
-			borderStyle = this.control.BorderStyleResolved;
+			borderStyle = UIElementBorderStyle.None;
 			return true;
 		}
 
-		/// <summary>
-		/// Returns the control's padding.
-		/// </summary>
-		public override bool GetPadding(object ownerContext, out Size padding)
+		public override bool GetPadding( object ownerContext, out Size padding )
 		{
 			padding = this.control.Padding;
 			return true;
 		}
 
-		/// <summary>
-		/// Returns whether the control is read-only.
-		/// </summary>
-		public override bool IsReadOnly(object ownerContext)
+		public override bool WrapText( object ownerContext )
+		{
+			return this.control.WrapText;
+		}
+
+		public override bool IsMultiLine( object ownerContext )
+		{
+			return true;
+		}
+
+		public override bool IsReadOnly( object ownerContext )
 		{
 			return this.control.IsReadOnly;
 		}
 
 		/// <summary>
-		/// The text may span several lines.
+		/// The control, which link events report as their context.
 		/// </summary>
-		public override bool IsMultiLine(object ownerContext)
+		public override object GetExternalContext( object ownerContext )
 		{
-			return true;
+			return this.control;
 		}
 
-		/// <summary>
-		/// Returns whether the control wraps its text.
-		/// </summary>
-		public override bool WrapText(object ownerContext)
+		public override EmbeddableElementDisplayStyle GetDisplayStyle( object ownerContext )
 		{
-			return this.control.WrapText;
+			UltraFormattedTextEditor editorControl = this.control as UltraFormattedTextEditor;
+			return null != editorControl ? editorControl.DisplayStyleResolved : EmbeddableElementDisplayStyle.Standard;
 		}
 
-		/// <summary>
-		/// Returns the control's image list.
-		/// </summary>
-		public override ImageList GetImageList(object ownerContext)
+		public override IUltraSpellChecker GetSpellChecker( object ownerContext )
 		{
-			return this.control.ImageList;
+			UltraFormattedTextEditor editorControl = this.control as UltraFormattedTextEditor;
+			return null != editorControl ? editorControl.SpellChecker : null;
 		}
 
-		/// <summary>
-		/// Returns the display style of an <see cref="UltraFormattedTextEditor"/>.
-		/// </summary>
-		public override EmbeddableElementDisplayStyle GetDisplayStyle(object ownerContext)
-		{
-			UltraFormattedTextEditor editor = this.control as UltraFormattedTextEditor;
-			return editor != null ? editor.DisplayStyle : base.GetDisplayStyle(ownerContext);
-		}
+		#endregion // Overrides
 	}
 }

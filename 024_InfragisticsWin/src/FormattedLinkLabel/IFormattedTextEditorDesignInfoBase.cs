@@ -1,13 +1,14 @@
 namespace Infragistics.Win.FormattedLinkLabel
 {
 	/// <summary>
-	/// Design-time information about a formatted text control, read by its designer.
+	/// Layout information the designer asks of the formatted text controls.
 	/// </summary>
 	public interface IFormattedTextEditorDesignInfoBase
 	{
 		/// <summary>
-		/// The distance from the top of the control to the base line of its first line of text.
+		/// Returns the distance from the top of the control to the base line of its first line
+		/// of text.
 		/// </summary>
-		DefaultableInteger GetTextBaseLine();
+		DefaultableInteger GetTextBaseLine( );
 	}
 }

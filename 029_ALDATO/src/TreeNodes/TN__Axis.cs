@@ -1,11 +1,8 @@
 using BrateTor;
 using BrateTor.SimNCApiBasics;
-using BrateTor.SimNCApiGfx.GfxNodes;
-using BrateTor.SimNCApiGfx.Pipeline;
 using BrateTor.SimNCMachineApi;
 using gdml.Nodes;
 using gdml.Nodes.V01_00;
-using GdmllAbstract;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using ALDATO.Design;
 using ALDATO.Document_Panels;
@@ -17,6 +14,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Linq;
+using Global = BrateTor.SimNCMachineApi.Global;
 
 namespace ALDATO.TreeNodes
 {
@@ -81,7 +79,7 @@ namespace ALDATO.TreeNodes
             // tree, axis list panel and modified flag are refreshed in every case.
             if (UsePositions && PositionType == AxisPositionType.Set)
             {
-                MN<MachineNodeAxisBase>().SetPositionsAsSet(_Axis.PositionSet);
+                MN<MachineNodeAxisBase>().SetPositionsAsSet(_Axis.PositionSet.ToArray());
             }
 
             Invalidate();
@@ -191,7 +189,7 @@ namespace ALDATO.TreeNodes
                 else if (PositionType == AxisPositionType.Set)
                 {
                     // Set positions
-                    BSInfo.Throw(mna.SetPositionsAsSet(_Axis.PositionSet));
+                    BSInfo.Throw(mna.SetPositionsAsSet(_Axis.PositionSet.ToArray()));
                 }
             }
         }

@@ -1,6 +1,4 @@
 using BrateTor.SimNCApiBasics;
-using BrateTor.SimNCApiGfxSupport.RenderDescription;
-using BrateTor.SimNCApiGfxSupport.RenderPropertyHandling;
 using BrateTor.SimNCMachineApi;
 using gdml.Nodes;
 using Infragistics.Win.UltraWinToolbars;
@@ -11,6 +9,7 @@ using System.ComponentModel;
 using System.Linq;
 using ALDATO.API;
 using V = gdml.Nodes.V01_00;
+using Global = BrateTor.SimNCMachineApi.Global;
 
 namespace ALDATO.TreeNodes.V01_00
 {
@@ -237,7 +236,7 @@ namespace ALDATO.TreeNodes.V01_00
                     __Node item = System.Activator.CreateInstance( type ) as __Node;
                     // The undo entry is recorded before the child is swapped, so it captures the
                     // old child as the replaced node.
-                    this.UndoStack.RecordNodeReplaced( this.Owner, typeof( V._ChildNode ), this.MachineComponent, this.MachineComponent.Child as __Node, item );
+                    UndoStack.RecordNodeReplaced( this.Owner, typeof( V._ChildNode ), this.MachineComponent, this.MachineComponent.Child as __Node, item );
                     this.MachineComponent.Child = item as V._ChildNode;
                     // update attached machine parts
                     this.InvalidateRenderRoot();
@@ -277,7 +276,7 @@ namespace ALDATO.TreeNodes.V01_00
             {
                 if( typeof( V._ChildNode ).IsAssignableFrom( type ) )
                 {
-                    this.UndoStack.RecordNodeAdded( this.Owner, -1, type, this.MachineComponent, child );
+                    UndoStack.RecordNodeAdded( this.Owner, -1, type, this.MachineComponent, child );
                     this.MachineComponent.Child = child as V._ChildNode;
                 }
             }
@@ -292,7 +291,7 @@ namespace ALDATO.TreeNodes.V01_00
                 // child; the base removal runs in either case.
                 if( this.MachineComponent.Child == child )
                 {
-                    this.UndoStack.RecordNodeRemoved( this.Owner, -1, typeof( V._ChildNode ), this.MachineComponent, child );
+                    UndoStack.RecordNodeRemoved( this.Owner, -1, typeof( V._ChildNode ), this.MachineComponent, child );
                     this.MachineComponent.Child = null;
                 }
             }
@@ -350,7 +349,7 @@ namespace ALDATO.TreeNodes.V01_00
                 if( this.renderTree == null || !this.renderTree.IsValid )
                 {
                     // When creation fails, null is returned and the next read tries again.
-                    if( RenderTree.Create( this.GetMachineDescription(), out this.renderTree ) != EResult.NoError )
+                    if( RenderTree.Create( this.GetMachineDescription(), out this.renderTree ) != EResult.SUCCESS )
                     {
                         return null;
                     }

@@ -1,5 +1,4 @@
 using BrateTor.SimNCMachineApi;
-using gdml.Model;
 using gdml.Nodes;
 using MachineNodeType = BrateTor.SimNCMachineApi.MachineNodeToolCarrier;
 using gdml.Nodes.V01_00;
@@ -15,7 +14,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 	/// Provides the functionality for <see cref="ToolCarrier"/> in treeview-style applications.
 	/// </summary>
 	[AutoNodeName("ToolCarrier_{0}")]
-	class TN_ToolCarrier : TN__Parent, IMachineNode {
+	class TN_ToolCarrier : TN__Parent, API.IMachineNode {
 		protected TN_ToolCarrier(ToolCarrier gdmlNode, TN parentTreeNode)
 		: base(gdmlNode, parentTreeNode) {
 		}
@@ -58,7 +57,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 					Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.RefreshPropertyGrid);
 				}
 				// The incoming array itself is stored for undo, not a copy of it.
-				this.UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(34023), oldMagazineRef, value);
+				UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(34023), oldMagazineRef, value);
 			}
 		}
 
