@@ -2238,7 +2238,7 @@ namespace Infragistics.Win.Misc
         {
             // By default no gesture mode is offered. Derived controls override the helper methods
             // to take part in touch handling.
-            return new Touch.GestureInfo(null, null, Touch.GestureModes.None, null);
+            return new Touch.GestureInfo(null, null, GestureModes.None, null);
         }
 
         protected virtual bool StartDragSelectionHelper(UIElement containerElement, Keys modifierKeys, out IEnumerable<ISelectableItem> initialSelection, out Type selectableItemType)

@@ -2821,7 +2821,7 @@ namespace Infragistics.Win.Misc
                 TileHeaderUIElement headerElement = element as TileHeaderUIElement;
                 if (headerElement != null)
                 {
-                    e.Mode = Touch.GestureModes.None;
+                    e.Mode = GestureModes.None;
                     break;
                 }
             }
