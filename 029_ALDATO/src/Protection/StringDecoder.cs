@@ -28,5 +28,8 @@ namespace Protection
       _outputBuffer = new MemoryStream((int)byte.MinValue);
       _lock = new object();
     }
+
+    // The decoding is hidden and not part of these sources: nothing is decoded.
+    internal static byte[] ge(long key, Stream input) => null;
   }
 }

@@ -23,5 +23,8 @@ namespace Protection
         Data = StringDecoder.ge(97L, str);
       }
     }
+
+    // The table's text is hidden and its resource is not part of these sources: no index gives readable text.
+    internal static string fx(int index) => string.Empty;
   }
 }
