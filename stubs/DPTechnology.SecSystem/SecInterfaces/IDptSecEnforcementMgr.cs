@@ -5,5 +5,6 @@ namespace DPTechnology.SecSystem.SecInterfaces
   {
     void CheckOutLicense(IDptSecLicenseRequest request, double smcDate);
     void CheckInLicense();
+    bool ForceCheckHasValidLicense();
   }
 }
