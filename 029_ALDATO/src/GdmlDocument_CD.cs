@@ -1160,7 +1160,7 @@ namespace ALDATO
                 res = bsChan.KinematicsDefinitionGetElementType(kinematicsName, ik, out type);
                 switch (type)
                 {
-                    case BSControllerDescription.EKinematicsDefinitionElementType.TYPE_TRANSLATION:
+                    case BSControllerDescription.EKinematicsDefinitionElementType.TRANSLATION:
                         {
                             gn.Translation transNode = new gn.Translation();
                             SVector3 trans;
@@ -1169,7 +1169,7 @@ namespace ALDATO
                             nodes.Add(transNode);
                         }
                         break;
-                    case BSControllerDescription.EKinematicsDefinitionElementType.TYPE_ROTATION:
+                    case BSControllerDescription.EKinematicsDefinitionElementType.ROTATION:
                         {
                             gn.Rotation rotNode = new gn.Rotation();
                             SPoint3 origin;
@@ -1183,7 +1183,7 @@ namespace ALDATO
                             nodes.Add(rotNode);
                         }
                         break;
-                    case BSControllerDescription.EKinematicsDefinitionElementType.TYPE_AXIS:
+                    case BSControllerDescription.EKinematicsDefinitionElementType.AXIS:
                         {
                             gn.KinAxis axisNode = new gn.KinAxis();
                             BSControllerDescription.MachineComponent mc;

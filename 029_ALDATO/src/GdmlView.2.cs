@@ -136,9 +136,9 @@ namespace ALDATO {
 			if (!global::ALDATO.Properties.Settings.Default.View_UseGradient)
 				return false;
 
-			gl.NewList(ctx.displayLists + 3, ListMode.COMPILE);
+			gl.NewList(ctx.displayLists + 3, ListMode.Compile);
 			{
-				gl.MatrixMode(Matrix.MODELVIEW);
+				gl.MatrixMode(Matrix.ModelView);
 				gl.PushMatrix();
 
 				gl.LoadIdentity();
@@ -146,14 +146,14 @@ namespace ALDATO {
 				// the scene draws in front of it.
 				gl.Translate(0, 0, 0.9999);
 
-				gl.MatrixMode(Matrix.PROJECTION);
+				gl.MatrixMode(Matrix.Projection);
 				gl.PushMatrix();
 				gl.LoadIdentity();
 
 				// Lighting is off so the vertex colours show as given: BackColor2 at the bottom
 				// edge and BackColor1 at the top.
 				gdmlPanel.UserLighting = false;
-				gl.Begin(PrimitiveType.QUADS);
+				gl.Begin(PrimitiveType.Quads);
 				{
 					gl.Color(global::ALDATO.Properties.Settings.Default.View_BackColor2);
 					gl.Vertex2(-1f, -1f);
@@ -166,9 +166,9 @@ namespace ALDATO {
 				gdmlPanel.UserLighting = true;
 
 				// Reset View Transformations
-				gl.MatrixMode(Matrix.PROJECTION);
+				gl.MatrixMode(Matrix.Projection);
 				gl.PopMatrix();
-				gl.MatrixMode(Matrix.MODELVIEW);
+				gl.MatrixMode(Matrix.ModelView);
 				gl.PopMatrix();
 			}
 			gl.EndList();
@@ -219,10 +219,10 @@ namespace ALDATO {
 		/// finally block restores the modelview matrix even on failure.
 		/// </summary>
 		private void BoundingBoxFeature(ref BoundingBox bb, MatingLib.Feature feature) {
-			gl.MatrixMode(Matrix.MODELVIEW);
+			gl.MatrixMode(Matrix.ModelView);
 			gl.PushMatrix();
 			try {
-				using (new TransformationScope(feature.Transformation, false, Matrix.MODELVIEW)) {
+				using (new TransformationScope(feature.Transformation, false, Matrix.ModelView)) {
 					double d = CalculateUnit((SVector3)feature.PickedPointLocal);
 					SPoint3 ptCenter = feature.GetCenter();
 					gl.Translate(ptCenter.X, ptCenter.Y, ptCenter.Z);
@@ -236,12 +236,12 @@ namespace ALDATO {
 
 		private bool CustomDrawOverlay(bool opaque, SCustomDrawContext ctx) {
 			// The opaque pass compiles list +0, the overlay pass list +2.
-			gl.NewList(ctx.displayLists + (uint)(opaque ? 0 : 2), ListMode.COMPILE);
+			gl.NewList(ctx.displayLists + (uint)(opaque ? 0 : 2), ListMode.Compile);
 			{
 				bool userLighting = gdmlPanel.UserLighting;
 				gdmlPanel.UserLighting = true;
 				gl.LineWidth(1.0f);
-				gl.MatrixMode(Matrix.MODELVIEW);
+				gl.MatrixMode(Matrix.ModelView);
 
 				if (CurrentNodes.Count > 0 && Settings.DisplayTripod)
 					CustomDrawTripod(opaque);
@@ -293,7 +293,7 @@ namespace ALDATO {
 							gl.Translate(machineNodeAcc.Translation.X, machineNodeAcc.Translation.Y, machineNodeAcc.Translation.Z);
 							gl.Rotate(machineNodeAcc.RotationAngle, machineNodeAcc.RotationAxisDirection.X, machineNodeAcc.RotationAxisDirection.Y, machineNodeAcc.RotationAxisDirection.Z);
 
-							gl.Material(FaceSide.BOTH, MaterialMode.DIFFUSE, c);
+							gl.Material(FaceSide.FrontAndBack, MaterialMode.Diffuse, c);
 							const double radius = 3;
 							glu.Sphere(radius * d, 24, 12);
 							gl.PopMatrix();
@@ -322,20 +322,20 @@ namespace ALDATO {
 				return;
 			SPoint3 ptCenter = _selectedBB.PtCenter;
 			double d = CalculateUnit((SVector3)ptCenter);
-			using (var transformationScope = new TransformationScope(_selectedBB.TransformationIncl, false, Matrix.MODELVIEW)) {
+			using (var transformationScope = new TransformationScope(_selectedBB.TransformationIncl, false, Matrix.ModelView)) {
 				bool oldUserLighting = gdmlPanel.UserLighting;
 				gdmlPanel.UserLighting = false;
 
 				float[] oldLineWidth = new float[1];
-				gl.Get(Parameter.LINE_WIDTH, oldLineWidth);
+				gl.Get(Parameter.LineWidth, oldLineWidth);
 				gl.LineWidth(5.0f);
 				bool[] oldDepthTestFlag = new bool[1];
-				gl.Get(Parameter.DEPTH_TEST, oldDepthTestFlag);
+				gl.Get(Parameter.DepthTest, oldDepthTestFlag);
 				// Depth test is off so the lines show through the geometry. Line width and the
 				// depth-test state are saved first and restored afterwards.
-				gl.Disable(State.DEPTH_TEST);
+				gl.Disable(State.DepthTest);
 
-				gl.Begin(PrimitiveType.LINES);
+				gl.Begin(PrimitiveType.Lines);
 				{
 					if (Settings.MatingShowBoundingBox) {
 						gl.Color(Color.White);
@@ -387,9 +387,9 @@ namespace ALDATO {
 				gl.End();
 
 				if (oldDepthTestFlag[0])
-					gl.Enable(State.DEPTH_TEST);
+					gl.Enable(State.DepthTest);
 				else
-					gl.Disable(State.DEPTH_TEST);
+					gl.Disable(State.DepthTest);
 				gl.LineWidth(oldLineWidth[0]);
 				gdmlPanel.UserLighting = oldUserLighting;
 			}

@@ -43,7 +43,7 @@ namespace ALDATO
 				colBlack= System.Drawing.Color.FromArgb(128,colBlack);
 			}
 
-			Matrix mm= Matrix.ModelsView;
+			Matrix mm= Matrix.ModelView;
 			gl.MatrixMode(mm);
 			// This push is matched by the pop in the finally block, so every early return below
 			// still restores the model-view matrix.
@@ -290,7 +290,7 @@ namespace ALDATO
 			bool opaque,
 			FeaturePair featurePair)
 		{
-			Matrix mm= Matrix.ModelsView;
+			Matrix mm= Matrix.ModelView;
 			gl.MatrixMode(mm);
 			var col0= System.Drawing.Color.Black;
 			var colx= System.Drawing.Color.Red;

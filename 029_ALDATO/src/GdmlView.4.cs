@@ -373,7 +373,7 @@ namespace ALDATO
         {
             MachineNodeBase rootNode;
             // A missing tree or root gives an all-zero box of volume 0.
-            if (renderTree == null || renderTree.GetRootNode(out rootNode) != BrateTor.SimNCApiBasics.EResult.OK || rootNode == null)
+            if (renderTree == null || renderTree.GetRootNode(out rootNode) != BrateTor.SimNCApiBasics.EResult.SUCCESS || rootNode == null)
             {
                 bbMin = new SPoint3(0.0, 0.0, 0.0);
                 bbMax = new SPoint3(0.0, 0.0, 0.0);
@@ -513,12 +513,12 @@ namespace ALDATO
             SetGeometryState(renderTree, machineRoot, GeometryState.Transparent, true, 0.75);
             var smndPath = new SMachineNodeData(machineRoot);
             var result0 = renderTree.SetOutlineProperties(smndPath, Settings.EdgeAngle, Settings.LineWidth, new SColor(Color.Black), 1.0, true);
-            var result1 = renderTree.SetOutline(smndPath, BrateTor.SimNCApiBasics.EOutlineMode.EdgeAndHull, true);
+            var result1 = renderTree.SetOutline(smndPath, BrateTor.SimNCApiBasics.EOutlineMode.OUTLINE, true);
             if (IsPositioning)
             {
                 var smnd = new SMachineNodeData(((TN)_transformable).GetMachineNode());
                 var result2 = renderTree.SetOutlineProperties(smnd, Settings.EdgeAngle, Settings.LineWidth, new SColor(Color.Yellow), 1.0, true);
-                var result3 = renderTree.SetOutline(smnd, BrateTor.SimNCApiBasics.EOutlineMode.EdgeAndHull, true);
+                var result3 = renderTree.SetOutline(smnd, BrateTor.SimNCApiBasics.EOutlineMode.OUTLINE, true);
             }
         }
         private void ApplySelectedDisplayMode(RenderTree renderTree, MachineNodeBase machineRoot, ALDATO.Properties.Settings S)
@@ -541,7 +541,7 @@ namespace ALDATO
         {
             BrateTor.SimNCMachineApi.EMachineNodeType type;
             var result = machineNode.GetType(out type);
-            if (type == BrateTor.SimNCMachineApi.EMachineNodeType.Shape)
+            if (type == BrateTor.SimNCMachineApi.EMachineNodeType.SHAPE)
             {
                 var tnsb = TN.FromMachineNode(machineNode) as TN__ShapeBase;
                 if (tnsb == null)

@@ -101,23 +101,23 @@ namespace ALDATO
                     // A hidden geometry keeps opacity 1.0 and, when edges are on, a computed
                     // outline, while Solid and Transparent use Own outlines.
                     var r2 = renderTree.SetTransparency(md, 1.0);
-                    var r3 = renderTree.SetOutline(md, edges ? EOutlineMode.Compute : EOutlineMode.Off);
+                    var r3 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED);
                     break;
                 case GeometryState.Solid:
                     var r4 = renderTree.SetVisible(md, true);
                     var r5 = renderTree.SetTransparency(md, 1.0);
-                    var r6 = renderTree.SetOutline(md, edges ? EOutlineMode.Own : EOutlineMode.Off);
+                    var r6 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED);
                     break;
                 case GeometryState.Transparent:
                     var r7 = renderTree.SetVisible(md, true);
                     var r8 = renderTree.SetTransparency(md, transparency);
-                    var r9 = renderTree.SetOutline(md, edges ? EOutlineMode.Own : EOutlineMode.Off);
+                    var r9 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED);
                     break;
                 case GeometryState.Wireframe:
                     var r10 = renderTree.SetVisible(md, true);
                     var r11 = renderTree.SetTransparency(md, 1.0);
                     // Wireframe ignores the edges flag and always draws every outline.
-                    var r12 = renderTree.SetOutline(md, EOutlineMode.All);
+                    var r12 = renderTree.SetOutline(md, EOutlineMode.WIREFRAME);
                     break;
                 default:
                     break;
@@ -264,7 +264,7 @@ namespace ALDATO
             // Verification runs only from the Clean state; the state is set to Ok, Errors or
             // Warnings at the end, so a repeat call does nothing until something resets it to
             // Clean.
-            if (Document.VerificationState != VerificationState.Clean)
+            if (Document.VerificationState != VerificationState.Ok)
                 return;
 
             validationWarnings = 0;
@@ -383,7 +383,7 @@ namespace ALDATO
         }
         public void VerifyMachineComponent()
         {
-            if (Document.VerificationState != VerificationState.Clean)
+            if (Document.VerificationState != VerificationState.Ok)
                 return;
 
             validationWarnings = 0;

@@ -63,7 +63,7 @@ namespace ALDATO
         renderTree.ClearSettings().GetBSInfo();
         renderTree.GetRootNode(out MachineNodeBase rootNode).GetBSInfo();
         SMachineNodeData rootNodeData = new(rootNode);
-        renderTree.SetOutline(rootNodeData, EOutlineMode.Outline, true).GetBSInfo();
+        renderTree.SetOutline(rootNodeData, EOutlineMode.OUTLINE, true).GetBSInfo();
 
         using (GdmlPanel snapshotPanel = new())
         {

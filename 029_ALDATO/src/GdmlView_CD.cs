@@ -986,11 +986,11 @@ namespace ALDATO
           var res2 = RenderTree.SetTransparency(nd, 1.0, true);
           if (edges)
           {
-            var res4 = RenderTree.SetOutline(nd, EOutlineMode.Line, true);
+            var res4 = RenderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
           }
           else
           {
-            var res4 = RenderTree.SetOutline(nd, EOutlineMode.Off, true);
+            var res4 = RenderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           }
           break;
         case GeometryState.Solid:
@@ -998,30 +998,30 @@ namespace ALDATO
           var res5 = RenderTree.SetTransparency(nd, 1.0, true);
           if (edges)
           {
-            var res6 = RenderTree.SetOutline(nd, EOutlineMode.All, true);
+            var res6 = RenderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
           }
           else
           {
-            var res6 = RenderTree.SetOutline(nd, EOutlineMode.Off, true);
+            var res6 = RenderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           }
           break;
         case GeometryState.Transparent:
           var res7 = RenderTree.SetVisible(nd, true, true);
           var res8 = RenderTree.SetTransparency(nd, transparency, true);
-          var res10 = RenderTree.SetOutline(nd, EOutlineMode.Off, true);
+          var res10 = RenderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           if (edges)
           {
-            var res6 = RenderTree.SetOutline(nd, EOutlineMode.All, true);
+            var res6 = RenderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
           }
           else
           {
-            var res6 = RenderTree.SetOutline(nd, EOutlineMode.Off, true);
+            var res6 = RenderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           }
           break;
         case GeometryState.Wireframe:
           var res11 = RenderTree.SetVisible(nd, true, true);
           var res12 = RenderTree.SetTransparency(nd, 1.0, true);
-          var res13 = RenderTree.SetOutline(nd, EOutlineMode.Overlay, true);
+          var res13 = RenderTree.SetOutline(nd, EOutlineMode.WIREFRAME, true);
           break;
         case GeometryState.Default:
           break;
@@ -1278,7 +1278,7 @@ namespace ALDATO
       if (!Settings.Default.View_UseGradient) return false;
       gl.NewList(ctx.displayLists + 3, ListMode.Compile);
       {
-        gl.MatrixMode(Matrix.Modelview);
+        gl.MatrixMode(Matrix.ModelView);
         gl.PushMatrix();
         gl.LoadIdentity();
         // z = 0.9999 with identity matrices places the quad at the far end of the depth range,
@@ -1303,7 +1303,7 @@ namespace ALDATO
         gdmlPanel.UserLighting = true;
         gl.MatrixMode(Matrix.Projection);
         gl.PopMatrix();
-        gl.MatrixMode(Matrix.Modelview);
+        gl.MatrixMode(Matrix.ModelView);
         gl.PopMatrix();
       }
       gl.EndList();
@@ -1559,7 +1559,7 @@ namespace ALDATO
       // its own setting.
       gdmlPanel.UserLighting = true;
       gl.LineWidth(1.0f);
-      gl.MatrixMode(Matrix.Modelview);
+      gl.MatrixMode(Matrix.ModelView);
       if (selectedNode != null)
       {
         if (Settings.Default.DisplayTripod)
@@ -1599,7 +1599,7 @@ namespace ALDATO
       if (rn==null) return false;
       MachineNodeBase[] ma;
       var res2=MachineNodeBase.SearchNodeByWildcardName(nodeName, rn, out ma);
-      if (res2!=EResult.OK) return false;
+      if (res2!=EResult.SUCCESS) return false;
       if (ma.Length==0) return false;
       node=ma[0] as T;
       return true;

@@ -106,13 +106,13 @@ namespace ALDATO
             {
                 MachineNodeBase child;
                 var result = parent.GetFirstChild(out child);
-                if (result == EResult.Ok)
+                if (result == EResult.SUCCESS)
                 {
                     do
                     {
                         foreach (string _name in EnumerateNodeNames(child))
                             yield return _name;
-                    } while (parent.GetNextChild(child, out child) == EResult.Ok);
+                    } while (parent.GetNextChild(child, out child) == EResult.SUCCESS);
                 }
             }
         }
@@ -170,7 +170,7 @@ namespace ALDATO
             var v = Version.Parse("2.2");
             if (new Version((int)vMaj, (int)vMin) < v)
                 throw new NotSupportedException(Properties.Resources.MSG_VERSION_NOT_SUPPORTED);
-            if (gdml.ContentType != EGdmlContentType.Simulation)
+            if (gdml.ContentType != EGdmlContentType.MACHINE_DEFINITION)
                 throw new NotSupportedException(Properties.Resources.MSG_NoMachineFile);
 
             using (var it = GdmlInfoIterator.XCreate(gdml))
