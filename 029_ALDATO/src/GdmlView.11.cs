@@ -103,7 +103,7 @@ namespace ALDATO
 
         public gdml.Nodes.V01_00.GDML GdmlNode { get { return gdmlNode; } }
         public override gdml.Nodes.__Node RootNode => gdmlNode;
-        public override gdml.IO.GdmlVersion GdmlVersion => gdml.IO.GdmlVersion.V1;
+        public override gdml.IO.GdmlVersion GdmlVersion => gdml.IO.GdmlVersion.V01_00;
         public override gdml.Nodes.V02_00.KeyNode KeyNode
         {
             get => gdmlNode.MachineDefinition;
@@ -128,7 +128,7 @@ namespace ALDATO
             // The loaded root is a V01_00 GDML or null; the version check below runs first, so a
             // newer file throws instead of returning false.
             gdmlNode = gdml.IO.GdmlFile.LoadFromFile(loadFileName, out fileType) as gdml.Nodes.V01_00.GDML;
-            if (fileType != gdml.IO.GdmlVersion.V1)
+            if (fileType != gdml.IO.GdmlVersion.V01_00)
                 throw new FileFormatException(Resources.PROMPT_UnknownFileType);
 
             // return

@@ -312,7 +312,7 @@ namespace ALDATO
 		}
 
 		public void CMD_Update_SetPreview( ToolClickEventArgs e, string tag ) {
-			e.Tool.SharedProps.Enabled = ( (int) Document.GdmlVersion == (int) GdmlVersion.V0200 );
+			e.Tool.SharedProps.Enabled = ( (int) Document.GdmlVersion == (int) GdmlVersion.V02_00 );
 		}
 
 		public void CMD_Invoke_SetPreview( ToolClickEventArgs e, string tag ) {
@@ -524,10 +524,10 @@ namespace ALDATO
 				// type. Any other version adds nothing.
 				gdml.Nodes.V01_00.View pos = null;
 				switch ( this.Document.GdmlVersion ) {
-				case GdmlVersion.V0100:
+				case GdmlVersion.V01_00:
 					pos = CurrentViewPosition_V01_00;
 					break;
-				case GdmlVersion.V0200:
+				case GdmlVersion.V02_00:
 					pos = CurrentViewPosition_V02_00;
 					break;
 				}
@@ -547,9 +547,9 @@ namespace ALDATO
 		public void CMD_Invoke_Camera_Set( ToolClickEventArgs e, string tag ) {
 			PopupMenuTool inc = e.Tool.ParentCollection.Owner as PopupMenuTool;
 			if ( inc == null ) return;
-			if ( this.Document.GdmlVersion == GdmlVersion.V0100 ) {
+			if ( this.Document.GdmlVersion == GdmlVersion.V01_00 ) {
 				CurrentViewPosition_V01_00 = (gdml.Nodes.V01_00.View) Document.SelectedConfiguration.ViewList.Views[(int) inc.Tag];
-			} else if ( (int) this.Document.GdmlVersion == (int) GdmlVersion.V0200 ) {
+			} else if ( (int) this.Document.GdmlVersion == (int) GdmlVersion.V02_00 ) {
 				CurrentViewPosition_V02_00 = Document.SelectedConfiguration.ViewList.Views[(int) inc.Tag] as gdml.Nodes.V02_00.View;
 			}
 		}
@@ -570,11 +570,11 @@ namespace ALDATO
 			if ( inc == null ) return;
 			gdml.Nodes.V01_00.ViewList vl = Document.SelectedConfiguration.ViewList;
 			int idx = (int)inc.Tag;
-			if ( this.Document.GdmlVersion == GdmlVersion.V0100 ) {
+			if ( this.Document.GdmlVersion == GdmlVersion.V01_00 ) {
 				gdml.Nodes.V01_00.View nv = CurrentViewPosition_V01_00;
 				nv.ViewName = vl.Views[idx].ViewName;
 				vl.Views[idx] = nv;
-			} else if ( (int) this.Document.GdmlVersion == (int) GdmlVersion.V0200 ) {
+			} else if ( (int) this.Document.GdmlVersion == (int) GdmlVersion.V02_00 ) {
 				gdml.Nodes.V02_00.View nv = CurrentViewPosition_V02_00;
 				(nv as gdml.Nodes.V01_00.View).ViewName = vl.Views[idx].ViewName;
 				vl.Views[idx] = nv;

@@ -527,7 +527,7 @@ namespace ALDATO
           TN tNode = TN.FromMachineNode(machineNode);
           if (tNode is not null)
           {
-            icon = TN.GetImageForType(tNode.GdmlNodeType);
+            icon = TN.GetImageForType(tNode.GdmlNodeType, false, false);
             // Unnamed nodes are shown by their type name in angle brackets.
             friendlyName = string.IsNullOrEmpty(tNode.GdmlNode.FullNodeName) ?
               UnnamedNodePrefix + __Node.GetFriendlyNodeName(tNode.GdmlNode.GetType()) + UnnamedNodeSuffix : tNode.GdmlNode.FullNodeName;
@@ -551,7 +551,7 @@ namespace ALDATO
         }
         else
         {
-          icon = TN.GetImageForType(node.GetType());
+          icon = TN.GetImageForType(node.GetType(), false, false);
           friendlyName = string.IsNullOrEmpty(node.FullNodeName) ?
             UnnamedNodePrefix + __Node.GetFriendlyNodeName(node.GetType()) + UnnamedNodeSuffix : node.FullNodeName;
         }
@@ -564,7 +564,7 @@ namespace ALDATO
         if (find.Apply(OverviewPanel.Tree.Root.Tag as TN, name, true, false, false, true))
         {
           node = find.FoundNode.GdmlNode;
-          icon = TN.GetImageForType(node.GetType());
+          icon = TN.GetImageForType(node.GetType(), false, false);
           friendlyName = string.IsNullOrEmpty(node.FullNodeName) ?
             UnnamedNodePrefix + __Node.GetFriendlyNodeName(node.GetType()) + UnnamedNodeSuffix : node.FullNodeName;
           return true;
@@ -655,10 +655,10 @@ namespace ALDATO
       // document is still marked modified.
       switch (Document.GdmlVersion)
       {
-        case GdmlVersion.V010000:
+        case GdmlVersion.V01_00:
           viewPosition = CurrentViewPosition_V01_00;
           break;
-        case GdmlVersion.V020000:
+        case GdmlVersion.V02_00:
           viewPosition = CurrentViewPosition_V02_00;
           break;
       }

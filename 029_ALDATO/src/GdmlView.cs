@@ -628,8 +628,8 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 			ratio = 120.0 * (double)Math.Sign(axis.RatioRpm);
 			shortRange = 120.0 / axis.RatioRpm;
 		}
-		spindleArrow1 = MakeArrow(num, shortRange, ratioFlag: false);
-		spindleArrow2 = MakeArrow(num, ratio, ratioFlag: true);
+		spindleArrow1 = MakeArrow(num, shortRange, second: false);
+		spindleArrow2 = MakeArrow(num, ratio, second: true);
 		// A reference direction is needed that is not parallel to the axis; Y is used for
 		// X-aligned axes, X otherwise.
 		SVector3 axisDir = SVector3.X_AXIS_POS;

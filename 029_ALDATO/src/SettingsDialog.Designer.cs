@@ -69,7 +69,7 @@ namespace ALDATO {
 
         private void NameCheckbox(UltraCheckEditor cb, Type nodeType) {
             cb.Text = gdml.Nodes.__Node.GetFriendlyNodeName(nodeType);
-            cb.Appearance.Image = TN.GetImageForType(nodeType);
+            cb.Appearance.Image = TN.GetImageForType(nodeType, false, false);
         }
 
 
