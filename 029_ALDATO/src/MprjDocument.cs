@@ -257,7 +257,7 @@ namespace ALDATO
         internal void CreateNewController()
         {
             var docMgr = Program.mainForm.DocManager;
-            DocumentTemplate templ = docMgr.TemplateDict["GdmlDocument_CD"];
+            DocumentTemplate templ = docMgr.TemplateDict[".gdml"];
             var dlg = new CommonSaveFileDialog();
             Program.SetFileFilters(dlg, false, false, Properties.Resources.FLT_GDML);
             dlg.AddPlace(Program.UserDataPath, FileDialogAddPlaceLocation.Top, "User");

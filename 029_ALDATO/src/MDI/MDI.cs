@@ -290,12 +290,12 @@ namespace ALDATO.MDI
 
 			// 複数の拡張子が同じ時
 			if (new GdmlFileInfo(fileName).IsInArchive)
-				template = TemplateDict[".gdm"];
+				template = TemplateDict[".gdml"];
 
 			// テンプレートを拡張子から選択する
 			if (template == null)
 				foreach (DocumentTemplate tmp in Templates)
-					if (fileName.EndsWith("." + tmp.Extension, StringComparison.InvariantCultureIgnoreCase))
+					if (fileName.EndsWith(tmp.Extension, StringComparison.InvariantCultureIgnoreCase))
 					{
 						template = tmp;
 						break;
@@ -347,7 +347,7 @@ namespace ALDATO.MDI
 			try
 			{
 				CommonSaveFileDialog dlg = new CommonSaveFileDialog();
-				dlg.DefaultExtension = "." + T.Extension;
+				dlg.DefaultExtension = T.Extension;
 				// These places are added again in dlg_FileTypeChanged whenever the filter changes.
 				dlg.AddPlace(Program.UserDataPath, Microsoft.WindowsAPICodePack.Shell.FileDialogAddPlaceLocation.Top, "ユーザ「" + Environment.UserName + "」のデータ");
 				dlg.AddPlace(Program.SystemDataPath, Microsoft.WindowsAPICodePack.Shell.FileDialogAddPlaceLocation.Bottom, "MilTurnのデータ");
@@ -361,13 +361,13 @@ namespace ALDATO.MDI
 					{
 						// Filters are chosen per active document type, so the offered types depend
 						// on which document is being saved.
-						if ((ActiveDocument is GdmlDocument_V01_00) && (tmp.Extension == ".gdm" || tmp.Extension == ""))
+						if ((ActiveDocument is GdmlDocument_V01_00) && (tmp.Extension == ".gdm" || tmp.Extension == ".mprj"))
 							continue;
-						if ((ActiveDocument is GdmlDocument_V02_00) && (tmp.Extension == ".mac" || tmp.Extension == ""))
+						if ((ActiveDocument is GdmlDocument_V02_00) && (tmp.Extension == ".mac" || tmp.Extension == ".mprj"))
 							continue;
-						if ((ActiveDocument is MprjDocument) && (tmp.Extension != ""))
+						if ((ActiveDocument is MprjDocument) && (tmp.Extension != ".mprj"))
 							continue;
-						dlg.Filters.Add(new CommonFileDialogFilter(tmp.DisplayName, "*." + tmp.Extension));
+						dlg.Filters.Add(new CommonFileDialogFilter(tmp.DisplayName, "*" + tmp.Extension));
 					}
 				dlg.Filters.Add(new CommonFileDialogFilter(Resources.FLT_AllFilesName, "*"));
 				dlg.FileTypeChanged += dlg_FileTypeChanged;
@@ -402,7 +402,7 @@ namespace ALDATO.MDI
 				dlg.FileName = filename;
 				List<string> filters = new List<string>();
 				foreach (DocumentTemplate tmp in Templates)
-					filters.Add(string.Format("{0} (*.{1})|*.{1}", tmp.DisplayName, tmp.Extension));
+					filters.Add(string.Format("{0} (*{1})|*{1}", tmp.DisplayName, tmp.Extension));
 				filters.Add(string.Format("{0} (*.*)|*.*", Resources.FLT_AllFilesName));
 				dlg.Filter = string.Join("|", filters.ToArray());
 				if (dlg.ShowDialog(this.MainForm) != System.Windows.Forms.DialogResult.OK)
@@ -415,7 +415,7 @@ namespace ALDATO.MDI
 			if (ret == false)
 				return false;
 			foreach (DocumentTemplate tmp in Templates)
-				if (("." + tmp.Extension).Equals(Path.GetExtension(filename), StringComparison.InvariantCultureIgnoreCase))
+				if (tmp.Extension.Equals(Path.GetExtension(filename), StringComparison.InvariantCultureIgnoreCase))
 				{
 					T = tmp;
 					break;
