@@ -17,6 +17,7 @@ using ALDATO.TreeNodes.V01_00;
 using gdml.Visitors;
 using ALDATO.PluginDefs;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 using ALDATO.MDI;
 using Infragistics.Win;
 using System.Text.RegularExpressions;
@@ -29,6 +30,7 @@ using gdml.Nodes.V02_00;
 using Microsoft.WindowsAPICodePack.Shell;
 using Aga.Controls.Tree;
 using BrateTor.SimNCControllerApi;
+using Global = BrateTor.SimNCMachineApi.Global;
 using BrateTor.Extensions;
 
 namespace ALDATO

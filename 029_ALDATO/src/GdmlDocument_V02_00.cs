@@ -17,6 +17,8 @@ using Configuration = gdml.Nodes.V01_00.Configuration;
 using KeyNode = gdml.Nodes.V02_00.KeyNode;
 using MachineComponent = gdml.Nodes.V02_00.MachineComponent;
 using MachineDefinition = gdml.Nodes.V02_00.MachineDefinition;
+using GDML = gdml.Nodes.V02_00.GDML;
+using ControllerDefinition = gdml.Nodes.V02_00.ControllerDefinition;
 
 namespace ALDATO
 {

@@ -12,6 +12,8 @@ using BrateTor.SimNCControllerApiGfx;
 using DPTechnology.SecurityGUI;
 using BrateTor.SimNCControllerApi;
 using BrateTor.SimNCCoreApi;
+using Global = BrateTor.SimNCApiBasics.Global;
+using ERotationDirection = BrateTor.SimNCCoreApi.ERotationDirection;
 using MatingLib;
 using ALDATO.PluginDefs;
 using ALDATO.Document_Panels;

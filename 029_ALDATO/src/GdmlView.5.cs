@@ -2,6 +2,7 @@ using Aga.Controls.Tree;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
 using BrateTor.SimNCMachineApi.Extensions;
+using Machine = BrateTor.SimNCMachineApi.Machine;
 using gdml;
 using gdml.Gfx;
 using gdml.IO;

@@ -19,6 +19,7 @@ using Infragistics.Win.UltraWinEditors;
 using ALDATO.Document_Panels.Program;
 using ALDATO.Dialogs;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 using ALDATO.TreeNodes;
 using ALDATO.Visitors;
 
@@ -28,6 +29,7 @@ using BrateTor.Extensions;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCApiGfx;
 using BrateTor.SimNCMachineApi;
+using Global = BrateTor.SimNCApiBasics.Global;
 using Infragistics.Win.UltraWinToolbars;
 using MatingLib;
 using ALDATO.Document_Panels.Measurement;

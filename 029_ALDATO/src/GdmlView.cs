@@ -3,6 +3,7 @@ using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCApiGfx;
 using BrateTor.SimNCCoreApi;
 using BrateTor.SimNCMachineApi;
+using Global = BrateTor.SimNCApiBasics.Global;
 using gdml;
 using gdml.Gfx;
 using gdml.IO;

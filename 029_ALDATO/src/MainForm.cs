@@ -25,6 +25,7 @@ using DPTechnology.SecSystem;
 using DPTechnology.SecurityGUI;
 using System.Xml;
 using System.Diagnostics;
+using Application = System.Windows.Forms.Application;
 
 namespace ALDATO
 {

@@ -2,6 +2,7 @@ using BrateTor;
 using BrateTor.Extensions;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
+using Global = BrateTor.SimNCMachineApi.Global;
 using gdml.Nodes.V02_00;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Microsoft.WindowsAPICodePack.Shell;

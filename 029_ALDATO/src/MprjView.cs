@@ -9,6 +9,7 @@ using ALDATO.PluginDefs;
 using ALDATO.ProjectPanels;
 using ALDATO.ProjectPanels.Helpers;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
