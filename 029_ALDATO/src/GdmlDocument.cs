@@ -1,12 +1,10 @@
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
-using DP.SharedCommon;
 using gdml;
 using gdml.IO;
 using gdml.Nodes;
 using ALDATO.Document_Panels;
 using ALDATO.Dialogs;
-using ALDATO.Import;
 using ALDATO.MDI;
 using ALDATO.Properties;
 using ALDATO.TreeNodes;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DP.SimNC;
 using BrateTor.SimNCMachineApi;
 using Aga.Controls.Tree;
 using gdml;
@@ -8,19 +7,10 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinToolTip;
 using IO=System.IO;
 using ALDATO.MDI;
-using BS=BrateTor.SimNCMachineApi.Convert.BinSpaces;
-using MG=DP.TNG.Common.Geometry;
-using ALDATO.Commands;
 using ALDATO.Dialogs;
 using System.Threading;
 using BrateTor.OpenGL;
 using System.Drawing;
-using BrateTor.OpenGL.Controls;
-using BrateTor.OpenGL.GifAnimation;
-using BrateTor.OpenGL.Buffer;
-using static ALDATO.SelectItem;
-using BrateTor.SimNCMachineGfx;
-using CallaNia.Config;
 
 namespace ALDATO
 {

@@ -3,7 +3,6 @@ using ALDATO.Document_Panels;
 using ALDATO.MDI;
 using ALDATO.Properties;
 using ALDATO.TreeNodes.V01_00;
-using ALDATO.View_Panels;
 using ALDATO.PluginDefs;
 using System;
 using System.Collections.Generic;

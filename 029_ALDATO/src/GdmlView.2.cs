@@ -13,11 +13,8 @@ using BrateTor.SimNCApiGfx;
 using BrateTor.SimNCCoreApi;
 using BrateTor.SimNCMachineApi;
 
-using Common.Displayables;
 
-using DPTechnology.Gfx;
 
-using Geoinfo;
 
 using gdml.Gfx;
 
@@ -25,23 +22,18 @@ using Infragistics.Themes;
 using Infragistics.Win.UltraWinExplorerBar;
 using Infragistics.Win.UltraWinTree;
 
-using KeyDemo;
 
 using MatingLib;
 
-using ALDATO.Commands;
-using ALDATO.Controllers;
 using ALDATO.Design;
 using ALDATO.Document_Panels;
 using ALDATO.Document_Panels.Measurement;
-using ALDATO.Extensions;
 using ALDATO.MDI;
 using ALDATO.Positioning;
 using ALDATO.TreeNodes;
 using ALDATO.TreeNodes.V01_00;
 using ALDATO.Visitors;
 
-using tfg = BrateTor.SimNCApiGfx.tfg;
 
 namespace ALDATO {
 	public partial class GdmlView : MDIView, ITreeModelImplementation,

@@ -8,7 +8,6 @@ using ALDATO.TreeNodes;
 using ALDATO.MDI;
 using gdml.Nodes;
 using gdml;
-using BrateTor.SimNCControllerApiGfx;
 using DPTechnology.SecurityGUI;
 using BrateTor.SimNCControllerApi;
 using BrateTor.SimNCCoreApi;
@@ -18,7 +17,6 @@ using MatingLib;
 using ALDATO.PluginDefs;
 using ALDATO.Document_Panels;
 using ALDATO.Document_Panels.Measurement;
-using DPTechnology.SecManagementCommon.Data.KernelData;
 using ALDATO.Design;
 
 namespace ALDATO

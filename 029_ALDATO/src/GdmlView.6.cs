@@ -13,7 +13,6 @@ using BrateTor.SimNCApiBasics;
 using Aga.Controls.Tree;
 using ALDATO.TreeNodes;
 using ALDATO.PluginDefs;
-using GdmlDecrypter;
 using Infragistics.Win;
 using DPTechnology.SecSystem;
 

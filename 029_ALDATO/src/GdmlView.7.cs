@@ -17,13 +17,10 @@ using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;
 using ALDATO.Design;
-using ALDATO.Forms.Dialogs;
-using ALDATO.MachConn;
 using ALDATO.MDI;
 using ALDATO.TreeNodes;
 using TN_GDML = ALDATO.TreeNodes.V01_00.TN_GDML;
 using TN_GDML2 = ALDATO.TreeNodes.V02_00.TN_GDML;
-using ALDATO.Validation;
 using ALDATO.Visitors;
 
 namespace ALDATO

@@ -16,7 +16,6 @@ using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraMessageBox;
 using Infragistics.Win.UltraWinEditors;
-using ALDATO.Document_Panels.Program;
 using ALDATO.Dialogs;
 using ALDATO.Properties;
 using Resources = ALDATO.Properties.Resources;
@@ -37,7 +36,6 @@ using ALDATO.MDI;
 using ALDATO.PluginDefs;
 using gdml;
 using ALDATO.Design;
-using ALDATO.Visitors_Passed;
 
 namespace ALDATO
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using gdml.Dialogs;
 using BrateTor.SimNCApiBasics;
 using ALDATO.TreeNodes;
 using gdml;
@@ -8,11 +7,8 @@ using gdml.Nodes;
 using BrateTor.SimNCMachineApi;
 using ALDATO.Document_Panels;
 using ALDATO.API;
-using ALDATO.Commands;
 using ALDATO.MDI;
 using ALDATO.Dialogs;
-using ALDATO.Render;
-using ALDATO.Rules;
 namespace ALDATO
 {
     public interface IGdmlDocument
