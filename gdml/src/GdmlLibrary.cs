@@ -14,6 +14,13 @@ namespace gdml
         public static string Organization { get; set; }
     }
 
+    /// <summary>File extensions of the library's documents.</summary>
+    public static class Extension
+    {
+        /// <summary>The extension of a plain document as the simulation engine opens it.</summary>
+        public const string SIMNC = ".gdml";
+    }
+
     /// <summary>An error in a GDML document or in the library's use.</summary>
     public class GdmlException : Exception
     {
