@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 using Aga.Controls.Tree;
 
+using BrateTor;
 using BrateTor.OpenGL;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCApiGfx;

@@ -3,6 +3,8 @@ using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
 using Machine = BrateTor.SimNCMachineApi.Machine;
 using gdml;
+using BrateTor;
+using BrateTor.Extensions;
 using gdml.Gfx;
 using gdml.IO;
 using gdml.Nodes;
@@ -74,7 +76,7 @@ namespace ALDATO
 
         private static void SetGeometryState(RenderTree renderTree, MachineNodeBase machineNode, GeometryState gs, bool edges, double transparency)
         {
-            var s = Settings.Default;
+            var s = Properties.Settings.Default;
             var md = new SMachineNodeData(machineNode);
             // Outline properties come from the settings on every call, whatever the state, so
             // settings changes apply on the next render update.
@@ -719,7 +721,7 @@ namespace ALDATO
 
         public override void FullRedraw()
         {
-            gdmlPanel.BackColor = Settings.Default.View_BackColor1;
+            gdmlPanel.BackColor = Properties.Settings.Default.View_BackColor1;
             SetRenderProperties();
             gdmlPanel.CheckBB();
             gdmlPanel.Redraw();

@@ -154,6 +154,7 @@ namespace ALDATO
 
 
 
+        private EventHandler<Aga.Controls.Tree.TreeModelEventArgs> gh;
         public event EventHandler<Aga.Controls.Tree.TreeModelEventArgs> NodesChanged { add { gh += value; } remove { gh -= value; } }
         public void OnNodesChanged(Aga.Controls.Tree.TreeModelEventArgs e)
         { if (gh != null) gh(this, e); }
@@ -181,6 +182,7 @@ namespace ALDATO
         }
 
 
+        private EventHandler<Aga.Controls.Tree.TreeModelEventArgs> gj;
         public event EventHandler<Aga.Controls.Tree.TreeModelEventArgs> NodesInserted { add { gj += value; } remove { gj -= value; } }
         public void OnNodesInserted(Aga.Controls.Tree.TreeModelEventArgs e)
         { if (gj != null) gj(this, e); }
@@ -213,6 +215,7 @@ namespace ALDATO
             OnNodesInserted(new TreeModelEventArgs(parentPath, new[] { index }, new[] { tn }));
         }
 
+        private EventHandler<Aga.Controls.Tree.TreeModelEventArgs> gk;
         public event EventHandler<Aga.Controls.Tree.TreeModelEventArgs> NodesRemoved { add { gk += value; } remove { gk -= value; } }
         public void OnNodesRemoved(Aga.Controls.Tree.TreeModelEventArgs e)
         { if (gk != null) gk(this, e); }
@@ -250,6 +253,7 @@ namespace ALDATO
         }
 
 
+        private EventHandler<TreePathEventArgs> gm;
         public event EventHandler<TreePathEventArgs> StructureChanged { add { gm += value; } remove { gm -= value; } }
         public void OnStructureChanged(TreePathEventArgs e)
         { if (gm != null) gm(this, e); }

@@ -314,6 +314,17 @@ namespace ALDATO
       }
     }
 
+    public bool TryGetNodeByName<T>(string nodeName, out T node) where T : MachineNodeBase
+    {
+      node = null;
+      MachineNodeBase rn = RootMachineNode;
+      if (rn == null) return false;
+      MachineNodeBase[] ma;
+      if (MachineNodeBase.SearchNodeByWildcardName(nodeName, rn, out ma) != EResult.SUCCESS || ma.Length == 0) return false;
+      node = ma[0] as T;
+      return node != null;
+    }
+
     #endregion
 
     #region operations on ContextMenuStrip
@@ -750,6 +761,7 @@ namespace ALDATO
 
     internal bool IsInMode => IsPositioning || IsMeasuring;
 
+    private EventHandler gn;
     public event EventHandler IsPositioningChanged
     {
       add { gn += value; }
