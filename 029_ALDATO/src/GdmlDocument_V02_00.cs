@@ -56,6 +56,9 @@ namespace ALDATO
         /// Gets the title (= short filename) of the saved gdml file.
         /// [overridden]
         /// </summary>
+        // The suffix of an archive entry's title is not part of these sources: none is shown.
+        private const string VS_AND_R = "";
+
         public override string Title
         {
             get { return string.IsNullOrEmpty(zipEntryName) ? base.Title : base.Title + ':' + zipEntryName + VS_AND_R; }
