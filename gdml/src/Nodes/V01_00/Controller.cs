@@ -281,6 +281,13 @@ namespace gdml.Nodes.V01_00
             }
             return components.Count > 0;
         }
+
+        /// <summary>Finds the component of type <typeparamref name="T"/> named <paramref name="componentName"/>.</summary>
+        public bool TryGetComponentByName<T>(string componentName, out T component) where T : _Component
+        {
+            component = Components.OfType<T>().FirstOrDefault(c => c.ComponentName == componentName);
+            return component != null;
+        }
     }
 
     public class CtrlAdapter : _Component { }
