@@ -61,7 +61,7 @@ namespace ALDATO
 
             // Prefixes are tried from index 0 upwards, so inserting at index 0 gives a namespace
             // priority over those added earlier.
-            namespaceStack.Insert(0, nameof(gdml.Nodes.V00_00));
+            namespaceStack.Insert(0, typeof(gdml.Nodes.__Node).Namespace);
         }
 
         #endregion Public Constructors

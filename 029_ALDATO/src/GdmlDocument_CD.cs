@@ -65,7 +65,7 @@ namespace ALDATO
         public GdmlDocument_CD()
         {
             // Each Insert at index 0 puts the namespace in front, so the second one ends up first.
-            namespaceStack.Insert(0, "http://schema.bratetor.com/controller");
+            namespaceStack.Insert(0, typeof(gn.ComponentMap).Namespace);
             namespaceStack.Insert(0, "http://schema.bratetor.com/control");
             // The handler is removed in OnCloseDocument; without that the main form keeps the
             // document alive.
@@ -872,7 +872,7 @@ namespace ALDATO
         /// VerifyComponentType.
         /// </summary>
         private delegate bool NodeFilter<in NodeType>(NodeType node, out string nameTemplate) where NodeType : gdml.Nodes.__Node;
-        private bool _AxisFilter(_Axis node, out string nameTemplate)
+        private bool _AxisFilter(gn._Axis node, out string nameTemplate)
         {
             nameTemplate = null;
             return node.UseAxis && !node.ManualAxis;

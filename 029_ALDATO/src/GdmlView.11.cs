@@ -105,7 +105,7 @@ namespace ALDATO
         public override gdml.IO.GdmlVersion GdmlVersion => gdml.IO.GdmlVersion.V01_00;
         public override gdml.Nodes.V02_00.KeyNode KeyNode
         {
-            get => gdmlNode.MachineDefinition;
+            get => (gdml.Nodes.V02_00.KeyNode)gdmlNode.MachineDefinition;
             // A key node that is not a V01_00 MachineDefinition ends up as null on the document.
             set => gdmlNode.MachineDefinition = value as gdml.Nodes.V01_00.MachineDefinition;
         }

@@ -167,7 +167,7 @@ namespace ALDATO
 							SPoint2 ep2= feaArc.EndVertex2d;
 							// For a clockwise arc the endpoints are swapped, so the sweep below is
 							// always counterclockwise from sp2 to ep2.
-							if(feaArc.Orientation==ERotationDirection.NEGATIVE)
+							if(feaArc.Orientation==ERotationDirection.CW)
 							{
 								sp2= feaArc.EndVertex2d;
 								ep2= feaArc.StartVertex2d;

@@ -401,7 +401,7 @@ namespace ALDATO
                 renderTree.SetOutlineProperties(machineData, Settings.EdgeAngle, Settings.LineWidth, new SColor(Settings.LineColor), 1.0, true);
                 // Resets the override material for the whole machine before any highlight or
                 // collision color is applied.
-                var defaultMaterial_SMaterial = renderTree.SetOverrideMaterial(machineData, SMaterial.NOT_SET, true);
+                var defaultMaterial_SMaterial = renderTree.SetOverrideMaterial(machineData, SMaterial.NOT_SET, 1.0, true);
                 if (IsInMode)
                 {
                     ApplyPositioningRenderMode(renderTree, machineRoot);
@@ -435,7 +435,7 @@ namespace ALDATO
                     {
                         ApplySelectedDisplayMode(renderTree, machineNode, Settings);
                         var machineData1 = new SMachineNodeData(machineNode);
-                        renderTree.SetOverrideMaterial(machineData1, _highlight[machineNode], true);
+                        renderTree.SetOverrideMaterial(machineData1, _highlight[machineNode], 1.0, true);
                         // Highlighted nodes are forced fully opaque whatever the selected
                         // transparency is.
                         var result1 = renderTree.SetTransparency(machineData1, 1.0, false);
@@ -445,7 +445,7 @@ namespace ALDATO
                     {
                         ApplySelectedDisplayMode(renderTree, machineNode, Settings);
                         var machineData1 = new SMachineNodeData(machineNode);
-                        renderTree.SetOverrideMaterial(machineData1, collisionColor, true);
+                        renderTree.SetOverrideMaterial(machineData1, collisionColor, 1.0, true);
                     }
                 }
                 // The wire tool part of both ends is hidden, because CustomDrawWire draws the wire

@@ -80,34 +80,34 @@ namespace ALDATO
             var md = new SMachineNodeData(machineNode);
             // Outline properties come from the settings on every call, whatever the state, so
             // settings changes apply on the next render update.
-            renderTree.SetOutlineProperties(md, s.EdgeAngle, s.LineWidth, new SColor(s.LineColor));
+            renderTree.SetOutlineProperties(md, s.EdgeAngle, s.LineWidth, new SColor(s.LineColor), 1.0, true);
 
             switch (gs)
             {
                 case GeometryState.Default:
                     break;
                 case GeometryState.Hidden:
-                    var r1 = renderTree.SetVisible(md, false);
+                    var r1 = renderTree.SetVisible(md, false, true);
                     // A hidden geometry keeps opacity 1.0 and, when edges are on, a computed
                     // outline, while Solid and Transparent use Own outlines.
-                    var r2 = renderTree.SetTransparency(md, 1.0);
-                    var r3 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED);
+                    var r2 = renderTree.SetTransparency(md, 1.0, true);
+                    var r3 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED, true);
                     break;
                 case GeometryState.Solid:
-                    var r4 = renderTree.SetVisible(md, true);
-                    var r5 = renderTree.SetTransparency(md, 1.0);
-                    var r6 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED);
+                    var r4 = renderTree.SetVisible(md, true, true);
+                    var r5 = renderTree.SetTransparency(md, 1.0, true);
+                    var r6 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED, true);
                     break;
                 case GeometryState.Transparent:
-                    var r7 = renderTree.SetVisible(md, true);
-                    var r8 = renderTree.SetTransparency(md, transparency);
-                    var r9 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED);
+                    var r7 = renderTree.SetVisible(md, true, true);
+                    var r8 = renderTree.SetTransparency(md, transparency, true);
+                    var r9 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED, true);
                     break;
                 case GeometryState.Wireframe:
-                    var r10 = renderTree.SetVisible(md, true);
-                    var r11 = renderTree.SetTransparency(md, 1.0);
+                    var r10 = renderTree.SetVisible(md, true, true);
+                    var r11 = renderTree.SetTransparency(md, 1.0, true);
                     // Wireframe ignores the edges flag and always draws every outline.
-                    var r12 = renderTree.SetOutline(md, EOutlineMode.WIREFRAME);
+                    var r12 = renderTree.SetOutline(md, EOutlineMode.WIREFRAME, true);
                     break;
                 default:
                     break;
@@ -355,12 +355,12 @@ namespace ALDATO
                 // half-built by a step that threw.
                 if (machine != null && machine.IsValid)
                 {
-                    machine.DestroyRecursive().GetBSInfo();
+                    BrateTor.SimNCMachineApi.Global.DestroyRecursive(machine).GetBSInfo();
                 }
                 
                 if (machineDescription != null && machineDescription.IsValid)
                 {
-                    machineDescription.DestroyRecursive().GetBSInfo();
+                    BrateTor.SimNCMachineApi.Global.DestroyRecursive(machineDescription).GetBSInfo();
                 }
                 
                 if (gdml != null && gdml.IsValid)
@@ -455,7 +455,7 @@ namespace ALDATO
                 // creation order in reverse.
                 if (machineComponent != null && machineComponent.IsValid)
                 {
-                    var r = machineComponent.DestroyRecursive();
+                    var r = BrateTor.SimNCMachineApi.Global.DestroyRecursive(machineComponent);
                 }
 
                 if (gdml != null && gdml.IsValid)

@@ -340,7 +340,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 			VFind<TN__ShapeBase> vFind = new VFind<TN__ShapeBase>();
 			// The tree node is matched by ApiName, so if two shapes share a name only the first
 			// match is refreshed.
-			if (vFind.Apply(tN_GDML, (TN tn) => ((gdml.Nodes.V01_00._ShapeBase)tn.Element).ApiName == item.ApiName))
+			if (vFind.Apply(tN_GDML, (TN tn) => ((gdml.Nodes.V01_00._ShapeBase)tn.GdmlNode).ApiName == item.ApiName))
 			{
 				vFind.FoundNodes[0].Invalidate();
 			}

@@ -227,7 +227,7 @@ namespace ALDATO
           {
             // A follow-up code 3 call with an Action applies it only to the nodes added by the
             // last structure change.
-            newNodes.Apply(data[0] as Action<Aga.Controls.Tree.TreeNodeAdv>);
+            newNodes.ForEach(data[0] as Action<Aga.Controls.Tree.TreeNodeAdv>);
           }
           break;
         case 4: // component map: set invalid
@@ -947,7 +947,7 @@ namespace ALDATO
 
       var nd = new SMachineNodeData(rootNode);
       var res2 = RenderTree.SetOutlineProperties(nd, Properties.Settings.Default.EdgeAngle, Properties.Settings.Default.LineWidth, new SColor(Properties.Settings.Default.LineColor), 1.0, true);
-      var res4 = RenderTree.SetOverrideMaterial(nd, SMaterial.NOT_SET, true);
+      var res4 = RenderTree.SetOverrideMaterial(nd, SMaterial.NOT_SET, 1.0, true);
 
       // When nothing or the root is selected and DisplayDifferent is set, the whole machine gets
       // the selected display mode. The selected mode is applied last, so it wins.
