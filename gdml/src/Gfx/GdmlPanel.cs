@@ -12,6 +12,9 @@ using MachineGlobal = BrateTor.SimNCMachineApi.Global;
 
 namespace gdml.Gfx
 {
+    /// <summary>What dragging with a mouse button does in the panel.</summary>
+    public enum NavActions { None, Rotate, Pan, Zoom }
+
     /// <summary>
     /// The 3-D view of a machine: shows a render tree through the engine's view (Gfx) and camera,
     /// navigates with the mouse as the navigation schema says, picks, converts between screen and
@@ -30,16 +33,14 @@ namespace gdml.Gfx
             public MachineNodeRotationAxis xR;
         }
 
-        private enum NavAction { None, Rotate, Pan, Zoom }
-
         private Camera camera;
         private BrateTor.SimNCApiGfx.Gfx gfx;
         private ObjectContainer container;
         private RenderTree renderTree;
         private bool ownRenderTree = true;
         private BoundingBox boundingBox = BoundingBox.Empty, minBoundingBox = BoundingBox.Empty;
-        private readonly Dictionary<MouseButtons, NavAction> navigation = new Dictionary<MouseButtons, NavAction>();
-        private NavAction dragAction;
+        private readonly Dictionary<MouseButtons, NavActions> navigation = new Dictionary<MouseButtons, NavActions>();
+        private NavActions dragAction;
         private Point dragStart;
 
         public GdmlPanel()
@@ -381,12 +382,12 @@ namespace gdml.Gfx
         public void SetNavigationSchema(XmlElement schema)
         {
             navigation.Clear();
-            navigation[MouseButtons.Left] = NavAction.Rotate;
-            navigation[MouseButtons.Middle] = NavAction.Pan;
-            navigation[MouseButtons.Right] = NavAction.Zoom;
+            navigation[MouseButtons.Left] = NavActions.Rotate;
+            navigation[MouseButtons.Middle] = NavActions.Pan;
+            navigation[MouseButtons.Right] = NavActions.Zoom;
             if (schema == null) return;
             foreach (XmlNode n in schema.ChildNodes)
-                if (n is XmlElement e && Enum.TryParse(e.LocalName, true, out NavAction action)
+                if (n is XmlElement e && Enum.TryParse(e.LocalName, true, out NavActions action)
                     && Enum.TryParse(e.GetAttribute("button"), true, out MouseButtons button))
                     navigation[button] = action;
         }
@@ -397,38 +398,38 @@ namespace gdml.Gfx
             base.OnMouseDown(e);
             if (!MouseEnabled) return;
             dragStart = e.Location;
-            dragAction = navigation.TryGetValue(e.Button, out var a) ? a : NavAction.None;
+            dragAction = navigation.TryGetValue(e.Button, out var a) ? a : NavActions.None;
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
-            dragAction = NavAction.None;
+            dragAction = NavActions.None;
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
-            if (!MouseEnabled || dragAction == NavAction.None) return;
+            if (!MouseEnabled || dragAction == NavActions.None) return;
             int dx = e.X - dragStart.X, dy = e.Y - dragStart.Y;
             dragStart = e.Location;
             if (dx == 0 && dy == 0) return;
             GetCameraFrame(out _, out var f, out var up, out var right);
             double s = ViewHeight / Math.Max(1, ClientSize.Height);
-            if (MovePlane != null && dragAction == NavAction.Rotate)
+            if (MovePlane != null && dragAction == NavActions.Rotate)
             {
                 var move = right * (dx * s) - up * (dy * s);
                 MoveAxis(MovePlane.xA, move);
                 MoveAxis(MovePlane.xB, move);
             }
-            else if (dragAction == NavAction.Rotate)
+            else if (dragAction == NavActions.Rotate)
             {
                 var axis = up * dx + right * dy;
                 Camera.RotateAroundRotationCenter(axis.Normalized, -Math.Sqrt(dx * dx + dy * dy) * 0.5);
             }
-            else if (dragAction == NavAction.Pan)
+            else if (dragAction == NavActions.Pan)
                 Camera.Translate(right * (-dx * s) + up * (dy * s));
-            else if (dragAction == NavAction.Zoom)
+            else if (dragAction == NavActions.Zoom)
                 Zoom(Math.Pow(1.01, dy));
             Redraw();
         }
