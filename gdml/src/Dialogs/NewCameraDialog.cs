@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using gdml.Nodes.V01_00;
+using View = gdml.Nodes.V01_00.View;
 
 namespace gdml.Dialogs
 {
