@@ -8,6 +8,7 @@ using gdml.IO;
 using Infragistics.Win.UltraWinToolbars;
 using gdml.Visitors;
 using gdml.Nodes;
+using gdml.Dialogs;
 using KeyNode = gdml.Nodes.V02_00.KeyNode;
 using MachineComponent = gdml.Nodes.V02_00.MachineComponent;
 using MachineDefinition = gdml.Nodes.V02_00.MachineDefinition;
