@@ -343,7 +343,7 @@ namespace ALDATO
 		/// </summary>
 		public void CMD_Invoke_VerifyMachineComponent( ToolClickEventArgs e, string tag ) {
 			if ( !e.Tool.SharedProps.Visible ) {
-				CMD_Invoke_VerifyMachine( new ToolClickEventArgs(this.gdmlViewToolbarsManager.Tools[@"CMD_VIEW_VERM"], null), tag );
+				CMD_Invoke_VerifyMachine( new ToolClickEventArgs(this.gdmlViewToolbarsManager.Tools["VerifyMachine"], null), tag );
 				return;
 			}
 			// The state is reset to Unknown so the old result is not shown while verification runs
@@ -363,7 +363,7 @@ namespace ALDATO
 
 		public void CMD_Invoke_VerifyMachine( ToolClickEventArgs e, string tag ) {
 			if ( !e.Tool.SharedProps.Visible ) {
-				CMD_Invoke_VerifyMachineComponent( new ToolClickEventArgs( this.gdmlViewToolbarsManager.Tools[@"CMD_VIEW_VERC"], null ), tag );
+				CMD_Invoke_VerifyMachineComponent( new ToolClickEventArgs( this.gdmlViewToolbarsManager.Tools["VerifyMachineComponent"], null ), tag );
 				return;
 			}
 			Document.VerificationState = VerificationState.Unknown;

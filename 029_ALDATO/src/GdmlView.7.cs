@@ -29,8 +29,8 @@ namespace ALDATO
     {
         public void VerificationStateChanged(VerificationState verificationState)
         {
-            ButtonTool btVerify = gdmlViewToolbarsManager.Tools["Verify"] as ButtonTool;
-            ButtonTool btVerifyGdml = gdmlViewToolbarsManager.Tools["VerifyGdml"] as ButtonTool;
+            ButtonTool btVerify = gdmlViewToolbarsManager.Tools["VerifyMachine"] as ButtonTool;
+            ButtonTool btVerifyGdml = gdmlViewToolbarsManager.Tools["VerifyMachineComponent"] as ButtonTool;
             if (btVerify == null || btVerifyGdml == null)
                 return;
 
