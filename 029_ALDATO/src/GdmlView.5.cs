@@ -260,11 +260,11 @@ namespace ALDATO
             validationWarnings = 0;
             validationErrors = 0;
 
-            MessageType messageType = MessageType.Ok;
+            MessageType messageType = MessageType.Success;
 
             var output = Document.OutputPanel;
             output.RemoveMessagesByTag(Resources.MSG_NavigationVerificationTag);
-            var mainLine = output.AddMessage(Resources.MSG_NavigationVerificationTag, null, MessageType.Info, string.Format(Resources.MSG_MachineVerification, Document.SelectedConfiguration.ConfigurationName));
+            var mainLine = output.AddMessage(Resources.MSG_NavigationVerificationTag, null, MessageType.Information, string.Format(Resources.MSG_MachineVerification, Document.SelectedConfiguration.ConfigurationName));
 
             var configurationName = "";
             // An empty configuration name is passed when no configuration is selected.
@@ -287,7 +287,7 @@ namespace ALDATO
             // as well.
             if (validationErrors == 0 && validationWarnings == 0)
             {
-                mainLine.MessageType = MessageType.Ok;
+                mainLine.MessageType = MessageType.Success;
                 mainLine.Message += Environment.NewLine + string.Format(Resources.MSG_MachineVerificationResult, validationErrors, validationWarnings);
                 output.OnStructureChanged();
                 Document.VerificationState = VerificationState.Ok;
@@ -381,9 +381,9 @@ namespace ALDATO
 
             var output = Document.OutputPanel;
             output.RemoveMessagesByTag(Resources.MSG_NavigationVerificationTag);
-            var mainLine = output.AddMessage(Resources.MSG_NavigationVerificationTag, null, MessageType.Info, Resources.MSG_MachineComponentVerification);
+            var mainLine = output.AddMessage(Resources.MSG_NavigationVerificationTag, null, MessageType.Information, Resources.MSG_MachineComponentVerification);
 
-            MessageType messageType = MessageType.Ok;
+            MessageType messageType = MessageType.Success;
             var results = Program.ForEach(
                 VerifyMachineComponentByApi(Document.RootNode),
                 I => 
@@ -395,7 +395,7 @@ namespace ALDATO
 
             if (validationErrors == 0 && validationWarnings == 0)
             {
-                mainLine.MessageType = MessageType.Ok;
+                mainLine.MessageType = MessageType.Success;
                 mainLine.Message += Environment.NewLine + string.Format(Resources.MSG_MachineVerificationResult, validationErrors, validationWarnings);
                 output.OnStructureChanged();
                 Document.VerificationState = VerificationState.Ok;
@@ -529,7 +529,7 @@ namespace ALDATO
 
         private MessageType OutputInfo(string tag, GdmlView view, OutputPanel output, MessageLine mainLine, BSInfo I)
         {
-            var messageType = MessageType.Ok;
+            var messageType = MessageType.Success;
 
             // An info with no lines reports only its own result: a strict success adds nothing, a
             // warning adds one warning, and any other failure adds one error.

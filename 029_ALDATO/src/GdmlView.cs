@@ -399,7 +399,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 				{
 					// With a group present, its message line is fetched or created, and its type
 					// is raised to the more severe of the two.
-					messageLine = Document.OutputPanel.GetMessageLine(text, MessageType.None, text);
+					messageLine = Document.OutputPanel.GetMessageLine(text, null, text);
 				}
 				if (messageLine != null)
 				{
