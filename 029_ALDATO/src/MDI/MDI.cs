@@ -684,7 +684,7 @@ namespace ALDATO.MDI
 					// アイコンを設定する
 					view.Icon = this.Icon;
 					// タイトルバーを更新
-					view.Text = "MIL.TURN - " + doc.Title + string.Format(countFormat, viewNumber++) + filenameFormat;
+					view.Text = Resources.AppName + " - " + doc.Title + string.Format(countFormat, viewNumber++) + filenameFormat;
 				}
 			}
 		}
