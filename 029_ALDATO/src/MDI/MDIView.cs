@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Diagnostics;
+using A = My.Addresses;
 
 namespace ALDATO.MDI
 {
