@@ -17,6 +17,7 @@ using ALDATO.TreeNodes.V01_00;
 using gdml.Visitors;
 using ALDATO.PluginDefs;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 using ALDATO.MDI;
 using Infragistics.Win;
 using System.Text.RegularExpressions;
@@ -29,6 +30,7 @@ using gdml.Nodes.V02_00;
 using Microsoft.WindowsAPICodePack.Shell;
 using Aga.Controls.Tree;
 using BrateTor.SimNCControllerApi;
+using Global = BrateTor.SimNCMachineApi.Global;
 using BrateTor.Extensions;
 
 namespace ALDATO
@@ -63,7 +65,7 @@ namespace ALDATO
         public GdmlDocument_CD()
         {
             // Each Insert at index 0 puts the namespace in front, so the second one ends up first.
-            namespaceStack.Insert(0, "http://schema.bratetor.com/controller");
+            namespaceStack.Insert(0, typeof(gn.ComponentMap).Namespace);
             namespaceStack.Insert(0, "http://schema.bratetor.com/control");
             // The handler is removed in OnCloseDocument; without that the main form keeps the
             // document alive.
@@ -870,7 +872,7 @@ namespace ALDATO
         /// VerifyComponentType.
         /// </summary>
         private delegate bool NodeFilter<in NodeType>(NodeType node, out string nameTemplate) where NodeType : gdml.Nodes.__Node;
-        private bool _AxisFilter(_Axis node, out string nameTemplate)
+        private bool _AxisFilter(gn._Axis node, out string nameTemplate)
         {
             nameTemplate = null;
             return node.UseAxis && !node.ManualAxis;
@@ -1160,7 +1162,7 @@ namespace ALDATO
                 res = bsChan.KinematicsDefinitionGetElementType(kinematicsName, ik, out type);
                 switch (type)
                 {
-                    case BSControllerDescription.EKinematicsDefinitionElementType.TYPE_TRANSLATION:
+                    case BSControllerDescription.EKinematicsDefinitionElementType.TRANSLATION:
                         {
                             gn.Translation transNode = new gn.Translation();
                             SVector3 trans;
@@ -1169,7 +1171,7 @@ namespace ALDATO
                             nodes.Add(transNode);
                         }
                         break;
-                    case BSControllerDescription.EKinematicsDefinitionElementType.TYPE_ROTATION:
+                    case BSControllerDescription.EKinematicsDefinitionElementType.ROTATION:
                         {
                             gn.Rotation rotNode = new gn.Rotation();
                             SPoint3 origin;
@@ -1183,7 +1185,7 @@ namespace ALDATO
                             nodes.Add(rotNode);
                         }
                         break;
-                    case BSControllerDescription.EKinematicsDefinitionElementType.TYPE_AXIS:
+                    case BSControllerDescription.EKinematicsDefinitionElementType.AXIS:
                         {
                             gn.KinAxis axisNode = new gn.KinAxis();
                             BSControllerDescription.MachineComponent mc;

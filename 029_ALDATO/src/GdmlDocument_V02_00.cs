@@ -17,6 +17,8 @@ using Configuration = gdml.Nodes.V01_00.Configuration;
 using KeyNode = gdml.Nodes.V02_00.KeyNode;
 using MachineComponent = gdml.Nodes.V02_00.MachineComponent;
 using MachineDefinition = gdml.Nodes.V02_00.MachineDefinition;
+using GDML = gdml.Nodes.V02_00.GDML;
+using ControllerDefinition = gdml.Nodes.V02_00.ControllerDefinition;
 
 namespace ALDATO
 {
@@ -54,6 +56,9 @@ namespace ALDATO
         /// Gets the title (= short filename) of the saved gdml file.
         /// [overridden]
         /// </summary>
+        // The suffix of an archive entry's title is not part of these sources: none is shown.
+        private const string VS_AND_R = "";
+
         public override string Title
         {
             get { return string.IsNullOrEmpty(zipEntryName) ? base.Title : base.Title + ':' + zipEntryName + VS_AND_R; }

@@ -8,15 +8,15 @@ using ALDATO.TreeNodes;
 using ALDATO.MDI;
 using gdml.Nodes;
 using gdml;
-using BrateTor.SimNCControllerApiGfx;
 using DPTechnology.SecurityGUI;
 using BrateTor.SimNCControllerApi;
 using BrateTor.SimNCCoreApi;
+using Global = BrateTor.SimNCApiBasics.Global;
+using ERotationDirection = BrateTor.SimNCCoreApi.ERotationDirection;
 using MatingLib;
 using ALDATO.PluginDefs;
 using ALDATO.Document_Panels;
 using ALDATO.Document_Panels.Measurement;
-using DPTechnology.SecManagementCommon.Data.KernelData;
 using ALDATO.Design;
 
 namespace ALDATO
@@ -43,7 +43,7 @@ namespace ALDATO
 				colBlack= System.Drawing.Color.FromArgb(128,colBlack);
 			}
 
-			Matrix mm= Matrix.ModelsView;
+			Matrix mm= Matrix.ModelView;
 			gl.MatrixMode(mm);
 			// This push is matched by the pop in the finally block, so every early return below
 			// still restores the model-view matrix.
@@ -167,7 +167,7 @@ namespace ALDATO
 							SPoint2 ep2= feaArc.EndVertex2d;
 							// For a clockwise arc the endpoints are swapped, so the sweep below is
 							// always counterclockwise from sp2 to ep2.
-							if(feaArc.Orientation==ERotationDirection.NEGATIVE)
+							if(feaArc.Orientation==ERotationDirection.CW)
 							{
 								sp2= feaArc.EndVertex2d;
 								ep2= feaArc.StartVertex2d;
@@ -290,7 +290,7 @@ namespace ALDATO
 			bool opaque,
 			FeaturePair featurePair)
 		{
-			Matrix mm= Matrix.ModelsView;
+			Matrix mm= Matrix.ModelView;
 			gl.MatrixMode(mm);
 			var col0= System.Drawing.Color.Black;
 			var colx= System.Drawing.Color.Red;

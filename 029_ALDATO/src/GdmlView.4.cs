@@ -373,7 +373,7 @@ namespace ALDATO
         {
             MachineNodeBase rootNode;
             // A missing tree or root gives an all-zero box of volume 0.
-            if (renderTree == null || renderTree.GetRootNode(out rootNode) != BrateTor.SimNCApiBasics.EResult.OK || rootNode == null)
+            if (renderTree == null || renderTree.GetRootNode(out rootNode) != BrateTor.SimNCApiBasics.EResult.SUCCESS || rootNode == null)
             {
                 bbMin = new SPoint3(0.0, 0.0, 0.0);
                 bbMax = new SPoint3(0.0, 0.0, 0.0);
@@ -401,7 +401,7 @@ namespace ALDATO
                 renderTree.SetOutlineProperties(machineData, Settings.EdgeAngle, Settings.LineWidth, new SColor(Settings.LineColor), 1.0, true);
                 // Resets the override material for the whole machine before any highlight or
                 // collision color is applied.
-                var defaultMaterial_SMaterial = renderTree.SetOverrideMaterial(machineData, SMaterial.NOT_SET, true);
+                var defaultMaterial_SMaterial = renderTree.SetOverrideMaterial(machineData, SMaterial.NOT_SET, 1.0, true);
                 if (IsInMode)
                 {
                     ApplyPositioningRenderMode(renderTree, machineRoot);
@@ -435,7 +435,7 @@ namespace ALDATO
                     {
                         ApplySelectedDisplayMode(renderTree, machineNode, Settings);
                         var machineData1 = new SMachineNodeData(machineNode);
-                        renderTree.SetOverrideMaterial(machineData1, _highlight[machineNode], true);
+                        renderTree.SetOverrideMaterial(machineData1, _highlight[machineNode], 1.0, true);
                         // Highlighted nodes are forced fully opaque whatever the selected
                         // transparency is.
                         var result1 = renderTree.SetTransparency(machineData1, 1.0, false);
@@ -445,7 +445,7 @@ namespace ALDATO
                     {
                         ApplySelectedDisplayMode(renderTree, machineNode, Settings);
                         var machineData1 = new SMachineNodeData(machineNode);
-                        renderTree.SetOverrideMaterial(machineData1, collisionColor, true);
+                        renderTree.SetOverrideMaterial(machineData1, collisionColor, 1.0, true);
                     }
                 }
                 // The wire tool part of both ends is hidden, because CustomDrawWire draws the wire
@@ -513,12 +513,12 @@ namespace ALDATO
             SetGeometryState(renderTree, machineRoot, GeometryState.Transparent, true, 0.75);
             var smndPath = new SMachineNodeData(machineRoot);
             var result0 = renderTree.SetOutlineProperties(smndPath, Settings.EdgeAngle, Settings.LineWidth, new SColor(Color.Black), 1.0, true);
-            var result1 = renderTree.SetOutline(smndPath, BrateTor.SimNCApiBasics.EOutlineMode.EdgeAndHull, true);
+            var result1 = renderTree.SetOutline(smndPath, BrateTor.SimNCApiBasics.EOutlineMode.OUTLINE, true);
             if (IsPositioning)
             {
                 var smnd = new SMachineNodeData(((TN)_transformable).GetMachineNode());
                 var result2 = renderTree.SetOutlineProperties(smnd, Settings.EdgeAngle, Settings.LineWidth, new SColor(Color.Yellow), 1.0, true);
-                var result3 = renderTree.SetOutline(smnd, BrateTor.SimNCApiBasics.EOutlineMode.EdgeAndHull, true);
+                var result3 = renderTree.SetOutline(smnd, BrateTor.SimNCApiBasics.EOutlineMode.OUTLINE, true);
             }
         }
         private void ApplySelectedDisplayMode(RenderTree renderTree, MachineNodeBase machineRoot, ALDATO.Properties.Settings S)
@@ -541,7 +541,7 @@ namespace ALDATO
         {
             BrateTor.SimNCMachineApi.EMachineNodeType type;
             var result = machineNode.GetType(out type);
-            if (type == BrateTor.SimNCMachineApi.EMachineNodeType.Shape)
+            if (type == BrateTor.SimNCMachineApi.EMachineNodeType.SHAPE)
             {
                 var tnsb = TN.FromMachineNode(machineNode) as TN__ShapeBase;
                 if (tnsb == null)

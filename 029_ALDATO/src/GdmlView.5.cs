@@ -1,8 +1,10 @@
 using Aga.Controls.Tree;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
-using BrateTor.SimNCMachineApi.Extensions;
+using Machine = BrateTor.SimNCMachineApi.Machine;
 using gdml;
+using BrateTor;
+using BrateTor.Extensions;
 using gdml.Gfx;
 using gdml.IO;
 using gdml.Nodes;
@@ -13,12 +15,9 @@ using ALDATO.Design;
 using ALDATO.Document_Panels;
 using ALDATO.MDI;
 using ALDATO.Properties;
-using ALDATO.Runtime;
 using ALDATO.TreeNodes;
 using ALDATO.TreeNodes.V01_00;
 using ALDATO.TreeNodes.V02_00;
-using ALDATO.TreeNodes.V03_00;
-using ALDATO.TreeNodes.V04_00;
 using ALDATO.Visitors;
 using System;
 using System.Collections.Generic;
@@ -39,18 +38,9 @@ using ILog = MatingLib.ILog;
 using StackTrace = System.Diagnostics.StackTrace;
 using ALDATO.API;
 using ALDATO.PluginDefs;
-using BrateTor.SimNCControllerApiGfx.Extensions;
-using __Gdml = gdml.Nodes.V00_00.__Gdml;
-using ALDATO.TreeNodes.V02_00.ToolParameter;
 using Bitmap = System.Drawing.Bitmap;
-using BrateTor.SimNCControllerApiGfx.Design;
-using GdmlDecrypter = GdmlDecrypter.GdmlDecrypter;
 using Control = System.Windows.Forms.Control;
-using BoundingBox = System.Windows.Media.Media3D.BoundingBox;
 using Exception = System.Exception;
-using Kinematics = BrateTor.SimNCMachineApi.Kinematics;
-using Runtime = ALDATO.Runtime.Runtime;
-using SpindleToolPocket = ALDATO.TreeNodes.V01_00.SpindleToolPocket;
 using ThreadState = System.Threading.ThreadState;
 using TreeNode = Aga.Controls.Tree.TreeNode;
 using Window = System.Windows.Window;
@@ -86,38 +76,38 @@ namespace ALDATO
 
         private static void SetGeometryState(RenderTree renderTree, MachineNodeBase machineNode, GeometryState gs, bool edges, double transparency)
         {
-            var s = Settings.Default;
+            var s = Properties.Settings.Default;
             var md = new SMachineNodeData(machineNode);
             // Outline properties come from the settings on every call, whatever the state, so
             // settings changes apply on the next render update.
-            renderTree.SetOutlineProperties(md, s.EdgeAngle, s.LineWidth, new SColor(s.LineColor));
+            renderTree.SetOutlineProperties(md, s.EdgeAngle, s.LineWidth, new SColor(s.LineColor), 1.0, true);
 
             switch (gs)
             {
                 case GeometryState.Default:
                     break;
                 case GeometryState.Hidden:
-                    var r1 = renderTree.SetVisible(md, false);
+                    var r1 = renderTree.SetVisible(md, false, true);
                     // A hidden geometry keeps opacity 1.0 and, when edges are on, a computed
                     // outline, while Solid and Transparent use Own outlines.
-                    var r2 = renderTree.SetTransparency(md, 1.0);
-                    var r3 = renderTree.SetOutline(md, edges ? EOutlineMode.Compute : EOutlineMode.Off);
+                    var r2 = renderTree.SetTransparency(md, 1.0, true);
+                    var r3 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED, true);
                     break;
                 case GeometryState.Solid:
-                    var r4 = renderTree.SetVisible(md, true);
-                    var r5 = renderTree.SetTransparency(md, 1.0);
-                    var r6 = renderTree.SetOutline(md, edges ? EOutlineMode.Own : EOutlineMode.Off);
+                    var r4 = renderTree.SetVisible(md, true, true);
+                    var r5 = renderTree.SetTransparency(md, 1.0, true);
+                    var r6 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED, true);
                     break;
                 case GeometryState.Transparent:
-                    var r7 = renderTree.SetVisible(md, true);
-                    var r8 = renderTree.SetTransparency(md, transparency);
-                    var r9 = renderTree.SetOutline(md, edges ? EOutlineMode.Own : EOutlineMode.Off);
+                    var r7 = renderTree.SetVisible(md, true, true);
+                    var r8 = renderTree.SetTransparency(md, transparency, true);
+                    var r9 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED, true);
                     break;
                 case GeometryState.Wireframe:
-                    var r10 = renderTree.SetVisible(md, true);
-                    var r11 = renderTree.SetTransparency(md, 1.0);
+                    var r10 = renderTree.SetVisible(md, true, true);
+                    var r11 = renderTree.SetTransparency(md, 1.0, true);
                     // Wireframe ignores the edges flag and always draws every outline.
-                    var r12 = renderTree.SetOutline(md, EOutlineMode.All);
+                    var r12 = renderTree.SetOutline(md, EOutlineMode.WIREFRAME, true);
                     break;
                 default:
                     break;
@@ -264,17 +254,17 @@ namespace ALDATO
             // Verification runs only from the Clean state; the state is set to Ok, Errors or
             // Warnings at the end, so a repeat call does nothing until something resets it to
             // Clean.
-            if (Document.VerificationState != VerificationState.Clean)
+            if (Document.VerificationState != VerificationState.Ok)
                 return;
 
             validationWarnings = 0;
             validationErrors = 0;
 
-            MessageType messageType = MessageType.Ok;
+            MessageType messageType = MessageType.Success;
 
             var output = Document.OutputPanel;
             output.RemoveMessagesByTag(Resources.MSG_NavigationVerificationTag);
-            var mainLine = output.AddMessage(Resources.MSG_NavigationVerificationTag, null, MessageType.Info, string.Format(Resources.MSG_MachineVerification, Document.SelectedConfiguration.ConfigurationName));
+            var mainLine = output.AddMessage(Resources.MSG_NavigationVerificationTag, null, MessageType.Information, string.Format(Resources.MSG_MachineVerification, Document.SelectedConfiguration.ConfigurationName));
 
             var configurationName = "";
             // An empty configuration name is passed when no configuration is selected.
@@ -297,7 +287,7 @@ namespace ALDATO
             // as well.
             if (validationErrors == 0 && validationWarnings == 0)
             {
-                mainLine.MessageType = MessageType.Ok;
+                mainLine.MessageType = MessageType.Success;
                 mainLine.Message += Environment.NewLine + string.Format(Resources.MSG_MachineVerificationResult, validationErrors, validationWarnings);
                 output.OnStructureChanged();
                 Document.VerificationState = VerificationState.Ok;
@@ -365,12 +355,12 @@ namespace ALDATO
                 // half-built by a step that threw.
                 if (machine != null && machine.IsValid)
                 {
-                    machine.DestroyRecursive().GetBSInfo();
+                    BrateTor.SimNCMachineApi.Global.DestroyRecursive(machine).GetBSInfo();
                 }
                 
                 if (machineDescription != null && machineDescription.IsValid)
                 {
-                    machineDescription.DestroyRecursive().GetBSInfo();
+                    BrateTor.SimNCMachineApi.Global.DestroyRecursive(machineDescription).GetBSInfo();
                 }
                 
                 if (gdml != null && gdml.IsValid)
@@ -383,7 +373,7 @@ namespace ALDATO
         }
         public void VerifyMachineComponent()
         {
-            if (Document.VerificationState != VerificationState.Clean)
+            if (Document.VerificationState != VerificationState.Ok)
                 return;
 
             validationWarnings = 0;
@@ -391,9 +381,9 @@ namespace ALDATO
 
             var output = Document.OutputPanel;
             output.RemoveMessagesByTag(Resources.MSG_NavigationVerificationTag);
-            var mainLine = output.AddMessage(Resources.MSG_NavigationVerificationTag, null, MessageType.Info, Resources.MSG_MachineComponentVerification);
+            var mainLine = output.AddMessage(Resources.MSG_NavigationVerificationTag, null, MessageType.Information, Resources.MSG_MachineComponentVerification);
 
-            MessageType messageType = MessageType.Ok;
+            MessageType messageType = MessageType.Success;
             var results = Program.ForEach(
                 VerifyMachineComponentByApi(Document.RootNode),
                 I => 
@@ -405,7 +395,7 @@ namespace ALDATO
 
             if (validationErrors == 0 && validationWarnings == 0)
             {
-                mainLine.MessageType = MessageType.Ok;
+                mainLine.MessageType = MessageType.Success;
                 mainLine.Message += Environment.NewLine + string.Format(Resources.MSG_MachineVerificationResult, validationErrors, validationWarnings);
                 output.OnStructureChanged();
                 Document.VerificationState = VerificationState.Ok;
@@ -465,7 +455,7 @@ namespace ALDATO
                 // creation order in reverse.
                 if (machineComponent != null && machineComponent.IsValid)
                 {
-                    var r = machineComponent.DestroyRecursive();
+                    var r = BrateTor.SimNCMachineApi.Global.DestroyRecursive(machineComponent);
                 }
 
                 if (gdml != null && gdml.IsValid)
@@ -539,7 +529,7 @@ namespace ALDATO
 
         private MessageType OutputInfo(string tag, GdmlView view, OutputPanel output, MessageLine mainLine, BSInfo I)
         {
-            var messageType = MessageType.Ok;
+            var messageType = MessageType.Success;
 
             // An info with no lines reports only its own result: a strict success adds nothing, a
             // warning adds one warning, and any other failure adds one error.
@@ -731,7 +721,7 @@ namespace ALDATO
 
         public override void FullRedraw()
         {
-            gdmlPanel.BackColor = Settings.Default.View_BackColor1;
+            gdmlPanel.BackColor = Properties.Settings.Default.View_BackColor1;
             SetRenderProperties();
             gdmlPanel.CheckBB();
             gdmlPanel.Redraw();

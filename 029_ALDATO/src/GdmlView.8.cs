@@ -16,9 +16,9 @@ using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraMessageBox;
 using Infragistics.Win.UltraWinEditors;
-using ALDATO.Document_Panels.Program;
 using ALDATO.Dialogs;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 using ALDATO.TreeNodes;
 using ALDATO.Visitors;
 
@@ -28,6 +28,7 @@ using BrateTor.Extensions;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCApiGfx;
 using BrateTor.SimNCMachineApi;
+using Global = BrateTor.SimNCApiBasics.Global;
 using Infragistics.Win.UltraWinToolbars;
 using MatingLib;
 using ALDATO.Document_Panels.Measurement;
@@ -35,7 +36,6 @@ using ALDATO.MDI;
 using ALDATO.PluginDefs;
 using gdml;
 using ALDATO.Design;
-using ALDATO.Visitors_Passed;
 
 namespace ALDATO
 {
@@ -63,7 +63,7 @@ namespace ALDATO
         renderTree.ClearSettings().GetBSInfo();
         renderTree.GetRootNode(out MachineNodeBase rootNode).GetBSInfo();
         SMachineNodeData rootNodeData = new(rootNode);
-        renderTree.SetOutline(rootNodeData, EOutlineMode.Outline, true).GetBSInfo();
+        renderTree.SetOutline(rootNodeData, EOutlineMode.OUTLINE, true).GetBSInfo();
 
         using (GdmlPanel snapshotPanel = new())
         {
@@ -314,6 +314,17 @@ namespace ALDATO
       }
     }
 
+    public bool TryGetNodeByName<T>(string nodeName, out T node) where T : MachineNodeBase
+    {
+      node = null;
+      MachineNodeBase rn = RootMachineNode;
+      if (rn == null) return false;
+      MachineNodeBase[] ma;
+      if (MachineNodeBase.SearchNodeByWildcardName(nodeName, rn, out ma) != EResult.SUCCESS || ma.Length == 0) return false;
+      node = ma[0] as T;
+      return node != null;
+    }
+
     #endregion
 
     #region operations on ContextMenuStrip
@@ -527,7 +538,7 @@ namespace ALDATO
           TN tNode = TN.FromMachineNode(machineNode);
           if (tNode is not null)
           {
-            icon = TN.GetImageForType(tNode.GdmlNodeType);
+            icon = TN.GetImageForType(tNode.GdmlNodeType, false, false);
             // Unnamed nodes are shown by their type name in angle brackets.
             friendlyName = string.IsNullOrEmpty(tNode.GdmlNode.FullNodeName) ?
               UnnamedNodePrefix + __Node.GetFriendlyNodeName(tNode.GdmlNode.GetType()) + UnnamedNodeSuffix : tNode.GdmlNode.FullNodeName;
@@ -551,7 +562,7 @@ namespace ALDATO
         }
         else
         {
-          icon = TN.GetImageForType(node.GetType());
+          icon = TN.GetImageForType(node.GetType(), false, false);
           friendlyName = string.IsNullOrEmpty(node.FullNodeName) ?
             UnnamedNodePrefix + __Node.GetFriendlyNodeName(node.GetType()) + UnnamedNodeSuffix : node.FullNodeName;
         }
@@ -564,7 +575,7 @@ namespace ALDATO
         if (find.Apply(OverviewPanel.Tree.Root.Tag as TN, name, true, false, false, true))
         {
           node = find.FoundNode.GdmlNode;
-          icon = TN.GetImageForType(node.GetType());
+          icon = TN.GetImageForType(node.GetType(), false, false);
           friendlyName = string.IsNullOrEmpty(node.FullNodeName) ?
             UnnamedNodePrefix + __Node.GetFriendlyNodeName(node.GetType()) + UnnamedNodeSuffix : node.FullNodeName;
           return true;
@@ -655,10 +666,10 @@ namespace ALDATO
       // document is still marked modified.
       switch (Document.GdmlVersion)
       {
-        case GdmlVersion.V010000:
+        case GdmlVersion.V01_00:
           viewPosition = CurrentViewPosition_V01_00;
           break;
-        case GdmlVersion.V020000:
+        case GdmlVersion.V02_00:
           viewPosition = CurrentViewPosition_V02_00;
           break;
       }
@@ -750,6 +761,7 @@ namespace ALDATO
 
     internal bool IsInMode => IsPositioning || IsMeasuring;
 
+    private EventHandler gn;
     public event EventHandler IsPositioningChanged
     {
       add { gn += value; }

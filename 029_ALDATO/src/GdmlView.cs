@@ -3,6 +3,7 @@ using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCApiGfx;
 using BrateTor.SimNCCoreApi;
 using BrateTor.SimNCMachineApi;
+using Global = BrateTor.SimNCApiBasics.Global;
 using gdml;
 using gdml.Gfx;
 using gdml.IO;
@@ -20,21 +21,13 @@ using ALDATO.API;
 using ALDATO.Dialogs;
 using ALDATO.Document_Panels;
 using ALDATO.Document_Panels.Measurement;
-using ALDATO.Document_Panels.MC_View;
 using ALDATO.MDI;
-using ALDATO.Nodes;
-using ALDATO.Nodes.V01_00;
-using ALDATO.Nodes.V02_00;
 using ALDATO.Positioning;
 using ALDATO.PluginDefs;
 using ALDATO.TreeNodes;
 using ALDATO.TreeNodes.V01_00;
 using ALDATO.TreeNodes.V02_00;
 using ALDATO.Visitors;
-using ALDATO.Visitors.CalcTransform;
-using ALDATO.Visitors.Optimize;
-using ALDATO.Visitors.Undo;
-using ALDATO.WindowsDialogsTask;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -45,7 +38,6 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using gdml.Olr;
 
 namespace ALDATO;
 
@@ -348,7 +340,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 			VFind<TN__ShapeBase> vFind = new VFind<TN__ShapeBase>();
 			// The tree node is matched by ApiName, so if two shapes share a name only the first
 			// match is refreshed.
-			if (vFind.Apply(tN_GDML, (TN tn) => ((gdml.Nodes.V01_00._ShapeBase)tn.Element).ApiName == item.ApiName))
+			if (vFind.Apply(tN_GDML, (TN tn) => ((gdml.Nodes.V01_00._ShapeBase)tn.GdmlNode).ApiName == item.ApiName))
 			{
 				vFind.FoundNodes[0].Invalidate();
 			}
@@ -407,7 +399,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 				{
 					// With a group present, its message line is fetched or created, and its type
 					// is raised to the more severe of the two.
-					messageLine = Document.OutputPanel.GetMessageLine(text, MessageType.None, text);
+					messageLine = Document.OutputPanel.GetMessageLine(text, null, text);
 				}
 				if (messageLine != null)
 				{
@@ -628,8 +620,8 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 			ratio = 120.0 * (double)Math.Sign(axis.RatioRpm);
 			shortRange = 120.0 / axis.RatioRpm;
 		}
-		spindleArrow1 = MakeArrow(num, shortRange, ratioFlag: false);
-		spindleArrow2 = MakeArrow(num, ratio, ratioFlag: true);
+		spindleArrow1 = MakeArrow(num, shortRange, second: false);
+		spindleArrow2 = MakeArrow(num, ratio, second: true);
 		// A reference direction is needed that is not parallel to the axis; Y is used for
 		// X-aligned axes, X otherwise.
 		SVector3 axisDir = SVector3.X_AXIS_POS;

@@ -6,11 +6,12 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BrateTor.OpenGL;
-using BrateTor.SimNCApi;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCApiGfx;
 using BrateTor.SimNCControllerApi;
 using BrateTor.SimNCMachineApi;
+using Machine = BrateTor.SimNCMachineApi.Machine;
+using MachineComponent = BrateTor.SimNCControllerApi.MachineComponent;
 using gdml;
 using gdml.Gfx;
 using gdml.Nodes;
@@ -23,6 +24,7 @@ using ALDATO.Dialogs;
 using ALDATO.Dialogs.Helpers;
 using ALDATO.Document_Panels;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 using ALDATO.TreeNodes;
 using ALDATO.TreeNodes.V01_00;
 using ALDATO.Visitors;
@@ -225,7 +227,7 @@ namespace ALDATO
           {
             // A follow-up code 3 call with an Action applies it only to the nodes added by the
             // last structure change.
-            newNodes.Apply(data[0] as Action<Aga.Controls.Tree.TreeNodeAdv>);
+            newNodes.ForEach(data[0] as Action<Aga.Controls.Tree.TreeNodeAdv>);
           }
           break;
         case 4: // component map: set invalid
@@ -945,7 +947,7 @@ namespace ALDATO
 
       var nd = new SMachineNodeData(rootNode);
       var res2 = RenderTree.SetOutlineProperties(nd, Properties.Settings.Default.EdgeAngle, Properties.Settings.Default.LineWidth, new SColor(Properties.Settings.Default.LineColor), 1.0, true);
-      var res4 = RenderTree.SetOverrideMaterial(nd, SMaterial.NOT_SET, true);
+      var res4 = RenderTree.SetOverrideMaterial(nd, SMaterial.NOT_SET, 1.0, true);
 
       // When nothing or the root is selected and DisplayDifferent is set, the whole machine gets
       // the selected display mode. The selected mode is applied last, so it wins.
@@ -986,11 +988,11 @@ namespace ALDATO
           var res2 = RenderTree.SetTransparency(nd, 1.0, true);
           if (edges)
           {
-            var res4 = RenderTree.SetOutline(nd, EOutlineMode.Line, true);
+            var res4 = RenderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
           }
           else
           {
-            var res4 = RenderTree.SetOutline(nd, EOutlineMode.Off, true);
+            var res4 = RenderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           }
           break;
         case GeometryState.Solid:
@@ -998,30 +1000,30 @@ namespace ALDATO
           var res5 = RenderTree.SetTransparency(nd, 1.0, true);
           if (edges)
           {
-            var res6 = RenderTree.SetOutline(nd, EOutlineMode.All, true);
+            var res6 = RenderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
           }
           else
           {
-            var res6 = RenderTree.SetOutline(nd, EOutlineMode.Off, true);
+            var res6 = RenderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           }
           break;
         case GeometryState.Transparent:
           var res7 = RenderTree.SetVisible(nd, true, true);
           var res8 = RenderTree.SetTransparency(nd, transparency, true);
-          var res10 = RenderTree.SetOutline(nd, EOutlineMode.Off, true);
+          var res10 = RenderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           if (edges)
           {
-            var res6 = RenderTree.SetOutline(nd, EOutlineMode.All, true);
+            var res6 = RenderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
           }
           else
           {
-            var res6 = RenderTree.SetOutline(nd, EOutlineMode.Off, true);
+            var res6 = RenderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           }
           break;
         case GeometryState.Wireframe:
           var res11 = RenderTree.SetVisible(nd, true, true);
           var res12 = RenderTree.SetTransparency(nd, 1.0, true);
-          var res13 = RenderTree.SetOutline(nd, EOutlineMode.Overlay, true);
+          var res13 = RenderTree.SetOutline(nd, EOutlineMode.WIREFRAME, true);
           break;
         case GeometryState.Default:
           break;
@@ -1278,7 +1280,7 @@ namespace ALDATO
       if (!Settings.Default.View_UseGradient) return false;
       gl.NewList(ctx.displayLists + 3, ListMode.Compile);
       {
-        gl.MatrixMode(Matrix.Modelview);
+        gl.MatrixMode(Matrix.ModelView);
         gl.PushMatrix();
         gl.LoadIdentity();
         // z = 0.9999 with identity matrices places the quad at the far end of the depth range,
@@ -1303,7 +1305,7 @@ namespace ALDATO
         gdmlPanel.UserLighting = true;
         gl.MatrixMode(Matrix.Projection);
         gl.PopMatrix();
-        gl.MatrixMode(Matrix.Modelview);
+        gl.MatrixMode(Matrix.ModelView);
         gl.PopMatrix();
       }
       gl.EndList();
@@ -1559,7 +1561,7 @@ namespace ALDATO
       // its own setting.
       gdmlPanel.UserLighting = true;
       gl.LineWidth(1.0f);
-      gl.MatrixMode(Matrix.Modelview);
+      gl.MatrixMode(Matrix.ModelView);
       if (selectedNode != null)
       {
         if (Settings.Default.DisplayTripod)
@@ -1599,7 +1601,7 @@ namespace ALDATO
       if (rn==null) return false;
       MachineNodeBase[] ma;
       var res2=MachineNodeBase.SearchNodeByWildcardName(nodeName, rn, out ma);
-      if (res2!=EResult.OK) return false;
+      if (res2!=EResult.SUCCESS) return false;
       if (ma.Length==0) return false;
       node=ma[0] as T;
       return true;

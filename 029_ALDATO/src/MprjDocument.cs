@@ -2,6 +2,7 @@ using BrateTor;
 using BrateTor.Extensions;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
+using Global = BrateTor.SimNCMachineApi.Global;
 using gdml.Nodes.V02_00;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Microsoft.WindowsAPICodePack.Shell;
@@ -106,13 +107,13 @@ namespace ALDATO
             {
                 MachineNodeBase child;
                 var result = parent.GetFirstChild(out child);
-                if (result == EResult.Ok)
+                if (result == EResult.SUCCESS)
                 {
                     do
                     {
                         foreach (string _name in EnumerateNodeNames(child))
                             yield return _name;
-                    } while (parent.GetNextChild(child, out child) == EResult.Ok);
+                    } while (parent.GetNextChild(child, out child) == EResult.SUCCESS);
                 }
             }
         }
@@ -170,7 +171,7 @@ namespace ALDATO
             var v = Version.Parse("2.2");
             if (new Version((int)vMaj, (int)vMin) < v)
                 throw new NotSupportedException(Properties.Resources.MSG_VERSION_NOT_SUPPORTED);
-            if (gdml.ContentType != EGdmlContentType.Simulation)
+            if (gdml.ContentType != EGdmlContentType.MACHINE_DEFINITION)
                 throw new NotSupportedException(Properties.Resources.MSG_NoMachineFile);
 
             using (var it = GdmlInfoIterator.XCreate(gdml))
@@ -257,7 +258,7 @@ namespace ALDATO
         internal void CreateNewController()
         {
             var docMgr = Program.mainForm.DocManager;
-            DocumentTemplate templ = docMgr.TemplateDict["GdmlDocument_CD"];
+            DocumentTemplate templ = docMgr.TemplateDict[".gdml"];
             var dlg = new CommonSaveFileDialog();
             Program.SetFileFilters(dlg, false, false, Properties.Resources.FLT_GDML);
             dlg.AddPlace(Program.UserDataPath, FileDialogAddPlaceLocation.Top, "User");
