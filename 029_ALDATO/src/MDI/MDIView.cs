@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Diagnostics;
-using A = My.Addresses;
 
 namespace ALDATO.MDI
 {

@@ -1,7 +1,7 @@
-// The program hides its own strings behind the lookups A.j.fx (A being the alias of My.Addresses) and
+// The program hides its own strings behind the lookups A.j.fx and
 // ObfuscatedStrings.fx; their tables are not part of these sources. They stand here only so that the
 // callers compile and run: every index gives an empty string, no readable text, and nothing is decoded.
-namespace My.Addresses
+namespace A
 {
   internal static class j
   {

@@ -5,7 +5,6 @@ using gdml_dotNet = gdml.Nodes;
 using Local = gdml.Nodes.V01_00;
 using MachineNodes = BrateTor.SimNCMachineApi;
 using SimNCApi = BrateTor.SimNCCoreApi;
-using        A = My.Addresses;
 
 namespace ALDATO.TreeNodes
 {

@@ -8,8 +8,6 @@ using MachineNodes     = BrateTor.SimNCMachineApi;
 using TypeConverters   = ALDATO.Design;
 using MD               = ALDATO.Design;
 using        R         = ALDATO.Properties.Resources;
-using MI = My.Intellisense;
-using        A         = My.Addresses;
 
 namespace ALDATO.TreeNodes
 {
