@@ -640,7 +640,24 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				return true;
 			}
 
-			// A sign typed anywhere in a number goes to the front of its digits.
+			// Right after the digits of a number (before its decimal separator or at the end),
+			// a character still goes into that number, calculator style.
+			DisplayCharBase before = pos > 0 ? this.GetDisplayCharAtPosition( pos - 1 ) : null;
+
+			if ( before != null && before.Section is NumberSection &&
+				( atCaret == null || atCaret.Section != before.Section ) )
+			{
+				EditSectionBase numberSection = (EditSectionBase)before.Section;
+				int last = numberSection.DisplayChars.Count - 1;
+
+				if ( numberSection.InsertCharAt( last, c ) )
+				{
+					this.CaretPosition = numberSection.DisplayChars[last].OverallIndexInEdit + 1;
+					this.AfterContentsChanged();
+					return true;
+				}
+			}
+
 			while ( pos < total )
 			{
 				DisplayCharBase dc = this.GetDisplayCharAtPosition( pos );
@@ -675,7 +692,23 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			bool done;
 
 			if ( section is NumberSection )
+			{
+				// Numbers fill from the right: the digit goes just before the character at the
+				// caret, pushing the digits before it to the left; in front of an empty number it
+				// goes to the right end, in front of a gap next to the first digit.
+				index = GetNumberInsertIndex( section, target, pos >= total );
+
+				if ( index < 0 )
+				{
+					if ( reportInvalid )
+						this.ReportInvalidChar( c, target );
+
+					return false;
+				}
+
+				target = section.DisplayChars[index];
 				done = section.InsertCharAt( index, c );
+			}
 			else if ( this.insertMode )
 				done = section.InsertCharAt( index, c ) || ( target.IsEmpty && section.ReplaceCharAt( index, c ) );
 			else
@@ -691,13 +724,32 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 			int newPos = target.OverallIndexInEdit + 1;
 
-			// Digits of a number keep the caret at the end of the number.
-			if ( section is NumberSection && pos >= total )
-				newPos = total;
-
 			this.CaretPosition = newPos;
 			this.AfterContentsChanged();
 			return true;
+		}
+
+		/// <summary>
+		/// The index in a number section where a typed character lands (see TypeChar); -1 when
+		/// there is no room before the caret.
+		/// </summary>
+		private static int GetNumberInsertIndex( EditSectionBase section, DisplayCharBase caretChar, bool atEnd )
+		{
+			int count = section.DisplayChars.Count;
+			int p = caretChar.Index;
+
+			if ( atEnd || caretChar.Section != section )
+				return count - 1;
+
+			if ( !caretChar.IsEmpty )
+				return p - 1;
+
+			DisplayCharBase firstFilled = section.FirstFilledChar;
+
+			if ( firstFilled == null )
+				return count - 1;
+
+			return firstFilled.Index > p ? firstFilled.Index - 1 : p;
 		}
 
 		private void ReportInvalidChar( char c, DisplayCharBase dc )
