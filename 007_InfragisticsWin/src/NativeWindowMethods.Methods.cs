@@ -512,10 +512,13 @@ namespace Infragistics.Win
 				if ( control == null )
 					return 0;
 
-				// Native class names of the window kinds the callers look for.
-				string name = control is ContextMenuStrip || control is ToolStripDropDown ? "#32768"
+				// The native class names of the window kinds the callers look for: the list of a
+				// combo box, a popup menu, the MDI client.
+				string typeName = control.GetType().Name;
+				string name = typeName == "ComboListBox" ? "ComboLBox"
+					: typeName == "PopUpWindow" ? "#32768"
 					: control is MdiClient ? "MDICLIENT"
-					: control.GetType().Name;
+					: typeName;
 				className.Length = 0;
 				className.Append( name.Length < maxCount ? name : name.Substring( 0, Math.Max( 0, maxCount - 1 ) ) );
 				return className.Length;
