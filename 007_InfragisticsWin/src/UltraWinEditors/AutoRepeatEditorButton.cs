@@ -322,7 +322,7 @@ namespace Infragistics.Win.UltraWinEditors
 				uiElement.InitialAutoRepeatDelay = this.InitialDelay;
 				uiElement.AutoRepeatDelay = this.Interval;
 				uiElement.AutoScrollEnabled = true;
-				uiElement.InitializeAccelerationSettings( this.AccelerationEnabled, this.AccelerationThreshold, this.AcceleratedInterval );
+				uiElement.InitializeAccelerationSettings( this.AcceleratedInterval, this.AccelerationThreshold, this.AccelerationEnabled );
 			}
 					
 			return retUIElement;
