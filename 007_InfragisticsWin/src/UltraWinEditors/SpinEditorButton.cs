@@ -927,7 +927,7 @@ namespace Infragistics.Win.UltraWinEditors
 			// depends on the component role's resolution order.
 			if (this.HasAppearance && resolutionInfo.UseControlInfo)
 			{
-				Appearance app = this.Appearance;
+				AppearanceBase app = this.Appearance;
 		
 				app.MergeData(ref appearance, ref requestedPropFlags);
 			}
