@@ -33,5 +33,7 @@ namespace ALDATO.Dialogs
 
         bool IsSelected(int index);
         void SetSelected(int index, bool isChecked);
+
+        void ApplyValues();
     }
 }

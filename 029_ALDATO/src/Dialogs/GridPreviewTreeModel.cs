@@ -9,22 +9,6 @@ using Infragistics.Win.UltraWinGrid;
 
 namespace ALDATO.Dialogs
 {
-	internal interface IPreviewValues
-	{
-		int Count { get; }
-
-		bool IsChecked(int index);
-		void SetChecked(int index, bool isChecked);
-		bool IsSelected(int index);
-		void SetSelected(int index, bool isSelected);
-
-		object GetOldValue(int index);
-		object GetNewValue(int index);
-		void SetNewValue(int index, object value);
-
-		void ApplyValues();
-	}
-
 	// --------------------------------------------------------------------------
 	internal class GridPreviewTreeModel: TreeModelBase, IPreviewValues
 	{

@@ -416,7 +416,7 @@ namespace ALDATO.Dialogs
 		/// written back unchanged. OldValue is then moved forward so the preview shows the applied
 		/// state.
 		/// </summary>
-		internal void ApplyValues()
+		public void ApplyValues()
 		{
 			foreach (TTN ttn in list)
 			{
