@@ -328,7 +328,7 @@ namespace ALDATO.Dialogs
 								NewLine();
 							}
 
-							if (ti.Type == TurretType.DiskTurret)
+							if (ti.Type == TurretType.Indexable)
 							{
 								SetFont( normalFont );
 								AddText( ALDATO.Properties.Resources.RTF_NumberOfStations );

@@ -133,7 +133,7 @@ namespace ALDATO.Dialogs
             // the project cannot receive its custom data.
             if (nodeProject == null) throw new ApplicationException();
             var cd = CustomData.CreateNew();
-            if (_data.MachineType == MachineType.MillTurn)
+            if (_data.MachineType == MachineType.Milling)
             {
                 CreateCDMillingTurret(cd);
                 cd.Links.FastFeedrate = 2500;
@@ -257,9 +257,9 @@ namespace ALDATO.Dialogs
 
         private void CreateCDComponentMap(Data data)
         {
-            // In mill-turn mode the component map uses fixed node names. In lathe mode it uses the
+            // In milling mode the component map uses fixed node names. In lathe mode it uses the
             // spindle and turret node names gathered for each entry.
-            if (_data.MachineType == MachineType.MillTurn)
+            if (_data.MachineType == MachineType.Milling)
             {
                 data.ComponentMap.Add(new ComponentNode{Type = "SPINDLE", NodeName = "Maschine/Achsen//Hauptspindel"});
                 data.ComponentMap.Add(new ComponentNode{Type = "TURRET", NodeName = "Maschine/Achsen/Spindelstockfix"});
@@ -316,7 +316,7 @@ namespace ALDATO.Dialogs
         private Gdml CreateMachineDefinition()
         {
             var gdml = CreateGDML("Machine");
-            if (_data.MachineType == MachineType.MillTurn)
+            if (_data.MachineType == MachineType.Milling)
             {
                 CreateMillingMachine(gdml);
             }

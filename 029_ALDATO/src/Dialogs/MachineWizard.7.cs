@@ -194,10 +194,10 @@ namespace ALDATO.Dialogs
             string endNodeName = AddObstacles(groupMachineBase.FullNodeName,
                 configuration.CollisionData,
                 turretInfo.UsedAxes);
-            // Every type other than Disk is built as a B-axis turret.
+            // Every type other than Indexable is built as a B-axis turret.
             switch (turretInfo.Type)
             {
-                case MachineWizard.TurretType.Disk:
+                case MachineWizard.TurretType.Indexable:
                     CreateIndexableTurret(configuration, turretInfo, endOfAxesGroup, endNodeName);
                     return;
                 default:

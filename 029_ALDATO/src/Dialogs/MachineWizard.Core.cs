@@ -307,12 +307,12 @@ namespace ALDATO.Dialogs
             foreach (var axis in _data.MillingAxes.Head)
             {
                 UltraListViewItem item = lvMillAxesHead.Items.Add(axis.ToString(), axis);
-                item.Appearance.Image = axis.Kind == AxisKinematic.Linear ? Properties.Resources.LinearAxis : Properties.Resources.RotationAxis;
+                item.Appearance.Image = axis.Kind == AxisKind.Linear ? Properties.Resources.LinearAxis : Properties.Resources.RotationAxis;
             }
             foreach (var axis in _data.MillingAxes.Table)
             {
                 UltraListViewItem item = lvMillAxesTable.Items.Add(axis.ToString(), axis);
-                item.Appearance.Image = axis.Kind == AxisKinematic.Linear ? Properties.Resources.LinearAxis : Properties.Resources.RotationAxis;
+                item.Appearance.Image = axis.Kind == AxisKind.Linear ? Properties.Resources.LinearAxis : Properties.Resources.RotationAxis;
             }
             // Candidate axes are created without a name, and any axis already used in head or
             // table is skipped.
@@ -321,7 +321,7 @@ namespace ALDATO.Dialogs
                 var tmpAxis = new AxisInfo(axis, null);
                 if (axes.Contains(tmpAxis)) { continue; }
                 UltraListViewItem item = lvMillAxesAvailable.Items.Add(tmpAxis.ToString(), tmpAxis);
-                item.Appearance.Image = tmpAxis.Kind == AxisKinematic.Linear ? Properties.Resources.LinearAxis : Properties.Resources.RotationAxis;
+                item.Appearance.Image = tmpAxis.Kind == AxisKind.Linear ? Properties.Resources.LinearAxis : Properties.Resources.RotationAxis;
             }
         }
         private Boolean MillingAxes_Leave(DialogResult dlgResult)
@@ -347,7 +347,7 @@ namespace ALDATO.Dialogs
                         resources.GetString("Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
-                if (axes.Aggregate(0, (i, a) => i + (a.Kind == AxisKinematic.Linear ? 1 : 0)) > 3)
+                if (axes.Aggregate(0, (i, a) => i + (a.Kind == AxisKind.Linear ? 1 : 0)) > 3)
                 {
                     MessageBox.Show(this, Properties.Resources.msgMillAxeAll3,
                         resources.GetString("Title"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -448,7 +448,7 @@ namespace ALDATO.Dialogs
             foreach (var axis in info.UsedAxes)
             {
                 UltraListViewItem item = lvTurretAxes.Items.Add(axis.ToString(), axis);
-                item.Appearance.Image = axis.Kind == AxisKinematic.Linear ? Properties.Resources.LinearAxis : Properties.Resources.RotationAxis;
+                item.Appearance.Image = axis.Kind == AxisKind.Linear ? Properties.Resources.LinearAxis : Properties.Resources.RotationAxis;
             }
             foreach (var axis in new[] { Axis.X, Axis.Y, Axis.Z })
             {
@@ -457,7 +457,7 @@ namespace ALDATO.Dialogs
                 var tmpAxis = new AxisInfo(axis, String.Format("{0}{1}", axis.Type, info.Index));
                 if (info.UsedAxes.Contains(tmpAxis)) { continue; }
                 UltraListViewItem item = lvTurretAxesAvailable.Items.Add(tmpAxis.ToString(), tmpAxis);
-                item.Appearance.Image = tmpAxis.Kind == AxisKinematic.Linear ? Properties.Resources.LinearAxis : Properties.Resources.RotationAxis;
+                item.Appearance.Image = tmpAxis.Kind == AxisKind.Linear ? Properties.Resources.LinearAxis : Properties.Resources.RotationAxis;
             }
 
             // A B-axis turret gets a disabled, non-draggable tool-spindle row appended after its
@@ -479,11 +479,11 @@ namespace ALDATO.Dialogs
             var info = _data.Turrets[turretIndex];
             btAxTurretUp.Enabled = lvTurretAxes.SelectedItems.Count == 1 &&
                 lvTurretAxes.SelectedItems[0].Index > 0;
-            // AAxis allows moving down to the last row. Every other type uses Count - 2, which
+            // An indexable turret allows moving down to the last row. Every other type uses Count - 2, which
             // stops an axis one row earlier.
             switch(info.Type)
             {
-                case TurretType.AAxis:
+                case TurretType.Indexable:
                     btAxTurretDown.Enabled = lvTurretAxes.SelectedItems.Count == 1 &&
                 lvTurretAxes.SelectedItems[0].Index < lvTurretAxes.Items.Count - 1;
                     break;

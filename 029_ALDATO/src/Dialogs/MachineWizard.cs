@@ -127,7 +127,7 @@ namespace ALDATO.Dialogs
         void osMillLathe_ValueChanged(object sender, EventArgs e)
         {
             // The lathe-only settings are enabled only when the lathe option is selected.
-            gbLatheProps.Enabled = (int)osMillLathe.Value == (int)MachineType.Lathe;
+            gbLatheProps.Enabled = (int)osMillLathe.Value == (int)MachineType.Turning;
         }
 
         private void teProjectName_ValueChanged(object sender, EventArgs e)
@@ -276,9 +276,9 @@ namespace ALDATO.Dialogs
                     // Navigation goes through FormClosing: OK finishes, Yes means Next and No
                     // means Back. The step handlers are found by name as "<tab key>_<suffix>", so
                     // renaming a tab key or a handler silently drops that step's behaviour.
-                    if (Invoke<bool>($"{mainTabControl.SelectedTab.Key}_OnClosing", true, DialogResult))
+                    if (Invoke<bool>($"{mainTabControl.SelectedTab.Key}_Leave", true, DialogResult))
                     {
-                        // Files are created only when the current tab's _OnClosing accepts, or
+                        // Files are created only when the current tab's _Leave accepts, or
                         // when that tab has no such handler, since the default is true. Otherwise
                         // the close is cancelled.
                         CreateFiles();
@@ -287,10 +287,10 @@ namespace ALDATO.Dialogs
                     break;
                 case DialogResult.Yes:
                     // Cancel the close first so the dialog stays open while moving to the next
-                    // tab. If the current tab's _OnClosing refuses, the wizard stays on the same
-                    // tab and no _Activated is raised.
+                    // tab. If the current tab's _Leave refuses, the wizard stays on the same
+                    // tab and no _Init is raised.
                     e.Cancel = true;
-                    if (Invoke<bool>($"{mainTabControl.SelectedTab.Key}_OnClosing", true, DialogResult))
+                    if (Invoke<bool>($"{mainTabControl.SelectedTab.Key}_Leave", true, DialogResult))
                     {
                         // With no _Next handler the current tab comes back as the default, so the
                         // wizard stays where it is.
@@ -299,18 +299,18 @@ namespace ALDATO.Dialogs
                     else { return; }
                     // Runs on the tab just selected, so the new page initialises itself after the
                     // switch.
-                    Invoke($"{mainTabControl.SelectedTab.Key}_Activated");
+                    Invoke($"{mainTabControl.SelectedTab.Key}_Init");
                     break;
                 case DialogResult.No:
                     e.Cancel = true;
-                    if (Invoke<bool>($"{mainTabControl.SelectedTab.Key}_OnClosing", true, DialogResult))
+                    if (Invoke<bool>($"{mainTabControl.SelectedTab.Key}_Leave", true, DialogResult))
                     {
-                        // Same as Next, but walks backwards through the _Prev handler. With no
+                        // Same as Next, but walks backwards through the _Back handler. With no
                         // handler the selection does not change.
-                        mainTabControl.SelectedTab = Invoke<UltraTab>($"{mainTabControl.SelectedTab.Key}_Prev", mainTabControl.SelectedTab);
+                        mainTabControl.SelectedTab = Invoke<UltraTab>($"{mainTabControl.SelectedTab.Key}_Back", mainTabControl.SelectedTab);
                     }
                     else { return; }
-                    Invoke($"{mainTabControl.SelectedTab.Key}_Activated");
+                    Invoke($"{mainTabControl.SelectedTab.Key}_Init");
                     break;
                 case DialogResult.Cancel:
                     break;
@@ -355,7 +355,7 @@ namespace ALDATO.Dialogs
         private UltraTab CommonSettings_Next()
         {
             // ha maró
-            if (_data.MachineType == MachineType.Mill)
+            if (_data.MachineType == MachineType.Milling)
             {
                 // ugrik a koordinátákhoz
                 return utpMillingAxes.Tab;

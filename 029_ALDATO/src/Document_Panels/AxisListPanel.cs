@@ -87,6 +87,16 @@ namespace ALDATO.Document_Panels
             internal set { document = value; }
         }
 
+        /// <summary>
+        /// The axis names its view "Axis_" + Positions_|Continuous_ + Limits|Slider; the views are
+        /// AxisView_ + D_|C_ + L|U in the AxisViews namespace.
+        /// </summary>
+        private static Type AxisViewType(string name)
+        {
+            return Type.GetType(typeof(AxisViewBase).Namespace + "." + name.Replace("Axis_", "AxisView_")
+                .Replace("Positions_", "D_").Replace("Continuous_", "C_").Replace("Limits", "L").Replace("Slider", "U"));
+        }
+
         public CollisionHandling CollisionHandling
         {
             get
@@ -151,8 +161,8 @@ namespace ALDATO.Document_Panels
             foreach (Int64 name in currAxisViews.Keys.Intersect(axes.Keys).ToList())
             {
                 // The view type is built by reflection from the axis's type name, with this panel
-                // as the constructor argument. The name must resolve through Type.GetType.
-                Type axisViewType = Type.GetType(axes[name].AxisViewTypeName);
+                // as the constructor argument.
+                Type axisViewType = AxisViewType(axes[name].AxisViewTypeName);
                 if (currAxisViews[name].GetType() != axisViewType)
                 {
                     TN__Axis axis = axes[name];
@@ -174,7 +184,7 @@ namespace ALDATO.Document_Panels
             foreach (Int64 key in axes.Keys.Except(currAxisViews.Keys).ToList())
             {
                 TN__Axis axis = axes[key];
-                Type axisViewType = Type.GetType(axis.AxisViewTypeName);
+                Type axisViewType = AxisViewType(axis.AxisViewTypeName);
                 currAxisViews.Add(key, Activator.CreateInstance(axisViewType, this) as AxisViewBase);
                 currAxisViews[key].TN__Axis = axis;
                 currAxisViews[key].Visible = IsAxisVisible(key, axis.UseAxis);

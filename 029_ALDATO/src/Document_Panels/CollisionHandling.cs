@@ -6,7 +6,10 @@ namespace ALDATO.Document_Panels
     public enum CollisionHandling
     {
         Ignore,
-        Show,
-        Stop
+        Highlight,
+        Stop,
+        // The axis nodes test against None and record collisions under Record.
+        None = Ignore,
+        Record = Highlight
     }
 }

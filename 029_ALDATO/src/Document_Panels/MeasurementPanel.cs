@@ -26,7 +26,7 @@ namespace ALDATO.Document_Panels {
         /// </summary>
         private void ActivateMe() {
             // Does nothing when no pane has this key or it is not a DockableControlPane.
-            var pane = Program.mainForm.mainDockManager.PaneFromKey("Measurement Panel") as DockableControlPane;
+            var pane = Program.mainForm.mainDockManager.PaneFromKey("measurement") as DockableControlPane;
             if (pane == null) return;
             // Feature-list changes may be raised off the UI thread; BeginInvoke queues the show
             // onto the control's thread without blocking the raiser, so the pane is touched only
