@@ -55,9 +55,11 @@ namespace ALDATO.Dialogs {
         }
         // if not found => create
         if (!found) {
-          var zippedDir = new ZippedDirectory();
+          // A folder with no entry of its own gets one named by the path so far.
+          var zippedDir = new ZippedDirectory(new ZipEntry(entry.Name.Substring(0, entry.Name.Length - arr[1].Length)));
           list.Add(zippedDir);
           list = zippedDir.Children;
+          arr = arr[1].Split(new[] { '/' }, 2, StringSplitOptions.RemoveEmptyEntries);
         }
       }
       // file...

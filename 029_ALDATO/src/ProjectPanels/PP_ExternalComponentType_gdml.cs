@@ -47,7 +47,7 @@ namespace ALDATO.ProjectPanels
     private void PP_ExternalComponentType_gdml_FileSelected(object sender, PP_FileReference.FileSelectedEventArgs e)
     {
       string selectedFilePath;
-      if (Path.GetExtension(e.FilePath).Equals(".gdz", StringComparison.InvariantCultureIgnoreCase))
+      if (new global::gdml.IO.GdmlFileInfo(e.FilePath).IsArchive)
       {
         ArchiveExplorer explorer = new ArchiveExplorer(e.FilePath);
         if (explorer.ShowDialog() == DialogResult.OK) selectedFilePath = Path.Combine(e.FilePath, explorer.SelectedEntry);

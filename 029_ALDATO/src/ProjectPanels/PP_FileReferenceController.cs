@@ -34,14 +34,14 @@ namespace ALDATO.ProjectPanels
     }
 
     /// <summary>
-    /// Same flow as the machine-setup panel, but the file must contain a ControllerDefinition. A
-    /// .gdz entry is addressed as archive path joined with the entry name. Cancelling keeps the
+    /// Same flow as the machine-setup panel, but the file must contain a ControllerDefinition. An
+    /// archive entry (.gdz, .zip) is addressed as archive path joined with the entry name. Cancelling keeps the
     /// current path.
     /// </summary>
     private void PP_FileReferenceController_FileSelected(object sender, PP_FileReference.FileSelectedEventArgs e)
     {
       string selectedFilePath;
-      if (Path.GetExtension(e.FilePath).Equals(".gdz", StringComparison.InvariantCultureIgnoreCase))
+      if (new global::gdml.IO.GdmlFileInfo(e.FilePath).IsArchive)
       {
         ArchiveExplorer explorer = new ArchiveExplorer(e.FilePath);
         if (explorer.ShowDialog() == DialogResult.OK) selectedFilePath = Path.Combine(e.FilePath, explorer.SelectedEntry);

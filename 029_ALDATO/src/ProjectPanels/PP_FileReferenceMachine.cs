@@ -117,9 +117,9 @@ namespace ALDATO.ProjectPanels
         private void PP_FileReferenceMachine_FileSelected(object sender, PP_FileReference.FileSelectedEventArgs e)
         {
             string fileName;
-            // Picking a .zip file opens the archive explorer. The chosen entry is appended to the
+            // Picking an archive (.gdz, .zip) opens the archive explorer. The chosen entry is appended to the
             // archive path as if it were a subfolder. Cancelling leaves FilePath unchanged.
-            if (".zip".Equals(Path.GetExtension(e.FilePath), StringComparison.InvariantCultureIgnoreCase))
+            if (new global::gdml.IO.GdmlFileInfo(e.FilePath).IsArchive)
             {
                 var archiveExplorer = new ArchiveExplorer(e.FilePath);
                 if (archiveExplorer.ShowDialog() == DialogResult.OK)

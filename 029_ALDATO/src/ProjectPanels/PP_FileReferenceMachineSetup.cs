@@ -25,7 +25,7 @@ namespace ALDATO.ProjectPanels
     }
 
     /// <summary>
-    /// Runs after the user confirms the open dialog. Picking a .gdz archive opens a chooser for one
+    /// Runs after the user confirms the open dialog. Picking an archive (.gdz, .zip) opens a chooser for one
     /// of its entries. The stored path is the archive path joined with the entry, e.g. C:\lib\m.gdz
     /// plus setup.gdml gives C:\lib\m.gdz\setup.gdml. Cancelling the chooser leaves FilePath
     /// unchanged.
@@ -33,7 +33,7 @@ namespace ALDATO.ProjectPanels
     private void PP_FileReferenceMachineSetup_FileSelected(object sender, PP_FileReference.FileSelectedEventArgs e)
     {
       string selectedFilePath;
-      if (Path.GetExtension(e.FilePath).Equals(".gdz", StringComparison.InvariantCultureIgnoreCase))
+      if (new global::gdml.IO.GdmlFileInfo(e.FilePath).IsArchive)
       {
         ArchiveExplorer explorer = new ArchiveExplorer(e.FilePath);
         if (explorer.ShowDialog() == DialogResult.OK) selectedFilePath = Path.Combine(e.FilePath, explorer.SelectedEntry);
