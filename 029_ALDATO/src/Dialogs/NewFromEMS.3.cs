@@ -88,11 +88,11 @@ namespace ALDATO.Dialogs
                 FindAxes(controllerDefinition);
                 FindSpindles(controllerDefinition);
                 FindMagazines(controllerDefinition);
-                Visitors.Find<Group> findGroup = new Visitors.Find<Group>();
-                Visitors.Find<FixtureAdapter> findFixtureAdapter = new Visitors.Find<FixtureAdapter>();
-                Visitors.Find<HolderAdapter> findHolderAdapter = new Visitors.Find<HolderAdapter>();
-                Visitors.Find<gdml.Nodes.V01_00.RotationAxis> findRotationAxis = new Visitors.Find<gdml.Nodes.V01_00.RotationAxis>();
-                Visitors.Find<LinearAxis> findLinearAxis = new Visitors.Find<LinearAxis>();
+                gdml.Visitors.Find<Group> findGroup = new gdml.Visitors.Find<Group>();
+                gdml.Visitors.Find<FixtureAdapter> findFixtureAdapter = new gdml.Visitors.Find<FixtureAdapter>();
+                gdml.Visitors.Find<HolderAdapter> findHolderAdapter = new gdml.Visitors.Find<HolderAdapter>();
+                gdml.Visitors.Find<gdml.Nodes.V01_00.RotationAxis> findRotationAxis = new gdml.Visitors.Find<gdml.Nodes.V01_00.RotationAxis>();
+                gdml.Visitors.Find<LinearAxis> findLinearAxis = new gdml.Visitors.Find<LinearAxis>();
                 Channel channel = new Channel();
                 controllerDefinition.ChannelData.Channels.Add(channel);
                 bool createCoordinateSystem = true;

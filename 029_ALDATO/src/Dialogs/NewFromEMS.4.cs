@@ -216,8 +216,8 @@ namespace ALDATO.Dialogs
                     {
                         { typeof(EmsReader.ERtcpCoordinateMode), new System.Collections.Generic.Dictionary<EmsReader.ERtcpCoordinateMode, EspritTNGCustomDataIO.Enums.EspRTCPCoordinateMode>()
                             {
-                                {EmsReader.ERtcpCoordinateMode.RTCPOnTOP, EspritTNGCustomDataIO.Enums.EspRTCPCoordinateMode.RTCPOnTOP },
-                                {EmsReader.ERtcpCoordinateMode.RTCPReference, EspritTNGCustomDataIO.Enums.EspRTCPCoordinateMode.RTCPReference },
+                                {EmsReader.ERtcpCoordinateMode.RTCPOnTOP, EspritTNGCustomDataIO.Enums.EspRTCPCoordinateMode.RotateWithPart },
+                                {EmsReader.ERtcpCoordinateMode.RTCPReference, EspritTNGCustomDataIO.Enums.EspRTCPCoordinateMode.Fixed },
                             }
                         },
                         { typeof(EmsReader.ENcOutputCoordinateMode), new System.Collections.Generic.Dictionary<EmsReader.ENcOutputCoordinateMode, EspritTNGCustomDataIO.Enums.EspCoordinateMode>()

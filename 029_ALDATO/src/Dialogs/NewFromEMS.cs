@@ -538,9 +538,17 @@ namespace ALDATO.Dialogs
 				this.currentPhase = Phase.ReadingEMS;
 				worker.ReportProgress(0);
 				EmsReader.MachineSetup setup = ems.Read(this.EMSFile);
+				// The reader returns null for a file it cannot parse.
+				if (setup == null)
+				{
+					e.Cancel = true;
+					MessageBox.Show(this, Resources.MSG_InvalidEmsFile, this.Text,
+									MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
 				switch (setup.SetupType)
 				{
-					case EmsReader.EMachineSetup.Milling:
+					case EmsReader.EMachineSetup.Mill:
 						if (setup is EmsReader.MillMachineSetup)
 						{
 							var machine = new Milling(this);
@@ -576,7 +584,7 @@ namespace ALDATO.Dialogs
 											MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}
 						break;
-					case EmsReader.EMachineSetup.Turning:
+					case EmsReader.EMachineSetup.Lathe:
 						if (setup is EmsReader.LatheMachineSetup)
 						{
 							var machine = new Lathe(this);
