@@ -47,17 +47,16 @@ namespace ALDATO.Dialogs
 
         private void tbTitle_EditorButtonClick(object sender, EditorButtonEventArgs e)
         {
-            // The key is the editor button's designer key, "UpdateView" or "DeleteView", and it is
-            // raised before edit mode is left.
-            OnCommand(e.Button.Key);
+            // The editor button's designer key, "UpdateView" or "DeleteView", is raised as the
+            // view's REPLACE or REMOVE command before edit mode is left.
+            OnCommand(e.Button.Key == "UpdateView" ? "REPLACE" : "REMOVE");
             bool exited = tbTitle.Editor.ExitEditMode(true, false);
         }
 
         private void btSelect_Click(object sender, EventArgs e)
         {
-            // Uses a key that neither editor button has, so listeners can tell selecting apart
-            // from updating or deleting.
-            OnCommand("SelectView");
+            // Selecting sets the view.
+            OnCommand("SET");
         }
         
         #region Properties
