@@ -59,16 +59,16 @@ namespace ALDATO.Dialogs
             foreach (var ownersRow in md.Owners)
             {
                 var owner = new Owner() { Name = ownersRow.name };
-                foreach (var categoriesRow in md.Categories.Where( (one) => one.ownerRowId == ownersRow.Id))
+                foreach (var categoriesRow in md.Categories.Where( (one) => one._owner == ownersRow._id))
                 {
                     var category = new Category() { Name = categoriesRow.name };
-                    foreach (var customSettingsRow in md.CustomSettings.Where( (one) => one.categoryRowId == categoriesRow.Id))
+                    foreach (var customSettingsRow in md.CustomSettings.Where( (one) => one._category == categoriesRow._id))
                     {
                         // Enum.Parse throws if a row's type text is not an EspCustomSettingType
                         // name, and int.Parse below throws on a non-numeric enum value; either
                         // aborts the copy half way after the clear.
                         var customSetting = new CustomSetting() { Type = (EspCustomSettingType)Enum.Parse( typeof( EspCustomSettingType), customSettingsRow.type), Visible = customSettingsRow.visible, ReadOnly = customSettingsRow.readOnly, Key = customSettingsRow.key, Caption = customSettingsRow.caption, CLCode = customSettingsRow.clCode, Description = customSettingsRow.description, Default = customSettingsRow._default, DefaultInch = customSettingsRow.defaultInch };
-                        foreach (var userDefinedEnumRow in md.UserDefinedEnum.Where( (one) => one.customSettingRowId == customSettingsRow.Id))
+                        foreach (var userDefinedEnumRow in md.UserDefinedEnum.Where( (one) => one._customSetting == customSettingsRow._id))
                         {
                             var constant = new Constant() { Caption = userDefinedEnumRow.caption, Key = userDefinedEnumRow.key, Value = int.Parse( userDefinedEnumRow.value) };
                             customSetting.UserDefinedEnum.Add( constant);
@@ -302,11 +302,11 @@ namespace ALDATO.Dialogs
 
                         // Categories are matched by name within one owner only; the same category
                         // name under two owners yields two rows.
-                        var categoriesRow = md.Categories.FirstOrDefault( (one) => one.name == categoryName && one.ownerRowId == ownersRow.Id);
+                        var categoriesRow = md.Categories.FirstOrDefault( (one) => one.name == categoryName && one._owner == ownersRow._id);
                         if (categoriesRow == null)
                             categoriesRow = md.Categories.AddCategoriesRow( ownersRow, categoryName);
 
-                        var settingsRowAdded = md.CustomSettings.AddCustomSettingsRow( categoriesRow, caption, description, visible, @readonly, decimals, type, key, defl, unit);
+                        var settingsRowAdded = md.CustomSettings.AddCustomSettingsRow( categoriesRow, caption, description, visible, @readonly, decimals, key, type, defl, unit);
 
                         var enums = settingsRow.Element(A.j.fx( 98957));
                         if (enums != null)

@@ -109,13 +109,13 @@ namespace ALDATO.Dialogs
 
                 case "ENUMERATION":
 					{
-                        // The row's ClCode selects which user-defined enum items fill the list; an
-                        // enum with no matching rows yields an empty list.
-                        int clCode = (int)e.Row.Cells["ClCode"].Value;
+                        // The setting's own enum items fill the list; an enum with no items
+                        // yields an empty list.
+                        int settingId = (int)e.Row.Cells["_id"].Value;
 
 						ValueList csList = new ValueList();
 
-                        foreach(var ued in md.UserDefinedEnum.Select(String.Format("UserEnumID = {0}", clCode)).OfType<MachineData.UserDefinedEnumRow>())
+                        foreach(var ued in md.UserDefinedEnum.Select(String.Format("_customSetting = {0}", settingId)).OfType<MachineData.UserDefinedEnumRow>())
                         {
                             ValueListItem vliUED = csList.ValueListItems.Add(ued.value, ued.caption);
                         }

@@ -1316,7 +1316,7 @@ namespace ALDATO.Dialogs
             // 
             // axesGrid
             // 
-            this.axesGrid.DataMember = "MdAxes";
+            this.axesGrid.DataMember = "Axes";
             this.axesGrid.DataSource = this.md;
             appearance19.BackColor = System.Drawing.SystemColors.Window;
             appearance19.BorderColor = System.Drawing.SystemColors.InactiveCaption;
@@ -1473,7 +1473,7 @@ namespace ALDATO.Dialogs
             // csGrid
             // 
             resources.ApplyResources(this.csGrid, "csGrid");
-            this.csGrid.DataMember = "MdCs0";
+            this.csGrid.DataMember = "Owners";
             this.csGrid.DataSource = this.md;
             appearance52.BackColor = System.Drawing.SystemColors.Window;
             appearance52.BorderColor = System.Drawing.SystemColors.InactiveCaption;

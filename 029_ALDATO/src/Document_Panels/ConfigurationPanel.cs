@@ -22,6 +22,7 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using ALDATO.Dialogs;
 using ALDATO.Dialogs.Helpers;
+using MachineData = gdml.Nodes.V01_00.MachineData;
 using ALDATO.MDI;
 using ALDATO.Properties;
 using ALDATO.TreeNodes;
