@@ -68,7 +68,7 @@ namespace ALDATO.ProjectPanels
       using (Lock changeLock = new Lock(changeNotificationLock))
       {
         this.tbName.Text = name = xmlElement.GetAttribute("name");
-        this.tbFilePath.Text = FilePath = xmlElement.GetAttribute("file_ref");
+        this.tbFilePath.Text = FilePath = xmlElement.GetAttribute("filename");
       }
       // Runs explicitly because the locked ValueChanged handler skipped the check.
       CheckFilePath();
@@ -94,7 +94,7 @@ namespace ALDATO.ProjectPanels
       {
         if (!string.IsNullOrEmpty(tbFilePath.Text)) tbName.Text = Path.GetFileNameWithoutExtension(tbFilePath.Text);
       }
-      XmlElement.SetAttribute("file_ref", tbFilePath.Value as string);
+      XmlElement.SetAttribute("filename", tbFilePath.Value as string);
       this.OnApplyChanges();
     }
 

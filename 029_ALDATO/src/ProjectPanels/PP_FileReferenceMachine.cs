@@ -88,7 +88,7 @@ namespace ALDATO.ProjectPanels
                 // applying changes while the items are rebuilt.
                 using (new ProjectPanelBase.Lock(changeNotificationLock))
                 {
-                    var configName = XmlElement.GetAttribute("ConfigurationName") ?? "";
+                    var configName = XmlElement.GetAttribute("configuration") ?? "";
 
                     cbConfiguration.Items.Clear();
                     // The blank entry is selected by default when no configuration name matches.
@@ -136,7 +136,7 @@ namespace ALDATO.ProjectPanels
             var configName = cbConfiguration.Value as string;
             // The attribute is written even while locked, so that the XML element matches the
             // selected item.
-            XmlElement.SetAttribute("ConfigurationName", configName);
+            XmlElement.SetAttribute("configuration", configName);
             MachineConfiguration = configName;
 
             if (changeNotificationLock.IsLocked) return;
