@@ -13,7 +13,7 @@ namespace ALDATO.ProjectPanels
   public partial class PP_FileReference : ProjectPanelBase
   {
     /// <summary>
-    /// Base panel that binds a name and a file path to the "name" and "file_ref" attributes of the
+    /// Base panel that binds a name and a file path to the "name" and "filename" attributes of the
     /// panel's project element.
     /// </summary>
     public PP_FileReference()
@@ -40,7 +40,7 @@ namespace ALDATO.ProjectPanels
       {
         return tbFilePath.Text;
       }
-      // Setting the text raises ValueChanged, which writes file_ref before PropertyChanged runs.
+      // Setting the text raises ValueChanged, which writes filename before PropertyChanged runs.
       // If a listener throws, restoring the old text runs the handler again, so the attribute goes
       // back too.
       set

@@ -46,7 +46,7 @@ namespace ALDATO.ProjectPanels
                         Program.LogException(e);
                         var dr = MessageBox.Show(Program.mainForm, e.Message, e.GetType().Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         // If a change handler throws, the error is shown and the old value is put
-                        // back. The ConfigurationName attribute set by the caller is not reverted.
+                        // back. The configuration attribute set by the caller is not reverted.
                         _machineConfiguration = oldValue;
                     }
             }
@@ -92,7 +92,7 @@ namespace ALDATO.ProjectPanels
 
                     cbConfiguration.Items.Clear();
                     // The blank entry is selected by default when no configuration name matches.
-                    // This keeps a stale ConfigurationName from selecting nothing.
+                    // This keeps a stale configuration attribute from selecting nothing.
                     var selectedItem = cbConfiguration.Items.Add("", gdml.Nodes.V01_00.Configuration.Empty.ConfigurationName);
                     foreach (var Config in Document.MachineConfigurations)
                     {
