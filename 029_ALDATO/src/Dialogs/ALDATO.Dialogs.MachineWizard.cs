@@ -14,7 +14,6 @@ namespace ALDATO.Dialogs
 
     using gdml;
     using gdml.Nodes.V02_00;
-    using gdml.Utility;
 
     using ALDATO.Properties;
 

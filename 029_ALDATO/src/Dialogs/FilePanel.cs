@@ -7,7 +7,6 @@ using Infragistics.Win.FormattedLinkLabel;
 
 using gdml;
 using ALDATO.Properties;
-using ALDATO.Resources;
 
 namespace ALDATO.Dialogs
 {

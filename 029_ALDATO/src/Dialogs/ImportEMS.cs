@@ -8,7 +8,6 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.Misc;
 
 using ALDATO.Properties;
-using ALDATO.Resources;
 
 namespace ALDATO.Dialogs
 {

@@ -1,6 +1,5 @@
 using ALDATO.Dialogs.Helpers;
 using Infragistics.Win.UltraWinTree;
-using ALDATO.Elements;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
@@ -8,7 +7,6 @@ using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.UltraWinDock;
 using System.Drawing.Design;
-using Spaces.PropGrid;
 using System.IO.Compression;
 using static ALDATO.Dialogs.Helpers.MachineData;
 

@@ -9,7 +9,6 @@ using gdml.Nodes.V01_00;
 using gdml.Nodes.V02_00;
 using DPTechnology;
 using ALDATO.Dialogs;
-using ALDATO.Dialogs.OpenSaveDialogs;
 using ALDATO.PluginDefs;
 using Group = gdml.Nodes.V01_00.Group;
 using RotationAxis = gdml.Nodes.V02_00.RotationAxis;

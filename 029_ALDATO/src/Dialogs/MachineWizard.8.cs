@@ -3,21 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using gdml.Nodes;
-using ALDATO.Dialogs.Devices;
-using ALDATO.Dialogs.Machine;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Shared;
-using ALDATO.Dialogs.SimSetup;
 using Aga.Controls.Tree.NodeControls;
-using ALDATO.Dialogs.Controls;
-using ALDATO.Visual;
-using ALDATO.Dialogs.Design;
-using SimNCController.Configuration.Messages;
-using ALDATO.Communcation;
-using SimNCController.Definitions;
 using gdml;
-using EspritConstants;
 using Infragistics.Win;
 
 namespace ALDATO.Dialogs

@@ -16,8 +16,6 @@ using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolTip;
-using ALDATO.Controls;
-using ALDATO.Controls.Misc;
 using ALDATO.Design;
 using ALDATO.Properties;
 using Microsoft.WindowsAPICodePack.Dialogs;

@@ -6,7 +6,6 @@ using gdml.Nodes;
 using gdml.Visitors;
 using gdml.Nodes.V01_00;
 using gdml.Nodes.V02_00;
-using ALDATO.Database;
 using ALDATO.PluginDefs;
 using ALDATO.Properties;
 using System;

@@ -21,7 +21,6 @@ using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinListView;
-using EspritConstants;
 
 using mn = gdml.Nodes.V01_00;
 using System.Text.RegularExpressions;
@@ -31,8 +30,6 @@ using System.IO;
 using System.Xml.XPath;
 using Infragistics.Shared;
 using Aga.Controls.Tree;
-using ALDATO.GfxModels;
-using ALDATO.Tools;
 
 namespace ALDATO.Dialogs
 {

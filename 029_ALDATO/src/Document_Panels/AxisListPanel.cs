@@ -10,7 +10,6 @@ using System.Linq;
 using System.Windows.Forms;
 using gdml;
 using gdml.Nodes;
-using gdml.Nodes.Enumerations;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
@@ -21,7 +20,6 @@ using ALDATO.Dialogs;
 using ALDATO.Document_Panels.AxisViews;
 using ALDATO.TreeNodes;
 using ALDATO.Visitors;
-using ALDATO.Parser;
 
 #endregion
 

@@ -28,7 +28,6 @@ using ALDATO.Dialogs;
 using ALDATO.PluginDefs;
 using ALDATO.TreeNodes;
 using ALDATO.TreeNodes.V01_00;
-using ALDATO.TreeNodes.V01_02;
 
 using MachineNode = BrateTor.SimNCMachineApi.MachineNodeBase;
 using MachineApi = BrateTor.SimNCMachineApi.Api;
@@ -37,11 +36,9 @@ using BrateTor.SimNCMachineApi;
 using NodeWalkerData = BrateTor.SimNCMachineApi.NodeWalkerData;
 using BrateTor.SimNCApiBasics;
 using System.Xml.XPath;
-using GDML.Utils;
 using System.Xml.Schema;
 using BrateTor.SimNCControllerApi;
 using ALDATO.PluginDefs.Gui;
-using BrateTor.SimNCDecisionMaking;
 
 namespace ALDATO.Document_Panels
 {

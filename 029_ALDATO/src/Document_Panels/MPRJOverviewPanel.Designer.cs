@@ -1,4 +1,3 @@
-using ALDATO.Helpers;
 
 namespace ALDATO.Document_Panels
 {

@@ -11,13 +11,11 @@ using System.Xml;
 using Infragistics.Win.UltraWinExplorerBar;
 using System.Drawing;
 using ALDATO.ProjectPanels.Helpers;
-using ALDATO.Helpers;
 using ALDATO.Design;
 
 using System.IO;
 using System.Reflection;
 using ALDATO.MDI;
-using ALDATO.Document_Panels.Helpers;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Microsoft.WindowsAPICodePack.Shell;
 using Infragistics.Win;

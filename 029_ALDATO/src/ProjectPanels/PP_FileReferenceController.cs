@@ -9,8 +9,6 @@ using Microsoft.WindowsAPICodePack.Dialogs;
 using gdml;
 using gdml.Nodes;
 using gdml.Nodes.V02_00;
-using gdml.Queries;
-using gdml.Utils;
 using gdml.IO;
 using gdml.Visitors;
 using ALDATO.Dialogs;

@@ -9,8 +9,6 @@ using gdml;
 using gdml.IO;
 using gdml.Nodes;
 using gdml.Nodes.V02_00;
-using gdml.Queries;
-using gdml.Utils;
 using ALDATO.Dialogs;
 using gdml.Visitors;
 using Path = System.IO.Path;

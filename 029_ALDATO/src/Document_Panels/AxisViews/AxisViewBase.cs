@@ -6,12 +6,9 @@ using System.Windows.Forms;
 using gdml.Nodes;
 using BrateTor.SimNCApiBasics;
 
-using BrateTor.WindowsAPI_Extensions;
 
 using ALDATO.Properties;
 using ALDATO.TreeNodes;
-using ALDATO.Forms;
-using ALDATO.Licensing;
 using Infragistics;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
@@ -24,8 +21,6 @@ using gdml;
 using Infragistics.Win.Misc;
 using ALDATO.Design;
 using BrateTor.SimNCControllerApiGfx;
-using BrateTor.SimNCControllerApiGfx.V01_03;
-using static BrateTor.OpenGL.GL;
 
 
 namespace ALDATO.Document_Panels.AxisViews

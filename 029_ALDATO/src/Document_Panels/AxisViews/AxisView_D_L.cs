@@ -1,6 +1,5 @@
 using gdml;
 using gdml.Nodes;
-using gdml.Serialization;
 using Infragistics.Win;
 using System;
 using System.Collections.Generic;

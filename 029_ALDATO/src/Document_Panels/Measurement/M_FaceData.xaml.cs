@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using DP.WPFCommandManagement;
 
 namespace ALDATO.Document_Panels.Measurement
 {

@@ -1,5 +1,4 @@
 using System.Windows;
-using DP.WPFCommandManagement;
 
 namespace ALDATO.Document_Panels.Measurement
 {

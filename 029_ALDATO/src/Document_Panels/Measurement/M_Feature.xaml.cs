@@ -6,7 +6,6 @@ using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using BrateTor.SimNCApiBasics;
-using DP.WPFCommandManagement;
 using EspritTNGCustomDataIO.Annotations;
 using MatingLib;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCCoreApi;
-using DP.WPFCommandManagement;
 using MatingLib;
 
 namespace ALDATO.Document_Panels.Measurement

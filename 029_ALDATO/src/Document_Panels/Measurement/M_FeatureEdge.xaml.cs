@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using BrateTor.SimNCApiBasics;
-using DP.WPFCommandManagement;
 using MatingLib;
 
 namespace ALDATO.Document_Panels.Measurement
