@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using gdml.Nodes;
+using gdml.Nodes.V01_00;
+using gdml.Nodes.V02_00;
+using GDML = gdml.Nodes.V02_00.GDML;
+using ControllerDefinition = gdml.Nodes.V02_00.ControllerDefinition;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Shared;
@@ -114,7 +118,7 @@ namespace ALDATO.Dialogs
                     NodeName = _data.MillingAxes.HolderAdapterNodeName
                 };
 
-                chan.InitialKinematics = new Standard()
+                chan.InitialKinematics = new gdml.Nodes.V01_00.Standard()
                 {
                     Name = initialDefinitionName
                 };
@@ -210,7 +214,7 @@ namespace ALDATO.Dialogs
 
                     // The channel gets one initial kinematics even when it holds several
                     // definitions, and it is the one for the first spindle.
-                    channel.InitialKinematics = new Standard()
+                    channel.InitialKinematics = new gdml.Nodes.V01_00.Standard()
                     {
                         Name = initialDefinitionName
                     };
@@ -558,6 +562,15 @@ namespace ALDATO.Dialogs
             cd.MachineData.ComponentMap = new ComponentMap();
             foreach (var comp in componentList)
                 cd.MachineData.ComponentMap.Components.Add(comp);
+        }
+
+        /// <summary>
+        /// Orders components of one node by their type's name, so the order does not depend on
+        /// the order they were added in.
+        /// </summary>
+        private static int CompareComponentType(_Component a, _Component b)
+        {
+            return string.CompareOrdinal(a.GetType().Name, b.GetType().Name);
         }
 
         private void CreateMCS(GDML gdml)
