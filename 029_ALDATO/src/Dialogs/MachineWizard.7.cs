@@ -262,7 +262,7 @@ namespace ALDATO.Dialogs
 
             Group holderGroupSolids;
             double angle;
-            if (turretInfo.HolderOrientation == MachineWizard.HolderPlacementType.OnEdges)
+            if (turretInfo.HolderOrientation == HolderOrientation.Radial)
             {
                 // Create and add the holder orientation axis
                 var holdersRotation = new Group
