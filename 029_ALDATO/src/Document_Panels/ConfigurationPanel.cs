@@ -1398,7 +1398,7 @@ namespace ALDATO.Document_Panels
         /// </summary>
         public void SelectObstacle(_Obstacle obst)
         {
-            Infragistics.Win.UltraWinDock.DockablePaneBase pane = Program.mainForm.mainDockManager.PaneFromKey("ConfigurationPanel");
+            Infragistics.Win.UltraWinDock.DockablePaneBase pane = Program.mainForm.mainDockManager.PaneFromKey("configuration");
             Action del = () =>
             {
                 pane.Show();
