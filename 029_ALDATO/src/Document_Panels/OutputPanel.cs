@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Aga.Controls.Tree;
 using Aga.Controls.Tree.NodeControls;
 using ALDATO.PluginDefs;
-using BrateTor.SimNCControllerApiGfx;
+using BrateTor;
 
 namespace ALDATO.Document_Panels
 {
