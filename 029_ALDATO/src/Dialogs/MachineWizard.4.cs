@@ -9,6 +9,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ALDATO.Design;
 using Microsoft.WindowsAPICodePack.Dialogs;
+using Microsoft.WindowsAPICodePack.Shell;
 using System.Xml;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;

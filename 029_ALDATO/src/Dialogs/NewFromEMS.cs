@@ -22,6 +22,7 @@ namespace ALDATO.Dialogs
 	using Infragistics.Win.UltraWinToolTip;
 
 	using Microsoft.WindowsAPICodePack.Dialogs;
+	using Microsoft.WindowsAPICodePack.Shell;
 	using ALDATO;
 	using ALDATO.PluginDefs;
 	using ALDATO.Properties;
