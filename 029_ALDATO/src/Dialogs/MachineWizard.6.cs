@@ -19,6 +19,7 @@ using Color = System.Drawing.Color;
 using EspritTNGCustomDataIO;
 using EspritTNGCustomDataIO.Classes;
 using Component = EspritTNGCustomDataIO.Classes.Component;
+using Station = EspritTNGCustomDataIO.Classes.Station;
 using NCOutput = EspritTNGCustomDataIO.Classes.NCOutput;
 using GdmlSaver = gdml.IO.GdmlSaver;
 using Group = gdml.Nodes.V01_00.Group;

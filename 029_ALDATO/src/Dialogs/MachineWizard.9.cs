@@ -27,6 +27,7 @@ using MasterDialog = ALDATO.Dialogs.MasterDialog;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using Matrix4x4 = gdml.Utilities.Matrix4x4;
+using MachineSetup = EmsReader.MachineSetup;
 using Path = System.IO.Path;
 using PointF = System.Drawing.PointF;
 
