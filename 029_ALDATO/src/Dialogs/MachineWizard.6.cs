@@ -18,7 +18,6 @@ using Gdml = gdml.Nodes.V02_00.GDML;
 using Color = System.Drawing.Color;
 using EspritTNGCustomDataIO;
 using EspritTNGCustomDataIO.Classes;
-using Component = EspritTNGCustomDataIO.Classes.Component;
 using Station = EspritTNGCustomDataIO.Classes.Station;
 using NCOutput = EspritTNGCustomDataIO.Classes.NCOutput;
 using GdmlSaver = gdml.IO.GdmlSaver;

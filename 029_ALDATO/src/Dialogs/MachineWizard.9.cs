@@ -23,7 +23,6 @@ using gdml.Nodes;
 using gdml.Nodes.V01_00;
 using Infragistics.Win.UltraWinGrid;
 using Brushes = System.Windows.Media.Brushes;
-using MasterDialog = ALDATO.Dialogs.MasterDialog;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using Matrix4x4 = gdml.Utilities.Matrix4x4;
