@@ -13,6 +13,8 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinListView;
 using static System.String;
 using ControllerDefinition = gdml.Nodes.V02_00.ControllerDefinition;
+using GDML = gdml.Nodes.V02_00.GDML;
+using Application = gdml.Nodes.V02_00.Application;
 using GdmlFileInfo = ALDATO.Properties.GdmlFileInfo;
 
 namespace ALDATO.Dialogs
@@ -248,7 +250,7 @@ namespace ALDATO.Dialogs
                     }
                 }
                 // initial kinematics
-                channel.InitialKinematics = new Standard { Name = channel.KinematicsDefinitions.FirstOrDefault()?.Name };
+                channel.InitialKinematics = new gdml.Nodes.V01_00.Standard { Name = channel.KinematicsDefinitions.FirstOrDefault()?.Name };
                 _dlg.AddMessage(null);
             }
 
@@ -286,9 +288,9 @@ namespace ALDATO.Dialogs
                 data.NCOffset.SimulationMode = E<EmsReader.ENcOffsetSimulation, EspritTNGCustomDataIO.Enums.EspNCOffsetSimulationType>(project.NcOffsetSimulation);
                 data.AxialFeedrate.AxialFeedrateMode = E<EmsReader.EAxialFeedrateMode, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode>(project.AxialFeedrateMode);
                 data.NCCode.CoordinateMode = E<EmsReader.ENcOutputCoordinateMode, EspritTNGCustomDataIO.Enums.EspCoordinateMode>(project.NcOutputCoordinateMode);
-                Visitors.Find<HolderAdapter> findHolderAdapter = new Visitors.Find<HolderAdapter>();
-                Visitors.Find<gdml.Nodes.V02_00.RotationAxis> findRotationAxis = new Visitors.Find<gdml.Nodes.V02_00.RotationAxis>();
-                Visitors.Find<Group> findGroup = new Visitors.Find<Group>();
+                gdml.Visitors.Find<HolderAdapter> findHolderAdapter = new gdml.Visitors.Find<HolderAdapter>();
+                gdml.Visitors.Find<gdml.Nodes.V02_00.RotationAxis> findRotationAxis = new gdml.Visitors.Find<gdml.Nodes.V02_00.RotationAxis>();
+                gdml.Visitors.Find<Group> findGroup = new gdml.Visitors.Find<Group>();
                 foreach (var turret in machineSetup.Machine.Assembly.Turrets)
                 {
                     bool indexedTurret = IsIndexedTurret(turret);

@@ -20,6 +20,8 @@ using Solid = gdml.Nodes.V01_00.Solid;
 using Application = gdml.Nodes.V02_00.Application;
 using RotationAxis = gdml.Nodes.V02_00.RotationAxis;
 using MachineComponent = gdml.Nodes.V02_00.MachineComponent;
+using GDML = gdml.Nodes.V02_00.GDML;
+using MachineDefinition = gdml.Nodes.V02_00.MachineDefinition;
 
 #pragma warning disable 1591
 namespace ALDATO.Dialogs

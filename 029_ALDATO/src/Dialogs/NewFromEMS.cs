@@ -659,9 +659,9 @@ namespace ALDATO.Dialogs
 
 		/// <summary>
 		/// Records a message against the current phase. fmt set to null updates only the phase
-		/// state.
+		/// state; with no arguments the phase is marked successful.
 		/// </summary>
-		void AddMessage(gdml.Nodes.V01_00._Node node, MessageType messageType, string fmt, params object[] args)
+		void AddMessage(gdml.Nodes.V01_00._Node node = null, MessageType messageType = MessageType.Success, string fmt = null, params object[] args)
 		{
 			string message = fmt == null ? null : string.Format(fmt, args);
 			if (node != null && !string.IsNullOrEmpty(message))
