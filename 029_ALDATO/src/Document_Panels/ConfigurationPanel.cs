@@ -1667,7 +1667,7 @@ namespace ALDATO.Document_Panels
             // 
             // ncSIcon
             // 
-            ncSIcon.DataPropertyName = "IconName";
+            ncSIcon.DataPropertyName = "Icon";
             ncSIcon.LeftMargin = 1;
             ncSIcon.ParentColumn = tcSId;
             // 
@@ -1760,7 +1760,7 @@ namespace ALDATO.Document_Panels
             // 
             // ncC2IconF
             // 
-            ncC2IconF.DataPropertyName = "IconNameF";
+            ncC2IconF.DataPropertyName = "IconF";
             ncC2IconF.LeftMargin = 1;
             ncC2IconF.ParentColumn = tcObstFirst;
             // 
@@ -1774,7 +1774,7 @@ namespace ALDATO.Document_Panels
             // 
             // ncC2IconS
             // 
-            ncC2IconS.DataPropertyName = "IconNameS";
+            ncC2IconS.DataPropertyName = "IconS";
             ncC2IconS.LeftMargin = 1;
             ncC2IconS.ParentColumn = tcObstSecond;
             // 
@@ -1872,7 +1872,7 @@ namespace ALDATO.Document_Panels
             // 
             // ncC1Icon
             // 
-            ncC1Icon.DataPropertyName = "IconName";
+            ncC1Icon.DataPropertyName = "Icon";
             ncC1Icon.LeftMargin = 1;
             ncC1Icon.ParentColumn = tcDragName;
             // 

@@ -157,22 +157,22 @@ namespace ALDATO.Dialogs.Helpers
 
         public Color? ProvideBackgroundColor(TreeNodeAdv node, NodeControl nc, DrawContext context)
         {
-            // Colour is chosen per column. The control's DataPropertyName is matched against nodeF
-            // and nodeS, so a column bound to another property keeps its default background.
+            // Colour is chosen per column. The control's DataPropertyName is matched against NameF
+            // and NameS, so a column bound to another property keeps its default background.
             if (!(nc is BindableControl bindableControl))
             {
                 return null;
             }
 
             var dataPropertyName = bindableControl.DataPropertyName;
-            string a = nodeF;
+            string a = nameof(NameF);
             if (dataPropertyName == a)
             {
                 return ColorF;
             }
 
             var dataPropertyName2 = bindableControl.DataPropertyName;
-            string a2 = nodeS;
+            string a2 = nameof(NameS);
             if (dataPropertyName2 == a2)
             {
                 return ColorS;
@@ -471,7 +471,7 @@ namespace ALDATO.Dialogs.Helpers
             stack.Pop();
         }
 
-        protected override void VisitComponentReference(ComponentReference N)
+        protected override void VisitComponentReference(gdml.Nodes.V01_00.ComponentReference N)
         {
             // Each reference becomes a child of the nearest enclosing proxy. The push and pop
             // around the base visit make nested references hang under it.
@@ -580,7 +580,7 @@ namespace ALDATO.Design
             // The found dictionary is never cleared, so entries from earlier edits with this
             // editor instance stay in it.
             using (IEnumerator<_Component> enumerator = ((_ComponentMap)
-                           ((ControllerDefinition)((context.Instance as TN).Owner.Document as GdmlDocument_CD)
+                           ((gdml.Nodes.V01_00.ControllerDefinition)((context.Instance as TN).Owner as GdmlDocument_CD)
                                .ControllerDefinition).MachineData.ComponentMap).Components.GetEnumerator())
             {
                 while (enumerator.MoveNext())
@@ -683,7 +683,7 @@ namespace ALDATO.Design
                     var value2 = value as string;
                     parseErrors = ConditionConverter.MakeInfix(out text, value2);
                     tnCondition.SetErrors(TN_Condition.ErrorType.ErrorInPostfix, parseErrors);
-                    if (tnCondition.Error != TN_Condition.ErrorType.NoError)
+                    if (tnCondition.Error != TN_Condition.ErrorType.None)
                     {
                         return value;
                     }
@@ -692,7 +692,7 @@ namespace ALDATO.Design
                 {
                     parseErrors = ConditionConverter.MakePostfix(text, out var value2);
                     tnCondition.SetErrors(TN_Condition.ErrorType.ErrorInInfix, parseErrors);
-                    if (tnCondition.Error != TN_Condition.ErrorType.NoError)
+                    if (tnCondition.Error != TN_Condition.ErrorType.None)
                     {
                         return value;
                     }
@@ -728,7 +728,7 @@ namespace ALDATO.Design
                 var tnCondition = context.Instance as TN_Condition;
                 // While in error, the raw text is shown as it is, so the user can see and fix what
                 // they entered.
-                if (tnCondition.Error != TN_Condition.ErrorType.NoError)
+                if (tnCondition.Error != TN_Condition.ErrorType.None)
                 {
                     return value;
                 }
@@ -763,7 +763,7 @@ namespace ALDATO.Design
         {
             // The modal dialog is offered only for valid conditions. An erroneous one shows the
             // error icon instead.
-            if ((context.Instance as TN_Condition).Error == TN_Condition.ErrorType.NoError)
+            if ((context.Instance as TN_Condition).Error == TN_Condition.ErrorType.None)
             {
                 return UITypeEditorEditStyle.Modal;
             }
@@ -773,7 +773,7 @@ namespace ALDATO.Design
 
         public override bool GetPaintValueSupported(ITypeDescriptorContext context)
         {
-            return (context.Instance as TN_Condition).Error != TN_Condition.ErrorType.NoError;
+            return (context.Instance as TN_Condition).Error != TN_Condition.ErrorType.None;
         }
 
         public override void PaintValue(PaintValueEventArgs e)
