@@ -1214,7 +1214,8 @@ namespace ALDATO.Document_Panels
         {
             var allAddedObstacles = e.Result as IEnumerable<_Obstacle>;
             if (allAddedObstacles != null)
-                CurrentConfig.CollisionData.Obstacles.AddRange(allAddedObstacles);
+                foreach (var obstacle in allAddedObstacles)
+                    CurrentConfig.CollisionData.Obstacles.Add(obstacle);
             TreeModelObst model = treeViewObst.Model as TreeModelObst;
             model?.Refresh();
             UpdateCollisionData();
