@@ -538,7 +538,7 @@ namespace ALDATO.Dialogs
 					{
 						BaseClass parent;
 						result = nodeBase.GetAnyParent(out parent);
-						Global.DestroyRecursive(parent);
+						BrateTor.SimNCMachineApi.Global.DestroyRecursive(parent);
 					}
 				}
 
