@@ -102,7 +102,7 @@ namespace ALDATO.Document_Panels
         private void SetHeader(Type gdmlNodeType)
         {
             this.title.Text = (gdmlNodeType == null) ? "" : gdml.Nodes.__Node.GetFriendlyNodeName(gdmlNodeType);
-            this.icon.Image = (gdmlNodeType != null) ? (Image)TN.GetImageForType(gdmlNodeType) : null;
+            this.icon.Image = (gdmlNodeType != null) ? (Image)TN.GetImageForType(gdmlNodeType, false, false, false) : null;
         }
 
         /// <summary>

@@ -136,7 +136,7 @@ namespace ALDATO.Document_Panels.AxisViews
             else
                 conv = new AngleConverter();
 
-            pbAxisIcon.Image = TN.GetImageForType(_Axis.GetType());
+            pbAxisIcon.Image = TN.GetImageForType(_Axis.GetType(), false, false, false);
 
             gdml.Nodes.V01_00.Alias a = null;
             // The alias comes only from a non-empty selected configuration. If there is none, or
