@@ -7,6 +7,15 @@ namespace ALDATO.Document_Panels.Measurement
     static class ExtensionMethods
     {
         /// <summary>
+        /// The engine's ApplyTransformation called on the transformation itself.
+        /// </summary>
+        public static EResult ApplyTransformation(this STransformation3 transformation, SPoint3 point, SVector3 axis0, SVector3 axis1,
+            out SPoint3 point1, out SVector3 axis2, out SVector3 axis3)
+        {
+            return Global.ApplyTransformation(transformation, point, axis0, axis1, out point1, out axis2, out axis3);
+        }
+
+        /// <summary>
         /// Edges give their midpoint. A face gives the mean of its per-face vertex averages, so
         /// each face counts equally whatever its vertex count. Unknown types yield the origin.
         /// </summary>

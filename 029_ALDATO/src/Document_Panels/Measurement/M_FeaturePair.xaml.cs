@@ -42,19 +42,19 @@ namespace ALDATO.Document_Panels.Measurement
             switch (featureType)
             {
                 case FeatureType.Face:
-                    return Resources.FEAT_Face;
+                    return Properties.Resources.FEAT_Face;
 
                 case FeatureType.Edge:
-                    return Resources.FEAT_Edge;
+                    return Properties.Resources.FEAT_Edge;
 
                 case FeatureType.Vertex:
-                    return Resources.FEAT_Vertex;
+                    return Properties.Resources.FEAT_Vertex;
 
                 case FeatureType.Arc:
-                    return Resources.FEAT_Arc;
+                    return Properties.Resources.FEAT_Arc;
 
                 case FeatureType.Circle:
-                    return Resources.FEAT_Circle;
+                    return Properties.Resources.FEAT_Circle;
 
                 default:
                     // Any other feature type gets the axis labels as its title instead of a
