@@ -281,6 +281,13 @@ namespace gdml.Nodes.V01_00
             }
             return components.Count > 0;
         }
+
+        /// <summary>The component named <paramref name="componentName"/>, if the map has one.</summary>
+        public bool TryGetComponentByName(string componentName, out _Component component)
+        {
+            component = Components.FirstOrDefault(c => c.ComponentName == componentName);
+            return component != null;
+        }
     }
 
     public class CtrlAdapter : _Component { }
