@@ -135,7 +135,7 @@ namespace ALDATO.Dialogs
 				{
 					// The error text is stored in errorString as well as returned, so later reads
 					// of NewValueString keep showing it.
-					return errorString=Resource.CONVERR + ex.Message;
+					return errorString=Properties.Resources.CONVERR + ex.Message;
 				}
 			}
 

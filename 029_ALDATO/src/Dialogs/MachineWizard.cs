@@ -53,8 +53,8 @@ namespace ALDATO.Dialogs
             // the other, depending on the turret type.
             gbBAxisToolSpindleSettings.Top = gbStations.Top;
 
-            // fontek
-            normalFont = new Font(TheApp.Settings.DisplayFontFamily, 10.0f);
+            // fonts of the summary, in the form's family
+            normalFont = new Font(Font.FontFamily, 10.0f);
             boldFont = new Font(normalFont, FontStyle.Bold);
             sectionFont = new Font(normalFont.FontFamily, normalFont.Size * 1.8f, FontStyle.Bold | FontStyle.Underline);
             subSectionFont = new Font(normalFont.FontFamily, normalFont.Size * 1.2f, FontStyle.Underline);

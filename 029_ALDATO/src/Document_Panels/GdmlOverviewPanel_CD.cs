@@ -821,7 +821,7 @@ namespace ALDATO.Document_Panels
 					CheckValidNodeReference(nv, nv.NodeName);
 				}
 			}
-			nameToCompMap.Where((pair) => pair.Value.Count > 1).ForEach((pair) => pair.Value.ForEach((comp) => comp.SetInvalid(MessageType.Error, Properties.Resources.MSG_DuplicatedName, pair.Key)));
+			nameToCompMap.Where((pair) => pair.Value.Count > 1).ToList().ForEach((pair) => pair.Value.ForEach((comp) => comp.SetInvalid(MessageType.Error, Properties.Resources.MSG_DuplicatedName, pair.Key)));
 
 			//
 			// update channel component list

@@ -26,7 +26,7 @@ namespace ALDATO.ProjectPanels
     /// This panel expects machine-component content. NotExpectedContent holds the message text that
     /// goes with it.
     /// </summary>
-    protected override EGdmlContentType ExpectedContent { get { return EGdmlContentType.MachineComponent; } }
+    protected override EGdmlContentType ExpectedContent { get { return EGdmlContentType.MACHINE_COMPONENT; } }
 
     protected override string NotExpectedContent { get { return Properties.Resources.MSG_NoMachineComponentFile; } }
 

@@ -24,7 +24,7 @@ namespace ALDATO.ProjectPanels
             this.btCheckDependencies.PopupItem = this.ultraPopupControlContainer;
         }
 
-        protected override EGdmlContentType ExpectedContent => EGdmlContentType.Machine;
+        protected override EGdmlContentType ExpectedContent => EGdmlContentType.MACHINE_DEFINITION;
         protected override string NotExpectedContent => ALDATO.Properties.Resources.MSG_NoMachineFile;
 
         public string MachineConfiguration

@@ -25,7 +25,7 @@ namespace ALDATO.ProjectPanels
 
         protected virtual EGdmlContentType ExpectedContent
         {
-            get { return EGdmlContentType.GCT_UNKNOWN; }
+            get { return EGdmlContentType.UNKNOWN; }
         }
 
         protected virtual string NotExpectedContent
@@ -282,7 +282,7 @@ namespace ALDATO.ProjectPanels
             // model.
             gl.NewList(ctx.displayLists + 3, OpenGL.ListMode.Compile);
 
-            gl.MatrixMode(OpenGL.Matrix.Modelview);
+            gl.MatrixMode(OpenGL.Matrix.ModelView);
             gl.PushMatrix();
             // With identity matrices, the quad's ±1 corners map straight to the viewport edges in
             // normalised device coordinates.
@@ -322,7 +322,7 @@ namespace ALDATO.ProjectPanels
             gl.MatrixMode(OpenGL.Matrix.Projection);
             gl.PopMatrix();
 
-            gl.MatrixMode(OpenGL.Matrix.Modelview);
+            gl.MatrixMode(OpenGL.Matrix.ModelView);
             gl.PopMatrix();
 
             gl.EndList();
