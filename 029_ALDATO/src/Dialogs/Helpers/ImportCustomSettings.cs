@@ -269,12 +269,40 @@ namespace ALDATO.Dialogs.Helpers
       UpdateSettings(tree.Nodes);
     }
 
+    /// <summary>
+    /// Applies each checked setting: the existing one is removed, and the file's one, when there
+    /// is one, is added in its place. Unchecked settings stay as they are.
+    /// </summary>
     private void UpdateSettings(TreeNodesCollection nodes)
     {
+      foreach (var node in nodes)
+      {
+        if (node.Tag is CustomSettingsRowPair pair && node.CheckedState == CheckState.Checked)
+        {
+          if (pair.HasOld)
+            RemoveFromExisting(pair.Old);
+          if (pair.HasNew)
+            AddToExisting(pair.New);
+        }
+        UpdateSettings(node.Nodes);
+      }
     }
 
+    /// <summary>
+    /// Copies a setting of the file, with its enum items, into existingData under the owner and
+    /// category of the same names, which are made when missing.
+    /// </summary>
     private void AddToExisting(MachineData.CustomSettingsRow row)
     {
+      var ownerName = row.CategoriesRow.OwnersRow.name;
+      var categoryName = row.CategoriesRow.name;
+      var owner = existingData.Owners.FirstOrDefault(r => r.name == ownerName) ?? existingData.Owners.AddOwnersRow(ownerName);
+      var category = existingData.Categories.FirstOrDefault(r => r.name == categoryName && r.OwnersRow == owner)
+                     ?? existingData.Categories.AddCategoriesRow(owner, categoryName);
+      var setting = existingData.CustomSettings.AddCustomSettingsRow(category, row.caption, row.description, row.visible,
+        row.readOnly, row.clCode, row.key, row.type, row._default, row.defaultInch);
+      foreach (var uden in row.GetUserDefinedEnumRows())
+        existingData.UserDefinedEnum.AddUserDefinedEnumRow(setting, uden.key, uden.caption, uden.value);
     }
 
     private void RemoveFromExisting(MachineData.CustomSettingsRow row)
