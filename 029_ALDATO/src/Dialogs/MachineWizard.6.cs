@@ -304,7 +304,7 @@ namespace ALDATO.Dialogs
 
         private Gdml CreateMachineDefinition()
         {
-            var gdml = CreateGDML("Machine");
+            var gdml = CreateGDML(global::gdml.Nodes.V02_00.KeyNode.MachineDefinition);
             if (_data.MachineType == MachineType.Milling)
             {
                 CreateMillingMachine(gdml);

@@ -452,7 +452,7 @@ namespace ALDATO.Dialogs
 
         private GDML CreateControllerDefinition()
         {
-            var gdml = CreateGDML(Utils.LangSupport.GetString(LangResStrings.StringResId.MainForm_SimNcControllerDefinition));
+            var gdml = CreateGDML(global::gdml.Nodes.V02_00.KeyNode.ControllerDefinition);
             CreateComponentMap(gdml);
             CreateKinematicsDefinitions(gdml);
             CreateMCS(gdml);

@@ -17,7 +17,6 @@ namespace ALDATO
             HolderAdapterNodeDisk_,
             HolderAdapterNode_,
             HolderOrientation,
-            MainForm_SimNcControllerDefinition,
             SteadyRestStandardeNode_,
             WizardGroupStratingWithArg_Text,
             Wizard_Solids,
