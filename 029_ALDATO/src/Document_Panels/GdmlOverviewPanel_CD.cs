@@ -30,10 +30,8 @@ using ALDATO.TreeNodes;
 using ALDATO.TreeNodes.V01_00;
 
 using MachineNode = BrateTor.SimNCMachineApi.MachineNodeBase;
-using MachineApi = BrateTor.SimNCMachineApi.Api;
 using BrateTor;
 using BrateTor.SimNCMachineApi;
-using NodeWalkerData = BrateTor.SimNCMachineApi.NodeWalkerData;
 using BrateTor.SimNCApiBasics;
 using System.Xml.XPath;
 using System.Xml.Schema;

@@ -1,6 +1,5 @@
 using Aga.Controls;
 using Aga.Controls.Tree.NodeControls;
-using BrateTor.SimNCControllerApiGfx;
 using gdml;
 using gdml.Nodes;
 using Infragistics.Win;

@@ -7,7 +7,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using BrateTor.SimNCMachineApi;
-using RepExt = gdml.RepExt;
 using ALDATO.Dialogs;
 using gdml;
 using Path = System.IO.Path;

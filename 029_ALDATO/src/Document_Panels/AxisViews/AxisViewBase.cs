@@ -20,7 +20,6 @@ using System.Text;
 using gdml;
 using Infragistics.Win.Misc;
 using ALDATO.Design;
-using BrateTor.SimNCControllerApiGfx;
 
 
 namespace ALDATO.Document_Panels.AxisViews
