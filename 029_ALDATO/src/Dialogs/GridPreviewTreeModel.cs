@@ -9,22 +9,6 @@ using Infragistics.Win.UltraWinGrid;
 
 namespace ALDATO.Dialogs
 {
-	internal interface IPreviewValues
-	{
-		int Count { get; }
-
-		bool IsChecked(int index);
-		void SetChecked(int index, bool isChecked);
-		bool IsSelected(int index);
-		void SetSelected(int index, bool isSelected);
-
-		object GetOldValue(int index);
-		object GetNewValue(int index);
-		void SetNewValue(int index, object value);
-
-		void ApplyValues();
-	}
-
 	// --------------------------------------------------------------------------
 	internal class GridPreviewTreeModel: TreeModelBase, IPreviewValues
 	{
@@ -151,7 +135,7 @@ namespace ALDATO.Dialogs
 				{
 					// The error text is stored in errorString as well as returned, so later reads
 					// of NewValueString keep showing it.
-					return errorString=Resource.CONVERR + ex.Message;
+					return errorString=Properties.Resources.CONVERR + ex.Message;
 				}
 			}
 

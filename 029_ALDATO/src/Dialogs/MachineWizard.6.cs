@@ -10,26 +10,15 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using gdml;
-using BrateTor.OpenGL.Native;
-using DPTechnology.ProductData;
-using ALDATO.CommonGUI.Dialogs;
-using ALDATO.Forms;
-using ALDATO.Forms.CD;
 using ALDATO.Properties;
-using Controls;
 using Infragistics.Win.UltraWinExplorerBar;
-using ALDATO.Tools;
 using EmsReader;
-using ALDATO.CommonGUI;
 using Form = System.Windows.Forms.Form;
-using ALDATO.Generators.GdmlMachine;
-using ALDATO.Generators.GdmlController;
 using Gdml = gdml.Nodes.V02_00.GDML;
-using ALDATO.Dialogs.MachineWizardPages;
 using Color = System.Drawing.Color;
 using EspritTNGCustomDataIO;
 using EspritTNGCustomDataIO.Classes;
-using Component = EspritTNGCustomDataIO.Classes.Component;
+using Station = EspritTNGCustomDataIO.Classes.Station;
 using NCOutput = EspritTNGCustomDataIO.Classes.NCOutput;
 using GdmlSaver = gdml.IO.GdmlSaver;
 using Group = gdml.Nodes.V01_00.Group;
@@ -133,7 +122,7 @@ namespace ALDATO.Dialogs
             // the project cannot receive its custom data.
             if (nodeProject == null) throw new ApplicationException();
             var cd = CustomData.CreateNew();
-            if (_data.MachineType == MachineType.MillTurn)
+            if (_data.MachineType == MachineType.Milling)
             {
                 CreateCDMillingTurret(cd);
                 cd.Links.FastFeedrate = 2500;
@@ -257,9 +246,9 @@ namespace ALDATO.Dialogs
 
         private void CreateCDComponentMap(Data data)
         {
-            // In mill-turn mode the component map uses fixed node names. In lathe mode it uses the
+            // In milling mode the component map uses fixed node names. In lathe mode it uses the
             // spindle and turret node names gathered for each entry.
-            if (_data.MachineType == MachineType.MillTurn)
+            if (_data.MachineType == MachineType.Milling)
             {
                 data.ComponentMap.Add(new ComponentNode{Type = "SPINDLE", NodeName = "Maschine/Achsen//Hauptspindel"});
                 data.ComponentMap.Add(new ComponentNode{Type = "TURRET", NodeName = "Maschine/Achsen/Spindelstockfix"});
@@ -315,8 +304,8 @@ namespace ALDATO.Dialogs
 
         private Gdml CreateMachineDefinition()
         {
-            var gdml = CreateGDML("Machine");
-            if (_data.MachineType == MachineType.MillTurn)
+            var gdml = CreateGDML(global::gdml.Nodes.V02_00.KeyNode.MachineDefinition);
+            if (_data.MachineType == MachineType.Milling)
             {
                 CreateMillingMachine(gdml);
             }

@@ -3,21 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using gdml.Nodes;
-using ALDATO.Dialogs.Devices;
-using ALDATO.Dialogs.Machine;
+using gdml.Nodes.V01_00;
+using gdml.Nodes.V02_00;
+using GDML = gdml.Nodes.V02_00.GDML;
+using ControllerDefinition = gdml.Nodes.V02_00.ControllerDefinition;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Shared;
-using ALDATO.Dialogs.SimSetup;
 using Aga.Controls.Tree.NodeControls;
-using ALDATO.Dialogs.Controls;
-using ALDATO.Visual;
-using ALDATO.Dialogs.Design;
-using SimNCController.Configuration.Messages;
-using ALDATO.Communcation;
-using SimNCController.Definitions;
 using gdml;
-using EspritConstants;
 using Infragistics.Win;
 
 namespace ALDATO.Dialogs
@@ -124,7 +118,7 @@ namespace ALDATO.Dialogs
                     NodeName = _data.MillingAxes.HolderAdapterNodeName
                 };
 
-                chan.InitialKinematics = new Standard()
+                chan.InitialKinematics = new gdml.Nodes.V01_00.Standard()
                 {
                     Name = initialDefinitionName
                 };
@@ -220,7 +214,7 @@ namespace ALDATO.Dialogs
 
                     // The channel gets one initial kinematics even when it holds several
                     // definitions, and it is the one for the first spindle.
-                    channel.InitialKinematics = new Standard()
+                    channel.InitialKinematics = new gdml.Nodes.V01_00.Standard()
                     {
                         Name = initialDefinitionName
                     };
@@ -568,6 +562,15 @@ namespace ALDATO.Dialogs
             cd.MachineData.ComponentMap = new ComponentMap();
             foreach (var comp in componentList)
                 cd.MachineData.ComponentMap.Components.Add(comp);
+        }
+
+        /// <summary>
+        /// Orders components of one node by their type's name, so the order does not depend on
+        /// the order they were added in.
+        /// </summary>
+        private static int CompareComponentType(_Component a, _Component b)
+        {
+            return string.CompareOrdinal(a.GetType().Name, b.GetType().Name);
         }
 
         private void CreateMCS(GDML gdml)

@@ -7,19 +7,6 @@ namespace ALDATO.Dialogs
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        /// <summary>
-        /// Clean up any resources being used.
-        /// </summary>
-        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         #region Windows Form Designer generated code
 
         /// <summary>
@@ -1329,7 +1316,7 @@ namespace ALDATO.Dialogs
             // 
             // axesGrid
             // 
-            this.axesGrid.DataMember = "MdAxes";
+            this.axesGrid.DataMember = "Axes";
             this.axesGrid.DataSource = this.md;
             appearance19.BackColor = System.Drawing.SystemColors.Window;
             appearance19.BorderColor = System.Drawing.SystemColors.InactiveCaption;
@@ -1486,7 +1473,7 @@ namespace ALDATO.Dialogs
             // csGrid
             // 
             resources.ApplyResources(this.csGrid, "csGrid");
-            this.csGrid.DataMember = "MdCs0";
+            this.csGrid.DataMember = "Owners";
             this.csGrid.DataSource = this.md;
             appearance52.BackColor = System.Drawing.SystemColors.Window;
             appearance52.BorderColor = System.Drawing.SystemColors.InactiveCaption;
@@ -1844,39 +1831,39 @@ namespace ALDATO.Dialogs
             this.pnNavigation});
             this.mainTabControl.SharedControlsPage = this.tpcCommon;
             this.mainTabControl.Style = Infragistics.Win.UltraWinTabControl.UltraTabControlStyle.Office2013;
-            ultraTab1.Key = "tpCommonSettings";
+            ultraTab1.Key = "CommonSettings";
             ultraTab1.TabPage = this.utpCommonSettings;
             resources.ApplyResources(ultraTab1, "ultraTab1");
             ultraTab1.ForceApplyResources = "";
-            ultraTab2.Key = "tpMillingAxes";
+            ultraTab2.Key = "MillingAxes";
             ultraTab2.TabPage = this.utpMillingAxes;
             resources.ApplyResources(ultraTab2, "ultraTab2");
             ultraTab2.ForceApplyResources = "";
-            ultraTab3.Key = "tpTurret";
+            ultraTab3.Key = "Turret";
             ultraTab3.TabPage = this.utpTurret;
             resources.ApplyResources(ultraTab3, "ultraTab3");
             ultraTab3.ForceApplyResources = "";
-            ultraTab4.Key = "tpSpindle";
+            ultraTab4.Key = "Spindle";
             ultraTab4.TabPage = this.utpSpindle;
             resources.ApplyResources(ultraTab4, "ultraTab4");
             ultraTab4.ForceApplyResources = "";
-            ultraTab5.Key = "tpTailstock";
+            ultraTab5.Key = "Tailstock";
             ultraTab5.TabPage = this.utpTailstock;
             resources.ApplyResources(ultraTab5, "ultraTab5");
             ultraTab5.ForceApplyResources = "";
-            ultraTab6.Key = "tpSteadyRest";
+            ultraTab6.Key = "SteadyRest";
             ultraTab6.TabPage = this.utpSteadyRest;
             resources.ApplyResources(ultraTab6, "ultraTab6");
             ultraTab6.ForceApplyResources = "";
-            ultraTab7.Key = "MdAxes";
+            ultraTab7.Key = "Axes";
             ultraTab7.TabPage = this.utpAxes;
             resources.ApplyResources(ultraTab7, "ultraTab7");
             ultraTab7.ForceApplyResources = "";
-            ultraTab8.Key = "tpCustomData";
+            ultraTab8.Key = "CustomSettings";
             ultraTab8.TabPage = this.utpCustomSettings;
             resources.ApplyResources(ultraTab8, "ultraTab8");
             ultraTab8.ForceApplyResources = "";
-            ultraTab9.Key = "tpSummary";
+            ultraTab9.Key = "Summary";
             ultraTab9.TabPage = this.utpSummary;
             resources.ApplyResources(ultraTab9, "ultraTab9");
             ultraTab9.ForceApplyResources = "";

@@ -6,7 +6,6 @@ using gdml.Nodes;
 using gdml.Visitors;
 using gdml.Nodes.V01_00;
 using gdml.Nodes.V02_00;
-using ALDATO.Database;
 using ALDATO.PluginDefs;
 using ALDATO.Properties;
 using System;
@@ -21,6 +20,8 @@ using Solid = gdml.Nodes.V01_00.Solid;
 using Application = gdml.Nodes.V02_00.Application;
 using RotationAxis = gdml.Nodes.V02_00.RotationAxis;
 using MachineComponent = gdml.Nodes.V02_00.MachineComponent;
+using GDML = gdml.Nodes.V02_00.GDML;
+using MachineDefinition = gdml.Nodes.V02_00.MachineDefinition;
 
 #pragma warning disable 1591
 namespace ALDATO.Dialogs

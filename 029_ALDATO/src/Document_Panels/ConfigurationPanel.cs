@@ -22,6 +22,7 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using ALDATO.Dialogs;
 using ALDATO.Dialogs.Helpers;
+using MachineData = gdml.Nodes.V01_00.MachineData;
 using ALDATO.MDI;
 using ALDATO.Properties;
 using ALDATO.TreeNodes;
@@ -1213,7 +1214,8 @@ namespace ALDATO.Document_Panels
         {
             var allAddedObstacles = e.Result as IEnumerable<_Obstacle>;
             if (allAddedObstacles != null)
-                CurrentConfig.CollisionData.Obstacles.AddRange(allAddedObstacles);
+                foreach (var obstacle in allAddedObstacles)
+                    CurrentConfig.CollisionData.Obstacles.Add(obstacle);
             TreeModelObst model = treeViewObst.Model as TreeModelObst;
             model?.Refresh();
             UpdateCollisionData();
@@ -1397,7 +1399,7 @@ namespace ALDATO.Document_Panels
         /// </summary>
         public void SelectObstacle(_Obstacle obst)
         {
-            Infragistics.Win.UltraWinDock.DockablePaneBase pane = Program.mainForm.mainDockManager.PaneFromKey("ConfigurationPanel");
+            Infragistics.Win.UltraWinDock.DockablePaneBase pane = Program.mainForm.mainDockManager.PaneFromKey("configuration");
             Action del = () =>
             {
                 pane.Show();
@@ -1666,7 +1668,7 @@ namespace ALDATO.Document_Panels
             // 
             // ncSIcon
             // 
-            ncSIcon.DataPropertyName = "IconName";
+            ncSIcon.DataPropertyName = "Icon";
             ncSIcon.LeftMargin = 1;
             ncSIcon.ParentColumn = tcSId;
             // 
@@ -1759,7 +1761,7 @@ namespace ALDATO.Document_Panels
             // 
             // ncC2IconF
             // 
-            ncC2IconF.DataPropertyName = "IconNameF";
+            ncC2IconF.DataPropertyName = "IconF";
             ncC2IconF.LeftMargin = 1;
             ncC2IconF.ParentColumn = tcObstFirst;
             // 
@@ -1773,7 +1775,7 @@ namespace ALDATO.Document_Panels
             // 
             // ncC2IconS
             // 
-            ncC2IconS.DataPropertyName = "IconNameS";
+            ncC2IconS.DataPropertyName = "IconS";
             ncC2IconS.LeftMargin = 1;
             ncC2IconS.ParentColumn = tcObstSecond;
             // 
@@ -1871,7 +1873,7 @@ namespace ALDATO.Document_Panels
             // 
             // ncC1Icon
             // 
-            ncC1Icon.DataPropertyName = "IconName";
+            ncC1Icon.DataPropertyName = "Icon";
             ncC1Icon.LeftMargin = 1;
             ncC1Icon.ParentColumn = tcDragName;
             // 

@@ -1,17 +1,12 @@
 using Aga.Controls;
 using Aga.Controls.Tree.NodeControls;
-using BrateTor.SimNCControllerApiGfx;
 using gdml;
 using gdml.Nodes;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
-using ALDATO.Collada;
-using ALDATO.Collada._1_4;
 using ALDATO.Design;
 using ALDATO.Dialogs;
-using ALDATO.Forms;
-using ALDATO.Licensing;
 using ALDATO.Properties;
 using ALDATO.TreeNodes;
 using System;
@@ -106,7 +101,7 @@ namespace ALDATO.Document_Panels
         private void SetHeader(Type gdmlNodeType)
         {
             this.title.Text = (gdmlNodeType == null) ? "" : gdml.Nodes.__Node.GetFriendlyNodeName(gdmlNodeType);
-            this.icon.Image = (gdmlNodeType != null) ? (Image)TN.GetImageForType(gdmlNodeType) : null;
+            this.icon.Image = (gdmlNodeType != null) ? (Image)TN.GetImageForType(gdmlNodeType, false, false, false) : null;
         }
 
         /// <summary>
