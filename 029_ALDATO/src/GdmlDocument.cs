@@ -440,6 +440,13 @@ namespace ALDATO
 
         public string BasePath { get { return _basePath; } }
 
+        /// <summary>Exports the machine with the files it references, as the view's export command does.</summary>
+        public void ExportMachine()
+        {
+            using (var export = new ExportDialog(this))
+                export.ShowDialog(Program.mainForm);
+        }
+
         #endregion Public Methods
 
         #region Protected Methods

@@ -387,12 +387,12 @@ namespace ALDATO
             if (fileDlg.ShowDialog(Program.mainForm.Handle) == CommonFileDialogResult.Ok)
             {
                 string newFileName;
-                if (Path.GetExtension(fileDlg.FileName).Equals(".zip", StringComparison.InvariantCultureIgnoreCase))
+                if (new gdml.IO.GdmlFileInfo(fileDlg.FileName).IsArchive)
                 {
                     var archiveExpl = new ArchiveExplorer(fileDlg.FileName);
                     if (archiveExpl.ShowDialog() == DialogResult.OK)
                     {
-                        // A zip archive is addressed as archive path plus entry path, the same
+                        // An archive (.gdz or .zip) is addressed as archive path plus entry path, the same
                         // form GdmlFileInfo reads in OnOpenDocument.
                         newFileName = Path.Combine(fileDlg.FileName, archiveExpl.SelectedEntry);
                     }
