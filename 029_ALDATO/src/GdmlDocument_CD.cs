@@ -804,8 +804,8 @@ namespace ALDATO
             TaskDialogControl sndr = sender as TaskDialogControl;
             TaskDialog parent = sndr.HostingDialog as TaskDialog;
             // Command link names match TaskDialogResult members ("Retry", "Cancel") after the
-            // prefix; Enum.Parse needs the name to match a member exactly.
-            TaskDialogResult result = (TaskDialogResult)Enum.Parse(typeof(TaskDialogResult), sndr.Name);
+            // prefix, so only the part after the last '_' is parsed.
+            TaskDialogResult result = (TaskDialogResult)Enum.Parse(typeof(TaskDialogResult), sndr.Name.Substring(sndr.Name.LastIndexOf('_') + 1));
             parent.Close(result);
         }
 
