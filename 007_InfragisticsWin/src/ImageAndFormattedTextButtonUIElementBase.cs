@@ -131,24 +131,6 @@ namespace Infragistics.Win
 
             base.InitAppearance(ref appearance, ref requestedProps);
         }
-
-        private sealed class ImageAndFormattedTextUIElementEx : ImageAndFormattedTextUIElement
-        {
-            private ImageAndFormattedTextButtonUIElementBase owner;
-
-            internal ImageAndFormattedTextUIElementEx(ImageAndFormattedTextButtonUIElementBase owner, IUIElementImageAndFormattedTextProvider imageAndFormattedTextProvider, UIElement parent)
-                : base(imageAndFormattedTextProvider, parent)
-            {
-                this.owner = owner;
-            }
-
-            protected internal override void AdjustImageAttributes(ref UIElementDrawParams drawParams, ImageAttributes attributes)
-            {
-                // Sends the child's image-attribute hook to the owning button, so subclasses
-                // change the image by overriding the owner's method.
-                this.owner.AdjustImageAttributes(ref drawParams, attributes);
-            }
-        }
     }
 
     #endregion // ImageAndFormattedTextButtonUIElementBase

@@ -8,5 +8,6 @@ namespace Infragistics.Win.UltraColorPalette
 {
 	public class UltraColorPalette : UltraControlBase
 	{
+		protected override ControlUIElementBase ControlUIElement { get { return null; } }
 	}
 }

@@ -1,7 +1,0 @@
-namespace Infragistics.Win.Touch
-{
-	public interface ISelectionStrategy
-	{
-		bool IsMultiSelect { get; }
-	}
-}
