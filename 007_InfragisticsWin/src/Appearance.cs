@@ -252,6 +252,17 @@ namespace Infragistics.Win
 			return clone;
 		}
 
+		/// <summary>
+		/// Returns a copy of the appearance; with <paramref name="keepId"/> false the copy takes a new id when it is added to a collection.
+		/// </summary>
+		internal Appearance Clone( bool keepId )
+		{
+			Appearance clone = (Appearance)this.Clone();
+			if ( !keepId )
+				clone.internalIDValue = 0;
+			return clone;
+		}
+
 		#endregion Clone
 
 		#region Property Accessors

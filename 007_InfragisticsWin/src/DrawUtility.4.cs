@@ -27,7 +27,7 @@ namespace Infragistics.Win
 			IDrawCache drawCache, bool isPrint )
 		{
 			// Nothing to draw with no sides, so pens are never fetched from the cache.
-			if ( sides == Border3DSide.None )
+			if ( sides == (Border3DSide)0 )
 				return;
 
             if (style == UIElementBorderStyle.None || style == UIElementBorderStyle.Default)
@@ -310,7 +310,7 @@ namespace Infragistics.Win
 			Rectangle rect, Rectangle invalidRect, bool flatMode,
 			IDrawCache drawCache, bool isPrint )
 		{
-			if ( sides == Border3DSide.None )
+			if ( sides == (Border3DSide)0 )
 				return;
 
             if (style == UIElementBorderStyle.None || style == UIElementBorderStyle.Default)

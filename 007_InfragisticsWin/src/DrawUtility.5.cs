@@ -39,7 +39,7 @@ namespace Infragistics.Win
             bool isPrint,
             Color borderColor2)
 		{
-			if ( sides == Border3DSide.None )
+			if ( sides == (Border3DSide)0 )
 				return;
 
 			if ( buttonStyle == 0 )

@@ -962,6 +962,47 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Creates a blend from <paramref name="color1"/> to <paramref name="color2"/> whose
+		/// intermediate colors are interpolated in linear (gamma 2.2 decoded) light, so the
+		/// gradient does not look darker in the middle. With <paramref name="reverse"/> the blend
+		/// runs from color2 to color1.
+		/// </summary>
+		internal static ColorBlend CreateGammaCorrectedColors( Color color1, Color color2, bool reverse )
+		{
+			const int steps = 8;
+			const double gamma = 2.2;
+
+			if ( reverse )
+			{
+				Color temp = color1;
+				color1 = color2;
+				color2 = temp;
+			}
+
+			ColorBlend blend = new ColorBlend( steps + 1 );
+			for ( int i = 0; i <= steps; i++ )
+			{
+				double t = (double)i / steps;
+				blend.Positions[ i ] = (float)t;
+				blend.Colors[ i ] = Color.FromArgb(
+					(int)Math.Round( color1.A + ( color2.A - color1.A ) * t ),
+					GammaInterpolate( color1.R, color2.R, t, gamma ),
+					GammaInterpolate( color1.G, color2.G, t, gamma ),
+					GammaInterpolate( color1.B, color2.B, t, gamma ) );
+			}
+
+			return blend;
+		}
+
+		private static int GammaInterpolate( int c1, int c2, double t, double gamma )
+		{
+			double l1 = Math.Pow( c1 / 255.0, gamma );
+			double l2 = Math.Pow( c2 / 255.0, gamma );
+			double value = Math.Pow( l1 + ( l2 - l1 ) * t, 1.0 / gamma ) * 255.0;
+			return Math.Max( 0, Math.Min( 255, (int)Math.Round( value ) ) );
+		}
+
+		/// <summary>
 		/// Gets Windows Vista toolbar overly blend in normal state with white rgb color and
 		/// which has alphas on that white color.
 		/// </summary>

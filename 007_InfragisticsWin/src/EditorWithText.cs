@@ -1264,7 +1264,7 @@ namespace Infragistics.Win
 			//
 			if ( includeBorders )
 			{
-				EditorWithText.AdjustSizeForOwnerBorders(owner, ownerContext, ref returnSize);
+				this.AdjustSizeForOwnerBorders(owner, ownerContext, ref returnSize);
 			}
 
 			// add the textbox offset (!)

@@ -537,8 +537,8 @@ namespace Infragistics.Win
 
 				// Take the existing ink button, overflow indicator and image element out of the
 				// old collection now. The old collection is not used again after this point.
-				UIElement inkPopupButtonElementExisting = UIElement.ExtractExistingElement( oldChildElements, 
-					typeof( InkEditorPopupButtonUIElement ), false, null ) as UIElement;
+				InkEditorPopupButtonUIElement inkPopupButtonElementExisting = UIElement.ExtractExistingElement( oldChildElements, 
+					typeof( InkEditorPopupButtonUIElement ), false, null ) as InkEditorPopupButtonUIElement;
 
 				EditorWithTextOverflowIndicatorUIElement overflowIndicatorElementExisting = UIElement.ExtractExistingElement( oldChildElements,
 					typeof( EditorWithTextOverflowIndicatorUIElement ), false, null ) as EditorWithTextOverflowIndicatorUIElement;

@@ -68,6 +68,11 @@ namespace Infragistics.Win
         }
 
         /// <summary>
+        /// Initializes the margins, which may not be negative; the specified values also become the default values.
+        /// </summary>
+        public Margins( int left, int top, int right, int bottom ) : this( left, top, right, bottom, false ) { }
+
+        /// <summary>
         /// Used by Clone to copy the current values and the defaults separately.
         /// </summary>
         private Margins( int left, int top, int right, int bottom,

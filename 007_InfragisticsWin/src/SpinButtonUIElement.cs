@@ -690,7 +690,7 @@ namespace Infragistics.Win
 				return false;
 						
             UIElementButtonState buttonState = element.ButtonState;
-            Size imageOffsetFromButtonState = this.DrawCache.GetButtonImageOffset(buttonState, this.ButtonStyle, element.ButtonType);
+            Size imageOffsetFromButtonState = DrawCache.GetButtonImageOffset(buttonState, this.ButtonStyle, element.ButtonType);
 						
 			Point offset = new Point(imageOffsetFromButtonState.Width, imageOffsetFromButtonState.Height);
 

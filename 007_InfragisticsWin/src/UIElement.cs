@@ -1147,6 +1147,18 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Returns the control of the ControlUIElementBase at the root of the element hierarchy
+		/// </summary>
+		internal IUltraControl UltraControl
+		{
+			get
+			{
+				ControlUIElementBase controlElement = this.ControlElement;
+				return null != controlElement ? controlElement.UltraControl : null;
+			}
+		}
+
+		/// <summary>
 		/// Returns the ControlUIElementBase at the root of the element hierarchy
 		/// </summary>
 		public ControlUIElementBase ControlElement
@@ -1271,7 +1283,7 @@ namespace Infragistics.Win
 			// Check if the control uses themes for this drawing pass.
 			//
 			bool usesThemes = controlElement.IsUsingXPStyles_OfParentage
-				&& controlElement.UltraControl.UsesXPStyles;
+				&& controlElement.UltraControl.SupportThemes;
 
 			UIElementDrawParams drawParams =
 				new UIElementDrawParams( this, drawCache, invalidRectangle, ref defaultAppearance, clipText, usesThemes, forceDrawAsFocused, zoomFactor.Value );

@@ -61,7 +61,7 @@ namespace Infragistics.Win
 		/// </remarks>
 		[Shared.LocalizedDescription("LD_UltraComponentBase_E_PropertyChanged")]
 		[Shared.LocalizedCategory("LC_Property Changed")]
-		public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
+		public event PropertyChangedEventHandler PropertyChanged
 		{
 			add    { this.Events.AddHandler( UltraComponentBase.EVENT_PROPERTYCHANGED, value ); }
 			remove { this.Events.RemoveHandler( UltraComponentBase.EVENT_PROPERTYCHANGED, value ); }
@@ -182,7 +182,7 @@ namespace Infragistics.Win
 
 			// fire PropertyChanged event
 			// 
-			System.ComponentModel.PropertyChangedEventHandler handler = (System.ComponentModel.PropertyChangedEventHandler)this.Events[UltraComponentBase.EVENT_PROPERTYCHANGED];
+			PropertyChangedEventHandler handler = (PropertyChangedEventHandler)this.Events[UltraComponentBase.EVENT_PROPERTYCHANGED];
 
 			if ( null != handler )
 				handler( this, e );

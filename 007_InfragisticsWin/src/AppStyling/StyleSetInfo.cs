@@ -1228,7 +1228,7 @@ namespace Infragistics.Win.AppStyling
 							{
 								// Make sure the target component is not already targeted by another style set.
 								// 
-								StyleSetInfo targetStyleSet = parseInfo.Library.GetTargetStyleSet( component );
+								string targetStyleSet = parseInfo.Library.GetTargetStyleSet( component );
 								if ( targetStyleSet == null )
 								{
 									parseInfo.Library.AddTargetComponent( styleSet.Name, component );

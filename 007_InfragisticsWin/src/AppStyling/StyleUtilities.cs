@@ -24,6 +24,21 @@ namespace Infragistics.Win.AppStyling
     /// </summary>
     public class StyleUtilities
     {
+        #region AppearancePropFlagsMaxValue
+        /// <summary>
+        /// The largest value defined in <see cref="AppearancePropFlags"/>.
+        /// </summary>
+        internal static readonly long AppearancePropFlagsMaxValue = GetAppearancePropFlagsMaxValue();
+
+        private static long GetAppearancePropFlagsMaxValue()
+        {
+            long max = 0;
+            foreach (AppearancePropFlags flag in Enum.GetValues(typeof(AppearancePropFlags)))
+                max = Math.Max(max, (long)flag);
+            return max;
+        }
+        #endregion // AppearancePropFlagsMaxValue
+
         #region StyleHashtable
         internal class StyleHashtable<TKey, TValue> : Dictionary<TKey, TValue>
         {

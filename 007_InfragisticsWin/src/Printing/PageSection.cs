@@ -611,7 +611,7 @@ namespace Infragistics.Win.Printing
 			// If the borders are drawn then adjust the rect because it shouldn't
 			// include the border sides coordinates.
 			//
-			if ( UIElementBorderStyle.None != borderStyle && UIElementBorderStyle.Default != borderStyle && Border3DSide.None != borderSides )
+			if ( UIElementBorderStyle.None != borderStyle && UIElementBorderStyle.Default != borderStyle && (Border3DSide)0 != borderSides )
 			{
 				UIElementBorderWidths borderWidths = DrawUtility.CalculateBorderWidths( this.borderStyle, this.borderSides, null );
 

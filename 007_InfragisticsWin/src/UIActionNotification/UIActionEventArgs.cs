@@ -16,9 +16,9 @@ namespace Infragistics.Win.UIActionNotification
 	public class UIActionEventArgs : EventArgs, IUIActionEventArgs
 	{
 		/// <summary>
-		/// The action is stored as given, without validation, so it may be null.
+		/// The action is stored as given, without validation.
 		/// </summary>
-		private UIAction action = null;
+		private UIAction action;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="UIActionEventArgs"/> with the specified action.
@@ -60,7 +60,7 @@ namespace Infragistics.Win.UIActionNotification
 		/// This matches UIActionEventArgs, but it derives from CancelEventArgs so handlers can set
 		/// Cancel. Cancel starts out false.
 		/// </summary>
-		private UIAction action = null;
+		private UIAction action;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="UIActionCancelableEventArgs"/> with the specified action.
