@@ -271,6 +271,19 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Returns true if the element's rectangle is the control's client area scaled down by a
+		/// zoom factor, so its sizes are already in unzoomed units.
+		/// </summary>
+		protected bool RectangleIsScaledDown
+		{
+			get
+			{
+				return this.zoomFactor != 1.0f && null != this.control
+					&& this.Rect.Size != this.control.ClientSize;
+			}
+		}
+
+		/// <summary>
 		/// The control element whose element holds the mouse capture, or null.
 		/// </summary>
 		public static ControlUIElementBase ControlElementWithMouseCapture

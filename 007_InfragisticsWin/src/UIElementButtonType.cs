@@ -13,6 +13,7 @@ namespace Infragistics.Win
 		CheckButtonElement,
 		Popup,
 		Tool,
-		ToolbarForced
+		ToolbarForced,
+		WithFlyoutArrow
 	}
 }

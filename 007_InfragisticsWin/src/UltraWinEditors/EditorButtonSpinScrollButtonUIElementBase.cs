@@ -537,7 +537,7 @@ namespace Infragistics.Win.UltraWinEditors
 					// For editor button spin button ui element, we have to differentiate between spin buttons on
 					// the button displayed to the left, which is not ButtonType.None and the one the editor itself
 					// has in which case we want to pass true for the isSpinButton.
-					ButtonUIElementBase.ResolveWindowsVistaButtonAppearance(ref appearance, ref requestedPropFlags, Enabled, IsMouseDown, ButtonType != SpinButtonTypes.NonSpin, IsStateButtonDown, IsMouseOver);
+					ButtonUIElementBase.ResolveWindowsVistaButtonAppearance(ref appearance, ref requestedPropFlags, Enabled, IsMouseDown, SpinButtonType != SpinButtonTypes.NonSpin, IsStateButtonDown, IsMouseOver);
 					break;
 				}
 				#endregion //WindowsVista

@@ -198,28 +198,28 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			get
 			{
-				ButtonState buttonState = ButtonState.Normal;
+				System.Windows.Forms.ButtonState buttonState = System.Windows.Forms.ButtonState.Normal;
 
 				if ( this.IsMouseDownAndOver )
-					buttonState |= ButtonState.Pushed;
+					buttonState |= System.Windows.Forms.ButtonState.Pushed;
 
 				// Indeterminate is drawn the same as Checked.
 				switch ( this.CheckState )
 				{
 					case CheckState.Checked:
 					case CheckState.Indeterminate:
-						buttonState |= ButtonState.Checked;
+						buttonState |= System.Windows.Forms.ButtonState.Checked;
 						break;
 				}
 
 				if ( false == this.Enabled )
-					buttonState |= ButtonState.Inactive;
+					buttonState |= System.Windows.Forms.ButtonState.Inactive;
 
 				ControlUIElementBase cuie = this.ControlElement;
 				// Flat mode comes from the hosting control, so a button with no control element is
 				// never drawn flat.
 				if ( null != cuie && cuie.UltraControl.IsFlatMode )
-					buttonState |= ButtonState.Flat;
+					buttonState |= System.Windows.Forms.ButtonState.Flat;
 
 				return buttonState;
 			}
@@ -816,7 +816,7 @@ namespace Infragistics.Win.UltraWinEditors
 						// Resolve vista button appearance.
 						// 
 						ButtonUIElementBase.ResolveWindowsVistaButtonAppearance( ref appearance, ref requestedPropFlags,
-							this.Enabled, this.IsMouseDown, ButtonType.WithFlyoutArrow == this.ButtonType,
+							this.Enabled, this.IsMouseDown, UIElementButtonType.WithFlyoutArrow == this.ButtonType,
 							this.IsStateButtonDown, this.IsMouseOver );
 
 						// Breaks rather than returns; the remaining unresolved flags are left to

@@ -56,7 +56,7 @@ namespace Infragistics.Win.UltraWinEditors
       // The held-back properties are removed so the validator and the owner cannot resolve them
       // for a nested element.
       requestedPropFlags &= ~parentFlags;
-      this.ValidatorManager.MergeErrorAppearance(this, ref appearance, ref requestedPropFlags);
+      ValidatorManager.MergeErrorAppearance(this, ref appearance, ref requestedPropFlags);
 
       // The editor owns the resolution of its appearances.
       bool resolved = this.Owner.ResolveAppearance(this.OwnerContext, ref appearance, ref requestedPropFlags, EmbeddableEditorArea.Text, isHotTracking);

@@ -1231,7 +1231,7 @@ namespace Infragistics.Win.UltraWinForm
 			get
 			{
 				if (this.formManager != null)
-					return this.formManager.GetValidDockArea(Infragistics.Win.UltraWinToolbars.DockedPosition.Top);
+					return this.formManager.GetValidDockArea(Infragistics.Win.UltraWinForm.DockedPosition.Top);
 				return null;
 			}
         }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
+using SharedNativeMethods = Infragistics.Win.NativeWindowMethods;
 
 namespace Infragistics.Win.UltraWinForm
 {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
+using SharedNativeMethods = Infragistics.Win.NativeWindowMethods;
 using System.ComponentModel;
 
 namespace Infragistics.Win.UltraWinForm

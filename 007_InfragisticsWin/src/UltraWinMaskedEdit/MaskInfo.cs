@@ -241,9 +241,9 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			{
 				object resolvedValue;
 
-				if (!this.MaskEditor.StylePropertyCache.GetCachedProperty(this.Owner, this.OwnerContext, StyleUtils.CachedProperty.EditSelectionBackColor, out resolvedValue))
+				if (!this.MaskEditor.StylePropertyCache.GetCachedProperty(this.Owner, this.OwnerContext, (int)EditorWithMask.CachedStyleProperties.SelectedTextBackColor, out resolvedValue))
 				{
-					resolvedValue = this.MaskEditor.StylePropertyCache.CachePropertyValue(this.Owner, this.OwnerContext, StyleUtils.CachedProperty.EditSelectionBackColor,
+					resolvedValue = this.MaskEditor.StylePropertyCache.CachePropertyValue(this.Owner, this.OwnerContext, (int)EditorWithMask.CachedStyleProperties.SelectedTextBackColor,
 																		this.MaskEditor.SelectedTextBackColor,
 																		Color.Empty,
 																		SystemColors.Highlight);
@@ -262,9 +262,9 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			{
 				object resolvedValue;
 
-				if (!this.MaskEditor.StylePropertyCache.GetCachedProperty(this.Owner, this.OwnerContext, StyleUtils.CachedProperty.EditSelectionForeColor, out resolvedValue))
+				if (!this.MaskEditor.StylePropertyCache.GetCachedProperty(this.Owner, this.OwnerContext, (int)EditorWithMask.CachedStyleProperties.SelectedTextForeColor, out resolvedValue))
 				{
-					resolvedValue = this.MaskEditor.StylePropertyCache.CachePropertyValue(this.Owner, this.OwnerContext, StyleUtils.CachedProperty.EditSelectionForeColor,
+					resolvedValue = this.MaskEditor.StylePropertyCache.CachePropertyValue(this.Owner, this.OwnerContext, (int)EditorWithMask.CachedStyleProperties.SelectedTextForeColor,
 																		this.MaskEditor.SelectedTextForeColor,
 																		Color.Empty,
 																		SystemColors.HighlightText);

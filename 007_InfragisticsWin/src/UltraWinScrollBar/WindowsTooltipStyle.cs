@@ -1,7 +1,10 @@
 namespace Infragistics.Win.UltraWinScrollBar
 {
-	public enum WindowsTooltipStyle
+	/// <summary>
+	/// Maximum widths passed to the tool tip's Show; NONE leaves the width unlimited.
+	/// </summary>
+	internal static class WindowsTooltipStyle
 	{
-		NONE
+		internal const int NONE = 0;
 	}
 }

@@ -1,7 +1,0 @@
-namespace Infragistics.Win.UltraWinEditors
-{
-	public enum ButtonType
-	{
-		WithFlyoutArrow
-	}
-}
