@@ -558,7 +558,7 @@ namespace Infragistics.Win.Printing
 
             // When the total page count is unknown, the total pages tokens are left in the text as
             // literal characters.
-            Nullable<int> total = this.Document.TotalNumberOfPages;
+            Nullable<int> total = this.Document.TotalNumberOfPagesInternal;
             if ( total != null )
             {
                 sb.Replace( UltraPrintDocument.TotalPagesToken, total.Value.ToString() );

@@ -884,7 +884,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackDecrementImageHotTrack;
@@ -911,7 +911,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackDecrementImageNormal;
@@ -938,7 +938,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackDecrementImagePressed;
@@ -965,7 +965,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackIncrementImageHotTrack;
@@ -992,7 +992,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackIncrementImageNormal;
@@ -1019,7 +1019,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackIncrementImagePressed;
@@ -1046,7 +1046,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackMaxHorizontalImageHotTrack;
@@ -1073,7 +1073,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackMaxHorizontalImageNormal;
@@ -1100,7 +1100,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackMaxHorizontalImagePressed;
@@ -1127,7 +1127,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackMaxVerticalImageHotTrack;
@@ -1154,7 +1154,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackMaxVerticalImageNormal;
@@ -1181,7 +1181,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackMaxVerticalImagePressed;
@@ -1208,7 +1208,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackMinHorizontalImageHotTrack;
@@ -1235,7 +1235,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackMinHorizontalImageNormal;
@@ -1262,7 +1262,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackMinHorizontalImagePressed;
@@ -1289,7 +1289,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackMinVerticalImageHotTrack;
@@ -1316,7 +1316,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackMinVerticalImageNormal;
@@ -1343,7 +1343,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackMinVerticalImagePressed;
@@ -1370,7 +1370,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackThumbHotTrackImageHorizontal;
@@ -1397,7 +1397,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackThumbHotTrackImageVertical;
@@ -1424,7 +1424,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackThumbNormalImageHorizontal;
@@ -1451,7 +1451,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackThumbNormalImageVertical;
@@ -1478,7 +1478,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackThumbPressedImageHorizontal;
@@ -1505,7 +1505,7 @@ namespace Infragistics.Win.UltraWinEditors
             get
             {
                 CachedBitmapIndex index;
-                switch (this.Office2007ColorTable.ColorSchemeResolved)
+                switch (Office2007ColorTable.ColorSchemeResolved)
                 {
                     case Office2007ColorScheme.Black:
                         index = CachedBitmapIndex.Office2007BlackThumbPressedImageVertical;
