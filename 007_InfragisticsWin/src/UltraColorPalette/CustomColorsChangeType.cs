@@ -2,5 +2,6 @@ namespace Infragistics.Win.UltraColorPalette
 {
 	public enum CustomColorsChangeType
 	{
+		Added
 	}
 }
