@@ -277,9 +277,9 @@ namespace Infragistics.Win.Peek
         protected override void OnClick(EventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.Click,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.Click,
+                e);
 
             base.OnClick(e);
         }
@@ -287,9 +287,9 @@ namespace Infragistics.Win.Peek
         protected override void OnDoubleClick(EventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.DoubleClick,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.DoubleClick,
+                e);
 
             base.OnDoubleClick(e);
         }
@@ -297,9 +297,9 @@ namespace Infragistics.Win.Peek
         protected override void OnFontChanged(EventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.FontChanged,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.FontChanged,
+                e);
 
             base.OnFontChanged(e);
         }
@@ -307,9 +307,9 @@ namespace Infragistics.Win.Peek
         protected override void OnGotFocus(EventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.GotFocus,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.GotFocus,
+                e);
 
             base.OnGotFocus(e);
         }
@@ -317,9 +317,9 @@ namespace Infragistics.Win.Peek
         protected override void OnLostFocus(EventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.LostFocus,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.LostFocus,
+                e);
 
             base.OnLostFocus(e);
         }
@@ -327,9 +327,9 @@ namespace Infragistics.Win.Peek
         protected override void OnMouseDown(MouseEventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.MouseDown,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.MouseDown,
+                e);
 
             base.OnMouseDown(e);
         }
@@ -337,9 +337,9 @@ namespace Infragistics.Win.Peek
         protected override void OnMouseEnter(EventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.MouseEnter,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.MouseEnter,
+                e);
 
             base.OnMouseEnter(e);
         }
@@ -347,9 +347,9 @@ namespace Infragistics.Win.Peek
         protected override void OnMouseHover(EventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.MouseHover,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.MouseHover,
+                e);
 
             base.OnMouseHover(e);
         }
@@ -357,9 +357,9 @@ namespace Infragistics.Win.Peek
         protected override void OnMouseLeave(EventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.MouseLeave,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.MouseLeave,
+                e);
 
             base.OnMouseLeave(e);
         }
@@ -367,9 +367,9 @@ namespace Infragistics.Win.Peek
         protected override void OnMouseMove(MouseEventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.MouseMove,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.MouseMove,
+                e);
 
             base.OnMouseMove(e);
         }
@@ -377,9 +377,9 @@ namespace Infragistics.Win.Peek
         protected override void OnMouseUp(MouseEventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.MouseUp,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.MouseUp,
+                e);
 
             base.OnMouseUp(e);
         }
@@ -387,9 +387,9 @@ namespace Infragistics.Win.Peek
         protected override void OnResize(EventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.Resize,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.Resize,
+                e);
 
             base.OnResize(e);
         }
@@ -397,9 +397,9 @@ namespace Infragistics.Win.Peek
         protected override void OnVisibleChanged(EventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.VisibleChanged,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.VisibleChanged,
+                e);
 
             base.OnVisibleChanged(e);
         }
@@ -733,9 +733,9 @@ namespace Infragistics.Win.Peek
         protected override void OnParentChanged(EventArgs e)
         {
             Utilities.ProcessEvent(
-                control: this,
-                eventType: ControlUIElementBase.ProcessEvent.ParentChanged,
-                eventArgs: e);
+                this,
+                ControlUIElementBase.ProcessEvent.ParentChanged,
+                e);
 
             base.OnParentChanged(e);
 
