@@ -4,6 +4,7 @@ namespace Infragistics.Win
 	{
 		Disabled,
 		Standard,
-		Optimized
+		Optimized,
+		Opaque = Disabled
 	}
 }

@@ -19,6 +19,11 @@ namespace Infragistics.Win
 	public struct AppearanceData
 	{
 		/// <summary>
+		/// Every property of an appearance, for resolving all of them at once.
+		/// </summary>
+		public static readonly AppearancePropFlags AllPropFlags = Utilities.AllPropsFlags;
+
+		/// <summary>
 		/// Copying this struct copies these references too: copies share the same image, cursor and
 		/// FontData object until Clone or the private copy constructor gives the copy its own
 		/// FontData.

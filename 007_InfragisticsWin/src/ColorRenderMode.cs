@@ -5,6 +5,7 @@ namespace Infragistics.Win
 		Color,
 		GrayScale,
 		Monochrome,
-		Normal = Color
+		Normal = Color,
+		Standard = Color
 	}
 }

@@ -1437,6 +1437,8 @@ namespace Infragistics.Win
 			LightShadow		 = 21,
 			DarkShadow		 = 22,
 			ThreeDShadow	 = ControlDark,
+			Normal			 = Solid,
+			ControlColor	 = Control,
 			ThreeDHighlight	 = ControlLightLight,
 			ThreeDLightShadow = ControlLight,
 			ThreeDDarkShadow = ControlDarkDark,

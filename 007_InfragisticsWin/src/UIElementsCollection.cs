@@ -198,6 +198,18 @@ namespace Infragistics.Win
 		#region Misc
 
         /// <summary>
+        /// Marks every element of the collection to position its child elements again.
+        /// </summary>
+        public void DirtyChildPositions()
+        {
+            foreach ( UIElement element in this )
+            {
+                if ( null != element && !element.Disposed )
+                    element.DirtyChildElements( false );
+            }
+        }
+
+        /// <summary>
         /// Iteratively calls Dispose on all the elements.
         /// </summary>
         public void DisposeElements()
