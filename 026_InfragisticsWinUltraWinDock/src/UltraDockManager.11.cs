@@ -659,8 +659,6 @@ namespace Infragistics.Win.UltraWinDock
 		}
 
 		
-		private int validateChildrenCount = 0;
-		private System.Collections.Generic.List<DockControlBase> validateChildrenList;
 		internal void NotifyValidateChildren( bool beforeValidate )
 		{
 			if ( 0 == this.validateChildrenCount && beforeValidate )

@@ -208,8 +208,6 @@ namespace Infragistics.Win.UltraWinDock
 			this.OnDeserialization(sender);
 		}
 
-		private bool saveSettings;
-		private string settingsKey;
 
 		/// <summary>
 		/// Indicates whether UltraDockManager should automatically save its settings.

@@ -157,8 +157,6 @@ namespace Infragistics.Win.UltraWinDock
 
 		private delegate bool DoesPaneMeetCriteria(DockablePaneBase pane, object criteria);
 
-		internal delegate bool FindElementHandler(Control control, UIElement element, Point pt);
-
 		private delegate void ProcessNavigatorItemActivationHandler(ValueListItem selectedItem, bool isSelectedItemInPaneList);
 
 		#endregion // Delegates
