@@ -644,13 +644,4 @@ namespace Infragistics.Win.UltraWinDock
 		Top,
 	}
 
-	/// <summary>
-	/// The kind of keyboard message received.
-	/// </summary>
-	public enum KeyboardEventType
-	{
-		KeyDown,
-		KeyUp,
-	}
-
 }

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Security.Permissions;
 using System.Drawing;
 using Infragistics.Shared;
-using Infragistics.Win.UltraWinDock.Resources;
 using Infragistics.Win.Layout;
 
 namespace Infragistics.Win.UltraWinDock
@@ -282,7 +281,7 @@ namespace Infragistics.Win.UltraWinDock
 
 		private void OnKeyHookMessage( object sender, KeyHookEventArgs e )
 		{
-			if ( KeyboardEventType.KeyDown == e.EventType && null != this.ControlUIElement )
+			if ( KeyEventType.KeyDown == e.EventType && null != this.ControlUIElement )
 				this.ControlUIElement.ProcessKeyDown( e );
 		}
 

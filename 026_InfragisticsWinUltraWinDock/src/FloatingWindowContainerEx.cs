@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 
 #endregion
 #region Infragistics imports
-using Infragistics.Win.UltraWinDock.Resources;
 #endregion
 
 namespace Infragistics.Win.UltraWinDock

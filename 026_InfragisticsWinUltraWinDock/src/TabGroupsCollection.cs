@@ -3,7 +3,6 @@ using System;
 
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.UltraWinDock.DragDrop;
 
 namespace Infragistics.Win.UltraWinDock
 {

@@ -20,7 +20,6 @@ using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.Touch;
 using Infragistics.Win.UltraWinDock.Design;
-using Infragistics.Win.UltraWinDock.DragDrop;
 using Infragistics.Win.UltraWinTabs;
 
 namespace Infragistics.Win.UltraWinDock

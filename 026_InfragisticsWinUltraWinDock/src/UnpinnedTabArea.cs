@@ -11,9 +11,7 @@ using System.ComponentModel.Design;			// DesignerCollection
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinDock.DragDrop;
 using Infragistics.Win.UltraWinDock.Design;
-using Infragistics.Win.DrawFilters;
 using Infragistics.Win.UltraWinTabs;
 
 namespace Infragistics.Win.UltraWinDock

@@ -9,6 +9,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 
     using Infragistics.Shared;
     using Infragistics.Win;
+    using Infragistics.Win.WelviLia;
     using System.Drawing.Design;
     using System.Runtime.InteropServices;
     using System.Text;

@@ -10,6 +10,7 @@ using System.Collections.ObjectModel;
 
 using Infragistics.Shared;
 using Infragistics.Win;
+using Infragistics.Win.WelviLia;
 
 
 namespace Infragistics.Win.UltraWinDock.Menus

@@ -1,8 +1,7 @@
-namespace Infragistics.Win
+namespace Infragistics.Shared
 {
 	/// <summary>
-	/// Holds the names used to identify this assembly and the design-time assembly that its
-	/// designer and editor attributes name as strings.
+	/// Holds the name of the design-time assembly that this assembly's designer attributes name as strings.
 	/// </summary>
 	internal class AssemblyRef
 	{
@@ -10,8 +9,7 @@ namespace Infragistics.Win
 		/// Full strong name of the design-time assembly, so it can be referenced as a string without a
 		/// compile-time dependency.
 		/// </summary>
-		public const string Design = "Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
-		public const string DESIGN = Design;
-		public const string BaseResourceName = "Infragistics.Win.UltraWinDock.strings";
+		public const string Fensarix_Win_v18_1_Design = "Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
+		public const string InfragisticsWinUltraWinDockDesign = Fensarix_Win_v18_1_Design;
 	}
 }
