@@ -208,7 +208,6 @@ namespace Infragistics.Win.UltraWinDock
 	public enum PinButtonBehavior
 	{
 		Default,
-		PinActivePane,
 		PinTabGroup,
 	}
 
@@ -379,7 +378,6 @@ namespace Infragistics.Win.UltraWinDock
 	public enum CaptionGrabHandleStyle
 	{
 		Default,
-		Glyph,
 		NoGlyph,
 	}
 
@@ -388,9 +386,8 @@ namespace Infragistics.Win.UltraWinDock
 	/// </summary>
 	public enum CaptionButtonAlignment
 	{
-		Default,
-		Near,
 		Far,
+		Near,
 	}
 
 	/// <summary>
