@@ -23,6 +23,7 @@ namespace Infragistics.Win.UltraWinDock
 		#region Member Variables
 
 		private DockableControlPane controlPane;
+		private DockableWindowUIElement controlElement;
 
 		#endregion Member Variables
 
@@ -72,20 +73,30 @@ namespace Infragistics.Win.UltraWinDock
 		#region ControlUIElement
 
 		/// <summary>
-		/// Overridden. The window draws nothing of its own: its pane's caption and borders are
-		/// drawn by the element of the area that hosts it, so it has no ui element.
+		/// Overridden. Retrieves the window's ui element, which shows its control pane's caption and
+		/// places the pane's control.
 		/// </summary>
 		protected override Infragistics.Win.ControlUIElementBase ControlUIElement
 		{
-			get { return null; }
+			get
+			{
+				// Not created while the window is unhooked or being disposed.
+				if ( this.Disposing || this.DockManager == null || this.DockManager.IsUnhooking )
+					return null;
+
+				if ( this.controlElement == null && this.Owner != null )
+					this.controlElement = new DockableWindowUIElement( this, this.Owner as UltraDockManager );
+
+				return this.controlElement;
+			}
 		}
 
 		/// <summary>
-		/// Returns false: the window has no ui element.
+		/// Returns true if the window has created its ui element.
 		/// </summary>
 		protected internal override bool HasControlUIElement
 		{
-			get { return false; }
+			get { return this.controlElement != null && this.ControlUIElement != null; }
 		}
 
 		#endregion ControlUIElement

@@ -378,6 +378,78 @@ namespace Infragistics.Win.UltraWinDock
 		}
 
 		/// <summary>
+		/// Returns the resolved padding on the left side of the pane's content.
+		/// </summary>
+		[Browsable( false )]
+		public int PaddingLeft
+		{
+			get
+			{
+				if ( this.HasSettings && this.pane.Settings.PaddingLeft >= 0 )
+					return this.pane.Settings.PaddingLeft;
+
+				if ( this.HasDefaultSettings && this.Manager.DefaultPaneSettings.PaddingLeft >= 0 )
+					return this.Manager.DefaultPaneSettings.PaddingLeft;
+
+				return 0;
+			}
+		}
+
+		/// <summary>
+		/// Returns the resolved padding on the right side of the pane's content.
+		/// </summary>
+		[Browsable( false )]
+		public int PaddingRight
+		{
+			get
+			{
+				if ( this.HasSettings && this.pane.Settings.PaddingRight >= 0 )
+					return this.pane.Settings.PaddingRight;
+
+				if ( this.HasDefaultSettings && this.Manager.DefaultPaneSettings.PaddingRight >= 0 )
+					return this.Manager.DefaultPaneSettings.PaddingRight;
+
+				return 0;
+			}
+		}
+
+		/// <summary>
+		/// Returns the resolved padding on the top side of the pane's content.
+		/// </summary>
+		[Browsable( false )]
+		public int PaddingTop
+		{
+			get
+			{
+				if ( this.HasSettings && this.pane.Settings.PaddingTop >= 0 )
+					return this.pane.Settings.PaddingTop;
+
+				if ( this.HasDefaultSettings && this.Manager.DefaultPaneSettings.PaddingTop >= 0 )
+					return this.Manager.DefaultPaneSettings.PaddingTop;
+
+				return 0;
+			}
+		}
+
+		/// <summary>
+		/// Returns the resolved padding on the bottom side of the pane's content.
+		/// </summary>
+		[Browsable( false )]
+		public int PaddingBottom
+		{
+			get
+			{
+				if ( this.HasSettings && this.pane.Settings.PaddingBottom >= 0 )
+					return this.pane.Settings.PaddingBottom;
+
+				if ( this.HasDefaultSettings && this.Manager.DefaultPaneSettings.PaddingBottom >= 0 )
+					return this.Manager.DefaultPaneSettings.PaddingBottom;
+
+				return 0;
+			}
+		}
+
+		/// <summary>
 		/// Returns the resolved action of a double click on the pane's caption or tab; never returns Default.
 		/// </summary>
 		[Browsable( false )]
