@@ -280,8 +280,9 @@ namespace Infragistics.Win.UltraWinDock
 	/// </summary>
 	public enum DockAreaLayoutStyle
 	{
-		Standard,
+		Default,
 		Flyout,
+		Standard,
 	}
 
 	/// <summary>

@@ -34,4 +34,21 @@ namespace Infragistics.Win.UltraWinDock
 		Control Host { get; }
 		UltraDockManager Manager { get; }
 	}
+
+	/// <summary>
+	/// Implemented by the design time designers of the dock manager's controls, which the manager asks
+	/// whether a control comes from a base form and tells when a drag starts.
+	/// </summary>
+	public interface IDockableControlDesignerBase
+	{
+		/// <summary>
+		/// Returns true if the designed control comes from an inherited form.
+		/// </summary>
+		bool IsInheritedControl { get; }
+
+		/// <summary>
+		/// Called as a pane of the designed control starts to be dragged.
+		/// </summary>
+		void StartDrag();
+	}
 }

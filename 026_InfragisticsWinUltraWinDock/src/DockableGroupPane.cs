@@ -1209,8 +1209,8 @@ namespace Infragistics.Win.UltraWinDock
 				GroupSettingsResolved gs = this.GroupSettingsResolved;
 				return StyleUtils.GetRole(this, 
 					gs.SlidingGroupOrientation == DefaultableOrientation.Vertical 
-					? StyleUtils.Role.SlidingGroupButtonRightShowing
-					: StyleUtils.Role.SlidingGroupButtonBottomShowing); 
+					? StyleUtils.Role.SlidingGroupHeaderVert
+					: StyleUtils.Role.SlidingGroupHeaderHorz); 
 			}
 		}
 		#endregion //UIRoleChildSlidingGroupHeader
@@ -1875,7 +1875,7 @@ namespace Infragistics.Win.UltraWinDock
 			// WTB1294
 			ResolutionOrderInfo order;
 			UIRole role = StyleUtils.GetRole(this.Manager, 
-				this.GroupSettingsResolved.IsVerticalTab ? StyleUtils.Role.TabGroupContentLeftRight : StyleUtils.Role.TabGroupContentTopBottom,
+				this.GroupSettingsResolved.IsVerticalTab ? StyleUtils.Role.GroupPaneTabClientAreaVert : StyleUtils.Role.GroupPaneTabClientAreaHorz,
 				out order);
 
 			// Only resolve the properties using the style if the resolution order uses it.

@@ -1781,7 +1781,7 @@ namespace Infragistics.Win.UltraWinDock
 				if ( !isFloatingCaption )
 					roleType = isVertical ? StyleUtils.Role.PaneCaptionVert : StyleUtils.Role.PaneCaptionHorz;
 				else
-					roleType = isVertical ? StyleUtils.Role.PaneFloatingCaptionVert : StyleUtils.Role.PaneFloatingCaptionHorz;
+					roleType = isVertical ? StyleUtils.Role.FloatingWindowCaptionVert : StyleUtils.Role.FloatingWindowCaptionHorz;
 
 				return StyleUtils.GetRole(this.manager, roleType);
 			}

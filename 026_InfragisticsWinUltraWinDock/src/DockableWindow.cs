@@ -81,11 +81,12 @@ namespace Infragistics.Win.UltraWinDock
 			get
 			{
 				// Not created while the window is unhooked or being disposed.
-				if ( this.Disposing || this.DockManager == null || this.DockManager.IsUnhooking )
+				UltraDockManager manager = this.Owner as UltraDockManager;
+				if ( this.Disposing || manager == null || manager.IsUnhooking )
 					return null;
 
-				if ( this.controlElement == null && this.Owner != null )
-					this.controlElement = new DockableWindowUIElement( this, this.Owner as UltraDockManager );
+				if ( this.controlElement == null )
+					this.controlElement = new DockableWindowUIElement( this, manager );
 
 				return this.controlElement;
 			}

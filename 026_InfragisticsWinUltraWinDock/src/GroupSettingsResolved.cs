@@ -275,8 +275,8 @@ namespace Infragistics.Win.UltraWinDock
 				{
 					return StyleUtils.CalculateButtonStyle(this.group, this.group.UIRoleChildSlidingGroupHeader,
 						this.SlidingGroupOrientation == DefaultableOrientation.Vertical ? 
-						StyleUtils.CachedProperty.GroupPaneSlidingGroupButtonStyleVert :
-						StyleUtils.CachedProperty.GroupPaneSlidingGroupButtonStyleHorz,
+						StyleUtils.CachedProperty.ButtonStyleSlidingGroupHeaderVert :
+						StyleUtils.CachedProperty.ButtonStyleSlidingGroupHeaderHorz,
 						groupSetting, SlidingGroupButtonStyleDefault);
 				}
 

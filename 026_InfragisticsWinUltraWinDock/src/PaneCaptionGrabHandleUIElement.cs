@@ -133,9 +133,7 @@ namespace Infragistics.Win.UltraWinDock
 		{
 			get
 			{
-				// Both branches resolve an "Active" caption role, so the role does not change with
-				// whether the pane is active.
-				return StyleUtils.GetRole(this.pane, this.isVertical ? StyleUtils.Role.PaneCaptionActiveVertical : StyleUtils.Role.PaneCaptionActiveHorizontal);
+				return StyleUtils.GetRole(this.pane, this.isVertical ? StyleUtils.Role.DockCaptionGrabHandleVert : StyleUtils.Role.DockCaptionGrabHandleHorz);
 			}
 		}
 
