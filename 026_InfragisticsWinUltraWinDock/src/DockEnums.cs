@@ -280,9 +280,8 @@ namespace Infragistics.Win.UltraWinDock
 	/// </summary>
 	public enum DockAreaLayoutStyle
 	{
-		Default,
-		Flyout,
 		Standard,
+		Flyout,
 	}
 
 	/// <summary>

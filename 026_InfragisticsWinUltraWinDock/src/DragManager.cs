@@ -256,7 +256,7 @@ namespace Infragistics.Win.UltraWinDock
 
 
 
-					this.DragPaneControl.MainUIElement.CaptureMouseForElement(this.DragPaneControl.MainUIElement);
+					this.DragPaneControl.ControlElement.CaptureMouseForElement(this.DragPaneControl.ControlElement);
 				}
 				finally
 				{

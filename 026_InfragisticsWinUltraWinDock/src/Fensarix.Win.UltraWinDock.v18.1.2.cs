@@ -674,7 +674,7 @@ namespace Infragistics.Win.UltraWinDock
 			GetOrderedFloatingWindowsByZOrderUnsafe( System.Collections.Generic.List<FloatingWindowContainer> orderedFloatingWindows,
 			System.Collections.ArrayList floatingWindowsNotOrdered )
 		{
-			const uint GW_HWNDPREV = 3;
+			const int GW_HWNDPREV = 3;
 
 			// Try getting the host form and use its Z order to order the floating windows.
 			//

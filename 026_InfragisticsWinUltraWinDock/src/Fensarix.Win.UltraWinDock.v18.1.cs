@@ -1146,7 +1146,7 @@ namespace Infragistics.Win.UltraWinDock
 				{
 					// A floating new dock area uses the group's stored floating size if it has
 					// one.
-					if ( dropInfo.DockState == DockState.Floating )
+					if ( dropInfo.DockState == DockedState.Floating )
 						return this.GetFloatRect( pt, true );
 					else
 					{
@@ -1156,7 +1156,7 @@ namespace Infragistics.Win.UltraWinDock
                         // the inset formula.
                         if (dropInfo.PaneIndex == 100 && dropInfo.DockLocation == DockedLocation.DockedRight)
                         {
-                            dmRect = DockManager.ContainingRect();
+                            dmRect = DockManager.ContainingRect(0);
                         }
                         else
                         {

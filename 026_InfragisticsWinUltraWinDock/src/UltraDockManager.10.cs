@@ -837,7 +837,7 @@ namespace Infragistics.Win.UltraWinDock
             this.tooltip.ToolTipText = tooltip;
             this.tooltip.Show();
             // The cursor position is reset after showing the tip.
-            this.ResetCursorPosition();
+            UltraDockManager.ResetCursorPosition();
         }
 
         internal void HideToolTip()

@@ -156,7 +156,7 @@ namespace Infragistics.Win.UltraWinDock
 			if (this.UnpinnedTabHoverAction != default(UnpinnedTabHoverAction))
 				Utils.SerializeProperty(info, "UnpinnedTabHoverAction", this.UnpinnedTabHoverAction);
 
-			if (this.LayoutStyle != LayoutStyle.Default)
+			if (this.LayoutStyle != LayoutStyleDefault)
 				Utils.SerializeProperty(info, "LayoutStyle", this.LayoutStyle);
 
 			// One entry per unpinned tab area, keyed by docked side. For example, an area docked

@@ -291,7 +291,7 @@ namespace Infragistics.Win.UltraWinDock
 
 				// Only Ctrl+Tab key-down is handled; every other message passes through untouched
 				// because the method returns false.
-				if ((msg.Msg == (int)Win32.Msg.WM_KEYDOWN) && ((int)msg.WParam == (int)Keys.Tab) && controlIsDown)
+				if ((msg.Msg == NativeWindowMethods.WM_KEYDOWN) && ((int)msg.WParam == (int)Keys.Tab) && controlIsDown)
 				{
 					// retrieve the first manager in the list that is not showing the navigator (NOTE: we cannot filter this in the loop
 					// because we want to check for managers that are already showing the navigator across all UltraDockManagers).

@@ -702,7 +702,7 @@ namespace Infragistics.Win.UltraWinDock
                 this.RemoveUnreferencedDockAreas();
 
                 // force generation of main element
-                UIElement mainElement = dockArea.Container.MainUIElement;
+                UIElement mainElement = dockArea.Container.ControlElement;
 
                 return dockArea;
             }
@@ -1121,7 +1121,7 @@ namespace Infragistics.Win.UltraWinDock
 				// A dock area with no manager is never searched and so is always removed.
 				if (dockArea.Manager != null)
 				{
-					foundPane = UltraDockManager.FindPaneWithCriteria(dockArea, paneOwnerCriteria);
+					foundPane = this.FindPaneWithCriteria(dockArea, paneOwnerCriteria);
 				}
 
 				if (foundPane == null)
