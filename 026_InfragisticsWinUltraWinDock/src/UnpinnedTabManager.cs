@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinDock
 			// Style library appearance is applied only when the resolution order uses styles,
 			// before the transparent default is set.
 			if ( resOrder.UseStyleBefore || resOrder.UseStyleAfter )
-				role.ResolveAppearance( ref appearance, ref requestedProps );
+				role.ResolveAppearance( ref appearance, ref requestedProps, AppStyling.RoleState.Normal );
 
 			// For autohide tabs make the background of tab items transparent.
 			//
