@@ -1065,7 +1065,7 @@ namespace Infragistics.Win.UltraWinDock
 			{
                 if (value != this.verticalCaptionGrabHandleHeight)
                 {
-                    if (this.verticalCaptionGrabHandleHeight < 0)
+                    if (value < 0)
                         throw new ArgumentOutOfRangeException("value", value, SR.GetString("InvalidGrabHandleExtent"));
 
                     this.verticalCaptionGrabHandleHeight = value;
