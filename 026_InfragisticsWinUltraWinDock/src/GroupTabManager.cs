@@ -328,9 +328,9 @@ namespace Infragistics.Win.UltraWinDock {
             // Unselected tabs follow the TabGroup flag and the selected tab follows
             // TabGroupSelectedTab, so the close button can show on either, both or neither.
             if ( !selected )
-                return cbl.HasFlag( CloseButtonLocation.TabGroup );
+                return cbl.HasFlag( Infragistics.Win.UltraWinDock.CloseButtonLocation.TabGroup );
             else
-                return cbl.HasFlag( CloseButtonLocation.TabGroupSelectedTab );
+                return cbl.HasFlag( Infragistics.Win.UltraWinDock.CloseButtonLocation.TabGroupSelectedTab );
         }
 
         protected override void MouseHoverTab( Infragistics.Win.UIElement element, ITabItem tab, bool isAllTextRendered )

@@ -275,9 +275,9 @@ namespace Infragistics.Win.UltraWinDock
         internal override bool CheckCloseButtonVisibilityFlags(CloseButtonLocation cbl, bool selected)
         {
             if (!selected)
-                return cbl.HasFlag( CloseButtonLocation.AutoHide );
+                return cbl.HasFlag( Infragistics.Win.UltraWinDock.CloseButtonLocation.AutoHide );
             else
-                return cbl.HasFlag( CloseButtonLocation.AutoHideSelectedTab );
+                return cbl.HasFlag( Infragistics.Win.UltraWinDock.CloseButtonLocation.AutoHideSelectedTab );
         }
 
 		// ------------------------------------------------------------------

@@ -47,7 +47,7 @@ namespace Infragistics.Win.UltraWinDock.Design
         private System.Windows.Forms.Panel panelFloating;
         private System.Windows.Forms.TreeView treeViewFloatingPanes;
         private System.Windows.Forms.Label labelFloating;
-		private ToolTip toolTipPropPage;
+		private System.Windows.Forms.ToolTip toolTipPropPage;
 		private System.Windows.Forms.Splitter splitter1;
 		private System.ComponentModel.IContainer components;
 
