@@ -196,7 +196,6 @@ namespace Infragistics.Win.UltraWinDock
 	/// </summary>
 	public enum UnpinnedTabHoverAction
 	{
-		Default,
 		Flyout,
 		DisplayToolTip,
 		None,
