@@ -20,7 +20,6 @@ using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.Touch;
 using Infragistics.Win.UltraWinDock.Design;
-using Infragistics.Win.UltraWinDock.DragDrop;
 using Infragistics.Win.UltraWinTabs;
 
 namespace Infragistics.Win.UltraWinDock
@@ -157,8 +156,6 @@ namespace Infragistics.Win.UltraWinDock
 
 		private delegate bool DoesPaneMeetCriteria(DockablePaneBase pane, object criteria);
 
-		internal delegate bool FindElementHandler(Control control, UIElement element, Point pt);
-
 		private delegate void ProcessNavigatorItemActivationHandler(ValueListItem selectedItem, bool isSelectedItemInPaneList);
 
 		#endregion // Delegates
@@ -294,7 +291,7 @@ namespace Infragistics.Win.UltraWinDock
 
 				// Only Ctrl+Tab key-down is handled; every other message passes through untouched
 				// because the method returns false.
-				if ((msg.Msg == (int)Win32.Msg.WM_KEYDOWN) && ((int)msg.WParam == (int)Keys.Tab) && controlIsDown)
+				if ((msg.Msg == NativeWindowMethods.WM_KEYDOWN) && ((int)msg.WParam == (int)Keys.Tab) && controlIsDown)
 				{
 					// retrieve the first manager in the list that is not showing the navigator (NOTE: we cannot filter this in the loop
 					// because we want to check for managers that are already showing the navigator across all UltraDockManagers).
