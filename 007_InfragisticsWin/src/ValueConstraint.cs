@@ -1,3 +1,5 @@
+#region Using directives
+
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -5,476 +7,118 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using Infragistics.Shared;
 
+#endregion Using directives
+
 namespace Infragistics.Win
 {
 	/// <summary>
-	/// Restrictions on the values an editor or a style property accepts: a list of allowed values,
-	/// a fixed value, inclusive and exclusive bounds, lengths, a regular expression, digit counts,
-	/// whether null is allowed and the type the value is checked as. It also holds the conversion
-	/// of values to a data type that the editors share.
+	/// The rules a value must keep: a range (inclusive or exclusive bounds), a length, a regular
+	/// expression, a list of allowed values, a fixed value, the digits of a number and whether
+	/// it may be empty. It also holds the conversions the editors use to turn values into the
+	/// type of their data.
 	/// </summary>
-	public class ValueConstraint
+	[Serializable]
+	[TypeConverter(typeof(ExpandableObjectConverter))]
+	public class ValueConstraint : SubObjectBase
 	{
-		#region Nested types
+		#region TypeConverterInfo
 
 		/// <summary>
-		/// The type converters to try when a value is converted to a data type.
+		/// The type converters to try when a value is converted, and which of them comes first.
 		/// </summary>
 		public class TypeConverterInfo
 		{
-			/// <summary>Converts from the value's type into the data type.</summary>
-			internal TypeConverter convertFromTypeConverter;
+			/// <summary>The converter that converts from the value's type.</summary>
+			public TypeConverter convertFromTypeConverter;
 
-			/// <summary>Converts the value into the data type.</summary>
-			internal TypeConverter convertToTypeConverter;
+			/// <summary>The converter that converts to the target type.</summary>
+			public TypeConverter convertToTypeConverter;
 
-			/// <summary>Whether the convert-from converter is tried before the convert-to one.</summary>
-			internal bool useConvertFromTypeConverterFirst = true;
+			/// <summary>True to try <see cref="convertFromTypeConverter"/> first.</summary>
+			public bool useConvertFromTypeConverterFirst;
+
+			internal TypeConverterInfo( Type valueType, Type convertToType )
+			{
+				this.convertFromTypeConverter = convertToType != null ? TypeDescriptor.GetConverter( convertToType ) : null;
+				this.convertToTypeConverter = valueType != null ? TypeDescriptor.GetConverter( valueType ) : null;
+				this.useConvertFromTypeConverterFirst = true;
+			}
 		}
 
-		#endregion // Nested types
+		#endregion TypeConverterInfo
 
-		#region Member variables
+		#region ConstraintPropertyId
+
+		/// <summary>
+		/// Identifies the rule that changed in a change notification.
+		/// </summary>
+		public enum ConstraintPropertyId
+		{
+			/// <summary><see cref="ValueConstraint.MinInclusive"/></summary>
+			MinInclusive,
+			/// <summary><see cref="ValueConstraint.MaxInclusive"/></summary>
+			MaxInclusive,
+			/// <summary><see cref="ValueConstraint.MinExclusive"/></summary>
+			MinExclusive,
+			/// <summary><see cref="ValueConstraint.MaxExclusive"/></summary>
+			MaxExclusive,
+			/// <summary><see cref="ValueConstraint.FixedValue"/></summary>
+			FixedValue,
+			/// <summary><see cref="ValueConstraint.MinLength"/></summary>
+			MinLength,
+			/// <summary><see cref="ValueConstraint.MaxLength"/></summary>
+			MaxLength,
+			/// <summary><see cref="ValueConstraint.TotalDigits"/></summary>
+			TotalDigits,
+			/// <summary><see cref="ValueConstraint.FractionDigits"/></summary>
+			FractionDigits,
+			/// <summary><see cref="ValueConstraint.RegexPattern"/></summary>
+			RegexPattern,
+			/// <summary><see cref="ValueConstraint.Enumeration"/></summary>
+			Enumeration,
+			/// <summary><see cref="ValueConstraint.Nullable"/></summary>
+			Nullable,
+			/// <summary><see cref="ValueConstraint.ValidateAsType"/></summary>
+			ValidateAsType,
+		}
+
+		#endregion ConstraintPropertyId
+
+		#region Private Members
 
 		private static bool useTypeConverterToConvertValue = true;
 
-		private IValueList enumeration;
-		private object fixedValue;
-		private object maxExclusive;
+		private object minInclusive;
 		private object maxInclusive;
 		private object minExclusive;
-		private object minInclusive;
-		private int maxLength = -1;
+		private object maxExclusive;
+		private object fixedValue;
 		private int minLength = -1;
+		private int maxLength = -1;
 		private int totalDigits = -1;
 		private int fractionDigits = -1;
 		private string regexPattern;
+		private IValueList enumeration;
 		private DefaultableBoolean nullable = DefaultableBoolean.Default;
-		private ValidateAsType validateAsType = ValidateAsType.None;
+		private ValidateAsType validateAsType = ValidateAsType.Unknown;
 
-		#endregion // Member variables
+		#endregion Private Members
 
-		#region Constraints
+		#region Constructor
 
 		/// <summary>
-		/// The list of allowed values; a value must be the data value of one of its items.
+		/// Initializes a constraint with no rules.
 		/// </summary>
-		public IValueList Enumeration
+		public ValueConstraint()
 		{
-			get { return this.enumeration; }
-			set { this.enumeration = value; }
 		}
 
-		public bool HasEnumeration
-		{
-			get { return null != this.enumeration; }
-		}
+		#endregion Constructor
+
+		#region Properties
 
 		/// <summary>
-		/// The only value allowed.
-		/// </summary>
-		public object FixedValue
-		{
-			get { return this.fixedValue; }
-			set { this.fixedValue = value; }
-		}
-
-		public bool HasFixedValue
-		{
-			get { return IsSet(this.fixedValue); }
-		}
-
-		/// <summary>
-		/// Values must be less than this.
-		/// </summary>
-		public object MaxExclusive
-		{
-			get { return this.maxExclusive; }
-			set { this.maxExclusive = value; }
-		}
-
-		public bool HasMaxExclusive
-		{
-			get { return IsSet(this.maxExclusive); }
-		}
-
-		/// <summary>
-		/// Values must be less than or equal to this.
-		/// </summary>
-		public object MaxInclusive
-		{
-			get { return this.maxInclusive; }
-			set { this.maxInclusive = value; }
-		}
-
-		public bool HasMaxInclusive
-		{
-			get { return IsSet(this.maxInclusive); }
-		}
-
-		/// <summary>
-		/// Values must be greater than this.
-		/// </summary>
-		public object MinExclusive
-		{
-			get { return this.minExclusive; }
-			set { this.minExclusive = value; }
-		}
-
-		public bool HasMinExclusive
-		{
-			get { return IsSet(this.minExclusive); }
-		}
-
-		/// <summary>
-		/// Values must be greater than or equal to this.
-		/// </summary>
-		public object MinInclusive
-		{
-			get { return this.minInclusive; }
-			set { this.minInclusive = value; }
-		}
-
-		public bool HasMinInclusive
-		{
-			get { return IsSet(this.minInclusive); }
-		}
-
-		/// <summary>
-		/// The greatest length of the value's text; -1 for none.
-		/// </summary>
-		public int MaxLength
-		{
-			get { return this.maxLength; }
-			set { this.maxLength = value; }
-		}
-
-		public bool HasMaxLength
-		{
-			get { return this.maxLength >= 0; }
-		}
-
-		/// <summary>
-		/// The least length of the value's text; -1 for none.
-		/// </summary>
-		public int MinLength
-		{
-			get { return this.minLength; }
-			set { this.minLength = value; }
-		}
-
-		public bool HasMinLength
-		{
-			get { return this.minLength >= 0; }
-		}
-
-		/// <summary>
-		/// The most digits a number may have; -1 for no limit.
-		/// </summary>
-		public int TotalDigits
-		{
-			get { return this.totalDigits; }
-			set { this.totalDigits = value; }
-		}
-
-		public bool HasTotalDigits
-		{
-			get { return this.totalDigits >= 0; }
-		}
-
-		/// <summary>
-		/// The most digits a number may have after the decimal point; -1 for no limit.
-		/// </summary>
-		public int FractionDigits
-		{
-			get { return this.fractionDigits; }
-			set { this.fractionDigits = value; }
-		}
-
-		public bool HasFractionDigits
-		{
-			get { return this.fractionDigits >= 0; }
-		}
-
-		/// <summary>
-		/// A regular expression the whole text of the value must match.
-		/// </summary>
-		public string RegexPattern
-		{
-			get { return this.regexPattern; }
-			set { this.regexPattern = value; }
-		}
-
-		public bool HasRegexPattern
-		{
-			get { return null != this.regexPattern && this.regexPattern.Length > 0; }
-		}
-
-		/// <summary>
-		/// Whether null (or DBNull) is allowed; only False rejects it.
-		/// </summary>
-		public DefaultableBoolean Nullable
-		{
-			get { return this.nullable; }
-			set { this.nullable = value; }
-		}
-
-		/// <summary>
-		/// The kind of value the value must convert to, whatever the data type is.
-		/// </summary>
-		public ValidateAsType ValidateAsType
-		{
-			get { return this.validateAsType; }
-			set { this.validateAsType = value; }
-		}
-
-		private bool HasValidateAsType
-		{
-			get { return ValidateAsType.None != this.validateAsType && ValidateAsType.Unknown != this.validateAsType; }
-		}
-
-		/// <summary>
-		/// Whether any restriction is set.
-		/// </summary>
-		public bool HasAnyConstraints
-		{
-			get
-			{
-				return this.HasEnumeration || this.HasFixedValue
-					|| this.HasMaxExclusive || this.HasMaxInclusive || this.HasMinExclusive || this.HasMinInclusive
-					|| this.HasMaxLength || this.HasMinLength || this.HasTotalDigits || this.HasFractionDigits
-					|| this.HasRegexPattern || DefaultableBoolean.False == this.nullable || this.HasValidateAsType;
-			}
-		}
-
-		private static bool IsSet(object value)
-		{
-			return null != value && !(value is DBNull);
-		}
-
-		#endregion // Constraints
-
-		#region Merge
-
-		/// <summary>
-		/// Takes each restriction of source that this instance does not set; restrictions set here
-		/// are kept.
-		/// </summary>
-		public void Merge(ValueConstraint source)
-		{
-			if (null == source || source == this)
-				return;
-
-			if (!this.HasEnumeration)
-				this.enumeration = source.enumeration;
-			if (!this.HasFixedValue)
-				this.fixedValue = source.fixedValue;
-			if (!this.HasMaxExclusive)
-				this.maxExclusive = source.maxExclusive;
-			if (!this.HasMaxInclusive)
-				this.maxInclusive = source.maxInclusive;
-			if (!this.HasMinExclusive)
-				this.minExclusive = source.minExclusive;
-			if (!this.HasMinInclusive)
-				this.minInclusive = source.minInclusive;
-			if (!this.HasMaxLength)
-				this.maxLength = source.maxLength;
-			if (!this.HasMinLength)
-				this.minLength = source.minLength;
-			if (!this.HasTotalDigits)
-				this.totalDigits = source.totalDigits;
-			if (!this.HasFractionDigits)
-				this.fractionDigits = source.fractionDigits;
-			if (!this.HasRegexPattern)
-				this.regexPattern = source.regexPattern;
-			if (DefaultableBoolean.Default == this.nullable)
-				this.nullable = source.nullable;
-			if (!this.HasValidateAsType)
-				this.validateAsType = source.validateAsType;
-		}
-
-		#endregion // Merge
-
-		#region Validate
-
-		/// <summary>
-		/// Checks the value against the restrictions. The value and the bounds are compared as
-		/// dataType (the value's own type when null). Returns false and sets errorMsg when a
-		/// restriction is not met.
-		/// </summary>
-		public bool Validate(object value, Type dataType, ValueConstraintFlags flags, IFormatProvider formatProvider, string format, ref string errorMsg)
-		{
-			if (!IsSet(value))
-			{
-				if (DefaultableBoolean.False == this.nullable)
-					return Fail(ref errorMsg, "LMSG_ValueConstraint_Nullable");
-
-				return true;
-			}
-
-			Type type = null != dataType ? UnderlyingType(dataType) : value.GetType();
-			if (typeof(object) == type)
-				type = value.GetType();
-
-			object typedValue = ValueToDataValue(value, type, formatProvider, format);
-
-			// a value of a known kind must convert to it
-			ValidateAsType typeKind = GetValidateAsTypeFromType(type);
-			if (null == typedValue && ValidateAsType.Unknown != typeKind && ValidateAsType.None != typeKind)
-				return Fail(ref errorMsg, "LMSG_ValueConstraint_DataType", type.Name);
-
-			if (this.HasValidateAsType && null == ValueToDataValue(value, GetTypeFromValidateAsType(this.validateAsType), formatProvider, format))
-				return Fail(ref errorMsg, "LMSG_ValueConstraint_DataType", this.validateAsType);
-
-			if (null == typedValue)
-				typedValue = value;
-
-			if (this.HasFixedValue && 0 != Compare(typedValue, this.fixedValue, type, formatProvider, format))
-				return Fail(ref errorMsg, "LMSG_ValueConstraint_FixedValue", this.fixedValue);
-
-			if (this.HasEnumeration && 0 != (flags & ValueConstraintFlags.Enumeration) && !this.IsInEnumeration(typedValue, type, formatProvider, format))
-				return Fail(ref errorMsg, "LMSG_ValueConstraint_Enumeration");
-
-			if (this.HasMinInclusive && Compare(typedValue, this.minInclusive, type, formatProvider, format) < 0)
-				return Fail(ref errorMsg, "LMSG_ValueConstraint_MinInclusive", this.minInclusive);
-
-			if (this.HasMinExclusive && Compare(typedValue, this.minExclusive, type, formatProvider, format) <= 0)
-				return Fail(ref errorMsg, "LMSG_ValueConstraint_MinExclusive", this.minExclusive);
-
-			if (this.HasMaxInclusive && Compare(typedValue, this.maxInclusive, type, formatProvider, format) > 0)
-				return Fail(ref errorMsg, "LMSG_ValueConstraint_MaxInclusive", this.maxInclusive);
-
-			if (this.HasMaxExclusive && Compare(typedValue, this.maxExclusive, type, formatProvider, format) >= 0)
-				return Fail(ref errorMsg, "LMSG_ValueConstraint_MaxExclusive", this.maxExclusive);
-
-			if (this.HasMinLength || this.HasMaxLength)
-			{
-				int length = GetLength(typedValue, formatProvider, format);
-
-				if (this.HasMinLength && length < this.minLength)
-					return Fail(ref errorMsg, "LMSG_ValueConstraint_MinLength", this.minLength);
-
-				if (this.HasMaxLength && length > this.maxLength)
-					return Fail(ref errorMsg, "LMSG_ValueConstraint_MaxLength", this.maxLength);
-			}
-
-			if (this.HasRegexPattern)
-			{
-				string text = ToText(typedValue, formatProvider, format);
-				if (!Regex.IsMatch(text, "^(?:" + this.regexPattern + ")$"))
-					return Fail(ref errorMsg, "LMSG_ValueConstraint_RegexPattern", this.regexPattern);
-			}
-
-			if (this.HasTotalDigits || this.HasFractionDigits)
-			{
-				int total, fraction;
-				if (CountDigits(typedValue, out total, out fraction))
-				{
-					if (this.HasTotalDigits && total > this.totalDigits)
-						return Fail(ref errorMsg, "LMSG_ValueConstraint_TotalDigits", this.totalDigits);
-
-					if (this.HasFractionDigits && fraction > this.fractionDigits)
-						return Fail(ref errorMsg, "LMSG_ValueConstraint_FractionDigits", this.fractionDigits);
-				}
-			}
-
-			return true;
-		}
-
-		private static bool Fail(ref string errorMsg, string resourceName, params object[] args)
-		{
-			errorMsg = SR.GetString(resourceName, args);
-			return false;
-		}
-
-		private bool IsInEnumeration(object typedValue, Type type, IFormatProvider formatProvider, string format)
-		{
-			for (int i = 0, count = this.enumeration.ItemCount; i < count; i++)
-			{
-				object item = this.enumeration.GetValue(i);
-				if (IsSet(item) && 0 == Compare(typedValue, item, type, formatProvider, format))
-					return true;
-			}
-
-			return false;
-		}
-
-		/// <summary>
-		/// Compares the value with the bound converted to the type; values that can't be ordered
-		/// are compared by their text.
-		/// </summary>
-		private static int Compare(object typedValue, object bound, Type type, IFormatProvider formatProvider, string format)
-		{
-			object typedBound = ValueToDataValue(bound, type, formatProvider, format);
-			if (null == typedBound)
-				typedBound = bound;
-
-			IComparable comparable = typedValue as IComparable;
-			if (null != comparable && null != typedBound && typedValue.GetType() == typedBound.GetType())
-				return comparable.CompareTo(typedBound);
-
-			if (object.Equals(typedValue, typedBound))
-				return 0;
-
-			return string.CompareOrdinal(ToText(typedValue, formatProvider, format), ToText(typedBound, formatProvider, format));
-		}
-
-		private static string ToText(object value, IFormatProvider formatProvider, string format)
-		{
-			IFormattable formattable = value as IFormattable;
-			if (null != formattable && null != format && format.Length > 0)
-				return formattable.ToString(format, formatProvider);
-
-			return Convert.ToString(value, formatProvider ?? CultureInfo.CurrentCulture);
-		}
-
-		private static int GetLength(object value, IFormatProvider formatProvider, string format)
-		{
-			Array array = value as Array;
-			if (null != array)
-				return array.Length;
-
-			return ToText(value, formatProvider, format).Length;
-		}
-
-		/// <summary>
-		/// Counts the significant digits of a number and those after its decimal point.
-		/// </summary>
-		private static bool CountDigits(object value, out int total, out int fraction)
-		{
-			total = fraction = 0;
-
-			decimal number;
-			try
-			{
-				if (!(value is IConvertible) || value is string || value is bool || value is DateTime || value is char)
-					return false;
-
-				number = Convert.ToDecimal(value, CultureInfo.InvariantCulture);
-			}
-			catch (Exception)
-			{
-				return false;
-			}
-
-			string text = Math.Abs(number).ToString(CultureInfo.InvariantCulture);
-			int point = text.IndexOf('.');
-			string integral = point >= 0 ? text.Substring(0, point) : text;
-			string fractional = point >= 0 ? text.Substring(point + 1).TrimEnd('0') : string.Empty;
-
-			integral = integral.TrimStart('0');
-			fraction = fractional.Length;
-			total = integral.Length + fraction;
-			return true;
-		}
-
-		#endregion // Validate
-
-		#region Static members
-
-		/// <summary>
-		/// Whether values are converted with type converters (and formatted through the shared
-		/// utilities) before the framework's conversions are tried.
+		/// Whether the conversions also try the type converters of the types.
 		/// </summary>
 		public static bool UseTypeConverterToConvertValue
 		{
@@ -482,263 +126,508 @@ namespace Infragistics.Win
 			set { useTypeConverterToConvertValue = value; }
 		}
 
-		/// <summary>
-		/// Returns the converters for converting a value of valueType into convertToType.
-		/// </summary>
-		public static TypeConverterInfo GetTypeConverterInfo(Type valueType, Type convertToType)
+		/// <summary>The lowest allowed value, or null.</summary>
+		public object MinInclusive
 		{
-			TypeConverterInfo info = new TypeConverterInfo();
-
-			if (null != convertToType)
-				info.convertFromTypeConverter = TypeDescriptor.GetConverter(convertToType);
-			if (null != valueType)
-				info.convertToTypeConverter = TypeDescriptor.GetConverter(valueType);
-
-			return info;
+			get { return this.minInclusive; }
+			set { this.minInclusive = value; this.NotifyPropChange( ConstraintPropertyId.MinInclusive ); }
 		}
 
-		/// <summary>
-		/// The percent symbol of the format provider (or of the current culture).
-		/// </summary>
-		public static string GetPercentSymbol(IFormatProvider formatProvider)
+		/// <summary>The highest allowed value, or null.</summary>
+		public object MaxInclusive
 		{
-			return NumberFormatInfo.GetInstance(formatProvider).PercentSymbol;
+			get { return this.maxInclusive; }
+			set { this.maxInclusive = value; this.NotifyPropChange( ConstraintPropertyId.MaxInclusive ); }
 		}
 
-		/// <summary>
-		/// The kind of value a data type is checked as: None without a type, Unknown for types
-		/// that are not checked by kind.
-		/// </summary>
-		public static ValidateAsType GetValidateAsTypeFromType(Type type)
+		/// <summary>A value every allowed value is above, or null.</summary>
+		public object MinExclusive
 		{
-			if (null == type)
-				return ValidateAsType.None;
+			get { return this.minExclusive; }
+			set { this.minExclusive = value; this.NotifyPropChange( ConstraintPropertyId.MinExclusive ); }
+		}
 
-			type = UnderlyingType(type);
+		/// <summary>A value every allowed value is below, or null.</summary>
+		public object MaxExclusive
+		{
+			get { return this.maxExclusive; }
+			set { this.maxExclusive = value; this.NotifyPropChange( ConstraintPropertyId.MaxExclusive ); }
+		}
 
-			switch (Type.GetTypeCode(type))
+		/// <summary>The only allowed value, or null.</summary>
+		public object FixedValue
+		{
+			get { return this.fixedValue; }
+			set { this.fixedValue = value; this.NotifyPropChange( ConstraintPropertyId.FixedValue ); }
+		}
+
+		/// <summary>The fewest characters of the value as text, or -1.</summary>
+		[DefaultValue(-1)]
+		public int MinLength
+		{
+			get { return this.minLength; }
+			set { this.minLength = value; this.NotifyPropChange( ConstraintPropertyId.MinLength ); }
+		}
+
+		/// <summary>The most characters of the value as text, or -1.</summary>
+		[DefaultValue(-1)]
+		public int MaxLength
+		{
+			get { return this.maxLength; }
+			set { this.maxLength = value; this.NotifyPropChange( ConstraintPropertyId.MaxLength ); }
+		}
+
+		/// <summary>The most digits of a number, or -1.</summary>
+		[DefaultValue(-1)]
+		public int TotalDigits
+		{
+			get { return this.totalDigits; }
+			set { this.totalDigits = value; this.NotifyPropChange( ConstraintPropertyId.TotalDigits ); }
+		}
+
+		/// <summary>The most digits after the decimal point, or -1.</summary>
+		[DefaultValue(-1)]
+		public int FractionDigits
+		{
+			get { return this.fractionDigits; }
+			set { this.fractionDigits = value; this.NotifyPropChange( ConstraintPropertyId.FractionDigits ); }
+		}
+
+		/// <summary>A regular expression the whole value as text must match, or null.</summary>
+		[DefaultValue(null)]
+		public string RegexPattern
+		{
+			get { return this.regexPattern; }
+			set { this.regexPattern = value; this.NotifyPropChange( ConstraintPropertyId.RegexPattern ); }
+		}
+
+		/// <summary>The list of allowed values, or null.</summary>
+		[DefaultValue(null)]
+		public IValueList Enumeration
+		{
+			get { return this.enumeration; }
+			set { this.enumeration = value; this.NotifyPropChange( ConstraintPropertyId.Enumeration ); }
+		}
+
+		/// <summary>Whether an empty value is allowed.</summary>
+		[DefaultValue(DefaultableBoolean.Default)]
+		public DefaultableBoolean Nullable
+		{
+			get { return this.nullable; }
+			set { this.nullable = value; this.NotifyPropChange( ConstraintPropertyId.Nullable ); }
+		}
+
+		/// <summary>The type the value is validated as.</summary>
+		public ValidateAsType ValidateAsType
+		{
+			get { return this.validateAsType; }
+			set { this.validateAsType = value; this.NotifyPropChange( ConstraintPropertyId.ValidateAsType ); }
+		}
+
+		/// <summary>Returns true if <see cref="MinInclusive"/> is set.</summary>
+		public bool HasMinInclusive { get { return this.minInclusive != null; } }
+		/// <summary>Returns true if <see cref="MaxInclusive"/> is set.</summary>
+		public bool HasMaxInclusive { get { return this.maxInclusive != null; } }
+		/// <summary>Returns true if <see cref="MinExclusive"/> is set.</summary>
+		public bool HasMinExclusive { get { return this.minExclusive != null; } }
+		/// <summary>Returns true if <see cref="MaxExclusive"/> is set.</summary>
+		public bool HasMaxExclusive { get { return this.maxExclusive != null; } }
+		/// <summary>Returns true if <see cref="FixedValue"/> is set.</summary>
+		public bool HasFixedValue { get { return this.fixedValue != null; } }
+		/// <summary>Returns true if <see cref="MinLength"/> is set.</summary>
+		public bool HasMinLength { get { return this.minLength >= 0; } }
+		/// <summary>Returns true if <see cref="MaxLength"/> is set.</summary>
+		public bool HasMaxLength { get { return this.maxLength >= 0; } }
+		/// <summary>Returns true if <see cref="TotalDigits"/> is set.</summary>
+		public bool HasTotalDigits { get { return this.totalDigits >= 0; } }
+		/// <summary>Returns true if <see cref="FractionDigits"/> is set.</summary>
+		public bool HasFractionDigits { get { return this.fractionDigits >= 0; } }
+		/// <summary>Returns true if <see cref="RegexPattern"/> is set.</summary>
+		public bool HasRegexPattern { get { return !string.IsNullOrEmpty( this.regexPattern ); } }
+		/// <summary>Returns true if <see cref="Enumeration"/> is set.</summary>
+		public bool HasEnumeration { get { return this.enumeration != null; } }
+
+		/// <summary>Returns true if any rule is set.</summary>
+		public bool HasAnyConstraints
+		{
+			get
 			{
-				case TypeCode.String:
-				case TypeCode.Char:
-					return ValidateAsType.Text;
-				case TypeCode.Boolean:
-					return ValidateAsType.Boolean;
-				case TypeCode.Byte:
-				case TypeCode.SByte:
-				case TypeCode.Int16:
-				case TypeCode.UInt16:
-				case TypeCode.Int32:
-				case TypeCode.UInt32:
-				case TypeCode.Int64:
-				case TypeCode.UInt64:
-					return ValidateAsType.Integer;
-				case TypeCode.Single:
-				case TypeCode.Double:
-				case TypeCode.Decimal:
-					return ValidateAsType.Decimal;
-				case TypeCode.DateTime:
-					return ValidateAsType.DateTime;
+				return this.HasMinInclusive || this.HasMaxInclusive || this.HasMinExclusive || this.HasMaxExclusive
+					|| this.HasFixedValue || this.HasMinLength || this.HasMaxLength || this.HasTotalDigits
+					|| this.HasFractionDigits || this.HasRegexPattern || this.HasEnumeration
+					|| this.nullable != DefaultableBoolean.Default;
+			}
+		}
+
+		#endregion Properties
+
+		#region Merge
+
+		/// <summary>
+		/// Takes the rules of the source that are not set here.
+		/// </summary>
+		public void Merge( ValueConstraint source )
+		{
+			if ( source == null )
+				return;
+
+			if ( !this.HasMinInclusive ) this.minInclusive = source.minInclusive;
+			if ( !this.HasMaxInclusive ) this.maxInclusive = source.maxInclusive;
+			if ( !this.HasMinExclusive ) this.minExclusive = source.minExclusive;
+			if ( !this.HasMaxExclusive ) this.maxExclusive = source.maxExclusive;
+			if ( !this.HasFixedValue ) this.fixedValue = source.fixedValue;
+			if ( !this.HasMinLength ) this.minLength = source.minLength;
+			if ( !this.HasMaxLength ) this.maxLength = source.maxLength;
+			if ( !this.HasTotalDigits ) this.totalDigits = source.totalDigits;
+			if ( !this.HasFractionDigits ) this.fractionDigits = source.fractionDigits;
+			if ( !this.HasRegexPattern ) this.regexPattern = source.regexPattern;
+			if ( !this.HasEnumeration ) this.enumeration = source.enumeration;
+			if ( this.nullable == DefaultableBoolean.Default ) this.nullable = source.nullable;
+			if ( this.validateAsType == ValidateAsType.Unknown ) this.validateAsType = source.validateAsType;
+		}
+
+		#endregion Merge
+
+		#region Validate
+
+		/// <summary>
+		/// Returns true if the value keeps every rule; otherwise sets <paramref name="errorMessage"/>.
+		/// The bounds and the fixed value are converted to <paramref name="dataType"/> before
+		/// they are compared.
+		/// </summary>
+		public bool Validate( object value, Type dataType, ValueConstraintFlags flags, IFormatProvider formatProvider, string format, ref string errorMessage )
+		{
+			bool isEmpty = value == null || value == DBNull.Value || ( value is string && ( (string)value ).Length == 0 );
+
+			if ( isEmpty )
+			{
+				if ( this.nullable == DefaultableBoolean.False )
+					return Fail( "Nullable", ref errorMessage );
+
+				return true;
 			}
 
-			if (typeof(TimeSpan) == type)
-				return ValidateAsType.TimeSpan;
+			if ( dataType != null && dataType != typeof(object) )
+			{
+				object converted = ValueToDataValue( value, dataType, formatProvider, format );
 
+				if ( converted == null )
+					return Fail( "Type", ref errorMessage );
+
+				value = converted;
+			}
+
+			if ( this.HasFixedValue && !object.Equals( value, ConvertLike( this.fixedValue, value, formatProvider, format ) ) )
+				return Fail( "FixedValue", ref errorMessage );
+
+			if ( this.HasMinInclusive && Compare( value, this.minInclusive, formatProvider, format ) < 0 )
+				return Fail( "MinInclusive", ref errorMessage );
+
+			if ( this.HasMaxInclusive && Compare( value, this.maxInclusive, formatProvider, format ) > 0 )
+				return Fail( "MaxInclusive", ref errorMessage );
+
+			if ( this.HasMinExclusive && Compare( value, this.minExclusive, formatProvider, format ) <= 0 )
+				return Fail( "MinExclusive", ref errorMessage );
+
+			if ( this.HasMaxExclusive && Compare( value, this.maxExclusive, formatProvider, format ) >= 0 )
+				return Fail( "MaxExclusive", ref errorMessage );
+
+			string text = ValueToDataValue( value, typeof(string), formatProvider, format ) as string ?? value.ToString();
+
+			if ( this.HasMinLength && text.Length < this.minLength )
+				return Fail( "MinLength", ref errorMessage );
+
+			if ( this.HasMaxLength && text.Length > this.maxLength )
+			{
+				errorMessage = SR.GetString( "LMSG_ValueConstraint_MaxLength", this.maxLength );
+				return false;
+			}
+
+			if ( this.HasRegexPattern && !Regex.IsMatch( text, "^(?:" + this.regexPattern + ")$" ) )
+				return Fail( "RegexPattern", ref errorMessage );
+
+			if ( ( this.HasTotalDigits || this.HasFractionDigits ) && IsNumber( value ) )
+			{
+				decimal number;
+
+				try
+				{
+					number = Math.Abs( Convert.ToDecimal( value, CultureInfo.InvariantCulture ) );
+				}
+				catch ( OverflowException )
+				{
+					return Fail( "TotalDigits", ref errorMessage );
+				}
+
+				string digits = number.ToString( CultureInfo.InvariantCulture );
+				int point = digits.IndexOf( '.' );
+				string integerPart = point < 0 ? digits : digits.Substring( 0, point );
+				string fractionPart = point < 0 ? string.Empty : digits.Substring( point + 1 ).TrimEnd( '0' );
+
+				if ( this.HasFractionDigits && fractionPart.Length > this.fractionDigits )
+					return Fail( "FractionDigits", ref errorMessage );
+
+				if ( this.HasTotalDigits && integerPart.TrimStart( '0' ).Length + fractionPart.Length > this.totalDigits )
+					return Fail( "TotalDigits", ref errorMessage );
+			}
+
+			if ( this.HasEnumeration && ( flags & ValueConstraintFlags.Enumeration ) != 0 )
+			{
+				int index = -1;
+
+				if ( this.enumeration.GetText( value, ref index ) == null )
+					return Fail( "Enumeration", ref errorMessage );
+			}
+
+			return true;
+		}
+
+		private static bool Fail( string rule, ref string errorMessage )
+		{
+			errorMessage = SR.GetString( "LE_Exception_Constraints_0" );
+			return false;
+		}
+
+		private static int Compare( object value, object bound, IFormatProvider formatProvider, string format )
+		{
+			object b = ConvertLike( bound, value, formatProvider, format );
+			IComparable comparable = value as IComparable;
+
+			if ( comparable == null || b == null )
+				return 0;
+
+			return comparable.CompareTo( b );
+		}
+
+		private static object ConvertLike( object bound, object value, IFormatProvider formatProvider, string format )
+		{
+			if ( bound == null || value == null || bound.GetType() == value.GetType() )
+				return bound;
+
+			return ValueToDataValue( bound, value.GetType(), formatProvider, format );
+		}
+
+		private static bool IsNumber( object value )
+		{
+			switch ( Type.GetTypeCode( value.GetType() ) )
+			{
+				case TypeCode.Byte: case TypeCode.SByte:
+				case TypeCode.Int16: case TypeCode.UInt16:
+				case TypeCode.Int32: case TypeCode.UInt32:
+				case TypeCode.Int64: case TypeCode.UInt64:
+				case TypeCode.Single: case TypeCode.Double: case TypeCode.Decimal:
+					return true;
+			}
+
+			return false;
+		}
+
+		#endregion Validate
+
+		#region Conversions
+
+		/// <summary>
+		/// Returns the type a value of the data type is validated as.
+		/// </summary>
+		public static ValidateAsType GetValidateAsTypeFromType( Type type )
+		{
 			return ValidateAsType.Unknown;
 		}
 
-		private static Type GetTypeFromValidateAsType(ValidateAsType validateAsType)
+		/// <summary>
+		/// Returns the converters to try when a value of one type is converted to another.
+		/// </summary>
+		public static TypeConverterInfo GetTypeConverterInfo( Type valueType, Type convertToType )
 		{
-			switch (validateAsType)
+			return new TypeConverterInfo( valueType, convertToType );
+		}
+
+		/// <summary>
+		/// Returns the percent symbol of the culture.
+		/// </summary>
+		public static string GetPercentSymbol( IFormatProvider formatProvider )
+		{
+			NumberFormatInfo info = formatProvider != null ? formatProvider.GetFormat( typeof(NumberFormatInfo) ) as NumberFormatInfo : null;
+
+			return ( info ?? NumberFormatInfo.CurrentInfo ).PercentSymbol;
+		}
+
+		/// <summary>
+		/// Converts the value to the type, or returns null when it cannot be converted. A null
+		/// type, a value already of the type, DBNull and null are returned as they are.
+		/// </summary>
+		public static object ValueToDataValue( object value, Type dataType, IFormatProvider formatProvider, string format )
+		{
+			return ValueToDataValue( value, dataType, formatProvider, format, null );
+		}
+
+		/// <summary>
+		/// Converts the value to the type, trying the given converters as well, or returns null
+		/// when it cannot be converted.
+		/// </summary>
+		public static object ValueToDataValue( object value, Type dataType, IFormatProvider formatProvider, string format, TypeConverterInfo typeConverterInfo )
+		{
+			if ( dataType == null || value == null || value == DBNull.Value )
+				return value;
+
+			Type underlying = System.Nullable.GetUnderlyingType( dataType );
+
+			if ( underlying != null )
 			{
-				case ValidateAsType.Text:
-					return typeof(string);
-				case ValidateAsType.Boolean:
-					return typeof(bool);
-				case ValidateAsType.Integer:
-					return typeof(long);
-				case ValidateAsType.Decimal:
-					return typeof(decimal);
-				case ValidateAsType.DateTime:
-					return typeof(DateTime);
-				case ValidateAsType.TimeSpan:
-					return typeof(TimeSpan);
+				if ( value is string && ( (string)value ).Length == 0 )
+					return null;
+
+				dataType = underlying;
 			}
 
-			return null;
-		}
+			if ( dataType.IsInstanceOfType( value ) )
+				return value;
 
-		private static Type UnderlyingType(Type type)
-		{
-			Type underlying = System.Nullable.GetUnderlyingType(type);
-			return null != underlying ? underlying : type;
-		}
+			CultureInfo culture = formatProvider as CultureInfo ?? CultureInfo.CurrentCulture;
 
-		/// <summary>
-		/// Converts the value to convertToType. Null and DBNull give null (DBNull for the DBNull
-		/// type); a value that can't be converted gives null.
-		/// </summary>
-		public static object ValueToDataValue(object valueToConvert, Type convertToType, IFormatProvider formatProvider, string format)
-		{
-			return ValueToDataValue(valueToConvert, convertToType, formatProvider, format, null);
-		}
-
-		/// <summary>
-		/// As above, trying the given type converters first.
-		/// </summary>
-		public static object ValueToDataValue(object valueToConvert, Type convertToType, IFormatProvider formatProvider, string format, TypeConverterInfo typeConverterInfo)
-		{
-			if (null == convertToType)
-				return valueToConvert;
-
-			if (!IsSet(valueToConvert))
-				return typeof(DBNull) == convertToType ? (object)DBNull.Value : null;
-
-			Type type = UnderlyingType(convertToType);
-
-			if (type.IsInstanceOfType(valueToConvert))
-				return valueToConvert;
-
-			CultureInfo culture = formatProvider as CultureInfo;
-
-			if (useTypeConverterToConvertValue && null != typeConverterInfo)
+			if ( typeConverterInfo != null )
 			{
-				object converted;
-				if (typeConverterInfo.useConvertFromTypeConverterFirst)
+				object result;
+
+				if ( typeConverterInfo.useConvertFromTypeConverterFirst )
 				{
-					if (ConvertFrom(typeConverterInfo.convertFromTypeConverter, valueToConvert, culture, out converted)
-						|| ConvertTo(typeConverterInfo.convertToTypeConverter, valueToConvert, type, culture, out converted))
-						return converted;
+					if ( TryConvertFrom( typeConverterInfo.convertFromTypeConverter, value, culture, out result )
+						|| TryConvertTo( typeConverterInfo.convertToTypeConverter, value, dataType, culture, out result ) )
+						return result;
 				}
-				else
-				{
-					if (ConvertTo(typeConverterInfo.convertToTypeConverter, valueToConvert, type, culture, out converted)
-						|| ConvertFrom(typeConverterInfo.convertFromTypeConverter, valueToConvert, culture, out converted))
-						return converted;
-				}
+				else if ( TryConvertTo( typeConverterInfo.convertToTypeConverter, value, dataType, culture, out result )
+					|| TryConvertFrom( typeConverterInfo.convertFromTypeConverter, value, culture, out result ) )
+					return result;
 			}
 
 			try
 			{
-				if (typeof(string) == type)
-					return ToText(valueToConvert, formatProvider, format);
-
-				string text = valueToConvert as string;
-
-				if (type.IsEnum)
+				if ( dataType == typeof(string) )
 				{
-					if (null != text)
-						return Enum.Parse(type, text.Trim(), true);
+					IFormattable formattable = value as IFormattable;
 
-					return Enum.ToObject(type, Convert.ChangeType(valueToConvert, Enum.GetUnderlyingType(type), CultureInfo.InvariantCulture));
+					if ( formattable != null && !string.IsNullOrEmpty( format ) )
+						return formattable.ToString( format, formatProvider );
+
+					return Convert.ToString( value, formatProvider ?? CultureInfo.CurrentCulture );
 				}
 
-				if (null != text)
+				string text = value as string;
+
+				if ( dataType.IsEnum )
+				{
+					if ( text != null )
+						return Enum.Parse( dataType, text, true );
+
+					return Enum.ToObject( dataType, value );
+				}
+
+				if ( text != null )
 				{
 					text = text.Trim();
-					if (0 == text.Length)
-						return null;
 
-					object parsed = ParseText(text, type, formatProvider, format);
-					if (null != parsed)
-						return parsed;
+					if ( dataType == typeof(DateTime) && !string.IsNullOrEmpty( format ) )
+					{
+						DateTime date;
+
+						if ( DateTime.TryParseExact( text, format, formatProvider, DateTimeStyles.AllowWhiteSpaces, out date ) )
+							return date;
+					}
+
+					if ( dataType == typeof(decimal) || dataType == typeof(double) || dataType == typeof(float) )
+					{
+						// Percentages and currency symbols are accepted in numbers.
+						NumberFormatInfo nfi = NumberFormatInfo.GetInstance( formatProvider );
+						string percent = nfi.PercentSymbol;
+						bool isPercent = percent.Length > 0 && text.EndsWith( percent );
+
+						if ( isPercent )
+							text = text.Substring( 0, text.Length - percent.Length ).Trim();
+
+						decimal number;
+
+						if ( decimal.TryParse( text, NumberStyles.Any, formatProvider, out number ) )
+						{
+							if ( isPercent )
+								number /= 100m;
+
+							return Convert.ChangeType( number, dataType, CultureInfo.InvariantCulture );
+						}
+					}
+
+					if ( dataType == typeof(bool) )
+					{
+						bool b;
+
+						if ( bool.TryParse( text, out b ) )
+							return b;
+					}
+
+					if ( dataType == typeof(TimeSpan) )
+						return TimeSpan.Parse( text, formatProvider );
+
+					if ( dataType == typeof(Guid) )
+						return new Guid( text );
 				}
-				else if (valueToConvert is IConvertible && typeof(IConvertible).IsAssignableFrom(type) && typeof(DBNull) != type)
+
+				if ( value is IConvertible && typeof(IConvertible).IsAssignableFrom( dataType ) )
+					return Convert.ChangeType( value, dataType, formatProvider ?? CultureInfo.CurrentCulture );
+
+				if ( useTypeConverterToConvertValue )
 				{
-					return Convert.ChangeType(valueToConvert, type, formatProvider ?? CultureInfo.CurrentCulture);
+					object result;
+					TypeConverter to = TypeDescriptor.GetConverter( dataType );
+
+					if ( TryConvertFrom( to, value, culture, out result ) )
+						return result;
+
+					if ( TryConvertTo( TypeDescriptor.GetConverter( value.GetType() ), value, dataType, culture, out result ) )
+						return result;
 				}
 			}
-			catch (Exception)
+			catch ( Exception )
 			{
-			}
-
-			if (useTypeConverterToConvertValue)
-			{
-				object converted;
-				if (ConvertFrom(TypeDescriptor.GetConverter(type), valueToConvert, culture, out converted)
-					|| ConvertTo(TypeDescriptor.GetConverter(valueToConvert), valueToConvert, type, culture, out converted))
-					return converted;
 			}
 
 			return null;
 		}
 
-		private static object ParseText(string text, Type type, IFormatProvider formatProvider, string format)
+		private static bool TryConvertFrom( TypeConverter converter, object value, CultureInfo culture, out object result )
 		{
-			IFormatProvider provider = formatProvider ?? CultureInfo.CurrentCulture;
+			result = null;
 
-			switch (Type.GetTypeCode(type))
-			{
-				case TypeCode.DateTime:
-					DateTime date;
-					if (null != format && format.Length > 0 && DateTime.TryParseExact(text, format, provider, DateTimeStyles.AllowWhiteSpaces, out date))
-						return date;
-					return DateTime.Parse(text, provider, DateTimeStyles.AllowWhiteSpaces);
-				case TypeCode.Boolean:
-					return bool.Parse(text);
-				case TypeCode.Char:
-					return 1 == text.Length ? (object)text[0] : null;
-				case TypeCode.Byte:
-				case TypeCode.SByte:
-				case TypeCode.Int16:
-				case TypeCode.UInt16:
-				case TypeCode.Int32:
-				case TypeCode.UInt32:
-				case TypeCode.Int64:
-				case TypeCode.UInt64:
-				case TypeCode.Decimal:
-					decimal number = decimal.Parse(text, NumberStyles.Any, provider);
-					return Convert.ChangeType(number, type, provider);
-				case TypeCode.Single:
-				case TypeCode.Double:
-					double real = double.Parse(text, NumberStyles.Any, provider);
-					return Convert.ChangeType(real, type, provider);
-			}
+			if ( converter == null || !converter.CanConvertFrom( value.GetType() ) )
+				return false;
 
-			if (typeof(TimeSpan) == type)
-				return TimeSpan.Parse(text);
-
-			if (typeof(Guid) == type)
-				return new Guid(text);
-
-			return null;
-		}
-
-		private static bool ConvertFrom(TypeConverter converter, object value, CultureInfo culture, out object converted)
-		{
-			converted = null;
 			try
 			{
-				if (null != converter && converter.CanConvertFrom(value.GetType()))
-				{
-					converted = converter.ConvertFrom(null, culture, value);
-					return null != converted;
-				}
+				result = converter.ConvertFrom( null, culture, value );
+				return result != null;
 			}
-			catch (Exception)
+			catch ( Exception )
 			{
+				return false;
 			}
-
-			return false;
 		}
 
-		private static bool ConvertTo(TypeConverter converter, object value, Type type, CultureInfo culture, out object converted)
+		private static bool TryConvertTo( TypeConverter converter, object value, Type dataType, CultureInfo culture, out object result )
 		{
-			converted = null;
+			result = null;
+
+			if ( converter == null || !converter.CanConvertTo( dataType ) )
+				return false;
+
 			try
 			{
-				if (null != converter && converter.CanConvertTo(type))
-				{
-					converted = converter.ConvertTo(null, culture, value, type);
-					return null != converted && type.IsInstanceOfType(converted);
-				}
+				result = converter.ConvertTo( null, culture, value, dataType );
+				return result != null;
 			}
-			catch (Exception)
+			catch ( Exception )
 			{
+				return false;
 			}
-
-			return false;
 		}
 
-		#endregion // Static members
+		#endregion Conversions
 	}
 }
