@@ -413,7 +413,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		
 		
 		
-		protected override bool IsPointDesignTimeActive( Point point )
+		protected internal override bool IsPointDesignTimeActive( Point point )
 		{
 			// See if we are bound.
 			//

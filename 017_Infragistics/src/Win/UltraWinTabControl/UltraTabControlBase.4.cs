@@ -6,7 +6,6 @@ using Infragistics.Shared;
 using Infragistics.Win;
 using System.Drawing.Design;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.UIAutomationProviders;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinTabControl.Design;
 using System.Windows.Automation;

@@ -12,7 +12,7 @@ using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinTabControl
 {
-	public abstract partial class UltraTabControlBase : Infragistics.Win.UltraWinTabControl.UltraControlBase, IImageListProvider, ISupportInitialize, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
+	public abstract partial class UltraTabControlBase : UltraControlBase, IImageListProvider, ISupportInitialize, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
 	{
 		#region SharedControls
 

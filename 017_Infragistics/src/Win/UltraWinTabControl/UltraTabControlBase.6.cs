@@ -10,7 +10,6 @@ using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 
 using Infragistics.Win;
-using Infragistics.Win.Drawing;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinTabs;
 

@@ -15,10 +15,6 @@ namespace Infragistics.Win.UltraWinTabControl
 	/// <summary>
 	/// Contains shared functionality between UltraTabControl and UltraTabStripControl.
 	/// </summary>
-	[DefaultProperty("Tabs")]
-	[DefaultEvent("SelectedTabChanged")]
-	[Designer("Infragistics.Win.UltraWinTabControl.Design.UltraTabControlBaseDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
-    [DesignerSerializer("Infragistics.Win.UltraWinTabControl.TabControlCodeDomSerializer, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 	public abstract partial class UltraTabControlBase : UltraControlBase, IImageListProvider, ISupportInitialize, INotificationBadgeSettingsOwner
 	{
 		internal void ResolveTabHeaderAreaAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )

@@ -18,12 +18,6 @@ namespace Infragistics.Win.UltraWinTabControl
     /// <summary>
     /// Abstract base class for TabControl controls which include both <see cref="UltraTabControl"/> and <see cref="UltraTabbedMdiManager"/>
     /// </summary>
-    [DefaultProperty("Tabs")]
-    [DefaultEvent("SelectedTabChanged")]
-    [Designer("Infragistics.Win.UltraWinTabControl.Design.UltraTabControlBaseDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
-    [DesignerSerializer(
-        "Infragistics.Win.UltraWinTabControl.TabControlCodeDomSerializer, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", 
-        "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
     public abstract partial class UltraTabControlBase
         :
         UltraControlBase,
@@ -54,7 +48,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			/// <param name="firstFalloff">If the method returns true, determines the percentage in which the blending of both colors will end, inside the circle, e.g. 50%. <b>Default</b>: The most appropriate value based on the glow orientation</param>
 			/// <param name="secondFalloff">If the method returns true, determines the percentage in which the color smoothing will end, inside the circle, e.g. 100%. <b>Default</b>: The most appropriate value based on the glow orientation</param>
 			/// <param name="drawAmbientGlow">If the method returns true, determines whether the ambient glow will be drawn. Ambient glow is a faded glow used as an extension of the glow in a specific orientation. <b>Default</b>: false.</param>
-			protected override void ShouldDrawGlow(ITabItem tab, out bool shouldDraw, out Color glowColor, out GlowOrientation glowOrientation, out int circleExtentPercentage, out int firstFalloff, out int secondFalloff, out bool drawAmbientGlow)
+			protected internal override void ShouldDrawGlow(ITabItem tab, out bool shouldDraw, out Color glowColor, out GlowOrientation glowOrientation, out int circleExtentPercentage, out int firstFalloff, out int secondFalloff, out bool drawAmbientGlow)
 			{
 				TabManager tabManager = this.tabControl.TabManager;
 
@@ -181,7 +175,7 @@ namespace Infragistics.Win.UltraWinTabControl
             /// <summary>
             /// Determines whether the highlight glow should be suppressed for a specific tab.
             /// </summary>
-            protected override bool ShouldSuppressTabHighlightGlow(ITabItem tab)
+            protected internal override bool ShouldSuppressTabHighlightGlow(ITabItem tab)
             {
                 // A tab that is active but not selected has its highlight glow suppressed. Every
                 // other combination defers to the base.
@@ -227,7 +221,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			/// <summary>
 			/// Gets whether a partial tabs are shown
 			/// </summary>
-			protected override bool ShowPartialTabs
+			protected internal override bool ShowPartialTabs
 			{
 				get { return this.tabControl.ShowPartialTabsResolved; }
 			}
@@ -235,7 +229,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			/// <summary>
 			/// Gets whether a TabListButton is shown
 			/// </summary>
-			protected override bool ShowTabListButton
+			protected internal override bool ShowTabListButton
 			{
 				get { return this.tabControl.ShowTabListButtonResolved; }
 			}
@@ -243,7 +237,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			/// <summary>
 			/// Gets the location of the NewTabButton
 			/// </summary>
-			protected override NewTabButtonLocation NewTabButtonLocation
+			protected internal override NewTabButtonLocation NewTabButtonLocation
 			{
 				get { return this.tabControl.NewTabButtonLocation; }
 			}
@@ -251,7 +245,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			/// <summary>
 			/// Gets whether the NewTabButton is shown when no spaces are available
 			/// </summary>
-			protected override bool ShowNewTabButtonWithoutTabs
+			protected internal override bool ShowNewTabButtonWithoutTabs
 			{
 				get { return this.tabControl.ShowNewTabButtonWithoutTabs; }
 			}
@@ -283,7 +277,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			/// <summary>
 			/// Gets the pixel space on the right side of the tab area
 			/// </summary>
-			protected override int SpaceAfterTabs
+			protected internal override int SpaceAfterTabs
 			{
 				get
 				{
@@ -299,7 +293,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			/// <summary>
 			/// Gets the pixel space on the left side of the tab area
 			/// </summary>
-			protected override int SpaceBeforeTabs
+			protected internal override int SpaceBeforeTabs
 			{
 				get
 				{

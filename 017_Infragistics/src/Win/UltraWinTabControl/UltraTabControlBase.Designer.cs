@@ -572,7 +572,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				return true;
 			}
 
-			protected override System.Windows.Automation.OrientationType GetOrientation()
+			protected internal override System.Windows.Automation.OrientationType GetOrientation()
 			{
 				switch ( this.UltraTabControlBase.TabOrientation )
 				{

@@ -63,7 +63,6 @@ namespace Infragistics.Win.UltraWinTabControl
 		private string pageNumberFormatString;
 		private AppearancesCollection appearances;
 		private AppearanceHolder appearanceHolder;
-		private AppearanceHolder tabHeaderAreaAppearanceHolder;
 		private AppearanceHolder hotTrackAppearanceHolder;
 		private AppearanceHolder selectedTabAppearanceHolder;
 		private AppearanceHolder activeTabAppearanceHolder;
@@ -1158,5 +1157,33 @@ namespace Infragistics.Win.UltraWinTabControl
 		#endregion TabMoving
 
 		#endregion Events
+
+		#region INotificationBadgeSettingsOwner Members
+
+		/// <summary>
+		/// Returns true if the control holds notification badge settings.
+		/// </summary>
+		internal bool HasNotificationBadgeSettings
+		{
+			get { return null != this.notificationBadgeSettings; }
+		}
+
+		Infragistics.Win.Notifications.NotificationBadgeSettings Infragistics.Win.Notifications.INotificationBadgeSettingsOwner.NotificationBadgeSettings
+		{
+			get { return this.notificationBadgeSettings; }
+		}
+
+		Infragistics.Win.Notifications.INotificationBadgeSettingsOwner Infragistics.Win.Notifications.INotificationBadgeSettingsOwner.Parent
+		{
+			// The control is the top of the badge settings chain.
+			get { return null; }
+		}
+
+		bool Infragistics.Win.Notifications.INotificationBadgeSettingsOwner.HasNotificationBadgeSettings
+		{
+			get { return this.HasNotificationBadgeSettings; }
+		}
+
+		#endregion INotificationBadgeSettingsOwner Members
 	}
 }

@@ -7,7 +7,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Runtime.Serialization;
-using CoreUtilities = Infragistics.Shared.CoreUtilities;
 using DataTable = System.Data.DataTable;
 using DataView = System.Data.DataView;
 using Infragistics.Shared;

@@ -8,7 +8,6 @@ using Infragistics.Win.Layout;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.DesignerUtilities;
 
 namespace Infragistics.Win.UltraWinTabControl
 {

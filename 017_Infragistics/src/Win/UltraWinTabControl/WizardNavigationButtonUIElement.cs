@@ -87,7 +87,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		/// <param name="adjustableArea">True if whatever element or area contains this element permits adjutsting.</param>
 		/// <param name="captureMouseForElement">A reference to the element that will capture the mouse.  Elements can 
 		/// set this value directly to have mouse events fed to them when the mouse is captured.</param>
-		protected override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			// forward the left mouse button actions to this tab page
 			if ((e.Button & System.Windows.Forms.MouseButtons.Left) == System.Windows.Forms.MouseButtons.Left)
