@@ -461,7 +461,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		
 			public System.Windows.Forms.Control Current
 			{
-				get { return (System.Windows.Forms.Control)base.Current; }
+				get { return (System.Windows.Forms.Control)((System.Collections.IEnumerator)this).Current; }
 			}	
 		}
 	}

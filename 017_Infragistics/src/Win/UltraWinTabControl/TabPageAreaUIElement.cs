@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinTabControl
 
 		public override UIRole UIRole
 		{
-			get { return StyleUtils.GetRole(this.TabControl, tabControl == null || tabControl.IsVerticalTabOrientation ? StyleUtils.Role.TabPageOfVerticalTabControl : StyleUtils.Role.TabPageOfHorizontalTabControl); }
+			get { return StyleUtils.GetRole(this.TabControl, tabControl == null || tabControl.IsVerticalTabOrientation ? StyleUtils.Role.ClientAreaVertical : StyleUtils.Role.ClientAreaHorizontal); }
 		}
 
 		public UltraTabControlBase TabControl

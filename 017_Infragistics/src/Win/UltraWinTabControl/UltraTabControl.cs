@@ -205,7 +205,7 @@ namespace Infragistics.Win.UltraWinTabControl
 
         protected override Infragistics.Win.AppStyling.ComponentRole CreateComponentRole()
         {
-            return new WinTabRole(this, Infragistics.Win.AppStyling.StyleUtils.ComponentType.TabControl);
+            return new WinTabRole(this, StyleUtils.ComponentType.TabControl);
         }		
         #endregion //CreateComponentRole
 

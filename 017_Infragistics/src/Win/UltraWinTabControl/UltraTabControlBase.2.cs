@@ -134,7 +134,7 @@ namespace Infragistics.Win.UltraWinTabControl
         [System.ComponentModel.Browsable(false)]
         [System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [EditorBrowsable(EditorBrowsableState.Never)]
-        public override System.Drawing.Color BackColor { get { return base.BackColor; } set { base.BackColor = value; base.BackColorInternal = value; } }
+        public override System.Drawing.Color BackColor { get { return base.BackColor; } set { base.BackColor = value; this.BackColorInternal = value; } }
         #endregion //BackColor
 
         #region BackgroundImage

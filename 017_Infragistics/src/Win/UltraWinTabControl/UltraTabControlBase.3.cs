@@ -859,13 +859,13 @@ namespace Infragistics.Win.UltraWinTabControl
 					// With a single selectable tab the selected tab is both first and last, so
 					// First and Last can be set together.
 					if (selTab == this.VisibleTabs.FirstSelectableTab)
-						result |= (int)UltraTabControlStates.First;
+						result |= (int)UltraTabControlStates.FirstTab;
 					if (selTab == this.VisibleTabs.LastSelectableTab)
-						result |= (int)UltraTabControlStates.Last;
+						result |= (int)UltraTabControlStates.LastTab;
 					// Active is set only when the selected tab is also the active tab; with no
 					// selected tab none of these three flags appear even if an active tab exists.
 					if ( selTab == this.ActiveTab )
-						result |= (int)UltraTabControlStates.Active;
+						result |= (int)UltraTabControlStates.ActiveTabIsSelected;
 				}
 
 				// UltraTabControl is tested first, so a type deriving from both checks would only
@@ -884,7 +884,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				// type makes this getter throw InvalidCastException.
 				if (((TabControlTabManager)this.TabManager).CanActiveTabBeClosed)
 				{
-					result |= (int)UltraTabControlStates.CanActiveTabBeClosed;
+					result |= (int)UltraTabControlStates.ActiveTabCanBeClosed;
 				}
 
 				// Orientation and row flags depend on tabs being shown; when tabs are hidden,
@@ -895,11 +895,11 @@ namespace Infragistics.Win.UltraWinTabControl
 
 					// Left/Right
 					if (this.IsVerticalTabOrientation)
-						result |= (int)UltraTabControlStates.VerticalTabOrientation;
+						result |= (int)UltraTabControlStates.TabOrientationVertiical;
 
 					if (this.IsMultiRow)
 					{
-						result |= (int)UltraTabControlStates.MultiRow;
+						result |= (int)UltraTabControlStates.IsMultiRow;
 
 						if (selTab != null)
 						{
@@ -910,10 +910,10 @@ namespace Infragistics.Win.UltraWinTabControl
 							// TabRowCount is the last. With a single row both FirstRow and LastRow
 							// are set.
 							if (row == 1)
-								result |= (int)UltraTabControlStates.FirstRow;
+								result |= (int)UltraTabControlStates.FirstTabRow;
 
 							if (row == this.TabManager.TabRowCount)
-								result |= (int)UltraTabControlStates.LastRow;
+								result |= (int)UltraTabControlStates.LastTabRow;
 						}
 					}
 				}
@@ -921,7 +921,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				// Wizard comes from the resolved style, so it reflects inherited or default
 				// styling, not only an explicitly set Style.
 				if (this.StyleResolved == UltraTabControlStyle.Wizard)
-					result |= (int)UltraTabControlStates.Wizard;
+					result |= (int)UltraTabControlStates.WizardStyle;
 
 				return (UltraTabControlStates)result;
 			}

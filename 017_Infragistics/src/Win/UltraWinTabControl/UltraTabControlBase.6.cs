@@ -821,6 +821,15 @@ namespace Infragistics.Win.UltraWinTabControl
 			}
 		}
 
+		internal DefaultableBoolean UseHotTrackingDefault
+		{
+			get
+			{
+				// Office2007Ribbon tabs glow when hot-tracked, so that style hot-tracks unless it is turned off.
+				return UltraTabControlStyle.Office2007Ribbon == this.StyleResolved ? DefaultableBoolean.True : DefaultableBoolean.False;
+			}
+		}
+
 		internal bool UseHotTrackingResolvedWithoutDesignModeCheck
 		{
 			get
@@ -1151,7 +1160,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				bool vertical = this.IsVerticalTabOrientation;
 
 				StyleUtils.ResolveAppearance( this, this.HasClientAreaAppearance ? this.ClientAreaAppearance : null, 
-					vertical ? StyleUtils.Role.TabClientAreaVertical : StyleUtils.Role.TabClientAreaHorizontal, 
+					vertical ? StyleUtils.Role.ClientAreaVertical : StyleUtils.Role.ClientAreaHorizontal, 
 					 RoleState.Normal, 
 					ref appearance, ref requestedProps );
 				
@@ -1185,7 +1194,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				// With no selected tab, the page area uses the control's client-area appearance
 				// and then the default tab appearance.
 				StyleUtils.ResolveAppearance( this, this.HasClientAreaAppearance ? this.ClientAreaAppearance : null, 
-					this.IsVerticalTabOrientation ? StyleUtils.Role.TabClientAreaVertical : StyleUtils.Role.TabClientAreaHorizontal, 
+					this.IsVerticalTabOrientation ? StyleUtils.Role.ClientAreaVertical : StyleUtils.Role.ClientAreaHorizontal, 
 					RoleState.Normal, 
 					ref appearance, ref requestedProps );
 

@@ -916,7 +916,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				// so it gets the group's gradient colors.
 				if (this.StyleResolved == UltraTabControlStyle.Office2007Ribbon && tab != null && tab.Active && !tab.Selected && !resolvingPageArea)
 				{
-					Color firstColor = DrawUtility.Light(this.Office2007ColorTable.Colors.ContextualTabGroupBackColorFirstDefault);
+					Color firstColor = DrawUtility.Light(Office2007ColorTable.Colors.ContextualTabGroupBackColorFirstDefault);
 					// The last colour is two thirds of the way from the first colour to white on
 					// each channel, with alpha kept; a channel of 90 gives (90 + 255 + 255) / 3 =
 					// 200.
@@ -926,8 +926,8 @@ namespace Infragistics.Win.UltraWinTabControl
 				}
 				else if ( tab == null || (this.StyleResolved == UltraTabControlStyle.Office2007Ribbon && tab.Selected) || this.StyleResolved != UltraTabControlStyle.Office2007Ribbon)
 				{
-					this.AdjustAppearancePropertiesForTabOrientation( this.Office2007ColorTable.Colors.TabSelectedGradientLight,
-					this.Office2007ColorTable.Colors.TabSelectedGradientDark, ref appearance,
+					this.AdjustAppearancePropertiesForTabOrientation( Office2007ColorTable.Colors.TabSelectedGradientLight,
+					Office2007ColorTable.Colors.TabSelectedGradientDark, ref appearance,
 					ref requestedProps );
 				}
 
@@ -945,12 +945,12 @@ namespace Infragistics.Win.UltraWinTabControl
                     !appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor))
 				{
 					if ( ( state & TabState.Active ) != 0 && tab != null && !tab.Selected)
-						appearance.BorderColor = DrawUtility.LightLight(this.Office2007ColorTable.Colors.ContextualTabGroupBackColorFirstDefault);
+						appearance.BorderColor = DrawUtility.LightLight(Office2007ColorTable.Colors.ContextualTabGroupBackColorFirstDefault);
 					else if ((state & TabState.SelectedTab) == 0 &&
 						    (state & TabState.HotTracked) != 0)
-                        appearance.BorderColor = this.Office2007ColorTable.Colors.TabNonSelectedHotTrackedBorderColor;
+                        appearance.BorderColor = Office2007ColorTable.Colors.TabNonSelectedHotTrackedBorderColor;
 					else
-						appearance.BorderColor = this.Office2007ColorTable.Colors.TabBorderColor;
+						appearance.BorderColor = Office2007ColorTable.Colors.TabBorderColor;
 
 					requestedProps &= ~AppearancePropFlags.BorderColor;
 				}
@@ -959,7 +959,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					    !appearance.HasPropertyBeenSet( AppearancePropFlags.BorderColor2) &&
 					    (state & TabState.SelectedTab) != 0)
                 {
-                    appearance.BorderColor2 = this.Office2007ColorTable.Colors.TabSelectedInnerBorderColor;
+                    appearance.BorderColor2 = Office2007ColorTable.Colors.TabSelectedInnerBorderColor;
 
 					requestedProps &= ~AppearancePropFlags.BorderColor2;
                 }
@@ -970,9 +970,9 @@ namespace Infragistics.Win.UltraWinTabControl
 					// on the next line.
 					bool contextualTabGroup = ( ( this.TabProvider.GetTabItemState( tab ) & TabState.Active ) != 0 );
                     if ( ( tab != null && ( tab.Selected || contextualTabGroup ) ) || StyleResolved != UltraTabControlStyle.Office2007Ribbon)					
-                        appearance.ForeColor = this.Office2007ColorTable.Colors.TabSelectedForeColor;
+                        appearance.ForeColor = Office2007ColorTable.Colors.TabSelectedForeColor;
 					else
-						appearance.ForeColor = this.Office2007ColorTable.Colors.TabNonSelectedForeColor;
+						appearance.ForeColor = Office2007ColorTable.Colors.TabNonSelectedForeColor;
 
 					requestedProps &= ~AppearancePropFlags.ForeColor;
 				}

@@ -33,6 +33,16 @@ namespace Infragistics.Win.UltraWinTabControl
 		protected partial class TabControlTabManager 
 			: TabManager
 		{
+			private UltraTabControlBase tabControl;
+
+			/// <summary>
+			/// Initializes a tab manager that lays out the tabs of the specified control.
+			/// </summary>
+			internal TabControlTabManager( UltraTabControlBase tabControl ) : base( new TabControlTabProvider( tabControl ) )
+			{
+				this.tabControl = tabControl;
+			}
+
 			#region Base Overrides
 
 			#region ShouldDrawGlow

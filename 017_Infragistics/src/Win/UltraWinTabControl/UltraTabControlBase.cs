@@ -52,6 +52,25 @@ namespace Infragistics.Win.UltraWinTabControl
 		internal const int TabPageNumberUIElementWidth = 84;
 		internal const int WizardButtonUIElementWidth = 15;
 		internal const ControlStyles DoubleBufferControlStyle = ControlStyles.OptimizedDoubleBuffer;
+		internal static readonly Size DefaultImageSize = new Size( 16, 16 );
+		internal static readonly Size DefaultTabPadding = new Size( 2, 2 );
+
+		// Keys of the events in the Events list.
+		private static readonly object EVENT_ACTIVETABCHANGED = new object();
+		private static readonly object EVENT_ACTIVETABCHANGING = new object();
+		private static readonly object EVENT_AFTERNEWTABBUTTONCLICKED = new object();
+		private static readonly object EVENT_BEFORENEWTABBUTTONCLICKED = new object();
+		private static readonly object EVENT_PERFORMEDACTION = new object();
+		private static readonly object EVENT_PERFORMINGACTION = new object();
+		private static readonly object EVENT_SELECTEDTABCHANGED = new object();
+		private static readonly object EVENT_SELECTEDTABCHANGING = new object();
+		private static readonly object EVENT_TABCLOSED = new object();
+		private static readonly object EVENT_TABCLOSING = new object();
+		private static readonly object EVENT_TABMOVED = new object();
+		private static readonly object EVENT_TABMOVING = new object();
+		private static readonly object EVENT_TABPAGERESIZED = new object();
+		private static readonly object EVENT_TABSCROLLED = new object();
+		private static readonly object EVENT_TABSCROLLING = new object();
 
 		#endregion Constants
 
@@ -156,6 +175,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		private bool delayedInitializePending = true;
 		private Color backColorInternal = Color.Empty;
 		private bool allowTabClosing = DefaultAllowTabClosing;
+		private static bool canAccessValidationCancelled = true;
 
 		#endregion Member Variables
 

@@ -64,7 +64,7 @@ namespace Infragistics.Win.UltraWinTabControl
 
 		#region IList Members
 
-		int System.Collections.IList.Add(object value)
+		public int Add(object value)
 		{
 			int returnValue = this.visibleTabsCollection.List.Add(value);
 			// Accessibility clients are told the tab order changed after every add; -1 is passed
@@ -107,7 +107,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			return this.visibleTabsCollection.List.IndexOf(value);
 		}
 
-		void System.Collections.IList.Insert(int index, object value)
+		public void Insert(int index, object value)
 		{
 			// When the tabs collection is changed, we need to notify the accessibility object.
 			// 
@@ -140,7 +140,7 @@ namespace Infragistics.Win.UltraWinTabControl
 			this.visibleTabsCollection.List.Remove(value);
 		}
 
-		void System.Collections.IList.RemoveAt(int index)
+		public void RemoveAt(int index)
 		{
 			// When the tabs collection is changed, we need to notify the accessibility object.
 			// 

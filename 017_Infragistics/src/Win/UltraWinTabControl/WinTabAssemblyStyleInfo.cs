@@ -71,10 +71,9 @@ namespace Infragistics.Win.UltraWinTabControl
         {
             System.Collections.ArrayList components = new System.Collections.ArrayList();
 
-            // Component types are single-bit flags, so shifting left visits each one from Standard
-            // upward and stops before All, which is excluded because it stands for every type at
-            // once. With Standard at 1 and All at 8, this visits 1, 2 and 4.
-            for ( int type = (int)StyleUtils.ComponentType.Standard; type < (int)StyleUtils.ComponentType.All; type <<= 1 )
+            // Component types are single-bit flags, so shifting left visits each one from TabControl
+            // up to LastValue; All stands for every type at once and is not visited.
+            for ( int type = (int)StyleUtils.ComponentType.TabControl; type <= (int)StyleUtils.ComponentType.LastValue; type <<= 1 )
             {
                 components.Add( CreateComponentRoleDef((StyleUtils.ComponentType)type) );
             }

@@ -106,8 +106,8 @@ namespace Infragistics.Win.UltraWinTabControl
 					this.tabControl.ShowSharedControlsPage();
 				else // otherwise just treat it as a left or right button action
 					this.tabControl.PerformAction( ( previous ) 
-						? UltraTabControlAction.WizardPrevious : 
-						UltraTabControlAction.WizardNext );
+						? UltraTabControlAction.SelectPreviousTab : 
+						UltraTabControlAction.SelectNextTab );
 
 				// handle this action so that we don't pass it on to other elements, if
 				// we handled a left mouse button action
