@@ -176,7 +176,17 @@ namespace Infragistics.Win.UltraWinTabControl
         /// <summary>
         /// Office2007Ribbon
         /// </summary>
-        Office2007Ribbon = 13
+        Office2007Ribbon = 13,
+
+        /// <summary>
+        /// Standard
+        /// </summary>
+        Standard = 14,
+
+        /// <summary>
+        /// Office2013, drawn with the standard tab shape
+        /// </summary>
+        Office2013 = 15
         
     }
 
@@ -1078,7 +1088,12 @@ namespace Infragistics.Win.UltraWinTabControl
 		/// <summary>
 		/// Office2007
 		/// </summary>
-		Office2007 = 4
+		Office2007 = 4,
+
+		/// <summary>
+		/// Office2010, resolved as Office2007 (as the application styling's Office2010 is)
+		/// </summary>
+		Office2010 = Office2007
 	}
 
 	#endregion // ViewStyle Enumeration
