@@ -835,7 +835,7 @@ namespace Infragistics.Win.UltraWinTabControl
         internal static bool HasFontData(UltraControlBase ultraCtrl, AppearanceBase controlAppearance, Role eRole, RoleState state)
         {
             AppearanceData appData = new AppearanceData();
-            AppearancePropFlags fontFlags = AppearancePropFlags.FontData | AppearancePropFlags.FontName | AppearancePropFlags.FontSizeInPoints | AppearancePropFlags.FontSizeDelta | AppearancePropFlags.FontSize;
+            AppearancePropFlags fontFlags = AppearancePropFlags.FontData | AppearancePropFlags.FontName | AppearancePropFlags.FontSize | AppearancePropFlags.FontSizeDelta | AppearancePropFlags.FontSize;
             AppearancePropFlags flags = fontFlags;
 
             ResolveAppearance(ultraCtrl, controlAppearance, eRole, state, ref appData, ref flags);

@@ -48,7 +48,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					// The holder is hooked to SubObjectPropChangeHandler once, at creation, so
 					// changes made inside the appearance are reported like a change of the
 					// property itself. A second subscription would report each change twice.
-					this.hotTrackSelectedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.hotTrackSelectedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// Collection is assigned again on every read, not only at creation, so the holder
@@ -72,7 +72,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					if ( null == this.hotTrackSelectedAppearanceHolder )
 					{
 						this.hotTrackSelectedAppearanceHolder = new AppearanceHolder();
-						this.hotTrackSelectedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.hotTrackSelectedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					// Collection is set before Appearance so the new value is resolved against the
@@ -693,7 +693,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				if ( null == this.pressedCloseButtonAppearanceHolder )
 				{
 					this.pressedCloseButtonAppearanceHolder = new AppearanceHolder();
-					this.pressedCloseButtonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.pressedCloseButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				this.pressedCloseButtonAppearanceHolder.Collection = this.Appearances;
@@ -712,7 +712,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					if ( null == this.pressedCloseButtonAppearanceHolder )
 					{
 						this.pressedCloseButtonAppearanceHolder = new AppearanceHolder();
-						this.pressedCloseButtonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.pressedCloseButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.pressedCloseButtonAppearanceHolder.Collection = this.Appearances;
@@ -880,7 +880,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				if ( null == this.scrollButtonAppearanceHolder )
 				{
 					this.scrollButtonAppearanceHolder = new AppearanceHolder();
-					this.scrollButtonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.scrollButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				this.scrollButtonAppearanceHolder.Collection = this.Appearances;
@@ -899,7 +899,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					if ( null == this.scrollButtonAppearanceHolder )
 					{
 						this.scrollButtonAppearanceHolder = new AppearanceHolder();
-						this.scrollButtonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.scrollButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.scrollButtonAppearanceHolder.Collection = this.Appearances;
@@ -1101,7 +1101,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				if ( null == this.scrollTrackAppearanceHolder )
 				{
 					this.scrollTrackAppearanceHolder = new AppearanceHolder();
-					this.scrollTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.scrollTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				this.scrollTrackAppearanceHolder.Collection = this.Appearances;
@@ -1120,7 +1120,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					if ( null == this.scrollTrackAppearanceHolder )
 					{
 						this.scrollTrackAppearanceHolder = new AppearanceHolder();
-						this.scrollTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.scrollTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.scrollTrackAppearanceHolder.Collection = this.Appearances;
@@ -1234,7 +1234,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				if ( null == this.selectedTabAppearanceHolder )
 				{
 					this.selectedTabAppearanceHolder = new AppearanceHolder();
-					this.selectedTabAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.selectedTabAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				this.selectedTabAppearanceHolder.Collection = this.Appearances;
@@ -1253,7 +1253,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					if ( null == this.selectedTabAppearanceHolder )
 					{
 						this.selectedTabAppearanceHolder = new AppearanceHolder();
-						this.selectedTabAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.selectedTabAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.selectedTabAppearanceHolder.Collection = this.Appearances;
@@ -1319,7 +1319,7 @@ namespace Infragistics.Win.UltraWinTabControl
 					this.sharedControls = new SharedControlsCollection(this, null);
 					// The hook is added once, at creation, so changes inside the shared controls
 					// are reported through the control's own change path.
-					this.sharedControls.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.sharedControls.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.sharedControls;

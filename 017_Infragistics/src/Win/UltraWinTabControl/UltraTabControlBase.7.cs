@@ -889,8 +889,8 @@ namespace Infragistics.Win.UltraWinTabControl
 					
 					// Have the tabs use bold font when they are selected.
 					// 
-                    if ((requestedProps & AppearancePropFlags.FontDataBold) == AppearancePropFlags.FontDataBold &&
-                        !appearance.HasPropertyBeenSet(AppearancePropFlags.FontDataBold))
+                    if ((requestedProps & AppearancePropFlags.FontBold) == AppearancePropFlags.FontBold &&
+                        !appearance.HasPropertyBeenSet(AppearancePropFlags.FontBold))
 					{
 						// Bold is set for selected tabs except in the VisualStudio2005 tab style,
 						// where it is always false.
@@ -899,7 +899,7 @@ namespace Infragistics.Win.UltraWinTabControl
 							? DefaultableBoolean.True
 							: DefaultableBoolean.False;
 
-                        requestedProps &= ~AppearancePropFlags.FontDataBold;
+                        requestedProps &= ~AppearancePropFlags.FontBold;
 					}
 
 					if ( ( requestedProps & AppearancePropFlags.FontData ) == AppearancePropFlags.FontData &&
