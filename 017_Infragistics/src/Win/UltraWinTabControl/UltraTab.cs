@@ -87,12 +87,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		[Browsable( false )]
 		public int Index
 		{
-			get
-			{
-				UltraTabsCollection tabs = this.PrimaryCollection as UltraTabsCollection;
-
-				return null != tabs ? tabs.IndexOf( this ) : -1;
-			}
+			get { return null != this.tabControl ? this.tabControl.Tabs.IndexOf( this ) : -1; }
 		}
 
 		/// <summary>
@@ -592,10 +587,8 @@ namespace Infragistics.Win.UltraWinTabControl
 		// Moves the tab within the Tabs collection, as the tab manager moved it among the displayed tabs.
 		internal void Reposition( UltraTab relativeTab, RelativePosition relativePosition )
 		{
-			UltraTabsCollection tabs = this.PrimaryCollection as UltraTabsCollection;
-
-			if ( null != tabs )
-				tabs.RepositionTab( this, relativeTab, relativePosition );
+			if ( null != this.tabControl )
+				this.tabControl.Tabs.RepositionTab( this, relativeTab, relativePosition );
 		}
 
 		internal void CleanTabPage()
