@@ -14,8 +14,6 @@ namespace Infragistics.Win.UltraWinTabControl
 	/// A tab of an <see cref="UltraTabControl"/> or <see cref="UltraTabStripControl"/>; on an UltraTabControl it owns the
 	/// <see cref="UltraTabPageControl"/> shown while it is selected.
 	/// </summary>
-	[DesignTimeVisible( false )]
-	[ToolboxItem( false )]
 	public class UltraTab : KeyedSubObjectBase, ITabItem
 	{
 		#region Member Variables
