@@ -45,6 +45,27 @@ namespace Infragistics.Win.UltraWinTabControl
 
 			#region Base Overrides
 
+			#region NewTabButtonClick
+
+			/// <summary>
+			/// The new tab button adds a tab unless a BeforeNewTabButtonClicked handler cancels.
+			/// </summary>
+			protected internal override void NewTabButtonClick()
+			{
+				CancelEventArgs e = new CancelEventArgs();
+				this.tabControl.OnManagerBeforeTabAdded( this, e );
+
+				if ( e.Cancel )
+					return;
+
+				UltraTab tab = this.tabControl.AddNewTab();
+
+				if ( null != tab )
+					this.tabControl.OnManagerAfterTabAdded( this, new TabEventArgs( tab ) );
+			}
+
+			#endregion //NewTabButtonClick
+
 			#region ShouldDrawGlow
 
 			/// <summary>
