@@ -98,6 +98,24 @@ namespace Infragistics.Win.UltraWinTabControl
 		}
 
 		/// <summary>
+		/// Returns or sets the key of the tab. A tab bound to a list item has the value of the
+		/// <see cref="UltraTabStripControl.TabKeyMember"/>.
+		/// </summary>
+		public override string Key
+		{
+			get
+			{
+				UltraTabStripControl strip = this.TabStripControl;
+
+				if ( null != strip && null != this.listObject && null != strip.TabKeyMemberDescriptor )
+					return String.Format( "{0}", strip.TabKeyMemberDescriptor.GetValue( this.listObject ) );
+
+				return base.Key;
+			}
+			set { base.Key = value; }
+		}
+
+		/// <summary>
 		/// Returns or sets the caption of the tab. A tab bound to a list item shows the value of the
 		/// <see cref="UltraTabStripControl.TabTextMember"/>.
 		/// </summary>
