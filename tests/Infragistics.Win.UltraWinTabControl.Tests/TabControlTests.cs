@@ -120,7 +120,7 @@ namespace Infragistics.Win.UltraWinTabControl.Tests
 				UltraTab added = tabControl.Tabs.Add( "extra", "Extra" );
 
 				Assert.Same( added, tabControl.Tabs[ "extra" ] );
-				Assert.True( added.HasTabPage || added.TabPage != null );
+				Assert.NotNull( added.TabPage );
 				Assert.Same( added, added.TabPage.Tab );
 				Assert.Contains( added.TabPage, tabControl.Controls.Cast<Control>() );
 
@@ -132,6 +132,18 @@ namespace Infragistics.Win.UltraWinTabControl.Tests
 				Assert.Same( tabControl.Tabs[ "general" ], tabControl.SelectedTab );
 				Assert.DoesNotContain( page, tabControl.Controls.Cast<Control>() );
 				Assert.Null( added.TabControl );
+			}
+		}
+
+		[Fact]
+		public void TheNotePageStyleShowsItsEarMarks()
+		{
+			using ( Form form = ShowTabControl( out UltraTabControl tabControl, "general", "paths" ) )
+			{
+				tabControl.Style = UltraTabControlStyle.NotePageFlat;
+				tabControl.UIElement.VerifyChildElements( true );
+
+				Assert.NotNull( tabControl.UIElement.GetDescendant( typeof( NotePageEarMarkUIElement ) ) );
 			}
 		}
 	}
