@@ -34,6 +34,7 @@ namespace Infragistics.Win
 		ImageBackgroundStretchMargins = 31,
 		ImageBackgroundDisabled = 32,
 		BorderColor2 = 33,
+		ResolveAppearanceHashCode = 34,
 		/// <summary>
 		/// Values from 1000 up are for collections and styling, not single appearance properties.
 		/// </summary>

@@ -3933,6 +3933,14 @@ namespace Infragistics.Win
 
 		#region AreTouchMetricsEnabled
 		/// <summary>
+		/// The size grown to the touch size while touch metrics are enabled for this element.
+		/// </summary>
+		protected Size AdjustForTouchMode( Size size )
+		{
+			return Touch.TouchUtilities.AdjustForTouchMode( this.AreTouchMetricsEnabled, size );
+		}
+
+		/// <summary>
 		/// Indicates whether touch metrics are enabled for this element (and thus its child elements).
 		/// </summary>
 		/// <remarks>

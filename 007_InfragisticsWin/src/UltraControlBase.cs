@@ -3131,6 +3131,14 @@ namespace Infragistics.Win
         }
         #endregion // OnTouchProviderStateChange
 
+        /// <summary>
+        /// Whether a touch provider has enabled touch metrics for this control.
+        /// </summary>
+        public bool AreTouchMetricsEnabled
+        {
+            get { return Touch.TouchProviderManager.AreTouchMetricsEnabled(this); }
+        }
+
         #region ISupportTouchMetrics Interface Implementation
 
         void Infragistics.Win.Touch.ISupportTouchMetrics.OnTouchProviderRegistrationChanged(Infragistics.Win.Touch.ITouchProvider touchProvider, int touchProviderListVersion)
