@@ -3,241 +3,198 @@ namespace Infragistics.Win.Xml.Schema
     using System;
     using System.Xml;
     using System.Xml.XPath;
+    using Infragistics.Win;
 
     /// <summary>
-    /// Base class of the constraints read from an XML schema (XSD) document. It holds the schema,
-    /// finds nodes in it by XPath with the schema namespace bound to <see cref="XsdNamespacePrefix"/>,
-    /// follows ref and type references, and has the derived class extract its constraints as soon
-    /// as it is created.
+    /// Base of the constraints read from an XML schema: it holds the schema document, the
+    /// node of the value set's definition and the <see cref="ValueConstraint"/> being filled,
+    /// and offers the XPath helpers the readers walk the schema with. The constraints are read
+    /// when the object is created.
     /// </summary>
     public abstract class XsdConstraintBase
     {
         #region Constants
 
-        /// <summary>
-        /// The namespace of XML schema documents.
-        /// </summary>
+        /// <summary>The namespace of XML schema nodes.</summary>
         public const string XsdUri = "http://www.w3.org/2001/XMLSchema";
+
+        /// <summary>The prefix the XPath expressions use for <see cref="XsdUri"/>.</summary>
+        protected const string XsdNamespacePrefix = "xs";
 
         #endregion // Constants
 
         #region Member Variables
 
-        private XPathDocument xpathDoc;
-        private XPathNavigator docNavigator;
-        private XmlNamespaceManager namespaceManager;
-        private string valueSetName;
-        private XPathNavigator navigatorToValueSetDefinition;
+        private readonly XPathDocument document;
+        private readonly XmlNamespaceManager namespaceManager;
+        private readonly string valueSetName;
 
-        /// <summary>
-        /// The constraints found for the value.
-        /// </summary>
-        protected ValueConstraint valueConstraint;
+        /// <summary>The name of the value whose constraints are read.</summary>
+        protected readonly string targetValueName;
 
-        /// <summary>
-        /// The name of the value whose constraints are extracted.
-        /// </summary>
-        protected string targetValueName;
+        /// <summary>The constraint the schema's rules are read into.</summary>
+        protected readonly ValueConstraint valueConstraint = new ValueConstraint();
 
         #endregion // Member Variables
 
         #region Constructors
 
         /// <summary>
-        /// Reads the constraints of the value set (the element that holds the values) with the
-        /// name from the schema.
+        /// Reads the constraints of a value set (a complex element) of the schema.
         /// </summary>
         protected XsdConstraintBase(string valueSetName, XPathDocument xpathDoc)
         {
             if (xpathDoc == null)
                 throw new ArgumentNullException("xpathDoc");
 
+            this.document = xpathDoc;
             this.valueSetName = valueSetName;
-            this.Initialize(xpathDoc);
+            this.targetValueName = valueSetName;
+            this.namespaceManager = CreateNamespaceManager(xpathDoc);
+
             this.ExtractConstraints();
         }
 
         /// <summary>
-        /// Reads the constraints of the value with the name inside the value set found by
-        /// valueSetConstraint.
+        /// Reads the constraints of a value of a value set.
         /// </summary>
-        protected XsdConstraintBase(string valueName, XsdConstraintBase valueSetConstraint)
+        protected XsdConstraintBase(string valueName, XsdValueSetConstraint valueSetConstraint)
         {
             if (valueSetConstraint == null)
                 throw new ArgumentNullException("valueSetConstraint");
 
-            this.targetValueName = valueName;
+            this.document = valueSetConstraint.document;
+            this.namespaceManager = valueSetConstraint.namespaceManager;
             this.valueSetName = valueSetConstraint.valueSetName;
-            this.Initialize(valueSetConstraint.xpathDoc);
+            this.targetValueName = valueName;
 
-            XPathNavigator definition = valueSetConstraint.XPathNavigatorToValueSetDefinition;
-            this.navigatorToValueSetDefinition = definition != null ? definition.Clone() : null;
+            if (valueSetConstraint.XPathNavigatorToValueSetDefinition != null)
+                this.XPathNavigatorToValueSetDefinition = valueSetConstraint.XPathNavigatorToValueSetDefinition.Clone();
 
             this.ExtractConstraints();
-        }
-
-        private void Initialize(XPathDocument xpathDoc)
-        {
-            this.xpathDoc = xpathDoc;
-            this.docNavigator = xpathDoc.CreateNavigator();
-            this.namespaceManager = new XmlNamespaceManager(this.docNavigator.NameTable);
-            this.namespaceManager.AddNamespace(XsdNamespacePrefix, XsdUri);
-            this.valueConstraint = new ValueConstraint();
         }
 
         #endregion // Constructors
 
         #region Properties
 
-        /// <summary>
-        /// The name of the value set.
-        /// </summary>
+        /// <summary>The name of the value set.</summary>
         public string ValueSetName
         {
             get { return this.valueSetName; }
         }
 
-        /// <summary>
-        /// The schema node that defines the value set, once it has been found.
-        /// </summary>
-        protected XPathNavigator XPathNavigatorToValueSetDefinition
-        {
-            get { return this.navigatorToValueSetDefinition; }
-            set { this.navigatorToValueSetDefinition = value; }
-        }
-
-        /// <summary>
-        /// The prefix the schema namespace has in the XPath expressions of these classes.
-        /// </summary>
-        protected static string XsdNamespacePrefix
-        {
-            get { return "xs"; }
-        }
+        /// <summary>The node that defines the value set, once it has been found.</summary>
+        protected XPathNavigator XPathNavigatorToValueSetDefinition { get; set; }
 
         #endregion // Properties
 
-        #region Abstract Methods
+        #region Abstract
 
-        /// <summary>
-        /// Reads the constraints from the schema; called when the object is created.
-        /// </summary>
+        /// <summary>Reads the constraints from the schema.</summary>
         protected abstract void ExtractConstraints();
 
-        #endregion // Abstract Methods
+        #endregion // Abstract
 
-        #region Protected Methods
+        #region Helpers
 
-        /// <summary>
-        /// Selects the nodes of the schema that match the XPath expression.
-        /// </summary>
+        /// <summary>Returns the nodes the XPath expression selects; "xs" is the schema prefix.</summary>
         protected XPathNodeIterator SelectNodeSet(string xpath)
         {
-            XPathExpression expression = this.docNavigator.Compile(xpath);
+            XPathNavigator nav = this.document.CreateNavigator();
+            XPathExpression expression = nav.Compile(xpath);
             expression.SetContext(this.namespaceManager);
-            return this.docNavigator.Select(expression);
+            return nav.Select(expression);
         }
 
-        /// <summary>
-        /// Returns the kind of schema node the navigator is on, or a value outside the enumeration
-        /// for a node of another kind.
-        /// </summary>
-        protected static XsdNodeType GetNodeType(XPathNavigator nav)
-        {
-            switch (nav.LocalName)
-            {
-                case "element":
-                    return XsdNodeType.Element;
-                case "attribute":
-                    return XsdNodeType.Attribute;
-                case "attributeGroup":
-                    return XsdNodeType.AttributeGroup;
-                case "group":
-                    return XsdNodeType.Group;
-                case "simpleType":
-                    return XsdNodeType.SimpleType;
-                case "extension":
-                    return XsdNodeType.Extension;
-                case "restriction":
-                    return XsdNodeType.Restriction;
-                case "complexType":
-                    return XsdNodeType.ComplexType;
-            }
-
-            return (XsdNodeType)(-1);
-        }
-
+        /// <summary>Returns true if the string has text.</summary>
         protected static bool HasText(string text)
         {
-            return text != null && text.Length > 0;
+            return text != null && text.Trim().Length > 0;
         }
 
-        protected static bool HasAttribute(string localName, XPathNavigator nav)
+        /// <summary>Returns true if the node has the attribute, with text.</summary>
+        protected static bool HasAttribute(string name, XPathNavigator nav)
         {
-            XPathNavigator clone = nav.Clone();
-            return clone.MoveToAttribute(localName, "");
+            return nav != null && HasText(nav.GetAttribute(name, ""));
         }
 
-        /// <summary>
-        /// Whether the node allows other than exactly one occurrence.
-        /// </summary>
+        /// <summary>Returns true if the node allows more or fewer than one occurrence.</summary>
         protected static bool HasNonDefaultMaxOccurs(XPathNavigator nav)
         {
             string maxOccurs = nav.GetAttribute("maxOccurs", "");
             return HasText(maxOccurs) && maxOccurs.Trim() != "1";
         }
 
-        protected static bool HasInlineComplexTypeDefinition(XPathNavigator nav)
-        {
-            return nav.SelectChildren("complexType", XsdUri).Count > 0;
-        }
-
+        /// <summary>Returns true if the node defines its simple type inline.</summary>
         protected static bool HasInlineSimpleTypeDefinition(XPathNavigator nav)
         {
             return nav.SelectChildren("simpleType", XsdUri).Count > 0;
         }
 
-        /// <summary>
-        /// Removes the prefix from a qualified name: "xs:string" gives "string".
-        /// </summary>
-        protected static string RemoveNamespacePrefix(string qualifiedName)
+        /// <summary>Returns true if the node defines its complex type inline.</summary>
+        protected static bool HasInlineComplexTypeDefinition(XPathNavigator nav)
         {
-            if (qualifiedName == null)
-                return null;
-
-            int colon = qualifiedName.IndexOf(':');
-            return colon >= 0 ? qualifiedName.Substring(colon + 1) : qualifiedName;
+            return nav.SelectChildren("complexType", XsdUri).Count > 0;
         }
 
         /// <summary>
-        /// Moves the navigator from a node with a ref attribute to the global declaration it names.
-        /// The navigator stays where it is when there is none.
+        /// Returns the kind of schema node, or a value outside the enumeration for a node that
+        /// is not a schema node of those kinds.
+        /// </summary>
+        protected static XsdNodeType GetNodeType(XPathNavigator nav)
+        {
+            if (nav != null && nav.NamespaceURI == XsdUri)
+            {
+                switch (nav.LocalName)
+                {
+                    case "element": return XsdNodeType.Element;
+                    case "attribute": return XsdNodeType.Attribute;
+                    case "attributeGroup": return XsdNodeType.AttributeGroup;
+                    case "group": return XsdNodeType.Group;
+                    case "simpleType": return XsdNodeType.SimpleType;
+                    case "extension": return XsdNodeType.Extension;
+                    case "restriction": return XsdNodeType.Restriction;
+                    case "complexType": return XsdNodeType.ComplexType;
+                }
+            }
+
+            return (XsdNodeType)(-1);
+        }
+
+        /// <summary>Returns the name without its namespace prefix.</summary>
+        public static string RemoveNamespacePrefix(string name)
+        {
+            if (name == null)
+                return null;
+
+            int colon = name.IndexOf(':');
+            return colon < 0 ? name : name.Substring(colon + 1);
+        }
+
+        /// <summary>
+        /// Moves the navigator from a node with a "ref" attribute to the global definition it
+        /// refers to. Returns false, leaving the navigator, when there is none.
         /// </summary>
         protected bool MoveToReferencedObject(ref XPathNavigator nav, XsdNodeType nodeType)
         {
-            string reference = RemoveNamespacePrefix(nav.GetAttribute("ref", ""));
-            if (!HasText(reference))
+            string refName = RemoveNamespacePrefix(nav.GetAttribute("ref", ""));
+
+            if (!HasText(refName))
                 return false;
 
-            string kind;
+            string localName;
+
             switch (nodeType)
             {
-                case XsdNodeType.Element:
-                    kind = "element";
-                    break;
-                case XsdNodeType.Attribute:
-                    kind = "attribute";
-                    break;
-                case XsdNodeType.Group:
-                    kind = "group";
-                    break;
-                case XsdNodeType.AttributeGroup:
-                    kind = "attributeGroup";
-                    break;
-                default:
-                    return false;
+                case XsdNodeType.Attribute: localName = "attribute"; break;
+                case XsdNodeType.AttributeGroup: localName = "attributeGroup"; break;
+                case XsdNodeType.Group: localName = "group"; break;
+                default: localName = "element"; break;
             }
 
-            XPathNodeIterator iterator = this.SelectNodeSet(string.Format("//{0}:schema/{0}:{1}[@name=\"{2}\"]", XsdNamespacePrefix, kind, reference));
+            XPathNodeIterator iterator = this.SelectNodeSet(string.Format("//{0}:schema/{0}:{1}[@name=\"{2}\"]", XsdNamespacePrefix, localName, refName));
+
             if (!iterator.MoveNext())
                 return false;
 
@@ -245,65 +202,81 @@ namespace Infragistics.Win.Xml.Schema
             return true;
         }
 
-        /// <summary>
-        /// Whether the node's type (its type or base attribute) is a built-in schema type.
-        /// </summary>
+        /// <summary>Returns true if the node's "type" names a built-in schema type.</summary>
         protected bool IsDataTypePrimitive(XPathNavigator nav)
         {
-            string typeName = nav.GetAttribute("type", "");
-            if (!HasText(typeName))
-                typeName = nav.GetAttribute("base", "");
+            string type = nav.GetAttribute("type", "");
 
-            return HasText(typeName) && XsdUri == LookupNamespace(nav, typeName);
+            if (!HasText(type))
+                return false;
+
+            int colon = type.IndexOf(':');
+
+            if (colon < 0)
+                return false;
+
+            return nav.LookupNamespace(type.Substring(0, colon)) == XsdUri;
         }
 
-        /// <summary>
-        /// Whether the qualified type name is a built-in schema type; its prefix is resolved
-        /// against the schema element.
-        /// </summary>
+        /// <summary>Returns true if the type name carries the prefix of the schema namespace.</summary>
         protected bool IsDataTypePrimitive(string typeName)
         {
             if (!HasText(typeName))
                 return false;
 
-            XPathNodeIterator schema = this.SelectNodeSet(string.Format("/{0}:schema", XsdNamespacePrefix));
-            if (!schema.MoveNext())
+            int colon = typeName.IndexOf(':');
+
+            if (colon < 0)
                 return false;
 
-            return XsdUri == LookupNamespace(schema.Current, typeName);
+            return this.namespaceManager.LookupNamespace(typeName.Substring(0, colon)) == XsdUri;
         }
 
         /// <summary>
-        /// Whether the node defines or names a complex type: it is one, it holds one inline, or
-        /// its type or base attribute names a global complex type.
+        /// Returns true if the node is or defines a complex type: inline, or by a "type" or
+        /// "base" naming a global complex type.
         /// </summary>
         protected bool IsDataTypeComplex(XPathNavigator nav)
         {
             if (GetNodeType(nav) == XsdNodeType.ComplexType || HasInlineComplexTypeDefinition(nav))
                 return true;
 
-            string typeName = nav.GetAttribute("type", "");
-            if (!HasText(typeName))
-                typeName = nav.GetAttribute("base", "");
+            string type = nav.GetAttribute("type", "");
 
-            if (!HasText(typeName) || this.IsDataTypePrimitive(nav))
+            if (!HasText(type))
+                type = nav.GetAttribute("base", "");
+
+            if (!HasText(type) || this.IsDataTypePrimitive(type))
                 return false;
 
-            string xpath = string.Format("//{0}:schema/{0}:complexType[@name=\"{1}\"]", XsdNamespacePrefix, RemoveNamespacePrefix(typeName));
-            return this.SelectNodeSet(xpath).Count > 0;
+            XPathNodeIterator iterator = this.SelectNodeSet(string.Format("//{0}:schema/{0}:complexType[@name=\"{1}\"]", XsdNamespacePrefix, RemoveNamespacePrefix(type)));
+            return iterator.Count > 0;
         }
 
-        #endregion // Protected Methods
-
-        #region Private Methods
-
-        private static string LookupNamespace(XPathNavigator nav, string qualifiedName)
+        private static XmlNamespaceManager CreateNamespaceManager(XPathDocument document)
         {
-            int colon = qualifiedName.IndexOf(':');
-            string prefix = colon >= 0 ? qualifiedName.Substring(0, colon) : string.Empty;
-            return nav.LookupNamespace(prefix);
+            XPathNavigator nav = document.CreateNavigator();
+            XmlNamespaceManager manager = new XmlNamespaceManager(nav.NameTable);
+            manager.AddNamespace(XsdNamespacePrefix, XsdUri);
+
+            // The prefixes the schema itself declares are known too, so type names such as
+            // "xsd:string" resolve whatever prefix the schema chose.
+            if (nav.MoveToFirstChild())
+            {
+                while (nav.NodeType != XPathNodeType.Element && nav.MoveToNext())
+                {
+                }
+
+                foreach (System.Collections.Generic.KeyValuePair<string, string> pair in nav.GetNamespacesInScope(XmlNamespaceScope.Local))
+                {
+                    if (pair.Key.Length > 0 && manager.LookupNamespace(pair.Key) == null)
+                        manager.AddNamespace(pair.Key, pair.Value);
+                }
+            }
+
+            return manager;
         }
 
-        #endregion // Private Methods
+        #endregion // Helpers
     }
 }
