@@ -390,7 +390,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// Called by editor when an accessible event occurs.
 		/// </summary>
 		/// <param name="eventId">The accessible event.</param>
-		protected override void OnEditorAccessibleEventOccurred( AccessibleEvents eventId )
+		protected internal override void OnEditorAccessibleEventOccurred( AccessibleEvents eventId )
 		{
 			if ( !base.IsHandleCreated )
 				return;

@@ -8,18 +8,13 @@ namespace Infragistics.Win.UltraWinEditors
     using System.Globalization;
     using Infragistics.Win.AppStyling.Runtime;
     using System.Drawing;
-    using Infragistics.Win.AutoComplete;
-	using Infragistics.Win.Misc;
     using Infragistics.Win.Serialization;
 	using Infragistics.Win.CalcEngine;
 	using System.Reflection;
 	using System.Runtime.InteropServices;
-	using Infragistics.Win.Internal;
-	using Infragistics.Win.Internal.SmartTags;
 	using System.ComponentModel.Design;
 	using System.Security;
 	using System.Security.Permissions;
-	using Infragistics.Serialization;
 	using Infragistics.Win.Touch;
 
 	/// <summary>
@@ -1501,7 +1496,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		/// <returns>True if this function succeeds, otherwise false.</returns>
 		[EditorBrowsable( EditorBrowsableState.Never )]
-		protected override bool FocusInternal( )
+		protected internal override bool FocusInternal( )
 		{
 			return this.Focus( );
 		}
@@ -3133,7 +3128,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Called when the registration of a touch provider has changed.
 		/// </summary>
-		protected override void OnTouchProviderRegistrationChanged( ITouchProvider touchProvider, int touchProviderListVersion )
+		protected internal override void OnTouchProviderRegistrationChanged( ITouchProvider touchProvider, int touchProviderListVersion )
 		{
 			base.OnTouchProviderRegistrationChanged( touchProvider, touchProviderListVersion );
 			this.AutoSizeControl( );
@@ -3142,7 +3137,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Called when the state of the touch provider has changed.
 		/// </summary>
-		protected override void OnTouchProviderStateChange( bool invalidate )
+		protected internal override void OnTouchProviderStateChange( bool invalidate )
 		{
 			base.OnTouchProviderStateChange( invalidate );
 			this.AutoSizeControl( );

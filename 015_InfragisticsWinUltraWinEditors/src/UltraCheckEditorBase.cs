@@ -2289,7 +2289,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// </summary>
         /// <param name="touchProvider">The new touch provider registration.</param>
         /// <param name="touchProviderListVersion">The new version of the touch provider list if the list was changed.</param>
-        protected override void OnTouchProviderRegistrationChanged( Touch.ITouchProvider touchProvider, int touchProviderListVersion )
+        protected internal override void OnTouchProviderRegistrationChanged( Touch.ITouchProvider touchProvider, int touchProviderListVersion )
         {
             this.UpdateSize( );
 
@@ -2305,7 +2305,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// Called when the state of the touch registration has changed.
         /// </summary>
         /// <param name="invalidate">True to invalidate the control.</param>
-        protected override void OnTouchProviderStateChange( bool invalidate )
+        protected internal override void OnTouchProviderStateChange( bool invalidate )
         {
             // The size is refitted first because touch metrics change the preferred minimum size.
             this.UpdateSize( );

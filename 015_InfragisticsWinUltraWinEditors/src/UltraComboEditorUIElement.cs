@@ -119,7 +119,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		/// <param name="e">The event information.</param>
 		/// <returns>True to cancel the event.</returns>
-		protected override bool OnMouseUp(MouseEventArgs e)
+		protected internal override bool OnMouseUp(MouseEventArgs e)
 		{
 			UltraComboEditor ultraComb = (UltraComboEditor)this.Control;
 			if (ultraComb != null && ultraComb.BypassMouseHandling)
@@ -138,7 +138,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Called when the mouse enters the bounds of the control.
 		/// </summary>
-		protected override void OnMouseEnter( )
+		protected internal override void OnMouseEnter( )
 		{
 			this.mouseOver = true;
 			UltraComboEditor combo = this.Control as UltraComboEditor;
@@ -158,7 +158,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Called when the mouse leaves the bounds of the control.
 		/// </summary>
-		protected override void OnMouseLeave( )
+		protected internal override void OnMouseLeave( )
 		{
 			this.mouseOver = false;
 			UltraComboEditor combo = this.Control as UltraComboEditor;

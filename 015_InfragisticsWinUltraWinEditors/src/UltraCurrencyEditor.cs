@@ -10,9 +10,6 @@ using System.Diagnostics.CodeAnalysis;
 using Infragistics.Win.UltraWinEditors;
 using System.ComponentModel;
 using Infragistics.Win.AppStyling;
-using compMode = Infragistics.Shared.ReflectionUtils.ComponentModel;
-using Infragistics.Win.DataSourceStyling;
-using Infragistics.Win.ValueListDropDown; 
 
 namespace Infragistics.Win.UltraWinEditors
 {
@@ -91,7 +88,7 @@ namespace Infragistics.Win.UltraWinEditors
         [LocalizedDescription("LD_UltraCurrencyEditor_P_Value")]
         [LocalizedCategory("LC_Data")]
 		[Bindable(true)]
-        [SuppressMessage(Microsoft.Performance.UsageCategory, Microsoft.Performance.ExcludeFromCodeCoverage)]
+        [SuppressMessage("Microsoft.Performance", "ExcludeFromCodeCoverage")]
         public decimal Value
         {
             get
@@ -182,7 +179,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// </summary>
         [LocalizedDescription("LD_UltraCurrencyEditor_P_MinValue")]
         [LocalizedCategory("LC_Behavior")]
-        [SuppressMessage(Microsoft.Performance.UsageCategory, Microsoft.Performance.ExcludeFromCodeCoverage)]
+        [SuppressMessage("Microsoft.Performance", "ExcludeFromCodeCoverage")]
 		public decimal MinValue
 		{
 			get
@@ -212,7 +209,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
         [LocalizedDescription("LD_UltraCurrencyEditor_P_MaxValue")]
         [LocalizedCategory("LC_Behavior")]		
-		[SuppressMessage(Microsoft.Performance.UsageCategory, Microsoft.Performance.ExcludeFromCodeCoverage)]
+		[SuppressMessage("Microsoft.Performance", "ExcludeFromCodeCoverage")]
 		public decimal MaxValue
 		{
 			get

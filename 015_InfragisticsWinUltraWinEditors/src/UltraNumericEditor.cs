@@ -1255,7 +1255,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// Overridden. Called when the mouse enters the element. Base class sets the IsMouseOverElement
 		/// to true and invalidates the element.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			UltraNumericEditorBase numedit = this.Control as UltraNumericEditorBase;
 			mouseOver = true;
@@ -1281,7 +1281,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// Overridden. Called when the mouse leaves the element. Base class sets the
 		/// IsMouseOverElement to false and invalidates the element.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			UltraNumericEditorBase numedit = this.Control as UltraNumericEditorBase;
 

@@ -28,7 +28,7 @@ namespace Infragistics.Win.UltraWinEditors
 	/// </summary>
 	[ToolboxBitmap( typeof( UltraTextEditor ), "ToolboxBitmaps.CLR2.UltraOptionSet.png" )]
 	[ UltraLicenseAttribute("UltraOptionSet") ]
-    [Designer("Infragistics.Win.UltraWinEditors.UltraOptionSetControlDesigner, Fensarix.Win.v" + AssemblyVersion.MajorMinorVersion + ".Design, Version=" + AssemblyVersion.AssemblyVersion + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKey, typeof(IDesigner))]
+    [Designer("Infragistics.Win.UltraWinEditors.UltraOptionSetControlDesigner, Fensarix.Win.v" + AssemblyVersion.MajorMinor + ".Design, Version=" + AssemblyVersion.Version + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKeyToken, typeof(IDesigner))]
     [LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
 	[DefaultEvent("ValueChanged")]
 	[DefaultProperty( "Items" ) ]
@@ -793,7 +793,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		[ LocalizedDescription("LD_UltraOptionSet_P_Items") ]
 		[ LocalizedCategory("LC_Appearance") ]
-		[ Editor( "Infragistics.Win.UltraWinEditors.ItemsUITypeEditor, Fensarix.Win.v" + AssemblyVersion.MajorMinorVersion + ".Design, Version=" + AssemblyVersion.AssemblyVersion + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKey, typeof(System.Drawing.Design.UITypeEditor) ) ]
+		[ Editor( "Infragistics.Win.UltraWinEditors.ItemsUITypeEditor, Fensarix.Win.v" + AssemblyVersion.MajorMinor + ".Design, Version=" + AssemblyVersion.Version + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKeyToken, typeof(System.Drawing.Design.UITypeEditor) ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Content ) ]
 		public Infragistics.Win.ValueListItemsCollection Items
 		{
@@ -2562,7 +2562,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Specifies how the radio button is drawn.
 		/// </summary>
-        [Editor(@"Infragistics.Win.SupportDialogs.Glyphs.Design.RadioButtonGlyphInfoUITypeEditor, Fensarix.Win.SupportDialogs.v" + AssemblyVersion.MajorMinorVersion + ", Version=" + AssemblyVersion.AssemblyVersion + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKey, typeof(UITypeEditor))]
+        [Editor(@"Infragistics.Win.SupportDialogs.Glyphs.Design.RadioButtonGlyphInfoUITypeEditor, Fensarix.Win.SupportDialogs.v" + AssemblyVersion.MajorMinor + ", Version=" + AssemblyVersion.Version + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKeyToken, typeof(UITypeEditor))]
 		public GlyphInfoBase GlyphInfo
 		{
             get
@@ -2661,7 +2661,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// <seealso cref="OnTouchProviderStateChange"/> override for when a control implementing <see cref="ITouchProviderClient"/> state changes.
         /// </p>
         /// </remarks>
-        protected override void OnTouchProviderRegistrationChanged(Infragistics.Win.Touch.ITouchProvider touchProvider, int touchProviderListVersion)
+        protected internal override void OnTouchProviderRegistrationChanged(Infragistics.Win.Touch.ITouchProvider touchProvider, int touchProviderListVersion)
         {
             bool newValue = Infragistics.Win.Touch.TouchProviderManager.AreTouchMetricsEnabled(this);
             this.OptionSetEditor.OnTouchMetricsChanged(newValue);
@@ -2684,7 +2684,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// </p>
         /// <seealso cref="OnTouchProviderRegistrationChanged"/> override for when a UIElement implementing <see cref="ITouchProviderClient"/> gets registered or unregistered.
         /// </remarks>
-        protected override void OnTouchProviderStateChange(bool invalidate)
+        protected internal override void OnTouchProviderStateChange(bool invalidate)
         {
             bool newValue = Infragistics.Win.Touch.TouchProviderManager.AreTouchMetricsEnabled(this);
             this.OptionSetEditor.OnTouchMetricsChanged(newValue);

@@ -1119,7 +1119,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		/// <param name="e"></param>
 		/// <returns></returns>
-		protected override bool OnMouseUp( MouseEventArgs e )
+		protected internal override bool OnMouseUp( MouseEventArgs e )
 		{
 			UltraTextEditor control = (UltraTextEditor)this.Control;
 			if ( null != control && control.BypassMouseHandling )
@@ -1147,7 +1147,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Called when the mouse enters this element.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			this.mouseOver = true;
 
@@ -1168,7 +1168,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Called when the mouse leaves this element.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			this.mouseOver = false;
 

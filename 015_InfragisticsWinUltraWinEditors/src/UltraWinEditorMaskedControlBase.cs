@@ -656,7 +656,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// </summary>
         [LocalizedDescription("LD_UltraNumericEditorBase_P_TabNavigation")]
         [LocalizedCategory("LC_Behavior")]
-        public UltraWinMaskedEdit.MaskedEditTabNavigation TabNavigation
+        public MaskedEditTabNavigation TabNavigation
         {
             get
             {
@@ -1208,7 +1208,7 @@ namespace Infragistics.Win.UltraWinEditors
 
         #region OnTouchProviderRegistrationChanged
 
-        protected override void OnTouchProviderRegistrationChanged(ITouchProvider touchProvider, int touchProviderListVersion)
+        protected internal override void OnTouchProviderRegistrationChanged(ITouchProvider touchProvider, int touchProviderListVersion)
         {
             base.OnTouchProviderRegistrationChanged(touchProvider, touchProviderListVersion);
             this.AutoSizeControl();
@@ -1217,7 +1217,7 @@ namespace Infragistics.Win.UltraWinEditors
 
         #region OnTouchProviderStateChange
 
-        protected override void OnTouchProviderStateChange(bool invalidate)
+        protected internal override void OnTouchProviderStateChange(bool invalidate)
         {
             base.OnTouchProviderStateChange(invalidate);
             this.AutoSizeControl();

@@ -51,7 +51,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 			// Throws if the parent element is not a CalcDropDownHostUIElement, since the cast in
 			// the CalcDropDownHostUIElement property yields null.
 			CalcDropDownHost cv = this.CalcDropDownHostUIElement.CalcDropDownHost;
-			if ( this.dropDownHostButtonType == CalcDropDownHostButtonType.Ok )
+			if ( this.dropDownHostButtonType == CalcDropDownHostButtonType.OK )
 			{
 					cv.OKButtonAppearance.MergeData(ref appData, ref flags);
 			}
@@ -73,7 +73,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 			ref Infragistics.Win.AppearancePropFlags flags
 			)
 		{
-			if ( this.dropDownHostButtonType == CalcDropDownHostButtonType.Ok ||
+			if ( this.dropDownHostButtonType == CalcDropDownHostButtonType.OK ||
 				 CalcDropDownHostButtonType.Cancel == this.dropDownHostButtonType )
 			{
 				// OK and Cancel share the same default resolution, applied before the base
@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 			get
 			{
 				// Any type other than OK resolves to the cancel-button role.
-				return StyleUtils.GetRole( this.GetComponentRole(), this.dropDownHostButtonType == CalcDropDownHostButtonType.Ok
+				return StyleUtils.GetRole( this.GetComponentRole(), this.dropDownHostButtonType == CalcDropDownHostButtonType.OK
 					? StyleUtils.Role.CalculatorSendToGridButton
 					: StyleUtils.Role.CalculatorCancelButton );
 			}

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Collections;
 using Microsoft.VisualBasic;
 using Infragistics.Shared;
-using Infragistics.Win.UltraWinCalc;
 
 namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 {

@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.EmbeddableEditor;
 using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.UltraWinEditors.UltraWinCalc

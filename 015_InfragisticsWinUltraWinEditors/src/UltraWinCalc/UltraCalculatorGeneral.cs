@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Infragistics.CalcEngine;
 using System.Drawing.Design;
-using Infragistics.Win.UltraWinCalcManager;
 
 namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 {
