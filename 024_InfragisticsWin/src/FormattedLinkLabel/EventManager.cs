@@ -4,66 +4,64 @@ using Infragistics.Shared;
 namespace Infragistics.Win.FormattedLinkLabel
 {
 	/// <summary>
-	/// Enables and disables the events of an <see cref="UltraFormattedTextEditorBase"/> control
-	/// and tells whether one is being raised.
+	/// Lets the events of an <see cref="UltraFormattedTextEditorBase"/> be disabled, and tracks
+	/// the events being raised.
 	/// </summary>
 	public class EventManager : EventManagerBase
 	{
-		private UltraFormattedTextEditorBase control;
+		private UltraFormattedTextEditorBase owner;
 
 		/// <summary>
 		/// Creates the event manager of the control.
 		/// </summary>
-		public EventManager( UltraFormattedTextEditorBase control ) : base( Enum.GetValues( typeof( EventIds ) ).Length )
+		public EventManager(UltraFormattedTextEditorBase owner) : base(Enum.GetValues(typeof(EventIds)).Length)
 		{
-			this.control = control;
+			if (owner == null)
+				throw new ArgumentNullException("owner");
+
+			this.owner = owner;
 		}
 
 		/// <summary>
-		/// Whether the event is being raised.
+		/// Returns whether the event is being raised.
 		/// </summary>
-		public bool InProgress( EventIds eventId )
+		public bool InProgress(EventIds eventId)
 		{
-			return base.InProgress( (int)eventId );
+			return base.InProgress((int)eventId);
 		}
 
 		/// <summary>
-		/// Whether the event is enabled.
+		/// Returns whether the event is enabled.
 		/// </summary>
-		public bool IsEnabled( EventIds eventId )
+		public bool IsEnabled(EventIds eventId)
 		{
-			return base.IsEnabled( (int)eventId );
+			return base.IsEnabled((int)eventId);
 		}
 
 		/// <summary>
-		/// Enables the event.
+		/// Enables or disables the event.
 		/// </summary>
-		public void Enable( EventIds eventId )
+		public void SetEnabled(EventIds eventId, bool enabled)
 		{
-			base.SetEnabled( (int)eventId, true );
+			base.SetEnabled((int)eventId, enabled);
 		}
 
 		/// <summary>
-		/// Disables the event; it is not raised until it is enabled again.
+		/// An enabled event can be raised, also from inside its own handler.
 		/// </summary>
-		public void Disable( EventIds eventId )
+		internal bool CanFireEvent(EventIds eventId)
 		{
-			base.SetEnabled( (int)eventId, false );
+			return this.AllEventsEnabled && this.IsEnabled(eventId);
 		}
 
-		internal bool CanFireEvent( EventIds eventId )
+		internal void IncrementInProgress(EventIds eventId)
 		{
-			return this.IsEnabled( eventId );
+			base.IncrementInProgress((int)eventId);
 		}
 
-		internal void IncrementInProgress( EventIds eventId )
+		internal void DecrementInProgress(EventIds eventId)
 		{
-			base.IncrementInProgress( (int)eventId );
-		}
-
-		internal void DecrementInProgress( EventIds eventId )
-		{
-			base.DecrementInProgress( (int)eventId );
+			base.DecrementInProgress((int)eventId);
 		}
 	}
 }

@@ -1,14 +1,13 @@
 namespace Infragistics.Win.FormattedLinkLabel
 {
 	/// <summary>
-	/// Layout information the designer asks of the formatted text controls.
+	/// Design-time information about a formatted text control, read by its designer.
 	/// </summary>
 	public interface IFormattedTextEditorDesignInfoBase
 	{
 		/// <summary>
-		/// Returns the distance from the top of the control to the base line of its first line
-		/// of text.
+		/// The distance from the top of the control to the base line of its first line of text.
 		/// </summary>
-		DefaultableInteger GetTextBaseLine( );
+		DefaultableInteger GetTextBaseLine();
 	}
 }

@@ -17,7 +17,7 @@ namespace Infragistics.Win.Misc
 	/// </summary>
 	[DefaultEvent("ExpandedStateChanging")]
 	[Designer("Infragistics.Win.Misc.Design.UltraExpandableGroupBoxDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
-	[System.Drawing.ToolboxBitmapAttribute(typeof(Infragistics.Win.ControlBase), "ToolboxBitmaps.CLR2.UltraExpandableGroupBox.png")]
+	[System.Drawing.ToolboxBitmapAttribute(typeof(Infragistics.Win.Misc.ControlBase), "ToolboxBitmaps.CLR2.UltraExpandableGroupBox.png")]
     [UltraLicense("UltraExpandableGroupBox")]
 	[LicenseProvider(typeof(UltraLicenseProvider))]
 	[LocalizedDescription("LD_UltraExpandableGroupBox")]
@@ -1670,7 +1670,7 @@ namespace Infragistics.Win.Misc
         /// </summary>
         /// <param name="pt">The point in client coordinates.</param>
         /// <returns>True if the point is used to interact with the design time features of the control</returns>
-        protected override bool IsPointDesignTimeActive(Point pt)
+        protected internal override bool IsPointDesignTimeActive(Point pt)
         {
 			if (this.UIElement != null)
 			{

@@ -37,10 +37,10 @@ namespace Infragistics.Win.Misc {
     [DefaultProperty("Tiles")]
     [DefaultEvent("TileStateChanged")]
     [Designer("Infragistics.Win.Misc.Design.UltraTilePanelDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
-    [UltraLicense("UltraTilePanel")]
+    [Infragistics.Shared.UltraLicense("UltraTilePanel")]
     [LicenseProvider(typeof(UltraLicenseProvider))]
 	[LocalizedDescription("LD_UltraTilePanel")]
-    public class UltraTilePanel : UltraControlBase, IAutoScrollControl, IImageListProvider, ISupportInitialize, IUltraLicensedComponent, IUIActionNotifier
+    public partial class UltraTilePanel : UltraControlBase, IAutoScrollControl, IImageListProvider, ISupportInitialize, IUltraLicensedComponent, IUIActionNotifier
     {
         #region Ids
         // Appearance ids.
@@ -481,7 +481,7 @@ namespace Infragistics.Win.Misc {
         /// Invoked when the property is changed on the control.
         /// </summary>
         /// <param name="e">PropertyChangedEventArgs.</param>
-        protected override void OnPropertyChanged(PropertyChangedEventArgs e)
+        protected override void OnPropertyChanged(Infragistics.Win.PropertyChangedEventArgs e)
         {
             if (e.ChangeInfo.PropId is TilePanelPropertyIds)
             {
@@ -4504,7 +4504,7 @@ namespace Infragistics.Win.Misc {
 		/// </summary>
 		/// <param name="touchProvider">The touch provider.</param>
 		/// <param name="touchProviderListVersion">The version of the touch provider list.</param>
-		protected override void OnTouchProviderRegistrationChanged( ITouchProvider touchProvider, int touchProviderListVersion )
+		protected internal override void OnTouchProviderRegistrationChanged( ITouchProvider touchProvider, int touchProviderListVersion )
 		{
 			this.DirtyTiles( );
 			base.OnTouchProviderRegistrationChanged( touchProvider, touchProviderListVersion );
@@ -4514,7 +4514,7 @@ namespace Infragistics.Win.Misc {
 		/// Invoked when the state of the touch provider has changed.
 		/// </summary>
 		/// <param name="invalidate">Indicates whether the control should be invalidated.</param>
-		protected override void OnTouchProviderStateChange( bool invalidate )
+		protected internal override void OnTouchProviderStateChange( bool invalidate )
 		{
 			this.DirtyTiles( );
 			base.OnTouchProviderStateChange( invalidate );
