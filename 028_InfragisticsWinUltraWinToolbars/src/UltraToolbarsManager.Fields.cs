@@ -1,3 +1,5 @@
+using System;
+
 namespace Infragistics.Win.UltraWinToolbars
 {
 	public partial class UltraToolbarsManager
@@ -206,5 +208,79 @@ namespace Infragistics.Win.UltraWinToolbars
 		private int verticalToolbarGrabHandleHeight;
 
 		#endregion Member Variables
+
+		#region Event Keys
+
+		internal static readonly object EVENT_ACTIVECONTENTTOOLOPENED = new Object();
+		internal static readonly object EVENT_AFTERAPPLICATIONMENU2010CLOSED = new Object();
+		internal static readonly object EVENT_AFTERAPPLICATIONMENU2010DISPLAYED = new Object();
+		internal static readonly object EVENT_AFTERAUTOHIDERIBBONCLOSEUP = new Object();
+		internal static readonly object EVENT_AFTERAUTOHIDERIBBONDROPDOWN = new Object();
+		internal static readonly object EVENT_AFTERCOMPONENTRESET = new Object();
+		internal static readonly object EVENT_AFTERCUSTOMIZEDIALOGCLOSED = new Object();
+		internal static readonly object EVENT_AFTERFILEMENUCLOSEUP = new Object();
+		internal static readonly object EVENT_AFTERFILEMENUDROPDOWN = new Object();
+		internal static readonly object EVENT_AFTERMINITOOLBARHIDDEN = new Object();
+		internal static readonly object EVENT_AFTERMINITOOLBARSHOWN = new Object();
+		internal static readonly object EVENT_AFTERNAVIGATION = new Object();
+		internal static readonly object EVENT_AFTERRIBBONCUSTOMIZATIONDIALOGCLOSED = new Object();
+		internal static readonly object EVENT_AFTERRIBBONGROUPCLOSEUP = new Object();
+		internal static readonly object EVENT_AFTERRIBBONGROUPDROPDOWN = new Object();
+		internal static readonly object EVENT_AFTERRIBBONTABCLOSEUP = new Object();
+		internal static readonly object EVENT_AFTERRIBBONTABDROPDOWN = new Object();
+		internal static readonly object EVENT_AFTERRIBBONTABSELECTED = new Object();
+		internal static readonly object EVENT_AFTERTASKPANETOOLSELECTED = new Object();
+		internal static readonly object EVENT_AFTERTOOLACTIVATE = new Object();
+		internal static readonly object EVENT_AFTERTOOLBARRESET = new Object();
+		internal static readonly object EVENT_AFTERTOOLCLOSEUP = new Object();
+		internal static readonly object EVENT_AFTERTOOLDEACTIVATE = new Object();
+		internal static readonly object EVENT_AFTERTOOLDRAGEND = new Object();
+		internal static readonly object EVENT_AFTERTOOLDROPDOWN = new Object();
+		internal static readonly object EVENT_AFTERTOOLENTEREDITMODE = new Object();
+		internal static readonly object EVENT_AFTERTOOLEXITEDITMODE = new Object();
+		internal static readonly object EVENT_BEFOREAPPLICATIONMENU2010CLOSED = new Object();
+		internal static readonly object EVENT_BEFOREAPPLICATIONMENU2010DISPLAYED = new Object();
+		internal static readonly object EVENT_BEFOREAUTOHIDERIBBONDROPDOWN = new Object();
+		internal static readonly object EVENT_BEFORECOMPONENTRESET = new Object();
+		internal static readonly object EVENT_BEFOREDISPLAYCUSTOMIZEDIALOG = new Object();
+		internal static readonly object EVENT_BEFOREDISPLAYMOREITEMSDIALOG = new Object();
+		internal static readonly object EVENT_BEFOREFILEMENUDROPDOWN = new Object();
+		internal static readonly object EVENT_BEFOREMINITOOLBARSHOWN = new Object();
+		internal static readonly object EVENT_BEFORENAVIGATION = new Object();
+		internal static readonly object EVENT_BEFORERIBBONCUSTOMIZATIONDIALOGDISPLAYED = new Object();
+		internal static readonly object EVENT_BEFORERIBBONGROUPDROPDOWN = new Object();
+		internal static readonly object EVENT_BEFORERIBBONTABDROPDOWN = new Object();
+		internal static readonly object EVENT_BEFORERIBBONTABSELECTED = new Object();
+		internal static readonly object EVENT_BEFORESHORTCUTKEYPROCESSED = new Object();
+		internal static readonly object EVENT_BEFORETASKPANETOOLSELECTED = new Object();
+		internal static readonly object EVENT_BEFORETOOLACTIVATE = new Object();
+		internal static readonly object EVENT_BEFORETOOLBARLISTDROPDOWN = new Object();
+		internal static readonly object EVENT_BEFORETOOLBARRESET = new Object();
+		internal static readonly object EVENT_BEFORETOOLDRAGBEGIN = new Object();
+		internal static readonly object EVENT_BEFORETOOLDROPDOWN = new Object();
+		internal static readonly object EVENT_BEFORETOOLENTEREDITMODE = new Object();
+		internal static readonly object EVENT_BEFORETOOLEXITEDITMODE = new Object();
+		internal static readonly object EVENT_DISPOSED = new Object();
+		internal static readonly object EVENT_FORMACTIVATIONCHANGED = new Object();
+		internal static readonly object EVENT_FORMDISPLAYSTYLECHANGED = new Object();
+		internal static readonly object EVENT_GALLERYTOOLACTIVEITEMCHANGE = new Object();
+		internal static readonly object EVENT_GALLERYTOOLFILTERCHANGE = new Object();
+		internal static readonly object EVENT_GALLERYTOOLITEMCLICK = new Object();
+		internal static readonly object EVENT_LOADHELPERCOMPLETE = new Object();
+		internal static readonly object EVENT_QUICKACCESSTOOLBARMODIFIED = new Object();
+		internal static readonly object EVENT_RESTORED = new Object();
+		internal static readonly object EVENT_TASKPANETOOLRESIZE = new Object();
+		internal static readonly object EVENT_TEARAWAYTOOLBARCREATED = new Object();
+		internal static readonly object EVENT_TOOLBARFORMBORDERSTYLECHANGED = new Object();
+		internal static readonly object EVENT_TOOLBARMODIFIED = new Object();
+		internal static readonly object EVENT_TOOLCLICK = new Object();
+		internal static readonly object EVENT_TOOLDOUBLECLICK = new Object();
+		internal static readonly object EVENT_TOOLEDITERROR = new Object();
+		internal static readonly object EVENT_TOOLKEYDOWN = new Object();
+		internal static readonly object EVENT_TOOLKEYPRESS = new Object();
+		internal static readonly object EVENT_TOOLKEYUP = new Object();
+		internal static readonly object EVENT_TOOLVALUECHANGED = new Object();
+
+		#endregion Event Keys
 	}
 }
