@@ -310,7 +310,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region OnDoubleClick
 
 		// Implemented double-click support for the application menu button
-		protected override void OnDoubleClick( bool adjustableArea )
+		protected internal override void OnDoubleClick( bool adjustableArea )
 		{
 			// The flag is cleared so one press produces a single double-click notification.
 			// Double-clicks in the adjustable area, or without a recorded left press, go to the
@@ -335,7 +335,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		// 
 		#region OnMouseHover
 
-		protected override void OnMouseHover( )
+		protected internal override void OnMouseHover( )
 		{
 			if (  null != this.ToolbarsManager 
 				&& ! this.ToolbarsManager.Customizing )
@@ -368,7 +368,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region OnMouseLeave
 
-		protected override void OnMouseLeave( )
+		protected internal override void OnMouseLeave( )
 		{
 			UltraToolbarsManager tbsMgr = this.ToolbarsManager;
 			if ( null != tbsMgr )
@@ -601,7 +601,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return System.Windows.Automation.ControlType.Button;
 			}
 
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				// Use the resolved file menu button caption.
 				// 

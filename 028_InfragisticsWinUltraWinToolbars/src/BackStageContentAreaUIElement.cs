@@ -297,7 +297,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return ControlType.Group;
             }
 
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 // If no content is active yet, default content is assigned first, so the group
                 // name reflects what will be shown.

@@ -501,7 +501,7 @@ namespace Infragistics.Win.UltraWinToolbars
             /// <summary>
             /// Returns the value to be returned as the default name. This is generally the name of the element's type.
             /// </summary>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return "BackStage View";
             }

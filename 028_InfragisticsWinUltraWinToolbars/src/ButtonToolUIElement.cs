@@ -944,12 +944,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
 			base.OnClick();
 		}
 
-		protected override void OnDoubleClick(bool adjustableArea)
+		protected internal override void OnDoubleClick(bool adjustableArea)
 		{
 			// Disabled tools ignore double clicks.
 			if ( this.tool != null && this.tool.EnabledResolved == false )
@@ -998,7 +998,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{	
 			// Set before any early return, so the next click is not filtered out as a duplicate
 			// within the double-click window.
@@ -1034,7 +1034,7 @@ namespace Infragistics.Win.UltraWinToolbars
             return base.OnMouseDown (e, adjustableArea, ref captureMouseForElement);
 		}
 		
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			// get the ultra toolbars manager instance for this toolbarsmanager
 			// if it's null just exit
@@ -1099,7 +1099,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		}
 
-		protected override void OnMouseHover()
+		protected internal override void OnMouseHover()
 		{
 			if (this.IsMouseDown) return;
 
@@ -1119,7 +1119,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			UltraToolbarsManager toolbarsManager = this.ToolbarsManager;
 
@@ -1164,7 +1164,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		protected override void OnMouseMove( System.Windows.Forms.MouseEventArgs e )
+		protected internal override void OnMouseMove( System.Windows.Forms.MouseEventArgs e )
 		{
 			UltraToolbarsManager toolbarsManager = this.ToolbarsManager;
 
@@ -1195,7 +1195,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		protected override bool OnMouseUp( MouseEventArgs e )
+		protected internal override bool OnMouseUp( MouseEventArgs e )
 		{
 			// get the ultra toolbars manager instance for this toolbarsmanager
 			// if it's null just exit

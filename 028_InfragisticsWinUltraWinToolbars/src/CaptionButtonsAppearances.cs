@@ -687,7 +687,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Overridden. Returns the image attributes for this element.
         /// </summary>
-        protected override System.Drawing.Imaging.ImageAttributes GetImageAttributes(ref Infragistics.Win.UIElementDrawParams drawParams)
+        protected internal override System.Drawing.Imaging.ImageAttributes GetImageAttributes(ref Infragistics.Win.UIElementDrawParams drawParams)
 		{
 			System.Drawing.Imaging.ImageAttributes  attrs = base.GetImageAttributes( ref drawParams );
 
@@ -979,7 +979,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal ChevronUIElement( Infragistics.Win.UIElement parentElement, System.Drawing.Image image) 
 			: base( parentElement, image) { }
 
-		protected override System.Drawing.Imaging.ImageAttributes  GetImageAttributes(ref Infragistics.Win.UIElementDrawParams drawParams)
+		protected internal override System.Drawing.Imaging.ImageAttributes  GetImageAttributes(ref Infragistics.Win.UIElementDrawParams drawParams)
 		{
 			System.Drawing.Imaging.ImageAttributes  attrs = base.GetImageAttributes( ref drawParams );
 

@@ -2081,7 +2081,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return ControlType.Group;
             }
 
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return this.ContextualTabGroup.Caption;
             }

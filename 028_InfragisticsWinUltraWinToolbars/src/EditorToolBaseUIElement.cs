@@ -171,7 +171,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// When the left button had been pressed while over this element, when the mouse is released this method will getting called.
 		/// </summary>
-		protected override void OnClick() 
+		protected internal override void OnClick() 
 		{
 			if ( this.leftButtonDown == false )
 				return;
@@ -196,7 +196,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		/// <param name="adjustableArea">Indicates if the UIElement is over an adjustable area</param>
 		/// <seealso cref="UIElement.OnDoubleClick"/>
-		protected override void OnDoubleClick(bool adjustableArea)
+		protected internal override void OnDoubleClick(bool adjustableArea)
 		{
             EditorToolBase editorTool = this.tool as EditorToolBase;
 
@@ -218,7 +218,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <returns></returns>
 		/// <seealso cref="UIElement.OnMouseDown"/>
 		/// <remarks>Only applicable when the element is contained by an <see cref="UltraToolbarsManager"/></remarks>		
-		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			this.leftButtonDown = ( e.Button & MouseButtons.Left ) == MouseButtons.Left;
 			
@@ -250,7 +250,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called while the mouse is over this tool when it has been moved
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
             if ( this.ToolbarsManager == null || this.ToolbarsManager.Customizing == true )
 				return;
@@ -308,7 +308,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called while the mouse is hovering over the element
 		/// </summary>
-		protected override void OnMouseHover()
+		protected internal override void OnMouseHover()
 		{
 			// This reads ToolbarsManager without a null check, unlike the other mouse handlers in
 			// this class.
@@ -321,7 +321,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse is leaving this element.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			if ( this.ToolbarsManager == null || this.ToolbarsManager.Customizing == true )
                     return;
@@ -360,7 +360,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called while the mouse is moving over the element.
 		/// </summary>
 		/// <param name="e">MouseEventArgs</param>
-		protected override void OnMouseMove( MouseEventArgs e )
+		protected internal override void OnMouseMove( MouseEventArgs e )
 		{
 			if ( this.ToolbarsManager == null )
 				return;

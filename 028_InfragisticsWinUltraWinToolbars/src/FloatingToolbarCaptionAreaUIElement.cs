@@ -154,7 +154,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Overridden.  Called when the capture has been aborted and allows the element to perform needed cleanup.
         /// </summary>
-        protected override void OnCaptureAborted()
+        protected internal override void OnCaptureAborted()
         {
             // When capture is lost mid-drag, the drag must be ended here; otherwise the manager
             // would still treat the toolbar as being dragged.
@@ -180,7 +180,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Overridden.  Called when the left mouse button is double clicked on this element.  This will restore the toolbar to it's last docked location.
         /// </summary>
         /// <param name="adjustableArea">This element is not adjustable.</param>
-        protected override void OnDoubleClick(bool adjustableArea)
+        protected internal override void OnDoubleClick(bool adjustableArea)
         {
             // The button saved on the last mouse down or up is checked, so only a left-button
             // double click docks the toolbar again.
@@ -195,7 +195,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <param name="adjustableArea">True if click is over an adjustable area</param>
         /// <PARAM name="captureMouseForElement">Pass a reference to your element to capture the mouse</PARAM>.
         /// <returns>True to stop processing</returns>
-        protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+        protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
         {
             // The button is recorded before anything else so OnDoubleClick can tell which button
             // produced the double click.
@@ -225,7 +225,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Overridden.  Called when the mouse is moved over this element
         /// </summary>
         /// <PARAM name="e">MouseEventArgs</PARAM>
-        protected override void OnMouseMove(MouseEventArgs e)
+        protected internal override void OnMouseMove(MouseEventArgs e)
         {
             if (this.ToolbarsManager.IsToolbarBeingDragged(this.floatingToolbarWindow.Toolbar))
             {
@@ -251,7 +251,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </summary>
         /// <PARAM name="e">MouseEventArgs</PARAM>
         /// <returns>True to stop processing</returns>
-        protected override bool OnMouseUp(MouseEventArgs e)
+        protected internal override bool OnMouseUp(MouseEventArgs e)
         {
             this.SaveMouseButton(e.Button);
             // Releasing any button ends a drag in progress for this toolbar.
@@ -808,7 +808,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <param name="adjustableArea">True if click is over an adjustable area.</param>
         /// <param name="captureMouseForElement">Pass a reference to your element to capture the mouse.</param>
         /// <returns></returns>
-        protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+        protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
         {
             // Pressing the button hides any tooltip it is showing and turns off immediate display
             // mode.
@@ -819,7 +819,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Overridden.  Called when the mouse moves over this element and remains there for the appropriate period of time.  Used by the element to show a tool tip.
         /// </summary>
-        protected override void OnMouseHover()
+        protected internal override void OnMouseHover()
         {
             // Hovering turns on immediate display mode, which DisplayToolTip needs before it shows
             // anything.
@@ -830,7 +830,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Overridden. Called when the mouse leaves the control or a associated child tracking area by a distance greater than SystemIformation values for rectangle determined by <see cref="TrackingOriginX"/>and <see cref="TrackingOriginY"/>.
         /// </summary>
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             // Leaving hides the tooltip and marks the children for re-layout so hover visuals are
             // dropped.
@@ -843,7 +843,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Overridden.  Called when the mouse is moved over this element.
         /// </summary>
         /// <param name="e">MouseEventArgs</param>
-        protected override void OnMouseMove(MouseEventArgs e)
+        protected internal override void OnMouseMove(MouseEventArgs e)
         {
             this.DisplayToolTip();
             base.OnMouseMove(e);

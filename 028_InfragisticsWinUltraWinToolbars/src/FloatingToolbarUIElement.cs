@@ -204,7 +204,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Ends the resize the same way as mouse up, so the toolbar always gets an OnResizeEnd
         /// after OnResizeBegin.
         /// </summary>
-        protected override void OnCaptureAborted()
+        protected internal override void OnCaptureAborted()
         {
             this.resizeMetrics = null;
 
@@ -227,7 +227,7 @@ namespace Infragistics.Win.UltraWinToolbars
             base.OnLostFocus();
         }
 
-        protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+        protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
         {
             if ((e.Button & MouseButtons.Right) == MouseButtons.Right)
             {
@@ -285,7 +285,7 @@ namespace Infragistics.Win.UltraWinToolbars
             return base.OnMouseDown(e, adjustableArea, ref captureMouseForElement);
         }
 
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             if (this.floatingToolbarWindow != null)
                 this.floatingToolbarWindow.OnControlElementMouseEnter();
@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinToolbars
             base.OnMouseEnter();
         }
 
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             if (this.floatingToolbarWindow != null)
                 this.floatingToolbarWindow.OnControlElementMouseLeave();
@@ -301,7 +301,7 @@ namespace Infragistics.Win.UltraWinToolbars
             base.OnMouseLeave();
         }
 
-        protected override void OnMouseMove(MouseEventArgs e)
+        protected internal override void OnMouseMove(MouseEventArgs e)
         {
             if (this.ControlElement.ElementWithMouseCapture == this)
             {
@@ -520,7 +520,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Clears the drag state and ends the resize on every mouse up, even when no resize was
         /// started.
         /// </summary>
-        protected override bool OnMouseUp(MouseEventArgs e)
+        protected internal override bool OnMouseUp(MouseEventArgs e)
         {
             this.resizeMetrics = null;
 

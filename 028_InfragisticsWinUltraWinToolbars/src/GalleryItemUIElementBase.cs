@@ -285,7 +285,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <param name="adjustableArea">True if the mouse's location is within a border area</param>
         /// <param name="captureMouseForElement">An object that allows the element that is processing this method to specify another object that is to receive subsequent mouse messages.</param>
         /// <returns>True if no other element is to process the mouse down event. False if other elements are to process the event.</returns>
-        protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+        protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -311,7 +311,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <remarks>
         /// <p class="body">This method is invoked when the control is notified of a <see cref="System.Windows.Forms.Control.MouseEnter"/> event.</p>
         /// </remarks>
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             // The item is activated on enter only if the cursor has really moved. This stops a
             // scroll or relayout that puts the item under a still cursor from changing the active
@@ -330,7 +330,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Invoked when the mouse hovers over the element
 		/// </summary>
-		protected override void OnMouseHover()
+		protected internal override void OnMouseHover()
 		{
 			if (null != this.ToolbarsManager && false == this.ToolbarsManager.Customizing)
 			{
@@ -352,7 +352,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <remarks>
         /// <p class="body">This method is invoked when the control is notified of a <see cref="System.Windows.Forms.Control.MouseLeave"/> event.</p>
         /// </remarks>
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             if (!this.IgnoreMouseEvents)
             {
@@ -385,7 +385,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Invoked when a mouse is moved.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnMouseMove( MouseEventArgs e )
+		protected internal override void OnMouseMove( MouseEventArgs e )
 		{
 			Point pt = new Point( e.X, e.Y );
 
@@ -424,7 +424,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		/// <param name="e"></param>
 		/// <returns></returns>
-		protected override bool OnMouseUp( MouseEventArgs e )
+		protected internal override bool OnMouseUp( MouseEventArgs e )
 		{
 			// The pressed flag is cleared before any return, so a release outside the item also
 			// drops the pressed look.

@@ -996,7 +996,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Raised when the mouse leaves the element.
         /// </summary>
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             this.GalleryTool.ClearActiveItem(true, GalleryArea.Preview);
         }

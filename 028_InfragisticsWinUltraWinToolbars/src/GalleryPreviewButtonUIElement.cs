@@ -652,7 +652,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="adjustableArea">(Passed by value) true if the point is within an adjustable area of a container (e.g. the band separating two rows or columns of elements).</param>
 		/// <param name="captureMouseForElement">(Passed by reference) A reference to the element for which to try to capture the mouse. If null then the mouse isn't captured</param>
 		/// <returns>True if the element should capture the mouse on mouse down. The value of the 'captureMouseForElement' parameter determines which element will try to capture the mouse.</returns>
-		protected override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			// Use IgnoreNextMouseClick flag to keep track of whether the underlying toolbars manager needs
 			// to hide the drop down.
@@ -676,7 +676,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse hovers over the element. Displays the tooltip immediately.
 		/// </summary>
-		protected override void OnMouseHover()
+		protected internal override void OnMouseHover()
 		{
 			// Immediate mode must be set first, because DisplayToolTip does nothing unless the
 			// flag is on.
@@ -692,7 +692,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// without any button being pushed, or if a button is released on an element
 		/// that doesn't support being pushed.
 		/// </summary>
-		protected override void OnMouseLeave( )
+		protected internal override void OnMouseLeave( )
 		{
 			this.HideToolTip( );
 

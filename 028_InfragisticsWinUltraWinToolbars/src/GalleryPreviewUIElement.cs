@@ -356,7 +356,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="captureMouseForElement">To capture mouse for an element, set the captureMouseForElement parameter to the element for which to
 		/// capture the mouse. In that case, elements property will be sent a mouse message like mouse move, mouse up etc... </param>
 		/// <returns>True to cancel all further processing of the mouse message.</returns> 
-		protected override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			// The MouseDown message is being sent on the 1st click, because the MouseClick might not be sent,
 			// always set this to true to ensure that the MouseClick will not be processed.                    
@@ -372,7 +372,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
         /// Called when the mouse enters Rect.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			UltraToolbarsManager tbManager = this.ToolbarsManager;
 
@@ -401,7 +401,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
         /// Called when the mouse leaves the Rect.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			// Leaving clears forced-active drawing, but an open drop-down keeps the tool active so
 			// it stays highlighted while open.

@@ -201,7 +201,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Returns true if the collection has no members.
         /// </summary>
         [EditorBrowsable( EditorBrowsableState.Never )]
-        protected override bool PreventSerialization 
+        protected internal override bool PreventSerialization 
         {
             get
             {
@@ -804,7 +804,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Returns true if the collection has no members.
         /// </summary>
         [EditorBrowsable( EditorBrowsableState.Never )]
-        protected override bool PreventSerialization 
+        protected internal override bool PreventSerialization 
         {
             get
             {

@@ -3070,7 +3070,7 @@ namespace Infragistics.Win.UltraWinToolbars
             #endregion //GetControlType
 
             #region GetDefaultName
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return this.Item.Title;
             }

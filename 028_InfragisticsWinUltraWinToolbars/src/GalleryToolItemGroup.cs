@@ -1127,7 +1127,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return ControlType.Group;
             }
 
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return this.Group.Text;
             }

@@ -205,7 +205,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Indicates whether the collection should be serialized with the instance of the control that owns it.
 		/// </summary>
 		[ EditorBrowsable( EditorBrowsableState.Never ) ]
-		protected override bool PreventSerialization
+		protected internal override bool PreventSerialization
 		{
 			get
 			{

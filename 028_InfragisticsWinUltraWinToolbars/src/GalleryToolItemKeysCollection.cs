@@ -196,7 +196,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </summary>
         /// <seealso cref="GalleryToolItem"/>
         [EditorBrowsable(EditorBrowsableState.Never)]
-        protected override bool PreventSerialization
+        protected internal override bool PreventSerialization
         {
             get
             {

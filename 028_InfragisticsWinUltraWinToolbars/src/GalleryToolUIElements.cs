@@ -98,7 +98,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="adjustableArea"></param>
 		/// <param name="captureMouseForElement"></param>
 		/// <returns></returns>
-		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			PopupGalleryTool galleryTool = this.GalleryTool;
 			UltraToolbarsManager manager = galleryTool.ToolbarsManager;
@@ -138,7 +138,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse enters the element.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			this.GalleryTool.IsFilterBarActive = true;
 		}
@@ -146,7 +146,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse leaves the element.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			this.GalleryTool.IsFilterBarActive = false;
 		}
@@ -339,7 +339,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			/// Gets the name used when none was provided
 			/// </summary>
 			/// <returns></returns>
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				return "Gallery Filter";
 			}

@@ -264,7 +264,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// implement a different behavior ( which would be reflected when the Invalidate method was called
 		/// previously in OnMouseInvalidation ) in the OnMouseEnter method.</p>
 		/// </remarks>
-		protected override void OnMouseEnter( )
+		protected internal override void OnMouseEnter( )
 		{
 			UltraToolbarsManager toolbarsMgr = this.ToolbarsManager;
 
@@ -292,7 +292,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse pointer is hovering over the element.
 		/// </summary>
-		protected override void OnMouseHover( )
+		protected internal override void OnMouseHover( )
 		{
 			// Don't show the tool tip while the button is pressed down.
 			//
@@ -317,7 +317,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse leaves the element.
 		/// </summary>
-		protected override void OnMouseLeave( )
+		protected internal override void OnMouseLeave( )
 		{
 			UltraToolbarsManager toolbarsMgr = this.ToolbarsManager;
 

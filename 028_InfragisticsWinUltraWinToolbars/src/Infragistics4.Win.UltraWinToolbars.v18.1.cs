@@ -993,7 +993,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return System.Windows.Automation.ControlType.ToolBar;
 			}
 
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				return "Application Menu Footer Toolbar";
 			}
@@ -1031,7 +1031,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return this.DockArea;
 			}
 
-			protected override OrientationType GetOrientation()
+			protected internal override OrientationType GetOrientation()
 			{
 				return OrientationType.Horizontal;
 			}

@@ -138,7 +138,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </remarks>
         ///
         /// <seealso cref="Infragistics.Win.UIElement.Enabled"/>
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
             // If we didn't get a mouse down then we
             // shouldn't be processing this click (drag off)
@@ -174,7 +174,7 @@ namespace Infragistics.Win.UltraWinToolbars
         ///
         /// <seealso cref="Infragistics.Win.UltraWinToolbars.UltraToolbarsManager.InitializeTool"/>
         /// <seealso cref="Infragistics.Win.UIElement.Enabled"/>
-        protected override void OnDoubleClick(bool adjustableArea)
+        protected internal override void OnDoubleClick(bool adjustableArea)
         {
             if (this.Tool is TaskPaneToolbarLabelTool)
             {
@@ -204,7 +204,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// it is occuring in the element's 'adjustable area'.  See the base
 		/// method for details.</param>
         /// <param name="captureMouseForElement">If non-null, the  object's UI element will capture the mouse and direct notifications to this element.</param>
-		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref Infragistics.Win.UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref Infragistics.Win.UIElement captureMouseForElement)
 		{
             // Record whether the left button is down... We only handle left buttons
             leftButtonDown = (e.Button & System.Windows.Forms.MouseButtons.Left) == System.Windows.Forms.MouseButtons.Left ;
@@ -226,7 +226,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Called when the mouse enters the element's rectangle.
         /// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			UltraToolbarsManager toolbarsManager = this.ToolbarsManager;
 			if ( toolbarsManager == null || toolbarsManager.Customizing )
@@ -245,7 +245,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Called when the mouse stops moving within the element.
         /// </summary>
-		protected override void OnMouseHover()
+		protected internal override void OnMouseHover()
 		{
 			UltraToolbarsManager toolbarsManager = this.ToolbarsManager;
 			if ( toolbarsManager == null )
@@ -264,7 +264,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Called when the mouse leaves the element's rectangle.
         /// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			UltraToolbarsManager toolbarsManager = this.ToolbarsManager;
 			if ( toolbarsManager == null || toolbarsManager.Customizing )
@@ -286,7 +286,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		 /// Called when the mouse is moved within the element.
 		 /// </summary>
 		 /// <param name="e">Provides information about the system mouse event.</param>
-		protected override void OnMouseMove(MouseEventArgs e)
+		protected internal override void OnMouseMove(MouseEventArgs e)
 		{
 			UltraToolbarsManager toolbarsManager = this.ToolbarsManager;
 			if ( toolbarsManager == null || toolbarsManager.Customizing )

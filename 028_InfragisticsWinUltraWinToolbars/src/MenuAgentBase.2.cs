@@ -57,7 +57,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				#region GetDefaultName
 		
-		protected override string GetDefaultName()
+		protected internal override string GetDefaultName()
 		{
 			PopupToolBase popupTool = this.MenuAgent.PopupTool;
 			if (null != popupTool)
@@ -138,7 +138,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				#region GetOrientation
 
-		protected override System.Windows.Automation.OrientationType GetOrientation()
+		protected internal override System.Windows.Automation.OrientationType GetOrientation()
 		{
 			return System.Windows.Automation.OrientationType.Vertical;
 		}

@@ -2039,7 +2039,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			#region GetDefaultName
 
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				MenuItemBase m = this.MenuItem;
 				string text = m.Text;

@@ -62,7 +62,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		[
 		EditorBrowsable( EditorBrowsableState.Never )
 		]
-		protected override bool PreventSerialization { get { return 0 == this.Count; } }
+		protected internal override bool PreventSerialization { get { return 0 == this.Count; } }
 
 		#endregion // PreventSerialization
 

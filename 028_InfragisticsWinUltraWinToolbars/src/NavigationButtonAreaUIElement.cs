@@ -97,7 +97,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			/// Gets the default UI Automation name for this element.
 			/// </summary>
 			/// <returns>The default name of the element.</returns>
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				return "Navigation Area";
 			}
@@ -621,7 +621,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			/// Gets the default UI Automation name for this element.
 			/// </summary>
 			/// <returns>The default name of the element.</returns>
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				ToolBase tool = this.TaskPaneNavigationTool;
 				string captionResolved = tool.CaptionResolved;
@@ -990,7 +990,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called when user double-clicks on the element.
 		/// </summary>
 		/// <param name="adjustableArea">True if the mouse was over the adjustable area of the element</param>
-		protected override void OnDoubleClick( bool adjustableArea )
+		protected internal override void OnDoubleClick( bool adjustableArea )
 		{
 			if ( null != this.Tool && !this.Tool.EnabledResolved )
 				return;
@@ -1008,7 +1008,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="e">Arguments that contain information about mouse buttons and position</param>
 		/// <param name="captureMouseForElement">Settable UIElement reference that will capture the mouse once the mousedown processing is complete</param>
 		/// <param name="adjustableArea">True if the mouse was down over the adjustable area of the element</param>		
-		protected override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			// Returning true while customizing or disabled means the base mouse-down handling is
 			// skipped.
@@ -1033,7 +1033,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse enters the element
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			if( this.ToolbarsManager == null || this.ToolbarsManager.Customizing )
 				return;
@@ -1082,7 +1082,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Causes the element to be invalidated and repainted if the HotTracked state is changed.
 		/// </summary>
-		protected override void OnMouseHover()
+		protected internal override void OnMouseHover()
 		{
 			if ( null == this.ToolbarsManager )
 				return;
@@ -1101,7 +1101,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse leaves the element
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			if( this.ToolbarsManager == null || this.ToolbarsManager.Customizing )
 				return;
@@ -1138,7 +1138,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Causes the element to be invalidated and repainted if the HotTracked state is changed.
 		/// </summary>
 		/// <param name="e">MouseEventArgArguments</param>
-		protected override void OnMouseMove( System.Windows.Forms.MouseEventArgs e )
+		protected internal override void OnMouseMove( System.Windows.Forms.MouseEventArgs e )
 		{
 			if ( null == this.ToolbarsManager || this.ToolbarsManager.Customizing )
 				return;

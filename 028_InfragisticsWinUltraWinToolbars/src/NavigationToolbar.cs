@@ -2267,7 +2267,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     return ControlType.Button;
                 }
 
-                protected override string GetDefaultName()
+                protected internal override string GetDefaultName()
                 {
                     return this.ButtonType.ToString();
                 }

@@ -1251,7 +1251,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Overriden. Called when this control receives a <see cref="GestureEventIds.QueryStatus"/> Gesture event.
 		/// </summary>
 		/// <param name="e">Event parameter.</param>
-		protected override void OnGestureQueryStatus(GestureQueryStatusEventArgs e)
+		protected internal override void OnGestureQueryStatus(GestureQueryStatusEventArgs e)
 		{
 			// Any gesture area from a previous gesture is cleared, which also clears
 			// GestureInProgress on the manager.
@@ -1271,7 +1271,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Overriden. Called when this control receives a <see cref="GestureEventIds.Starting"/> Gesture event.
 		/// </summary>
 		/// <param name="e">Event parameter.</param>
-		protected override void OnGestureStarting(GestureStartingEventArgs e)
+		protected internal override void OnGestureStarting(GestureStartingEventArgs e)
 		{
 			// Raise the GestureStarting event
 			//
@@ -1308,7 +1308,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// handled.
 		/// </summary>
 		/// <param name="e">Event parameter.</param>
-		protected override void OnGestureCompleted(GestureCompletedEventArgs e)
+		protected internal override void OnGestureCompleted(GestureCompletedEventArgs e)
 		{
 			this.CurrentGestureArea = UltraToolbarsDockArea.GestureAreaType.None; 
 
@@ -1328,7 +1328,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Overriden. Called when this control receives a <see cref="GestureEventIds.Pan"/> Gesture event.
 		/// </summary>
 		/// <param name="e">Event parameter.</param>
-		protected override void OnPanGesture(PanGestureEventArgs e)
+		protected internal override void OnPanGesture(PanGestureEventArgs e)
 		{
 			// Raise the PanGesture event
 			//
@@ -1353,7 +1353,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Overriden. Called when this control receives a <see cref="GestureEventIds.Zoom"/> Gesture event.
 		/// </summary>
 		/// <param name="e">Event parameter.</param>
-		protected override void OnZoomGesture(ZoomGestureEventArgs e)
+		protected internal override void OnZoomGesture(ZoomGestureEventArgs e)
 		{
 			// Raise the ZoomGesture event
 			//
@@ -1369,7 +1369,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Overriden. Called when this control receives a <see cref="GestureEventIds.Rotate"/> Gesture event.
 		/// </summary>
 		/// <param name="e">Event parameter.</param>
-		protected override void OnRotateGesture(RotateGestureEventArgs e)
+		protected internal override void OnRotateGesture(RotateGestureEventArgs e)
 		{
 			// Raise the RotateGesture event
 			//
@@ -1385,7 +1385,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Overriden. Called when this control receives a <see cref="GestureEventIds.PressAndTap"/> Gesture event.
 		/// </summary>
 		/// <param name="e">Event parameter.</param>
-		protected override void OnPressAndTapGesture(PressAndTapGestureEventArgs e)
+		protected internal override void OnPressAndTapGesture(PressAndTapGestureEventArgs e)
 		{
 			// Raise the PressAndTapGesture event
 			//
@@ -1401,7 +1401,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Overriden. Called when this control receives a <see cref="GestureEventIds.TwoFingerTap"/> Gesture event.
 		/// </summary>
 		/// <param name="e">Event parameter.</param>
-		protected override void OnTwoFingerTapGesture(TwoFingerTapGestureEventArgs e)
+		protected internal override void OnTwoFingerTapGesture(TwoFingerTapGestureEventArgs e)
 		{
 			// Don't do anything with this gesture
 			// -----------------------------------
@@ -1420,7 +1420,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Overriden. Called when this control receives a <see cref="GestureEventIds.PressAndHold"/> Gesture event.
 		/// </summary>
 		/// <param name="e">Event parameter.</param>
-		protected override void OnPressAndHoldGesture(PressAndHoldGestureEventArgs e)
+		protected internal override void OnPressAndHoldGesture(PressAndHoldGestureEventArgs e)
 		{
 			// Raise the PressAndHoldGesture event
 			//

@@ -384,7 +384,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				#endregion // GetControlType
 
 				#region GetDefaultName
-				protected override string GetDefaultName()
+				protected internal override string GetDefaultName()
 				{
 					switch (this.SubItemType)
 					{

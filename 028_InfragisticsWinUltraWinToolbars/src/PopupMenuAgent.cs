@@ -738,7 +738,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region OnClick
 
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
 			// Only proceed if the left button went down while the mouse was in this element.
 			//
@@ -755,7 +755,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#endregion // OnClick
 
 		#region OnMouseDown
-		protected override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			// This records the press without taking mouse capture, because the method returns
 			// false.
@@ -788,7 +788,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#endregion // OnMouseEnter
 
 		#region OnMouseLeave
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			base.OnMouseLeave();
 

@@ -806,7 +806,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the element is clicked.
 		/// </summary>
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
 		}
 
@@ -818,7 +818,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Called when the mouse is double-clicked.
         /// </summary>
         /// <param name="adjustableArea">Indicates whether the mouse is in the row select area or not.</param>
-        protected override void OnDoubleClick(bool adjustableArea)
+        protected internal override void OnDoubleClick(bool adjustableArea)
         {
             this.OnClick();
         }
@@ -860,7 +860,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="adjustableArea">Flag that indicates whether mouse was in resize capable area.</param>
 		/// <param name="captureMouseForElement">An output parameter to indicate mouse should be captured for the specified element.</param>
 		/// <returns>Boolean indicating whether another element should be immediately re-preappraised as a result of this call.</returns>
-		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			UltraToolbarsManager ptMgr = this.ToolbarsManager;
 
@@ -956,7 +956,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse enters the UIElement.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			UltraToolbarsManager ptMgr = this.ToolbarsManager;
 
@@ -1055,7 +1055,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Overridden.
 		/// </summary>
-		protected override void OnMouseHover()
+		protected internal override void OnMouseHover()
 		{
 			UltraToolbarsManager ptMgr = this.ToolbarsManager;
 			if ( ptMgr != null && this.MenuItem != null && this.MenuItem.CanDisplayToolTip )
@@ -1088,7 +1088,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse leaves the UIElement.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			UltraToolbarsManager ptMgr = this.ToolbarsManager;
 
@@ -1129,7 +1129,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		/// <param name="e">MouseEventArgs that contains event data.</param>
 		/// <returns>Boolean indicating whether another element should be immediately re-preappraised as a result of this call.</returns>
-		protected override bool OnMouseUp(MouseEventArgs e)
+		protected internal override bool OnMouseUp(MouseEventArgs e)
 		{
 			bool ret = false;
 			Point pt = new Point(e.X, e.Y);

@@ -400,7 +400,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="adjustableArea">true if in adjustable area</param>
 		/// <param name="captureMouseForElement">output parameter which is set to the element which should capture the mouse - defaults to null</param>
 		/// <returns>True if the event was handled/consumed and should not be passed on. Returning true will cause the mousedown to not be passed along the positionchain or typed down to the development environment's handler for the corresponding event.</returns>
-		protected override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			// Only tracks the pressed look; the mouse-down itself is still handled by the base
 			// class.
@@ -438,7 +438,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse leaves the element.
 		/// </summary>
-		protected override void OnMouseLeave() 
+		protected internal override void OnMouseLeave() 
 		{
 			// Clearing hot tracking also drops the pressed look, since isMouseDown is only read
 			// while hot-tracked.
@@ -460,7 +460,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		/// <param name="e">Contains the event data.</param>
 		/// <returns>True if the event was handled/consumed and should not be passed on. Returning true will cause the mouseup to not be passed along the positionchain or typed down to the development environment's handler for the corresponding event.</returns>
-		protected override bool OnMouseUp(System.Windows.Forms.MouseEventArgs e)
+		protected internal override bool OnMouseUp(System.Windows.Forms.MouseEventArgs e)
 		{
 			// Clears the pressed state set in OnMouseDown.
 			this.isMouseDown = false;

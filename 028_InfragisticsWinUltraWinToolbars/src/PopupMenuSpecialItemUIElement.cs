@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse enters the control.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			// Hover borders are drawn on this item, so any open submenu is closed and pending
 			// drop-downs are canceled to leave only one highlighted item.

@@ -2989,7 +2989,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				#region GetDefaultName
 
-				protected override string GetDefaultName()
+				protected internal override string GetDefaultName()
 				{
 					var name = this.Tool.CaptionResolved;
 
@@ -3122,7 +3122,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				#region GetDefaultName
 
-				protected override string GetDefaultName()
+				protected internal override string GetDefaultName()
 				{
 					var name = this.Tool.CaptionResolved;
 

@@ -473,7 +473,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <remarks>
 		/// Elements should override this method to provide mouse enabled UI capabilities.
 		/// </remarks>
-		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			// Let the parent popup tool element process the mouse down.
 			//
@@ -498,7 +498,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Called when the mouse enters the UIElement's area.
         /// </summary>
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             // set our indicator that we're in a mouse over state
             //
@@ -519,7 +519,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Called when the mouse leaves the UIElement's area.
         /// </summary>
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             // set our indicator that we're no longer in a mouse over state
             //

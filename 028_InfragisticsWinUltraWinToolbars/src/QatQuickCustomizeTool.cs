@@ -719,7 +719,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Overridden. It is called when the mouse button is release over the element
         /// </summary>
 		/// <param name="e">MouseEventArgs instance containing the event data</param>
-        protected override bool OnMouseUp( System.Windows.Forms.MouseEventArgs e )
+        protected internal override bool OnMouseUp( System.Windows.Forms.MouseEventArgs e )
         {
 			// A right click on a toolbar whose tools have not been bumped shows the popup.
 			//

@@ -82,7 +82,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return System.Windows.Automation.ControlType.ToolBar;
 			}
 
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				return "Quick Access Toolbar";
 			}
@@ -107,7 +107,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return new List<FragmentUIAProviderStub>(new FragmentUIAProviderStub[] { this.ToolsStub, this.QuickCustomizeToolStub });
 			}
 
-			protected override System.Windows.Automation.OrientationType GetOrientation()
+			protected internal override System.Windows.Automation.OrientationType GetOrientation()
 			{
 				return System.Windows.Automation.OrientationType.Horizontal;
 			}

@@ -373,7 +373,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #region OnMouseLeave
 
-        protected override void OnMouseHover()
+        protected internal override void OnMouseHover()
 		{
 			if (this.group != null && 
 				this.group.SettingsResolved.ShowToolTips &&
@@ -418,7 +418,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			base.OnMouseHover ();
 		}
 
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
 			if (this.group != null && 
 				this.group.SettingsResolved.ShowToolTips && 

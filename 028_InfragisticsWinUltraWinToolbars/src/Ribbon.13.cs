@@ -63,7 +63,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			#region Base Overrides
 
-			protected override bool AfterMouseDownTab( UIElement element, ITabItem tab, MouseEventArgs e )
+			protected internal override bool AfterMouseDownTab( UIElement element, ITabItem tab, MouseEventArgs e )
 			{
 				// Returns true regardless of what the base returns.
 				base.AfterMouseDownTab (element, tab, e);
@@ -75,7 +75,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return new RibbonTabItemAreaUIElement(parentElement, this.ribbon);
 			}
 
-			protected override void DoubleClickTab(UIElement element, ITabItem tab)
+			protected internal override void DoubleClickTab(UIElement element, ITabItem tab)
 			{
 				// toggle the minimized state (presumed to have been done by the first click)
 				if (!this.ribbon.ToolbarsManager.IsDesignMode &&
@@ -87,7 +87,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				base.DoubleClickTab(element, tab);
 			}
 
-			protected override bool DrawTabBorders(ITabItem tab, ref UIElementDrawParams drawParams)
+			protected internal override bool DrawTabBorders(ITabItem tab, ref UIElementDrawParams drawParams)
 			{
 				// There's no need to draw the borders on the selected tab in office2007. We would
 				// draw the tab focus or hottrack borders but we need to pass true to indicate that
@@ -126,7 +126,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return base.GetGroupPreferredExtent(groupId);
 			}
 
-			protected override UIElement GetTabItemUIElement(ITabItem tab, UIElement parentElement, UIElement previousElement, TabState state)
+			protected internal override UIElement GetTabItemUIElement(ITabItem tab, UIElement parentElement, UIElement previousElement, TabState state)
 			{
 				// An existing RibbonTabItemUIElement is reused; a new one is created only when the
 				// previous element is null or of another type.
@@ -139,7 +139,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return tabElement;
 			}
 
-			protected override Type GetTabItemUIElementType(ITabItem tab)
+			protected internal override Type GetTabItemUIElementType(ITabItem tab)
 			{
 				return typeof(RibbonTabItemUIElement);
 			}
@@ -151,7 +151,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return ribbonTab != null && ribbonTab.ContextualTabGroup != null;
 			}
 
-			protected override void MouseLeaveTab(ITabItem tab)
+			protected internal override void MouseLeaveTab(ITabItem tab)
 			{
 				base.MouseLeaveTab(tab);
 				bool useAnimations = this.ribbon.AreTransitionsEnabled;
@@ -174,7 +174,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 			}
 
-			protected override void ResolveTabLineAppearance(ref AppearanceData appearanceData, ref AppearancePropFlags requestedProps)
+			protected internal override void ResolveTabLineAppearance(ref AppearanceData appearanceData, ref AppearancePropFlags requestedProps)
 			{
 				// only override to resolve the border color
 				RibbonStyle s = this.ribbon.Style;
@@ -212,7 +212,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				base.ResolveTabLineAppearance(ref appearanceData, ref requestedProps);
 			}
 
-			protected override void ShouldDrawGlow(ITabItem tab, out bool shouldDraw, out Color glowColor, out GlowOrientation glowOrientation, out int circleExtentPercentage, out int firstFalloff, out int secondFalloff, out bool drawAmbientGlow)
+			protected internal override void ShouldDrawGlow(ITabItem tab, out bool shouldDraw, out Color glowColor, out GlowOrientation glowOrientation, out int circleExtentPercentage, out int firstFalloff, out int secondFalloff, out bool drawAmbientGlow)
 			{
 				// No glow while a touch gesture is in progress; every out parameter still must be
 				// assigned before returning.
@@ -359,7 +359,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 			}
 
-			protected override bool ShouldSuppressTabHighlightGlow(ITabItem tab)
+			protected internal override bool ShouldSuppressTabHighlightGlow(ITabItem tab)
 			{
 				if (this.ribbon.ToolbarsManager.GestureInProgress)
 					return true;
@@ -383,7 +383,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return base.ShouldSuppressTabHighlightGlow( tab );
 			}
 
-			protected override void TabClick(ITabItem tab)
+			protected internal override void TabClick(ITabItem tab)
 			{
 				// we have to call CloseUp synchronously because otherwise
 				// the IsTabPopupOpen would be false...however, its fine if we just
@@ -537,7 +537,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             #region ShowTabSeparators
 
-            protected override bool ShowTabSeparators
+            protected internal override bool ShowTabSeparators
             {
                 get
                 {

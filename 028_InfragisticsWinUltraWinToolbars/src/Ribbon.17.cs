@@ -169,7 +169,7 @@ namespace Infragistics.Win.UltraWinToolbars
             /// <summary>
             /// Returns the default name of the ribbon.
             /// </summary>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return "ribbon";
             }
@@ -197,7 +197,7 @@ namespace Infragistics.Win.UltraWinToolbars
             /// <summary>
             /// Returns the orientation of the ribbon.
             /// </summary>
-            protected override OrientationType GetOrientation()
+            protected internal override OrientationType GetOrientation()
             {
                 return OrientationType.None;
             }

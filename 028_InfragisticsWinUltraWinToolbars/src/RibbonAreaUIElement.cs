@@ -695,7 +695,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="adjustableArea">True if the mouse is the adjustable area.</param>
 		/// <param name="captureMouseForElement">Receives the element that should capture the mouse.</param>
 		/// <returns>True if the MouseEventArgs should NOT be processed by the base</returns>
-        protected override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+        protected internal override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
         {
             // A left click on the ribbon should make the tool that is in edit mode exit edit mode, since
             // focus is not moved to the toolbars manager in the mouse down.

@@ -360,19 +360,19 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             return NativeWindowMessages.HTCLIENT;
         }
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             this.isActiveTool = true;
             base.OnMouseEnter();
         }
-        protected override void OnMouseHover()
+        protected internal override void OnMouseHover()
         {
             if ( this.ribbon != null )
                 this.ribbon.DisplayFormCaptionToolTip( this.id );
 
             base.OnMouseHover();
         }
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             if ( this.ribbon != null && this.ribbon.ToolbarsManager != null )
                 this.ribbon.ToolbarsManager.HideToolTip();
@@ -510,7 +510,7 @@ namespace Infragistics.Win.UltraWinToolbars
             /// <summary>
             /// It is recommended that controls do not use names and each control just defines an automation id.
             /// </summary>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return this.Id.ToString();
             }
@@ -603,7 +603,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             base.PositionChildElements();
         }
-        protected override GdiDrawStringFlags GdiDrawStringFlags
+        protected internal override GdiDrawStringFlags GdiDrawStringFlags
         {
             get
             {

@@ -97,7 +97,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Called when mouse hovers over this instance.
         /// </summary>
-        protected override void OnMouseHover()
+        protected internal override void OnMouseHover()
         {
             if ( this.ToolbarsManager != null && !this.ToolbarsManager.Customizing )
             {
@@ -145,7 +145,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Called when mouse leaves this instance.
         /// </summary>
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             UltraToolbarsManager manager = this.ToolbarsManager;
 

@@ -89,7 +89,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return ControlType.Group;
             }
 
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 string caption = this.RibbonGroup.Caption;
 
@@ -287,7 +287,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     return ControlType.Button;
                 }
 
-                protected override string GetDefaultName()
+                protected internal override string GetDefaultName()
                 {
                     string name = this.Tool.CaptionResolved;
 
@@ -389,7 +389,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return ControlType.Group;
             }
 
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 string caption = this.RibbonGroup.Caption;
 

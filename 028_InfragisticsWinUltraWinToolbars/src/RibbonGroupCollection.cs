@@ -116,7 +116,7 @@ namespace Infragistics.Win.UltraWinToolbars
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]
-        protected override bool PreventSerialization
+        protected internal override bool PreventSerialization
         {
             get
             {

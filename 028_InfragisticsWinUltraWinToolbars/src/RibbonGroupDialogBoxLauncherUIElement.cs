@@ -362,7 +362,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Overridden. Causes MouseHover event of the tool to be fired so that the tooltip can be displayed.
         /// </summary>
-        protected override void OnMouseHover()
+        protected internal override void OnMouseHover()
         {
             // This assumes Group is not null when tool tips are checked.
             if (this.tool != null && this.tool.ToolbarsManagerInControl != null && this.Group.SettingsResolved.ShowToolTips)
@@ -377,7 +377,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Overridden. Causes tool hover tooltip to be hidden.
         /// </summary>
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             if (this.tool != null && this.tool.ToolbarsManagerInControl != null)
                 this.tool.ToolbarsManagerInControl.HideToolTip(this.tool);

@@ -300,7 +300,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             #region OnMouseEnter
 
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             this.group.IsHotTracked = true;
             this.Invalidate();
@@ -316,7 +316,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #region OnMouseLeave
 
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             this.group.IsHotTracked = false;
             this.Invalidate();

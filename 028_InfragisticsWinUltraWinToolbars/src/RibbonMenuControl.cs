@@ -695,7 +695,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 isContentArea = ribbonPagerAreaUIElement.GetAncestor(typeof(RibbonTabPageUIElement)) != null;
             }
 
-            protected override System.Windows.Automation.OrientationType GetOrientation()
+            protected internal override System.Windows.Automation.OrientationType GetOrientation()
             {
                 return this.RibbonPagerAreaUIElement.Orientation == Orientation.Vertical ? System.Windows.Automation.OrientationType.Vertical : System.Windows.Automation.OrientationType.Horizontal;
             }
@@ -710,7 +710,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return System.Windows.Automation.ControlType.Pane;
             }
 
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return isContentArea ? "Lower Ribbon" : "Ribbon Tabs";
             }

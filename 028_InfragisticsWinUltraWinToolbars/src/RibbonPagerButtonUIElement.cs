@@ -657,7 +657,7 @@ namespace Infragistics.Win.UltraWinToolbars
             /// <summary>
             /// Returns the name of the managed UIElement.
             /// </summary>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return string.Format( "Scroll {0}", this.orientation.ToString() );
             }

@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="adjustableArea">True if it is being called for an adjustable area.</param>
 		/// <param name="captureMouseForElement">Since this is set to the element for which this method is called, the element can change it to return a different element for which OnMouseUp gets called. This is used by the scroll buttons of the AutoHide container to capture mouse on the scroll button elements.</param>
 		/// <returns>True to capture the mouse. Normally you would return the result of the base class implementation.</returns>
-		protected override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref Infragistics.Win.UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref Infragistics.Win.UIElement captureMouseForElement )
 		{
 			// Return right away in the case of popup area ribbon. Popup area ribbon doesn't support minimization.
 			// The ribbon's tab popup tools are what get displayed in the popup area ribbon.

@@ -321,7 +321,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return ControlType.TabItem;
 			}
 
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
 			{
 				string name = this.RibbonTab.Caption;
 

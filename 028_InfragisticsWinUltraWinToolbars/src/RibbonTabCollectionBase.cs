@@ -170,7 +170,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>Returns true if the collection should not be serialized.</summary>
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		protected override bool PreventSerialization { get { return this.Count == 0; } }
+		protected internal override bool PreventSerialization { get { return this.Count == 0; } }
 		#endregion PreventSerialization
 
 		#region CreateArray

@@ -180,7 +180,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Invoked when the element is clicked
 		/// </summary>
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
 			base.OnClick ();
 
@@ -202,7 +202,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="e">A MouseEventArgs that contains the event data.</param>
 		/// <param name="adjustableArea">Indicates whether the are pressed on is an adjustable area like a border for resizing.</param>
 		/// <param name="captureMouseForElement">set to the element to capture mouse events for.</param>
-		protected override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			// Only react to present LButton
 			this.leftButtonDown = ( e.Button & MouseButtons.Left ) == MouseButtons.Left;
@@ -215,7 +215,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// called when the mouse enters the element. Derived class
 		/// should override and call base.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{		
 			base.OnMouseEnter ();
 
@@ -236,7 +236,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// called when the mouse leaves the element. Derived class
 		/// should override and call base.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{		
 			base.OnMouseLeave ();
 

@@ -260,7 +260,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="e">A MouseEventArgs that contains the event data.</param>
 		/// <param name="adjustableArea">Indicates whether the area pressed on is an adjustable area like a border for resizing.</param>
 		/// <param name="captureMouseForElement">set to the element to capture mouse events for.</param>
-		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			// A left press on an enabled tool toggles the drop-down, except while customizing.
 			if ( e.Button == MouseButtons.Left && 
@@ -307,7 +307,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse is hovering over the element.
 		/// </summary>
-		protected override void OnMouseHover() 
+		protected internal override void OnMouseHover() 
 		{
 			if ( null != this.Tool && this.Tool.ShouldDisplayToolTip )
 			{
@@ -330,7 +330,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse leaves the element.
 		/// </summary>
-		protected override void OnMouseLeave( ) 
+		protected internal override void OnMouseLeave( ) 
 		{
 			// ForceDrawAsActive is cleared even while customizing, before the other checks.
 			this.Tool.ForceDrawAsActive = false;
@@ -362,7 +362,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse enters the element.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			UltraToolbarsManager tbsMgr = this.ToolbarsManager;
 			
@@ -425,7 +425,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// the mouse doesn't leave the element.
 		/// </summary>
 		/// <param name="e">A MouseEventArgs that contains the event data.</param>
-		protected override void OnMouseMove( MouseEventArgs e )
+		protected internal override void OnMouseMove( MouseEventArgs e )
 		{
 			UltraToolbarsManager tbsMgr = this.ToolbarsManager;
 			

@@ -321,7 +321,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Invoked when mouse capture has been aborted for this element and the element should react accordingly.
 		/// </summary>
-		protected override void OnCaptureAborted()
+		protected internal override void OnCaptureAborted()
 		{
 			// An aborted drag still reports the end of the resize, so the begin and end
 			// notifications always come in pairs.

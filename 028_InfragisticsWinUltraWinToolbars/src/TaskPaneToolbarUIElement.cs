@@ -239,7 +239,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// be called until one returns true.
         /// </p>
         /// </remarks>
-        protected override void OnDoubleClick (bool adjustableArea) 
+        protected internal override void OnDoubleClick (bool adjustableArea) 
 		{
 			// The double-click logic is in a separate method so it can be called from elsewhere.
 			//
@@ -261,7 +261,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// OnMouseDown is called whenever the mouse is depressed and a respective element has been hit by the supplied point.
 		/// </p>
 		/// </remarks>
-		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			// save which mouse button was pressed.
 			this.SaveMouseButton(e.Button);
@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// OnMouseUp is called whenever the an element has the mouse captured and the mouse has been depressed and a respective element has been hit by the supplied point.
 		/// </p>
 		/// </remarks>
-		protected override bool OnMouseUp(MouseEventArgs e)
+		protected internal override bool OnMouseUp(MouseEventArgs e)
 		{
 			// save which mouse button was released
 			this.SaveMouseButton(e.Button);
@@ -615,7 +615,7 @@ namespace Infragistics.Win.UltraWinToolbars
         	#endregion
 
         	#region GetDefaultName
-        	protected override string GetDefaultName()
+        	protected internal override string GetDefaultName()
 			{
 				return string.Format("TaskPane : {0}", Toolbar.Key);
 			}

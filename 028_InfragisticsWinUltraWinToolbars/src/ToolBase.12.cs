@@ -403,7 +403,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			#region GetDefaultName
 
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				ToolBase tool = this.Tool;
 

@@ -25,6 +25,9 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	public enum PropertyIds
 	{
+		OptionSetKey,
+		MenuDisplayStyle,
+		ToolbarDisplayStyle,
 		ActiveContentTool,
 		ReserveImageSpace,
 		Toolbars,
@@ -931,8 +934,8 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	public enum StateButtonToolbarDisplayStyle
 	{
-		Glyph,
 		Button,
+		Glyph,
 	}
 
 	/// <summary>

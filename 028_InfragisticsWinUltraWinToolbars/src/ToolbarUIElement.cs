@@ -309,7 +309,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Overridden. Called when the mouse is double clicked. 
 		/// </summary>
 		/// <param name="adjustableArea"></param>
-		protected override void OnDoubleClick( bool adjustableArea )
+		protected internal override void OnDoubleClick( bool adjustableArea )
 		{
 			this.ProcessDoubleClick();
 		}
@@ -325,7 +325,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="adjustableArea">True if the mouse point passed into the method is in the adjustable area of the element.</param>
 		/// <param name="captureMouseForElement">An element whose OnMouseUp method will be called even if the mouse wasn't released while over it.</param>
 		/// <returns>True if the event was handled and processing should stop.</returns>
-		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			// The button is recorded before any handling, because ProcessDoubleClick later reads
 			// it to decide whether to toggle.
@@ -398,7 +398,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="e">The event parameters.</param>
 		/// <returns>True if the event was handled and processing should stop.</returns>
 		/// <remarks>Generally, this method should only be overridden if the element that handled the MouseDown event was specified as the element to receive the MouseUp event.</remarks>
-		protected override bool OnMouseUp( MouseEventArgs e )
+		protected internal override bool OnMouseUp( MouseEventArgs e )
 		{
 			this.SaveMouseButton( e.Button );
 

@@ -4433,7 +4433,7 @@ namespace Infragistics.Win.UltraWinToolbars
             /// <summary>
             /// Returns an expression of the default name based on the ToolbarType.
             /// </summary>
-            protected override String GetDefaultName()
+            protected internal override String GetDefaultName()
             {
                 UltraToolbarBase toolbar = this.Toolbar;
                 if (toolbar != null)
@@ -4510,7 +4510,7 @@ namespace Infragistics.Win.UltraWinToolbars
             /// <summary>
             /// Specifies whether the Toolbar element is Vertically or Horizontally oriented
             /// </summary>
-            protected override OrientationType GetOrientation()
+            protected internal override OrientationType GetOrientation()
             {
                 UltraToolbarBase toolbar = this.Toolbar;
                 if (toolbar != null)

@@ -2953,7 +2953,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Returns true if the point is over an element that handles mouse input at design time.
         /// </summary>
-        protected override bool IsPointDesignTimeActive( Point pt )
+        protected internal override bool IsPointDesignTimeActive( Point pt )
         {
             if ( null == this.toolbarsManager )
                 return false;
@@ -3731,7 +3731,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="touchProviderListVersion">Touch provider list version number.
 		/// Incremented when the list of controls registered with ultratouchprovider object provider is changed.
 		/// </param>
-		protected override void OnTouchProviderRegistrationChanged( Infragistics.Win.Touch.ITouchProvider touchProvider,
+		protected internal override void OnTouchProviderRegistrationChanged( Infragistics.Win.Touch.ITouchProvider touchProvider,
 			int touchProviderListVersion )
 		{
 			this.toolbarsManager.OnTouchModeChanged( );
@@ -3747,7 +3747,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called when the state of the touch provider associated with this control has changed.
 		/// </summary>
 		/// <param name="invalidate">Specifies whether the control is invalidated if it was/is in touch mode.</param>
-		protected override void OnTouchProviderStateChange( bool invalidate )
+		protected internal override void OnTouchProviderStateChange( bool invalidate )
 		{
 			this.toolbarsManager.OnTouchModeChanged( );
 
@@ -3792,7 +3792,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called when the user performs a zoom gesture.
 		/// </summary>
 		/// <param name="e">Event arguments</param>
-		protected override void OnZoomGesture( Infragistics.Win.Touch.ZoomGestureEventArgs e )
+		protected internal override void OnZoomGesture( Infragistics.Win.Touch.ZoomGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ToolbarEventIds.ZoomGesture ) )
 				base.OnZoomGesture( e );
@@ -3806,7 +3806,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called when the user performs a two finger tap gesture.
 		/// </summary>
 		/// <param name="e">Event arguments</param>
-		protected override void OnTwoFingerTapGesture( Infragistics.Win.Touch.TwoFingerTapGestureEventArgs e )
+		protected internal override void OnTwoFingerTapGesture( Infragistics.Win.Touch.TwoFingerTapGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ToolbarEventIds.TwoFingerTapGesture ) )
 				base.OnTwoFingerTapGesture( e );
@@ -3820,7 +3820,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called when the user performs a rotation gesture.
 		/// </summary>
 		/// <param name="e">Event arguments</param>
-		protected override void OnRotateGesture( Infragistics.Win.Touch.RotateGestureEventArgs e )
+		protected internal override void OnRotateGesture( Infragistics.Win.Touch.RotateGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ToolbarEventIds.RotateGesture ) )
 				base.OnRotateGesture( e );
@@ -3834,7 +3834,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called when the user performs a press and hold gesture.
 		/// </summary>
 		/// <param name="e">Event arguments</param>
-		protected override void OnPressAndHoldGesture( Infragistics.Win.Touch.PressAndHoldGestureEventArgs e )
+		protected internal override void OnPressAndHoldGesture( Infragistics.Win.Touch.PressAndHoldGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ToolbarEventIds.PressAndHoldGesture ) )
 				base.OnPressAndHoldGesture( e );
@@ -3848,7 +3848,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called when the user performs a press and tap gesture.
 		/// </summary>
 		/// <param name="e">Event arguments</param>
-		protected override void OnPressAndTapGesture( Infragistics.Win.Touch.PressAndTapGestureEventArgs e )
+		protected internal override void OnPressAndTapGesture( Infragistics.Win.Touch.PressAndTapGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ToolbarEventIds.PressAndTapGesture ) )
 				base.OnPressAndTapGesture( e );
@@ -3995,7 +3995,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called when the gesture status is queried.
 		/// </summary>
 		/// <param name="e">The event arguments</param>
-		protected override void OnGestureQueryStatus( Infragistics.Win.Touch.GestureQueryStatusEventArgs e )
+		protected internal override void OnGestureQueryStatus( Infragistics.Win.Touch.GestureQueryStatusEventArgs e )
 		{
 			// Each new query starts without a gesture area, so a stale area cannot steer the next
 			// pan.
@@ -4013,7 +4013,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called when a gesture is recognized and is about to start.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnGestureStarting( Infragistics.Win.Touch.GestureStartingEventArgs e )
+		protected internal override void OnGestureStarting( Infragistics.Win.Touch.GestureStartingEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ToolbarEventIds.GestureStarting ) )
 				base.OnGestureStarting( e );
@@ -4047,7 +4047,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called when a gesture is finished.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnGestureCompleted( Infragistics.Win.Touch.GestureCompletedEventArgs e )
+		protected internal override void OnGestureCompleted( Infragistics.Win.Touch.GestureCompletedEventArgs e )
 		{
 			this.CurrentGestureArea = GestureAreaType.None;
 			this.gestureContext = null;
@@ -4064,7 +4064,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called when the user performs a pan gesture.
 		/// </summary>
 		/// <param name="e">Event arguments</param>
-		protected override void OnPanGesture( Infragistics.Win.Touch.PanGestureEventArgs e )
+		protected internal override void OnPanGesture( Infragistics.Win.Touch.PanGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ToolbarEventIds.PanGesture ) )
 				base.OnPanGesture( e );

@@ -299,7 +299,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Overriden. Invoked when mouse capture has been aborted.
 		/// </summary>
-		protected override void OnCaptureAborted()
+		protected internal override void OnCaptureAborted()
 		{
             // When the capture is lost, an active toolbar drag is ended only if the manager still
             // reports this same toolbar as being dragged. The field is then always cleared, so a
@@ -328,7 +328,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Overriden. Invoked when the mouse enters this element.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			if ( this.ToolbarsManager == null )
 				return;
@@ -366,7 +366,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Overriden. Invoked when the mouse is moved over the control while it's captured.
         /// </summary>
         /// <param name="e"></param>
-        protected override void OnMouseMove(MouseEventArgs e)
+        protected internal override void OnMouseMove(MouseEventArgs e)
         {
             if (null != this.toolbarBeingDragged && null != this.ToolbarsManager && this.ToolbarsManager.IsToolbarBeingDragged(this.toolbarBeingDragged))
             {
@@ -386,7 +386,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		/// <param name="e"></param>
 		/// <returns>True if ShowContextMenu property should be set to true.</returns>
-		protected override bool OnMouseUp(MouseEventArgs e)
+		protected internal override bool OnMouseUp(MouseEventArgs e)
 		{
 			// Mouse up always finishes the drag and clears the reference, even when the manager
 			// has already ended it.
