@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
+using Infragistics.Win.AppStyling;
 using Infragistics.Win.Misc;
 
 namespace Infragistics.Win.UltraWinToolbars
