@@ -358,7 +358,7 @@ namespace Infragistics.Win.UltraWinToolbars
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
         public override int GetNonClientHitTestCode( Point point )
         {
-            return NativeWindowMessages.HTCLIENT;
+            return NativeWindowMethods.HTCLIENT;
         }
         protected internal override void OnMouseEnter()
         {

@@ -948,44 +948,11 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>
-	/// Tool List Comparer values.
-	/// </summary>
-	public enum ToolListComparer
-	{
-		Instance,
-	}
-
-	/// <summary>
 	/// Base Form Window State values.
 	/// </summary>
 	public enum BaseFormWindowState
 	{
 		TopLevel,
-	}
-
-	/// <summary>
-	/// U I Automation Properties values.
-	/// </summary>
-	public enum UIAutomationProperties
-	{
-		UIA_AutomationIdProperty,
-		UIA_IsEnabledProperty,
-	}
-
-	/// <summary>
-	/// Hook values.
-	/// </summary>
-	public enum Hook
-	{
-		KeyboardHookCode,
-	}
-
-	/// <summary>
-	/// Toolbar Tool values.
-	/// </summary>
-	public enum ToolbarTool
-	{
-		StaticItemType,
 	}
 
 	/// <summary>
@@ -1066,14 +1033,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	public enum ResolutionPhase
 	{
 		BeforeUIRoleProps,
-	}
-
-	/// <summary>
-	/// Native Window Messages values.
-	/// </summary>
-	public enum NativeWindowMessages
-	{
-		HTCLIENT,
 	}
 
 	/// <summary>
