@@ -881,7 +881,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         private void LoadHelper(System.IO.Stream stream, bool loadAsBinary)
         {
-            this.UsingBinaryFormat = loadAsBinary;
+            UltraToolbarsManager.UsingBinaryFormat = loadAsBinary;
 
             UltraToolbarsStreamer uts = null;
 

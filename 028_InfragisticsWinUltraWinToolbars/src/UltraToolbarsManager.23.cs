@@ -315,7 +315,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		private void SaveHelper( System.IO.Stream stream, bool saveAsBinary, bool saveCustomizations )
 		{
-			this.UsingBinaryFormat = saveAsBinary;
+			UltraToolbarsManager.UsingBinaryFormat = saveAsBinary;
 
 			// Make sure that each floatingwindow has a updated Size and Location values
 			//
