@@ -842,7 +842,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Double-click is swallowed because the item designer's editor needs the item deactivated
 		/// and its dropdown closed.
 		/// </summary>
-		protected override void OnDoubleClick(bool adjustableArea)
+		protected internal override void OnDoubleClick(bool adjustableArea)
 		{
 			// do nothing here because double-clicking on the item designer will result in the
 			// item editor being displayed and this will need the item to be deactivated and therefore
@@ -850,14 +850,14 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		}
 
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			base.OnMouseEnter();
 
 			this.mouseOverElement = true;
 		}
 
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			base.OnMouseLeave();
 

@@ -1981,7 +1981,7 @@ namespace Infragistics.Win.UltraWinToolbars
             #endregion //GetControlType
 
             #region GetDefaultName
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 string caption = this.MenuAgent.ToolbarsManager.Ribbon.FileMenuButtonCaptionResolved;
 

@@ -1517,7 +1517,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 #region OnMouseLeave
 
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
         {
             // When the mouse leaves the gallery area, the hover highlight is cleared.
             this.GalleryTool.ClearActiveItem(true, GalleryArea.DropDown);
@@ -1528,7 +1528,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 #region OnMouseUp
 
-        protected override bool OnMouseUp(MouseEventArgs e)
+        protected internal override bool OnMouseUp(MouseEventArgs e)
         {
 			// Mouse up is always consumed so that the base menu item does not treat it as a click.
 			return true;

@@ -600,7 +600,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				/// Called by the UI Automation framework to get the accessible name of the <see cref="MdiMergePlaceholderTool"/>.
 				/// </summary>
 				/// <returns></returns>
-				protected override string GetDefaultName()
+				protected internal override string GetDefaultName()
 				{
 					ToolBase.ToolBaseUiaProviderStub stub = this.UnderlyingToolStub;
 

@@ -767,7 +767,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region OnMouseEnter
 
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			base.OnMouseEnter();
 

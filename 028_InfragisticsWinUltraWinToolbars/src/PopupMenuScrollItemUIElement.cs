@@ -415,7 +415,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse enters the element.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			this.isHotTracked = true;
 			// Repaint so the hot-tracked colours show right away.

@@ -491,7 +491,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Called when a click action is detected by the 
         /// active interaction interface
         /// </summary>
-        protected override void OnClick()
+        protected internal override void OnClick()
         {
             // The dropdown is handled in the OnMouseDown method, so this only determines
             // whether the dropdown should be closed.
@@ -506,7 +506,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Called when the element is double clicked.
         /// </summary>
         /// <param name="adjustableArea">Indicates if we are in an adjustable area.</param>
-        protected override void OnDoubleClick( bool adjustableArea )
+        protected internal override void OnDoubleClick( bool adjustableArea )
 		{
 			base.OnDoubleClick( adjustableArea );
 
@@ -524,7 +524,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="adjustableArea">True if the mouse is in an area that is currently being repositioned by a toolbar container.</param>
         /// <param name="captureMouseForElement">Indicates the ui element that should be used to capture the mouse.</param>
         /// <returns>true to capture the mouse.</returns>
-        protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+        protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			if ( this.ToolbarsManager == null )
 				return true;	// No manager, capture mouse.
@@ -595,7 +595,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Called when the mouse pointer comes to a rest within the display area of the element.
         /// </summary>
-        protected override void OnMouseHover()
+        protected internal override void OnMouseHover()
         {
             if (this.Tool != null && this.Tool.ShouldDisplayToolTip)
             {
@@ -614,7 +614,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Called when the mouse leaves the element.
         /// </summary>
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             this.isMouseOver = false;
 
@@ -635,7 +635,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Called when the mouse enters the element (i.e. when it hovers
         /// over the element.
         /// </summary>
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             this.isMouseOver = true;
 
@@ -708,7 +708,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Called when the mouse moves over the element.
 		/// </summary>
 		/// <param name="e">A <see cref="System.Windows.Forms.MouseEventArgs"/> that contains the event data.</param>
-		protected override void OnMouseMove( MouseEventArgs e )
+		protected internal override void OnMouseMove( MouseEventArgs e )
 		{
 			UltraToolbarsManager manager = this.ToolbarsManager;
 
@@ -737,7 +737,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		/// <param name="e">A <see cref="System.Windows.Forms.MouseEventArgs"/> that contains the event data.</param>
 		/// <returns>True to release the captured mouse.</returns>
-		protected override bool OnMouseUp( MouseEventArgs e )
+		protected internal override bool OnMouseUp( MouseEventArgs e )
 		{
 			// only bubble a click up if the mouse is over the element
 			//

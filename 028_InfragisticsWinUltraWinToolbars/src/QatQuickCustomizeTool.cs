@@ -684,7 +684,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Overridden. Called when the Mouse has entered the element
 		/// </summary>		
-		protected override void OnMouseEnter( )
+		protected internal override void OnMouseEnter( )
 		{
 			base.OnMouseEnter( );
 		}
@@ -696,7 +696,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Overridden. Called when the Mouse has left the element
 		/// </summary>
-		protected override void OnMouseLeave( )
+		protected internal override void OnMouseLeave( )
 		{
 			base.OnMouseLeave( );
 

@@ -214,7 +214,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			/// <summary>
 			/// Returns the name of the managed UIElement.
 			/// </summary>
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				return "Minimize the Ribbon";
 			}

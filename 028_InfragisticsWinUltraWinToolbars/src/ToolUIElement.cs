@@ -1,0 +1,63 @@
+using System;
+
+using Infragistics.Win;
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	/// <summary>
+	/// The base of the elements that draw a tool whose element is not a button, such as a popup tool; the tool is its primary context.
+	/// </summary>
+	public abstract class ToolUIElement : UIElement
+	{
+		#region Member Variables
+
+		private ToolBase tool;
+
+		#endregion Member Variables
+
+		#region Constructor
+
+		/// <summary>
+		/// Initializes a new <see cref="ToolUIElement"/>.
+		/// </summary>
+		/// <param name="parent">The parent element.</param>
+		/// <param name="tool">The tool the element draws.</param>
+		protected ToolUIElement(UIElement parent, ToolBase tool) : base(parent)
+		{
+			this.InitializeElement(tool);
+		}
+
+		#endregion Constructor
+
+		#region Properties
+
+		/// <summary>
+		/// The tool the element draws.
+		/// </summary>
+		public ToolBase Tool
+		{
+			get { return this.tool; }
+		}
+
+		/// <summary>
+		/// The toolbars manager of the tool.
+		/// </summary>
+		public UltraToolbarsManager ToolbarsManager
+		{
+			get { return this.tool == null ? null : this.tool.ToolbarsManager; }
+		}
+
+		#endregion Properties
+
+		#region InitializeElement
+
+		// Points a reused element at the tool it now draws.
+		internal void InitializeElement(ToolBase tool)
+		{
+			this.PrimaryContext = tool;
+			this.tool = tool;
+		}
+
+		#endregion InitializeElement
+	}
+}
