@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 
 using Infragistics.Win;
 
@@ -48,6 +49,35 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		#endregion Properties
+
+		#region Glow
+
+		// The area of the Office 2007 style outer glow, just inside the element's border.
+		internal Rectangle RectAdjustedForGlow
+		{
+			get
+			{
+				Rectangle rect = this.Rect;
+				rect.Inflate(-1, -1);
+				return rect;
+			}
+		}
+
+		// The glow color of the tool's current state: pressed while its drop down is open,
+		// highlighted while it is active, none otherwise.
+		internal void GetGlowColors(DropDownArrowStyle arrowStyle, out Color color)
+		{
+			PopupToolBase popupTool = this.tool as PopupToolBase;
+
+			if (popupTool != null && popupTool.IsOpen)
+				color = Office2007ColorTable.Colors.ButtonCheckedGlow;
+			else if (this.tool != null && this.tool.DrawAsActive)
+				color = Office2007ColorTable.Colors.ButtonHighlightGlow;
+			else
+				color = Color.Empty;
+		}
+
+		#endregion Glow
 
 		#region InitializeElement
 
