@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using Infragistics.Win.DrawCache;
+using static Infragistics.Win.DrawCache;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;

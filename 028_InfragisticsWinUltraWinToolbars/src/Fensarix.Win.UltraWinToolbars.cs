@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinToolbars
     using Infragistics.Shared.Serialization;
     using Infragistics.Win;
 	using VisualStyles = System.Windows.Forms.VisualStyles;
-    using Infragistics.Win.UltraWinToolbars.Ribbon;
+    using static Infragistics.Win.UltraWinToolbars.Ribbon;
 
     #endregion
 

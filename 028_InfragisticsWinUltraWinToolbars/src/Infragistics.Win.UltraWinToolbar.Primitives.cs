@@ -7,7 +7,7 @@ using System.Runtime.Serialization;
 using Infragistics.Win.Design;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
-using Infragistics.Shared.Resources;
+using static Infragistics.Shared.Resources;
 using Infragistics.Win;
 using System.Security.Permissions;
 using System.ComponentModel.Design.Serialization;

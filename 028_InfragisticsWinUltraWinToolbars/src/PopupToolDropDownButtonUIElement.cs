@@ -6,7 +6,7 @@ using Infragistics.Win.Layout;
 using System.Windows.Forms;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UltraWinToolbars.Layout;
-using Infragistics.Win.UltraWinToolbars.Ribbon;
+using static Infragistics.Win.UltraWinToolbars.Ribbon;
 
 
 namespace Infragistics.Win.UltraWinToolbars

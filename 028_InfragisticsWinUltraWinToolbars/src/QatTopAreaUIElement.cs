@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using Infragistics.Win.DrawCache;
+using static Infragistics.Win.DrawCache;
 using System.Collections.Generic;
 using System;
 using System.ComponentModel;

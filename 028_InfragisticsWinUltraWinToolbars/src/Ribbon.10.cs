@@ -17,7 +17,7 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UIElementDrawFilters;
 using Infragistics.Win.UltraWinStatusBar;
 using System.Drawing.Drawing2D;
-using Infragistics.Shared.Resources;
+using static Infragistics.Shared.Resources;
 using Infragistics.Win.UIAutomation;
 using SR = Infragistics.Win.UltraWinToolbars.Shared.SR;
 using Infragistics.Win.Notifications;

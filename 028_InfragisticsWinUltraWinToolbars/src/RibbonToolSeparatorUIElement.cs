@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 
 
-using Infragistics.Win.DrawCache;
+using static Infragistics.Win.DrawCache;
 
 
 namespace Infragistics.Win.UltraWinToolbars

@@ -10,7 +10,7 @@ using Infragistics.Win;
 using Infragistics.Shared.Utilities;
 using System.Security.Permissions;
 using Infragistics.Win.UltraWinToolbars.Internal;
-using Infragistics.Win.Utilities;
+using static Infragistics.Win.Utilities;
 using Infragistics.Win.UltraWinToolbars;
 
 

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Infragistics.Win;
-using Infragistics.Win.DrawCache;
+using static Infragistics.Win.DrawCache;
 
 
 

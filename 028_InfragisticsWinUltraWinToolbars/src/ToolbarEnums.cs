@@ -884,41 +884,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>
-	/// Ribbon Metrics Flags values.
-	/// </summary>
-	[Flags]
-	public enum RibbonMetricsFlags
-	{
-		AllMetrics = 0x1,
-		QatSizeChanged = 0x2,
-		TabItemAreaHeight = 0x4,
-		RibbonContainerResized = 0x8,
-		RibbonCaptionChanged = 0x10,
-		QatTopAreaWidthAvailable = 0x20,
-		MdiChildMaximizedState = 0x40,
-		CaptionAreaHeight = 0x80,
-		RibbonHeight = 0x100,
-		TabFontChanged = 0x200,
-		GroupBorderStyle = 0x400,
-		RibbonVisibility = 0x800,
-		ApplicationMenuVisibility = 0x1000,
-		QatLocationChanged = 0x2000,
-		GroupCaptionAppearance = 0x4000,
-		MaxAvailableTabAreaSize = 0x8000,
-		DockWithinContainer = 0x10000,
-		QatBottomAreaWidthAvailable = 0x20000,
-		TabStyleChanged = 0x40000,
-		StyleChanged = 0x80000,
-		GroupToolAreaHeight = 0x100000,
-		TabPageHeight = 0x200000,
-		DefaultGroupCaptionSize = 0x400000,
-		DefaultGroupCaptionHeightWithBorders = 0x800000,
-		QatBottomAreaHeight = 0x1000000,
-		MinimumTabItemExtent = 0x2000000,
-		TabItemToolbarAvailableWidth = 0x4000000,
-	}
-
-	/// <summary>
 	/// Tab Item State values.
 	/// </summary>
 	[Flags]

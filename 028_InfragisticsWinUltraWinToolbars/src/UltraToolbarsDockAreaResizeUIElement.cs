@@ -6,7 +6,7 @@ using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.XPThemes;
+using static Infragistics.Win.XPThemes;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using Infragistics.Win;
-using Infragistics.Win.UltraWinToolbars.Ribbon;
+using static Infragistics.Win.UltraWinToolbars.Ribbon;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

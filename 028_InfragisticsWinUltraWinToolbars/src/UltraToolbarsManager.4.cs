@@ -16,7 +16,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Shared;
 	using Infragistics.Win.Misc;
 	using Infragistics.Win.FormattedLinkLabel;
-	using Infragistics.Win.UltraWinToolbars.Ribbon;
+	using static Infragistics.Win.UltraWinToolbars.Ribbon;
 	using Infragistics.Win.AppStyling;
 	using Infragistics.Win.AppStyling.Runtime;
     using Infragistics.Win.Notifications;

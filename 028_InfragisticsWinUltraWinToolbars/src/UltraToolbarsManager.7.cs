@@ -12,14 +12,14 @@ namespace Infragistics.Win.UltraWinToolbars
     using Infragistics.Shared;
     using Infragistics.Shared.Serialization;
     using System.Drawing.Design;
-    using Infragistics.Win.XPThemes;
+    using static Infragistics.Win.XPThemes;
     using Infragistics.Win.UltraWinTabs;
     using Microsoft.Win32;
     using System.Drawing.Drawing2D;
     using System.Threading;
     using System.IO;
     using Infragistics.Win.UltraWinToolbars.Design.Dialogs;
-    using Infragistics.Win.UltraWinToolbars.Ribbon;
+    using static Infragistics.Win.UltraWinToolbars.Ribbon;
 
 	public partial class UltraToolbarsManager : UltraComponentControlManagerBase, IUltraLicensedComponent, ISupportInitialize, IToolsCollectionOwner, IExtenderProvider, IMessageFilter, IImageListProvider, IPopupItemProvider, IToolbarsManager, ICodeDomSerializableEX, ICodeDomSerializable, IValidatorClient, System.Configuration.IPersistComponentSettings, IHandleUserPreferenceChanged, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
     {

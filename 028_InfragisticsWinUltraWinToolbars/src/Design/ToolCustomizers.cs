@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Security;
 using System.Windows.Forms;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinToolbars.CustomizeDialog;
+using static Infragistics.Win.UltraWinToolbars.CustomizeDialog;
 using System.Diagnostics;
 using System.Security.Permissions;
 
