@@ -9,6 +9,7 @@ using System.Security.Permissions;
 using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win;
+using static Infragistics.Win.NativeWindowMethods;
 using Infragistics.Win.UltraWinDock;
 
 namespace Infragistics.Win.UltraWinToolbars
