@@ -9,7 +9,6 @@ using System.Security.Permissions;
 using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win;
-using static Infragistics.Win.NativeWindowMethods;
 using Infragistics.Win.UltraWinDock;
 
 namespace Infragistics.Win.UltraWinToolbars
