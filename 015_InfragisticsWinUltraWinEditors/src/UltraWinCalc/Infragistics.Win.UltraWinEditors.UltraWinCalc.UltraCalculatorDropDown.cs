@@ -1489,18 +1489,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 
         #region IProvidesEmbeddableEditor Methods
 
-        #region EditorOwnerInfo Class
-
-		/// <summary>
-		/// Owner info that binds this control to the CalcDropDownEditor type. The base class
-		/// handles whether null values are allowed.
-		/// </summary>
-		private class UltraCalculatorDropDownOwnerInfo : EmbeddableEditorOwnerInfoWithAllowNull
-		{
-				public UltraCalculatorDropDownOwnerInfo( UltraCalculatorDropDown owner ) : base( owner, typeof( CalcDropDownEditor ) )
-				{}
-			}
-        #endregion EditorOwnerInfo Class
+        // The owner is UltraCalculatorDropDownOwnerInfo (UltraCalculatorDropDownOwnerInfo.cs), which also supplies the format info.
 
 
 		/// <summary>

@@ -91,6 +91,10 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
         /// <summary>
         /// The operation will start with the value already residing in the control edit area
         /// </summary>
-        KeepCurrentValue = 1
+        KeepCurrentValue = 1,
+        /// <summary>
+        /// The display keeps what the calculator last showed, as its memory does
+        /// </summary>
+        SimpleWithMemory = 2
     }
 }
