@@ -103,10 +103,10 @@ namespace Infragistics.Win.UltraWinEditors
                 // Looks for a cached app-style glyph value first. On a cache miss, the control's
                 // own GlyphInfo is stored through CachePropertyValue, and the result is used in
                 // place of a fresh lookup.
-                if ( ! Infragistics.Win.AppStyling.StyleUtils.GetCachedPropertyVal( this, 
-                    Infragistics.Win.AppStyling.StyleUtils.CachedProperty.CheckBoxGlyphInfo, out cachedVal ) )
-                    cachedVal = Infragistics.Win.AppStyling.StyleUtils.CachePropertyValue( this,
-                        Infragistics.Win.AppStyling.StyleUtils.CachedProperty.CheckBoxGlyphInfo, this.GlyphInfo, null, null );
+                if ( ! StyleUtils.GetCachedPropertyVal( this, 
+                    StyleUtils.CachedProperty.CheckBoxGlyphInfo, out cachedVal ) )
+                    cachedVal = StyleUtils.CachePropertyValue( this,
+                        StyleUtils.CachedProperty.CheckBoxGlyphInfo, this.GlyphInfo, null, null );
 
                 // No glyph came from styling or GlyphInfo, so a built-in glyph set is chosen from
                 // GlyphStyleResolved. Default and any other style leave the value null, and a null

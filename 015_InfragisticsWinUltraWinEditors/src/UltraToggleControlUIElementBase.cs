@@ -213,7 +213,7 @@ namespace Infragistics.Win.UltraWinEditors
 			{
 				// The component's own role is used when set; otherwise the role falls back to the
 				// UltraCheckEditor role.
-				return Infragistics.Win.AppStyling.StyleUtils.GetRole(this.GetComponentRole(), Infragistics.Win.AppStyling.StyleUtils.Role.UltraCheckEditor);
+				return StyleUtils.GetRole(this.GetComponentRole(), StyleUtils.Role.UltraCheckEditor);
 			}
 		}
 		#endregion UIRole

@@ -730,7 +730,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 		/// </summary>
 		internal void ResolveAppearance(CalculatorButtonUIElement element, ref AppearanceData appData, ref AppearancePropFlags requestedProps )
 		{
-            AppStyling.ResolutionOrderInfo resolutionInfo = AppStyling.StyleUtils.GetResolutionOrder(element != null
+            AppStyling.ResolutionOrderInfo resolutionInfo = StyleUtils.GetResolutionOrder(element != null
                 ? element.UltraCalculator
                 : null);
 
@@ -797,7 +797,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
         /// </summary>
         internal void ResolveHotTrackingAppearance(CalculatorButtonUIElement element, ref AppearanceData appData, ref AppearancePropFlags requestedProps)
         {
-            AppStyling.ResolutionOrderInfo resolutionInfo = AppStyling.StyleUtils.GetResolutionOrder(element != null
+            AppStyling.ResolutionOrderInfo resolutionInfo = StyleUtils.GetResolutionOrder(element != null
                 ? element.UltraCalculator
                 : null);
 
