@@ -142,17 +142,17 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			switch ( area )
 			{
-				case EmbeddableEditorArea.ButtonAppearance:
+				case EmbeddableEditorArea.Button:
 					this.control.ResolveButtonAppearance( ref appearance, ref requestedProps );
 					return true;
 
-				case EmbeddableEditorArea.NormalValue:
-				case EmbeddableEditorArea.NullValue:
-					this.control.ResolveAppearance( ref appearance, ref requestedProps, area == EmbeddableEditorArea.NullValue );
+				case EmbeddableEditorArea.Text:
+				case EmbeddableEditorArea.NullText:
+					this.control.ResolveAppearance( ref appearance, ref requestedProps, area == EmbeddableEditorArea.NullText );
 					return true;
 			}
 
-			if ( area == EmbeddableEditorArea.CustomArea && "SelectedText".Equals( customArea ) )
+			if ( area == EmbeddableEditorArea.Custom && "SelectedText".Equals( customArea ) )
 				return this.control.ResolveSelectedTextAppearance( ref appearance, ref requestedProps );
 
 			return base.ResolveAppearance( ownerContext, ref appearance, ref requestedProps, area, hotTracking, customArea );

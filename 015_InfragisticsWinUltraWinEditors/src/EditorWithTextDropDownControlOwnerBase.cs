@@ -45,7 +45,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 		public override bool ResolveAppearance( object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorArea area, bool hotTracking, string customArea )
 		{
-			if ( area == EmbeddableEditorArea.ButtonAppearance )
+			if ( area == EmbeddableEditorArea.Button )
 			{
 				this.dropDownControl.ResolveButtonAppearance( ref appearance, ref requestedProps );
 				return true;

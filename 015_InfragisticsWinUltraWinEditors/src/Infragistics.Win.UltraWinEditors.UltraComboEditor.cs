@@ -493,7 +493,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// The interval must be positive; the external editor is updated too but only the
 				// internal editor's change raises a notification.
 				if ( value <= 0 )
-					throw new ArgumentOutOfRangeException( "value", Infragistics.Win.UltraWinEditors.Resources.GetString("LE_ArgumentOutOfRangeException_KeyboardSearchInterval") );
+					throw new ArgumentOutOfRangeException( "value", SR.GetString("LE_ArgumentOutOfRangeException_KeyboardSearchInterval") );
 
 				EditorWithCombo ewc;
 
@@ -2182,7 +2182,7 @@ namespace Infragistics.Win.UltraWinEditors
 						{
 							int tempIndex = -1;
 							object dataValueAndFilteredValue = this.EditorWithCombo.GetDataFilteredDestinationValue( textValue, 
-								ConversionDirection.EditorToOwner, ref canBeNull, this.Owner, this );
+								ConversionDirection.EditorToOwner, out canBeNull, this.Owner, this );
 							// canBeNull is reused here as the success flag of the filter; the list
 							// is searched only when the conversion succeeded, otherwise tempIndex
 							// stays -1 and the raw text is returned.
@@ -2205,8 +2205,8 @@ namespace Infragistics.Win.UltraWinEditors
 
 					bool successfulConversion = false;
 					string editTextRepresentation = null;
-					return this.EditorWithCombo.GetDataFilteredDestinationValue( dataValue, ConversionDirection.DisplayToEditor, ref successfulConversion, 
-						this.Owner, this, ref editTextRepresentation, false, false );
+					return this.EditorWithCombo.GetDataFilteredDestinationValue( dataValue, ConversionDirection.DisplayToEditor, out successfulConversion, 
+						this.Owner, this, out editTextRepresentation, false, false );
 				}
 			}
 			set
@@ -2811,7 +2811,7 @@ namespace Infragistics.Win.UltraWinEditors
 					// text or, if filtering fails, the editor's own conversion.
 					if ( ( -1 == this.cachedSelectedIndex ) && ( null != currentValue ) )
 					{
-						val = (string)this.EditorWithCombo.GetDataFilteredDestinationValue( currentValue, ConversionDirection.OwnerToEditor, ref canBeNull, this.Owner, this );
+						val = (string)this.EditorWithCombo.GetDataFilteredDestinationValue( currentValue, ConversionDirection.OwnerToEditor, out canBeNull, this.Owner, this );
 						if ( !canBeNull )
 							val = this.EditorWithCombo.DataValueToText( currentValue, this.Owner, null );
 					}

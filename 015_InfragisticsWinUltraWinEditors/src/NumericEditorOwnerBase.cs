@@ -119,13 +119,13 @@ namespace Infragistics.Win.UltraWinEditors
 
 		public override bool ResolveAppearance( object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorArea area, bool hotTracking, string customArea )
 		{
-			if ( area == EmbeddableEditorArea.ButtonAppearance )
+			if ( area == EmbeddableEditorArea.Button )
 			{
 				this.control.ResolveButtonAppearance( ref appearance, ref requestedProps );
 				return true;
 			}
 
-			if ( area == EmbeddableEditorArea.NormalValue || area == EmbeddableEditorArea.NullValue )
+			if ( area == EmbeddableEditorArea.Text || area == EmbeddableEditorArea.NullText )
 			{
 				this.control.ResolveAppearance( ref appearance, ref requestedProps );
 				return true;

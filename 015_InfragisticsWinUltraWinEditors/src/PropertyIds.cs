@@ -133,4 +133,15 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		AllEvents
 	}
+
+	/// <summary>
+	/// Identifiers of the color palette properties that the color picker reports as changed
+	/// </summary>
+	public enum ColorPalettePropertyIds
+	{
+		/// <summary>
+		/// The <see cref="UltraColorPicker.PaletteInfo"/> property
+		/// </summary>
+		PaletteInfo
+	}
 }

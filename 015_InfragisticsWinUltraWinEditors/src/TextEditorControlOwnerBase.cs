@@ -152,9 +152,9 @@ namespace Infragistics.Win.UltraWinEditors
 		public override bool ResolveAppearance( object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorArea area, bool hotTracking, string customArea )
 		{
 			// The value areas take the control's appearance; the null value area adds NullTextAppearance.
-			if ( area == EmbeddableEditorArea.NormalValue || area == EmbeddableEditorArea.NullValue )
+			if ( area == EmbeddableEditorArea.Text || area == EmbeddableEditorArea.NullText )
 			{
-				this.textEditorControl.ResolveAppearance( ref appearance, ref requestedProps, area == EmbeddableEditorArea.NullValue );
+				this.textEditorControl.ResolveAppearance( ref appearance, ref requestedProps, area == EmbeddableEditorArea.NullText );
 				return true;
 			}
 

@@ -93,8 +93,8 @@ namespace Infragistics.Win.UltraWinEditors
 
 		public override bool ResolveAppearance( object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorArea area, bool hotTracking, string customArea )
 		{
-			// The items take the item appearance before the control's.
-			if ( area == EmbeddableEditorArea.ItemAppearance )
+			// The items ask for their custom "ItemAppearance" area, which takes the item appearance before the control's.
+			if ( area == EmbeddableEditorArea.Custom && "ItemAppearance" == customArea )
 				this.control.ResolveItemAppearance( ref appearance, ref requestedProps );
 
 			this.control.ResolveAppearance( ref appearance, ref requestedProps );

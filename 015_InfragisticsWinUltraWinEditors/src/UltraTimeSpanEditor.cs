@@ -1230,7 +1230,7 @@ namespace Infragistics.Win.UltraWinEditors
 			string message = null;
 			// Checks the typed text against FormatInfo, the bounds and Nullable; message may be
 			// filled in for use in the event arguments.
-			TimeSpanEditorInvalidValueReason reason = TimeSpanEditor.Validate(text, this.FormatInfo, this.MinValue, this.MaxValue, this.Nullable, ref message);
+			TimeSpanEditorInvalidValueReason reason = TimeSpanEditor.Validate(text, this.FormatInfo, this.MinValue, this.MaxValue, this.Nullable, out message);
 
 			if (TimeSpanEditorInvalidValueReason.None != reason)
 			{

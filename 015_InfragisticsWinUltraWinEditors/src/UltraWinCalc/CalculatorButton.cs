@@ -86,6 +86,12 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 		/// </summary>
 		private int keyCode;
 		private int keyCodeAlternate;
+
+		// Positions of the buttons in the calculator's edit row, laid out right to left: Clear,
+		// Clear Entry and Backspace.
+		internal const int EditCopy = UltraCalculator.BasicClearButton;
+		internal const int EditPaste = UltraCalculator.BasicClearEntryButton;
+		internal const int EditDeleteLastCharacter = UltraCalculator.BasicBackspaceButton;
 		private CalculatorButtonType type;
 		private AppearanceHolder appearanceHolder;
         private AppearanceHolder hotTrackingAppearanceHolder;
