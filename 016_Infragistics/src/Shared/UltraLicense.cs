@@ -26,6 +26,11 @@ namespace Infragistics.Shared
 		/// WPF component
 		/// </summary>
 		WpfComponent = 2,
+
+		/// <summary>
+		/// Product sold under a license (the editors' product table names it)
+		/// </summary>
+		Licensed = 3,
 	}
 
 	/// <summary>
