@@ -98,7 +98,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// editor-to-managed direction, so a filter on the editor sees every read. A null
 				// or DBNull result reads as 0, so callers cannot tell an empty control from zero
 				// through this property; ValueObject keeps that distinction.
-				object value = Editor.GetDataFilteredDestinationValue(this.ValueObject, ConversionDirection.EditorToManaged, this.EditorOwner, this);
+				object value = Editor.GetDataFilteredDestinationValue(this.ValueObject, ConversionDirection.EditorToOwner, this.EditorOwner, this);
 				if ( value == null || value == System.DBNull.Value)
 					return 0;
 
@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinEditors
 					throw new System.Exception(Shared.SR.GetString("LE_V2_Exception_4"));
 
 				// Apply the ManagedToEditor filter, just like we do in the ValueObject setter
-				object filteredValue = Editor.GetDataFilteredDestinationValue(value, ConversionDirection.ManagedToEditor, this.EditorOwner, this);
+				object filteredValue = Editor.GetDataFilteredDestinationValue(value, ConversionDirection.OwnerToEditor, this.EditorOwner, this);
 
 				// We need to cache whether the value should be null or not and then check for that null value change below. Otherwise, 
 				// setting Value to null when it already is null and InputMask is " " will dirty the control.
@@ -254,7 +254,7 @@ namespace Infragistics.Win.UltraWinEditors
 			{
 				// The incoming value is first filtered to its managed form, so the numeric and
 				// range checks run on what the data side would see, not on raw editor text.
-				object testValue = Editor.GetDataFilteredDestinationValue(value, ConversionDirection.EditorToManaged, this.EditorOwner, this);
+				object testValue = Editor.GetDataFilteredDestinationValue(value, ConversionDirection.EditorToOwner, this.EditorOwner, this);
 				if ( testValue != null && testValue != System.DBNull.Value )
 				{
 					// Convert.ToDecimal throws on values it cannot convert, before the
@@ -273,7 +273,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 				// The result of this second filtering is not used below; the raw incoming value is
 				// what gets stored.
-				testValue = Editor.GetDataFilteredDestinationValue(testValue, ConversionDirection.ManagedToEditor, this.EditorOwner, this);
+				testValue = Editor.GetDataFilteredDestinationValue(testValue, ConversionDirection.OwnerToEditor, this.EditorOwner, this);
 				// Null check added because DataBinding seems to return a null value
 				if ( value == null || value == System.DBNull.Value )
 				{
@@ -427,7 +427,7 @@ namespace Infragistics.Win.UltraWinEditors
 			
 			set
 			{
-				value = Editor.GetDataFilteredDestinationValue(value, ConversionDirection.EditorToManaged, this.EditorOwner, this);
+				value = Editor.GetDataFilteredDestinationValue(value, ConversionDirection.EditorToOwner, this.EditorOwner, this);
 				// Null check added because DataBinding seems to return a null value
 				if ( value == null || value == System.DBNull.Value )
 				{

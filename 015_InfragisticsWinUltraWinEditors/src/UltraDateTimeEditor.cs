@@ -952,7 +952,7 @@ namespace Infragistics.Win.UltraWinEditors
 					// Outside edit mode, data filtering is applied before the comparison. An
 					// unchanged value therefore does nothing: no event fires and nothing is
 					// repainted.
-					value = this.DateTimeEditor.GetDataFilteredDestinationValue( value, ConversionDirection.TowardsControl, this.Owner, this );
+					value = this.DateTimeEditor.GetDataFilteredDestinationValue( value, ConversionDirection.EditorToOwner, this.Owner, this );
 
 					if ( !object.Equals(value, this.controlValue ))
 					{
