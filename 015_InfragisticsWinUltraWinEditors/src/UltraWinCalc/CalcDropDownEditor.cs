@@ -70,7 +70,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 					break;
 
 				case CalculatorDropDownStyle.KeepCurrentValue:
-					calculator.Clear();
+					// ParseString starts from a cleared calculator.
 					calculator.ParseString( this.IsInEditMode ? this.CurrentEditText : Convert.ToString( this.Value ) );
 					break;
 			}
