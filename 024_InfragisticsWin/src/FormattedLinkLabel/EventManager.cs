@@ -4,64 +4,66 @@ using Infragistics.Shared;
 namespace Infragistics.Win.FormattedLinkLabel
 {
 	/// <summary>
-	/// Lets the events of an <see cref="UltraFormattedTextEditorBase"/> be disabled, and tracks
-	/// the events being raised.
+	/// Enables and disables the events of an <see cref="UltraFormattedTextEditorBase"/> control
+	/// and tells whether one is being raised.
 	/// </summary>
 	public class EventManager : EventManagerBase
 	{
-		private UltraFormattedTextEditorBase owner;
+		private UltraFormattedTextEditorBase control;
 
 		/// <summary>
 		/// Creates the event manager of the control.
 		/// </summary>
-		public EventManager(UltraFormattedTextEditorBase owner) : base(Enum.GetValues(typeof(EventIds)).Length)
+		public EventManager( UltraFormattedTextEditorBase control ) : base( Enum.GetValues( typeof( EventIds ) ).Length )
 		{
-			if (owner == null)
-				throw new ArgumentNullException("owner");
-
-			this.owner = owner;
+			this.control = control;
 		}
 
 		/// <summary>
-		/// Returns whether the event is being raised.
+		/// Whether the event is being raised.
 		/// </summary>
-		public bool InProgress(EventIds eventId)
+		public bool InProgress( EventIds eventId )
 		{
-			return base.InProgress((int)eventId);
+			return base.InProgress( (int)eventId );
 		}
 
 		/// <summary>
-		/// Returns whether the event is enabled.
+		/// Whether the event is enabled.
 		/// </summary>
-		public bool IsEnabled(EventIds eventId)
+		public bool IsEnabled( EventIds eventId )
 		{
-			return base.IsEnabled((int)eventId);
+			return base.IsEnabled( (int)eventId );
 		}
 
 		/// <summary>
-		/// Enables or disables the event.
+		/// Enables the event.
 		/// </summary>
-		public void SetEnabled(EventIds eventId, bool enabled)
+		public void Enable( EventIds eventId )
 		{
-			base.SetEnabled((int)eventId, enabled);
+			base.SetEnabled( (int)eventId, true );
 		}
 
 		/// <summary>
-		/// An enabled event can be raised, also from inside its own handler.
+		/// Disables the event; it is not raised until it is enabled again.
 		/// </summary>
-		internal bool CanFireEvent(EventIds eventId)
+		public void Disable( EventIds eventId )
 		{
-			return this.AllEventsEnabled && this.IsEnabled(eventId);
+			base.SetEnabled( (int)eventId, false );
 		}
 
-		internal void IncrementInProgress(EventIds eventId)
+		internal bool CanFireEvent( EventIds eventId )
 		{
-			base.IncrementInProgress((int)eventId);
+			return this.IsEnabled( eventId );
 		}
 
-		internal void DecrementInProgress(EventIds eventId)
+		internal void IncrementInProgress( EventIds eventId )
 		{
-			base.DecrementInProgress((int)eventId);
+			base.IncrementInProgress( (int)eventId );
+		}
+
+		internal void DecrementInProgress( EventIds eventId )
+		{
+			base.DecrementInProgress( (int)eventId );
 		}
 	}
 }

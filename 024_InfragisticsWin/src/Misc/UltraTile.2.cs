@@ -733,6 +733,18 @@ namespace Infragistics.Win.Misc
 
         #endregion // Member Variable Declarations
 
+        #region Constructor
+
+        /// <summary>
+        /// Initializes the main element of the tile.
+        /// </summary>
+        public UltraTileControlUIElement(UltraTile tile) : base(tile, tile)
+        {
+            this.tile = tile;
+        }
+
+        #endregion // Constructor
+
         #region Properties
 
         #region BorderStyle
