@@ -222,15 +222,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		/// <summary>
-		/// Returns whether the dialog is running with full trust.
-		/// </summary>
-		protected virtual bool IsFullTrust
-		{
-			// The base dialog reports false. CustomizeDialogEx overrides this to report true.
-			get { return false; }
-		}
-
 		// Lazily created customizer used by the dialog
 		internal CustomizerDialogCustomizer ToolCustomizer
 		{

@@ -29,17 +29,6 @@ namespace Infragistics.Win.UltraWinToolbars
     /// <p class="body">Many properties of UltraToolbarsManager may be set via the Infragistics Toolbars Component ToolsEditor. Use the form designer to create an instance of a UltraToolbarsManager on a form. Right click on the UltraToolbarsManager in the designer and select the Tools menu. Click on the Tools menu item to bring up the Tools editor. In the tools editor, right-click on the text area. You will see a menu menu item labeled Add Tools. Click Add Tools and select the desired Tool Type to add your first Tool.</p>
     /// <p class="note"><b>Note</b> the recommended way to associate an UltraToolbarsManager with an MdiParent form to allow for cross-instance docking is to use the MdiParentManager property of the parent form's UltraToolbarsManager instance. Since the MdiParentManager property is not exposed on the parent form's UltraToolbarsManager, you need to set it in code. For example, in the Form.Load event of the parent form, you could set it as follows: UltraToolbarsManager1.MdiParentManager = this.ultraToolbarsManager2; where this is the parent form, and references to the instance of the ultraToolbarsManager are the default names, UltraToolbarsManager1 and ultraToolbarsManager2, that the designer gives to the control.</p>
     /// </remarks>
-    [LicenseProvider(typeof(UltraLicenseProvider))]
-    [UltraLicense("UltraToolbarsManager")]
-	[ToolboxBitmap(typeof(UltraToolbarsManager), "ToolboxBitmaps.CLR2.UltraToolbarsManager.png")]
-	[ToolboxItemFilter("System.Windows.Forms", ToolboxItemFilterType.Allow)]
-	[DesignerAttribute("Infragistics.Win.UltraWinToolbars.Design.UltraToolbarsManagerDesigner, " + Infragistics.Shared.Utility.INFRAGISTICS_DESIGN_ASSEMBLY)]
-	[DefaultProperty("DockWithinContainer")]
-	[DefaultEvent("ToolClick")]
-	[ProvideProperty("ContextMenuUltra",typeof(System.ComponentModel.Component))]
-	[PropertyTab(typeof(Infragistics.Win.UltraWinToolbars.Design.SelectedObjectPropertyTab), PropertyTabScope.Component)] 
-	[LocalizedDescription("LD_UltraToolbarsManager")]
-	[DesignerSerializer("Infragistics.Win.UltraWinToolbars.UltraToolbarsManagerCodeDomSerializer, " + Infragistics.Shared.Utility.INFRAGISTICS_DESIGN_ASSEMBLY, "System.ComponentModel.Design.Serialization.CodeDomSerializer, " + Infragistics.Shared.Utility.SYSTEM_DESIGN_ASSEMBLY)]	
 	public partial class UltraToolbarsManager : UltraComponentControlManagerBase, IUltraLicensedComponent, ISupportInitialize, IToolsCollectionOwner, IExtenderProvider, IMessageFilter, IImageListProvider, IPopupItemProvider, IToolbarsManager, ICodeDomSerializableEX, IValidatorClient, IPersistComponentSettings, IHandleUserPreferenceChanged, INotificationBadgeSettingsOwner
     {
 		/// <summary>
