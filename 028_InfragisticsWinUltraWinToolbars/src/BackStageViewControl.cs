@@ -9,6 +9,7 @@ using Infragistics.Win.Misc;
 using Infragistics.Shared;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UltraWinDock;
+using ScrollProperties = Infragistics.Win.Misc.ScrollProperties;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -7,6 +7,7 @@ using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinToolbars.Design;
 using Infragistics.Win.UltraWinStatusBar;
+using Orientation = System.Windows.Forms.Orientation;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

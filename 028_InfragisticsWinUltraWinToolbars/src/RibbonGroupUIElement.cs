@@ -7,6 +7,7 @@ namespace Infragistics.Win.UltraWinToolbars
     using System.Collections;
     using Infragistics.Win.UIAutomation;
     using Infragistics.Win.UIAutomation.Stubs;
+    using Utilities = Infragistics.Win.Utilities;
 
     /// <summary>
     /// UI element associated with a <see cref="RibbonGroup"/> object.

@@ -7,6 +7,7 @@ using Infragistics.Shared;
 using Infragistics.Win.AppStyling.Definitions;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinTabControl;
+using ViewStyle = Infragistics.Win.AppStyling.ViewStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

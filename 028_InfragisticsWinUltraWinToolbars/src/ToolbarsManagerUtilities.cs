@@ -12,6 +12,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Shared;
 	using Infragistics.Win;
     using System.Threading;
+    using NativeWindowMethods = Infragistics.Win.NativeWindowMethods;
 
 
 

@@ -19,6 +19,7 @@ namespace Infragistics.Win.UltraWinToolbars
     using System.ComponentModel.Design;
     using Infragistics.Win.UIAutomation;
     using Infragistics.Win.UIAutomation.Stubs;
+    using Utilities = Infragistics.Win.Utilities;
 
 	#region UltraTaskPaneToolbar Class
 

@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UIAutomation;
+using ScrollProperties = Infragistics.Win.Misc.ScrollProperties;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

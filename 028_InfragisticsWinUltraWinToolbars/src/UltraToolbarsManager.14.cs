@@ -17,6 +17,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Win.UltraWinToolbars.Design;
 	using System.Diagnostics.CodeAnalysis;
 	using Infragistics.Win.Misc;
+	using Utilities = Infragistics.Win.Utilities;
 
 	/// <summary>
 	/// Provides the container of the <see cref="UltraToolbar"/>s and the associated methods and events.

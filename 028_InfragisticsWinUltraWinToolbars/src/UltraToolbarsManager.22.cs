@@ -20,6 +20,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Win.UltraWinToolbars.WizardGoo;
 
     using Infragistics.Win.Notifications;
+    using NativeWindowMethods = Infragistics.Win.NativeWindowMethods;
 
     /// <summary>
     /// <p class="body">Component responsible for creating and managing a collection of <see cref="UltraToolbar"/> objects, that appear as menu bars, toolbars, context menus, task panes, or menu items within a ribbon tab. The individual <see cref="UltraToolbar"/> objects contain tools which provide interactivity.</p>

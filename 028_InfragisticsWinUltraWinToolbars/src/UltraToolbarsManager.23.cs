@@ -22,6 +22,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Shared;
 	using Infragistics.Shared.Serialization;
 	using Infragistics.Win.UltraWinToolbars.Design;
+	using NativeWindowMethods = Infragistics.Win.NativeWindowMethods;
 
 	public partial class UltraToolbarsManager :
 		Infragistics.Win.UltraComponentControlManagerBase,
