@@ -130,7 +130,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private Infragistics.Win.UltraWinToolbars.MdiParentMainMenuBar mdiParentMainMenuBar;
 		private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager mdiParentManager;
 		private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager.MdiParentSubClasser mdiParentSubClasser;
-		private bool menuAccessKeysUnderlinedCache;
+		private static bool menuAccessKeysUnderlinedCache;
 		private Infragistics.Win.UltraWinToolbars.MenuAnimationStyle menuAnimationStyle;
 		private System.Drawing.Bitmap menuExpandButton2003;
 		private System.Drawing.Font menuFont;
@@ -196,7 +196,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private Infragistics.Win.ToolTip toolTip;
 		private System.Windows.Forms.Timer toolTipDisplayModeDelayTimer;
 		private Infragistics.Win.ToolTipDisplayStyle toolTipDisplayStyle;
-		private System.Collections.Hashtable toolTypes;
+		private static System.Collections.Hashtable toolTypes;
 		private System.Drawing.Point topLeftCornerLocationCache;
 		private System.Drawing.Region topLeftCornerRegionCache;
 		private Infragistics.Win.DefaultableBoolean touchEnabled;

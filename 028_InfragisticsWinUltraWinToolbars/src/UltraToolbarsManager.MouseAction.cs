@@ -11,6 +11,15 @@ namespace Infragistics.Win.UltraWinToolbars
 			MouseDoubleClick
 		}
 
+		// The paint messages of the MDI parent that still have to be redrawn.
+		[System.Flags]
+		internal enum WmPaintEvents
+		{
+			None = 0,
+			WM_NCPAINT = 0x1,
+			WM_ERASEBKGND = 0x2,
+		}
+
 		// The mouse messages the mouse hook sorts into mouse actions and buttons.
 		internal enum WindowMessages
 		{
