@@ -538,20 +538,20 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                ButtonState buttonState = ButtonState.Normal;
+                ButtonState buttonState = System.Windows.Forms.ButtonState.Normal;
 
                 // Pushed maps to Pushed, Selected maps to Checked, and a disabled tool adds
                 // Inactive.
                 if ((this.ButtonState & UIElementButtonState.Pushed) == UIElementButtonState.Pushed)
-                    buttonState |= ButtonState.Pushed;
+                    buttonState |= System.Windows.Forms.ButtonState.Pushed;
                 else 
-                    buttonState |= ButtonState.Normal;
+                    buttonState |= System.Windows.Forms.ButtonState.Normal;
 
                 if ((this.ButtonState & UIElementButtonState.Selected) == UIElementButtonState.Selected)
-                    buttonState |= ButtonState.Checked;
+                    buttonState |= System.Windows.Forms.ButtonState.Checked;
 
                 if (false == this.Tool.EnabledResolved)
-                    buttonState |= ButtonState.Inactive;
+                    buttonState |= System.Windows.Forms.ButtonState.Inactive;
 
                 return buttonState;
             }

@@ -276,7 +276,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 this.appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                 // The appearances are initialized after being hooked up, with a null first
                 // argument and the ribbon's appearance property ids.
-                this.appearances.Initialize(null, this.AppearanceManagerPropIds);
+                this.appearances.Initialize(null, Ribbon.AppearanceManagerPropIds);
             }
 
             if (null != this.tabItemToolbar)

@@ -396,7 +396,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						}
 
 						minimumCaptionWidth += this.GetCaptionButtonsSize( false ).Width;
-						minimumCaptionWidth += this.MinimumCaptionWidth;
+						minimumCaptionWidth += Ribbon.RibbonMetrics.MinimumCaptionWidth;
 
 						this.minimumCaptionAreaWidth = minimumCaptionWidth;
 					}
@@ -798,7 +798,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							contextualTabWidth += captionButtonSize.Width;
 						}
 
-						int captionWidth = captionButtonSize.Width + this.MinimumCaptionWidth;
+						int captionWidth = captionButtonSize.Width + Ribbon.RibbonMetrics.MinimumCaptionWidth;
 						if ( this.ribbon.Style == RibbonStyle.Fluent )
 						{
 							// Fluent style reserves fixed space beside the QAT: 9 pixels, 5 more

@@ -622,7 +622,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (null != e.TabItem && e.TabItem == this.DesignerAddTab)
 			{
 				e.Cancel = true;
-				RibbonTab newTab = this.Tabs.Add(this.GetUniqueKey(Tabs, "ribbon"));
+				RibbonTab newTab = this.Tabs.Add(Ribbon.GetUniqueKey(Tabs, "ribbon"));
 				this.SetSelectedTab(newTab, false);
 				return;
 			}

@@ -700,7 +700,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // only font changes affect layout; colour-only changes do not force a metrics
                     // rebuild.
                     if ( null == propChange.Trigger
-                        || this.IsFontDataChange( propChange.Trigger ) )
+                        || Ribbon.IsFontDataChange( propChange.Trigger ) )
                     {
                         this.DirtyAllMetrics();
                         return;
@@ -709,7 +709,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 else if (propId == PropertyIds.CaptionAppearance)
                 {
                     if (null == propChange.Trigger
-                        || this.IsFontDataChange(propChange.Trigger))
+                        || Ribbon.IsFontDataChange(propChange.Trigger))
                     {
                         this.Metrics.Dirty(RibbonMetricsFlags.GroupCaptionAppearance);
                         return;
@@ -726,7 +726,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if ((propId == PropertyIds.TabItemAppearance 
                      || propId == PropertyIds.Appearance)
-                    && (null == propChange.Trigger || this.IsFontDataChange(propChange.Trigger))
+                    && (null == propChange.Trigger || Ribbon.IsFontDataChange(propChange.Trigger))
                     && this.tabManager != null)
                 {
                     this.tabManager.DirtyFont();
@@ -736,7 +736,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if ((propId == PropertyIds.CaptionAreaAppearance
                     || propId == PropertyIds.CaptionAreaActiveAppearance)
-                    && this.IsFontDataChange(propChange.Trigger))
+                    && Ribbon.IsFontDataChange(propChange.Trigger))
                 {
                     this.Metrics.Dirty(RibbonMetricsFlags.RibbonCaptionChanged);
                 }

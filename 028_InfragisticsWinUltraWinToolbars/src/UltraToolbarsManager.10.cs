@@ -845,8 +845,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		//  the cursor for the element along the top / bottom would use the SizeNS cursor.
 		internal System.Windows.Forms.Cursor GetAppropriateResizeCursor(Infragistics.Win.UIElement element, System.Drawing.Point point)
 		{
-			if (this.ElementEdgeContainingPoint(element, point) == ToolResizeEdges.Left ||
-				this.ElementEdgeContainingPoint(element, point) == ToolResizeEdges.Right)
+			if (UltraToolbarsManager.ElementEdgeContainingPoint(element, point) == ToolResizeEdges.Left ||
+				UltraToolbarsManager.ElementEdgeContainingPoint(element, point) == ToolResizeEdges.Right)
 				return this.CustomizeToolResizeCursorEW;
 
 			return this.CustomizeToolResizeCursorNS;

@@ -642,7 +642,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				if ( null == this.DockWithinContainer || this.DockWithinContainer.Disposing || !this.DockWithinContainer.IsHandleCreated )
 				{
-					this.DisposeToolTipHelper( tmpTooltip );
+					UltraToolbarsManager.DisposeToolTipHelper( tmpTooltip );
 				}
 				else
 				{

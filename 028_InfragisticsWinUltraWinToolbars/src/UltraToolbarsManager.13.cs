@@ -1014,7 +1014,7 @@ namespace Infragistics.Win.UltraWinToolbars
 								}
 							}
 
-							this.RefreshToolCollectionDropDownContents(parentCollection);
+							UltraToolbarsManager.RefreshToolCollectionDropDownContents(parentCollection);
 
 							this.ToolBeingCustomized = newCollection[isMove ? to_index : newIndex];
 						}
@@ -1063,7 +1063,7 @@ namespace Infragistics.Win.UltraWinToolbars
 									}
 								}
 
-								this.RefreshToolCollectionDropDownContents(newCollection);
+								UltraToolbarsManager.RefreshToolCollectionDropDownContents(newCollection);
 
 								this.ToolBeingCustomized = newCollection[newIndex];
 
@@ -1091,7 +1091,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                 if (isMove && null != parentCollection && toolBeingDragged.AllowMultipleInstancesResolved)
 								{
 									parentCollection.RemoveHelper( toolBeingDragged, false, true );
-									this.RefreshToolCollectionDropDownContents(parentCollection);
+									UltraToolbarsManager.RefreshToolCollectionDropDownContents(parentCollection);
 								}
 							}
 						}	
@@ -1109,7 +1109,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						parentCollection.RemoveHelper( toolBeingDragged, false, true );
 
-						this.RefreshToolCollectionDropDownContents(parentCollection);
+						UltraToolbarsManager.RefreshToolCollectionDropDownContents(parentCollection);
 					}
 				}
 			}

@@ -381,7 +381,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( isShowing )
 						newParent.SuspendLayout( );
 
-					Form form = this.FindFormHelper( newParent );
+					Form form = UltraToolbarsManager.FindFormHelper( newParent );
 					if ( isShowing && null != form )
 						form.SuspendLayout( );
 

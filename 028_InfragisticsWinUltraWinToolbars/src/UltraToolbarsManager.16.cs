@@ -611,7 +611,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (null == control)
 				return false;
 
-			return this.IsFormActiveHelper(FindFormHelper(control));
+			return UltraToolbarsManager.IsFormActiveHelper(FindFormHelper(control));
 		}
 
         /// <summary>

@@ -166,7 +166,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				if ( null != parentTool && comparer.Compare( parentTool, childTool ) == 0 )
 				{
-					MenuMergeType mergeType = this.ResolveMergeType( parentTool, childTool );
+					MenuMergeType mergeType = UltraToolbarsManager.ResolveMergeType( parentTool, childTool );
 					parentTool.MergeWithChildRootTool( mergeType, childTool, out needsMergeRootTool );
 					parentIndex++;
 				}
@@ -417,7 +417,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				if ( null != childPopupMenu )
 				{
-					MenuMergeType mergeType = this.ResolveMergeType( popupMenu, childPopupMenu );
+					MenuMergeType mergeType = UltraToolbarsManager.ResolveMergeType( popupMenu, childPopupMenu );
 					// Only MergeItems and Replace merge the child menu's items into this popup
 					// menu; other merge types leave it unmerged.
 					if ( mergeType == MenuMergeType.MergeItems || mergeType == MenuMergeType.Replace )
@@ -1006,7 +1006,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// utilities; other controls use the plain Windows Forms calls.
 						if ( Infragistics.Shared.DisposableObject.HasSamePublicKey( uiElement.Control.GetType( ) ) )
 						{
-							Form form = this.FindFormHelper( uiElement.Control );
+							Form form = UltraToolbarsManager.FindFormHelper( uiElement.Control );
 							if ( null != form )
 								ToolbarsManagerUtilities.ActivateForm( form );
 

@@ -72,7 +72,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return;
             }
             
-            MouseAction mouseAction = this.GetMouseActionFromMouseMessage( e );
+            MouseAction mouseAction = UltraToolbarsManager.GetMouseActionFromMouseMessage( e );
 
 			ControlUIElementBase dockAreaElement = this.DockAreaElementFromScreenPoint( e.Point );
 
@@ -553,7 +553,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					Form f = this.dockWithinContainer as Form;
 
 					if ( f != null && ! f.IsMdiChild )
-						this.ForceRecreateHandle( f );
+						UltraToolbarsManager.ForceRecreateHandle( f );
 				}
 			}
 		}

@@ -365,7 +365,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						Form form = this.DockWithinContainer as Form;
 
 						if (form != null)
-							this.ForceRecreateHandle(form);
+							UltraToolbarsManager.ForceRecreateHandle(form);
 
 						this.RefreshGlass();
 					}

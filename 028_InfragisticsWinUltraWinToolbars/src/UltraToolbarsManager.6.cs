@@ -913,7 +913,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
                 // The active form is resolved on every read, so the result follows whichever form
                 // is active at the moment.
-                return this.GetActiveControl(ToolbarsManagerUtilities.ActiveForm);
+                return UltraToolbarsManager.GetActiveControl(ToolbarsManagerUtilities.ActiveForm);
 			}
 		}
         

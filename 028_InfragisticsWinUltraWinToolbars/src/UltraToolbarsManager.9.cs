@@ -692,7 +692,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			AppearanceData appearance = new AppearanceData ();
 			AppearancePropFlags flags = AppearancePropFlags.AllRenderAndCursor;
 
-			this.ResolveDesignerButtonAppearance( ref appearance, ref flags );
+			UltraToolbarsManager.ResolveDesignerButtonAppearance( ref appearance, ref flags );
 
 			System.Drawing.Size buttonSize = ImageAndTextUIElement
 				.CalculateTextSize( text, System.Drawing.Text.HotkeyPrefix.None, false, this.GetValidDockArea( DockedPosition.Top ), ref appearance, null );

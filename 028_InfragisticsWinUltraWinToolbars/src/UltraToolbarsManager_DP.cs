@@ -708,7 +708,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (this.HasRibbon && this.Ribbon.VisibleResolved)
                     return System.Drawing.Text.HotkeyPrefix.Show;
 
-				if (this.MenuAccessKeysUnderlined || this.DesignMode)
+				if (UltraToolbarsManager.MenuAccessKeysUnderlined || this.DesignMode)
 					return System.Drawing.Text.HotkeyPrefix.Show;
 
 				if (this.isInHotkeyMode == false)
