@@ -11,6 +11,7 @@ using System.Runtime.Serialization;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.Notifications;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -7,6 +7,7 @@ using static Infragistics.Win.DrawCache;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 using PenType = Infragistics.Win.DrawCache.PenType;
 
 namespace Infragistics.Win.UltraWinToolbars

@@ -3,6 +3,7 @@ using Infragistics.Shared;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 
 namespace Infragistics.Win.UltraWinToolbars

@@ -1,6 +1,7 @@
 using System;
 using Infragistics.Win;
 using System.Drawing;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -5,6 +5,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Shared;
 	using Infragistics.Shared.Serialization;
 	using System.Diagnostics;
+	using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
     /// <summary>
     /// Class collects Appearances for Caption buttons

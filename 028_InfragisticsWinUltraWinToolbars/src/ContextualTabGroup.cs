@@ -21,6 +21,7 @@ using System.Collections.Generic;
 using System.Windows.Automation;
 using System.Windows.Automation.Provider;
 using Infragistics.Win.AppStyling;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 
 namespace Infragistics.Win.UltraWinToolbars

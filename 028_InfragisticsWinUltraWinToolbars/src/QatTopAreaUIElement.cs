@@ -11,6 +11,7 @@ using Infragistics.Win.AppStyling.Runtime;
 using System.Windows.Forms.VisualStyles;
 
 using Infragistics.Win.Layout;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 using PenType = Infragistics.Win.DrawCache.PenType;
 
 namespace Infragistics.Win.UltraWinToolbars

@@ -6,6 +6,7 @@ using Infragistics.Shared;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
 using System.Windows.Automation.Provider;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

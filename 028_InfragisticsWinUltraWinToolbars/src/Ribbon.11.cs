@@ -8,6 +8,7 @@ using Infragistics.Win.UIAutomation;
 
 using Infragistics.Shared;
 using Infragistics.Win;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

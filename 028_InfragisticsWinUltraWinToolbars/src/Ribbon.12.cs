@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Runtime.Serialization;
 using Infragistics.Shared;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

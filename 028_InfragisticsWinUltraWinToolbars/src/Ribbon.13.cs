@@ -20,6 +20,7 @@ using System.Windows.Automation.Provider;
 using Infragistics.Win.UltraWinStatusBar;
 using System.Windows.Forms.VisualStyles;
 using System.Windows.Automation;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -11,6 +11,7 @@ using Infragistics.Win;
 
 using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.Notifications;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

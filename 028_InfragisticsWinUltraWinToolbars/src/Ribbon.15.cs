@@ -15,6 +15,8 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.Layout;
 using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.UIAutomation;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

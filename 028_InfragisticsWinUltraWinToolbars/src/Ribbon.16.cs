@@ -14,6 +14,7 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.Notifications;
 using Infragistics.Win.UIAutomation;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

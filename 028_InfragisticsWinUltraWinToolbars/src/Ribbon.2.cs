@@ -14,6 +14,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	using Infragistics.Win.UIAutomation;
 	using Infragistics.Win.Notifications;
+	using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 	public partial class Ribbon : SubObjectBase, ISerializable, IDeserializationCallback, IKeyTipContainer, INotificationBadgeSettingsOwner, Infragistics.Win.UIAutomation.IProvideUIAutomation
 	{

@@ -17,6 +17,8 @@ using Infragistics.Win;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTabs;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 
 namespace Infragistics.Win.UltraWinToolbars

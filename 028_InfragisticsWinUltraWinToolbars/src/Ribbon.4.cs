@@ -8,6 +8,7 @@ using Infragistics.Win.Notifications;
 using Infragistics.Win.Notifications.DesignerSupport;
 using Infragistics.Win.UltraWinToolbars.DesignerSupport;
 using Infragistics.Win.UIAutomation;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

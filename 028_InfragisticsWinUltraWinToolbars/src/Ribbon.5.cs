@@ -13,6 +13,7 @@ using Infragistics.Win.UIAutomation;
 using Infragistics.Win.Notifications;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinTabs;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 
 

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Runtime.Serialization;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.Notifications;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -10,6 +10,7 @@ using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.Notifications;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.AppStyling;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinTabs;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -12,6 +12,7 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.Notifications;
 using Infragistics.Win.UIAutomation;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 #endregion // Using directives
 

@@ -6,6 +6,7 @@ using System.Windows.Automation.Provider;
 using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UIAutomation;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

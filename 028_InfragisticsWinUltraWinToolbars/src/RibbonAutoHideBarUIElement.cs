@@ -5,6 +5,7 @@ using Infragistics.Win;
 using System.Drawing;
 using System.ComponentModel;
 using Infragistics.Win.AppStyling;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

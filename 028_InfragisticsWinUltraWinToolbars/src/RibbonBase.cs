@@ -18,6 +18,7 @@ using System.Drawing;
 using Infragistics.Win.Notifications;
 using Infragistics.Win.UIAutomation;
 using System.Collections.Generic;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

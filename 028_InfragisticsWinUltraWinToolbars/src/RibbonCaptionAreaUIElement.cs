@@ -11,6 +11,8 @@ using Infragistics.Win.UltraWinTabs;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinStatusBar;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

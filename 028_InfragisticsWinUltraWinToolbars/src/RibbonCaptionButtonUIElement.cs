@@ -4,6 +4,8 @@ using System.Drawing.Imaging;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Shared;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 namespace Infragistics.Win.UltraWinToolbars
 {
     /// <summary>

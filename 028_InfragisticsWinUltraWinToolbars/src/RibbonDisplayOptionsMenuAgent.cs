@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -7,6 +7,7 @@ namespace Infragistics.Win.UltraWinToolbars
     using System.Collections;
     using Infragistics.Win.UIAutomation;
     using Infragistics.Win.UIAutomation.Stubs;
+    using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
     using Utilities = Infragistics.Win.Utilities;
 
     /// <summary>

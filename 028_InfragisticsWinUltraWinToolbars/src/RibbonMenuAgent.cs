@@ -7,6 +7,7 @@ using System.Drawing;
 using Infragistics.Win;
 using System.Collections.Generic;
 using Infragistics.Win.AppStyling;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 #endregion Using directives
 

@@ -22,6 +22,7 @@ using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
 using System.Windows.Automation.Provider;
 using System.Windows.Automation;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 #endregion // Using directives
 

@@ -5,6 +5,7 @@ using System.Drawing;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.AppStyling;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -1,5 +1,6 @@
 using System.Drawing;
 using Infragistics.Win.UltraWinTabs;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

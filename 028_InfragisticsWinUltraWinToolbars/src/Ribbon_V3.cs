@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using Infragistics.Win.UIAutomation.Stubs;
 using Infragistics.Shared.Serialization;
 using System.Drawing.Design;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -12,6 +12,7 @@ using System.Runtime.InteropServices;
 
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -6,6 +6,7 @@ namespace Infragistics.Win.UltraWinToolbars
     using System.Drawing;
     using System.Windows.Forms;
     using Infragistics.Win;
+    using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
     /// <summary>
     /// Represents the element that displays a toolbar. This object is derived from <see cref="UIElement"/>.

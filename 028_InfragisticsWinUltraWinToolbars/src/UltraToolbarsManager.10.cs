@@ -15,6 +15,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Win;
 	using Infragistics.Win.Notifications;
 	using Infragistics.Win.UltraWinToolbars.Design;
+	using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 	#endregion // Using directives
 

@@ -11,6 +11,7 @@ using Infragistics.Win;
 using Infragistics.Win.Layout;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing.Imaging;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 
 namespace Infragistics.Win.UltraWinToolbars
