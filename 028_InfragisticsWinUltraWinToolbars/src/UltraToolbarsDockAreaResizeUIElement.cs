@@ -8,6 +8,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 using static Infragistics.Win.XPThemes;
 using System.Windows.Forms;
+using NativeWindow = Infragistics.Win.NativeWindowMethods;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
