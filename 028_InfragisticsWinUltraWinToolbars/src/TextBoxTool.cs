@@ -162,11 +162,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			get { return new Size(DEFAULT_TEXTBOX_WIDTH, base.DefaultSize.Height); }
 		}
 
-		protected override bool CanEditorDisplayVertical
-		{
-			get { return false; }
-		}
-
 		protected internal override EmbeddableEditorBase Editor
 		{
 			get
@@ -189,26 +184,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			set { this.Text = value == null ? string.Empty : Utils.ConvertToString(value, true); }
 		}
 
-		protected override int MinimumEditorExtent
-		{
-			get { return 30; }
-		}
-
 		protected internal override ToolBase Clone(bool cloneNewInstance)
 		{
 			TextBoxTool tool = new TextBoxTool(this.Key);
 			tool.InitializeFrom(this, cloneNewInstance);
 			return tool;
-		}
-
-		protected override AccessibleRole DefaultAccessibleRole
-		{
-			get { return AccessibleRole.Text; }
-		}
-
-		protected override string DefaultAction
-		{
-			get { return null; }
 		}
 
 		protected override int ExtraSharedPropsCount

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.Serialization;
+using System.Windows.Forms;
 
 using Infragistics.Shared;
 using Infragistics.Win;
@@ -30,6 +31,32 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		#endregion Constructors
+
+		#region Base Overrides
+
+		// A text editor keeps its horizontal layout on a vertical toolbar, where it shows as a button.
+		protected override bool CanEditorDisplayVertical
+		{
+			get { return false; }
+		}
+
+		protected override int MinimumEditorExtent
+		{
+			get { return 30; }
+		}
+
+		protected override AccessibleRole DefaultAccessibleRole
+		{
+			get { return AccessibleRole.Text; }
+		}
+
+		// Editing text has no default action.
+		protected override string DefaultAction
+		{
+			get { return null; }
+		}
+
+		#endregion Base Overrides
 
 		#region ISerializable.GetObjectData
 
