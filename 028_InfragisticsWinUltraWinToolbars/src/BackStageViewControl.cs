@@ -9,6 +9,7 @@ using Infragistics.Win.Misc;
 using Infragistics.Shared;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UltraWinDock;
+using ScrollProperties = Infragistics.Win.Misc.ScrollProperties;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -501,7 +502,7 @@ namespace Infragistics.Win.UltraWinToolbars
             /// <summary>
             /// Returns the value to be returned as the default name. This is generally the name of the element's type.
             /// </summary>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return "BackStage View";
             }

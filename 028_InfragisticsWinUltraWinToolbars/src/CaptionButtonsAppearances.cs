@@ -5,6 +5,7 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -687,7 +688,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Overridden. Returns the image attributes for this element.
         /// </summary>
-        protected override System.Drawing.Imaging.ImageAttributes GetImageAttributes(ref Infragistics.Win.UIElementDrawParams drawParams)
+        protected internal override System.Drawing.Imaging.ImageAttributes GetImageAttributes(ref Infragistics.Win.UIElementDrawParams drawParams)
 		{
 			System.Drawing.Imaging.ImageAttributes  attrs = base.GetImageAttributes( ref drawParams );
 
@@ -979,7 +980,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal ChevronUIElement( Infragistics.Win.UIElement parentElement, System.Drawing.Image image) 
 			: base( parentElement, image) { }
 
-		protected override System.Drawing.Imaging.ImageAttributes  GetImageAttributes(ref Infragistics.Win.UIElementDrawParams drawParams)
+		protected internal override System.Drawing.Imaging.ImageAttributes  GetImageAttributes(ref Infragistics.Win.UIElementDrawParams drawParams)
 		{
 			System.Drawing.Imaging.ImageAttributes  attrs = base.GetImageAttributes( ref drawParams );
 

@@ -21,6 +21,7 @@ using System.Collections.Generic;
 using System.Windows.Automation;
 using System.Windows.Automation.Provider;
 using Infragistics.Win.AppStyling;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 
 namespace Infragistics.Win.UltraWinToolbars
@@ -2081,7 +2082,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return ControlType.Group;
             }
 
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return this.ContextualTabGroup.Caption;
             }

@@ -264,7 +264,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// implement a different behavior ( which would be reflected when the Invalidate method was called
 		/// previously in OnMouseInvalidation ) in the OnMouseEnter method.</p>
 		/// </remarks>
-		protected override void OnMouseEnter( )
+		protected internal override void OnMouseEnter( )
 		{
 			UltraToolbarsManager toolbarsMgr = this.ToolbarsManager;
 
@@ -292,7 +292,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse pointer is hovering over the element.
 		/// </summary>
-		protected override void OnMouseHover( )
+		protected internal override void OnMouseHover( )
 		{
 			// Don't show the tool tip while the button is pressed down.
 			//
@@ -317,7 +317,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Called when the mouse leaves the element.
 		/// </summary>
-		protected override void OnMouseLeave( )
+		protected internal override void OnMouseLeave( )
 		{
 			UltraToolbarsManager toolbarsMgr = this.ToolbarsManager;
 
@@ -538,20 +538,20 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                ButtonState buttonState = ButtonState.Normal;
+                ButtonState buttonState = System.Windows.Forms.ButtonState.Normal;
 
                 // Pushed maps to Pushed, Selected maps to Checked, and a disabled tool adds
                 // Inactive.
                 if ((this.ButtonState & UIElementButtonState.Pushed) == UIElementButtonState.Pushed)
-                    buttonState |= ButtonState.Pushed;
+                    buttonState |= System.Windows.Forms.ButtonState.Pushed;
                 else 
-                    buttonState |= ButtonState.Normal;
+                    buttonState |= System.Windows.Forms.ButtonState.Normal;
 
                 if ((this.ButtonState & UIElementButtonState.Selected) == UIElementButtonState.Selected)
-                    buttonState |= ButtonState.Checked;
+                    buttonState |= System.Windows.Forms.ButtonState.Checked;
 
                 if (false == this.Tool.EnabledResolved)
-                    buttonState |= ButtonState.Inactive;
+                    buttonState |= System.Windows.Forms.ButtonState.Inactive;
 
                 return buttonState;
             }

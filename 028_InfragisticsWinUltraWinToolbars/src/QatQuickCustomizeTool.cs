@@ -684,7 +684,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Overridden. Called when the Mouse has entered the element
 		/// </summary>		
-		protected override void OnMouseEnter( )
+		protected internal override void OnMouseEnter( )
 		{
 			base.OnMouseEnter( );
 		}
@@ -696,7 +696,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Overridden. Called when the Mouse has left the element
 		/// </summary>
-		protected override void OnMouseLeave( )
+		protected internal override void OnMouseLeave( )
 		{
 			base.OnMouseLeave( );
 
@@ -719,7 +719,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Overridden. It is called when the mouse button is release over the element
         /// </summary>
 		/// <param name="e">MouseEventArgs instance containing the event data</param>
-        protected override bool OnMouseUp( System.Windows.Forms.MouseEventArgs e )
+        protected internal override bool OnMouseUp( System.Windows.Forms.MouseEventArgs e )
         {
 			// A right click on a toolbar whose tools have not been bumped shows the popup.
 			//

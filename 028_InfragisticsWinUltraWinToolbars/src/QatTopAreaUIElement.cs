@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using Infragistics.Win.DrawCache;
+using static Infragistics.Win.DrawCache;
 using System.Collections.Generic;
 using System;
 using System.ComponentModel;
@@ -11,6 +11,8 @@ using Infragistics.Win.AppStyling.Runtime;
 using System.Windows.Forms.VisualStyles;
 
 using Infragistics.Win.Layout;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
+using PenType = Infragistics.Win.DrawCache.PenType;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -6,6 +6,7 @@ using Infragistics.Shared;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
 using System.Windows.Automation.Provider;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -373,7 +374,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #region OnMouseLeave
 
-        protected override void OnMouseHover()
+        protected internal override void OnMouseHover()
 		{
 			if (this.group != null && 
 				this.group.SettingsResolved.ShowToolTips &&
@@ -418,7 +419,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			base.OnMouseHover ();
 		}
 
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
 			if (this.group != null && 
 				this.group.SettingsResolved.ShowToolTips && 

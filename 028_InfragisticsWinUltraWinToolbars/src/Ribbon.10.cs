@@ -17,7 +17,7 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UIElementDrawFilters;
 using Infragistics.Win.UltraWinStatusBar;
 using System.Drawing.Drawing2D;
-using Infragistics.Shared.Resources;
+using static Infragistics.Shared.Resources;
 using Infragistics.Win.UIAutomation;
 using SR = Infragistics.Win.UltraWinToolbars.Shared.SR;
 using Infragistics.Win.Notifications;
@@ -276,7 +276,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 this.appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                 // The appearances are initialized after being hooked up, with a null first
                 // argument and the ribbon's appearance property ids.
-                this.appearances.Initialize(null, this.AppearanceManagerPropIds);
+                this.appearances.Initialize(null, Ribbon.AppearanceManagerPropIds);
             }
 
             if (null != this.tabItemToolbar)

@@ -10,6 +10,7 @@ using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.Notifications;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.AppStyling;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -622,7 +623,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (null != e.TabItem && e.TabItem == this.DesignerAddTab)
 			{
 				e.Cancel = true;
-				RibbonTab newTab = this.Tabs.Add(this.GetUniqueKey(Tabs, "ribbon"));
+				RibbonTab newTab = this.Tabs.Add(Ribbon.GetUniqueKey(Tabs, "ribbon"));
 				this.SetSelectedTab(newTab, false);
 				return;
 			}

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinTabs;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -700,7 +701,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // only font changes affect layout; colour-only changes do not force a metrics
                     // rebuild.
                     if ( null == propChange.Trigger
-                        || this.IsFontDataChange( propChange.Trigger ) )
+                        || Ribbon.IsFontDataChange( propChange.Trigger ) )
                     {
                         this.DirtyAllMetrics();
                         return;
@@ -709,7 +710,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 else if (propId == PropertyIds.CaptionAppearance)
                 {
                     if (null == propChange.Trigger
-                        || this.IsFontDataChange(propChange.Trigger))
+                        || Ribbon.IsFontDataChange(propChange.Trigger))
                     {
                         this.Metrics.Dirty(RibbonMetricsFlags.GroupCaptionAppearance);
                         return;
@@ -726,7 +727,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if ((propId == PropertyIds.TabItemAppearance 
                      || propId == PropertyIds.Appearance)
-                    && (null == propChange.Trigger || this.IsFontDataChange(propChange.Trigger))
+                    && (null == propChange.Trigger || Ribbon.IsFontDataChange(propChange.Trigger))
                     && this.tabManager != null)
                 {
                     this.tabManager.DirtyFont();
@@ -736,7 +737,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if ((propId == PropertyIds.CaptionAreaAppearance
                     || propId == PropertyIds.CaptionAreaActiveAppearance)
-                    && this.IsFontDataChange(propChange.Trigger))
+                    && Ribbon.IsFontDataChange(propChange.Trigger))
                 {
                     this.Metrics.Dirty(RibbonMetricsFlags.RibbonCaptionChanged);
                 }

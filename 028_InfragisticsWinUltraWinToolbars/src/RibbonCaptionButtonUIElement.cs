@@ -4,6 +4,8 @@ using System.Drawing.Imaging;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Shared;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
+using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
 namespace Infragistics.Win.UltraWinToolbars
 {
     /// <summary>
@@ -358,21 +360,21 @@ namespace Infragistics.Win.UltraWinToolbars
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
         public override int GetNonClientHitTestCode( Point point )
         {
-            return NativeWindowMessages.HTCLIENT;
+            return NativeWindowMethods.HTCLIENT;
         }
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             this.isActiveTool = true;
             base.OnMouseEnter();
         }
-        protected override void OnMouseHover()
+        protected internal override void OnMouseHover()
         {
             if ( this.ribbon != null )
                 this.ribbon.DisplayFormCaptionToolTip( this.id );
 
             base.OnMouseHover();
         }
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             if ( this.ribbon != null && this.ribbon.ToolbarsManager != null )
                 this.ribbon.ToolbarsManager.HideToolTip();
@@ -510,7 +512,7 @@ namespace Infragistics.Win.UltraWinToolbars
             /// <summary>
             /// It is recommended that controls do not use names and each control just defines an automation id.
             /// </summary>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return this.Id.ToString();
             }
@@ -603,7 +605,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             base.PositionChildElements();
         }
-        protected override GdiDrawStringFlags GdiDrawStringFlags
+        protected internal override GdiDrawStringFlags GdiDrawStringFlags
         {
             get
             {

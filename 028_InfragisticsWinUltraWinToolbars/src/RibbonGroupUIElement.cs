@@ -7,6 +7,8 @@ namespace Infragistics.Win.UltraWinToolbars
     using System.Collections;
     using Infragistics.Win.UIAutomation;
     using Infragistics.Win.UIAutomation.Stubs;
+    using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
+    using Utilities = Infragistics.Win.Utilities;
 
     /// <summary>
     /// UI element associated with a <see cref="RibbonGroup"/> object.
@@ -300,7 +302,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             #region OnMouseEnter
 
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             this.group.IsHotTracked = true;
             this.Invalidate();
@@ -316,7 +318,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #region OnMouseLeave
 
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             this.group.IsHotTracked = false;
             this.Invalidate();

@@ -22,6 +22,7 @@ using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
 using System.Windows.Automation.Provider;
 using System.Windows.Automation;
+using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 
 #endregion // Using directives
 
@@ -321,7 +322,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return ControlType.TabItem;
 			}
 
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
 			{
 				string name = this.RibbonTab.Caption;
 

@@ -6,8 +6,9 @@ using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.XPThemes;
+using static Infragistics.Win.XPThemes;
 using System.Windows.Forms;
+using NativeWindow = Infragistics.Win.NativeWindowMethods;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

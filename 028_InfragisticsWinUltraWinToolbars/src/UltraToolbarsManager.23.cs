@@ -22,6 +22,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Shared;
 	using Infragistics.Shared.Serialization;
 	using Infragistics.Win.UltraWinToolbars.Design;
+	using NativeWindowMethods = Infragistics.Win.NativeWindowMethods;
 
 	public partial class UltraToolbarsManager :
 		Infragistics.Win.UltraComponentControlManagerBase,
@@ -315,7 +316,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		private void SaveHelper( System.IO.Stream stream, bool saveAsBinary, bool saveCustomizations )
 		{
-			this.UsingBinaryFormat = saveAsBinary;
+			UltraToolbarsManager.UsingBinaryFormat = saveAsBinary;
 
 			// Make sure that each floatingwindow has a updated Size and Location values
 			//
