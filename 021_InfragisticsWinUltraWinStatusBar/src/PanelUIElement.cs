@@ -608,7 +608,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			get 
 			{
 				// NoResize on the status bar overrides every panel's SizingMode.
-				if ( ResizeStyle.NoResize == this.UltraStatusBar.ResizeStyle )
+				if ( ResizeStyle.None == this.UltraStatusBar.ResizeStyle )
 					return false;
 
 				UltraStatusPanel panel = this.Panel;

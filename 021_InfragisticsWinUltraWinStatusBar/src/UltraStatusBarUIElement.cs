@@ -652,7 +652,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			if( width <= 0 )
 				return;
 
-			if ( this.UltraStatusBar.ResizeStyle != PanelResizeStyle.None && 
+			if ( this.UltraStatusBar.ResizeStyle != ResizeStyle.None && 
 				panel != null &&
 				panel.SizingMode == PanelSizingMode.Adjustable )
 			{
