@@ -92,6 +92,8 @@ namespace Infragistics.Win.UltraWinStatusBar
 		VisualStudio2005,
 		/// <summary>Office 2007 look.</summary>
 		Office2007,
+		/// <summary>Visual Studio 2010 look.</summary>
+		VisualStudio2010,
 	}
 
 	#endregion ViewStyle

@@ -35,6 +35,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		IStatusBar,
 		IImageListProvider,
 		IUIElementImageAndTextProvider,
+		Notifications.INotificationBadgeSettingsOwner,
 		ISupportInitialize
 	{
 		#region Private Vars
@@ -55,13 +56,13 @@ namespace Infragistics.Win.UltraWinStatusBar
 		private int interPanelSpacing = 2;
 		private bool panelsVisible = true;
 		private bool useMnemonic = true;
-		private bool scaleImages = true;
+		private ScaleImage scaleImages = ScaleImage.OnlyWhenNeeded;
 		private Size scaledImageSize = new Size(16, 16);
 		private bool autoSense = true;
 		private string statusText = string.Empty;
 		private IToolbarsManager toolbarsManager;
 		private bool initializing;
-		private ToolTip panelToolTip;
+		private System.Windows.Forms.ToolTip panelToolTip;
 
 		#endregion Private Vars
 
@@ -485,10 +486,10 @@ namespace Infragistics.Win.UltraWinStatusBar
 		}
 
 		/// <summary>
-		/// Whether images larger than ScaledImageSize are scaled down.
+		/// When images are scaled to ScaledImageSize.
 		/// </summary>
-		[DefaultValue(true)]
-		public bool ScaleImages
+		[DefaultValue(ScaleImage.OnlyWhenNeeded)]
+		public ScaleImage ScaleImages
 		{
 			get { return this.scaleImages; }
 			set
@@ -799,13 +800,13 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 			if (mouseDown || (isStateButton && stateButtonDown))
 			{
-				light = Office2007ColorTable.Colors.ToolPressedGradientLight;
-				dark = Office2007ColorTable.Colors.ToolPressedGradientDark;
+				light = this.MSColors.OutlookNavPaneExpansionButtonPressedGradientLight;
+				dark = this.MSColors.OutlookNavPaneExpansionButtonPressedGradientDark;
 			}
 			else if (mouseOver)
 			{
-				light = Office2007ColorTable.Colors.ToolHotTrackGradientLight;
-				dark = Office2007ColorTable.Colors.ToolHotTrackGradientDark;
+				light = this.MSColors.OutlookNavPaneExpansionButtonHotGradientLight;
+				dark = this.MSColors.OutlookNavPaneExpansionButtonHotGradientDark;
 			}
 			else
 				return;
@@ -834,37 +835,16 @@ namespace Infragistics.Win.UltraWinStatusBar
 			switch (this.ViewStyleResolved)
 			{
 				case ViewStyle.Office2007:
-					if ((requestedProps & AppearancePropFlags.BackColor) != 0)
-					{
-						appearance.BackColor = Office2007ColorTable.Colors.StatusBarGradientLight;
-						requestedProps &= ~AppearancePropFlags.BackColor;
-					}
-					if ((requestedProps & AppearancePropFlags.BackColor2) != 0)
-					{
-						appearance.BackColor2 = Office2007ColorTable.Colors.StatusBarGradientDark;
-						requestedProps &= ~AppearancePropFlags.BackColor2;
-					}
-					if ((requestedProps & AppearancePropFlags.BackGradientStyle) != 0)
-					{
-						appearance.BackGradientStyle = GradientStyle.Vertical;
-						requestedProps &= ~AppearancePropFlags.BackGradientStyle;
-					}
-					if ((requestedProps & AppearancePropFlags.ForeColor) != 0)
-					{
-						appearance.ForeColor = Office2007ColorTable.Colors.StatusBarText;
-						requestedProps &= ~AppearancePropFlags.ForeColor;
-					}
-					break;
 				case ViewStyle.Office2003:
 				case ViewStyle.VisualStudio2005:
 					if ((requestedProps & AppearancePropFlags.BackColor) != 0)
 					{
-						appearance.BackColor = this.MSColors.StatusBarGradientLight;
+						appearance.BackColor = this.MSColors.DockAreaGradientLight;
 						requestedProps &= ~AppearancePropFlags.BackColor;
 					}
 					if ((requestedProps & AppearancePropFlags.BackColor2) != 0)
 					{
-						appearance.BackColor2 = this.MSColors.StatusBarGradientDark;
+						appearance.BackColor2 = this.MSColors.DockAreaGradientDark;
 						requestedProps &= ~AppearancePropFlags.BackColor2;
 					}
 					if ((requestedProps & AppearancePropFlags.BackGradientStyle) != 0)
@@ -922,7 +902,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			}
 
 			if (this.panelToolTip == null)
-				this.panelToolTip = new ToolTip();
+				this.panelToolTip = new System.Windows.Forms.ToolTip();
 
 			if (this.panelToolTip.GetToolTip(this) != panel.ToolTipText)
 				this.panelToolTip.SetToolTip(this, panel.ToolTipText);
@@ -1180,7 +1160,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 		ScaleImage IUIElementImageAndTextProvider.ScaleImage(ImageAndTextUIElement element)
 		{
-			return this.scaleImages ? Infragistics.Win.ScaleImage.OnlyWhenNeeded : Infragistics.Win.ScaleImage.Never;
+			return this.scaleImages;
 		}
 
 		bool IUIElementImageAndTextProvider.ShadowImage(ImageAndTextUIElement element)
@@ -1200,6 +1180,39 @@ namespace Infragistics.Win.UltraWinStatusBar
 		}
 
 		#endregion IUIElementImageAndTextProvider
+
+		#region INotificationBadgeSettingsOwner
+
+		bool Notifications.INotificationBadgeSettingsOwner.HasNotificationBadgeSettings
+		{
+			get { return false; }
+		}
+
+		Notifications.NotificationBadgeSettings Notifications.INotificationBadgeSettingsOwner.NotificationBadgeSettings
+		{
+			get { return null; }
+		}
+
+		Notifications.INotificationBadgeSettingsOwner Notifications.INotificationBadgeSettingsOwner.Parent
+		{
+			get { return null; }
+		}
+
+		#endregion INotificationBadgeSettingsOwner
+
+		#region Accessibility
+
+		internal AccessibleObject CreateAccessibilityInstance(object context)
+		{
+			UltraStatusPanel panel = context as UltraStatusPanel;
+
+			if (panel != null)
+				return new UltraStatusPanel.UltraStatusPanelAccessibleObject(panel).AccessibleObject;
+
+			return new Control.ControlAccessibleObject(this);
+		}
+
+		#endregion Accessibility
 
 		#region IUIElementProvider
 
