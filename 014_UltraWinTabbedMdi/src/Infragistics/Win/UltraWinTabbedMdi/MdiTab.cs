@@ -14,6 +14,27 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class MdiTab : KeyedSubObjectBase, ITabItem
 	{
+		#region AppearanceResolutionPhase
+
+		/// <summary>
+		/// The stages in which the appearance of a tab is resolved.
+		/// </summary>
+		protected internal enum AppearanceResolutionPhase
+		{
+			/// <summary>The appearance of every tab.</summary>
+			Tab,
+			/// <summary>The appearance of the selected tab.</summary>
+			Selected,
+			/// <summary>The appearance of the tab of the active form.</summary>
+			Active,
+			/// <summary>The appearance of the hot tracked tab.</summary>
+			HotTrack,
+			/// <summary>The defaults that fill whatever is left.</summary>
+			Final,
+		}
+
+		#endregion AppearanceResolutionPhase
+
 		#region Private Vars
 
 		private Form form;
@@ -236,6 +257,9 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 
 			if (manager != null && manager.HasTabSettings && manager.TabSettings.HasTabAppearance)
 				manager.TabSettings.TabAppearance.MergeData(ref appearance, ref requestedProps);
+
+			if (this.tabGroup != null)
+				this.tabGroup.ResolveDefaultTabPhaseAppearance(ref appearance, ref requestedProps, AppearanceResolutionPhase.Final, state);
 
 			if ((requestedProps & AppearancePropFlags.Image) != 0 && this.SettingsResolved.DisplayFormIcon && this.form != null && this.form.Icon != null)
 			{

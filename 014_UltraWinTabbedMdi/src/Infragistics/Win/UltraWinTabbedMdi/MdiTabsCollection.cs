@@ -156,17 +156,18 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			this.NotifyPropChange(TabbedMdiPropertyIds.TabGroups);
 		}
 
-		/// <summary>All the groups nested in these groups, these included, depth first.</summary>
-		public MdiTabGroup[] GetNestedTabGroups()
+		/// <summary>The groups nested in these groups, these included, depth first; only those that hold tabs when leafOnly is true.</summary>
+		public MdiTabGroup[] GetNestedTabGroups(bool leafOnly)
 		{
 			ArrayList list = new ArrayList();
 
 			foreach (MdiTabGroup group in this.List)
 			{
-				list.Add(group);
+				if (!leafOnly || !group.HasTabGroups)
+					list.Add(group);
 
 				if (group.HasTabGroups)
-					list.AddRange(group.TabGroups.GetNestedTabGroups());
+					list.AddRange(group.TabGroups.GetNestedTabGroups(leafOnly));
 			}
 
 			return (MdiTabGroup[])list.ToArray(typeof(MdiTabGroup));
