@@ -182,6 +182,32 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			}
 		}
 
+		/// <summary>The style role of the tab, by the side of its group on which the tabs sit.</summary>
+		[Browsable(false)]
+		public Infragistics.Win.AppStyling.UIRole UIRole
+		{
+			get
+			{
+				if (this.tabGroup == null || this.Manager == null)
+					return null;
+
+				switch (this.tabGroup.SettingsResolved.TabOrientation)
+				{
+					case TabOrientation.BottomLeft:
+					case TabOrientation.BottomRight:
+						return StyleUtils.GetRole(this.Manager, StyleUtils.Role.TabItemHorzBottom);
+					case TabOrientation.LeftTop:
+					case TabOrientation.LeftBottom:
+						return StyleUtils.GetRole(this.Manager, StyleUtils.Role.TabItemVertLeft);
+					case TabOrientation.RightTop:
+					case TabOrientation.RightBottom:
+						return StyleUtils.GetRole(this.Manager, StyleUtils.Role.TabItemVertRight);
+					default:
+						return StyleUtils.GetRole(this.Manager, StyleUtils.Role.TabItemHorzTop);
+				}
+			}
+		}
+
 		/// <summary>The form as an ICustomMdiTab, when it is one.</summary>
 		[Browsable(false)]
 		public ICustomMdiTab CustomMdiTab
@@ -214,6 +240,15 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				this.CustomMdiTab.Close();
 			else if (this.form != null && !this.form.IsDisposed)
 				this.form.Close();
+		}
+
+		/// <summary>Closes the form of the tab from its close button, unless a TabClosing handler cancels.</summary>
+		internal void Close(TabCloseReason reason)
+		{
+			if (this.Manager != null)
+				this.Manager.CloseTab(this);
+			else
+				this.Close();
 		}
 
 		/// <summary>Whether the tab sits in the group or in one nested in it.</summary>

@@ -1116,7 +1116,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 		{
 			get 
 			{
-				return StyleUtils.GetRole( this.Manager, this.IsVertical ? StyleUtils.Role.TabItemAreaVertClient : StyleUtils.Role.TabItemAreaHorzClient );
+				return StyleUtils.GetRole( this.Manager, this.IsVertical ? StyleUtils.Role.TabClientAreaVert : StyleUtils.Role.TabClientAreaHorz );
 			}
 		}
 

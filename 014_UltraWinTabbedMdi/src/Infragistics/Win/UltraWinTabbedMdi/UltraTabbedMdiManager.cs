@@ -776,6 +776,12 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			return group.HasTabGroups ? group.TabGroups.IndexOf(tab.TabGroup) : group.Tabs.IndexOf(tab);
 		}
 
+		internal Point PointToClient(MdiTabGroup group, Point screenPoint)
+		{
+			MdiTabGroupControl control = this.GetTabGroupControl(group);
+			return control != null ? control.PointToClient(screenPoint) : screenPoint;
+		}
+
 		internal static MdiTabGroup GetFirstLeafTabGroup(MdiTabGroupsCollection groups)
 		{
 			MdiTabGroup[] leaves = groups.GetNestedTabGroups(true);
