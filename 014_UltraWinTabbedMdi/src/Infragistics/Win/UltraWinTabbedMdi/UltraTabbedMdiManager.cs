@@ -127,7 +127,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 					return;
 
 				if (value != null && !value.IsMdiContainer && !this.DesignMode)
-					throw new ArgumentException(SR.GetString("LE_V2_Exception_1"));
+					throw new ArgumentException(SR.GetString("LE_MdiParentNotMdiContainer"));
 
 				this.UnhookMdiParent();
 				this.mdiParent = value;
