@@ -65,14 +65,6 @@ namespace Infragistics.Win.UltraWinStatusBar
 		#region Methods
 
 		/// <summary>
-		/// Checks the button when its form is the active MDI child, without raising a click.
-		/// </summary>
-		public void InitializeCheckState(bool isActiveForm)
-		{
-			this.CheckState = isActiveForm ? CheckState.Checked : CheckState.Unchecked;
-		}
-
-		/// <summary>
 		/// Activates the form of the button.
 		/// </summary>
 		protected override void OnCheckStateChange()
