@@ -174,6 +174,16 @@ namespace Infragistics.Win.UltraWinStatusBar
 		[LocalizedCategory("LC_Appearance")]
 		public AppearanceBase Appearance
 		{
+			get { return this.AppearanceHolder.Appearance; }
+			set
+			{
+				this.AppearanceHolder.Appearance = value;
+				this.NotifyPropChange(StatusBarPropertyIds.Appearance);
+			}
+		}
+
+		private AppearanceHolder AppearanceHolder
+		{
 			get
 			{
 				if (this.appearanceHolder == null)
@@ -183,16 +193,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 				}
 
 				this.appearanceHolder.Collection = this.Appearances;
-				return this.appearanceHolder.Appearance;
-			}
-			set
-			{
-				if (this.appearanceHolder == null && value == null)
-					return;
-
-				this.Appearance.ToString();
-				this.appearanceHolder.Appearance = value;
-				this.NotifyPropChange(StatusBarPropertyIds.Appearance);
+				return this.appearanceHolder;
 			}
 		}
 

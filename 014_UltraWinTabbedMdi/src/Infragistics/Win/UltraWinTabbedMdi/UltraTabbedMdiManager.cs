@@ -126,9 +126,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				if (this.mdiParent == value)
 					return;
 
-				if (value != null && !value.IsMdiContainer && !this.DesignMode)
-					throw new ArgumentException(SR.GetString("LE_MdiParentNotMdiContainer"));
-
 				this.UnhookMdiParent();
 				this.mdiParent = value;
 
@@ -210,6 +207,12 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 		/// <summary>The default appearance of the tab groups.</summary>
 		public AppearanceBase Appearance
 		{
+			get { return this.AppearanceHolder.Appearance; }
+			set { this.AppearanceHolder.Appearance = value; }
+		}
+
+		private AppearanceHolder AppearanceHolder
+		{
 			get
 			{
 				if (this.appearanceHolder == null)
@@ -219,12 +222,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				}
 
 				this.appearanceHolder.Collection = this.Appearances;
-				return this.appearanceHolder.Appearance;
-			}
-			set
-			{
-				this.Appearance.ToString();
-				this.appearanceHolder.Appearance = value;
+				return this.appearanceHolder;
 			}
 		}
 
