@@ -623,13 +623,14 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 				this.statusText = value;
 
+				if (!this.autoSense)
+					return;
+
 				foreach (UltraStatusPanel panel in this.Panels)
 				{
 					if (panel.Style == PanelStyle.AutoStatusText)
-						panel.DirtyText();
+						panel.UpdateDisplayText(this.statusText);
 				}
-
-				this.DirtyPanels();
 			}
 		}
 

@@ -685,6 +685,9 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			form.VisibleChanged += new EventHandler(this.OnFormVisibleOrTextChanged);
 			form.Disposed += new EventHandler(this.OnFormDisposed);
 
+			// Each form fills the MDI client area; its tab brings it to the front.
+			form.WindowState = FormWindowState.Maximized;
+
 			this.InvokeEvent(TabbedMdiEventIds.InitializeTab, new MdiTabEventArgs(tab));
 
 			group.DirtyTabManager(MdiTabGroup.TabManagerChangeType.Collection | MdiTabGroup.TabManagerChangeType.Invalidate);
