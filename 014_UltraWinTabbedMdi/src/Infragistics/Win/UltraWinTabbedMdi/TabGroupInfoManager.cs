@@ -28,7 +28,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 
 			MdiTabGroup[] groups = this.manager.TabGroups.GetNestedTabGroups(true);
 
-			for (int i = groups.Length - 1; i >= 0; i--)
+			for (int i = 0; i < groups.Length; i++)
 			{
 				MdiTabGroupControl control = this.manager.GetTabGroupControl(groups[i]);
 
@@ -36,7 +36,8 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 					continue;
 
 				// Docking runs from the back of the z-order: each strip goes just behind the
-				// MDI client so that it is docked before the client fills what is left.
+				// MDI client, so it is docked before the client fills what is left, and the
+				// strip of the first group, placed first, ends up outermost.
 				int clientIndex = parent.Controls.GetChildIndex(client);
 				parent.Controls.SetChildIndex(control, clientIndex);
 				parent.Controls.SetChildIndex(client, parent.Controls.GetChildIndex(control));

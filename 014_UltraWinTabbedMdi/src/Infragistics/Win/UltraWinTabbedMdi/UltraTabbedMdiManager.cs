@@ -763,7 +763,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				control = new MdiTabGroupControl(group);
 				this.tabGroupControls[group] = control;
 				this.mdiParent.Controls.Add(control);
-				this.PositionTabGroups();
 			}
 
 			return control;
