@@ -1,12 +1,10 @@
 using BrateTor.SimNCApiBasics;
 using BrateTor.SimNCMachineApi;
-using DP.SharedCommon;
 using gdml;
 using gdml.IO;
 using gdml.Nodes;
 using ALDATO.Document_Panels;
 using ALDATO.Dialogs;
-using ALDATO.Import;
 using ALDATO.MDI;
 using ALDATO.Properties;
 using ALDATO.TreeNodes;
@@ -63,7 +61,7 @@ namespace ALDATO
 
             // Prefixes are tried from index 0 upwards, so inserting at index 0 gives a namespace
             // priority over those added earlier.
-            namespaceStack.Insert(0, nameof(gdml.Nodes.V00_00));
+            namespaceStack.Insert(0, typeof(gdml.Nodes.__Node).Namespace);
         }
 
         #endregion Public Constructors
@@ -441,6 +439,13 @@ namespace ALDATO
         }
 
         public string BasePath { get { return _basePath; } }
+
+        /// <summary>Exports the machine with the files it references, as the view's export command does.</summary>
+        public void ExportMachine()
+        {
+            using (var export = new ExportDialog(this))
+                export.ShowDialog(Program.mainForm);
+        }
 
         #endregion Public Methods
 

@@ -17,13 +17,10 @@ using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;
 using ALDATO.Design;
-using ALDATO.Forms.Dialogs;
-using ALDATO.MachConn;
 using ALDATO.MDI;
 using ALDATO.TreeNodes;
 using TN_GDML = ALDATO.TreeNodes.V01_00.TN_GDML;
 using TN_GDML2 = ALDATO.TreeNodes.V02_00.TN_GDML;
-using ALDATO.Validation;
 using ALDATO.Visitors;
 
 namespace ALDATO
@@ -32,8 +29,8 @@ namespace ALDATO
     {
         public void VerificationStateChanged(VerificationState verificationState)
         {
-            ButtonTool btVerify = gdmlViewToolbarsManager.Tools["Verify"] as ButtonTool;
-            ButtonTool btVerifyGdml = gdmlViewToolbarsManager.Tools["VerifyGdml"] as ButtonTool;
+            ButtonTool btVerify = gdmlViewToolbarsManager.Tools["VerifyMachine"] as ButtonTool;
+            ButtonTool btVerifyGdml = gdmlViewToolbarsManager.Tools["VerifyMachineComponent"] as ButtonTool;
             if (btVerify == null || btVerifyGdml == null)
                 return;
 
@@ -157,6 +154,7 @@ namespace ALDATO
 
 
 
+        private EventHandler<Aga.Controls.Tree.TreeModelEventArgs> gh;
         public event EventHandler<Aga.Controls.Tree.TreeModelEventArgs> NodesChanged { add { gh += value; } remove { gh -= value; } }
         public void OnNodesChanged(Aga.Controls.Tree.TreeModelEventArgs e)
         { if (gh != null) gh(this, e); }
@@ -184,6 +182,7 @@ namespace ALDATO
         }
 
 
+        private EventHandler<Aga.Controls.Tree.TreeModelEventArgs> gj;
         public event EventHandler<Aga.Controls.Tree.TreeModelEventArgs> NodesInserted { add { gj += value; } remove { gj -= value; } }
         public void OnNodesInserted(Aga.Controls.Tree.TreeModelEventArgs e)
         { if (gj != null) gj(this, e); }
@@ -216,6 +215,7 @@ namespace ALDATO
             OnNodesInserted(new TreeModelEventArgs(parentPath, new[] { index }, new[] { tn }));
         }
 
+        private EventHandler<Aga.Controls.Tree.TreeModelEventArgs> gk;
         public event EventHandler<Aga.Controls.Tree.TreeModelEventArgs> NodesRemoved { add { gk += value; } remove { gk -= value; } }
         public void OnNodesRemoved(Aga.Controls.Tree.TreeModelEventArgs e)
         { if (gk != null) gk(this, e); }
@@ -253,6 +253,7 @@ namespace ALDATO
         }
 
 
+        private EventHandler<TreePathEventArgs> gm;
         public event EventHandler<TreePathEventArgs> StructureChanged { add { gm += value; } remove { gm -= value; } }
         public void OnStructureChanged(TreePathEventArgs e)
         { if (gm != null) gm(this, e); }

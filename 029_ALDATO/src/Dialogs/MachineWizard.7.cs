@@ -9,7 +9,6 @@ using gdml.Nodes.V01_00;
 using gdml.Nodes.V02_00;
 using DPTechnology;
 using ALDATO.Dialogs;
-using ALDATO.Dialogs.OpenSaveDialogs;
 using ALDATO.PluginDefs;
 using Group = gdml.Nodes.V01_00.Group;
 using RotationAxis = gdml.Nodes.V02_00.RotationAxis;
@@ -194,10 +193,10 @@ namespace ALDATO.Dialogs
             string endNodeName = AddObstacles(groupMachineBase.FullNodeName,
                 configuration.CollisionData,
                 turretInfo.UsedAxes);
-            // Every type other than Disk is built as a B-axis turret.
+            // Every type other than Indexable is built as a B-axis turret.
             switch (turretInfo.Type)
             {
-                case MachineWizard.TurretType.Disk:
+                case MachineWizard.TurretType.Indexable:
                     CreateIndexableTurret(configuration, turretInfo, endOfAxesGroup, endNodeName);
                     return;
                 default:
@@ -263,7 +262,7 @@ namespace ALDATO.Dialogs
 
             Group holderGroupSolids;
             double angle;
-            if (turretInfo.HolderOrientation == MachineWizard.HolderPlacementType.OnEdges)
+            if (turretInfo.HolderOrientation == HolderOrientation.Radial)
             {
                 // Create and add the holder orientation axis
                 var holdersRotation = new Group
@@ -453,7 +452,7 @@ namespace ALDATO.Dialogs
 
         private GDML CreateControllerDefinition()
         {
-            var gdml = CreateGDML(Utils.LangSupport.GetString(LangResStrings.StringResId.MainForm_SimNcControllerDefinition));
+            var gdml = CreateGDML(global::gdml.Nodes.V02_00.KeyNode.ControllerDefinition);
             CreateComponentMap(gdml);
             CreateKinematicsDefinitions(gdml);
             CreateMCS(gdml);

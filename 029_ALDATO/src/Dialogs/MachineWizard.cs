@@ -16,8 +16,6 @@ using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolTip;
-using ALDATO.Controls;
-using ALDATO.Controls.Misc;
 using ALDATO.Design;
 using ALDATO.Properties;
 using Microsoft.WindowsAPICodePack.Dialogs;
@@ -40,135 +38,7 @@ namespace ALDATO.Dialogs
         private readonly Font subSectionFont;
         private readonly Font titleFont;
         private string dataFile;
-        private IContainer components;
-        private UltraFormManager fm;
-        private UltraFormDockArea _NewFromTemplate_UltraFormManager_Dock_Area_Top;
-        private UltraFormDockArea _NewFromTemplate_UltraFormManager_Dock_Area_Bottom;
-        private UltraFormDockArea _NewFromTemplate_UltraFormManager_Dock_Area_Left;
-        private UltraFormDockArea _NewFromTemplate_UltraFormManager_Dock_Area_Right;
-        private UltraTabControl mainTabControl;
-        private UltraTabSharedControlsPage tpcCommon;
-        private UltraTabPageControl utpCommonSettings;
-        private UltraTabPageControl utpMillingAxes;
-        private UltraTabPageControl utpTurret;
-        private UltraGroupBox ultraGroupBox1;
-        private UltraTextEditor teControllerName;
-        private UltraTextEditor teMachineName;
-        private UltraTextEditor teProjectName;
-        private UltraLabel ultraLabel5;
-        private UltraLabel ultraLabel4;
-        private UltraLabel ultraLabel3;
-        private UltraTextEditor teProjectLocation;
-        private UltraLabel ultraLabel2;
-        private UltraToolTipManager ttm;
-        private UltraValidator uv;
-        private UltraLabel ultraLabel10;
-        private UltraListView lvMillAxesTable;
-        private UltraListView lvMillAxesAvailable;
-        private UltraListView lvMillAxesHead;
-        private UltraButton btAxHeadDown;
-        private UltraButton btAxTableUp;
-        private UltraButton btAxHeadUp;
-        private UltraButton btAxTableDown;
-        private UltraComboEditor cbTurretType;
-        private UltraTextEditor uteTurretName;
-        private UltraLabel ultraLabel12;
-        private UltraLabel ultraLabel11;
-        private UltraTabPageControl utpAxes;
-        private UltraPanel pnNavigation;
-        private UltraButton btFinish;
-        private UltraButton btNext;
-        private UltraButton btCancel;
-        private UltraButton btBack;
-        private UltraListView lvTurretAxesAvailable;
-        private UltraButton btAxTurretDown;
-        private UltraButton btAxTurretUp;
-        private UltraListView lvTurretAxes;
-        private UltraLabel ultraLabel13;
-        private UltraGroupBox gbStations;
-        private UltraNumericEditor nrTurretDiameter;
-        private UltraNumericEditor nrNumberOfStations;
-        private UltraLabel ultraLabel14;
-        private UltraLabel ultraLabel15;
-        private UltraLabel ultraLabel16;
-        private UltraComboEditor cbNumberDirection;
-        private UltraGrid axesGrid;
-        private MachineData md;
-        private UltraTabPageControl utpSummary;
-        private UltraButton btLoadData;
-        private RichTextBox summaryRtf;
-        private UltraButton btSaveDataAs;
-        private UltraGroupBox ultraGroupBox3;
-        private UltraCheckEditor ceExportSummary;
-        private UltraButton btSaveSummary;
-        private UltraGroupBox ultraGroupBox2;
-        private UltraCheckEditor ceControllerFile;
-        private UltraCheckEditor ceMachineFile;
-        private UltraCheckEditor ceProjectFile;
-        private UltraTabPageControl utpCustomSettings;
-        private UltraGrid csGrid;
-        private UltraButton btResetCD;
-        private UltraButton btSaveCS;
-        private UltraButton btLoadCD;
-        private UltraGroupBox gbLatheProps;
-        private UltraLabel ultraLabel7;
-        private UltraLabel ultraLabel6;
-        private UltraMaskedEdit meNumberOfSpindles;
-        private UltraMaskedEdit meNumberOfTurrets;
-        private UltraOptionSet osMillLathe;
-        private UltraCheckEditor cbHasTailstock;
-        private UltraTabPageControl utpSpindle;
-        private UltraTextEditor uteSpindleName;
-        private UltraLabel ultraLabel1;
-        private UltraLabel ultraLabel9;
-        private UltraButton btAxSpindleDown;
-        private UltraButton btAxSpindleUp;
-        private UltraListView lvSpindleAxes;
-        private UltraListView lvSpindleAxesAvailable;
-        private UltraComboEditor cbSpindleRatioRpm;
-        private UltraComboEditor cbSpindlePosDir;
-        private UltraLabel ultraLabel19;
-        private UltraLabel ultraLabel18;
-        private UltraLabel ultraLabel17;
-        private UltraMaskedEdit meSpindleMaxRpm;
-        private UltraGroupBox gbMillToolSpindleSettings;
-        private UltraLabel ultraLabel20;
-        private UltraMaskedEdit meMillToolMaxRpm;
-        private UltraLabel ultraLabel21;
-        private UltraComboEditor cbMillToolRatioRpm;
-        private UltraLabel ultraLabel22;
-        private UltraComboEditor cbMillToolPosDir;
-        private UltraGroupBox ultraGroupBox4;
-        private UltraTabPageControl utpTailstock;
-        private UltraLabel ultraLabel23;
-        private UltraButton btAxTailstockDown;
-        private UltraButton btAxTailstockUp;
-        private UltraListView lvTailstockAxes;
-        private UltraListView lvTailstockAxesAvailable;
-        private UltraLabel ultraLabel24;
         private UltraGroupBox gbBAxisToolSpindleSettings;
-        private UltraLabel ultraLabel25;
-        private UltraMaskedEdit meBAxisToolMaxRpm;
-        private UltraLabel ultraLabel26;
-        private UltraComboEditor cbBAxisToolRatioRpm;
-        private UltraLabel ultraLabel27;
-        private UltraComboEditor cbBAxisToolPosDir;
-        private UltraCheckEditor cbHasBarFeeder;
-        private UltraLabel ultraLabel28;
-        private UltraMaskedEdit meNumberOfSteadyRests;
-        private UltraLabel ultraLabel29;
-        private UltraTabPageControl utpSteadyRest;
-        private UltraLabel ultraLabel30;
-        private UltraButton btAxSteadyRestDown;
-        private UltraButton btAxSteadyRestUp;
-        private UltraListView lvSteadyRestAxes;
-        private UltraListView lvSteadyRestAxesAvailable;
-        private UltraTextEditor uteSteadyRestName;
-        private UltraLabel ultraLabel31;
-        private UltraLabel ultraLabel32;
-        private UltraComboEditor cbHolderOrientation;
-        private UltraButton btLoadEMS;
-        private UltraCheckEditor cbHasPartCatcher;
 
         private readonly ComponentResourceManager resources = new ComponentResourceManager(typeof(MachineWizard));
         private readonly DragDropManager[] dragManager = new DragDropManager[3];
@@ -183,8 +53,8 @@ namespace ALDATO.Dialogs
             // the other, depending on the turret type.
             gbBAxisToolSpindleSettings.Top = gbStations.Top;
 
-            // fontek
-            normalFont = new Font(TheApp.Settings.DisplayFontFamily, 10.0f);
+            // fonts of the summary, in the form's family
+            normalFont = new Font(Font.FontFamily, 10.0f);
             boldFont = new Font(normalFont, FontStyle.Bold);
             sectionFont = new Font(normalFont.FontFamily, normalFont.Size * 1.8f, FontStyle.Bold | FontStyle.Underline);
             subSectionFont = new Font(normalFont.FontFamily, normalFont.Size * 1.2f, FontStyle.Underline);
@@ -255,7 +125,7 @@ namespace ALDATO.Dialogs
         void osMillLathe_ValueChanged(object sender, EventArgs e)
         {
             // The lathe-only settings are enabled only when the lathe option is selected.
-            gbLatheProps.Enabled = (int)osMillLathe.Value == (int)MachineType.Lathe;
+            gbLatheProps.Enabled = (int)osMillLathe.Value == (int)MachineType.Turning;
         }
 
         private void teProjectName_ValueChanged(object sender, EventArgs e)
@@ -404,9 +274,9 @@ namespace ALDATO.Dialogs
                     // Navigation goes through FormClosing: OK finishes, Yes means Next and No
                     // means Back. The step handlers are found by name as "<tab key>_<suffix>", so
                     // renaming a tab key or a handler silently drops that step's behaviour.
-                    if (Invoke<bool>($"{mainTabControl.SelectedTab.Key}_OnClosing", true, DialogResult))
+                    if (Invoke<bool>($"{mainTabControl.SelectedTab.Key}_Leave", true, DialogResult))
                     {
-                        // Files are created only when the current tab's _OnClosing accepts, or
+                        // Files are created only when the current tab's _Leave accepts, or
                         // when that tab has no such handler, since the default is true. Otherwise
                         // the close is cancelled.
                         CreateFiles();
@@ -415,10 +285,10 @@ namespace ALDATO.Dialogs
                     break;
                 case DialogResult.Yes:
                     // Cancel the close first so the dialog stays open while moving to the next
-                    // tab. If the current tab's _OnClosing refuses, the wizard stays on the same
-                    // tab and no _Activated is raised.
+                    // tab. If the current tab's _Leave refuses, the wizard stays on the same
+                    // tab and no _Init is raised.
                     e.Cancel = true;
-                    if (Invoke<bool>($"{mainTabControl.SelectedTab.Key}_OnClosing", true, DialogResult))
+                    if (Invoke<bool>($"{mainTabControl.SelectedTab.Key}_Leave", true, DialogResult))
                     {
                         // With no _Next handler the current tab comes back as the default, so the
                         // wizard stays where it is.
@@ -427,18 +297,18 @@ namespace ALDATO.Dialogs
                     else { return; }
                     // Runs on the tab just selected, so the new page initialises itself after the
                     // switch.
-                    Invoke($"{mainTabControl.SelectedTab.Key}_Activated");
+                    Invoke($"{mainTabControl.SelectedTab.Key}_Init");
                     break;
                 case DialogResult.No:
                     e.Cancel = true;
-                    if (Invoke<bool>($"{mainTabControl.SelectedTab.Key}_OnClosing", true, DialogResult))
+                    if (Invoke<bool>($"{mainTabControl.SelectedTab.Key}_Leave", true, DialogResult))
                     {
-                        // Same as Next, but walks backwards through the _Prev handler. With no
+                        // Same as Next, but walks backwards through the _Back handler. With no
                         // handler the selection does not change.
-                        mainTabControl.SelectedTab = Invoke<UltraTab>($"{mainTabControl.SelectedTab.Key}_Prev", mainTabControl.SelectedTab);
+                        mainTabControl.SelectedTab = Invoke<UltraTab>($"{mainTabControl.SelectedTab.Key}_Back", mainTabControl.SelectedTab);
                     }
                     else { return; }
-                    Invoke($"{mainTabControl.SelectedTab.Key}_Activated");
+                    Invoke($"{mainTabControl.SelectedTab.Key}_Init");
                     break;
                 case DialogResult.Cancel:
                     break;
@@ -483,7 +353,7 @@ namespace ALDATO.Dialogs
         private UltraTab CommonSettings_Next()
         {
             // ha maró
-            if (_data.MachineType == MachineType.Mill)
+            if (_data.MachineType == MachineType.Milling)
             {
                 // ugrik a koordinátákhoz
                 return utpMillingAxes.Tab;

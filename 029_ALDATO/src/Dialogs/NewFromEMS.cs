@@ -22,6 +22,7 @@ namespace ALDATO.Dialogs
 	using Infragistics.Win.UltraWinToolTip;
 
 	using Microsoft.WindowsAPICodePack.Dialogs;
+	using Microsoft.WindowsAPICodePack.Shell;
 	using ALDATO;
 	using ALDATO.PluginDefs;
 	using ALDATO.Properties;
@@ -538,9 +539,17 @@ namespace ALDATO.Dialogs
 				this.currentPhase = Phase.ReadingEMS;
 				worker.ReportProgress(0);
 				EmsReader.MachineSetup setup = ems.Read(this.EMSFile);
+				// The reader returns null for a file it cannot parse.
+				if (setup == null)
+				{
+					e.Cancel = true;
+					MessageBox.Show(this, Resources.MSG_InvalidEmsFile, this.Text,
+									MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
 				switch (setup.SetupType)
 				{
-					case EmsReader.EMachineSetup.Milling:
+					case EmsReader.EMachineSetup.Mill:
 						if (setup is EmsReader.MillMachineSetup)
 						{
 							var machine = new Milling(this);
@@ -576,7 +585,7 @@ namespace ALDATO.Dialogs
 											MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}
 						break;
-					case EmsReader.EMachineSetup.Turning:
+					case EmsReader.EMachineSetup.Lathe:
 						if (setup is EmsReader.LatheMachineSetup)
 						{
 							var machine = new Lathe(this);
@@ -650,9 +659,9 @@ namespace ALDATO.Dialogs
 
 		/// <summary>
 		/// Records a message against the current phase. fmt set to null updates only the phase
-		/// state.
+		/// state; with no arguments the phase is marked successful.
 		/// </summary>
-		void AddMessage(gdml.Nodes.V01_00._Node node, MessageType messageType, string fmt, params object[] args)
+		void AddMessage(gdml.Nodes.V01_00._Node node = null, MessageType messageType = MessageType.Success, string fmt = null, params object[] args)
 		{
 			string message = fmt == null ? null : string.Format(fmt, args);
 			if (node != null && !string.IsNullOrEmpty(message))

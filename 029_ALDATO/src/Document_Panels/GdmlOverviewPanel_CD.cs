@@ -28,20 +28,15 @@ using ALDATO.Dialogs;
 using ALDATO.PluginDefs;
 using ALDATO.TreeNodes;
 using ALDATO.TreeNodes.V01_00;
-using ALDATO.TreeNodes.V01_02;
 
 using MachineNode = BrateTor.SimNCMachineApi.MachineNodeBase;
-using MachineApi = BrateTor.SimNCMachineApi.Api;
 using BrateTor;
 using BrateTor.SimNCMachineApi;
-using NodeWalkerData = BrateTor.SimNCMachineApi.NodeWalkerData;
 using BrateTor.SimNCApiBasics;
 using System.Xml.XPath;
-using GDML.Utils;
 using System.Xml.Schema;
 using BrateTor.SimNCControllerApi;
 using ALDATO.PluginDefs.Gui;
-using BrateTor.SimNCDecisionMaking;
 
 namespace ALDATO.Document_Panels
 {
@@ -824,7 +819,7 @@ namespace ALDATO.Document_Panels
 					CheckValidNodeReference(nv, nv.NodeName);
 				}
 			}
-			nameToCompMap.Where((pair) => pair.Value.Count > 1).ForEach((pair) => pair.Value.ForEach((comp) => comp.SetInvalid(MessageType.Error, Properties.Resources.MSG_DuplicatedName, pair.Key)));
+			nameToCompMap.Where((pair) => pair.Value.Count > 1).ToList().ForEach((pair) => pair.Value.ForEach((comp) => comp.SetInvalid(MessageType.Error, Properties.Resources.MSG_DuplicatedName, pair.Key)));
 
 			//
 			// update channel component list

@@ -7,7 +7,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using BrateTor.SimNCMachineApi;
-using RepExt = gdml.RepExt;
 using ALDATO.Dialogs;
 using gdml;
 using Path = System.IO.Path;
@@ -26,7 +25,7 @@ namespace ALDATO.ProjectPanels
     /// This panel expects machine-component content. NotExpectedContent holds the message text that
     /// goes with it.
     /// </summary>
-    protected override EGdmlContentType ExpectedContent { get { return EGdmlContentType.MachineComponent; } }
+    protected override EGdmlContentType ExpectedContent { get { return EGdmlContentType.MACHINE_COMPONENT; } }
 
     protected override string NotExpectedContent { get { return Properties.Resources.MSG_NoMachineComponentFile; } }
 
@@ -47,7 +46,7 @@ namespace ALDATO.ProjectPanels
     private void PP_ExternalComponentType_gdml_FileSelected(object sender, PP_FileReference.FileSelectedEventArgs e)
     {
       string selectedFilePath;
-      if (Path.GetExtension(e.FilePath).Equals(".gdz", StringComparison.InvariantCultureIgnoreCase))
+      if (new global::gdml.IO.GdmlFileInfo(e.FilePath).IsArchive)
       {
         ArchiveExplorer explorer = new ArchiveExplorer(e.FilePath);
         if (explorer.ShowDialog() == DialogResult.OK) selectedFilePath = Path.Combine(e.FilePath, explorer.SelectedEntry);

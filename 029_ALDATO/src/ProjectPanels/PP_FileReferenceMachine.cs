@@ -24,7 +24,7 @@ namespace ALDATO.ProjectPanels
             this.btCheckDependencies.PopupItem = this.ultraPopupControlContainer;
         }
 
-        protected override EGdmlContentType ExpectedContent => EGdmlContentType.Machine;
+        protected override EGdmlContentType ExpectedContent => EGdmlContentType.MACHINE_DEFINITION;
         protected override string NotExpectedContent => ALDATO.Properties.Resources.MSG_NoMachineFile;
 
         public string MachineConfiguration
@@ -46,7 +46,7 @@ namespace ALDATO.ProjectPanels
                         Program.LogException(e);
                         var dr = MessageBox.Show(Program.mainForm, e.Message, e.GetType().Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         // If a change handler throws, the error is shown and the old value is put
-                        // back. The ConfigurationName attribute set by the caller is not reverted.
+                        // back. The configuration attribute set by the caller is not reverted.
                         _machineConfiguration = oldValue;
                     }
             }
@@ -88,11 +88,11 @@ namespace ALDATO.ProjectPanels
                 // applying changes while the items are rebuilt.
                 using (new ProjectPanelBase.Lock(changeNotificationLock))
                 {
-                    var configName = XmlElement.GetAttribute("ConfigurationName") ?? "";
+                    var configName = XmlElement.GetAttribute("configuration") ?? "";
 
                     cbConfiguration.Items.Clear();
                     // The blank entry is selected by default when no configuration name matches.
-                    // This keeps a stale ConfigurationName from selecting nothing.
+                    // This keeps a stale configuration attribute from selecting nothing.
                     var selectedItem = cbConfiguration.Items.Add("", gdml.Nodes.V01_00.Configuration.Empty.ConfigurationName);
                     foreach (var Config in Document.MachineConfigurations)
                     {
@@ -117,9 +117,9 @@ namespace ALDATO.ProjectPanels
         private void PP_FileReferenceMachine_FileSelected(object sender, PP_FileReference.FileSelectedEventArgs e)
         {
             string fileName;
-            // Picking a .zip file opens the archive explorer. The chosen entry is appended to the
+            // Picking an archive (.gdz, .zip) opens the archive explorer. The chosen entry is appended to the
             // archive path as if it were a subfolder. Cancelling leaves FilePath unchanged.
-            if (".zip".Equals(Path.GetExtension(e.FilePath), StringComparison.InvariantCultureIgnoreCase))
+            if (new global::gdml.IO.GdmlFileInfo(e.FilePath).IsArchive)
             {
                 var archiveExplorer = new ArchiveExplorer(e.FilePath);
                 if (archiveExplorer.ShowDialog() == DialogResult.OK)
@@ -136,7 +136,7 @@ namespace ALDATO.ProjectPanels
             var configName = cbConfiguration.Value as string;
             // The attribute is written even while locked, so that the XML element matches the
             // selected item.
-            XmlElement.SetAttribute("ConfigurationName", configName);
+            XmlElement.SetAttribute("configuration", configName);
             MachineConfiguration = configName;
 
             if (changeNotificationLock.IsLocked) return;

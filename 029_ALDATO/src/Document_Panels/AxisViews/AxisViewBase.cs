@@ -6,12 +6,9 @@ using System.Windows.Forms;
 using gdml.Nodes;
 using BrateTor.SimNCApiBasics;
 
-using BrateTor.WindowsAPI_Extensions;
 
 using ALDATO.Properties;
 using ALDATO.TreeNodes;
-using ALDATO.Forms;
-using ALDATO.Licensing;
 using Infragistics;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
@@ -23,9 +20,6 @@ using System.Text;
 using gdml;
 using Infragistics.Win.Misc;
 using ALDATO.Design;
-using BrateTor.SimNCControllerApiGfx;
-using BrateTor.SimNCControllerApiGfx.V01_03;
-using static BrateTor.OpenGL.GL;
 
 
 namespace ALDATO.Document_Panels.AxisViews
@@ -141,7 +135,7 @@ namespace ALDATO.Document_Panels.AxisViews
             else
                 conv = new AngleConverter();
 
-            pbAxisIcon.Image = TN.GetImageForType(_Axis.GetType());
+            pbAxisIcon.Image = TN.GetImageForType(_Axis.GetType(), false, false, false);
 
             gdml.Nodes.V01_00.Alias a = null;
             // The alias comes only from a non-empty selected configuration. If there is none, or
