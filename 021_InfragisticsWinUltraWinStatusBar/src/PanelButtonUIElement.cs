@@ -102,7 +102,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// <summary>
 		/// Raises the button click event of the status bar for push buttons.
 		/// </summary>
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
 			// The click event is raised only for push buttons the left mouse button pressed and
 			// that can be clicked; state buttons report through OnCheckStateChange instead.

@@ -250,7 +250,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// OnDoubleClick
 		/// </summary>
 		/// <param name="adjustableArea">Boolean flag that indicates whether the mouse click occurred on the adjustable area.</param>
-		protected override void OnDoubleClick( bool adjustableArea)
+		protected internal override void OnDoubleClick( bool adjustableArea)
 		{
 			// Auto-sizing on double-click only happens when the click was on the adjustable area
 			// of a splitter that can be adjusted.

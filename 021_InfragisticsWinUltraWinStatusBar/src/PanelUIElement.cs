@@ -510,7 +510,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// This method is called when the control has received notification from Application.AddMessageFilter 
 		/// that the mouse has hovered within the control
 		/// </remarks>
-		protected override void OnMouseHover()
+		protected internal override void OnMouseHover()
 		{
 			base.OnMouseHover();
 			
@@ -521,7 +521,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// <summary>
 		/// Called when the mouse leaves the element's rect. 
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			// The tooltip is hidden before the base leave handling runs.
 			this.UltraStatusBar.HidePanelToolTip();
@@ -537,7 +537,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// the OnBeginElementDrag call which occurs on the first click.
 		/// </remarks>
 		/// <param name="adjustableArea" />
-		protected override void OnDoubleClick( bool adjustableArea )
+		protected internal override void OnDoubleClick( bool adjustableArea )
 		{
 			UltraStatusBar statusBar = this.UltraStatusBar;
 			UltraStatusPanel panel = this.Panel;
@@ -754,7 +754,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// can optionally handle the message and return control or it can pass control 
 		/// to the parent element
 		/// </remarks>
-		protected override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			// Kept so OnClick and OnDoubleClick can report the button and position, which they do
 			// not receive themselves.
@@ -769,7 +769,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// <remarks>
 		/// This method is called when the mouse is pressed within the elements rectangle.
 		/// </remarks>
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
 			UltraStatusBar statusBar = this.UltraStatusBar;
 

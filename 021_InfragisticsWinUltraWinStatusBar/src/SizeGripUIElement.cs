@@ -175,7 +175,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// <returns>
 		/// <b>true</b>, if further processing of the mouse event should stop. Otherwise, <b>false</b>.
 		/// </returns>
-		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			// If the container resize has started, the mouse-down is handled here and the base
 			// processing is skipped.

@@ -493,7 +493,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// <param name="adjustableArea">True if non-client mouse messages may be adjusted, False otherwise</param>
 		/// <param name="captureMouseForElement">Reference to the element that should capture the mouse (if any)</param>
 		/// <returns>True if the event has been handled, False otherwise</returns>
-		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			if ( ResizeForm( e ) )
 			{

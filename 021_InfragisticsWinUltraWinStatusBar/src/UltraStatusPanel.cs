@@ -188,7 +188,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 			#region GetDefaultName
 
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				return UltraStatusPanel.PanelUiaProviderStub.GetDefaultName(this.Panel);
 			}
