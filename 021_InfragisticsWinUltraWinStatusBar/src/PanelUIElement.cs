@@ -222,7 +222,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 				return false;
 
 			return XPThemes.StatusBar.DrawStatusBarItem( 
-				Infragistics.Win.ThemedStatusBar.StatusBarItem.Normal, 
+				Infragistics.Win.ThemedStatusBar.StatusBarItem.Pane, 
 				ref drawParams, 
 				this.Rect, 
 				drawParams.InvalidRect );

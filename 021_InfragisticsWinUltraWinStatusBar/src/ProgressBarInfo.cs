@@ -3,6 +3,7 @@ using Infragistics.Win.AppStyling;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinProgressBar;
 
 namespace Infragistics.Win.UltraWinStatusBar
 {

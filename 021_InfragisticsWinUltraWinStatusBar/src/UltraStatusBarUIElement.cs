@@ -147,13 +147,13 @@ namespace Infragistics.Win.UltraWinStatusBar
 
             if (drawParams.AppearanceData.GetBackColor(this.Enabled) == Color.Transparent)
 			{
-				return XPThemes.StatusBar.DrawStatusBarItem( ThemedStatusBar.StatusBarItem.DefaultPartNoBackColor, ref drawParams, this.Rect, drawParams.InvalidRect );
+				return XPThemes.StatusBar.DrawStatusBarItem( ThemedStatusBar.StatusBarItem.Background, ref drawParams, this.Rect, drawParams.InvalidRect );
 			}
 			else
 			{
 				DrawBackColor( ref drawParams );
 
-				return XPThemes.StatusBar.DrawStatusBarItem( ThemedStatusBar.StatusBarItem.DefaultPart, ref drawParams, this.Rect, drawParams.InvalidRect );
+				return XPThemes.StatusBar.DrawStatusBarItem( ThemedStatusBar.StatusBarItem.Background, ref drawParams, this.Rect, drawParams.InvalidRect );
 			}
 		}
 

@@ -2151,7 +2151,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		private void UpdateAutoSizeInfo( )
 		{
 			AppearanceData appData = new AppearanceData( );
-			AppearancePropFlags flags = AppearancePropFlags.AllRenderingRelated;
+			AppearancePropFlags flags = AppearancePropFlags.AllRender;
 			this.ResolveAppearance( ref appData, ref flags );
 
 			// Progress panels never reserve image space.
