@@ -2487,14 +2487,14 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				// An unset scroll button back colour falls back to the scroll track appearance,
 				// and then to transparent in Office 2007 view.
 				if (   requestedProps.HasFlag(AppearancePropFlags.BackColor) 
-					&& appearance.PropertiesSet.BackColor == false 
+					&& !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor) 
 					)
 
 					this.ResolveScrollTrackAppearance( ref appearance, ref requestedProps);
 			}
 
             if ((requestedProps.HasFlag(AppearancePropFlags.BackColor)
-                && appearance.PropertiesSet.BackColor == false)
+                && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor))
 				&& null != manager
                 && manager.ViewStyleResolved == ViewStyle.Office2007)
             {
@@ -2932,7 +2932,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// <summary>
 			/// Returns the alignment of the close button.
 			/// </summary>
-			protected override VAlign ButtonAlignment
+			protected internal override VAlign ButtonAlignment
 			{
 				get { return VAlign.Middle; }
 			}
@@ -2941,7 +2941,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// Returns true if partial tabs should be shown within the tab row.
 			/// </summary>
 			/// <seealso cref="MdiTabGroupSettings.ShowPartialTabs"/>
-			protected override bool ShowPartialTabs
+			protected internal override bool ShowPartialTabs
 			{
 				get { return this.TabGroup.SettingsResolved.ShowPartialTabs; }
 			}
@@ -2950,7 +2950,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// Returns whether the tab list button should be displayed.
 			/// </summary>
 			/// <seealso cref="MdiTabGroupSettings.ShowTabListButton"/>
-			protected override bool ShowTabListButton
+			protected internal override bool ShowTabListButton
 			{
 				get { return this.TabGroup.SettingsResolved.ShowTabListButton; }
 			}
@@ -2958,7 +2958,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// <summary>
 			/// Space, in pixels, to leave after the tab listing.
 			/// </summary>
-			protected override int SpaceAfterTabs
+			protected internal override int SpaceAfterTabs
 			{
 				get 
 				{
@@ -2972,7 +2972,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// <summary>
 			/// Space, in pixels, to leave before the tab listing.
 			/// </summary>
-			protected override int SpaceBeforeTabs
+			protected internal override int SpaceBeforeTabs
 			{
 				get
 				{
@@ -3011,7 +3011,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// <remarks>
 			/// <para class="body">The <b>TabAreaMargins</b> property sets the amount of extra space in pixels which is left outside the tab group's tab area.</para>
 			/// </remarks>
-			protected override Margins TabAreaMargins
+			protected internal override Margins TabAreaMargins
 			{
 				get { return this.TabGroup.SettingsResolved.TabAreaMargins; }
 			}
@@ -3087,7 +3087,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// <summary>
 			/// Resolves the tab's close button appearance.  This method delegates to the group's method.
 			/// </summary>
-			protected override void ResolveCloseButtonAppearance( ref Infragistics.Win.AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps, ITabItem tabItem, UIElementButtonState buttonState )
+			protected internal override void ResolveCloseButtonAppearance( ref Infragistics.Win.AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps, ITabItem tabItem, UIElementButtonState buttonState )
 			{
 				this.TabGroup.ResolveCloseButtonAppearance( ref appearance, ref requestedProps, tabItem, buttonState );
 			}
@@ -3098,7 +3098,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// <param name="appearance">The appearance of the tab list button</param>
 			/// <param name="requestedProps">A flag to determine which properties of the appearance have been resolved</param>
 			/// <param name="buttonState">The state of the button</param>
-			protected override void ResolveTabListButtonAppearance( ref Infragistics.Win.AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps, UIElementButtonState buttonState )
+			protected internal override void ResolveTabListButtonAppearance( ref Infragistics.Win.AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps, UIElementButtonState buttonState )
 			{
 				this.TabGroup.ResolveTabListButtonAppearance( ref appearance, ref requestedProps, buttonState );
 			}
@@ -3108,7 +3108,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// </summary>
 			/// <param name="tab">Tab item</param>
 			/// <param name="reason">Close reason</param>
-			protected override void CloseButtonClick( ITabItem tab, Infragistics.Win.UltraWinTabs.TabCloseReason reason )
+			protected internal override void CloseButtonClick( ITabItem tab, Infragistics.Win.UltraWinTabs.TabCloseReason reason )
 			{
 				// If in design mode then don't close the MdiTab.
 				//
@@ -3131,7 +3131,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// <param name="tab">Tab item</param>
 			/// <param name="e">Mouse event args</param>
 			/// <returns>True to ignore the event</returns>
-			protected override bool MouseDownTab( UIElement element, Infragistics.Win.UltraWinTabs.ITabItem tab, MouseEventArgs e )
+			protected internal override bool MouseDownTab( UIElement element, Infragistics.Win.UltraWinTabs.ITabItem tab, MouseEventArgs e )
 			{
 				if ( MouseButtons.Right == e.Button )
 				{
@@ -3148,7 +3148,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// Event raised when a tab has been clicked with a mouse button.
 			/// </summary>
 			/// <param name="tab">Tab item</param>
-			protected override void TabClick( ITabItem tab )
+			protected internal override void TabClick( ITabItem tab )
 			{
 				base.TabClick( tab );
 
@@ -3166,7 +3166,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// </summary>
 			/// <param name="tab">Tab item</param>
 			/// <returns>Image list to show the image from</returns>
-			protected override ImageList GetImageList( ITabItem tab )
+			protected internal override ImageList GetImageList( ITabItem tab )
 			{
 				MdiTab mdiTab = tab as MdiTab;
 				if ( mdiTab != null && mdiTab.IsCustomTab )
@@ -3182,7 +3182,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// <param name="tab">Tab item</param>
 			/// <param name="appearanceImage">Image returned from the ResolveAppearance method of the tab</param>
 			/// <returns>Image color array</returns>
-			protected override ColorMap[] GetImageColorMapTable( ITabItem tab, object appearanceImage )
+			protected internal override ColorMap[] GetImageColorMapTable( ITabItem tab, object appearanceImage )
 			{
 				if ( null == appearanceImage )
 					return null;
@@ -3234,7 +3234,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// </summary>
 			/// <param name="role">The TabRole for which to retrieve the UIRole.</param>
 			/// <returns>The UIRole for the specified role.</returns>
-			protected override UIRole GetRole( TabRole role )
+			protected internal override UIRole GetRole( TabRole role )
 			{
 				if ( this.TabGroup == null )
 					return base.GetRole( role );
@@ -3253,7 +3253,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 					case TabRole.TabListButton:
 						return this.TabGroup.UIRoleTabListButton;
 
-					case TabRole.TabArea:
+					case TabRole.ItemArea:
 						return this.TabGroup.UIRoleTabArea;
 
 					default:
@@ -3271,7 +3271,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// <b>Note:</b> any AppearanceData properties explicitly set on the tab's AppearanceHolder will take precedent over
 			/// this role.</p>
 			/// </remarks>
-			protected override UIRole GetTabItemRole(ITabItem item)
+			protected internal override UIRole GetTabItemRole(ITabItem item)
 			{
 				MdiTab mdiTabItem = item as MdiTab;
 				if (mdiTabItem == null)
@@ -3291,7 +3291,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// <param name="firstFalloff">Specifies the length of the ambient glow in pixels.</param>
 			/// <param name="secondFalloff">Specifies the length of the distributed glow in percentage form (0 to 100).</param>
 			/// <param name="drawAmbientGlow">Specifies whether the tab draws a diffused "halo" that surrounds the entire tab.</param>
-			protected override void ShouldDrawGlow(ITabItem tab, out bool shouldDraw, out Color glowColor, out GlowOrientation glowOrientation, out int circleExtentPercentage, out int firstFalloff, out int secondFalloff, out bool drawAmbientGlow)
+			protected internal override void ShouldDrawGlow(ITabItem tab, out bool shouldDraw, out Color glowColor, out GlowOrientation glowOrientation, out int circleExtentPercentage, out int firstFalloff, out int secondFalloff, out bool drawAmbientGlow)
 			{
 				// The glow is drawn only for a hot-tracked, unselected Office 2007 ribbon tab
 				// whose appearance used the default colours, as recorded during resolution.
@@ -3328,11 +3328,11 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 							if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Blue ||
 								Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Silver)
 							{
-								glowOrientation = GlowOrientation.TopEdge;
+								glowOrientation = GlowOrientation.Top;
 							}
 							else
 							{
-								glowOrientation = GlowOrientation.BottomEdge;
+								glowOrientation = GlowOrientation.Bottom;
 							}
 
 							break;
@@ -3343,11 +3343,11 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 							if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Blue ||
 								Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Silver)
 							{
-								glowOrientation = GlowOrientation.RightEdge;
+								glowOrientation = GlowOrientation.Right;
 							}
 							else
 							{
-								glowOrientation = GlowOrientation.LeftEdge;
+								glowOrientation = GlowOrientation.Left;
 							}
 
 							break;
@@ -3358,11 +3358,11 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 							if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Blue ||
 								Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Silver)
 							{
-								glowOrientation = GlowOrientation.LeftEdge;
+								glowOrientation = GlowOrientation.Left;
 							}
 							else
 							{
-								glowOrientation = GlowOrientation.RightEdge;
+								glowOrientation = GlowOrientation.Right;
 							}
 
 							break;
@@ -3372,11 +3372,11 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 							if (Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Blue ||
 								Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Silver)
 							{
-								glowOrientation = GlowOrientation.BottomEdge;
+								glowOrientation = GlowOrientation.Bottom;
 							}
 							else
 							{
-								glowOrientation = GlowOrientation.TopEdge;
+								glowOrientation = GlowOrientation.Top;
 							}
 
 							break;
@@ -3393,7 +3393,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			/// </summary>
 			/// <param name="tab">The tab whose close button information is being requested.</param>
 			/// <returns>True if the tab close button should be displayed; False otherwise.</returns>
-			protected override bool CanCloseTab(ITabItem tab)
+			protected internal override bool CanCloseTab(ITabItem tab)
 			{
 				MdiTab mdiTab = tab as MdiTab ?? this.SelectedTabItem as MdiTab;
 				return null != mdiTab && mdiTab.SettingsResolved.AllowClose;
