@@ -188,7 +188,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 			#region GetDefaultName
 
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				return UltraStatusPanel.PanelUiaProviderStub.GetDefaultName(this.Panel);
 			}
@@ -2151,7 +2151,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		private void UpdateAutoSizeInfo( )
 		{
 			AppearanceData appData = new AppearanceData( );
-			AppearancePropFlags flags = AppearancePropFlags.AllRenderingRelated;
+			AppearancePropFlags flags = AppearancePropFlags.AllRender;
 			this.ResolveAppearance( ref appData, ref flags );
 
 			// Progress panels never reserve image space.
@@ -2248,6 +2248,24 @@ namespace Infragistics.Win.UltraWinStatusBar
 		}
 		#endregion // MinWidth
 		#endregion //OnWidth
+
+		#region ForceApplyResources
+
+		/// <summary>
+		/// Names the sub-objects of the panel to which the designer applies localized resources; the designer code sets it, and it changes nothing at run time.
+		/// </summary>
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[DefaultValue("")]
+		public string ForceApplyResources
+		{
+			get { return this.forceApplyResources; }
+			set { this.forceApplyResources = value == null ? string.Empty : value; }
+		}
+
+		private string forceApplyResources = string.Empty;
+
+		#endregion ForceApplyResources
 
 		#region ToolTipText
 
