@@ -11,6 +11,7 @@ namespace Infragistics.Win
 		ImageHAlign = 7,
 		ImageVAlign = 8,
 		Image = 9,
+		ImageTransparentColor = 10,
 		ImageBackgroundOrigin = 11,
 		ImageBackgroundStyle = 12,
 		ImageBackground = 13,
