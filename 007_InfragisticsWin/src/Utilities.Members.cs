@@ -1286,9 +1286,6 @@ namespace Infragistics.Win
 			{
 				if ( text[ i ] == '&' )
 				{
-					if ( i + 1 < text.Length && text[ i + 1 ] == '&' )
-						sb.Append( '&' );
-
 					if ( i + 1 < text.Length )
 						i++;
 					else

@@ -651,7 +651,12 @@ namespace Infragistics.Win.FormattedLinkLabel
 				mapping[this] = clone;
 
 			for (NodeBase child = this.firstChild; null != child; child = child.nextSibling)
-				clone.AddChildNode(child.CloneSubtree(mapping));
+			{
+				// the copy keeps this node as its parent: cleared, so adding it leaves this node's children
+				NodeBase childClone = child.CloneSubtree(mapping);
+				childClone.parent = null;
+				clone.AddChildNode(childClone);
+			}
 
 			return clone;
 		}
