@@ -2371,12 +2371,12 @@ namespace Infragistics.Win
 				// colors.
 				if ( color.A < 255 )
 				{
-					Color nearestColor = this.graphics.GetNearestColor( color );
+					Color nearestColor = NativeWindowMethods.GetNearestColor( this.graphics, color );
 
 					return Color.FromArgb( (int)color.A, nearestColor );
 				}
 				else
-					return this.graphics.GetNearestColor( color );
+					return NativeWindowMethods.GetNearestColor( this.graphics, color );
 			}
 
             

@@ -156,7 +156,7 @@ namespace Infragistics.Win
 				// them to colours the device can show; transparent is passed through unchanged,
 				// skipping both steps.
 				Color nonsystemColor = Utilities.GetNonSystemColor( color );
-				solidBrush = new SolidBrush( graphics.GetNearestColor( nonsystemColor ) );
+				solidBrush = new SolidBrush( NativeWindowMethods.GetNearestColor( graphics, nonsystemColor ) );
 			}
 
 			return solidBrush;
@@ -174,14 +174,14 @@ namespace Infragistics.Win
 			else if ( null != drawCache )
 				nearestColor1 = drawCache.GetNearestBackColor( color1 );
 			else
-                nearestColor1 = graphics.GetNearestColor( Utilities.GetNonSystemColor( color1 ) );
+                nearestColor1 = NativeWindowMethods.GetNearestColor( graphics, Utilities.GetNonSystemColor( color1 ) );
 
 			if ( Color.Transparent == color2 )
 				nearestColor2 = Color.Transparent;
 			else if ( null != drawCache )
 				nearestColor2 = drawCache.GetNearestBackColor( color2 );
 			else
-                nearestColor2 = graphics.GetNearestColor( Utilities.GetNonSystemColor( color2 ) );
+                nearestColor2 = NativeWindowMethods.GetNearestColor( graphics, Utilities.GetNonSystemColor( color2 ) );
 
 			if ( null != drawCache )
 			{
@@ -268,10 +268,10 @@ namespace Infragistics.Win
 			else
 			{
 				if ( Color.Transparent != color1 )
-					color1 = graphics.GetNearestColor( Utilities.GetNonSystemColor( color1 ) );
+					color1 = NativeWindowMethods.GetNearestColor( graphics, Utilities.GetNonSystemColor( color1 ) );
 
 				if ( Color.Transparent != color2 )
-					color2 = graphics.GetNearestColor( Utilities.GetNonSystemColor( color2 ) );
+					color2 = NativeWindowMethods.GetNearestColor( graphics, Utilities.GetNonSystemColor( color2 ) );
 			}
 		}
 

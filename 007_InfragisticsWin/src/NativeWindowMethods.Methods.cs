@@ -166,6 +166,17 @@ namespace Infragistics.Win
 			return message.Result;
 		}
 
+		// The color the graphics' device shows for the color, without its alpha. Off Windows the
+		// runtime's Graphics.GetNearestColor answers transparent black whatever the color, and the
+		// true-color displays there show every color as it is.
+		internal static Color GetNearestColor( Graphics graphics, Color color )
+		{
+			if ( !IsWin32Available )
+				return Color.FromArgb( 255, color );
+
+			return graphics.GetNearestColor( color );
+		}
+
 		#endregion // Managed helpers
 
 		#region Style bits

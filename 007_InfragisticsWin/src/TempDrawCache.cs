@@ -71,12 +71,12 @@ namespace Infragistics.Win
 
 		Color IDrawCache.GetNearestForeColor( Color color )
 		{
-			return g.GetNearestColor( DrawUtility.AdjustColor( color, colorRenderMode, false ) );
+			return NativeWindowMethods.GetNearestColor( g, DrawUtility.AdjustColor( color, colorRenderMode, false ) );
 		}
 
 		Color IDrawCache.GetNearestBackColor( Color color )
 		{
-			return g.GetNearestColor( DrawUtility.AdjustColor( color, colorRenderMode, true ) );
+			return NativeWindowMethods.GetNearestColor( g, DrawUtility.AdjustColor( color, colorRenderMode, true ) );
 		}
 
 		Pen IDrawCache.GetPen( DrawCache.PenType penType, Color color )

@@ -317,7 +317,7 @@ namespace Infragistics.Win
 
                         // paint text
                         //
-                        using (SolidBrush textBrush = new SolidBrush(graphics.GetNearestColor(Utilities.GetNonSystemColor(titleData.ForeColor))))
+                        using (SolidBrush textBrush = new SolidBrush(NativeWindowMethods.GetNearestColor(graphics, Utilities.GetNonSystemColor(titleData.ForeColor))))
                         {
                             // Don't use the default StringFormat. We need to set this ourselves.
                             //
@@ -365,7 +365,7 @@ namespace Infragistics.Win
 
 				// paint text
 				//
-                    using (SolidBrush textBrush = new SolidBrush(graphics.GetNearestColor(Utilities.GetNonSystemColor(toolTipAppData.ForeColor))))
+                    using (SolidBrush textBrush = new SolidBrush(NativeWindowMethods.GetNearestColor(graphics, Utilities.GetNonSystemColor(toolTipAppData.ForeColor))))
                     {
                         // Don't use the default StringFormat. We need to set this ourselves.
                         //

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinScrollBar;
@@ -10,9 +11,45 @@ namespace Infragistics.Win.Tests
 	// A form holding a control of the suite shows, takes a mouse click and a key press, and draws.
 	public class FormTests
 	{
-		private static IntPtr MakeLParam( int x, int y )
+		// The click goes through the X server (its XTEST extension), as a user's does: the
+		// controls read the live button state, which a sent message alone leaves up.
+		[DllImport( "libX11.so.6" )]
+		private static extern IntPtr XOpenDisplay( IntPtr name );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern int XFlush( IntPtr display );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern int XCloseDisplay( IntPtr display );
+
+		[DllImport( "libXtst.so.6" )]
+		private static extern int XTestFakeMotionEvent( IntPtr display, int screen, int x, int y, UIntPtr delay );
+
+		[DllImport( "libXtst.so.6" )]
+		private static extern int XTestFakeButtonEvent( IntPtr display, uint button, bool press, UIntPtr delay );
+
+		private static void Click( Control control, Point point, Func<bool> done )
 		{
-			return new IntPtr( ( y << 16 ) | ( x & 0xFFFF ) );
+			IntPtr display = XOpenDisplay( IntPtr.Zero );
+			Point screen = control.PointToScreen( point );
+
+			try
+			{
+				XTestFakeMotionEvent( display, -1, screen.X, screen.Y, UIntPtr.Zero );
+				XTestFakeButtonEvent( display, 1, true, UIntPtr.Zero );
+				XFlush( display );
+
+				for ( DateTime end = DateTime.Now.AddSeconds( 5 ); !done() && DateTime.Now < end; )
+					Application.DoEvents();
+
+				XTestFakeButtonEvent( display, 1, false, UIntPtr.Zero );
+				XFlush( display );
+				Application.DoEvents();
+			}
+			finally
+			{
+				XCloseDisplay( display );
+			}
 		}
 
 		[Fact]
@@ -35,10 +72,7 @@ namespace Infragistics.Win.Tests
 				Assert.True( scrollBar.Visible && scrollBar.IsHandleCreated );
 
 				// A click on the right arrow button moves the value one small change on.
-				IntPtr point = MakeLParam( scrollBar.Width - 5, scrollBar.Height / 2 );
-				NativeWindowMethods.SendMessage( scrollBar.Handle, NativeWindowMethods.WM_LBUTTONDOWN, new IntPtr( NativeWindowMethods.MK_LBUTTON ), point );
-				NativeWindowMethods.SendMessage( scrollBar.Handle, NativeWindowMethods.WM_LBUTTONUP, IntPtr.Zero, point );
-				Application.DoEvents();
+				Click( scrollBar, new Point( scrollBar.Width - 5, scrollBar.Height / 2 ), () => scrollBar.Value != 0 );
 				Assert.Equal( 1, scrollBar.Value );
 
 				// The End key moves it to the end.
