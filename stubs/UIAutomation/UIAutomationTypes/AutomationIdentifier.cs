@@ -6,7 +6,7 @@ using System;
 namespace System.Windows.Automation
 {
     /// <summary>An identifier of UI Automation: its numeric id and its programmatic name.</summary>
-    public class AutomationIdentifier : IComparable
+    public class AutomationIdentifier
     {
         private readonly int id;
         private readonly string programmaticName;
@@ -27,25 +27,6 @@ namespace System.Windows.Automation
         public string ProgrammaticName
         {
             get { return this.programmaticName; }
-        }
-
-        /// <summary>Orders identifiers by their id.</summary>
-        public int CompareTo(object obj)
-        {
-            return this.id - ((AutomationIdentifier)obj).id;
-        }
-
-        /// <summary>Identifiers of one kind are equal when their ids are.</summary>
-        public override bool Equals(object obj)
-        {
-            AutomationIdentifier other = obj as AutomationIdentifier;
-            return other != null && other.GetType() == this.GetType() && other.id == this.id;
-        }
-
-        /// <summary>The hash of the id.</summary>
-        public override int GetHashCode()
-        {
-            return this.id;
         }
     }
 
