@@ -10,6 +10,7 @@ using System.Text;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
+using Infragistics.Win.UltraWinTabs;
 
 namespace Infragistics.Win.UltraWinDataSource
 {
@@ -368,7 +369,7 @@ namespace Infragistics.Win.UltraWinDataSource
 
             if (this.Contains(column))
             {
-                column.SubObjectPropChanged -= new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+                column.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
                 this.InternalRemove(column);
 
@@ -479,7 +480,7 @@ namespace Infragistics.Win.UltraWinDataSource
         }
         #endregion // OnDeserializationComplete
 
-        internal void MoveColumn(UltraDataColumn column, UltraDataColumn relativeColumn, Infragistics.Win.RelativePosition relativePosition)
+        internal void MoveColumn(UltraDataColumn column, UltraDataColumn relativeColumn, RelativePosition relativePosition)
         {
             UltraDataColumnsCollection columns = column.ParentCollection;
 
@@ -613,7 +614,7 @@ namespace Infragistics.Win.UltraWinDataSource
         /// </summary>
         /// <param name="key">Key to validate</param>
         /// <param name="ignoreObject">Object to ignore</param>
-        protected override void ValidateKeyDoesNotExist(string key, IKeyedSubObject ignoreObject)
+        protected internal override void ValidateKeyDoesNotExist(string key, IKeyedSubObject ignoreObject)
         {
             base.ValidateKeyDoesNotExist(key, ignoreObject);
 
