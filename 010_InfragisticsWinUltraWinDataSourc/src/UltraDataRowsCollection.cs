@@ -1596,6 +1596,16 @@ namespace Infragistics.Win.UltraWinDataSource
             return this.arrayList.GetEnumerator( new CreateItemCallback( this ) );
 		}
 
+		/// <summary>
+		/// Enumerates the rows as <see cref="UltraDataRow"/> instances, allocating them as the
+		/// IEnumerable enumerator does.
+		/// </summary>
+		public System.Collections.Generic.IEnumerator<UltraDataRow> GetEnumerator( )
+		{
+			foreach ( UltraDataRow row in (IEnumerable)this )
+				yield return row;
+		}
+
         #endregion // IEnumerable
 
         #region ITypedList

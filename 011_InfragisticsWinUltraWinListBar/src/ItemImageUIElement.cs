@@ -40,10 +40,10 @@ namespace Infragistics.Win.UltraWinListBar
                 ItemUIElement itemElem = (ItemUIElement)this.Parent;
 
                 // Mouse In or MouseDown should cause the element to have it's BackColor
-                bool mouseDown = ( (itemElem.ButtonState & UIElementButtonStates.MouseDown) == UIElementButtonStates.MouseDown);
+                bool mouseDown = ( (itemElem.ButtonState & UIElementButtonState.MouseDown) == UIElementButtonState.MouseDown);
                 // The item's mouse flags count as hover too, so moving the mouse over the text
                 // also highlights the image.
-                bool mouseIn   = ( (itemElem.ButtonState & UIElementButtonStates.MouseIn  ) == UIElementButtonStates.MouseIn) ||
+                bool mouseIn   = ( (itemElem.ButtonState & UIElementButtonState.MouseOver  ) == UIElementButtonState.MouseOver) ||
                                  itemElem.Item.MouseInItemText || itemElem.Item.MouseInItemImage;
 
                 if (mouseDown || mouseIn)

@@ -159,7 +159,7 @@ namespace Infragistics.Win.UltraWinListBar
             this.ChildElements.Add(this.textElement);
 
             // Only items in a Normal style group wrap their caption onto several lines.
-            if (this.Item.Group.Style == ItemGroupStyle.Normal)
+            if (this.Item.Group.Style == GroupStyle.Normal)
             {
                 this.textElement.MultiLine = true;
             }
@@ -572,7 +572,7 @@ namespace Infragistics.Win.UltraWinListBar
         /// <param name="adjustableArea">A boolean indicating whether the mouse is over an adjustable area.</param>
         /// <param name="captureMouseForElement">A UIElement reference (disguised in an object type) which when turned into a non-null value will cause the element to capture the mouse. When the mouse is released the MouseUp event will be routed to that element. This allows elements to capture the mouse while the left button is down. If multiple elements capture the mouse, the one whose value is the last one set will win. Elements should only modify this value if their IsMouseCaptureRequired property returns true.</param>
         /// <returns>Returns a boolean value indicating whether the next element should recieve the message.</returns>
-        protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+        protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
         {
             // Right-click shows the item's context menu, but only at run time and only when
             // context menus are turned on; any other press goes to the base button handling.
@@ -621,7 +621,7 @@ namespace Infragistics.Win.UltraWinListBar
         /// </summary>
         /// <param name="e"><see cref="MouseEventArgs"/></param>
         /// <returns>Returns a boolean value indicating whether the next element should recieve the message.</returns>
-        protected override bool OnMouseUp(MouseEventArgs e)
+        protected internal override bool OnMouseUp(MouseEventArgs e)
         {
 			// Selection only changes when the mouse is released while still down and over this
 			// item.
