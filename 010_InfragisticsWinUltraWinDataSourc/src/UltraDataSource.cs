@@ -26,8 +26,8 @@ namespace Infragistics.Win.UltraWinDataSource
 		// suspended; each gets a Reset when they resume. Null when not suspended.
 		internal Hashtable notificationsSuspended_RowCollections;
 
-		// A rows collection that exists only to expose the top-most band to a binding context;
-		// its rows raise no row events.
+		// A rows collection that would exist only to expose the top-most band to a binding
+		// context, its rows raising no row events. GetList hands out Rows itself, so it stays null.
 		internal UltraDataRowsCollection dummyRowsCollection;
 
 		#endregion // Member variables
