@@ -957,6 +957,14 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Whether the control's touch provider has enabled touch metrics for it.
+		/// </summary>
+		public override bool AreTouchMetricsEnabled
+		{
+			get { return Touch.TouchProviderManager.AreTouchMetricsEnabled( this.Control ); }
+		}
+
+		/// <summary>
 		/// Called when a touch provider is registered for the control or unregistered.
 		/// </summary>
 		protected internal virtual void OnTouchProviderRegistrationChanged()
