@@ -1430,7 +1430,7 @@ namespace Infragistics.Win.UltraWinTree
 		/// </summary>
 		internal class CellUiaProviderStub : Infragistics.Win.UIAutomation.Stubs.FragmentUIAProviderStub,
 			System.Windows.Automation.Provider.IScrollItemProvider,
-			Infragistics.Win.UIAutomation.IProvideEditorContext
+			Infragistics.Win.IProvideEditorContext
 		{
 			internal CellUiaProviderStub(UltraTreeNodeCell cell)
 				: base(cell)
@@ -1545,7 +1545,7 @@ namespace Infragistics.Win.UltraWinTree
 			}
 			
 
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				UltraTreeNodeColumn column = this.GetDisplayColumn();
 				return column.TextResolved;
@@ -1716,7 +1716,7 @@ namespace Infragistics.Win.UltraWinTree
 				return System.Windows.Automation.ControlType.HeaderItem;
 			}
 
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				UltraTreeNodeColumn column = this.GetDisplayColumn();
 				return column.TextResolved;
