@@ -31,7 +31,8 @@ namespace Infragistics.Win.UltraWinTree
 	public enum CellClickAction { Default, ActivateCell, Edit, EditAndSelectText, CellSelect }
 
 	/// <summary>Where the drop line is drawn relative to the node under the cursor.</summary>
-	public enum DropLinePositionEnum { None, OnNode, AboveNode, BelowNode }
+	[System.Flags]
+	public enum DropLinePositionEnum { None = 0, OnNode = 1, AboveNode = 2, BelowNode = 4, All = OnNode | AboveNode | BelowNode }
 
 	/// <summary>The kind of key message a node is offered.</summary>
 	[System.Flags]
@@ -57,4 +58,17 @@ namespace Infragistics.Win.UltraWinTree
 
 	/// <summary>Which descendants ExpandAll expands.</summary>
 	public enum ExpandAllType { Always, OnlyNodesWithChildren }
+
+	/// <summary>How far the tree scrolls down: until the last node is at the top, or until it is at the bottom.</summary>
+	public enum ScrollBounds { ScrollToLastItem, ScrollToFill }
+
+	/// <summary>When changes to a bound node are written to its data source.</summary>
+	public enum UpdateMode { OnActiveNodeChange, OnActiveNodeChangeOrLostFocus, OnUpdate }
+
+	/// <summary>How the tree lays out its nodes and their columns.</summary>
+	public enum ViewStyle { Default, Standard, Grid }
+
+	/// <summary>The states of a tree node that an application style can give its own appearance.</summary>
+	[System.Flags]
+	public enum TreeNodeStates { None = 0, Active = 1, Selected = 2, Expanded = 4, HotTracked = 8 }
 }

@@ -122,7 +122,7 @@ namespace Infragistics.Win.UltraWinTree
 		internal void VerifyKeysNotInTree( UltraTreeNode node )
 		{
 			if ( null != node.Key && node.Key.Length > 0 && null != this.GetNodeByKey( node.Key ) && this.GetNodeByKey( node.Key ) != node )
-				throw new ArgumentException( SR.GetString( "LE_ArgumentException_9", node.Key ), "node" );
+				throw new ArgumentException( SR.GetString( "LE_DuplicateNodeKey", node.Key ), "node" );
 
 			if ( node.HasNodes )
 			{
@@ -233,7 +233,7 @@ namespace Infragistics.Win.UltraWinTree
 			set
 			{
 				if ( null != value && value.Control != this )
-					throw new ArgumentException( SR.GetString( "LE_ArgumentException_9", value.Key ), "value" );
+					throw new ArgumentException( SR.GetString( "LE_NodeNotInTree" ), "value" );
 
 				this.topNode = value;
 				this.DirtyNodes();
@@ -375,7 +375,7 @@ namespace Infragistics.Win.UltraWinTree
 					return;
 
 				if ( null != value && value.Control != this )
-					throw new ArgumentException( SR.GetString( "LE_ArgumentException_9", value.Key ), "value" );
+					throw new ArgumentException( SR.GetString( "LE_NodeNotInTree" ), "value" );
 
 				if ( null != value )
 				{

@@ -417,17 +417,17 @@ namespace Infragistics.Win.UltraWinTree
 			if ( node == this )
 				return;
 
-			for ( UltraTreeNode parent = node.Parent; null != parent; parent = parent.Parent )
-			{
-				if ( parent == this )
-					throw new ArgumentException( SR.GetString( "LE_RepositionIntoDescendant" ), "node" );
-			}
-
 			TreeNodesCollection target = node.ParentNodesCollection;
 			if ( null == target )
 				throw new ArgumentException( SR.GetString( "LE_RepositionNodeNotInCollection" ), "node" );
 
 			this.Reposition( target, position, node );
+		}
+
+		/// <summary>Moves this node to the end of the given collection, or to its place in the collection's sort order.</summary>
+		public void Reposition( TreeNodesCollection nodes )
+		{
+			this.Reposition( nodes, NodePosition.Last );
 		}
 
 		/// <summary>Moves this node first or last in the given collection.</summary>
@@ -441,6 +441,10 @@ namespace Infragistics.Win.UltraWinTree
 
 		private void Reposition( TreeNodesCollection target, NodePosition position, UltraTreeNode relativeTo )
 		{
+			// A node can't move under itself or its own descendants.
+			if ( target.ParentNode == this || this.IsAncestorOf( target.ParentNode ) )
+				throw new ArgumentException( SR.GetString( "LE_RepositionIntoDescendant" ) );
+
 			if ( null != this.parentCollection )
 				this.parentCollection.RemoveInternal( this, false );
 
