@@ -70,5 +70,5 @@ namespace Infragistics.Win.UltraWinTree
 
 	/// <summary>The states of a tree node that an application style can give its own appearance.</summary>
 	[System.Flags]
-	public enum TreeNodeStates { None = 0, Active = 1, Selected = 2, Expanded = 4, HotTracked = 8 }
+	public enum TreeNodeStates { None = 0, Active = 1, Selected = 2, Expanded = 4, HotTracking = 8 }
 }

@@ -1036,7 +1036,7 @@ namespace Infragistics.Win.UltraWinTree
         private void ClearHelper()
         {                             
             string s = Shared.SR.GetString("AllNodesDelete");
-            DialogResult result = Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(s, "Infragistics UltraWinTree", MessageBoxButtons.YesNo);
+            DialogResult result = Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(s, "Infragistics UltraWinTree", MessageBoxButtons.YesNo, MessageBoxIcon.None);
             if (result == DialogResult.Yes)
             {
                 // The grid is cleared so it does not keep showing a node that has been removed.

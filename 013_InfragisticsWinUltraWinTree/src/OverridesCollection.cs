@@ -47,6 +47,12 @@ namespace Infragistics.Win.UltraWinTree
 			get { return 3; }
 		}
 
+		internal void Add( Override levelOverride )
+		{
+			levelOverride.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+			this.InternalAdd( levelOverride );
+		}
+
 		/// <summary>Removes the settings of every level.</summary>
 		public void Clear()
 		{

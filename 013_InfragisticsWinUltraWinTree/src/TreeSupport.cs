@@ -77,6 +77,12 @@ namespace Infragistics.Win.UltraWinTree
 			get { return this.Nodes[index]; }
 		}
 
+		/// <summary>Marks the nodes in view for a rebuild, as the room for them changed.</summary>
+		internal void DirtyMaxTopNodeVisibleIndex()
+		{
+			this.isDirty = true;
+		}
+
 		internal int IndexOf( UltraTreeNode node )
 		{
 			return this.Nodes.IndexOf( node );
@@ -270,12 +276,35 @@ namespace Infragistics.Win.UltraWinTree
 
 	/// <summary>The column sets of a tree and the settings its columns share.</summary>
 	[Serializable]
-	public class UltraTreeColumnSettings : SubObjectBase
+	public class UltraTreeColumnSettings : SubObjectBase, System.Runtime.Serialization.ISerializable
 	{
 		private UltraTree control;
 		private ColumnSetsCollection columnSets;
 		private bool autoFitColumns;
 		private int borderStyleVersion;
+
+		/// <summary>Initializes settings with no column sets.</summary>
+		public UltraTreeColumnSettings()
+		{
+		}
+
+		/// <summary>Reads the settings and the keys of the column sets.</summary>
+		protected UltraTreeColumnSettings( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context )
+		{
+			this.autoFitColumns = info.GetBoolean( "AutoFitColumns" );
+			foreach ( string key in (string[])info.GetValue( "ColumnSets", typeof( string[] ) ) )
+				this.ColumnSets.Add( key );
+		}
+
+		void System.Runtime.Serialization.ISerializable.GetObjectData( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context )
+		{
+			string[] keys = new string[null != this.columnSets ? this.columnSets.Count : 0];
+			for ( int i = 0; i < keys.Length; i++ )
+				keys[i] = this.columnSets[i].Key;
+
+			info.AddValue( "AutoFitColumns", this.autoFitColumns );
+			info.AddValue( "ColumnSets", keys );
+		}
 
 		/// <summary>The tree the settings belong to.</summary>
 		public UltraTree Control

@@ -46,6 +46,7 @@ namespace Infragistics.Win.UltraWinTree
 		private bool initializing;
 		private bool isScrollingVertically;
 		private bool isOnNodePropertyEditor;
+		private bool designerChangeNotificationsDisabled;
 		private Control editorControlContainer;
 		private string keyboardSearchText = string.Empty;
 		private DateTime lastKeyboardSearch = DateTime.MinValue;
@@ -262,6 +263,11 @@ namespace Infragistics.Win.UltraWinTree
 			}
 		}
 
+		internal AppearanceHolder AppearanceHolderInternal
+		{
+			get { return this.appearanceHolder; }
+		}
+
 		internal bool HasAppearance
 		{
 			get { return null != this.appearanceHolder && this.appearanceHolder.HasAppearance; }
@@ -386,6 +392,37 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			if ( this.HasAppearance && this.Appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
 				base.BackColor = this.Appearance.BackColor;
+		}
+
+		/// <summary>
+		/// While true, changes made by loading a layout are not reported to the designer (the
+		/// node editor loads the edited nodes back into the tree this way).
+		/// </summary>
+		internal bool InternalDesignerChangeNotificationsDisabled
+		{
+			get { return this.designerChangeNotificationsDisabled; }
+			set { this.designerChangeNotificationsDisabled = value; }
+		}
+
+		private new void NotifyDesignEnvironmentOfChange()
+		{
+			if ( !this.designerChangeNotificationsDisabled )
+				base.NotifyDesignEnvironmentOfChange();
+		}
+
+		internal bool AutoScrollHorizontalResolved
+		{
+			get { return this.autoScrollHorizontal && this.scrollable != Scrollbar.Hide; }
+		}
+
+		/// <summary>Called by the tree's role when the application style changed: the layout is built again.</summary>
+		internal void OnApplicationStyleChanged()
+		{
+			this.BumpMetricsVersion( true );
+			if ( null != this.element )
+				this.element.DirtyChildElements( true );
+
+			this.Invalidate();
 		}
 
 		private void ClearBitmapCache()

@@ -104,7 +104,7 @@ namespace Infragistics.Win.UltraWinTree
 			return node;
 		}
 
-		private Dictionary<string, UltraTreeNode> TreeNodeKeys
+		internal Dictionary<string, UltraTreeNode> TreeNodeKeys
 		{
 			get
 			{

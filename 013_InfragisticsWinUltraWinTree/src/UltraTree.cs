@@ -734,7 +734,7 @@ namespace Infragistics.Win.UltraWinTree
 				// write our own custom binder to be able to load layout files with such
 				// ambiguous types.
 				// 
-				formatter.Binder = new Binder( );
+				formatter.Binder = new Infragistics.Win.Serialization.Binder( );
 
 				try
 				{

@@ -83,11 +83,23 @@ namespace Infragistics.Win.UltraWinTree
 			}
 		}
 
-		/// <summary>Starts editing the node's text; returns false when it can't be edited.</summary>
+		/// <summary>Starts editing the node's text when its LabelEdit setting allows it; returns false when it can't be edited.</summary>
 		public bool BeginEdit()
+		{
+			return this.BeginEdit( false );
+		}
+
+		/// <summary>
+		/// Starts editing the node's text. With <paramref name="ignoreLabelEdit"/> the node's
+		/// LabelEdit setting is not checked. Returns false when it can't be edited.
+		/// </summary>
+		public bool BeginEdit( bool ignoreLabelEdit )
 		{
 			UltraTree tree = this.Control;
 			if ( null == tree || !this.Enabled )
+				return false;
+
+			if ( !ignoreLabelEdit && !this.LabelEditResolved )
 				return false;
 
 			tree.ActiveNode = this;
@@ -100,6 +112,53 @@ namespace Infragistics.Win.UltraWinTree
 			UltraTree tree = this.Control;
 			if ( null != tree )
 				tree.EndEdit( this, cancel );
+		}
+
+		internal bool LabelEditResolved
+		{
+			get
+			{
+				foreach ( Override o in this.OverridesInPrecedence( false ) )
+				{
+					if ( o.LabelEdit != DefaultableBoolean.Default )
+						return o.LabelEdit == DefaultableBoolean.True;
+				}
+
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Takes the key, text, tag, states and override of another node; the child nodes stay as
+		/// they are.
+		/// </summary>
+		public void InitializeFrom( UltraTreeNode source )
+		{
+			if ( null == source )
+				throw new ArgumentNullException( "source" );
+
+			UltraTree tree = this.Control;
+			if ( this.Key != source.Key )
+			{
+				string key = source.Key;
+				if ( null != tree && null != key && key.Length > 0 && null != tree.GetNodeByKey( key ) && tree.GetNodeByKey( key ) != this )
+					throw new ArgumentException( SR.GetString( "LE_DuplicateNodeKey", key ), "source" );
+
+				if ( null != tree && null != this.Key && tree.GetNodeByKey( this.Key ) == this )
+					tree.TreeNodeKeys.Remove( this.Key );
+
+				this.Key = key;
+				if ( null != tree )
+					tree.AddNodeKey( this, false );
+			}
+
+			this.Text = source.Text;
+			this.Tag = source.Tag;
+			this.Visible = source.Visible;
+			this.Enabled = source.Enabled;
+			this.CheckedState = source.CheckedState;
+			this.Expanded = source.Expanded;
+			this.Override = source.HasOverride ? source.Override.Clone() : null;
 		}
 
 		internal bool AllowCopyResolved

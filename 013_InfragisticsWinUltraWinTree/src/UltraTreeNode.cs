@@ -421,7 +421,7 @@ namespace Infragistics.Win.UltraWinTree
 			if ( null == target )
 				throw new ArgumentException( SR.GetString( "LE_RepositionNodeNotInCollection" ), "node" );
 
-			this.Reposition( target, position, node );
+			this.Reposition( target, position, node, -1 );
 		}
 
 		/// <summary>Moves this node to the end of the given collection, or to its place in the collection's sort order.</summary>
@@ -430,16 +430,31 @@ namespace Infragistics.Win.UltraWinTree
 			this.Reposition( nodes, NodePosition.Last );
 		}
 
+		/// <summary>Moves this node into the given collection at the given index, or to its place in the collection's sort order.</summary>
+		public void Reposition( TreeNodesCollection nodes, int index )
+		{
+			if ( null == nodes )
+				throw new ArgumentNullException( "nodes" );
+
+			if ( nodes == this.parentCollection && index > nodes.IndexOf( this ) )
+				index--;
+
+			if ( index < 0 || index > nodes.Count - ( nodes == this.parentCollection ? 1 : 0 ) )
+				throw new ArgumentOutOfRangeException( "index" );
+
+			this.Reposition( nodes, NodePosition.First, null, index );
+		}
+
 		/// <summary>Moves this node first or last in the given collection.</summary>
 		public void Reposition( TreeNodesCollection nodes, NodePosition position )
 		{
 			if ( null == nodes )
 				throw new ArgumentNullException( "nodes" );
 
-			this.Reposition( nodes, position, null );
+			this.Reposition( nodes, position, null, -1 );
 		}
 
-		private void Reposition( TreeNodesCollection target, NodePosition position, UltraTreeNode relativeTo )
+		private void Reposition( TreeNodesCollection target, NodePosition position, UltraTreeNode relativeTo, int atIndex )
 		{
 			// A node can't move under itself or its own descendants.
 			if ( target.ParentNode == this || this.IsAncestorOf( target.ParentNode ) )
@@ -449,7 +464,7 @@ namespace Infragistics.Win.UltraWinTree
 				this.parentCollection.RemoveInternal( this, false );
 
 			int index;
-			switch ( position )
+			switch ( atIndex >= 0 ? (NodePosition)(-1) : position )
 			{
 				case NodePosition.First:
 					index = 0;
@@ -460,8 +475,11 @@ namespace Infragistics.Win.UltraWinTree
 				case NodePosition.Next:
 					index = null != relativeTo ? target.IndexOf( relativeTo ) + 1 : target.Count;
 					break;
-				default:
+				case NodePosition.Last:
 					index = target.Count;
+					break;
+				default:
+					index = atIndex;
 					break;
 			}
 

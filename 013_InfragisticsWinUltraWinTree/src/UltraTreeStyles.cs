@@ -195,7 +195,7 @@ namespace Infragistics.Win.UltraWinTree
 			// we don't have to do anything, just return cacheValue.
 			//
 			bool cacheValueAvailable = 
-				this.GetCachedProperty(UltraTreeCustomPropertyInfo.ToInteger(property), ref cacheValue);
+				this.GetCachedProperty(UltraTreeCustomPropertyInfo.ToInteger(property), out cacheValue);
 			if (cacheValueAvailable)
 				return cacheValue;
 
