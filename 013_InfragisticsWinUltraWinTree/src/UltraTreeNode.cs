@@ -460,30 +460,32 @@ namespace Infragistics.Win.UltraWinTree
 			if ( target.ParentNode == this || this.IsAncestorOf( target.ParentNode ) )
 				throw new ArgumentException( SR.GetString( "LE_RepositionIntoDescendant" ) );
 
+			// Keys are checked only when the node comes from outside the target's tree.
+			bool fromOtherTree = this.Control != target.Control;
 			if ( null != this.parentCollection )
 				this.parentCollection.RemoveInternal( this, false );
 
-			int index;
-			switch ( atIndex >= 0 ? (NodePosition)(-1) : position )
+			int index = atIndex;
+			if ( index < 0 )
 			{
-				case NodePosition.First:
-					index = 0;
-					break;
-				case NodePosition.Previous:
-					index = null != relativeTo ? target.IndexOf( relativeTo ) : 0;
-					break;
-				case NodePosition.Next:
-					index = null != relativeTo ? target.IndexOf( relativeTo ) + 1 : target.Count;
-					break;
-				case NodePosition.Last:
-					index = target.Count;
-					break;
-				default:
-					index = atIndex;
-					break;
+				switch ( position )
+				{
+					case NodePosition.First:
+						index = 0;
+						break;
+					case NodePosition.Previous:
+						index = null != relativeTo ? target.IndexOf( relativeTo ) : 0;
+						break;
+					case NodePosition.Next:
+						index = null != relativeTo ? target.IndexOf( relativeTo ) + 1 : target.Count;
+						break;
+					default:
+						index = target.Count;
+						break;
+				}
 			}
 
-			target.InsertInternal( index, this, false );
+			target.InsertInternal( index, this, fromOtherTree );
 		}
 
 		/// <summary>The sibling of this node at the given position, or null when there is none.</summary>
