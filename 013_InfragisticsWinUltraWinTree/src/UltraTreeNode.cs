@@ -436,9 +436,7 @@ namespace Infragistics.Win.UltraWinTree
 			if ( null == nodes )
 				throw new ArgumentNullException( "nodes" );
 
-			if ( nodes == this.parentCollection && index > nodes.IndexOf( this ) )
-				index--;
-
+			// The index is where the node ends up, counted without it.
 			if ( index < 0 || index > nodes.Count - ( nodes == this.parentCollection ? 1 : 0 ) )
 				throw new ArgumentOutOfRangeException( "index" );
 
