@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win;
+using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win.UltraWinTree
 {
@@ -61,8 +62,46 @@ namespace Infragistics.Win.UltraWinTree
 			Rectangle area = this.RectInsideBorders;
 			int itemHeight = this.tree.ItemHeightResolved;
 			VisibleNodesManager visible = this.tree.VisibleNodesManager;
+
+			// A vertical scrollbar shows when the nodes in view don't fit, unless scrollbars are hidden.
+			ScrollbarControl scrollbars = this.tree.ScrollbarControl;
+			bool needsScrollbar = this.tree.Scrollable != Scrollbar.Hide && ( this.tree.Scrollable == Scrollbar.Show || visible.Count * itemHeight > area.Height );
+			ScrollBarInfo verticalScroll = scrollbars.VerticalScroll;
+			scrollbars.ShowVerticalScroll( needsScrollbar );
+			if ( !needsScrollbar )
+				this.tree.SetTopNodeInternal( null );
+
 			UltraTreeNode top = this.tree.TopNode;
 			int index = null != top ? visible.IndexOf( top ) : 0;
+			if ( needsScrollbar )
+			{
+				// The top node can't scroll past the last page.
+				int maxTop = Math.Max( 0, visible.Count - Math.Max( 1, area.Height / itemHeight ) );
+				if ( index > maxTop )
+				{
+					index = maxTop;
+					this.tree.SetTopNodeInternal( visible[index] );
+				}
+
+				scrollbars.RecalcVScroll();
+				scrollbars.VScrollPosition = index;
+				Rectangle scrollRect = scrollbars.VScrollRect;
+				ScrollBarUIElement scrollElement = null;
+				foreach ( UIElement old in oldElements )
+				{
+					scrollElement = old as ScrollBarUIElement;
+					if ( null != scrollElement )
+						break;
+				}
+
+				if ( null == scrollElement )
+					scrollElement = new ScrollBarUIElement( this, verticalScroll );
+
+				scrollElement.Rect = scrollRect;
+				this.ChildElements.Add( scrollElement );
+				area.Width -= scrollRect.Width;
+			}
+
 			int y = area.Top;
 
 			for ( ; index >= 0 && index < visible.Count && y < area.Bottom; index++ )

@@ -240,6 +240,27 @@ namespace Infragistics.Win.UltraWinTree
 			}
 		}
 
+		/// <summary>Scrolls so that the node is within the page of nodes shown.</summary>
+		internal void ScrollNodeIntoView( UltraTreeNode node )
+		{
+			VisibleNodesManager visible = this.VisibleNodesManager;
+			int index = visible.IndexOf( node );
+			UltraTreeNode top = this.TopNode;
+			int topIndex = null != top ? visible.IndexOf( top ) : 0;
+			int page = Math.Max( 1, this.ClientSize.Height / this.ItemHeightResolved );
+			if ( index >= 0 && index < topIndex )
+				this.TopNode = node;
+			else if ( index >= topIndex + page )
+				this.TopNode = visible[index - page + 1];
+			else
+				this.Invalidate();
+		}
+
+		internal void SetTopNodeInternal( UltraTreeNode node )
+		{
+			this.topNode = node;
+		}
+
 		#endregion //Nodes
 
 		#region Overrides

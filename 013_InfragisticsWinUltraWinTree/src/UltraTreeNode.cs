@@ -527,7 +527,7 @@ namespace Infragistics.Win.UltraWinTree
 
 			UltraTree tree = this.Control;
 			if ( null != tree )
-				tree.Invalidate();
+				tree.ScrollNodeIntoView( this );
 		}
 
 		internal void SetSelectedInternal( bool value )

@@ -78,6 +78,15 @@ namespace Infragistics.Win.UltraWinTree.Tests
 				Assert.Same( category.Nodes[0], tree.GetNodeFromPoint( p ) );
 				tree.Key( Keys.Space );
 				Assert.Equal( CheckState.Checked, category.Nodes[0].CheckedState );
+
+				// More nodes than fit bring a scrollbar, and the active node is scrolled into view.
+				for ( int i = 0; i < 40; i++ )
+					tree.Nodes.Add( "n" + i, "n" + i );
+				tree.ActiveNode = tree.Nodes[40];
+				form.Refresh();
+				Assert.NotNull( tree.Nodes[40].UIElement );
+				Assert.Single( tree.UIElement.ChildElements.OfType<Infragistics.Win.UltraWinScrollBar.ScrollBarUIElement>() );
+				Assert.Null( owner.UIElement );
 			}
 		}
 
