@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinTree
 		private UltraTree tree;
 
 		/// <summary>Initializes the element for the given tree.</summary>
-		public UltraTreeUIElement( UltraTree tree ) : base( tree, tree, true )
+		public UltraTreeUIElement( UltraTree tree ) : base( tree, tree )
 		{
 			this.tree = tree;
 		}
@@ -201,6 +201,19 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				preNode.Rect = new Rectangle( x - indent, rect.Top, indent, rect.Height );
 				this.ChildElements.Add( preNode );
+
+				// The indicator keeps its own open flag, which only its mouse press flips: a press
+				// brings it in line with the node when they differ.
+				preNode.VerifyChildElements( false );
+				foreach ( UIElement child in preNode.ChildElements )
+				{
+					ExpansionIndicatorUIElement indicator = child as ExpansionIndicatorUIElement;
+					if ( null != indicator && indicator.IsOpen != node.Expanded )
+					{
+						UIElement capture = null;
+						indicator.OnMouseDown( new MouseEventArgs( MouseButtons.Left, 1, 0, 0, 0 ), false, ref capture );
+					}
+				}
 			}
 
 			NodeStyle style = node.NodeStyleResolved;

@@ -715,8 +715,24 @@ namespace Infragistics.Win.UltraWinTree
 		internal void FireEvent( TreeEventIds id, EventArgs e )
 		{
 			Delegate handler = this.Events[GetEventKey( id )];
-			if ( null != handler )
-				handler.DynamicInvoke( this, e );
+			if ( handler is AfterNodeChangedEventHandler )
+				( (AfterNodeChangedEventHandler)handler )( this, (NodeEventArgs)e );
+			else if ( handler is BeforeNodeChangedEventHandler )
+				( (BeforeNodeChangedEventHandler)handler )( this, (CancelableNodeEventArgs)e );
+			else if ( handler is BeforeCheckEventHandler )
+				( (BeforeCheckEventHandler)handler )( this, (BeforeCheckEventArgs)e );
+			else if ( handler is BeforeNodeSelectEventHandler )
+				( (BeforeNodeSelectEventHandler)handler )( this, (BeforeSelectEventArgs)e );
+			else if ( handler is AfterNodeSelectEventHandler )
+				( (AfterNodeSelectEventHandler)handler )( this, (SelectEventArgs)e );
+			else if ( handler is BeforeCopyEventHandler )
+				( (BeforeCopyEventHandler)handler )( this, (BeforeCopyEventArgs)e );
+			else if ( handler is AfterCopyEventHandler )
+				( (AfterCopyEventHandler)handler )( this, (AfterCopyEventArgs)e );
+			else if ( handler is BeforeCutEventHandler )
+				( (BeforeCutEventHandler)handler )( this, (BeforeCutEventArgs)e );
+			else if ( handler is AfterCutEventHandler )
+				( (AfterCutEventHandler)handler )( this, (AfterCutEventArgs)e );
 		}
 
 		#endregion //Events

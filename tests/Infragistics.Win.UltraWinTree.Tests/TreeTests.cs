@@ -67,7 +67,16 @@ namespace Infragistics.Win.UltraWinTree.Tests
 				Assert.Single( element.ChildElements.OfType<NodeCheckBoxUIElement>() );
 				Assert.Single( element.ChildElements.OfType<NodeSelectableAreaUIElement>() );
 
-				// A press on the node activates and selects it; a double click toggles its check.
+				// A press on an expansion indicator collapses its node, and the indicator shows it.
+				ExpansionIndicatorUIElement indicator = category.UIElement.GetDescendant( typeof( ExpansionIndicatorUIElement ) ) as ExpansionIndicatorUIElement;
+				Assert.True( indicator.IsOpen );
+				tree.Press( Center( indicator.Rect ) );
+				Assert.False( category.Expanded );
+				Assert.False( ( (ExpansionIndicatorUIElement)category.UIElement.GetDescendant( typeof( ExpansionIndicatorUIElement ) ) ).IsOpen );
+				category.Expanded = true;
+				element = category.Nodes[0].UIElement;
+
+				// A press on the node activates and selects it; Space toggles its check.
 				List<string> selections = new List<string>();
 				tree.AfterSelect += ( s, e ) => selections.Add( e.NewSelections.OfType<UltraTreeNode>().FirstOrDefault()?.Key );
 				Point p = Center( element.ChildElements.OfType<NodeSelectableAreaUIElement>().First().Rect );
