@@ -1131,7 +1131,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                 else
                     font = tmp;
 
-                Infragistics.Win.NativeWindowMethods.LOGFONT logFont = new Infragistics.Win.NativeWindowMethods.LOGFONT( );
+                Infragistics.Win.NativeWindowMethods.LOGFONT logFont = new Infragistics.Win.NativeWindowMethods.LOGFONT( false );
                 font.ToLogFont( logFont );
 
                 // The height is given in twentieths of a point, so a 9 point font gives 180.
