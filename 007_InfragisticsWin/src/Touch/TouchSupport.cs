@@ -484,6 +484,25 @@ namespace Infragistics.Win.Touch
 		{
 			return GetTouchProvider( control ) != null;
 		}
+
+		/// <summary>
+		/// Whether touch metrics are enabled for a control held in the container, for a component
+		/// that is not a control itself.
+		/// </summary>
+		public static bool AreTouchMetricsEnabled( IContainer container )
+		{
+			if ( container != null )
+			{
+				foreach ( IComponent component in container.Components )
+				{
+					Control control = component as Control;
+					if ( control != null && AreTouchMetricsEnabled( control ) )
+						return true;
+				}
+			}
+
+			return false;
+		}
 	}
 
 	#endregion // TouchProviderManager

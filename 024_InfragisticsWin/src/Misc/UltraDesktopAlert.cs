@@ -3885,7 +3885,7 @@ namespace Infragistics.Win.Misc
             // Uses the ReturNullIfPlain mode. Plain text yields null with no exception, while
             // malformed markup is reported through the out parameter.
             return ParsedFormattedTextValue.Parse(
-                text, ParsedFormattedTextValue.ValueType.ReturNullIfPlain, out exception);
+                text, ParsedFormattedTextValue.ValueType.FormattedText, out exception);
         }
         #endregion // ParsedFormattedText
         
@@ -3906,7 +3906,7 @@ namespace Infragistics.Win.Misc
             {
                 spanValue = ParsedFormattedTextValue.Parse(
                     text, 
-                    ParsedFormattedTextValue.ValueType.EncodedPlainText,
+                    ParsedFormattedTextValue.ValueType.Raw,
                     out exception);
                 
                 // If encoding also fails, the text becomes empty rather than keeping input that

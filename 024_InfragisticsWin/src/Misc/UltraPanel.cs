@@ -1259,7 +1259,7 @@ namespace Infragistics.Win.Misc
 			// image origin
 			if ( (requestedProps & AppearancePropFlags.ImageBackgroundOrigin) == AppearancePropFlags.ImageBackgroundOrigin )
 			{
-				appearanceData.ImageBackgroundOrigin = ImageBackgroundOrigin.Element;      
+				appearanceData.ImageBackgroundOrigin = ImageBackgroundOrigin.Relative;      
 				requestedProps &= ~AppearancePropFlags.ImageBackgroundOrigin;
 			}
 

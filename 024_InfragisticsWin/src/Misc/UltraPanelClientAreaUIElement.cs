@@ -72,7 +72,7 @@ namespace Infragistics.Win.Misc
 		{
             // Same rule as DrawBackColor: only Element origin anchors the image to the visible
             // element rather than the scrolled display rectangle.
-            if (drawParams.AppearanceData.ImageBackgroundOrigin == ImageBackgroundOrigin.Element)
+            if (drawParams.AppearanceData.ImageBackgroundOrigin == ImageBackgroundOrigin.Relative)
             {
 			    base.DrawImageBackground (ref drawParams);
                 return;

@@ -1513,7 +1513,7 @@ namespace Infragistics.Win.Misc
 
             this.SettingsResolved.ResolveAppearance(ref data, ref flags, false);
 
-            Color color = Infragistics.Win.Utilities.ResolveControlBackColor(ref data, this.backColorInternal);
+            Color color = data.BackColor.IsEmpty ? this.backColorInternal : data.BackColor;
 
             // Falls back to the system control color when neither the appearance nor the back
             // color gives one.
@@ -1647,10 +1647,10 @@ namespace Infragistics.Win.Misc
         {
             if (null != captionValue)
                 this.CaptionFormatted = TilePanelUtilities.ParseFormattedText(captionValue,
-                    Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.Plain, true);
+                    Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.Raw, true);
             else
                 this.CaptionFormatted = TilePanelUtilities.ParseFormattedText(this.Text,
-                    Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.FormattedTextMarkups, true);
+                    Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.FormattedText, true);
         }
         #endregion // CacheCaptionFormatted
             
@@ -2952,7 +2952,7 @@ namespace Infragistics.Win.Misc
 			// With no explicit caption the Text becomes the caption, so the cache is rebuilt.
 			if ( this.Caption == null )
 				this.CaptionFormatted = TilePanelUtilities.ParseFormattedText
-					( this.Text, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.FormattedTextMarkups, true );
+					( this.Text, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.FormattedText, true );
 
 			base.OnTextChanged (e);
 		}

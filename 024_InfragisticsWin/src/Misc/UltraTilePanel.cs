@@ -2033,7 +2033,7 @@ namespace Infragistics.Win.Misc {
             // Merge the appearance of the role if we are supposed to use the style first.
             //
             if ( resOrder.UseStyleBefore && null != role )
-                role.ResolveAppearance( ref appearanceData, ref requestedProps );
+                role.ResolveAppearance( ref appearanceData, ref requestedProps, AppStyling.RoleState.Normal );
 
             // Merge the control's appearance into the resolved appearance if it has an appearance.
             // Control's appearance takes precendence.
@@ -2045,7 +2045,7 @@ namespace Infragistics.Win.Misc {
             // appearance can override any conflicting properties.
             //
             if ( resOrder.UseStyleAfter && null != role )
-                role.ResolveAppearance( ref appearanceData, ref requestedProps );
+                role.ResolveAppearance( ref appearanceData, ref requestedProps, AppStyling.RoleState.Normal );
 
             // Now apply the built in default parameters so if a property hasn't
             // been resolved through the style system, we use the built-in
@@ -2062,7 +2062,7 @@ namespace Infragistics.Win.Misc {
             // Merge the appearance of the role if we are supposed to use the style first.
             //
             if ( resOrder.UseStyleBefore && null != role )
-                role.ResolveAppearance( ref appearanceData, ref requestedProps );
+                role.ResolveAppearance( ref appearanceData, ref requestedProps, AppStyling.RoleState.Normal );
 
             // Merge the drop area appearance into the resolved appearance
             // if it has an appearance. Control's appearance takes precendence.
@@ -2076,7 +2076,7 @@ namespace Infragistics.Win.Misc {
             // appearance can override any conflicting properties.
             //
             if ( resOrder.UseStyleAfter && null != role )
-                role.ResolveAppearance( ref appearanceData, ref requestedProps );
+                role.ResolveAppearance( ref appearanceData, ref requestedProps, AppStyling.RoleState.Normal );
 
             // Now apply the built in default parameters so if a property hasn't
             // been resolved through the style system, we use the built-in
@@ -2095,7 +2095,7 @@ namespace Infragistics.Win.Misc {
                 // Merge the appearance of the role if we are supposed to use the style first.
                 //
                 if ( resOrder.UseStyleBefore && null != role )
-                    role.ResolveAppearance( ref appearanceData, ref requestedProps );
+                    role.ResolveAppearance( ref appearanceData, ref requestedProps, AppStyling.RoleState.Normal );
             }
 
             // Merge the empty tile area appearance into the resolved appearance
@@ -2110,7 +2110,7 @@ namespace Infragistics.Win.Misc {
                 // appearance can override any conflicting properties.
                 //
                 if ( resOrder.UseStyleAfter && null != role )
-                    role.ResolveAppearance( ref appearanceData, ref requestedProps );
+                    role.ResolveAppearance( ref appearanceData, ref requestedProps, AppStyling.RoleState.Normal );
             }
 
             if ( !resolveDefaults )
@@ -3214,7 +3214,7 @@ namespace Infragistics.Win.Misc {
 
             if ( 0 != ( requestedProps & AppearancePropFlags.ImageBackgroundOrigin ) )
             {
-                appearanceData.ImageBackgroundOrigin = ImageBackgroundOrigin.Element;
+                appearanceData.ImageBackgroundOrigin = ImageBackgroundOrigin.Relative;
                 requestedProps &= ~AppearancePropFlags.ImageBackgroundOrigin;
             }
         }
@@ -4481,13 +4481,13 @@ namespace Infragistics.Win.Misc {
 		internal int AdjustForTouchMode( int extent, bool adjustByWidth = true, int padding = 0 )
 		{
 			ControlUIElementBase controlElement = this.ControlUIElement;
-			return null != controlElement ? controlElement.AdjustForTouchMode( extent, adjustByWidth, padding ) : extent + padding;
+			return null != controlElement ? Infragistics.Win.Touch.TouchUtilities.AdjustForTouchMode( controlElement.AreTouchMetricsEnabled, extent, adjustByWidth, padding ) : extent + padding;
 		}
 
 		internal Size AdjustForTouchMode( Size size )
 		{
 			ControlUIElementBase controlElement = this.ControlUIElement;
-			return null != controlElement ? controlElement.AdjustForTouchMode( size ) : size;
+			return null != controlElement ? Infragistics.Win.Touch.TouchUtilities.AdjustForTouchMode( controlElement.AreTouchMetricsEnabled, size ) : size;
 		}
 
 		internal bool AreTouchMetricsEnabled

@@ -296,7 +296,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 				}
 				
 
-				localFlags = AppearancePropFlags.FontData_Bold;
+				localFlags = AppearancePropFlags.FontBold;
 				if ( 0 != ( requestedProps & localFlags ) )
 				{
 					appData.FontData.Bold = isCaptionLink ? DefaultableBoolean.True : DefaultableBoolean.False;
@@ -304,7 +304,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 				}
 
 
-				localFlags = AppearancePropFlags.FontData_Underline;
+				localFlags = AppearancePropFlags.FontUnderline;
 				if ( 0 != ( requestedProps & localFlags ) )
 				{
 					// NoLink always gets no underline. An IsLink link gets an underline in Office
@@ -849,7 +849,6 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 			if ( isBorders )
 				requestedProps &= ~( AppearancePropFlags.Image 
 					| AppearancePropFlags.TextHAlign 
-					| AppearancePropFlags.TextMaskData 
 					| AppearancePropFlags.TextHAlign 
 					| AppearancePropFlags.TextHAlign 
 					| AppearancePropFlags.TextHAlign 
@@ -965,7 +964,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 
 			this.appStylingInfo.Initialize( UltraDesktopAlertRole.ToRoleId( linkType ) );
 			AppearanceData appData = new AppearanceData( );
-			AppearancePropFlags requestedProp = AppearancePropFlags.FontData_SizeInPoints;
+			AppearancePropFlags requestedProp = AppearancePropFlags.FontSize;
 			// provideUltimateDefaults is false, so only app styling and control appearances feed
 			// the size, never the built-in defaults.
 			this.ResolveFormattedTextAppearancePhase( linkType, FormattedTextLinkStatus.IsLink, AppearanceResolutionPhase.HotTracked, this.appStylingInfo, ref appData,
@@ -973,7 +972,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 			maxSizeInPoints = Math.Max( appData.FontData.SizeInPoints, maxSizeInPoints );
 
 			appData = new AppearanceData( );
-			requestedProp = AppearancePropFlags.FontData_SizeInPoints;
+			requestedProp = AppearancePropFlags.FontSize;
 			this.ResolveFormattedTextAppearancePhase( linkType, FormattedTextLinkStatus.IsLink, AppearanceResolutionPhase.Normal, this.appStylingInfo, ref appData,
 				ref requestedProp, FormattedTextUIState.Normal, false );
 			maxSizeInPoints = Math.Max( appData.FontData.SizeInPoints, maxSizeInPoints );

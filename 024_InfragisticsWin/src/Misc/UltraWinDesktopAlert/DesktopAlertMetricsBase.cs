@@ -185,13 +185,13 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
             DefaultableBoolean wrapText = ( 0 == constrainingWidth ) ? DefaultableBoolean.False : DefaultableBoolean.True;
 
             Exception e = null;
-            ParsedFormattedTextValue.ValueType valueType = ParsedFormattedTextValue.ValueType.TextWithEmbeddedHtml;
+            ParsedFormattedTextValue.ValueType valueType = ParsedFormattedTextValue.ValueType.FormattedText;
             // The text is parsed as embedded HTML first; if that fails it is parsed again as plain
             // text, and Size.Empty comes back only when both attempts fail.
             ParsedFormattedTextValue parsedValue = ParsedFormattedTextValue.Parse(linkText, valueType, out e);
             if (null == parsedValue)
             {
-                valueType = ParsedFormattedTextValue.ValueType.PlainText;
+                valueType = ParsedFormattedTextValue.ValueType.Raw;
                 parsedValue = ParsedFormattedTextValue.Parse(linkText, valueType, out e);
                 if (null == parsedValue)
                     return Size.Empty;

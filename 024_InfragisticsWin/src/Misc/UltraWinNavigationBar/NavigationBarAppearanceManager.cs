@@ -189,7 +189,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			{
 				// Save time by having this as a loop condition
 				//
-				if( AppearancePropFlags.NotSet == requestedProps )
+				if( AppearancePropFlags.None == requestedProps )
 					break;
 
 				phase = (AppearanceResolutionPhase) i;
@@ -458,7 +458,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			{
 				// Save time by having this as a loop condition
 				//
-				if( AppearancePropFlags.NotSet == requestedProps )
+				if( AppearancePropFlags.None == requestedProps )
 					break;
 
 				phase = (AppearanceResolutionPhase) i;
@@ -1136,7 +1136,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			{
 				// Save time by having this as a loop condition
 				//
-				if( AppearancePropFlags.NotSet == requestedProps )
+				if( AppearancePropFlags.None == requestedProps )
 					break;
 
 				phase = (AppearanceResolutionPhase) i; 
@@ -1417,7 +1417,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			this.appStylingInfo.Initialize( roleId );
 
 			// All phases are passed through without short cutting when
-			// requestedProps == AppearancePropFlags.NotSet.
+			// requestedProps == AppearancePropFlags.None.
 
 			this.ResolvePreviousLocationsDropDownButtonAppearancePhase( 
                 AppearanceResolutionPhase.Pressed, ref appData, 
