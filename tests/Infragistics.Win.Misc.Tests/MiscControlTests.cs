@@ -1,0 +1,168 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win.Misc;
+using Xunit;
+
+namespace Infragistics.Win.Misc.Tests
+{
+	// The controls of this part as the program's dialogs and panels use them: buttons that are
+	// clicked, group boxes and panels that hold the editors, splitters between docked panes, the
+	// popup that lists the visible axes and the validator of the export dialog.
+	public class MiscControlTests
+	{
+		[Fact]
+		public void Button_Click_RaisesClick_OnlyWhenEnabled()
+		{
+			using ( Form form = new Form() )
+			{
+				UltraButton button = new UltraButton();
+				button.Text = "OK";
+				form.Controls.Add( button );
+				form.Show();
+				Application.DoEvents();
+
+				int clicks = 0;
+				button.Click += delegate { clicks++; };
+				button.PerformClick();
+				Assert.Equal( 1, clicks );
+
+				button.Enabled = false;
+				button.PerformClick();
+				Assert.Equal( 1, clicks );
+			}
+		}
+
+		[Fact]
+		public void GroupBoxAndPanel_HoldAndLayOutTheirControls()
+		{
+			using ( Form form = new Form() )
+			{
+				form.ClientSize = new Size( 400, 300 );
+				UltraGroupBox group = new UltraGroupBox();
+				group.Text = "Limits";
+				group.Dock = DockStyle.Top;
+				group.Height = 100;
+				Panel inGroup = new Panel();
+				inGroup.Dock = DockStyle.Fill;
+				group.Controls.Add( inGroup );
+
+				UltraPanel panel = new UltraPanel();
+				panel.Dock = DockStyle.Fill;
+				Panel inPanel = new Panel();
+				inPanel.Dock = DockStyle.Fill;
+				panel.ClientArea.Controls.Add( inPanel );
+
+				form.Controls.Add( panel );
+				form.Controls.Add( group );
+				form.Show();
+				Application.DoEvents();
+
+				Assert.Same( group, inGroup.Parent );
+				// The editor fills the group box inside its caption and border.
+				Assert.True( group.ClientRectangle.Contains( inGroup.Bounds ) );
+				Assert.True( inGroup.Top > 0 );
+
+				Assert.Same( panel.ClientArea, inPanel.Parent );
+				Assert.Same( panel, panel.ClientArea.Parent );
+				Assert.Equal( 200, panel.Height );
+				Assert.Equal( panel.ClientArea.ClientSize, inPanel.Size );
+			}
+		}
+
+		[Fact]
+		public void Splitter_Moving_ResizesTheDockedPane()
+		{
+			using ( Form form = new Form() )
+			{
+				form.ClientSize = new Size( 400, 300 );
+				Panel fill = new Panel();
+				fill.Dock = DockStyle.Fill;
+				UltraSplitter splitter = new UltraSplitter();
+				splitter.Dock = DockStyle.Left;
+				splitter.CollapseUIType = CollapseUIType.None;
+				splitter.RestoreExtent = 133;
+				Panel left = new Panel();
+				left.Dock = DockStyle.Left;
+				left.Width = 100;
+				form.Controls.Add( fill );
+				form.Controls.Add( splitter );
+				form.Controls.Add( left );
+				form.Show();
+				Application.DoEvents();
+
+				Assert.Equal( 100, splitter.Left );
+				splitter.SplitPosition = 150;
+				Application.DoEvents();
+
+				Assert.Equal( 150, left.Width );
+				Assert.Equal( 150, splitter.Left );
+				Assert.Equal( 150 + splitter.Width, fill.Left );
+			}
+		}
+
+		[Fact]
+		public void PopupContainer_Show_OpensThePopupControl_AndCloseEndsIt()
+		{
+			using ( Form form = new Form() )
+			using ( Container components = new Container() )
+			{
+				UltraPopupControlContainer container = new UltraPopupControlContainer( components );
+				Panel popupPanel = new Panel();
+				popupPanel.Size = new Size( 120, 80 );
+				container.PopupControl = popupPanel;
+				int opening = 0, closed = 0;
+				container.Opening += delegate { opening++; };
+				container.Closed += delegate { closed++; };
+				form.Show();
+				Application.DoEvents();
+
+				container.Show();
+				Application.DoEvents();
+				Assert.Equal( 1, opening );
+				Assert.True( container.IsDisplayed );
+				Assert.True( popupPanel.Visible );
+
+				container.Close();
+				Application.DoEvents();
+				Assert.False( container.IsDisplayed );
+				Assert.Equal( 1, closed );
+			}
+		}
+
+		[Fact]
+		public void PopupContainer_OpeningCancelled_ShowsNothing()
+		{
+			using ( Container components = new Container() )
+			{
+				UltraPopupControlContainer container = new UltraPopupControlContainer( components );
+				container.PopupControl = new Panel();
+				container.Opening += delegate( object sender, CancelEventArgs e ) { e.Cancel = true; };
+				container.Show();
+				Assert.False( container.IsDisplayed );
+			}
+		}
+
+		[Fact]
+		public void Validator_RefusesAnEmptyRequiredValue()
+		{
+			using ( Form form = new Form() )
+			using ( Container components = new Container() )
+			{
+				UltraValidator validator = new UltraValidator( components );
+				validator.NotificationSettings.Action = NotificationAction.None;
+				TextBox path = new TextBox();
+				form.Controls.Add( path );
+				validator.GetValidationSettings( path ).EmptyValueCriteria = EmptyValueCriteria.NullOrEmptyString;
+				validator.GetValidationSettings( path ).IsRequired = true;
+				validator.GetValidationSettings( path ).ValidationPropertyName = "Text";
+				form.Show();
+
+				Assert.False( validator.Validate( path ).IsValid );
+				path.Text = @"C:\out.zip";
+				Assert.True( validator.Validate( path ).IsValid );
+			}
+		}
+	}
+}
