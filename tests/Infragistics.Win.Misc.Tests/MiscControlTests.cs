@@ -145,23 +145,30 @@ namespace Infragistics.Win.Misc.Tests
 		}
 
 		[Fact]
-		public void Validator_RefusesAnEmptyRequiredValue()
+		public void Validator_RefusesAnEmptyRequiredValue_InTheValidatedGroupOnly()
 		{
 			using ( Form form = new Form() )
 			using ( Container components = new Container() )
 			{
+				// As the export dialog sets it up: one group per target, the archive path required.
 				UltraValidator validator = new UltraValidator( components );
 				validator.NotificationSettings.Action = NotificationAction.None;
+				ValidationGroup archive = new ValidationGroup( "archive" );
+				ValidationGroup directory = new ValidationGroup( "directory" );
+				validator.ValidationGroups.Add( archive );
+				validator.ValidationGroups.Add( directory );
 				TextBox path = new TextBox();
 				form.Controls.Add( path );
 				validator.GetValidationSettings( path ).EmptyValueCriteria = EmptyValueCriteria.NullOrEmptyString;
 				validator.GetValidationSettings( path ).IsRequired = true;
+				validator.GetValidationSettings( path ).ValidationGroupKey = "archive";
 				validator.GetValidationSettings( path ).ValidationPropertyName = "Text";
 				form.Show();
 
-				Assert.False( validator.Validate( path ).IsValid );
+				Assert.False( validator.Validate( archive, true, false ).IsValid );
+				Assert.True( validator.Validate( directory, true, false ).IsValid );
 				path.Text = @"C:\out.zip";
-				Assert.True( validator.Validate( path ).IsValid );
+				Assert.True( validator.Validate( archive, true, false ).IsValid );
 			}
 		}
 	}

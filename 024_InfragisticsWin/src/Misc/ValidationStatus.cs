@@ -6,7 +6,7 @@ namespace Infragistics.Win.Misc
 	public enum ValidationStatus
 	{
 		Success = 0,
-		Valid,
+		Valid = Success,
 		EditorValueInvalid,
 		ConversionFailure,
 		ConditionFailure,
