@@ -171,5 +171,37 @@ namespace Infragistics.Win.Misc.Tests
 				Assert.True( validator.Validate( archive, true, false ).IsValid );
 			}
 		}
+
+		[Fact]
+		public void Validator_RangeCondition_RefusesValuesOutsideTheRange_AndTextThatIsNoNumber()
+		{
+			using ( Form form = new Form() )
+			using ( Container components = new Container() )
+			{
+				// As the machine dialog checks the number of spindles.
+				UltraValidator validator = new UltraValidator( components );
+				validator.NotificationSettings.Action = NotificationAction.None;
+				ValidationGroup group = new ValidationGroup( "machine" );
+				validator.ValidationGroups.Add( group );
+				TextBox spindles = new TextBox();
+				form.Controls.Add( spindles );
+				ValidationSettings settings = validator.GetValidationSettings( spindles );
+				settings.Condition = new RangeCondition( 1, 2, typeof( int ) );
+				settings.DataType = typeof( int );
+				settings.IsRequired = true;
+				settings.ValidationGroupKey = "machine";
+				settings.ValidationPropertyName = "Text";
+				form.Show();
+
+				spindles.Text = "3";
+				Validation validation = validator.Validate( group, true, false );
+				Assert.Equal( ValidationStatus.ConditionFailure, validation.Results[0].Status );
+				spindles.Text = "two";
+				validation = validator.Validate( group, true, false );
+				Assert.Equal( ValidationStatus.ConversionFailure, validation.Results[0].Status );
+				spindles.Text = "2";
+				Assert.True( validator.Validate( group, true, false ).IsValid );
+			}
+		}
 	}
 }
