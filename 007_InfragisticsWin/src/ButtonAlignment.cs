@@ -3,6 +3,7 @@ namespace Infragistics.Win
 	public enum ButtonAlignment
 	{
 		Right,
-		Left
+		Left,
+		Default
 	}
 }

@@ -4,6 +4,7 @@ namespace Infragistics.Win
 	{
 		Left,
 		Right,
-		Center
+		Center,
+		Default
 	}
 }

@@ -12,6 +12,8 @@ namespace Infragistics.Win
 		WindowsVista,
 		ScenicRibbon,
 		Office2010,
-		Office2013
+		Office2013,
+		FilterOperator,
+		MostRecentlyUsedButtons
 	}
 }

@@ -87,29 +87,29 @@ namespace Infragistics.Win.UltraWinEditors
 
 			// Only the areas handled below resolve from the control; any other area returns false
 			// so the editor falls back to its own defaults.
-			if (area == EmbeddableEditorArea.ButtonEditorArea)
+			if (area == EmbeddableEditorArea.NullText)
 			{
-				// The button editor area passes true as the extra argument, unlike the normal and
-				// null value areas below, which use the plain overload.
+				// The null text area passes true to include the NullTextAppearance, unlike the text
+				// area below, which uses the plain overload.
 				this.control.ResolveAppearance(ref appearance, ref requestedProps, true);
 				result = true;
 			}
-			else if (area == EmbeddableEditorArea.ButtonAppearance)
+			else if (area == EmbeddableEditorArea.Button)
 			{
 				this.control.ResolveButtonAppearance(ref appearance, ref requestedProps);
 				result = true;
 			}
-			else if (area == EmbeddableEditorArea.ItemAppearance)
+			else if (area == EmbeddableEditorArea.DropDown)
 			{
 				this.control.ResolveItemAppearance(ref appearance, ref requestedProps);
 				result = true;
 			}
-			else if (area == EmbeddableEditorArea.NormalValue || area == EmbeddableEditorArea.NullValue)
+			else if (area == EmbeddableEditorArea.Text)
 			{
 				this.control.ResolveAppearance(ref appearance, ref requestedProps);
 				result = true;
 			}
-			else if (area == EmbeddableEditorArea.CustomArea && customArea.Equals("SelectedText"))
+			else if (area == EmbeddableEditorArea.Custom && customArea.Equals("SelectedText"))
 			{
 				result = this.control.ResolveSelectedTextAppearance(ref appearance, ref requestedProps);
 			}

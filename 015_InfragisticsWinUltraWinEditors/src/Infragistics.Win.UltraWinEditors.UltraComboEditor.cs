@@ -3250,8 +3250,7 @@ namespace Infragistics.Win.UltraWinEditors
                 // Size of the editor may have changed, the control should resize itself
                 // to fit the new settings
                 //
-                if ( null != propChangeInfo.FindPropId( AppearancePropIds.FontMetrics ) ||
-                     null != propChangeInfo.FindPropId( AppearancePropIds.FontData ) ) 
+                if ( null != propChangeInfo.FindPropId( AppearancePropIds.FontData ) ) 
                 {
                     this.AutoSizeControl();
                 }
@@ -3261,8 +3260,7 @@ namespace Infragistics.Win.UltraWinEditors
 				this.SafeDirtyChildElements();
 
 				// resize if the FontData or the resolved font metrics have been modified
-				if ( (AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.FontData ||
-					 (AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.FontMetrics )
+				if ( (AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.FontData )
 					this.AutoSizeControl();
 
 				// propegate changes through to the internal editor

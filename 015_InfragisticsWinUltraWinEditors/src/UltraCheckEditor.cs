@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinEditors
 							cachedVal = UIElementDrawParams.Office2007CheckBoxGlyphInfo;
 							break;
 
-						case GlyphStyle.Infragistics:
+						case GlyphStyle.Standard:
 							cachedVal = UIElementDrawParams.StandardCheckBoxGlyphInfo;
 							break;
 
@@ -446,7 +446,7 @@ namespace Infragistics.Win.UltraWinEditors
 				this.ToggleEditorBaseControl.HotTrackingAppearance.MergeData(ref appearance, ref requestedProps);
 			}
 
-			if ( area == EmbeddableEditorArea.CustomIndeterminateImageArea )
+			if ( area == EmbeddableEditorArea.Custom )
 			{
 				// customArea carries the check state as a CheckState member name, for example
 				// "Indeterminate". Enum.Parse throws if the string is null or is not one of those

@@ -1908,10 +1908,10 @@ namespace Infragistics.Win.UltraWinEditors
                     // assign the matching predefined glyph sets.
                     switch (this.glyphStyle)
                     {
-                        case GlyphStyle.None:
+                        case GlyphStyle.Default:
                             this.ResetGlyphInfo();
                             break;
-                        case GlyphStyle.Traditional:
+                        case GlyphStyle.Standard:
                             this.GlyphInfo = UIElementDrawParams.StandardCheckBoxGlyphInfo;
                             break;
                         case GlyphStyle.Office2007:
@@ -1927,7 +1927,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// </summary>
         protected bool ShouldSerializeGlyphStyle()
         {
-            return this.glyphStyle != GlyphStyle.None;
+            return this.glyphStyle != GlyphStyle.Default;
         }
 
         /// <summary>
@@ -1936,7 +1936,7 @@ namespace Infragistics.Win.UltraWinEditors
         [ EditorBrowsable( EditorBrowsableState.Advanced ) ]
         public void ResetGlyphStyle()
         {
-            this.GlyphStyle = GlyphStyle.None;
+            this.GlyphStyle = GlyphStyle.Default;
         }
 
         internal GlyphStyle GlyphStyleResolved
@@ -1949,7 +1949,7 @@ namespace Infragistics.Win.UltraWinEditors
                 if (!StyleUtils.GetCachedPropertyVal(this, StyleUtils.CachedProperty.GlyphStyle, out resolvedValueAsObject))
                     resolvedValueAsObject = StyleUtils.CachePropertyValue(this,
                         StyleUtils.CachedProperty.GlyphStyle,
-                        this.GlyphStyle, GlyphStyle.None, GlyphStyle.None);
+                        this.GlyphStyle, GlyphStyle.Default, GlyphStyle.Default);
 
                 return (GlyphStyle)resolvedValueAsObject;
             }

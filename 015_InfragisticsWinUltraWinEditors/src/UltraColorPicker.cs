@@ -1132,7 +1132,7 @@ namespace Infragistics.Win.UltraWinEditors
         {
             this.MergeAppearance(ref appearance, ref requestedProps);
 
-            if (!this.Focused || this.DropDownStyle == DropDownStyle.None 
+            if (!this.Focused || this.DropDownStyle == DropDownStyle.DropDown 
                 || this.InternalEditor.IsDroppedDown
                 || this.DisplayStyleResolved == EmbeddableElementDisplayStyle.MostRecentlyUsedButtons)
                 return false;

@@ -2580,10 +2580,10 @@ namespace Infragistics.Win.UltraWinEditors
 			AppearanceData appData = new AppearanceData();
 			
 			AppearancePropFlags requestedProps = AppearancePropFlags.FontData |
-				AppearancePropFlags.FontDataBold |
-				AppearancePropFlags.FontDataItalic |
-				AppearancePropFlags.FontDataName |
-				AppearancePropFlags.FontDataSizeInPoints |
+				AppearancePropFlags.FontBold |
+				AppearancePropFlags.FontItalic |
+				AppearancePropFlags.FontName |
+				AppearancePropFlags.FontSize |
 				AppearancePropFlags.Image |
 				AppearancePropFlags.ImageBackgroundStyle;
 			this.ResolveAppearance( ref appData, ref requestedProps );
@@ -3034,29 +3034,29 @@ namespace Infragistics.Win.UltraWinEditors
 				this.ResolveControlAppearance(ref appData, ref appearanceFlags );
 				requestedProps &= ~AppearancePropFlags.Image;
 			}
-			if ( 0 != (requestedProps & AppearancePropFlags.FontDataBold) && ! appData.HasPropertyBeenSet(AppearancePropFlags.FontDataBold))
+			if ( 0 != (requestedProps & AppearancePropFlags.FontBold) && ! appData.HasPropertyBeenSet(AppearancePropFlags.FontBold))
 			{
-				AppearancePropFlags appearanceFlags = AppearancePropFlags.FontDataBold;
+				AppearancePropFlags appearanceFlags = AppearancePropFlags.FontBold;
 				this.ResolveControlAppearance(ref appData, ref appearanceFlags );
-				requestedProps &= ~AppearancePropFlags.FontDataBold;
+				requestedProps &= ~AppearancePropFlags.FontBold;
 			}
-			if ( 0 != (requestedProps & AppearancePropFlags.FontDataItalic) && ! appData.HasPropertyBeenSet(AppearancePropFlags.FontDataItalic))
+			if ( 0 != (requestedProps & AppearancePropFlags.FontItalic) && ! appData.HasPropertyBeenSet(AppearancePropFlags.FontItalic))
 			{
-				AppearancePropFlags appearanceFlags = AppearancePropFlags.FontDataItalic;
+				AppearancePropFlags appearanceFlags = AppearancePropFlags.FontItalic;
 				this.ResolveControlAppearance(ref appData, ref appearanceFlags );
-				requestedProps &= ~AppearancePropFlags.FontDataItalic;
+				requestedProps &= ~AppearancePropFlags.FontItalic;
 			}
-			if ( 0 != (requestedProps & AppearancePropFlags.FontDataSizeInPoints) && ! appData.HasPropertyBeenSet(AppearancePropFlags.FontDataSizeInPoints))
+			if ( 0 != (requestedProps & AppearancePropFlags.FontSize) && ! appData.HasPropertyBeenSet(AppearancePropFlags.FontSize))
 			{
-				AppearancePropFlags appearanceFlags = AppearancePropFlags.FontDataSizeInPoints;
+				AppearancePropFlags appearanceFlags = AppearancePropFlags.FontSize;
 				this.ResolveControlAppearance(ref appData, ref appearanceFlags );
-				requestedProps &= ~AppearancePropFlags.FontDataSizeInPoints;
+				requestedProps &= ~AppearancePropFlags.FontSize;
 			}
-			if ( 0 != (requestedProps & AppearancePropFlags.FontDataName) && ! appData.HasPropertyBeenSet(AppearancePropFlags.FontDataName))
+			if ( 0 != (requestedProps & AppearancePropFlags.FontName) && ! appData.HasPropertyBeenSet(AppearancePropFlags.FontName))
 			{
-				AppearancePropFlags appearanceFlags = AppearancePropFlags.FontDataName;
+				AppearancePropFlags appearanceFlags = AppearancePropFlags.FontName;
 				this.ResolveControlAppearance(ref appData, ref appearanceFlags );
-				requestedProps &= ~AppearancePropFlags.FontDataName;
+				requestedProps &= ~AppearancePropFlags.FontName;
 			}
 		}
         #endregion //ResolveRemainingFontSettings
@@ -3382,8 +3382,7 @@ namespace Infragistics.Win.UltraWinEditors
 			{
 				// Background image style changes can alter the size, so the control re-sizes for
 				// them.
-				if ( null != propChangeInfo.FindPropId( AppearancePropIds.ImageBackgroundStyleOld ) ||
-					null != propChangeInfo.FindPropId( AppearancePropIds.ImageBackgroundStyle ) )
+				if ( null != propChangeInfo.FindPropId( AppearancePropIds.ImageBackgroundStyle ) )
 				{
 					this.AutoSizeControl();
 				}
@@ -3394,8 +3393,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// Autosize if the ImageBackgroundStyle on the appearance changed.
 				//
 				if ( propChangeInfo.PropId is AppearancePropIds &&
-					( (AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.ImageBackgroundStyleOld ||
-					(AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.ImageBackgroundStyle ) )
+					(AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.ImageBackgroundStyle )
 					this.AutoSizeControl();
 
 				// SubObject notification also means that we should fire notification event

@@ -1504,8 +1504,8 @@ namespace Infragistics.Win.UltraWinEditors
 			Font appFont = null;
 			AppearanceData appData = new AppearanceData();
 			AppearancePropFlags requestedProps = AppearancePropFlags.FontData | AppearancePropFlags.Image |
-				AppearancePropFlags.FontDataBold | AppearancePropFlags.FontDataItalic |
-				AppearancePropFlags.FontDataSizeInPoints | AppearancePropFlags.FontDataName |
+				AppearancePropFlags.FontBold | AppearancePropFlags.FontItalic |
+				AppearancePropFlags.FontSize | AppearancePropFlags.FontName |
 				AppearancePropFlags.FontStrikeout;
 			this.ResolveAppearance( ref appData, ref requestedProps );
 			appFont = appData.CreateFont( useFont );
@@ -1566,7 +1566,7 @@ namespace Infragistics.Win.UltraWinEditors
 				(this.spinButtonDisplayStyle == ButtonDisplayStyle.OnMouseEnter 
 				&& !this.ControlElement.IsMouseOverElement && !isInEM ))
 			{
-				this.EditorWithMask.SpinButtonDisplayStyle = SpinButtonDisplayStyle.None;
+				this.EditorWithMask.SpinButtonDisplayStyle = Infragistics.Win.SpinButtonDisplayStyle.None;
 				if (this.HasExternalEditor)
 					this.EditorCopy.SpinButtonDisplayStyle =
 						this.EditorWithMask.SpinButtonDisplayStyle;
@@ -1578,7 +1578,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (alignment == ButtonAlignment.Left)
 				{
 					this.EditorWithMask.SpinButtonDisplayStyle =
-						SpinButtonDisplayStyle.OnLeft;
+						Infragistics.Win.SpinButtonDisplayStyle.OnLeft;
 
 					if (this.HasExternalEditor && !this.EditorCopy.IsInEditMode)
 						this.EditorCopy.SpinButtonDisplayStyle =
@@ -1587,7 +1587,7 @@ namespace Infragistics.Win.UltraWinEditors
 				else if (alignment == ButtonAlignment.Right)
 				{
 					this.EditorWithMask.SpinButtonDisplayStyle = 
-						SpinButtonDisplayStyle.OnRight;
+						Infragistics.Win.SpinButtonDisplayStyle.OnRight;
 
 					if (this.HasExternalEditor && !this.EditorCopy.IsInEditMode)
 						this.EditorCopy.SpinButtonDisplayStyle =
@@ -1946,47 +1946,47 @@ namespace Infragistics.Win.UltraWinEditors
                 }
             }
 
-			if ((requestedProps & AppearancePropFlags.FontDataBold) != 0)
+			if ((requestedProps & AppearancePropFlags.FontBold) != 0)
 			{
-                if (!appData.HasPropertyBeenSet(AppearancePropFlags.FontDataBold))
+                if (!appData.HasPropertyBeenSet(AppearancePropFlags.FontBold))
 				{
-                    AppearancePropFlags flags = AppearancePropFlags.FontDataBold;
+                    AppearancePropFlags flags = AppearancePropFlags.FontBold;
 
                     this.ResolveControlAppearance(ref appData, ref flags);
-                    requestedProps &= ~AppearancePropFlags.FontDataBold;
+                    requestedProps &= ~AppearancePropFlags.FontBold;
 				}
 			}
 
-			if ((requestedProps & AppearancePropFlags.FontDataItalic) != 0)
+			if ((requestedProps & AppearancePropFlags.FontItalic) != 0)
 			{
-                if (!appData.HasPropertyBeenSet(AppearancePropFlags.FontDataItalic))
+                if (!appData.HasPropertyBeenSet(AppearancePropFlags.FontItalic))
 				{
-                    AppearancePropFlags flags = AppearancePropFlags.FontDataItalic;
+                    AppearancePropFlags flags = AppearancePropFlags.FontItalic;
 
                     this.ResolveControlAppearance(ref appData, ref flags);
-                    requestedProps &= ~AppearancePropFlags.FontDataItalic;
+                    requestedProps &= ~AppearancePropFlags.FontItalic;
 				}
 			}
 
-			if ((requestedProps & AppearancePropFlags.FontDataName) != 0)
+			if ((requestedProps & AppearancePropFlags.FontName) != 0)
 			{
-                if (!appData.HasPropertyBeenSet(AppearancePropFlags.FontDataName))
+                if (!appData.HasPropertyBeenSet(AppearancePropFlags.FontName))
 				{
-                    AppearancePropFlags flags = AppearancePropFlags.FontDataName;
+                    AppearancePropFlags flags = AppearancePropFlags.FontName;
 
                     this.ResolveControlAppearance(ref appData, ref flags);
-                    requestedProps &= ~AppearancePropFlags.FontDataName;
+                    requestedProps &= ~AppearancePropFlags.FontName;
 				}
 			}
 
-			if ((requestedProps & AppearancePropFlags.FontDataSizeInPoints) != 0)
+			if ((requestedProps & AppearancePropFlags.FontSize) != 0)
 			{
-                if (!appData.HasPropertyBeenSet(AppearancePropFlags.FontDataSizeInPoints))
+                if (!appData.HasPropertyBeenSet(AppearancePropFlags.FontSize))
 				{
-                    AppearancePropFlags flags = AppearancePropFlags.FontDataSizeInPoints;
+                    AppearancePropFlags flags = AppearancePropFlags.FontSize;
 
                     this.ResolveControlAppearance(ref appData, ref flags);
-                    requestedProps &= ~AppearancePropFlags.FontDataSizeInPoints;
+                    requestedProps &= ~AppearancePropFlags.FontSize;
 				}
 			}
 		}

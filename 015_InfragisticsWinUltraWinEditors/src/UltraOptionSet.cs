@@ -2501,11 +2501,11 @@ namespace Infragistics.Win.UltraWinEditors
 							this.ResetGlyphInfo();
 							break;
 
-						case GlyphStyle.Classic:
+						case GlyphStyle.Default:
 							this.GlyphInfo = UIElementDrawParams.StandardRadioButtonGlyphInfo;
 							break;
 
-						case GlyphStyle.OfficeXP:
+						case GlyphStyle.Office2007:
 							this.GlyphInfo = UIElementDrawParams.Office2007RadioButtonGlyphInfo;
 							break;
 					}
@@ -2634,10 +2634,10 @@ namespace Infragistics.Win.UltraWinEditors
                             // We use null to indicate that the UIElementDrawParams setup the default
                             // value
                             break;
-                        case GlyphStyle.OfficeXP:
+                        case GlyphStyle.Office2007:
 							val = UIElementDrawParams.Office2007RadioButtonGlyphInfo;
                             break;
-                        case GlyphStyle.Classic:
+                        case GlyphStyle.Default:
 							val = UIElementDrawParams.StandardRadioButtonGlyphInfo;
                             break;
                     }

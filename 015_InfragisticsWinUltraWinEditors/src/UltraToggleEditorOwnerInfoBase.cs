@@ -184,10 +184,10 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <returns>Returns true when the glyphInfo found is not null</returns>
 		public override bool GetGlyphInfo( Infragistics.Win.GlyphType glyphType, object ownerContext, out Infragistics.Win.GlyphInfoBase glyphInfo )
 		{
-			// Only caption and expansion glyphs use the control's resolved glyph. A null glyph, or
+			// Only check box and radio button glyphs use the control's resolved glyph. A null glyph, or
 			// any other glyph type, falls back to the base implementation.
-			if ( glyphType == GlyphType.Caption ||
-				 glyphType == GlyphType.ExpansionIndicator )
+			if ( glyphType == GlyphType.CheckBox ||
+				 glyphType == GlyphType.RadioButton )
 			{
 				glyphInfo = this.ToggleEditorBaseControl.GlyphInfoResolved;
 				if ( glyphInfo != null ) 

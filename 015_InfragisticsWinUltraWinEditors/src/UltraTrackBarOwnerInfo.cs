@@ -186,7 +186,7 @@ namespace Infragistics.Win.UltraWinEditors
 			// Only a request for the whole control is answered from the track bar. Any other area
 			// returns false, which per this method's contract leaves the editor to work out that
 			// appearance itself.
-			if (area == EmbeddableEditorArea.All)
+			if (area == EmbeddableEditorArea.WholeControl)
 			{
 				this.trackBar.ResolveAppearance(ref appearance, ref requestedProps);
 				return true;

@@ -116,6 +116,11 @@ namespace Infragistics.Win.UltraWinEditors
 		TextIndentation,
 		ThreeState,
 		UseOsThemes,
-		WordWrap
+		WordWrap,
+		OKButtonsAppearance,
+		Visible,
+		KeyCode,
+		KeyCodeAlternate,
+		Unknown
 	}
 }

@@ -1,4 +1,4 @@
-namespace Infragistics.Win.UltraDataGridView
+namespace Infragistics.Win.UltraWinEditors
 {
 	public enum NumericType
 	{
