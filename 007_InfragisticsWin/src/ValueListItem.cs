@@ -17,7 +17,7 @@ namespace Infragistics.Win
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	[Serializable]
-	public class ValueListItem : SubObjectBase
+	public partial class ValueListItem : SubObjectBase
 	{
 		#region Private Members
 

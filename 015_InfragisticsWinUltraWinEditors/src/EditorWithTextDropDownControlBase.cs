@@ -837,7 +837,7 @@ namespace Infragistics.Win.UltraWinEditors
 				{
 					this.buttonAppearance = new AppearanceHolder();
 
-					this.buttonAppearance.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.buttonAppearance.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// The collection is reassigned on every read so the holder always resolves against
@@ -857,7 +857,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if ( null == buttonAppearance ) 
 					{
 						this.buttonAppearance = new AppearanceHolder();
-						this.buttonAppearance.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.buttonAppearance.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.buttonAppearance.Collection = this.Appearances;

@@ -4420,7 +4420,7 @@ namespace Infragistics.Win.UltraWinEditors
 				EditorWithText editor = this.control.InternalEditor as EditorWithText;
 				TextBox tbox = editor.TextBox;
 
-				msg.Result = NativeWindowMethods.SendMessageApi( tbox.Handle, msg.Msg, msg.WParam, msg.LParam );
+				msg.Result = Infragistics.Win.NativeWindowMethods.SendMessageApi( tbox.Handle, msg.Msg, msg.WParam, msg.LParam );
 
 				return msg;
 			}
@@ -4500,7 +4500,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// Only message ids that appear in the WindowMessages enumeration are looked at
 				// here. Every other message goes straight to the base WndProc at the end of the
 				// method.
-				if ( Enum.IsDefined( typeof( NativeWindowMethods.WindowMessages ), msg.Msg ) )
+				if ( Enum.IsDefined( typeof( Infragistics.Win.NativeWindowMethods.WindowMessages ), msg.Msg ) )
 				{
 					// When in edit mode forward all messages to the internal TextBox object.
 					// 
@@ -4513,9 +4513,9 @@ namespace Infragistics.Win.UltraWinEditors
 						return;
 					}
 
-					switch ( (NativeWindowMethods.WindowMessages)msg.Msg )
+					switch ( (Infragistics.Win.NativeWindowMethods.WindowMessages)msg.Msg )
 					{
-                        case NativeWindowMethods.WindowMessages.EM_GETSEL:
+                        case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_GETSEL:
 						{
 							int startPos, endPos;
 							if ( this.control.ControlEditor.SupportsSelectableText )
@@ -4542,7 +4542,7 @@ namespace Infragistics.Win.UltraWinEditors
 							return;
 						}
 
-						case NativeWindowMethods.WindowMessages.EM_SETSEL:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_SETSEL:
 						{
 							int nStart = (int)msg.WParam.ToInt64( );
 							int nEnd = (int)msg.LParam.ToInt64( );
@@ -4571,7 +4571,7 @@ namespace Infragistics.Win.UltraWinEditors
 							return;
 						}
 
-						case NativeWindowMethods.WindowMessages.WM_CLEAR:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.WM_CLEAR:
 						{
 							// Setting SelectedText to null deletes the selection. The setter
 							// replaces the selected range with nothing and adds nothing to the
@@ -4581,7 +4581,7 @@ namespace Infragistics.Win.UltraWinEditors
 							return;
 						}
 
-						case NativeWindowMethods.WindowMessages.EM_REPLACESEL:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_REPLACESEL:
 						{
 							// When text cannot be set, or the editor has no selectable text, break
 							// lets the base WndProc handle the message.
@@ -4603,7 +4603,7 @@ namespace Infragistics.Win.UltraWinEditors
 							return;
 						}
 
-						case NativeWindowMethods.WindowMessages.EM_LINEFROMCHAR:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_LINEFROMCHAR:
 						{
 							TextUIElement textUIElement = this.GetTextUIElement( );
 							if ( null == textUIElement )
@@ -4618,7 +4618,7 @@ namespace Infragistics.Win.UltraWinEditors
 							return;
 						}
 
-						case NativeWindowMethods.WindowMessages.EM_LINELENGTH:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_LINELENGTH:
 						{
 							IntPtr p = msg.WParam;
 							int caretPosition = (int)p.ToInt64( );
@@ -4687,7 +4687,7 @@ namespace Infragistics.Win.UltraWinEditors
 							return;
 						}
 
-						case NativeWindowMethods.WindowMessages.EM_GETLINECOUNT:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_GETLINECOUNT:
 						{
 							TextUIElement textUIElement = this.GetTextUIElement( );
 							if ( null == textUIElement )
@@ -4697,7 +4697,7 @@ namespace Infragistics.Win.UltraWinEditors
 							return;
 						}
 
-						case NativeWindowMethods.WindowMessages.EM_LINEINDEX:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_LINEINDEX:
 						{
 							UltraTextEditor utb = this.control as UltraTextEditor;
 							// Only a multiline UltraTextEditor answers with a line start. Every

@@ -2493,13 +2493,10 @@ namespace Infragistics.Win.UltraWinEditors
 		// JDN 9/1/04 UWW896
 		private void SyncBackColor()
 		{
-			// Since we are not using the hosted resolver just pass in null. If we start using
-			// the hosted resolver then change this code to use that new resolver.
 			base.BackColor = Utilities.ResolveControlBackColor( StyleUtils.GetRole( this, StyleUtils.Role.UltraCheckEditor ),
-				// Use the out-of-box resolution if it hasn't been explicitly set.
-                this.IsAppearanceResolutionStrategySet ? StyleUtils.GetResolutionOrder(this) : ResolutionOrderInfo.OutOfBox,
-				null, this.HasAppearance ? this.Appearance : null, this.BackColorInternal,
-				null );
+				// The control's resolution order: the out-of-box order unless a style sets another.
+                StyleUtils.GetResolutionOrder(this),
+				this.HasAppearance ? this.Appearance : null, this.BackColorInternal );
 		}
 
 		#endregion // SyncBackColor

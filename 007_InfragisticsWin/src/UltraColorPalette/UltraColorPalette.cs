@@ -178,6 +178,23 @@ namespace Infragistics.Win.UltraColorPalette
 				}
 				return this.paletteInfo;
 			}
+			set
+			{
+				if ( value == this.paletteInfo )
+					return;
+
+				// A palette info shared with another control (an UltraColorPicker hands its own to
+				// its editors) is listened to here, and the old one no longer is.
+				if ( null != this.paletteInfo )
+					this.paletteInfo.PropertyChanged -= new Infragistics.Win.PropertyChangedEventHandler( this.OnPaletteInfoPropertyChanged );
+
+				this.paletteInfo = value;
+
+				if ( null != this.paletteInfo )
+					this.paletteInfo.PropertyChanged += new Infragistics.Win.PropertyChangedEventHandler( this.OnPaletteInfoPropertyChanged );
+
+				this.DirtyMetrics();
+			}
 		}
 
 		#endregion Public Properties

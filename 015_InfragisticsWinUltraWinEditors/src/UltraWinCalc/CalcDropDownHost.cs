@@ -551,12 +551,12 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 			UIRole role = StyleUtils.GetRole(this, StyleUtils.Role.UltraCalculatorDropDownHost, out roi);
 			if (roi.UseStyleBefore && role != null)
 			{
-				role.ResolveAppearance(ref appData, ref flags);
+				role.ResolveAppearance(ref appData, ref flags, RoleState.Normal);
 			}
 
 			if (roi.UseStyleAfter && role != null)
 			{
-				role.ResolveAppearance(ref appData, ref flags);
+				role.ResolveAppearance(ref appData, ref flags, RoleState.Normal);
 			}
 		}
 		#endregion //ResolveAppearance

@@ -401,7 +401,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 					if ( null == this.appearanceHolder )
 					{
 						this.appearanceHolder = new AppearanceHolder( );
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.appearanceHolder.Appearance = value;
@@ -445,7 +445,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                     if ( null == this.hotTrackingAppearanceHolder )
                     {
                         this.hotTrackingAppearanceHolder = new AppearanceHolder();
-                        this.hotTrackingAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        this.hotTrackingAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                     }
 
                     this.hotTrackingAppearanceHolder.Appearance = value;
