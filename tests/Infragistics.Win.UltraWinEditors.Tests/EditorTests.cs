@@ -1,0 +1,141 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Infragistics.Win.UltraWinEditors.Tests
+{
+	public class EditorTests
+	{
+		// The editors sit on a shown form, as in the program's dialogs.
+		private static Form Show( Control editor )
+		{
+			Form form = new Form();
+			form.Controls.Add( editor );
+			form.Show();
+			return form;
+		}
+
+		[Fact]
+		public void TextEditorKeepsItsValueAndRaisesValueChangedOnce()
+		{
+			UltraTextEditor editor = new UltraTextEditor();
+			using ( Form form = Show( editor ) )
+			{
+				int changes = 0;
+				editor.ValueChanged += delegate { changes++; };
+
+				editor.Value = "spindle";
+
+				Assert.Equal( "spindle", editor.Value );
+				Assert.Equal( "spindle", editor.Text );
+				Assert.Equal( 1, changes );
+			}
+		}
+
+		[Fact]
+		public void NumericEditorIsIntegerByDefaultAndKeepsItsValue()
+		{
+			UltraNumericEditor editor = new UltraNumericEditor();
+			using ( Form form = Show( editor ) )
+			{
+				int changes = 0;
+				editor.ValueChanged += delegate { changes++; };
+
+				Assert.Equal( NumericType.Integer, editor.NumericType );
+				editor.Value = 42;
+
+				Assert.Equal( 42, editor.Value );
+				Assert.Equal( 1, changes );
+			}
+		}
+
+		[Fact]
+		public void DoubleNumericEditorParsesDecimalText()
+		{
+			UltraNumericEditor editor = new UltraNumericEditor();
+			using ( Form form = Show( editor ) )
+			{
+				editor.NumericType = NumericType.Double;
+				editor.Value = 2.5.ToString( System.Globalization.CultureInfo.CurrentCulture );
+
+				Assert.Equal( 2.5, editor.Value );
+			}
+		}
+
+		[Fact]
+		public void NumericEditorRefusesAValueOutsideItsRange()
+		{
+			UltraNumericEditor editor = new UltraNumericEditor();
+			using ( Form form = Show( editor ) )
+			{
+				editor.MinValue = 0;
+				editor.MaxValue = 10;
+				editor.Value = 10;
+
+				int changes = 0;
+				editor.ValueChanged += delegate { changes++; };
+
+				Assert.ThrowsAny<Exception>( () => editor.Value = 11 );
+				Assert.ThrowsAny<Exception>( () => editor.Value = -1 );
+				Assert.Equal( 10, editor.Value );
+				Assert.Equal( 0, changes );
+			}
+		}
+
+		[Fact]
+		public void IntegerNumericEditorRefusesText()
+		{
+			UltraNumericEditor editor = new UltraNumericEditor();
+			using ( Form form = Show( editor ) )
+			{
+				editor.Value = 3;
+
+				Assert.Throws<InvalidCastException>( () => editor.Value = "2.5x" );
+				Assert.Equal( 3, editor.Value );
+			}
+		}
+
+		[Fact]
+		public void ComboEditorSelectsTheItemOfItsValue()
+		{
+			UltraComboEditor editor = new UltraComboEditor();
+			editor.Items.Add( 1, "One" );
+			editor.Items.Add( 2, "Two" );
+			using ( Form form = Show( editor ) )
+			{
+				int changes = 0;
+				editor.ValueChanged += delegate { changes++; };
+
+				editor.Value = 2;
+
+				Assert.Equal( 1, editor.SelectedIndex );
+				Assert.Equal( "Two", editor.Text );
+				Assert.Equal( 2, editor.Value );
+				Assert.Equal( 1, changes );
+
+				editor.SelectedIndex = 0;
+
+				Assert.Equal( 1, editor.Value );
+				Assert.Equal( "One", editor.Text );
+				Assert.Equal( 2, changes );
+			}
+		}
+
+		[Fact]
+		public void CheckEditorReportsItsCheckStateAndRaisesCheckedChangedOnce()
+		{
+			UltraCheckEditor editor = new UltraCheckEditor();
+			using ( Form form = Show( editor ) )
+			{
+				int changes = 0;
+				editor.CheckedChanged += delegate { changes++; };
+
+				editor.Checked = true;
+
+				Assert.Equal( CheckState.Checked, editor.CheckState );
+				Assert.True( editor.Checked );
+				Assert.Equal( 1, changes );
+			}
+		}
+	}
+}
