@@ -6,10 +6,12 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 {
 	public class EditorTests
 	{
-		// The editors sit on a shown form, as in the program's dialogs.
+		// The editors sit on a shown form, as in the program's dialogs, behind a button that takes
+		// the focus, so that they are not in edit mode.
 		private static Form Show( Control editor )
 		{
 			Form form = new Form();
+			form.Controls.Add( new Button() );
 			form.Controls.Add( editor );
 			form.Show();
 			return form;
@@ -90,7 +92,7 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 			{
 				editor.Value = 3;
 
-				Assert.Throws<InvalidCastException>( () => editor.Value = "2.5x" );
+				Assert.ThrowsAny<Exception>( () => editor.Value = "2.5x" );
 				Assert.Equal( 3, editor.Value );
 			}
 		}

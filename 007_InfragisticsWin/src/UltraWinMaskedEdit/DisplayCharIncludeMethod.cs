@@ -2,6 +2,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 {
 	public enum DisplayCharIncludeMethod
 	{
+		Default,
 		Always,
 		Never
 	}
