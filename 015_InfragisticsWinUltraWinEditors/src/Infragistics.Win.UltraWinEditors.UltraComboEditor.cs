@@ -2249,8 +2249,12 @@ namespace Infragistics.Win.UltraWinEditors
 				// Out of edit mode the value is first passed through the data filter (editor to
 				// display), so the index lookup below compares against the list's data values and
 				// not the caller's raw form.
+				// Only the data filter is applied (no automatic conversion, which would turn the
+				// value into its item's text), as the getter does in the other direction.
+				bool successfulConversion;
+				string validMessage;
 				value = this.EditorWithCombo.GetDataFilteredDestinationValue( value, ConversionDirection.EditorToDisplay, 
-					this.Owner, this );
+					out successfulConversion, this.Owner, this, out validMessage, false, false );
 
 				// A value with no matching item yields -1; SynchronizeText then decides whether
 				// the edit area shows the value's own text (DropDown) or nothing (DropDownList).
