@@ -2249,8 +2249,12 @@ namespace Infragistics.Win.UltraWinEditors
 				// Out of edit mode the value is first passed through the data filter (editor to
 				// display), so the index lookup below compares against the list's data values and
 				// not the caller's raw form.
+				// Only the data filter is applied (no automatic conversion, which would turn the
+				// value into its item's text), as the getter does in the other direction.
+				bool successfulConversion;
+				string validMessage;
 				value = this.EditorWithCombo.GetDataFilteredDestinationValue( value, ConversionDirection.EditorToDisplay, 
-					this.Owner, this );
+					out successfulConversion, this.Owner, this, out validMessage, false, false );
 
 				// A value with no matching item yields -1; SynchronizeText then decides whether
 				// the edit area shows the value's own text (DropDown) or nothing (DropDownList).
@@ -3250,8 +3254,7 @@ namespace Infragistics.Win.UltraWinEditors
                 // Size of the editor may have changed, the control should resize itself
                 // to fit the new settings
                 //
-                if ( null != propChangeInfo.FindPropId( AppearancePropIds.FontMetrics ) ||
-                     null != propChangeInfo.FindPropId( AppearancePropIds.FontData ) ) 
+                if ( null != propChangeInfo.FindPropId( AppearancePropIds.FontData ) ) 
                 {
                     this.AutoSizeControl();
                 }
@@ -3261,8 +3264,7 @@ namespace Infragistics.Win.UltraWinEditors
 				this.SafeDirtyChildElements();
 
 				// resize if the FontData or the resolved font metrics have been modified
-				if ( (AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.FontData ||
-					 (AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.FontMetrics )
+				if ( (AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.FontData )
 					this.AutoSizeControl();
 
 				// propegate changes through to the internal editor
