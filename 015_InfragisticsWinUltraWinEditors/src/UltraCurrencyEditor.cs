@@ -6,6 +6,7 @@ using Infragistics;
 using Infragistics.Win;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinMaskedEdit;
+using PropertyIds = Infragistics.Win.UltraWinMaskedEdit.PropertyIds;
 using System.Diagnostics.CodeAnalysis;
 using Infragistics.Win.UltraWinEditors;
 using System.ComponentModel;

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinMaskedEdit;
+using PropertyIds = Infragistics.Win.UltraWinMaskedEdit.PropertyIds;
 using Infragistics.Win.Touch;
 using Infragistics.Win;
 

@@ -8,6 +8,7 @@ using System.Security.Permissions;
 using System.Globalization;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinMaskedEdit;
+using PropertyIds = Infragistics.Win.UltraWinMaskedEdit.PropertyIds;
 using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinEditors
