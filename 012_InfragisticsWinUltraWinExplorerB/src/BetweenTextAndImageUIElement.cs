@@ -29,7 +29,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Called when this element's physical location within its parent 
 		/// element becomes the mouse's cursor.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
             UltraExplorerBar bar = this.ExplorerBar;
 
@@ -61,7 +61,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Called when this element no longer is the element under the 
 		/// mouse's cursor.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
             UltraExplorerBar bar = this.ExplorerBar;
 

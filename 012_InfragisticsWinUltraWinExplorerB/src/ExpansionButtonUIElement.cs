@@ -143,7 +143,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Returns the image attribute settings that are used to draw the image associated with this element.
 		/// </summary>
-		protected override ImageAttributes GetImageAttributes( ref UIElementDrawParams drawParams )
+		protected internal override ImageAttributes GetImageAttributes( ref UIElementDrawParams drawParams )
 		{
 			ImageAttributes attr = new ImageAttributes();
 
@@ -223,7 +223,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Overridden. Called when the mouse is clicked over this element, overriden to not allow clicks.
 		/// </summary>
-		protected override void OnClick() 
+		protected internal override void OnClick() 
 		{
 			// Clicks are ignored here; toggling is done in OnMouseUp after a left press.
 			return;
@@ -233,7 +233,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Overridden. Called when double clicked.
 		/// </summary>
 		/// <param name="adjustableArea">true if the mouse was dbl clicked in an area where an adjacent element can be resized.</param>
-		protected override void OnDoubleClick(bool adjustableArea)
+		protected internal override void OnDoubleClick(bool adjustableArea)
 		{
 			// A double click is ignored so it does not toggle the group a second time.
 			return;
@@ -246,7 +246,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <param name="adjustableArea">True if the mouse is located over a part of the element that can be stretched or shrunk.</param>
 		/// <param name="captureMouseForElement">An element may set this variable to force the mouse to be captured for that element.</param>
 		/// <returns>True to end OnMouseDown processing.</returns>
-		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			if ( MouseButtons.Left == e.Button )
 			{
@@ -264,7 +264,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// </summary>
 		/// <param name="e">Event arguments containing the Location and Button.</param>
 		/// <returns>False to end OnMouseUp processing..</returns>
-		protected override bool OnMouseUp(MouseEventArgs e)
+		protected internal override bool OnMouseUp(MouseEventArgs e)
 		{	
 			if ( MouseButtons.Left == this.lastMouseDownButton )
 			{				
@@ -289,7 +289,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Called when the mouse is moved over the element.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			// dirty child elements
 			this.DirtyChildElements();
@@ -298,7 +298,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Called when the mouse moves outside the element.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{	
 			this.DirtyChildElements();
 		}
@@ -502,9 +502,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <param name="containerElement">Element that <b>StartGesture</b> method was called on.</param>
         /// <param name="clientPos">The mouse position value relative to the client coordinates of the owning control and passed to the gesture recognizer.</param>
         /// <returns>Returns the supported panning actions.</returns>
-        public static Touch.SupportedPanningActions GetSupportedPanningActions(UIElement containerElement, Point clientPos)
+        public static SupportedPanningActions GetSupportedPanningActions(UIElement containerElement, Point clientPos)
         {
-            Touch.SupportedPanningActions supportedPanningActions = Touch.SupportedPanningActions.None;
+            SupportedPanningActions supportedPanningActions = SupportedPanningActions.None;
 
             if (null == containerElement)
                 return supportedPanningActions;

@@ -182,7 +182,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// </summary>
 		/// <param name="e">MouseEventArgs instance containing the event data.</param>
 		/// <returns>True if the action was performed. This commonly closes dropdowns.</returns>
-		protected override bool OnMouseUp( MouseEventArgs e )
+		protected internal override bool OnMouseUp( MouseEventArgs e )
 		{
 			// A right click that reaches the area itself, outside any group, shows the general
 			// context menu and consumes the event.

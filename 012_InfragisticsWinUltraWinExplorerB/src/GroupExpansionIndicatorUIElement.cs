@@ -63,7 +63,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <param name="adjustableArea">Are the lines on this element adjustable</param>
 		/// <param name="captureMouseForElement">An element (possibly this one) to call to handle attempted resizing</param>
 		/// <returns></returns>
-		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			// There was a repaint problem when the group was hot and a right button was
 			// pressed down but not released (for a context menu). This prevents it.

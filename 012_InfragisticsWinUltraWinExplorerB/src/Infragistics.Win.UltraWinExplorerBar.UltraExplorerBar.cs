@@ -34,18 +34,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 	/// <remarks>
 	/// <p class="body">The <b>UltraExplorerBar</b> is a user control that allows you to group items. If more items exist than allowed by the size of the control, scrollbars are automatically added.</p>
 	/// </remarks>
-	[LicenseProvider( typeof( UltraLicenseProvider ) )]
-	[UltraLicense("UltraExplorerBar")]
-	[ToolboxBitmap(typeof(UltraExplorerBar), "ToolboxBitmaps.CLR2.UltraExplorerBar.png")]
-	[ System.ComponentModel.Design.Serialization.DesignerSerializer("Infragistics.Win.UltraWinExplorerBar.ExplorerBarCodeDomSerializer, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a") ]
-	
-	[ Designer("Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb") ]
-
-	[ DefaultEvent("ItemClick") ]
-
-	[ DefaultProperty("Groups") ]
-
-	[LocalizedDescription("LD_UltraExplorerBar")]
 	public partial class UltraExplorerBar 
 		: 
 		UltraControlBase,
@@ -695,7 +683,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// </summary>
 		private void VerifyNavigationPaneExpandedState()
 		{
-			ExplorerBarNavigationPaneExpansionManager expansionManager = this.NavigationPaneExpansionManager;
+			NavigationPaneExpansionManager expansionManager = this.NavigationPaneExpansionManager;
 
             Infragistics.Win.UltraWinExplorerBar.NavigationPaneExpandedState state = this.NavigationPaneExpansionMode == NavigationPaneExpansionMode.NotExpandable ?
                 Infragistics.Win.UltraWinExplorerBar.NavigationPaneExpandedState.Expanded : this.NavigationPaneExpandedState;
@@ -962,7 +950,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <remarks>
 		/// Override this method to be notified when <see cref="Infragistics.Win.Touch.ITouchProvider"/> instances have been registered or unregistered from the control.
 		/// </remarks>
-		protected override void OnTouchProviderRegistrationChanged( ITouchProvider touchProvider, int touchProviderListVersion )
+		protected internal override void OnTouchProviderRegistrationChanged( ITouchProvider touchProvider, int touchProviderListVersion )
 		{
 			// Touch mode changes element metrics, so the whole layout is rebuilt before the base
 			// handler runs.
@@ -979,7 +967,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Method called when something visual is set on the control that requires that all the elements be re-synchronized and redrawn.
 		/// </summary>
 		/// <param name="invalidate">If true will call <see cref="System.Windows.Forms.Control.Invalidate()"/> on the control.</param>
-		protected override void OnTouchProviderStateChange( bool invalidate )
+		protected internal override void OnTouchProviderStateChange( bool invalidate )
 		{
 			this.DirtyEverything( true );
 
@@ -1122,7 +1110,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Called when gestures are being processed (if the control is enabled) to get the control's <see cref="Infragistics.Win.Touch.TouchCapabilities">Touch Capabilities</see>. This method is only called when the control is hosted in a Windows 7 or higher Operating System (indicated by the <see cref="Infragistics.Win.Utilities.Win7OrLater"/> property).
 		/// </summary>
 		/// <param name="e">A <see cref="GestureQueryStatusEventArgs"/> containing the event data.</param> 
-		protected override void OnGestureQueryStatus( GestureQueryStatusEventArgs e )
+		protected internal override void OnGestureQueryStatus( GestureQueryStatusEventArgs e )
 		{
 			// Each gesture override calls the base only when that event is enabled in the
 			// EventManager, so disabled events are not raised.
@@ -1137,7 +1125,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Called when the <see cref="Infragistics.Win.Touch.Gesture"/> is starting at which time the owner can cancel the pending gesture to prevent the gesture from being processed.
 		/// </summary>
 		/// <param name="e">A <see cref="GestureStartingEventArgs"/> containing the event data.</param>
-		protected override void OnGestureStarting( GestureStartingEventArgs e )
+		protected internal override void OnGestureStarting( GestureStartingEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( UltraExplorerBarEventIds.GestureStarting ) )
 				base.OnGestureStarting( e );
@@ -1178,7 +1166,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Called when the <see cref="Infragistics.Win.Touch.Gesture"/> is completed.
 		/// </summary>
 		/// <param name="e">A <see cref="GestureCompletedEventArgs"/> containing the event data.</param>
-		protected override void OnGestureCompleted( GestureCompletedEventArgs e )
+		protected internal override void OnGestureCompleted( GestureCompletedEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( UltraExplorerBarEventIds.GestureCompleted ) )
 				base.OnGestureCompleted( e );
@@ -1190,7 +1178,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Called when a <see cref="PanGestureEventArgs">'Pan Gesture'</see> occurs.
 		/// </summary>
 		/// <param name="e">A <see cref="PanGestureEventArgs"/> containing the event data.</param>
-		protected override void OnPanGesture( PanGestureEventArgs e )
+		protected internal override void OnPanGesture( PanGestureEventArgs e )
 		{
 			// The base handler runs only when the event is enabled, and a handler may set Handled
 			// to block the built-in scroll that follows.
@@ -1274,7 +1262,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Called when a <see cref="ZoomGestureEventArgs">'Zoom Gesture'</see> occurs
 		/// </summary>
 		/// <param name="e">A <see cref="ZoomGestureEventArgs"/> containing the event data.</param>
-		protected override void OnZoomGesture( ZoomGestureEventArgs e )
+		protected internal override void OnZoomGesture( ZoomGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( UltraExplorerBarEventIds.ZoomGesture ) )
 				base.OnZoomGesture( e );
@@ -1286,7 +1274,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Called when an <see cref="RotateGestureEventArgs">'Rotate Gesture'</see> occurs.
 		/// </summary>
 		/// <param name="e">A <see cref="RotateGestureEventArgs"/> containing the event data.</param>
-		protected override void OnRotateGesture( RotateGestureEventArgs e )
+		protected internal override void OnRotateGesture( RotateGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( UltraExplorerBarEventIds.RotateGesture ) )
 				base.OnRotateGesture( e );
@@ -1299,7 +1287,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Called when a <see cref="PressAndTapGestureEventArgs">'Press And Tap Gesture'</see> occurs.
 		/// </summary>
 		/// <param name="e">A <see cref="PressAndTapGestureEventArgs"/> containing the event data.</param>
-		protected override void OnPressAndTapGesture( PressAndTapGestureEventArgs e )
+		protected internal override void OnPressAndTapGesture( PressAndTapGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( UltraExplorerBarEventIds.PressAndTapGesture ) )
 				base.OnPressAndTapGesture( e );
@@ -1312,7 +1300,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Called when a <see cref="TouchGestures.TwoFingerTap">'Two Finger Tap Gesture'</see> occurs.
 		/// </summary>
 		/// <param name="e">A <see cref="TwoFingerTapGestureEventArgs"/> containing the event data.</param>
-		protected override void OnTwoFingerTapGesture( TwoFingerTapGestureEventArgs e )
+		protected internal override void OnTwoFingerTapGesture( TwoFingerTapGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( UltraExplorerBarEventIds.TwoFingerTapGesture ) )
 				base.OnTwoFingerTapGesture( e );
@@ -1325,7 +1313,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Called when a <see cref="PressAndHoldGestureEventArgs">'Press And Hold Gesture'</see> occurs.
 		/// </summary>
 		/// <param name="e">A <see cref="PressAndHoldGestureEventArgs"/> containing the event data.</param>
-		protected override void OnPressAndHoldGesture( PressAndHoldGestureEventArgs e )
+		protected internal override void OnPressAndHoldGesture( PressAndHoldGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( UltraExplorerBarEventIds.PressAndHoldGesture ) )
 				base.OnPressAndHoldGesture( e );

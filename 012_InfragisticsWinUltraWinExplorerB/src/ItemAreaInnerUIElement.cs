@@ -77,7 +77,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// </summary>
 		/// <param name="e">A MouseEventArgs that contains information about the mouse event.</param>
 		/// <returns>Returns true if the event was consumed.</returns>
-		protected override bool OnMouseUp( MouseEventArgs e )
+		protected internal override bool OnMouseUp( MouseEventArgs e )
 		{
 			// Bitwise test, so a release that includes the right button counts even if other
 			// buttons are reported. No menu is shown at design time.

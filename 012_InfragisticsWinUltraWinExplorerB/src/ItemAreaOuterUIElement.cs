@@ -126,7 +126,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Fired when the cursor moves over the control
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			try
 			{
@@ -150,7 +150,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Called when an element is no longer the active element for mouse events.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			UltraExplorerBarGroup group = this.Group;
 

@@ -187,7 +187,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Called when the mouse enters this element. Marks itself dirty so its child elements can be redrawn.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			UltraExplorerBar explorerBar = this.ExplorerBar;
 
@@ -212,7 +212,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Called when the mouse leaves this element. Marks itself dirty so its child elements can be redrawn.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			UltraExplorerBar explorerBar = this.ExplorerBar;
 

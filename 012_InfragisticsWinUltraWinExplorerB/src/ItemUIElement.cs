@@ -152,7 +152,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <param name="captureMouseForElement">An out parameter that indicates whether the element we want to propagate
 		/// the mouse events to. For example, when you mouse down on the GanttZoneScrollbar it should capture the mouse
 		/// and endure that the scrollbar receives the rest of the mouse events.</param>
-		protected override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			// Recorded before anything else so the value is already current while the base and the
 			// item handle the event.
@@ -172,7 +172,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Handler for mouse up in this element. Will return true if the mouse up message is handled.
 		/// </summary>
 		/// <param name="e">Provides data for the Control.MouseUp event.</param>
-		protected override bool OnMouseUp( System.Windows.Forms.MouseEventArgs e )
+		protected internal override bool OnMouseUp( System.Windows.Forms.MouseEventArgs e )
 		{
 			// A right-button release outside design mode shows the item's context menu and is
 			// reported as handled, so the base never sees that release.
@@ -203,7 +203,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Called when the mouse enters this element. Marks itself dirty so its child elements can be redrawn.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			// The whole item only becomes the last hot-tracked item under HighlightEntireItem; for
 			// the other styles the image and text areas set it themselves.
@@ -224,7 +224,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Called when the mouse leaves this element. Marks itself dirty so its child elements can be redrawn.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			if (this.ExplorerBar != null &&
 				this.Item.SettingsResolved.HotTrackStyle == ItemHotTrackStyle.HighlightEntireItem)

@@ -55,7 +55,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Called when the mouse enters the area of this UIElement.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			// The finally block makes sure child elements are invalidated even if the base handler
 			// throws, so the hover state is always redrawn.
@@ -74,7 +74,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Called when the mouse leaves the area of this UIElement.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			// Check the group's explorer bar directly rather than going through the
 			// control element, which could resolve the explorer bar before it is ready.
@@ -157,7 +157,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <summary>
         /// Called when this button is clicked. This terminates mouse capture.
         /// </summary>
-        protected override void OnClick()
+        protected internal override void OnClick()
         {
             // A disabled button neither scrolls nor calls base.OnClick.
             if (!this.Enabled)

@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <summary>
         /// Does default click processing which corresponds to collapsing/expanding the group.
         /// </summary>
-        protected override void OnClick()
+        protected internal override void OnClick()
         {
             if (this.Group != null)
                 Group.DoHeaderClick(); 
@@ -139,7 +139,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <param name="adjustableArea">Adjustable area.</param>
         /// <param name="captureMouseForElement">An UIElement</param>
         /// <returns>True if down was processed, false otherwise.</returns>
-        protected override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+        protected internal override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
         {
             // The customize button passes a null group, so it skips all of this block and falls to
             // the base handler.
@@ -183,7 +183,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <summary>
         /// Called when the mouse moves over the element.
         /// </summary>
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             this.isMouseOver = true;
 
@@ -196,7 +196,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <summary>
         /// Called when the mouse moves away from the element.
         /// </summary>
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             this.isMouseOver = false;
 
@@ -220,7 +220,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// Called when a mouse movement occurs on this element and no other element has managed to grab it
         /// </summary>
         /// <param name="e">The mouse event data</param>
-        protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
+        protected internal override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
         {
             // The action appears to have been performed before the mouse up
             // is processed (so in the immediate drop mode) when you are still
@@ -243,7 +243,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// </summary>
         /// <param name="e">Mouse event args</param>
         /// <returns>True if up was processed, false otherwise.</returns>
-        protected override bool OnMouseUp(System.Windows.Forms.MouseEventArgs e) 
+        protected internal override bool OnMouseUp(System.Windows.Forms.MouseEventArgs e) 
         {
             // This automatically comes in when the user presses the context key on the keyboard
             // He probably would not expect to see another context menu appear after this so 

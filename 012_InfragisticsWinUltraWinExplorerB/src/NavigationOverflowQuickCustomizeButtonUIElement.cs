@@ -61,7 +61,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Does default processing for clicks.
 		/// </summary>
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
             // A click opens the customize menu instead of activating a group as the base class
             // does.
@@ -76,7 +76,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <param name="adjustableArea">Adjustable area.</param>
         /// <param name="captureMouseForElement">An UIElement</param>
         /// <returns>True if down was processed, false otherwise.</returns>
-        protected override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+        protected internal override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
         {
             // The button is marked active before the base handler runs; the base skips group
             // activation since this button has no group, but still captures the mouse.
@@ -93,7 +93,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// </summary>
         /// <param name="e">Mouse event args</param>
         /// <returns>True if up was processed, false otherwise.</returns>
-        protected override bool OnMouseUp(System.Windows.Forms.MouseEventArgs e) 
+        protected internal override bool OnMouseUp(System.Windows.Forms.MouseEventArgs e) 
         {
             // This automatically comes in when the user presses the context key on the keyboard
             // He probably would not expect to see another context menu appear after this so 

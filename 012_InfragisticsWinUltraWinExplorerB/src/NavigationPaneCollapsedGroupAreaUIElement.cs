@@ -60,7 +60,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Called when the element is clicked (left mouse button). Click in this context means that
 		/// the left mouse button was pressed and then released over the element.
 		/// </summary>
-		protected override void OnClick() 
+		protected internal override void OnClick() 
 		{
 			try
 			{

@@ -207,7 +207,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <summary>
 		/// Does default click processing which collapses/expands the pane(s)
 		/// </summary>
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
 			if (this.Enabled == false)
 				return;

@@ -21,7 +21,7 @@ using Infragistics.Win.Notifications;
 
 namespace Infragistics.Win.UltraWinExplorerBar
 {
-    public partial class UltraExplorerBar : Infragistics.Win.UltraControlBase, Infragistics.Shared.IUltraLicensedComponent, Infragistics.Win.UltraWinExplorerBar.IImageListProvider, ISupportInitialize, ICodeDomSerializableEX, ICodeDomSerializable, Infragistics.Win.UltraWinExplorerBar.ISelectionManager, Infragistics.Win.UltraWinExplorerBar.IItemContainer, IPersistComponentSettings, IValidatorClient, Infragistics.Win.Touch.IGestureConsumer, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
+    public partial class UltraExplorerBar : Infragistics.Win.UltraControlBase, Infragistics.Shared.IUltraLicensedComponent, Infragistics.Win.IImageListProvider, ISupportInitialize, ICodeDomSerializableEX, ICodeDomSerializable, Infragistics.Win.ISelectionManager, Infragistics.Win.UltraWinExplorerBar.IItemContainer, IPersistComponentSettings, IValidatorClient, Infragistics.Win.Touch.IGestureConsumer, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
 	{
 		#region Code for Serialization
 

@@ -270,7 +270,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             /// <summary>
             /// Returns the default item name.
             /// </summary>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return GetDefaultName(this.ExplorerBar);
             }
@@ -427,7 +427,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             /// <summary>
             /// Returns the default item name.
             /// </summary>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return GetDefaultName(this.ExplorerBar);
             }
@@ -655,7 +655,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             /// <summary>
             /// Returns the default item name.
             /// </summary>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return GetDefaultName(this.ExplorerBar);
             }
@@ -799,7 +799,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             /// <summary>
             /// Returns the default item name.
             /// </summary>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return GetDefaultName(this.ExplorerBar);
             }
@@ -953,7 +953,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             /// <summary>
             /// Returns the default item name.
             /// </summary>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return GetDefaultName(this.SelectedGroup);
             }

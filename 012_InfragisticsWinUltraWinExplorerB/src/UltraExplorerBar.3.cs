@@ -23,15 +23,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
     /// The UltraExplorerBar component provides functionality similar to the Microsoft Outlook bar, a window that allows users to access various components in your app quickly and easily. <br />
     /// The UltraExplorerBar provides a user interface that allows your customers to easily manage window space and switch between different tasks in your app. In addition, its interface can be modified using Microsoft Office style view styles, or resized so that its items are arranged using Explorer bar view style. <br />
     /// </summary>
-    [System.ComponentModel.LicenseProviderAttribute(typeof(Infragistics.Shared.UltraLicenseProvider))]
-    [Infragistics.Shared.UltraLicense("UltraExplorerBar")]
-    [System.Drawing.ToolboxBitmap(typeof(Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar), "ToolboxBitmaps.CLR2.UltraExplorerBar.png")]
-    [System.ComponentModel.Designer("Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
-    [System.ComponentModel.DefaultProperty("Groups")]
-    [System.ComponentModel.DefaultEvent("ItemClick")]
-    [LocalizedDescription("LD_UltraExplorerBar")]
-    [System.ComponentModel.Design.Serialization.DesignerSerializer("Infragistics.Win.UltraWinExplorerBar.ExplorerBarCodeDomSerializer, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
-
 	public partial class UltraExplorerBar
 		:
 		UltraControlBase,
@@ -384,7 +375,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <remarks>
 		/// <para class="body">Here we return true if the point is within a group or an item.</para>
 		/// </remarks>
-		protected override bool IsPointDesignTimeActive(System.Drawing.Point pt)
+		protected internal override bool IsPointDesignTimeActive(System.Drawing.Point pt)
 		{
 			// Groups, items, scroll buttons, the navigation splitter and the overflow button area
 			// respond to the mouse at design time; everything else defers to the base class.
@@ -1265,7 +1256,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <see cref="Infragistics.Win.UltraControlBase"/>
 		/// </summary>
 		/// <param name="e">The PropertyChangedEventArgs that contains event information.</param>
-		protected override void OnPropertyChanged(Infragistics.Shared.PropertyChangedEventArgs e)
+		protected override void OnPropertyChanged(Infragistics.Win.PropertyChangedEventArgs e)
 		{
             // at design time, changes of the active or selected group are not passed on to the base
             bool suppressNotification = true;

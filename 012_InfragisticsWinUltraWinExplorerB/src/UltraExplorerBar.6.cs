@@ -7,18 +7,13 @@ namespace Infragistics.Win.UltraWinExplorerBar
     using System.IO;
     using Infragistics.Win;
     using Infragistics.Win.AppStyling;
-    using Infragistics.Win.UltraWinExplorerBar.Design;
     using Infragistics.Shared.Serialization;
     using Infragistics.Shared;
     using Infragistics.Win.CalcEngine;
-    using Infragistics.Win.SupportDialogs;
     using Infragistics.Win.UltraWinMaskedEdit;
-    using PropertyIds = Infragistics.Win.UltraWinExplorerBar.Design.PropertyIds;
-    using Infragistics.Win.UltraWinExplorerBar.Design.Automation;
     using System.Windows.Automation;
     using System.ComponentModel.Design.Serialization;
     using Infragistics.Win.Notifications;
-    using Infragistics.Shared.Serialization.ExtendedCodeDom;
 
     public partial class UltraExplorerBar : UltraControlBase, IImageListProvider, ISupportInitialize,
         Infragistics.Shared.Serialization.ICodeDomSerializableEX, ISelectionManager, IItemContainer,

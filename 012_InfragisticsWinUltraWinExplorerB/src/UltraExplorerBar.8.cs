@@ -13,7 +13,6 @@ using System.Configuration;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization; //For ICodeDomSerializableEX
 using Infragistics.Win;
-using Infragistics.Win.EmbeddableEditors;
 
 namespace Infragistics.Win.UltraWinExplorerBar
 {

@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 	/// <summary>
 	/// Represents the windows explorerbar control that provides both the look and feel and functionality of an explorerbar.
 	/// </summary>
-	public partial class UltraExplorerBar : Infragistics.Win.UltraWinExplorerBar.UltraControlBase, IImageListProvider, Infragistics.Shared.Serialization.ICodeDomSerializableEX, ISupportInitialize, Infragistics.Shared.IUltraLicensedComponent, ISelectionManager, IItemContainer, System.Configuration.IPersistComponentSettings, IValidatorClient, Infragistics.Win.Touch.IGestureConsumer, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
+	public partial class UltraExplorerBar : Infragistics.Win.UltraControlBase, IImageListProvider, Infragistics.Shared.Serialization.ICodeDomSerializableEX, ISupportInitialize, Infragistics.Shared.IUltraLicensedComponent, ISelectionManager, IItemContainer, System.Configuration.IPersistComponentSettings, IValidatorClient, Infragistics.Win.Touch.IGestureConsumer, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
 	{
 
 		#region Reset Methods

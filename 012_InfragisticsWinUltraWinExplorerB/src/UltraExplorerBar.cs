@@ -6,7 +6,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
     using System.Collections;
     using Infragistics.Win.WelviLia;
     using System.Drawing;
-    using Infragistics.Win.ValueLists;
     using System.Drawing.Design;
     using Infragistics.Win.UltraWinScrollBar;
 
@@ -17,7 +16,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
     using System.Configuration;
 
     using System.IO;
-	using Infragistics.Win.DataVisualization;
 	using System.Runtime.Serialization.Formatters.Soap;
 
 	using Infragistics.Win.AppStyling;

@@ -15,11 +15,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 	using Infragistics.Win.AppStyling;
 
-	using Infragistics.Win.UltraWinExplorerBar.Layout;
 
 	using System.Windows.Forms.Automation;
 
-	using Infragistics.Win.FormattedLinkLabel.Automation;
 
 	using Infragistics.Win;
 	using Infragistics.Win.Design;

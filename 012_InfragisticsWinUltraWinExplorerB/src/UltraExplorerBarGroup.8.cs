@@ -12,7 +12,6 @@ using Infragistics.Win.Design;
 
 using System.Resources;
 
-using Infragistics.Shared.Binding;
 using Infragistics.Win.AppStyling.Runtime;
 
 
@@ -1047,7 +1046,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 return System.Windows.Automation.ControlType.Group;
             }
 
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return GetDefaultName(this.Group);
             }
@@ -1331,7 +1330,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 return System.Windows.Automation.ControlType.Button;
             }
 
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return GetDefaultName(this.Group);
             }
@@ -1450,7 +1449,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 return System.Windows.Automation.ControlType.Button;
             }
 
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return GetDefaultName(this.Group);
             }

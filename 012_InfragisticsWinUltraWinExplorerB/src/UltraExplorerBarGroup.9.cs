@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Infragistics.Collections;
 using Infragistics.Shared;
 using System.Drawing;
 using System.Drawing.Design;
@@ -159,7 +158,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             }
 
             /// <see cref="FragmentUIAProviderStub.GetDefaultName()"/>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return GetDefaultName(this.Group);
             }
@@ -304,7 +303,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             }
 
             /// <see cref="FragmentUIAProviderStub.GetDefaultName()"/>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                  return GetDefaultName(this.Group);
             }
@@ -442,7 +441,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             }
 
             /// <see cref="FragmentUIAProviderStub.GetDefaultName()"/>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return GetDefaultName(this.SelectedGroup);
             }

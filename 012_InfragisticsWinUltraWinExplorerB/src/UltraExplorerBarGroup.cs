@@ -15,11 +15,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
     using Infragistics.Win;
     using Infragistics.Win.Design;
     using Infragistics.Win.Layout;
-    using Infragistics.Win.UltraWinExplorerBar.Design;
     using System.Diagnostics.CodeAnalysis;
     using System.Windows.Forms.Design;
     using Infragistics.Win.Notifications;
-    using Infragistics.ComponentModel.Serialization;
 
     /// <summary>
     /// Represents a group in an <see cref="UltraExplorerBar"/> control.

@@ -224,7 +224,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         }
 
         // Call DoHeaderClick() so the ExplorerBar object gets the click notification.
-        protected override void OnClick()
+        protected internal override void OnClick()
         {
             try
             {
@@ -242,7 +242,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// Called when a double click is performed on the element.
         /// </summary>
         /// <param name="adjustableArea">If true then the mouse position is over an adjustable area such as a CellBorderElement.</param>
-        protected override void OnDoubleClick(bool adjustableArea)
+        protected internal override void OnDoubleClick(bool adjustableArea)
         {
             // Treat a double click like a single click as we do this on other elements
             // e.g. the TabHeaderUIElement.
@@ -256,7 +256,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <param name="adjustableArea">If true then the mouse position is over an adjustable area such as a CellBorderElement.</param>
         /// <param name="captureMouseForElement">Referenced UIElement which will be set to this object if the element wants to capture the mouse for subsequent mouse move messages.</param>
         /// <returns>True if further processing of the message is allowed.  False if the UltraExplorerBar should ignore the UIElement that is capturing the mouse.</returns>
-        protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+        protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
         {
             if (Group == null || Group.ExplorerBar == null)
                 return true;
@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <summary>
         /// Redraws the Group's header when the mouse enters the header.
         /// </summary>
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             try
             {
@@ -327,7 +327,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <summary>
         /// Redraws the Group's header when the mouse leaves the header.
         /// </summary>
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             UltraExplorerBarGroup group = this.Group;
             // Without a group or control there is nothing to redraw, so the base handler is
@@ -364,7 +364,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// </summary>
         /// <param name="e">Mouse event arguments that contain information about which button was released.</param>
         /// <returns>True if further processing of the message is allowed.</returns>
-        protected override bool OnMouseUp(MouseEventArgs e)
+        protected internal override bool OnMouseUp(MouseEventArgs e)
         {
             // A right-button release opens the group header context menu outside design mode and
             // returns without running the base handler.

@@ -4045,7 +4045,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             /// Returns the name that is associated with the element if the element does not have a name specified.
             /// </summary>
             /// <returns></returns>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return GetDefaultName( this.Item );
             }

@@ -3,6 +3,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 	using System;
 	using System.ComponentModel;
 	using Infragistics.Win;
+	using Infragistics.Shared;
 	using System.Security.Permissions;
 	using System.Runtime.Serialization;
 

@@ -13,7 +13,6 @@ using Infragistics.Win.Serialization;
 using Infragistics.Win.UltraWinToolTip;
 
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.SystemColors;
 using Infragistics.Win.AppStyling.Runtime;
 
 namespace Infragistics.Win.UltraWinExplorerBar
@@ -233,7 +232,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// <param name="adjustableArea">Specified whether the mouse is over the "Adjustable" area of the element, whose meaning is defined by the element itself.</param>
 		///<param name="captureMouseForElement">Specifies a UIElement to which the mouse capture should be given.</param>
 		///<returns>True if this element should not be processed by other elements.</returns>
-		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			if ( ( e.Button & MouseButtons.Left ) == MouseButtons.Left && this.ExplorerBar.Enabled )
 			{
@@ -261,7 +260,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Called when the mouse is moved over the UI element
 		/// </summary>
 		/// <param name="e">Mouse Event</param>
-		protected override void OnMouseMove( MouseEventArgs e )
+		protected internal override void OnMouseMove( MouseEventArgs e )
 		{
 			// if we have initiated a drag operation repaint the control accordingly
 			//
@@ -282,7 +281,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		///</summary>
 		///<param name="e">Mouse Event</param>
 		///<returns>True if no other elements should be notified of this event.</returns>
-		protected override bool OnMouseUp(MouseEventArgs e)
+		protected internal override bool OnMouseUp(MouseEventArgs e)
 		{
 			// Any button release ends an active drag, not just the left one.
 			if ( this.ExplorerBar.DraggingSplitterBar )

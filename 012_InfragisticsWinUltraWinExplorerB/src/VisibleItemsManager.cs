@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections;
-using Infragistics.Collections;
 using Infragistics.Shared;
 using System.Drawing;
 using Infragistics.Win;
