@@ -24,7 +24,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// Base class for the elements that make up the visual hierarchy of a control.
 	/// </summary>
-	public class UIElement : DisposableObject, Infragistics.Win.UIAutomation.IProvideUIAutomation
+	public partial class UIElement : DisposableObject, Infragistics.Win.UIAutomation.IProvideUIAutomation
 	{
 		#region UIAutomation Related
 
@@ -3935,7 +3935,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The size grown to the touch size while touch metrics are enabled for this element.
 		/// </summary>
-		protected Size AdjustForTouchMode( Size size )
+		protected internal Size AdjustForTouchMode( Size size )
 		{
 			return Touch.TouchUtilities.AdjustForTouchMode( this.AreTouchMetricsEnabled, size );
 		}

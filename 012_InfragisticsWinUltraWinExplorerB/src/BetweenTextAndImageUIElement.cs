@@ -98,7 +98,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			{
 				// Null if the parent is not an ItemUIElement. SetRect and the mouse handlers
 				// dereference it without checking.
-				return this.ParentElement as ItemUIElement;
+				return this.Parent as ItemUIElement;
 			}
 		}
 

@@ -1247,7 +1247,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// user was using
 					int initialTabIndex = (int)this.initialTab - 1;
 
-					if (this.initialTab != DesignerDialogTab.NotSpecified && initialTabIndex > -1 && initialTabIndex < this.tabMain.TabCount)
+					if (this.initialTab != DesignerDialogTab.Default && initialTabIndex > -1 && initialTabIndex < this.tabMain.TabCount)
 					{
 						this.tabMain.SelectedIndex = initialTabIndex;
 					}

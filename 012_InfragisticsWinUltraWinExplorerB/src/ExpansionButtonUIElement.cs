@@ -103,9 +103,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 			ThemedExplorer.ExplorerButtonType type;			
 			if ( this.Group.Expanded )
-				type = ThemedExplorer.ExplorerButtonType.ExpandBoxMinus;			
+				type = ThemedExplorer.ExplorerButtonType.NormalGroupCollapse;			
 			else
-				type = ThemedExplorer.ExplorerButtonType.ExpandBoxPlus;				
+				type = ThemedExplorer.ExplorerButtonType.NormalGroupExpand;				
 
 			ThemedExplorer.ExplorerButtonState state;
 
@@ -519,7 +519,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
             // Ignore disabled ones.
             if (null != verticalScrollBarInfo && verticalScrollBarInfo.EnabledResolved)
-                supportedPanningActions |= Touch.SupportedPanningActions.Vertical;
+                supportedPanningActions |= SupportedPanningActions.Vertical;
 
             return supportedPanningActions;
         }

@@ -129,7 +129,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						// In auto scroll both and horizontal scroll modes, groups need to 
 						// be first expanded and only then the container control made visible.
 						// 
-						if ( AutoScrollStyle.Vertical == autoScrollStyle 
+						if ( AutoScrollStyle.BringActiveControlIntoView == autoScrollStyle 
 							|| ! group.ExpandedResolved )
 						{
 							// It doesn't even have to be a control container group.
@@ -149,7 +149,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// visibility status in the other modes.
 					if ( null == groupElem && isDesignTime && null != group.Container )
 					{
-						if ( AutoScrollStyle.Vertical != autoScrollStyle )
+						if ( AutoScrollStyle.BringActiveControlIntoView != autoScrollStyle )
 							group.Container.Location = UltraExplorerBar.HiddenContainerControlLocation;
 						else
 							group.SetContainerControlVisibleStatus( false );
@@ -208,7 +208,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 			get 
 			{				
-				return Infragistics.Win.AppStyling.StyleUtils.GetRole( this.ExplorerBar, Infragistics.Win.AppStyling.StyleUtils.Role.ControlArea );
+				return StyleUtils.GetRole( this.ExplorerBar, StyleUtils.Role.ControlArea );
 			}
 		}
 		#endregion //UIRole

@@ -100,7 +100,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				// call the theme manager implementation of draw background
 				//
 				rectContainer.Inflate(1, 1);
-				return XPThemes.Explorer.DrawBackground( ThemedExplorer.BackgroundType.GroupContents, ref drawParams,
+				return XPThemes.Explorer.DrawBackground( ThemedExplorer.BackgroundType.NormalGroup, ref drawParams,
 					rectContainer, visibleRect );
 			}
 

@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 {
 					if (this.explorerBar.ThemesActive)
 					{
-						Margins btMargins = XPThemes.Explorer.GetHeaderBorderThicknesses(ThemedExplorer.HeaderType.Normal);
+						Margins btMargins = XPThemes.Explorer.GetHeaderBorderThicknesses(ThemedExplorer.HeaderType.NormalGroupHeader);
 						// Theme margins are copied into a Padding so callers read one type whether
 						// or not themes are active.
 						this.borderThickness = new Padding(btMargins.Left, btMargins.Top, btMargins.Right, btMargins.Bottom);
@@ -88,8 +88,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						System.Drawing.Graphics graphics = DrawUtility.GetCachedGraphics(this.explorerBar);
 						if (null != graphics)
 						{
-							System.Drawing.Size expandSize = XPThemes.Explorer.GetButtonSize(ThemedExplorer.ExplorerButtonType.HeaderExpand, ThemedExplorer.ExplorerButtonState.Normal, graphics);
-							System.Drawing.Size collapseSize = XPThemes.Explorer.GetButtonSize(ThemedExplorer.ExplorerButtonType.HeaderCollapse, ThemedExplorer.ExplorerButtonState.Normal, graphics);
+							System.Drawing.Size expandSize = XPThemes.Explorer.GetButtonSize(ThemedExplorer.ExplorerButtonType.NormalGroupExpand, ThemedExplorer.ExplorerButtonState.Normal, graphics);
+							System.Drawing.Size collapseSize = XPThemes.Explorer.GetButtonSize(ThemedExplorer.ExplorerButtonType.NormalGroupCollapse, ThemedExplorer.ExplorerButtonState.Normal, graphics);
 
 							// The graphics is released before the size is stored so it is never
 							// held across the cache assignment.
@@ -131,7 +131,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 {
 					if (this.explorerBar.ThemesActive)
 					{
-						Margins btPadding = XPThemes.Explorer.GetHeaderPadding(ThemedExplorer.HeaderType.Normal);
+						Margins btPadding = XPThemes.Explorer.GetHeaderPadding(ThemedExplorer.HeaderType.NormalGroupHeader);
 						this.expandButtonPadding = new Padding(btPadding.Left, btPadding.Top, btPadding.Right, btPadding.Bottom);
 					}
                     else

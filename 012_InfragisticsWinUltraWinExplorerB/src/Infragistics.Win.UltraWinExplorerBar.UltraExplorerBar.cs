@@ -685,7 +685,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 			NavigationPaneExpansionManager expansionManager = this.NavigationPaneExpansionManager;
 
-            Infragistics.Win.UltraWinExplorerBar.NavigationPaneExpandedState state = this.NavigationPaneExpansionMode == NavigationPaneExpansionMode.NotExpandable ?
+            Infragistics.Win.UltraWinExplorerBar.NavigationPaneExpandedState state = this.NavigationPaneExpansionMode == NavigationPaneExpansionMode.None ?
                 Infragistics.Win.UltraWinExplorerBar.NavigationPaneExpandedState.Expanded : this.NavigationPaneExpandedState;
 
 			bool expanded = state == Infragistics.Win.UltraWinExplorerBar.NavigationPaneExpandedState.Expanded;
@@ -694,7 +694,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 			// verify the state when the expansion mode resets.
 			//
-			if ( this.navigationPaneExpansionMode == NavigationPaneExpansionMode.NotExpandable )
+			if ( this.navigationPaneExpansionMode == NavigationPaneExpansionMode.None )
                 this.navigationPaneExpandedState = Infragistics.Win.UltraWinExplorerBar.NavigationPaneExpandedState.Expanded;
 		}
 
@@ -1503,7 +1503,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( this.notificationBadgeSettings == null )
 				{
 					this.notificationBadgeSettings = new NotificationBadgeSettings();
-					this.notificationBadgeSettings.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.notificationBadgeSettings.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.notificationBadgeSettings;
@@ -1516,12 +1516,12 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( this.notificationBadgeSettings != value )
 				{
 					if ( this.notificationBadgeSettings != null )
-						this.notificationBadgeSettings.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.notificationBadgeSettings.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 					this.notificationBadgeSettings = value;
 
 					if ( this.notificationBadgeSettings != null )
-						this.notificationBadgeSettings.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.notificationBadgeSettings.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 					this.NotifyPropChange( PropertyIds.NotificationBadgeSettings );
 				}

@@ -97,7 +97,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// the same image with the same origin and style, so it lines up across both areas.
 			if ( object.ReferenceEquals( drawParams.AppearanceData.ImageBackground, null ) == false )
 			{
-				if ( drawParams.AppearanceData.ImageBackgroundOrigin == ImageBackgroundOrigin.Element )
+				if ( drawParams.AppearanceData.ImageBackgroundOrigin == ImageBackgroundOrigin.Relative )
 				{
 					ItemAreaOuterUIElement itemAreaOuter = this.Parent as ItemAreaOuterUIElement;
 					if ( null != itemAreaOuter )
@@ -147,7 +147,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			//
 			requestedProps = requestedProps & ~( AppearancePropFlags.ImageBackground | 
 				AppearancePropFlags.ImageBackgroundAlpha |
-                AppearancePropFlags.ImageBackgroundHAlign |
 				AppearancePropFlags.ImageBackgroundOrigin |
 				AppearancePropFlags.ImageBackgroundStyle | AppearancePropFlags.BackColor |
 				AppearancePropFlags.BackColor2 | AppearancePropFlags.BackGradientAlignment |
@@ -169,7 +168,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// </summary>
 		public override UIRole UIRole
 		{
-			get { return Infragistics.Win.AppStyling.StyleUtils.GetRole(this.ExplorerBar,  Infragistics.Win.AppStyling.StyleUtils.Role.GroupItemAreaInner ); }
+			get { return StyleUtils.GetRole(this.ExplorerBar,  StyleUtils.Role.GroupItemAreaInner ); }
 		}
 		#endregion UIRole
 

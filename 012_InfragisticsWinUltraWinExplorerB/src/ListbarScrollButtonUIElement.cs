@@ -26,6 +26,16 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 		}
 		#endregion
+		#region ScrollButtonType
+		/// <summary>
+		/// Returns or sets the direction of the scroll button; a reused element is pointed the other way.
+		/// </summary>
+		public new ScrollButton ScrollButtonType
+		{
+			get { return base.ScrollButtonType; }
+			set { this.Initialize( value, this.AutoRepeatDelay, this.InitialAutoRepeatDelay ); }
+		}
+		#endregion //ScrollButtonType
 		#region DrawForeground
 		/// <summary>
 		/// Paints the foreground of this UIElement.

@@ -535,7 +535,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             // The button's provider is parented under the overflow area's stub, which is taken
             // from the bar's root automation stub.
             UltraExplorerBar.NavigationOverflowButtonAreaUiaProviderStub parent =
-                ((UltraExplorerBar.UltraExplorerBarUIAProviderStub)this.ExplorerBar.UIAutomationProvider.GetStub()).GetNavigationOverflowButtonAreaUiaProviderStub();
+                ((UltraExplorerBar.UltraExplorerBarUIAProviderStub)UIAutomation.Utilities.GetStub(this.ExplorerBar.UIAutomationProvider)).GetNavigationOverflowButtonAreaUiaProviderStub();
 
             return this.Group.GetNavigationOverflowButtonUiaProviderStub(parent).Provider;
         }

@@ -169,7 +169,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         {
             // The customize button maps to the bar-level configure buttons stub instead of a
             // per-group stub.
-            return ((UltraExplorerBar.UltraExplorerBarUIAProviderStub)this.ExplorerBar.UIAutomationProvider.GetStub()).GetConfigureButtonsUiaProviderStub().Provider;
+            return ((UltraExplorerBar.UltraExplorerBarUIAProviderStub)UIAutomation.Utilities.GetStub(this.ExplorerBar.UIAutomationProvider)).GetConfigureButtonsUiaProviderStub().Provider;
         }
 
         #endregion //CreateUIAutomationProvider

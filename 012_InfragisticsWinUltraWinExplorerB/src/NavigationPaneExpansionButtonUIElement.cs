@@ -311,7 +311,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
             // The role names the action a click would take, so an expanded button uses the
             // collapse role.
-            get { return StyleUtils.GetRole(this.ExplorerBar, this.Expanded ? StyleUtils.Role.NavigationPaneExpansionButtonCollapse : StyleUtils.Role.NavigationPaneExpansionButtonExpand); }
+            get { return StyleUtils.GetRole(this.ExplorerBar, this.Expanded ? StyleUtils.Role.NavigationPaneExpansionButtonCollapsed : StyleUtils.Role.NavigationPaneExpansionButtonExpanded); }
 		}
 		#endregion //UIRole
 
@@ -420,7 +420,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <returns></returns>
         protected override System.Windows.Automation.Provider.IRawElementProviderFragment CreateUIAutomationProvider()
         {
-            UltraExplorerBar.UltraExplorerBarUIAProviderStub stub = this.ExplorerBar.UIAutomationProvider.GetStub() as UltraExplorerBar.UltraExplorerBarUIAProviderStub;
+            UltraExplorerBar.UltraExplorerBarUIAProviderStub stub = UIAutomation.Utilities.GetStub(this.ExplorerBar.UIAutomationProvider) as UltraExplorerBar.UltraExplorerBarUIAProviderStub;
             if (stub != null)
                 return stub.GetNavigationPaneExpansionButtonProviderStub().Provider;
 

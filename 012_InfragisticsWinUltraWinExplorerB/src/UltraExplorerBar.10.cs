@@ -193,7 +193,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             // through a ShouldSerialize check like the other properties.
             if (this.selectedGroup != null)
             {
-                Serialization.UltraExplorerBarStreamer.SelectedGroupSerializer obj = new Serialization.UltraExplorerBarStreamer.SelectedGroupSerializer(this.selectedGroup);
+                UltraExplorerBarStreamer.SelectedGroupSerializer obj = new UltraExplorerBarStreamer.SelectedGroupSerializer(this.selectedGroup);
                 Utils.SerializeProperty(info, "SelectedGroup", obj);
             }
         }

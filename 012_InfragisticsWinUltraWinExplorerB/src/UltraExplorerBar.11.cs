@@ -223,9 +223,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				#region Setting default cursors
 
 				if ( this.ItemDragDropInfo.DragItem.DragOperationType == ItemDragOperation.Move )
-					displayCursor = UltraExplorerBar.DragCursor;
+					displayCursor = this.DragCursor;
 				else
-					displayCursor = UltraExplorerBar.DragPlusCursor;
+					displayCursor = this.DragPlusCursor;
 
 				#endregion // Setting default cursors
 
@@ -288,9 +288,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// Set the right cursors.
 					//
 					if ( this.ItemDragDropInfo.DragItem.DragOperationType == ItemDragOperation.Copy )
-						displayCursor = UltraExplorerBar.DragPlusCursor;
+						displayCursor = this.DragPlusCursor;
 					else if ( this.ItemDragDropInfo.DragItem.DragOperationType == ItemDragOperation.Move )
-						displayCursor = UltraExplorerBar.DragCursor;
+						displayCursor = this.DragCursor;
 				}
 				else 
 				{
@@ -382,27 +382,27 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			bool bItemIsLarge = item.IsDisplayingLargeImages;
 			if ( bItemIsLarge )
 			{
-				if ( null == UltraExplorerBar.defaultItemImageLarge )
+				if ( null == this.defaultItemImageLarge )
 				{
 					Type objType = typeof( UltraExplorerBar );
-					UltraExplorerBar.defaultItemImageStreamLarge = objType.Module.Assembly.
+					this.defaultItemImageStreamLarge = objType.Module.Assembly.
 						GetManifestResourceStream( objType, "DefaultLarge.ico" );
-					UltraExplorerBar.defaultItemImageLarge = Image.FromStream( UltraExplorerBar.defaultItemImageStreamLarge );
+					this.defaultItemImageLarge = Image.FromStream( this.defaultItemImageStreamLarge );
 				}
 
-				return UltraExplorerBar.defaultItemImageLarge;
+				return this.defaultItemImageLarge;
 			}
 			else
 			{
-				if ( null == UltraExplorerBar.defaultItemImageSmall )
+				if ( null == this.defaultItemImageSmall )
 				{
 					Type objType = typeof( UltraExplorerBar );
-					UltraExplorerBar.defaultItemImageStreamSmall = objType.Module.Assembly.
+					this.defaultItemImageStreamSmall = objType.Module.Assembly.
 						GetManifestResourceStream( objType, "DefaultSmall.ico" );
-					UltraExplorerBar.defaultItemImageSmall = Image.FromStream( UltraExplorerBar.defaultItemImageStreamSmall );
+					this.defaultItemImageSmall = Image.FromStream( this.defaultItemImageStreamSmall );
 				}
 
-				return UltraExplorerBar.defaultItemImageSmall;
+				return this.defaultItemImageSmall;
 			}
 		}
 
@@ -417,7 +417,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			if ( this.IsNavigationPaneFlyoutVisible && !visible )
 				return;
 
-			if ( this.IsClr1 )
+			if ( IsClr1 )
 			{
 				control.Visible = visible;
 				return;
@@ -510,7 +510,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		protected override void SetBoundsCore( int x, int y, int width, int height,
 			BoundsSpecified specifiedBounds )
 		{
-			bool stacked = this.NavigationPaneExpansionMode != NavigationPaneExpansionMode.ExplorerBarOnly;
+			bool stacked = this.NavigationPaneExpansionMode != NavigationPaneExpansionMode.None;
 
 			if ( this.Created && stacked && width != this.Width )
 			{
@@ -990,7 +990,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					{
 						this.ActiveItem = itm;										
 
-						if ( ItemStyle.CheckBox == this.ActiveItem.Settings.Style
+						if ( ItemStyle.StateButton == this.ActiveItem.Settings.Style
 							|| ItemStyle.StateButton == this.ActiveItem.Settings.Style  )
 							this.ActiveItem.Checked = true;
 					}

@@ -215,7 +215,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             
                 // This opens a cached graphics scope. In this method the matching close only
                 // happens below when the control has no parent.
-                this.BeginEndCacheGraphics( true, ref this.graphicsCacheCounter );
+                BeginEndCacheGraphics( true, ref this.graphicsCacheCounter );
 
                 try
                 {
@@ -283,7 +283,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     System.Windows.Forms.Control parent = Utilities.GetParent( this );
                     if ( parent == null )
                     {
-                        this.BeginEndCacheGraphics( false, ref this.graphicsCacheCounter );
+                        BeginEndCacheGraphics( false, ref this.graphicsCacheCounter );
                     }
                 }
                 
@@ -359,7 +359,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             }
             else
             {
-                this.BeginEndCacheGraphics( true, ref this.graphicsCacheCounter );
+                BeginEndCacheGraphics( true, ref this.graphicsCacheCounter );
 
                 try
                 {
@@ -629,7 +629,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             if ( controlElementSize == Size.Empty )
                 this.ControlUIElement.Draw( g, new Rectangle( new Point( 0, 0 ), this.Size ), false, this.AlphaBlendMode );
             else
-                this.ControlUIElement.Draw( g, new Rectangle( new Point( 0, 0 ), controlElementSize ), false, this.AlphaBlendMode, controlElementSize );
+                this.ControlUIElement.Draw( g, new Rectangle( new Point( 0, 0 ), controlElementSize ), false, this.AlphaBlendMode );
 			
 			foreach( System.Windows.Forms.Control control in this.Controls )
             {

@@ -115,8 +115,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			if (this.IsOutlookNavigationPaneStyle)
 			{
 				NavigationPaneClickArea clickArea = isNavigationPaneHeader
-					? NavigationPaneClickArea.GroupHeader
-					: NavigationPaneClickArea.NavigationPaneItemGroupHeader;
+					? NavigationPaneClickArea.NavigationPaneHeader
+					: NavigationPaneClickArea.GroupHeader;
 
 				this.ShowNavigationContextMenu(group, clickArea);
 			}

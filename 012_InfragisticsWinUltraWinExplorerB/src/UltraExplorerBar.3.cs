@@ -315,7 +315,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// This ensures that if Dispose is called multiple times, the counter 
 					// will only reach zero once, and caching only ultimately terminates once.
 					//
-					this.BeginEndCacheGraphics(false, ref this.graphicsCacheCounter, 0);			
+					BeginEndCacheGraphics(false, ref this.graphicsCacheCounter, 0);			
 	
 					// Reset animation type flag so that animation can be performed
 					//
@@ -853,7 +853,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     this.AnimationCleanup();
 
                     // End graphics caching
-                    this.BeginEndCacheGraphics(false, ref this.graphicsCacheCounter, null);
+                    BeginEndCacheGraphics(false, ref this.graphicsCacheCounter, null);
 
                     // Reset in progress flag
                     this.EndAnimation(false);

@@ -137,7 +137,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if (null == this.navigationSplitterAppearanceHolder)
 				{
 					this.navigationSplitterAppearanceHolder = new AppearanceHolder();
-					this.navigationSplitterAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.navigationSplitterAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// The collection is reassigned on every read, so the holder always resolves
@@ -156,7 +156,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if (null == this.navigationSplitterAppearanceHolder)
 					{
 						this.navigationSplitterAppearanceHolder = new AppearanceHolder();
-						this.navigationSplitterAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.navigationSplitterAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.navigationSplitterAppearanceHolder.Collection = this.Appearances;
@@ -320,7 +320,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					this.scrollBarLook = new Infragistics.Win.UltraWinScrollBar.ScrollBarLook(
 						this.Appearances );
 
-					this.scrollBarLook.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.scrollBarLook.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					
 					this.scrollBarLook.InitializeAppearances( this.Appearances );
 
@@ -340,7 +340,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				// The handler is detached from the old look before the swap, so an orphaned look
 				// no longer raises change notifications on this control.
 				if ( this.scrollBarLook != null )
-					this.scrollBarLook.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.scrollBarLook.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 				this.scrollBarLook = value;
 
@@ -351,7 +351,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				// next read.
 				if ( this.scrollBarLook != null )
 				{
-					this.scrollBarLook.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.scrollBarLook.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 					this.scrollBarLook.InitializeAppearances( this.Appearances );
 				}
@@ -902,7 +902,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{ 
 			get
 			{
-				Infragistics.Win.AppStyling.ResolutionOrderInfo order = AppStyling.StyleUtils.GetResolutionOrder( this );
+				Infragistics.Win.AppStyling.ResolutionOrderInfo order = StyleUtils.GetResolutionOrder( this );
 				Infragistics.Win.AppStyling.ViewStyle appViewStyle = this.ComponentRole.ViewStyle;
 
 				UltraExplorerBarViewStyle result = UltraExplorerBarViewStyle.Default;

@@ -496,7 +496,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if ( !base.ComponentRole.HasProperty( "ExpansionButtonCollapsedImage" ) )
                     return this.ExpansionButtonImage;
 
-                Infragistics.Win.AppStyling.ResolutionOrderInfo roInfo = Infragistics.Win.AppStyling.StyleUtils.GetResolutionOrder( this );
+                Infragistics.Win.AppStyling.ResolutionOrderInfo roInfo = StyleUtils.GetResolutionOrder( this );
 				if ( !roInfo.UseStyleAfter && !roInfo.UseStyleBefore )
 					return this.ExpansionButtonImage;
 
@@ -555,7 +555,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if ( !base.ComponentRole.HasProperty( "ExpansionButtonExpandedImage" ) )
                     return this.ExpansionButtonImageRotated;
 
-                Infragistics.Win.AppStyling.ResolutionOrderInfo roInfo = Infragistics.Win.AppStyling.StyleUtils.GetResolutionOrder( this );
+                Infragistics.Win.AppStyling.ResolutionOrderInfo roInfo = StyleUtils.GetResolutionOrder( this );
 				if ( !roInfo.UseStyleAfter && !roInfo.UseStyleBefore )
 					return this.ExpansionButtonImageRotated;
 

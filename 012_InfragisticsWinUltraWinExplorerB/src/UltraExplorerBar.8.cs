@@ -93,7 +93,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 						// Only CheckBox and StateButton items are checked on arrival. Plain
 						// buttons are just activated.
-						if( ItemStyle.CheckBox == this.ActiveItem.Settings.Style
+						if( ItemStyle.StateButton == this.ActiveItem.Settings.Style
                             || ItemStyle.StateButton == this.ActiveItem.Settings.Style)
 						{
 							ActiveItem.Checked = true;
@@ -167,7 +167,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 							this.ActiveItem = targetGroup.ActivateableItems[0];
 							if (null != this.ActiveItem)
 							{
-								if (ItemStyle.CheckBox == this.ActiveItem.Settings.Style
+								if (ItemStyle.StateButton == this.ActiveItem.Settings.Style
                                     || ItemStyle.StateButton == this.ActiveItem.Settings.Style)
 								{
 									this.ActiveItem.Checked = true;
@@ -265,7 +265,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						
 							if (this.ActiveItem != null)
 							{
-								if( ItemStyle.CheckBox == ActiveItem.Settings.Style
+								if( ItemStyle.StateButton == ActiveItem.Settings.Style
                                     || ItemStyle.StateButton == this.ActiveItem.Settings.Style)
 								{
 									ActiveItem.Checked = true;
@@ -331,7 +331,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 							this.ActiveItem = targetGroup.ActivateableItems[targetGroup.ActivateableItems.Count - 1];
 							if (null != this.ActiveItem)
 							{
-								if (ItemStyle.CheckBox == this.ActiveItem.Settings.Style
+								if (ItemStyle.StateButton == this.ActiveItem.Settings.Style
                                     || ItemStyle.StateButton == this.ActiveItem.Settings.Style) 
 								{
 									this.ActiveItem.Checked = true;
@@ -468,7 +468,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 									
 										if (this.ActiveItem != null)
 										{
-											if( ItemStyle.CheckBox == this.ActiveItem.Settings.Style
+											if( ItemStyle.StateButton == this.ActiveItem.Settings.Style
                                                 || ItemStyle.StateButton == this.ActiveItem.Settings.Style)
 											{
 												//Set the item to checked (This will fire the AfterItemCheckChanged event)
@@ -593,7 +593,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 										// type, which the is test above rules out.
 										if (this.ActiveItem != null)
 										{
-											if( ItemStyle.CheckBox == this.ActiveItem.Settings.Style
+											if( ItemStyle.StateButton == this.ActiveItem.Settings.Style
                                                 || ItemStyle.StateButton == this.ActiveItem.Settings.Style)
 											{
 												//Set the item to checked (This will fire the AfterItemCheckChanged event)

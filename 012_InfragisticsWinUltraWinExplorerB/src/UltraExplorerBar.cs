@@ -487,7 +487,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 		// BR20074
 		// 
-		private AutoScrollStyle autoScrollStyle = AutoScrollStyle.Default;
+		private AutoScrollStyle autoScrollStyle = AutoScrollStyle.None;
 
 		// BR24116 - 
 		// Moved the ActiveControlInfo class from the NavigationPane class to the UltraExplorerBar class so 

@@ -1408,7 +1408,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 			// The navigation overflow button is always resolved as not active. This assumes
 			// ExplorerBar is not null.
-			this.ResolveNavigationOverflowButtonAppearanceHelper(ref appearance, ref requestedProps, this.Settings, this.IsNavigationOverflowButtonHotTracking, false,  this.Selected, this.ExplorerBar.UseLargeNavigationOverflowButtonImages, this.ExplorerBar, this, false);
+			ResolveNavigationOverflowButtonAppearanceHelper(ref appearance, ref requestedProps, this.Settings, this.IsNavigationOverflowButtonHotTracking, false,  this.Selected, this.ExplorerBar.UseLargeNavigationOverflowButtonImages, this.ExplorerBar, this, false);
 		}
 
 		#endregion

@@ -137,31 +137,31 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 			// The order is fetched once and passed to every phase, so all phases share the same
 			// style-before, control and style-after settings.
-			Infragistics.Win.AppStyling.ResolutionOrderInfo order =  Infragistics.Win.AppStyling.StyleUtils.GetResolutionOrder( this.ExplorerBar );
+			Infragistics.Win.AppStyling.ResolutionOrderInfo order =  StyleUtils.GetResolutionOrder( this.ExplorerBar );
 
 			// Phases run from most specific to least: hot-track, active, selected, item area,
 			// group, control, then defaults. Each merge takes its properties out of
 			// requestedProps, so the first phase to supply a property wins. Every call is guarded,
 			// so resolution stops as soon as nothing is left to request.
-			if ( isHotTracking && requestedProps != AppearancePropFlags.Empty )
+			if ( isHotTracking && requestedProps != AppearancePropFlags.None )
 				this.ResolveItemAreaAppearancePhase( GroupItemAreaAppearanceResolutionPhase.HotTrack, ref appearance, ref requestedProps, this.Settings, isHotTracking, isActive, isSelected, largeImages, innerArea, order );
-			if ( isActive && requestedProps != AppearancePropFlags.Empty )
+			if ( isActive && requestedProps != AppearancePropFlags.None )
 				this.ResolveItemAreaAppearancePhase( GroupItemAreaAppearanceResolutionPhase.Active, ref appearance, ref requestedProps, this.Settings, isHotTracking, isActive, isSelected, largeImages, innerArea, order );
-			if ( isSelected && requestedProps != AppearancePropFlags.Empty )
+			if ( isSelected && requestedProps != AppearancePropFlags.None )
 				this.ResolveItemAreaAppearancePhase( GroupItemAreaAppearanceResolutionPhase.Selected, ref appearance, ref requestedProps, this.Settings, isHotTracking, isActive, isSelected, largeImages, innerArea, order );
-			if ( innerArea && requestedProps != AppearancePropFlags.Empty )
+			if ( innerArea && requestedProps != AppearancePropFlags.None )
 				this.ResolveItemAreaAppearancePhase( GroupItemAreaAppearanceResolutionPhase.ItemArea, ref appearance, ref requestedProps, this.Settings, isHotTracking, isActive, isSelected, largeImages, innerArea, order );
 
-			if ( requestedProps != AppearancePropFlags.Empty )
+			if ( requestedProps != AppearancePropFlags.None )
 				this.ResolveItemAreaAppearancePhase( GroupItemAreaAppearanceResolutionPhase.Group, ref appearance, ref requestedProps, this.Settings, isHotTracking, isActive, isSelected, largeImages, innerArea, order );
 
 
 			// The Control phase needs an owning explorer bar for its GroupSettings. A detached
 			// group goes straight to the defaults.
-			if ( requestedProps != AppearancePropFlags.Empty && null != this.ExplorerBar )
+			if ( requestedProps != AppearancePropFlags.None && null != this.ExplorerBar )
 				this.ResolveItemAreaAppearancePhase( GroupItemAreaAppearanceResolutionPhase.Control, ref appearance, ref requestedProps, this.ExplorerBar.GroupSettings, isHotTracking, isActive, isSelected, largeImages, innerArea, order );
 
-			if ( requestedProps != AppearancePropFlags.Empty )
+			if ( requestedProps != AppearancePropFlags.None )
 				this.ResolveItemAreaAppearancePhase( GroupItemAreaAppearanceResolutionPhase.Final, ref appearance, ref requestedProps, null, isHotTracking, isActive, isSelected, largeImages, innerArea, order );
 		}
 
@@ -189,7 +189,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// the ItemArea phase already merged the Normal role state, so merging it again here
 			// would repeat that step.
 			bool specificGroup = phase == GroupItemAreaAppearanceResolutionPhase.Active ||
-				phase == GroupItemAreaAppearanceResolutionPhase.Default ||
 				phase == GroupItemAreaAppearanceResolutionPhase.Selected ||
 				phase == GroupItemAreaAppearanceResolutionPhase.ItemArea ||
 				(phase == GroupItemAreaAppearanceResolutionPhase.Group && !innerArea);
@@ -218,7 +217,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 
 			// The role follows innerArea, not largeImages.
-			StyleUtils.Role role = innerArea ? StyleUtils.Role.GroupLargeImagesClientArea : StyleUtils.Role.GroupSmallImagesClientArea;
+			StyleUtils.Role role = innerArea ? StyleUtils.Role.GroupItemAreaInner : StyleUtils.Role.GroupItemAreaOuter;
 	
 
 			// With style-before ordering, the application style for this role and state merges
@@ -234,31 +233,31 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				case GroupItemAreaAppearanceResolutionPhase.HotTrack:
 					if ( roi.UseControlInfo )
 					{
-						if ( isHotTracking && appears.HasHotTrackAppearance && AppearancePropFlags.Empty != requestedProps )
+						if ( isHotTracking && appears.HasHotTrackAppearance && AppearancePropFlags.None != requestedProps )
 							appears.HotTrackAppearance.MergeData( ref appearance, ref requestedProps );
 					}
 					break;
 				case GroupItemAreaAppearanceResolutionPhase.Active:
 					if ( roi.UseControlInfo )
 					{
-						if ( isActive && appears.HasActiveAppearance && AppearancePropFlags.Empty != requestedProps )
+						if ( isActive && appears.HasActiveAppearance && AppearancePropFlags.None != requestedProps )
 							appears.ActiveAppearance.MergeData( ref appearance, ref requestedProps );
 					}
 					break;
 				case GroupItemAreaAppearanceResolutionPhase.Selected:
 					if ( roi.UseControlInfo )
 					{
-						if ( isSelected && appears.HasSelectedAppearance && AppearancePropFlags.Empty != requestedProps )
+						if ( isSelected && appears.HasSelectedAppearance && AppearancePropFlags.None != requestedProps )
 							appears.SelectedAppearance.MergeData( ref appearance, ref requestedProps );
 					}
 					break;
 				case GroupItemAreaAppearanceResolutionPhase.ItemArea:
 					if ( roi.UseControlInfo )
-						if ( innerArea && AppearancePropFlags.Empty != requestedProps && appears.HasItemAreaAppearance )
+						if ( innerArea && AppearancePropFlags.None != requestedProps && appears.HasItemAreaAppearance )
 							appears.ItemAreaAppearance.MergeData( ref appearance, ref requestedProps );
 					break;
 				case GroupItemAreaAppearanceResolutionPhase.Group:
-					if ( roi.UseControlInfo && AppearancePropFlags.Empty != requestedProps )
+					if ( roi.UseControlInfo && AppearancePropFlags.None != requestedProps )
 						appears.Appearance.MergeData( ref appearance, ref requestedProps );
 					break;
 				case GroupItemAreaAppearanceResolutionPhase.Control:
@@ -270,49 +269,49 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						//
 						if ( isHotTracking )
 						{
-							if ( appears.HasHotTrackAppearance && AppearancePropFlags.Empty != requestedProps )
+							if ( appears.HasHotTrackAppearance && AppearancePropFlags.None != requestedProps )
 								appears.HotTrackAppearance.MergeData( ref appearance, ref requestedProps );
 
 							// The recursive call uses largeImages false against the control's
 							// GroupSettings, so the control's small-image hot-track values apply
 							// before any lower-priority appearance.
-							if ( largeImages && AppearancePropFlags.Empty != requestedProps )
+							if ( largeImages && AppearancePropFlags.None != requestedProps )
 								ResolveItemAreaAppearancePhase( phase, ref appearance, ref requestedProps, this.ExplorerBar.GroupSettings, isHotTracking, isActive, isSelected, false, innerArea, roi );
 						}
 
 						if ( isActive )
 						{
-							if ( appears.HasActiveAppearance && AppearancePropFlags.Empty != requestedProps )
+							if ( appears.HasActiveAppearance && AppearancePropFlags.None != requestedProps )
 								appears.ActiveAppearance.MergeData( ref appearance, ref requestedProps );
 
-							if ( largeImages && AppearancePropFlags.Empty != requestedProps )
+							if ( largeImages && AppearancePropFlags.None != requestedProps )
 								ResolveItemAreaAppearancePhase( phase, ref appearance, ref requestedProps, this.ExplorerBar.GroupSettings, isHotTracking, isActive, isSelected, false, innerArea, roi );
 						}
 
 						if ( isSelected )
 						{
-							if ( appears.HasSelectedAppearance && AppearancePropFlags.Empty != requestedProps )
+							if ( appears.HasSelectedAppearance && AppearancePropFlags.None != requestedProps )
 								appears.SelectedAppearance.MergeData( ref appearance, ref requestedProps );
 
-							if ( largeImages && AppearancePropFlags.Empty != requestedProps )
+							if ( largeImages && AppearancePropFlags.None != requestedProps )
 								ResolveItemAreaAppearancePhase( phase, ref appearance, ref requestedProps, this.ExplorerBar.GroupSettings, isHotTracking, isActive, isSelected, false, innerArea, roi );
 						}
 
 						if ( innerArea )
 						{
-							if ( appears.HasItemAreaAppearance && AppearancePropFlags.Empty != requestedProps )
+							if ( appears.HasItemAreaAppearance && AppearancePropFlags.None != requestedProps )
 								appears.ItemAreaAppearance.MergeData( ref appearance, ref requestedProps );
 
-							if ( largeImages && AppearancePropFlags.Empty != requestedProps )
+							if ( largeImages && AppearancePropFlags.None != requestedProps )
 								ResolveItemAreaAppearancePhase( phase, ref appearance, ref requestedProps, this.ExplorerBar.GroupSettings, isHotTracking, isActive, isSelected, false, innerArea, roi );
 						}
 
-						if ( appears.HasAppearance && AppearancePropFlags.Empty != requestedProps )
+						if ( appears.HasAppearance && AppearancePropFlags.None != requestedProps )
 							appears.Appearance.MergeData( ref appearance, ref requestedProps );
 
 						// This last small-image pass covers the control's base appearance, after
 						// all state-specific appearances have been merged.
-						if ( largeImages && AppearancePropFlags.Empty != requestedProps )
+						if ( largeImages && AppearancePropFlags.None != requestedProps )
 							this.ResolveItemAreaAppearancePhase( phase, ref appearance, ref requestedProps, this.ExplorerBar.GroupSettings, isHotTracking, isActive, isSelected, false, innerArea, roi );
 
 						// get the containing explorer bar appearance
@@ -330,7 +329,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if (roi.UseStyleAfter)
 						StyleUtils.MergeAppearanceFromApplication(this.ExplorerBar, ref appearance, ref requestedProps, role, Infragistics.Win.AppStyling.RoleState.Normal);
 			
-					if ( AppearancePropFlags.Empty != requestedProps )
+					if ( AppearancePropFlags.None != requestedProps )
 					{
 						if ( null != this.ExplorerBar )
 						{
@@ -402,7 +401,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// Re-runs this same phase with largeImages false, so the small-image
 					// appearances of the same settings object fill whatever the large-image ones
 					// left unset. Large-image values win because they merge first.
-					if (largeImages && AppearancePropFlags.Empty != requestedProps)
+					if (largeImages && AppearancePropFlags.None != requestedProps)
 						this.ResolveItemAreaAppearancePhase(phase, ref appearance, ref requestedProps, settings, isHotTracking, isActive, isSelected, false, innerArea, roi);
 				}
 			}
@@ -484,15 +483,15 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 			// The order is fetched once and passed to every phase, so all phases share the same
 			// style-before, control and style-after settings.
-			Infragistics.Win.AppStyling.ResolutionOrderInfo roi =  Infragistics.Win.AppStyling.StyleUtils.GetResolutionOrder( this.ExplorerBar );
+			Infragistics.Win.AppStyling.ResolutionOrderInfo roi =  StyleUtils.GetResolutionOrder( this.ExplorerBar );
 
-			if ( isEditing && AppearancePropFlags.Empty != requestedProps )
+			if ( isEditing && AppearancePropFlags.None != requestedProps )
 				this.ResolveHeaderAppearancePhase( GroupHeaderAppearanceResolutionPhase.Edit, ref appearance, ref requestedProps, this.Settings, isEditing, isHotTracking, isActive, isSelected, largeImages, isNavigationPaneHeader, roi, role );
-			if ( isHotTracking && AppearancePropFlags.Empty != requestedProps )
+			if ( isHotTracking && AppearancePropFlags.None != requestedProps )
 				this.ResolveHeaderAppearancePhase( GroupHeaderAppearanceResolutionPhase.HotTrack, ref appearance, ref requestedProps, this.Settings, isEditing, isHotTracking, isActive, isSelected, largeImages, isNavigationPaneHeader, roi, role );
-			if ( isActive && AppearancePropFlags.Empty != requestedProps )
+			if ( isActive && AppearancePropFlags.None != requestedProps )
 				this.ResolveHeaderAppearancePhase( GroupHeaderAppearanceResolutionPhase.Active, ref appearance, ref requestedProps, this.Settings, isEditing, isHotTracking, isActive, isSelected, largeImages, isNavigationPaneHeader, roi, role );
-			if ( isSelected && AppearancePropFlags.Empty != requestedProps )
+			if ( isSelected && AppearancePropFlags.None != requestedProps )
 				this.ResolveHeaderAppearancePhase( GroupHeaderAppearanceResolutionPhase.Selected, ref appearance, ref requestedProps, this.Settings, isEditing, isHotTracking, isActive, isSelected, largeImages, isNavigationPaneHeader, roi, role );
 
 
@@ -500,16 +499,16 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// From here on the merges are unconditional. Every property not taken by a state
 			// appearance falls through to the header appearance, then the control, then the
 			// defaults.
-			if ( AppearancePropFlags.Empty != requestedProps )
+			if ( AppearancePropFlags.None != requestedProps )
 				this.ResolveHeaderAppearancePhase( GroupHeaderAppearanceResolutionPhase.Header, ref appearance, ref requestedProps, this.Settings, isEditing, isHotTracking, isActive, isSelected, largeImages, isNavigationPaneHeader, roi, role );
 
-			if ( AppearancePropFlags.Empty != requestedProps && null != this.ExplorerBar )
+			if ( AppearancePropFlags.None != requestedProps && null != this.ExplorerBar )
 				this.ResolveHeaderAppearancePhase( GroupHeaderAppearanceResolutionPhase.Control, ref appearance, ref requestedProps, this.ExplorerBar.GroupSettings, isEditing, isHotTracking, isActive, isSelected, largeImages, isNavigationPaneHeader, roi, role );
 
 			// When resolveCompletely is false, Final is skipped. Style-after application settings
 			// and view-style defaults are then not applied, and requestedProps may still hold
 			// flags when the method returns.
-			if ( AppearancePropFlags.Empty != requestedProps && resolveCompletely )
+			if ( AppearancePropFlags.None != requestedProps && resolveCompletely )
 				this.ResolveHeaderAppearancePhase( GroupHeaderAppearanceResolutionPhase.Final, ref appearance, ref requestedProps, null, isEditing, isHotTracking, isActive, isSelected, largeImages, isNavigationPaneHeader, roi, role );
 		}
 
@@ -553,7 +552,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			bool specificGroup = false;
 			if (role == StyleUtils.Role.GroupHeader)
 				specificGroup = phase == GroupHeaderAppearanceResolutionPhase.Active ||
-					phase == GroupHeaderAppearanceResolutionPhase.Default ||
 					phase == GroupHeaderAppearanceResolutionPhase.HotTrack ||
 					phase == GroupHeaderAppearanceResolutionPhase.Selected ||
 					phase == GroupHeaderAppearanceResolutionPhase.Header;
@@ -599,27 +597,27 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			{
 				case GroupHeaderAppearanceResolutionPhase.Edit:
 					if ( roi.UseControlInfo )
-						if ( isEditing && appears.HasEditAppearance && AppearancePropFlags.Empty != requestedProps )
+						if ( isEditing && appears.HasEditAppearance && AppearancePropFlags.None != requestedProps )
 							appears.EditAppearance.MergeData( ref appearance, ref requestedProps );
 					break;
                 case GroupHeaderAppearanceResolutionPhase.HotTrack:
 					if ( roi.UseControlInfo )
-						if ( isHotTracking && appears.HasHeaderHotTrackAppearance && AppearancePropFlags.Empty != requestedProps )
+						if ( isHotTracking && appears.HasHeaderHotTrackAppearance && AppearancePropFlags.None != requestedProps )
 							appears.HeaderHotTrackAppearance.MergeData( ref appearance, ref requestedProps );
 					break;
 				case GroupHeaderAppearanceResolutionPhase.Active:
 					if ( roi.UseControlInfo )
-						if ( isActive && appears.HasActiveHeaderAppearance && AppearancePropFlags.Empty != requestedProps )
+						if ( isActive && appears.HasActiveHeaderAppearance && AppearancePropFlags.None != requestedProps )
 							appears.ActiveHeaderAppearance.MergeData( ref appearance, ref requestedProps );
 					break;
 				case GroupHeaderAppearanceResolutionPhase.Selected:
 					if ( roi.UseControlInfo )
-						if ( isSelected && appears.HasSelectedHeaderAppearance && AppearancePropFlags.Empty != requestedProps )
+						if ( isSelected && appears.HasSelectedHeaderAppearance && AppearancePropFlags.None != requestedProps )
 							appears.SelectedHeaderAppearance.MergeData( ref appearance, ref requestedProps );
 					break;
 				case GroupHeaderAppearanceResolutionPhase.Header:
 					if ( roi.UseControlInfo )
-						if ( AppearancePropFlags.Empty != requestedProps )
+						if ( AppearancePropFlags.None != requestedProps )
 						{
 							if (isNavigationPaneHeader)
 								appears.NavigationPaneHeaderAppearance.MergeData( ref appearance, ref requestedProps );
@@ -641,56 +639,56 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 						if ( isEditing )
 						{
-							if ( appears.HasEditAppearance && AppearancePropFlags.Empty != requestedProps )
+							if ( appears.HasEditAppearance && AppearancePropFlags.None != requestedProps )
 								appears.EditAppearance.MergeData( ref appearance, ref requestedProps );
 
 							// This pass uses the control's small-image appearances for the same
 							// state, keeping large-image values ahead of small-image ones.
-							if ( largeImages && AppearancePropFlags.Empty != requestedProps )
+							if ( largeImages && AppearancePropFlags.None != requestedProps )
 								this.ResolveHeaderAppearancePhase( phase, ref appearance, ref requestedProps, groupSettings, isEditing, isHotTracking, isActive, isSelected, false, isNavigationPaneHeader, roi, role );
 						}
 
 						if ( isHotTracking )
 						{
-							if ( appears.HasHeaderHotTrackAppearance && AppearancePropFlags.Empty != requestedProps )
+							if ( appears.HasHeaderHotTrackAppearance && AppearancePropFlags.None != requestedProps )
 								appears.HeaderHotTrackAppearance.MergeData( ref appearance, ref requestedProps );
 
-							if ( largeImages && AppearancePropFlags.Empty != requestedProps )
+							if ( largeImages && AppearancePropFlags.None != requestedProps )
 								this.ResolveHeaderAppearancePhase( phase, ref appearance, ref requestedProps, groupSettings, isEditing, isHotTracking, isActive, isSelected, false, isNavigationPaneHeader, roi, role );
 						}
 
 						if ( isActive )
 						{
-							if ( appears.HasActiveHeaderAppearance && AppearancePropFlags.Empty != requestedProps )
+							if ( appears.HasActiveHeaderAppearance && AppearancePropFlags.None != requestedProps )
 								appears.ActiveHeaderAppearance.MergeData( ref appearance, ref requestedProps );
 
-							if ( largeImages && AppearancePropFlags.Empty != requestedProps )
+							if ( largeImages && AppearancePropFlags.None != requestedProps )
 								this.ResolveHeaderAppearancePhase( phase, ref appearance, ref requestedProps, groupSettings, isEditing, isHotTracking, isActive, isSelected, false, isNavigationPaneHeader, roi, role );
 						}
 
 						if ( isSelected )
 						{
-							if ( appears.HasSelectedHeaderAppearance && AppearancePropFlags.Empty != requestedProps )
+							if ( appears.HasSelectedHeaderAppearance && AppearancePropFlags.None != requestedProps )
 								appears.SelectedHeaderAppearance.MergeData( ref appearance, ref requestedProps );
 
-							if ( largeImages && AppearancePropFlags.Empty != requestedProps )
+							if ( largeImages && AppearancePropFlags.None != requestedProps )
 								this.ResolveHeaderAppearancePhase( phase, ref appearance, ref requestedProps, groupSettings, isEditing, isHotTracking, isActive, isSelected, false, isNavigationPaneHeader, roi, role );
 						}
 
 						if ( isNavigationPaneHeader )
 						{
-							if (appears.HasNavigationPaneHeaderAppearance && AppearancePropFlags.Empty != requestedProps)
+							if (appears.HasNavigationPaneHeaderAppearance && AppearancePropFlags.None != requestedProps)
 								appears.NavigationPaneHeaderAppearance.MergeData(ref appearance, ref requestedProps);
 						}
 						else
 						{
-							if (appears.HasHeaderAppearance && AppearancePropFlags.Empty != requestedProps)
+							if (appears.HasHeaderAppearance && AppearancePropFlags.None != requestedProps)
 								appears.HeaderAppearance.MergeData(ref appearance, ref requestedProps);
 						}
 
 						// This closing small-image pass covers the control's plain header or
 						// navigation pane header appearance.
-						if ( largeImages && AppearancePropFlags.Empty != requestedProps )
+						if ( largeImages && AppearancePropFlags.None != requestedProps )
 							this.ResolveHeaderAppearancePhase( phase, ref appearance, ref requestedProps, groupSettings, isEditing, isHotTracking, isActive, isSelected, false, isNavigationPaneHeader, roi, role );
 
 
@@ -710,7 +708,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if (roi.UseStyleAfter)
 						StyleUtils.MergeAppearanceFromApplication(this.ExplorerBar, ref appearance, ref requestedProps, role, Infragistics.Win.AppStyling.RoleState.Normal);
 
-					if ( AppearancePropFlags.Empty != requestedProps )
+					if ( AppearancePropFlags.None != requestedProps )
 					{
 						// Defaults shared by all view styles apply before the style-specific ones,
 						// so they take precedence over them.
@@ -746,7 +744,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// appearances of the same settings fill gaps left by the large-image ones.
 					// Control and Final are excluded because Control does its own small-image pass
 					// per state and Final has no settings.
-					if (largeImages && AppearancePropFlags.Empty != requestedProps)
+					if (largeImages && AppearancePropFlags.None != requestedProps)
 						this.ResolveHeaderAppearancePhase(phase, ref appearance, ref requestedProps, settings, isEditing, isHotTracking, isActive, isSelected, false, isNavigationPaneHeader, roi, role);
 				}
 			}
@@ -784,29 +782,29 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			if (null != this.ExplorerBar && this.ExplorerBar.CurrentStyleSupportsScrollableGroups)
 				return;
 
-			Infragistics.Win.AppStyling.ResolutionOrderInfo order =  Infragistics.Win.AppStyling.StyleUtils.GetResolutionOrder( this.ExplorerBar );
+			Infragistics.Win.AppStyling.ResolutionOrderInfo order =  StyleUtils.GetResolutionOrder( this.ExplorerBar );
 
 
 			// Hot-track applies first, so its values beat the plain scroll button appearance.
-			if ( AppearancePropFlags.Empty != requestedProps && isHotTracking )
+			if ( AppearancePropFlags.None != requestedProps && isHotTracking )
 				this.ResolveScrollButtonAppearancePhase( ScrollButtonAppearanceResolutionPhase.HotTrack, ref appearance, ref requestedProps, this.Settings, isHotTracking, largeImages, order );
-			if ( AppearancePropFlags.Empty != requestedProps )
+			if ( AppearancePropFlags.None != requestedProps )
 				this.ResolveScrollButtonAppearancePhase( ScrollButtonAppearanceResolutionPhase.ScrollButton, ref appearance, ref requestedProps, this.Settings, isHotTracking, largeImages, order );
 
 			// Scroll buttons keep these properties only from the group's own hot-track and scroll
 			// button appearances. Clearing them here stops the Control, Header and Final phases
 			// from filling them in.
 			requestedProps &= ~ScrollButtonExcludedAppearanceProps;
-			if ( AppearancePropFlags.Empty != requestedProps && null != this.ExplorerBar )
+			if ( AppearancePropFlags.None != requestedProps && null != this.ExplorerBar )
 				this.ResolveScrollButtonAppearancePhase( ScrollButtonAppearanceResolutionPhase.Control, ref appearance, ref requestedProps, this.ExplorerBar.GroupSettings, isHotTracking, largeImages, order );
 			// Scroll buttons pick up the group's header appearance only in the toolbox style, and
 			// only after the control's settings have had their turn.
-			if ( AppearancePropFlags.Empty != requestedProps && null != this.ExplorerBar && this.ExplorerBar.IsToolboxStyle )
+			if ( AppearancePropFlags.None != requestedProps && null != this.ExplorerBar && this.ExplorerBar.IsToolboxStyle )
 				this.ResolveScrollButtonAppearancePhase( ScrollButtonAppearanceResolutionPhase.Header, ref appearance, ref requestedProps, this.Settings, isHotTracking, largeImages, order );
 
 			// Final receives null settings. Only application style and view-style defaults remain
 			// at this point.
-			if ( AppearancePropFlags.Empty != requestedProps )
+			if ( AppearancePropFlags.None != requestedProps )
 				this.ResolveScrollButtonAppearancePhase( ScrollButtonAppearanceResolutionPhase.Final, ref appearance, ref requestedProps, null, isHotTracking, largeImages, order );
 		}
 

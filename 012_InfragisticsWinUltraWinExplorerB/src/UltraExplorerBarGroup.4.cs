@@ -323,7 +323,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				phase == NavigationOverflowButtonAppearanceResolutionPhase.Selected ?
 				RoleState.Selected : RoleState.HotTrack;
 
-			StyleUtils.Role itemRole = resolveAsQuickCustomizeButton ? StyleUtils.Role.QuickCustomizeItemNavigationOverflowButton : StyleUtils.Role.ItemNavigationOverflowButton;
+			StyleUtils.Role itemRole = resolveAsQuickCustomizeButton ? StyleUtils.Role.NavigationOverflowQuickCustomizeButton : StyleUtils.Role.NavigationOverflowButton;
 
 			#endregion //Compute pertinent variables
 
@@ -590,11 +590,11 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				requestedProps &= ~AppearancePropFlags.FontName;
 			}
 
-			if ((requestedProps & AppearancePropFlags.FontSizeInPoints) == AppearancePropFlags.FontSizeInPoints &&
-				!appearance.HasPropertyBeenSet(AppearancePropFlags.FontSizeInPoints))
+			if ((requestedProps & AppearancePropFlags.FontSize) == AppearancePropFlags.FontSize &&
+				!appearance.HasPropertyBeenSet(AppearancePropFlags.FontSize))
 			{
 				appearance.FontData.SizeInPoints = 8f;
-				requestedProps &= ~AppearancePropFlags.FontSizeInPoints;
+				requestedProps &= ~AppearancePropFlags.FontSize;
 			}
 
 			if ((requestedProps & AppearancePropFlags.FontBold) == AppearancePropFlags.FontBold &&
@@ -680,7 +680,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColor, SystemColors.ControlLightLight);
 			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColor2, SystemColors.Control);
 			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColorDisabled, SystemColors.ControlLightLight);
-			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColor2Disabled, SystemColors.Control);
+			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColorDisabled2, SystemColors.Control);
 
 			if ((requestedProps & AppearancePropFlags.BackGradientStyle) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle))
 			{
@@ -697,17 +697,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColor, SystemColors.ControlLightLight);
 			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColor2, SystemColors.Control);
 			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColorDisabled, SystemColors.ControlLightLight);
-			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColor2Disabled, SystemColors.Control);
+			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColorDisabled2, SystemColors.Control);
 
 			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.ForeColor, SystemColors.ControlText);
 			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.ForeColorDisabled, SystemColors.GrayText);
-
-			// When no gradient style is set, the disabled border takes BackColor2, and otherwise
-			// BackColor. This reads whatever those colours hold at this point.
-			Color color = this.ExplorerBar != null && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle)
-				? appearance.BackColor2 : appearance.BackColor;
-
-			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BorderColorDisabled, color);
 
 			if ((requestedProps & AppearancePropFlags.BackGradientStyle) != 0 &&
 				!appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle))
@@ -733,15 +726,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColor, SystemColors.ControlLightLight);
 			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColor2, SystemColors.Control);
 			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColorDisabled, SystemColors.ControlLightLight);
-			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColor2Disabled, SystemColors.Control);
+			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BackColorDisabled2, SystemColors.Control);
 
 			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.ForeColor, SystemColors.ControlText);
 			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.ForeColorDisabled, SystemColors.GrayText);
-
-			Color color = this.ExplorerBar != null && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle)
-				? appearance.BackColor2 : appearance.BackColor;
-
-			UltraExplorerBarUtility.SetAppearanceColor(ref appearance, ref requestedProps, AppearancePropFlags.BorderColorDisabled, color);
 
 			if ((requestedProps & AppearancePropFlags.BackGradientStyle) != 0 &&
 				!appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle))

@@ -189,27 +189,27 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					requestedProps &= ~AppearancePropFlags.BackGradientStyle;
 				}
 
-				if ( 0 != ( requestedProps & AppearancePropFlags.FontData_Name )
-					&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontData_Name ) )
+				if ( 0 != ( requestedProps & AppearancePropFlags.FontName )
+					&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontName ) )
 				{
 					// These font values apply only when the name, size or bold setting was
 					// requested and not set on the appearance.
 					appearance.FontData.Name = "Arial";
-					requestedProps &= ~AppearancePropFlags.FontData_Name;
+					requestedProps &= ~AppearancePropFlags.FontName;
 				}
 
-				if ( 0 != ( requestedProps & AppearancePropFlags.FontData_SizeInPoints )
-					&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontData_SizeInPoints ) )
+				if ( 0 != ( requestedProps & AppearancePropFlags.FontSize )
+					&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontSize ) )
 				{
 					appearance.FontData.SizeInPoints = 13.0f;
-					requestedProps &= ~AppearancePropFlags.FontData_SizeInPoints;
+					requestedProps &= ~AppearancePropFlags.FontSize;
 				}
 
-				if ( 0 != ( requestedProps & AppearancePropFlags.FontData_Bold )
-					&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontData_Bold ) )
+				if ( 0 != ( requestedProps & AppearancePropFlags.FontBold )
+					&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontBold ) )
 				{
 					appearance.FontData.Bold = DefaultableBoolean.True;
-					requestedProps &= ~AppearancePropFlags.FontData_Bold;
+					requestedProps &= ~AppearancePropFlags.FontBold;
 				}
 			}
 			else
@@ -235,25 +235,25 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					requestedProps &= ~AppearancePropFlags.BackGradientStyle;
 				}
 
-				if ( 0 != ( requestedProps & AppearancePropFlags.FontData_Name )
-					&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontData_Name ) )
+				if ( 0 != ( requestedProps & AppearancePropFlags.FontName )
+					&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontName ) )
 				{
 					appearance.FontData.Name = "Tahoma";
-					requestedProps &= ~AppearancePropFlags.FontData_Name;
+					requestedProps &= ~AppearancePropFlags.FontName;
 				}
 
-				if ( 0 != ( requestedProps & AppearancePropFlags.FontData_SizeInPoints )
-					&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontData_SizeInPoints ) )
+				if ( 0 != ( requestedProps & AppearancePropFlags.FontSize )
+					&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontSize ) )
 				{
 					appearance.FontData.SizeInPoints = 8.25f;
-					requestedProps &= ~AppearancePropFlags.FontData_SizeInPoints;
+					requestedProps &= ~AppearancePropFlags.FontSize;
 				}
 
-				if ( 0 != ( requestedProps & AppearancePropFlags.FontData_Bold )
-					&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontData_Bold ) )
+				if ( 0 != ( requestedProps & AppearancePropFlags.FontBold )
+					&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontBold ) )
 				{
 					appearance.FontData.Bold = DefaultableBoolean.True;
-					requestedProps &= ~AppearancePropFlags.FontData_Bold;
+					requestedProps &= ~AppearancePropFlags.FontBold;
 				}
 
 				// Only ordinary Office 2003 headers get a hand cursor here; the navigation pane
@@ -698,25 +698,25 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				requestedProps &= ~AppearancePropFlags.BackGradientStyle;
 			}
 
-			if ( 0 != ( requestedProps & AppearancePropFlags.FontData_Name )
-				&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontData_Name ) )
+			if ( 0 != ( requestedProps & AppearancePropFlags.FontName )
+				&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontName ) )
 			{
 				appearance.FontData.Name = "Tahoma";
-				requestedProps &= ~AppearancePropFlags.FontData_Name;
+				requestedProps &= ~AppearancePropFlags.FontName;
 			}
 
-			if ( 0 != ( requestedProps & AppearancePropFlags.FontData_Bold )
-				&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontData_Bold ) )
+			if ( 0 != ( requestedProps & AppearancePropFlags.FontBold )
+				&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontBold ) )
 			{
 				appearance.FontData.Bold = DefaultableBoolean.True;
-				requestedProps &= ~AppearancePropFlags.FontData_Bold;
+				requestedProps &= ~AppearancePropFlags.FontBold;
 			}
 
-			if ( 0 != ( requestedProps & AppearancePropFlags.FontData_SizeInPoints )
-				&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontData_SizeInPoints ) )
+			if ( 0 != ( requestedProps & AppearancePropFlags.FontSize )
+				&& false == appearance.HasPropertyBeenSet( AppearancePropFlags.FontSize ) )
 			{
 				appearance.FontData.SizeInPoints = 8.0f;
-				requestedProps &= ~AppearancePropFlags.FontData_SizeInPoints;
+				requestedProps &= ~AppearancePropFlags.FontSize;
 			}
 		}
 

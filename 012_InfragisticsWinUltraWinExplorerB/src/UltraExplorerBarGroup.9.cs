@@ -45,7 +45,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if (explorerBar == null)
                     return null;
 
-                return Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
+                return UIAutomation.Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
             }
                         
             /// <see cref="FragmentUIAProviderStub.GetIsEnabled()"/>
@@ -191,7 +191,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if (explorerBar == null)
                     return null;
 
-                return Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
+                return UIAutomation.Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
             }
 
             /// <see cref="FragmentUIAProviderStub.GetIsEnabled()"/>
@@ -340,7 +340,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if (explorerBar == null)
                     return null;
 
-                return Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
+                return UIAutomation.Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
             }
 
             /// <see cref="FragmentUIAProviderStub.GetIsEnabled()"/>
@@ -474,7 +474,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if (explorerBar == null)
                     return null;
 
-                return Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
+                return UIAutomation.Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
             }
 
             /// <see cref="FragmentUIAProviderStub.GetIsEnabled()"/>

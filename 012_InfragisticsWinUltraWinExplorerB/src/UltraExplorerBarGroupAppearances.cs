@@ -377,7 +377,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					this.appearanceHolder = new AppearanceHolder( );
 					// Subscribing when the holder is created means changes made through the
 					// returned appearance are forwarded by OnSubObjectPropChanged.
-					this.appearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// The Collection is refreshed on every read because the object may have been
@@ -400,7 +400,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.appearanceHolder )
 					{
 						this.appearanceHolder = new AppearanceHolder( );
-						this.appearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -475,7 +475,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.activeAppearanceHolder )
 				{
 					this.activeAppearanceHolder = new AppearanceHolder( );
-					this.activeAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.activeAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.ExplorerBar )
@@ -492,7 +492,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.activeAppearanceHolder )
 					{
 						this.activeAppearanceHolder = new AppearanceHolder( );
-						this.activeAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.activeAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -555,7 +555,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.activeHeaderAppearanceHolder )
 				{
 					this.activeHeaderAppearanceHolder = new AppearanceHolder( );
-					this.activeHeaderAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.activeHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.ExplorerBar )
@@ -570,7 +570,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.activeHeaderAppearanceHolder )
 					{
 						this.activeHeaderAppearanceHolder = new AppearanceHolder( );
-						this.activeHeaderAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.activeHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -633,7 +633,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.editAppearanceHolder )
 				{
 					this.editAppearanceHolder = new AppearanceHolder( );
-					this.editAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.editAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.ExplorerBar )
@@ -648,7 +648,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.editAppearanceHolder )
 					{
 						this.editAppearanceHolder = new AppearanceHolder( );
-						this.editAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.editAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -711,7 +711,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.headerAppearanceHolder )
 				{
 					this.headerAppearanceHolder = new AppearanceHolder( );
-					this.headerAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.headerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.ExplorerBar )
@@ -726,7 +726,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.headerAppearanceHolder )
 					{
 						this.headerAppearanceHolder = new AppearanceHolder( );
-						this.headerAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.headerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -789,7 +789,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.headerHotTrackAppearanceHolder )
 				{
 					this.headerHotTrackAppearanceHolder = new AppearanceHolder( );
-					this.headerHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.headerHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.ExplorerBar )
@@ -804,7 +804,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.headerHotTrackAppearanceHolder )
 					{
 						this.headerHotTrackAppearanceHolder = new AppearanceHolder( );
-						this.headerHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.headerHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -867,7 +867,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.hotTrackAppearanceHolder )
 				{
 					this.hotTrackAppearanceHolder = new AppearanceHolder( );
-					this.hotTrackAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.hotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.ExplorerBar )
@@ -882,7 +882,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.hotTrackAppearanceHolder )
 					{
 						this.hotTrackAppearanceHolder = new AppearanceHolder( );
-						this.hotTrackAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.hotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -952,7 +952,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 {
                     this.navigationOverflowButtonAppearanceHolder = new AppearanceHolder();
                     this.navigationOverflowButtonAppearanceHolder.SubObjectPropChanged +=
-                        new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+                        new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (null != this.ExplorerBar)
@@ -969,7 +969,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.navigationOverflowButtonAppearanceHolder )
 					{
 						this.navigationOverflowButtonAppearanceHolder = new AppearanceHolder( );
-						this.navigationOverflowButtonAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.navigationOverflowButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -1043,7 +1043,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 {
                     this.navigationOverflowButtonHotTrackAppearanceHolder = new AppearanceHolder();
                     this.navigationOverflowButtonHotTrackAppearanceHolder.SubObjectPropChanged +=
-                        new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+                        new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (null != this.ExplorerBar)
@@ -1058,7 +1058,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.navigationOverflowButtonHotTrackAppearanceHolder )
 					{
 						this.navigationOverflowButtonHotTrackAppearanceHolder = new AppearanceHolder( );
-						this.navigationOverflowButtonHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.navigationOverflowButtonHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -1129,7 +1129,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 {
                     this.navigationOverflowButtonSelectedAppearanceHolder = new AppearanceHolder();
                     this.navigationOverflowButtonSelectedAppearanceHolder.SubObjectPropChanged +=
-                        new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+                        new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (null != this.ExplorerBar)
@@ -1144,7 +1144,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.navigationOverflowButtonSelectedAppearanceHolder )
 					{
 						this.navigationOverflowButtonSelectedAppearanceHolder = new AppearanceHolder( );
-						this.navigationOverflowButtonSelectedAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.navigationOverflowButtonSelectedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -1212,7 +1212,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 {
                     this.navigationPaneHeaderAppearanceHolder = new AppearanceHolder();
                     this.navigationPaneHeaderAppearanceHolder.SubObjectPropChanged +=
-                        new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+                        new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (null != this.ExplorerBar)
@@ -1227,7 +1227,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.navigationPaneHeaderAppearanceHolder )
 					{
 						this.navigationPaneHeaderAppearanceHolder = new AppearanceHolder( );
-						this.navigationPaneHeaderAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.navigationPaneHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -1300,7 +1300,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{
 					this.navigationPaneExpansionButtonAppearanceHolder = new AppearanceHolder();
 					this.navigationPaneExpansionButtonAppearanceHolder.SubObjectPropChanged +=
-						new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (null != this.ExplorerBar)
@@ -1315,7 +1315,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if (null == this.navigationPaneExpansionButtonAppearanceHolder)
 					{
 						this.navigationPaneExpansionButtonAppearanceHolder = new AppearanceHolder();
-						this.navigationPaneExpansionButtonAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						this.navigationPaneExpansionButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					if (null != this.ExplorerBar)
@@ -1384,7 +1384,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{
 					this.navigationPaneExpansionButtonHotTrackAppearanceHolder = new AppearanceHolder();
 					this.navigationPaneExpansionButtonHotTrackAppearanceHolder.SubObjectPropChanged +=
-						new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (null != this.ExplorerBar)
@@ -1399,7 +1399,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if (null == this.navigationPaneExpansionButtonHotTrackAppearanceHolder)
 					{
 						this.navigationPaneExpansionButtonHotTrackAppearanceHolder = new AppearanceHolder();
-						this.navigationPaneExpansionButtonHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						this.navigationPaneExpansionButtonHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					if (null != this.ExplorerBar)
@@ -1467,7 +1467,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{
 					this.navigationPaneCollapsedGroupAreaAppearanceHolder = new AppearanceHolder();
 					this.navigationPaneCollapsedGroupAreaAppearanceHolder.SubObjectPropChanged +=
-						new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (null != this.ExplorerBar)
@@ -1482,7 +1482,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if (null == this.navigationPaneCollapsedGroupAreaAppearanceHolder)
 					{
 						this.navigationPaneCollapsedGroupAreaAppearanceHolder = new AppearanceHolder();
-						this.navigationPaneCollapsedGroupAreaAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						this.navigationPaneCollapsedGroupAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					if (null != this.ExplorerBar)
@@ -1550,7 +1550,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{
 					this.navigationPaneCollapsedGroupAreaHotTrackAppearanceHolder = new AppearanceHolder();
 					this.navigationPaneCollapsedGroupAreaHotTrackAppearanceHolder.SubObjectPropChanged +=
-						new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (null != this.ExplorerBar)
@@ -1569,7 +1569,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if (null == this.navigationPaneCollapsedGroupAreaHotTrackAppearanceHolder)
 					{
 						this.navigationPaneCollapsedGroupAreaHotTrackAppearanceHolder = new AppearanceHolder();
-						this.navigationPaneCollapsedGroupAreaHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						this.navigationPaneCollapsedGroupAreaHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					if (null != this.ExplorerBar)
@@ -1636,7 +1636,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.selectedAppearanceHolder )
 				{
 					this.selectedAppearanceHolder = new AppearanceHolder( );
-					this.selectedAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.selectedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.ExplorerBar )
@@ -1651,7 +1651,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.selectedAppearanceHolder )
 					{
 						this.selectedAppearanceHolder = new AppearanceHolder( );
-						this.selectedAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.selectedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -1714,7 +1714,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.selectedHeaderAppearanceHolder )
 				{
 					this.selectedHeaderAppearanceHolder = new AppearanceHolder( );
-					this.selectedHeaderAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.selectedHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.ExplorerBar )
@@ -1729,7 +1729,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.selectedHeaderAppearanceHolder )
 					{
 						this.selectedHeaderAppearanceHolder = new AppearanceHolder( );
-						this.selectedHeaderAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.selectedHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -1792,7 +1792,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.scrollButtonAppearanceHolder )
 				{
 					this.scrollButtonAppearanceHolder = new AppearanceHolder( );
-					this.scrollButtonAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.scrollButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.ExplorerBar )
@@ -1807,7 +1807,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.scrollButtonAppearanceHolder )
 					{
 						this.scrollButtonAppearanceHolder = new AppearanceHolder( );
-						this.scrollButtonAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.scrollButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -1871,7 +1871,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.scrollButtonHotTrackAppearanceHolder )
 				{
 					this.scrollButtonHotTrackAppearanceHolder = new AppearanceHolder( );
-					this.scrollButtonHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.scrollButtonHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.ExplorerBar )
@@ -1886,7 +1886,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.scrollButtonHotTrackAppearanceHolder )
 					{
 						this.scrollButtonHotTrackAppearanceHolder = new AppearanceHolder( );
-						this.scrollButtonHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.scrollButtonHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -1950,7 +1950,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.itemAreaAppearanceHolder )
 				{
 					this.itemAreaAppearanceHolder = new AppearanceHolder( );
-					this.itemAreaAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.itemAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.ExplorerBar )
@@ -1967,7 +1967,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					if ( null == this.itemAreaAppearanceHolder )
 					{
 						this.itemAreaAppearanceHolder = new AppearanceHolder( );
-						this.itemAreaAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+						this.itemAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( null != this.ExplorerBar )
@@ -2171,43 +2171,43 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// Each call adds another subscription, so calling Initialize more than once on
 					// the same object attaches the handler again and one change would then be
 					// reported once per subscription.
-					this.appearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.activeAppearanceHolder )
 				{
 					this.activeAppearanceHolder.Collection = this.ExplorerBar.Appearances;
-					this.activeAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.activeAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.activeHeaderAppearanceHolder )
 				{
 					this.activeHeaderAppearanceHolder.Collection = this.ExplorerBar.Appearances;
-					this.activeHeaderAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.activeHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.editAppearanceHolder )
 				{
 					this.editAppearanceHolder.Collection = this.ExplorerBar.Appearances;
-					this.editAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.editAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.headerAppearanceHolder )
 				{
 					this.headerAppearanceHolder.Collection = this.ExplorerBar.Appearances;
-					this.headerAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.headerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.headerHotTrackAppearanceHolder )
 				{
 					this.headerHotTrackAppearanceHolder.Collection = this.ExplorerBar.Appearances;
-					this.headerHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.headerHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.hotTrackAppearanceHolder )
 				{
 					this.hotTrackAppearanceHolder.Collection = this.ExplorerBar.Appearances;
-					this.hotTrackAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.hotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
                 #region Paging
@@ -2218,28 +2218,28 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{ 
 					this.navigationOverflowButtonAppearanceHolder.Collection = this.ExplorerBar.Appearances;
                     this.navigationOverflowButtonAppearanceHolder.SubObjectPropChanged +=
-						new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (null != this.navigationOverflowButtonHotTrackAppearanceHolder)
 				{
 					this.navigationOverflowButtonHotTrackAppearanceHolder.Collection = this.ExplorerBar.Appearances;
 					this.navigationOverflowButtonHotTrackAppearanceHolder.SubObjectPropChanged +=
-						new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (null != this.navigationOverflowButtonSelectedAppearanceHolder)
 				{
 					this.navigationOverflowButtonSelectedAppearanceHolder.Collection = this.ExplorerBar.Appearances;
 					this.navigationOverflowButtonSelectedAppearanceHolder.SubObjectPropChanged +=
-						new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (null != this.navigationPaneHeaderAppearanceHolder)
 				{
 					this.navigationPaneHeaderAppearanceHolder.Collection = this.ExplorerBar.Appearances;
 					this.navigationPaneHeaderAppearanceHolder.SubObjectPropChanged +=
-						new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
                 #endregion //Paging
@@ -2251,28 +2251,28 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{
 					this.navigationPaneExpansionButtonAppearanceHolder.Collection = this.ExplorerBar.Appearances;
 					this.navigationPaneExpansionButtonAppearanceHolder.SubObjectPropChanged +=
-						new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (null != this.navigationPaneExpansionButtonHotTrackAppearanceHolder)
 				{
 					this.navigationPaneExpansionButtonHotTrackAppearanceHolder.Collection = this.ExplorerBar.Appearances;
 					this.navigationPaneExpansionButtonHotTrackAppearanceHolder.SubObjectPropChanged +=
-						new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (null != this.navigationPaneCollapsedGroupAreaAppearanceHolder)
 				{
 					this.navigationPaneCollapsedGroupAreaAppearanceHolder.Collection = this.ExplorerBar.Appearances;
 					this.navigationPaneCollapsedGroupAreaAppearanceHolder.SubObjectPropChanged +=
-						new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (null != this.navigationPaneCollapsedGroupAreaHotTrackAppearanceHolder)
 				{
 					this.navigationPaneCollapsedGroupAreaHotTrackAppearanceHolder.Collection = this.ExplorerBar.Appearances;
 					this.navigationPaneCollapsedGroupAreaHotTrackAppearanceHolder.SubObjectPropChanged +=
-						new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				#endregion Nav Pane Mode
@@ -2280,13 +2280,13 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null != this.selectedAppearanceHolder )
 				{
 					this.selectedAppearanceHolder.Collection = this.ExplorerBar.Appearances;
-					this.selectedAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.selectedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				if ( null != this.selectedHeaderAppearanceHolder )
 				{
 					this.selectedHeaderAppearanceHolder.Collection = this.ExplorerBar.Appearances;
-					this.selectedHeaderAppearanceHolder.SubObjectPropChanged += new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+					this.selectedHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 		}

@@ -213,7 +213,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 // Only explorer bar view style uses the theme, drawing the group header background
                 // inside the borders.
                 return XPThemes.Explorer.DrawBackground(
-                    ThemedExplorer.BackgroundType.GroupHeader,
+                    ThemedExplorer.BackgroundType.NormalGroupHeader,
                     ref drawParams,
                     this.RectInsideBorders,
                     drawParams.InvalidRect
@@ -395,8 +395,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
             get
             {
                 StyleUtils.Role role = this.IsNavigationPaneHeader
-                    ? StyleUtils.Role.ExplorerBarNavigationPaneGroupHeader
-                    : StyleUtils.Role.ExplorerBarGroupHeader;
+                    ? StyleUtils.Role.NavigationPaneHeader
+                    : StyleUtils.Role.GroupHeader;
 
                 return StyleUtils.GetRole(this.ExplorerBar, role);
             }
@@ -800,8 +800,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 graphics,
                 this.Group.Text,
                 excpectedHeaderFont,
-                DrawUtility.GetGdiDrawStringFlags(this),
-                this.Rect.Width).ToSize();
+                this.Rect.Width,
+                DrawUtility.GetGdiDrawStringFlags(this)).ToSize();
             // The cached graphics must be released on this path, since the method never returns
             // between getting and releasing it.
             DrawUtility.ReleaseCachedGraphics(graphics);

@@ -355,7 +355,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.appearancesSmall )
 				{
 					this.appearancesSmall = new UltraExplorerBarGroupAppearances( this );
-					this.appearancesSmall.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);                    
+					this.appearancesSmall.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);                    
 				}
 
 				return this.appearancesSmall;
@@ -389,7 +389,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.appearancesLarge )
 				{
 					this.appearancesLarge = new UltraExplorerBarGroupAppearances( this );
-					this.appearancesLarge.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearancesLarge.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.appearancesLarge;
@@ -533,7 +533,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// -1 on each side means not set; the resolved properties replace it with a
 					// per-style default.
 					this.itemAreaOuterMargins = new Margins( -1, -1, -1, -1, false );
-					this.itemAreaOuterMargins.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.itemAreaOuterMargins.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.itemAreaOuterMargins;
@@ -558,7 +558,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( null == this.itemAreaInnerMargins )
 				{
 					this.itemAreaInnerMargins = new Margins( -1, -1, -1, -1, false );
-					this.itemAreaInnerMargins.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.itemAreaInnerMargins.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.itemAreaInnerMargins;
@@ -1240,7 +1240,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// still holding the old Margins keeps its handler hook and its changes keep being
 			// forwarded from it.
 			this.itemAreaOuterMargins = new Margins( -1 , -1, -1, -1, false );
-			this.itemAreaOuterMargins.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			this.itemAreaOuterMargins.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 		
 			this.NotifyPropChange( PropertyIds.ItemAreaOuterMargins );
 		}
@@ -1254,7 +1254,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		public void ResetItemAreaInnerMargins()
 		{
 			this.itemAreaInnerMargins = new Margins( -1 , -1, -1, -1, false );
-			this.itemAreaInnerMargins.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			this.itemAreaInnerMargins.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 		
 			this.NotifyPropChange( PropertyIds.ItemAreaInnerMargins );
 		}

@@ -375,7 +375,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if (this.settings == null)
 				{
 					this.settings = new UltraExplorerBarItemSettings(this);
-					this.settings.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.settings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.settings;
@@ -1163,7 +1163,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					}
 				}
 
-				return this.imagePaddingSmall.Value;
+				return this.imagePaddingSmall;
 			}
 		}
 
@@ -1412,7 +1412,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				newItem.settings = this.settings.Clone();
 				// The new settings are hooked to the new item, so changes to them dirty the copy's
 				// layout and not this item's.
-				newItem.settings.SubObjectPropChanged += new PropChangeEventHandler(newItem.SubObjectPropChangeHandler);
+				newItem.settings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(newItem.SubObjectPropChangeHandler);
 			}
 
 			newItem.text = this.text;
@@ -1834,7 +1834,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			if (this.settings != null)
 			{
 				this.settings.Initialize(this);
-				this.settings.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.settings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 		}
 		#endregion Initialize
@@ -2241,7 +2241,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						// properties. The group phase never reads it.
 						if ( phase == ItemAppearanceResolutionPhase.Control && null != this.ExplorerBar )
 							UltraExplorerBarUtility.MergeAppearance( this.ExplorerBar.Appearance, ref appearance, ref requestedProps,
-								AppearancePropFlags.AllRenderingRelated | AppearancePropFlags.BackgroundImageRelated | AppearancePropFlags.ImageOverlayRelated | AppearancePropFlags.Cursor );
+								AppearancePropFlags.AllRender | AppearancePropFlags.AllImageBackgroundProps | AppearancePropFlags.Cursor );
 					}
 
 					break;
@@ -2280,13 +2280,13 @@ namespace Infragistics.Win.UltraWinExplorerBar
 								requestedProps &= ~AppearancePropFlags.Cursor;
 							}
 
-							if ( 0 != ( AppearancePropFlags.FontDataUnderline & requestedProps )
-								&& ! appearance.HasPropertyBeenSet( AppearancePropFlags.FontDataUnderline ) )
+							if ( 0 != ( AppearancePropFlags.FontUnderline & requestedProps )
+								&& ! appearance.HasPropertyBeenSet( AppearancePropFlags.FontUnderline ) )
 							{
 								appearance.FontData.Underline = DefaultableBoolean.False; 
 								// XOR clears the flag here only because the enclosing check has
 								// already confirmed that the flag is set.
-								requestedProps ^= AppearancePropFlags.FontDataUnderline;
+								requestedProps ^= AppearancePropFlags.FontUnderline;
 							}
 							
 						}
@@ -2308,7 +2308,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 									UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps,	AppearancePropFlags.BackColor, itemColor );
 									UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BorderColor, Infragistics.Shared.XPItemColor.HighlightBorder );
-									UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.OpaqueBackgroundOnly );
+									UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.Opaque );
 								}
 
 								if ( ownerExplorerBar.IsViewStyleOffice2003 && ! this.IsSeparatorStyle && ! this.IsLabelStyle )
@@ -2325,7 +2325,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 										UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BackColor, colorFrom );
 										UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps,	AppearancePropFlags.BackColor2, colorTo );
 										UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BorderColor, Office2003Colors.PopupMenuBorder );
-										UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps,	AppearancePropFlags.BackColorAlpha, Alpha.OpaqueBackgroundOnly );
+										UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps,	AppearancePropFlags.BackColorAlpha, Alpha.Opaque );
 
 										if ((AppearancePropFlags.BackGradientStyle & requestedProps) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle))
 										{
@@ -2333,11 +2333,11 @@ namespace Infragistics.Win.UltraWinExplorerBar
 											requestedProps &= ~AppearancePropFlags.BackGradientStyle;
 										}
 									}
-									else if ( 0 != ( AppearancePropFlags.FontDataUnderline & requestedProps )
-											&& ! appearance.HasPropertyBeenSet( AppearancePropFlags.FontDataUnderline ) )
+									else if ( 0 != ( AppearancePropFlags.FontUnderline & requestedProps )
+											&& ! appearance.HasPropertyBeenSet( AppearancePropFlags.FontUnderline ) )
 									{
 										appearance.FontData.Underline = DefaultableBoolean.True; 
-										requestedProps ^= AppearancePropFlags.FontDataUnderline;
+										requestedProps ^= AppearancePropFlags.FontUnderline;
 									}
                                     
 									if ( 0 != ( AppearancePropFlags.Cursor & requestedProps ) && ! appearance.HasPropertyBeenSet( AppearancePropFlags.Cursor ) )
@@ -2357,7 +2357,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 									UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps,	AppearancePropFlags.BackColor, itemColor );
 									UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BorderColor, VisualStudio2005ColorTable.Colors.ToolboxItemBorderColor );
-									UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.OpaqueBackgroundOnly );
+									UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.Opaque );
                                 }
 
 								if ( ownerExplorerBar.IsViewStyleOffice2007 && ! this.IsSeparatorStyle && ! this.IsLabelStyle )
@@ -2371,7 +2371,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 										UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BackColor, colorFrom );
 										UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BackColor2, colorTo );
 										UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BorderColor, Office2003Colors.PopupMenuBorder );
-										UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.OpaqueBackgroundOnly );
+										UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.Opaque );
 
 										if ((AppearancePropFlags.BackGradientStyle & requestedProps) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle))
 										{
@@ -2379,11 +2379,11 @@ namespace Infragistics.Win.UltraWinExplorerBar
 											requestedProps &= ~AppearancePropFlags.BackGradientStyle;
 										}
 									}
-									else if ( 0 != ( AppearancePropFlags.FontDataUnderline & requestedProps )
-											&& ! appearance.HasPropertyBeenSet( AppearancePropFlags.FontDataUnderline ) )
+									else if ( 0 != ( AppearancePropFlags.FontUnderline & requestedProps )
+											&& ! appearance.HasPropertyBeenSet( AppearancePropFlags.FontUnderline ) )
 									{
 										appearance.FontData.Underline = DefaultableBoolean.True; 
-										requestedProps ^= AppearancePropFlags.FontDataUnderline;
+										requestedProps ^= AppearancePropFlags.FontUnderline;
 									}
                                     
 									if ( 0 != ( AppearancePropFlags.Cursor & requestedProps ) && ! appearance.HasPropertyBeenSet( AppearancePropFlags.Cursor ) )
@@ -2418,10 +2418,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 								// The underline on hover is added only for enabled items, which
 								// matches the rule for the hand cursor above.
-								if ( this.SettingsResolved.Enabled && 0 != ( AppearancePropFlags.FontDataUnderline & requestedProps ) && ! appearance.HasPropertyBeenSet( AppearancePropFlags.FontDataUnderline ) )
+								if ( this.SettingsResolved.Enabled && 0 != ( AppearancePropFlags.FontUnderline & requestedProps ) && ! appearance.HasPropertyBeenSet( AppearancePropFlags.FontUnderline ) )
 								{ 
 									appearance.FontData.Underline = DefaultableBoolean.True; 
-									requestedProps ^= AppearancePropFlags.FontDataUnderline;
+									requestedProps ^= AppearancePropFlags.FontUnderline;
 								}
 							}
 						}
@@ -2437,12 +2437,12 @@ namespace Infragistics.Win.UltraWinExplorerBar
 								if ( isHotTracking )
 								{
 									UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BackColor, System.Drawing.SystemColors.Control );
-									UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.OpaqueBackgroundOnly );
+									UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.Opaque );
 								}
 								else
 								{
 									UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BackColor, System.Drawing.SystemColors.ControlLight );
-									UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.OpaqueBackgroundOnly );
+									UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.Opaque );
 								}
 							}
 							else if ( this.ExplorerBar.IsViewStyleXP )
@@ -2451,7 +2451,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 								{
 									UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BackColor, XPItemColor.HighlightStateToolPressed );
 									UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BorderColor, XPItemColor.HighlightBorder );
-									UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.OpaqueBackgroundOnly );
+									UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.Opaque );
 								}
 							}
 							else if ( this.ExplorerBar.IsViewStyleOffice2003 )
@@ -2461,7 +2461,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 									UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BackColor, Office2003Colors.PressedGradientLight );
 									UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps,	AppearancePropFlags.BackColor2, Office2003Colors.PressedGradientDark );
 									UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BorderColor, Office2003Colors.PopupMenuBorder );
-									UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.OpaqueBackgroundOnly );
+									UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.Opaque );
 
 									if ((AppearancePropFlags.BackGradientStyle & requestedProps) != 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle))
 									{
@@ -2601,14 +2601,14 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.Transparent );
 			}
 			else
-				UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.OpaqueBackgroundOnly );
+				UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.BackColorAlpha, Alpha.Opaque );
 
 			if ( ! appearance.HasPropertyBeenSet( AppearancePropFlags.ImageBackground ) )
 			{
 				UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.ImageBackgroundAlpha, Alpha.Transparent );
 			}
 			else
-				UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.ImageBackgroundAlpha, Alpha.OpaqueBackgroundOnly );
+				UltraExplorerBarUtility.SetAppearanceAlpha( ref appearance, ref requestedProps, AppearancePropFlags.ImageBackgroundAlpha, Alpha.Opaque );
 
 			UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.BorderColor2, SystemColors.Control );
 			UltraExplorerBarUtility.SetAppearanceColor( ref appearance, ref requestedProps, AppearancePropFlags.ForeColorDisabled, SystemColors.GrayText );
@@ -2708,10 +2708,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 			// In this theme, the size and font name are defaults for when no font is set. A font
 			// size of 8 points or a font name set anywhere earlier is kept.
-			if ( 0 != ( AppearancePropFlags.FontDataSizeInPoints & requestedProps ) && ! appearance.HasPropertyBeenSet( AppearancePropFlags.FontDataSizeInPoints  ) )
+			if ( 0 != ( AppearancePropFlags.FontSize & requestedProps ) && ! appearance.HasPropertyBeenSet( AppearancePropFlags.FontSize  ) )
 			{
 				appearance.FontData.SizeInPoints = 8.0f; 
-				requestedProps ^= AppearancePropFlags.FontDataSizeInPoints;
+				requestedProps ^= AppearancePropFlags.FontSize;
 			}
 
 			if ( 0 != ( AppearancePropFlags.FontName & requestedProps ) && ! appearance.HasPropertyBeenSet( AppearancePropFlags.FontName ) )

@@ -250,7 +250,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// The holder is created lazily on first read and subscribed at once, so
 					// changes made through the returned appearance are reported even before any
 					// value is assigned.
-					this.appearanceHolder = new Infragistics.Win.UltraWinExplorerBar.AppearanceHolder( );
+					this.appearanceHolder = new Infragistics.Win.AppearanceHolder( );
 					this.appearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
@@ -274,7 +274,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{
 					if ( null == this.appearanceHolder )
 					{
-						this.appearanceHolder = new Infragistics.Win.UltraWinExplorerBar.AppearanceHolder( );
+						this.appearanceHolder = new Infragistics.Win.AppearanceHolder( );
 						this.appearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					}
 
@@ -356,7 +356,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				// 
 				if ( null == this.activeAppearanceHolder )
 				{
-					this.activeAppearanceHolder = new Infragistics.Win.UltraWinExplorerBar.AppearanceHolder( );
+					this.activeAppearanceHolder = new Infragistics.Win.AppearanceHolder( );
 					this.activeAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
@@ -378,7 +378,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{
 					if ( null == this.activeAppearanceHolder )
 					{
-						this.activeAppearanceHolder = new Infragistics.Win.UltraWinExplorerBar.AppearanceHolder( );
+						this.activeAppearanceHolder = new Infragistics.Win.AppearanceHolder( );
 						this.activeAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					}
 
@@ -456,7 +456,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				// 
 				if ( null == this.editAppearanceHolder )
 				{
-					this.editAppearanceHolder = new Infragistics.Win.UltraWinExplorerBar.AppearanceHolder( );
+					this.editAppearanceHolder = new Infragistics.Win.AppearanceHolder( );
 					this.editAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
@@ -478,7 +478,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{
 					if ( null == this.editAppearanceHolder )
 					{
-						this.editAppearanceHolder = new Infragistics.Win.UltraWinExplorerBar.AppearanceHolder( );
+						this.editAppearanceHolder = new Infragistics.Win.AppearanceHolder( );
 						this.editAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					}
 
@@ -554,7 +554,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				// 
 				if ( null == this.hotTrackAppearanceHolder )
 				{
-					this.hotTrackAppearanceHolder = new Infragistics.Win.UltraWinExplorerBar.AppearanceHolder( );
+					this.hotTrackAppearanceHolder = new Infragistics.Win.AppearanceHolder( );
 					this.hotTrackAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
@@ -576,7 +576,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{
 					if ( null == this.hotTrackAppearanceHolder )
 					{
-						this.hotTrackAppearanceHolder = new Infragistics.Win.UltraWinExplorerBar.AppearanceHolder( );
+						this.hotTrackAppearanceHolder = new Infragistics.Win.AppearanceHolder( );
 						this.hotTrackAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					}
 
@@ -654,7 +654,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				// 
 				if ( null == this.checkedAppearanceHolder )
 				{
-					this.checkedAppearanceHolder = new Infragistics.Win.UltraWinExplorerBar.AppearanceHolder( );
+					this.checkedAppearanceHolder = new Infragistics.Win.AppearanceHolder( );
 					this.checkedAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
@@ -676,7 +676,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{
 					if ( null == this.checkedAppearanceHolder )
 					{
-						this.checkedAppearanceHolder = new Infragistics.Win.UltraWinExplorerBar.AppearanceHolder( );
+						this.checkedAppearanceHolder = new Infragistics.Win.AppearanceHolder( );
 						this.checkedAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					}
 

@@ -1068,7 +1068,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             /// <summary>
             /// Returns the current item in the enumeration
             /// </summary>
-            public new UltraExplorerBarItem Current {get {return (UltraExplorerBarItem)base.Current;}}
+            public new UltraExplorerBarItem Current {get {return (UltraExplorerBarItem)((System.Collections.IEnumerator)this).Current;}}
 			#endregion // Current
 			}
 	}

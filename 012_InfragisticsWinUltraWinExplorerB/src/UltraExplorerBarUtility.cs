@@ -15,6 +15,19 @@ namespace Infragistics.Win.UltraWinExplorerBar
     /// </summary>
     internal class UltraExplorerBarUtility
     {
+        /// <summary>
+        /// The appearance properties a group header resolves to lay out its text and image:
+        /// the font, the text alignment and the image with its alignment.
+        /// </summary>
+        internal static AppearancePropFlags HeaderRequestedAppearanceProps
+        {
+            get
+            {
+                return AppearancePropFlags.FontData | AppearancePropFlags.TextHAlign | AppearancePropFlags.TextVAlign |
+                    AppearancePropFlags.Image | AppearancePropFlags.ImageHAlign | AppearancePropFlags.ImageVAlign;
+            }
+        }
+
         internal static System.Drawing.Color XPHighlightLightColor
         {
             get
