@@ -318,48 +318,49 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 	#region UltraExplorerBarStyle
 	/// <summary>
-	/// The overall style of the UltraExplorerBar.
+	/// The overall style of the UltraExplorerBar. Designer code stores the number: 4 is the navigation pane.
 	/// </summary>
 	public enum UltraExplorerBarStyle
 	{
 		Default,
 		ExplorerBar,
 		Listbar,
-		OutlookNavigationPane,
 		Toolbox,
+		OutlookNavigationPane,
 		VisualStudio2005Toolbox,
 	}
 	#endregion // UltraExplorerBarStyle
 
 	#region UltraExplorerBarViewStyle
 	/// <summary>
-	/// The look of the UltraExplorerBar.
+	/// The look of the UltraExplorerBar, oldest first. Designer code stores the number.
 	/// </summary>
 	public enum UltraExplorerBarViewStyle
 	{
 		Default,
 		Office2000,
-		Office2003,
-		Office2007,
-		VisualStudio2005,
 		XP,
 		XPExplorerBar,
+		Office2003,
+		VisualStudio2005,
+		Office2007,
 	}
 	#endregion // UltraExplorerBarViewStyle
 
 	#region ScrollbarStyle
 	/// <summary>
-	/// When the scrollbar of the UltraExplorerBar is shown.
+	/// When the scrollbar of the UltraExplorerBar is shown. The default shows it as needed; an animation
+	/// holds the scrollbar shown or hidden under the names ScrollBarNeeded and DoNotShowScrollBar.
 	/// </summary>
 	public enum ScrollbarStyle
 	{
 		Default,
-		Automatic,
+		Automatic = Default,
+		Auto = Default,
 		Always,
 		Never,
-		Auto,
-		ScrollBarNeeded,
-		DoNotShowScrollBar,
+		ScrollBarNeeded = Always,
+		DoNotShowScrollBar = Never,
 	}
 	#endregion // ScrollbarStyle
 
@@ -379,12 +380,13 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 	#region StateButtonCheckStyle
 	/// <summary>
-	/// How the checked state of state button items is shared.
+	/// How the checked state of state button items is shared. The default follows the control's style
+	/// (within a group for toolbox styles, else within the control).
 	/// </summary>
 	public enum StateButtonCheckStyle
 	{
 		Default,
-		DefaultForControlStyle,
+		DefaultForControlStyle = Default,
 		ExclusiveWithinGroup,
 		ExclusiveWithinControl,
 	}

@@ -183,6 +183,17 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		}
 		#endregion // this[string]
 
+		#region TryGetValue
+		/// <summary>
+		/// Returns true and the group with the specified key when the collection holds one, else false and null.
+		/// </summary>
+		public bool TryGetValue( string key, out UltraExplorerBarGroup group )
+		{
+			group = this.Exists( key ) ? this[ key ] : null;
+			return group != null;
+		}
+		#endregion // TryGetValue
+
 		#region IsReadOnly
 
 		/// <summary>

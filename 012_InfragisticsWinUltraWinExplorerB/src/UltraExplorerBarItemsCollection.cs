@@ -237,7 +237,19 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				return this.GetItem( key ) as UltraExplorerBarItem;
 			}
 		}
+
 		#endregion // Item (by key)
+
+		#region TryGetValue
+		/// <summary>
+		/// Returns true and the item with the specified key when the collection holds one, else false and null.
+		/// </summary>
+		public bool TryGetValue( string key, out UltraExplorerBarItem item )
+		{
+			item = this.Exists( key ) ? this[ key ] : null;
+			return item != null;
+		}
+		#endregion // TryGetValue
 
         #region IsReadOnly
         /// <summary>
