@@ -1439,11 +1439,11 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                     //
 					if (value)
 					{
-						this.SpinWrapBehavior	= Infragistics.Win.UltraWinEditors.SpinWrapBehavior.WrapNormally;
+						this.SpinWrapBehavior	= Infragistics.Win.SpinWrapBehavior.WrapNormally;
 					}
 					else
 					{
-						this.SpinWrapBehavior	= Infragistics.Win.UltraWinEditors.SpinWrapBehavior.Restrict;
+						this.SpinWrapBehavior	= Infragistics.Win.SpinWrapBehavior.Restrict;
 					}
 
 					this.NotifyPropChange( PropertyIds.SpinWrap );
@@ -1461,8 +1461,8 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// </summary>
 		[LocalizedDescription("LD_UltraMaskedEdit_P_SpinWrapBehavior")]
 		[LocalizedCategory("LC_Behavior")]	
-		[DefaultValue(Infragistics.Win.UltraWinEditors.SpinWrapBehavior.Default)]
-		public Infragistics.Win.UltraWinEditors.SpinWrapBehavior SpinWrapBehavior
+		[DefaultValue(Infragistics.Win.SpinWrapBehavior.Default)]
+		public Infragistics.Win.SpinWrapBehavior SpinWrapBehavior
 		{
 			get
 			{
@@ -1546,7 +1546,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 						this, 
 						StyleUtils.CachedProperty.DisplayStyle,
 						AppStyling.StyleUtilities.ViewStyleToEditorDisplayStyle(this.ComponentRole),
-						this.DisplayStyle, EmbeddableElementDisplayStyle.Default, EmbeddableElementDisplayStyle.Windows);
+						this.DisplayStyle, EmbeddableElementDisplayStyle.Default, EmbeddableElementDisplayStyle.Standard);
 				}
 
 				return (EmbeddableElementDisplayStyle)value;
@@ -4529,14 +4529,14 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			{                            
 				// Only messages listed in the window message enumeration are inspected. All others
 				// go straight to the base procedure.
-				if (Enum.IsDefined(typeof(NativeWindowMethods.WindowMessages), msg.Msg))
+				if (Enum.IsDefined(typeof(Infragistics.Win.NativeWindowMethods.WindowMessages), msg.Msg))
 				{
-					NativeWindowMethods.WindowMessages wm = (NativeWindowMethods.WindowMessages)msg.Msg;
+					Infragistics.Win.NativeWindowMethods.WindowMessages wm = (Infragistics.Win.NativeWindowMethods.WindowMessages)msg.Msg;
 					switch (wm)
 					{
 						// No text is supplied here, so the message falls through to the default
 						// handling.
-						case NativeWindowMethods.WindowMessages.WM_GETTEXTLENGTH:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.WM_GETTEXTLENGTH:
 						{
 							// IntPtr.Zero is wparam (unused)
 							// IntPtr.Zeor is lparam (unused)
@@ -4548,7 +4548,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 							break;
 						}
 
-						case NativeWindowMethods.WindowMessages.WM_GETTEXT:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.WM_GETTEXT:
 						{
 							// wParam is max chars to write
 							
@@ -4558,7 +4558,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 							break;
 						}
 
-						case NativeWindowMethods.WindowMessages.EM_GETSEL:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_GETSEL:
 						{
 							// When the editor cannot select text, both offsets are reported as
 							// zero. The caller then sees an empty selection at the start.
@@ -4590,7 +4590,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 							return;
 						}
 
-						case NativeWindowMethods.WindowMessages.EM_SETSEL:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_SETSEL:
 						{
 							// The start parameter specifies the character position at which to begin the selection,
 							// The end parameter specifies the position of the first non-selected character
@@ -4635,7 +4635,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 							return;
 						}
 
-						case NativeWindowMethods.WindowMessages.WM_CLEAR:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.WM_CLEAR:
 						{
 							// Clearing the selected text deletes the selection. It does not put
 							// anything on the clipboard.
@@ -4643,7 +4643,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 							return;
 						}
 
-						case NativeWindowMethods.WindowMessages.EM_REPLACESEL:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_REPLACESEL:
 						{
 							// wParam - application-defined value. Not used.
 							// lParam - pointer to a string.
@@ -4658,7 +4658,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 							return;
 						}
 
-						case NativeWindowMethods.WindowMessages.EM_GETLINECOUNT:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_GETLINECOUNT:
 						{
 							// result is # of lines in the text
 							// we don't support multiline editing, so the result
@@ -4667,7 +4667,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 							return;
 						}
                         
-						case NativeWindowMethods.WindowMessages.EM_LINEINDEX:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_LINEINDEX:
 						{
 							// WPARAM (unused) - LParam specifies the zero-based line number.
 							
@@ -4691,7 +4691,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 							break;
 						}
                         
-						case NativeWindowMethods.WindowMessages.EM_LINELENGTH:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_LINELENGTH:
 						{
 							// WPARAM contains character index
 							// RETURN - the length in chars
@@ -4711,7 +4711,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 							break;
 						}
                         
-						case NativeWindowMethods.WindowMessages.EM_LINEFROMCHAR:
+						case Infragistics.Win.NativeWindowMethods.WindowMessages.EM_LINEFROMCHAR:
 						{
 							// result is the zero based index of the line number
 							msg.Result = new System.IntPtr(0);
@@ -4940,7 +4940,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// </summary>
 		/// <param name="touchProvider">The touch provider that was added or removed</param>
 		/// <param name="touchProviderListVersion">The version index corresponding to the time that the provider was added or removed.</param>
-		protected override void OnTouchProviderRegistrationChanged(Infragistics.Win.Touch.ITouchProvider touchProvider, int touchProviderListVersion)
+		protected internal override void OnTouchProviderRegistrationChanged(Infragistics.Win.Touch.ITouchProvider touchProvider, int touchProviderListVersion)
 		{
 			// Size is adjusted before editors are told about touch metrics on registration, and
 			// after on state change. The base handler runs between them in the latter case.
@@ -4962,7 +4962,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// Called when the enabled state of one or more touch providers is changed.
 		/// </summary>
 		/// <param name="invalidate">If true and a visual change is expected, invalidates the control</param>
-		protected override void OnTouchProviderStateChange(bool invalidate)
+		protected internal override void OnTouchProviderStateChange(bool invalidate)
 		{
 			bool touchRequested = Infragistics.Win.Touch.TouchProviderManager.AreTouchMetricsEnabled( this );
 
