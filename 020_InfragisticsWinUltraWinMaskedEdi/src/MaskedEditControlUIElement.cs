@@ -67,6 +67,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 			element.Rect = this.RectInsideBorders;
 			this.ChildElements.Add( element );
+
+			// The control edits all the time, so its editor stays in edit mode on this element.
+			if ( !maskedEdit.MaskEditor.IsInEditMode )
+				maskedEdit.MaskEditor.EnterEditMode( element );
 		}
 	}
 	#endregion // MaskedEditControlUIElement
@@ -86,6 +90,12 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		public MaskedEditEmbeddableEditorOwner( UltraMaskedEdit control ) : base( control )
 		{
 			this.control = control;
+		}
+
+		/// <summary>The control edits all the time.</summary>
+		public override bool IsEditorAlwaysInEditMode( EmbeddableEditorBase editor )
+		{
+			return true;
 		}
 
 		/// <summary>The value assigned to the control.</summary>
@@ -108,6 +118,18 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			displayMode = this.control.DisplayMode;
 			clipMode = this.control.ClipMode;
 			return true;
+		}
+
+		/// <summary>The smallest value the control takes.</summary>
+		public override object GetMinValue( object ownerContext )
+		{
+			return this.control.MinValue;
+		}
+
+		/// <summary>The largest value the control takes.</summary>
+		public override object GetMaxValue( object ownerContext )
+		{
+			return this.control.MaxValue;
 		}
 
 		/// <summary>The control's prompt character.</summary>
