@@ -9,6 +9,7 @@ internal class AssemblyRef
     public const string BaseResourceName = "Infragistics.Win.UltraWinListView.strings";
     internal const string AssemblyPrefix = "Fensarix";
     public const string Design = "Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
+    public const string System_Design = "System.Design, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a";
     internal const string BinderAssemblyName = "Fensarix.Win.UltraWinListView.v18.1";
     internal const string AssemblyName = "Fensarix.Win.UltraWinListView.v18.1";
     internal const string AssemblyProduct = "Fensarix.Win.UltraWinListView";

@@ -4,7 +4,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinListView;
-using Infragistics.Win.UltraWinListView.Metrics;
 using Infragistics.Win.UltraWinScrollBar;
 
 #endregion // Using directives

@@ -3,11 +3,7 @@
 using Infragistics.Win.Notifications;
 using Infragistics.Shared;
 using System.Drawing.Design;
-using Infragistics.Win.Editors;
 using System.Windows.Forms;
-using Infragistics.Win.AutoComplete;
-using Infragistics.Win.AutoComplete.Internal;
-using Infragistics.Win.InternalUtils_Classic;
 
 #endregion // Using directives
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinMaskedEdit;
 using System.Drawing;
 using Infragistics.Win.UltraWinScrollBar;
-using Infragistics.Win.UltraWinListView.Design;
 
 namespace Infragistics.Win.UltraWinListView
 {
@@ -326,7 +325,7 @@ namespace Infragistics.Win.UltraWinListView
 			return false;
 		}
 
-		protected override bool OnEditorBeforeEnterEditMode( EmbeddableEditorBase editor, EmbeddableUIElementBase element )
+		protected internal override bool OnEditorBeforeEnterEditMode( EmbeddableEditorBase editor, EmbeddableUIElementBase element )
 		{
 			UltraListViewItemUIElement itemElement = element.GetAncestor( typeof( UltraListViewItemUIElement ) ) as UltraListViewItemUIElement;
 

@@ -237,7 +237,7 @@ namespace Infragistics.Win.UltraWinListView
 
 		#region OnEditorBeforeEnterEditMode
 		
-		protected override bool OnEditorBeforeEnterEditMode(EmbeddableEditorBase editor, EmbeddableUIElementBase element)
+		protected internal override bool OnEditorBeforeEnterEditMode(EmbeddableEditorBase editor, EmbeddableUIElementBase element)
 		{
 			// don't allow entering edit mode in list view
 			return false;

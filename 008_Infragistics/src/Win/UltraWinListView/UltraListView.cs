@@ -13,10 +13,10 @@ namespace Infragistics.Win.UltraWinListView
     using System.ComponentModel;
     using System.Reflection;
     using System.Security.Permissions;
+    using System.ComponentModel.Design.Serialization;
 
     using Infragistics.Shared;
     using Infragistics.Shared.Serialization;
-    using Infragistics.Win.UltraWinListView.Design;
     using System.Runtime.Remoting.Messaging;
     using System.Drawing.Design;
     using System.Drawing.Drawing2D;
@@ -36,8 +36,8 @@ namespace Infragistics.Win.UltraWinListView
     [DefaultEvent("ItemActivated")]
     [LicenseProvider(typeof(UltraLicenseProvider))]
     [ToolboxBitmap(typeof(UltraListView), "ToolboxBitmaps.CLR2.UltraListView.png"), UltraLicense("UltraListView")]
-	[Designer("Infragistics.Win.UltraWinListView.Design.UltraListViewDesigner, " + AssemblyRef.Infragistics_Win_Design)]
-	[ DesignerSerializer( "Infragistics.Win.UltraWinListView.ListViewCodeDomSerializer, " + AssemblyRef.Infragistics_Win_Design, "System.ComponentModel.Design.Serialization.CodeDomSerializer, " + AssemblyRef.System_Design ) ]
+	[Designer("Infragistics.Win.UltraWinListView.Design.UltraListViewDesigner, " + AssemblyRef.Design)]
+	[ DesignerSerializer( "Infragistics.Win.UltraWinListView.ListViewCodeDomSerializer, " + AssemblyRef.Design, "System.ComponentModel.Design.Serialization.CodeDomSerializer, " + AssemblyRef.System_Design ) ]
     public class UltraListView : UltraControlBase,
                                  IUltraLicensedComponent, ISupportInitialize, IListViewDesignInfo, ISelectionManager, IValidatorClient,
                                  Infragistics.Win.Touch.IGestureConsumer,
@@ -5723,7 +5723,7 @@ namespace Infragistics.Win.UltraWinListView
         /// that can used in the app styling.
         /// </summary>
         /// <returns>New ListViewComponentRole object</returns>
-        protected override ComponentRole CreateComponentRole()
+        protected override Infragistics.Win.AppStyling.ComponentRole CreateComponentRole()
         {
             return new UltraListViewRole(this);
         }
@@ -5849,7 +5849,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// <summary>
 		/// Invoked when the registration of a touch provider has changed.
 		/// </summary>
-		protected override void OnTouchProviderRegistrationChanged(ITouchProvider touchProvider, int touchProviderListVersion)
+		protected internal override void OnTouchProviderRegistrationChanged(ITouchProvider touchProvider, int touchProviderListVersion)
 		{
 			this.DirtyEverything();
 
@@ -5861,7 +5861,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// <summary>
 		/// Invoked when the state of a touch provider has changed.
 		/// </summary>
-		protected override void OnTouchProviderStateChange(bool invalidate)
+		protected internal override void OnTouchProviderStateChange(bool invalidate)
 		{
 			this.DirtyEverything();
 
@@ -6127,7 +6127,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the GestureQueryStatus event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnGestureQueryStatus(GestureQueryStatusEventArgs e)
+		protected internal override void OnGestureQueryStatus(GestureQueryStatusEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.GestureQueryStatus))
 				base.OnGestureQueryStatus(e);
@@ -6137,7 +6137,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the GestureStarting event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnGestureStarting(GestureStartingEventArgs e)
+		protected internal override void OnGestureStarting(GestureStartingEventArgs e)
 		{
 			if (this.GesturesEnabledResolved && e.Gesture == Gesture.RectangularSelection)
 			{
@@ -6152,7 +6152,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the PanGesture event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnPanGesture(PanGestureEventArgs e)
+		protected internal override void OnPanGesture(PanGestureEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.PanGesture))
 				base.OnPanGesture(e);
@@ -6162,7 +6162,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the GestureCompleted event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnGestureCompleted(GestureCompletedEventArgs e)
+		protected internal override void OnGestureCompleted(GestureCompletedEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.GestureCompleted))
 				base.OnGestureCompleted(e);
@@ -6172,7 +6172,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the ZoomGesture event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnZoomGesture(ZoomGestureEventArgs e)
+		protected internal override void OnZoomGesture(ZoomGestureEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.ZoomGesture))
 				base.OnZoomGesture(e);
@@ -6182,7 +6182,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the RotateGesture event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnRotateGesture(RotateGestureEventArgs e)
+		protected internal override void OnRotateGesture(RotateGestureEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.RotateGesture))
 				base.OnRotateGesture(e);
@@ -6192,7 +6192,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the PressAndTapGesture event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnPressAndTapGesture(PressAndTapGestureEventArgs e)
+		protected internal override void OnPressAndTapGesture(PressAndTapGestureEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.PressAndTapGesture))
 				base.OnPressAndTapGesture(e);
@@ -6202,7 +6202,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the TwoFingerTapGesture event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnTwoFingerTapGesture(TwoFingerTapGestureEventArgs e)
+		protected internal override void OnTwoFingerTapGesture(TwoFingerTapGestureEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.TwoFingerTapGesture))
 				base.OnTwoFingerTapGesture(e);
@@ -6212,7 +6212,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the PressAndHoldGesture event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnPressAndHoldGesture(PressAndHoldGestureEventArgs e)
+		protected internal override void OnPressAndHoldGesture(PressAndHoldGestureEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.PressAndHoldGesture))
 				base.OnPressAndHoldGesture(e);

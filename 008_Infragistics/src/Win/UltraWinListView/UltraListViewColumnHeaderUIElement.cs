@@ -543,7 +543,7 @@ namespace Infragistics.Win.UltraWinListView
         #endregion //GetAdjustmentRange
 
         #region OnMouseDown
-        protected override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+        protected internal override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
         {			
                         
             // Clicking a header selects its column before the base handles the click, including
@@ -556,7 +556,7 @@ namespace Infragistics.Win.UltraWinListView
         #endregion //OnMouseDown
 
         #region OnDoubleClick
-        protected override void OnDoubleClick(bool adjustableArea)
+        protected internal override void OnDoubleClick(bool adjustableArea)
         {
             if (adjustableArea)
             {

@@ -133,7 +133,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// <summary>
 		/// Called on mouseenter.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			base.OnMouseEnter();
 
@@ -152,7 +152,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// <summary>
 		/// Called on mouseleave.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			// The flag is cleared before the base handler and the item element run, so both see
 			// the element as no longer hovered.

@@ -432,7 +432,7 @@ namespace Infragistics.Win.UltraWinListView
 				/// <summary>
 				/// Called on mousehover.
 				/// </summary>
-				protected override void OnMouseHover()
+				protected internal override void OnMouseHover()
 				{
 					base.OnMouseHover();
 					UltraListView listView = this.ListView;

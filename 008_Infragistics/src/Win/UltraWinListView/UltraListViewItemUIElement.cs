@@ -4,7 +4,6 @@ using System.Drawing;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.UltraWinListView.Design;
 
 namespace Infragistics.Win.UltraWinListView
 {
@@ -822,7 +821,7 @@ namespace Infragistics.Win.UltraWinListView
         /// <summary>
         /// Invoked when the mouse hovers over the element.
         /// </summary>
-        protected override void OnMouseHover()
+        protected internal override void OnMouseHover()
         {
             base.OnMouseHover();
 
@@ -858,7 +857,7 @@ namespace Infragistics.Win.UltraWinListView
         /// <summary>
         /// Invoked when the mouse first enters the bounds of the element.
         /// </summary>
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             base.OnMouseEnter();
 
@@ -875,7 +874,7 @@ namespace Infragistics.Win.UltraWinListView
         /// <summary>
         /// Invoked when the mouse leaves the bounds of the element.
         /// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
         {
 			// The flag is cleared before the base call and before the recheck, so the item is seen
 			// as no longer under the mouse.

@@ -564,7 +564,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// </summary>
 		/// <param name="key">Key to validate.</param>
 		/// <param name="ignoreObject">Object to ignore</param>
-		protected override void ValidateKeyDoesNotExist(string key, IKeyedSubObject ignoreObject)
+		protected internal override void ValidateKeyDoesNotExist(string key, IKeyedSubObject ignoreObject)
 		{
 			// The base check is used unless empty keys may repeat while duplicate non-empty keys
 			// are still forbidden.

@@ -162,7 +162,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// <param name="glyphType">The type of glyph being drawn.</param>
 		/// <param name="glyphInfo">The GlyphInfo object.</param>
 		/// <returns>True if glyphInfo has been set to a valid value.</returns>
-		protected override bool GetGlyphInfo(GlyphType glyphType, out GlyphInfoBase glyphInfo)
+		public override bool GetGlyphInfo(GlyphType glyphType, out GlyphInfoBase glyphInfo)
 		{
 			ComponentRole role = this.ComponentRole;
 
