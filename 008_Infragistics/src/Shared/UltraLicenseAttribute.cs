@@ -49,7 +49,7 @@ namespace Infragistics.Shared
 			"52" + verCodeWPStr,						//License
 			new Guid("B61E6CFB-CDE6-4E42-9164-0FBCBAA8A7A9"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -58,7 +58,7 @@ namespace Infragistics.Shared
 			"52" + verCodeWPStr,						//License
 			new Guid("0D4F3CEC-1B84-4990-990B-8A4B8159A8B5"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -67,7 +67,7 @@ namespace Infragistics.Shared
 			"52" + verCodeWPStr,						//License
 			new Guid("FF3F5058-C056-4108-A51A-C46E7473A380"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -76,7 +76,7 @@ namespace Infragistics.Shared
 			"91" + verCodeStr,							//License
 			new Guid("B61E6CFB-CDE6-4E42-9164-0FBCBAA8A7A9"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -85,7 +85,7 @@ namespace Infragistics.Shared
 			"91" + verCodeStr,							//License
 			new Guid("0D4F3CEC-1B84-4990-990B-8A4B8159A8B5"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -94,7 +94,7 @@ namespace Infragistics.Shared
 			"91" + verCodeStr,							//License
 			new Guid("FF3F5058-C056-4108-A51A-C46E7473A380"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 
@@ -106,7 +106,7 @@ namespace Infragistics.Shared
 			"53" + verCodeWPStr,						//License
 			new Guid("FCF31B8B-A325-4C88-9D25-889697B7902C"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -115,7 +115,7 @@ namespace Infragistics.Shared
 			"53" + verCodeWPStr,						//License
 			new Guid("5DEBFEDC-01EA-40c5-8E82-1BC473248E95"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -124,7 +124,7 @@ namespace Infragistics.Shared
 			"53" + verCodeWPStr,						//License
 			new Guid("1A49E383-3A27-4f13-BCEB-7D07AA077E01"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -133,7 +133,7 @@ namespace Infragistics.Shared
 			"92" + verCodeStr,							//License
 			new Guid("FCF31B8B-A325-4C88-9D25-889697B7902C"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -142,7 +142,7 @@ namespace Infragistics.Shared
 			"92" + verCodeStr,							//License
 			new Guid("5DEBFEDC-01EA-40c5-8E82-1BC473248E95"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -151,7 +151,7 @@ namespace Infragistics.Shared
 			"92" + verCodeStr,							//License
 			new Guid("1A49E383-3A27-4f13-BCEB-7D07AA077E01"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 
@@ -163,7 +163,7 @@ namespace Infragistics.Shared
 			"54" + verCodeWPStr,						//License
 			new Guid("65FF9BF3-D092-44AE-8DF9-7538186926DD"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -172,7 +172,7 @@ namespace Infragistics.Shared
 			"54" + verCodeWPStr,						//License
 			new Guid("99BEC9DA-FA15-4a26-8095-EC3CF1DEFA2A"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -181,7 +181,7 @@ namespace Infragistics.Shared
 			"54" + verCodeWPStr,						//License
 			new Guid("0EAA6A3D-8E4F-40DA-9876-6BFAC3C9659D"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -190,7 +190,7 @@ namespace Infragistics.Shared
 			"93" + verCodeStr,							//License
 			new Guid("65FF9BF3-D092-44AE-8DF9-7538186926DD"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -199,7 +199,7 @@ namespace Infragistics.Shared
 			"93" + verCodeStr,							//License
 			new Guid("99BEC9DA-FA15-4a26-8095-EC3CF1DEFA2A"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -208,7 +208,7 @@ namespace Infragistics.Shared
 			"93" + verCodeStr,							//License
 			new Guid("0EAA6A3D-8E4F-40DA-9876-6BFAC3C9659D"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 
@@ -220,7 +220,7 @@ namespace Infragistics.Shared
 			"28" + verCodeWPStr,						//License
 			new Guid("39AE5830-084D-4b09-9C1F-57D29568324A"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -229,7 +229,7 @@ namespace Infragistics.Shared
 			"28" + verCodeWPStr,						//License
 			new Guid("58C891AB-DD19-447f-A216-ACCC66E89C5D"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -238,7 +238,7 @@ namespace Infragistics.Shared
 			"28" + verCodeWPStr,						//License
 			new Guid("BDA9BEE1-767F-4AB3-8BA2-A33CC3164FE4"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -247,7 +247,7 @@ namespace Infragistics.Shared
 			"48" + verCodeStr,							//License
 			new Guid("39AE5830-084D-4b09-9C1F-57D29568324A"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -256,7 +256,7 @@ namespace Infragistics.Shared
 			"48" + verCodeStr,							//License
 			new Guid("58C891AB-DD19-447f-A216-ACCC66E89C5D"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -265,7 +265,7 @@ namespace Infragistics.Shared
 			"48" + verCodeStr,							//License
 			new Guid("BDA9BEE1-767F-4AB3-8BA2-A33CC3164FE4"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 
@@ -277,7 +277,7 @@ namespace Infragistics.Shared
 			"57" + verCodeWPStr,						//License
 			new Guid("EC1C0DCF-1A52-4AE9-9CDC-CB3A9501AFDD"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -286,7 +286,7 @@ namespace Infragistics.Shared
 			"57" + verCodeWPStr,						//License
 			new Guid("1F5E9CDC-67B7-456c-AF35-9D79D498BA0A"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -295,7 +295,7 @@ namespace Infragistics.Shared
 			"57" + verCodeWPStr,						//License
 			new Guid("54AF595E-C8B0-4a16-8CA0-B9E936A8231F"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -304,7 +304,7 @@ namespace Infragistics.Shared
 			"95" + verCodeStr,							//License
 			new Guid("EC1C0DCF-1A52-4AE9-9CDC-CB3A9501AFDD"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -313,7 +313,7 @@ namespace Infragistics.Shared
 			"95" + verCodeStr,							//License
 			new Guid("1F5E9CDC-67B7-456c-AF35-9D79D498BA0A"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
 			),
 			new UltraProductInfo(
@@ -322,7 +322,7 @@ namespace Infragistics.Shared
 			"95" + verCodeStr,							//License
 			new Guid("54AF595E-C8B0-4a16-8CA0-B9E936A8231F"),	//Guid
 			true,										//Ultimate
-            ProductType.Regular,
+            ProductType.WinFormsComponent,
             major, minor
             )
 		};

@@ -27,6 +27,7 @@ namespace Infragistics.Win.UltraWinListView
     using Infragistics.Win.UltraWinListView.Serialization;
     using Infragistics.Win.Touch;
     using Infragistics.Win.Notifications;
+    using Infragistics.Win.AppStyling;
     #endregion Namespaces
 
     /// <summary>

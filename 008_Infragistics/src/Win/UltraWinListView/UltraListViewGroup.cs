@@ -1038,28 +1038,28 @@ namespace Infragistics.Win.UltraWinListView
 		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			if ( this.ShouldSerializeAppearance() )
-				info.SerializeProperty("Appearance", this.appearanceHolder);
+				Utils.SerializeProperty(info, "Appearance", this.appearanceHolder);
 
 			if ( this.ShouldSerializeEnabled() )
-				info.SerializeProperty("Enabled", this.Enabled);
+				Utils.SerializeProperty(info, "Enabled", this.Enabled);
 
 			if ( this.ShouldSerializeHeaderVisible() )
-				info.SerializeProperty("HeaderVisible", this.HeaderVisible);
+				Utils.SerializeProperty(info, "HeaderVisible", this.HeaderVisible);
 
 			if ( this.ShouldSerializeHeaderMargins() )
-				info.SerializeProperty("HeaderMargins", this.HeaderMargins);
+				Utils.SerializeProperty(info, "HeaderMargins", this.HeaderMargins);
 
 			if ( this.ShouldSerializeText() )
-				info.SerializeProperty("Text", this.Text);
+				Utils.SerializeProperty(info, "Text", this.Text);
 
 			if (this.ShouldSerializeVisible())
-				info.SerializeProperty("Visible", this.Visible);
+				Utils.SerializeProperty(info, "Visible", this.Visible);
 
 			if (this.ShouldSerializeNotificationBadgeText())
-				info.SerializeProperty("NotificationBadgeText", this.NotificationBadgeText);
+				Utils.SerializeProperty(info, "NotificationBadgeText", this.NotificationBadgeText);
 
 			if (this.ShouldSerializeNotificationBadgeSettings())
-				info.SerializeProperty("NotificationBadgeSettings", this.notificationBadgeSettings);
+				Utils.SerializeProperty(info, "NotificationBadgeSettings", this.notificationBadgeSettings);
 		}
 
 		/// <summary>
@@ -1083,39 +1083,39 @@ namespace Infragistics.Win.UltraWinListView
 					case "Appearance":
 						// The appearance holder is not hooked here; OnDeserialization attaches the
 						// handler after the object graph is complete.
-						this.appearanceHolder = (AppearanceHolder)entry.DeserializeProperty(typeof(AppearanceHolder), this.appearanceHolder);
+						this.appearanceHolder = (AppearanceHolder)Utils.DeserializeProperty(entry, typeof(AppearanceHolder), this.appearanceHolder);
 						break;
 
 					case "Enabled":
-						this.enabled = (bool)entry.DeserializeProperty(typeof(bool), enabled);
+						this.enabled = (bool)Utils.DeserializeProperty(entry, typeof(bool), enabled);
 						break;
 
 					case "HeaderVisible":
-						this.headerVisible = (bool)entry.DeserializeProperty(typeof(bool), this.headerVisible);
+						this.headerVisible = (bool)Utils.DeserializeProperty(entry, typeof(bool), this.headerVisible);
 						break;
 
 					case "HeaderMargins":
-						this.headerMargins = (Margins)entry.DeserializeProperty(typeof(Margins), this.headerMargins);
+						this.headerMargins = (Margins)Utils.DeserializeProperty(entry, typeof(Margins), this.headerMargins);
 						break;
 						
 					case "Text":
-						this.text = (string)entry.DeserializeProperty(typeof(string), this.text);
+						this.text = (string)Utils.DeserializeProperty(entry, typeof(string), this.text);
 						break;
 
 					case "Visible":
-						this.visible = (bool)entry.DeserializeProperty(typeof(bool), this.visible);
+						this.visible = (bool)Utils.DeserializeProperty(entry, typeof(bool), this.visible);
 						break;
 					
 					// Notification Badge
 					case "NotificationBadgeText":
-						this.notificationBadgeText = (string)entry.DeserializeProperty(typeof(string), this.notificationBadgeText);
+						this.notificationBadgeText = (string)Utils.DeserializeProperty(entry, typeof(string), this.notificationBadgeText);
 						break;
 
 					// Notification Badge
 					case "NotificationBadgeSettings":
 						// Assigns through the property, so badge settings get their change handler
 						// right away, unlike appearance and margins.
-						this.NotificationBadgeSettings = (NotificationBadgeSettings)entry.DeserializeProperty(typeof(NotificationBadgeSettings), this.notificationBadgeSettings);
+						this.NotificationBadgeSettings = (NotificationBadgeSettings)Utils.DeserializeProperty(entry, typeof(NotificationBadgeSettings), this.notificationBadgeSettings);
 						break;
 				}
 			}

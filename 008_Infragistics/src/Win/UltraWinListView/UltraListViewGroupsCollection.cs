@@ -31,7 +31,7 @@ namespace Infragistics.Win.UltraWinListView
 			/// </summary>
 			public UltraListViewGroup Current
 			{
-				get { return (UltraListViewGroup)base.Current; }
+				get { return (UltraListViewGroup)((System.Collections.IEnumerator)this).Current; }
 			}
 		}
 

@@ -378,7 +378,7 @@ namespace Infragistics.Win.UltraWinListView
 			/// </summary>
 			public UltraListViewItem Current
 			{
-				get { return (UltraListViewItem)base.Current; }
+				get { return (UltraListViewItem)((System.Collections.IEnumerator)this).Current; }
 			}
 			#endregion Current
 		}

@@ -214,7 +214,7 @@ namespace Infragistics.Win.UltraWinListView
 			/// </summary>
 			public UltraListViewItemBase Current
 			{
-				get { return (UltraListViewItemBase)base.Current; }
+				get { return (UltraListViewItemBase)((System.Collections.IEnumerator)this).Current; }
 			}
 			#endregion Current
 		}
