@@ -575,7 +575,7 @@ namespace Infragistics.Win.UltraWinListView
 			{
 				if ( MouseButtons.None == System.Windows.Forms.Control.MouseButtons )
 				{
-					if ( this.IsEnabled( item ) && Utilities.IsControlOnActiveForm( listView ) )
+					if ( this.IsEnabled( item ) && Infragistics.Win.Utilities.IsControlOnActiveForm( listView ) )
 						return true;
 				}
 			}

@@ -312,7 +312,7 @@ namespace Infragistics.Win.UltraWinListView
 
 				if ( null == this.keyboardSearchTimer )
 				{
-				    this.keyboardSearchTimer = Utilities.CreateTimer( );
+				    this.keyboardSearchTimer = Infragistics.Win.Utilities.CreateTimer( );
 
 					this.keyboardSearchTimer.Interval = keyboardSearchInterval;
 					this.keyboardSearchTimer.Tick += new System.EventHandler( this.OnKeyboardTimerTick );
@@ -3169,7 +3169,7 @@ namespace Infragistics.Win.UltraWinListView
 			if ( 0 != ( requestedProps & flag ) &&
 				false == appearance.HasPropertyBeenSet( flag ) )
 			{
-                if ( Utilities.IsHighContrast )
+                if ( Infragistics.Win.Utilities.IsHighContrast )
                     appearance.BackColor = SystemColors.Control;
                 else
                 {
@@ -3199,7 +3199,7 @@ namespace Infragistics.Win.UltraWinListView
 				if ( 0 != ( requestedProps & flag ) &&
 					false == appearance.HasPropertyBeenSet( flag ) )
 				{
-                    appearance.BackGradientStyle = Utilities.IsHighContrast 
+                    appearance.BackGradientStyle = Infragistics.Win.Utilities.IsHighContrast 
                         ? GradientStyle.None : GradientStyle.Vertical;
 					requestedProps &= ~flag;
 				}
@@ -6722,7 +6722,7 @@ namespace Infragistics.Win.UltraWinListView
 
                 if ( null == this.timer )
                 {
-                    this.timer = Utilities.CreateTimer( );
+                    this.timer = Infragistics.Win.Utilities.CreateTimer( );
                     this.timer.Interval = SystemInformation.DoubleClickTime + 100;
                     this.timer.Tick += new EventHandler(this.timer_Tick);
                 }

@@ -2449,7 +2449,7 @@ namespace Infragistics.Win.UltraWinListView {
 						System.Windows.Forms.Control ctrlContainer = grid.EditorControlContainer;
 						Component component = null;
 						if ( null != ctrlContainer )
-							component = Utilities.FindContainedComponentByName( ctrlContainer, this.editorComponentName );
+							component = Infragistics.Win.Utilities.FindContainedComponentByName( ctrlContainer, this.editorComponentName );
 
 						// A found component is kept only if it provides an embeddable editor. The
 						// name is then cleared whether or not the lookup found a match, so the

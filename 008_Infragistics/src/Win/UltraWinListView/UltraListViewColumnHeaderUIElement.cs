@@ -747,7 +747,7 @@ namespace Infragistics.Win.UltraWinListView
 
                 Rectangle visibleRect = controlElement.RectInsideBorders;
 
-                return Rectangle.Intersect(invalidRect, Utilities.GetRectangleForZoomFactor(visibleRect, zoomFactor, false));
+                return Rectangle.Intersect(invalidRect, Infragistics.Win.Utilities.GetRectangleForZoomFactor(visibleRect, zoomFactor, false));
             }
 
             return base.IntersectInvalidRect(invalidRect, rightToLeftOffset, zoomFactor);

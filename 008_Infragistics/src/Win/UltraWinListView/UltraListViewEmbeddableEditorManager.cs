@@ -140,7 +140,7 @@ namespace Infragistics.Win.UltraWinListView
 					// An older timer is disposed first so that only one tick can ever call
 					// BeginEdit.
 					this.DestroyEditModeTimer( );
-					this.editModeTimer = Utilities.CreateTimer( );
+					this.editModeTimer = Infragistics.Win.Utilities.CreateTimer( );
 					// Waiting one system double-click interval lets a double click arrive and
 					// cancel the edit before the editor opens.
 					this.editModeTimer.Interval = SystemInformation.DoubleClickTime;
