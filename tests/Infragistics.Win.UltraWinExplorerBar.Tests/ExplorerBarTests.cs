@@ -55,5 +55,90 @@ namespace Infragistics.Win.UltraWinExplorerBar.Tests
 				Assert.Equal( new[] { controller }, changed );
 			}
 		}
+			// The settings dialog's page list: state buttons in two groups, one page checked at a time.
+		[Fact]
+		public void CheckingAStateButtonUnchecksTheOneCheckedInAnotherGroupAndRaisesCheckStateChanged()
+		{
+			using ( Form form = ShowExplorerBar( out UltraExplorerBar explorerBar ) )
+			{
+				explorerBar.Style = (UltraExplorerBarStyle)1;
+				explorerBar.ItemSettings.Style = (ItemStyle)2;
+				explorerBar.StateButtonCheckStyle = (StateButtonCheckStyle)2;
+				UltraExplorerBarItem general = explorerBar.Groups.Add( "Program", "Program" ).Items.Add( "General", "General" );
+				UltraExplorerBarItem paths = explorerBar.Groups.Add( "Files", "Files" ).Items.Add( "Paths", "Paths" );
+
+				List<UltraExplorerBarItem> changed = new List<UltraExplorerBarItem>();
+				explorerBar.ItemCheckStateChanged += ( sender, e ) => changed.Add( e.Item );
+
+				general.Checked = true;
+				paths.Checked = true;
+
+				Assert.Equal( StateButtonCheckStyle.ExclusiveWithinControl, explorerBar.StateButtonCheckStyle );
+				Assert.True( paths.Checked );
+				Assert.False( general.Checked );
+				Assert.Contains( general, changed );
+				Assert.Contains( paths, changed );
+			}
+		}
+
+		// With the default check style a toolbox keeps one checked state button per group.
+		[Fact]
+		public void InAToolboxTheDefaultCheckStyleKeepsOneCheckedItemPerGroup()
+		{
+			using ( Form form = ShowExplorerBar( out UltraExplorerBar explorerBar ) )
+			{
+				explorerBar.Style = UltraExplorerBarStyle.Toolbox;
+				explorerBar.ItemSettings.Style = ItemStyle.StateButton;
+				UltraExplorerBarGroup tools = explorerBar.Groups.Add( "Tools", "Tools" );
+				UltraExplorerBarItem drill = tools.Items.Add( "Drill", "Drill" );
+				UltraExplorerBarItem mill = tools.Items.Add( "Mill", "Mill" );
+				UltraExplorerBarItem lathe = explorerBar.Groups.Add( "Turning", "Turning" ).Items.Add( "Lathe", "Lathe" );
+
+				drill.Checked = true;
+				lathe.Checked = true;
+				Assert.True( drill.Checked );
+
+				mill.Checked = true;
+				Assert.False( drill.Checked );
+				Assert.True( lathe.Checked );
+			}
+		}
+
+		[Fact]
+		public void DisablingTheBeforeEventsSilencesActiveItemChangingButNotActiveItemChanged()
+		{
+			using ( Form form = ShowExplorerBar( out UltraExplorerBar explorerBar ) )
+			{
+				UltraExplorerBarItem item = explorerBar.Groups.Add( "BaseData", "Base data" ).Items.Add( "CMD_Machine", "Machine" );
+				int changing = 0, changed = 0;
+				explorerBar.ActiveItemChanging += ( sender, e ) => changing++;
+				explorerBar.ActiveItemChanged += ( sender, e ) => changed++;
+
+				explorerBar.EventManager.SetEnabled( UltraExplorerBarEventGroups.BeforeEvents, false );
+				explorerBar.ActiveItem = item;
+
+				Assert.Equal( 0, changing );
+				Assert.Equal( 1, changed );
+				Assert.False( explorerBar.EventManager.IsEnabled( UltraExplorerBarEventIds.ActiveItemChanging ) );
+				Assert.True( explorerBar.EventManager.IsEnabled( UltraExplorerBarEventIds.ActiveItemChanged ) );
+			}
+		}
+
+		[Fact]
+		public void CancellingActiveItemChangingKeepsTheActiveItem()
+		{
+			using ( Form form = ShowExplorerBar( out UltraExplorerBar explorerBar ) )
+			{
+				UltraExplorerBarGroup group = explorerBar.Groups.Add( "BaseData", "Base data" );
+				UltraExplorerBarItem machine = group.Items.Add( "CMD_Machine", "Machine" );
+				UltraExplorerBarItem controller = group.Items.Add( "CMD_Controller", "Controller" );
+				explorerBar.ActiveItem = machine;
+
+				explorerBar.ActiveItemChanging += ( sender, e ) => e.Cancel = true;
+				explorerBar.ActiveItem = controller;
+
+				Assert.Same( machine, explorerBar.ActiveItem );
+			}
+		}
 	}
 }
