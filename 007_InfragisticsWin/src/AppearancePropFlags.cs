@@ -63,6 +63,12 @@ namespace Infragistics.Win
 		FontSizeDelta = 274877906944L,
 		FontVariantPositionAdjusted = 549755813888L,
 		ForceApplyResolvedProps = 1099511627776L,
-		ActiveAppearance = 2199023255552L
+		ActiveAppearance = 2199023255552L,
+		// Request bits the list view (008) carries through its own appearance phases.
+		LogicalByVal = 4398046511104L,
+		BuildinUIProvidePropsOnly = 8796093022208L,
+		CustomItemSelection = 17592186044416L,
+		TextOrientation = 35184372088832L,
+		CheckedImage = 70368744177664L
 	}
 }

@@ -43,7 +43,7 @@ namespace Infragistics.Win.UltraWinListView
                 if (this.headerTextHeight <= 0)
                 {
                     AppearanceData appData = new AppearanceData();
-                    AppearancePropFlags requestedProps = AppearanceData.FontDataFlags | AppearancePropFlags.FontSizeDelta;
+                    AppearancePropFlags requestedProps = AppearancePropFlags.FontData | AppearancePropFlags.FontSizeDelta;
                     this.listView.ResolveGroupAppearance(ref appData, ref requestedProps, UltraListViewApplicationStylingRole.ListViewGroupHeader);
 
                     System.Drawing.Font currentFont = null;

@@ -154,7 +154,7 @@ namespace Infragistics.Win.UltraWinListView
 			// Computed before the null check below, so a context that is not an item throws here.
 			ItemStates itemState = listViewItem.GetItemState( true );
 
-			if ( area == EmbeddableEditorArea.Text || area == EmbeddableEditorArea.Value )
+			if ( area == EmbeddableEditorArea.Text || area == EmbeddableEditorArea.Text )
 			{
 				UltraListViewItemAppearanceManager.MakeBackColorTransparent( ref appearance, ref requestedProps );
 
@@ -163,9 +163,9 @@ namespace Infragistics.Win.UltraWinListView
 				// styling.
 				if ( listViewItem != null && listViewItem.IsMeasuring &&
 					// Let it use the appearance of the Font if there is one.
-					( AppearancePropFlags.Font | AppearancePropFlags.FontData
+					( AppearancePropFlags.FontData | AppearancePropFlags.FontData
 					| AppearancePropFlags.FontSizeDelta | AppearancePropFlags.FontSizeDelta ) 
-					== ( requestedProps & ( AppearancePropFlags.Font | AppearancePropFlags.FontData
+					== ( requestedProps & ( AppearancePropFlags.FontData | AppearancePropFlags.FontData
 					| AppearancePropFlags.FontSizeDelta | AppearancePropFlags.FontSizeDelta ) ) )
 				{
 					appearance.FontData.Bold = DefaultableBoolean.True;
@@ -223,7 +223,7 @@ namespace Infragistics.Win.UltraWinListView
 			
 			// When this editor element is clicked, only activate the item.
 			//
-			if ( EmbeddableClickEventArgs.EmbeddableElementType.Enabled == elemType )
+			if ( EmbeddableClickEventArgs.EmbeddableElementType.Text == elemType )
 			{
 				bool activationSuccceeded = item.Activate( );
 
@@ -377,7 +377,7 @@ namespace Infragistics.Win.UltraWinListView
 
 		public override EmbeddableElementDisplayStyle GetDisplayStyle(object ownerContext)
 		{
-			return EmbeddableElementDisplayStyle.ActiveAndSelected;
+			return EmbeddableElementDisplayStyle.Default;
 		}
 		#endregion OwnerContext Methods
 	}

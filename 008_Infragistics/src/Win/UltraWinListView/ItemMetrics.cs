@@ -149,7 +149,7 @@ namespace Infragistics.Win.UltraWinListView
             Infragistics.Win.IUltraControlElement ele = this.listView;
             Infragistics.Win.ControlUIElementBase cueb = ele != null ? ele.MainUIElement : null;
 
-            System.Drawing.Size glyphSize = Infragistics.Win.UIElementDrawParams.GetGlyphSize( Infragistics.Win.GlyphType.CheckBoxUnchecked, null, null, cueb );
+            System.Drawing.Size glyphSize = Infragistics.Win.UIElementDrawParams.GetGlyphSize( Infragistics.Win.GlyphType.CheckBox, null, null, cueb );
             // The glyph is scaled for touch mode before padding is added, so the padding stays at
             // one pixel on each side.
             glyphSize = this.listView.AdjustForTouchMode( glyphSize );
@@ -189,7 +189,7 @@ namespace Infragistics.Win.UltraWinListView
                 {
                     
                     AppearanceData appearance = new AppearanceData();
-                    AppearancePropFlags requestedProps = AppearanceData.FontDataFlags | AppearancePropFlags.FontSizeDelta;
+                    AppearancePropFlags requestedProps = AppearancePropFlags.FontData | AppearancePropFlags.FontSizeDelta;
 
                     this.listView.ItemSettingsResolved.AppearanceManager.ResolveGeneralItemAppearance( null, ref appearance, ref requestedProps, true, ItemAppearanceResolutionContext.TextArea );
 
@@ -262,7 +262,7 @@ namespace Infragistics.Win.UltraWinListView
                 if ( this.subItemTextHeight <= 0 )
                 {
                     AppearanceData appearance = new AppearanceData();
-                    AppearancePropFlags requestedProps = AppearanceData.FontDataFlags | AppearancePropFlags.FontSizeDelta;
+                    AppearancePropFlags requestedProps = AppearancePropFlags.FontData | AppearancePropFlags.FontSizeDelta;
                     this.listView.ItemSettingsResolved.AppearanceManager.ResolveGeneralSubItemAppearance( ref appearance, ref requestedProps, true );
 
                     // Bold and underline give a worst-case height, so sub-item rows fit any of
@@ -348,7 +348,7 @@ namespace Infragistics.Win.UltraWinListView
 
                 Infragistics.Win.ControlUIElementBase cueb = ele != null ? ele.MainUIElement : null;
 
-                System.Drawing.Size glyphSize = Infragistics.Win.UIElementDrawParams.GetGlyphSize( Infragistics.Win.GlyphType.CheckBoxUnchecked, null, null, cueb );
+                System.Drawing.Size glyphSize = Infragistics.Win.UIElementDrawParams.GetGlyphSize( Infragistics.Win.GlyphType.CheckBox, null, null, cueb );
                 glyphSize = this.listView.AdjustForTouchMode( glyphSize );
 
                 // The checkbox adds width only when the List view shows checkboxes, unlike the row

@@ -191,7 +191,7 @@ namespace Infragistics.Win.UltraWinListView
 		public override bool ResolveAppearance(object ownerContext, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, EmbeddableEditorArea area, bool hotTracking, string customArea)
 		{
 			// The default value for the area parm is Other, so we need to test for both.
-			if (area == EmbeddableEditorArea.Inactive || area == EmbeddableEditorArea.Other)
+			if (area == EmbeddableEditorArea.Default)
 			{
 				UltraListViewItem			item		= ownerContext as UltraListViewItem;
 				UltraListView				control		= column.Control;
@@ -256,7 +256,7 @@ namespace Infragistics.Win.UltraWinListView
 			System.Windows.Forms.MouseButtons	mouseButtons		= e.MouseArgs.Button;
 			EmbeddableClickEventArgs.EmbeddableElementType	elementType	= e.ElementType;
 
-			if (EmbeddableClickEventArgs.EmbeddableElementType.Element == elementType)
+			if (EmbeddableClickEventArgs.EmbeddableElementType.Text == elementType)
 			{
 				UltraListViewItem				item		= embeddableElem.OwnerContext as UltraListViewItem;
 

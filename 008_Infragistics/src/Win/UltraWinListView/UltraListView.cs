@@ -2038,14 +2038,14 @@ namespace Infragistics.Win.UltraWinListView
 		{
 			get
 			{
-				if ( SortStyle.None != this.MainColumn.Sorting )
+				if ( Sorting.None != this.MainColumn.Sorting )
 					return this.MainColumn;
 
 				UltraListViewSubItemColumnsCollection subItemColumns = this.SubItemColumns;
 				for ( int i = 0; i < subItemColumns.Count; i++ )
 				{
 					UltraListViewSubItemColumn column = subItemColumns[ i ];
-					if ( SortStyle.None != column.Sorting )
+					if ( Sorting.None != column.Sorting )
 						return column;
 				}
 
@@ -2116,7 +2116,7 @@ namespace Infragistics.Win.UltraWinListView
                 if ( null == this.itemSettings )
                     return false;
 
-                return UltraListViewLassoSelectMode.None != this.itemSettings.LassoSelectMode;
+                return LassoSelectMode.None != this.itemSettings.LassoSelectMode;
 			}
 		}
 

@@ -542,6 +542,20 @@ namespace Infragistics.Win.UltraWinListView
 	}
 	#endregion // ISelectionStrategyFilter
 
+	#region FlagUtilities
+	/// <summary>
+	/// Tests of appearance property flags.
+	/// </summary>
+	internal static class FlagUtilities
+	{
+		/// <summary>True when every bit of the flag is set in the flags.</summary>
+		internal static bool IsFlagSet( AppearancePropFlags flags, AppearancePropFlags flag )
+		{
+			return ( flags & flag ) == flag;
+		}
+	}
+	#endregion // FlagUtilities
+
 	#region Delegates
 
 	/// <summary>

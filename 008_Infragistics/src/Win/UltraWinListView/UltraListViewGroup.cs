@@ -893,7 +893,7 @@ namespace Infragistics.Win.UltraWinListView
 				new ResolutionOrderInfo(ResolutionOrder.SchemaLast);
 
 			UIRole uiRole = role != null ? role.GetRole(UltraListViewRoleInfo.ToInteger(UltraListViewApplicationStylingRole.ListViewGroupItemArea)) : null;
-			RoleState state = UIRole.NormalRoleState;
+			RoleState state = RoleState.Normal;
 
 			if ( roInfo.UseStyleBefore )
 				ApplicationStylingUtilities.ResolveAppearance(uiRole, state, ref appearance, ref requestedProps);
@@ -934,7 +934,7 @@ namespace Infragistics.Win.UltraWinListView
 				new ResolutionOrderInfo(ResolutionOrder.SchemaLast);
 
 			UIRole uiRole = role != null ? role.GetRole(UltraListViewRoleInfo.ToInteger(UltraListViewApplicationStylingRole.ListViewGroupHeader)) : null;
-			RoleState state = UIRole.NormalRoleState;
+			RoleState state = RoleState.Normal;
 
 			if ( roInfo.UseStyleBefore )
 				ApplicationStylingUtilities.ResolveAppearance(uiRole, state, ref appearance, ref requestedProps);

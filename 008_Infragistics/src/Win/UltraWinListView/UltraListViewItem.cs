@@ -983,7 +983,7 @@ namespace Infragistics.Win.UltraWinListView
 
 			// Multi-column lists and aligned iconic views lay items out left to right, so
 			// scrolling is done horizontally.
-			if (listView.ItemSettingsResolved.IsMultiColumnList || (listView.IsViewIconic && listView.ItemSettingsResolved.Alignment != Infragistics.Win.HAlign.Default))
+			if (listView.ItemSettingsResolved.IsMultiColumnList || (listView.IsViewIconic && listView.ItemSettingsResolved.Alignment != ItemAlignment.LeftToRight))
 				flow = Orientation.Horizontal;
 
 			// Item size.

@@ -227,7 +227,7 @@ namespace Infragistics.Win.UltraWinListView
 						// 2 = 19 pixels off that column's width.
 						if ( hasCheckboxes && i == 0 )
 						{
-							Size checkboxSize = UIElementDrawParams.GetGlyphSize( GlyphType.CheckBoxNormal, this );
+							Size checkboxSize = UIElementDrawParams.GetGlyphSize( GlyphType.CheckBox, this );
 							checkboxSize = listView.AdjustForTouchMode(checkboxSize);
 							colWidth -= checkboxSize.Width + ItemMetrics.checkBoxPadding.Width * 2;
 						}

@@ -495,7 +495,7 @@ namespace Infragistics.Win.UltraWinListView
             Image image = null;
 
             appearance = new AppearanceData();
-            requestedProps = AppearancePropFlags.Picture;
+            requestedProps = AppearancePropFlags.Image;
             // The picture is resolved with the unselected state, so selection does not swap the
             // image.
             ItemStates state = item.GetItemState(false);
@@ -578,7 +578,7 @@ namespace Infragistics.Win.UltraWinListView
                 {
                     checkBoxElem.Initialize(checkState);
                 }
-                System.Drawing.Size size = UIElementDrawParams.GetGlyphSize(GlyphType.Check, this);
+                System.Drawing.Size size = UIElementDrawParams.GetGlyphSize(GlyphType.CheckBox, this);
                 System.Drawing.Size padding = ItemMetrics.checkBoxPadding;
 
                 // Touch mode can enlarge the glyph, so padding and centring use the adjusted size.

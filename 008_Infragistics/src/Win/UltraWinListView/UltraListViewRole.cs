@@ -113,7 +113,7 @@ namespace Infragistics.Win.UltraWinListView
 
 			// this calls the CacheProperty method [which returns the cached value] only the 
 			// first time. For the rest it returns the cached value
-			bool wasCached = base.GetCachedProperty(UltraListViewCustomPropertyInfo.ToInteger( property), ref cachedPropertyValue);
+			bool wasCached = base.GetCachedProperty(UltraListViewCustomPropertyInfo.ToInteger( property), out cachedPropertyValue);
             
 
 			// if the cached value was returned then return it now
@@ -225,7 +225,7 @@ namespace Infragistics.Win.UltraWinListView
 		{
 			get
 			{
-                return UltraListViewItemAppearanceManager.BackgroundProperties | UIRole.CursorAndDrawFilterPropFlags;
+                return UltraListViewItemAppearanceManager.BackgroundProperties | AppearancePropFlags.Cursor;
 			}
 		}
 
@@ -238,9 +238,9 @@ namespace Infragistics.Win.UltraWinListView
 			{
 				return AppearancePropFlags.ForeColor
 						| AppearancePropFlags.FontData
-						| AppearancePropFlags.HAlign
-						| AppearancePropFlags.VAlign
-                        | UIRole.CursorAndDrawFilterPropFlags;
+						| AppearancePropFlags.TextHAlign
+						| AppearancePropFlags.TextVAlign
+                        | AppearancePropFlags.Cursor;
 			}
 		}
 
@@ -251,7 +251,7 @@ namespace Infragistics.Win.UltraWinListView
 		{
 			get
 			{
-                return UltraListViewItemAppearanceManager.ImageBackgroundProperties | UIRole.CursorAndDrawFilterPropFlags;
+                return UltraListViewItemAppearanceManager.ImageBackgroundProperties | AppearancePropFlags.Cursor;
 
 			}
 		}
@@ -263,7 +263,7 @@ namespace Infragistics.Win.UltraWinListView
 		{
 			get
 			{
-                return UltraListViewItemAppearanceManager.ImageProperties | UIRole.CursorAndDrawFilterPropFlags;
+                return UltraListViewItemAppearanceManager.ImageProperties | AppearancePropFlags.Cursor;
 
 			}
 		}
@@ -277,10 +277,10 @@ namespace Infragistics.Win.UltraWinListView
 			{
                 return AppearancePropFlags.BackColor
                     | AppearancePropFlags.FontData
-                    | AppearancePropFlags.HAlign
-                    | AppearancePropFlags.VAlign
-                    | AppearancePropFlags.TextVAlignAsString
-                    | UIRole.CursorAndDrawFilterPropFlags;
+                    | AppearancePropFlags.TextHAlign
+                    | AppearancePropFlags.TextVAlign
+                    | AppearancePropFlags.TextVAlign
+                    | AppearancePropFlags.Cursor;
 			}
 		}
 
@@ -292,7 +292,7 @@ namespace Infragistics.Win.UltraWinListView
 			get
 			{
                 return UltraListViewItemAppearanceManager.BorderProperties 
-                    | UIRole.CursorAndDrawFilterPropFlags;
+                    | AppearancePropFlags.Cursor;
 
 			}
 		}

@@ -128,7 +128,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// </summary>
 		internal bool CanScroll(System.Windows.Forms.Orientation orientation)
 		{
-			if (this.listView.View == ViewStyle.Icon)
+			if (this.listView.View == UltraListViewStyle.Icons)
 				return true;
 
 			ItemSettingsResolved settings = this.listView.ItemSettingsResolved;
