@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Infragistics.Win.UltraWinListView.Tests
+{
+	public class ListViewTests
+	{
+		// Set up as the custom settings import compares old and new values: a details view with two
+		// sub-item columns, shown on a form.
+		private static Form ShowComparison( out UltraListView listView, SelectionType selectionType )
+		{
+			listView = new UltraListView();
+			listView.Size = new Size( 300, 200 );
+			UltraListViewSubItemColumn oldColumn = new UltraListViewSubItemColumn( "Old" );
+			oldColumn.Text = "Old";
+			UltraListViewSubItemColumn newColumn = new UltraListViewSubItemColumn( "New" );
+			newColumn.Text = "New";
+			listView.SubItemColumns.AddRange( new UltraListViewSubItemColumn[] { oldColumn, newColumn } );
+			listView.View = UltraListViewStyle.Details;
+			listView.ViewSettingsDetails.AutoFitColumns = AutoFitColumns.SubItems;
+			listView.ItemSettings.SelectionType = selectionType;
+
+			Form form = new Form();
+			form.Controls.Add( listView );
+			form.Show();
+			return form;
+		}
+
+		private static UltraListViewItem AddRow( UltraListView listView, string key, string text, string oldValue, string newValue )
+		{
+			UltraListViewItem item = listView.Items.Add( key, text );
+			item.SubItems[ 0 ].Value = oldValue;
+			item.SubItems[ 1 ].Value = newValue;
+			return item;
+		}
+
+		[Fact]
+		public void AFilledListTakesTheItemTheKeyboardMovesToAsItsSelection()
+		{
+			using ( Form form = ShowComparison( out UltraListView listView, SelectionType.Single ) )
+			{
+				AddRow( listView, "type", "Type", "mill", "lathe" );
+				UltraListViewItem key = AddRow( listView, "key", "Key", "A1", "B2" );
+
+				List<ItemSelectionChangedEventArgs> changed = new List<ItemSelectionChangedEventArgs>();
+				listView.ItemSelectionChanged += ( sender, e ) => changed.Add( e );
+
+				listView.Focus();
+				listView.PerformAction( UltraListViewAction.ActivateFirst, false, false );
+				listView.PerformAction( UltraListViewAction.ActivateBelow, false, false );
+
+				Assert.Same( key, listView.ActiveItem );
+				Assert.Single( listView.SelectedItems );
+				Assert.Same( key, listView.SelectedItems[ 0 ] );
+				Assert.Equal( "B2", listView.SelectedItems[ 0 ].SubItems[ "New" ].Value );
+				Assert.NotEmpty( changed );
+			}
+		}
+
+		[Fact]
+		public void ARangeMoveUnderExtendedSelectionSelectsBothItems()
+		{
+			using ( Form form = ShowComparison( out UltraListView extended, SelectionType.Extended ) )
+			{
+				AddRow( extended, "a", "A", "1", "2" );
+				AddRow( extended, "b", "B", "3", "4" );
+				extended.Focus();
+				extended.PerformAction( UltraListViewAction.ActivateFirst, false, false );
+				extended.PerformAction( UltraListViewAction.ActivateBelowRangeSelect, true, false );
+
+				Assert.Equal( 2, extended.SelectedItems.Count );
+			}
+		}
+	}
+}
