@@ -129,7 +129,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						// In auto scroll both and horizontal scroll modes, groups need to 
 						// be first expanded and only then the container control made visible.
 						// 
-						if ( AutoScrollStyle.Vertical == autoScrollStyle 
+						if ( AutoScrollStyle.BringActiveControlIntoView == autoScrollStyle 
 							|| ! group.ExpandedResolved )
 						{
 							// It doesn't even have to be a control container group.
@@ -149,7 +149,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					// visibility status in the other modes.
 					if ( null == groupElem && isDesignTime && null != group.Container )
 					{
-						if ( AutoScrollStyle.Vertical != autoScrollStyle )
+						if ( AutoScrollStyle.BringActiveControlIntoView != autoScrollStyle )
 							group.Container.Location = UltraExplorerBar.HiddenContainerControlLocation;
 						else
 							group.SetContainerControlVisibleStatus( false );
@@ -182,7 +182,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// </summary>
 		/// <param name="e">MouseEventArgs instance containing the event data.</param>
 		/// <returns>True if the action was performed. This commonly closes dropdowns.</returns>
-		protected override bool OnMouseUp( MouseEventArgs e )
+		protected internal override bool OnMouseUp( MouseEventArgs e )
 		{
 			// A right click that reaches the area itself, outside any group, shows the general
 			// context menu and consumes the event.
@@ -208,7 +208,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 			get 
 			{				
-				return Infragistics.Win.AppStyling.StyleUtils.GetRole( this.ExplorerBar, Infragistics.Win.AppStyling.StyleUtils.Role.ControlArea );
+				return StyleUtils.GetRole( this.ExplorerBar, StyleUtils.Role.ControlArea );
 			}
 		}
 		#endregion //UIRole

@@ -21,7 +21,7 @@ using Infragistics.Win.Notifications;
 
 namespace Infragistics.Win.UltraWinExplorerBar
 {
-    public partial class UltraExplorerBar : Infragistics.Win.UltraControlBase, Infragistics.Shared.IUltraLicensedComponent, Infragistics.Win.UltraWinExplorerBar.IImageListProvider, ISupportInitialize, ICodeDomSerializableEX, ICodeDomSerializable, Infragistics.Win.UltraWinExplorerBar.ISelectionManager, Infragistics.Win.UltraWinExplorerBar.IItemContainer, IPersistComponentSettings, IValidatorClient, Infragistics.Win.Touch.IGestureConsumer, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
+    public partial class UltraExplorerBar : Infragistics.Win.UltraControlBase, Infragistics.Shared.IUltraLicensedComponent, Infragistics.Win.IImageListProvider, ISupportInitialize, ICodeDomSerializableEX, ICodeDomSerializable, Infragistics.Win.ISelectionManager, Infragistics.Win.UltraWinExplorerBar.IItemContainer, IPersistComponentSettings, IValidatorClient, Infragistics.Win.Touch.IGestureConsumer, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
 	{
 		#region Code for Serialization
 
@@ -193,7 +193,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             // through a ShouldSerialize check like the other properties.
             if (this.selectedGroup != null)
             {
-                Serialization.UltraExplorerBarStreamer.SelectedGroupSerializer obj = new Serialization.UltraExplorerBarStreamer.SelectedGroupSerializer(this.selectedGroup);
+                UltraExplorerBarStreamer.SelectedGroupSerializer obj = new UltraExplorerBarStreamer.SelectedGroupSerializer(this.selectedGroup);
                 Utils.SerializeProperty(info, "SelectedGroup", obj);
             }
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Infragistics.Collections;
 using Infragistics.Shared;
 using System.Drawing;
 using System.Drawing.Design;
@@ -46,7 +45,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if (explorerBar == null)
                     return null;
 
-                return Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
+                return UIAutomation.Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
             }
                         
             /// <see cref="FragmentUIAProviderStub.GetIsEnabled()"/>
@@ -159,7 +158,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             }
 
             /// <see cref="FragmentUIAProviderStub.GetDefaultName()"/>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return GetDefaultName(this.Group);
             }
@@ -192,7 +191,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if (explorerBar == null)
                     return null;
 
-                return Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
+                return UIAutomation.Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
             }
 
             /// <see cref="FragmentUIAProviderStub.GetIsEnabled()"/>
@@ -304,7 +303,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             }
 
             /// <see cref="FragmentUIAProviderStub.GetDefaultName()"/>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                  return GetDefaultName(this.Group);
             }
@@ -341,7 +340,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if (explorerBar == null)
                     return null;
 
-                return Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
+                return UIAutomation.Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
             }
 
             /// <see cref="FragmentUIAProviderStub.GetIsEnabled()"/>
@@ -442,7 +441,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             }
 
             /// <see cref="FragmentUIAProviderStub.GetDefaultName()"/>
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return GetDefaultName(this.SelectedGroup);
             }
@@ -475,7 +474,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 if (explorerBar == null)
                     return null;
 
-                return Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
+                return UIAutomation.Utilities.GetFragmentRootFromUIElement(explorerBar.UIElement);
             }
 
             /// <see cref="FragmentUIAProviderStub.GetIsEnabled()"/>

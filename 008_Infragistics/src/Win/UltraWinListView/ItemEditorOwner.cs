@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinMaskedEdit;
 using System.Drawing;
 using Infragistics.Win.UltraWinScrollBar;
-using Infragistics.Win.UltraWinListView.Design;
 
 namespace Infragistics.Win.UltraWinListView
 {
@@ -155,7 +154,7 @@ namespace Infragistics.Win.UltraWinListView
 			// Computed before the null check below, so a context that is not an item throws here.
 			ItemStates itemState = listViewItem.GetItemState( true );
 
-			if ( area == EmbeddableEditorArea.Text || area == EmbeddableEditorArea.Value )
+			if ( area == EmbeddableEditorArea.Text || area == EmbeddableEditorArea.Text )
 			{
 				UltraListViewItemAppearanceManager.MakeBackColorTransparent( ref appearance, ref requestedProps );
 
@@ -164,9 +163,9 @@ namespace Infragistics.Win.UltraWinListView
 				// styling.
 				if ( listViewItem != null && listViewItem.IsMeasuring &&
 					// Let it use the appearance of the Font if there is one.
-					( AppearancePropFlags.Font | AppearancePropFlags.FontData
+					( AppearancePropFlags.FontData | AppearancePropFlags.FontData
 					| AppearancePropFlags.FontSizeDelta | AppearancePropFlags.FontSizeDelta ) 
-					== ( requestedProps & ( AppearancePropFlags.Font | AppearancePropFlags.FontData
+					== ( requestedProps & ( AppearancePropFlags.FontData | AppearancePropFlags.FontData
 					| AppearancePropFlags.FontSizeDelta | AppearancePropFlags.FontSizeDelta ) ) )
 				{
 					appearance.FontData.Bold = DefaultableBoolean.True;
@@ -224,7 +223,7 @@ namespace Infragistics.Win.UltraWinListView
 			
 			// When this editor element is clicked, only activate the item.
 			//
-			if ( EmbeddableClickEventArgs.EmbeddableElementType.Enabled == elemType )
+			if ( EmbeddableClickEventArgs.EmbeddableElementType.Text == elemType )
 			{
 				bool activationSuccceeded = item.Activate( );
 
@@ -326,7 +325,7 @@ namespace Infragistics.Win.UltraWinListView
 			return false;
 		}
 
-		protected override bool OnEditorBeforeEnterEditMode( EmbeddableEditorBase editor, EmbeddableUIElementBase element )
+		protected internal override bool OnEditorBeforeEnterEditMode( EmbeddableEditorBase editor, EmbeddableUIElementBase element )
 		{
 			UltraListViewItemUIElement itemElement = element.GetAncestor( typeof( UltraListViewItemUIElement ) ) as UltraListViewItemUIElement;
 
@@ -378,7 +377,7 @@ namespace Infragistics.Win.UltraWinListView
 
 		public override EmbeddableElementDisplayStyle GetDisplayStyle(object ownerContext)
 		{
-			return EmbeddableElementDisplayStyle.ActiveAndSelected;
+			return EmbeddableElementDisplayStyle.Default;
 		}
 		#endregion OwnerContext Methods
 	}

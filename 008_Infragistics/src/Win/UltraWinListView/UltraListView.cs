@@ -13,10 +13,10 @@ namespace Infragistics.Win.UltraWinListView
     using System.ComponentModel;
     using System.Reflection;
     using System.Security.Permissions;
+    using System.ComponentModel.Design.Serialization;
 
     using Infragistics.Shared;
     using Infragistics.Shared.Serialization;
-    using Infragistics.Win.UltraWinListView.Design;
     using System.Runtime.Remoting.Messaging;
     using System.Drawing.Design;
     using System.Drawing.Drawing2D;
@@ -27,6 +27,7 @@ namespace Infragistics.Win.UltraWinListView
     using Infragistics.Win.UltraWinListView.Serialization;
     using Infragistics.Win.Touch;
     using Infragistics.Win.Notifications;
+    using Infragistics.Win.AppStyling;
     #endregion Namespaces
 
     /// <summary>
@@ -36,8 +37,8 @@ namespace Infragistics.Win.UltraWinListView
     [DefaultEvent("ItemActivated")]
     [LicenseProvider(typeof(UltraLicenseProvider))]
     [ToolboxBitmap(typeof(UltraListView), "ToolboxBitmaps.CLR2.UltraListView.png"), UltraLicense("UltraListView")]
-	[Designer("Infragistics.Win.UltraWinListView.Design.UltraListViewDesigner, " + AssemblyRef.Infragistics_Win_Design)]
-	[ DesignerSerializer( "Infragistics.Win.UltraWinListView.ListViewCodeDomSerializer, " + AssemblyRef.Infragistics_Win_Design, "System.ComponentModel.Design.Serialization.CodeDomSerializer, " + AssemblyRef.System_Design ) ]
+	[Designer("Infragistics.Win.UltraWinListView.Design.UltraListViewDesigner, " + AssemblyRef.Design)]
+	[ DesignerSerializer( "Infragistics.Win.UltraWinListView.ListViewCodeDomSerializer, " + AssemblyRef.Design, "System.ComponentModel.Design.Serialization.CodeDomSerializer, " + AssemblyRef.System_Design ) ]
     public class UltraListView : UltraControlBase,
                                  IUltraLicensedComponent, ISupportInitialize, IListViewDesignInfo, ISelectionManager, IValidatorClient,
                                  Infragistics.Win.Touch.IGestureConsumer,
@@ -311,7 +312,7 @@ namespace Infragistics.Win.UltraWinListView
 
 				if ( null == this.keyboardSearchTimer )
 				{
-				    this.keyboardSearchTimer = Utilities.CreateTimer( );
+				    this.keyboardSearchTimer = Infragistics.Win.Utilities.CreateTimer( );
 
 					this.keyboardSearchTimer.Interval = keyboardSearchInterval;
 					this.keyboardSearchTimer.Tick += new System.EventHandler( this.OnKeyboardTimerTick );
@@ -2037,14 +2038,14 @@ namespace Infragistics.Win.UltraWinListView
 		{
 			get
 			{
-				if ( SortStyle.None != this.MainColumn.Sorting )
+				if ( Sorting.None != this.MainColumn.Sorting )
 					return this.MainColumn;
 
 				UltraListViewSubItemColumnsCollection subItemColumns = this.SubItemColumns;
 				for ( int i = 0; i < subItemColumns.Count; i++ )
 				{
 					UltraListViewSubItemColumn column = subItemColumns[ i ];
-					if ( SortStyle.None != column.Sorting )
+					if ( Sorting.None != column.Sorting )
 						return column;
 				}
 
@@ -2115,7 +2116,7 @@ namespace Infragistics.Win.UltraWinListView
                 if ( null == this.itemSettings )
                     return false;
 
-                return UltraListViewLassoSelectMode.None != this.itemSettings.LassoSelectMode;
+                return LassoSelectMode.None != this.itemSettings.LassoSelectMode;
 			}
 		}
 
@@ -3168,7 +3169,7 @@ namespace Infragistics.Win.UltraWinListView
 			if ( 0 != ( requestedProps & flag ) &&
 				false == appearance.HasPropertyBeenSet( flag ) )
 			{
-                if ( Utilities.IsHighContrast )
+                if ( Infragistics.Win.Utilities.IsHighContrast )
                     appearance.BackColor = SystemColors.Control;
                 else
                 {
@@ -3198,7 +3199,7 @@ namespace Infragistics.Win.UltraWinListView
 				if ( 0 != ( requestedProps & flag ) &&
 					false == appearance.HasPropertyBeenSet( flag ) )
 				{
-                    appearance.BackGradientStyle = Utilities.IsHighContrast 
+                    appearance.BackGradientStyle = Infragistics.Win.Utilities.IsHighContrast 
                         ? GradientStyle.None : GradientStyle.Vertical;
 					requestedProps &= ~flag;
 				}
@@ -5723,7 +5724,7 @@ namespace Infragistics.Win.UltraWinListView
         /// that can used in the app styling.
         /// </summary>
         /// <returns>New ListViewComponentRole object</returns>
-        protected override ComponentRole CreateComponentRole()
+        protected override Infragistics.Win.AppStyling.ComponentRole CreateComponentRole()
         {
             return new UltraListViewRole(this);
         }
@@ -5849,7 +5850,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// <summary>
 		/// Invoked when the registration of a touch provider has changed.
 		/// </summary>
-		protected override void OnTouchProviderRegistrationChanged(ITouchProvider touchProvider, int touchProviderListVersion)
+		protected internal override void OnTouchProviderRegistrationChanged(ITouchProvider touchProvider, int touchProviderListVersion)
 		{
 			this.DirtyEverything();
 
@@ -5861,7 +5862,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// <summary>
 		/// Invoked when the state of a touch provider has changed.
 		/// </summary>
-		protected override void OnTouchProviderStateChange(bool invalidate)
+		protected internal override void OnTouchProviderStateChange(bool invalidate)
 		{
 			this.DirtyEverything();
 
@@ -6127,7 +6128,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the GestureQueryStatus event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnGestureQueryStatus(GestureQueryStatusEventArgs e)
+		protected internal override void OnGestureQueryStatus(GestureQueryStatusEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.GestureQueryStatus))
 				base.OnGestureQueryStatus(e);
@@ -6137,7 +6138,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the GestureStarting event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnGestureStarting(GestureStartingEventArgs e)
+		protected internal override void OnGestureStarting(GestureStartingEventArgs e)
 		{
 			if (this.GesturesEnabledResolved && e.Gesture == Gesture.RectangularSelection)
 			{
@@ -6152,7 +6153,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the PanGesture event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnPanGesture(PanGestureEventArgs e)
+		protected internal override void OnPanGesture(PanGestureEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.PanGesture))
 				base.OnPanGesture(e);
@@ -6162,7 +6163,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the GestureCompleted event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnGestureCompleted(GestureCompletedEventArgs e)
+		protected internal override void OnGestureCompleted(GestureCompletedEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.GestureCompleted))
 				base.OnGestureCompleted(e);
@@ -6172,7 +6173,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the ZoomGesture event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnZoomGesture(ZoomGestureEventArgs e)
+		protected internal override void OnZoomGesture(ZoomGestureEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.ZoomGesture))
 				base.OnZoomGesture(e);
@@ -6182,7 +6183,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the RotateGesture event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnRotateGesture(RotateGestureEventArgs e)
+		protected internal override void OnRotateGesture(RotateGestureEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.RotateGesture))
 				base.OnRotateGesture(e);
@@ -6192,7 +6193,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the PressAndTapGesture event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnPressAndTapGesture(PressAndTapGestureEventArgs e)
+		protected internal override void OnPressAndTapGesture(PressAndTapGestureEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.PressAndTapGesture))
 				base.OnPressAndTapGesture(e);
@@ -6202,7 +6203,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the TwoFingerTapGesture event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnTwoFingerTapGesture(TwoFingerTapGestureEventArgs e)
+		protected internal override void OnTwoFingerTapGesture(TwoFingerTapGestureEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.TwoFingerTapGesture))
 				base.OnTwoFingerTapGesture(e);
@@ -6212,7 +6213,7 @@ namespace Infragistics.Win.UltraWinListView
 		/// Raises the PressAndHoldGesture event.
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnPressAndHoldGesture(PressAndHoldGestureEventArgs e)
+		protected internal override void OnPressAndHoldGesture(PressAndHoldGestureEventArgs e)
 		{
 			if (this.EventManager.IsEnabled(UltraListViewEventIds.PressAndHoldGesture))
 				base.OnPressAndHoldGesture(e);
@@ -6721,7 +6722,7 @@ namespace Infragistics.Win.UltraWinListView
 
                 if ( null == this.timer )
                 {
-                    this.timer = Utilities.CreateTimer( );
+                    this.timer = Infragistics.Win.Utilities.CreateTimer( );
                     this.timer.Interval = SystemInformation.DoubleClickTime + 100;
                     this.timer.Tick += new EventHandler(this.timer_Tick);
                 }

@@ -4,7 +4,6 @@ using System.Drawing;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.UltraWinListView.Design;
 
 namespace Infragistics.Win.UltraWinListView
 {
@@ -496,7 +495,7 @@ namespace Infragistics.Win.UltraWinListView
             Image image = null;
 
             appearance = new AppearanceData();
-            requestedProps = AppearancePropFlags.Picture;
+            requestedProps = AppearancePropFlags.Image;
             // The picture is resolved with the unselected state, so selection does not swap the
             // image.
             ItemStates state = item.GetItemState(false);
@@ -579,7 +578,7 @@ namespace Infragistics.Win.UltraWinListView
                 {
                     checkBoxElem.Initialize(checkState);
                 }
-                System.Drawing.Size size = UIElementDrawParams.GetGlyphSize(GlyphType.Check, this);
+                System.Drawing.Size size = UIElementDrawParams.GetGlyphSize(GlyphType.CheckBox, this);
                 System.Drawing.Size padding = ItemMetrics.checkBoxPadding;
 
                 // Touch mode can enlarge the glyph, so padding and centring use the adjusted size.
@@ -822,7 +821,7 @@ namespace Infragistics.Win.UltraWinListView
         /// <summary>
         /// Invoked when the mouse hovers over the element.
         /// </summary>
-        protected override void OnMouseHover()
+        protected internal override void OnMouseHover()
         {
             base.OnMouseHover();
 
@@ -858,7 +857,7 @@ namespace Infragistics.Win.UltraWinListView
         /// <summary>
         /// Invoked when the mouse first enters the bounds of the element.
         /// </summary>
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             base.OnMouseEnter();
 
@@ -875,7 +874,7 @@ namespace Infragistics.Win.UltraWinListView
         /// <summary>
         /// Invoked when the mouse leaves the bounds of the element.
         /// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
         {
 			// The flag is cleared before the base call and before the recheck, so the item is seen
 			// as no longer under the mouse.
