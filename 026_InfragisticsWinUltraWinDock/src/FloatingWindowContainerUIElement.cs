@@ -252,7 +252,7 @@ namespace Infragistics.Win.UltraWinDock
         /// Raises the OnMouseMove method. 
         /// </summary>
         /// <param name="e">A MouseEventArgs that contains information about the mousemove message.</param>
-        protected override void OnMouseMove(MouseEventArgs e)
+        protected internal override void OnMouseMove(MouseEventArgs e)
         {
             // Mouse moves are passed on only while this element holds capture, which is granted
             // only after StartResize succeeds.
@@ -274,7 +274,7 @@ namespace Infragistics.Win.UltraWinDock
         /// </summary>
         /// <param name="e">A MouseEventArgs that contains information about the mouse up.</param>
         /// <returns>True to indicate that the event was processed and no action was taken</returns>
-        protected override bool OnMouseUp(MouseEventArgs e)
+        protected internal override bool OnMouseUp(MouseEventArgs e)
         {
             if (this.Control == null || 
                 this.Control.IsDisposed || 
@@ -295,7 +295,7 @@ namespace Infragistics.Win.UltraWinDock
         /// <summary>
         /// Raised when mouse capture was lost while performing a drag/drop operation. 
         /// </summary>
-        protected override void OnCaptureAborted()
+        protected internal override void OnCaptureAborted()
         {
             // When capture is lost, the resize is canceled and the window returns to its original
             // bounds.
@@ -311,7 +311,7 @@ namespace Infragistics.Win.UltraWinDock
         /// <param name="captureMouseForElement">If handled and an element is returned, that element will get OnMouseMove, OnMouseUp and OnCaptureAborted calls until OnCaptureAborted or OnMouseUp returns true..
         /// </param>
         /// <returns>True to indicate that the event was processed and no action was taken</returns>
-        protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+        protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
         {
             // Only a left-button press on an adjustable border starts a resize; everything else
             // goes to the base behavior.

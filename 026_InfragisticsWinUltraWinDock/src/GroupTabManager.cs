@@ -203,7 +203,7 @@ namespace Infragistics.Win.UltraWinDock {
 
         #endregion
 
-        protected override void ShouldDrawGlow(ITabItem tab, out bool shouldDraw, out Color glowColor, out GlowOrientation glowOrientation, out int circleExtentPercentage, out int firstFalloff, out int secondFalloff, out bool drawAmbientGlow)
+        protected internal override void ShouldDrawGlow(ITabItem tab, out bool shouldDraw, out Color glowColor, out GlowOrientation glowOrientation, out int circleExtentPercentage, out int firstFalloff, out int secondFalloff, out bool drawAmbientGlow)
         {
             // Only a hot-tracked tab that is not selected gets the Office 2007 glow; all other
             // cases use the base glow settings.
@@ -284,7 +284,7 @@ namespace Infragistics.Win.UltraWinDock {
             }
         }
 
-        protected override int SelectedTabOverlapAfter
+        protected internal override int SelectedTabOverlapAfter
         {
             get 
             {
@@ -298,7 +298,7 @@ namespace Infragistics.Win.UltraWinDock {
             }
         }
 
-        protected override int SelectedTabOverlapBefore
+        protected internal override int SelectedTabOverlapBefore
         {
             get 
             {
@@ -310,7 +310,7 @@ namespace Infragistics.Win.UltraWinDock {
             }
         }
 
-        protected override int SelectTabHeightIncrease
+        protected internal override int SelectTabHeightIncrease
         {
             get
             {
@@ -333,7 +333,7 @@ namespace Infragistics.Win.UltraWinDock {
                 return cbl.HasFlag( Infragistics.Win.UltraWinDock.CloseButtonLocation.TabGroupSelectedTab );
         }
 
-        protected override void MouseHoverTab( Infragistics.Win.UIElement element, ITabItem tab, bool isAllTextRendered )
+        protected internal override void MouseHoverTab( Infragistics.Win.UIElement element, ITabItem tab, bool isAllTextRendered )
         {
             UltraDockManager manager = this.Manager;
             
@@ -373,7 +373,7 @@ namespace Infragistics.Win.UltraWinDock {
         }
 
         // ------------------------------------------------------------------
-        protected override void AutoSelectTab( ITabItem tab )
+        protected internal override void AutoSelectTab( ITabItem tab )
         {
             base.AutoSelectTab( tab );
             // Auto-selection runs the same path as a click, so the pane is made the group's
@@ -381,7 +381,7 @@ namespace Infragistics.Win.UltraWinDock {
             this.TabClick( tab );
         }
 
-        protected override void TabClick( ITabItem tab )
+        protected internal override void TabClick( ITabItem tab )
         {
             base.TabClick( tab );
 
@@ -397,7 +397,7 @@ namespace Infragistics.Win.UltraWinDock {
                 pane.Activate( );
         }
 
-        protected override void DoubleClickTab( Infragistics.Win.UIElement element, ITabItem tab )
+        protected internal override void DoubleClickTab( Infragistics.Win.UIElement element, ITabItem tab )
         {
             base.DoubleClickTab( element, tab );
             
@@ -417,7 +417,7 @@ namespace Infragistics.Win.UltraWinDock {
         }
 
         // ------------------------------------------------------------------
-        protected override bool AfterMouseDownTab( Infragistics.Win.UIElement element, ITabItem tab, MouseEventArgs e )
+        protected internal override bool AfterMouseDownTab( Infragistics.Win.UIElement element, ITabItem tab, MouseEventArgs e )
         {
             // The button is saved before any early return so DoubleClickTab can check it.
             this.lastMouseDownButton = e.Button;
@@ -455,7 +455,7 @@ namespace Infragistics.Win.UltraWinDock {
             }
         }
 
-        protected override Infragistics.Win.AppStyling.UIRole GetRole( TabManager.TabRole role )
+        protected internal override Infragistics.Win.AppStyling.UIRole GetRole( TabManager.TabRole role )
         {
             StyleUtils.Role dockRole;
 
@@ -521,7 +521,7 @@ namespace Infragistics.Win.UltraWinDock {
 
         #endregion // Style Manager Support
 
-        protected override Infragistics.Win.AppStyling.UIRole GetTabItemRole( ITabItem item )
+        protected internal override Infragistics.Win.AppStyling.UIRole GetTabItemRole( ITabItem item )
         {
             return StyleUtils.GetRole( this.Manager, this.DefaultTabItemRole );
         }

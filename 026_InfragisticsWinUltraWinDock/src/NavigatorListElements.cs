@@ -310,7 +310,7 @@ namespace Infragistics.Win.UltraWinDock
 		}
 
 		// A press selects the item under the mouse; releasing on it activates it.
-		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			int index = this.ItemFromPoint( new Point( e.X, e.Y ) );
 			if ( index >= 0 && null != this.List )
@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinDock
 			return base.OnMouseDown( e, adjustableArea, ref captureMouseForElement );
 		}
 
-		protected override bool OnMouseUp( MouseEventArgs e )
+		protected internal override bool OnMouseUp( MouseEventArgs e )
 		{
 			int index = this.ItemFromPoint( new Point( e.X, e.Y ) );
 			if ( index >= 0 && null != this.List && this.List.SelectedIndex == index )
@@ -368,7 +368,7 @@ namespace Infragistics.Win.UltraWinDock
 			ControlPaint.DrawScrollButton( drawParams.Graphics, rect.X + ( rect.Width - rect.Height ) / 2, rect.Y, rect.Height, rect.Height, this.direction, ButtonState.Flat );
 		}
 
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
 			if ( null != this.List )
 				this.List.Scroll( this.direction == ScrollButton.Up );

@@ -349,7 +349,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// <summary>
 		/// A double click on the caption toggles the pane between docked and floating when its settings ask for it.
 		/// </summary>
-		protected override void OnDoubleClick( bool adjustableArea )
+		protected internal override void OnDoubleClick( bool adjustableArea )
 		{
 			DockablePaneBase displayed = this.DisplayedPane;
 			if ( null != displayed && displayed.SettingsResolved.DoubleClickAction == PaneDoubleClickAction.ToggleDockedState )

@@ -153,7 +153,7 @@ namespace Infragistics.Win.UltraWinDock
                 this.DirtyFont( );
         }
 
-        protected override System.Drawing.Imaging.ColorMap[] GetImageColorMapTable( Infragistics.Win.UltraWinTabs.ITabItem tab, object appearanceImage )
+        protected internal override System.Drawing.Imaging.ColorMap[] GetImageColorMapTable( Infragistics.Win.UltraWinTabs.ITabItem tab, object appearanceImage )
         {
             // Without a dock manager no color remapping is applied to tab images.
             if ( this.Manager == null )
@@ -708,7 +708,7 @@ namespace Infragistics.Win.UltraWinDock
 
         #region CloseButtonClick
 
-        protected override void CloseButtonClick( Infragistics.Win.UltraWinTabs.ITabItem tab, Infragistics.Win.UltraWinTabs.TabCloseReason reason )
+        protected internal override void CloseButtonClick( Infragistics.Win.UltraWinTabs.ITabItem tab, Infragistics.Win.UltraWinTabs.TabCloseReason reason )
         {
             // The base handling runs first; only control panes then get the TabClose button
             // processing.
@@ -766,7 +766,7 @@ namespace Infragistics.Win.UltraWinDock
 
         #region MouseHoverTab
 
-        protected override void MouseHoverTab( Infragistics.Win.UIElement element, Infragistics.Win.UltraWinTabs.ITabItem tab, bool isAllTextRendered )
+        protected internal override void MouseHoverTab( Infragistics.Win.UIElement element, Infragistics.Win.UltraWinTabs.ITabItem tab, bool isAllTextRendered )
         {
             Infragistics.Win.UltraWinDock.UltraDockManager manager = this.Manager;
 
@@ -788,7 +788,7 @@ namespace Infragistics.Win.UltraWinDock
         #endregion //MouseHoverTab
  
         #region CanCloseTab
-        protected override bool CanCloseTab(Infragistics.Win.UltraWinTabs.ITabItem tab)
+        protected internal override bool CanCloseTab(Infragistics.Win.UltraWinTabs.ITabItem tab)
         {
             DockablePaneBase dockablePane = tab as DockablePaneBase;
 

@@ -1254,7 +1254,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// the pool, and docked ones take their slot. Docking areas and windows already known are
 		/// ignored, and the rest are pooled. A docking area is set to Dock None as it is pooled.
 		/// </summary>
-		protected override void ManagedControlInitialized(Control control)
+		protected internal override void ManagedControlInitialized(Control control)
 		{
 			Debug.Assert( control != null );
 			if ( control == null )

@@ -197,7 +197,7 @@ namespace Infragistics.Win.UltraWinDock
             }
 		}
 
-        protected override bool AdjustSelectedTabItemZOrder
+        protected internal override bool AdjustSelectedTabItemZOrder
         {
             get
             {
@@ -210,7 +210,7 @@ namespace Infragistics.Win.UltraWinDock
             }
         }
 
-        protected override int SelectedTabOverlapAfter
+        protected internal override int SelectedTabOverlapAfter
         {
             get
             {
@@ -224,7 +224,7 @@ namespace Infragistics.Win.UltraWinDock
             }
         }
 
-        protected override int SelectedTabOverlapBefore
+        protected internal override int SelectedTabOverlapBefore
         {
             get
             {
@@ -238,7 +238,7 @@ namespace Infragistics.Win.UltraWinDock
             }
         }
 
-        protected override int SelectTabHeightIncrease
+        protected internal override int SelectTabHeightIncrease
         {
             get
             {
@@ -252,7 +252,7 @@ namespace Infragistics.Win.UltraWinDock
             }
         }
 
-        protected override UIElement GetTabItemUIElement( ITabItem tab, UIElement parentElement, UIElement previousElement, TabState state )
+        protected internal override UIElement GetTabItemUIElement( ITabItem tab, UIElement parentElement, UIElement previousElement, TabState state )
         {
             // The VS2008 tab element is used only under Visual Studio 2008 window style and never
             // with Excel tabs.
@@ -281,7 +281,7 @@ namespace Infragistics.Win.UltraWinDock
         }
 
 		// ------------------------------------------------------------------
-		protected override void AutoSelectTab( ITabItem tab )
+		protected internal override void AutoSelectTab( ITabItem tab )
 		{
             // Hovering does nothing while a drop-down is open, so a flyout does not cover it.
             if ( null != this.Manager && this.Manager.IsDropDownOpen )
@@ -325,7 +325,7 @@ namespace Infragistics.Win.UltraWinDock
 			}
 		}
 
-		protected override void TabClick( ITabItem tab )
+		protected internal override void TabClick( ITabItem tab )
 		{
 			base.TabClick( tab );
 
@@ -336,7 +336,7 @@ namespace Infragistics.Win.UltraWinDock
 			controlPane.Flyout( true, true );
 		}
 
-		protected override void MouseEnterTab( ITabItem tab )
+		protected internal override void MouseEnterTab( ITabItem tab )
 		{
 			base.MouseEnterTab( tab );
 
@@ -351,7 +351,7 @@ namespace Infragistics.Win.UltraWinDock
                 manager.AutoHideControl.MouseEnterAutoHideTab( tab as DockableControlPane );
 		}
 
-		protected override void MouseLeaveTab( ITabItem tab )
+		protected internal override void MouseLeaveTab( ITabItem tab )
 		{
 			base.MouseLeaveTab( tab );
 
@@ -364,12 +364,12 @@ namespace Infragistics.Win.UltraWinDock
                 manager.AutoHideControl.MouseLeaveAutoHideTab( tab as DockableControlPane );
 		}
 
-		protected override int TabLineHeight
+		protected internal override int TabLineHeight
 		{
 			get{ return 0; }
 		}
 
-		protected override int SpaceBeforeTabs
+		protected internal override int SpaceBeforeTabs
 		{
 			// The space before and after the tabs is kept only for the two Visual Studio 2005
 			// styles and is zero for all others.
@@ -378,7 +378,7 @@ namespace Infragistics.Win.UltraWinDock
 					base.SpaceBeforeTabs : 0; }
 		}
 
-		protected override int SpaceAfterTabs
+		protected internal override int SpaceAfterTabs
 		{
 			get{ return ((ITabProvider)this).Style == TabStyle.VisualStudio2005FlatTabs || 
 					((ITabProvider)this).Style == TabStyle.VisualStudio2005 ? 
@@ -401,7 +401,7 @@ namespace Infragistics.Win.UltraWinDock
             }
         }
 
-        protected override Infragistics.Win.AppStyling.UIRole GetRole( TabManager.TabRole role )
+        protected internal override Infragistics.Win.AppStyling.UIRole GetRole( TabManager.TabRole role )
         {
             StyleUtils.Role dockRole;
 
@@ -457,7 +457,7 @@ namespace Infragistics.Win.UltraWinDock
 
         #endregion // Style Manager Support
 
-        protected override Infragistics.Win.AppStyling.UIRole GetTabItemRole( ITabItem item )
+        protected internal override Infragistics.Win.AppStyling.UIRole GetTabItemRole( ITabItem item )
         {
             return StyleUtils.GetRole( this.Manager, this.DefaultTabItemRole );
         }

@@ -413,7 +413,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// Overridden. Called when the element receives a double click notification.
 		/// </summary>
 		/// <param name="adjustableArea"><b>True</b> if the double-click occurred in an adjustable area; <b>False</b> if the double-click occurred in a fixed area.</param>
-		protected override void OnDoubleClick(bool adjustableArea)
+		protected internal override void OnDoubleClick(bool adjustableArea)
 		{
 			DockAreaPane dockablePane = this.Pane;
 
