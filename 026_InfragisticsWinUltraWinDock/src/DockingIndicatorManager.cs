@@ -478,7 +478,7 @@ namespace Infragistics.Win.UltraWinDock
 			{
 				// If the permission cannot be asserted, or creating the form throws, an instance
 				// of the base form type is returned instead.
-				if ( Utilities.CanAssert )
+				if ( Infragistics.Win.Utilities.CanAssert )
 					perm.Assert();
 
 				return this.CreateDockingIndicatorUnsafe( position, centerIndicatorForm );

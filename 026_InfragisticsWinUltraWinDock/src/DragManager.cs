@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinDock
 	/// <summary>
 	/// Class used to manage dragging an ultradockmanager pane into a new location.
 	/// </summary>
-	internal class DragManager
+	internal partial class DragManager
 	{
 		/// <summary>
 		/// Tracks the drag lifecycle: None until a press qualifies, Pending while waiting for the
@@ -397,7 +397,7 @@ namespace Infragistics.Win.UltraWinDock
 								tabLocation != this.lastRectTabLocation)
 							{
 								Region tabRegion =
-									NativeWindowMethods.GetTabRegion(rect, tabLocation);
+									GetTabRegion(rect, tabLocation);
 
 								// prior to setting the region on the form we must grab the current form 
 								// region and dispose it to eliminate the GDI Handle that exist in it!
@@ -445,7 +445,7 @@ namespace Infragistics.Win.UltraWinDock
 							using (Brush b = new HatchBrush(HatchStyle.Percent50, Color.White, Color.Black))
 							{
 								Rectangle[] rects = tab ?
-										NativeWindowMethods.GetTabRects(form.ClientRectangle, width, tabLocation) :
+										GetTabRects(form.ClientRectangle, width, tabLocation) :
 										NativeWindowMethods.GetRects(form.ClientRectangle, width);
 
 								gfx.FillRectangles(b, rects);
@@ -468,7 +468,7 @@ namespace Infragistics.Win.UltraWinDock
 					if (!this.lastRect.IsEmpty)
 					{
 						if (this.lastRectWasTab)
-							NativeWindowMethods.DrawTabRectFrame(this.lastRect, this.lastRectTabLocation);
+							DrawTabRectFrame(this.lastRect, this.lastRectTabLocation);
 						else
 							NativeWindowMethods.DrawReversibleFrame(this.lastRect);
 					}
@@ -476,12 +476,12 @@ namespace Infragistics.Win.UltraWinDock
 				else
 				{
 					if (this.lastRectWasTab)
-						NativeWindowMethods.DrawTabRectFrame(this.lastRect, this.lastRectTabLocation);
+						DrawTabRectFrame(this.lastRect, this.lastRectTabLocation);
 					else if (!this.lastRectWasTab & tab && !this.lastRect.IsEmpty)
 						NativeWindowMethods.DrawReversibleFrame(this.lastRect);
 
 					if (tab)
-						NativeWindowMethods.DrawTabRectFrame(rect, tabLocation);
+						DrawTabRectFrame(rect, tabLocation);
 					else if ((clear || this.lastRectWasTab || this.lastRect.IsEmpty))
 						NativeWindowMethods.DrawReversibleFrame(rect);
 					else

@@ -260,7 +260,7 @@ namespace Infragistics.Win.UltraWinDock
 				// value to write, so the object is still emitted.
 				if ( null != manager && manager.IsDesignMode && this == manager.DefaultGroupSettings )
 				{
-					InheritanceAttribute ia = Utilities.GetInheritanceAttribute( manager );
+					InheritanceAttribute ia = Infragistics.Win.Utilities.GetInheritanceAttribute( manager );
 					if ( null != ia && ia.InheritanceLevel == System.ComponentModel.InheritanceLevel.Inherited )
 						return !this.ShouldSerialize( );
 				}

@@ -365,7 +365,7 @@ namespace Infragistics.Win.UltraWinDock {
                     // Mnemonic markers are stripped from text longer than 2 characters so the
                     // tooltip does not show the ampersand.
                     if ( null != tooltip && tooltip.Length > 2 )
-                        tooltip = Utilities.StripMnemonics( tooltip );
+                        tooltip = Infragistics.Win.Utilities.StripMnemonics( tooltip );
                 }
             }
 

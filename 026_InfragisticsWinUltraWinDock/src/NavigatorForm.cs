@@ -516,7 +516,7 @@ namespace Infragistics.Win.UltraWinDock
 				return rect.Size;
 
 			// Get the current screen boundaries
-			Rectangle screenRect = Utilities.ScreenFromRectangle( this.DesktopBounds ).Bounds;
+			Rectangle screenRect = Infragistics.Win.Utilities.ScreenFromRectangle( this.DesktopBounds ).Bounds;
 
 			// Intersect the proposed rectangle with the screen rect
 			Rectangle intersectRect = Rectangle.Intersect( screenRect, rect );
@@ -833,7 +833,7 @@ namespace Infragistics.Win.UltraWinDock
 			}
 
 			// Move the form to the active screen
-			this.DesktopBounds = Utilities.ScreenFromRectangle( this.DesktopBounds ).Bounds;
+			this.DesktopBounds = Infragistics.Win.Utilities.ScreenFromRectangle( this.DesktopBounds ).Bounds;
 
 			// position the dynamic list area - 1 pixel border
 			Point loc = Point.Empty;

@@ -264,34 +264,34 @@ namespace Infragistics.Win.UltraWinDock
 		void IDeserializationCallback.OnDeserialization( object sender )
 		{
 			if (this.appearanceHolder != null )
-				this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if ( this.footerAreaAppearanceHolder != null )
-				this.footerAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.footerAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if ( this.headerAreaAppearanceHolder != null )
-				this.headerAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.headerAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if ( this.hotTrackedItemAreaAppearanceHolder != null )
-				this.hotTrackedItemAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.hotTrackedItemAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if ( this.itemAppearanceHolder != null )
-				this.itemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.itemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if ( this.itemDescriptionAreaAppearanceHolder != null )
-				this.itemDescriptionAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.itemDescriptionAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if ( this.itemDescriptionBodyAppearanceHolder != null )
-				this.itemDescriptionBodyAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.itemDescriptionBodyAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if ( this.itemDescriptionHeaderAppearanceHolder != null )
-				this.itemDescriptionHeaderAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.itemDescriptionHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if ( this.listHeaderAppearanceHolder != null )
-				this.listHeaderAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.listHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if ( this.selectedItemAppearanceHolder != null )
-				this.selectedItemAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.selectedItemAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			// Holders read by the deserialization constructor have no handler attached. They are
 			// wired here, once the whole graph is built, so later appearance edits reach this
@@ -406,70 +406,70 @@ namespace Infragistics.Win.UltraWinDock
 			{
 				// The handler is unhooked before the reset, so the reset raises nothing back into
 				// this object.
-				this.appearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.appearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.appearanceHolder.Reset();
 				this.appearanceHolder = null;
 			}
 
 			if ( this.footerAreaAppearanceHolder != null )
 			{
-				this.footerAreaAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.footerAreaAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.footerAreaAppearanceHolder.Reset();
 				this.footerAreaAppearanceHolder = null;
 			}
 
 			if ( this.headerAreaAppearanceHolder != null )
 			{
-				this.headerAreaAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.headerAreaAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.headerAreaAppearanceHolder.Reset();
 				this.headerAreaAppearanceHolder = null;
 			}
 
 			if ( this.hotTrackedItemAreaAppearanceHolder != null )
 			{
-				this.hotTrackedItemAreaAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.hotTrackedItemAreaAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.hotTrackedItemAreaAppearanceHolder.Reset();
 				this.hotTrackedItemAreaAppearanceHolder = null;
 			}
 
 			if ( this.itemAppearanceHolder != null )
 			{
-				this.itemAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.itemAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.itemAppearanceHolder.Reset();
 				this.itemAppearanceHolder = null;
 			}
 
 			if ( this.itemDescriptionAreaAppearanceHolder != null )
 			{
-				this.itemDescriptionAreaAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.itemDescriptionAreaAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.itemDescriptionAreaAppearanceHolder.Reset();
 				this.itemDescriptionAreaAppearanceHolder = null;
 			}
 
 			if ( this.itemDescriptionBodyAppearanceHolder != null )
 			{
-				this.itemDescriptionBodyAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.itemDescriptionBodyAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.itemDescriptionBodyAppearanceHolder.Reset();
 				this.itemDescriptionBodyAppearanceHolder = null;
 			}
 
 			if ( this.itemDescriptionHeaderAppearanceHolder != null )
 			{
-				this.itemDescriptionHeaderAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.itemDescriptionHeaderAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.itemDescriptionHeaderAppearanceHolder.Reset();
 				this.itemDescriptionHeaderAppearanceHolder = null;
 			}
 
 			if ( this.listHeaderAppearanceHolder != null )
 			{
-				this.listHeaderAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.listHeaderAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.listHeaderAppearanceHolder.Reset();
 				this.listHeaderAppearanceHolder = null;
 			}
 
 			if ( this.selectedItemAppearanceHolder != null )
 			{
-				this.selectedItemAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.selectedItemAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.selectedItemAppearanceHolder.Reset();
 				this.selectedItemAppearanceHolder = null;
 			}

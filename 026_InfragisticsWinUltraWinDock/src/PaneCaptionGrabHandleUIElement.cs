@@ -183,7 +183,7 @@ namespace Infragistics.Win.UltraWinDock
 
 			// This brush is created per paint and disposed at the end. The white brush is a shared
 			// system brush and must not be disposed.
-			Brush darkSquare = Utilities.CreateSolidBrush(Office2003Colors.GrabHandleDarkSquare);
+			Brush darkSquare = Infragistics.Win.Utilities.CreateSolidBrush(Office2003Colors.GrabHandleDarkSquare);
 			Brush lightestSquare = System.Drawing.Brushes.White;
 
 			// The gap is always zero here, so it leaves the starting point unchanged.

@@ -2426,7 +2426,7 @@ namespace Infragistics.Win.UltraWinDock
 				if ( null != this.manager
 					&& this.manager.IsDesignMode && this.manager.DefaultPaneSettings == this )
 				{
-					InheritanceAttribute inheritance = Utilities.GetInheritanceAttribute( this.manager );
+					InheritanceAttribute inheritance = Infragistics.Win.Utilities.GetInheritanceAttribute( this.manager );
 					if ( null != inheritance && System.ComponentModel.InheritanceLevel.Inherited == inheritance.InheritanceLevel )
 					{
 						// If it's inherited, serialize only if it doesn't contain any state.

@@ -989,7 +989,7 @@ namespace Infragistics.Win.UltraWinDock
 				// The binary serializer needs the SerializationFormatter permission. It is
 				// asserted only where Utilities.CanAssert allows it.
 				SecurityPermission perms = new SecurityPermission(SecurityPermissionFlag.SerializationFormatter);
-				if ( Utilities.CanAssert  )
+				if ( Infragistics.Win.Utilities.CanAssert  )
 					perms.Assert( );
 
 				SaveAsBinary( this.msDockManager );

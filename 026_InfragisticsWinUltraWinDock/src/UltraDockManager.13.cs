@@ -640,7 +640,7 @@ namespace Infragistics.Win.UltraWinDock
 				if (this.HostControl is UserControl)
 					boundsRect = this.HostControl.RectangleToScreen(boundsRect);
 
-				Screen screen = Utilities.ScreenFromRectangle(boundsRect);
+				Screen screen = Infragistics.Win.Utilities.ScreenFromRectangle(boundsRect);
 				Rectangle searchBoundsRect;
 
 				// If the host lies entirely outside the working area, for example over the

@@ -226,7 +226,7 @@ namespace Infragistics.Win.UltraWinDock
 				try
 				{
 					UIPermission perms = new UIPermission( UIPermissionWindow.AllWindows );
-					if ( Utilities.CanAssert )
+					if ( Infragistics.Win.Utilities.CanAssert )
 						perms.Assert();
 
 					return null != this.HostControl.TopLevelControl;
@@ -250,7 +250,7 @@ namespace Infragistics.Win.UltraWinDock
 				try
 				{
 					UIPermission perms = new UIPermission( UIPermissionWindow.AllWindows );
-					if ( Utilities.CanAssert )
+					if ( Infragistics.Win.Utilities.CanAssert )
 						perms.Assert();
 
 					Control control = this.HostControl;

@@ -529,7 +529,7 @@ namespace Infragistics.Win.UltraWinDock
 				{
 					// FindForm could fail due to security, so we need to assert first.
 					UIPermission permission = new UIPermission(UIPermissionWindow.AllWindows);
-					if (Utilities.CanAssert)
+					if (Infragistics.Win.Utilities.CanAssert)
 						permission.Assert();
 
 					Form parentForm = this.FindForm();

@@ -732,7 +732,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 		{
 			get 
 			{
-				return Utilities.GetLocalizedShortcutString( this.Shortcut );
+				return Infragistics.Win.Utilities.GetLocalizedShortcutString( this.Shortcut );
 			}
 		}
 		#endregion // ShortcutString
@@ -1006,14 +1006,14 @@ namespace Infragistics.Win.UltraWinDock.Menus
 		/// </summary>
 		private Pen CreatePen(Pen oldPen, Color color, float width) {
 			if (oldPen == null)
-				return Utilities.CreatePen(color, width);
-			oldPen.Color = Utilities.GetNonSystemColor(color);
+				return Infragistics.Win.Utilities.CreatePen(color, width);
+			oldPen.Color = Infragistics.Win.Utilities.GetNonSystemColor(color);
 			oldPen.Width = width;
 			return oldPen;
 		}
 
 		private static void FillRect(Graphics g, Rectangle rect, Color color) {
-			Brush br = Utilities.CreateSolidBrush(color);
+			Brush br = Infragistics.Win.Utilities.CreateSolidBrush(color);
 			g.FillRectangle(br, rect);
 			br.Dispose();
 		}
@@ -1286,7 +1286,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 				bounds.Width -= (ArrowAreaWidth);
 
 				Color textColor = this.Enabled ? SystemColors.WindowText : SystemColors.GrayText;
-				SolidBrush textBrush = Utilities.CreateSolidBrush(textColor);
+				SolidBrush textBrush = Infragistics.Win.Utilities.CreateSolidBrush(textColor);
 
 				// label
 				bool showShortcut = ShowShortcutResolved;
