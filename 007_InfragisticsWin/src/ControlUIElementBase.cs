@@ -16,7 +16,7 @@ namespace Infragistics.Win
 	/// takes the control's mouse, keyboard and focus events and routes them to the elements:
 	/// mouse capture, enter and leave, clicks, adjustments, key action mappings and transitions.
 	/// </summary>
-	public abstract class ControlUIElementBase : UIElement
+	public abstract partial class ControlUIElementBase : UIElement
 	{
 		#region ProcessEvent
 

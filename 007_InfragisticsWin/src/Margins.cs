@@ -16,7 +16,7 @@ namespace Infragistics.Win
     /// </summary>
     [TypeConverter(typeof(Margins.MarginsTypeConverter))]
     [Serializable]
-    public sealed class Margins : SubObjectBase, ICloneable, ISerializable
+    public sealed partial class Margins : SubObjectBase, ICloneable, ISerializable
     {
         #region Private Members
 

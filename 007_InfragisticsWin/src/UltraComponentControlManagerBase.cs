@@ -16,7 +16,7 @@ namespace Infragistics.Win
 	/// <see cref="IUltraControl"/>, and passes changes of its enabled and visible state and of
 	/// its look on to them.
 	/// </summary>
-	public abstract class UltraComponentControlManagerBase : UltraStylableComponent, IUltraControl
+	public abstract partial class UltraComponentControlManagerBase : UltraStylableComponent, IUltraControl
 	{
 		#region Private Members
 

@@ -638,7 +638,7 @@ namespace Infragistics.Win.UltraWinDock
             Infragistics.Win.ControlUIElementBase element = this.ControlUIElement;
 
             if (element != null)
-                return element.AdjustForTouchMode(extent, adjustByWidth, padding);
+                return Infragistics.Win.Touch.TouchUtilities.AdjustForTouchMode(element.AreTouchMetricsEnabled, extent, adjustByWidth, padding);
 
             return extent + padding;
         }
@@ -648,7 +648,7 @@ namespace Infragistics.Win.UltraWinDock
             Infragistics.Win.ControlUIElementBase element = this.ControlUIElement;
 
             if (element != null)
-                return element.AdjustForTouchMode(size);
+                return Infragistics.Win.Touch.TouchUtilities.AdjustForTouchMode(element.AreTouchMetricsEnabled, size);
 
             return size;
         }

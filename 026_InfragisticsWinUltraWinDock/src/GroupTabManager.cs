@@ -461,7 +461,7 @@ namespace Infragistics.Win.UltraWinDock {
 
             switch ( role )
             {
-                case TabManager.TabRole.TabArea:
+                case TabManager.TabRole.ItemArea:
 
                     switch ( this.TabOrientationResolved )
                     {
@@ -507,7 +507,7 @@ namespace Infragistics.Win.UltraWinDock {
                     dockRole = StyleUtils.Role.SelectedTabItemCloseButton;
                     break;
 
-                case TabManager.TabRole.TabItemCloseButton:
+                case TabManager.TabRole.CloseButton:
 
                     dockRole = StyleUtils.Role.TabItemCloseButton;
                     break;

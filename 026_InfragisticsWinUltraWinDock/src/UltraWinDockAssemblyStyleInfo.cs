@@ -35,7 +35,7 @@ namespace Infragistics.Win.UltraWinDock
 			// component as well.
 			ArrayList relatedRoles = new ArrayList(StyleUtils.GetRoleNames());
 			relatedRoles.Add("SpinButton");
-			relatedRoles.AddRange(UIRoleNames.GetSpinButtonRoles(SpinButtonTypes.PreviousItem));
+			relatedRoles.AddRange(UIRoleNames.GetSpinButtonRoles(SpinButtonTypes.NextOrPreviousItem));
 			// ArrayList.ToArray with a type gives an Array that must be cast; every entry added
 			// here is a string.
 			stdComponent.RelatedRoles = (string[])relatedRoles.ToArray(typeof(string));

@@ -407,7 +407,7 @@ namespace Infragistics.Win.UltraWinDock
 
             switch ( role )
             {
-                case TabManager.TabRole.TabArea:
+                case TabManager.TabRole.ItemArea:
 
                     switch ( this.TabOrientationResolved )
                     {
@@ -443,7 +443,7 @@ namespace Infragistics.Win.UltraWinDock
                     dockRole = StyleUtils.Role.AutoHideSelectedTabItemCloseButton;
                     break;
 
-                case TabManager.TabRole.TabItemCloseButton:
+                case TabManager.TabRole.CloseButton:
 
                     dockRole = StyleUtils.Role.AutoHideTabItemCloseButton;
                     break;

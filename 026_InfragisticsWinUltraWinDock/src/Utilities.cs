@@ -341,7 +341,7 @@ namespace Infragistics.Win.UltraWinDock
 								case AppearancePropIds.ImageVAlign:
 								case AppearancePropIds.TextHAlign:
 								case AppearancePropIds.TextVAlign:
-								case AppearancePropIds.FontDataChanged:
+								case AppearancePropIds.FontData:
 									return TabManagerChangeType.AllMetrics | TabManagerChangeType.Invalidate;
 							}
 						}
@@ -376,8 +376,7 @@ namespace Infragistics.Win.UltraWinDock
 
 			Infragistics.Win.AppearancePropIds propId = (Infragistics.Win.AppearancePropIds)propChangeInfo.PropId;
 
-			return   propId == AppearancePropIds.FontData 
-				  || propId == AppearancePropIds.FontDataChanged;
+			return   propId == AppearancePropIds.FontData;
 		}
 
 		#endregion // GetTabChangeType

@@ -1464,6 +1464,8 @@ namespace Infragistics.Win.UltraWinTabs
 				case TabRole.NewTabButton:
 					roleName = "NewTabButton";
 					break;
+				case TabRole.TabItem:
+					return this.GetTabItemRole( null );
 				default:
 					// An unknown TabRole asserts in debug builds and returns null in release
 					// builds, rather than throwing.

@@ -60,6 +60,7 @@ namespace Infragistics.Win.UltraWinTabs
             TabListButton,
             SelectedTabItemCloseButton,
             NewTabButton,
+            TabItem,
             CloseButtonOfActiveTab = SelectedTabItemCloseButton
         }
 

@@ -1384,7 +1384,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 			MenuStyle menuStyle;
 
 			if ( false == appearance.HasPropertyBeenSet(Infragistics.Win.AppearancePropFlags.BackColor) &&
-				 AppearancePropFlags.Empty != (requestedProps & Infragistics.Win.AppearancePropFlags.BackColor) )
+				 AppearancePropFlags.None != (requestedProps & Infragistics.Win.AppearancePropFlags.BackColor) )
 			{
 				menuStyle = this.Style;
 
@@ -1400,7 +1400,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 				requestedProps = (requestedProps & ~Infragistics.Win.AppearancePropFlags.BackColor);
 			}
 			if ( false == appearance.HasPropertyBeenSet(Infragistics.Win.AppearancePropFlags.BorderColor) &&
-				AppearancePropFlags.Empty != (requestedProps & Infragistics.Win.AppearancePropFlags.BorderColor) )
+				AppearancePropFlags.None != (requestedProps & Infragistics.Win.AppearancePropFlags.BorderColor) )
 			{
 				menuStyle = this.Style;
 
@@ -1416,7 +1416,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 			// Runs after the BackColor default, so the 3D base color follows whatever back color
 			// was resolved, system or custom.
 			if ( false == appearance.HasPropertyBeenSet(Infragistics.Win.AppearancePropFlags.BorderColor3DBase) && 
-				Infragistics.Win.AppearancePropFlags.Empty != (requestedProps & Infragistics.Win.AppearancePropFlags.BorderColor3DBase) )
+				Infragistics.Win.AppearancePropFlags.None != (requestedProps & Infragistics.Win.AppearancePropFlags.BorderColor3DBase) )
 			{
 				appearance.BorderColor3DBase = appearance.BackColor;
 

@@ -464,11 +464,11 @@ namespace Infragistics.Win.UltraWinDock.Menus
 				if ( menu != null && menu.HasDefaultItemAppearance )
 					menu.DefaultItemAppearance.MergeData( ref appearance, ref requestedProps );
 
-				if ( !appearance.HasPropertyBeenSet(AppearancePropFlags.FontDataBold) && 
-					0 != ( (Int64)requestedProps & (Int64)AppearancePropFlags.FontDataBold ) )
+				if ( !appearance.HasPropertyBeenSet(AppearancePropFlags.FontBold) && 
+					0 != ( (Int64)requestedProps & (Int64)AppearancePropFlags.FontBold ) )
 				{
 					appearance.FontData.Bold = DefaultableBoolean.True;
-					requestedProps &= ~AppearancePropFlags.FontDataBold;
+					requestedProps &= ~AppearancePropFlags.FontBold;
 				}
 			}
 
