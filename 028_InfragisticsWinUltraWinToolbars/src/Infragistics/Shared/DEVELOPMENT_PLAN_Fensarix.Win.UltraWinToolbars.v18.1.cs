@@ -519,31 +519,6 @@ namespace Infragistics
 	}
 }
 
-namespace Infragistics.Win
-{
-	#region KeyEventType
-
-	/// <summary>
-	/// Distinguishes down from up in a key hook notification.
-	/// </summary>
-	internal enum KeyEventType
-	{
-		KeyDown,
-		KeyUp
-	}
-
-	#endregion KeyEventType
-	#region KeyHookEventHandler
-
-	/// <summary>
-	/// Signature for key hook notifications, carrying KeyHookEventArgs.
-	/// </summary>
-	internal delegate void KeyHookEventHandler( object sender, KeyHookEventArgs e );
-
-	#endregion KeyHookEventHandler
-}
-
-namespace Infragistics.Win.Pager
 {
 	#region PagerControlResizeEventHandler
 
