@@ -519,6 +519,7 @@ namespace Infragistics
 	}
 }
 
+namespace Infragistics.Win.Pager
 {
 	#region PagerControlResizeEventHandler
 
