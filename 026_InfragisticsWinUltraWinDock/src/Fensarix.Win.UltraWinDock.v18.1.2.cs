@@ -512,6 +512,10 @@ namespace Infragistics.Win.UltraWinDock
 				this.UnusedWindowDockingAreas.Remove( dockingArea );
 			}
 
+			// An area made before the manager had its host control is handed to the host now.
+			if ( !isFloatingPane && null == dockingArea.Parent )
+				this.ReparentControl( dockingArea, this.HostControl );
+
 			if ( dockingArea.Dock != DockStyle.Fill || this.FillPane != pane )
 				dockingArea.Dock = DockAreaPane.DockedLocationToDockStyle( pane.DockedLocation );
 

@@ -33,6 +33,7 @@ namespace Infragistics.Win.UltraWinDock.Tests
 
 				this.Manager.DockAreas.AddRange( new DockAreaPane[] { left, right } );
 				this.Manager.HostControl = this;
+				this.Manager.LayoutStyle = DockAreaLayoutStyle.Flyout;
 				this.Manager.PaneHidden += delegate( object sender, PaneHiddenEventArgs e ) { this.Hidden.Add( e.Pane.Key ); };
 				this.Manager.PaneDisplayed += delegate( object sender, PaneDisplayedEventArgs e ) { this.Displayed.Add( e.Pane.Key ); };
 			}
