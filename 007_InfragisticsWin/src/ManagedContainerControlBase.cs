@@ -93,7 +93,7 @@ namespace Infragistics.Win
 
 				// Return the Owner's cursor if we have one.
 				//
-				if ( null != this.owner )
+				if ( null != this.owner && null != this.owner.Cursor )
 					return this.owner.Cursor;
 
 				return base.Cursor;
