@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinDock;
 using Xunit;
@@ -23,6 +25,9 @@ namespace Infragistics.Win.UltraWinDock.Tests
 			public DockForm()
 			{
 				this.ClientSize = new Size( 640, 480 );
+				this.Left1.Name = "axisListPanel";
+				this.Left2.Name = "overviewPanel";
+				this.Right1.Name = "propertiesPanel";
 
 				DockAreaPane left = new DockAreaPane( DockedLocation.DockedLeft );
 				left.ChildPaneStyle = ChildPaneStyle.TabGroup;
@@ -47,6 +52,23 @@ namespace Infragistics.Win.UltraWinDock.Tests
 			}
 		}
 
+		// The program's main thread is STA, which drag and drop on the docked areas needs.
+		private static void RunSta( ThreadStart test )
+		{
+			Exception failure = null;
+			Thread thread = new Thread( delegate()
+			{
+				try { test(); }
+				catch ( Exception e ) { failure = e; }
+			} );
+			thread.SetApartmentState( ApartmentState.STA );
+			thread.Start();
+			thread.Join();
+
+			if ( failure != null )
+				throw new TargetInvocationException( failure );
+		}
+
 		private static DockStyle SideOf( Control control )
 		{
 			for ( Control parent = control.Parent; parent != null; parent = parent.Parent )
@@ -61,84 +83,93 @@ namespace Infragistics.Win.UltraWinDock.Tests
 		[Fact]
 		public void ControlPanes_AreDockedOnTheFormsSides()
 		{
-			using ( DockForm form = new DockForm() )
+			RunSta( delegate
 			{
-				form.Show();
-				Application.DoEvents();
+				using ( DockForm form = new DockForm() )
+				{
+					form.Show();
+					Application.DoEvents();
 
-				Assert.Equal( 3, form.Manager.ControlPanes.Count );
-				Assert.Same( form.Right1, form.Manager.ControlPanes[ "properties" ].Control );
-				Assert.Equal( DockedState.Docked, form.Manager.ControlPanes[ "axisList" ].DockedState );
+					Assert.Equal( 3, form.Manager.ControlPanes.Count );
+					Assert.Same( form.Right1, form.Manager.ControlPanes[ "properties" ].Control );
+					Assert.Equal( DockedState.Docked, form.Manager.ControlPanes[ "axisList" ].DockedState );
 
-				Assert.Equal( DockStyle.Left, SideOf( form.Left1 ) );
-				Assert.Equal( DockStyle.Right, SideOf( form.Right1 ) );
-				Assert.True( form.Right1.Visible );
+					Assert.Equal( DockStyle.Left, SideOf( form.Left1 ) );
+					Assert.Equal( DockStyle.Right, SideOf( form.Right1 ) );
+					Assert.True( form.Right1.Visible );
 
-				// The docked area sits at the form's right edge.
-				Point rightInForm = form.PointToClient( form.Right1.PointToScreen( Point.Empty ) );
-				Assert.True( rightInForm.X > form.ClientSize.Width / 2 );
-			}
+					// The docked area sits at the form's right edge.
+					Point rightInForm = form.PointToClient( form.Right1.PointToScreen( Point.Empty ) );
+					Assert.True( rightInForm.X > form.ClientSize.Width / 2 );
+				}
+			} );
 		}
 
 		[Fact]
 		public void ClosedPane_HidesItsControl_AndShowsAgain_WithTheirEvents()
 		{
-			using ( DockForm form = new DockForm() )
+			RunSta( delegate
 			{
-				form.Show();
-				Application.DoEvents();
+				using ( DockForm form = new DockForm() )
+				{
+					form.Show();
+					Application.DoEvents();
 
-				DockableControlPane pane = form.Manager.ControlPanes[ "properties" ];
-				pane.Close();
-				Application.DoEvents();
+					DockableControlPane pane = form.Manager.ControlPanes[ "properties" ];
+					pane.Close();
+					Application.DoEvents();
 
-				Assert.True( pane.Closed );
-				Assert.False( form.Right1.Visible );
-				Assert.Equal( new[] { "properties" }, form.Hidden.ToArray() );
+					Assert.True( pane.Closed );
+					Assert.False( form.Right1.Visible );
+					Assert.Equal( new[] { "properties" }, form.Hidden.ToArray() );
 
-				pane.Show();
-				Application.DoEvents();
+					pane.Show();
+					Application.DoEvents();
 
-				Assert.False( pane.Closed );
-				Assert.True( form.Right1.Visible );
-				Assert.Equal( new[] { "properties" }, form.Displayed.ToArray() );
-				Assert.Equal( DockStyle.Right, SideOf( form.Right1 ) );
-			}
+					Assert.False( pane.Closed );
+					Assert.True( form.Right1.Visible );
+					Assert.Equal( new[] { "properties" }, form.Displayed.ToArray() );
+					Assert.Equal( DockStyle.Right, SideOf( form.Right1 ) );
+				}
+			} );
 		}
 
 		[Fact]
 		public void LayoutSavedAsBinary_LoadsBack()
 		{
-			using ( DockForm form = new DockForm() )
+			RunSta( delegate
 			{
-				form.Show();
-				Application.DoEvents();
-
-				form.Manager.ControlPanes[ "overview" ].Close();
-
-				byte[] layout;
-				using ( MemoryStream stream = new MemoryStream() )
+				using ( DockForm form = new DockForm() )
 				{
-					form.Manager.SaveAsBinary( stream );
-					layout = stream.ToArray();
+					form.Show();
+					Application.DoEvents();
+
+					form.Manager.ControlPanes[ "overview" ].Close();
+
+					byte[] layout;
+					using ( MemoryStream stream = new MemoryStream() )
+					{
+						form.Manager.SaveAsBinary( stream );
+						layout = stream.ToArray();
+					}
+
+					// Change the layout, then load the saved one back.
+					form.Manager.ControlPanes[ "overview" ].Show();
+					form.Manager.ControlPanes[ "properties" ].Close();
+					Application.DoEvents();
+
+					using ( MemoryStream stream = new MemoryStream( layout ) )
+						form.Manager.LoadFromBinary( stream );
+					Application.DoEvents();
+
+					Assert.Equal( 3, form.Manager.ControlPanes.Count );
+					Assert.True( form.Manager.ControlPanes[ "overview" ].Closed );
+					Assert.False( form.Manager.ControlPanes[ "properties" ].Closed );
+					Assert.Same( form.Right1, form.Manager.ControlPanes[ "properties" ].Control );
+					Assert.True( form.Right1.Visible );
+					Assert.Equal( DockStyle.Right, SideOf( form.Right1 ) );
 				}
-
-				// Change the layout, then load the saved one back.
-				form.Manager.ControlPanes[ "overview" ].Show();
-				form.Manager.ControlPanes[ "properties" ].Close();
-				Application.DoEvents();
-
-				using ( MemoryStream stream = new MemoryStream( layout ) )
-					form.Manager.LoadFromBinary( stream );
-				Application.DoEvents();
-
-				Assert.Equal( 3, form.Manager.ControlPanes.Count );
-				Assert.True( form.Manager.ControlPanes[ "overview" ].Closed );
-				Assert.False( form.Manager.ControlPanes[ "properties" ].Closed );
-				Assert.Same( form.Right1, form.Manager.ControlPanes[ "properties" ].Control );
-				Assert.True( form.Right1.Visible );
-				Assert.Equal( DockStyle.Right, SideOf( form.Right1 ) );
-			}
+			} );
 		}
 	}
 }
