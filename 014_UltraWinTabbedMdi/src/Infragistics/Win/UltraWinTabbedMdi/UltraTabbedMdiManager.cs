@@ -516,6 +516,27 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 
 		#region Public methods
 
+		/// <summary>The text the form's tab shows: the form's text.</summary>
+		public string GetFormText(Form form)
+		{
+			MdiTab tab = this.TabFromForm(form);
+			return tab != null ? tab.Text : form.Text;
+		}
+
+		/// <summary>The tooltip of the form's tab; empty when the form has no tab.</summary>
+		public string GetFormToolTipText(Form form)
+		{
+			MdiTab tab = this.TabFromForm(form);
+			return tab != null ? tab.ToolTip : string.Empty;
+		}
+
+		/// <summary>The image of the form's tab: the form's icon where the tab shows it.</summary>
+		public System.Drawing.Image GetFormImage(Form form)
+		{
+			MdiTab tab = this.TabFromForm(form);
+			return tab != null && tab.SettingsResolved.DisplayFormIcon && form.Icon != null ? form.Icon.ToBitmap() : null;
+		}
+
 		/// <summary>The tab of the form, or null when the form has none.</summary>
 		public MdiTab TabFromForm(Form form)
 		{
