@@ -36,16 +36,5 @@ namespace Infragistics.Win
 
 		#endregion ElementsChanged
 
-		#region AreTouchMetricsEnabled
-
-		/// <summary>
-		/// The root element answers for its tree: touch metrics are on when a touch provider has enabled them for the control.
-		/// </summary>
-		public override bool AreTouchMetricsEnabled
-		{
-			get { return Infragistics.Win.Touch.TouchProviderManager.AreTouchMetricsEnabled( this.Control ); }
-		}
-
-		#endregion AreTouchMetricsEnabled
 	}
 }

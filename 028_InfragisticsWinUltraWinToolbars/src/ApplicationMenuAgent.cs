@@ -8,6 +8,7 @@ using Infragistics.Shared;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Diagnostics;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 
 #endregion // Using directives
@@ -1571,7 +1572,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region ApplicationMenuAgentUiaProviderStub class
 
-		internal class ApplicationMenuAgentUiaProviderStub : MenuAgentBase.MenuAgentBaseUiaProviderStub, Infragistics.Win.UIAutomation.IAutomationProviderFromPoint
+		internal class ApplicationMenuAgentUiaProviderStub : MenuAgentBase.MenuAgentBaseUiaProviderStub, Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint
 		{
 			#region Member Variables
 
@@ -1648,7 +1649,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			#region Interface Implementation
 			#region IAutomationProviderFromPoint
 			
-			System.Windows.Automation.Provider.IRawElementProviderFragment Infragistics.Win.UIAutomation.IAutomationProviderFromPoint.AutomationProviderFromPoint( Point clientPoint )
+			System.Windows.Automation.Provider.IRawElementProviderFragment Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint.AutomationProviderFromPoint( Point clientPoint )
 			{
 				return this.GetProviderFromPoint( clientPoint );
 			}

@@ -14,6 +14,7 @@ using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.UIActionNotification;
 using Infragistics.Win.UIAutomation;
 using Microsoft.Win32;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 
 namespace Infragistics.Win.UltraWinToolbars

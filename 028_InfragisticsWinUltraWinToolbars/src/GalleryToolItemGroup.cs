@@ -17,6 +17,7 @@ using System.Windows.Automation;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Infragistics.Win.UIAutomation.Stubs;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 #endregion // Using directives
 

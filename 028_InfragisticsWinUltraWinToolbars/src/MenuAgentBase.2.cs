@@ -5,6 +5,7 @@ using Infragistics.Win.UIAutomation.Stubs;
 using System.Windows.Automation;
 using System.Windows.Automation.Provider;
 using System.Collections.Generic;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -14,6 +14,7 @@ using System.Drawing.Text;
 using Infragistics.Win.AppStyling;
 
 using Infragistics.Win.Notifications;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

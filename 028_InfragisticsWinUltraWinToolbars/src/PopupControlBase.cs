@@ -12,6 +12,7 @@ using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
 using Infragistics.Win.Touch;
 using Infragistics.Shared;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 
 

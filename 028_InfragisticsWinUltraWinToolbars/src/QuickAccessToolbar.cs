@@ -16,6 +16,7 @@ using System.Collections.Generic;
 using Infragistics.Win.UltraWinToolbars;
 using System.Reflection;
 using System.Globalization;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 
 namespace Infragistics.Win.UltraWinToolbars

@@ -8,6 +8,7 @@ using System.Collections;
 using System.Runtime.Serialization;
 using System.Windows.Automation;
 using System.Windows.Automation.Provider;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -14,6 +14,7 @@ using System.Windows.Forms;
 using System.Windows.Automation;
 using System.Windows.Automation.Provider;
 using Infragistics.Win.AppStyling;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -31,6 +31,7 @@ using Infragistics.Win.DataVisualization;
 using Infragistics.Win.Notifications;
 
 using Infragistics.Win.FormattedLinkLabel;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

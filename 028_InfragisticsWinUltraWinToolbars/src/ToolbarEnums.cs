@@ -360,6 +360,11 @@ namespace Infragistics.Win.UltraWinToolbars
 		NavigationToolbarRecentHistoryButtonOffset,
 		NavigationToolbarSettings,
 		NavigationToolbarMenuSettings,
+		ImageHighlightAppearance,
+		TextPlacement,
+		SelectionDisplayStyle,
+		ImageAreaSize,
+		ImagePadding,
 	}
 
 	/// <summary>
@@ -908,6 +913,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	public enum SelectionDisplayStyle
 	{
+		Default,
 		HighlightImageOnly,
 		HighlightEntireItem,
 	}

@@ -19,6 +19,7 @@ using Infragistics.Win.UIAutomation.Stubs;
 using System.Windows.Automation.Provider;
 using System.Windows.Automation;
 using Infragistics.Shared.Collections.RedBlack;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

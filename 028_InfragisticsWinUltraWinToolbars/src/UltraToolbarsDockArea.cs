@@ -14,6 +14,7 @@ using Infragistics.Shared;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UIAutomation;
 using ScrollProperties = Infragistics.Win.Misc.ScrollProperties;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
