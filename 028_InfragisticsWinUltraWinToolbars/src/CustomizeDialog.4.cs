@@ -13,7 +13,6 @@ using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinToolbars.Design;
-using Infragistics.Win.UltraWinToolbars.License;
 using Microsoft.Win32;
 
 using Infragistics.Win.UltraWinEditors;

@@ -1,5 +1,4 @@
 using System;
-using Infragistics.Win.KeyboardSupport;
 using System.Windows.Forms;
 using System.Drawing;
 

@@ -1,8 +1,8 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using Infragistics.Win;
-using Resources = Infragistics.Win.UltraWinToolbars.Shared.Resources;
-using ResourcesString = Infragistics.Win.UltraWinToolbars.Shared.ResourcesString;
+using Resources = Infragistics.Win.UltraWinToolbars.Resources;
+using ResourcesString = Infragistics.Win.UltraWinToolbars.Resources;
 
 
 

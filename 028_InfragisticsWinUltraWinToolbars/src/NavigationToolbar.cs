@@ -9,7 +9,6 @@ using Infragistics.Shared;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win.UIAutomation.Stubs;
-using Infragistics.Win.Automation;
 using Infragistics.Win.AppStyling;
 using System.Windows.Automation.Provider;
 using System.Windows.Automation;

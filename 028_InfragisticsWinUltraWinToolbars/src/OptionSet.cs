@@ -8,8 +8,8 @@ using Design = System.ComponentModel.Design;
 using Descriptor = System.ComponentModel;
 using System.Runtime.Serialization;
 using Sr = Infragistics.Shared.SR;
-using Res = Infragistics.Win.UltraWinToolbars.Shared.ResourcesString;
-using Resid = Infragistics.Win.UltraWinToolbars.Shared.Resources;
+using Res = Infragistics.Win.UltraWinToolbars.Resources;
+using Resid = Infragistics.Win.UltraWinToolbars.Resources;
 using Cache = System.Runtime.Serialization;
 
 namespace Infragistics.Win.UltraWinToolbars

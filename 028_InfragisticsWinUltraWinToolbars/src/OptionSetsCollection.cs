@@ -7,8 +7,8 @@ using Runtime = System.Runtime;
 using System.Runtime.Serialization;
 using System.ComponentModel;
 
-using Res = Infragistics.Win.UltraWinToolbars.Shared.ResourcesString;
-using Resid = Infragistics.Win.UltraWinToolbars.Shared.Resources;
+using Res = Infragistics.Win.UltraWinToolbars.Resources;
+using Resid = Infragistics.Win.UltraWinToolbars.Resources;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

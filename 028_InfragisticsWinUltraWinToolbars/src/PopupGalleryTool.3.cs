@@ -17,7 +17,6 @@ using System.ComponentModel.Design.Serialization;
 using Infragistics.Shared.Serialization;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using System.Windows.Automation.Peers;
 using System.Windows.Automation.Provider;
 using Infragistics.Win.UIAutomation;
 using System.Windows.Automation;

@@ -13,7 +13,6 @@ using System.Globalization;
 using Infragistics.Shared;
 
 using Infragistics.Win.UltraWinToolbars.Serialization;
-using Infragistics.Win.UltraWinToolbars.VisualStudio.Design;
 
 
 

@@ -5,7 +5,6 @@ using Infragistics.Shared;
 using Infragistics.Win.Layout;
 using System.Windows.Forms;
 using Infragistics.Win.UIAutomation;
-using Infragistics.Win.UltraWinToolbars.Layout;
 using static Infragistics.Win.UltraWinToolbars.Ribbon;
 
 

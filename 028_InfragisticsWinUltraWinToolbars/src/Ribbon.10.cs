@@ -14,12 +14,11 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Win.UIElementDrawFilters;
 using Infragistics.Win.UltraWinStatusBar;
 using System.Drawing.Drawing2D;
 using static Infragistics.Shared.Resources;
 using Infragistics.Win.UIAutomation;
-using SR = Infragistics.Win.UltraWinToolbars.Shared.SR;
+using SR = Infragistics.Shared.SR;
 using Infragistics.Win.Notifications;
 
 namespace Infragistics.Win.UltraWinToolbars

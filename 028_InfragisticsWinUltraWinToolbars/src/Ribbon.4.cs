@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.Notifications;
-using Infragistics.Win.Notifications.DesignerSupport;
-using Infragistics.Win.UltraWinToolbars.DesignerSupport;
 using Infragistics.Win.UIAutomation;
 using RibbonStyle = Infragistics.Win.UltraWinForm.RibbonStyle;
 

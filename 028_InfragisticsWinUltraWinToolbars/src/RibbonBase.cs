@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.UltraWinTabs.Automation;
 using Infragistics.Win.Printing;
 using Infragistics.Win.AppStyling;
 using Infragistics.Shared.Serialization;

@@ -7,9 +7,7 @@ using System.ComponentModel;
 
 using System.Drawing.Design;
 using Infragistics.Win;
-using Infragistics.Shared.Utilities;
 using System.Security.Permissions;
-using Infragistics.Win.UltraWinToolbars.Internal;
 using static Infragistics.Win.Utilities;
 using Infragistics.Win.UltraWinToolbars;
 

@@ -27,7 +27,6 @@ using System.Diagnostics.CodeAnalysis;
 using Infragistics.Win.Serialization;
 
 
-using Infragistics.Win.DataVisualization;
 using Infragistics.Win.Notifications;
 
 using Infragistics.Win.FormattedLinkLabel;

@@ -17,9 +17,6 @@ using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.BackColorProviders;
-using Infragistics.Win.Shared;
-using Infragistics.Win.AutoComplete;
 using Infragistics.Win.Notifications;
 
 

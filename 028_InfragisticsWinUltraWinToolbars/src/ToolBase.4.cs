@@ -9,7 +9,6 @@ using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinToolbars.AccessibilityHelpers;
 using System.Security.Permissions;
 using Infragistics.Win.Notifications;
 

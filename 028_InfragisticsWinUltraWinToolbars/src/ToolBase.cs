@@ -12,7 +12,6 @@ using Infragistics.Shared.Serialization;
 
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinToolbars.Design;
-using Infragistics.Win.UltraWinToolbars.Automation;
 using Infragistics.Win.Notifications;
 
 

@@ -18,7 +18,6 @@ using Infragistics.Win.UIAutomation;
 using Infragistics.Win.UIAutomation.Stubs;
 using System.Windows.Automation.Provider;
 using System.Windows.Automation;
-using Infragistics.Shared.Collections.RedBlack;
 using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 namespace Infragistics.Win.UltraWinToolbars

@@ -10,7 +10,6 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Security.Permissions;
 using Infragistics.Win;
-using Infragistics.Win.Config;
 using Infragistics.Win.Pager;
 using Infragistics.Shared;
 using System.ComponentModel.Design;

@@ -18,14 +18,9 @@ using System.Windows.Forms;
 
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
-using Infragistics.Shared.Collections;
-using Infragistics.Shared.IO;
-using Infragistics.Shared.Util;
 
 using Infragistics.Win.UltraWinToolbars.Design;
-using Infragistics.Win.UltraWinToolbars.Automation;
 using Infragistics.Win.Notifications;
-using Infragistics.Win.DropDownUtilities;
 
 #endregion // Infragistics Source Cleanup Region
 

@@ -13,10 +13,8 @@ using System.Security;
 using System.Security.Permissions;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Infragistics.Win.Collections;
 using Infragistics.Shared.Serialization;
 using Infragistics.Shared;
-using Infragistics.Win.UIAutomationProviders;
 using Infragistics.Win.Notifications;
 
 namespace Infragistics.Win.UltraWinToolbars

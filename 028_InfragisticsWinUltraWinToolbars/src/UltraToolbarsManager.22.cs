@@ -17,7 +17,6 @@ namespace Infragistics.Win.UltraWinToolbars
     using Infragistics.Shared.Serialization;
 	using Infragistics.Win;
 	using Infragistics.Win.UltraWinToolbars.Design;
-	using Infragistics.Win.UltraWinToolbars.WizardGoo;
 
     using Infragistics.Win.Notifications;
     using NativeWindowMethods = Infragistics.Win.NativeWindowMethods;

@@ -20,7 +20,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Win.AppStyling;
 	using Infragistics.Win.AppStyling.Runtime;
     using Infragistics.Win.Notifications;
-	using FloatBehavior = Infragistics.Win.UltraWinToolbars.ToolbarDisplayStyleResolved;
 	using Size = System.Drawing.Size;
 
 	#region UltraToolbarsManager Class

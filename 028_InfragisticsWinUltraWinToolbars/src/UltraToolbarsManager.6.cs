@@ -19,7 +19,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 using System.Drawing.Design;
 using Infragistics.Win.UltraWinToolbars.Design;
-using Infragistics.Win.UltraWinToolbars.DragDrop;
 using System.Runtime.Serialization.Formatters.Soap;
 
 namespace Infragistics.Win.UltraWinToolbars

@@ -18,7 +18,6 @@ namespace Infragistics.Win.UltraWinToolbars
     using System.Drawing.Drawing2D;
     using System.Threading;
     using System.IO;
-    using Infragistics.Win.UltraWinToolbars.Design.Dialogs;
     using static Infragistics.Win.UltraWinToolbars.Ribbon;
 
 	public partial class UltraToolbarsManager : UltraComponentControlManagerBase, IUltraLicensedComponent, ISupportInitialize, IToolsCollectionOwner, IExtenderProvider, IMessageFilter, IImageListProvider, IPopupItemProvider, IToolbarsManager, ICodeDomSerializableEX, ICodeDomSerializable, IValidatorClient, System.Configuration.IPersistComponentSettings, IHandleUserPreferenceChanged, Infragistics.Win.Notifications.INotificationBadgeSettingsOwner
