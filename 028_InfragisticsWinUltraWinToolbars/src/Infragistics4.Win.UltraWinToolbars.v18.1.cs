@@ -856,7 +856,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		
 		#region RibbonStyle
 
-		internal Infragistics.Win.UltraWinToolbars.RibbonStyle RibbonStyle
+		internal Infragistics.Win.UltraWinForm.RibbonStyle RibbonStyle
 		{
 			get
 			{

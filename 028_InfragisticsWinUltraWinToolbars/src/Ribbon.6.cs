@@ -13,7 +13,7 @@ namespace Infragistics.Win.UltraWinToolbars
 {
     public partial class Ribbon : SubObjectBase,
         ISerializable, IDeserializationCallback,
-        Infragistics.Win.IKeyTipContainer,
+        Infragistics.Win.UltraWinToolbars.IKeyTipContainer,
         Infragistics.Win.Notifications.INotificationBadgeSettingsOwner,
         IProvideUIAutomation
     {

@@ -17,6 +17,7 @@ using Infragistics.Win;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Windows.Automation;
+using RelativePosition = Infragistics.Win.UltraWinTabs.RelativePosition;
 
 #endregion //Using directives
 

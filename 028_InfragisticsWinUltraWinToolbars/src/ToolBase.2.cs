@@ -13,8 +13,8 @@ namespace Infragistics.Win.UltraWinToolbars
     public abstract partial class ToolBase
         : KeyedSubObjectBase
         , IComparable
-        , Infragistics.Win.IKeyTipProvider
-        , Infragistics.Win.IProcessMnemonic
+        , Infragistics.Win.UltraWinToolbars.IKeyTipProvider
+        , Infragistics.Win.UltraWinToolbars.IProcessMnemonic
         , INotificationBadgeProvider
         , INotificationBadgeSettingsOwner
     {

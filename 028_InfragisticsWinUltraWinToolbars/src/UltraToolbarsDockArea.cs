@@ -15,6 +15,7 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.UIAutomation;
 using ScrollProperties = Infragistics.Win.Misc.ScrollProperties;
 using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
+using ControlNativeWindow = Infragistics.Win.UltraWinForm.ControlNativeWindow;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -3955,7 +3956,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region GetSupportedPanningActions
 
-		Infragistics.Win.Touch.SupportedPanningActions Infragistics.Win.Touch.IGestureConsumer.GetSupportedPanningActions( Infragistics.Win.UIElement containerElement, Point clientPos )
+		Infragistics.Win.SupportedPanningActions Infragistics.Win.Touch.IGestureConsumer.GetSupportedPanningActions( Infragistics.Win.UIElement containerElement, Point clientPos )
 		{
 			return GestureConsumer.GetSupportedPanningActions( containerElement, clientPos );
 		}

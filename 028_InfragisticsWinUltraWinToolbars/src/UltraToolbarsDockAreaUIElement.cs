@@ -164,7 +164,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <param name="glyphType">Specifies the type of the glyth.</param>
         /// <param name="glyphInfo">Output parameter that needs to be set to the glyph corresponding to the specifie type.</param>
         /// <returns>Returns true is a glyph is available for the specified type, false otherwise.</returns>
-        protected override bool GetGlyphInfo(GlyphType glyphType, out GlyphInfoBase glyphInfo)
+        public override bool GetGlyphInfo(GlyphType glyphType, out GlyphInfoBase glyphInfo)
         {
             ComponentRole role = this.ComponentRole;
 

@@ -12,6 +12,7 @@ using Infragistics.Win.Layout;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing.Imaging;
 using SystemButtonId = Infragistics.Win.UltraWinForm.SystemButtonId;
+using ICodeDomSerializableEX = Infragistics.Shared.Serialization.ICodeDomSerializableEX;
 
 
 namespace Infragistics.Win.UltraWinToolbars

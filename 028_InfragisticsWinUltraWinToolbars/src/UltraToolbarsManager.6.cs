@@ -20,6 +20,7 @@ using Infragistics.Win.UltraWinToolbars;
 using System.Drawing.Design;
 using Infragistics.Win.UltraWinToolbars.Design;
 using System.Runtime.Serialization.Formatters.Soap;
+using INotificationBadgeSettingsOwner = Infragistics.Win.Notifications.INotificationBadgeSettingsOwner;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

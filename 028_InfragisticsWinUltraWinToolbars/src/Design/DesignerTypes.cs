@@ -10,6 +10,7 @@ using Infragistics.Shared ;
 using Infragistics.Win.UltraWinToolbars ;
 using Infragistics.Win ;
 using Infragistics.Win.UltraWinToolbars.Design ;
+using ImageAndTextButtonExUIElement = Infragistics.Win.UltraWinTabs.ImageAndTextButtonExUIElement;
 
 namespace Infragistics.Win.UltraWinToolbars.Design
 {
@@ -183,7 +184,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		/// <param name="adjustableArea"></param>
 		/// <param name="captureMouseForElement"></param>
 		/// <returns></returns>
-		protected override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			// Stored before the base call so ButtonClick sees the button of this press.
 			this.lastMouseDown = e.Button;

@@ -8,7 +8,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
     /// above the toolbars in design time mode to allow the program designer to enter/exit
     /// customize mode.
     /// </summary>
-    public abstract class ToolbarsDesignerButtonUIElement : Infragistics.Win.ImageAndTextButtonExUIElement
+    public abstract class ToolbarsDesignerButtonUIElement : Infragistics.Win.UltraWinTabs.ImageAndTextButtonExUIElement
     {
         #region Constructor
         /// <summary>

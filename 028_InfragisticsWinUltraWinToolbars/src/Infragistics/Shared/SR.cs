@@ -12,6 +12,18 @@ namespace Infragistics.Shared
 	/// </summary>
 	internal sealed class SR
 	{
+		#region Resource Names
+
+		internal const string LC_Appearance = "LC_Appearance";
+		internal const string LC_Behavior = "LC_Behavior";
+		internal const string LC_Data = "LC_Data";
+		internal const string LD_NavigationToolbar_P_MaximumNavigationItems = "LD_NavigationToolbar_P_MaximumNavigationItems";
+		internal const string LD_NavigationToolbar_P_MenuSettings = "LD_NavigationToolbar_P_MenuSettings";
+		internal const string LD_NavigationToolbar_P_Settings = "LD_NavigationToolbar_P_Settings";
+		internal const string LD_NavigationToolbar_P_Visible = "LD_NavigationToolbar_P_Visible";
+
+		#endregion
+
 		#region Private Fields
 
 		private static SR loader = null;
