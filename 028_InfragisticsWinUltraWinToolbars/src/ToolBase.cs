@@ -3,6 +3,7 @@ using System.Text;
 using System.Drawing;
 using System.ComponentModel;
 using System.ComponentModel.Design;
+using System.ComponentModel.Design.Serialization;
 using System.Windows.Forms;
 using System.Security.Permissions;
 using System.Runtime.Serialization;
