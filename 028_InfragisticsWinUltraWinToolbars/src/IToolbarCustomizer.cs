@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		bool ShouldDisplayToolbarList { get; }
 
 		void CloseToolContextMenus();
-		void DisplayNewToolContextMenu(NewToolPlaceHolderTool placeHolder, Point screenPt);
+		void DisplayNewToolContextMenu(Design.NewToolPlaceHolderTool placeHolder, Point screenPt);
 		void DisplayToolContextMenu(ToolBase tool, Point pt);
 		void DisplayToolContextMenu(ToolBase tool, Point pt, Rectangle exclusionRect, DropDownPosition dropdownPosition);
 		void DisplayToolbarList(Point screenPt);
