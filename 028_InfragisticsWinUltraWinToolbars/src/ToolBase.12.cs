@@ -27,10 +27,10 @@ using System.Diagnostics.CodeAnalysis;
 using Infragistics.Win.Serialization;
 
 
-using Infragistics.Win.DataVisualization;
 using Infragistics.Win.Notifications;
 
 using Infragistics.Win.FormattedLinkLabel;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -14,6 +14,8 @@ using Infragistics.Shared;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UIAutomation;
 using ScrollProperties = Infragistics.Win.Misc.ScrollProperties;
+using IAutomationProviderFromPoint = Infragistics.Win.UltraWinScrollBar.IAutomationProviderFromPoint;
+using ControlNativeWindow = Infragistics.Win.UltraWinForm.ControlNativeWindow;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -3954,7 +3956,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region GetSupportedPanningActions
 
-		Infragistics.Win.Touch.SupportedPanningActions Infragistics.Win.Touch.IGestureConsumer.GetSupportedPanningActions( Infragistics.Win.UIElement containerElement, Point clientPos )
+		Infragistics.Win.SupportedPanningActions Infragistics.Win.Touch.IGestureConsumer.GetSupportedPanningActions( Infragistics.Win.UIElement containerElement, Point clientPos )
 		{
 			return GestureConsumer.GetSupportedPanningActions( containerElement, clientPos );
 		}

@@ -19,8 +19,8 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 using System.Drawing.Design;
 using Infragistics.Win.UltraWinToolbars.Design;
-using Infragistics.Win.UltraWinToolbars.DragDrop;
 using System.Runtime.Serialization.Formatters.Soap;
+using INotificationBadgeSettingsOwner = Infragistics.Win.Notifications.INotificationBadgeSettingsOwner;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
