@@ -167,7 +167,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the mouse hover delay passed. Please note that you have to override the WantsMouseHoverNotification to true for MouseHover events to be fired.
 		/// </summary>
-		protected override void OnMouseHover()
+		protected internal override void OnMouseHover()
 		{
 			// The cast is not checked here, so a grid that is not an UltraGrid would throw on the
 			// tooltip lookup.
@@ -191,7 +191,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the mouse leaves the boundaries of a ui element.
 		/// </summary>
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             base.OnMouseLeave();
             UltraGrid grid = this.Band.Layout.Grid as UltraGrid;
@@ -380,7 +380,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             #region Overrides Stubs
 
-            protected override string GetDefaultName()
+            protected internal override string GetDefaultName()
             {
                 return this.Band.AddButtonCaptionResolved;
             }

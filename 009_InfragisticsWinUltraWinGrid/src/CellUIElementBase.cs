@@ -978,7 +978,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		/// <param name="e"></param>
 		/// <returns>Boolean indicating whether the message has been handled</returns>
-		protected override bool OnMouseUp(MouseEventArgs e)
+		protected internal override bool OnMouseUp(MouseEventArgs e)
 		{
 			return base.OnMouseUp( e );
 		}
@@ -1013,7 +1013,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when this element has been clicked. Fires cell's Click method.
 		/// </summary>
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
 			UltraGrid grid = this.Grid;
 			UltraGridCell cell = this.Cell;
@@ -1045,7 +1045,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="adjustableArea"></param>
 		/// <param name="captureMouseForElement"></param>
 		/// <returns></returns>
-		protected override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool	adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool	adjustableArea, ref UIElement captureMouseForElement)
 		{
             // Don't want to activate the cell if the mouse is pressed while over it in the RowLayout designer.
             if (this.RowLayoutDesignerElement)
@@ -1516,7 +1516,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// Called when the cell was double clicked upon.
 		/// </summary>
 		/// <param name="adjustableArea">True if the double-click were on the non-adjustable area of the element, false otherwise.</param>
-		protected override void OnDoubleClick( bool adjustableArea )
+		protected internal override void OnDoubleClick( bool adjustableArea )
 		{
             UltraGridRow row = this.Row;
             UltraGridBand band = null != row ? row.Band : null;
@@ -1849,7 +1849,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the mouse enters this element.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			this.OnMouseEnterLeave(true);
 		}
@@ -2148,7 +2148,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the mouse leaves this element.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			this.OnMouseEnterLeave(false);
 		}

@@ -175,7 +175,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="adjustableArea"></param>
 		/// <param name="captureMouseForElement"></param>
 		/// <returns>True if this element supports adjustment from the specified point</returns>
-		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			bool result = base.OnMouseDown(e, adjustableArea, ref captureMouseForElement);
 

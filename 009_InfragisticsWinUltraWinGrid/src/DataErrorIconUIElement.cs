@@ -75,7 +75,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Raised when the mouse enters the element. 
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			this.hasShownTooltipSinceLastMouseEnter = false;
 			base.OnMouseEnter();
@@ -84,7 +84,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Raised when the mouse hovers over the element.
 		/// </summary>
-		protected override void OnMouseHover()
+		protected internal override void OnMouseHover()
 		{
 			UltraGridRow row = this.Row;
 
@@ -129,7 +129,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Raised when the mouse leaves the element.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			if (this.showingTooltip)
 			{

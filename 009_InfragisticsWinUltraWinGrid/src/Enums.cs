@@ -752,6 +752,15 @@ namespace Infragistics.Win.UltraWinGrid
 		DefaultToCurrentBand = 2
 	}
 
+	public enum Nullable
+	{
+		Automatic = 0,
+		Null = 1,
+		EmptyString = 2,
+		Nothing = 3,
+		Disallow = 4
+	}
+
 	public enum NavigateType
 	{
 		First = 0,

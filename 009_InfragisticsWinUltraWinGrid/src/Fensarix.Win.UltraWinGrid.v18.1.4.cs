@@ -652,7 +652,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the mouse cursor hovers over the element's rect for a certain time period.
 		/// </summary>
-		protected override void OnMouseHover()
+		protected internal override void OnMouseHover()
 		{
 			UltraGridLayout layout = (UltraGridLayout)this.Parent.GetContext(typeof(UltraGridLayout), true);
 			UltraGrid grid = layout.Grid as UltraGrid;
@@ -842,7 +842,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the mouse cursor leaves the UI element.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			UltraGridLayout layout = ((UltraGridLayout)this.Parent.GetContext(typeof(UltraGridLayout), true));
 			UltraGrid grid = layout.Grid as UltraGrid;
@@ -859,7 +859,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the left mouse button is double-clicked on the element.
 		/// </summary>
-		protected override void OnDoubleClick(bool adjustableArea)
+		protected internal override void OnDoubleClick(bool adjustableArea)
 		{
 			UltraGridLayout layout = ((UltraGridLayout)this.Parent.GetContext(typeof(UltraGridLayout), true));
 			UltraGrid grid = layout.Grid as UltraGrid;

@@ -278,7 +278,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the mouse pointer is located over an element.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			// The border depends on mouse position, so a repaint is needed on enter and on leave
 			// to switch between raised and none.
@@ -291,7 +291,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the mouse pointer leaves an element.
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			base.OnMouseLeave();
 			// Just invalidate the element for now as it has trivial logic
@@ -305,7 +305,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="e"></param>
 		/// <param name="adjustableArea"></param>
 		/// <param name="captureMouseForElement"></param>
-		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			HeaderBase header = this.Header;
 

@@ -424,7 +424,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         #region OnEditorBeforeEnterEditMode
 
-        protected override bool OnEditorBeforeEnterEditMode(
+        protected internal override bool OnEditorBeforeEnterEditMode(
 			EmbeddableEditorBase editor,
 			EmbeddableUIElementBase embeddableElement )
 		{

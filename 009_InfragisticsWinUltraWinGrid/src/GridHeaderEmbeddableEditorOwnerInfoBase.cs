@@ -444,7 +444,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <param name="editor">The editor that will enter edit mode.</param>
         /// <param name="embeddableElement">The editor element being wrapped.</param>
         /// <returns>True to allow entering edit mode, false to prevent it.</returns>
-        protected override bool OnEditorBeforeEnterEditMode(EmbeddableEditorBase editor, EmbeddableUIElementBase embeddableElement)
+        protected internal override bool OnEditorBeforeEnterEditMode(EmbeddableEditorBase editor, EmbeddableUIElementBase embeddableElement)
         {
             // These checks throw instead of returning false. An element wired to the wrong header,
             // editor or owner is treated as a programming error, not a cancel.

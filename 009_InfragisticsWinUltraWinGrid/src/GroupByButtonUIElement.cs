@@ -486,7 +486,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <seealso cref="CaptureWasAborted"/>
 		///	<seealso cref="CaptureMouseForElement"></seealso>
 		/// </remarks>
-		protected override void OnCaptureAborted()
+		protected internal override void OnCaptureAborted()
 		{
 			// When a drag was active, ending it as cancelled consumes the abort and the base
 			// handler is skipped.
@@ -522,7 +522,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the Mouse enters the element's rect and it remains inside the element for Systems double-click time.
 		/// </summary>
-		protected override void OnMouseHover()
+		protected internal override void OnMouseHover()
 		{
 			// Tooltips are shown only when the layout belongs to an UltraGrid; any other owner
 			// ends the hover silently.
@@ -563,7 +563,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="e">MouseEventArgs</param>
 		/// <param name="adjustableArea">If True, the area is in the 'adjustable' portion of the element.</param>
 		/// <param name="captureMouseForElement">You can assign a reference to an element to this parameter and the UltraWinGrid will automatically make sure that that element recieves all Mouse related events until capturedMouseForElement is released. This parameter is ignored unless true is returned and can only be used when <see cref="AdjustableArea"/> is False.</param>
-		protected override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref Infragistics.Win.UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref Infragistics.Win.UIElement captureMouseForElement )
 		{
 			// Any cell in edit mode is taken out of edit mode before the button reacts to the
 			// press.
@@ -596,7 +596,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// Called when the mouse is moving and over the element
 		/// </summary>
 		/// <param name="e"></param>
-		protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
+		protected internal override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
 		{
 			Point mousePos = new Point (e.X, e.Y);
 			UltraGrid grid = null;
@@ -687,7 +687,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// Overridden. Called when a WM_LBUTTONUP event has been recognized on this element
 		/// </summary>
 		/// <param name="e">MouseEventArgs</param>
-		protected override bool OnMouseUp( System.Windows.Forms.MouseEventArgs e )
+		protected internal override bool OnMouseUp( System.Windows.Forms.MouseEventArgs e )
 		{
 			UltraGrid grid = null;
 
@@ -732,7 +732,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the mouse leaves the element
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			base.OnMouseLeave();
 
@@ -975,7 +975,7 @@ namespace Infragistics.Win.UltraWinGrid
 			/// <summary>
 			/// Assumes the button belongs to a column; a band-only button has no ColumnHeader here.
 			/// </summary>
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				return this.ColumnHeader.Caption;
 			}

@@ -395,7 +395,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the mouse goes down on this object
 		/// </summary>
-		protected override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, 
+		protected internal override bool OnMouseDown( System.Windows.Forms.MouseEventArgs e, 
 			bool adjustableArea, 
 			ref UIElement captureMouseForElement )
 		{
@@ -414,7 +414,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="adjustableArea">
 		/// True to indicate that the element clicked is a resize or split handle	
 		/// </param>
-		protected override void OnDoubleClick( bool adjustableArea ) 
+		protected internal override void OnDoubleClick( bool adjustableArea ) 
 		{
 			UltraGridGroupByRow row = this.GroupByRow;
 
@@ -553,7 +553,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// And the mouse didn't leave this UIElement or any of the child UIElement using Capture mechanism. The default implementation of this method raises
 		/// the appropriate methods on the associated IUIElementCreationFilter, if any.
 		/// </summary>
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
 		{
 			OnMouseEnterLeave( true );
 			base.OnMouseEnter();
@@ -567,7 +567,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// Also if the mouse pointer has been captured by this element, then OnMouseEnter
         /// and OnMouseLeave methods are not called.
         /// </summary>
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
 		{
 			OnMouseEnterLeave( false );
 			base.OnMouseLeave();

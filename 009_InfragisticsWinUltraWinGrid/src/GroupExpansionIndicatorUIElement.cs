@@ -206,7 +206,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <param name="adjustableArea">If true the UIElement the mouse is over is are required to have been evaluated with AdjustableArea true.</param>
         /// <param name="captureMouseForElement">An element that should capture the mouse. If null no element has captured the mouse.</param>
         /// <returns>Returns a true value if the mouse event was handled, false if it was not.</returns>
-        protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+        protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
         {
             base.OnMouseDown(e, adjustableArea, ref captureMouseForElement);
 

@@ -1443,7 +1443,7 @@ using Infragistics.Win.AppStyling;
 		/// <param name="adjustableArea">Whether the mouse is in an area where the element can be adjusted (see <see cref="SupportsAdjustmentsFromPoint"/>) </param>
 		/// <param name="captureMouseForElement">If true, the mouse is captured for the element</param>
 		/// <returns>true to abort further processing, false otherwise</returns>
-		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 		{
 			UltraGridLayout layout;
 
@@ -1566,7 +1566,7 @@ using Infragistics.Win.AppStyling;
         /// Processes double click
         /// </summary>
         /// <param name="adjustableArea">Whether the double click was in an adjustable area. For headers this determines whether it should do a autofit or autosort.</param>
-        protected override void OnDoubleClick(bool adjustableArea)
+        protected internal override void OnDoubleClick(bool adjustableArea)
         {
             // The base must be called whether the column can be sized or not.
             base.OnDoubleClick(adjustableArea);
@@ -1708,7 +1708,7 @@ using Infragistics.Win.AppStyling;
 		/// Called after a mouse move has occurred. Default implementation handles sizing mode processing
 		/// </summary>
 		/// <param name="e">Event arguments.</param>
-		protected override void OnMouseMove(MouseEventArgs e)
+		protected internal override void OnMouseMove(MouseEventArgs e)
 		{
 			Point newMouseLocation = new Point( e.X, e.Y );
 
@@ -1867,7 +1867,7 @@ using Infragistics.Win.AppStyling;
 		/// <summary>
 		/// Handles when a widget such as a MouseDown/MouseUp sequence is no longer tracked by this element.
 		/// </summary>
-		protected override void OnCaptureAborted()
+		protected internal override void OnCaptureAborted()
 		{
 			// The scroll timer is stopped and disposed before the drag state is reset, so no tick
 			// runs against a finished drag.
@@ -1919,7 +1919,7 @@ using Infragistics.Win.AppStyling;
 		/// <summary>
 		/// Called after a mouse up message has occurred.  Default implementation handles sizing mode processing
 		/// </summary>
-		protected override bool OnMouseUp( MouseEventArgs e )
+		protected internal override bool OnMouseUp( MouseEventArgs e )
 		{
 			if ( this.EndDragHelper( false ) )
 				return true;
@@ -2484,7 +2484,7 @@ using Infragistics.Win.AppStyling;
 		/// <summary>
 		/// Method called when a UIElement's ObjectUnderMouse property changes from false to true. The default implementation does nothing.
 		/// </summary>
-		protected override void OnMouseEnter( )
+		protected internal override void OnMouseEnter( )
 		{
 			this.OnMouseEnterLeave( true );
 			base.OnMouseEnter( );
@@ -2493,7 +2493,7 @@ using Infragistics.Win.AppStyling;
 		/// <summary>
 		/// Method called when a UIElement's ObjectUnderMouse property changes from true to false. The default implementation does nothing.
 		/// </summary>
-		protected override void OnMouseLeave( )
+		protected internal override void OnMouseLeave( )
 		{
 			this.OnMouseEnterLeave( false );
 			base.OnMouseLeave( );

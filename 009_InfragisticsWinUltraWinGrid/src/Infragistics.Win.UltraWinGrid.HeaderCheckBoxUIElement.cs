@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the element is clicked.
 		/// </summary>
-		protected override void OnClick() 
+		protected internal override void OnClick() 
 		{
 			// The action runs only when the press began on this element, so a drag that ends here
 			// from elsewhere does not toggle. The flag is cleared either way, so each press yields

@@ -142,8 +142,8 @@ namespace Infragistics.Win.UltraWinGrid.Design
 	/// </summary>
 	public interface IGridDesignInfo
 	{
-		bool DesignMode { get; }
-		GridBagLayoutDragStrategy GridBagLayoutDragStrategy { get; }
+		bool DesignMode { get; set; }
+		GridBagLayoutDragStrategy GridBagLayoutDragStrategy { get; set; }
 		void EnsureColScrollRegionMetricsInitialized( );
 		void ExtractDataStructure( object dataSource, string dataMember );
 		GridBagLayoutManager GetCellAreaGridBagLayoutManager( UltraGridBand band );

@@ -1194,7 +1194,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         // Refresh the MergedCellUIElement when the mouse moves so it can appropriately perform
         // hot-tracking.
-        protected override void OnMouseMove( System.Windows.Forms.MouseEventArgs e )
+        protected internal override void OnMouseMove( System.Windows.Forms.MouseEventArgs e )
         {
             // Pass the call to the base.
             //
@@ -1204,7 +1204,7 @@ namespace Infragistics.Win.UltraWinGrid
             VerifyHotTrackedCell(new Point(e.X, e.Y), 0);
         }
 
-        protected override void OnMouseEnter()
+        protected internal override void OnMouseEnter()
         {
             // Pass the call to the base.
             //
@@ -1214,7 +1214,7 @@ namespace Infragistics.Win.UltraWinGrid
             this.VerifyHotTrackedCell( 1 );
         }
 
-        protected override void OnMouseLeave()
+        protected internal override void OnMouseLeave()
         {
             // Pass the call to the base.
             //

@@ -1673,7 +1673,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>
         /// Handles mouse enter notification
         /// </summary>
-        protected override void OnMouseEnter() 
+        protected internal override void OnMouseEnter() 
 		{
 
             OnMouseEnterLeave(true);
@@ -1684,7 +1684,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>
         /// Handles mouse leave notification
         /// </summary>
-        protected override void OnMouseLeave() 
+        protected internal override void OnMouseLeave() 
 		{
             OnMouseEnterLeave(false);
 
@@ -1787,7 +1787,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// Handles double clicking on the object.
 		/// </summary>
 		/// <param name="adjustableArea">true if the mouse is over an adjustable area.</param>
-		protected override void OnDoubleClick(bool adjustableArea)
+		protected internal override void OnDoubleClick(bool adjustableArea)
 		{
 			// A double-click on the sizing edge auto-sizes the row and suppresses the base
 			// double-click handling.
@@ -1803,7 +1803,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the object is clicked.
 		/// </summary>
-		protected override void OnClick()
+		protected internal override void OnClick()
 		{
 			// Only set the row active if the grid has the input
 			// focus

@@ -102,7 +102,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="adjustableArea">True if the mouse is over an adjustable area.</param>
 		/// <param name="captureMouseForElement">Returns the element for which to capture the mouse preferrably in a situation where the mouse down also initiates a drag operation.</param>
 		/// <returns>True if further processing of the parent element should not occur.</returns>
-		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			// The base handler always runs first; its result is returned unless the edit template
 			// opens.

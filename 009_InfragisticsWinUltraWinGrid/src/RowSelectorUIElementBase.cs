@@ -221,7 +221,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the left mouse button is clicked on the element
 		/// </summary>
-		protected override void OnClick( )
+		protected internal override void OnClick( )
 		{
 			// A click on an unfocused grid does not activate the row.
 			UltraGrid grid = this.Row.Layout.Grid as UltraGrid;
@@ -605,7 +605,7 @@ private bool RowLayoutAdjustHelper(bool applyAdjustment, Point delta, out ILayou
 		/// Called when the element is double clicked.  
 		/// </summary>
 		/// <param name="adjustableArea">True if the layout adjustment area was double-clicked</param>
-		protected override void OnDoubleClick( bool adjustableArea )
+		protected internal override void OnDoubleClick( bool adjustableArea )
 		{
 			// Only a double click on the sizing area auto sizes the row; all other double clicks
 			// go to the base handling.
@@ -746,7 +746,7 @@ private bool RowLayoutAdjustHelper(bool applyAdjustment, Point delta, out ILayou
 		/// <summary>
 		/// Notifies the element that the mouse has hovered over it.
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			// The shared helper runs before the base handler.
 			OnMouseEnterLeave( true );
@@ -760,7 +760,7 @@ private bool RowLayoutAdjustHelper(bool applyAdjustment, Point delta, out ILayou
 		/// <summary>
 		/// Called when the mouse leaves the element's rect
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			OnMouseEnterLeave( false );
 			base.OnMouseLeave();

@@ -1101,7 +1101,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		/// <param name="adjustableArea">
 		/// Indicates if the message was on an adjustable area (such as a border)</param>
-		protected override void OnDoubleClick(bool adjustableArea)
+		protected internal override void OnDoubleClick(bool adjustableArea)
 		{
 			if ( null != this.Row && null != this.Row.Band && null != this.Row.Band.Layout )
 			{

@@ -1476,7 +1476,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="area"></param>
 		/// <returns></returns>
 		public int GetOrigin(
-			UltraGridBand.BandOrigin area
+			BandOrigin area
 		)
 		{
 			int originMod = this.origin;
@@ -1529,7 +1529,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="area"></param>
 		/// <returns></returns>
 		public int GetExtent(
-			UltraGridBand.BandOrigin area
+			BandOrigin area
 		)
 		{
 			int extentMod = this.extent;

@@ -2217,7 +2217,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Returns true if the point is over an element that reacts to the mouse at design time.
 		/// </summary>
-		protected override bool IsPointDesignTimeActive( Point pt )
+		protected internal override bool IsPointDesignTimeActive( Point pt )
 		{
 			UIElement element = this.DisplayLayout.UIElementInternal.ElementFromPoint( pt );
 
@@ -4549,7 +4549,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when a touch provider is registered or unregistered.
 		/// </summary>
-		protected override void OnTouchProviderRegistrationChanged( ITouchProvider touchProvider, int touchProviderListVersion )
+		protected internal override void OnTouchProviderRegistrationChanged( ITouchProvider touchProvider, int touchProviderListVersion )
 		{
 			UltraGridLayout displayLayout = this.DisplayLayout;
 
@@ -4566,7 +4566,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the state of the touch provider changes.
 		/// </summary>
-		protected override void OnTouchProviderStateChange( bool invalidate )
+		protected internal override void OnTouchProviderStateChange( bool invalidate )
 		{
 			UltraGridLayout displayLayout = this.DisplayLayout;
 
@@ -4760,7 +4760,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return System.Windows.Automation.ControlType.Custom;
 			}
 
-			protected override string GetDefaultName()
+			protected internal override string GetDefaultName()
 			{
 				UltraGrid grid = this.Grid;
 

@@ -674,7 +674,7 @@ namespace Infragistics.Win.UltraWinGrid
                 Type t = this.DataType;
 
                 // check for nullable types
-                Type nullableBaseType = Nullable.GetUnderlyingType( t );
+                Type nullableBaseType = System.Nullable.GetUnderlyingType( t );
                 if ( null != nullableBaseType )
                     t = nullableBaseType;
 

@@ -687,7 +687,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// Called when the whole area is double clicked.
 		/// </summary>
 		/// <param name="adjustableArea"> true if a mouse enabled area was double clicked.</param>
-		protected override void OnDoubleClick(bool adjustableArea)
+		protected internal override void OnDoubleClick(bool adjustableArea)
 		{
 			// Clicking on a compressed card caption text area alone does not compress the card, but
 			// double clicking on does.
@@ -707,7 +707,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Handles when the mouse is moved over the element
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			// Hover changes the themed text color, so the element is redrawn on enter and leave.
 			if ( this.Row.IsCardStyleCompressed && this.Row.Layout.ThemesBeingUsed )
@@ -719,7 +719,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Overridden. Handles when the mouse is moved off the element
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			if ( this.Row.IsCardStyleCompressed && this.Row.Layout.ThemesBeingUsed )
 				this.DirtyChildElements();
@@ -1064,7 +1064,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="adjustableArea">Indicates whether the mouse is over an adjustable area (i.e. when mouse is over the border).</param>
 		/// <param name="captureMouseForElement">return the UI element that should capture the mouse to receive subsequent mouse events or null if no UI element should capture the mouse.</param>
 		/// <returns>True if the event was handled and should not be propagated to other elements, otherwise false</returns>
-		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			// Clicking on a compressed card expansion button does not compress the card, but mouse up does.
 			if ( ! adjustableArea && MouseButtons.Left == e.Button )
@@ -1088,7 +1088,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		/// <param name="e">Mouse event args</param>
 		/// <returns>True if the event was handled and should not be propagated to other elements, otherwise false</returns>
-		protected override bool OnMouseUp( MouseEventArgs e )
+		protected internal override bool OnMouseUp( MouseEventArgs e )
 		{
 			// Even though the expansion element draws only when over the card, we need to do this check in case the user
 			// drags the mouse starting the mouse down on on this element to somewhere else, we won't act on the click.
@@ -1117,7 +1117,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Handles when the mouse is moved over the element
 		/// </summary>
-		protected override void OnMouseEnter()
+		protected internal override void OnMouseEnter()
 		{
 			this.DirtyChildElements();
 		}
@@ -1127,7 +1127,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Handles when the mouse is moved off the element
 		/// </summary>
-		protected override void OnMouseLeave()
+		protected internal override void OnMouseLeave()
 		{
 			this.DirtyChildElements();
 		}
@@ -1137,7 +1137,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the element is double clicked.
 		/// </summary>
-		protected override void OnDoubleClick( bool adjustableArea )
+		protected internal override void OnDoubleClick( bool adjustableArea )
 		{
 			// Provide an empty implementation in order to prevent the base from expanding/collapsing the card.
 			// MouseDown will be handled for the expansion indicator element.
@@ -1198,7 +1198,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		/// <param name="drawParams"></param>
 		/// <returns></returns>
-		protected override ImageAttributes GetImageAttributes( ref UIElementDrawParams drawParams )
+		protected internal override ImageAttributes GetImageAttributes( ref UIElementDrawParams drawParams )
 		{
 			// Clear the transparent color and remap the image colors.
 			ImageAttributes imageAttributes = new ImageAttributes();
