@@ -34,7 +34,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private Color			lastResolvedCompleteImageForeColor		= Color.Empty;
 
 		private IContainer				components;
-		private UltraActivityIndicator	ultraActivityIndicator1;
+		private Infragistics.Win.UltraActivityIndicator.UltraActivityIndicator	ultraActivityIndicator1;
 		private UltraButton				btnCancel;
 		private UltraLabel				lblStatus;
 		private UltraPanel				upProgress;

@@ -7,7 +7,6 @@ namespace Infragistics.Win.UltraWinGrid
 	using System.Windows.Forms;
     using System.ComponentModel;
     using Infragistics.Win;
-	using Infragistics.Win.UIElementDrag;
     using Infragistics.Shared;
     using System.Runtime.Serialization;
     using System.Security.Permissions;

@@ -667,7 +667,7 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 			}
 
-			protected override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+			protected internal override bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
 			{
 				UltraGridRow row = (UltraGridRow)this.GetContext(typeof(UltraGridRow), true);
 
@@ -686,7 +686,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return !multiSelect && (!this.Enabled || base.OnMouseDown(e, adjustableArea, ref captureMouseForElement));
 			}
 
-			protected override bool OnMouseUp(System.Windows.Forms.MouseEventArgs e)
+			protected internal override bool OnMouseUp(System.Windows.Forms.MouseEventArgs e)
 			{
 				// The element has a sort-click flag; clearing it stops a click in the chooser from
 				// sorting the source grid.
@@ -703,7 +703,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return ret;
 			}
 
-			protected override void OnDoubleClick(bool adjustableArea)
+			protected internal override void OnDoubleClick(bool adjustableArea)
 			{
 				if (this.sourceGridHeader is ColumnHeader)
 				{

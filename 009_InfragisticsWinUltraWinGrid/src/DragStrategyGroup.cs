@@ -9,20 +9,15 @@ using Infragistics.Win.Printing;
 
 
 
-using ISecurableComponent = Infragistics.Shared.ISecurableComponent;
 using LocalizedCategoryAttribute = Infragistics.Shared.LocalizedCategoryAttribute;
 using LocalizedDescriptionAttribute = Infragistics.Shared.LocalizedDescriptionAttribute;
-using Infragistics.Collections;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using System.Collections.Generic;
 
 using Infragistics.Win.Misc;
-using Infragistics.Shared.Licensing;
 using System.Runtime.Serialization.Formatters.Soap;
-using Infragistics.Win.BestFitEngine;
 using Infragistics.Win.AppStyling;
-using Infragistics.Shared.Serialization.TypeSerializers;
 
 #endregion // Using directives
 

@@ -10,7 +10,6 @@ namespace Infragistics.Win.UltraWinGrid
 	using Infragistics.Shared;
 	using System.Drawing.Design;
 	using System.Windows.Forms;
-	using Infragistics.Win.UltraWinGrid.GroupByUI;
     using System.Collections.Generic;
 
     #region SelectedRowsCollection Class

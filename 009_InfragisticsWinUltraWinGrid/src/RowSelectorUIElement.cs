@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.Layout;
-using Infragistics.Shared.Resources;
+using static Infragistics.Shared.Resources;
 using Infragistics.Win.AppStyling;
 using System.Drawing;
 

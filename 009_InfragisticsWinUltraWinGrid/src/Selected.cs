@@ -8,9 +8,6 @@ using Infragistics.Win.Design;
 using Infragistics.Shared.Serialization;
 using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization.Formatters.Soap;
-using Infragistics.Win.UltraWinMask.Picker;
-using Infragistics.Win.UltraWinMask;
-using Infragistics.Win.UltraWinCalcManager;
 
 namespace Infragistics.Win.UltraWinGrid
 {

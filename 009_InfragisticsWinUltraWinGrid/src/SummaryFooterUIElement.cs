@@ -13,7 +13,6 @@ using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.UltraWinScrollBar;
 using Infragistics.Shared.Serialization;
 
-using Infragistics.Win.UltraWinGrid.KeyActions;
 using Infragistics.Win.Printing;
 
 

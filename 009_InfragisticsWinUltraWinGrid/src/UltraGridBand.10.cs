@@ -13,9 +13,7 @@ namespace Infragistics.Win.UltraWinGrid
     using System.Collections;
     using System.Collections.Generic;
     using Infragistics.Win.Layout;
-    using Infragistics.Win.UltraWinGrid.CalcManager;
     using Infragistics.Shared.Serialization;
-	using Infragistics.Win.UltraWinGrid.Summaries;
     using System.Runtime.Serialization;
 
     #region UltraGridBand

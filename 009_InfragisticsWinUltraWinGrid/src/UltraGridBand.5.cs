@@ -6,17 +6,13 @@ using System.Drawing;
 using System.Drawing.Design;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.Spell;
 
 using Infragistics.Win;
 using Infragistics.Win.CalcEngine;
 using Infragistics.Win.Layout;
-using Infragistics.Win.UltraWinGrid.AdvancedTableLayout;
 using System.Security.Permissions;
 using System.Security;
 using System.ComponentModel.Design;
-using Infragistics.Win.FormulaParsing;
-using Infragistics.Win.CalcEngine.InternalHost;
 
 namespace Infragistics.Win.UltraWinGrid
 {

@@ -16,7 +16,6 @@ using Infragistics.Win.Layout;
 using Infragistics.Win.UIAutomation;
 using Infragistics.Win.AppStyling;
 using System.Xml.Serialization;
-using Infragistics.Win.Extenders;
 using Infragistics.Win.UltraWinGrid.Design;
 using Infragistics.Win.CalcEngine;
 

@@ -12,7 +12,6 @@ using Infragistics.Shared.Serialization;
 using System.Security.Permissions;
 using Infragistics.Win.Layout;
 using Infragistics.Win.CalcEngine;
-using Infragistics.Win.AutoComplete;
 
 namespace Infragistics.Win.UltraWinGrid
 {

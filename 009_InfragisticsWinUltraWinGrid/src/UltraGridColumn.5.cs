@@ -13,7 +13,6 @@ using System.Security.Permissions;
 using System.Reflection;
 using Infragistics.Shared;
 using Infragistics.Win.Layout;
-using Infragistics.Win.EmbeddableEditors.Events;
 using Infragistics.Win.AppStyling;
 
 using System.Runtime.CompilerServices;

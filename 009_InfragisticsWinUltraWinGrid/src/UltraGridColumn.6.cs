@@ -14,7 +14,6 @@ using System.Security.Permissions;
 using System.Reflection;
 
 using Infragistics.Win.CalcEngine;
-using Infragistics.Win.UltraWinGrid.BindingSourceUtilities;
 using Infragistics.Win.UltraWinDataSource;
 
 namespace Infragistics.Win.UltraWinGrid

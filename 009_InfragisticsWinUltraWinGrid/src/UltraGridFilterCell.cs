@@ -8,12 +8,9 @@ using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.EmbeddableEditors;
 
 using Infragistics.Win.UltraWinGrid;
 
-using Embeddable = Infragistics.Win.EmbeddableEditors;
-using UltraCalc = Infragistics.Win.UltraWinCalcManager;
 using Keys = System.Windows.Forms.Keys;
 
 namespace Infragistics.Win.UltraWinGrid

@@ -16,7 +16,6 @@ using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.Layout;
-using Infragistics.Shared.Collections;
 using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.UltraWinGrid

@@ -6,7 +6,6 @@ using System.Reflection;
 
 using System.ComponentModel.Design.Serialization;
 
-using Infragistics.Win.EmbeddableEditors;
 using Infragistics.Win.UltraWinGrid;
 
 namespace Infragistics.Win.UltraWinGrid.Design
