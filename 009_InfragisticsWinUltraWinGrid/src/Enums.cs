@@ -1008,7 +1008,9 @@ namespace Infragistics.Win.UltraWinGrid
 		SummaryFooterCaption = 153,
 		SpecialRowPromptField = 154,
 		DataChanged = 155,
-		Value = 156
+		Value = 156,
+		Prompt = 157,
+		PromptAppearance = 158
 	}
 
 	public enum RefreshRow

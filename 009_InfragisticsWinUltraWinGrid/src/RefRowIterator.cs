@@ -495,7 +495,7 @@ namespace Infragistics.Win.UltraWinGrid
                                     string error = null;
                                     // The same ScopeID is parsed again for each row that is
                                     // matched.
-                                    criteria = Infragistics.Win.CalcEngine.RefParser.ParseNameValuePairs(this.tuple.ScopeID, ref error);
+                                    criteria = Infragistics.Win.CalcEngine.RefParser.ParseNameValuePairs(this.tuple.ScopeID, out error);
                                     if (error != null)
                                         throw new Infragistics.Win.CalcEngine.UltraCalcException(error);
                                 }
