@@ -7,10 +7,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public enum Activation
 	{
-		Disabled = 0,
-		AllowEdit = 1,
-		ActivateOnly = 2,
-		NoEdit = 3
+		AllowEdit = 0,
+		ActivateOnly = 1,
+		NoEdit = 2,
+		Disabled = 3
 	}
 
 	public enum AddNewBoxStyle
