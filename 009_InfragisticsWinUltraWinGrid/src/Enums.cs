@@ -415,6 +415,27 @@ namespace Infragistics.Win.UltraWinGrid
 		RowAndCell = 1
 	}
 
+	public enum FilterComparisionOperator
+	{
+		Equals = 0,
+		NotEquals = 1,
+		LessThan = 2,
+		LessThanOrEqualTo = 3,
+		GreaterThan = 4,
+		GreaterThanOrEqualTo = 5,
+		Like = 6,
+		NotLike = 7,
+		Match = 8,
+		DoesNotMatch = 9,
+		StartsWith = 10,
+		DoesNotStartWith = 11,
+		Contains = 12,
+		DoesNotContain = 13,
+		EndsWith = 14,
+		DoesNotEndWith = 15,
+		Custom = 16
+	}
+
 	public enum FilterComparisonStyle
 	{
 		DisplayTextOnly = 0,
