@@ -985,7 +985,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
             UltraGridBand band = this.Band;
 
-            ResolveAppearanceContext context = new ResolveAppearanceContext(this, requestedProps);
+            ResolveAppearanceContext context = new ResolveAppearanceContext(typeof(HeaderBase), requestedProps);
 
             StyleUtils.Role headerRole = StyleUtils.GetHeaderRole(this, isGroupByBoxButton);
             
