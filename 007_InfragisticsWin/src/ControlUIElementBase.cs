@@ -73,6 +73,7 @@ namespace Infragistics.Win
 		private UIElement lastElementEntered;
 		private UIElement lastElementWithFocus;
 		private UIElement mouseUpElement;
+		private ISelectionStrategy selectionStrategy;
 		private Cursor currentCursor;
 		private float zoomFactor = 1.0f;
 		private int drawingVersion;
@@ -535,6 +536,7 @@ namespace Infragistics.Win
 					this.TerminateCaptureInternal( false );
 					this.StopTransitions();
 					this.lastElementEntered = null;
+					this.selectionStrategy = null;
 					break;
 			}
 		}
@@ -619,16 +621,39 @@ namespace Infragistics.Win
 			MouseEventArgs args = pt.X == e.X && pt.Y == e.Y ? e : new MouseEventArgs( e.Button, e.Clicks, pt.X, pt.Y, e.Delta );
 			UIElement captureElement = null;
 
-			element.OnMouseDown( args, adjustable != null, ref captureElement );
+			bool handled = element.OnMouseDown( args, adjustable != null, ref captureElement );
 
 			if ( captureElement != null )
 				this.CaptureMouseForElement( captureElement );
+			else if ( !handled && adjustable == null && this.SupportsSelection( element, args ) )
+			{
+				// A press that no element takes goes to the strategy that the selection manager
+				// gives for the item under the mouse; the moves and the release of the gesture follow.
+				ISelectableItem item = element.SelectableItem;
+				ISelectionManager manager = item != null && this.ultraControl != null ? this.ultraControl.SelectionManager : null;
+
+				this.selectionStrategy = manager != null ? manager.GetSelectionStrategy( item ) : null;
+
+				if ( this.selectionStrategy != null )
+					this.selectionStrategy.OnMouseMessage( item, ref msgInfo );
+			}
+		}
+
+		private void SelectionMouseMessage( MouseMessageType type, MouseButtons buttons, Point pt )
+		{
+			UIElement element = this.ElementFromPoint( pt );
+			MouseMessageInfo msgInfo = new MouseMessageInfo( buttons, type, pt.X, pt.Y );
+
+			this.selectionStrategy.OnMouseMessage( element != null ? element.SelectableItem : null, ref msgInfo );
 		}
 
 		private void ProcessMouseMove( MouseEventArgs e )
 		{
 			Point pt = this.AdjustMousePosition( new Point( e.X, e.Y ) );
 			MouseEventArgs args = pt.X == e.X && pt.Y == e.Y ? e : new MouseEventArgs( e.Button, e.Clicks, pt.X, pt.Y, e.Delta );
+
+			if ( this.selectionStrategy != null )
+				this.SelectionMouseMessage( MouseMessageType.Move, e.Button, pt );
 
 			if ( this.elementWithMouseCapture != null )
 			{
@@ -666,6 +691,12 @@ namespace Infragistics.Win
 		{
 			Point pt = this.AdjustMousePosition( new Point( e.X, e.Y ) );
 			MouseEventArgs args = pt.X == e.X && pt.Y == e.Y ? e : new MouseEventArgs( e.Button, e.Clicks, pt.X, pt.Y, e.Delta );
+
+			if ( this.selectionStrategy != null )
+			{
+				this.SelectionMouseMessage( MouseMessageType.Up, e.Button, pt );
+				this.selectionStrategy = null;
+			}
 
 			UIElement captureElement = this.elementWithMouseCapture;
 

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -7,6 +9,44 @@ namespace Infragistics.Win.UltraWinListView.Tests
 {
 	public class ListViewTests
 	{
+		// The click goes through the X server (its XTEST extension), as a user's does: the
+		// selection reads the live button state, which a sent message alone leaves up.
+		[DllImport( "libX11.so.6" )]
+		private static extern IntPtr XOpenDisplay( IntPtr name );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern int XFlush( IntPtr display );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern int XCloseDisplay( IntPtr display );
+
+		[DllImport( "libXtst.so.6" )]
+		private static extern int XTestFakeMotionEvent( IntPtr display, int screen, int x, int y, UIntPtr delay );
+
+		[DllImport( "libXtst.so.6" )]
+		private static extern int XTestFakeButtonEvent( IntPtr display, uint button, bool press, UIntPtr delay );
+
+		private static void Click( Control control, Point point, Func<bool> done )
+		{
+			IntPtr display = XOpenDisplay( IntPtr.Zero );
+			Point screen = control.PointToScreen( point );
+
+			try
+			{
+				XTestFakeMotionEvent( display, -1, screen.X, screen.Y, UIntPtr.Zero );
+				XTestFakeButtonEvent( display, 1, true, UIntPtr.Zero );
+				XTestFakeButtonEvent( display, 1, false, UIntPtr.Zero );
+				XFlush( display );
+
+				for ( DateTime end = DateTime.Now.AddSeconds( 5 ); !done() && DateTime.Now < end; )
+					Application.DoEvents();
+			}
+			finally
+			{
+				XCloseDisplay( display );
+			}
+		}
+
 		// Set up as the custom settings import compares old and new values: a details view with two
 		// sub-item columns, shown on a form.
 		private static Form ShowComparison( out UltraListView listView, SelectionType selectionType )
@@ -71,6 +111,28 @@ namespace Infragistics.Win.UltraWinListView.Tests
 				extended.PerformAction( UltraListViewAction.ActivateBelowRangeSelect, true, false );
 
 				Assert.Equal( 2, extended.SelectedItems.Count );
+			}
+		}
+
+		[Fact]
+		public void AClickOnAnItemOfAFilledListSelectsIt()
+		{
+			using ( Form form = ShowComparison( out UltraListView listView, SelectionType.Single ) )
+			{
+				AddRow( listView, "type", "Type", "mill", "lathe" );
+				UltraListViewItem key = AddRow( listView, "key", "Key", "A1", "B2" );
+				Application.DoEvents();
+				listView.Update();
+
+				UIElement element = listView.UIElement.GetDescendant( typeof( UltraListViewItemUIElement ), key );
+				Assert.NotNull( element );
+
+				Rectangle rect = element.Rect;
+				Click( listView, new Point( rect.Left + 5, rect.Top + rect.Height / 2 ), () => listView.SelectedItems.Count > 0 );
+
+				Assert.Single( listView.SelectedItems );
+				Assert.Same( key, listView.SelectedItems[ 0 ] );
+				Assert.Same( key, listView.ActiveItem );
 			}
 		}
 	}
