@@ -121,7 +121,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region BackHistoryInternal
 
-		private List<NavigationHistoryItem> BackHistoryInternal
+		internal List<NavigationHistoryItem> BackHistoryInternal
 		{
 			get
 			{
@@ -171,7 +171,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region ForwardHistoryInternal
 
-		private List<NavigationHistoryItem> ForwardHistoryInternal
+		internal List<NavigationHistoryItem> ForwardHistoryInternal
 		{
 			get
 			{
@@ -1267,7 +1267,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			UIRole uiRole = StyleUtils.GetRole(this.ToolbarsManager, StyleUtils.Role.NavigationToolbarRecentHistoryMenuItem);
 
-			ControlPresentationInfo presentationInfo = PopupItemInfo.NavigationMenuItem;
+			PopupItemInfo presentationInfo = PopupItemInfo.NavigationMenuItem;
 
 			if (drawAsActive)
 				presentationInfo |= PopupItemInfo.Active;
@@ -1287,7 +1287,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal void ResolveRecentHistoryMenuItemAppearance(ref AppearanceData appearance,
 																ref Infragistics.Win.AppearancePropFlags requestedProps,
-																ControlPresentationInfo popupInfo)
+																PopupItemInfo popupInfo)
 		{
 			// popupInfo carries the flags that the other overload builds from the item's place in
 			// the history. Anything without the NavigationMenuItem flag is left alone.
