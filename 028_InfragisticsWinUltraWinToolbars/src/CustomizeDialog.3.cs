@@ -467,10 +467,10 @@ namespace Infragistics.Win.UltraWinToolbars
                 // the handler stays hooked only to the toolbar on display. The cast requires
                 // anything placed in pgToolbars.SelectedObject to derive from SubObjectBase.
                 if ( null != this.pgToolbars.SelectedObject )
-                    ( (Infragistics.Shared.SubObjectBase)this.pgToolbars.SelectedObject ).SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                    ( (Infragistics.Shared.SubObjectBase)this.pgToolbars.SelectedObject ).SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
                 this.pgToolbars.SelectedObject = wrapper.Toolbar;
-                ( (Infragistics.Shared.SubObjectBase)wrapper.Toolbar ).SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                ( (Infragistics.Shared.SubObjectBase)wrapper.Toolbar ).SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
             }
 
             // The context menu items copy the button states decided above, so these lines must

@@ -974,7 +974,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if(this.appearanceHolder == null)
                 {
 					this.appearanceHolder = new AppearanceHolder();
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
                 // The holder is pointed at this manager's appearance collection on every read,
@@ -992,7 +992,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if(this.appearanceHolder == null)
                     {
 						this.appearanceHolder = new AppearanceHolder();
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
                     ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.appearanceHolder, this);

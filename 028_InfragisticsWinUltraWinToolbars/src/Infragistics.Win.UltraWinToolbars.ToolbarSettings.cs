@@ -664,7 +664,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.dockedAppearanceHolder = new AppearanceHolder();
 					// The handler forwards changes inside the appearance to
 					// OnSubObjectPropChanged, which re-raises them as DockedAppearance changes.
-					this.dockedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+					this.dockedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 				}
 
 				
@@ -690,7 +690,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if (null == this.dockedAppearanceHolder)
 					{
 						this.dockedAppearanceHolder = new AppearanceHolder();
-						this.dockedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+						this.dockedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 					}
 
 					
@@ -818,7 +818,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.floatingAppearanceHolder)
 				{
 					this.floatingAppearanceHolder = new AppearanceHolder();
-					this.floatingAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+					this.floatingAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 				}
 
 				
@@ -841,7 +841,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if (null == this.floatingAppearanceHolder)
 					{
 						this.floatingAppearanceHolder = new AppearanceHolder();
-						this.floatingAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+						this.floatingAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 					}
 
 					
@@ -1098,13 +1098,13 @@ namespace Infragistics.Win.UltraWinToolbars
 			// elsewhere no longer calls back into this disposed object.
 			if ( null != this.dockedAppearanceHolder )
 			{
-				this.dockedAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(SubObjectPropChangeHandler);
+				this.dockedAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 				this.dockedAppearanceHolder = null;
 			}
 
 			if ( null != this.floatingAppearanceHolder )
 			{
-				this.floatingAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(SubObjectPropChangeHandler);
+				this.floatingAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 				this.floatingAppearanceHolder = null;
 			}
 
@@ -1167,14 +1167,14 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null != this.dockedAppearanceHolder )
 				{
 					this.dockedAppearanceHolder.Collection = this.ToolbarsManager.Appearances;
-					this.dockedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+					this.dockedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 				}
 				
 				
 				if ( null != this.floatingAppearanceHolder )
 				{
 					this.floatingAppearanceHolder.Collection = this.ToolbarsManager.Appearances;
-					this.floatingAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(SubObjectPropChangeHandler);
+					this.floatingAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 				}
 			}
 		}

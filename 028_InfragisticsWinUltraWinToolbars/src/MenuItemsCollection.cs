@@ -472,7 +472,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// for prop change notifications.
 			//
 			menuItem.SubObjectPropChanged +=
-				new PropChangedEventHandler( this.SubObjectPropChangeHandler );
+				new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			// The base call does not go through Add, so a null item reaching here fails on the
 			// handler hookup instead.
@@ -504,7 +504,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			foreach( MenuItemBase item in this )
 			{
 				item.SubObjectPropChanged -= 
-					new PropChangedEventHandler ( this.SubObjectPropChangeHandler );
+					new Infragistics.Shared.SubObjectPropChangeEventHandler ( this.SubObjectPropChangeHandler );
 				item.Dispose();
 			}
 

@@ -316,7 +316,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.tools )
 				{
 					this.tools = new ToolsCollection( this );
-					this.tools.SubObjectPropChanged += new PropChangeEventHandler(base.SubObjectPropChangeHandler);
+					this.tools.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(base.SubObjectPropChangeHandler);
 				}
 
 				return this.tools;
@@ -501,7 +501,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// maybe unhook from to the tools collection if it was loaded
 			if ( null != this.tools )
 			{
-				this.tools.SubObjectPropChanged -= new PropChangeEventHandler(base.SubObjectPropChangeHandler);
+				this.tools.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(base.SubObjectPropChangeHandler);
 
 				// clear the tools ( without notifying listeners )
 				this.tools.ClearInternal( );

@@ -354,7 +354,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// since we took "ownership"
 				optionSet.Initialize( this );
 
-				optionSet.SubObjectPropChanged += new PropChangeEventHandler(base.SubObjectPropChangeHandler);
+				optionSet.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(base.SubObjectPropChangeHandler);
 			}
              
 			// The cache is released, so a second call adds nothing.
@@ -372,7 +372,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal int InternalAdd( OptionSet optionSet )
 		{
-			optionSet.SubObjectPropChanged += new PropChangeEventHandler(base.SubObjectPropChangeHandler);
+			optionSet.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(base.SubObjectPropChangeHandler);
 			int count = base.InternalAdd( optionSet );
             
 			this.NotifyPropChange(PropertyIds.OptionSets);
@@ -401,7 +401,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					button.OptionSetKey = string.Empty;	 
 			}
 
-			optionSet.SubObjectPropChanged -= new PropChangeEventHandler(base.SubObjectPropChangeHandler);
+			optionSet.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(base.SubObjectPropChangeHandler);
 
 			if ( notifyListeners )
 				this.NotifyPropChange(PropertyIds.OptionSets);
@@ -421,7 +421,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			foreach( OptionSet optionSet in this )
 			{
-				optionSet.SubObjectPropChanged -= new PropChangeEventHandler(base.SubObjectPropChangeHandler);
+				optionSet.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(base.SubObjectPropChangeHandler);
 				optionSet.Dispose();
 			}
 			base.InternalClear();

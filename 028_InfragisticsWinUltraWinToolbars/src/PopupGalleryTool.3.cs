@@ -843,6 +843,50 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 		#endregion // ExtraSharedProps
 
+		#region SerializedProps
+		// Values read by the deserialization constructor wait here until the shared props exist;
+		// Initialize then moves them across.
+
+		private GalleryToolExtraSharedProps SerializedProps
+		{
+			get
+			{
+				if (this.serializedProps == null)
+					this.serializedProps = new GalleryToolExtraSharedProps(this);
+
+				return this.serializedProps;
+			}
+		}
+		#endregion // SerializedProps
+
+		#region SettingsOwner
+		// The gallery whose extra shared props hold the settings: the root tool of an instance,
+		// or the tool itself.
+		internal PopupGalleryTool SettingsOwner
+		{
+			get
+			{
+				PopupGalleryTool rootTool = this.SharedProps.RootTool as PopupGalleryTool;
+
+				return rootTool != null ? rootTool : this;
+			}
+		}
+		#endregion // SettingsOwner
+
+		#region PreviewInfo
+		// The in-ribbon preview of this gallery instance: its visible rows and scroll position.
+		internal GalleryPreviewInfo PreviewInfo
+		{
+			get
+			{
+				if (this.previewInfo == null)
+					this.previewInfo = new GalleryPreviewInfo(this);
+
+				return this.previewInfo;
+			}
+		}
+		#endregion // PreviewInfo
+
 		#endregion // Properties
 
 		#region Methods

@@ -978,7 +978,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.appearances = new AppearancesManager(ids);
 
 			// Hook up to the prop change handler
-			this.appearances.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler ); 
+			this.appearances.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler ); 
 			
 			// Appearances are shared with the toolbars manager's collection when a manager is
 			// present.

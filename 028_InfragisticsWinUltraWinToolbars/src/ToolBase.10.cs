@@ -470,7 +470,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (this.underlyingTool.IsControlContainer && this.underlyingTool.IsContainedControlShared)
                 this.SetToolWithContainedControl(false, null);
 
-            this.underlyingTool.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+            this.underlyingTool.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
             // if the underlying tool was using our instance props then
             // disassociate our instance props from it

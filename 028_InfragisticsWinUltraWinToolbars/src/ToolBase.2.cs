@@ -503,7 +503,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if ( instanceProps == null )
                 {
                     instanceProps = new InstanceProps( this );
-                    instanceProps.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( SubObjectPropChangeHandler );
+                    instanceProps.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( SubObjectPropChangeHandler );
                 }
                 return this.instanceProps;
             }
@@ -1472,7 +1472,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     this.sharedProps = new SharedProps();
 
-                    this.sharedProps.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(SubObjectPropChangeHandler);
+                    this.sharedProps.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
 
                     OnCreateSharedProps();
                 }

@@ -276,7 +276,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// hook up property changes
 				//
 				this.sharedProps.SubObjectPropChanged +=
-					new PropChangeEventHandler( this.SubObjectPropChangeHandler ); 
+					new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler ); 
 			}
 
 			// If we have instance props, then first initialize them
@@ -290,7 +290,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// hook up property changes
 				//
 				this.instanceProps.SubObjectPropChanged +=
-					new PropChangeEventHandler( this.SubObjectPropChangeHandler ); 
+					new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler ); 
 			}
 		}
 
@@ -643,7 +643,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				else
 				{
 					this.sharedProps.SubObjectPropChanged +=
-						new PropChangeEventHandler( this.SubObjectPropChangeHandler ); 
+						new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler ); 
 				}
 			}
 

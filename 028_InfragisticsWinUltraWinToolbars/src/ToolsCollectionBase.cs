@@ -1005,7 +1005,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				throw new InvalidOperationException(SR.GetString("LE_Exception_2"));
 			}
 
-			tool.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			tool.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			// The snapshot must be taken before the list changes, so that it reflects the order
 			// before this add.
@@ -1117,7 +1117,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// during a session the original order stays intact.
 			this.SynchronizeUnCustomizedToolsOnRemove( tool );
 
-			tool.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			tool.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			if ( notifyListeners && !this.synchronizingPopupMenuToolsCollection )
 				this.NotifyPropChange( PropertyIds.Tools );
@@ -1189,7 +1189,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					popupTools.Add(val);
 
 				val.Initialize( this );
-				((SubObjectBase)val).SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				((SubObjectBase)val).SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 				// add tool to the hash table
 				if ( null != this.KeyDictionary )
@@ -1199,13 +1199,13 @@ namespace Infragistics.Win.UltraWinToolbars
 			// do popup menu tools after other tools have been initialized
 			foreach ( ToolBase val in popupTools )
 			{
-                ((SubObjectBase)val).SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                ((SubObjectBase)val).SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
                 // hook up the deserialized tools instance
                 PopupMenuTool popupMenuTool = (PopupMenuTool)val;
                 popupMenuTool.HookupDeserializedToolsInstance();
 				popupMenuTool.InitializeTools(this);
-                ((SubObjectBase)val).SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                ((SubObjectBase)val).SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 
 			// Initialize the uncustomized tools and hook up their PropertyChanged events
@@ -1228,7 +1228,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						}
 					}
 
-					((SubObjectBase)tool).SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					((SubObjectBase)tool).SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 			}
 		}
@@ -1436,7 +1436,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				ToolBase newTempInstanceTool = parentTool.CreateMergeInstanceTool( manager, mergeToolData );
 				if ( null != newTempInstanceTool )
 				{
-					((SubObjectBase)parentTool).SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					((SubObjectBase)parentTool).SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					parentTools.Add( newTempInstanceTool );
 
 					newTempMergedTools.Add(newTempInstanceTool);
@@ -2834,7 +2834,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// unhook all the unused tool instances
 				//
 				foreach( ToolBase tempTool in toolInstancesNotUsed )
-					tempTool.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					tempTool.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 			finally
 			{

@@ -72,7 +72,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if( this.dockAreaAppearanceHolder == null )
 				{
 					this.dockAreaAppearanceHolder = new AppearanceHolder();
-					this.dockAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Win.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.dockAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 				// Called on every read, not just at creation, so the holder is always bound to
 				// this manager's current appearance collection.
@@ -91,7 +91,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if( this.dockAreaAppearanceHolder == null )
 					{
 						this.dockAreaAppearanceHolder = new AppearanceHolder();
-						this.dockAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Win.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.dockAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.dockAreaAppearanceHolder, this);
 					this.dockAreaAppearanceHolder.Appearance = value;
@@ -166,7 +166,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if( this.dockAreaVerticalAppearanceHolder == null )
 				{
 					this.dockAreaVerticalAppearanceHolder = new AppearanceHolder();
-					this.dockAreaVerticalAppearanceHolder.SubObjectPropChanged += new Infragistics.Win.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.dockAreaVerticalAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.dockAreaVerticalAppearanceHolder, this);
 				return this.dockAreaVerticalAppearanceHolder.Appearance;
@@ -182,7 +182,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if( this.dockAreaVerticalAppearanceHolder == null )
 					{
 						this.dockAreaVerticalAppearanceHolder = new AppearanceHolder();
-						this.dockAreaVerticalAppearanceHolder.SubObjectPropChanged += new Infragistics.Win.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.dockAreaVerticalAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.dockAreaVerticalAppearanceHolder, this);
 					this.dockAreaVerticalAppearanceHolder.Appearance = value;
@@ -819,7 +819,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if( this.horizontalToolbarGrabHandleAppearanceHolder == null )
 				{
 					this.horizontalToolbarGrabHandleAppearanceHolder = new AppearanceHolder();
-					this.horizontalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new Infragistics.Win.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.horizontalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.horizontalToolbarGrabHandleAppearanceHolder, this);
 				return this.horizontalToolbarGrabHandleAppearanceHolder.Appearance;
@@ -833,7 +833,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if( this.horizontalToolbarGrabHandleAppearanceHolder == null )
 					{
 						this.horizontalToolbarGrabHandleAppearanceHolder = new AppearanceHolder();
-						this.horizontalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new Infragistics.Win.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.horizontalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.horizontalToolbarGrabHandleAppearanceHolder, this);
 					this.horizontalToolbarGrabHandleAppearanceHolder.Appearance = value;
