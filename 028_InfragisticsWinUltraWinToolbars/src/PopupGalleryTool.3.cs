@@ -887,6 +887,74 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 		#endregion // PreviewInfo
 
+		#region Elements and menu parts of the instance
+
+		// The menu item that hosts the item area of the dropdown; created on first use.
+		internal GalleryToolMenuItem ItemAreaMenuItem
+		{
+			get
+			{
+				if (this.itemAreaMenuItem == null)
+					this.itemAreaMenuItem = new GalleryToolMenuItem(this);
+
+				return this.itemAreaMenuItem;
+			}
+			set { this.itemAreaMenuItem = value; }
+		}
+
+		// The element of the dropdown's item area; it registers itself when it is positioned.
+		internal PopupGalleryMenuItemUIElement DropDownItemAreaUIElement
+		{
+			get { return this.dropDownItemAreaUIElement; }
+			set { this.dropDownItemAreaUIElement = value; }
+		}
+
+		// The element of the in-ribbon preview, set when the tool's element is created.
+		internal GalleryPreviewUIElement PreviewUIElement
+		{
+			get { return this.previewUIElement; }
+		}
+
+		// The element of the dropdown's filter bar; it registers itself when it is positioned.
+		internal PopupGalleryFilterBarUIElement FilterBarUIElementInternal
+		{
+			get { return this.filterBarUIElement; }
+			set { this.filterBarUIElement = value; }
+		}
+
+		// The accessible object of the dropdown's filter bar; created on first use.
+		internal AccessibleObject FilterBarAccessibleObject
+		{
+			get
+			{
+				if (this.filterBarAccessibleObject == null)
+					this.filterBarAccessibleObject = this.CreateFilterBarAccessibleObject();
+
+				return this.filterBarAccessibleObject;
+			}
+		}
+
+		// The menu agent of the filter list, created on first use.
+		internal GalleryToolFilterListMenuAgent FilterListMenuAgent
+		{
+			get
+			{
+				if (this.filterListMenuAgent == null)
+					this.filterListMenuAgent = new GalleryToolFilterListMenuAgent(this, this.ToolbarsManager);
+
+				return this.filterListMenuAgent;
+			}
+		}
+
+		// Whether the filter list is dropped down.
+		internal bool FilterListDropedDown
+		{
+			get { return this.filterListDropedDown; }
+			set { this.filterListDropedDown = value; }
+		}
+
+		#endregion // Elements and menu parts of the instance
+
 		#endregion // Properties
 
 		#region Methods
