@@ -498,25 +498,25 @@ namespace Infragistics.Win.UltraWinToolbars
                             Point bottom;
                             if (isScenic)
                             {
-                                darkGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Color, ScenicRibbonColorTable.Colors.ButtonGroupSeparatorDark);
+                                darkGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Solid, ScenicRibbonColorTable.Colors.ButtonGroupSeparatorDark);
                                 top = new Point(rectToDraw.Right - 1, rectToDraw.Top + 2);
                                 bottom = new Point(rectToDraw.Right - 1, rectToDraw.Bottom - 3);
                             }
                             else if (isOffice2010)
                             {
-                                darkGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Color, Office2010ColorTable.Colors.ButtonGroupSeparatorDark);
+                                darkGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Solid, Office2010ColorTable.Colors.ButtonGroupSeparatorDark);
                                 top = new Point(rectToDraw.Right - 1, rectToDraw.Top + 2);
                                 bottom = new Point(rectToDraw.Right - 1, rectToDraw.Bottom - 3);
                             }
                             else if (isOffice2013)
                             {
-                                darkGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Color, Office2013ColorTable.Colors.ButtonGroupSeparatorDark);
+                                darkGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Solid, Office2013ColorTable.Colors.ButtonGroupSeparatorDark);
                                 top = new Point(rectToDraw.Right - 1, rectToDraw.Top + 2);
                                 bottom = new Point(rectToDraw.Right - 1, rectToDraw.Bottom - 3);
                             }
                             else
                             {
-                                darkGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Color, Office2007ColorTable.Colors.ButtonGroupSeparatorDark);
+                                darkGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Solid, Office2007ColorTable.Colors.ButtonGroupSeparatorDark);
                                 // Office2007 separators are inset by 1 pixel at top and bottom,
                                 // against 2 and 3 for the other ribbon styles.
                                 top = new Point(rectToDraw.Right - 1, rectToDraw.Top + 1);
@@ -529,21 +529,21 @@ namespace Infragistics.Win.UltraWinToolbars
                             // dark one on the right edge.
                             if (isScenic)
                             {
-                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Color, ScenicRibbonColorTable.Colors.ButtonGroupSeparatorLight);
+                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Solid, ScenicRibbonColorTable.Colors.ButtonGroupSeparatorLight);
                                 Point secondLineTop = new Point(rectToDraw.Right - 2, rectToDraw.Top + 2);
                                 Point secondLineBottom = new Point(rectToDraw.Right - 2, rectToDraw.Bottom - 3);
                                 graphics.DrawLine(lightGroupSeparatorPen, secondLineTop, secondLineBottom);
                             }
                             else if (isOffice2010)
                             {
-                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Color, Office2010ColorTable.Colors.ButtonGroupSeparatorLight);
+                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Solid, Office2010ColorTable.Colors.ButtonGroupSeparatorLight);
                                 Point secondLineTop = new Point(rectToDraw.Right - 2, rectToDraw.Top + 2);
                                 Point secondLineBottom = new Point(rectToDraw.Right - 2, rectToDraw.Bottom - 3);
                                 graphics.DrawLine(lightGroupSeparatorPen, secondLineTop, secondLineBottom);
                             }
                             else if (isOffice2013)
                             {
-                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Color, Office2013ColorTable.Colors.ButtonGroupSeparatorLight);
+                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Solid, Office2013ColorTable.Colors.ButtonGroupSeparatorLight);
                                 Point secondLineTop = new Point(rectToDraw.Right - 2, rectToDraw.Top + 2);
                                 Point secondLineBottom = new Point(rectToDraw.Right - 2, rectToDraw.Bottom - 3);
                                 graphics.DrawLine(lightGroupSeparatorPen, secondLineTop, secondLineBottom);
@@ -558,28 +558,28 @@ namespace Infragistics.Win.UltraWinToolbars
                             int onlyButtonsOffset = onlyButtons ? 1 : 0;
                             if (isScenic)
                             {
-                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Color, ScenicRibbonColorTable.Colors.ButtonGroupSeparatorLight);
+                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Solid, ScenicRibbonColorTable.Colors.ButtonGroupSeparatorLight);
                                 Point top = new Point(rectToDraw.Left + onlyButtonsOffset, rectToDraw.Top + 2);
                                 Point bottom = new Point(rectToDraw.Left + onlyButtonsOffset, rectToDraw.Bottom - 3);
                                 graphics.DrawLine(lightGroupSeparatorPen, top, bottom);
                             }
                             else if (isOffice2010)
                             {
-                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Color, Office2010ColorTable.Colors.ButtonGroupSeparatorLight);
+                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Solid, Office2010ColorTable.Colors.ButtonGroupSeparatorLight);
                                 Point top = new Point(rectToDraw.Left + onlyButtonsOffset, rectToDraw.Top + 2);
                                 Point bottom = new Point(rectToDraw.Left + onlyButtonsOffset, rectToDraw.Bottom - 3);
                                 graphics.DrawLine(lightGroupSeparatorPen, top, bottom);
                             }
                             else if (isOffice2013)
                             {
-                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Color, Office2013ColorTable.Colors.ButtonGroupSeparatorLight);
+                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Solid, Office2013ColorTable.Colors.ButtonGroupSeparatorLight);
                                 Point top = new Point(rectToDraw.Left + onlyButtonsOffset, rectToDraw.Top + 2);
                                 Point bottom = new Point(rectToDraw.Left + onlyButtonsOffset, rectToDraw.Bottom - 3);
                                 graphics.DrawLine(lightGroupSeparatorPen, top, bottom);
                             }
                             else
                             {
-                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Color, Office2007ColorTable.Colors.ButtonGroupSeparatorLight);
+                                Pen lightGroupSeparatorPen = drawParams.GetPen(DrawCache.PenType.Solid, Office2007ColorTable.Colors.ButtonGroupSeparatorLight);
 
                                 Point top = new Point(rectToDraw.Left + onlyButtonsOffset, rectToDraw.Top + 1);
                                 Point bottom = new Point(rectToDraw.Left + onlyButtonsOffset, rectToDraw.Bottom - 2);

@@ -84,8 +84,8 @@ namespace Infragistics.Win.UltraWinToolbars
 					appearance.HasPropertyBeenSet( AppearancePropFlags.FontData & AppearancePropFlags.FontData_SizeInPoints) )
 					applyFontSize = false;
 
-				if ( 0 == ((AppearancePropFlags.FontData & AppearancePropFlags.FontData_Bold) & requestedProps) && 
-					appearance.HasPropertyBeenSet( AppearancePropFlags.FontData & AppearancePropFlags.FontData_Bold) )
+				if ( 0 == ((AppearancePropFlags.FontData & AppearancePropFlags.FontBold) & requestedProps) && 
+					appearance.HasPropertyBeenSet( AppearancePropFlags.FontData & AppearancePropFlags.FontBold) )
 					applyFontBold = false;
 			}
 

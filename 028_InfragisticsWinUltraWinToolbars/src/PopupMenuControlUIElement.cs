@@ -226,9 +226,9 @@ namespace Infragistics.Win.UltraWinToolbars
 						// opening tool look like one shape; OfficeXP uses the icon-area color
 						// instead.
 						if ( this.ToolbarsManager.StyleResolved == ToolbarStyle.OfficeXP )
-							pen = drawParams.GetPen( DrawCache.PenType.Color, XPItemColor.MenuIconArea );
+							pen = drawParams.GetPen( DrawCache.PenType.Solid, XPItemColor.MenuIconArea );
 						else
-							pen = drawParams.GetPen( DrawCache.PenType.Color, this.ToolbarsManager.MSColors.MenuDroppedBackColor );
+							pen = drawParams.GetPen( DrawCache.PenType.Solid, this.ToolbarsManager.MSColors.MenuDroppedBackColor );
 
 						drawParams.Graphics.DrawLine( pen, from, to );
 					}

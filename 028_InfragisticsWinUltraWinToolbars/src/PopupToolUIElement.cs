@@ -1445,7 +1445,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// If this is a segmented dropdown arrow style, only the left side is rounded.
 				if ( popupTool.ButtonStyle == UIElementButtonStyle.ScenicRibbonButton && popupTool.IsSegmentedDropDownArrowStyle )
-					corners = ( Corners.UpperLeft | Corners.LowerLeft );
+					corners = ( Corners.TopLeft | Corners.BottomLeft );
 				else
 					corners = Corners.All;
 			}
@@ -1454,13 +1454,13 @@ namespace Infragistics.Win.UltraWinToolbars
 				corners = Corners.None;
 				firstButtonInGroup = this.Rect.Left == buttonGroup.Rect.Left;
                 if (firstButtonInGroup)
-                    corners |= Corners.UpperLeft | Corners.LowerLeft;
+                    corners |= Corners.TopLeft | Corners.BottomLeft;
 
                 lastButtonInGroup = this.Rect.Right == buttonGroup.Rect.Right;
                 // popupTool cannot be null here, since ShouldDrawRoundedBorders returns false
                 // without it, so the right corners of the last grouped button are never added.
                 if ( lastButtonInGroup && popupTool == null)
-					corners |= Corners.UpperRight | Corners.LowerRight;
+					corners |= Corners.TopRight | Corners.BottomRight;
 			}
 
 			return corners;

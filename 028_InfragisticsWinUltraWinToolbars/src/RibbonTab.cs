@@ -1923,19 +1923,19 @@ namespace Infragistics.Win.UltraWinToolbars
             // Selected, then Tab. Each phase removes the flags it resolves, so the first phase to
             // set a property wins. Reordering these calls changes which state's appearance takes
             // precedence.
-            if (requestedProps != AppearancePropFlags.Nothing && isHotTrack && isSelected)
+            if (requestedProps != AppearancePropFlags.None && isHotTrack && isSelected)
                 ResolveTabItemAppearanceHelper(ref appearance, ref requestedProps, AppearanceResolutionPhase.HotTrackSelected, tabSettings, groupSettings, managerSettings, tabState, role, order);
 
-            if (requestedProps != AppearancePropFlags.Nothing && isHotTrack)
+            if (requestedProps != AppearancePropFlags.None && isHotTrack)
                 ResolveTabItemAppearanceHelper(ref appearance, ref requestedProps, AppearanceResolutionPhase.HotTrack, tabSettings, groupSettings, managerSettings, tabState, role, order);
             
-            if (requestedProps != AppearancePropFlags.Nothing && isActive)
+            if (requestedProps != AppearancePropFlags.None && isActive)
                 ResolveTabItemAppearanceHelper(ref appearance, ref requestedProps, AppearanceResolutionPhase.Active, tabSettings, groupSettings, managerSettings, tabState, role, order);
             
-            if (requestedProps != AppearancePropFlags.Nothing && isSelected)
+            if (requestedProps != AppearancePropFlags.None && isSelected)
                 ResolveTabItemAppearanceHelper(ref appearance, ref requestedProps, AppearanceResolutionPhase.Selected, tabSettings, groupSettings, managerSettings, tabState, role, order);
 
-            if (requestedProps != AppearancePropFlags.Nothing)
+            if (requestedProps != AppearancePropFlags.None)
             {
                 // The Tab phase is the state-independent layer. It runs for every state, after the
                 // state-specific phases.
@@ -1965,7 +1965,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
             // now whatever wasn't set before then try again with the final phase
-            if (requestedProps != AppearancePropFlags.Nothing)
+            if (requestedProps != AppearancePropFlags.None)
             {
                 // The Final phase turns off app-style lookups so only control settings and the
                 // manager appearance can fill what is still unresolved. The later defaults are
@@ -3455,12 +3455,12 @@ namespace Infragistics.Win.UltraWinToolbars
                         requestedProps = requestedProps & ~AppearancePropFlags.BorderColor;
                     }
             
-                    if ((requestedProps & AppearancePropFlags.FontData_Bold) == AppearancePropFlags.FontData_Bold &&
-                        !appearance.HasPropertyBeenSet(AppearancePropFlags.FontData_Bold) &&
+                    if ((requestedProps & AppearancePropFlags.FontBold) == AppearancePropFlags.FontBold &&
+                        !appearance.HasPropertyBeenSet(AppearancePropFlags.FontBold) &&
                         tabStateIsSelected)
                     {
                         appearance.FontData.Bold = DefaultableBoolean.True;
-                        requestedProps = requestedProps & ~AppearancePropFlags.FontData_Bold;
+                        requestedProps = requestedProps & ~AppearancePropFlags.FontBold;
                     }
                     break;
 

@@ -1746,23 +1746,23 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 								if( is2007 )
 								{
-									DrawUtility.DrawOffice2007RibbonButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None|Corners.UpperLeft|Corners.UpperRight|Corners.BottomLeft|Corners.BottomRight, appData.BorderColor, appData.BorderColor2, Office2007ColorTable.Colors.ButtonHighlightBorderInner );
+									DrawUtility.DrawOffice2007RibbonButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None|Corners.TopLeft|Corners.TopRight|Corners.BottomLeft|Corners.BottomRight, appData.BorderColor, appData.BorderColor2, Office2007ColorTable.Colors.ButtonHighlightBorderInner );
 								}
                                 else if (scenic)
                                 {
-                                    DrawUtility.DrawScenicRibbonButtonBorders(graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.UpperLeft | Corners.UpperRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor);
+                                    DrawUtility.DrawScenicRibbonButtonBorders(graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.TopLeft | Corners.TopRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor);
                                 }
 								else if ( is2010 )
 								{
-									DrawUtility.DrawOffice2010ButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.UpperLeft | Corners.UpperRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor, Office2010ColorTable.Colors.ButtonHighlightBorderInner );
+									DrawUtility.DrawOffice2010ButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.TopLeft | Corners.TopRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor, Office2010ColorTable.Colors.ButtonHighlightBorderInner );
 								}
 								else if ( is2013 )
 								{
-									DrawUtility.DrawOffice2013ButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.UpperLeft | Corners.UpperRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor, Office2010ColorTable.Colors.ButtonHighlightBorderInner );
+									DrawUtility.DrawOffice2013ButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.TopLeft | Corners.TopRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor, Office2010ColorTable.Colors.ButtonHighlightBorderInner );
 								}
 								else
 								{
-									DrawUtility.DrawWindowsVistaToolbarButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.UpperLeft | Corners.UpperRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor, appData.BorderColor2 );
+									DrawUtility.DrawWindowsVistaToolbarButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.TopLeft | Corners.TopRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor, appData.BorderColor2 );
 								}
 							}
 							finally
