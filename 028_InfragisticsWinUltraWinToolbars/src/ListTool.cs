@@ -1030,7 +1030,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if (mdiList.DisplayArrangeIconsCommand == MdiWindowListCommandDisplayStyle.DisplayOnMenu ||
                         mdiList.DisplayArrangeIconsCommand == MdiWindowListCommandDisplayStyle.DisplayOnMenuAndDialog)
                     {
-                        AddCommandToAgentHelper(menuItems, toolInMenu, (int)ListToolMenuItem.CommandIndex.ArrangeIcons);
+                        AddCommandToAgentHelper(menuItems, toolInMenu, ListToolMenuItem.ARRANGEICONS_ENTRY);
                     }
                 }
 
@@ -1039,14 +1039,14 @@ namespace Infragistics.Win.UltraWinToolbars
                     if (mdiList.DisplayCascadeCommand == MdiWindowListCommandDisplayStyle.DisplayOnMenu ||
                         mdiList.DisplayCascadeCommand == MdiWindowListCommandDisplayStyle.DisplayOnMenuAndDialog)
                     {
-                        AddCommandToAgentHelper(menuItems, toolInMenu, (int)ListToolMenuItem.CommandIndex.Cascade);
+                        AddCommandToAgentHelper(menuItems, toolInMenu, ListToolMenuItem.CASCADE_ENTRY);
                     }
                 }
 
                 if (mdiList.DisplayCloseWindowsCommand == MdiWindowListCommandDisplayStyle.DisplayOnMenu ||
                     mdiList.DisplayCloseWindowsCommand == MdiWindowListCommandDisplayStyle.DisplayOnMenuAndDialog)
                 {
-                    AddCommandToAgentHelper(menuItems, toolInMenu, (int)ListToolMenuItem.CommandIndex.CloseWindows);
+                    AddCommandToAgentHelper(menuItems, toolInMenu, ListToolMenuItem.CLOSEWINDOWS_ENTRY);
                 }
 
                 if (!isTabbedMdi)
@@ -1054,7 +1054,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if (mdiList.DisplayTileHorizontalCommand == MdiWindowListCommandDisplayStyle.DisplayOnMenu ||
                         mdiList.DisplayTileHorizontalCommand == MdiWindowListCommandDisplayStyle.DisplayOnMenuAndDialog)
                     {
-                        AddCommandToAgentHelper(menuItems, toolInMenu, (int)ListToolMenuItem.CommandIndex.TileHorizontal);
+                        AddCommandToAgentHelper(menuItems, toolInMenu, ListToolMenuItem.TILEHORIZONTAL_ENTRY);
                     }
                 }
 
@@ -1063,7 +1063,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if (mdiList.DisplayTileVerticalCommand == MdiWindowListCommandDisplayStyle.DisplayOnMenu ||
                         mdiList.DisplayTileVerticalCommand == MdiWindowListCommandDisplayStyle.DisplayOnMenuAndDialog)
                     {
-                        AddCommandToAgentHelper(menuItems, toolInMenu, (int)ListToolMenuItem.CommandIndex.TileVertical);
+                        AddCommandToAgentHelper(menuItems, toolInMenu, ListToolMenuItem.TILEVERTICAL_ENTRY);
                     }
                 }
 
@@ -1072,7 +1072,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if (mdiList.DisplayMinimizeCommand == MdiWindowListCommandDisplayStyle.DisplayOnMenu ||
                         mdiList.DisplayMinimizeCommand == MdiWindowListCommandDisplayStyle.DisplayOnMenuAndDialog)
                     {
-                        AddCommandToAgentHelper(menuItems, toolInMenu, (int)ListToolMenuItem.CommandIndex.MinimizeWindows);
+                        AddCommandToAgentHelper(menuItems, toolInMenu, ListToolMenuItem.MINIMIZE_ENTRY);
                     }
                 }
 
@@ -1095,7 +1095,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// added last, GetAccessibleChild can treat it as the final child.
 			if (this.ListToolItems.Count > maxItemsToAdd)
 			{
-				itemAdded = new ListToolMenuItem( toolInMenu, (int)ListToolMenuItem.CommandIndex.MoreItems );
+				itemAdded = new ListToolMenuItem( toolInMenu, ListToolMenuItem.MOREITEMS_ENTRY );
 				menuItems.Add(itemAdded);
 				this.moreToolsItemAddedToAgent= true;
 			}
@@ -1140,7 +1140,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( itemIndex < this.ListToolItems.Count )
 					this.SelectedItemIndex = itemIndex;
 			}
-			else if ( itemIndex == (int)ListToolMenuItem.CommandIndex.MoreItems )
+			else if ( itemIndex == ListToolMenuItem.MOREITEMS_ENTRY )
 			{
 				CancelableToolEventArgs args = new CancelableToolEventArgs( this );
 				this.ToolbarsManager.FireEvent( ToolbarEventIds.BeforeDisplayMoreItemsDialog, args );
@@ -1184,22 +1184,22 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 switch( itemIndex )
                 {
-                    case (int)ListToolMenuItem.CommandIndex.MinimizeWindows:
+                    case ListToolMenuItem.MINIMIZE_ENTRY:
                         tool.MinimizeAllWindows();
                         break;
-                    case (int)ListToolMenuItem.CommandIndex.CloseWindows:
+                    case ListToolMenuItem.CLOSEWINDOWS_ENTRY:
                         tool.CloseAllWindows();
                         break;
-                    case (int)ListToolMenuItem.CommandIndex.ArrangeIcons:
+                    case ListToolMenuItem.ARRANGEICONS_ENTRY:
                         tool.ArrangeIcons();
                         break;
-                    case (int)ListToolMenuItem.CommandIndex.Cascade:
+                    case ListToolMenuItem.CASCADE_ENTRY:
                         tool.CascadeWindows();
                         break;
-                    case (int)ListToolMenuItem.CommandIndex.TileHorizontal:
+                    case ListToolMenuItem.TILEHORIZONTAL_ENTRY:
                         tool.TileWindowsHorizontally();
                         break;
-                    case (int)ListToolMenuItem.CommandIndex.TileVertical:
+                    case ListToolMenuItem.TILEVERTICAL_ENTRY:
                         tool.TileWindowsVertically();
                         break;
                     default:
@@ -1222,7 +1222,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if ( listItemIndex >= 0 )
                 return listItemIndex + this.commandsAddedToAgent;
         
-			if ( listItemIndex == (int)ListToolMenuItem.CommandIndex.MoreItems )
+			if ( listItemIndex == ListToolMenuItem.MOREITEMS_ENTRY )
                 return this.commandsAddedToAgent + this.itemsAddedToAgent;
 
             // A command index that is not found falls back to 0, which is the first child.
@@ -1253,19 +1253,19 @@ namespace Infragistics.Win.UltraWinToolbars
 
             switch( itemIndex)
             {
-                case (int)ListToolMenuItem.CommandIndex.MinimizeWindows:
+                case ListToolMenuItem.MINIMIZE_ENTRY:
                     return SR.GetString("MdiCommandMinimizeWindows");
-                case (int)ListToolMenuItem.CommandIndex.TileVertical:
+                case ListToolMenuItem.TILEVERTICAL_ENTRY:
                     return SR.GetString("MdiCommandTileVertical");
-                case (int)ListToolMenuItem.CommandIndex.TileHorizontal:
+                case ListToolMenuItem.TILEHORIZONTAL_ENTRY:
                     return SR.GetString("MdiCommandTileHorizontal");
-                case (int)ListToolMenuItem.CommandIndex.CloseWindows:
+                case ListToolMenuItem.CLOSEWINDOWS_ENTRY:
                     return SR.GetString("MdiCommandCloseWindows");
-                case (int)ListToolMenuItem.CommandIndex.ArrangeIcons:
+                case ListToolMenuItem.ARRANGEICONS_ENTRY:
                     return SR.GetString("MdiCommandArrangeIcons");
-                case (int)ListToolMenuItem.CommandIndex.Cascade:
+                case ListToolMenuItem.CASCADE_ENTRY:
                     return SR.GetString("MdiCommandCascade");
-                case (int)ListToolMenuItem.CommandIndex.MoreItems:
+                case ListToolMenuItem.MOREITEMS_ENTRY:
                     return this.MoreItemsText;
                 default:
                     return string.Empty;
@@ -1654,7 +1654,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // Command indices are negative values below MoreItems. Each one is cached in a
                 // six-entry array, at its absolute value minus 3. For example, an index of -5
                 // lands in slot 2.
-                if (itemListIndex < (int)ListToolMenuItem.CommandIndex.MoreItems)
+                if (itemListIndex < ListToolMenuItem.MOREITEMS_ENTRY)
                 {
                     if ( this.commandAccessibleObjects == null )
                         this.commandAccessibleObjects = new AccessibleObject[6];
@@ -1686,7 +1686,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if ( this.moreToolsItemAddedToAgent )
             {
                 if (this.moreToolsAccessibleObject == null)
-                    this.moreToolsAccessibleObject = new ListToolItemAccessibleObject( this, (int)ListToolMenuItem.CommandIndex.MoreItems ).AccessibleObject;
+                    this.moreToolsAccessibleObject = new ListToolItemAccessibleObject( this, ListToolMenuItem.MOREITEMS_ENTRY ).AccessibleObject;
 
                 return this.moreToolsAccessibleObject;
             }
