@@ -198,7 +198,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.pnlBasicProps.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.pnlBasicProps.Controls.Add(this.pnlBasicPropsInner);
 			this.pnlBasicProps.Name = "pnlBasicProps";
-			this.inboxControlStyler1.SetStyleSettings(this.pnlBasicProps, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.pnlBasicProps, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			// 
 			// pnlBasicPropsInner
 			// 
@@ -226,7 +226,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			resources.ApplyResources(this.pnlBasicPropsInner, "pnlBasicPropsInner");
 			this.pnlBasicPropsInner.ForeColor = System.Drawing.SystemColors.ControlText;
 			this.pnlBasicPropsInner.Name = "pnlBasicPropsInner";
-			this.inboxControlStyler1.SetStyleSettings(this.pnlBasicPropsInner, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.pnlBasicPropsInner, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			this.pnlBasicPropsInner.Resize += new System.EventHandler(this.pnlBasicPropsInner_Resize);
 			// 
 			// opSmallImages
@@ -301,7 +301,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.pgUniqueToolProps.LineColor = System.Drawing.SystemColors.ScrollBar;
 			this.pgUniqueToolProps.Name = "pgUniqueToolProps";
 			this.pgUniqueToolProps.PropertySort = System.Windows.Forms.PropertySort.Alphabetical;
-			this.inboxControlStyler1.SetStyleSettings(this.pgUniqueToolProps, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.pgUniqueToolProps, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.pgUniqueToolProps.ToolbarVisible = false;
 			// 
 			// txtCaption
@@ -309,7 +309,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			resources.ApplyResources(this.txtCaption, "txtCaption");
 			this.txtCaption.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.txtCaption.Name = "txtCaption";
-			this.inboxControlStyler1.SetStyleSettings(this.txtCaption, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.txtCaption, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.txtCaption.Enter += new System.EventHandler(this.txtCaption_Enter);
 			this.txtCaption.Leave += new System.EventHandler(this.txtCaption_Leave);
 			// 
@@ -345,7 +345,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			resources.ApplyResources(this.txtKey, "txtKey");
 			this.txtKey.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.txtKey.Name = "txtKey";
-			this.inboxControlStyler1.SetStyleSettings(this.txtKey, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.txtKey, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.txtKey.Enter += new System.EventHandler(this.txtKey_Enter);
 			this.txtKey.Leave += new System.EventHandler(this.txtKey_Leave);
 			// 
@@ -390,7 +390,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			resources.ApplyResources(this.pnlSmallImages, "pnlSmallImages");
 			this.pnlSmallImages.Controls.Add(this.imageSelectionControl1);
 			this.pnlSmallImages.Name = "pnlSmallImages";
-			this.inboxControlStyler1.SetStyleSettings(this.pnlSmallImages, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.pnlSmallImages, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			// 
 			// imageSelectionControl1
 			// 
@@ -404,7 +404,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			resources.ApplyResources(this.pnlLargeImages, "pnlLargeImages");
 			this.pnlLargeImages.Controls.Add(this.imageSelectionControl2);
 			this.pnlLargeImages.Name = "pnlLargeImages";
-			this.inboxControlStyler1.SetStyleSettings(this.pnlLargeImages, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.pnlLargeImages, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			// 
 			// imageSelectionControl2
 			// 
@@ -442,7 +442,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.pgTools.LineColor = System.Drawing.SystemColors.ScrollBar;
 			this.pgTools.Name = "pgTools";
 			this.pgTools.PropertySort = System.Windows.Forms.PropertySort.Alphabetical;
-			this.inboxControlStyler1.SetStyleSettings(this.pgTools, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.pgTools, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.pgTools.ToolbarVisible = false;
 			// 
 			// ultraTabPageControl1
@@ -459,7 +459,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.panel3.Controls.Add(this.label1);
 			resources.ApplyResources(this.panel3, "panel3");
 			this.panel3.Name = "panel3";
-			this.inboxControlStyler1.SetStyleSettings(this.panel3, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.panel3, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			// 
 			// pnlToolbars2
 			// 
@@ -472,7 +472,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.pnlToolbars2.Controls.Add(this.cmdDeleteToolbar);
 			this.pnlToolbars2.Controls.Add(this.cmdLoadSave);
 			this.pnlToolbars2.Name = "pnlToolbars2";
-			this.inboxControlStyler1.SetStyleSettings(this.pnlToolbars2, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.pnlToolbars2, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			// 
 			// cmdNewToolbar
 			// 
@@ -520,7 +520,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.pnlToolbars.Controls.Add(this.spToolbars);
 			this.pnlToolbars.Controls.Add(this.lstToolbars);
 			this.pnlToolbars.Name = "pnlToolbars";
-			this.inboxControlStyler1.SetStyleSettings(this.pnlToolbars, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.pnlToolbars, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			// 
 			// pgToolbars
 			// 
@@ -532,7 +532,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.pgToolbars.LineColor = System.Drawing.SystemColors.ScrollBar;
 			this.pgToolbars.Name = "pgToolbars";
 			this.pgToolbars.PropertySort = System.Windows.Forms.PropertySort.Alphabetical;
-			this.inboxControlStyler1.SetStyleSettings(this.pgToolbars, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.pgToolbars, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.pgToolbars.ToolbarVisible = false;
 			// 
 			// spToolbars
@@ -540,7 +540,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.spToolbars.BackColor = System.Drawing.SystemColors.Window;
 			resources.ApplyResources(this.spToolbars, "spToolbars");
 			this.spToolbars.Name = "spToolbars";
-			this.inboxControlStyler1.SetStyleSettings(this.spToolbars, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.spToolbars, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.spToolbars.TabStop = false;
 			// 
 			// lstToolbars
@@ -549,7 +549,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.lstToolbars.ContextMenu = this.contextMenuToolbars;
 			resources.ApplyResources(this.lstToolbars, "lstToolbars");
 			this.lstToolbars.Name = "lstToolbars";
-			this.inboxControlStyler1.SetStyleSettings(this.lstToolbars, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.lstToolbars, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.lstToolbars.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.lstToolbars_ItemCheck);
 			this.lstToolbars.SelectedIndexChanged += new System.EventHandler(this.lstToolbars_SelectedIndexChanged);
 			this.lstToolbars.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lstToolbars_MouseDown);
@@ -612,7 +612,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.lstCommands.ContextMenu = this.contextMenuCommands;
 			this.lstCommands.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
 			this.lstCommands.Name = "lstCommands";
-			this.inboxControlStyler1.SetStyleSettings(this.lstCommands, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.lstCommands, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.lstCommands.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.OnDrawItem);
 			this.lstCommands.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.OnMeasureItem);
 			this.lstCommands.SelectedIndexChanged += new System.EventHandler(this.lstCommands_SelectedIndexChanged);
@@ -665,7 +665,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			resources.ApplyResources(this.lstCategories, "lstCategories");
 			this.lstCategories.Name = "lstCategories";
 			this.lstCategories.Sorted = true;
-			this.inboxControlStyler1.SetStyleSettings(this.lstCategories, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.lstCategories, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.lstCategories.SelectedIndexChanged += new System.EventHandler(this.lstCategories_SelectedIndexChanged);
 			// 
 			// label2
@@ -711,14 +711,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.pnlTools.Cursor = System.Windows.Forms.Cursors.Default;
 			this.pnlTools.ForeColor = System.Drawing.SystemColors.ControlText;
 			this.pnlTools.Name = "pnlTools";
-			this.inboxControlStyler1.SetStyleSettings(this.pnlTools, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.pnlTools, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			// 
 			// panel2
 			// 
 			this.panel2.Controls.Add(this.tabProps);
 			resources.ApplyResources(this.panel2, "panel2");
 			this.panel2.Name = "panel2";
-			this.inboxControlStyler1.SetStyleSettings(this.panel2, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.panel2, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			// 
             // tabProps
             // 
@@ -754,7 +754,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.panel1.Controls.Add(this.lblSelectedToolType);
 			resources.ApplyResources(this.panel1, "panel1");
 			this.panel1.Name = "panel1";
-			this.inboxControlStyler1.SetStyleSettings(this.panel1, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.panel1, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			// 
 			// lblSelectedToolType
 			// 
@@ -770,7 +770,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.spTools.BackColor = System.Drawing.SystemColors.Window;
 			resources.ApplyResources(this.spTools, "spTools");
 			this.spTools.Name = "spTools";
-			this.inboxControlStyler1.SetStyleSettings(this.spTools, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.spTools, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.spTools.TabStop = false;
 			// 
 			// pnlCategoriesAndTools
@@ -779,7 +779,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.pnlCategoriesAndTools.Controls.Add(this.coCategories);
 			resources.ApplyResources(this.pnlCategoriesAndTools, "pnlCategoriesAndTools");
 			this.pnlCategoriesAndTools.Name = "pnlCategoriesAndTools";
-			this.inboxControlStyler1.SetStyleSettings(this.pnlCategoriesAndTools, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.pnlCategoriesAndTools, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			// 
 			// lstTools
 			// 
@@ -787,7 +787,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			resources.ApplyResources(this.lstTools, "lstTools");
 			this.lstTools.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
 			this.lstTools.Name = "lstTools";
-			this.inboxControlStyler1.SetStyleSettings(this.lstTools, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.lstTools, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.lstTools.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.OnDrawItem);
 			this.lstTools.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.OnMeasureItem);
 			this.lstTools.SelectedIndexChanged += new System.EventHandler(this.lstTools_SelectedIndexChanged);
@@ -888,7 +888,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.flowLayoutPanel1.Controls.Add(this.label7);
 			this.flowLayoutPanel1.Controls.Add(this.coMenuAnimations);
 			this.flowLayoutPanel1.Name = "flowLayoutPanel1";
-			this.inboxControlStyler1.SetStyleSettings(this.flowLayoutPanel1, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.flowLayoutPanel1, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			// 
 			// label7
 			// 
@@ -1149,7 +1149,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.MinimizeBox = false;
 			this.Name = "CustomizeDialog";
 			this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
-			this.inboxControlStyler1.SetStyleSettings(this, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.Closed += new System.EventHandler(this.CustomizeDialog_Closed);
 			this.Load += new System.EventHandler(this.CustomizeDialog_Load);
 			this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.CustomizeDialog_KeyPress);

@@ -127,7 +127,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.lstItems.Location = new System.Drawing.Point(10, 12);
 			this.lstItems.Name = "lstItems";
 			this.lstItems.Size = new System.Drawing.Size(278, 197);
-			this.inboxControlStyler1.SetStyleSettings(this.lstItems, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.lstItems, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.lstItems.TabIndex = 0;
 			this.lstItems.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.lstItems_DrawItem);
 			this.lstItems.SelectedIndexChanged += new System.EventHandler(this.lstItems_SelectedIndexChanged);
@@ -158,7 +158,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "MoreItemsDialog";
-			this.inboxControlStyler1.SetStyleSettings(this, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			this.Text = "More Items...";
 			this.Load += new System.EventHandler(this.MoreItemsDialog_Load);
 			((System.ComponentModel.ISupportInitialize)(this.backgroundPanel)).EndInit();
