@@ -692,9 +692,9 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 					// Designer change notifications are turned off while the dialog is open, and
 					// the finally block restores the previous setting even if the dialog throws.
-					bool original = manager.DesignerChangeNotificationsEnabled;
+					bool original = ((IUltraComponent)manager).DesignerChangeNotificationsEnabled;
 
-					manager.DesignerChangeNotificationsEnabled = false;
+					((IUltraComponent)manager).DesignerChangeNotificationsEnabled = false;
 
 					try
 					{
@@ -702,7 +702,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 					}
 					finally
 					{
-						manager.DesignerChangeNotificationsEnabled = original;
+						((IUltraComponent)manager).DesignerChangeNotificationsEnabled = original;
 					}
 
 					dlg.Dispose();
@@ -984,9 +984,9 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 				DropDownManager.SuspendAutoCloseUp();
 
-				bool original = managerBeingDesigned.DesignerChangeNotificationsEnabled;
+				bool original = ((IUltraComponent)managerBeingDesigned).DesignerChangeNotificationsEnabled;
 
-				managerBeingDesigned.DesignerChangeNotificationsEnabled = false;
+				((IUltraComponent)managerBeingDesigned).DesignerChangeNotificationsEnabled = false;
 
 				try
 				{
@@ -995,7 +995,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 				finally
 				{
 					DropDownManager.ResumeAutoCloseUp();
-                    managerBeingDesigned.DesignerChangeNotificationsEnabled = original;
+                    ((IUltraComponent)managerBeingDesigned).DesignerChangeNotificationsEnabled = original;
 				}
 
 				dlg.Dispose();
@@ -1011,9 +1011,9 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 				DropDownManager.SuspendAutoCloseUp();
 
-				bool original = managerBeingDesigned.DesignerChangeNotificationsEnabled;
+				bool original = ((IUltraComponent)managerBeingDesigned).DesignerChangeNotificationsEnabled;
 
-				managerBeingDesigned.DesignerChangeNotificationsEnabled = false;
+				((IUltraComponent)managerBeingDesigned).DesignerChangeNotificationsEnabled = false;
 
 				try
 				{
@@ -1023,7 +1023,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 				{
 					DropDownManager.ResumeAutoCloseUp();
 					
-					managerBeingDesigned.DesignerChangeNotificationsEnabled = original;
+					((IUltraComponent)managerBeingDesigned).DesignerChangeNotificationsEnabled = original;
 				}
 
 				dlg.Dispose();
