@@ -692,9 +692,9 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 					// Designer change notifications are turned off while the dialog is open, and
 					// the finally block restores the previous setting even if the dialog throws.
-					bool original = manager.DesignerChangeNotificationsEnabled;
+					bool original = ((IUltraComponent)manager).DesignerChangeNotificationsEnabled;
 
-					manager.DesignerChangeNotificationsEnabled = false;
+					((IUltraComponent)manager).DesignerChangeNotificationsEnabled = false;
 
 					try
 					{
@@ -702,7 +702,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 					}
 					finally
 					{
-						manager.DesignerChangeNotificationsEnabled = original;
+						((IUltraComponent)manager).DesignerChangeNotificationsEnabled = original;
 					}
 
 					dlg.Dispose();
@@ -984,9 +984,9 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 				DropDownManager.SuspendAutoCloseUp();
 
-				bool original = managerBeingDesigned.DesignerChangeNotificationsEnabled;
+				bool original = ((IUltraComponent)managerBeingDesigned).DesignerChangeNotificationsEnabled;
 
-				managerBeingDesigned.DesignerChangeNotificationsEnabled = false;
+				((IUltraComponent)managerBeingDesigned).DesignerChangeNotificationsEnabled = false;
 
 				try
 				{
@@ -995,7 +995,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 				finally
 				{
 					DropDownManager.ResumeAutoCloseUp();
-                    managerBeingDesigned.DesignerChangeNotificationsEnabled = original;
+                    ((IUltraComponent)managerBeingDesigned).DesignerChangeNotificationsEnabled = original;
 				}
 
 				dlg.Dispose();
@@ -1011,9 +1011,9 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 				DropDownManager.SuspendAutoCloseUp();
 
-				bool original = managerBeingDesigned.DesignerChangeNotificationsEnabled;
+				bool original = ((IUltraComponent)managerBeingDesigned).DesignerChangeNotificationsEnabled;
 
-				managerBeingDesigned.DesignerChangeNotificationsEnabled = false;
+				((IUltraComponent)managerBeingDesigned).DesignerChangeNotificationsEnabled = false;
 
 				try
 				{
@@ -1023,7 +1023,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 				{
 					DropDownManager.ResumeAutoCloseUp();
 					
-					managerBeingDesigned.DesignerChangeNotificationsEnabled = original;
+					((IUltraComponent)managerBeingDesigned).DesignerChangeNotificationsEnabled = original;
 				}
 
 				dlg.Dispose();
@@ -1746,23 +1746,23 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 								if( is2007 )
 								{
-									DrawUtility.DrawOffice2007RibbonButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None|Corners.UpperLeft|Corners.UpperRight|Corners.BottomLeft|Corners.BottomRight, appData.BorderColor, appData.BorderColor2, Office2007ColorTable.Colors.ButtonHighlightBorderInner );
+									DrawUtility.DrawOffice2007RibbonButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None|Corners.TopLeft|Corners.TopRight|Corners.BottomLeft|Corners.BottomRight, appData.BorderColor, appData.BorderColor2, Office2007ColorTable.Colors.ButtonHighlightBorderInner );
 								}
                                 else if (scenic)
                                 {
-                                    DrawUtility.DrawScenicRibbonButtonBorders(graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.UpperLeft | Corners.UpperRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor);
+                                    DrawUtility.DrawScenicRibbonButtonBorders(graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.TopLeft | Corners.TopRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor);
                                 }
 								else if ( is2010 )
 								{
-									DrawUtility.DrawOffice2010ButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.UpperLeft | Corners.UpperRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor, Office2010ColorTable.Colors.ButtonHighlightBorderInner );
+									DrawUtility.DrawOffice2010ButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.TopLeft | Corners.TopRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor, Office2010ColorTable.Colors.ButtonHighlightBorderInner );
 								}
 								else if ( is2013 )
 								{
-									DrawUtility.DrawOffice2013ButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.UpperLeft | Corners.UpperRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor, Office2010ColorTable.Colors.ButtonHighlightBorderInner );
+									DrawUtility.DrawOffice2013ButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.TopLeft | Corners.TopRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor, Office2010ColorTable.Colors.ButtonHighlightBorderInner );
 								}
 								else
 								{
-									DrawUtility.DrawWindowsVistaToolbarButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.UpperLeft | Corners.UpperRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor, appData.BorderColor2 );
+									DrawUtility.DrawWindowsVistaToolbarButtonBorders( graphics, rcTextBackground, rcTextBackground, Corners.None | Corners.TopLeft | Corners.TopRight | Corners.BottomLeft | Corners.BottomRight, appData.BorderColor, appData.BorderColor2 );
 								}
 							}
 							finally
