@@ -1213,6 +1213,14 @@ namespace Infragistics.Win.UltraWinGrid
 		Immediate = 0
 	}
 
+	public enum Scrollbar
+	{
+		Default = 0,
+		Show = 1,
+		ShowIfNeeded = 2,
+		Hide = 3
+	}
+
 	public enum ScrollbarVisibility
 	{
 		Check = 0,
@@ -1235,6 +1243,12 @@ namespace Infragistics.Win.UltraWinGrid
 		SingleAutoDrag = 2,
 		Extended = 3,
 		ExtendedAutoDrag = 4
+	}
+
+	public enum SizingMode
+	{
+		Standard = 0,
+		Fixed = 1
 	}
 
 	public enum SiblingRow
