@@ -67,7 +67,7 @@ namespace Infragistics.Win.UltraWinGrid
 				? (PropertyCategories)context.Context
 				: (PropertyCategories)( -1 );
 
-			if ( 0 == (int)( propsToCategorize & PropertyCategories.RowScrollRegions ) )
+			if ( 0 == (int)( propsToCategorize & PropertyCategories.General ) )
 				return;
 
 			this.GetObjectData( info, context );
@@ -158,7 +158,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Returns false, the scrollbar of a RowScrollRegion is vertical.
+		/// Returns true since the scrollbar of a RowScrollRegion is vertical.
 		/// </summary>
 		protected override bool IsVerticalScrollbar
 		{
