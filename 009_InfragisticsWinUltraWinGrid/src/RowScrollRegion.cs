@@ -401,12 +401,8 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( regenerate || this.destroyVisibleRows )
 				this.RegenerateVisibleRows( false );
 
-			VisibleRowsCollection rows = this.VisibleRows;
-			for ( int i = 0; i < rows.Count; i++ )
-			{
-				if ( rows[i].Row == row && rows.IsFullyVisible( rows[i] ) )
-					return;
-			}
+			if ( this.VisibleRows.IsFullyVisible( row, ScrollbarVisibility.Check ) )
+				return;
 
 			UltraGridRow first = this.FirstRow;
 			int pos = row.ScrollPosition;
