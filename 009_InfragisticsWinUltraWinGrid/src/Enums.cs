@@ -390,6 +390,12 @@ namespace Infragistics.Win.UltraWinGrid
 		Absolute = 3
 	}
 
+	public enum DropLocation
+	{
+		Before = 0,
+		After = 1
+	}
+
 	public enum DropDownEventIds
 	{
 		InitializeLayout = 0
