@@ -1,6 +1,6 @@
 namespace Infragistics.Win.Layout
 {
-	public interface ILayoutChildItem
+	public interface ILayoutChildItem : ILayoutItem, IGridBagConstraint
 	{
 		ILayoutGroup AssociatedGroup { get; }
 		ILayoutGroup GetDropGroup(GridBagLayoutDragStrategy.DropLocation dropLocation);
