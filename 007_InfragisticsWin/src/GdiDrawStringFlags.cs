@@ -16,6 +16,8 @@ namespace Infragistics.Win
 		NoPadding = 16,
 		Themed = 32,
 		ThemedWithGlow = 64,
+		NoClipping = 128,
+		BackslashAsRegularCharacter = 256,
 		UseGDIPlus = GDIPlus,
 		UseGDI = GDI,
 		UseGdiPlusMode = GDIPlus,

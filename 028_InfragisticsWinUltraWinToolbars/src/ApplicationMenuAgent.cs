@@ -892,7 +892,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				owningControl,                 // owning control to position popup relative to
 				buttonLocation,                // location of drop down in screen coords
 				controlRectScreenCoords,       // screen relative rectangle that popup will try not to overlap
-				DropDownPosition.Default,      // default drop down position
+				DropDownPosition.BelowExclusionRect,      // default drop down position
 				false,						   // don't remove any unused spacing between items
 				true,                          // select first expandable item
 				false,							// do not select the last expandable item rather select the first

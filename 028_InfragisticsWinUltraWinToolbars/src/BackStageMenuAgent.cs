@@ -1374,7 +1374,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     menuScreenRect.Size = new Size(menuScreenRect.Width, Math.Max(0, menuScreenRect.Height + fileMenuButtonOffset.Y + ribbon.Metrics.TabItemAreaElementHeight));
                 }
 
-                base.DropDown(container, dropDownLocation, menuScreenRect, DropDownPosition.Normal, false, true, false, !ToolbarsManager.Customizing);
+                base.DropDown(container, dropDownLocation, menuScreenRect, DropDownPosition.BelowExclusionRect, false, true, false, !ToolbarsManager.Customizing);
 
                 // After a normal mode dropdown has been displayed we need to mark the elements dirty.
                 //

@@ -338,7 +338,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // Also, we need to resolve text properties using SystemButtonId-resolve-method 
             Infragistics.Win.AppearancePropFlags textProps = requestedProps &
                 (Infragistics.Win.AppearancePropFlags.FontData | 
-                Infragistics.Win.AppearancePropFlags.FontDataChanged);
+                Infragistics.Win.AppearancePropFlags.FontData);
 
             // When MenuId is Unknown, the font flags are removed from requestedProps before the
             // merge so this appearance cannot satisfy them, and then added back afterwards so a
@@ -347,7 +347,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // is requested again on return.
             if (SystemButtonId.Unknown == this.MenuId && textProps != 0 )
                 requestedProps &= ~(Infragistics.Win.AppearancePropFlags.FontData| 
-                Infragistics.Win.AppearancePropFlags.FontDataChanged);
+                Infragistics.Win.AppearancePropFlags.FontData);
 
             // Appearance is read only after HasAppearance returned true, so the getter does not
             // create an empty holder just for resolution.
@@ -404,13 +404,13 @@ namespace Infragistics.Win.UltraWinToolbars
             //
             Infragistics.Win.AppearancePropFlags textProps = requestedProps &
                 (Infragistics.Win.AppearancePropFlags.FontData |
-                Infragistics.Win.AppearancePropFlags.FontDataChanged);
+                Infragistics.Win.AppearancePropFlags.FontData);
 
             // The same font-flag masking as in ResolveAppearance. The flags are restored after the
             // merge, so a font set on HotTrackAppearance is not applied when MenuId is Unknown.
             if (SystemButtonId.Unknown == this.MenuId && textProps != 0)
                 requestedProps &= ~(Infragistics.Win.AppearancePropFlags.FontData|
-                Infragistics.Win.AppearancePropFlags.FontDataChanged);
+                Infragistics.Win.AppearancePropFlags.FontData);
 
             this.HotTrackAppearance.MergeData(ref appearanceData, ref requestedProps);
 
@@ -442,13 +442,13 @@ namespace Infragistics.Win.UltraWinToolbars
             //
             Infragistics.Win.AppearancePropFlags textProps = requestedProps &
                 (Infragistics.Win.AppearancePropFlags.FontData |
-                Infragistics.Win.AppearancePropFlags.FontDataChanged);
+                Infragistics.Win.AppearancePropFlags.FontData);
 
             // The same font-flag masking as in ResolveAppearance. The flags are restored after the
             // merge, so a font set on PressedAppearance is not applied when MenuId is Unknown.
             if (SystemButtonId.Unknown == this.MenuId && textProps != 0)
                 requestedProps &= ~(Infragistics.Win.AppearancePropFlags.FontData|
-                Infragistics.Win.AppearancePropFlags.FontDataChanged);
+                Infragistics.Win.AppearancePropFlags.FontData);
 
             this.PressedAppearance.MergeData(ref appearanceData, ref requestedProps);
 

@@ -2283,13 +2283,13 @@ namespace Infragistics.Win.UltraWinToolbars
 					return "DrawArcTool";
 				case ImageEditMode.DrawBrush:
 					return "DrawBrushTool";
-				case ImageEditMode.DrawRectangle:
+				case ImageEditMode.DrawRectangleOutline:
 					return "DrawRectangleOutlineTool";
-				case ImageEditMode.DrawOutlinedRectangle:
+				case ImageEditMode.DrawFilledRectangleWithOutline:
 					return "DrawFilledRectangleWithOutlineTool";
-				case ImageEditMode.DrawEllipse:
+				case ImageEditMode.DrawEllipseOutline:
 					return "DrawEllipseOutlineTool";
-				case ImageEditMode.DrawOutlinedEllipse:
+				case ImageEditMode.DrawFilledEllipseWithOutline:
 					return "DrawFilledEllipseWithOutlineTool";
 				case ImageEditMode.Erase:
 					return "EraseTool";
@@ -2328,13 +2328,13 @@ namespace Infragistics.Win.UltraWinToolbars
 				case "DrawBrushTool":
 					return ImageEditMode.DrawBrush;
 				case "DrawRectangleOutlineTool":
-					return ImageEditMode.DrawRectangle;
+					return ImageEditMode.DrawRectangleOutline;
 				case "DrawFilledRectangleWithOutlineTool":
-					return ImageEditMode.DrawOutlinedRectangle;
+					return ImageEditMode.DrawFilledRectangleWithOutline;
 				case "DrawEllipseOutlineTool":
-					return ImageEditMode.DrawEllipse;
+					return ImageEditMode.DrawEllipseOutline;
 				case "DrawFilledEllipseWithOutlineTool":
-					return ImageEditMode.DrawOutlinedEllipse;
+					return ImageEditMode.DrawFilledEllipseWithOutline;
 				case "EraseTool":
 					return ImageEditMode.Erase;
 				case "DrawAirbrushTool":
@@ -2586,17 +2586,17 @@ namespace Infragistics.Win.UltraWinToolbars
 			// own group.
 			switch ( this.imgEditor.EditMode )
 			{
-				case ImageEditMode.DrawEllipse:
+				case ImageEditMode.DrawEllipseOutline:
 				case ImageEditMode.DrawFilledEllipse:
-				case ImageEditMode.DrawOutlinedEllipse:
+				case ImageEditMode.DrawFilledEllipseWithOutline:
 				{
 					( ( PopupMenuTool )tool.ToolbarsManager.Tools[EllipseMenuToolKey] ).Checked = true;
 					( ( PopupMenuTool )tool.ToolbarsManager.Tools[RectangleMenuToolKey] ).Checked = false;
 					break;
 				}
 				case ImageEditMode.DrawFilledRectangle:
-				case ImageEditMode.DrawOutlinedRectangle:
-				case ImageEditMode.DrawRectangle:
+				case ImageEditMode.DrawFilledRectangleWithOutline:
+				case ImageEditMode.DrawRectangleOutline:
 				{
 					( ( PopupMenuTool )tool.ToolbarsManager.Tools[EllipseMenuToolKey] ).Checked = false;
 					( ( PopupMenuTool )tool.ToolbarsManager.Tools[RectangleMenuToolKey] ).Checked = true;

@@ -80,8 +80,8 @@ namespace Infragistics.Win.UltraWinToolbars
 					appearance.HasPropertyBeenSet( AppearancePropFlags.FontData & AppearancePropFlags.FontName) )
 					applyFontName = false;
 
-				if ( 0 == ((AppearancePropFlags.FontData & AppearancePropFlags.FontData_SizeInPoints) & requestedProps) && 
-					appearance.HasPropertyBeenSet( AppearancePropFlags.FontData & AppearancePropFlags.FontData_SizeInPoints) )
+				if ( 0 == ((AppearancePropFlags.FontData & AppearancePropFlags.FontSize) & requestedProps) && 
+					appearance.HasPropertyBeenSet( AppearancePropFlags.FontData & AppearancePropFlags.FontSize) )
 					applyFontSize = false;
 
 				if ( 0 == ((AppearancePropFlags.FontData & AppearancePropFlags.FontBold) & requestedProps) && 

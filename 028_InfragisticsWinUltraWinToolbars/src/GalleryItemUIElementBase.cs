@@ -634,13 +634,11 @@ namespace Infragistics.Win.UltraWinToolbars
 
             base.InitAppearance(ref appearance, ref requestedProps);
 
-            // exclude the text appearance flags that might have been resolved from the item and the
-            // min and max height/width flags
+            // exclude the text appearance flags that might have been resolved from the item
             requestedProps &= ~(
-                AppearancePropFlags.ResolveTextAppearance | AppearancePropFlags.ResolveTextUIElementAppearance |
-                AppearancePropFlags.Height  | AppearancePropFlags.Width |
-                AppearancePropFlags.MinHeight | AppearancePropFlags.MinWidth |
-                AppearancePropFlags.Margins);
+                AppearancePropFlags.FontData | AppearancePropFlags.TextHAlign |
+                AppearancePropFlags.TextVAlign | AppearancePropFlags.TextTrimming |
+                AppearancePropFlags.TextOrientation);
         }
         #endregion // InitAppearanceInternal
 

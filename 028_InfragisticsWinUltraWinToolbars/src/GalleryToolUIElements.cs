@@ -220,7 +220,6 @@ namespace Infragistics.Win.UltraWinToolbars
 												 AppearancePropFlags.FontData | 
 												 AppearancePropFlags.TextHAlign | 
 												 AppearancePropFlags.TextVAlign |
-												 AppearancePropFlags.TextHotkeyPrefix |
 												 AppearancePropFlags.TextTrimming |
 												 AppearancePropFlags.TextOrientation;
 			

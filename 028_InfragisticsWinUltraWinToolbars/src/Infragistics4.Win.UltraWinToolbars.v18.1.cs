@@ -452,7 +452,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// to the base unchanged.
 			switch ( this.RibbonStyle )
 			{
-				case Infragistics.Win.UltraWinToolbars.RibbonStyle.Fluent:
+				case Infragistics.Win.UltraWinForm.RibbonStyle.Fluent:
 				{
 					if ( 0 != ( AppearancePropFlags.BackColor & requestedProps ) )
 					{
@@ -477,7 +477,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					break;
 				}
 
-				case Infragistics.Win.UltraWinToolbars.RibbonStyle.Office2010:
+				case Infragistics.Win.UltraWinForm.RibbonStyle.Office2010:
 				{
 					if ( 0 != ( AppearancePropFlags.BackColor & requestedProps ) )
 					{
@@ -505,7 +505,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					break;
 				}
 
-				case Infragistics.Win.UltraWinToolbars.RibbonStyle.Office2013:
+				case Infragistics.Win.UltraWinForm.RibbonStyle.Office2013:
 				{
 					if ( 0 != ( AppearancePropFlags.BackColor & requestedProps ) )
 					{
@@ -534,7 +534,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					}
 					break;
 				}
-				case Infragistics.Win.UltraWinToolbars.RibbonStyle.Scenic:
+				case Infragistics.Win.UltraWinForm.RibbonStyle.Scenic:
 				{
 					if ( 0 != ( AppearancePropFlags.BackColor & requestedProps ) )
 					{
@@ -863,7 +863,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				ApplicationMenu fileMenu = this.ApplicationMenu;
 				// Without an owning menu, the style defaults to Fluent, so appearance still
 				// resolves during setup or after disposal.
-				return null == fileMenu ? Infragistics.Win.UltraWinToolbars.RibbonStyle.Fluent : fileMenu.Ribbon.Style;
+				return null == fileMenu ? Infragistics.Win.UltraWinForm.RibbonStyle.Fluent : fileMenu.Ribbon.Style;
 			}
 		}
 

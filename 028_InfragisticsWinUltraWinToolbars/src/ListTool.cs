@@ -1904,7 +1904,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				  if (phaseInfo.Manager.IsNonOffice2000Style)
 				  {
                       if (order.UseStyleBefore)
-                          phaseInfo.UIRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Active,            AppearancePropFlags.AllRenderingNormalImage );
+                          phaseInfo.UIRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Active,            AppearancePropFlags.AllRender );
 
                       // Each property the code fills in here is removed from requestedProps, so
                       // later phases do not override it.
@@ -1933,7 +1933,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				  else if ( phaseInfo.MenuSettings != null || this.OwnerIsApplicationMenuArea )
 				  {
                       if (order.UseStyleBefore)
-                          phaseInfo.UIRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Active, AppearancePropFlags.AllRenderingImage);
+                          phaseInfo.UIRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Active, AppearancePropFlags.AllRender);
 
                       if ((requestedProps & AppearancePropFlags.BackColor) != 0)
 					  {

@@ -1184,7 +1184,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// Below the context point, the mini toolbar is placed under the menu
 						// unless it would pass the bottom of the restricting rectangle. Otherwise
 						// it goes above the menu unless that passes the top.
-						if (windowPosition == DropDownPosition.BelowContext)
+						if (windowPosition == DropDownPosition.BelowExclusionRect)
 						{
 							// if the window will hang off the bottom of the screen, then 
 							// always position it above the context menu

@@ -1171,8 +1171,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
             // we want the menu dropped down under the tool
             this.DropDown(popup, point, exclusionRect, rightAlign
-                ? Win.DropDownPosition.TopLeft
-                : Win.DropDownPosition.TopRight, delay, closeIfAlreadyOpen, rightAlign, autocloseDropdown);
+                ? Win.DropDownPosition.LeftOfExclusionRect
+                : Win.DropDownPosition.RightOfExclusionRect, delay, closeIfAlreadyOpen, rightAlign, autocloseDropdown);
         }
         #endregion //DropDown
 

@@ -1454,7 +1454,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			Point controlScreenStartPoint = new Point(rect.Left, rect.Bottom);
 
-			this.MenuAgent.DropDown(container, controlScreenStartPoint, Rectangle.Empty, DropDownPosition.Default, false, true, false, true);
+			this.MenuAgent.DropDown(container, controlScreenStartPoint, Rectangle.Empty, DropDownPosition.BelowExclusionRect, false, true, false, true);
 		}
 		#endregion //ShowRecentHistoryMenu
 

@@ -699,7 +699,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 owningControl,
                 filterListLocation,
                 cSourceRect,
-                DropDownPosition.Default,
+                DropDownPosition.BelowExclusionRect,
                 false,
                 true,
                 this.ToolbarsManager.RightAlignedMenusResolved,

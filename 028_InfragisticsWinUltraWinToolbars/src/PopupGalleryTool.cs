@@ -284,7 +284,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				dropDownOwner				=	this.previewUIElement.Control;
 				dropDownPoint				=	defaultRect.Location;
 				rectInScreenCoordinates		=	exceedRect;
-				dropDownPosition			=	Infragistics.Win.DropDownPosition.Default;
+				dropDownPosition			=	Infragistics.Win.DropDownPosition.BelowExclusionRect;
 
 				UltraToolbarsManager manager = this.ToolbarsManager;
 				// With no manager, the system setting for right-aligned menus decides the

@@ -665,7 +665,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// When not active, the parent menu item area's background is painted over its whole
 			// rect, clipped to the invalid rect, so the chevron row blends with the menu.
 			AppearanceData appearanceData = new AppearanceData();
-			AppearancePropFlags flags = AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 | AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackHatchStyle | AppearancePropFlags.BackImage;
+			AppearancePropFlags flags = AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 | AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackHatchStyle | AppearancePropFlags.ImageBackground;
 			MenuItemAreaUIElement miae = this.TryInitParentAppearance( ref appearanceData, ref flags );
 			if ( null != miae )
 				drawParams.DrawBackColor( ref appearanceData, miae.Rect, drawParams.InvalidRect, this.Enabled );

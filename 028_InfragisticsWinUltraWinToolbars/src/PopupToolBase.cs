@@ -1469,12 +1469,12 @@ namespace Infragistics.Win.UltraWinToolbars
                 // menu has no parent dropdown to compare against.
                 if (!alignRight && parentDropDownRect.Right <= parentExclusionRect.Left)
                 {
-                    dropDownPosition = DropDownPosition.BelowLeft;
+                    dropDownPosition = DropDownPosition.BelowExclusionRect;
                     dropDownPoint.X = exclusionRect.X;
                 }
                 else if (alignRight && parentDropDownRect.Left >= parentExclusionRect.Right)
                 {
-                    dropDownPosition = DropDownPosition.BelowRight;
+                    dropDownPosition = DropDownPosition.BelowExclusionRect;
                     dropDownPoint.X = exclusionRect.Right;
                 }
             }
@@ -1864,7 +1864,7 @@ namespace Infragistics.Win.UltraWinToolbars
             dropDownOwner = null;
             dropDownPoint = Point.Empty;
             rectInScreenCoordinates = Rectangle.Empty;
-            dropDownPosition = DropDownPosition.BelowLeft;
+            dropDownPosition = DropDownPosition.BelowExclusionRect;
             rightAligned = SystemInformation.RightAlignedMenus;
 
             ToolBase toolBeingDisplayed = this.ToolBeingDisplayed;
@@ -1897,12 +1897,12 @@ namespace Infragistics.Win.UltraWinToolbars
                     // In a menu, the submenu opens beside the item at its top edge. It goes to the
                     // left edge when menus are right-aligned and to the right edge otherwise.
                     dropDownPoint = new Point(rectInScreenCoordinates.Left, rectInScreenCoordinates.Top);
-                    dropDownPosition = DropDownPosition.BelowLeft;
+                    dropDownPosition = DropDownPosition.BelowExclusionRect;
                 }
                 else
                 {
                     dropDownPoint = new Point(rectInScreenCoordinates.Right, rectInScreenCoordinates.Top);
-                    dropDownPosition = DropDownPosition.BelowRight;
+                    dropDownPosition = DropDownPosition.BelowExclusionRect;
                 }
             }
             else
@@ -1937,19 +1937,19 @@ namespace Infragistics.Win.UltraWinToolbars
                         // position.
                         dropDownPoint = control.PointToScreen(toolbarsManager.Ribbon.ApplicationMenu.LeftAreaOwnedMenuDropDownRect.Location);
 
-                        dropDownPosition = DropDownPosition.BelowRight;
+                        dropDownPosition = DropDownPosition.BelowExclusionRect;
                     }
                     else
                     {
                         if (rightAligned)
                         {
                             dropDownPoint = new Point(rectInScreenCoordinates.Left, rectInScreenCoordinates.Top);
-                            dropDownPosition = DropDownPosition.BelowLeft;
+                            dropDownPosition = DropDownPosition.BelowExclusionRect;
                         }
                         else
                         {
                             dropDownPoint = new Point(rectInScreenCoordinates.Right, rectInScreenCoordinates.Top);
-                            dropDownPosition = DropDownPosition.BelowRight;
+                            dropDownPosition = DropDownPosition.BelowExclusionRect;
                         }
                     }
                     
@@ -1988,12 +1988,12 @@ namespace Infragistics.Win.UltraWinToolbars
                     //  Set the drop down position.
                     if (rightAligned)
                     {
-                        dropDownPosition = DropDownPosition.BelowLeft;
+                        dropDownPosition = DropDownPosition.BelowExclusionRect;
                         dropDownPoint = new Point(rectInScreenCoordinates.X, rectInScreenCoordinates.Top);
                     }
                     else
                     {
-                        dropDownPosition = DropDownPosition.BelowRight;
+                        dropDownPosition = DropDownPosition.BelowExclusionRect;
 
                         if (dontOverlapMenuBorders)
                             dropDownPoint = new Point(rectInScreenCoordinates.Right, rectInScreenCoordinates.Top);
@@ -2503,7 +2503,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             // Right-aligned menus open down and to the left. AdjustDropdownInfo may then move the
             // X of the new location to match the parent submenu.
-            DropDownPosition ddPosition = rightAligned ? DropDownPosition.BelowLeft : DropDownPosition.BelowRight;
+            DropDownPosition ddPosition = rightAligned ? DropDownPosition.BelowExclusionRect : DropDownPosition.BelowExclusionRect;
 
             //Add the ability to reposition drop downs              
             this.AdjustDropdownInfo(ref ddPosition, ref newLocation, newExclusionRect, rightAligned);
@@ -2613,7 +2613,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (toolbarsManager == null)
                 throw new InvalidOperationException(SR.GetString("LE_V2_Exception_43"));
 
-            toolbarsManager.ShowPopupHelper(this, screenPoint, Rectangle.Empty, DropDownPosition.BelowRight, null, null);
+            toolbarsManager.ShowPopupHelper(this, screenPoint, Rectangle.Empty, DropDownPosition.BelowExclusionRect, null, null);
         }
 
         /// <summary>
@@ -2628,7 +2628,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (toolbarsManager == null)
                 throw new InvalidOperationException(SR.GetString("LE_V2_Exception_43"));
 
-            toolbarsManager.ShowPopupHelper(this, screenPoint, Rectangle.Empty, DropDownPosition.BelowRight, null, owner);
+            toolbarsManager.ShowPopupHelper(this, screenPoint, Rectangle.Empty, DropDownPosition.BelowExclusionRect, null, owner);
         }
 
 		/// <summary>

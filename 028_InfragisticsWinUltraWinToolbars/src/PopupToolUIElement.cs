@@ -1540,7 +1540,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// BelowOrAbove shrinks the height by one pixel on each side, e.g. a 40x22 rect becomes
 			// 40x20; left or right placement shrinks the width instead.
-			if ( dropdownPosition == DropDownPosition.BelowOrAbove )
+			if ( dropdownPosition == DropDownPosition.BelowExclusionRect )
 				return Rectangle.Inflate( rect, 0, -1 );
 
 			return Rectangle.Inflate( rect, -1, 0 );
@@ -1600,12 +1600,12 @@ namespace Infragistics.Win.UltraWinToolbars
 				bool popUpAlignRight = this.ToolbarsManager.RightAlignedMenusResolved; 
 
 				if ( popUpAlignRight )
-					return DropDownPosition.Left;
+					return DropDownPosition.LeftOfExclusionRect;
 
-				return DropDownPosition.Right;
+				return DropDownPosition.RightOfExclusionRect;
 			}
 
-			return DropDownPosition.BelowOrAbove;
+			return DropDownPosition.BelowExclusionRect;
 		}
 
 		/// <summary>

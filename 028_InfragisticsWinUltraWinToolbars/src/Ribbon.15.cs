@@ -317,8 +317,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				activeFlags =
 					  AppearancePropFlags.FontData
 					| AppearancePropFlags.FontName | AppearancePropFlags.FontSize
-					| AppearancePropFlags.FontStyleBold | AppearancePropFlags.FontStyleItalic
-					| AppearancePropFlags.FontStyleStrikeout | AppearancePropFlags.FontStyleUnderline;
+					| AppearancePropFlags.FontBold | AppearancePropFlags.FontItalic
+					| AppearancePropFlags.FontStrikeout | AppearancePropFlags.FontUnderline;
 
 				ribbon.ResolveCaptionAreaAppearance(true, ref activeAppData, ref activeFlags);
 
@@ -347,8 +347,8 @@ namespace Infragistics.Win.UltraWinToolbars
 					inactiveFlags = 
 						  AppearancePropFlags.FontData
 						| AppearancePropFlags.FontName | AppearancePropFlags.FontSize
-						| AppearancePropFlags.FontStyleBold | AppearancePropFlags.FontStyleItalic
-						| AppearancePropFlags.FontStyleStrikeout | AppearancePropFlags.FontStyleUnderline;
+						| AppearancePropFlags.FontBold | AppearancePropFlags.FontItalic
+						| AppearancePropFlags.FontStrikeout | AppearancePropFlags.FontUnderline;
 
 					ribbon.ResolveCaptionAreaAppearance(false, ref inactivaAppData, ref inactiveFlags);
 

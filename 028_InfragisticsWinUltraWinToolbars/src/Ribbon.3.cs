@@ -295,7 +295,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // selected tab is drawn.
                     tabAreaElem.DirtyChildElements(true);
 
-                    this.TabMenuAgent.DropDown(resContainer, bottomLeft, rc, DropDownPosition.BelowLeftAligned, false, true, false, true,
+                    this.TabMenuAgent.DropDown(resContainer, bottomLeft, rc, DropDownPosition.BelowExclusionRect, false, true, false, true,
                         ToolbarsManagerUtilities.ResolveSplitMonitorAction(this.MultiMonitorDropDownBehaviorResolved, pendingDropDownSplitMonitorAction));
 
                     return;
@@ -307,7 +307,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // coordinates and covers the whole ribbon, so no exclusion rect is given.
                 Rectangle rResContainer = resContainer.Bounds;
 
-                this.AutoHideMenuAgent.DropDown(resContainer, resContainer.PointToScreen(rResContainer.Location), Rectangle.Empty, DropDownPosition.BelowLeftAligned, false, true, false, true, SplitMonitorAction.AdjustActualDropDownSize);
+                this.AutoHideMenuAgent.DropDown(resContainer, resContainer.PointToScreen(rResContainer.Location), Rectangle.Empty, DropDownPosition.BelowExclusionRect, false, true, false, true, SplitMonitorAction.AdjustActualDropDownSize);
             }
         } 
 
@@ -663,7 +663,7 @@ namespace Infragistics.Win.UltraWinToolbars
         internal Size CalculateGroupCaptionSize(RibbonGroup group)
         {
             AppearanceData appData = new AppearanceData();
-            AppearancePropFlags requestFlags = AppearancePropFlags.AllRenderingRelated;
+            AppearancePropFlags requestFlags = AppearancePropFlags.AllRender;
             this.ResolveGroupCaptionAppearance(group, ref appData, ref requestFlags);
 
             System.Drawing.ContentAlignment imageCA = AppearanceData.ContentAlignmentFromHVAlign(appData.ImageHAlign, appData.ImageVAlign);

@@ -104,14 +104,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			Font font = this.Metrics.CaptionFont;
 			if ( null != font )
 			{
-				if ( 0 != ( AppearancePropFlags.FontSizeInPoints & requestedProps ) )
+				if ( 0 != ( AppearancePropFlags.FontSize & requestedProps ) )
 				{
 					// A font property that is set but still requested is left requested, so the
 					// value already on the appearance is not overwritten.
-					if ( ! appearance.HasPropertyBeenSet( AppearancePropFlags.FontSizeInPoints ) )
+					if ( ! appearance.HasPropertyBeenSet( AppearancePropFlags.FontSize ) )
 					{
 						appearance.FontData.SizeInPoints = font.SizeInPoints;
-						requestedProps &= ~AppearancePropFlags.FontSizeInPoints;
+						requestedProps &= ~AppearancePropFlags.FontSize;
 					}
 				}
 

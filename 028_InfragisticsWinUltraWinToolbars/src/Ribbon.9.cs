@@ -423,7 +423,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Border properties are dropped from the request even if no layer set them, so the
 			// caller does not resolve borders for this element any further.
-			requestedProps &= ~(AppearancePropFlags.AllBorders);
+			requestedProps &= ~(AppearancePropFlags.BorderColor | AppearancePropFlags.BorderColor2 | AppearancePropFlags.BorderColor3DBase | AppearancePropFlags.BorderAlpha);
 		}
 
 		/// <summary>
@@ -678,7 +678,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// As for the group button, remaining border flags are cleared so nothing after this
 			// method fills in borders for the caption.
-			requestedProps &= ~(AppearancePropFlags.AllBorders);
+			requestedProps &= ~(AppearancePropFlags.BorderColor | AppearancePropFlags.BorderColor2 | AppearancePropFlags.BorderColor3DBase | AppearancePropFlags.BorderAlpha);
 		}
 
 		#endregion // ResolveGroupButtonAppearance
@@ -737,7 +737,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					// Same exclusion as the per-id helper: disabled-appearance values come only
 					// from the ribbon-wide settings, not the group, tab or contextual tab group
 					// appearances.
-					AppearancePropFlags controlFlags = requestedProps & AppearancePropFlags.DisabledAppearance;
+					AppearancePropFlags controlFlags = requestedProps & (AppearancePropFlags.ForeColorDisabled | AppearancePropFlags.BackColorDisabled | AppearancePropFlags.BackColorDisabled2 | AppearancePropFlags.ImageBackgroundDisabled);
 					requestedProps &= ~controlFlags;
 
 					if (groupSettings != null && groupSettings.HasAppearance)
@@ -776,7 +776,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// For the Pressed and HotTracked passes, the disabled-appearance flags are taken out
 			// of the request. A state-specific layer therefore never answers them, and the Normal
 			// pass (or a later resolver) still can.
-			AppearancePropFlags disabledFlags = enabled ? 0 : (requestedProps & AppearancePropFlags.DisabledAppearance);
+			AppearancePropFlags disabledFlags = enabled ? 0 : (requestedProps & (AppearancePropFlags.ForeColorDisabled | AppearancePropFlags.BackColorDisabled | AppearancePropFlags.BackColorDisabled2 | AppearancePropFlags.ImageBackgroundDisabled));
 			requestedProps &= ~disabledFlags;
 
 			if (order.UseStyleBefore && role != null)
@@ -787,7 +787,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// DisabledAppearance bits are hidden from the group, tab and contextual tab group
 				// settings. Only the ribbon-wide settings merged after the restore can provide
 				// them.
-				AppearancePropFlags saveFlags = requestedProps & AppearancePropFlags.DisabledAppearance;
+				AppearancePropFlags saveFlags = requestedProps & (AppearancePropFlags.ForeColorDisabled | AppearancePropFlags.BackColorDisabled | AppearancePropFlags.BackColorDisabled2 | AppearancePropFlags.ImageBackgroundDisabled);
 				requestedProps &= ~saveFlags;
 
 				// Most specific level first: group, then tab, then contextual tab group, then the

@@ -215,10 +215,10 @@ namespace Infragistics.Win.UltraWinToolbars
                         & ~AppearancePropFlags.BackGradientStyle
                         & ~AppearancePropFlags.ImageBackground
                         & ~AppearancePropFlags.ImageBackgroundStyle
-                        & ~AppearancePropFlags.BackImageTransparentColor
+                        & ~AppearancePropFlags.UseImageTransparent
                         & ~AppearancePropFlags.ImageHAlign
                         & ~AppearancePropFlags.ImageVAlign
-                        & ~AppearancePropFlags.ImageBackgroundClipInset);
+                        & ~AppearancePropFlags.ImageBackgroundStretchMargins);
 
                     ribbon.ResolveCaptionAreaAppearance(ref ad, ref requestedProps);
 
@@ -278,10 +278,10 @@ namespace Infragistics.Win.UltraWinToolbars
                             & ~AppearancePropFlags.BackGradientStyle
                             & ~AppearancePropFlags.ImageBackground
                             & ~AppearancePropFlags.ImageBackgroundStyle
-                            & ~AppearancePropFlags.BackImageTransparentColor
+                            & ~AppearancePropFlags.UseImageTransparent
                             & ~AppearancePropFlags.ImageHAlign
                             & ~AppearancePropFlags.ImageVAlign
-                            & ~AppearancePropFlags.ImageBackgroundClipInset);
+                            & ~AppearancePropFlags.ImageBackgroundStretchMargins);
 
                         group.ResolveCaptionAppearance(ref captionAreaAppearance, ref requestedProps);
 
@@ -424,10 +424,10 @@ namespace Infragistics.Win.UltraWinToolbars
                             & ~AppearancePropFlags.BackGradientStyle
                             & ~AppearancePropFlags.ImageBackground
                             & ~AppearancePropFlags.ImageBackgroundStyle
-                            & ~AppearancePropFlags.BackImageTransparentColor
+                            & ~AppearancePropFlags.UseImageTransparent
                             & ~AppearancePropFlags.ImageHAlign
                             & ~AppearancePropFlags.ImageVAlign
-                            & ~AppearancePropFlags.ImageBackgroundClipInset);
+                            & ~AppearancePropFlags.ImageBackgroundStretchMargins);
 
                         group.ResolveCaptionAppearance(ref captionAreaAppearance, ref requestedProps);
 
@@ -514,10 +514,10 @@ namespace Infragistics.Win.UltraWinToolbars
                     & ~AppearancePropFlags.BackGradientStyle
                     & ~AppearancePropFlags.ImageBackground
                     & ~AppearancePropFlags.ImageBackgroundStyle
-                    & ~AppearancePropFlags.BackImageTransparentColor
+                    & ~AppearancePropFlags.UseImageTransparent
                     & ~AppearancePropFlags.ImageHAlign
                     & ~AppearancePropFlags.ImageVAlign
-                    & ~AppearancePropFlags.ImageBackgroundClipInset);
+                    & ~AppearancePropFlags.ImageBackgroundStretchMargins);
 
                 navMenu.ResolveAppearance(navMenu.UIRole, ref navMenuAppData, ref navMenuAppRequestedProps);
 
@@ -573,10 +573,10 @@ namespace Infragistics.Win.UltraWinToolbars
                                 & ~AppearancePropFlags.BackGradientStyle
                                 & ~AppearancePropFlags.ImageBackground
                                 & ~AppearancePropFlags.ImageBackgroundStyle
-                                & ~AppearancePropFlags.BackImageTransparentColor
+                                & ~AppearancePropFlags.UseImageTransparent
                                 & ~AppearancePropFlags.ImageHAlign
                                 & ~AppearancePropFlags.ImageVAlign
-                                & ~AppearancePropFlags.ImageBackgroundClipInset);
+                                & ~AppearancePropFlags.ImageBackgroundStretchMargins);
 
                             group.ResolveCaptionAppearance(ref captionAreaAppearance, ref requestedProps);
 
@@ -681,7 +681,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// These flags are cleared so that this element never resolves them, and they stay at
 			// their defaults.
-			requestedProps = requestedProps & ~( AppearancePropFlags.BorderColor3DSolid | AppearancePropFlags.BorderAlpha | AppearancePropFlags.AlphaLevel );
+			requestedProps = requestedProps & ~( AppearancePropFlags.BorderColor3DBase | AppearancePropFlags.BorderAlpha | AppearancePropFlags.AlphaLevel );
         }
 
         #endregion //InitAppearance

@@ -258,7 +258,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // the ribbon area caption element so that the overall form is not activated so we 
             // will not wait for the settings to update.
             //
-            this.DropDown( ctl, dropDownPos, relativeRect, DropDownPosition.LowerRight, false, true, false, !this.ToolbarsManager.Customizing );
+            this.DropDown( ctl, dropDownPos, relativeRect, DropDownPosition.BelowExclusionRect, false, true, false, !this.ToolbarsManager.Customizing );
         }
         #endregion //DropDown( Rectangle )
 

@@ -211,7 +211,7 @@ namespace Infragistics.Win.UltraWinToolbars
             }
 
             AppearanceData appData = new AppearanceData( );
-            AppearancePropFlags props = AppearancePropFlags.AllRenderingRelatedProps;
+            AppearancePropFlags props = AppearancePropFlags.AllRender;
             // The appearance is resolved here to supply the image and alignments for the text
             // element.
             this.InitAppearance( ref appData, ref props );

@@ -2754,9 +2754,7 @@ namespace Infragistics.Win.UltraWinToolbars
             AppearanceData newAppearance = new AppearanceData();
             AppearancePropFlags flags =
                 AppearancePropFlags.FontData
-                | AppearancePropFlags.FontTextOrientation
-                | AppearancePropFlags.FontVerticalTextCentered
-                | AppearancePropFlags.FontVerticalTextRotation;
+                | AppearancePropFlags.TextOrientation;
 
             bool tabStateIsActive = 0 != (tabState & TabState.Active);
             bool tabStateIsHotTrack = 0 != (tabState & TabState.HotTrack);

@@ -122,12 +122,12 @@ namespace Infragistics.Win.UltraWinToolbars
 				requestedProps = requestedProps ^ Infragistics.Win.AppearancePropFlags.ImageAlpha;
 			}
 			
-			if ( ( requestedProps & Infragistics.Win.AppearancePropFlags.ForeColorAlpha ) != 0 )
+			if ( ( requestedProps & Infragistics.Win.AppearancePropFlags.ForegroundAlpha ) != 0 )
 			{
 				appearance.ForegroundAlpha = Infragistics.Win.Alpha.UseAlphaLevel;
 				// Unlike other elements, no base call follows, so properties not handled here stay
 				// unresolved by this element.
-				requestedProps = requestedProps ^ Infragistics.Win.AppearancePropFlags.ForeColorAlpha;
+				requestedProps = requestedProps ^ Infragistics.Win.AppearancePropFlags.ForegroundAlpha;
 			}
 		}
 

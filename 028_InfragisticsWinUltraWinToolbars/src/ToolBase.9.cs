@@ -1158,11 +1158,11 @@ namespace Infragistics.Win.UltraWinToolbars
 					// Bold already set on the appearance.
 					if ( isToolOnGridOrMenu &&
 							this.FormattedDescriptionOnMenuResolved != null &&
-						0 != ( (long)requestedProps & (long)AppearancePropFlags.FontDataBold ) )
+						0 != ( (long)requestedProps & (long)AppearancePropFlags.FontBold ) )
 					{
 						appearance.FontData.Bold = DefaultableBoolean.True;
 
-						requestedProps = (AppearancePropFlags)( (long)requestedProps & ~(long)AppearancePropFlags.FontDataBold );
+						requestedProps = (AppearancePropFlags)( (long)requestedProps & ~(long)AppearancePropFlags.FontBold );
 					}
 
 

@@ -178,10 +178,10 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     switch (glyphType)
                     {
-                        case GlyphType.CheckBoxChecked:
+                        case GlyphType.CheckBox:
                             glyphInfo = role.CheckBoxGlyphInfo;
                             break;
-                        case GlyphType.RadioButtonChecked:
+                        case GlyphType.RadioButton:
                             glyphInfo = role.RadioButtonGlyphInfo;
                             break;
                         default:
@@ -202,10 +202,10 @@ namespace Infragistics.Win.UltraWinToolbars
                 case ToolbarStyle.Office2007:
                     switch ( glyphType )
                     {
-                        case GlyphType.CheckBoxChecked:
+                        case GlyphType.CheckBox:
                             glyphInfo = UIElementDrawParams.Office2007CheckBoxGlyphInfo;
                             break;
-                        case GlyphType.RadioButtonChecked:
+                        case GlyphType.RadioButton:
                             glyphInfo = UIElementDrawParams.Office2007RadioButtonGlyphInfo;
                             break;
                         default:
@@ -216,10 +216,10 @@ namespace Infragistics.Win.UltraWinToolbars
                 case ToolbarStyle.ScenicRibbon:
                     switch ( glyphType )
                     {
-                        case GlyphType.CheckBoxChecked:
+                        case GlyphType.CheckBox:
                             glyphInfo = UIElementDrawParams.ScenicRibbonCheckBoxGlyphInfo;
                             break;
-                        case GlyphType.RadioButtonChecked:
+                        case GlyphType.RadioButton:
                             glyphInfo = UIElementDrawParams.ScenicRibbonRadioButtonGlyphInfo;
                             break;
                         default:
@@ -230,10 +230,10 @@ namespace Infragistics.Win.UltraWinToolbars
                 case ToolbarStyle.Office2010:
                     switch ( glyphType )
                     {
-                        case GlyphType.CheckBoxChecked:
+                        case GlyphType.CheckBox:
                             glyphInfo = UIElementDrawParams.Office2010CheckBoxGlyphInfo;
                             break;
-                        case GlyphType.RadioButtonChecked:
+                        case GlyphType.RadioButton:
                             glyphInfo = UIElementDrawParams.Office2010RadioButtonGlyphInfo;
                             break;
                         default:
@@ -244,10 +244,10 @@ namespace Infragistics.Win.UltraWinToolbars
                 case ToolbarStyle.Office2013:
                     switch ( glyphType )
                 {
-                        case GlyphType.CheckBoxChecked:
+                        case GlyphType.CheckBox:
                             glyphInfo = UIElementDrawParams.Office2013CheckBoxGlyphInfo;
                             break;
-                        case GlyphType.RadioButtonChecked:
+                        case GlyphType.RadioButton:
                             glyphInfo = UIElementDrawParams.Office2013RadioButtonGlyphInfo;
                             break;
                         default:

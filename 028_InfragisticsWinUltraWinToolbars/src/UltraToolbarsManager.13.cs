@@ -374,7 +374,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				GdiDrawStringFlags drawFlags = this.GdiDrawStringFlags;
 
 				if ( isVertical )
-					drawFlags |= GdiDrawStringFlags.Vertical;
+					drawFlags |= GdiDrawStringFlags.DirectionVertical;
 
 				// A width of 10000 is used so that the measurement effectively does not wrap or
 				// trim.

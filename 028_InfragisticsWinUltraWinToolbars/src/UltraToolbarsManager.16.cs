@@ -300,7 +300,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     form.WindowState == FormWindowState.Minimized)
                 {
                     Rectangle rect = form.RectangleToScreen(new Rectangle(Point.Empty, form.Size));
-                    this.CaptionSystemMenu.DropDown(form, rect.Location, rect, DropDownPosition.LeftTop, false, true, this.RightAlignedMenusResolved, true, null);
+                    this.CaptionSystemMenu.DropDown(form, rect.Location, rect, DropDownPosition.BelowExclusionRect, false, true, this.RightAlignedMenusResolved, true, null);
                     return true;
                 }
                 switch (this.ribbon.DisplayModeResolved)
@@ -362,7 +362,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                 Rectangle screenRect = control.RectangleToScreen(rect);
                                 Point dropDownPoint = systemMenuTool.GetDropDownPoint(screenRect);
 
-                                systemMenuTool.DropDown(control, dropDownPoint, screenRect, DropDownPosition.LeftBottom, false, true, this.RightAlignedMenusResolved, true, null);
+                                systemMenuTool.DropDown(control, dropDownPoint, screenRect, DropDownPosition.BelowExclusionRect, false, true, this.RightAlignedMenusResolved, true, null);
                                 return true;
                             }
                         }

@@ -342,7 +342,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             // if none of the appearance values are requested, we don't need to look any further
             //
-            if (AppearancePropFlags.NotSet == requestedProps)
+            if (AppearancePropFlags.None == requestedProps)
                 return;
 
             // A value is only defaulted when it is still requested and has not already been set.
@@ -706,7 +706,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			// Return once everything is filled. The remaining steps only add defaults.
-			if ( AppearancePropFlags.NotSet == requestedProps )
+			if ( AppearancePropFlags.None == requestedProps )
 				return;
 
 			if ( null != role && resolutionOrder.UseStyleAfter )
@@ -716,9 +716,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// The bit is confirmed set before the XOR, so the XOR always clears it. An
 				// unguarded XOR would turn the flag on instead.
-				if ( AppearancePropFlags.FontDataBold == ( AppearancePropFlags.FontDataBold & requestedProps ) )
+				if ( AppearancePropFlags.FontBold == ( AppearancePropFlags.FontBold & requestedProps ) )
 				{
-					requestedProps = requestedProps ^ AppearancePropFlags.FontDataBold;
+					requestedProps = requestedProps ^ AppearancePropFlags.FontBold;
 					// Label headers are bold by default unless an earlier source fixed
 					// FontData.Bold.
 					appearance.FontData.Bold = DefaultableBoolean.True;
@@ -851,7 +851,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Whatever is still unset after the frame appearance falls through to the item
 			// defaults below.
-			if ( AppearancePropFlags.NotSet == requestedProps )
+			if ( AppearancePropFlags.None == requestedProps )
 				return;
 
 			// These defaults repeat the popup frame defaults, mainly for the excluded properties

@@ -5,6 +5,9 @@ namespace Infragistics.Win.UltraWinForm
 		Office2013,
 		Scenic,
 		Office2010,
-		Fluent
+		Fluent,
+		Office2007,
+		Square,
+		InOffice2K3
 	}
 }

@@ -91,7 +91,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             // The key must match the one OnToolContextMenuDropDown checks, or the menu items are
             // never refreshed when it drops down.
             this.InternalManager.ShowPopup( "new_tool_menu", screenPt, null,
-                Rectangle.Empty, DropDownPosition.BelowLeftAligned );
+                Rectangle.Empty, DropDownPosition.BelowExclusionRect );
 		}
 
         #endregion //DisplayNewToolContextMenu
@@ -173,7 +173,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 				this.DockWithinContainer, 
 				screenPt, 
 				Rectangle.Empty, 
-				DropDownPosition.BelowLeftAligned, 
+				DropDownPosition.BelowExclusionRect, 
 				false, 
 				true, 
 				false, 

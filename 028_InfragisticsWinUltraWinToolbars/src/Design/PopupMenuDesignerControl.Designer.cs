@@ -822,9 +822,9 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 					instructionLabel.Text,  
 					instructionLabel.Font, 
 					this.pnlAvailableTools.ClientSize.Width,
-					instructionLabel.TextRenderingMode == Infragistics.Win.TextRenderingMode.GDI ? Infragistics.Win.GdiDrawStringFlags.GridFit :
-					instructionLabel.TextRenderingMode == Infragistics.Win.TextRenderingMode.GDIPlus ? Infragistics.Win.GdiDrawStringFlags.AntiAlias :
-					Infragistics.Win.DrawUtility.UseGDIPlusTextRendering ? Infragistics.Win.GdiDrawStringFlags.AntiAlias : Infragistics.Win.GdiDrawStringFlags.GridFit));
+					instructionLabel.TextRenderingMode == Infragistics.Win.TextRenderingMode.GDI ? Infragistics.Win.GdiDrawStringFlags.GDI :
+					instructionLabel.TextRenderingMode == Infragistics.Win.TextRenderingMode.GDIPlus ? Infragistics.Win.GdiDrawStringFlags.GDIPlus :
+					Infragistics.Win.DrawUtility.UseGDIPlusTextRendering ? Infragistics.Win.GdiDrawStringFlags.GDIPlus : Infragistics.Win.GdiDrawStringFlags.GDI));
 
 				instructionLabel.Height = fontSize.Height + PaddingBelowInstructions;
 			}

@@ -248,7 +248,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		/// <param name="pt"></param>
         public void DisplayToolContextMenu(ToolBase tool, System.Drawing.Point pt)
         {
-            DisplayToolContextMenu(tool, pt, Rectangle.Empty, DropDownPosition.DropRight);
+            DisplayToolContextMenu(tool, pt, Rectangle.Empty, DropDownPosition.RightOfExclusionRect);
         }
 
         /// <summary>
