@@ -1538,7 +1538,7 @@ namespace Infragistics.Win.UltraWinToolbars
         // This method is used in the DropDownPopupMenu method as well as in the PositionChildElements method
 		internal static Rectangle GetMenuDropDownExclusionRect( Rectangle rect, DropDownPosition dropdownPosition )
 		{
-			// BelowOrAbove shrinks the height by one pixel on each side, e.g. a 40x22 rect becomes
+			// Placement below (or above) shrinks the height by one pixel on each side, e.g. a 40x22 rect becomes
 			// 40x20; left or right placement shrinks the width instead.
 			if ( dropdownPosition == DropDownPosition.BelowExclusionRect )
 				return Rectangle.Inflate( rect, 0, -1 );
