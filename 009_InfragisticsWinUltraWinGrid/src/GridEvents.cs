@@ -2221,5 +2221,10 @@ namespace Infragistics.Win.UltraWinGrid
     /// </summary>
     public delegate void ClickCellEventHandler( object sender, ClickCellEventArgs e );
 
+    /// <summary>
+    /// Handles the combo's ItemNotInList event, which passes a ValidationErrorEventArgs.
+    /// </summary>
+    public delegate void ItemNotInListEventHandler( object sender, Infragistics.Win.UltraWinEditors.ValidationErrorEventArgs e );
+
     #endregion // Delegates
 }
