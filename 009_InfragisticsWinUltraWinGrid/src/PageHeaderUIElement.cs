@@ -103,6 +103,18 @@ namespace Infragistics.Win.UltraWinGrid
 		} 
 		#endregion 
 
+        #region PageText
+
+        /// <summary>
+        /// The text this element shows: the page header of the logical page being printed.
+        /// </summary>
+        internal virtual string PageText
+        {
+            get { return this.Grid.PrintManager.CurrentPrintingLogicalPageInfo.LogicalPageLayoutInfo.PageHeader; }
+        }
+
+        #endregion PageText
+
         #region PositionChildElements
 
 		/// <summary>
@@ -119,7 +131,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             // The Grid null check above does not cover PrintManager or the current page info,
             // which are dereferenced directly.
-            string pageHeader = this.Grid.PrintManager.CurrentPrintingLogicalPageInfo.LogicalPageLayoutInfo.PageHeader;
+            string pageHeader = this.PageText;
             string pageNumber    = this.Grid.PrintManager.CurrentPrintingPageNumber.ToString();
             string pageNofM      = this.Grid.PrintManager.TotalNumberOfPages.ToString();
 
