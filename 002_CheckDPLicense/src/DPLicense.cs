@@ -53,8 +53,12 @@ namespace CheckDPLicense
         return bytes;
       }
 
-      var length = ReadFully(stream, bytes, 4) ? BitConverter.ToInt32(bytes, 0) : 0;
-      count = ReadFully(stream, bytes, Math.Min(length, bytes.Length)) ? Math.Min(length, bytes.Length) : 0;
+      count = ReadFully(stream, bytes, 4) ? Math.Min(BitConverter.ToInt32(bytes, 0), bytes.Length) : 0;
+      if (!ReadFully(stream, bytes, count))
+      {
+        count = 0;
+      }
+
       return bytes;
     }
 
