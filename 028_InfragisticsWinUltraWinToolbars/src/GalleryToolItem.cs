@@ -332,9 +332,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Changes from the two child settings objects are reported under the property they
 			// belong to. Changes from any other source are dropped.
 			if (this.settings == propChange.Source)
-				this.NotifyPropChange(GalleryToolItem.PropertyIds.Settings, propChange);
+				this.NotifyPropChange(PropertyIds.Settings, propChange);
             else if (((INotificationBadgeSettingsOwner)this).HasNotificationBadgeSettings && this.NotificationBadgeSettings == propChange.Source)
-                this.NotifyPropChange(GalleryToolItem.PropertyIds.NotificationBadgeSettings, propChange);  
+                this.NotifyPropChange(PropertyIds.NotificationBadgeSettings, propChange);  
         }
 		#endregion Base class overrides
 
@@ -1542,12 +1542,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			UltraToolbarsManager manager = this.ToolbarsManager;
 
-            Size titleSize = manager.MeasureString(ref appearance, appearance.FontData.GetFont(manager.ToolbarsManagerPerformsAutoDPI), this.title, false);
+            Size titleSize = manager.MeasureString(ref appearance, null, this.title);
 
 			// What if the appearance font size is very big and larger than the text font? 
 			// We need to take care to measure the text size first and then the text should be measured
 			// separately using the size determined by the description size alone.
-			int titleHeight = manager.MeasureString( ref appearance, appearance.FontData.GetFont(manager.ToolbarsManagerPerformsAutoDPI), "Wj", false ).Height;
+			int titleHeight = manager.MeasureString( ref appearance, null, "Wj" ).Height;
 			titleSize.Height = Math.Max( titleSize.Height, titleHeight );
 
 			// An empty or null title takes no space at all. The measurement above is discarded so
@@ -1569,7 +1569,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				AppearanceData appData = appearance.Clone();
 				appData.FontData.Bold = DefaultableBoolean.True;
 
-                Size descriptionSize = this.formattedDescription.CalcSize(control, ref appData, (int)TextFormatFlags.NoPrefix, false, manager.ToolbarsManagerPerformsAutoDPI);
+                Size descriptionSize = this.formattedDescription.CalcSize(control, ref appData, (int)TextFormatFlags.NoPrefix, DefaultableBoolean.False);
 				titleSize.Width = Math.Max( titleSize.Width, descriptionSize.Width );
 				titleSize.Height += descriptionSize.Height;
 			}
@@ -1942,7 +1942,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // gradient, and all other styles use a forward diagonal.
                 if ( style == UIElementButtonStyle.Office2010RibbonButton )
                 {
-                    appearance.BackGradientStyle = Office2010ColorTable.DefaultPopupGalleryItemHotTrackedGradientStyle;
+                    appearance.BackGradientStyle = GradientStyle.VerticalBump;
                 }
                 else if ( style == UIElementButtonStyle.Office2013RibbonButton )
                 {
@@ -2092,7 +2092,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                     default:
                         {
-                            appearance.BorderColor = Office2007ColorTable.Colors.PopupGalleryItemHotTrackedSelectedBorderColor;
+                            appearance.BorderColor = Office2007ColorTable.Colors.PopupGalleryItemHotTrackedBorderColor;
                             break;
                         }
                 }
@@ -2213,7 +2213,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                     default:
                         {
-                            appearance.BorderColor = Office2007ColorTable.Colors.PopupGalleryItemPressedBorderColor;
+                            appearance.BorderColor = Office2007ColorTable.Colors.PopupGalleryItemHotTrackedBorderColor;
                             break;
                         }
                 }
@@ -2334,7 +2334,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                     default:
                         {
-                            appearance.BorderColor = Office2007ColorTable.Colors.PopupGalleryItemSelectedBorderColor;
+                            appearance.BorderColor = Office2007ColorTable.Colors.PopupGalleryItemHotTrackedBorderColor;
                             break;
                         }
                 }

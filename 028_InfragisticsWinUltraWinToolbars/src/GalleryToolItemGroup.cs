@@ -1152,7 +1152,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             protected override Control GetMarshallingControl()
             {
-                return Utilities.GetMarshallingControl(this.GetParent());
+                return Infragistics.Win.UIAutomation.Utilities.GetMarshallingControl(this.GetParent());
             }
 
             protected override List<FragmentUIAProviderStub> GetOrderedChildStubList()
@@ -1599,7 +1599,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Resolve appearance from the header UIRole.
 			if ( order.UseStyleBefore && headerUIRole != null )
-				headerUIRole.ResolveAppearance( ref appearance, ref requestedProps );
+				headerUIRole.ResolveAppearance( ref appearance, ref requestedProps, AppStyling.RoleState.Normal );
 
 			if (order.UseControlInfo)
 			{
@@ -1614,7 +1614,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Resolve appearance from the header UIRole.
 			if ( order.UseStyleAfter && headerUIRole != null )
-				headerUIRole.ResolveAppearance( ref appearance, ref requestedProps );
+				headerUIRole.ResolveAppearance( ref appearance, ref requestedProps, AppStyling.RoleState.Normal );
 
 			// Style defaults come last and fill only what is still requested, clearing each flag
 			// so that nothing later overrides an explicit setting. Office2003 and VisualStudio2005
@@ -1814,7 +1814,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Resolve appearance from the item area UIRole.
 			if ( order.UseStyleBefore && itemAreaUIRole != null )
-				itemAreaUIRole.ResolveAppearance( ref appearance, ref requestedProps );
+				itemAreaUIRole.ResolveAppearance( ref appearance, ref requestedProps, AppStyling.RoleState.Normal );
 
 			if (order.UseControlInfo)
 			{
@@ -1829,7 +1829,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Resolve appearance from the item area UIRole.
 			if ( order.UseStyleAfter && itemAreaUIRole != null )
-				itemAreaUIRole.ResolveAppearance( ref appearance, ref requestedProps );
+				itemAreaUIRole.ResolveAppearance( ref appearance, ref requestedProps, AppStyling.RoleState.Normal );
 
 			// Only the back color has a style default for the item area, and only for these four
 			// styles; other styles leave it unresolved for the caller.

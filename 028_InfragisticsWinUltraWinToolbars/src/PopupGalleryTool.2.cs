@@ -566,8 +566,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				UltraToolbarsManager tbsMgrAppliedTo = this.ToolbarsManagerInControl;
 				return StyleUtils.GetRole( tbsMgrAppliedTo, this.IsVertical ? 
-					StyleUtils.Role.ToolbarButtonPopupGalleryVertical : 
-					StyleUtils.Role.ToolbarButtonPopupGallery );
+					StyleUtils.Role.ToolbarItemPopupGalleryVertical : 
+					StyleUtils.Role.ToolbarItemPopupGallery );
 
 			}
 		}
@@ -1585,5 +1585,785 @@ namespace Infragistics.Win.UltraWinToolbars
 		#endregion // ResetItemSizeInDropDown
 
 		#endregion // ItemSizeInDropDown
+
+		#region ItemSizeInDropDownResolved
+
+		/// <summary>
+		/// [Read-only] Returns the size of the items in the drop down.
+		/// </summary>
+		/// <remarks>
+		/// <p class="body">The property returns <see cref="ItemSizeInDropDown"/> when it is set; otherwise the size needed by the largest item.</p>
+		/// </remarks>
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		[Browsable( false )]
+		public System.Drawing.Size ItemSizeInDropDownResolved
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.ItemSizeInDropDownResolved;
+			}
+		}
+
+		#endregion // ItemSizeInDropDownResolved
+
+		#region ItemSizeInPreview
+
+		/// <summary>
+		/// Returns or sets the size of the item in the preview shown in the ribbon.
+		/// </summary>
+		/// <remarks>
+		/// <p class="body">This property allows for specifying the size of the item image in the preview (in pixels). Set to Size.Empty to have the size determined automatically.</p>
+		/// </remarks>
+		[  LocalizedCategory( "LC_Appearance" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_ItemSizeInPreview" )]
+		public System.Drawing.Size ItemSizeInPreview
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.ItemSizeInPreview;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.ItemSizeInPreview = value;
+			}
+		}
+
+		#region ShouldSerializeItemSizeInPreview
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		protected bool ShouldSerializeItemSizeInPreview( )
+		{
+			return this.IsRootTool && this.SettingsOwner.ExtraSharedProps.ShouldSerializeItemSizeInPreview( );
+		}
+
+		#endregion // ShouldSerializeItemSizeInPreview
+
+		#region ResetItemSizeInPreview
+
+		/// <summary>
+		/// Resets ItemSizeInPreview to its default value.
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetItemSizeInPreview( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetItemSizeInPreview( );
+		}
+
+		#endregion // ResetItemSizeInPreview
+
+		#endregion // ItemSizeInPreview
+
+		#region ItemSizeInPreviewResolved
+
+		/// <summary>
+		/// [Read-only] Returns the size of the items in the preview shown in the ribbon.
+		/// </summary>
+		/// <remarks>
+		/// <p class="body">The property returns <see cref="ItemSizeInPreview"/> when it is set; otherwise the size needed by the largest item.</p>
+		/// </remarks>
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		[Browsable( false )]
+		public System.Drawing.Size ItemSizeInPreviewResolved
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.ItemSizeInPreviewResolved;
+			}
+		}
+
+		#endregion // ItemSizeInPreviewResolved
+
+		#region ItemStyle
+
+		/// <summary>
+		/// Returns or sets whether the items act as buttons or as state buttons that keep the <see cref="SelectedItem"/>.
+		/// </summary>
+		[  LocalizedCategory( "LC_Behavior" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_ItemStyle" )]
+		public ItemStyle ItemStyle
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.ItemStyle;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.ItemStyle = value;
+			}
+		}
+
+		#region ShouldSerializeItemStyle
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		protected bool ShouldSerializeItemStyle( )
+		{
+			return this.IsRootTool && this.SettingsOwner.ExtraSharedProps.ShouldSerializeItemStyle( );
+		}
+
+		#endregion // ShouldSerializeItemStyle
+
+		#region ResetItemStyle
+
+		/// <summary>
+		/// Resets ItemStyle to its default value (Button).
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetItemStyle( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetItemStyle( );
+		}
+
+		#endregion // ResetItemStyle
+
+		#endregion // ItemStyle
+
+		#region MaxDropDownColumns
+
+		/// <summary>
+		/// Returns or sets the largest number of item columns in the drop down; 0 sets no limit.
+		/// </summary>
+		[  LocalizedCategory( "LC_Behavior" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_MaxDropDownColumns" )]
+		public int MaxDropDownColumns
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.MaxDropDownColumns;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.MaxDropDownColumns = value;
+			}
+		}
+
+		#region ShouldSerializeMaxDropDownColumns
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		protected bool ShouldSerializeMaxDropDownColumns( )
+		{
+			return this.IsRootTool && this.SettingsOwner.ExtraSharedProps.ShouldSerializeMaxDropDownColumns( );
+		}
+
+		#endregion // ShouldSerializeMaxDropDownColumns
+
+		#region ResetMaxDropDownColumns
+
+		/// <summary>
+		/// Resets MaxDropDownColumns to its default value (0).
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetMaxDropDownColumns( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetMaxDropDownColumns( );
+		}
+
+		#endregion // ResetMaxDropDownColumns
+
+		#endregion // MaxDropDownColumns
+
+		#region MaxPreviewColumns
+
+		/// <summary>
+		/// Returns or sets the largest number of item columns the preview in the ribbon grows to.
+		/// </summary>
+		[  LocalizedCategory( "LC_Behavior" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_MaxPreviewColumns" )]
+		public int MaxPreviewColumns
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.MaxPreviewColumns;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.MaxPreviewColumns = value;
+			}
+		}
+
+		#region ShouldSerializeMaxPreviewColumns
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		protected bool ShouldSerializeMaxPreviewColumns( )
+		{
+			return this.IsRootTool && this.SettingsOwner.ExtraSharedProps.ShouldSerializeMaxPreviewColumns( );
+		}
+
+		#endregion // ShouldSerializeMaxPreviewColumns
+
+		#region ResetMaxPreviewColumns
+
+		/// <summary>
+		/// Resets MaxPreviewColumns to its default value (255).
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetMaxPreviewColumns( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetMaxPreviewColumns( );
+		}
+
+		#endregion // ResetMaxPreviewColumns
+
+		#endregion // MaxPreviewColumns
+
+		#region MinDropDownColumns
+
+		/// <summary>
+		/// Returns or sets the smallest number of item columns in the drop down.
+		/// </summary>
+		[  LocalizedCategory( "LC_Behavior" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_MinDropDownColumns" )]
+		public int MinDropDownColumns
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.MinDropDownColumns;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.MinDropDownColumns = value;
+			}
+		}
+
+		#region ShouldSerializeMinDropDownColumns
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		protected bool ShouldSerializeMinDropDownColumns( )
+		{
+			return this.IsRootTool && this.SettingsOwner.ExtraSharedProps.ShouldSerializeMinDropDownColumns( );
+		}
+
+		#endregion // ShouldSerializeMinDropDownColumns
+
+		#region ResetMinDropDownColumns
+
+		/// <summary>
+		/// Resets MinDropDownColumns to its default value (1).
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetMinDropDownColumns( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetMinDropDownColumns( );
+		}
+
+		#endregion // ResetMinDropDownColumns
+
+		#endregion // MinDropDownColumns
+
+		#region MinPreviewColumns
+
+		/// <summary>
+		/// Returns or sets the number of item columns the preview in the ribbon starts with and shrinks to.
+		/// </summary>
+		[  LocalizedCategory( "LC_Behavior" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_MinPreviewColumns" )]
+		public int MinPreviewColumns
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.MinPreviewColumns;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.MinPreviewColumns = value;
+			}
+		}
+
+		#region ShouldSerializeMinPreviewColumns
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		protected bool ShouldSerializeMinPreviewColumns( )
+		{
+			return this.IsRootTool && this.SettingsOwner.ExtraSharedProps.ShouldSerializeMinPreviewColumns( );
+		}
+
+		#endregion // ShouldSerializeMinPreviewColumns
+
+		#region ResetMinPreviewColumns
+
+		/// <summary>
+		/// Resets MinPreviewColumns to its default value (1).
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetMinPreviewColumns( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetMinPreviewColumns( );
+		}
+
+		#endregion // ResetMinPreviewColumns
+
+		#endregion // MinPreviewColumns
+
+		#region PreferredDropDownColumns
+
+		/// <summary>
+		/// Returns or sets the number of item columns the drop down opens with; 0 lets the gallery decide.
+		/// </summary>
+		[  LocalizedCategory( "LC_Behavior" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_PreferredDropDownColumns" )]
+		public int PreferredDropDownColumns
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.PreferredDropDownColumns;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.PreferredDropDownColumns = value;
+			}
+		}
+
+		#region ShouldSerializePreferredDropDownColumns
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		protected bool ShouldSerializePreferredDropDownColumns( )
+		{
+			return this.IsRootTool && this.SettingsOwner.ExtraSharedProps.ShouldSerializePreferredDropDownColumns( );
+		}
+
+		#endregion // ShouldSerializePreferredDropDownColumns
+
+		#region ResetPreferredDropDownColumns
+
+		/// <summary>
+		/// Resets PreferredDropDownColumns to its default value (0).
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetPreferredDropDownColumns( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetPreferredDropDownColumns( );
+		}
+
+		#endregion // ResetPreferredDropDownColumns
+
+		#endregion // PreferredDropDownColumns
+
+		#region PreviewItemAreaAppearance
+
+		/// <summary>
+		/// Returns or sets the appearance of the item area of the preview shown in the ribbon.
+		/// </summary>
+		[  LocalizedCategory( "LC_Appearance" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_PreviewItemAreaAppearance" )]
+		public AppearanceBase PreviewItemAreaAppearance
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.PreviewItemAreaAppearance;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.PreviewItemAreaAppearance = value;
+			}
+		}
+
+		/// <summary>
+		/// Returns true if PreviewItemAreaAppearance has a value assigned.
+		/// </summary>
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		[Browsable( false )]
+		public bool HasPreviewItemAreaAppearance
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.HasPreviewItemAreaAppearance;
+			}
+		}
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		protected bool ShouldSerializePreviewItemAreaAppearance( )
+		{
+			return this.IsRootTool && this.SettingsOwner.ExtraSharedProps.ShouldSerializePreviewItemAreaAppearance( );
+		}
+
+		/// <summary>
+		/// Resets PreviewItemAreaAppearance to its default value.
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetPreviewItemAreaAppearance( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetPreviewItemAreaAppearance( );
+		}
+
+		#endregion // PreviewItemAreaAppearance
+
+		#region SelectedGroupFilter
+
+		/// <summary>
+		/// Returns or sets the filter whose groups the drop down shows.
+		/// </summary>
+		/// <remarks>
+		/// <p class="body">The filter must be in <see cref="GroupFilters"/>; it may be null only when there are no filters. A change raises the <see cref="UltraToolbarsManager.GalleryToolFilterChange"/> event.</p>
+		/// </remarks>
+		[  LocalizedCategory( "LC_Behavior" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_SelectedGroupFilter" )]
+		[TypeConverter( typeof( PopupGalleryTool.GroupFilterReferenceConverter ) )]
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		public GalleryToolItemGroupFilter SelectedGroupFilter
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.SelectedGroupFilter;
+			}
+			set
+			{
+				GalleryToolItemGroupFilter oldFilter = this.SettingsOwner.ExtraSharedProps.SelectedGroupFilter;
+
+				this.SettingsOwner.ExtraSharedProps.SelectedGroupFilter = value;
+
+				UltraToolbarsManager manager = this.ToolbarsManager;
+
+				if ( oldFilter != value && null != manager )
+					manager.FireEvent( ToolbarEventIds.GalleryToolFilterChange, new GalleryToolFilterChangeEventArgs( this, value ) );
+			}
+		}
+
+		/// <summary>
+		/// Resets SelectedGroupFilter to the first filter, or to null when there are no filters.
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetSelectedGroupFilter( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetSelectedGroupFilter( );
+		}
+
+		#endregion // SelectedGroupFilter
+
+		#region SelectedGroupFilterKey
+
+		/// <summary>
+		/// Returns or sets the key of the <see cref="SelectedGroupFilter"/>.
+		/// </summary>
+		/// <remarks>
+		/// <p class="body">Before the toolbars manager is initialized the key is only kept; it is matched to a filter once the filters are loaded.</p>
+		/// </remarks>
+		[Browsable( false )]
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public string SelectedGroupFilterKey
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.SelectedGroupFilterKey;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.SelectedGroupFilterKey = value;
+			}
+		}
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		/// <remarks>
+		/// <p class="body">The first filter is selected when no key is stored, so only another key is persisted.</p>
+		/// </remarks>
+		protected bool ShouldSerializeSelectedGroupFilterKey( )
+		{
+			if ( !this.IsRootTool )
+				return false;
+
+			string key = this.SettingsOwner.ExtraSharedProps.selectedGroupFilterKey;
+			GalleryToolItemGroupFilterCollection filters = this.GroupFilters;
+
+			return null != key && ( 0 == filters.Count || key != filters[ 0 ].Key );
+		}
+
+		/// <summary>
+		/// Resets SelectedGroupFilterKey to the key of the first filter, or to null when there are no filters.
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetSelectedGroupFilterKey( )
+		{
+			this.VerifyCanBeModified( );
+
+			GalleryToolItemGroupFilterCollection filters = this.GroupFilters;
+			this.SettingsOwner.ExtraSharedProps.SelectedGroupFilterKey = 0 == filters.Count ? null : filters[ 0 ].Key;
+		}
+
+		#endregion // SelectedGroupFilterKey
+
+		#region SelectedItem
+
+		/// <summary>
+		/// Returns or sets the item that is selected when <see cref="ItemStyle"/> is StateButton.
+		/// </summary>
+		/// <remarks>
+		/// <p class="body">The item must be in <see cref="Items"/>. With the Button item style no item can be selected.</p>
+		/// </remarks>
+		[  LocalizedCategory( "LC_Behavior" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_SelectedItem" )]
+		[TypeConverter( typeof( PopupGalleryTool.ItemReferenceConverter ) )]
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		public GalleryToolItem SelectedItem
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.SelectedItem;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.SelectedItem = value;
+			}
+		}
+
+		/// <summary>
+		/// Resets SelectedItem to null.
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetSelectedItem( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetSelectedItem( );
+		}
+
+		#endregion // SelectedItem
+
+		#region SelectedItemKey
+
+		/// <summary>
+		/// Returns or sets the key of the <see cref="SelectedItem"/>.
+		/// </summary>
+		/// <remarks>
+		/// <p class="body">Before the toolbars manager is initialized the key is only kept; it is matched to an item once the items are loaded.</p>
+		/// </remarks>
+		[Browsable( false )]
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public string SelectedItemKey
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.SelectedItemKey;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.SelectedItemKey = value;
+			}
+		}
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		protected bool ShouldSerializeSelectedItemKey( )
+		{
+			return this.IsRootTool && null != this.SettingsOwner.ExtraSharedProps.selectedItemKey;
+		}
+
+		/// <summary>
+		/// Resets SelectedItemKey to null.
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetSelectedItemKey( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.SelectedItemKey = null;
+		}
+
+		#endregion // SelectedItemKey
+
+		#region ShowFilterBar
+
+		/// <summary>
+		/// Returns or sets whether the drop down shows the filter bar when the gallery has <see cref="GroupFilters"/>.
+		/// </summary>
+		[  LocalizedCategory( "LC_Behavior" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_ShowFilterBar" )]
+		public bool ShowFilterBar
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.ShowFilterBar;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.ShowFilterBar = value;
+			}
+		}
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		protected bool ShouldSerializeShowFilterBar( )
+		{
+			return this.IsRootTool && this.SettingsOwner.ExtraSharedProps.ShouldSerializeShowFilterBar( );
+		}
+
+		/// <summary>
+		/// Resets ShowFilterBar to its default value (true).
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetShowFilterBar( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetShowFilterBar( );
+		}
+
+		/// <summary>
+		/// [Read-only] Returns whether the drop down shows the filter bar: <see cref="ShowFilterBar"/> is true and there is a filter to choose.
+		/// </summary>
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		[Browsable( false )]
+		public bool ShowFilterBarResolved
+		{
+			get
+			{
+				return this.ShowFilterBar && this.GroupFilters.Count > 0;
+			}
+		}
+
+		#endregion // ShowFilterBar
+
+		#region ShowItemText
+
+		/// <summary>
+		/// Returns or sets where the items show their title and description next to their image.
+		/// </summary>
+		[  LocalizedCategory( "LC_Appearance" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_ShowItemText" )]
+		public ShowGalleryItemText ShowItemText
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.ShowItemText;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.ShowItemText = value;
+			}
+		}
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		protected bool ShouldSerializeShowItemText( )
+		{
+			return this.IsRootTool && this.SettingsOwner.ExtraSharedProps.ShouldSerializeShowItemText( );
+		}
+
+		/// <summary>
+		/// Resets ShowItemText to its default value.
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetShowItemText( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetShowItemText( );
+		}
+
+		// With the Default setting, the items in the drop down show their text beside the image,
+		// and the items in the preview in the ribbon show the image alone, so the preview keeps
+		// the height of the ribbon group.
+		internal bool ShowItemTextInDropDown
+		{
+			get { return ShowGalleryItemText.Default == this.ShowItemText; }
+		}
+
+		internal bool ShowItemTextInPreview
+		{
+			get { return ShowGalleryItemText.Default != this.ShowItemText; }
+		}
+
+		#endregion // ShowItemText
+
+		#region ShowPreviewInRibbon
+
+		/// <summary>
+		/// Returns or sets whether the tool shows a preview of its items when it sits on a ribbon group.
+		/// </summary>
+		[  LocalizedCategory( "LC_Behavior" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_ShowPreviewInRibbon" )]
+		public bool ShowPreviewInRibbon
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.ShowPreviewInRibbon;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.ShowPreviewInRibbon = value;
+			}
+		}
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		protected bool ShouldSerializeShowPreviewInRibbon( )
+		{
+			return this.IsRootTool && this.SettingsOwner.ExtraSharedProps.ShouldSerializeShowPreviewInRibbon( );
+		}
+
+		/// <summary>
+		/// Resets ShowPreviewInRibbon to its default value (true).
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetShowPreviewInRibbon( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetShowPreviewInRibbon( );
+		}
+
+		#endregion // ShowPreviewInRibbon
+
+		#region UseLargeImagesInItems
+
+		/// <summary>
+		/// Returns or sets whether the items take their images from the large image list.
+		/// </summary>
+		[  LocalizedCategory( "LC_Appearance" ),
+		   LocalizedDescription( "LD_PopupGalleryTool_P_UseLargeImagesInItems" )]
+		public bool UseLargeImagesInItems
+		{
+			get
+			{
+				return this.SettingsOwner.ExtraSharedProps.UseLargeImagesInItems;
+			}
+			set
+			{
+				this.SettingsOwner.ExtraSharedProps.UseLargeImagesInItems = value;
+			}
+		}
+
+		/// <summary>
+		/// Returns true if property should be serialized
+		/// </summary>
+		protected bool ShouldSerializeUseLargeImagesInItems( )
+		{
+			return this.IsRootTool && this.SettingsOwner.ExtraSharedProps.ShouldSerializeUseLargeImagesInItems( );
+		}
+
+		/// <summary>
+		/// Resets UseLargeImagesInItems to its default value (true).
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced )]
+		public void ResetUseLargeImagesInItems( )
+		{
+			this.VerifyCanBeModified( );
+			this.SettingsOwner.ExtraSharedProps.ResetUseLargeImagesInItems( );
+		}
+
+		#endregion // UseLargeImagesInItems
 	}
 }

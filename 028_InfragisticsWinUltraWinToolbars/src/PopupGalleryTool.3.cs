@@ -74,7 +74,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					// The id is built from the parent's id, so it is unique per gallery. For
 					// example, a parent id of "Gallery" gives "Gallery Items".
-					string parentAutomationId = this.GetParent().GetPropertyValue(PropertyIds.AutomationId) as string;
+					string parentAutomationId = this.GetParent().GetPropertyValue(AutomationElementIdentifiers.AutomationIdProperty.Id) as string;
 					return string.Format("{0} Items", parentAutomationId);
 				}
 				#endregion // CreateAutomationId
@@ -128,7 +128,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if (parent == null)
 						return false;
 
-					return (bool)parent.GetPropertyValue(PropertyIds.IsEnabled);
+					return (bool)parent.GetPropertyValue(AutomationElementIdentifiers.IsEnabledProperty.Id);
 				}
 				#endregion // GetIsEnabled
 
@@ -955,6 +955,239 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#endregion // Elements and menu parts of the instance
 
+		#region Active item and filter bar
+
+		// The item hot-tracked or reached by the keyboard; shared by the instances of the tool.
+		internal GalleryToolItem ActiveItem
+		{
+			get { return this.SettingsOwner.ExtraSharedProps.ActiveItem; }
+		}
+
+		// The group of the drop down that holds the active item.
+		internal GalleryToolItemGroup GroupWithActiveItem
+		{
+			get { return this.SettingsOwner.ExtraSharedProps.GroupWithActiveItem; }
+		}
+
+		// The group that holds all the items while no groups are defined.
+		internal GalleryToolItemGroup DefaultGroup
+		{
+			get { return this.SettingsOwner.ExtraSharedProps.DefaultGroup; }
+		}
+
+		// Whether the filter bar of the drop down is hot-tracked or reached by the keyboard.
+		internal bool IsFilterBarActive
+		{
+			get { return this.SettingsOwner.ExtraSharedProps.IsFilterBarActive; }
+			set { this.SettingsOwner.ExtraSharedProps.IsFilterBarActive = value; }
+		}
+
+		// Items hot-track while the tool has a manager and no touch gesture is under way.
+		internal bool CanHotTrackItems
+		{
+			get
+			{
+				UltraToolbarsManager manager = this.ToolbarsManager;
+
+				return null != manager && !manager.GestureInProgress;
+			}
+		}
+
+		// The items sit in the drop down, a menu, so they follow the transitions of menu items.
+		internal bool AreItemTransitionsEnabled
+		{
+			get
+			{
+				UltraToolbarsManager manager = this.ToolbarsManager;
+
+				if ( null == manager )
+					return false;
+
+				ToolbarTransitionAreas areas = manager.TransitionAreasResolved;
+
+				return areas == ToolbarTransitionAreas.All || 0 != ( areas & ToolbarTransitionAreas.MenuItems );
+			}
+		}
+
+		#endregion // Active item and filter bar
+
+		#region Preview and drop down layout
+
+		// The preview is shown while the tool sits on a ribbon group at one of its preview sizes.
+		internal bool IsPreviewVisible
+		{
+			get
+			{
+				return this.ShowPreviewInRibbon &&
+					this.OwnerIsRibbonGroup &&
+					this.CurrentToolSizeInfo is PopupGalleryTool.GalleryPreviewToolSizeInfo;
+			}
+		}
+
+		// The width of the strip of scroll and drop down buttons at the right of the preview.
+		internal int ButtonAreaWidth
+		{
+			get
+			{
+				UltraToolbarsManager manager = this.ToolbarsManager;
+
+				return null != manager
+					? manager.AdjustWidthForTouchMode( GalleryPreviewUIElement.BUTTONAREAWIDTH, false )
+					: GalleryPreviewUIElement.BUTTONAREAWIDTH;
+			}
+		}
+
+		internal Infragistics.Win.AppStyling.UIRole FilterBarUIRole
+		{
+			get
+			{
+				UltraToolbarsManager manager = this.ToolbarsManager;
+
+				return null != manager ? StyleUtils.GetRole( manager, StyleUtils.Role.PopupGalleryFilterBar ) : null;
+			}
+		}
+
+		// The height of the filter bar: one line of text in its resolved font, one pixel of padding
+		// above and below it, and the border.
+		internal int FilterBarHeight
+		{
+			get
+			{
+				AppearanceData appearance = new AppearanceData();
+				AppearancePropFlags requestedProps = AppearancePropFlags.FontData;
+
+				this.ResolveFilterBarAppearance( ref appearance, ref requestedProps, this.FilterBarUIRole, false );
+
+				return this.MeasureString( ref appearance, null, "Ay" ).Height + 4;
+			}
+		}
+
+		internal MicrosoftColorTable MSColors
+		{
+			get { return this.ToolbarsManager.MSColors; }
+		}
+
+		// The menu agent of a gallery is always the one CreateMenuAgent makes.
+		internal new PopupGalleryAgent MenuAgent
+		{
+			get { return (PopupGalleryAgent)base.MenuAgent; }
+		}
+
+		// A drop down that can be resized scrolls its groups, so it shows a vertical scroll bar.
+		internal bool ShowScrollBarInDropDown()
+		{
+			return this.AllowResizeDropDown;
+		}
+
+		// The item area at the smallest number of columns: a single row of items when the drop
+		// down scrolls, otherwise every item.
+		internal Size MinimumItemAreaSize
+		{
+			get
+			{
+				int columns = this.MinDropDownColumnsResolved;
+				Size size = new Size( this.GetItemAreaWidth( columns ), 0 );
+
+				if ( this.ShowScrollBarInDropDown() )
+					size.Height = ( this.ShowFilterBarResolved ? this.FilterBarHeight : 0 ) +
+						this.ItemSizeInDropDownResolved.Height + this.ItemPadding.Height +
+						this.GroupItemAreaPadding.Height + 2;
+				else
+					size.Height = this.GetMinimumHeight( this.GetItemAreaWidth( columns, false ) );
+
+				return size;
+			}
+		}
+
+		// The item area at the largest number of columns, as high as the items need at the
+		// smallest number of columns.
+		internal Size MaximumItemAreaSize
+		{
+			get
+			{
+				int columns = this.MaxDropDownColumns;
+
+				// Without a limit, the widest useful drop down holds each group in one row.
+				if ( 0 == columns )
+				{
+					foreach ( GalleryToolItemGroup group in this.GetAllVisibleGroups() )
+					{
+						int groupColumns = 0;
+
+						foreach ( GalleryToolItem item in group.Items )
+							groupColumns += item.ColumnSpan;
+
+						columns = Math.Max( columns, groupColumns );
+					}
+				}
+
+				columns = Math.Max( columns, this.MinDropDownColumnsResolved );
+
+				return new Size( this.GetItemAreaWidth( columns ),
+					this.GetMinimumHeight( this.GetItemAreaWidth( this.MinDropDownColumnsResolved, false ) ) );
+			}
+		}
+
+		// The item area the drop down opens with: PreferredDropDownColumns columns, or, when that
+		// is 0, as many as span the preview the drop down opens over, at least the minimum.
+		internal Size PreferredItemAreaSize
+		{
+			get
+			{
+				int columns = this.PreferredDropDownColumns;
+
+				if ( 0 == columns && this.IsPreviewVisible && null != this.previewUIElement )
+					columns = this.GetDropDownColumnsNeededToSpanWidth( this.previewUIElement.Rect.Width );
+
+				if ( 0 != this.MaxDropDownColumns )
+					columns = Math.Min( columns, this.MaxDropDownColumns );
+
+				columns = Math.Max( columns, this.MinDropDownColumnsResolved );
+
+				return new Size( this.GetItemAreaWidth( columns ),
+					this.GetMinimumHeight( this.GetItemAreaWidth( columns, false ) ) );
+			}
+		}
+
+		// A drop down that cannot be resized keeps its preferred size.
+		internal Size PreferredMinimumItemAreaSize
+		{
+			get
+			{
+				return this.ShowScrollBarInDropDown() ? this.MinimumItemAreaSize : this.PreferredItemAreaSize;
+			}
+		}
+
+		// MinDropDownColumns, raised so that the item spanning the most columns fits.
+		private int MinDropDownColumnsResolved
+		{
+			get { return Math.Max( this.MinDropDownColumns, this.GetMaximumItemColumnsForItem() ); }
+		}
+
+		private int GetItemAreaWidth( int columns )
+		{
+			return this.GetItemAreaWidth( columns, true );
+		}
+
+		// The width of the given number of item columns with the group padding, and the scroll bar
+		// when the drop down shows one; the reverse of GetDropDownColumnsNeededToSpanWidth.
+		private int GetItemAreaWidth( int columns, bool includeScrollBar )
+		{
+			int width = columns * ( this.ItemSizeInDropDownResolved.Width + this.ItemPadding.Width ) + this.GroupItemAreaPadding.Width;
+
+			if ( includeScrollBar && this.ShowScrollBarInDropDown() )
+			{
+				UltraToolbarsManager manager = this.ToolbarsManager;
+				ComponentRole role = null != manager ? manager.ComponentRole : null;
+
+				width += Infragistics.Win.UltraWinScrollBar.ScrollBarLook.GetVerticalScrollBarWidthResolved( null, role );
+			}
+
+			return width;
+		}
+
+		#endregion // Preview and drop down layout
+
 		#endregion // Properties
 
 		#region Methods
@@ -1091,7 +1324,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		   internal Margins itemPadding;
            internal GalleryToolItemCollection items;
 		   internal GalleryToolItemSettings itemSettings;
-		   internal ItemStyle itemStyle					= ItemStyle.Default;
+		   internal ItemStyle itemStyle					= ItemStyle.Button;
 		   internal int maxDropDownColumns					= DefaultableInteger.Default;
 		   // This is the number of columns the tool should actually try to display.  This may need to change if
 		   // (1) there are more columns to display than the preferred amount (MaxDropDownColumns)

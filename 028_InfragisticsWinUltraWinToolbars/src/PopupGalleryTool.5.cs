@@ -162,7 +162,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						{
 							foreach ( GalleryToolItem item in group.Items )
 							{
-								this.GetMaxCellSize( item, group, this.owningTool.ShowItemTextInDropDown, ref cachedItemSizeInDropDown );
+								GetMaxCellSize( item, group, this.owningTool.ShowItemTextInDropDown, ref cachedItemSizeInDropDown );
 							}
 						}
 					}
@@ -219,7 +219,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( this.cachedItemSizeInPreview.IsEmpty && this.showPreviewInRibbon )
 					{
 						foreach ( GalleryToolItem item in this.Items )
-							this.GetMaxCellSize( item, null, this.owningTool.ShowItemTextInPreview, ref cachedItemSizeInPreview );
+							GetMaxCellSize( item, null, this.owningTool.ShowItemTextInPreview, ref cachedItemSizeInPreview );
 					}
 
 					return this.cachedItemSizeInPreview;
