@@ -167,6 +167,15 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
+		/// Removes the key of a group.
+		/// </summary>
+		public void Remove( string key )
+		{
+			if ( this.groupKeys.Remove( key ) )
+				this.NotifyPropChange( PropertyIds.Groups );
+		}
+
+		/// <summary>
 		/// Removes all the keys.
 		/// </summary>
 		public void Clear()
@@ -208,6 +217,57 @@ namespace Infragistics.Win.UltraWinToolbars
 		public bool ShouldSerialize()
 		{
 			return this.groupKeys.Count > 0 || this.ShouldSerializeTag();
+		}
+
+		// The first group, in the order of the keys, that has items when mustHaveItems is set.
+		internal GalleryToolItemGroup FindFirstGroup( bool mustHaveItems )
+		{
+			return this.FindGroup( 0, 1, mustHaveItems );
+		}
+
+		// The last group, in the order of the keys, that has items when mustHaveItems is set.
+		internal GalleryToolItemGroup FindLastGroup( bool mustHaveItems )
+		{
+			return this.FindGroup( this.Count - 1, -1, mustHaveItems );
+		}
+
+		/// <summary>
+		/// Walks from startIndex in steps of increment and returns the first group that has items
+		/// when mustHaveItems is set; null once the index leaves the groups.
+		/// </summary>
+		internal GalleryToolItemGroup FindGroup( int startIndex, int increment, bool mustHaveItems )
+		{
+			if ( 0 == increment )
+				throw new ArgumentException( "The search will never terminate with a zero increment", "increment" );
+
+			List<GalleryToolItemGroup> groups = this.Groups;
+
+			for ( int index = startIndex; 0 <= index && index < groups.Count; index += increment )
+			{
+				if ( mustHaveItems && 0 == groups[ index ].Items.Count )
+					continue;
+
+				return groups[ index ];
+			}
+
+			return null;
+		}
+
+		// All the keys, also those with no group in the gallery yet.
+		internal string[] GetKeys()
+		{
+			return this.groupKeys.ToArray();
+		}
+
+		// The groups are found from the keys on every read, so once the gallery's groups are
+		// loaded they are reached with nothing to connect, and nothing to let go of when the
+		// filter leaves the gallery.
+		internal void HookupAllSubObjects()
+		{
+		}
+
+		internal void UnhookAllSubObjects()
+		{
 		}
 
 		internal void Initialize( GalleryToolItemGroupFilter owner )
