@@ -1938,8 +1938,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
             if (0 != ((AppearancePropFlags.BackGradientStyle) & requestedProps))
             {
-                // Office 2013 hot-tracking is flat, Office 2010 takes its table's default
-                // gradient, and all other styles use a forward diagonal.
+                // Office 2013 hot-tracking is flat, Office 2010 takes the vertical bump
+                // of its hot-tracked selected items, and all other styles use a forward diagonal.
                 if ( style == UIElementButtonStyle.Office2010RibbonButton )
                 {
                     appearance.BackGradientStyle = GradientStyle.VerticalBump;
