@@ -1037,7 +1037,27 @@ namespace Infragistics.Win.UltraWinGrid
 		DataChanged = 155,
 		Value = 156,
 		Prompt = 157,
-		PromptAppearance = 158
+		PromptAppearance = 158,
+		ActiveAppearance = 159,
+		SelectedAppearance = 160,
+		EditorComponent = 161,
+		IgnoreRowColActivation = 162,
+		CellInsets = 163,
+		LabelInsets = 164,
+		AllowCellSizing = 165,
+		AllowLabelSizing = 166,
+		MinimumCellSize = 167,
+		MinimumLabelSize = 168,
+		PreferredCellSize = 169,
+		PreferredLabelSize = 170,
+		LabelSpan = 171,
+		OriginX = 172,
+		OriginY = 173,
+		SpanX = 174,
+		SpanY = 175,
+		WeightX = 176,
+		WeightY = 177,
+		ParentGroup = 178
 	}
 
 	public enum RefreshRow
@@ -1239,7 +1259,8 @@ namespace Infragistics.Win.UltraWinGrid
 		Group = 0,
 		Band = 1,
 		Row = 2,
-		Col = 3
+		Col = 3,
+		Cell = 4
 	}
 
 	public enum SelectType

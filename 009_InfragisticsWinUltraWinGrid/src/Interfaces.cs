@@ -57,6 +57,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>Returns the strategy for selecting rows.</summary>
 		ISelectionStrategy SelectionStrategyRow { get; }
+
+		/// <summary>Returns the strategy for selecting cells.</summary>
+		ISelectionStrategy SelectionStrategyCell { get; }
 	}
 
 	/// <summary>
