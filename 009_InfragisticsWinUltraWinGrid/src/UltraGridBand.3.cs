@@ -1121,6 +1121,8 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 
+		private UltraGridOverride overrideObj;
+
 		/// <summary>
 		/// Returns an object that is used to do attribute overrides for this band.
 		/// </summary>

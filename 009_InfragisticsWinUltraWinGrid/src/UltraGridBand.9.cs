@@ -511,6 +511,113 @@ namespace Infragistics.Win.UltraWinGrid
 				appearance.MergeData(ref appData, ref flags);
 		}
 
+		#region BL override appearances
+
+		// The band's override comes first, then the layout's override ("BL": band, layout).
+		private void MergeBLOverrideAppearance( ref AppearanceData appData, ref AppearancePropFlags flags,
+			UltraGridOverride.OverrideAppearanceIndex index )
+		{
+			if ( this.HasOverride )
+				this.overrideObj.MergeAppearance( index, ref appData, ref flags );
+
+			if ( 0 != flags && null != this.layout && this.layout.HasOverride )
+				this.layout.Override.MergeAppearance( index, ref appData, ref flags );
+		}
+
+		internal void MergeBLOverrideAppearances( ref AppearanceData appData, ref AppearancePropFlags flags,
+			UltraGridOverride.OverrideAppearanceIndex index )
+		{
+			this.MergeBLOverrideAppearance( ref appData, ref flags, index );
+		}
+
+		internal void MergeBLOverrideAppearances( ref AppearanceData appData, ref AppearancePropFlags flags,
+			UltraGridOverride.OverrideAppearanceIndex index, StyleUtils.Role role, RoleState roleState )
+		{
+			ResolutionOrderInfo resolutionOrder;
+			UIRole uiRole = StyleUtils.GetRole( this, role, out resolutionOrder );
+
+			this.MergeBLOverrideAppearances( ref appData, ref flags, index, uiRole, resolutionOrder, roleState );
+		}
+
+		/// <summary>
+		/// Merges the override appearance at the index, between the style's role appearance
+		/// before and after it as the resolution order says.
+		/// </summary>
+		internal void MergeBLOverrideAppearances( ref AppearanceData appData, ref AppearancePropFlags flags,
+			UltraGridOverride.OverrideAppearanceIndex index, UIRole role, ResolutionOrderInfo resolutionOrder, RoleState roleState )
+		{
+			if ( null != role && resolutionOrder.UseStyleBefore )
+				role.ResolveAppearance( ref appData, ref flags, roleState );
+
+			if ( resolutionOrder.UseControlInfo )
+			{
+				this.MergeBLOverrideAppearance( ref appData, ref flags, index );
+				this.MergeExternalAppearance( ref appData, ref flags, index );
+			}
+
+			if ( null != role && resolutionOrder.UseStyleAfter )
+				role.ResolveAppearance( ref appData, ref flags, roleState );
+		}
+
+		internal void MergeBLOverrideAppearances( ref AppearanceData appData, ref ResolveAppearanceContext context,
+			UltraGridOverride.OverrideAppearanceIndex index, RoleState roleState )
+		{
+			this.MergeBLOverrideAppearances( ref appData, ref context, index, context.Role, roleState );
+		}
+
+		internal void MergeBLOverrideAppearances( ref AppearanceData appData, ref ResolveAppearanceContext context,
+			UltraGridOverride.OverrideAppearanceIndex index, UIRole role, RoleState roleState )
+		{
+			this.MergeBLOverrideAppearances( ref appData, ref context.UnresolvedProps, index, role, context.ResolutionOrder, roleState );
+		}
+
+		/// <summary>
+		/// Returns true when the band's or the layout's override, or the style's role for the
+		/// state, has an appearance at the index.
+		/// </summary>
+		internal bool HasBLOverrideAppearance( UltraGridOverride.OverrideAppearanceIndex index,
+			UIRole role, ResolutionOrderInfo resolutionOrder, RoleState roleState )
+		{
+			if ( resolutionOrder.UseControlInfo )
+			{
+				if ( this.HasOverride && this.overrideObj.HasAppearance( index ) )
+					return true;
+
+				if ( null != this.layout && this.layout.HasOverride && this.layout.Override.HasAppearance( index ) )
+					return true;
+			}
+
+			return null != role && ( resolutionOrder.UseStyleBefore || resolutionOrder.UseStyleAfter )
+				&& role.HasAppearance( roleState );
+		}
+
+		internal int GetBLOverrideAppearanceFontHeight( UltraGridOverride.OverrideAppearanceIndex index,
+			StyleUtils.Role role, RoleState roleState )
+		{
+			return this.GetBLOverrideAppearanceFontHeight( index, true, role, roleState );
+		}
+
+		/// <summary>
+		/// Returns the height of the font the override appearance at the index sets. When it sets
+		/// no font, the layout's font height is returned, or 0 if defaultToLayoutFont is false.
+		/// </summary>
+		internal int GetBLOverrideAppearanceFontHeight( UltraGridOverride.OverrideAppearanceIndex index,
+			bool defaultToLayoutFont, StyleUtils.Role role, RoleState roleState )
+		{
+			AppearancePropFlags fontFlags = AppearancePropFlags.FontData | AppearancePropFlags.FontName | AppearancePropFlags.FontSize;
+			AppearancePropFlags flags = fontFlags;
+			AppearanceData appData = new AppearanceData( );
+
+			this.MergeBLOverrideAppearances( ref appData, ref flags, index, role, roleState );
+
+			if ( flags == fontFlags && ! defaultToLayoutFont )
+				return 0;
+
+			return this.layout.CalculateFontHeight( ref appData );
+		}
+
+		#endregion // BL override appearances
+
         internal int GetNextInternalSummaryFormulaNameIndex()
         {
             int ret = nextInternalFormulaSummaryIndex;
