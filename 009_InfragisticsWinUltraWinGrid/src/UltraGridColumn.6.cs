@@ -51,7 +51,210 @@ namespace Infragistics.Win.UltraWinGrid
 		Size IProvideRowLayoutColumnInfo.PreferredHeaderSize { get { return this.CardLabelSize; } }
 
 		RowLayoutColumnInfo IProvideRowLayoutColumnInfo.RowLayoutColumnInfo { get { return this.RowLayoutColumnInfo; } }
+
+		int IProvideRowLayoutColumnInfo.MinWidth { get { return this.MinWidth; } }
 		#endregion IProvideRowLayoutColumnInfo Members
+
+		#region RowLayoutColumnInfo
+
+		private RowLayoutColumnInfo rowLayoutColumnInfo;
+
+		/// <summary>
+		/// Returns the settings that place the column in its band's row layout.
+		/// </summary>
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Content )]
+		public RowLayoutColumnInfo RowLayoutColumnInfo
+		{
+			get
+			{
+				if ( null == this.rowLayoutColumnInfo )
+				{
+					this.rowLayoutColumnInfo = new RowLayoutColumnInfo( this );
+					this.rowLayoutColumnInfo.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.rowLayoutColumnInfo;
+			}
+		}
+
+		internal bool HasRowLayoutColumnInfo
+		{
+			get { return null != this.rowLayoutColumnInfo; }
+		}
+
+		/// <summary>
+		/// Returns true when the row layout settings differ from their defaults.
+		/// </summary>
+		protected bool ShouldSerializeRowLayoutColumnInfo( )
+		{
+			return null != this.rowLayoutColumnInfo && this.rowLayoutColumnInfo.ShouldSerialize( );
+		}
+
+		/// <summary>
+		/// Puts the row layout settings back to their defaults.
+		/// </summary>
+		public void ResetRowLayoutColumnInfo( )
+		{
+			if ( null != this.rowLayoutColumnInfo )
+				this.rowLayoutColumnInfo.Reset( );
+		}
+
+		/// <summary>
+		/// Returns true when the column takes part in the row layout (it is not hidden).
+		/// </summary>
+		[Browsable( false )]
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		public bool IsVisibleInLayout
+		{
+			get { return ! this.HiddenResolved; }
+		}
+
+		// The cell's least and preferred sizes in the row layout: the row layout settings, else
+		// the column's width and the band's row height.
+		internal Size MinimumSize
+		{
+			get
+			{
+				Size size = this.RowLayoutColumnInfo.MinimumCellSize;
+
+				if ( size.Width <= 0 )
+					size.Width = this.MinWidth;
+
+				if ( size.Height <= 0 )
+					size.Height = null != this.Band ? this.Band.GetMinRowHeight( ) : 0;
+
+				return size;
+			}
+		}
+
+		internal Size PreferredSize
+		{
+			get
+			{
+				Size size = this.RowLayoutColumnInfo.PreferredCellSize;
+
+				if ( size.Width <= 0 )
+					size.Width = this.Width;
+
+				if ( size.Height <= 0 )
+					size.Height = null != this.Band ? this.Band.GetMinRowHeight( ) : 0;
+
+				Size minimumSize = this.MinimumSize;
+				size.Width = Math.Max( size.Width, minimumSize.Width );
+				size.Height = Math.Max( size.Height, minimumSize.Height );
+
+				return size;
+			}
+		}
+
+		#endregion // RowLayoutColumnInfo
+
+		#region ILayoutItem, IGridBagConstraint
+
+		// As a layout item the column stands for its cell: the label's cells are taken off the
+		// column's span when labels share the row layout with the cells.
+
+		bool ILayoutItem.IsVisible
+		{
+			get { return this.IsVisibleInLayout && LabelPosition.LabelOnly != this.RowLayoutColumnInfo.LabelPositionResolved; }
+		}
+
+		Size ILayoutItem.MinimumSize
+		{
+			get { return this.MinimumSize; }
+		}
+
+		Size ILayoutItem.PreferredSize
+		{
+			get { return this.PreferredSize; }
+		}
+
+		private bool AreLabelsWithCells
+		{
+			get { return null != this.Band && ! this.Band.AreColumnHeadersInSeparateLayoutArea; }
+		}
+
+		AnchorType IGridBagConstraint.Anchor
+		{
+			get { return AnchorType.Center; }
+		}
+
+		FillType IGridBagConstraint.Fill
+		{
+			get { return FillType.Both; }
+		}
+
+		Insets IGridBagConstraint.Insets
+		{
+			get { return this.RowLayoutColumnInfo.CellInsets; }
+		}
+
+		int IGridBagConstraint.OriginX
+		{
+			get
+			{
+				RowLayoutColumnInfo info = this.RowLayoutColumnInfo;
+
+				// A label on the left takes the first cells, so the cell starts after them.
+				if ( this.AreLabelsWithCells && LabelPosition.Left == info.LabelPositionResolved )
+					return info.OriginXResolved + info.LabelSpanResolved;
+
+				return info.OriginXResolved;
+			}
+		}
+
+		int IGridBagConstraint.OriginY
+		{
+			get
+			{
+				RowLayoutColumnInfo info = this.RowLayoutColumnInfo;
+
+				if ( this.AreLabelsWithCells && LabelPosition.Top == info.LabelPositionResolved )
+					return info.OriginYResolved + info.LabelSpanResolved;
+
+				return info.OriginYResolved;
+			}
+		}
+
+		int IGridBagConstraint.SpanX
+		{
+			get
+			{
+				RowLayoutColumnInfo info = this.RowLayoutColumnInfo;
+				LabelPosition position = info.LabelPositionResolved;
+
+				if ( this.AreLabelsWithCells && ( LabelPosition.Left == position || LabelPosition.Right == position ) )
+					return Math.Max( 1, info.SpanXResolved - info.LabelSpanResolved );
+
+				return info.SpanXResolved;
+			}
+		}
+
+		int IGridBagConstraint.SpanY
+		{
+			get
+			{
+				RowLayoutColumnInfo info = this.RowLayoutColumnInfo;
+				LabelPosition position = info.LabelPositionResolved;
+
+				if ( this.AreLabelsWithCells && ( LabelPosition.Top == position || LabelPosition.Bottom == position ) )
+					return Math.Max( 1, info.SpanYResolved - info.LabelSpanResolved );
+
+				return info.SpanYResolved;
+			}
+		}
+
+		float IGridBagConstraint.WeightX
+		{
+			get { return this.RowLayoutColumnInfo.WeightX; }
+		}
+
+		float IGridBagConstraint.WeightY
+		{
+			get { return this.RowLayoutColumnInfo.WeightY; }
+		}
+
+		#endregion // ILayoutItem, IGridBagConstraint
 
 		/// <summary>
 		/// Resolved value of the ReserveSortIndicatorSpaceWhenAutoSizing property
