@@ -53,13 +53,13 @@ namespace Infragistics.Win.UltraWinGrid
 	public interface ISelectionStrategyProvider
 	{
 		/// <summary>Returns the strategy for selecting columns.</summary>
-		ISelectionStrategy SelectionStrategyColumn { get; }
+		SelectionStrategyBase SelectionStrategyColumn { get; }
 
 		/// <summary>Returns the strategy for selecting rows.</summary>
-		ISelectionStrategy SelectionStrategyRow { get; }
+		SelectionStrategyBase SelectionStrategyRow { get; }
 
 		/// <summary>Returns the strategy for selecting cells.</summary>
-		ISelectionStrategy SelectionStrategyCell { get; }
+		SelectionStrategyBase SelectionStrategyCell { get; }
 	}
 
 	/// <summary>

@@ -1292,6 +1292,28 @@ namespace Infragistics.Win.UltraWinGrid
             }
         };
 
+        private partial class MergedCellElementToolTipItem
+        {
+            // The merged cell shows the tooltip text of the cell of its first row.
+            ToolTipInfo IToolTipItem.GetToolTipInfo( Point mousePosition, UIElement element, UIElement previousToolTipElement, ToolTipInfo toolTipInfo )
+            {
+                MergedCellUIElement mergedCellElement = element as MergedCellUIElement;
+                if ( null == mergedCellElement && null != element )
+                    mergedCellElement = element.GetAncestor( typeof( MergedCellUIElement ) ) as MergedCellUIElement;
+
+                UltraGridRow row = null != mergedCellElement ? mergedCellElement.Row : null;
+                UltraGridCell cell = null != row ? row.GetCellIfAllocated( mergedCellElement.Column ) : null;
+                string toolTipText = null != cell ? cell.ToolTipTextResolved : null;
+
+                if ( ! string.IsNullOrEmpty( toolTipText ) )
+                    toolTipInfo.ToolTipText = toolTipText;
+
+                toolTipInfo.AutoPopDelay = -1;
+
+                return toolTipInfo;
+            }
+        }
+
         #endregion
     }
 }

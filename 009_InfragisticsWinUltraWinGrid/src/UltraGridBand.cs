@@ -1651,5 +1651,64 @@ namespace Infragistics.Win.UltraWinGrid
                 return this.cachedIsFilterUIEnabled;
             }
         }    
+
+		#region ISelectionStrategyProvider
+
+		private SelectionStrategyBase selectionStrategyRow;
+		private SelectionStrategyBase selectionStrategyColumn;
+		private SelectionStrategyBase selectionStrategyCell;
+
+		/// <summary>
+		/// Returns the strategy for the select type, keeping the cached one while the type and
+		/// the grid stay the same. Without a grid that manages selection there is none.
+		/// </summary>
+		private SelectionStrategyBase GetSelectionStrategy( ref SelectionStrategyBase cached, SelectType selectType )
+		{
+			ISelectionManager manager = null != this.layout ? this.layout.Grid as ISelectionManager : null;
+			if ( null == manager )
+				return null;
+
+			Type strategyType;
+			switch ( selectType )
+			{
+				case SelectType.Single:
+					strategyType = typeof( SelectionStrategySingle );
+					break;
+				case SelectType.SingleAutoDrag:
+					strategyType = typeof( SelectionStrategySingleAutoDrag );
+					break;
+				case SelectType.Extended:
+					strategyType = typeof( SelectionStrategyExtended );
+					break;
+				case SelectType.ExtendedAutoDrag:
+					strategyType = typeof( SelectionStrategyExtendedAutoDrag );
+					break;
+				default:
+					strategyType = typeof( SelectionStrategyNone );
+					break;
+			}
+
+			if ( null == cached || cached.GetType( ) != strategyType || cached.SelectionManager != manager )
+				cached = (SelectionStrategyBase)Activator.CreateInstance( strategyType, manager );
+
+			return cached;
+		}
+
+		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyRow
+		{
+			get { return this.GetSelectionStrategy( ref this.selectionStrategyRow, this.SelectTypeRowResolved ); }
+		}
+
+		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyColumn
+		{
+			get { return this.GetSelectionStrategy( ref this.selectionStrategyColumn, this.SelectTypeColResolved ); }
+		}
+
+		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyCell
+		{
+			get { return this.GetSelectionStrategy( ref this.selectionStrategyCell, this.SelectTypeCellResolved ); }
+		}
+
+		#endregion // ISelectionStrategyProvider
 	}
 }
