@@ -1710,5 +1710,70 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // ISelectionStrategyProvider
+
+		#region SelectType...Resolved, CellClickActionResolved
+
+		// The band's override wins, then the layout's; the grid lets the user select many rows,
+		// cells and columns, and the drop-downs one row.
+		private SelectType GetSelectTypeResolved( SelectType? bandValue, SelectType? layoutValue )
+		{
+			if ( bandValue.HasValue )
+				return bandValue.Value;
+
+			if ( layoutValue.HasValue )
+				return layoutValue.Value;
+
+			return null != this.layout && this.layout.Grid is UltraGrid ? SelectType.Extended : SelectType.Single;
+		}
+
+		internal SelectType SelectTypeRowResolved
+		{
+			get
+			{
+				return this.GetSelectTypeResolved(
+					this.HasOverride && this.overrideObj.ShouldSerializeSelectTypeRow( ) ? this.overrideObj.SelectTypeRow : (SelectType?)null,
+					null != this.layout && this.layout.HasOverride && this.layout.Override.ShouldSerializeSelectTypeRow( ) ? this.layout.Override.SelectTypeRow : (SelectType?)null );
+			}
+		}
+
+		internal SelectType SelectTypeColResolved
+		{
+			get
+			{
+				return this.GetSelectTypeResolved(
+					this.HasOverride && this.overrideObj.ShouldSerializeSelectTypeCol( ) ? this.overrideObj.SelectTypeCol : (SelectType?)null,
+					null != this.layout && this.layout.HasOverride && this.layout.Override.ShouldSerializeSelectTypeCol( ) ? this.layout.Override.SelectTypeCol : (SelectType?)null );
+			}
+		}
+
+		internal SelectType SelectTypeCellResolved
+		{
+			get
+			{
+				return this.GetSelectTypeResolved(
+					this.HasOverride && this.overrideObj.ShouldSerializeSelectTypeCell( ) ? this.overrideObj.SelectTypeCell : (SelectType?)null,
+					null != this.layout && this.layout.HasOverride && this.layout.Override.ShouldSerializeSelectTypeCell( ) ? this.layout.Override.SelectTypeCell : (SelectType?)null );
+			}
+		}
+
+		/// <summary>
+		/// Returns what a click on a cell does: the band's override, else the layout's; by default
+		/// the grid edits the cell and the drop-downs select the row.
+		/// </summary>
+		internal CellClickAction CellClickActionResolved
+		{
+			get
+			{
+				if ( this.HasOverride && this.overrideObj.ShouldSerializeCellClickAction( ) )
+					return this.overrideObj.CellClickAction;
+
+				if ( null != this.layout && this.layout.HasOverride && this.layout.Override.ShouldSerializeCellClickAction( ) )
+					return this.layout.Override.CellClickAction;
+
+				return null != this.layout && this.layout.Grid is UltraGrid ? CellClickAction.Edit : CellClickAction.RowSelect;
+			}
+		}
+
+		#endregion // SelectType...Resolved, CellClickActionResolved
 	}
 }
