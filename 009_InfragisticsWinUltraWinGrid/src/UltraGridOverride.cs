@@ -241,29 +241,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Constructor
 
-		#region Layout
-
-		internal UltraGridLayout Layout
-		{
-			get { return this.layout; }
-		}
-
-		internal void InitLayout( UltraGridLayout layout )
-		{
-			this.layout = layout;
-
-			if ( null != this.appearanceHolders && null != layout )
-			{
-				foreach ( AppearanceHolder holder in this.appearanceHolders )
-				{
-					if ( null != holder )
-						holder.Collection = layout.Appearances;
-				}
-			}
-		}
-
-		#endregion // Layout
-
 		#region Settings
 
 		/// <summary>
@@ -4248,27 +4225,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.ActiveCardCaption, value ); }
 		}
 
-		internal bool HasActiveCardCaptionAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.ActiveCardCaption ); }
-		}
-
-		/// <summary>
-		/// Returns true when the ActiveCardCaptionAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeActiveCardCaptionAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.ActiveCardCaption );
-		}
-
-		/// <summary>
-		/// Resets the ActiveCardCaptionAppearance.
-		/// </summary>
-		public void ResetActiveCardCaptionAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.ActiveCardCaption );
-		}
-
 		/// <summary>
 		/// Returns or sets the ActiveCellAppearance.
 		/// </summary>
@@ -4276,27 +4232,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.ActiveCell ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.ActiveCell, value ); }
-		}
-
-		internal bool HasActiveCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.ActiveCell ); }
-		}
-
-		/// <summary>
-		/// Returns true when the ActiveCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeActiveCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.ActiveCell );
-		}
-
-		/// <summary>
-		/// Resets the ActiveCellAppearance.
-		/// </summary>
-		public void ResetActiveCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.ActiveCell );
 		}
 
 		/// <summary>
@@ -4308,27 +4243,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.ActiveCellColumnHeaderAppearance, value ); }
 		}
 
-		internal bool HasActiveCellColumnHeaderAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.ActiveCellColumnHeaderAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the ActiveCellColumnHeaderAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeActiveCellColumnHeaderAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.ActiveCellColumnHeaderAppearance );
-		}
-
-		/// <summary>
-		/// Resets the ActiveCellColumnHeaderAppearance.
-		/// </summary>
-		public void ResetActiveCellColumnHeaderAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.ActiveCellColumnHeaderAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the ActiveRowAppearance.
 		/// </summary>
@@ -4336,27 +4250,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.ActiveRow ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.ActiveRow, value ); }
-		}
-
-		internal bool HasActiveRowAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.ActiveRow ); }
-		}
-
-		/// <summary>
-		/// Returns true when the ActiveRowAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeActiveRowAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.ActiveRow );
-		}
-
-		/// <summary>
-		/// Resets the ActiveRowAppearance.
-		/// </summary>
-		public void ResetActiveRowAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.ActiveRow );
 		}
 
 		/// <summary>
@@ -4368,27 +4261,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.AddRowAppearance, value ); }
 		}
 
-		internal bool HasAddRowAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.AddRowAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the AddRowAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeAddRowAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.AddRowAppearance );
-		}
-
-		/// <summary>
-		/// Resets the AddRowAppearance.
-		/// </summary>
-		public void ResetAddRowAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.AddRowAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the AddRowCellAppearance.
 		/// </summary>
@@ -4396,27 +4268,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.AddRowCellAppearance ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.AddRowCellAppearance, value ); }
-		}
-
-		internal bool HasAddRowCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.AddRowCellAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the AddRowCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeAddRowCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.AddRowCellAppearance );
-		}
-
-		/// <summary>
-		/// Resets the AddRowCellAppearance.
-		/// </summary>
-		public void ResetAddRowCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.AddRowCellAppearance );
 		}
 
 		/// <summary>
@@ -4428,27 +4279,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.CardArea, value ); }
 		}
 
-		internal bool HasCardAreaAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.CardArea ); }
-		}
-
-		/// <summary>
-		/// Returns true when the CardAreaAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeCardAreaAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.CardArea );
-		}
-
-		/// <summary>
-		/// Resets the CardAreaAppearance.
-		/// </summary>
-		public void ResetCardAreaAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.CardArea );
-		}
-
 		/// <summary>
 		/// Returns or sets the CardCaptionAppearance.
 		/// </summary>
@@ -4456,27 +4286,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.CardCaption ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.CardCaption, value ); }
-		}
-
-		internal bool HasCardCaptionAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.CardCaption ); }
-		}
-
-		/// <summary>
-		/// Returns true when the CardCaptionAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeCardCaptionAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.CardCaption );
-		}
-
-		/// <summary>
-		/// Resets the CardCaptionAppearance.
-		/// </summary>
-		public void ResetCardCaptionAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.CardCaption );
 		}
 
 		/// <summary>
@@ -4488,27 +4297,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.Cell, value ); }
 		}
 
-		internal bool HasCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.Cell ); }
-		}
-
-		/// <summary>
-		/// Returns true when the CellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.Cell );
-		}
-
-		/// <summary>
-		/// Resets the CellAppearance.
-		/// </summary>
-		public void ResetCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.Cell );
-		}
-
 		/// <summary>
 		/// Returns or sets the CellButtonAppearance.
 		/// </summary>
@@ -4516,27 +4304,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.CellButton ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.CellButton, value ); }
-		}
-
-		internal bool HasCellButtonAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.CellButton ); }
-		}
-
-		/// <summary>
-		/// Returns true when the CellButtonAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeCellButtonAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.CellButton );
-		}
-
-		/// <summary>
-		/// Resets the CellButtonAppearance.
-		/// </summary>
-		public void ResetCellButtonAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.CellButton );
 		}
 
 		/// <summary>
@@ -4548,27 +4315,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.ChildBandExpansionIndicatorHeaderAppearance, value ); }
 		}
 
-		internal bool HasChildBandExpansionIndicatorHeaderAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.ChildBandExpansionIndicatorHeaderAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the ChildBandExpansionIndicatorHeaderAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeChildBandExpansionIndicatorHeaderAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.ChildBandExpansionIndicatorHeaderAppearance );
-		}
-
-		/// <summary>
-		/// Resets the ChildBandExpansionIndicatorHeaderAppearance.
-		/// </summary>
-		public void ResetChildBandExpansionIndicatorHeaderAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.ChildBandExpansionIndicatorHeaderAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the DataErrorCellAppearance.
 		/// </summary>
@@ -4576,27 +4322,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.DataErrorCellAppearance ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.DataErrorCellAppearance, value ); }
-		}
-
-		internal bool HasDataErrorCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.DataErrorCellAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the DataErrorCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeDataErrorCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.DataErrorCellAppearance );
-		}
-
-		/// <summary>
-		/// Resets the DataErrorCellAppearance.
-		/// </summary>
-		public void ResetDataErrorCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.DataErrorCellAppearance );
 		}
 
 		/// <summary>
@@ -4608,27 +4333,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.DataErrorRowAppearance, value ); }
 		}
 
-		internal bool HasDataErrorRowAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.DataErrorRowAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the DataErrorRowAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeDataErrorRowAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.DataErrorRowAppearance );
-		}
-
-		/// <summary>
-		/// Resets the DataErrorRowAppearance.
-		/// </summary>
-		public void ResetDataErrorRowAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.DataErrorRowAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the EditCellAppearance.
 		/// </summary>
@@ -4636,27 +4340,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.EditCell ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.EditCell, value ); }
-		}
-
-		internal bool HasEditCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.EditCell ); }
-		}
-
-		/// <summary>
-		/// Returns true when the EditCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeEditCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.EditCell );
-		}
-
-		/// <summary>
-		/// Resets the EditCellAppearance.
-		/// </summary>
-		public void ResetEditCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.EditCell );
 		}
 
 		/// <summary>
@@ -4668,27 +4351,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.FilterCellAppearance, value ); }
 		}
 
-		internal bool HasFilterCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.FilterCellAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the FilterCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeFilterCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.FilterCellAppearance );
-		}
-
-		/// <summary>
-		/// Resets the FilterCellAppearance.
-		/// </summary>
-		public void ResetFilterCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.FilterCellAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the FilterCellAppearanceActive.
 		/// </summary>
@@ -4696,27 +4358,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.FilterCellAppearanceActive ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.FilterCellAppearanceActive, value ); }
-		}
-
-		internal bool HasFilterCellAppearanceActive
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.FilterCellAppearanceActive ); }
-		}
-
-		/// <summary>
-		/// Returns true when the FilterCellAppearanceActive is set.
-		/// </summary>
-		protected bool ShouldSerializeFilterCellAppearanceActive( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.FilterCellAppearanceActive );
-		}
-
-		/// <summary>
-		/// Resets the FilterCellAppearanceActive.
-		/// </summary>
-		public void ResetFilterCellAppearanceActive( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.FilterCellAppearanceActive );
 		}
 
 		/// <summary>
@@ -4728,27 +4369,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.FilterClearButtonAppearance, value ); }
 		}
 
-		internal bool HasFilterClearButtonAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.FilterClearButtonAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the FilterClearButtonAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeFilterClearButtonAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.FilterClearButtonAppearance );
-		}
-
-		/// <summary>
-		/// Resets the FilterClearButtonAppearance.
-		/// </summary>
-		public void ResetFilterClearButtonAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.FilterClearButtonAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the FilterOperatorAppearance.
 		/// </summary>
@@ -4756,27 +4376,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.FilterOperatorAppearance ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.FilterOperatorAppearance, value ); }
-		}
-
-		internal bool HasFilterOperatorAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.FilterOperatorAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the FilterOperatorAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeFilterOperatorAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.FilterOperatorAppearance );
-		}
-
-		/// <summary>
-		/// Resets the FilterOperatorAppearance.
-		/// </summary>
-		public void ResetFilterOperatorAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.FilterOperatorAppearance );
 		}
 
 		/// <summary>
@@ -4788,27 +4387,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.FilterRowAppearance, value ); }
 		}
 
-		internal bool HasFilterRowAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.FilterRowAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the FilterRowAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeFilterRowAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.FilterRowAppearance );
-		}
-
-		/// <summary>
-		/// Resets the FilterRowAppearance.
-		/// </summary>
-		public void ResetFilterRowAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.FilterRowAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the FilterRowAppearanceActive.
 		/// </summary>
@@ -4816,27 +4394,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.FilterRowAppearanceActive ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.FilterRowAppearanceActive, value ); }
-		}
-
-		internal bool HasFilterRowAppearanceActive
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.FilterRowAppearanceActive ); }
-		}
-
-		/// <summary>
-		/// Returns true when the FilterRowAppearanceActive is set.
-		/// </summary>
-		protected bool ShouldSerializeFilterRowAppearanceActive( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.FilterRowAppearanceActive );
-		}
-
-		/// <summary>
-		/// Resets the FilterRowAppearanceActive.
-		/// </summary>
-		public void ResetFilterRowAppearanceActive( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.FilterRowAppearanceActive );
 		}
 
 		/// <summary>
@@ -4848,27 +4405,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.FilteredInCellAppearance, value ); }
 		}
 
-		internal bool HasFilteredInCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.FilteredInCellAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the FilteredInCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeFilteredInCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.FilteredInCellAppearance );
-		}
-
-		/// <summary>
-		/// Resets the FilteredInCellAppearance.
-		/// </summary>
-		public void ResetFilteredInCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.FilteredInCellAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the FilteredInRowAppearance.
 		/// </summary>
@@ -4876,27 +4412,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.FilteredInRowAppearance ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.FilteredInRowAppearance, value ); }
-		}
-
-		internal bool HasFilteredInRowAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.FilteredInRowAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the FilteredInRowAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeFilteredInRowAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.FilteredInRowAppearance );
-		}
-
-		/// <summary>
-		/// Resets the FilteredInRowAppearance.
-		/// </summary>
-		public void ResetFilteredInRowAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.FilteredInRowAppearance );
 		}
 
 		/// <summary>
@@ -4908,27 +4423,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.FilteredOutCellAppearance, value ); }
 		}
 
-		internal bool HasFilteredOutCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.FilteredOutCellAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the FilteredOutCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeFilteredOutCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.FilteredOutCellAppearance );
-		}
-
-		/// <summary>
-		/// Resets the FilteredOutCellAppearance.
-		/// </summary>
-		public void ResetFilteredOutCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.FilteredOutCellAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the FilteredOutRowAppearance.
 		/// </summary>
@@ -4936,27 +4430,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.FilteredOutRowAppearance ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.FilteredOutRowAppearance, value ); }
-		}
-
-		internal bool HasFilteredOutRowAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.FilteredOutRowAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the FilteredOutRowAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeFilteredOutRowAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.FilteredOutRowAppearance );
-		}
-
-		/// <summary>
-		/// Resets the FilteredOutRowAppearance.
-		/// </summary>
-		public void ResetFilteredOutRowAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.FilteredOutRowAppearance );
 		}
 
 		/// <summary>
@@ -4968,27 +4441,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.FixedRowAppearance, value ); }
 		}
 
-		internal bool HasFixedRowAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.FixedRowAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the FixedRowAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeFixedRowAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.FixedRowAppearance );
-		}
-
-		/// <summary>
-		/// Resets the FixedRowAppearance.
-		/// </summary>
-		public void ResetFixedRowAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.FixedRowAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the FixedRowCellAppearance.
 		/// </summary>
@@ -4996,27 +4448,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.FixedRowCellAppearance ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.FixedRowCellAppearance, value ); }
-		}
-
-		internal bool HasFixedRowCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.FixedRowCellAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the FixedRowCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeFixedRowCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.FixedRowCellAppearance );
-		}
-
-		/// <summary>
-		/// Resets the FixedRowCellAppearance.
-		/// </summary>
-		public void ResetFixedRowCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.FixedRowCellAppearance );
 		}
 
 		/// <summary>
@@ -5028,27 +4459,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.GroupByRow, value ); }
 		}
 
-		internal bool HasGroupByRowAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.GroupByRow ); }
-		}
-
-		/// <summary>
-		/// Returns true when the GroupByRowAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeGroupByRowAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.GroupByRow );
-		}
-
-		/// <summary>
-		/// Resets the GroupByRowAppearance.
-		/// </summary>
-		public void ResetGroupByRowAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.GroupByRow );
-		}
-
 		/// <summary>
 		/// Returns or sets the HeaderAppearance.
 		/// </summary>
@@ -5056,27 +4466,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.Header ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.Header, value ); }
-		}
-
-		internal bool HasHeaderAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.Header ); }
-		}
-
-		/// <summary>
-		/// Returns true when the HeaderAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeHeaderAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.Header );
-		}
-
-		/// <summary>
-		/// Resets the HeaderAppearance.
-		/// </summary>
-		public void ResetHeaderAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.Header );
 		}
 
 		/// <summary>
@@ -5088,27 +4477,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.HotTrackCellAppearance, value ); }
 		}
 
-		internal bool HasHotTrackCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.HotTrackCellAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the HotTrackCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeHotTrackCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.HotTrackCellAppearance );
-		}
-
-		/// <summary>
-		/// Resets the HotTrackCellAppearance.
-		/// </summary>
-		public void ResetHotTrackCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.HotTrackCellAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the HotTrackHeaderAppearance.
 		/// </summary>
@@ -5116,27 +4484,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.HotTrackHeaderAppearance ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.HotTrackHeaderAppearance, value ); }
-		}
-
-		internal bool HasHotTrackHeaderAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.HotTrackHeaderAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the HotTrackHeaderAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeHotTrackHeaderAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.HotTrackHeaderAppearance );
-		}
-
-		/// <summary>
-		/// Resets the HotTrackHeaderAppearance.
-		/// </summary>
-		public void ResetHotTrackHeaderAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.HotTrackHeaderAppearance );
 		}
 
 		/// <summary>
@@ -5148,27 +4495,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.HotTrackRowAppearance, value ); }
 		}
 
-		internal bool HasHotTrackRowAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.HotTrackRowAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the HotTrackRowAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeHotTrackRowAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.HotTrackRowAppearance );
-		}
-
-		/// <summary>
-		/// Resets the HotTrackRowAppearance.
-		/// </summary>
-		public void ResetHotTrackRowAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.HotTrackRowAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the HotTrackRowCellAppearance.
 		/// </summary>
@@ -5176,27 +4502,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.HotTrackRowCellAppearance ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.HotTrackRowCellAppearance, value ); }
-		}
-
-		internal bool HasHotTrackRowCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.HotTrackRowCellAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the HotTrackRowCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeHotTrackRowCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.HotTrackRowCellAppearance );
-		}
-
-		/// <summary>
-		/// Resets the HotTrackRowCellAppearance.
-		/// </summary>
-		public void ResetHotTrackRowCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.HotTrackRowCellAppearance );
 		}
 
 		/// <summary>
@@ -5208,27 +4513,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.MergedCellAppearance, value ); }
 		}
 
-		internal bool HasMergedCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.MergedCellAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the MergedCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeMergedCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.MergedCellAppearance );
-		}
-
-		/// <summary>
-		/// Resets the MergedCellAppearance.
-		/// </summary>
-		public void ResetMergedCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.MergedCellAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the ReadOnlyCellAppearance.
 		/// </summary>
@@ -5238,27 +4522,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.ReadOnlyCellAppearance, value ); }
 		}
 
-		internal bool HasReadOnlyCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.ReadOnlyCellAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the ReadOnlyCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeReadOnlyCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.ReadOnlyCellAppearance );
-		}
-
-		/// <summary>
-		/// Resets the ReadOnlyCellAppearance.
-		/// </summary>
-		public void ResetReadOnlyCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.ReadOnlyCellAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the RowAppearance.
 		/// </summary>
@@ -5266,27 +4529,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.Row ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.Row, value ); }
-		}
-
-		internal bool HasRowAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.Row ); }
-		}
-
-		/// <summary>
-		/// Returns true when the RowAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeRowAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.Row );
-		}
-
-		/// <summary>
-		/// Resets the RowAppearance.
-		/// </summary>
-		public void ResetRowAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.Row );
 		}
 
 		/// <summary>
@@ -5304,49 +4546,12 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Returns true when the RowAlternateAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeRowAlternateAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.RowAlternate );
-		}
-
-		/// <summary>
-		/// Resets the RowAlternateAppearance.
-		/// </summary>
-		public void ResetRowAlternateAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.RowAlternate );
-		}
-
-		/// <summary>
 		/// Returns or sets the RowSelectorAppearance.
 		/// </summary>
 		public AppearanceBase RowSelectorAppearance
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.RowSelector ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.RowSelector, value ); }
-		}
-
-		internal bool HasRowSelectorAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.RowSelector ); }
-		}
-
-		/// <summary>
-		/// Returns true when the RowSelectorAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeRowSelectorAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.RowSelector );
-		}
-
-		/// <summary>
-		/// Resets the RowSelectorAppearance.
-		/// </summary>
-		public void ResetRowSelectorAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.RowSelector );
 		}
 
 		/// <summary>
@@ -5358,27 +4563,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.RowSelectorHeaderAppearance, value ); }
 		}
 
-		internal bool HasRowSelectorHeaderAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.RowSelectorHeaderAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the RowSelectorHeaderAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeRowSelectorHeaderAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.RowSelectorHeaderAppearance );
-		}
-
-		/// <summary>
-		/// Resets the RowSelectorHeaderAppearance.
-		/// </summary>
-		public void ResetRowSelectorHeaderAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.RowSelectorHeaderAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the SelectedCardCaptionAppearance.
 		/// </summary>
@@ -5388,27 +4572,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.SelectedCardCaption, value ); }
 		}
 
-		internal bool HasSelectedCardCaptionAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.SelectedCardCaption ); }
-		}
-
-		/// <summary>
-		/// Returns true when the SelectedCardCaptionAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeSelectedCardCaptionAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.SelectedCardCaption );
-		}
-
-		/// <summary>
-		/// Resets the SelectedCardCaptionAppearance.
-		/// </summary>
-		public void ResetSelectedCardCaptionAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.SelectedCardCaption );
-		}
-
 		/// <summary>
 		/// Returns or sets the SelectedCellAppearance.
 		/// </summary>
@@ -5416,27 +4579,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.SelectedCell ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.SelectedCell, value ); }
-		}
-
-		internal bool HasSelectedCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.SelectedCell ); }
-		}
-
-		/// <summary>
-		/// Returns true when the SelectedCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeSelectedCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.SelectedCell );
-		}
-
-		/// <summary>
-		/// Resets the SelectedCellAppearance.
-		/// </summary>
-		public void ResetSelectedCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.SelectedCell );
 		}
 
 		/// <summary>
@@ -5454,49 +4596,12 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Returns true when the SelectedRowAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeSelectedRowAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.SelectedRow );
-		}
-
-		/// <summary>
-		/// Resets the SelectedRowAppearance.
-		/// </summary>
-		public void ResetSelectedRowAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.SelectedRow );
-		}
-
-		/// <summary>
 		/// Returns or sets the SpecialRowSeparatorAppearance.
 		/// </summary>
 		public AppearanceBase SpecialRowSeparatorAppearance
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.SpecialRowSeparatorAppearance ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.SpecialRowSeparatorAppearance, value ); }
-		}
-
-		internal bool HasSpecialRowSeparatorAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.SpecialRowSeparatorAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the SpecialRowSeparatorAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeSpecialRowSeparatorAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.SpecialRowSeparatorAppearance );
-		}
-
-		/// <summary>
-		/// Resets the SpecialRowSeparatorAppearance.
-		/// </summary>
-		public void ResetSpecialRowSeparatorAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.SpecialRowSeparatorAppearance );
 		}
 
 		/// <summary>
@@ -5508,27 +4613,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.SetAppearance( OverrideAppearanceIndex.TemplateAddRowAppearance, value ); }
 		}
 
-		internal bool HasTemplateAddRowAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.TemplateAddRowAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the TemplateAddRowAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeTemplateAddRowAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.TemplateAddRowAppearance );
-		}
-
-		/// <summary>
-		/// Resets the TemplateAddRowAppearance.
-		/// </summary>
-		public void ResetTemplateAddRowAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.TemplateAddRowAppearance );
-		}
-
 		/// <summary>
 		/// Returns or sets the TemplateAddRowCellAppearance.
 		/// </summary>
@@ -5536,27 +4620,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get { return this.GetAppearance( OverrideAppearanceIndex.TemplateAddRowCellAppearance ); }
 			set { this.SetAppearance( OverrideAppearanceIndex.TemplateAddRowCellAppearance, value ); }
-		}
-
-		internal bool HasTemplateAddRowCellAppearance
-		{
-			get { return this.HasAppearance( OverrideAppearanceIndex.TemplateAddRowCellAppearance ); }
-		}
-
-		/// <summary>
-		/// Returns true when the TemplateAddRowCellAppearance is set.
-		/// </summary>
-		protected bool ShouldSerializeTemplateAddRowCellAppearance( )
-		{
-			return this.ShouldSerializeAppearance( OverrideAppearanceIndex.TemplateAddRowCellAppearance );
-		}
-
-		/// <summary>
-		/// Resets the TemplateAddRowCellAppearance.
-		/// </summary>
-		public void ResetTemplateAddRowCellAppearance( )
-		{
-			this.ResetAppearance( OverrideAppearanceIndex.TemplateAddRowCellAppearance );
 		}
 
 		#endregion // Appearances
