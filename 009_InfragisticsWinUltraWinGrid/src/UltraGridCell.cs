@@ -199,15 +199,20 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Writes the value: a bound cell through the row into its list object, an unbound cell into
+		/// Writes the value: a bound cell (or a filter cell) through the row, an unbound cell into
 		/// its own store. Returns false when the value was not taken.
 		/// </summary>
 		internal bool SetValueInternal( object value, bool suppressErrorMessagePrompt, bool throwExceptionOnError,
 			bool isMultiCellOperation, bool fireDataChanged )
 		{
-			if ( this.column.IsBound )
+			// A filter row keeps its operands itself, whatever the column is bound to.
+			if ( this.column.IsBound || this.IsFilterRowCell )
 			{
-				if ( ! this.Row.SetCellValue( this.column, value, suppressErrorMessagePrompt, throwExceptionOnError, fireDataChanged ) )
+				bool success = fireDataChanged
+					? this.Row.SetCellValue( this.column, value, suppressErrorMessagePrompt, throwExceptionOnError )
+					: this.Row.SetCellValue( this.column, value, suppressErrorMessagePrompt, throwExceptionOnError, false );
+
+				if ( ! success )
 					return false;
 			}
 			else
