@@ -261,16 +261,11 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Returns the value a multi-cell operation (clear, cut) writes into the cell: null for
-		/// reference types, and DBNull for value types a data source keeps.
+		/// Returns the value a multi-cell operation (clear, cut) writes into the cell: DBNull for a
+		/// bound cell, which its data source keeps, and null for an unbound one.
 		/// </summary>
 		internal object GetNullValueForMultiCellOperation( )
 		{
-			Type dataType = this.column.DataType;
-
-			if ( this.column.IsBound && null != dataType && dataType.IsValueType )
-				return DBNull.Value;
-
 			return this.column.IsBound ? (object)DBNull.Value : null;
 		}
 
