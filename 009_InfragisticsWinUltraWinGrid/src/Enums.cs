@@ -1037,7 +1037,117 @@ namespace Infragistics.Win.UltraWinGrid
 		DataChanged = 155,
 		Value = 156,
 		Prompt = 157,
-		PromptAppearance = 158
+		PromptAppearance = 158,
+		ActiveAppearance = 159,
+		SelectedAppearance = 160,
+		EditorComponent = 161,
+		IgnoreRowColActivation = 162,
+		CellInsets = 163,
+		LabelInsets = 164,
+		AllowCellSizing = 165,
+		AllowLabelSizing = 166,
+		MinimumCellSize = 167,
+		MinimumLabelSize = 168,
+		PreferredCellSize = 169,
+		PreferredLabelSize = 170,
+		LabelSpan = 171,
+		OriginX = 172,
+		OriginY = 173,
+		SpanX = 174,
+		SpanY = 175,
+		WeightX = 176,
+		WeightY = 177,
+		ParentGroup = 178,
+		ActiveCellBorderThickness = 179,
+		AddRowEditNotificationInterface = 180,
+		AllowAddNew = 181,
+		AllowColMoving = 182,
+		AllowColSizing = 183,
+		AllowColSwapping = 184,
+		AllowDelete = 185,
+		AllowEditingBandHeaders = 186,
+		AllowEditingColumnHeaders = 187,
+		AllowEditingGroupHeaders = 188,
+		AllowMultiCellOperations = 189,
+		AllowRowLayoutCellSizing = 190,
+		AllowRowLayoutCellSpanSizing = 191,
+		AllowRowLayoutColMoving = 192,
+		AllowRowLayoutLabelSizing = 193,
+		AllowRowLayoutLabelSpanSizing = 194,
+		AllowUpdate = 195,
+		AutoResizeColumnWidthOptions = 196,
+		BorderStyleCell = 197,
+		BorderStyleEmptyMessageRow = 198,
+		BorderStyleFilterCell = 199,
+		BorderStyleFilterOperator = 200,
+		BorderStyleFilterRow = 201,
+		BorderStyleRow = 202,
+		BorderStyleSpecialRowSeparator = 203,
+		BorderStyleTemplateAddRow = 204,
+		CellClickAction = 205,
+		ColumnHeaderTextOrientation = 206,
+		ColumnSizingArea = 207,
+		DragDropIndicatorSettings = 208,
+		FilterClearButtonLocation = 209,
+		FilterIgnoreDiacritics = 210,
+		FilterRowPrompt = 211,
+		FilterRowSpacingAfter = 212,
+		FilterRowSpacingBefore = 213,
+		FilterUIProvider = 214,
+		FilterUIType = 215,
+		FixedCellSeparatorColor = 216,
+		FixedRowIndicator = 217,
+		FixedRowSortOrder = 218,
+		FixedRowStyle = 219,
+		FixedRowsLimit = 220,
+		FixHeadersOnRight = 221,
+		FormulaRowIndexSource = 222,
+		GroupByRowDescriptionMask = 223,
+		GroupByRowExpansionStyle = 224,
+		GroupByRowInitialExpansionState = 225,
+		GroupBySummaryDisplayStyle = 226,
+		GroupHeaderTextOrientation = 227,
+		HeaderClickAction = 228,
+		HeaderPlacement = 229,
+		HeaderStyle = 230,
+		InitialSortDirection = 231,
+		MinRowHeight = 232,
+		MultiCellSelectionMode = 233,
+		NoRowsInDataSourceMessageEnabled = 234,
+		NoRowsInDataSourceMessageText = 235,
+		NoVisibleRowsMessageEnabled = 236,
+		NoVisibleRowsMessageText = 237,
+		ReserveSortIndicatorSpaceWhenAutoSizing = 238,
+		RowEditTemplateRowSelectorImage = 239,
+		RowEditTemplateUIType = 240,
+		RowFilterAction = 241,
+		RowFilterMode = 242,
+		RowLayoutCellNavigationVertical = 243,
+		RowSelectorNumberStyle = 244,
+		RowSelectors = 245,
+		RowSelectorStyle = 246,
+		RowSelectorWidth = 247,
+		RowSizing = 248,
+		RowSizingArea = 249,
+		RowSpacingAfter = 250,
+		RowSpacingBefore = 251,
+		SelectTypeCell = 252,
+		SelectTypeCol = 253,
+		SelectTypeGroupByRow = 254,
+		SelectTypeRow = 255,
+		SequenceEmptyMessageRow = 256,
+		SequenceFilterRow = 257,
+		SequenceFixedAddRow = 258,
+		SequenceSummaryRow = 259,
+		SpecialRowSeparator = 260,
+		SpecialRowSeparatorHeight = 261,
+		SummaryFooterCaptionVisible = 262,
+		SupportDataErrorInfo = 263,
+		TemplateAddRowPrompt = 264,
+		TemplateAddRowSpacingAfter = 265,
+		TemplateAddRowSpacingBefore = 266,
+		UseExternalSummaryCalculator = 267,
+		WrapHeaderText = 268
 	}
 
 	public enum RefreshRow
@@ -1234,12 +1344,28 @@ namespace Infragistics.Win.UltraWinGrid
 		Hidden = 2
 	}
 
+	/// <summary>
+	/// The direction a column is sorted in when it is first sorted.
+	/// </summary>
+	public enum SortDirection
+	{
+		/// <summary>Not set: the next level's setting is used.</summary>
+		Default = 0,
+		/// <summary>Not set (the same as Default).</summary>
+		NotSet = Default,
+		/// <summary>Ascending.</summary>
+		Ascending = 1,
+		/// <summary>Descending.</summary>
+		Descending = 2
+	}
+
 	public enum SelectChange
 	{
 		Group = 0,
 		Band = 1,
 		Row = 2,
-		Col = 3
+		Col = 3,
+		Cell = 4
 	}
 
 	public enum SelectType

@@ -1651,5 +1651,129 @@ namespace Infragistics.Win.UltraWinGrid
                 return this.cachedIsFilterUIEnabled;
             }
         }    
+
+		#region ISelectionStrategyProvider
+
+		private SelectionStrategyBase selectionStrategyRow;
+		private SelectionStrategyBase selectionStrategyColumn;
+		private SelectionStrategyBase selectionStrategyCell;
+
+		/// <summary>
+		/// Returns the strategy for the select type, keeping the cached one while the type and
+		/// the grid stay the same. Without a grid that manages selection there is none.
+		/// </summary>
+		private SelectionStrategyBase GetSelectionStrategy( ref SelectionStrategyBase cached, SelectType selectType )
+		{
+			ISelectionManager manager = null != this.layout ? this.layout.Grid as ISelectionManager : null;
+			if ( null == manager )
+				return null;
+
+			Type strategyType;
+			switch ( selectType )
+			{
+				case SelectType.Single:
+					strategyType = typeof( SelectionStrategySingle );
+					break;
+				case SelectType.SingleAutoDrag:
+					strategyType = typeof( SelectionStrategySingleAutoDrag );
+					break;
+				case SelectType.Extended:
+					strategyType = typeof( SelectionStrategyExtended );
+					break;
+				case SelectType.ExtendedAutoDrag:
+					strategyType = typeof( SelectionStrategyExtendedAutoDrag );
+					break;
+				default:
+					strategyType = typeof( SelectionStrategyNone );
+					break;
+			}
+
+			if ( null == cached || cached.GetType( ) != strategyType || cached.SelectionManager != manager )
+				cached = (SelectionStrategyBase)Activator.CreateInstance( strategyType, manager );
+
+			return cached;
+		}
+
+		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyRow
+		{
+			get { return this.GetSelectionStrategy( ref this.selectionStrategyRow, this.SelectTypeRowResolved ); }
+		}
+
+		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyColumn
+		{
+			get { return this.GetSelectionStrategy( ref this.selectionStrategyColumn, this.SelectTypeColResolved ); }
+		}
+
+		SelectionStrategyBase ISelectionStrategyProvider.SelectionStrategyCell
+		{
+			get { return this.GetSelectionStrategy( ref this.selectionStrategyCell, this.SelectTypeCellResolved ); }
+		}
+
+		#endregion // ISelectionStrategyProvider
+
+		#region SelectType...Resolved, CellClickActionResolved
+
+		// The band's override wins, then the layout's; the grid lets the user select many rows,
+		// cells and columns, and the drop-downs one row.
+		private SelectType GetSelectTypeResolved( SelectType? bandValue, SelectType? layoutValue )
+		{
+			if ( bandValue.HasValue )
+				return bandValue.Value;
+
+			if ( layoutValue.HasValue )
+				return layoutValue.Value;
+
+			return null != this.layout && this.layout.Grid is UltraGrid ? SelectType.Extended : SelectType.Single;
+		}
+
+		internal SelectType SelectTypeRowResolved
+		{
+			get
+			{
+				return this.GetSelectTypeResolved(
+					this.HasOverride && this.overrideObj.ShouldSerializeSelectTypeRow( ) ? this.overrideObj.SelectTypeRow : (SelectType?)null,
+					null != this.layout && this.layout.HasOverride && this.layout.Override.ShouldSerializeSelectTypeRow( ) ? this.layout.Override.SelectTypeRow : (SelectType?)null );
+			}
+		}
+
+		internal SelectType SelectTypeColResolved
+		{
+			get
+			{
+				return this.GetSelectTypeResolved(
+					this.HasOverride && this.overrideObj.ShouldSerializeSelectTypeCol( ) ? this.overrideObj.SelectTypeCol : (SelectType?)null,
+					null != this.layout && this.layout.HasOverride && this.layout.Override.ShouldSerializeSelectTypeCol( ) ? this.layout.Override.SelectTypeCol : (SelectType?)null );
+			}
+		}
+
+		internal SelectType SelectTypeCellResolved
+		{
+			get
+			{
+				return this.GetSelectTypeResolved(
+					this.HasOverride && this.overrideObj.ShouldSerializeSelectTypeCell( ) ? this.overrideObj.SelectTypeCell : (SelectType?)null,
+					null != this.layout && this.layout.HasOverride && this.layout.Override.ShouldSerializeSelectTypeCell( ) ? this.layout.Override.SelectTypeCell : (SelectType?)null );
+			}
+		}
+
+		/// <summary>
+		/// Returns what a click on a cell does: the band's override, else the layout's; by default
+		/// the grid edits the cell and the drop-downs select the row.
+		/// </summary>
+		internal CellClickAction CellClickActionResolved
+		{
+			get
+			{
+				if ( this.HasOverride && this.overrideObj.ShouldSerializeCellClickAction( ) )
+					return this.overrideObj.CellClickAction;
+
+				if ( null != this.layout && this.layout.HasOverride && this.layout.Override.ShouldSerializeCellClickAction( ) )
+					return this.layout.Override.CellClickAction;
+
+				return null != this.layout && this.layout.Grid is UltraGrid ? CellClickAction.Edit : CellClickAction.RowSelect;
+			}
+		}
+
+		#endregion // SelectType...Resolved, CellClickActionResolved
 	}
 }
