@@ -492,6 +492,29 @@ namespace Infragistics.Win.UltraWinGrid
 		None = 4
 	}
 
+	[Flags]
+	public enum FilterOperatorDropDownItems
+	{
+		Default = 0,
+		Equals = 0x1,
+		NotEquals = 0x2,
+		LessThan = 0x4,
+		LessThanOrEqualTo = 0x8,
+		GreaterThan = 0x10,
+		GreaterThanOrEqualTo = 0x20,
+		Like = 0x40,
+		NotLike = 0x80,
+		Match = 0x100,
+		DoesNotMatch = 0x200,
+		StartsWith = 0x400,
+		DoesNotStartWith = 0x800,
+		Contains = 0x1000,
+		DoesNotContain = 0x2000,
+		EndsWith = 0x4000,
+		DoesNotEndWith = 0x8000,
+		All = 0xFFFF
+	}
+
 	public enum FilterOperatorLocation
 	{
 		WithOperand = 0,
