@@ -1060,7 +1060,8 @@ namespace Infragistics.Win.UltraWinGrid
 		DataChanged = 155,
 		Value = 156,
 		Prompt = 157,
-		PromptAppearance = 158
+		PromptAppearance = 158,
+		BandLabelAppearance = 159
 	}
 
 	public enum RefreshRow
