@@ -217,6 +217,22 @@ namespace Infragistics.Win.UltraWinGrid
 			return new RefSummaryValueCollectionEnumerator(this);
         }
 
+        /// <summary>
+        /// The number of summary values the enumerator walks through.
+        /// </summary>
+        public int Count
+        {
+            get
+            {
+                int count = 0;
+                IEnumerator e = this.GetEnumerator();
+                while ( e.MoveNext() )
+                    count++;
+
+                return count;
+            }
+        }
+
 		#endregion //IUltraCalcReferenceCollection Members
     }
 
