@@ -372,7 +372,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>
 		/// Computes the summary over the rows: the data rows of the collection, those under its
-		/// group-by rows included, leaving out rows that are hidden or filtered out.
+		/// group-by rows included, leaving out rows that are hidden or filtered out and the
+		/// special rows (filter, summary and add rows).
 		/// </summary>
 		internal object Calculate( RowsCollection rows )
 		{
@@ -397,7 +398,7 @@ namespace Infragistics.Win.UltraWinGrid
 				UltraGridGroupByRow groupByRow = row as UltraGridGroupByRow;
 				if ( null != groupByRow )
 					this.Aggregate( calculator, groupByRow.Rows );
-				else
+				else if ( row.IsDataRow )
 					calculator.AggregateCustomSummary( this, row );
 			}
 		}
