@@ -327,8 +327,8 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				UIElementBorderStyle borderStyle = UIElementBorderStyle.Default != this.BorderStyle ? this.BorderStyle : UIElementBorderStyle.Solid;
-				int borders = 2 * this.Layout.GetBorderThickness( borderStyle );
+				// The box's element draws no border while BorderStyle is Default.
+				int borders = UIElementBorderStyle.Default != this.BorderStyle ? 2 * this.Layout.GetBorderThickness( this.BorderStyle ) : 0;
 
 				Size promptSize = this.PromptSize;
 				ButtonDefinition[] buttons = this.GetButtons( );
