@@ -492,6 +492,27 @@ namespace Infragistics.Win.UltraWinGrid
 		None = 4
 	}
 
+	public enum FilterOperatorDefaultValue
+	{
+		Default = 0,
+		Equals = 1,
+		NotEquals = 2,
+		LessThan = 3,
+		LessThanOrEqualTo = 4,
+		GreaterThan = 5,
+		GreaterThanOrEqualTo = 6,
+		Like = 7,
+		NotLike = 8,
+		Match = 9,
+		DoesNotMatch = 10,
+		StartsWith = 11,
+		DoesNotStartWith = 12,
+		Contains = 13,
+		DoesNotContain = 14,
+		EndsWith = 15,
+		DoesNotEndWith = 16
+	}
+
 	[Flags]
 	public enum FilterOperatorDropDownItems
 	{
