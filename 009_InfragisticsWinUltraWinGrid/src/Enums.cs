@@ -492,6 +492,50 @@ namespace Infragistics.Win.UltraWinGrid
 		None = 4
 	}
 
+	public enum FilterOperatorDefaultValue
+	{
+		Default = 0,
+		Equals = 1,
+		NotEquals = 2,
+		LessThan = 3,
+		LessThanOrEqualTo = 4,
+		GreaterThan = 5,
+		GreaterThanOrEqualTo = 6,
+		Like = 7,
+		NotLike = 8,
+		Match = 9,
+		DoesNotMatch = 10,
+		StartsWith = 11,
+		DoesNotStartWith = 12,
+		Contains = 13,
+		DoesNotContain = 14,
+		EndsWith = 15,
+		DoesNotEndWith = 16
+	}
+
+	[Flags]
+	public enum FilterOperatorDropDownItems
+	{
+		Default = 0,
+		Equals = 0x1,
+		NotEquals = 0x2,
+		LessThan = 0x4,
+		LessThanOrEqualTo = 0x8,
+		GreaterThan = 0x10,
+		GreaterThanOrEqualTo = 0x20,
+		Like = 0x40,
+		NotLike = 0x80,
+		Match = 0x100,
+		DoesNotMatch = 0x200,
+		StartsWith = 0x400,
+		DoesNotStartWith = 0x800,
+		Contains = 0x1000,
+		DoesNotContain = 0x2000,
+		EndsWith = 0x4000,
+		DoesNotEndWith = 0x8000,
+		All = 0xFFFF
+	}
+
 	public enum FilterOperatorLocation
 	{
 		WithOperand = 0,
@@ -1147,7 +1191,8 @@ namespace Infragistics.Win.UltraWinGrid
 		TemplateAddRowSpacingAfter = 265,
 		TemplateAddRowSpacingBefore = 266,
 		UseExternalSummaryCalculator = 267,
-		WrapHeaderText = 268
+		WrapHeaderText = 268,
+		BandLabelAppearance = 269
 	}
 
 	public enum RefreshRow
