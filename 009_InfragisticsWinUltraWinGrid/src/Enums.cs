@@ -1336,6 +1336,13 @@ namespace Infragistics.Win.UltraWinGrid
 		RowSelectorImage = 1
 	}
 
+	public enum TabNavigation
+	{
+		NextCell = 0,
+		NextControl = 1,
+		NextControlOnLastCell = 2
+	}
+
 	public enum TipStyle
 	{
 		Default = 0,
@@ -1430,7 +1437,8 @@ namespace Infragistics.Win.UltraWinGrid
 		WindowsVista = 6,
 		Office2010 = 7,
 		Office2013 = 8,
-		VisualStudio2013 = 9
+		VisualStudio2013 = 9,
+		MultiBand = 10
 	}
 
 	public enum ViewStyleBand
