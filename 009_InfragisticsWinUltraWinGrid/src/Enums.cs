@@ -1037,7 +1037,18 @@ namespace Infragistics.Win.UltraWinGrid
 		DataChanged = 155,
 		Value = 156,
 		Prompt = 157,
-		PromptAppearance = 158
+		PromptAppearance = 158,
+		Layout = 159,
+		ViewStyle = 160,
+		ViewStyleBand = 161,
+		AutoFitStyle = 162,
+		InterBandSpacing = 163,
+		MaxBandDepth = 164,
+		NewColumnLoadStyle = 165,
+		NewBandLoadStyle = 166,
+		MaxColScrollRegions = 167,
+		MaxRowScrollRegions = 168,
+		ScrollBounds = 169
 	}
 
 	public enum RefreshRow

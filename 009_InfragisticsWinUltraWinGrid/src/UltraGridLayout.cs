@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridCell activeCellNonDisplay;
 		private RowScrollRegion activeRowScrollRegion;
 		private ColScrollRegion activeColScrollRegion;
-		private object lastAutoSizeEditEventArgs;
+		private CancelableAutoSizeEditEventArgs lastAutoSizeEditEventArgs;
 		private FilterCondition autoCompleteFilterCondition;
 
 		// Shared editors
@@ -735,10 +735,16 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		internal void GetVisibleRowsFromAllScrollRegions( IList list, bool includeSpecialRows, bool includeGroupByRows, bool includeChildRows )
+		/// <summary>
+		/// Returns the rows of the collection (and with includeDescendants those of its descendant
+		/// collections) that are visible in any row scroll region, in the regions' order.
+		/// </summary>
+		internal List<UltraGridRow> GetVisibleRowsFromAllScrollRegions( RowsCollection rowsCollection, bool includeSpecialRows, bool includeGroupByRows, bool includeDescendants )
 		{
-			if ( null == this.rowScrollRegions || null == list )
-				return;
+			List<UltraGridRow> list = new List<UltraGridRow>( );
+
+			if ( null == this.rowScrollRegions )
+				return list;
 
 			for ( int i = 0; i < this.rowScrollRegions.Count; i++ )
 			{
@@ -757,12 +763,25 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( !includeGroupByRows && row.IsGroupByRow )
 						continue;
 
-					if ( !includeChildRows && null != row.ParentRow )
+					if ( null != rowsCollection && !IsRowInCollection( row, rowsCollection, includeDescendants ) )
 						continue;
 
 					list.Add( row );
 				}
 			}
+
+			return list;
+		}
+
+		private static bool IsRowInCollection( UltraGridRow row, RowsCollection rowsCollection, bool includeDescendants )
+		{
+			for ( UltraGridRow r = row; null != r; r = includeDescendants ? r.ParentRow : null )
+			{
+				if ( r.ParentCollection == rowsCollection )
+					return true;
+			}
+
+			return false;
 		}
 
 		internal bool SuspendInitializeRowFor( UltraGridRow row )
@@ -1092,7 +1111,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void OnOverrideChanged( PropChangeInfo propChange, object source )
 		{
-			this.propertyCache.Clear( );
+			this.propertyCache = new Infragistics.Win.AppStyling.StylePropertyCache( 256 );
 			this.DirtyCachedCellAppearanceData( );
 			this.BumpGrandVerifyVersion( );
 			this.ClearBandRowHeightMetrics( null );
@@ -1381,7 +1400,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void ResolvedCachedCellAppearance( UltraGridRow row, UltraGridColumn column, ref AppearanceData appearance,
 			ref AppearancePropFlags requestedProps, bool isHotTracking, bool rowHotTracking )
 		{
-			row.ResolveCellAppearance( column, ref appearance, ref requestedProps, isHotTracking, rowHotTracking );
+			row.ResolveCellAppearance( column, ref appearance, ref requestedProps, false, false, ForceActive.None, false, isHotTracking, rowHotTracking, false );
 		}
 
 		internal void DirtyCachedCellAppearanceData( )
@@ -1392,14 +1411,12 @@ namespace Infragistics.Win.UltraWinGrid
 			this.BumpCellChildElementsCacheVersion( );
 		}
 
+		/// <summary>
+		/// Called by a row that lets go of its appearance. The layout keeps no list of the
+		/// appearances shared by rows, so there is nothing to remove; the row unhooks itself.
+		/// </summary>
 		internal void RemoveMulticastAppearance( AppearanceBase appearance, object listener )
 		{
-			if ( null != appearance && null != this.appearances && this.appearances.Contains( appearance ) )
-				return;
-
-			// An appearance outside the layout's collection is owned by the listener alone.
-			if ( null != appearance && listener is UltraGridRow )
-				appearance.SubObjectPropChanged -= ((UltraGridRow)listener).SubObjectPropChangeHandler;
 		}
 
 		internal static Color GetColorShade( Color color, int percent )
@@ -1848,6 +1865,12 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// True when adjacent elements with the border style share one border line.
 		/// </summary>
+		internal bool CanMergeAdjacentBorders( UIElementBorderStyle borderStyle1, UIElementBorderStyle borderStyle2 )
+		{
+			return this.CanMergeAdjacentBorders( borderStyle1 ) && this.CanMergeAdjacentBorders( borderStyle2 )
+				&& this.GetBorderThickness( borderStyle1 ) == this.GetBorderThickness( borderStyle2 );
+		}
+
 		internal bool CanMergeAdjacentBorders( UIElementBorderStyle borderStyle )
 		{
 			switch ( borderStyle )
@@ -1940,7 +1963,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal int AddNewBoxMaxHeight
 		{
-			get { return this.HasAddNewBox && !this.addNewBox.Hidden ? this.addNewBox.GetExtent( ) : 0; }
+			get { return this.HasAddNewBox && !this.addNewBox.Hidden ? this.addNewBox.ButtonHeight + 2 * AddNewBox.ADDNEWBTN_BAND_HEIGHT_OFFSET : 0; }
 		}
 
 		internal Size GetIdealOperatorButtonSize( )
@@ -1960,12 +1983,17 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool AreTouchMetricsEnabled
 		{
-			get { return null != this.grid && TouchProviderManager.AreTouchMetricsEnabled( this.grid.Container ); }
+			get { return null != this.grid && Infragistics.Win.Touch.TouchProviderManager.AreTouchMetricsEnabled( this.grid.Container ); }
 		}
 
 		/// <summary>
 		/// Enlarges an extent to the touch size when touch metrics are enabled.
 		/// </summary>
+		internal Size AdjustForTouchMode( Size size )
+		{
+			return new Size( this.AdjustForTouchMode( size.Width, true, 0 ), this.AdjustForTouchMode( size.Height, false, 0 ) );
+		}
+
 		internal int AdjustForTouchMode( int extent, bool adjustByWidth, int padding )
 		{
 			if ( !this.AreTouchMetricsEnabled )
@@ -1998,6 +2026,11 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void ClearCachedCaptionHeight( )
 		{
 			this.cachedCaptionHeight = -1;
+		}
+
+		internal void ClearBandRowHeightMetrics( )
+		{
+			this.ClearBandRowHeightMetrics( null );
 		}
 
 		internal void ClearBandRowHeightMetrics( UltraGridBand band )
@@ -2044,6 +2077,16 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.MeasureString( graphics, text, font, 0, null, TextOrientationInfo.Horizontal );
 		}
 
+		internal Size MeasureString( Graphics graphics, string text, Font font, StringFormat format )
+		{
+			return this.MeasureString( graphics, text, font, 0, format, TextOrientationInfo.Horizontal );
+		}
+
+		internal Size MeasureString( Graphics graphics, string text, Font font, int availableWidth, StringFormat format )
+		{
+			return this.MeasureString( graphics, text, font, availableWidth, format, TextOrientationInfo.Horizontal );
+		}
+
 		internal Size MeasureString( Graphics graphics, string text, Font font, int availableWidth )
 		{
 			return this.MeasureString( graphics, text, font, availableWidth, null, TextOrientationInfo.Horizontal );
@@ -2057,13 +2100,11 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null == text || 0 == text.Length )
 				text = "W";
 
-			SizeF size = availableWidth > 0
-				? DrawUtility.MeasureString( graphics, text, font, availableWidth, format, this.grid )
-				: DrawUtility.MeasureString( graphics, text, font, format, this.grid );
+			SizeF size = DrawUtility.MeasureString( graphics, text, font, availableWidth > 0 ? availableWidth : int.MaxValue / 2, format );
 
 			Size result = new Size( (int)Math.Ceiling( size.Width ), (int)Math.Ceiling( size.Height ) );
 
-			if ( null != textOrientation && textOrientation.IsVertical )
+			if ( null != textOrientation && ( 90 == textOrientation.DegreesNormalized || 270 == textOrientation.DegreesNormalized ) )
 				result = new Size( result.Height, result.Width );
 
 			return result;
@@ -2206,11 +2247,40 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal void DirtyGridElement( )
 		{
-			this.DirtyGridElement( true );
+			this.DirtyGridElement( false, true, false );
 		}
 
-		internal void DirtyGridElement( bool invalidate )
+		/// <summary>
+		/// Invalidates the grid's element; with dirtyChildElements its children are positioned again.
+		/// </summary>
+		internal void DirtyGridElement( bool dirtyChildElements )
 		{
+			if ( null == this.uiElement )
+				return;
+
+			if ( dirtyChildElements )
+				this.uiElement.DirtyChildElements( );
+
+			this.uiElement.Invalidate( );
+		}
+
+		internal void DirtyGridElement( bool dirtyVisibleRows, bool invalidate )
+		{
+			this.DirtyGridElement( dirtyVisibleRows, invalidate, false );
+		}
+
+		/// <summary>
+		/// Marks the grid's element so its children are positioned again; optionally the visible
+		/// rows are fetched again and the column metrics recalculated.
+		/// </summary>
+		internal void DirtyGridElement( bool dirtyVisibleRows, bool invalidate, bool dirtyColMetrics )
+		{
+			if ( dirtyVisibleRows && null != this.rowScrollRegions )
+				this.rowScrollRegions.DirtyAllVisibleRows( false );
+
+			if ( dirtyColMetrics && null != this.colScrollRegions )
+				this.colScrollRegions.DirtyMetrics( );
+
 			if ( null == this.uiElement )
 				return;
 
@@ -2250,7 +2320,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void OnBaseFontChanged( )
 		{
 			this.ClearCachedCaptionHeight( );
-			this.propertyCache.Clear( );
+			this.propertyCache = new Infragistics.Win.AppStyling.StylePropertyCache( 256 );
 
 			if ( null != this.bands )
 				this.bands.OnBaseFontChanged( );
@@ -2262,14 +2332,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void OnAppStyleChanged( )
 		{
-			this.propertyCache.Clear( );
+			this.propertyCache = new Infragistics.Win.AppStyling.StylePropertyCache( 256 );
 			this.DirtyCachedCellAppearanceData( );
 			this.OnBaseFontChanged( );
 		}
 
 		internal bool ThemesBeingUsed
 		{
-			get { return null != this.grid && this.grid.SupportThemes && VisualStyles.IsThemeActive; }
+			get { return null != this.grid && XPThemes.IsThemeActive; }
 		}
 
 		internal Cursor AutoSizeCursor
@@ -2356,7 +2426,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.synchronizedColListsDirty = false;
 
 			for ( int i = 0; null != this.bands && i < this.bands.Count; i++ )
-				this.bands[i].ClearOrderedHeaders( );
+				this.bands[i].SynchronizeColWidths( );
 		}
 
 		#endregion // Versions
@@ -2601,7 +2671,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 		private bool forceExitEditOperation;
 
-		internal object LastAutoSizeEditEventArgs
+		internal CancelableAutoSizeEditEventArgs LastAutoSizeEditEventArgs
 		{
 			get { return this.lastAutoSizeEditEventArgs; }
 			set { this.lastAutoSizeEditEventArgs = value; }
@@ -2799,8 +2869,12 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( FilterComparisionOperator.Custom == op )
 					continue;
 
-				FilterOperatorDropDownItems item = GridUtils.GetFilterOperatorDropDownItem( op );
-				if ( 0 == ( item & items ) )
+				// The drop down items flags are named after the operators they allow.
+				if ( !Enum.IsDefined( typeof( FilterOperatorDropDownItems ), op.ToString( ) ) )
+					continue;
+
+				FilterOperatorDropDownItems item = (FilterOperatorDropDownItems)Enum.Parse( typeof( FilterOperatorDropDownItems ), op.ToString( ) );
+				if ( item != ( item & items ) )
 					continue;
 
 				valueList.ValueListItems.Add( op, this.GetFilterComparisonOperatorName( op ) );
@@ -2813,7 +2887,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return null != name && name.Length > 0 ? name : filterOperator.ToString( );
 		}
 
-		internal FilterComparisionOperator GetAssociatedFilterComparisionOperator( FilterOperatorDefaultValue defaultValue )
+		internal FilterComparisionOperator GetAssociatedFilterComparisionOperator( Enum defaultValue )
 		{
 			return (FilterComparisionOperator)Enum.Parse( typeof( FilterComparisionOperator ), defaultValue.ToString( ) );
 		}
@@ -2887,17 +2961,17 @@ namespace Infragistics.Win.UltraWinGrid
 		/// The images the row selectors show.
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public RowSelectorImageInfo RowSelectorImages
+		public RowSelectorImages RowSelectorImages
 		{
 			get
 			{
 				if ( null == this.rowSelectorImages )
-					this.rowSelectorImages = new RowSelectorImageInfo( this );
+					this.rowSelectorImages = new RowSelectorImages( this );
 
 				return this.rowSelectorImages;
 			}
 		}
-		private RowSelectorImageInfo rowSelectorImages;
+		private RowSelectorImages rowSelectorImages;
 
 		internal bool HasRowSelectorImages
 		{
@@ -2939,9 +3013,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				if ( null == this.calcReference && null != this.grid )
-					this.calcReference = new GridReference( this.grid );
-
 				return this.calcReference;
 			}
 		}
@@ -2964,7 +3035,7 @@ namespace Infragistics.Win.UltraWinGrid
 			IUltraCalcManager calcManager = this.CalcManager;
 
 			if ( null != calcManager && null != reference )
-				calcManager.AddReferenceToRecalcChain( reference );
+				calcManager.NotifyValueChanged( reference );
 		}
 
 		#endregion // Calc manager
@@ -2974,7 +3045,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal ReferenceNode GetDesignerReferences( )
 		{
 			IUltraCalcReference reference = this.CalcReference;
-			return null != reference ? new ReferenceNode( reference ) : null;
+			return null != reference ? new ReferenceNode( reference, null, false ) : null;
 		}
 
 		internal bool ForceSerialization
@@ -3073,8 +3144,11 @@ namespace Infragistics.Win.UltraWinGrid
 					this.newBandLoadStyle = source.newBandLoadStyle;
 				}
 
-				if ( 0 != ( propertyCategories & PropertyCategories.AppearanceCollection ) && null != source.appearances )
-					this.Appearances.InitializeFrom( source.appearances );
+				if ( 0 != ( propertyCategories & PropertyCategories.General ) && null != source.appearances )
+				{
+					this.appearances = (AppearancesCollection)((ICloneable)source.appearances).Clone( );
+					this.appearances.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
 
 				if ( source.HasAppearance )
 				{
