@@ -757,7 +757,7 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( null == row || list.Contains( row ) )
 						continue;
 
-					if ( !includeSpecialRows && row.IsSpecialRow )
+					if ( !includeSpecialRows && row is UltraGridSpecialRowBase )
 						continue;
 
 					if ( !includeGroupByRows && row.IsGroupByRow )
