@@ -1186,12 +1186,6 @@ namespace Infragistics.Win.UltraWinGrid
 		ColumnChooserOnly = 9
 	}
 
-	[Flags]
-	public enum RowSelectorImageInfo
-	{
-		RowState = 0x1
-	}
-
 	public enum RowSelectorNumberStyle
 	{
 		Default = 0,

@@ -2961,17 +2961,20 @@ namespace Infragistics.Win.UltraWinGrid
 		/// The images the row selectors show.
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public RowSelectorImages RowSelectorImages
+		public RowSelectorImageInfo RowSelectorImages
 		{
 			get
 			{
 				if ( null == this.rowSelectorImages )
-					this.rowSelectorImages = new RowSelectorImages( this );
+				{
+					this.rowSelectorImages = new RowSelectorImageInfo( this );
+					this.rowSelectorImages.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
 
 				return this.rowSelectorImages;
 			}
 		}
-		private RowSelectorImages rowSelectorImages;
+		private RowSelectorImageInfo rowSelectorImages;
 
 		internal bool HasRowSelectorImages
 		{
@@ -2987,7 +2990,10 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				if ( null == this.emptyRowSettings )
+				{
 					this.emptyRowSettings = new EmptyRowSettings( this );
+					this.emptyRowSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
 
 				return this.emptyRowSettings;
 			}
