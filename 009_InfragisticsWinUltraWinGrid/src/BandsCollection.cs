@@ -221,9 +221,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 				UltraGridBand band = null;
 
+				// A loaded band goes with the band of the same key; failing that, with the band at the
+				// same position, as the root band's key follows the bound list's name.
 				if ( null != loadedBand.Key && loadedBand.Key.Length > 0 && this.Exists( loadedBand.Key ) )
 					band = this[ loadedBand.Key ];
-				else if ( i < this.Count && ( null == loadedBand.Key || loadedBand.Key.Length == 0 ) )
+				else if ( i < this.Count && ( null == this[i].Key || !source.Exists( this[i].Key ) ) )
 					band = this[i];
 
 				if ( null != band )
