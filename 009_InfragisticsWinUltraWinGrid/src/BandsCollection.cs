@@ -192,6 +192,9 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null != parentColumn && null != parentColumn.Band && band.ParentBand != parentColumn.Band )
 					band.InternalSetParentBand( parentColumn.Band );
 			}
+
+			if ( null != bands.Layout )
+				bands.Layout.OnBandsChanged( );
 		}
 
 		#endregion // InitializeParentBandPointers

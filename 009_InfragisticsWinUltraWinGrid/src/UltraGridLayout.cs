@@ -704,9 +704,9 @@ namespace Infragistics.Win.UltraWinGrid
 			UltraGridRow row = first ? rows.GetFirstVisibleRow( ) : rows.GetLastVisibleRow( );
 
 			// The last row of the grid is the deepest last expanded descendant.
-			while ( !first && null != row && row.Expanded && row.HasChild( false ) )
+			while ( !first && null != row && row.Expanded && row.HasChild( true, IncludeRowTypes.SpecialRows ) )
 			{
-				UltraGridRow child = row.GetChild( ChildRow.Last );
+				UltraGridRow child = row.GetChild( ChildRow.Last, IncludeRowTypes.SpecialRows );
 				if ( null == child )
 					break;
 				row = child;
@@ -715,30 +715,58 @@ namespace Infragistics.Win.UltraWinGrid
 			return row;
 		}
 
+		/// <summary>
+		/// Returns the visible row the navigation type leads to from the row: unless ignoreBand,
+		/// only rows of the row's band count, and special rows only with includeSpecialRows.
+		/// </summary>
 		internal UltraGridRow GetRelatedVisibleRow( UltraGridRow row, NavigateType navigateType, bool ignoreBand, bool spanBands, bool includeSpecialRows )
 		{
 			if ( null == row )
 				return null;
 
+			UltraGridRow candidate;
+			bool forward;
+
 			switch ( navigateType )
 			{
 				case NavigateType.First:
-					return this.GetFirstOrLastRowInGrid( true );
+				case NavigateType.Topmost:
+					candidate = this.GetFirstOrLastRowInGrid( true );
+					forward = true;
+					break;
 				case NavigateType.Last:
-					return this.GetFirstOrLastRowInGrid( false );
+				case NavigateType.Bottommost:
+					candidate = this.GetFirstOrLastRowInGrid( false );
+					forward = false;
+					break;
 				case NavigateType.Next:
-					return row.GetNextVisibleRow( );
+				case NavigateType.Below:
+					candidate = row.GetNextVisibleRow( );
+					forward = true;
+					break;
 				case NavigateType.Prev:
-					return row.GetPrevVisibleRow( );
+				case NavigateType.Above:
+					candidate = row.GetPrevVisibleRow( );
+					forward = false;
+					break;
 				default:
 					return row;
 			}
+
+			while ( null != candidate )
+			{
+				bool bandMatches = ignoreBand || spanBands || candidate.Band == row.Band;
+				bool typeMatches = includeSpecialRows || !( candidate is UltraGridSpecialRowBase );
+
+				if ( bandMatches && typeMatches )
+					return candidate;
+
+				candidate = forward ? candidate.GetNextVisibleRow( ) : candidate.GetPrevVisibleRow( );
+			}
+
+			return null;
 		}
 
-		/// <summary>
-		/// Returns the rows of the collection (and with includeDescendants those of its descendant
-		/// collections) that are visible in any row scroll region, in the regions' order.
-		/// </summary>
 		internal List<UltraGridRow> GetVisibleRowsFromAllScrollRegions( RowsCollection rowsCollection, bool includeSpecialRows, bool includeGroupByRows, bool includeDescendants )
 		{
 			List<UltraGridRow> list = new List<UltraGridRow>( );
