@@ -177,7 +177,9 @@ namespace Infragistics.Win.UltraWinGrid
 		#region InitializeParentBandPointers
 
 		/// <summary>
-		/// Points the parent band of every band at the band that owns its parent column.
+		/// Points every band at its parent band and at the parent band's chaptered column: a
+		/// band that knows its parent column takes that column's band; a loaded band takes the
+		/// band at its parent index, and the column of that band with its own key.
 		/// </summary>
 		internal static void InitializeParentBandPointers( BandsCollection bands )
 		{
@@ -188,9 +190,18 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				UltraGridBand band = bands[i];
 				UltraGridColumn parentColumn = band.ParentColumn;
+				UltraGridBand parentBand = null != parentColumn ? parentColumn.Band : null;
 
-				if ( null != parentColumn && null != parentColumn.Band && band.ParentBand != parentColumn.Band )
-					band.InternalSetParentBand( parentColumn.Band );
+				if ( null == parentBand && band.ParentIndex >= 0 && band.ParentIndex < bands.Count && band.ParentIndex != i )
+				{
+					parentBand = bands[ band.ParentIndex ];
+
+					if ( null != band.Key && parentBand.Columns.Exists( band.Key ) )
+						parentColumn = parentBand.Columns[ band.Key ];
+				}
+
+				if ( null != parentBand && ( band.ParentBand != parentBand || band.ParentColumn != parentColumn ) )
+					band.InternalSetParentBand( parentBand, parentColumn );
 			}
 
 			if ( null != bands.Layout )

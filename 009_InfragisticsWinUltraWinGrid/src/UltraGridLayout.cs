@@ -79,7 +79,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private int maxBandDepth = DEFAULT_MAX_BAND_DEPTH;
 		private int splitterBarWidth = DEFAULT_SPLITTER_BAR_WIDTH;
 		private int columnScrollbarSmallChange = 10;
-		private bool captionVisible = true;
+		private DefaultableBoolean captionVisible = DefaultableBoolean.Default;
 		private bool priorityScrolling = false;
 		private bool allowCancelAsyncExport = true;
 		private bool isPrintLayout;
@@ -1710,9 +1710,9 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Whether the grid's caption is shown.
+		/// Whether the grid's caption is shown; by default it is when the grid has a text.
 		/// </summary>
-		public bool CaptionVisible
+		public DefaultableBoolean CaptionVisible
 		{
 			get { return this.captionVisible; }
 			set
@@ -2044,7 +2044,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				if ( this.cachedCaptionHeight < 0 )
-					this.cachedCaptionHeight = this.captionVisible && null != this.grid && null != this.grid.Text && this.grid.Text.Length > 0
+					this.cachedCaptionHeight = DefaultableBoolean.False != this.captionVisible && null != this.grid && null != this.grid.Text && this.grid.Text.Length > 0
 						? this.DefaultFontHeight + 2 * this.GetBorderThickness( this.BorderStyleCaptionResolved ) + 2 : 0;
 
 				return this.cachedCaptionHeight;
@@ -3128,7 +3128,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.borderStyle = UIElementBorderStyle.Default;
 			this.interBandSpacing = DEFAULT_INTERBAND_SPACING;
 			this.tabNavigation = TabNavigation.NextCell;
-			this.captionVisible = true;
+			this.captionVisible = DefaultableBoolean.Default;
 			this.maxColScrollRegions = 10;
 			this.maxRowScrollRegions = 10;
 			this.rowConnectorStyle = RowConnectorStyle.Default;
