@@ -29,6 +29,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal const int DEFAULT_INTERBAND_SPACING = 10;
 		internal const int DEFAULT_SPLITTER_BAR_WIDTH = 4;
 		internal const int DEFAULT_MAX_BAND_DEPTH = 100;
+		internal const int TOUCH_MIN_EXTENT = 24;
 
 		#endregion // Constants
 
@@ -2011,7 +2012,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool AreTouchMetricsEnabled
 		{
-			get { return null != this.grid && Infragistics.Win.Touch.TouchProviderManager.AreTouchMetricsEnabled( this.grid.Container ); }
+			get { return null != this.grid && Infragistics.Win.Touch.TouchProviderManager.AreTouchMetricsEnabled( (Control)this.grid ); }
 		}
 
 		/// <summary>
@@ -2027,7 +2028,8 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( !this.AreTouchMetricsEnabled )
 				return extent;
 
-			return Math.Max( extent, ( adjustByWidth ? 24 : 24 ) + padding );
+			// Touch metrics make every element at least a finger's width (or height) wide.
+			return Math.Max( extent, TOUCH_MIN_EXTENT + padding );
 		}
 
 		internal int DefaultFontHeight
