@@ -16,6 +16,92 @@ namespace Infragistics.Win.UltraWinGrid
 {
 	public partial class UltraGridBand : Infragistics.Shared.KeyedSubObjectBase, ISelectionStrategyProvider, System.Runtime.Serialization.ISerializable, Infragistics.Win.Layout.ILayoutGroup
 	{
+		#region Layout, parent band and constructors
+
+		internal UltraGridLayout layout;
+		private UltraGridBand parentBand;
+		private UltraGridColumn parentColumn;
+		private int parentIndex = -1;
+
+		/// <summary>
+		/// Creates a band with the key and the index of its parent band among the layout's bands
+		/// (-1 for the root band), as the designer writes it.
+		/// </summary>
+		/// <param name="key">The key of the band.</param>
+		/// <param name="parentIndex">The index of the parent band, or -1.</param>
+		public UltraGridBand( string key, int parentIndex ) : base( key )
+		{
+			this.parentIndex = parentIndex;
+		}
+
+		/// <summary>
+		/// Creates a band of the layout for the rows of the chaptered parent column (null for the
+		/// root band).
+		/// </summary>
+		internal UltraGridBand( UltraGridLayout layout, UltraGridColumn parentColumn )
+		{
+			this.layout = layout;
+			this.InternalSetParentBand( null != parentColumn ? parentColumn.Band : null, parentColumn );
+		}
+
+		/// <summary>
+		/// Returns the layout the band belongs to.
+		/// </summary>
+		[Browsable(false)]
+		public UltraGridLayout Layout
+		{
+			get { return this.layout; }
+		}
+
+		/// <summary>
+		/// Returns the parent band, or null for the root band.
+		/// </summary>
+		[Browsable(false)]
+		public UltraGridBand ParentBand
+		{
+			get { return this.parentBand; }
+		}
+
+		/// <summary>
+		/// Returns the chaptered column of the parent band whose rows this band shows, or null.
+		/// </summary>
+		[Browsable(false)]
+		public UltraGridColumn ParentColumn
+		{
+			get { return this.parentColumn; }
+		}
+
+		/// <summary>
+		/// Returns the index of the parent band among the layout's bands, or -1.
+		/// </summary>
+		[Browsable(false)]
+		public int ParentIndex
+		{
+			get
+			{
+				if ( null != this.parentBand && null != this.layout )
+					return this.layout.Bands.IndexOf( this.parentBand );
+
+				return this.parentIndex;
+			}
+		}
+
+		internal void InitLayout( UltraGridLayout layout )
+		{
+			this.layout = layout;
+		}
+
+		internal void InternalSetParentBand( UltraGridBand parentBand, UltraGridColumn parentColumn )
+		{
+			this.parentBand = parentBand;
+			this.parentColumn = parentColumn;
+
+			if ( null != parentBand && null != this.layout )
+				this.parentIndex = this.layout.Bands.IndexOf( parentBand );
+		}
+
+		#endregion // Layout, parent band and constructors
+
 		private void DataSource_CurrentChanged( object sender, EventArgs ea )
 		{
 			if ( binding_debug )
