@@ -52,6 +52,14 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Returns true: the child bands of a self-referencing list share one key at every level.
+		/// </summary>
+		public override bool AllowDuplicateKeys
+		{
+			get { return true; }
+		}
+
+		/// <summary>
 		/// The initial capacity of the collection.
 		/// </summary>
 		protected override int InitialCapacity
