@@ -2619,11 +2619,43 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Remembers the editor a cell is edited with, until the cell leaves edit mode.
+		/// Hooks the editor the active cell is about to be edited with: its value changes go to
+		/// the cell (which raises CellChange), until the editor leaves edit mode.
 		/// </summary>
 		internal void HookIntoEditor( EmbeddableEditorBase editor )
 		{
+			this.UnHookFromEditor( );
+
 			this.hookedEditor = editor;
+
+			if ( null != editor )
+			{
+				editor.ValueChanged += new EventHandler( this.OnHookedEditorValueChanged );
+				editor.AfterExitEditMode += new EventHandler( this.OnHookedEditorAfterExitEditMode );
+			}
+		}
+
+		private void UnHookFromEditor( )
+		{
+			if ( null != this.hookedEditor )
+			{
+				this.hookedEditor.ValueChanged -= new EventHandler( this.OnHookedEditorValueChanged );
+				this.hookedEditor.AfterExitEditMode -= new EventHandler( this.OnHookedEditorAfterExitEditMode );
+				this.hookedEditor = null;
+			}
+		}
+
+		private void OnHookedEditorValueChanged( object sender, EventArgs e )
+		{
+			UltraGridCell cell = null != this.cellInEditMode ? this.cellInEditMode : this.ActiveCell;
+
+			if ( null != cell )
+				cell.CellChangeHelper( sender, e );
+		}
+
+		private void OnHookedEditorAfterExitEditMode( object sender, EventArgs e )
+		{
+			this.UnHookFromEditor( );
 		}
 
 		internal void HookIntoHeaderEditor( EmbeddableEditorBase editor )
@@ -2636,11 +2668,6 @@ namespace Infragistics.Win.UltraWinGrid
 			this.hookedHeaderEditor = null;
 		}
 
-		internal EmbeddableEditorBase HookedEditor
-		{
-			get { return this.hookedEditor; }
-		}
-
 		#endregion // Editors
 
 		#region Editing state
@@ -2651,9 +2678,6 @@ namespace Infragistics.Win.UltraWinGrid
 			set
 			{
 				this.cellInEditMode = value;
-
-				if ( null == value )
-					this.hookedEditor = null;
 			}
 		}
 
