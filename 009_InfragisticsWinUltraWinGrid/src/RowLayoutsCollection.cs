@@ -29,15 +29,6 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Properties
 
 		/// <summary>
-		/// Returns the band the row layouts belong to.
-		/// </summary>
-		[Browsable(false)]
-		public UltraGridBand Band
-		{
-			get { return this.band; }
-		}
-
-		/// <summary>
 		/// Returns false.
 		/// </summary>
 		public override bool IsReadOnly

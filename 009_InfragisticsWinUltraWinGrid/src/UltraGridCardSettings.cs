@@ -41,15 +41,6 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Properties
 
 		/// <summary>
-		/// Returns the band the settings belong to.
-		/// </summary>
-		[Browsable(false)]
-		public UltraGridBand Band
-		{
-			get { return this.band; }
-		}
-
-		/// <summary>
 		/// How the labels and cells of a card are arranged.
 		/// </summary>
 		public CardStyle Style

@@ -46,7 +46,6 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridOverride overrideObj;
 		private AppearancesCollection appearances;
 		private AppearanceHolder appearanceHolder;
-		private AppearanceHolder[] layoutAppearanceHolders;
 		private Infragistics.Win.ValueListsCollection valueLists;
 		private AddNewBox addNewBox;
 		private GroupByBox groupByBox;
@@ -86,7 +85,6 @@ namespace Infragistics.Win.UltraWinGrid
 		private bool isPrintLayout;
 		private bool isExportLayout;
 		private bool extractDataStructureOnly;
-		private string noDataSourceMessageText;
 		private DefaultableBoolean noDataSourceMessageEnabled = DefaultableBoolean.Default;
 		private string clipboardCellDelimiter = "\t";
 		private string clipboardCellSeparator = "\t";
@@ -623,15 +621,6 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				return Enum.IsDefined( typeof( NewColumnLoadStyle ), this.newColumnLoadStyleOverride )
 					? this.newColumnLoadStyleOverride : this.newColumnLoadStyle;
-			}
-		}
-
-		internal NewBandLoadStyle NewBandLoadStyleInEffect
-		{
-			get
-			{
-				return Enum.IsDefined( typeof( NewBandLoadStyle ), this.newBandLoadStyleOverride )
-					? this.newBandLoadStyleOverride : this.newBandLoadStyle;
 			}
 		}
 
@@ -1306,44 +1295,16 @@ namespace Infragistics.Win.UltraWinGrid
 		internal enum LayoutAppearanceIndex
 		{
 			SplitterBarHorizontalAppearance = 0,
-			SplitterBarVerticalAppearance = 1,
-			CaptionAppearance = 2,
-			Count = 3
-		}
-
-		internal AppearanceBase GetLayoutAppearance( LayoutAppearanceIndex index )
-		{
-			if ( null == this.layoutAppearanceHolders )
-				this.layoutAppearanceHolders = new AppearanceHolder[ (int)LayoutAppearanceIndex.Count ];
-
-			AppearanceHolder holder = this.layoutAppearanceHolders[ (int)index ];
-			if ( null == holder )
-			{
-				holder = new AppearanceHolder( );
-				holder.Collection = this.Appearances;
-				holder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				this.layoutAppearanceHolders[ (int)index ] = holder;
-			}
-
-			return holder.Appearance;
-		}
-
-		private bool HasLayoutAppearance( LayoutAppearanceIndex index )
-		{
-			return null != this.layoutAppearanceHolders
-				&& null != this.layoutAppearanceHolders[ (int)index ]
-				&& this.layoutAppearanceHolders[ (int)index ].HasAppearance;
+			SplitterBarVerticalAppearance = 1
 		}
 
 		/// <summary>
-		/// Merges the layout appearance at the index, then the role's appearance, into the data.
+		/// Merges the appearance of the element's role into the data. The index names the layout
+		/// appearance the element stands for; the layout keeps none of its own beside the role's.
 		/// </summary>
 		internal void MergeLayoutAppearances( ref AppearanceData appearance, ref AppearancePropFlags requestedProps,
 			LayoutAppearanceIndex index, StyleUtils.Role role, Infragistics.Win.AppStyling.RoleState roleState )
 		{
-			if ( this.HasLayoutAppearance( index ) )
-				this.layoutAppearanceHolders[ (int)index ].Appearance.MergeData( ref appearance, ref requestedProps );
-
 			Infragistics.Win.AppStyling.UIRole uiRole = StyleUtils.GetRole( this, role );
 			if ( null != uiRole )
 				uiRole.ResolveAppearance( ref appearance, ref requestedProps, roleState );
@@ -1807,18 +1768,9 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.clipboardRowSeparator; }
 		}
 
-		/// <summary>
-		/// The message shown when the grid has no data source; null gives the default text.
-		/// </summary>
-		public string NoDataSourceMessageText
-		{
-			get { return this.noDataSourceMessageText; }
-			set { this.noDataSourceMessageText = value; this.DirtyGridElement( ); }
-		}
-
 		internal string NoDataSourceMessageTextResolved
 		{
-			get { return null != this.noDataSourceMessageText ? this.noDataSourceMessageText : SR.GetString( "NoDataSourceMessageText" ); }
+			get { return SR.GetString( "NoDataSourceMessageText" ); }
 		}
 
 		internal bool NoDataSourceMessageEnabledResolved
@@ -2406,11 +2358,9 @@ namespace Infragistics.Win.UltraWinGrid
 		internal int CellChildElementsCacheVersion { get { return this.cellChildElementsCacheVersion; } }
 		internal void BumpCellChildElementsCacheVersion( ) { this.cellChildElementsCacheVersion++; }
 
-		internal int ColumnHeaderHeightVersionNumber { get { return this.columnHeaderHeightVersionNumber; } }
 		internal void BumpColumnHeaderHeightVersionNumber( ) { this.columnHeaderHeightVersionNumber++; }
 
 		internal int GroupHeaderHeightVersionNumber { get { return this.groupHeaderHeightVersionNumber; } }
-		internal void BumpGroupHeaderHeightVersionNumber( ) { this.groupHeaderHeightVersionNumber++; }
 
 		internal int RowFiltersVersion { get { return this.rowFiltersVersion; } }
 		internal void BumpRowFiltersVersion( ) { this.rowFiltersVersion++; this.BumpScrollableRowCountVersion( ); }
@@ -2418,13 +2368,10 @@ namespace Infragistics.Win.UltraWinGrid
 		internal int RowLayoutVersion { get { return this.rowLayoutVersion; } }
 		internal void BumpRowLayoutVersion( ) { this.rowLayoutVersion++; }
 
-		internal int ScrollableRowCountVersion { get { return this.scrollableRowCountVersion; } }
 		internal void BumpScrollableRowCountVersion( ) { this.scrollableRowCountVersion++; }
 
-		internal int SummariesVersion { get { return this.summariesVersion; } }
 		internal void BumpSummariesVersion( ) { this.summariesVersion++; }
 
-		internal int VerifyEditorVersionNumber { get { return this.verifyEditorVersionNumber; } }
 		internal void BumpVerifyEditorVersionNumber( object source ) { this.verifyEditorVersionNumber++; }
 
 		internal int HeaderCheckBoxSynchronizationVersion { get { return this.headerCheckBoxSynchronizationVersion; } }
