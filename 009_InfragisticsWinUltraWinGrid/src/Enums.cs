@@ -1192,7 +1192,18 @@ namespace Infragistics.Win.UltraWinGrid
 		TemplateAddRowSpacingBefore = 266,
 		UseExternalSummaryCalculator = 267,
 		WrapHeaderText = 268,
-		BandLabelAppearance = 269
+		BandLabelAppearance = 269,
+		Layout = 270,
+		ViewStyle = 271,
+		ViewStyleBand = 272,
+		AutoFitStyle = 273,
+		InterBandSpacing = 274,
+		MaxBandDepth = 275,
+		NewColumnLoadStyle = 276,
+		NewBandLoadStyle = 277,
+		MaxColScrollRegions = 278,
+		MaxRowScrollRegions = 279,
+		ScrollBounds = 280
 	}
 
 	public enum RefreshRow
@@ -1328,12 +1339,6 @@ namespace Infragistics.Win.UltraWinGrid
 		ColumnLabelsOnly = 7,
 		ColumnChooserWithSortIndicators = 8,
 		ColumnChooserOnly = 9
-	}
-
-	[Flags]
-	public enum RowSelectorImageInfo
-	{
-		RowState = 0x1
 	}
 
 	public enum RowSelectorNumberStyle
@@ -1507,6 +1512,13 @@ namespace Infragistics.Win.UltraWinGrid
 		RowSelectorImage = 1
 	}
 
+	public enum TabNavigation
+	{
+		NextCell = 0,
+		NextControl = 1,
+		NextControlOnLastCell = 2
+	}
+
 	public enum TipStyle
 	{
 		Default = 0,
@@ -1601,7 +1613,8 @@ namespace Infragistics.Win.UltraWinGrid
 		WindowsVista = 6,
 		Office2010 = 7,
 		Office2013 = 8,
-		VisualStudio2013 = 9
+		VisualStudio2013 = 9,
+		MultiBand = 10
 	}
 
 	public enum ViewStyleBand
