@@ -588,7 +588,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.ToolbarInternal.NavigationToolbarButtonAreaWidth > 0 )
 			{
 				NavigationToolbarButtonAreaUIElement NavigationButtonArea = 
-					(NavigationToolbarButtonAreaUIElement)UIElement.ExtractExistingElement( oldChildElements, typeof( NavigationButtonAreaUIElement ), true );
+					(NavigationToolbarButtonAreaUIElement)UIElement.ExtractExistingElement( oldChildElements, typeof( NavigationToolbarButtonAreaUIElement ), true );
 
 				if ( null == NavigationButtonArea )
 					NavigationButtonArea = new NavigationToolbarButtonAreaUIElement( this );
