@@ -120,7 +120,7 @@ namespace Infragistics.Win
 				KeyEventType eventType = ( lParam.ToInt64() & 0x80000000L ) != 0 ? KeyEventType.KeyUp : KeyEventType.KeyDown;
 				Keys keyData = (Keys)wParam.ToInt32() | Control.ModifierKeys;
 
-				if ( OnKey( code, keyData, eventType ) )
+				if ( OnKey( WH_KEYBOARD, keyData, eventType ) )
 					return new IntPtr( 1 );
 			}
 

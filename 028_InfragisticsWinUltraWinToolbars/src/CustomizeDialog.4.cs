@@ -155,7 +155,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void contextMenuImport_Popup(object sender, System.EventArgs e)
 		{
-			DockWithinContainerBaseControl container = this.toolbarsManager.DockWithinContainer;
+			Control container = this.toolbarsManager.DockWithinContainer;
 
 			// Importing needs a dock container and a source (a main menu or toolbar controls) on
 			// the form.

@@ -91,7 +91,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			public override string DefaultAction
 			{
-				get { return this.owner.IsEnabled ? SR.GetString( "DefaultAction_ButtonTool_On_Toolbar" ) : null; }
+				get { return this.owner.IsEnabled ? Shared.SR.GetString( "DefaultAction_ButtonTool_On_Toolbar" ) : null; }
 			}
 
 			public override void DoDefaultAction()

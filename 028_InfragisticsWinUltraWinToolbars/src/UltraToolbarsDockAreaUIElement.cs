@@ -1109,7 +1109,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					string caption = null;
 					Size buttonSize = Size.Empty;
-					ImageAndTextButtonExUIElement buttonUIElement = null;
+					Infragistics.Win.UltraWinTabs.ImageAndTextButtonExUIElement buttonUIElement = null;
 
 					if (i == 0)
 					{

@@ -830,7 +830,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (host == null)
                 return;
 
-            IFormManagerDesigner designer = host.GetDesigner(this) as IFormManagerDesigner;
+            Infragistics.Win.UltraWinForm.IFormManagerDesigner designer = host.GetDesigner(this) as Infragistics.Win.UltraWinForm.IFormManagerDesigner;
             if (designer == null)
                 return;
 

@@ -608,7 +608,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// The refresh is posted with BeginInvoke, so it runs after the status bar has been
 			// fully added; without a window handle there is nothing to post to.
-			if ( e.Component is IStatusBar && null != this.dockWithinContainer && this.dockWithinContainer.IsHandleCreated )
+			if ( e.Component is Infragistics.Win.UltraWinForm.IStatusBar && null != this.dockWithinContainer && this.dockWithinContainer.IsHandleCreated )
 				this.dockWithinContainer.BeginInvoke( new MethodInvoker( this.RefreshPreferredViewStyleOnSiblingComponents ) );
 		}
 

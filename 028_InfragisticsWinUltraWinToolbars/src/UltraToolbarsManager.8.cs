@@ -48,7 +48,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (this.EnforceOffice2007Resolution && !this.IsDesignMode)
 				throw new InvalidOperationException(SR.GetString("ChangeUseCustomizeWhenCompatibilityIsEnabled"));
 			
-			Design.CustomizeDialog customizeDialog = null;
+			CustomizeDialog customizeDialog = null;
 			try
 			{
 				// Creating the customize dialog can throw an exception, for example when its

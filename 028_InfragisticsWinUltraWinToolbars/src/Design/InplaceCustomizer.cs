@@ -448,7 +448,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			Control control = Control.FromChildHandle(window);
 			Form form = control == null ? null : control.FindForm();
 
-			if (form is CustomizeDialogAddCommand || form is CustomizeDialogExistingTool)
+			if (form is CustomizeDialogNewTool || form is CustomizeDialogExistingTool)
 				return true;
 
 			return base.IsPointInCurrentOpenSubForm(screenPt);
