@@ -1454,7 +1454,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ((requestedProps & AppearancePropFlags.BackGradientStyle) != 0)
 			{
-				appearance.BackGradientStyle = BackStageViewControl.RadialFromCenter2;
+				appearance.BackGradientStyle = GradientStyle.Circular;
 				requestedProps &= ~AppearancePropFlags.BackGradientStyle;
 			}
 		}

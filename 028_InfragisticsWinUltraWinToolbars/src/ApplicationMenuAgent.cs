@@ -1186,7 +1186,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					
 					// move to the closest item on the left
 					//
-					if ( this.NavigateToMenuItemInDirection( FindDirection.ClosestLeft ) )
+					if ( this.NavigateToMenuItemInDirection( FindDirection.Left ) )
 						return true;
 					
 					break;
@@ -1236,7 +1236,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					
 					// move to the closest item on the left
 					//
-					if ( this.NavigateToMenuItemInDirection( FindDirection.ClosestLeft ) )
+					if ( this.NavigateToMenuItemInDirection( FindDirection.Left ) )
 						return true;
 					
 					break;
@@ -1269,7 +1269,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( base.ProcessNavigationKey( keyCode ) )
 				return true;
 
-			if ( keyCode == Keys.Right && this.NavigateToMenuItemInDirection( FindDirection.ClosestRight ) )
+			if ( keyCode == Keys.Right && this.NavigateToMenuItemInDirection( FindDirection.Right ) )
 				return true;
 
 			return false;
@@ -1292,7 +1292,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// move to the closest item on the right
 			//
-			if ( this.NavigateToMenuItemInDirection( FindDirection.ClosestRight ) )
+			if ( this.NavigateToMenuItemInDirection( FindDirection.Right ) )
 				return true;
 
 			// otherwise activate the last item in the right area

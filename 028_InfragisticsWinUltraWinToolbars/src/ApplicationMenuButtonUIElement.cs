@@ -132,7 +132,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				Pen pen = drawParams.GetPen( PenType.Solid, drawParams.AppearanceData.BorderColor );
 				drawParams.Graphics.DrawEllipse( pen, rect );
 				rect.Inflate( -1, -1 );
-				pen = drawParams.GetPen( PenType.DoubleSolid, drawParams.AppearanceData.BorderColor2 );
+				pen = drawParams.GetPen( PenType.Solid2, drawParams.AppearanceData.BorderColor2 );
 				drawParams.Graphics.DrawEllipse( pen, rect );
 				rect.Inflate( -1, -1 );
 				pen = drawParams.GetPen( PenType.Solid, drawParams.AppearanceData.BorderColor );

@@ -112,7 +112,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </summary>
         internal override void ResolveAppearance(Infragistics.Win.AppStyling.UIRole role, ref Infragistics.Win.AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps)
         {
-            ResolutionOrderInfo order = Infragistics.Win.AppStyling.StyleUtils.GetResolutionOrder(this.ToolbarsManager);
+            ResolutionOrderInfo order = StyleUtils.GetResolutionOrder(this.ToolbarsManager);
 
             if (order.UseStyleBefore)
             {

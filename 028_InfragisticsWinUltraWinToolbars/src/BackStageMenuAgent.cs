@@ -2036,7 +2036,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     switch (phase)
                     {
                         case DrawPhase.AfterDrawForeground:
-                        case DrawPhase.AfterDrawBackGround:
+                        case DrawPhase.AfterDrawBackColor:
                             {
                                 handled = true;
 

@@ -38,7 +38,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
                 // The system menu tool draws no border on any side.
                 if (this.tool is Infragistics.Win.UltraWinToolbars.SystemMenuTool)
-                    return Border3DSide.None;
+                    return (Border3DSide)0;
 
                 UltraToolbarsManager mgr = this.ToolbarsManager;
 
@@ -1475,7 +1475,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.tool = tool;
 
             if (this.tool != null)
-                this.ShouldUseTypographicFormatString = this.tool.OwnerIsRibbonGroup;
+                this.ImageAndTextElement.ShouldUseTypographicFormatString = this.tool.OwnerIsRibbonGroup;
 		}
 
         /// <summary>

@@ -709,7 +709,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				return StyleUtils.GetRole(ToolbarsManagerInControl,
-					IsVertical ? StyleUtils.Role.ToolbarItemComboBoxVertical : StyleUtils.Role.ToolbarItemComboBoxHorizontal);
+					StyleUtils.Role.ToolbarItemComboBox);
 			}
 		}
 

@@ -82,7 +82,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     case "CanSetWidth":
                         // SerializedProps is written only when the entry really deserialized.
                         // Otherwise the default false stays in place.
-                        bool tmpBool = (bool)Utils.DeserializeProperty(entry, typeof(bool), false, ref deserialized);
+                        bool tmpBool = (bool)Utils.DeserializeProperty(entry, typeof(bool), false, out deserialized);
                         if (deserialized)
                             this.SerializedProps.canSetWidth = tmpBool;
                         break;
@@ -1620,7 +1620,7 @@ namespace Infragistics.Win.UltraWinToolbars
             //
 			get 
 			{ 
-				return StyleUtils.GetRole(this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.VerticalToolbarItemControlContainer : StyleUtils.Role.ToolbarItemControlContainer);
+				return StyleUtils.GetRole(this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarItemControlContainer : StyleUtils.Role.ToolbarItemControlContainer);
 			}            
 		}
 		#endregion //UIRoleOnMenus

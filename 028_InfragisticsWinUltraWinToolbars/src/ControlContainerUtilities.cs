@@ -22,19 +22,21 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		// Resolves a control name read while loading or cloning, once the tool is in a manager
-		// that can find the control.
-		internal static void InitializeControl(ToolBase tool, string controlName)
+		// that can find the control; true when the name was resolved to a control.
+		internal static bool InitializeControl(ToolBase tool, string controlName)
 		{
 			if (controlName == null || controlName.Length == 0 || tool.Control != null)
-				return;
+				return false;
 
 			UltraToolbarsManager manager = tool.ToolbarsManager;
 			if (manager == null || !manager.Initialized)
-				return;
+				return false;
 
 			Control control = manager.GetControlFromName(controlName);
 			if (control != null)
 				tool.Control = control;
+
+			return control != null;
 		}
 
 		// The manager is going away: a hosted control is taken out of the toolbar it was placed

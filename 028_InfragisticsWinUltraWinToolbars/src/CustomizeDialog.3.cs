@@ -284,7 +284,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 // Only a built-in tools category seeds the new tool's category. Any other
                 // selection leaves categoryName empty.
-                if ( category != null && ToolCategoryType.BuiltInTools == category.Type )
+                if ( category != null && CategoryType.UserDefined == category.Type )
                     categoryName = category.Text;
             }			
 

@@ -912,7 +912,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			AppearancePropFlags reservedProps = 0;
 
-			if ( phaseInfo.EditArea && phaseInfo.Phase != ToolBase.ResolveAppearancePhaseInfo.PhaseType.Defaults )
+			if ( phaseInfo.EditArea && phaseInfo.Phase != ToolBase.AppearanceResolutionPhase.Final )
 			{
 				// In the edit area, back and border colors are removed from the request outside
 				// the defaults phase so base phases leave them unresolved, then restored so the
@@ -939,7 +939,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			AppearancePropFlags reservedProps = 0;
 			// Office 2007 and later ribbon-era styles also reserve BackColor2.
-			if ( phaseInfo.EditArea && phaseInfo.Phase != ToolBase.ResolveAppearancePhaseInfo.PhaseType.Defaults )
+			if ( phaseInfo.EditArea && phaseInfo.Phase != ToolBase.AppearanceResolutionPhase.Final )
 			{
 				switch ( phaseInfo.Manager.StyleResolved )
 				{

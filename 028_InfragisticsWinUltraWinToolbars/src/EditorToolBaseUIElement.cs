@@ -121,7 +121,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <seealso cref="Infragistics.Win.AppearancePropFlags"/>
 		protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
-			ToolBase.ResolveAppearanceRibbonButtonInfo ribbonButtonInfo = null;
+			ToolBase.ResolveAppearanceRibbonButtonInfo? ribbonButtonInfo = null;
 			bool shouldUseRibbonButtonAppearance = false;
 			UltraToolbarsManager tm = this.ToolbarsManager;
 			if (tm != null)
@@ -478,7 +478,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				
 				AppearanceData appearance = new AppearanceData();
-				AppearancePropFlags flags = ToolbarUtilities.CommonAppearances;
+				AppearancePropFlags flags = AppearancePropFlags.AllRender;
 				tool.ResolveAppearance(false, ref appearance, ref flags, tool.DrawAsActive, tool.IsPressed);
 
 
@@ -578,7 +578,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if (text != null && text.Length > 0)
 					{
 
-						UIElement childTextElement = UIElement.ExtractExistingElement(childElements, typeof(TextUIElement), true);
+						UIElement childTextElement = (UIElement)UIElement.ExtractExistingElement(childElements, typeof(TextUIElement), true);
 						TextUIElement textElement;
 						// Get a child text element if one exists.
 						if (childTextElement == null)

@@ -571,7 +571,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 AppearanceData borderAppearance = new AppearanceData();
                 borderAppearance.BorderColor = Color.FromArgb(245, 245, 245);
-                DrawUtility.DrawBorders(drawParams.Graphics, UIElementBorderStyle.Rounded1, Border3DSide.All, ref borderAppearance, drawParams.AlphaBlendMode, Rectangle.Inflate(this.Rect, -1, -1), drawParams.InvalidRect, ColorRenderMode.Default);
+                DrawUtility.DrawBorders(drawParams.Graphics, UIElementBorderStyle.Rounded1, Border3DSide.All, ref borderAppearance, drawParams.AlphaBlendMode, Rectangle.Inflate(this.Rect, -1, -1), drawParams.InvalidRect, ColorRenderMode.Normal);
             }
         }
 

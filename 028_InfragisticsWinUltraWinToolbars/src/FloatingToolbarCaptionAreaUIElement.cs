@@ -572,7 +572,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // Office 2010 toolbar buttons don't have an up/down state.  They instead always appear up.
                     // Rather than let a 'pressed' element draw how it would have normally, we want to draw like an 'up' element.
                 {
-                    DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.Center, drawParams.Graphics, Office2010ColorTable.Colors.ButtonHighlightGlow, Color.Transparent, 75, 0, 100);
+                    DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.Bottom, drawParams.Graphics, Office2010ColorTable.Colors.ButtonHighlightGlow, Color.Transparent, 75, 0, 100);
                     return;
                 }
             }       

@@ -127,12 +127,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.ToolbarsManager.MSColors != null )
 			{
 				if ( this.floatingToolbarWindow.Toolbar is UltraTaskPaneToolbar )
-					borderPen = drawParams.GetPen( PenType.Solid, this.ToolbarsManager.MSColors.TaskPaneBorder );
+					borderPen = drawParams.GetPen( DrawCache.PenType.Solid, this.ToolbarsManager.MSColors.TaskPaneBorder );
 				else
-					borderPen = drawParams.GetPen( PenType.Solid, this.ToolbarsManager.MSColors.DockAreaGradientLight );
+					borderPen = drawParams.GetPen( DrawCache.PenType.Solid, this.ToolbarsManager.MSColors.DockAreaGradientLight );
 			}
         	else
-                borderPen = drawParams.GetPen( PenType.Solid, SystemColors.Control );
+                borderPen = drawParams.GetPen( DrawCache.PenType.Solid, SystemColors.Control );
 
 			// Do not allow for cross-thread Graphics access.
 			Graphics g = drawParams.Graphics;

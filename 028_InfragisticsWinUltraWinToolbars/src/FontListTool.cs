@@ -287,7 +287,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </summary>
         protected internal override Infragistics.Win.DropDownStyle DefaultDropDownStyle
         {
-            get { return Infragistics.Win.DropDownStyle.Default; }
+            get { return Infragistics.Win.DropDownStyle.DropDown; }
         }
         #endregion DefaultDropDownStyle
 
@@ -695,7 +695,7 @@ namespace Infragistics.Win.UltraWinToolbars
             get
             {
                 return StyleUtils.GetRole(this.ToolbarsManagerInControl,
-                    this.IsVertical ? StyleUtils.Role.ToolbarToolFontListVertical : StyleUtils.Role.ToolbarToolFontListHorizontal);
+                    StyleUtils.Role.ToolbarItemFontList);
             }
         }
         #endregion UIRoleOnToolbars

@@ -186,7 +186,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			QuickAccessToolbar qat = this.Tool.OwningToolbarBase as QuickAccessToolbar;
 			// In a collapsed Quick Access Toolbar, the image background request is dropped so none
 			// is drawn.
-			if ( null != qat && QuickAccessToolbarLocationInfo.Collapsed == qat.Location )
+			if ( null != qat && QuickAccessToolbarLocation.AboveRibbon == qat.Location )
 				requestedProps &= ~AppearancePropFlags.ImageBackground;
 		}
 

@@ -137,7 +137,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         private void DrawTransparencyMask(Graphics grfx)
         {
-            this.MainUIElement.Draw(grfx, new Rectangle(Point.Empty, this.Size), true, AlphaBlendMode.TransparencyMask);
+            this.MainUIElement.Draw(grfx, new Rectangle(Point.Empty, this.Size), true, AlphaBlendMode.Standard);
         }
 
         #endregion Draw Transparency Mask
@@ -312,7 +312,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			base.OnPaint(e);
 
-			this.MainUIElement.Draw( e.Graphics, e.ClipRectangle, true, AlphaBlendMode.TransparencyMask);
+			this.MainUIElement.Draw( e.Graphics, e.ClipRectangle, true, AlphaBlendMode.Standard);
 		}
 		
 		#endregion OnPaint

@@ -872,7 +872,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// The toolbar role follows the current orientation, so it can change when the
 				// toolbar docks vertically.
-				return StyleUtils.GetRole(tb, this.IsVertical ? StyleUtils.Role.ToolbarItemLabelVertical : StyleUtils.Role.ToolbarItemLabelHorizontal);
+				return StyleUtils.GetRole(tb, this.IsVertical ? StyleUtils.Role.ToolbarItemLabelVertical : StyleUtils.Role.ToolbarItemLabel);
 			}
 		}
 

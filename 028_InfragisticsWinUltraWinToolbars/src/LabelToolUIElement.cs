@@ -99,7 +99,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             /* If we're in a QAT that's below the ribbon, then don't let it inherit the TextHAlign */
             QuickAccessToolbar qAT = this.Tool.OwningToolbarBase as QuickAccessToolbar;
-			if (qAT != null && qAT.Location == ToolbarLocation.BelowRibbon)
+			if (qAT != null && qAT.Location == QuickAccessToolbarLocation.BelowRibbon)
 				requestedProps &= ~AppearancePropFlags.TextHAlign;
 		}
 

@@ -78,7 +78,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// Use the toolbar's Edit Area UI Role
                 return StyleUtils.GetRole(this.ToolbarsManagerInControl, 
-                    this.IsVertical ? StyleUtils.Role.ToolbarVerticalMaskedEditAreaRole : StyleUtils.Role.ToolbarMaskedEditAreaRole);
+                    StyleUtils.Role.ToolbarEditAreaMaskedEdit);
 			}
 		}
 
@@ -120,7 +120,7 @@ namespace Infragistics.Win.UltraWinToolbars
             get
             {
                 return StyleUtils.GetRole(this.ToolbarsManagerInControl,
-                    this.IsVertical ? StyleUtils.Role.ToolbarVerticalMaskedEditAreaRole : StyleUtils.Role.ToolbarItemMaskedEdit);
+                    StyleUtils.Role.ToolbarItemMaskedEdit);
             }
         }
 
@@ -911,7 +911,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// The Text and Value areas take the tool's own appearance, passing whether the tool is
 			// active. Other areas use the base resolution.
-			if ( area == Infragistics.Win.EmbeddableEditorArea.Text || area == Infragistics.Win.EmbeddableEditorArea.Value )
+			if ( area == Infragistics.Win.EmbeddableEditorArea.Text || area == Infragistics.Win.EmbeddableEditorArea.Prompt )
 			{
 				// The editor needs to be passed the editor specific appearance so it can pass
 				// it on to the edit text box as ForeColor gets inherited from the parent. When

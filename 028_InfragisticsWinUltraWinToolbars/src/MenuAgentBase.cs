@@ -1109,7 +1109,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				DropDownPosition actualDropDownPosition = default( DropDownPosition );
 				Rectangle rectDropDown = DropDownManager.CalculateDropRect( exclusionRect,
-					new System.Drawing.Rectangle( point, preferredSize ), owningControl, alignRight, dropDownPosition, repInfo, ref actualDropDownPosition );
+					new System.Drawing.Rectangle( point, preferredSize ), owningControl, alignRight, dropDownPosition, repInfo, out actualDropDownPosition );
 
 
 				// The minimum size must not exceed the size the drop down actually gets.
@@ -1662,7 +1662,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			ResolutionOrderInfo order = StyleUtils.GetResolutionOrder(this.ToolbarsManager);
 			Infragistics.Win.AppStyling.UIRole role = StyleUtils.GetRole(this.ToolbarsManager,
 				isExpanded
-				? StyleUtils.Role.MenuExpandedIconArea
+				? StyleUtils.Role.MenuIconAreaNonRecentlyUsed
 				: StyleUtils.Role.MenuIconArea);
 
 			if (order.UseStyleBefore)

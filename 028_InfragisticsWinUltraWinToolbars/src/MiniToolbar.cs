@@ -619,7 +619,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( 0 != ( AppearancePropFlags.ImageBackgroundOrigin & requestedProps ) 
 				&& ! appearance.HasPropertyBeenSet( AppearancePropFlags.ImageBackgroundOrigin ) )
 			{
-				appearance.ImageBackgroundOrigin = ImageBackgroundOrigin.ControlRectangle;
+				appearance.ImageBackgroundOrigin = ImageBackgroundOrigin.Client;
 				requestedProps &= ~AppearancePropFlags.ImageBackgroundOrigin;
 			}
 
@@ -976,7 +976,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 				catch ( Exception e )
 				{
-					UltraMessageBoxManager.Show( e.Message, SR.GetString( "ErrorMessageCaption" ) );
+					UltraMessageBoxManager.Show( null, e.Message, SR.GetString( "ErrorMessageCaption" ) );
 					}
 				finally
 				{

@@ -91,10 +91,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( manager == null || manager.MSColors == null )
 				return;
 	
-			Pen pen = drawParams.GetPen( Infragistics.Win.DrawCache.PenType.SolidFill, this.SeparatorColor );
+			Pen pen = drawParams.GetPen( Infragistics.Win.DrawCache.PenType.Solid, this.SeparatorColor );
 			drawParams.Graphics.DrawLine( pen, bounds.X, bounds.Top + 2, bounds.X, bounds.Bottom - 4 );
 
-			Pen pen2 = drawParams.GetPen( Infragistics.Win.DrawCache.PenType.SolidFill, this.SeparatorColor2 );
+			Pen pen2 = drawParams.GetPen( Infragistics.Win.DrawCache.PenType.Solid, this.SeparatorColor2 );
 			drawParams.Graphics.DrawLine( pen2, bounds.X + 1, bounds.Top + 3, bounds.X + 1, bounds.Bottom - 3 );			
 		}
 		

@@ -509,7 +509,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         this.colorControl.DisplayStyle = CustomColorBoxDisplayStyle.Office2013;
 						break;
 					default:
-						this.colorControl.DisplayStyle = CustomColorBoxDisplayStyle.Standard;
+						this.colorControl.DisplayStyle = CustomColorBoxDisplayStyle.Default;
 						break;
 				}
             }

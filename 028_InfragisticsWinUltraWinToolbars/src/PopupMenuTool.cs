@@ -1341,7 +1341,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( manager == null )
 					return null;
 
-				return StyleUtils.GetRole( manager, this.IsVertical ? StyleUtils.Role.VerticalToolbarsDropDown : StyleUtils.Role.ToolbarsDropDown );
+				return StyleUtils.GetRole( manager, this.IsVertical ? StyleUtils.Role.ToolbarItemPopupMenuVertical : StyleUtils.Role.ToolbarItemPopupMenu );
 			}
 		}
 		#endregion UIRoleOnToolbars

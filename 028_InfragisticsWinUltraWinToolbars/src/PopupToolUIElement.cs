@@ -235,7 +235,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						
 						this.GetGlowColors( popupTool.DropDownArrowStyleResolved, out color );
 
-						DrawUtility.DrawGlowGradient( outerGlowRect, GlowOrientation.Outward,
+						DrawUtility.DrawGlowGradient( outerGlowRect, GlowOrientation.Bottom,
 							drawParams.Graphics, color, ToolBase.OuterGlowColor, 50, 0, 100 );
 					}
 				}

@@ -1337,7 +1337,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// enabled or not.
 						if( this.Style == ProgressBarToolStyle.Default ||
 							this.Style == ProgressBarToolStyle.System )
-							appearance.ThemedElementAlpha = Alpha.Disabled;
+							appearance.ThemedElementAlpha = Alpha.Opaque;
 						else
 							appearance.ThemedElementAlpha = Alpha.Transparent;
 					}
@@ -1386,12 +1386,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			switch (area)
 			{
-				case EmbeddableEditorArea.All:
+				case EmbeddableEditorArea.Default:
 					// The whole area resolves like the tool itself, passing the active state.
 					this.ResolveAppearance(true, ref appearance, ref requestedProps, this.IsActiveTool, false);
 					return true;
 
-				case EmbeddableEditorArea.ProgressFill:
+				case EmbeddableEditorArea.Fill:
 					{
 						if (null != this.ExtraSharedProps.progressFillAppearanceHolder &&
 							this.ExtraSharedProps.progressFillAppearanceHolder.HasAppearance)
@@ -1472,7 +1472,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get 
 			{ 
-				return StyleUtils.GetRole(this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarVerticalItemProgressBar : StyleUtils.Role.ToolbarHorizontalItemProgressBar); 
+				return StyleUtils.GetRole(this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarItemProgressBarVertical : StyleUtils.Role.ToolbarItemProgressBar); 
 			}
 		}
 

@@ -340,7 +340,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // Desktop QAT should not fill, insert appropriate color, and 
                     // for everywhere else, it should behave like No Border style.
                     if (((requestedProps & AppearancePropFlags.BackColor) != 0) &&
-                         ToolbarsManager.Ribbon.QuickAccessToolbar.Location == UltraRibbonToolbarsLocation.Desktop &&
+                         ToolbarsManager.Ribbon.QuickAccessToolbar.Location == QuickAccessToolbarLocation.AboveRibbon &&
                          !this.DrawAsActive &&
                          !this.IsPressed)
                     {

@@ -382,7 +382,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			Point lineEnd = new Point( toolbarAreaRect.Right+2, toolbarAreaRect.Bottom-1 );
 
 			Pen borderPen = drawParams.GetPen( PenType.Border, drawParams.AppearanceData.BorderColor );
-			Pen borderPen2 = drawParams.GetPen( PenType.Border2, drawParams.AppearanceData.BorderColor2 );
+			Pen borderPen2 = drawParams.GetPen( PenType.Solid, drawParams.AppearanceData.BorderColor2 );
 
 			bool isApplicationMenuVisible = ribbon != null ? (ribbon.FileMenuButtonStyleResolved == FileMenuButtonStyle.Orb ) : false;
 			GraphicsPath borderPath = QatTopAreaUIElement.GetBorderPath( toolbarAreaRect, isApplicationMenuVisible );

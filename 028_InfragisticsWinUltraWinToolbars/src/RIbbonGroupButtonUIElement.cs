@@ -291,9 +291,9 @@ namespace Infragistics.Win.UltraWinToolbars
             // The hot-tracked Office2007RibbonButton uses 43 where every other case uses 50 for
             // the glow gradient call.
             if (this.ButtonStyle == UIElementButtonStyle.Office2007RibbonButton && !isPopupOpenOrOpeinng)
-                DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.BottomToTop, drawParams.Graphics, glowColor, ToolBase.OuterGlowColor, 43, 0, 100);
+                DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.Bottom, drawParams.Graphics, glowColor, ToolBase.OuterGlowColor, 43, 0, 100);
             else
-                DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.BottomToTop, drawParams.Graphics, glowColor, ToolBase.OuterGlowColor, 50, 0, 100);
+                DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.Bottom, drawParams.Graphics, glowColor, ToolBase.OuterGlowColor, 50, 0, 100);
         }
         #endregion //DrawBackColor
 

@@ -499,11 +499,11 @@ namespace Infragistics.Win.UltraWinToolbars
 						// again as plain text so that a caption is still shown.
 						Exception exception;
 						string caption = this.ribbon.CaptionActiveResolved;
-						parsedCaption = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse( caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.FormattedString, out exception );
+						parsedCaption = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse( caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.FormattedText, out exception );
 
 						if ( exception != null )
 						{
-							parsedCaption = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse( caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.PlainText, out exception );
+							parsedCaption = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse( caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.Raw, out exception );
 						}                            
 					}
 
@@ -522,11 +522,11 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						Exception exception;
 						string caption = this.ribbon.CaptionInactiveResolved;
-						parsedCaptionInactive = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse( caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.FormattedString, out exception );
+						parsedCaptionInactive = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse( caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.FormattedText, out exception );
 
 						if ( exception != null )
 						{
-							parsedCaptionInactive = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse( caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.PlainText, out exception );
+							parsedCaptionInactive = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse( caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.Raw, out exception );
 						}
 					}
 

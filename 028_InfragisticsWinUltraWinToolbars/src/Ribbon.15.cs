@@ -456,7 +456,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// on Windows 10 or later. Otherwise the Ribbon's Menu Bar will be overlapped
 						// by the icon button. TFS170513
 						if(ribbon.ToolbarsManager.IsGlassSupportedResolved && Utilities.IsWin10OrLater &&
-							ribbon.ToolbarsManager.FormWindowState == BaseFormWindowState.TopLevel)
+							ribbon.ToolbarsManager.FormWindowState == FormWindowState.Normal)
 						{
 							// The system will add padding on the top and on the left so we don't need to do that for the top.
 							qatRect.X += ((Ribbon.RibbonMetrics.SystemMenuIconSize.Width) + 5);
@@ -488,7 +488,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// when it's on a glass form.
 						if (ribbon.IsOnGlassArea)
 						{
-							if (ribbon.ToolbarsManager.FormWindowState == BaseFormWindowState.TopLevel)
+							if (ribbon.ToolbarsManager.FormWindowState == FormWindowState.Normal)
 								qatRect.Y -= 3;
 						}
 					}
@@ -1070,19 +1070,19 @@ namespace Infragistics.Win.UltraWinToolbars
 				switch (id)
 				{
 					case SystemButtonId.Close:
-						return Infragistics.Win.ThemedWindow.SystemButtonType.TitleBarCloseButton;
+						return Infragistics.Win.ThemedWindow.SystemButtonType.Close;
 					case SystemButtonId.Maximize:
-						return Infragistics.Win.ThemedWindow.SystemButtonType.TitleBarMaximizeButton;
+						return Infragistics.Win.ThemedWindow.SystemButtonType.Maximize;
 					case SystemButtonId.Minimize:
-						return Infragistics.Win.ThemedWindow.SystemButtonType.TitleBarMinimizeButton;
+						return Infragistics.Win.ThemedWindow.SystemButtonType.Minimize;
 					case SystemButtonId.Restore:
-						return Infragistics.Win.ThemedWindow.SystemButtonType.TitleBarRestoreButton;
+						return Infragistics.Win.ThemedWindow.SystemButtonType.Restore;
 					case SystemButtonId.ContextHelp:
-						return Infragistics.Win.ThemedWindow.SystemButtonType.TitleBarContextHelpButton;
+						return Infragistics.Win.ThemedWindow.SystemButtonType.Help;
 					case SystemButtonId.RibbonDisplayOptions:
-						return Infragistics.Win.ThemedWindow.SystemButtonType.TitleBarContextHelpButton;
+						return Infragistics.Win.ThemedWindow.SystemButtonType.Help;
 					default:
-						return Infragistics.Win.ThemedWindow.SystemButtonType.TitleBarCloseButton;
+						return Infragistics.Win.ThemedWindow.SystemButtonType.Close;
 				}
 			}
 

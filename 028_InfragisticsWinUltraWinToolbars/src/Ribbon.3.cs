@@ -688,7 +688,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 Size.Empty,
                 false,
                 UIElementBorderStyle.None,
-                Border3DSide.None,
+                (Border3DSide)0,
                 imageCA);
 
             Size dboxSize = this.Metrics.DialogBoxLauncherSize;

@@ -52,7 +52,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			RibbonTabSettings ribbonSettings = this.HasTabSettings ? this.TabSettings : null;
 			// tab may be null here, in which case all three settings objects are null and only the
 			// role and the theme defaults apply.
-			bool isSelected = (this.TabProvider.GetTabItemState(tab) & TabItemState.Selected) == TabItemState.Selected;
+			bool isSelected = (this.TabProvider.GetTabItemState(tab) & TabState.Selected) == TabState.Selected;
 
 			// This value is replaced by the out parameter of GetRole below, so the order always
 			// matches the role actually used.

@@ -386,7 +386,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 RibbonTab oldSelectedTab = this.SelectedTab;
 
-                if (this.DisplayModeResolved == RibbonTabDisplayMode.NonHideable || this.IsTabPopupOpen || IsAutoHidePopupOpen || forceSkipEvents)
+                if (this.DisplayModeResolved == RibbonDisplayMode.Full || this.IsTabPopupOpen || IsAutoHidePopupOpen || forceSkipEvents)
                 {
                     this.InitializeTabManagerSelectedTab(tab, forceSkipEvents);
 

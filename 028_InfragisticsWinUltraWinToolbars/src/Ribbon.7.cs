@@ -399,8 +399,8 @@ namespace Infragistics.Win.UltraWinToolbars
 						{
 							case AppearancePropIds.ImageHAlign:
 							case AppearancePropIds.ImageVAlign:
-							case AppearancePropIds.TextHAlignAsString:
-							case AppearancePropIds.TextVAlignAsString:
+							case AppearancePropIds.TextHAlign:
+							case AppearancePropIds.TextVAlign:
 							case AppearancePropIds.TextTrimming:
 							// ResolvedAppearancePropId (1001) is a pseudo property id cast into
 							// AppearancePropIds. It is treated as both an alignment-type and a

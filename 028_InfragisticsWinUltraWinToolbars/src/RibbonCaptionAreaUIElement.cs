@@ -235,7 +235,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 
 				Pen topPen = drawParams.GetPen(DrawCache.PenType.Control, topColor);
-				Pen bottomPen = drawParams.GetPen(DrawCache.PenType.SystemControlLightLight, bottomColor);
+				Pen bottomPen = drawParams.GetPen(DrawCache.PenType.ControlLightLight, bottomColor);
 
 				Rectangle rect = drawParams.Element.Rect;
 
@@ -1071,7 +1071,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			else if (active)
 				state = ThemedWindow.WindowEnabledState.Active;
 			else
-				state = ThemedWindow.WindowEnabledState.InActive;
+				state = ThemedWindow.WindowEnabledState.Inactive;
 
 			XPThemes.Window.DrawWindowCaption(false, ThemedWindow.WindowState.Normal, state, ref drawParams, rect, drawParams.InvalidRect);
 

@@ -142,7 +142,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             // A pressed state wins over hover, so a pressed button under the mouse uses the
             // pressed glow colour.
-            DrawUtility.DrawGlowGradient( this.Rect, GlowOrientation.Circular,
+            DrawUtility.DrawGlowGradient( this.Rect, GlowOrientation.Bottom,
                 drawParams.Graphics, glowColor, ToolBase.OuterGlowColor,
                 50, 0, 100 );
         }

@@ -232,7 +232,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 // Tabs Only is offered only when the tab item area resolves to the tabbed pane
                 // style.
-                if (this.ribbon != null && this.ribbon.TabItemAreaDisplayStyleResolved == TabItemAreaStyle.TabbedPane)
+                if (this.ribbon != null && this.ribbon.TabItemAreaDisplayStyleResolved == TabItemAreaDisplayStyle.Visible)
                     this.MenuItems.Add(new Infragistics.Win.UltraWinToolbars.RibbonDisplayOptionMenuItem(RibbonDisplayMode.TabsOnly));
 
                 this.MenuItems.Add(new Infragistics.Win.UltraWinToolbars.RibbonDisplayOptionMenuItem(RibbonDisplayMode.Full));

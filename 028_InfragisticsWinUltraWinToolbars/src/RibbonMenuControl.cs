@@ -301,7 +301,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if (this.ribbon.DisplayModeResolved == RibbonDisplayMode.AutoHide)
                         return false;
 
-                    if (this.ribbon.TabItemAreaDisplayStyleResolved != RibbonTabItemAreaDisplayStyle.MenusAndTabs)
+                    if (this.ribbon.TabItemAreaDisplayStyleResolved != TabItemAreaDisplayStyle.Visible)
                         return false;
 
                     if ((this.ContentElement is RibbonGroupAreaUIElement) == false)

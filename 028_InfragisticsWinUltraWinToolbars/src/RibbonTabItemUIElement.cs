@@ -48,8 +48,8 @@ namespace Infragistics.Win.UltraWinToolbars
             RibbonTab rt = this.TabItem as RibbonTab;
             // Hot and Selected are read as separate bits of the same state value, so a tab can be
             // both hovered and active at once.
-            bool hovered = rt != null && ( rt.Ribbon.TabProvider.GetTabItemState( this.TabItem ) & TabItemState.Hot ) != 0;
-            bool active  = rt != null && ( rt.Ribbon.TabProvider.GetTabItemState( this.TabItem ) & TabItemState.Selected ) != 0;
+            bool hovered = rt != null && ( rt.Ribbon.TabProvider.GetTabItemState( this.TabItem ) & TabState.Hot ) != 0;
+            bool active  = rt != null && ( rt.Ribbon.TabProvider.GetTabItemState( this.TabItem ) & TabState.Selected ) != 0;
 
             // Because && binds tighter than ||, a hovered tab takes this branch in any style and
             // even with no contextual group; only the active case requires a contextual group and
@@ -80,7 +80,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					// Inner vertical lines one pixel inside each side, starting two pixels below
 					// the top so they sit under the tab's rounded corners.
-					Pen borderpen = drawParams.GetPen( PenType.Solid, borderColor2 );
+					Pen borderpen = drawParams.GetPen( DrawCache.PenType.Solid, borderColor2 );
 					drawParams.Graphics.DrawLine( borderpen,
 						new Point( rect.Left + 1, rect.Top + 2 ),
 						new Point( rect.Left + 1, rect.Bottom - 1 ) );
@@ -101,8 +101,8 @@ namespace Infragistics.Win.UltraWinToolbars
                 // darkening line, so the underlying gradient shows through.
                 Color lightColor = Color.FromArgb( 175, Color.White );
                 Color darkColor = Color.FromArgb( 75, Color.White );
-                Pen lightPen = drawParams.GetPen( PenType.Solid, lightColor );
-                Pen darkPen = drawParams.GetPen( PenType.Darken, darkColor );
+                Pen lightPen = drawParams.GetPen( DrawCache.PenType.Solid, lightColor );
+                Pen darkPen = drawParams.GetPen( DrawCache.PenType.Dark, darkColor );
 
                 // The top highlight lines assume tabs sit above the page; other orientations get
                 // only the outline drawn above.
@@ -117,7 +117,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// and the gradient lines are skipped.
 						if ( maximized || hovered )
 						{
-							Pen p = drawParams.GetPen( PenType.Solid, fillColor );
+							Pen p = drawParams.GetPen( DrawCache.PenType.Solid, fillColor );
 							drawParams.Graphics.DrawLine( p,
 								new Point( rect.Left + 1, rect.Top + 2 ),
 								new Point( rect.Right - 2, rect.Top + 2 ) );

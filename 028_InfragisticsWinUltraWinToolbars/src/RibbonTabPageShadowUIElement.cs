@@ -77,7 +77,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( borderColor.IsEmpty )
 				borderColor = Color.FromArgb( 100, Color.Gray );
 
-			Pen borderPen = drawParams.GetPen( PenType.Solid, borderColor );
+			Pen borderPen = drawParams.GetPen( DrawCache.PenType.Solid, borderColor );
 
 			// The same pen is passed for both border pens so every side has one color.
 			drawParams.DrawBorders( this.BorderStyle, this.BorderSides, Infragistics.Win.Corners.All, borderPen, borderPen, null, null, this.Rect, drawParams.InvalidRect );

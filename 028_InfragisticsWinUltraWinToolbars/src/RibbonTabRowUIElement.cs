@@ -33,7 +33,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( ribbon != null && ribbon.Style == RibbonStyle.Scenic )
 			{
-				Pen p = drawParams.GetPen( PenType.Solid, Infragistics.Win.ScenicRibbonColorTable.Colors.TabBorderColor );
+				Pen p = drawParams.GetPen( DrawCache.PenType.Solid, Infragistics.Win.ScenicRibbonColorTable.Colors.TabBorderColor );
 				Rectangle rect = this.Rect;
 
 				// Separators reach three quarters of the row height; for example a row at top 10

@@ -112,9 +112,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			Color color1, color2;
 			GetSeparatorColors( drawParams.ControlElement, out color1, out color2 );
 
-			Pen pen = drawParams.GetPen( PenType.Default, color1 );
+			Pen pen = drawParams.GetPen( PenType.Solid, color1 );
 			// The second pen uses PenType.Shadow, unlike the first.
-			Pen pen2 = drawParams.GetPen( PenType.Shadow, color2 );
+			Pen pen2 = drawParams.GetPen( PenType.ThreeDShadow, color2 );
 
 			drawParams.Graphics.DrawLine( pen, startPoint, endPoint );
 

@@ -505,7 +505,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// Ribbon button info is built only for the Office 2007, scenic and Office 2010
 				// styles; other styles pass null.
-				ToolBase.ResolveAppearanceRibbonButtonInfo ribbonButtonInfo = 
+				ToolBase.ResolveAppearanceRibbonButtonInfo? ribbonButtonInfo = 
 					tbsMgr.StyleResolved == ToolbarStyle.Office2007 || 
 					tbsMgr.StyleResolved == ToolbarStyle.ScenicRibbon ||
 					tbsMgr.StyleResolved == ToolbarStyle.Office2010

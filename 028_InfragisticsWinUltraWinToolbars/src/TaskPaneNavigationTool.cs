@@ -330,7 +330,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // The navigation image is supplied before UI role props are applied, so a role image
             // set in a later phase is not used; an image resolved from the style first, when the
             // resolution order puts the style before the role, still wins.
-            if (phaseInfo.Phase == ResolutionPhase.BeforeUIRoleProps)
+            if (phaseInfo.Phase == AppearanceResolutionPhase.Initial)
             {
                 // First, for the image use the specified style before we check the UIRole
                 if (phaseInfo.ResolutionOrder.UseStyleBefore)

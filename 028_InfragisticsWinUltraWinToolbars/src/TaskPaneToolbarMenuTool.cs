@@ -260,7 +260,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return StyleUtils.GetRole(
 						this.ToolbarsManagerInControl,
 						this.OwningTaskPaneToolbar.ShowHeaderLabelInToolbar ?
-						StyleUtils.Role.TaskPaneToolbarMenuWithHeaderLabel :
+						StyleUtils.Role.ToolbarItemTaskPaneMenuWithLabel :
 						StyleUtils.Role.TaskPaneToolbarMenu);
 			}
 		}

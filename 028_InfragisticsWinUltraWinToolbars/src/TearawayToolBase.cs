@@ -60,7 +60,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						// The value is not applied here because setting AllowTearaway can raise
 						// notifications before the tool is initialized.
-						bool bValue = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty(serEntry, typeof(bool), false, ref deserialized);
+						bool bValue = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty(serEntry, typeof(bool), false, out deserialized);
 						if ( deserialized )
 							serializedAllowTearaway = bValue ? Infragistics.Win.DefaultableBoolean.True : Infragistics.Win.DefaultableBoolean.False;
 						break;

@@ -1421,7 +1421,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal Color GetImageMappingColor( bool isOnToolbar, bool isBorderColor, bool isHotTracked,
 			Color fallback )
 		{
-			AppStyling.ResolutionOrderInfo ro = Infragistics.Win.AppStyling.StyleUtils.GetResolutionOrder( this.ToolbarsManagerInControl );
+			AppStyling.ResolutionOrderInfo ro = StyleUtils.GetResolutionOrder( this.ToolbarsManagerInControl );
 			// Without app styling the fallback color is used. It is also used if the role leaves
 			// any requested flag unresolved.
 			if ( ! ro.UseStyleAfter && ! ro.UseStyleBefore )

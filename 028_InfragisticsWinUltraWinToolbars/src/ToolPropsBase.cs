@@ -1105,7 +1105,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// Only font and border changes alter the space a tool needs, so only they bump the
 				// metrics version; colour or image changes leave cached sizes valid.
-				if ( AppearancePropIds.FontData == id || AppearancePropIds.Borders == id )
+				if ( AppearancePropIds.FontData == id || AppearancePropIds.BorderColor == id )
 					this.BumpToolMetricsVersion();
 			}
 		}

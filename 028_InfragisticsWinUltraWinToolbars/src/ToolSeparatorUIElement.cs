@@ -192,7 +192,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			else if ( this.Style == ToolbarStyle.WindowsVista )
 			{
-				System.Drawing.Pen pen = drawParams.GetPen( PenType.Default, this.SeparatorColor2 );
+				System.Drawing.Pen pen = drawParams.GetPen( PenType.Solid, this.SeparatorColor2 );
 
 				drawParams.Graphics.DrawLine( pen, startPoint, endPoint );
 
@@ -206,7 +206,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			else
 			{
-				System.Drawing.Pen pen = drawParams.GetPen( PenType.Default, this.SeparatorColor );
+				System.Drawing.Pen pen = drawParams.GetPen( PenType.Solid, this.SeparatorColor );
 
 				drawParams.Graphics.DrawLine( pen, startPoint, endPoint );				
 

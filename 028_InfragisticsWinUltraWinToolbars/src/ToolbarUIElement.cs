@@ -251,10 +251,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (this.DrawRoundedCorners && this.Toolbar != null && false == this.Toolbar.IsMainMenuBar)
             {
                 Rectangle rc = this.Rect;
-                drawParams.Graphics.DrawLine(drawParams.GetPen(DrawCache.PenType.Default, this.ToolbarsManager.MSColors.ToolbarCornerShadowLight),
+                drawParams.Graphics.DrawLine(drawParams.GetPen(DrawCache.PenType.Solid, this.ToolbarsManager.MSColors.ToolbarCornerShadowLight),
                     new Point(rc.Left, rc.Top + 1), new Point(rc.Left + 1, rc.Top));
 
-                Pen underlinePen = drawParams.GetPen(DrawCache.PenType.Default, this.ToolbarsManager.MSColors.ToolbarUnderline);
+                Pen underlinePen = drawParams.GetPen(DrawCache.PenType.Solid, this.ToolbarsManager.MSColors.ToolbarUnderline);
 
                 if (this.Toolbar.IsVertical)
                     drawParams.Graphics.DrawLine(underlinePen,

@@ -774,7 +774,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return null;
 
             System.Exception exc;
-            Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue rtnVal = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse(rawText, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.Text, out exc);
+            Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue rtnVal = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse(rawText, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.AutoDetect, out exc);
 			if (null == exc)
 				return rtnVal;
 

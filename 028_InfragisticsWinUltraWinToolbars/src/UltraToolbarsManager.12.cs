@@ -647,7 +647,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				else
 				{
 					this.DockWithinContainer.BeginInvoke( 
-						new UltraToolbarsManager.DisposeToolTipDelegate( this.DisposeToolTipHelper ), new object []{ tmpTooltip } );
+						new UltraToolbarsManager.DisposeToolTipDelegate( UltraToolbarsManager.DisposeToolTipHelper ), new object []{ tmpTooltip } );
 				}
 			}
 		}

@@ -227,7 +227,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// The main menu bar is merged separately below; toolbars of other types are not
 				// merged by key here.
-				if ( childToolbar.IsMainMenuBar || childToolbar.ToolbarType != UltraToolbarType.Toolbar )
+				if ( childToolbar.IsMainMenuBar || childToolbar.ToolbarType != ToolbarType.None )
 					continue;
 
 				int index = this.Toolbars.IndexOf( childToolbar.Key );

@@ -277,6 +277,11 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal static class MessageFilterManager
 		{
+			private const int WM_KEYUP = 0x0101;
+			private const int WM_SYSKEYDOWN = 0x0104;
+			private const int WM_SYSKEYUP = 0x0105;
+			private const int WM_SYSCHAR = 0x0106;
+
 			// True while Alt is down and no other key has been pressed with it.
 			[ThreadStatic]
 			private static bool altPressedAlone;
@@ -309,11 +314,11 @@ namespace Infragistics.Win.UltraWinToolbars
 						return false;
 
 					case NativeWindowMethods.WM_KEYDOWN:
-					case NativeWindowMethods.WM_SYSKEYDOWN:
+					case WM_SYSKEYDOWN:
 						return ProcessKeyDown( msg, manager );
 
-					case NativeWindowMethods.WM_SYSKEYUP:
-					case NativeWindowMethods.WM_KEYUP:
+					case WM_SYSKEYUP:
+					case WM_KEYUP:
 						{
 							Keys keyCode = (Keys)( msg.WParam.ToInt64() & 0xFFFF ) & Keys.KeyCode;
 							bool toggle = keyCode == Keys.Menu && altPressedAlone;
@@ -322,7 +327,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							return toggle && manager.IsFormActiveInternal && manager.ToggleFirstMenuItemFocus();
 						}
 
-					case NativeWindowMethods.WM_SYSCHAR:
+					case WM_SYSCHAR:
 						return manager.IsFormActiveInternal && manager.ProcessMnemonic( (char)msg.WParam.ToInt64() );
 
 					case NativeWindowMethods.WM_CHAR:
@@ -345,7 +350,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				if ( keyCode == Keys.Menu )
 				{
-					altPressedAlone = msg.Msg == NativeWindowMethods.WM_SYSKEYDOWN && ( modifiers & ~Keys.Alt ) == Keys.None;
+					altPressedAlone = msg.Msg == WM_SYSKEYDOWN && ( modifiers & ~Keys.Alt ) == Keys.None;
 					return false;
 				}
 
@@ -520,7 +525,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		// True when the form loaded while the watcher was alive.
-		internal bool LoadEventFired
+		internal bool WasLoadFired
 		{
 			get { return this.loadEventFired; }
 		}

@@ -251,7 +251,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 					{
 						if ( null != destinationToolbar.ToolbarsManager )
 						{
-							QuickCustomizeTool quickCustomizeTool = destinationToolbar.QuickCustomizeTool;
+							QuickCustomizeToolBase quickCustomizeTool = destinationToolbar.QuickCustomizeTool;
 							if ( null != quickCustomizeTool && quickCustomizeTool.IsOpen )
 							{
 								// If the tool is being added to the quick access toolbar,
@@ -269,7 +269,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 										((QuickAccessToolbar)destinationToolbar).Ribbon.RibbonContainer;
 
 									if ( null != ribbonContainer )
-										ribbonContainer.UIElement.VerifyChildElements( );
+										ribbonContainer.ControlElement.VerifyChildElements( );
 								}
 								
 								quickCustomizeTool.RefreshDropDownContents( );

@@ -51,7 +51,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 				}
 				catch ( Exception ex )
 				{
-					Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show( ex.Message, Infragistics.Shared.SR.GetString("ErrorMessageCaption") );
+					Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show( null, ex.Message, Infragistics.Shared.SR.GetString("ErrorMessageCaption") );
 				}
 			}
 

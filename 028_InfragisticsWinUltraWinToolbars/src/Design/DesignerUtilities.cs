@@ -123,7 +123,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 				{
 					ComboBoxTool comboTool = new ComboBoxTool( DesignerUtilities.ButtonGroupToolKey );
 
-					comboTool.DropDownStyle = DropDownStyle.Default;
+					comboTool.DropDownStyle = DropDownStyle.DropDown;
 
                     comboTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
                     comboTool.SharedProps.Caption = Shared.SR.GetString("CustomizeDlgButtonGroup");
@@ -1602,7 +1602,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
                     scenic = true;
 
                     ButtonUIElementBase.ResolveScenicRibbonButtonAppearance(ref appData, ref flags,
-                        /*enabled*/true, /*pressed*/false, /*checked*/ false, /*focused*/false, /*highlighted*/true, false );
+                        /*enabled*/true, /*pressed*/false, /*checked*/ false, /*focused*/false, /*highlighted*/true );
                     break;
 
                 case ToolbarStyle.WindowsVista:
@@ -1871,7 +1871,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 					if ( dockContainer != null )
 					{
-						UIElement embeddableElement = item.Editor.GetEmbeddableElement( dockContainer, toolbarsManager.EmbeddableEditorOwner, item );
+						UIElement embeddableElement = item.Editor.GetEmbeddableElement( dockContainer, toolbarsManager.EmbeddableEditorOwner, item, null );
 
 						Rectangle rcEditor = rcBackground;
 						// The editor starts 4 pixels after the measured text and runs to the right

@@ -40,7 +40,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
                 }
                 catch (Exception ex)
                 {
-                    Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(ex.Message, Shared.SR.GetString("ErrorMessageCaption"));
+                    Infragistics.Win.UltraMessageBox.UltraMessageBoxManager.Show(null, ex.Message, Shared.SR.GetString("ErrorMessageCaption"));
                 }
             }
 

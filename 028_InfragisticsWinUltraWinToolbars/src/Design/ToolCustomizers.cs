@@ -1006,7 +1006,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		{
             // Switching away from the application ends quick customize mode so no drag is left in
             // progress.
-            if (e.Type == DropDownManager.ActivationChangeType.AppDeactivated && this.ManagerBeingDesigned != null)
+            if (e.Type == DropDownManager.ActivationChangeType.ActivateApp && e.HwndActivated == IntPtr.Zero && this.ManagerBeingDesigned != null)
                 this.ManagerBeingDesigned.ExitCustomizeMode(this);
 		}
 		#endregion // OnActivationChanged

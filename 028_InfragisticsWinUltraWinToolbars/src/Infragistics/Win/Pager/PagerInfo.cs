@@ -921,7 +921,7 @@ namespace Infragistics.Win.Pager
 
             if (PagerInfo.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.ThemedElementAlpha))
             {
-                appearance.ThemedElementAlpha = Alpha.UseAlphaLevel2;
+                appearance.ThemedElementAlpha = Alpha.UseAlphaLevel;
                 requestedProps &= ~AppearancePropFlags.ThemedElementAlpha;
             }
 		}
