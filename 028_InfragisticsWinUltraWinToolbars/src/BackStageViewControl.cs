@@ -66,8 +66,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			catch (System.Security.SecurityException)
 			{ }
-			catch (InfragisticsException)
-			{ }
 			catch (Exception)
 			{
 				// Other exceptions are not expected; they assert in debug builds but still fall

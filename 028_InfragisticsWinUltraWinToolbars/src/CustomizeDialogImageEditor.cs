@@ -976,7 +976,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		    valueList1.ValueListItems.Add(valueListItem8);
 		    valueList1.ValueListItems.Add(valueListItem9);
 		    comboBoxTool2.ValueList = valueList1;
-		    comboBoxTool2.VerticalDisplayStyle = Infragistics.Win.UltraWinToolbars.VerticalDisplayStyle.Hide;
 		    stateButtonTool75.OptionSetKey = "DrawingTool";
 		    appearance63.Image = ((System.Drawing.Bitmap)(resources.GetObject("appearance63.Image")));
 		    stateButtonTool75.SharedProps.AppearancesSmall.Appearance = appearance63;

@@ -238,7 +238,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                                 if (parentCtrl.RectangleToScreen(parentCtrl.ClientRectangle).Contains(mouseLocation))
                                 {
-                                    ((PopupControlContainerAgent)popupControlBase.MenuAgent).InvalidateParentMenuItem(true);
+                                    ((PopupControlContainerAgent)popupControlBase.MenuAgent).InvalidateParentMenuItem();
                                     pendingCloseups.Clear();
                                     pendingDropdownRequest = null;
                                     return;

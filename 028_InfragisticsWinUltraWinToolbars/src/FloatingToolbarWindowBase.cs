@@ -181,6 +181,15 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.Opacity = opacity;
 		}
 
+		// Has the elements of the window positioned again.
+		internal void DirtyChildElements()
+		{
+			ControlUIElementBase element = ((IUltraControlElement)this).MainUIElement;
+
+			if ( null != element )
+				element.DirtyChildElements();
+		}
+
 		internal void OnControlElementMouseEnter()
 		{
 			this.isMouseOver = true;

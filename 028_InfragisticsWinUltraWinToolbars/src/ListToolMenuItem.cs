@@ -413,8 +413,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Only the special command entries take the status appearance.
 			if ( this.IsSpecialEntry )
 			{
-				if ( null != this.SettingsResolved )
-					this.SettingsResolved.MergeStatusAppearance( ref appearance, ref flags, this.BaseStatus );
+				if ( null != this.Tool )
+					this.Tool.ResolveAppearance( ref appearance, ref flags );
 			}
 
 			{

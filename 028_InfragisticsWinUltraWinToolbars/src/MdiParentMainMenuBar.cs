@@ -223,7 +223,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     return null;
 
                 if (this.closeWindowTool == null)
-                    this.closeWindowTool = new SystemActionTool("", this, SystemActionTool.ActionID.SC_CLOSE, false, null);
+                    this.closeWindowTool = new SystemActionTool("", this, NativeWindowMethods.SC_CLOSE, false, null);
 
                 return this.closeWindowTool;
             }
@@ -252,7 +252,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     return null;
                 
                 if (this.minimizeWindowTool == null)
-                    this.minimizeWindowTool = new SystemActionTool("", this, SystemActionTool.ActionID.SC_MINIMIZE, false, null);
+                    this.minimizeWindowTool = new SystemActionTool("", this, NativeWindowMethods.SC_MINIMIZE, false, null);
 
                 return this.minimizeWindowTool;
             }
@@ -282,7 +282,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     return null;
 
                 if (this.restoreWindowTool == null)
-                    this.restoreWindowTool = new SystemActionTool("", this, SystemActionTool.ActionID.SC_RESTORE, false, null);
+                    this.restoreWindowTool = new SystemActionTool("", this, NativeWindowMethods.SC_RESTORE, false, null);
 
                 return this.restoreWindowTool;
             }

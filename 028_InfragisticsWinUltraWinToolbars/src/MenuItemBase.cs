@@ -803,7 +803,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		protected internal virtual Size GetTextAreaSize( int widthConstraint )
 		{
 			AppearanceData appearance = new AppearanceData();
-			AppearancePropFlags flags = MenuAgent.TextAppearancePropFlags;
+			AppearancePropFlags flags = AppearancePropFlags.AllRender;
 			
 
 			this.ResolveAppearance( ref appearance, ref flags, this.DrawAsActive );

@@ -85,7 +85,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 // Ask the parent for its marshalling control.
                 //
-                return Utilities.GetMarshallingControl(this.GetParent());
+                return Infragistics.Win.UIAutomation.Utilities.GetMarshallingControl(this.GetParent());
             }
 
             /// <summary>

@@ -6,6 +6,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	internal static class NativeMethods
 	{
 		internal const int SC_MINIMIZE = 0xF020;
+		internal const int WH_KEYBOARD = 2;
 		internal const int SC_MAXIMIZE = 0xF030;
 		internal const int SC_CLOSE = 0xF060;
 		internal const int SC_RESTORE = 0xF120;

@@ -294,7 +294,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			buttonElement.Image = null;
 
 			AppearanceData appearance = new AppearanceData();
-			AppearancePropFlags flags = ToolBase.C_APPEARANCE_TOOL_IMAGE | AppearancePropFlags.Image;
+			AppearancePropFlags flags = AppearancePropFlags.AllImageProps | AppearancePropFlags.Image;
 			Image resolvedImage = null;
 			// Resolves the image for the current active and pressed state, so the image can differ
 			// while hot-tracked or pressed.

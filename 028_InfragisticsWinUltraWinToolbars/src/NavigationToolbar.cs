@@ -1196,7 +1196,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// BEFORE...
 			if (resInfo.UseStyleBefore && uiRole != null)
-				uiRole.ResolveAppearance(ref appearance, ref requestedProps);
+				uiRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
 
 			// DEV-CONTROL-PROPS: Appearance...
 			if (resInfo.UseControlInfo)

@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	[Serializable]
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public class NavigationToolbarSettings : SubObjectBase, ISerializable
+	public class NavigationToolbarSettings : ToolbarSettingsBase, ISerializable
 	{
 		private static readonly string[] AppearanceNames = new string[]
 		{
@@ -33,7 +33,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private NavigationToolbar owner;
 		private AppearanceHolder[] holders = new AppearanceHolder[AppearanceNames.Length];
 
-		internal NavigationToolbarSettings( NavigationToolbar owner )
+		internal NavigationToolbarSettings( NavigationToolbar owner ) : base( owner )
 		{
 			this.owner = owner;
 		}
@@ -41,7 +41,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Constructor used for deserialization.
 		/// </summary>
-		protected NavigationToolbarSettings( SerializationInfo info, StreamingContext context )
+		protected NavigationToolbarSettings( SerializationInfo info, StreamingContext context ) : base( info, context )
 		{
 			foreach ( SerializationEntry entry in info )
 			{
@@ -73,6 +73,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( this.ShouldSerializeTag( ) )
 				this.SerializeTag( info );
+		}
+
+		// The distance of the recent history button from the back and forward buttons; it follows
+		// them directly.
+		internal int RecentHistoryButtonOffsetResolved
+		{
+			get { return 0; }
 		}
 
 		internal void Initialize( NavigationToolbar owner )

@@ -618,7 +618,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			public override bool CanConvertTo( Descriptor.ITypeDescriptorContext context, System.Type destinationType )
 			{
 				// needed so the option set can be serialized through its constructor
-				if ( destinationType == typeof( Design.Serialization.InstanceDescriptor ) )
+				if ( destinationType == typeof( System.ComponentModel.Design.Serialization.InstanceDescriptor ) )
 					return true;
 
 				return base.CanConvertTo( context, destinationType );
@@ -627,7 +627,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			public override object ConvertTo( Descriptor.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, System.Type destinationType )
 			{
 				// the option set is serialized to code via the constructor that takes the key
-				if ( destinationType == typeof( Design.Serialization.InstanceDescriptor ) )
+				if ( destinationType == typeof( System.ComponentModel.Design.Serialization.InstanceDescriptor ) )
 				{
 					// Reflection finds the string constructor on the runtime type, so a derived
 					// type needs its own public string constructor.

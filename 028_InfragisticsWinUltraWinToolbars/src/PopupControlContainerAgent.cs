@@ -464,6 +464,19 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#endregion // Base Class Overrides
 
+		#region InvalidateParentMenuItem
+		// Redraws the menu item of the popup tool, e.g. when the mouse comes back to it from the
+		// popup.
+		internal void InvalidateParentMenuItem()
+		{
+			ToolBase tool = this.PopupControlTool;
+
+			if ( null != tool && null != tool.UIElement )
+				tool.UIElement.Invalidate();
+		}
+
+		#endregion // InvalidateParentMenuItem
+
 		#region Properties
 
 			#region PopupControlTool

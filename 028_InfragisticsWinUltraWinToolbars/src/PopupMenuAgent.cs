@@ -687,7 +687,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			//
 			if ( this.DrawAsActive )
 			{
-				this.DrawBackColorAndBorders( ref drawParams, false );
+				this.DrawBackColor( ref drawParams );
+				this.DrawBorders( ref drawParams );
 				return;
 			}
 

@@ -1202,7 +1202,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // The old items of the current context are passed on, so rebuilt items can
                     // match their earlier counterparts.
                     MenuItemBase[] oldMenuItems = this.MenuAgent.HasMenuItems( context )
-                        ? this.MenuAgent.MenuItems.All
+                        ? System.Linq.Enumerable.ToArray( System.Linq.Enumerable.Cast<MenuItemBase>( this.MenuAgent.MenuItems.All ) )
                         : null;
 
                     // ReInitialize clears the agent, so the items are added again immediately

@@ -412,7 +412,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 				else
 				{
-					if ( UtilityMethods.CompareFlags( (long)AppearancePropFlags.BackColor, requestedProps ) &&
+					if ( ( requestedProps & AppearancePropFlags.BackColor ) != 0 &&
 						 false == appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
 					{
 						if ( popupTool.ButtonStyle == UIElementButtonStyle.ScenicRibbonButton )
@@ -425,14 +425,14 @@ namespace Infragistics.Win.UltraWinToolbars
 						requestedProps &= ~AppearancePropFlags.BackColor;
 					}
 
-					if ( UtilityMethods.CompareFlags( (long)AppearancePropFlags.BackGradientStyle, requestedProps ) &&
+					if ( ( requestedProps & AppearancePropFlags.BackGradientStyle ) != 0 &&
 						false == appearance.HasPropertyBeenSet( AppearancePropFlags.BackGradientStyle ) )
 					{
 						appearance.BackGradientStyle = GradientStyle.None;
 						requestedProps &= ~AppearancePropFlags.BackGradientStyle;
 					}
 
-					if ( UtilityMethods.CompareFlags( (long)AppearancePropFlags.BackHatchStyle, requestedProps ) &&
+					if ( ( requestedProps & AppearancePropFlags.BackHatchStyle ) != 0 &&
 						false == appearance.HasPropertyBeenSet( AppearancePropFlags.BackHatchStyle ) )
 					{
 						appearance.BackHatchStyle = BackHatchStyle.None;
@@ -445,7 +445,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// The value is applied only if it was requested and not already set, so an
 				// explicit appearance still wins.
-				if ( UtilityMethods.CompareFlags( (long)AppearancePropFlags.BackColorAlpha, requestedProps ) &&
+				if ( ( requestedProps & AppearancePropFlags.BackColorAlpha ) != 0 &&
 					false == appearance.HasPropertyBeenSet( AppearancePropFlags.BackColorAlpha ) )
 				{
 					// make the backcolor alpha transparent so we don't fill the background of

@@ -1396,7 +1396,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						if (null != this.ExtraSharedProps.progressFillAppearanceHolder &&
 							this.ExtraSharedProps.progressFillAppearanceHolder.HasAppearance)
 						{
-							if (this.ResolutionOrder.UseControlInfo)
+							if (StyleUtils.GetResolutionOrder(this.ToolbarsManager).UseControlInfo)
 							{
 								this.ExtraSharedProps.progressFillAppearanceHolder.Appearance.MergeData( ref appearance, ref requestedProps );
 							}

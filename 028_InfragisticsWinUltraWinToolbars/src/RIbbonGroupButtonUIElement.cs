@@ -94,7 +94,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.Ribbon.RibbonMetrics.GetBorderStyleRegion(this.ButtonStyle);
+                return Ribbon.RibbonMetrics.GetBorderStyleRegion(this.ButtonStyle);
             }
         }
         #endregion //BorderStyleRegion
@@ -280,7 +280,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 else
                     glowColor = Office2007ColorTable.Colors.ButtonPressedGlow;
             }
-            else if (((UIElement)this).IsMouseOver && this.group.CanHotTrack)
+            else if (this.IsMouseOver && this.group.CanHotTrack)
             {
                 glowColor = Office2007ColorTable.Colors.ButtonHighlightGlow;
             }

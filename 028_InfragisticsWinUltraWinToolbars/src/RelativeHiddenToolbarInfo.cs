@@ -228,7 +228,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		protected override void ResolveAppearancePhase(ref ToolBase.ResolveAppearancePhaseInfo phaseInfo, ref Infragistics.Win.AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps)
 		{
-			if ( phaseInfo.Phase == Infragistics.Win.UltraWinToolbars.ResolveAppearancePhase.Image )
+			if ( phaseInfo.Phase == ToolBase.AppearanceResolutionPhase.Tool )
 			{
 				// When the style goes first, a style-supplied image wins and the close bitmap
 				// below is skipped.

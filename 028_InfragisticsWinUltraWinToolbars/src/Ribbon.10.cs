@@ -675,7 +675,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // The system command value passed in tells the shared accessibility type which
                 // caption button this instance represents.
                 if ( null == this.ribbonCaptionMinimizeButtonAccessibilityObject )
-                    this.ribbonCaptionMinimizeButtonAccessibilityObject = this.ToolbarsManager.CreateAccessibilityInstance( new object[ ] { RibbonAccessibleObjectContext.CaptionButton, this, SystemCommands.SC_MINIMIZE } );
+                    this.ribbonCaptionMinimizeButtonAccessibilityObject = this.ToolbarsManager.CreateAccessibilityInstance( new object[ ] { RibbonAccessibleObjectContext.CaptionButton, this, NativeWindowMethods.SC_MINIMIZE } );
 
                 return this.ribbonCaptionMinimizeButtonAccessibilityObject;
 			}
@@ -696,7 +696,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
                 if ( null == this.ribbonCaptionMaximizeButtonAccessibilityObject )
-                    this.ribbonCaptionMaximizeButtonAccessibilityObject = this.ToolbarsManager.CreateAccessibilityInstance( new object[ ] { RibbonAccessibleObjectContext.CaptionButton, this, SystemCommands.SC_MAXIMIZE } );
+                    this.ribbonCaptionMaximizeButtonAccessibilityObject = this.ToolbarsManager.CreateAccessibilityInstance( new object[ ] { RibbonAccessibleObjectContext.CaptionButton, this, NativeWindowMethods.SC_MAXIMIZE } );
 
                 return this.ribbonCaptionMaximizeButtonAccessibilityObject;
 			}
@@ -717,7 +717,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
                 if ( null == this.ribbonCaptionCloseButtonAccessibilityObject )
-                    this.ribbonCaptionCloseButtonAccessibilityObject = this.ToolbarsManager.CreateAccessibilityInstance( new object[ ] { RibbonAccessibleObjectContext.CaptionButton, this, SystemCommands.SC_CLOSE } );
+                    this.ribbonCaptionCloseButtonAccessibilityObject = this.ToolbarsManager.CreateAccessibilityInstance( new object[ ] { RibbonAccessibleObjectContext.CaptionButton, this, NativeWindowMethods.SC_CLOSE } );
 
                 return this.ribbonCaptionCloseButtonAccessibilityObject;
 			}
@@ -984,7 +984,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 // Returns the appearances for the active state. Other states are read through
                 // GetCaptionButtonsAppearances with other flags.
-                return this.GetCaptionButtonsAppearances( StateFlags.Active );    
+                return this.GetCaptionButtonsAppearances( 1 );    
             }
         }
 		

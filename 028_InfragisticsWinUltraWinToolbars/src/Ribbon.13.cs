@@ -626,7 +626,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					tabState |= TabState.Selected;
 
 				if (tab != null && this.ribbon.itemWithFocus != null &&
-					this.ribbon.itemWithFocus.ItemType == ToolbarTool.StaticItemType.Tab &&
+					this.ribbon.itemWithFocus.ItemType == RibbonItemType.TabItem &&
 					this.ribbon.itemWithFocus.Context == tab &&
 					!this.ribbon.IsTabPopupOpen)
 					tabState |= TabState.Focused;

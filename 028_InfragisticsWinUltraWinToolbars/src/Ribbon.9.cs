@@ -25,6 +25,11 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
         #region ResolveGroupButtonAppearance/ResolveGroupCaptionAppearance
 
+		// The colors the group button and caption take from the style defaults below rather than
+		// from the control-wide Appearance.
+		private const AppearancePropFlags groupCaptionFlags = AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 |
+			AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BorderColor;
+
 		/// <summary>
 		/// Resolves the appearance of the group popup button
 		/// </summary>

@@ -197,7 +197,7 @@ namespace Infragistics.Win.UltraWinToolbars
             this.List.Insert(index, group);
             // Gives the group its owner after it is in the list, so code reached from
             // OnAddedToCollection can already find it by index.
-            group.OnAddedToCollection(this);
+            ((Infragistics.Shared.IKeyedSubObject)group).OnAddedToCollection(this);
 
             // Reads the tab through the Tab property, so this throws if the collection was
             // disposed and its tab reference cleared.
@@ -566,7 +566,7 @@ namespace Infragistics.Win.UltraWinToolbars
             foreach ( RibbonGroup group in this )
             {
                 group.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-                group.OnAddedToCollection( this );
+                ((Infragistics.Shared.IKeyedSubObject)group).OnAddedToCollection( this );
             }
 
             this.OnDeserialization(sender);
@@ -738,7 +738,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // The group container is reported as enabled exactly when its parent provider is
                 // enabled.
                 return (bool)parentProvider.GetPropertyValue(
-                    System.Windows.Automation.AutomationElement.IsEnabledProperty.Id);
+                    System.Windows.Automation.AutomationElementIdentifiers.IsEnabledProperty.Id);
             }
 
             #endregion // GetIsEnabled

@@ -351,7 +351,7 @@ namespace Infragistics.Win.UltraWinToolbars
         protected override void OnCheckStateChange()
         {
             if (this.tool is StateButtonTool)
-                ((StateButtonTool)this.tool).Checked = (this.CheckState != CheckState.Checked);
+                ((StateButtonTool)(object)this.tool).Checked = (this.CheckState != CheckState.Checked);
 
             base.OnCheckStateChange();
         }

@@ -106,7 +106,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// single button.
 			if (tools.Length != 0 && !this.IsCollapsed)
 			{
-				if (this.group.LayoutDirection == UltraWinToolbars.LayoutDirection.TopToBottom)
+				if (this.group.LayoutDirection == RibbonGroupToolLayoutDirection.Vertical)
 					RibbonGroupLayoutItem.InitializeLayoutItemsVertical( this, tools, layoutPhase, this.Group.LayoutAlignmentResolved );
 				else
 					RibbonGroupLayoutItem.InitializeLayoutItemsHorizontal( this, tools, layoutPhase, this.Group.LayoutAlignmentResolved );
@@ -467,7 +467,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							else
 							{
 								// Horizontal layouts always use the center rule.
-								switch ( ( ( UltraWinToolbars.LayoutDirection.TopToBottom == this.Group.LayoutDirection ) ? this.Group.LayoutAlignmentResolved : RibbonGroupLayoutAlignment.Center ) )
+								switch ( ( ( RibbonGroupToolLayoutDirection.Vertical == this.Group.LayoutDirection ) ? this.Group.LayoutAlignmentResolved : RibbonGroupLayoutAlignment.Center ) )
 								{
 									case RibbonGroupLayoutAlignment.Near:
 										index = ( thisItemIndex == minOriginY ) ? 0 : 1;

@@ -62,7 +62,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// The image is chosen only in the phase after the control's appearance context, and
 			// only when an image is still requested.
-			if ( phaseInfo.Phase == Infragistics.Win.UltraWinToolbars.ResolveAppearancePhase.AfterControlAppearanceContext &&
+			if ( phaseInfo.Phase == ToolBase.AppearanceResolutionPhase.ToolOwner &&
 				( requestedProps & AppearancePropFlags.Image ) == AppearancePropFlags.Image )
 			{
 				UltraToolbarsManager tbsMgr = this.ToolbarsManagerInControl;

@@ -112,6 +112,20 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#endregion ISerializable.GetObjectData
 
+		#region GlyphSize
+
+		// The size of the check box or option glyph the tool draws in its checked display styles.
+		internal Size GlyphSize
+		{
+			get
+			{
+				UltraToolbarsManager manager = this.ToolbarsManager;
+				return null != manager ? manager.CheckMarkElementSize : new Size( 13, 13 );
+			}
+		}
+
+		#endregion GlyphSize
+
 		#region Public Properties
 
 		#region Checked

@@ -599,7 +599,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						info.dwTypeData = textBuffAddr;
 						info.fState = 0;
 						info.fMask = NativeWindowMethods.MIIM_STATE | NativeWindowMethods.MIIM_ID;
-						info.cbSize = (uint)Marshal.SizeOf( typeof( NativeWindowMethods.MENUITEMINFO ) );
+						info.cbSize = (int)Marshal.SizeOf( typeof( NativeWindowMethods.MENUITEMINFO ) );
 
 						// MENUITEMINFO holds a text buffer that is both fixed in size and reused,
 						// so cch is set again for every item.
@@ -642,7 +642,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						NativeWindowMethods.MIIM_STATE | NativeWindowMethods.MIIM_ID |
 						NativeWindowMethods.MIIM_SUBMENU | NativeWindowMethods.MIIM_CHECKMARKS |
 						NativeWindowMethods.MIIM_TYPE | NativeWindowMethods.MIIM_DATA;
-					info.cbSize = (uint)Marshal.SizeOf(typeof(NativeWindowMethods.MENUITEMINFO));
+					info.cbSize = (int)Marshal.SizeOf(typeof(NativeWindowMethods.MENUITEMINFO));
 					NativeWindowMethods.GetMenuItemInfoApi(this.hMenu, (uint)i, true, ref info);
 
 					if (NativeWindowMethods.MFT_SEPARATOR == (info.fType & NativeWindowMethods.MFT_SEPARATOR))

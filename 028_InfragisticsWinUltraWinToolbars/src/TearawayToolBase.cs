@@ -135,7 +135,7 @@ namespace Infragistics.Win.UltraWinToolbars
         internal protected override System.Drawing.Rectangle GetImageArea( )
         {
             // The cast throws if the descendant has another type; null is handled below.
-            Infragistics.Win.ImageAndTextButtonUIElementBase imageAndTextElement = (Infragistics.Win.ImageAndTextButtonUIElementBase)this.ToolBeingDisplayed.UIElement.GetDescendant( typeof( Infragistics.Win.ImageAndTextButtonUIElementBase ) );
+            Infragistics.Win.ImageAndTextButtonUIElement imageAndTextElement = (Infragistics.Win.ImageAndTextButtonUIElement)this.ToolBeingDisplayed.UIElement.GetDescendant( typeof( Infragistics.Win.ImageAndTextButtonUIElement ) );
 
             if ( this.ToolBeingDisplayed.InstanceDisplaysImage &&
                  imageAndTextElement != null &&
@@ -164,7 +164,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return base.GetTextArea();
             }
 
-            Infragistics.Win.ImageAndTextButtonUIElementBase imageAndTextElement = (Infragistics.Win.ImageAndTextButtonUIElementBase)this.ToolBeingDisplayed.UIElement.GetDescendant( typeof( Infragistics.Win.ImageAndTextButtonUIElementBase ) );
+            Infragistics.Win.ImageAndTextButtonUIElement imageAndTextElement = (Infragistics.Win.ImageAndTextButtonUIElement)this.ToolBeingDisplayed.UIElement.GetDescendant( typeof( Infragistics.Win.ImageAndTextButtonUIElement ) );
             
             if ( imageAndTextElement != null &&
                 imageAndTextElement.ImageAndTextElement.TextElement != null )

@@ -1600,6 +1600,13 @@ namespace Infragistics.Win.UltraWinToolbars
 			private int lineCount;
 			private string line1;
 			private string line2;
+			private Size arrowSize;
+
+			// The size of the drop-down arrow the caption leaves room for.
+			internal Size ArrowSize
+			{
+				get { return this.arrowSize; }
+			}
 		}
 
 		#endregion // LargeRibbonButtonTextInfoCache

@@ -68,6 +68,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				this.hotkeyPrefix = hotkeyPrefix;
 				this.drawStringFlags = drawStringFlags;
+				this.arrowSize = dropDownArrowSize;
 
 				// The image width is the narrowest the caption block may be, so a caption narrower
 				// than the image stays on one line and a two-line layout is widened to at least

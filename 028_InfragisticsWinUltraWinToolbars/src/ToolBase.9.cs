@@ -402,7 +402,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							ToolbarsManagerUtilities.ResolveVistaMenuItemAppearanceDefaults(
 								ref appearance,
 								ref requestedProps,
-								this.PopupItemInfo.Active );
+								PopupItemInfo.Active );
 						}
 						else if ( mscolors != null &&
 							0 != ( (long)requestedProps & (long)AppearancePropFlags.BackColor ) &&

@@ -971,7 +971,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			this.caption = sourceProps.Caption;
 
-			this.InitializeTag( sourceProps.Tag );
+			this.tagValue = sourceProps.Tag;
 
 			this.notificationBadgeText = sourceProps.NotificationBadgeText;
 

@@ -249,7 +249,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             // Disabled back color is excluded so that disabled entries are measured with the same
             // appearance as enabled ones.
-            Infragistics.Win.AppearancePropFlags flags = PopupToolBase.AppearancePropsMenuItemDefaults & ~AppearancePropFlags.BackColorDisabled;
+            Infragistics.Win.AppearancePropFlags flags = AppearancePropFlags.AllRender & ~AppearancePropFlags.BackColorDisabled;
             this.ResolveAppearance(ref appearance, ref flags, this.DrawAsActive);
 
             return this.GetTextSize(ref appearance);

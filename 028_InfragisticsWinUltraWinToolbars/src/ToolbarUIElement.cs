@@ -748,7 +748,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							// Tools are matched to existing elements by element type and by the
 							// tool itself as context, so a reused element stays bound to the same
 							// tool.
-							existingChild = UIElement.ExtractExistingElement( oldChildElements, 
+							existingChild = (UIElement)UIElement.ExtractExistingElement( oldChildElements, 
 								row[i].GetVerticalToolbarUIElementType( ), true, row[i] );
 
 							newChild = row[i].GetVerticalToolbarUIElement( this, existingChild, 
@@ -756,7 +756,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						}
 						else
 						{
-							existingChild = UIElement.ExtractExistingElement( oldChildElements, 
+							existingChild = (UIElement)UIElement.ExtractExistingElement( oldChildElements, 
 								row[i].GetToolbarUIElementType( ), true, row[i] );
 
 							newChild = row[i].GetToolbarUIElement( this, existingChild,

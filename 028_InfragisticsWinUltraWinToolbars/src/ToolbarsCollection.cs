@@ -146,7 +146,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Enumerator used for iterating through items in the ToolbarsCollection. See <see cref="UltraWinToolbars.ToolbarsCollection.GetEnumerator()"/>.
 		/// </summary>
-		public class ToolbarEnumerator : DisposableObjectEnumeratorBase
+		public class ToolbarEnumerator : DisposableObjectEnumeratorBase, IDisposable
         {
 			/// <summary>
 			/// Initializes a instance of the ToolbarEnumerator class.
@@ -157,6 +157,11 @@ namespace Infragistics.Win.UltraWinToolbars
             /// Gets the current element in the collection.
             /// </summary>
             public UltraToolbar Current { get { return (UltraToolbar)((System.Collections.IEnumerator)this).Current; } }
+
+            /// <summary>
+            /// The enumerator holds nothing to release.
+            /// </summary>
+            public void Dispose() { }
         }
         #endregion // ToolbarEnumerator Class
 

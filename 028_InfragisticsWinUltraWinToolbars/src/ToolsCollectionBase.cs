@@ -1917,7 +1917,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 ToolsCollectionBase ownerCollection = t.ParentCollection;
 
-                if ( null != ownerCollection && ownerCollection.Owner is Infragistics.Win.UltraWinToolDock.UltraTaskPaneToolbar )
+                if ( null != ownerCollection && ownerCollection.Owner is UltraTaskPaneToolbar )
                 {
                     ownerCollection.RemoveHelper(t, false);
                     continue; 

@@ -4192,7 +4192,7 @@ namespace Infragistics.Win.UltraWinToolbars
             AppStyling.UIRole uiRole = StyleUtils.GetRole(tm, StyleUtils.Role.TaskPaneNavigationButtonArea);
 
             if (roInfo.UseStyleBefore)
-                uiRole.ResolveAppearanceNormalOnly(ref appearance, ref requestedProps);
+                uiRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
 
             if (roInfo.UseControlInfo)
             {
@@ -4204,7 +4204,7 @@ namespace Infragistics.Win.UltraWinToolbars
             }
 
             if (roInfo.UseStyleAfter)
-                uiRole.ResolveAppearanceNormalOnly(ref appearance, ref requestedProps);
+                uiRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
 
             MicrosoftColorTable msColors = tm.MSColors;
 
@@ -4230,7 +4230,7 @@ namespace Infragistics.Win.UltraWinToolbars
             UIRole uiRole = this.UIRole;
 
             if (roInfo.UseStyleBefore)
-                uiRole.ResolveAppearanceNormalOnly(ref appearance, ref requestedProps);
+                uiRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
 
             if (roInfo.UseControlInfo)
             {
@@ -4242,7 +4242,7 @@ namespace Infragistics.Win.UltraWinToolbars
             }
 
             if (roInfo.UseStyleAfter)
-                uiRole.ResolveAppearanceNormalOnly(ref appearance, ref requestedProps);
+                uiRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
 
             if (UltraToolbarsManager.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackColor))
 			{

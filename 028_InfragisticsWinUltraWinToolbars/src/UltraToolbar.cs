@@ -232,6 +232,28 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #endregion //Constructor
 
+        #region ShouldKeepDropDownOpenBasedOnProperties
+
+        // An open drop down of a tool of this button style keeps the tool drawn as not active, so a
+        // toolbar button and a menu are not both highlighted; the ribbon styles draw the open
+        // drop down with their own pressed look.
+        internal static bool ShouldKeepDropDownOpenBasedOnProperties(UIElementButtonStyle buttonStyle)
+        {
+            switch (buttonStyle)
+            {
+                case UIElementButtonStyle.Office2007RibbonButton:
+                case UIElementButtonStyle.ScenicRibbonButton:
+                case UIElementButtonStyle.Office2010RibbonButton:
+                case UIElementButtonStyle.Office2013RibbonButton:
+                case UIElementButtonStyle.RibbonButton:
+                    return false;
+            }
+
+            return true;
+        }
+
+        #endregion //ShouldKeepDropDownOpenBasedOnProperties
+
         #region Base Class Overrides
 
         #region GetObjectData

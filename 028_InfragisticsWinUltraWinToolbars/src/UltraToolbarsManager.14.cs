@@ -112,7 +112,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					dockRow = dockArea.DockRows[i];
 
 					foreach (UltraToolbarBase toolbar in dockRow.Toolbars)
-						Debug.Assert(toolbar.VisibleInternal && toolbar.VisibleResolved);
+						Debug.Assert(toolbar.VisibleResolved);
 
 					Rectangle[] positions = dockRow.CachedToolbarPositions;
 				

@@ -260,7 +260,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// UWT656
 			// Save the ribbon customizer provider.
 			//
-			Design.IRibbonCustomizationProvider ribbonCustomizer = null;
+			IRibbonCustomizationProvider ribbonCustomizer = null;
 
 			if (null != this.ribbon)
 			{

@@ -290,7 +290,7 @@ namespace Infragistics.Win.UltraWinToolbars
                             switch (mouseAction)
                             {
                                 case MouseAction.MouseDown:
-                                    this.CustomizeDialog.OnContextualTabGroupClicked(((ContextualTabGroupCaptionUIElement)currentElement).TabGroup);
+                                    this.CustomizeDialog.OnContextualTabGroupClicked(((ContextualTabGroupCaptionUIElement)currentElement).ContextualTabGroup);
                                     break;
                             }
 

@@ -408,7 +408,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if (value != this.toolTipDisplayStyle)
                 {
-                    if (!Enum.IsDefined(typeof(Infragistics.Win.UltraWinToolbars.ToolTipDisplayStyle), value))
+                    if (!Enum.IsDefined(typeof(Infragistics.Win.ToolTipDisplayStyle), value))
                         throw new InvalidEnumArgumentException(Shared.SR.GetString("LE_V2_Exception_127"));
 
                     this.toolTipDisplayStyle = value;
@@ -660,7 +660,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.verticalToolbarGrabHandleAppearanceHolder )
 				{
 					this.verticalToolbarGrabHandleAppearanceHolder = new Infragistics.Win.AppearanceHolder( );
-					this.verticalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new Infragistics.Win.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.verticalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// The holder is re-associated with this manager on every read, not only at
@@ -680,7 +680,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( null == this.verticalToolbarGrabHandleAppearanceHolder )
 					{
 						this.verticalToolbarGrabHandleAppearanceHolder = new Infragistics.Win.AppearanceHolder( );
-						this.verticalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new Infragistics.Win.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.verticalToolbarGrabHandleAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection( this.verticalToolbarGrabHandleAppearanceHolder, this );

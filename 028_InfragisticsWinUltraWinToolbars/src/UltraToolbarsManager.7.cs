@@ -1024,9 +1024,9 @@ namespace Infragistics.Win.UltraWinToolbars
                 UltraLicense license = this.license;
                 // With no license object, all options are assumed, so the Office2007 view style is
                 // treated as supported.
-                LicenseOptions licenseOptions = license != null ? license.LicenseOptions : LicenseOptions.AllOptions;
+                LicenseOptions licenseOptions = license != null ? license.LicenseOptions : LicenseOptions.All;
 
-				return ( licenseOptions & LicenseOptions.Office2007ViewStyle ) == LicenseOptions.Office2007ViewStyle;
+				return ( licenseOptions & LicenseOptions.Office2007UI ) == LicenseOptions.Office2007UI;
             }
         }
         #endregion //SupportsOffice2007ViewStyle

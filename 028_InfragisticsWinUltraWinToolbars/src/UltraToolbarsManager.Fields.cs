@@ -39,7 +39,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private System.Windows.Forms.Cursor customizeToolResizeCursorNS;
 		private bool customizing;
 		private System.Drawing.Color defaultImageTransparentColor;
-		private Infragistics.Win.TransitionSettings defaultTransitionSettings;
+		private static readonly Infragistics.Win.TransitionSettings defaultTransitionSettings = new Infragistics.Win.TransitionSettings();
 		private bool delayedRefreshGlassRequired;
 		private bool deserializedObjectsNeedToBeHookedUp;
 		private bool designerHostTransactionCloseHooked;
@@ -130,7 +130,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private Infragistics.Win.UltraWinToolbars.MdiParentMainMenuBar mdiParentMainMenuBar;
 		private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager mdiParentManager;
 		private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager.MdiParentSubClasser mdiParentSubClasser;
-		private static bool menuAccessKeysUnderlinedCache;
+		private static bool? menuAccessKeysUnderlinedCache;
 		private Infragistics.Win.UltraWinToolbars.MenuAnimationStyle menuAnimationStyle;
 		private System.Drawing.Bitmap menuExpandButton2003;
 		private System.Drawing.Font menuFont;

@@ -28,6 +28,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 		private int minimum;
 		private int maximum = 100;
 		private int value;
+		private int step = 10;
 		private Orientation orientation = Orientation.Horizontal;
 		private bool textVisible = true;
 		private string percentFormat = string.Empty;
@@ -117,6 +118,20 @@ namespace Infragistics.Win.UltraWinProgressBar
 				this.value = value;
 				this.OnProgressChanged();
 			}
+		}
+
+		/// <summary>The amount <see cref="PerformStep"/> adds to <see cref="Value"/>.</summary>
+		[DefaultValue(10)]
+		public int Step
+		{
+			get { return this.step; }
+			set { this.step = value; }
+		}
+
+		/// <summary>Advances <see cref="Value"/> by <see cref="Step"/>, within the range.</summary>
+		public void PerformStep()
+		{
+			this.Value = Math.Max( this.minimum, Math.Min( this.maximum, this.value + this.step ) );
 		}
 
 		/// <summary>The direction the bar fills in.</summary>

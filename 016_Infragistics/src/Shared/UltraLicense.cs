@@ -31,6 +31,11 @@ namespace Infragistics.Shared
 		/// Product sold under a license (the editors' product table names it)
 		/// </summary>
 		Licensed = 3,
+
+		/// <summary>
+		/// A product whose type the product table does not give.
+		/// </summary>
+		Unknown = 4,
 	}
 
 	/// <summary>

@@ -61,6 +61,37 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 	}
 
 	/// <summary>
+	/// The designer button that adds a new toolbar to the manager through the new toolbar dialog.
+	/// </summary>
+	public class NewToolbarButtonUIElement : ToolbarsDesignerButtonUIElement
+	{
+		/// <summary>
+		/// Initializes a new instance of the <see cref="NewToolbarButtonUIElement"/> class.
+		/// </summary>
+		/// <param name="parent">Parent of the element</param>
+		public NewToolbarButtonUIElement(UIElement parent): base(parent)
+		{
+		}
+
+		/// <summary>
+		/// Shows the new toolbar dialog of the manager.
+		/// </summary>
+		/// <returns>true if the click is handled</returns>
+		protected override bool ButtonClick()
+		{
+			UltraToolbarsManager toolbarsManager = this.ControlElement.UltraControl as UltraToolbarsManager;
+
+			if (toolbarsManager != null)
+			{
+				using (CustomizeDialogNewToolbar dialog = new CustomizeDialogNewToolbar(toolbarsManager))
+					dialog.ShowDialog();
+			}
+
+			return true;
+		}
+	}
+
+	/// <summary>
 	/// This class represents a designer element drawing for 
 	/// UltraToolbarsMiniToolbarButtonUIElement.
 	/// </summary>

@@ -725,7 +725,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             if (this.IsEnabled == false)
                 return false;
             
-            if (e.HookCode != Hook.KeyboardHookCode.WH_KEYBOARD)
+            if (e.HookCode != NativeMethods.WH_KEYBOARD)
                 return false;
 
             if (this.ManagerBeingDesigned == null)

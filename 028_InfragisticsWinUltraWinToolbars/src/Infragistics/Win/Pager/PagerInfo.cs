@@ -334,7 +334,7 @@ namespace Infragistics.Win.Pager
                 {
                     UIElementButtonStyle styleValue = this.roleCacheScrollButtonBase.Role.GetButtonStyle(this.roleCacheScrollButtonBase.Component);
 
-                    returnValue = StyleUtilities.CalculateResolvedValue(
+                    returnValue = (UIElementButtonStyle)StyleUtilities.CalculateResolvedValue(
                         this.roleCacheScrollButtonBase.Component.ResolutionOrder, 
                         styleValue, 
                         this.buttonStyle, 
@@ -391,7 +391,7 @@ namespace Infragistics.Win.Pager
                 {
                     UIElementBorderStyle styleValue = borderStyleRole.BorderStyle;
 
-                    returnValue = StyleUtilities.CalculateResolvedValue(
+                    returnValue = (UIElementBorderStyle)StyleUtilities.CalculateResolvedValue(
                         borderStyleComponentRole.ResolutionOrder, 
                         styleValue, 
                         this.borderStyle, 
@@ -448,7 +448,7 @@ namespace Infragistics.Win.Pager
                 {
                     UIElementBorderStyle styleValue = contentAreaRole.BorderStyle;
 
-                    returnValue = StyleUtilities.CalculateResolvedValue(
+                    returnValue = (UIElementBorderStyle)StyleUtilities.CalculateResolvedValue(
                         contentAreaComponentRole.ResolutionOrder, 
                         styleValue, 
                         this.contentAreaBorderStyle, 
