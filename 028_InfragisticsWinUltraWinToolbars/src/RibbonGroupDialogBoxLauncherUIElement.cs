@@ -512,7 +512,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	        if (tool is StateButtonTool)
 	        {
 		        this.ButtonType = UIElementButtonType.StateButton;
-		        this.InitializeCheckState(((StateButtonTool)tool).Checked);
+		        this.InitializeCheckState(((StateButtonTool)(object)tool).Checked);
 	        }
 	        else
 	        {

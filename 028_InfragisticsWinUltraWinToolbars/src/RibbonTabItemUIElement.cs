@@ -94,7 +94,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// Maximized is read only here, because it matters solely for the black color
 				// schemes below.
-				bool maximized = ( rt.Ribbon.TabProvider.GetTabItemState( this.TabItem ) & TabItemState.Maximized ) != 0;                
+				bool maximized = rt.Ribbon.ToolbarsManager.FormWindowState == FormWindowState.Maximized;                
 
                 Color fillColor = drawParams.AppearanceData.BackColor;
                 // Translucent white pens: alpha 175 for the highlight line and 75 for the

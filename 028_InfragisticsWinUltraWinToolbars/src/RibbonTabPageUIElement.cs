@@ -232,7 +232,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// when that tab is selected.
 			if ( ribbon != null && toolbarsManager != null && this.tab.ContextualTabGroup != null && toolbarsManager.StyleResolved == ToolbarStyle.Office2007 )
 			{
-				if ( ( ribbon.TabProvider.GetTabItemState( this.tab ) & TabState.Selected ) != 0 )
+				if ( ( ribbon.TabProvider.GetTabItemState( this.tab ) & Infragistics.Win.UltraWinTabs.TabState.Selected ) != 0 )
 				{
 					Rectangle rect = drawParams.Element.Rect;
 

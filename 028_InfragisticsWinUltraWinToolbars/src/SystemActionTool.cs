@@ -401,12 +401,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( AppearanceResolutionPhase.HotTrack == phaseInfo.Phase && phaseInfo.DrawAsPressed )
 			{
                 // Set the phase info to pressed and resolve the pressed appearance.
-				pi.SetPhase( AppearanceResolutionPhase.Pressed );
+				pi.SetPhase( CaptionButtonAppearanceResolutionPhase.Pressed );
 
 				this.ToolbarsManager.Ribbon.ResolveCaptionButtonAppearancePhase( ref pi, ref appearance, ref requestedProps, false );
 
                 // Reset the phase info.
-				pi.SetPhase( AppearanceResolutionPhase.HotTrack );
+				pi.SetPhase( CaptionButtonAppearanceResolutionPhase.HotTrack );
 			}
 
 			this.ToolbarsManager.Ribbon.ResolveCaptionButtonAppearancePhase( ref pi, ref appearance, ref requestedProps, false );
