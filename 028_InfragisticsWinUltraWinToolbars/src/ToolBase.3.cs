@@ -165,7 +165,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get 
 			{ 
-				ToolsCollection parentCollection = this.parentCollection as ToolsCollection;
+				ToolsCollectionBase parentCollection = this.parentCollection;
 
 				// System, system-menu and ribbon pin tools are not in a tools collection, so their
 				// manager comes from the toolbar or menu that owns them.

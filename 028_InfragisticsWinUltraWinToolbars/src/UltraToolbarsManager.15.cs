@@ -151,9 +151,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				form = null != this.formDisplayStyleForm ? this.formDisplayStyleForm.Target as Form : null;
 
 			// The style form is only set from the rounded branch, so when no rounded style was
-			// ever applied this reaches here with form null; a standard-style switch relies on a
-			// prior rounded switch having stored it.
-			if ( !form.IsHandleCreated )
+			// ever applied there is no styled form to take back to the standard style.
+			if ( null == form || !form.IsHandleCreated )
 				return;
 
 			bool isRuntime = !this.IsDesignMode;

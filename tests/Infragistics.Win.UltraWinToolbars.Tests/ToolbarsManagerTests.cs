@@ -1,0 +1,290 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace Infragistics.Win.UltraWinToolbars.Tests
+{
+	// Forms with a toolbars manager set up the way the program's designer code sets its windows up:
+	// a menu bar with a popup menu, a toolbar with a button and a state button.
+	public class ToolbarsManagerTests
+	{
+		private sealed class ToolbarForm : Form
+		{
+			public readonly UltraToolbarsManager Manager = new UltraToolbarsManager();
+			public readonly List<string> Clicked = new List<string>();
+
+			public ToolbarForm( string prefix )
+			{
+				this.ClientSize = new Size( 500, 300 );
+
+				// As the designer code does it: the root tools, and separate instances of them with
+				// the same keys on the toolbars and the menu, added between BeginInit and EndInit.
+				ButtonTool open = new ButtonTool( prefix + "Open" );
+				open.SharedProps.Caption = "Open";
+				StateButtonTool bold = new StateButtonTool( prefix + "Bold" );
+				bold.SharedProps.Caption = "Bold";
+				ButtonTool exit = new ButtonTool( prefix + "Exit" );
+				exit.SharedProps.Caption = "Exit";
+				exit.SharedProps.Shortcut = Shortcut.F9;
+				PopupMenuTool file = new PopupMenuTool( prefix + "File" );
+				file.SharedProps.Caption = "&File";
+
+				UltraToolbar menuBar = new UltraToolbar( "MainMenu" );
+				menuBar.IsMainMenuBar = true;
+				menuBar.DockedRow = 0;
+				menuBar.NonInheritedTools.AddRange( new ToolBase[] { new PopupMenuTool( prefix + "File" ) } );
+				UltraToolbar standard = new UltraToolbar( "Standard" );
+				standard.DockedRow = 1;
+				standard.NonInheritedTools.AddRange( new ToolBase[] { new ButtonTool( prefix + "Open" ), new StateButtonTool( prefix + "Bold" ) } );
+
+				((ISupportInitialize)this.Manager).BeginInit();
+				this.SuspendLayout();
+
+				foreach ( DockedPosition position in new DockedPosition[] { DockedPosition.Left, DockedPosition.Right, DockedPosition.Top, DockedPosition.Bottom } )
+				{
+					UltraToolbarsDockArea dockArea = new UltraToolbarsDockArea();
+					dockArea.DockedPosition = position;
+					dockArea.Name = prefix + "_Toolbars_Dock_Area_" + position;
+					dockArea.ToolbarsManager = this.Manager;
+					this.Controls.Add( dockArea );
+				}
+
+				this.Manager.DockWithinContainer = this;
+				file.Tools.AddRange( new ToolBase[] { new ButtonTool( prefix + "Open" ), new ButtonTool( prefix + "Exit" ) } );
+				this.Manager.Toolbars.AddRange( new UltraToolbar[] { menuBar, standard } );
+				this.Manager.Tools.AddRange( new ToolBase[] { open, bold, exit, file } );
+				((ISupportInitialize)this.Manager).EndInit();
+				this.ResumeLayout( false );
+
+				this.Manager.ToolClick += delegate( object sender, ToolClickEventArgs e ) { this.Clicked.Add( e.Tool.Key ); };
+			}
+
+			protected override void Dispose( bool disposing )
+			{
+				if ( disposing )
+					this.Manager.Dispose();
+
+				base.Dispose( disposing );
+			}
+		}
+
+		private static void RunSta( ThreadStart test )
+		{
+			Exception failure = null;
+			Thread thread = new Thread( delegate()
+			{
+				try { test(); }
+				catch ( Exception e ) { failure = e; }
+			} );
+			thread.SetApartmentState( ApartmentState.STA );
+			thread.Start();
+			thread.Join();
+
+			if ( failure != null )
+				throw new TargetInvocationException( failure );
+		}
+
+		// Real pointer events through the X server (XTest), so the controls see the press and
+		// the release as the program does, with the button state they read.
+		[DllImport( "libX11.so.6" )] private static extern IntPtr XOpenDisplay( IntPtr name );
+		[DllImport( "libX11.so.6" )] private static extern int XFlush( IntPtr display );
+		[DllImport( "libX11.so.6" )] private static extern int XCloseDisplay( IntPtr display );
+		[DllImport( "libXtst.so.6" )] private static extern int XTestFakeMotionEvent( IntPtr display, int screen, int x, int y, UIntPtr delay );
+		[DllImport( "libXtst.so.6" )] private static extern int XTestFakeButtonEvent( IntPtr display, uint button, bool press, UIntPtr delay );
+
+		private static void Pump()
+		{
+			for ( int i = 0; i < 20; i++ )
+			{
+				Application.DoEvents();
+				Thread.Sleep( 10 );
+			}
+		}
+
+		// Clicks the left button over the middle of the element.
+		private static void Click( UIElement element )
+		{
+			Assert.NotNull( element );
+			Point point = element.Control.PointToScreen( new Point( element.Rect.X + element.Rect.Width / 2, element.Rect.Y + element.Rect.Height / 2 ) );
+
+			IntPtr display = XOpenDisplay( IntPtr.Zero );
+			XTestFakeMotionEvent( display, -1, point.X, point.Y, UIntPtr.Zero );
+			XFlush( display );
+			Pump();
+			XTestFakeButtonEvent( display, 1, true, UIntPtr.Zero );
+			XFlush( display );
+			Pump();
+			XTestFakeButtonEvent( display, 1, false, UIntPtr.Zero );
+			XFlush( display );
+			Pump();
+			XCloseDisplay( display );
+		}
+
+		// The element of the menu item of the tool in the open popup menus.
+		private static UIElement FindMenuItem( string key )
+		{
+			foreach ( Form form in Application.OpenForms )
+			{
+				UIElement item = FindMenuItem( form, key );
+				if ( item != null )
+					return item;
+			}
+
+			return null;
+		}
+
+		private static UIElement FindMenuItem( Control control, string key )
+		{
+			if ( control is PopupMenuControl )
+			{
+				UIElement main = ( (IUltraControlElement)control ).MainUIElement;
+				UIElement item = FindMenuItem( main, key );
+				if ( item != null )
+					return item;
+			}
+
+			foreach ( Control child in control.Controls )
+			{
+				UIElement item = FindMenuItem( child, key );
+				if ( item != null )
+					return item;
+			}
+
+			return null;
+		}
+
+		private static UIElement FindMenuItem( UIElement element, string key )
+		{
+			ToolBase tool = element.GetContext( typeof( ToolBase ) ) as ToolBase;
+			if ( element is PopupMenuItemUIElement && tool != null && tool.Key == key )
+				return element;
+
+			foreach ( UIElement child in element.ChildElements )
+			{
+				UIElement item = FindMenuItem( child, key );
+				if ( item != null )
+					return item;
+			}
+
+			return null;
+		}
+
+		[Fact]
+		public void ButtonAndStateButton_RaiseToolClickWithTheirKeys()
+		{
+			RunSta( delegate
+			{
+				using ( ToolbarForm form = new ToolbarForm( "" ) )
+				{
+					form.Show();
+					Pump();
+
+					UltraToolbar standard = form.Manager.Toolbars[ "Standard" ];
+					Assert.True( standard.Tools[ "Open" ].UIElement.Rect.Width > 0 );
+
+					Click( standard.Tools[ "Open" ].UIElement );
+					Click( standard.Tools[ "Bold" ].UIElement );
+
+					Assert.Equal( new string[] { "Open", "Bold" }, form.Clicked.ToArray() );
+					Assert.True( ( (StateButtonTool)form.Manager.Tools[ "Bold" ] ).Checked );
+				}
+			} );
+		}
+
+		[Fact]
+		public void MenuItem_ClickedInTheDroppedDownMenu_RaisesToolClick()
+		{
+			RunSta( delegate
+			{
+				using ( ToolbarForm form = new ToolbarForm( "" ) )
+				{
+					form.Show();
+					Pump();
+
+					PopupMenuTool file = (PopupMenuTool)form.Manager.Toolbars[ "MainMenu" ].Tools[ "File" ];
+					Click( file.UIElement );
+					Assert.True( file.IsOpen );
+
+					Click( FindMenuItem( "Exit" ) );
+
+					Assert.Equal( new string[] { "Exit" }, form.Clicked.ToArray() );
+					Assert.False( file.IsOpen );
+				}
+			} );
+		}
+
+		[Fact]
+		public void MdiChild_MergesItsToolsIntoTheParentsToolbar()
+		{
+			RunSta( delegate
+			{
+				using ( ToolbarForm parent = new ToolbarForm( "" ) )
+				{
+					parent.IsMdiContainer = true;
+					ToolbarForm child = new ToolbarForm( "Child" );
+
+					// The child's toolbars have the keys of the parent's, so their tools go on one toolbar.
+					child.MdiParent = parent;
+					parent.Show();
+					child.Show();
+					Pump();
+
+					Assert.True( parent.Manager.Toolbars[ "Standard" ].Tools.Exists( "ChildOpen" ) );
+
+					Click( parent.Manager.Toolbars[ "Standard" ].Tools[ "ChildOpen" ].UIElement );
+					Assert.Equal( new string[] { "ChildOpen" }, child.Clicked.ToArray() );
+
+					child.Close();
+					Pump();
+
+					// The merged tool stays behind as a placeholder of the child's tool, hidden.
+					ToolsCollection tools = parent.Manager.Toolbars[ "Standard" ].Tools;
+					Assert.True( !tools.Exists( "ChildOpen" ) || !tools[ "ChildOpen" ].VisibleResolved );
+					Assert.True( tools[ "Open" ].VisibleResolved );
+				}
+			} );
+		}
+
+		[Fact]
+		public void Layout_SavedAndLoaded_RestoresTheToolbars()
+		{
+			RunSta( delegate
+			{
+				using ( ToolbarForm form = new ToolbarForm( "" ) )
+				{
+					form.Show();
+					Pump();
+
+					UltraToolbar standard = form.Manager.Toolbars[ "Standard" ];
+					standard.DockedPosition = DockedPosition.Left;
+					( (StateButtonTool)form.Manager.Tools[ "Bold" ] ).Checked = true;
+
+					MemoryStream layout = new MemoryStream();
+					form.Manager.SaveAsXml( layout, true );
+
+					standard.DockedPosition = DockedPosition.Bottom;
+					standard.Visible = false;
+					( (StateButtonTool)form.Manager.Tools[ "Bold" ] ).Checked = false;
+
+					layout.Position = 0;
+					form.Manager.LoadFromXml( layout );
+					Pump();
+
+					standard = form.Manager.Toolbars[ "Standard" ];
+					Assert.Equal( DockedPosition.Left, standard.DockedPosition );
+					Assert.True( standard.Visible );
+					Assert.True( ( (StateButtonTool)form.Manager.Tools[ "Bold" ] ).Checked );
+					Assert.Equal( 2, standard.Tools.Count );
+				}
+			} );
+		}
+	}
+}
