@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// buttons at the bottom right and its own controls above them.
 	/// </summary>
 	[ToolboxItem(false)]
-	public class CustomizeSubDialogBase : Form
+	internal class CustomizeSubDialogBase : Form
 	{
 		internal Button cmdOK;
 		internal Button cmdCancel;
@@ -95,7 +95,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// Asks for the name of a new toolbar and adds it to the manager.
 	/// </summary>
 	[ToolboxItem(false)]
-	public class CustomizeDialogNewToolbar : CustomizeSubDialogBase
+	internal class CustomizeDialogNewToolbar : CustomizeSubDialogBase
 	{
 		private UltraToolbarsManager toolbarsManager;
 		private TextBox txtName;
@@ -139,7 +139,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// Changes the caption of a toolbar.
 	/// </summary>
 	[ToolboxItem(false)]
-	public class CustomizeDialogRenameToolbar : CustomizeSubDialogBase
+	internal class CustomizeDialogRenameToolbar : CustomizeSubDialogBase
 	{
 		private UltraToolbar toolbar;
 		private TextBox txtName;
@@ -174,7 +174,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// at run time its customized shortcut.
 	/// </summary>
 	[ToolboxItem(false)]
-	public class CustomizeDialogKeyboard : CustomizeSubDialogBase
+	internal class CustomizeDialogKeyboard : CustomizeSubDialogBase
 	{
 		private bool designMode;
 		private ListBox lstTools;
@@ -242,7 +242,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// Saves the layout of the manager to an XML file, or loads it from one.
 	/// </summary>
 	[ToolboxItem(false)]
-	public class CustomizeDialogLoadSave : CustomizeSubDialogBase
+	internal class CustomizeDialogLoadSave : CustomizeSubDialogBase
 	{
 		private UltraToolbarsManager toolbarsManager;
 
@@ -289,7 +289,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// Reorders or removes the tools of a toolbar or of a popup menu.
 	/// </summary>
 	[ToolboxItem(false)]
-	public class CustomizeDialogRearrangeCommands : CustomizeSubDialogBase
+	internal class CustomizeDialogRearrangeCommands : CustomizeSubDialogBase
 	{
 		private ComboBox cboOwner;
 		private ListBox lstTools;
@@ -413,7 +413,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// caption of the old one and its place in every toolbar and menu.
 	/// </summary>
 	[ToolboxItem(false)]
-	public class CustomizeDialogConvertTool : CustomizeSubDialogBase
+	internal class CustomizeDialogConvertTool : CustomizeSubDialogBase
 	{
 		private ToolBase tool;
 		private ComboBox cboType;
@@ -492,7 +492,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// is clicked or loses focus.
 	/// </summary>
 	[ToolboxItem(false)]
-	public class DescriptionToolTipDialog : Form
+	internal class DescriptionToolTipDialog : Form
 	{
 		internal DescriptionToolTipDialog( string caption, string description )
 		{

@@ -33,7 +33,6 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 				bold.SharedProps.Caption = "Bold";
 				ButtonTool exit = new ButtonTool( prefix + "Exit" );
 				exit.SharedProps.Caption = "Exit";
-				exit.SharedProps.Shortcut = Shortcut.F9;
 				PopupMenuTool file = new PopupMenuTool( prefix + "File" );
 				file.SharedProps.Caption = "&File";
 
