@@ -94,7 +94,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.Ribbon.RibbonMetrics.GetBorderStyleRegion(this.ButtonStyle);
+                return Ribbon.RibbonMetrics.GetBorderStyleRegion(this.ButtonStyle);
             }
         }
         #endregion //BorderStyleRegion
@@ -280,7 +280,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 else
                     glowColor = Office2007ColorTable.Colors.ButtonPressedGlow;
             }
-            else if (((UIElement)this).IsMouseOver && this.group.CanHotTrack)
+            else if (this.IsMouseOver && this.group.CanHotTrack)
             {
                 glowColor = Office2007ColorTable.Colors.ButtonHighlightGlow;
             }
@@ -291,9 +291,9 @@ namespace Infragistics.Win.UltraWinToolbars
             // The hot-tracked Office2007RibbonButton uses 43 where every other case uses 50 for
             // the glow gradient call.
             if (this.ButtonStyle == UIElementButtonStyle.Office2007RibbonButton && !isPopupOpenOrOpeinng)
-                DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.BottomToTop, drawParams.Graphics, glowColor, ToolBase.OuterGlowColor, 43, 0, 100);
+                DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.Bottom, drawParams.Graphics, glowColor, ToolBase.OuterGlowColor, 43, 0, 100);
             else
-                DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.BottomToTop, drawParams.Graphics, glowColor, ToolBase.OuterGlowColor, 50, 0, 100);
+                DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.Bottom, drawParams.Graphics, glowColor, ToolBase.OuterGlowColor, 50, 0, 100);
         }
         #endregion //DrawBackColor
 

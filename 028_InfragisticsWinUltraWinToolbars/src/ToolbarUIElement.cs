@@ -251,10 +251,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (this.DrawRoundedCorners && this.Toolbar != null && false == this.Toolbar.IsMainMenuBar)
             {
                 Rectangle rc = this.Rect;
-                drawParams.Graphics.DrawLine(drawParams.GetPen(DrawCache.PenType.Default, this.ToolbarsManager.MSColors.ToolbarCornerShadowLight),
+                drawParams.Graphics.DrawLine(drawParams.GetPen(DrawCache.PenType.Solid, this.ToolbarsManager.MSColors.ToolbarCornerShadowLight),
                     new Point(rc.Left, rc.Top + 1), new Point(rc.Left + 1, rc.Top));
 
-                Pen underlinePen = drawParams.GetPen(DrawCache.PenType.Default, this.ToolbarsManager.MSColors.ToolbarUnderline);
+                Pen underlinePen = drawParams.GetPen(DrawCache.PenType.Solid, this.ToolbarsManager.MSColors.ToolbarUnderline);
 
                 if (this.Toolbar.IsVertical)
                     drawParams.Graphics.DrawLine(underlinePen,
@@ -588,7 +588,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.ToolbarInternal.NavigationToolbarButtonAreaWidth > 0 )
 			{
 				NavigationToolbarButtonAreaUIElement NavigationButtonArea = 
-					(NavigationToolbarButtonAreaUIElement)UIElement.ExtractExistingElement( oldChildElements, typeof( NavigationButtonAreaUIElement ), true );
+					(NavigationToolbarButtonAreaUIElement)UIElement.ExtractExistingElement( oldChildElements, typeof( NavigationToolbarButtonAreaUIElement ), true );
 
 				if ( null == NavigationButtonArea )
 					NavigationButtonArea = new NavigationToolbarButtonAreaUIElement( this );
@@ -748,7 +748,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							// Tools are matched to existing elements by element type and by the
 							// tool itself as context, so a reused element stays bound to the same
 							// tool.
-							existingChild = UIElement.ExtractExistingElement( oldChildElements, 
+							existingChild = (UIElement)UIElement.ExtractExistingElement( oldChildElements, 
 								row[i].GetVerticalToolbarUIElementType( ), true, row[i] );
 
 							newChild = row[i].GetVerticalToolbarUIElement( this, existingChild, 
@@ -756,7 +756,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						}
 						else
 						{
-							existingChild = UIElement.ExtractExistingElement( oldChildElements, 
+							existingChild = (UIElement)UIElement.ExtractExistingElement( oldChildElements, 
 								row[i].GetToolbarUIElementType( ), true, row[i] );
 
 							newChild = row[i].GetToolbarUIElement( this, existingChild,

@@ -725,7 +725,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
             if (this.IsEnabled == false)
                 return false;
             
-            if (e.HookCode != Hook.KeyboardHookCode.WH_KEYBOARD)
+            if (e.HookCode != NativeMethods.WH_KEYBOARD)
                 return false;
 
             if (this.ManagerBeingDesigned == null)
@@ -1006,7 +1006,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		{
             // Switching away from the application ends quick customize mode so no drag is left in
             // progress.
-            if (e.Type == DropDownManager.ActivationChangeType.AppDeactivated && this.ManagerBeingDesigned != null)
+            if (e.Type == DropDownManager.ActivationChangeType.ActivateApp && e.HwndActivated == IntPtr.Zero && this.ManagerBeingDesigned != null)
                 this.ManagerBeingDesigned.ExitCustomizeMode(this);
 		}
 		#endregion // OnActivationChanged
