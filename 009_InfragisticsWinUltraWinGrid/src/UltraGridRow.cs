@@ -1174,6 +1174,1490 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion
+
+		#region Row core
+
+		#region Member Variables
+
+		private UltraGridBand band;
+		private RowsCollection parentCollection;
+		private object listObject;
+		private object listObject_ForComparison;
+		private int listIndex = -1;
+		private CellsCollection cells;
+		private ChildBandsCollection childBands;
+		private Appearance appearance;
+		private Appearance cellAppearance;
+		private Appearance rowSelectorAppearance;
+		private Appearance previewAppearance;
+		private UltraGridRowDataErrorInfo dataErrorInfo;
+		private ResolvedUltraGridRowDataErrorInfo resolvedUltraGridRowDataErrorInfo;
+		private AccessibleObject accessibilityObject;
+		private AccessibleObject colHeadersAccessibilityObject;
+		private RowReferenceBase calcReference;
+		private RowAutoSizeLayoutManagerHolder rowAutoSizeLayoutManagerHolder;
+		private Activation activation = Activation.AllowEdit;
+		private string description;
+		private string toolTipText;
+		private bool expanded;
+		private bool hidden;
+		private bool selectedValue;
+		private bool dataChanged;
+		private bool dataChangedViaCalcManager;
+		private bool isAddRow;
+		private bool endEditCalled;
+		private bool heightSetManually;
+		private bool isAutoSized;
+		private bool autoPreviewHidden;
+		private bool resizing;
+		private bool synchronizing;
+		private bool cardCompressed;
+		private int rootHeight;
+		private int synchronizedRowHeightVersion = int.MinValue;
+		private int cachedCardHeight = -1;
+		private int rowSpacingBefore = -1;
+		private int rowSpacingAfter = -1;
+		private object sortedRows_SparseArrayOwnerData;
+		private object unsortedRows_SparseArrayOwnerData;
+		internal bool forceTemplateCloseOnActionRowChanged;
+
+		#endregion // Member Variables
+
+		#region Constructor
+
+		/// <summary>
+		/// Creates a row of the band in the rows collection.
+		/// </summary>
+		internal UltraGridRow( UltraGridBand band, RowsCollection parentCollection )
+		{
+			this.band = band;
+			this.parentCollection = parentCollection;
+		}
+
+		/// <summary>
+		/// Creates a data row over the list object at the list index.
+		/// </summary>
+		internal UltraGridRow( UltraGridBand band, RowsCollection parentCollection, object listObject, int listIndex )
+			: this( band, parentCollection )
+		{
+			this.InternalSetListObject( listObject, listIndex );
+		}
+
+		#endregion // Constructor
+
+		#region Band, ParentCollection, ParentRow
+
+		/// <summary>
+		/// Returns the band the row belongs to.
+		/// </summary>
+		public override UltraGridBand Band
+		{
+			get { return this.band; }
+		}
+
+		internal UltraGridBand BandInternal
+		{
+			get { return this.band; }
+		}
+
+		/// <summary>
+		/// Returns the rows collection that holds the row.
+		/// </summary>
+		public RowsCollection ParentCollection
+		{
+			get { return this.parentCollection; }
+		}
+
+		internal void InternalSetParentCollection( RowsCollection rows )
+		{
+			this.parentCollection = rows;
+		}
+
+		/// <summary>
+		/// Returns the parent row of this row: the row of the parent band, or the group-by row that holds it. Null for a top-level row of band zero.
+		/// </summary>
+		public UltraGridRow ParentRow
+		{
+			get { return null != this.parentCollection ? this.parentCollection.ParentRow : null; }
+		}
+
+		internal UltraGridChildBand ParentChildBand
+		{
+			get { return null != this.parentCollection ? this.parentCollection.ParentChildBand : null; }
+		}
+
+		#endregion // Band, ParentCollection, ParentRow
+
+		#region ListObject, ListIndex
+
+		/// <summary>
+		/// Returns the object of the data list that the row shows.
+		/// </summary>
+		public object ListObject
+		{
+			get { return this.listObject; }
+		}
+
+		/// <summary>
+		/// Returns the index of the row's object in the data list, or -1.
+		/// </summary>
+		public int ListIndex
+		{
+			get
+			{
+				if ( null == this.listObject || null == this.parentCollection )
+					return -1;
+
+				System.Collections.IList list = this.parentCollection.ResolvedDataList;
+
+				// The cached index is checked first; a list that moved its items is searched.
+				if ( null != list )
+				{
+					if ( this.listIndex >= 0 && this.listIndex < list.Count && list[this.listIndex] == this.listObject )
+						return this.listIndex;
+
+					this.listIndex = list.IndexOf( this.listObject );
+				}
+
+				return this.listIndex;
+			}
+		}
+
+		internal void InternalSetListObject( object listObject, int listIndex )
+		{
+			this.listObject = listObject;
+			this.listObject_ForComparison = listObject;
+			this.listIndex = listIndex;
+		}
+
+		#endregion // ListObject, ListIndex
+
+		#region Index, VisibleIndex
+
+		/// <summary>
+		/// Returns the index of the row in its parent collection.
+		/// </summary>
+		public int Index
+		{
+			get { return null != this.parentCollection ? this.parentCollection.IndexOf( this ) : -1; }
+		}
+
+		/// <summary>
+		/// Returns the index of the row among the visible rows of its parent collection, or -1 when hidden.
+		/// </summary>
+		public int VisibleIndex
+		{
+			get { return null != this.parentCollection ? this.parentCollection.GetVisibleIndex( this ) : -1; }
+		}
+
+		internal long OverallSelectionPosition
+		{
+			get
+			{
+				// The position of every ancestor's index, so rows sort in the order they show.
+				long pos = 0;
+				long factor = 1;
+				for ( UltraGridRow row = this; null != row; row = row.ParentRow )
+				{
+					pos += factor * ( row.Index + 1 );
+					factor *= 100000;
+				}
+				return pos;
+			}
+		}
+
+		internal int RowSelectorNumer
+		{
+			get { return this.Index + 1; }
+		}
+
+		#endregion // Index, VisibleIndex
+
+		#region Cells
+
+		/// <summary>
+		/// Returns the cells of the row.
+		/// </summary>
+		public CellsCollection Cells
+		{
+			get
+			{
+				if ( null == this.cells && this.SupportsCells )
+				{
+					this.cells = new CellsCollection( this );
+					this.cells.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.cells;
+			}
+		}
+
+		internal virtual bool SupportsCells
+		{
+			get { return null != this.band; }
+		}
+
+		internal bool HasCell( UltraGridColumn column )
+		{
+			return null != this.cells && this.cells.HasCell( column );
+		}
+
+		internal UltraGridCell GetCellIfAllocated( UltraGridColumn column )
+		{
+			return this.HasCell( column ) ? this.cells[column] : null;
+		}
+
+		internal virtual UltraGridCell CreateCell( UltraGridColumn column )
+		{
+			return new UltraGridCell( this.Cells, column );
+		}
+
+		#endregion // Cells
+
+		#region Cell values
+
+		/// <summary>
+		/// Returns the value of the row's cell in the column.
+		/// </summary>
+		public virtual object GetCellValue( UltraGridColumn column )
+		{
+			if ( null == column )
+				return null;
+
+			if ( column.IsBound )
+			{
+				System.ComponentModel.PropertyDescriptor pd = column.PropertyDescriptor;
+				return null != pd && null != this.listObject ? pd.GetValue( this.listObject ) : null;
+			}
+
+			UltraGridCell cell = this.GetCellIfAllocated( column );
+			return null != cell ? cell.UnboundValue : null;
+		}
+
+		internal object GetCurrentDataFilteredCellValue( UltraGridColumn column )
+		{
+			return this.IsFilteredOut ? null : this.GetCellValue( column );
+		}
+
+		/// <summary>
+		/// Returns the text the row's cell in the column shows.
+		/// </summary>
+		public string GetCellText( UltraGridColumn column )
+		{
+			return null != column ? column.GetCellText( this ) : string.Empty;
+		}
+
+		internal bool SetCellValue( UltraGridColumn column, object val )
+		{
+			return this.SetCellValue( column, val, false, false );
+		}
+
+		internal virtual bool SetCellValue( UltraGridColumn column, object val, bool suppressErrorMessagePrompt, bool throwExceptionOnError )
+		{
+			return this.SetCellValue( column, val, suppressErrorMessagePrompt, throwExceptionOnError, true );
+		}
+
+		internal bool SetCellValue( UltraGridColumn column, object val, bool suppressErrorMessagePrompt, bool throwExceptionOnError, bool fireDataChanged )
+		{
+			if ( null == column )
+				return false;
+
+			try
+			{
+				if ( column.IsBound )
+				{
+					System.ComponentModel.PropertyDescriptor pd = column.PropertyDescriptor;
+					if ( null == pd || null == this.listObject || pd.IsReadOnly )
+						return false;
+
+					object newVal = val;
+					if ( null != newVal && DBNull.Value != newVal && !pd.PropertyType.IsInstanceOfType( newVal ) )
+					{
+						Type type = Nullable.GetUnderlyingType( pd.PropertyType ) ?? pd.PropertyType;
+						newVal = Convert.ChangeType( newVal, type, System.Globalization.CultureInfo.CurrentCulture );
+					}
+					else if ( DBNull.Value == newVal && !( this.listObject is System.Data.DataRowView ) )
+						newVal = null;
+
+					if ( this.listObject is System.ComponentModel.IEditableObject )
+						( (System.ComponentModel.IEditableObject)this.listObject ).BeginEdit( );
+
+					pd.SetValue( this.listObject, newVal );
+				}
+				else
+				{
+					this.Cells[column].UnboundValue = val;
+				}
+			}
+			catch ( Exception e )
+			{
+				if ( throwExceptionOnError )
+					throw;
+
+				if ( !suppressErrorMessagePrompt && null != this.Layout && null != this.Layout.Grid )
+					System.Diagnostics.Debug.WriteLine( e.Message );
+
+				return false;
+			}
+
+			if ( fireDataChanged )
+				this.SetDataChanged( true );
+
+			this.InvalidateCellAllRegions( column, true, true );
+
+			return true;
+		}
+
+		internal bool SetCellValueConditionally( UltraGridColumn column, object value )
+		{
+			// The value is written only when it differs from the current one.
+			if ( object.Equals( this.GetCellValue( column ), value ) )
+				return false;
+
+			return this.SetCellValue( column, value, true, false );
+		}
+
+		#endregion // Cell values
+
+		#region Editing: Update, CancelUpdate, EndEdit
+
+		/// <summary>
+		/// Returns true when the row has changes that were not committed to the data source.
+		/// </summary>
+		public bool DataChanged
+		{
+			get { return this.dataChanged; }
+		}
+
+		/// <summary>
+		/// Commits the row's changes to the data source.
+		/// </summary>
+		public bool Update( )
+		{
+			UltraGridRowDataErrorInfo error;
+			return this.Update( out error );
+		}
+
+		internal bool Update( out UltraGridRowDataErrorInfo dataErrorInfo )
+		{
+			dataErrorInfo = null;
+
+			if ( !this.dataChanged && !this.IsAddRow )
+				return true;
+
+			try
+			{
+				this.EndEdit( );
+			}
+			catch ( Exception )
+			{
+				dataErrorInfo = this.DataErrorInfo;
+				return false;
+			}
+
+			return true;
+		}
+
+		internal void EndEdit( )
+		{
+			System.ComponentModel.IEditableObject editable = this.listObject as System.ComponentModel.IEditableObject;
+			if ( null != editable )
+				editable.EndEdit( );
+
+			this.endEditCalled = true;
+			this.SetDataChanged( false );
+			this.SaveOriginalValForUnboundCells( );
+		}
+
+		/// <summary>
+		/// Cancels the row's changes that were not committed.
+		/// </summary>
+		public void CancelUpdate( )
+		{
+			System.ComponentModel.IEditableObject editable = this.listObject as System.ComponentModel.IEditableObject;
+			if ( null != editable )
+				editable.CancelEdit( );
+
+			this.RestoreAllUnboundCells( );
+			this.SetDataChanged( false );
+			this.InvalidateItemAllRegions( true, false );
+		}
+
+		internal void FireInitializeRow( )
+		{
+			UltraGridBase grid = null != this.Layout ? this.Layout.Grid : null;
+			if ( null != grid )
+				grid.FireInitializeRow( new InitializeRowEventArgs( this, true ) );
+		}
+
+		#endregion // Editing
+
+		#region Selected, Activation
+
+		/// <summary>
+		/// Returns or sets whether the row is selected.
+		/// </summary>
+		public override bool Selected
+		{
+			get { return this.selectedValue; }
+			set
+			{
+				if ( this.selectedValue != value )
+				{
+					UltraGrid grid = null != this.Layout ? this.Layout.Grid as UltraGrid : null;
+
+					if ( null != grid )
+						grid.InternalSelectItem( this, true, value );
+					else
+					{
+						this.selectedValue = value;
+						this.NotifyPropChange( PropertyIds.Selected );
+					}
+				}
+			}
+		}
+
+		internal override void InternalSelect( bool value )
+		{
+			this.selectedValue = value;
+		}
+
+		/// <summary>
+		/// Returns or sets whether the row can be activated and edited.
+		/// </summary>
+		public Activation Activation
+		{
+			get { return this.activation; }
+			set
+			{
+				if ( this.activation != value )
+				{
+					this.activation = value;
+					this.NotifyPropChange( PropertyIds.Activation );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns or sets whether this row is the active row of the grid.
+		/// </summary>
+		public bool Activated
+		{
+			get { return this.IsActiveRow; }
+			set
+			{
+				if ( null == this.Layout || null == this.Layout.Grid )
+					return;
+
+				if ( value )
+					this.Layout.Grid.ActiveRow = this;
+				else if ( this.IsActiveRow )
+					this.Layout.Grid.ActiveRow = null;
+			}
+		}
+
+		internal bool IsActiveRow
+		{
+			get { return null != this.Layout && null != this.Layout.Grid && this == this.Layout.Grid.ActiveRow; }
+		}
+
+		internal bool IsActiveRowInternal
+		{
+			get { return null != this.Layout && this == this.Layout.ActiveRowInternal; }
+		}
+
+		#endregion // Selected, Activation
+
+		#region Expanded, Hidden
+
+		/// <summary>
+		/// Returns or sets whether the row's child rows are shown.
+		/// </summary>
+		public virtual bool Expanded
+		{
+			get { return this.expanded; }
+			set
+			{
+				if ( this.expanded == value )
+					return;
+
+				this.expanded = value;
+
+				if ( null != this.parentCollection )
+					this.parentCollection.NotifyRowScrollCountChanged( this );
+
+				if ( null != this.Layout )
+					this.Layout.DirtyGridElement( true );
+
+				this.NotifyPropChange( PropertyIds.Expanded );
+			}
+		}
+
+		internal bool IsExpanded
+		{
+			get { return this.Expanded && this.IsExpandable; }
+		}
+
+		internal virtual bool ShowAsExpanded
+		{
+			get { return this.IsExpanded; }
+		}
+
+		/// <summary>
+		/// Returns true when the row has child rows to expand to.
+		/// </summary>
+		public virtual bool IsExpandable
+		{
+			get { return this.HasChildRowsInternal( IncludeRowTypes.SpecialRows ); }
+		}
+
+		internal bool HasExpansionIndicator
+		{
+			get { return this.IsExpandable; }
+		}
+
+		/// <summary>
+		/// Expands the row and all its descendant rows.
+		/// </summary>
+		public void ExpandAll( )
+		{
+			this.Expanded = true;
+
+			if ( null != this.childBands )
+			{
+				foreach ( UltraGridChildBand childBand in this.childBands )
+				{
+					foreach ( UltraGridRow row in childBand.Rows )
+						row.ExpandAll( );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Collapses the row and all its descendant rows.
+		/// </summary>
+		public void CollapseAll( )
+		{
+			if ( null != this.childBands )
+			{
+				foreach ( UltraGridChildBand childBand in this.childBands )
+				{
+					if ( childBand.HaveRowsBeenInitialized )
+					{
+						foreach ( UltraGridRow row in childBand.Rows )
+							row.CollapseAll( );
+					}
+				}
+			}
+
+			this.Expanded = false;
+		}
+
+		internal bool AllAncestorsExpanded
+		{
+			get
+			{
+				for ( UltraGridRow row = this.ParentRow; null != row; row = row.ParentRow )
+				{
+					if ( !row.Expanded )
+						return false;
+				}
+				return true;
+			}
+		}
+
+		internal bool AreAllAncestorsCurrentRows
+		{
+			get
+			{
+				// Each ancestor must be the current row of its band's binding manager.
+				for ( UltraGridRow row = this.ParentRow; null != row; row = row.ParentRow )
+				{
+					if ( row.IsGroupByRow )
+						continue;
+
+					UltraGridRow current = row.Band.GetCurrentRow( false, true );
+					if ( current != row )
+						return false;
+				}
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// Returns or sets whether the row is hidden.
+		/// </summary>
+		public virtual bool Hidden
+		{
+			get { return this.hidden; }
+			set
+			{
+				if ( this.hidden != value )
+				{
+					this.hidden = value;
+
+					if ( null != this.parentCollection )
+						this.parentCollection.NotifyRowScrollCountChanged( this );
+
+					this.NotifyPropChange( PropertyIds.Hidden );
+				}
+			}
+		}
+
+		internal bool HiddenInternal
+		{
+			get { return this.hidden; }
+		}
+
+		/// <summary>
+		/// Returns true when the row is hidden, filtered out, or its band is hidden.
+		/// </summary>
+		public virtual bool HiddenResolved
+		{
+			get
+			{
+				if ( this.hidden || null == this.band || this.band.HiddenResolved )
+					return true;
+
+				return this.IsFilteredOut && !this.IsFilterRow && this.band.RowFilterActionResolved == RowFilterAction.HideFilteredOutRows;
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the row does not meet the column filters of its collection.
+		/// </summary>
+		public bool IsFilteredOut
+		{
+			get
+			{
+				if ( null == this.parentCollection || !this.IsDataRow )
+					return false;
+
+				ColumnFiltersCollection filters = this.parentCollection.ActiveColumnFilters;
+				return null != filters && !filters.DoesRowPassFilters( this );
+			}
+		}
+
+		internal bool HasFilters
+		{
+			get
+			{
+				ColumnFiltersCollection filters = null != this.parentCollection ? this.parentCollection.ActiveColumnFilters : null;
+				return null != filters && filters.HasActiveFilters;
+			}
+		}
+
+		internal bool IsStillValid
+		{
+			get
+			{
+				return !this.Disposed && null != this.band && !this.band.Disposed
+					&& ( null == this.parentCollection || this.parentCollection.Contains( this ) || this.IsSpecialRow );
+			}
+		}
+
+		#endregion // Expanded, Hidden
+
+		#region Row kinds
+
+		internal bool IsDataRow
+		{
+			get { return !this.IsGroupByRow && !this.IsSpecialRow; }
+		}
+
+		internal bool IsSpecialRow
+		{
+			get { return this is UltraGridSpecialRowBase; }
+		}
+
+		/// <summary>
+		/// Returns true for a group-by row.
+		/// </summary>
+		public bool IsGroupByRow
+		{
+			get { return this is UltraGridGroupByRow; }
+		}
+
+		/// <summary>
+		/// Returns true for the filter row.
+		/// </summary>
+		public virtual bool IsFilterRow
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// Returns true for a summary row.
+		/// </summary>
+		public bool IsSummaryRow
+		{
+			get { return this is UltraGridSummaryRow; }
+		}
+
+		/// <summary>
+		/// Returns true for the empty-message row.
+		/// </summary>
+		public virtual bool IsEmptyMessageRow
+		{
+			get { return false; }
+		}
+
+		internal bool IsEmptyRow
+		{
+			get { return this.IsEmptyMessageRow || this.IsPlaceHolderRow; }
+		}
+
+		/// <summary>
+		/// Returns true when the row is shown as a card.
+		/// </summary>
+		public virtual bool IsCard
+		{
+			get { return null != this.band && this.band.CardView; }
+		}
+
+		internal bool IsCardStyleCompressed
+		{
+			get { return this.IsCard && this.band.CardSettings.Style == CardStyle.Compressed; }
+		}
+
+		internal bool IsCardStyleVariableHeight
+		{
+			get { return this.IsCard && this.band.CardSettings.Style == CardStyle.VariableHeight; }
+		}
+
+		internal bool IsCardCompressed
+		{
+			get { return this.IsCardStyleCompressed && this.cardCompressed; }
+		}
+
+		internal void ToggleCardCompressedState( bool invalidate )
+		{
+			this.cardCompressed = !this.cardCompressed;
+			this.cachedCardHeight = -1;
+
+			if ( null != this.parentCollection )
+				this.parentCollection.BumpRowHeightVersion( );
+
+			if ( invalidate && null != this.Layout )
+				this.Layout.DirtyGridElement( true );
+		}
+
+		internal bool IsAlternate
+		{
+			get
+			{
+				int index = this.VisibleIndex;
+				return index >= 0 && 1 == index % 2;
+			}
+		}
+
+		internal bool IsFixedTop
+		{
+			get { return this.FixedResolved && FixedRowStyle.Top == this.FixedResolvedLocation; }
+		}
+
+		internal bool IsFixedBottom
+		{
+			get { return this.FixedResolved && FixedRowStyle.Bottom == this.FixedResolvedLocation; }
+		}
+
+		/// <summary>
+		/// Returns true when the row is fixed at the top or bottom of its collection.
+		/// </summary>
+		public bool FixedResolved
+		{
+			get { return null != this.parentCollection && this.parentCollection.HasFixedRowsBeenAllocated && this.parentCollection.FixedRows.Contains( this ); }
+		}
+
+		internal virtual FixedRowStyle FixedResolvedLocation
+		{
+			get { return null != this.band ? this.band.FixedRowStyleResolved : FixedRowStyle.Top; }
+		}
+
+		internal FixedRowIndicator FixedRowIndicatorResolved
+		{
+			get { return null != this.band && this.IsDataRow ? this.band.FixedRowIndicatorResolved : FixedRowIndicator.None; }
+		}
+
+		internal bool ShouldApplyFixedAppearance( )
+		{
+			return this.FixedResolved;
+		}
+
+		internal bool IsFixedHeight
+		{
+			get { return null != this.band && RowSizing.Fixed == this.band.RowSizingResolved; }
+		}
+
+		internal bool UseRowLayoutResolved
+		{
+			get { return null != this.band && this.band.UseRowLayoutResolved; }
+		}
+
+		internal bool IsPotentiallyVisibleOnScreen
+		{
+			get { return !this.HiddenResolved && this.AllAncestorsExpanded; }
+		}
+
+		#endregion // Row kinds
+
+		#region Hierarchy
+
+		/// <summary>
+		/// Returns the child bands of the row.
+		/// </summary>
+		public ChildBandsCollection ChildBands
+		{
+			get
+			{
+				if ( null == this.childBands && null != this.band && this.band.GetChildBandCount( false ) > 0 )
+					this.childBands = new ChildBandsCollection( this );
+
+				return this.childBands;
+			}
+		}
+
+		internal virtual bool HasChildRowsInternal( IncludeRowTypes includeRowTypes )
+		{
+			ChildBandsCollection childBands = this.ChildBands;
+			return null != childBands && childBands.HasChildRows( true, includeRowTypes );
+		}
+
+		internal bool HasChild( bool excludeHidden, IncludeRowTypes includeRowTypes )
+		{
+			return this.HasChild( null, excludeHidden, includeRowTypes );
+		}
+
+		internal bool HasChild( UltraGridBand band, bool excludeHidden, IncludeRowTypes includeRowTypes )
+		{
+			return null != this.GetChild( ChildRow.First, band, excludeHidden, includeRowTypes );
+		}
+
+		/// <summary>
+		/// Returns the first or last child row.
+		/// </summary>
+		public UltraGridRow GetChild( ChildRow child )
+		{
+			return this.GetChild( child, null, true, IncludeRowTypes.DataRowsOnly );
+		}
+
+		/// <summary>
+		/// Returns the first or last child row of the band.
+		/// </summary>
+		public UltraGridRow GetChild( ChildRow child, UltraGridBand band )
+		{
+			return this.GetChild( child, band, true, IncludeRowTypes.DataRowsOnly );
+		}
+
+		internal virtual UltraGridRow GetChild( ChildRow child, UltraGridBand band, bool excludeHidden, IncludeRowTypes includeRowTypes )
+		{
+			ChildBandsCollection childBands = this.ChildBands;
+			if ( null == childBands )
+				return null;
+
+			int count = childBands.Count;
+			for ( int n = 0; n < count; n++ )
+			{
+				UltraGridChildBand childBand = childBands[ChildRow.First == child ? n : count - 1 - n];
+
+				if ( null != band && childBand.Band != band )
+					continue;
+
+				if ( excludeHidden && childBand.Band.HiddenResolved )
+					continue;
+
+				RowsCollection rows = childBand.Rows;
+				UltraGridRow row = excludeHidden
+					? ( ChildRow.First == child ? rows.GetFirstVisibleRow( includeRowTypes ) : rows.GetLastVisibleRow( includeRowTypes ) )
+					: ( rows.Count > 0 ? rows[ChildRow.First == child ? 0 : rows.Count - 1] : null );
+
+				if ( null != row )
+					return row;
+			}
+
+			return null;
+		}
+
+		/// <summary>
+		/// Returns the first, last, next or previous sibling row.
+		/// </summary>
+		public UltraGridRow GetSibling( SiblingRow sibling )
+		{
+			return this.GetSibling( sibling, false, false, IncludeRowTypes.DataRowsOnly );
+		}
+
+		/// <summary>
+		/// Returns the sibling row, looking into sibling bands when spanBands is true.
+		/// </summary>
+		public UltraGridRow GetSibling( SiblingRow sibling, bool spanBands )
+		{
+			return this.GetSibling( sibling, spanBands, false, IncludeRowTypes.DataRowsOnly );
+		}
+
+		internal UltraGridRow GetSibling( SiblingRow sibling, bool spanBands, bool excludeCardBands, IncludeRowTypes includeRowTypes )
+		{
+			RowsCollection rows = this.parentCollection;
+			if ( null == rows )
+				return null;
+
+			UltraGridRow row = null;
+			switch ( sibling )
+			{
+				case SiblingRow.First:
+					row = rows.GetFirstVisibleRow( includeRowTypes );
+					break;
+				case SiblingRow.Last:
+					row = rows.GetLastVisibleRow( includeRowTypes );
+					break;
+				case SiblingRow.Next:
+					row = rows.GetNextVisibleRow( this, includeRowTypes );
+					break;
+				case SiblingRow.Previous:
+					row = rows.GetPrevVisibleRow( this, includeRowTypes );
+					break;
+			}
+
+			if ( this == row )
+				row = null;
+
+			// Past the end of this band's rows, the first or last row of a sibling band follows.
+			if ( null == row && spanBands && null != this.ParentChildBand && ( SiblingRow.Next == sibling || SiblingRow.Previous == sibling ) )
+			{
+				ChildBandsCollection siblingBands = this.ParentChildBand.ParentCollection;
+				int index = siblingBands.IndexOf( this.ParentChildBand );
+				int step = SiblingRow.Next == sibling ? 1 : -1;
+				for ( int i = index + step; null == row && i >= 0 && i < siblingBands.Count; i += step )
+				{
+					UltraGridChildBand cb = siblingBands[i];
+					if ( cb.Band.HiddenResolved || ( excludeCardBands && cb.Band.CardView ) )
+						continue;
+
+					row = SiblingRow.Next == sibling ? cb.Rows.GetFirstVisibleRow( includeRowTypes ) : cb.Rows.GetLastVisibleRow( includeRowTypes );
+				}
+			}
+
+			return row;
+		}
+
+		/// <summary>
+		/// Returns true when the row has a next sibling row.
+		/// </summary>
+		public bool HasNextSibling( bool spanBands )
+		{
+			return this.HasNextSibling( spanBands, false, IncludeRowTypes.DataRowsOnly );
+		}
+
+		internal bool HasNextSibling( bool spanBands, IncludeRowTypes includeRowTypes )
+		{
+			return this.HasNextSibling( spanBands, false, includeRowTypes );
+		}
+
+		internal bool HasNextSibling( bool spanBands, bool excludeCardBands, IncludeRowTypes includeRowTypes )
+		{
+			return null != this.GetSibling( SiblingRow.Next, spanBands, excludeCardBands, includeRowTypes );
+		}
+
+		/// <summary>
+		/// Returns true when the row has a previous sibling row.
+		/// </summary>
+		public bool HasPrevSibling( bool spanBands )
+		{
+			return this.HasPrevSibling( spanBands, false, IncludeRowTypes.DataRowsOnly );
+		}
+
+		internal bool HasPrevSibling( bool spanBands, IncludeRowTypes includeRowTypes )
+		{
+			return this.HasPrevSibling( spanBands, false, includeRowTypes );
+		}
+
+		internal bool HasPrevSibling( bool spanBands, bool excludeCardBands, IncludeRowTypes includeRowTypes )
+		{
+			return null != this.GetSibling( SiblingRow.Previous, spanBands, excludeCardBands, includeRowTypes );
+		}
+
+		internal UltraGridRow GetAncestorRow( UltraGridBand band )
+		{
+			for ( UltraGridRow row = this; null != row; row = row.ParentRow )
+			{
+				if ( row.Band == band && !row.IsGroupByRow )
+					return row;
+			}
+			return null;
+		}
+
+		internal bool IsDescendantOf( UltraGridRow ancestor )
+		{
+			for ( UltraGridRow row = this.ParentRow; null != row; row = row.ParentRow )
+			{
+				if ( row == ancestor )
+					return true;
+			}
+			return false;
+		}
+
+		internal bool IsDescendantOf( RowsCollection rows )
+		{
+			for ( RowsCollection r = this.parentCollection; null != r; r = null != r.ParentRow ? r.ParentRow.ParentCollection : null )
+			{
+				if ( r == rows )
+					return true;
+			}
+			return false;
+		}
+
+		#endregion // Hierarchy
+
+		#region Heights and spacing
+
+		/// <summary>
+		/// Returns or sets the height of the row.
+		/// </summary>
+		public int Height
+		{
+			get { return this.HeightIncludingPadding; }
+			set { this.SetHeight( value ); }
+		}
+
+		internal int CardHeight
+		{
+			get
+			{
+				if ( this.cachedCardHeight < 0 || !this.IsCardStyleVariableHeight )
+					this.cachedCardHeight = null != this.band ? this.band.CalculateCardHeight( this ) : 0;
+
+				return this.cachedCardHeight;
+			}
+		}
+
+		/// <summary>
+		/// Returns or sets the space before the row; -1 uses the band's setting.
+		/// </summary>
+		public int RowSpacingBefore
+		{
+			get { return this.rowSpacingBefore; }
+			set { this.rowSpacingBefore = value; }
+		}
+
+		/// <summary>
+		/// Returns or sets the space after the row; -1 uses the band's setting.
+		/// </summary>
+		public int RowSpacingAfter
+		{
+			get { return this.rowSpacingAfter; }
+			set { this.rowSpacingAfter = value; }
+		}
+
+		internal virtual int RowSpacingBeforeResolvedBase
+		{
+			get { return this.rowSpacingBefore >= 0 ? this.rowSpacingBefore : ( null != this.band ? this.band.RowSpacingBeforeResolved : 0 ); }
+		}
+
+		internal virtual int RowSpacingAfterResolvedBase
+		{
+			get { return this.rowSpacingAfter >= 0 ? this.rowSpacingAfter : ( null != this.band ? this.band.RowSpacingAfterResolved : 0 ); }
+		}
+
+		internal int RowSpacingBeforeResolved
+		{
+			get { return this.RowSpacingBeforeResolvedBase + ( this.HasSpecialRowSeparatorBefore ? this.band.SpecialRowSeparatorHeightResolved : 0 ); }
+		}
+
+		internal int RowSpacingAfterResolved
+		{
+			get { return this.RowSpacingAfterResolvedBase + ( this.HasSpecialRowSeparatorAfter ? this.band.SpecialRowSeparatorHeightResolved : 0 ); }
+		}
+
+		internal virtual bool HasSpecialRowSeparatorBefore
+		{
+			get { return false; }
+		}
+
+		internal virtual bool HasSpecialRowSeparatorAfter
+		{
+			get { return false; }
+		}
+
+		internal virtual int RowSelectorExtentResolved
+		{
+			get { return null != this.band ? this.band.RowSelectorExtentResolved : 0; }
+		}
+
+		internal int PreRowAreaExtentResolved
+		{
+			get { return null != this.band ? this.band.PreRowAreaExtent : 0; }
+		}
+
+		#endregion // Heights and spacing
+
+		#region Appearances
+
+		/// <summary>
+		/// Returns or sets the appearance of the row.
+		/// </summary>
+		public Appearance Appearance
+		{
+			get { return this.GetAppearance( ref this.appearance ); }
+			set { this.SetAppearance( ref this.appearance, value ); }
+		}
+
+		/// <summary>
+		/// Returns or sets the appearance of the row's cells.
+		/// </summary>
+		public Appearance CellAppearance
+		{
+			get { return this.GetAppearance( ref this.cellAppearance ); }
+			set { this.SetAppearance( ref this.cellAppearance, value ); }
+		}
+
+		/// <summary>
+		/// Returns or sets the appearance of the row selector.
+		/// </summary>
+		public Appearance RowSelectorAppearance
+		{
+			get { return this.GetAppearance( ref this.rowSelectorAppearance ); }
+			set { this.SetAppearance( ref this.rowSelectorAppearance, value ); }
+		}
+
+		/// <summary>
+		/// Returns or sets the appearance of the row's preview area.
+		/// </summary>
+		public Appearance PreviewAppearance
+		{
+			get { return this.GetAppearance( ref this.previewAppearance ); }
+			set { this.SetAppearance( ref this.previewAppearance, value ); }
+		}
+
+		private Appearance GetAppearance( ref Appearance field )
+		{
+			if ( null == field )
+			{
+				field = new Appearance( );
+				field.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+			}
+			return field;
+		}
+
+		private void SetAppearance( ref Appearance field, Appearance value )
+		{
+			if ( field == value )
+				return;
+
+			if ( null != field )
+				field.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+
+			field = value;
+
+			if ( null != field )
+				field.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+
+			this.InvalidateItemAllRegions( false, false );
+		}
+
+		/// <summary>
+		/// Returns true when the row's appearance was allocated.
+		/// </summary>
+		public bool HasAppearance
+		{
+			get { return null != this.appearance; }
+		}
+
+		/// <summary>
+		/// Returns true when the row's cell appearance was allocated.
+		/// </summary>
+		public bool HasCellAppearance
+		{
+			get { return null != this.cellAppearance; }
+		}
+
+		/// <summary>
+		/// Returns true when the row selector appearance was allocated.
+		/// </summary>
+		public bool HasRowSelectorAppearance
+		{
+			get { return null != this.rowSelectorAppearance; }
+		}
+
+		/// <summary>
+		/// Returns true when the preview appearance was allocated.
+		/// </summary>
+		public bool HasPreviewAppearance
+		{
+			get { return null != this.previewAppearance; }
+		}
+
+		internal bool HasRowHotTrackingAppearances
+		{
+			get { return null != this.band && this.band.HasRowHotTrackingAppearances; }
+		}
+
+		internal bool HasRowSelectorHotTrackingAppearances
+		{
+			get { return null != this.band && this.band.HasRowSelectorHotTrackingAppearances; }
+		}
+
+		internal bool HasCellHotTrackingAppearances( UltraGridColumn column )
+		{
+			return null != column && column.HasCellHotTrackingAppearances;
+		}
+
+		internal void ResolveRowSelectorAppearance( ref AppearanceData appData, ref AppearancePropFlags requestedProps, bool headerArea, bool hotTracking )
+		{
+			if ( null != this.rowSelectorAppearance )
+				this.rowSelectorAppearance.MergeData( ref appData, ref requestedProps );
+
+			if ( null != this.band )
+				this.band.ResolveRowSelectorAppearance( ref appData, ref requestedProps, headerArea, hotTracking );
+		}
+
+		/// <summary>
+		/// Returns or sets the border style of the row; resolved from the band.
+		/// </summary>
+		internal virtual UIElementBorderStyle BorderStyleResolved
+		{
+			get { return null != this.band ? this.band.BorderStyleRowResolved : UIElementBorderStyle.Solid; }
+		}
+
+		/// <summary>
+		/// Returns the border style of the row's cells.
+		/// </summary>
+		public virtual UIElementBorderStyle BorderStyleCellResolved
+		{
+			get { return null != this.band ? this.band.BorderStyleCellResolved : UIElementBorderStyle.Solid; }
+		}
+
+		#endregion // Appearances
+
+		#region Text: Description, ToolTipText, CardCaption, RowScrollTip
+
+		/// <summary>
+		/// Returns or sets the text shown in the row's preview area.
+		/// </summary>
+		public virtual string Description
+		{
+			get { return this.description; }
+			set
+			{
+				if ( this.description != value )
+				{
+					this.description = value;
+					this.NotifyPropChange( PropertyIds.Description );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns or sets the tool tip shown over the row.
+		/// </summary>
+		public string ToolTipText
+		{
+			get { return this.toolTipText; }
+			set { this.toolTipText = value; }
+		}
+
+		/// <summary>
+		/// Returns the caption of the row's card.
+		/// </summary>
+		public string CardCaption
+		{
+			get
+			{
+				UltraGridColumn column = null != this.band ? this.band.CardCaptionColumn : null;
+				return null != column ? this.GetCellText( column ) : string.Empty;
+			}
+		}
+
+		internal string RowScrollTip
+		{
+			get
+			{
+				UltraGridColumn column = null != this.band ? this.band.ScrollTipColumn : null;
+				return null != column ? this.GetCellText( column ) : this.RowSelectorNumer.ToString( );
+			}
+		}
+
+		#endregion // Text
+
+		#region Editors and cells
+
+		internal virtual GridEmbeddableEditorOwnerInfoBase GetEditorOwnerInfo( UltraGridColumn column )
+		{
+			return column.EditorOwnerInfo;
+		}
+
+		/// <summary>
+		/// Returns the editor used by the row's cell in the column.
+		/// </summary>
+		public virtual EmbeddableEditorBase GetEditorResolved( UltraGridColumn column )
+		{
+			return column.GetEditor( this );
+		}
+
+		/// <summary>
+		/// Returns the value list used by the row's cell in the column.
+		/// </summary>
+		public virtual IValueList GetValueListResolved( UltraGridColumn column )
+		{
+			return column.ValueList;
+		}
+
+		internal virtual bool IsCellHidden( UltraGridColumn column )
+		{
+			return null == column || column.HiddenResolved;
+		}
+
+		internal void GetCellRect( UltraGridColumn column, ref Rectangle rect, ref AppearanceData appData )
+		{
+			UltraGridCell cell = this.GetCellIfAllocated( column );
+			if ( null != cell )
+				appData = cell.GetResolvedAppearance( );
+		}
+
+		internal virtual void AdjustUIElementRect( ref Rectangle elemRect )
+		{
+		}
+
+		internal void AdjustCellUIElementRect( UIElement containerElem, UltraGridColumn column, ref Rectangle rect )
+		{
+			// Cells of a row spread over levels take the height of their level.
+			if ( null != this.band && this.band.LevelCount > 1 && !this.UseRowLayoutResolved )
+			{
+				int level = column.Level;
+				rect.Y = containerElem.RectInsideBorders.Y + this.GetLevelOffset( level, true );
+				rect.Height = this.GetLevelHeight( level );
+			}
+		}
+
+		internal virtual LayoutManagerBase LayoutManager
+		{
+			get
+			{
+				if ( null == this.band || !this.band.UseRowLayoutResolved )
+					return null;
+
+				return RowSizing.Sychronized != this.band.RowSizingResolved && null != this.rowAutoSizeLayoutManagerHolder
+					? this.rowAutoSizeLayoutManagerHolder.LayoutManager
+					: this.band.LayoutManager;
+			}
+		}
+
+		#endregion // Editors and cells
+
+		#region UI elements
+
+		internal virtual UIElement CreateRowUIElement( UIElement parent )
+		{
+			return new RowUIElement( parent, this );
+		}
+
+		internal virtual void InitializeUIElement( UIElement elem )
+		{
+			RowUIElement rowElem = elem as RowUIElement;
+			if ( null != rowElem )
+				rowElem.InitializeRow( this );
+		}
+
+		internal virtual bool IsUIElementCompatible( UIElement parent, UIElement elem )
+		{
+			return elem is RowUIElement;
+		}
+
+		internal virtual bool HasSameContext( UIElement parent, UIElement elem )
+		{
+			RowUIElement rowElem = elem as RowUIElement;
+			return null != rowElem && this == rowElem.Row;
+		}
+
+		internal void InvalidateElem( UIElement elem, bool recalcRects )
+		{
+			if ( null == elem )
+				return;
+
+			if ( recalcRects )
+				elem.DirtyChildElements( );
+
+			elem.Invalidate( );
+		}
+
+		internal virtual string RowPromptResolved
+		{
+			get { return null; }
+		}
+
+		#endregion // UI elements
+
+		#region Data errors
+
+		internal IDataErrorInfo GetDataErrorInfo( )
+		{
+			return this.DataErrorInfoResolved;
+		}
+
+		internal bool HasDataError( )
+		{
+			return this.HasDataError( null );
+		}
+
+		internal bool HasDataError( UltraGridColumn column )
+		{
+			if ( null == this.band || SupportDataErrorInfo.None == this.band.SupportsDataErrorInfoResolved )
+				return false;
+
+			string error = null == column ? this.DataErrorInfoResolved.RowError : this.DataErrorInfoResolved.GetColumnError( column );
+			return !string.IsNullOrEmpty( error );
+		}
+
+		internal string GetDataError( UltraGridColumn column )
+		{
+			return null == column ? this.DataErrorInfoResolved.RowError : this.DataErrorInfoResolved.GetColumnError( column );
+		}
+
+		internal Image GetDataErrorImage( UltraGridColumn column, out AppearanceData appData )
+		{
+			appData = new AppearanceData( );
+			AppearancePropFlags flags = AppearancePropFlags.Image;
+
+			if ( null != this.band )
+				this.band.ResolveDataErrorIconAppearance( column, ref appData, ref flags );
+
+			return appData.GetImage( null != this.Layout && null != this.Layout.Grid ? this.Layout.Grid.ImageList : null );
+		}
+
+		#endregion // Data errors
+
+		#region Row edit template
+
+		internal UltraGridRowEditTemplate RowEditTemplateResolved
+		{
+			get { return null != this.band && this.IsDataRow ? this.band.RowEditTemplateResolved : null; }
+		}
+
+		/// <summary>
+		/// Shows the row edit template of the row.
+		/// </summary>
+		public bool ShowEditTemplate( )
+		{
+			return this.ShowEditTemplate( false, TemplateDisplaySource.Manual );
+		}
+
+		internal bool ShowEditTemplate( bool activateRow, TemplateDisplaySource source )
+		{
+			UltraGridRowEditTemplate template = this.RowEditTemplateResolved;
+			if ( null == template )
+				return false;
+
+			if ( activateRow && !this.IsActiveRow )
+			{
+				this.Activated = true;
+				if ( !this.IsActiveRow )
+					return false;
+			}
+
+			return template.Show( source );
+		}
+
+		#endregion // Row edit template
+
+		#endregion // Row core
 	}
 	#endregion // UltraGridRow Class
 }

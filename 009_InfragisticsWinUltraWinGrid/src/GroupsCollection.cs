@@ -1,0 +1,10 @@
+using System;
+using Infragistics.Shared;
+using Infragistics.Win;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	public class GroupsCollection : KeyedSubObjectsCollectionBase
+	{
+	}
+}
