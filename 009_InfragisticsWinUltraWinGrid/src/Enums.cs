@@ -537,7 +537,8 @@ namespace Infragistics.Win.UltraWinGrid
 	public enum FixedRowStyle
 	{
 		Default = 0,
-		Top = 1
+		Top = 1,
+		Bottom = 2
 	}
 
 	public enum FixedState

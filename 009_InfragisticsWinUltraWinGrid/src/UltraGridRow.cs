@@ -1834,7 +1834,7 @@ namespace Infragistics.Win.UltraWinGrid
 					return false;
 
 				ColumnFiltersCollection filters = this.parentCollection.ActiveColumnFilters;
-				return null != filters && !filters.DoesRowPassFilters( this );
+				return null != filters && !filters.DoesRowPassFilters( this, null );
 			}
 		}
 
@@ -1843,7 +1843,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				ColumnFiltersCollection filters = null != this.parentCollection ? this.parentCollection.ActiveColumnFilters : null;
-				return null != filters && filters.HasActiveFilters;
+				return null != filters && filters.IsAnyColumnFilterActive;
 			}
 		}
 
@@ -2010,8 +2010,17 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				if ( null == this.childBands && null != this.band && this.band.GetChildBandCount( false ) > 0 )
-					this.childBands = new ChildBandsCollection( this );
+				if ( null == this.childBands && null != this.band )
+				{
+					// A group-by row has one child band: its own band, whose rows are the rows of the group.
+					if ( this.IsGroupByRow )
+					{
+						this.childBands = new ChildBandsCollection( this );
+						this.childBands.InternalAdd( new UltraGridChildBand( this.childBands, this.band ) );
+					}
+					else if ( this.band.GetChildBandCount( false ) > 0 )
+						this.childBands = new ChildBandsCollection( this );
+				}
 
 				return this.childBands;
 			}
@@ -2020,7 +2029,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal virtual bool HasChildRowsInternal( IncludeRowTypes includeRowTypes )
 		{
 			ChildBandsCollection childBands = this.ChildBands;
-			return null != childBands && childBands.HasChildRows( true, includeRowTypes );
+			return null != childBands && childBands.HasChildRowsInternal( includeRowTypes );
 		}
 
 		internal bool HasChild( bool excludeHidden, IncludeRowTypes includeRowTypes )
