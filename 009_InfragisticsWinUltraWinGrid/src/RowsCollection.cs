@@ -619,7 +619,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			UltraGridRow[] sorted = rows.ToArray( );
 			SortedColumnsCollection sortedColumns = this.band.SortedColumns;
-			if ( null != sortedColumns && sortedColumns.Count > 0 && !this.band.SortedColumnsIgnoredForData )
+			if ( null != sortedColumns && sortedColumns.Count > 0 )
 			{
 				RowsSortComparer comparer = new RowsSortComparer( sortedColumns );
 				Infragistics.Win.Utilities.SortMerge( sorted, comparer );
@@ -786,7 +786,7 @@ namespace Infragistics.Win.UltraWinGrid
 					break;
 			}
 
-			this.FireDataChanged( new CheckedListSettings.DataChangedEventArgs( ) );
+			this.FireDataChanged( new CheckedListSettings.DataChangedEventArgs( null, null, e ) );
 		}
 
 		internal void FireDataChanged( CheckedListSettings.DataChangedEventArgs args )
@@ -796,7 +796,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Redraws the rows, or rebuilds them from the data list.
+		/// Redraws the rows.
 		/// </summary>
 		public void Refresh( RefreshRow action )
 		{
@@ -804,17 +804,13 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Redraws the rows, or rebuilds them from the data list, and the rows of descendants when refreshDescendantRows is true.
+		/// Redraws the rows, and the rows of descendants when refreshDescendantRows is true.
 		/// </summary>
 		public void Refresh( RefreshRow action, bool refreshDescendantRows )
 		{
-			if ( RefreshRow.ReloadData == action )
-				this.DirtyDataList( );
-
 			foreach ( UltraGridRow row in this.GetAllRows( IncludeRowTypes.SpecialRows ) )
 			{
-				if ( RefreshRow.FireInitializeRow == action && row.IsDataRow )
-					row.FireInitializeRow( );
+				row.InvalidateItemAllRegions( true, false );
 
 				if ( refreshDescendantRows && row.IsGroupByRow )
 					( (UltraGridGroupByRow)row ).Rows.Refresh( action, true );
@@ -844,8 +840,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				int max = this.band.MaxRowsResolved;
-				return max <= 0 || this.ActualRowsCount < max;
+				return this.ActualRowsCount < this.band.MaxRows;
 			}
 		}
 

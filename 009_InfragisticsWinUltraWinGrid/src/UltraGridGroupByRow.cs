@@ -107,6 +107,14 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Returns true: the row is a group-by row.
+		/// </summary>
+		public override bool IsGroupByRow
+		{
+			get { return true; }
+		}
+
+		/// <summary>
 		/// Returns true when the group has rows.
 		/// </summary>
 		public override bool IsExpandable
@@ -135,7 +143,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal override UIElementBorderStyle BorderStyleResolved
 		{
-			get { return this.Band.BorderStyleGroupByRowResolved; }
+			get { return this.Band.BorderStyleRowResolved; }
 		}
 
 		internal UltraGridSummaryRow SummaryRow

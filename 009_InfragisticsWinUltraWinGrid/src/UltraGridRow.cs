@@ -1221,6 +1221,9 @@ namespace Infragistics.Win.UltraWinGrid
 		private object unsortedRows_SparseArrayOwnerData;
 		internal bool forceTemplateCloseOnActionRowChanged;
 
+		// The image shown for a data error when the data error appearance has none.
+		private static Image defaultDataErrorImage;
+
 		#endregion // Member Variables
 
 		#region Constructor
@@ -1871,14 +1874,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Returns true for a group-by row.
-		/// </summary>
-		public bool IsGroupByRow
-		{
-			get { return this is UltraGridGroupByRow; }
-		}
-
-		/// <summary>
 		/// Returns true for the filter row.
 		/// </summary>
 		public virtual bool IsFilterRow
@@ -1917,12 +1912,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool IsCardStyleCompressed
 		{
-			get { return this.IsCard && this.band.CardSettings.Style == CardStyle.Compressed; }
+			get { return this.IsCard && CardStyle.Compressed == this.band.CardSettings.StyleResolved; }
 		}
 
 		internal bool IsCardStyleVariableHeight
 		{
-			get { return this.IsCard && this.band.CardSettings.Style == CardStyle.VariableHeight; }
+			get { return this.IsCard && CardStyle.VariableHeight == this.band.CardSettings.StyleResolved; }
 		}
 
 		internal bool IsCardCompressed
@@ -2112,9 +2107,6 @@ namespace Infragistics.Win.UltraWinGrid
 			UltraGridRow row = null;
 			switch ( sibling )
 			{
-				case SiblingRow.First:
-					row = rows.GetFirstVisibleRow( includeRowTypes );
-					break;
 				case SiblingRow.Last:
 					row = rows.GetLastVisibleRow( includeRowTypes );
 					break;
@@ -2231,8 +2223,15 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				if ( this.cachedCardHeight < 0 || !this.IsCardStyleVariableHeight )
-					this.cachedCardHeight = null != this.band ? this.band.CalculateCardHeight( this ) : 0;
+				if ( null == this.band )
+					return 0;
+
+				// A compressed card shows its caption only.
+				if ( this.IsCardCompressed )
+					return this.band.CardHeightCompressed;
+
+				if ( this.cachedCardHeight < 0 )
+					this.cachedCardHeight = this.band.CardHeight;
 
 				return this.cachedCardHeight;
 			}
@@ -2464,14 +2463,14 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Returns the caption of the row's card.
+		/// Returns the caption of the row's card: the text of the band's card caption column, or the row's number.
 		/// </summary>
 		public string CardCaption
 		{
 			get
 			{
-				UltraGridColumn column = null != this.band ? this.band.CardCaptionColumn : null;
-				return null != column ? this.GetCellText( column ) : string.Empty;
+				UltraGridColumn column = null != this.band ? this.band.CardSettings.CaptionColumn : null;
+				return null != column ? this.GetCellText( column ) : this.RowSelectorNumer.ToString( );
 			}
 		}
 
@@ -2479,8 +2478,8 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				UltraGridColumn column = null != this.band ? this.band.ScrollTipColumn : null;
-				return null != column ? this.GetCellText( column ) : this.RowSelectorNumer.ToString( );
+				UltraGridColumn column = null != this.band ? this.band.ScrollTipCol : null;
+				return null != column ? this.GetCellText( column ) : null;
 			}
 		}
 
@@ -2623,12 +2622,24 @@ namespace Infragistics.Win.UltraWinGrid
 		internal Image GetDataErrorImage( UltraGridColumn column, out AppearanceData appData )
 		{
 			appData = new AppearanceData( );
-			AppearancePropFlags flags = AppearancePropFlags.Image;
 
-			if ( null != this.band )
-				this.band.ResolveDataErrorIconAppearance( column, ref appData, ref flags );
+			if ( null == this.band || !this.HasDataError( column ) )
+				return null;
 
-			return appData.GetImage( null != this.Layout && null != this.Layout.Grid ? this.Layout.Grid.ImageList : null );
+			// The image of the data error appearance of the cell or row, or the system's error icon.
+			ResolveAppearanceContext context = new ResolveAppearanceContext( null != column ? typeof( UltraGridCell ) : typeof( UltraGridRow ), AppearancePropFlags.Image );
+			this.band.MergeBLOverrideAppearances( ref appData, ref context,
+				null != column ? UltraGridOverride.OverrideAppearanceIndex.DataErrorCellAppearance : UltraGridOverride.OverrideAppearanceIndex.DataErrorRowAppearance,
+				AppStyling.RoleState.DataError );
+
+			Image image = appData.GetImage( null != this.Layout && null != this.Layout.Grid ? this.Layout.Grid.ImageList : null );
+			if ( null == image )
+			{
+				if ( null == defaultDataErrorImage )
+					defaultDataErrorImage = SystemIcons.Error.ToBitmap( );
+				image = defaultDataErrorImage;
+			}
+			return image;
 		}
 
 		#endregion // Data errors
@@ -2638,14 +2649,6 @@ namespace Infragistics.Win.UltraWinGrid
 		internal UltraGridRowEditTemplate RowEditTemplateResolved
 		{
 			get { return null != this.band && this.IsDataRow ? this.band.RowEditTemplateResolved : null; }
-		}
-
-		/// <summary>
-		/// Shows the row edit template of the row.
-		/// </summary>
-		public bool ShowEditTemplate( )
-		{
-			return this.ShowEditTemplate( false, TemplateDisplaySource.Manual );
 		}
 
 		internal bool ShowEditTemplate( bool activateRow, TemplateDisplaySource source )

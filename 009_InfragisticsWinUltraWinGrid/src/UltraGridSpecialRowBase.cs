@@ -47,7 +47,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Special rows are always shown as cards in a card view and as rows otherwise, like the band's rows.
+		/// A special row is never expanded.
 		/// </summary>
 		public override bool Expanded
 		{
