@@ -139,6 +139,14 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Returns true when the band has a column with the key.
+		/// </summary>
+		public bool Exists( string key )
+		{
+			return this.Band.Columns.Exists( key );
+		}
+
+		/// <summary>
 		/// Returns true when the cell of the column at the index was made.
 		/// </summary>
 		public bool HasCell( int index )

@@ -1038,7 +1038,9 @@ namespace Infragistics.Win.UltraWinGrid
 		DataChanged = 155,
 		Value = 156,
 		Prompt = 157,
-		PromptAppearance = 158
+		PromptAppearance = 158,
+		Description = 159,
+		Expanded = 160
 	}
 
 	public enum RefreshRow

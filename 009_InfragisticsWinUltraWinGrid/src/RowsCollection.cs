@@ -39,7 +39,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private UltraGridFilterRow filterRow;
 		private UltraGridRow templateAddRow;
 		private UltraGridRow currentAddRow;
-		private RowsCollectionAccessibleObject rowsAccessibleObject;
+		private AccessibleObject rowsAccessibleObject;
+		private int cardAreaHeight;
 		private RowsCollectionReference calcReference;
 		private UltraGridRow firstVisibleCard;
 		private Dictionary<UltraGridColumn, CheckState> checkStateCache;
@@ -280,14 +281,15 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>
+		/// True when the rows are the ancestor or lie under its group-by rows.
+		/// </summary>
 		internal bool IsTrivialDescendantOf( RowsCollection ancestor )
 		{
-			for ( RowsCollection rows = this; null != rows; rows = null != rows.parentRow ? rows.parentRow.ParentCollection : null )
-			{
-				if ( rows == ancestor )
-					return true;
-			}
-			return false;
+			RowsCollection rows = this;
+			while ( rows != ancestor && !rows.IsTopLevel )
+				rows = rows.parentRow.ParentCollection;
+			return rows == ancestor;
 		}
 
 		/// <summary>
@@ -312,12 +314,13 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.band.HasGroupBySortColumns && this.GroupByLevel <= this.band.SortedColumns.LastGroupByColIndex; }
 		}
 
-		internal RowsCollectionAccessibleObject RowsAccessibleObject
+		internal AccessibleObject RowsAccessibleObject
 		{
 			get
 			{
-				if ( null == this.rowsAccessibleObject )
-					this.rowsAccessibleObject = new RowsCollectionAccessibleObject( this );
+				// Made through the grid, and tried again while there is none.
+				if ( null == this.rowsAccessibleObject && null != this.Layout && null != this.Layout.Grid )
+					this.rowsAccessibleObject = this.Layout.Grid.CreateAccessibilityInstance( this );
 				return this.rowsAccessibleObject;
 			}
 		}
@@ -983,13 +986,16 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return TemplateAddRowLocation.None != this.TemplateRowLocationDefault && null != this.Data_List && this.band.AllowAdd( this.Data_List ); }
 		}
 
-		internal bool IsFixedAddRow
+		/// <summary>
+		/// True when the row is the template or current add-row and the band keeps its add-row fixed.
+		/// </summary>
+		internal bool IsFixedAddRow( UltraGridRow row )
 		{
-			get
-			{
-				AllowAddNew allowAddNew = this.band.AllowAddNewResolved;
-				return AllowAddNew.FixedAddRowOnTop == allowAddNew || AllowAddNew.FixedAddRowOnBottom == allowAddNew;
-			}
+			AllowAddNew allowAddNew = this.band.AllowAddNewResolved;
+			if ( AllowAddNew.FixedAddRowOnTop != allowAddNew && AllowAddNew.FixedAddRowOnBottom != allowAddNew )
+				return false;
+
+			return null != row && ( row == this.templateAddRow || row == this.CurrentAddRow );
 		}
 
 		/// <summary>
@@ -1286,10 +1292,17 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.firstVisibleCard; }
 		}
 
+		/// <summary>
+		/// The height of the card area: the height set by the user's resizing, else the tallest card's.
+		/// </summary>
 		internal int CardAreaHeight
 		{
+			set { this.cardAreaHeight = Math.Max( 0, value ); }
 			get
 			{
+				if ( this.cardAreaHeight > 0 )
+					return this.cardAreaHeight;
+
 				int height = 0;
 				foreach ( UltraGridRow row in this.GetAllRows( IncludeRowTypes.DataRowsOnly ) )
 				{
@@ -1412,7 +1425,23 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Traversal
 
 		/// <summary>
-		/// Calls the callback for the rows, and those of the band's descendant rows when traverseDescendants is true.
+		/// Calls the callback for the rows of the band under these rows.
+		/// </summary>
+		internal void InternalTraverseRowsHelper( UltraGridBand band, IRowCallback rowCallback, bool includeSpecialRows )
+		{
+			this.InternalTraverseRowsHelper( band, rowCallback, null, includeSpecialRows, true );
+		}
+
+		/// <summary>
+		/// Calls the callback for these rows and the rows of all their descendants.
+		/// </summary>
+		internal void InternalTraverseRowsHelper( IRowCallback rowCallback, bool includeSpecialRows, bool traverseDescendants )
+		{
+			this.InternalTraverseRowsHelper( null, rowCallback, null, includeSpecialRows, traverseDescendants );
+		}
+
+		/// <summary>
+		/// Calls the callback for the rows of the band, or of every band when band is null, under these rows; descendant rows are visited when traverseDescendants is true.
 		/// </summary>
 		internal void InternalTraverseRowsHelper( UltraGridBand band, IRowCallback rowCallback, IRowsCollectionCallback rowsCallback, bool includeSpecialRows, bool traverseDescendants )
 		{
@@ -1434,11 +1463,11 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( ( null == band || row.Band == band ) && null != rowCallback && !rowCallback.ProcessRow( row ) )
 					return;
 
-				if ( traverseDescendants && null != band && band != this.band && null != row.ChildBands )
+				if ( traverseDescendants && band != this.band && null != row.ChildBands )
 				{
 					foreach ( UltraGridChildBand childBand in row.ChildBands )
 					{
-						if ( band == childBand.Band || band.IsTrivialDescendantOf( childBand.Band ) )
+						if ( null == band || band == childBand.Band || band.IsTrivialDescendantOf( childBand.Band ) )
 							childBand.Rows.InternalTraverseRowsHelper( band, rowCallback, rowsCallback, includeSpecialRows, traverseDescendants );
 					}
 				}
@@ -1510,6 +1539,18 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Header check boxes
+
+		#region Radio buttons
+
+		/// <summary>
+		/// The cell of a radio button column last checked among these rows; none is recorded, so the rows are searched.
+		/// </summary>
+		internal UltraGridCell GetLastCheckedRadioButtonCell( )
+		{
+			return null;
+		}
+
+		#endregion // Radio buttons
 
 		#region Merged cells
 

@@ -160,6 +160,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Methods
 
+		internal void ResolveAppearance( ref AppearanceData appData, ref AppearancePropFlags requestedProps, bool hotTracking )
+		{
+			this.ResolveAppearance( ref appData, ref requestedProps, false, hotTracking, false );
+		}
+
 		/// <summary>
 		/// Returns the first data row of the group, looking into nested groups.
 		/// </summary>

@@ -1185,7 +1185,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private object listObject_ForComparison;
 		private int listIndex = -1;
 		private CellsCollection cells;
-		private ChildBandsCollection childBands;
+		internal ChildBandsCollection childBands;
 		private Appearance appearance;
 		private Appearance cellAppearance;
 		private Appearance rowSelectorAppearance;
@@ -1203,10 +1203,10 @@ namespace Infragistics.Win.UltraWinGrid
 		private bool hidden;
 		private bool selectedValue;
 		private bool dataChanged;
-		private bool dataChangedViaCalcManager;
+		internal bool dataChangedViaCalcManager;
 		private bool isAddRow;
 		private bool endEditCalled;
-		private bool heightSetManually;
+		internal bool heightSetManually;
 		private bool isAutoSized;
 		private bool autoPreviewHidden;
 		private bool resizing;
@@ -1537,11 +1537,11 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public bool Update( )
 		{
-			UltraGridRowDataErrorInfo error;
+			DataErrorInfo error;
 			return this.Update( out error );
 		}
 
-		internal bool Update( out UltraGridRowDataErrorInfo dataErrorInfo )
+		internal bool Update( out DataErrorInfo dataErrorInfo )
 		{
 			dataErrorInfo = null;
 
@@ -1552,9 +1552,9 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				this.EndEdit( );
 			}
-			catch ( Exception )
+			catch ( Exception e )
 			{
-				dataErrorInfo = this.DataErrorInfo;
+				dataErrorInfo = new DataErrorInfo( e, null, this, null, this.IsAddRow ? DataErrorSource.RowAdd : DataErrorSource.Unspecified, e.Message );
 				return false;
 			}
 
@@ -1923,6 +1923,11 @@ namespace Infragistics.Win.UltraWinGrid
 		internal bool IsCardCompressed
 		{
 			get { return this.IsCardStyleCompressed && this.cardCompressed; }
+			set
+			{
+				if ( this.cardCompressed != value )
+					this.ToggleCardCompressedState( false );
+			}
 		}
 
 		internal void ToggleCardCompressedState( bool invalidate )
@@ -2025,6 +2030,11 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			ChildBandsCollection childBands = this.ChildBands;
 			return null != childBands && childBands.HasChildRowsInternal( includeRowTypes );
+		}
+
+		internal UltraGridRow GetChild( ChildRow child, UltraGridBand band, IncludeRowTypes includeRowTypes )
+		{
+			return this.GetChild( child, band, true, includeRowTypes );
 		}
 
 		internal bool HasChild( bool excludeHidden, IncludeRowTypes includeRowTypes )
@@ -2535,7 +2545,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		internal virtual LayoutManagerBase LayoutManager
+		internal virtual Infragistics.Win.Layout.LayoutManagerBase LayoutManager
 		{
 			get
 			{
@@ -2551,6 +2561,44 @@ namespace Infragistics.Win.UltraWinGrid
 		#endregion // Editors and cells
 
 		#region UI elements
+
+		internal void ResolveAppearance( ref AppearanceData appData, ref AppearancePropFlags requestedProps, bool previewArea, bool hotTrackingRow )
+		{
+			this.ResolveAppearance( ref appData, ref requestedProps, previewArea, hotTrackingRow, false );
+		}
+
+		internal void ResolveAppearance( ref AppearanceData appData, AppearancePropFlags requestedProps, bool previewArea )
+		{
+			this.ResolveAppearance( ref appData, ref requestedProps, previewArea, false, false );
+		}
+
+		internal UltraGridRow GetNextVisibleRelative( bool spanBands, bool skipThisRow )
+		{
+			return this.GetNextVisibleRelative( spanBands, skipThisRow, true );
+		}
+
+		internal void InvalidateItemAllRegions( )
+		{
+			this.InvalidateItemAllRegions( false );
+		}
+
+		/// <summary>
+		/// Redraws the row's elements in every scroll region, positioning their children again when recalcRects is true.
+		/// </summary>
+		internal void InvalidateItemAllRegions( bool recalcRects )
+		{
+			if ( !this.IsPotentiallyVisibleOnScreen || null == this.Layout )
+				return;
+
+			RowScrollRegionsCollection rsrs = this.Layout.RowScrollRegions;
+			ColScrollRegionsCollection csrs = this.Layout.ColScrollRegions;
+
+			for ( int i = 0; i < csrs.Count; i++ )
+			{
+				for ( int j = 0; j < rsrs.Count; j++ )
+					this.InvalidateElem( this.GetUIElement( rsrs[j], csrs[i], false ), recalcRects );
+			}
+		}
 
 		internal virtual UIElement CreateRowUIElement( UIElement parent )
 		{
