@@ -606,6 +606,13 @@ namespace Infragistics.Win.UltraWinGrid
 				this.rowsDirty = false;
 				this.ApplySortAndGroupBy( newRows );
 
+				// After the band's columns changed, every row is initialized again.
+				if ( this.fireInitializeRowsOnAllRow )
+				{
+					this.fireInitializeRowsOnAllRow = false;
+					initializeRows = newRows;
+				}
+
 				foreach ( UltraGridRow row in initializeRows )
 					this.FireInitializeRow( row );
 			}
@@ -705,6 +712,79 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.sparseArray.Clear( );
 			this.sparseArray.AddRange( groupByRows );
+		}
+
+		/// <summary>
+		/// Binds the rows to the band's list again: they are rebuilt from it on the next read.
+		/// </summary>
+		internal void BindToList( )
+		{
+			this.DirtyDataList( );
+		}
+
+		/// <summary>
+		/// The rows made so far, in display order.
+		/// </summary>
+		internal IEnumerable NonNullItems
+		{
+			get { return this.sparseArray.NonNullItems; }
+		}
+
+		/// <summary>
+		/// Returns the rows of the kinds in the bands from band down to lowestBand under these rows and their descendants.
+		/// </summary>
+		internal IEnumerable GetRowEnumerator( GridRowType rowTypes, UltraGridBand band, UltraGridBand lowestBand )
+		{
+			foreach ( UltraGridRow row in this.GetAllRows( IncludeRowTypes.DataRowsOnly ) )
+			{
+				UltraGridGroupByRow groupByRow = row as UltraGridGroupByRow;
+				bool inBands = null == band || row.Band == band || ( row.Band.IsTrivialDescendantOf( band ) && ( null == lowestBand || lowestBand.IsTrivialDescendantOf( row.Band ) ) );
+
+				if ( inBands && ( null != groupByRow ? GridRowType.GroupByRow == rowTypes : GridRowType.DataRow == rowTypes ) )
+					yield return row;
+
+				if ( null != groupByRow )
+				{
+					foreach ( UltraGridRow r in groupByRow.Rows.GetRowEnumerator( rowTypes, band, lowestBand ) )
+						yield return r;
+				}
+				else if ( null != row.ChildBands && ( null == lowestBand || row.Band != lowestBand ) )
+				{
+					foreach ( UltraGridChildBand childBand in row.ChildBands )
+					{
+						if ( null != lowestBand && childBand.Band != lowestBand && !lowestBand.IsTrivialDescendantOf( childBand.Band ) )
+							continue;
+
+						foreach ( UltraGridRow r in childBand.Rows.GetRowEnumerator( rowTypes, band, lowestBand ) )
+							yield return r;
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// The number of data rows that pass the column filters, in the groups too.
+		/// </summary>
+		internal int FilteredInRowCount
+		{
+			get
+			{
+				int count = 0;
+				foreach ( UltraGridRow row in this.GetRowEnumerator( GridRowType.DataRow, this.band, this.band ) )
+				{
+					if ( !row.IsFilteredOut )
+						count++;
+				}
+				return count;
+			}
+		}
+
+		/// <summary>
+		/// Tells the listeners that the values of the column with the key changed.
+		/// </summary>
+		internal void RaiseDataChangedEvent( string columnKey )
+		{
+			this.FireDataChanged( new CheckedListSettings.DataChangedEventArgs( null, columnKey, null ) );
 		}
 
 		internal int ActualRowsCount
@@ -1175,6 +1255,19 @@ namespace Infragistics.Win.UltraWinGrid
 			return null;
 		}
 
+		/// <summary>
+		/// Returns the first visible row that is not fixed, the first that scrolls.
+		/// </summary>
+		internal UltraGridRow GetFirstScrollableRow( )
+		{
+			foreach ( UltraGridRow row in this.GetAllRows( IncludeRowTypes.SpecialRows ) )
+			{
+				if ( !row.HiddenResolved && !row.FixedResolved && !this.IsFixedAddRow( row ) )
+					return row;
+			}
+			return null;
+		}
+
 		internal UltraGridRow GetNextVisibleRow( UltraGridRow row )
 		{
 			return this.GetNextVisibleRow( row, IncludeRowTypes.SpecialRows );
@@ -1285,6 +1378,12 @@ namespace Infragistics.Win.UltraWinGrid
 				return this.firstVisibleCard;
 			}
 			set { this.firstVisibleCard = value; }
+		}
+
+		internal UltraGridRow FirstVisibleCardRow
+		{
+			get { return this.FirstVisibleCard; }
+			set { this.FirstVisibleCard = value; }
 		}
 
 		internal UltraGridRow InternalFirstVisibleCard
