@@ -99,8 +99,11 @@ namespace Infragistics.Win.UltraWinGrid
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
 			UltraGridLayout layout = this.Layout;
-			if ( null != layout )
-				layout.ResolveCaptionAppearance( ref appearance, ref requestedProps );
+			if ( null == layout )
+				return;
+
+			layout.GetLayoutAppearance( UltraGridLayout.LayoutAppearanceIndex.CaptionAppearance ).MergeData( ref appearance, ref requestedProps );
+			layout.ResolveLayoutAppearance( ref appearance, ref requestedProps, true );
 		}
 
 		/// <summary>

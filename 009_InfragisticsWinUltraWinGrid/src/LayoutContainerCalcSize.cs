@@ -15,6 +15,11 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 		}
 
+		internal LayoutContainerCalcSize( Size size )
+		{
+			this.Initialize( size );
+		}
+
 		internal void Initialize( )
 		{
 			this.Initialize( Rectangle.Empty );

@@ -392,6 +392,14 @@ namespace Infragistics.Win.UltraWinGrid
 			return null;
 		}
 
+		/// <summary>
+		/// Returns the row at the scroll position, counting the rows of expanded descendants.
+		/// </summary>
+		internal UltraGridRow GetRowAtScrollPos( int scrollPos )
+		{
+			return this.GetRowAtScrollIndex( scrollPos );
+		}
+
 		internal int GetScrollIndex( UltraGridRow row )
 		{
 			int scrollIndex = 0;
@@ -1160,9 +1168,12 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return null != this.fixedRows; }
 		}
 
-		internal bool HasFixedRows
+		/// <summary>
+		/// True when rows are fixed at the top, or at the bottom when top is false.
+		/// </summary>
+		internal bool HasFixedRows( bool top )
 		{
-			get { return null != this.fixedRows && this.fixedRows.Count > 0; }
+			return this.GetFixedRows( top ).Length > 0;
 		}
 
 		internal bool SupportsFixedRows

@@ -43,7 +43,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			ResolveAppearanceContext context = new ResolveAppearanceContext( typeof( UltraGridRow ), requestedProps );
 
-            context.Role = StyleUtils.GetRole( layout, previewArea ? StyleUtils.Role.PreviewRow : StyleUtils.Role.Row, out context.ResolutionOrder );
+            context.Role = StyleUtils.GetRole( layout, previewArea ? StyleUtils.Role.RowPreview : StyleUtils.Role.Row, out context.ResolutionOrder );
 
 			if ( this.IsCard )
 				context.IsCard = true;
@@ -319,6 +319,12 @@ namespace Infragistics.Win.UltraWinGrid
 		public void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData, AppearancePropFlags requestedProps )
 		{
 			this.ResolveCellAppearance( column, ref appData, requestedProps, false );
+		}
+
+		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData, ref AppearancePropFlags requestedProps, bool hotTrackingCell, bool hotTrackingRow )
+		{
+			this.ResolveCellAppearance( column, ref appData, ref requestedProps,
+				false, false, ForceActive.None, false, hotTrackingCell, hotTrackingRow, false );
 		}
 
 		internal void ResolveCellAppearance(UltraGridColumn column, ref AppearanceData appData, AppearancePropFlags requestedProps, bool cellAppearanceOnly )
@@ -1433,8 +1439,8 @@ namespace Infragistics.Win.UltraWinGrid
 				return null != pd && null != this.listObject ? pd.GetValue( this.listObject ) : null;
 			}
 
-			UltraGridCell cell = this.GetCellIfAllocated( column );
-			return null != cell ? cell.UnboundValue : null;
+			// An unbound column's value is held by the row's cell.
+			return this.SupportsCells ? this.Cells[column].Value : null;
 		}
 
 		internal object GetCurrentDataFilteredCellValue( UltraGridColumn column )
@@ -1489,7 +1495,7 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 				else
 				{
-					this.Cells[column].UnboundValue = val;
+					return this.Cells[column].SetValueInternal( val, suppressErrorMessagePrompt, throwExceptionOnError, false, fireDataChanged );
 				}
 			}
 			catch ( Exception e )
@@ -2134,7 +2140,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// Past the end of this band's rows, the first or last row of a sibling band follows.
 			if ( null == row && spanBands && null != this.ParentChildBand && ( SiblingRow.Next == sibling || SiblingRow.Previous == sibling ) )
 			{
-				ChildBandsCollection siblingBands = this.ParentChildBand.ParentCollection;
+				ChildBandsCollection siblingBands = this.ParentRow.ChildBands;
 				int index = siblingBands.IndexOf( this.ParentChildBand );
 				int step = SiblingRow.Next == sibling ? 1 : -1;
 				for ( int i = index + step; null == row && i >= 0 && i < siblingBands.Count; i += step )
@@ -2525,9 +2531,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void GetCellRect( UltraGridColumn column, ref Rectangle rect, ref AppearanceData appData )
 		{
-			UltraGridCell cell = this.GetCellIfAllocated( column );
-			if ( null != cell )
-				appData = cell.GetResolvedAppearance( );
+			// The rect gets the cell's size and the appearance the cell's resolved appearance.
+			rect.Size = this.GetCellSizeResolved( column );
+
+			AppearancePropFlags flags = AppearancePropFlags.AllRender;
+			this.ResolveCellAppearance( column, ref appData, ref flags, false, false );
 		}
 
 		internal virtual void AdjustUIElementRect( ref Rectangle elemRect )
@@ -2553,7 +2561,7 @@ namespace Infragistics.Win.UltraWinGrid
 					return null;
 
 				return RowSizing.Sychronized != this.band.RowSizingResolved && null != this.rowAutoSizeLayoutManagerHolder
-					? this.rowAutoSizeLayoutManagerHolder.LayoutManager
+					? this.rowAutoSizeLayoutManagerHolder.RowLayoutManager
 					: this.band.LayoutManager;
 			}
 		}
