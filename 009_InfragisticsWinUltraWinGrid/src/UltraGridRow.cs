@@ -1594,9 +1594,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void FireInitializeRow( )
 		{
+			this.FireInitializeRow( true );
+		}
+
+		internal void FireInitializeRow( bool reInitialize )
+		{
 			UltraGridBase grid = null != this.Layout ? this.Layout.Grid : null;
 			if ( null != grid )
-				grid.FireInitializeRow( new InitializeRowEventArgs( this, true ) );
+				grid.FireInitializeRow( new InitializeRowEventArgs( this, reInitialize ) );
 		}
 
 		#endregion // Editing
@@ -2479,14 +2484,22 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Returns the caption of the row's card: the text of the band's card caption column, or the row's number.
+		/// Returns the caption of the row's card: the text of the band's first shown column, or the row's number.
 		/// </summary>
 		public string CardCaption
 		{
 			get
 			{
-				UltraGridColumn column = null != this.band ? this.band.CardSettings.CaptionColumn : null;
-				return null != column ? this.GetCellText( column ) : this.RowSelectorNumer.ToString( );
+				if ( null != this.band && this.SupportsCells )
+				{
+					foreach ( UltraGridColumn column in this.band.Columns )
+					{
+						if ( !column.HiddenResolved )
+							return this.GetCellText( column );
+					}
+				}
+
+				return this.RowSelectorNumer.ToString( );
 			}
 		}
 
