@@ -1141,6 +1141,11 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.GetAllRows( includeRowTypes ).Count;
 		}
 
+		internal UltraGridRow GetRowAtIndex( int index, IncludeRowTypes includeRowTypes )
+		{
+			return this.GetRowAtIndex( index, IncludeRowTypes.SpecialRows == includeRowTypes );
+		}
+
 		/// <summary>
 		/// Returns the row at the index, counting the special rows when includeSpecialRows is true.
 		/// </summary>
@@ -1439,9 +1444,40 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.band.CardView && this.band.CardSettings.MaxCardAreaCols > 0 && this.GetVisibleRowCount( false ) > this.band.CardSettings.MaxCardAreaCols; }
 		}
 
-		internal int CalculateCardAreaScrollRange( int cardsInView )
+		/// <summary>
+		/// Stacks the visible cards by their heights into columns of the available height. Returns the
+		/// visible index of the first card of the last column, the highest the first card can scroll to,
+		/// and gives out the visible index of the first card of the column holding the first visible card.
+		/// </summary>
+		internal int CalculateCardAreaScrollRange( int heightAvailable, int firstVisibleRowIndex, out int firstCardHorzScrollOffset )
 		{
-			return Math.Max( 0, this.GetVisibleRowCount( false ) - Math.Max( 1, cardsInView ) + 1 );
+			firstCardHorzScrollOffset = 0;
+
+			int spacing = this.band.CardSpacingVertical;
+			int columnStart = 0;
+			int usedHeight = 0;
+			int index = 0;
+			foreach ( UltraGridRow row in this.GetAllRows( IncludeRowTypes.DataRowsOnly ) )
+			{
+				if ( row.HiddenResolved )
+					continue;
+
+				int cardHeight = row.CardHeight + spacing;
+				if ( usedHeight > 0 && usedHeight + cardHeight > heightAvailable )
+				{
+					columnStart = index;
+					usedHeight = 0;
+				}
+
+				usedHeight += cardHeight;
+
+				if ( index == firstVisibleRowIndex )
+					firstCardHorzScrollOffset = columnStart;
+
+				index++;
+			}
+
+			return columnStart;
 		}
 
 		#endregion // Cards

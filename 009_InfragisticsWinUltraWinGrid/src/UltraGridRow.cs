@@ -2048,6 +2048,27 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.GetChild( child, band, true, includeRowTypes );
 		}
 
+		internal UltraGridRow GetChild( ChildRow child, IncludeRowTypes includeRowTypes )
+		{
+			return this.GetChild( child, null, true, includeRowTypes );
+		}
+
+		/// <summary>
+		/// Returns true when the row has a visible child row.
+		/// </summary>
+		public bool HasChild( )
+		{
+			return this.HasChild( null, true, IncludeRowTypes.DataRowsOnly );
+		}
+
+		/// <summary>
+		/// Returns true when the row has a child row; hidden child rows count when excludeHidden is false.
+		/// </summary>
+		public bool HasChild( bool excludeHidden )
+		{
+			return this.HasChild( null, excludeHidden, IncludeRowTypes.DataRowsOnly );
+		}
+
 		internal bool HasChild( bool excludeHidden, IncludeRowTypes includeRowTypes )
 		{
 			return this.HasChild( null, excludeHidden, includeRowTypes );
