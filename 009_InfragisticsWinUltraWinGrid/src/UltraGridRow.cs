@@ -1592,6 +1592,42 @@ namespace Infragistics.Win.UltraWinGrid
 			this.InvalidateItemAllRegions( true, false );
 		}
 
+		/// <summary>
+		/// Removes the row's object from the data list when the band allows deleting, asking the user first when displayPrompt is true. Returns true when it was removed.
+		/// </summary>
+		internal bool Delete( bool displayPrompt )
+		{
+			RowsCollection rows = this.parentCollection;
+			if ( !this.IsDataRow || null == rows || null == this.band || !this.band.AllowDelete( this ) )
+				return false;
+
+			System.Collections.IList list = rows.Data_List;
+			int listIndex = this.ListIndex;
+			if ( null == list || listIndex < 0 )
+				return false;
+
+			if ( displayPrompt )
+			{
+				UltraGridBase grid = null != this.Layout ? this.Layout.Grid : null;
+				if ( DialogResult.Yes != MessageBox.Show( grid, SR.GetString( "DeleteRowsMessage", 1 ), SR.GetString( "DeleteRowsMessageTitle" ),
+					MessageBoxButtons.YesNo, MessageBoxIcon.Question ) )
+					return false;
+			}
+
+			// Pending edits of the row are dropped before its object leaves the list.
+			System.ComponentModel.IEditableObject editable = this.listObject as System.ComponentModel.IEditableObject;
+			if ( null != editable && this.dataChanged )
+				editable.CancelEdit( );
+
+			list.RemoveAt( listIndex );
+
+			// A list that reports no change gets its rows rebuilt here.
+			if ( !( list is System.ComponentModel.IBindingList ) )
+				rows.DirtyRows( );
+
+			return true;
+		}
+
 		internal void FireInitializeRow( )
 		{
 			this.FireInitializeRow( true );
