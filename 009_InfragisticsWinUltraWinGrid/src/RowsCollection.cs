@@ -664,7 +664,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			UltraGridColumn groupByColumn = this.band.SortedColumns[this.GroupByLevel];
-			IGroupByEvaluator evaluator = groupByColumn.GroupByEvaluator;
+			IGroupByEvaluator evaluator = RowsSortComparer.GetGroupByEvaluator( groupByColumn );
 
 			// Group-by rows already shown keep their expanded state when their value comes again.
 			Dictionary<object, UltraGridGroupByRow> oldGroupByRows = new Dictionary<object, UltraGridGroupByRow>( );
@@ -1837,10 +1837,27 @@ namespace Infragistics.Win.UltraWinGrid
 		internal class RowsSortComparer : IComparer
 		{
 			private SortedColumnsCollection sortedColumns;
+			private IGroupByEvaluatorEx[] groupByEvaluators;
 
 			internal RowsSortComparer( SortedColumnsCollection sortedColumns )
 			{
 				this.sortedColumns = sortedColumns;
+
+				// Group-by columns whose evaluator compares cells sort the way they group.
+				this.groupByEvaluators = new IGroupByEvaluatorEx[sortedColumns.Count];
+				for ( int i = 0; i < sortedColumns.Count; i++ )
+				{
+					if ( sortedColumns[i].IsGroupByColumn )
+						this.groupByEvaluators[i] = GetGroupByEvaluator( sortedColumns[i] ) as IGroupByEvaluatorEx;
+				}
+			}
+
+			/// <summary>
+			/// The column's own group-by evaluator, else the one of its group-by mode, or null to group by value.
+			/// </summary>
+			internal static IGroupByEvaluator GetGroupByEvaluator( UltraGridColumn column )
+			{
+				return null != column.GroupByEvaluator ? column.GroupByEvaluator : GroupByEvaluatorFactory.CreateEvaluator( column );
 			}
 
 			public int Compare( object x, object y )
@@ -1853,7 +1870,9 @@ namespace Infragistics.Win.UltraWinGrid
 					UltraGridColumn column = this.sortedColumns[i];
 					int result;
 
-					if ( null != column.SortComparer )
+					if ( null != this.groupByEvaluators[i] )
+						result = this.groupByEvaluators[i].Compare( xRow.Cells[column], yRow.Cells[column] );
+					else if ( null != column.SortComparer )
 						result = column.SortComparer.Compare( xRow.Cells[column], yRow.Cells[column] );
 					else
 						result = DefaultCompare( xRow.GetCellValue( column ), yRow.GetCellValue( column ), column );
