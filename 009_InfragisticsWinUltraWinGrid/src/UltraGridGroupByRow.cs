@@ -158,6 +158,31 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Properties
 
+		#region UI elements
+
+		internal override UIElement CreateRowUIElement( UIElement parent )
+		{
+			return new GroupByRowUIElement( parent, this );
+		}
+
+		internal override void InitializeUIElement( UIElement elem )
+		{
+			( (GroupByRowUIElement)elem ).InitializeRow( this );
+		}
+
+		internal override bool IsUIElementCompatible( UIElement parent, UIElement elem )
+		{
+			return elem is GroupByRowUIElement;
+		}
+
+		internal override bool HasSameContext( UIElement parent, UIElement elem )
+		{
+			GroupByRowUIElement groupByRowElem = elem as GroupByRowUIElement;
+			return null != groupByRowElem && this == groupByRowElem.GroupByRow;
+		}
+
+		#endregion // UI elements
+
 		#region Methods
 
 		internal void ResolveAppearance( ref AppearanceData appData, ref AppearancePropFlags requestedProps, bool hotTracking )

@@ -2678,8 +2678,18 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		// In card view, inside a scroll region intersection, the rows are drawn by one card area
+		// element of their collection instead of row elements; the four methods below agree on that.
+		private bool UsesCardAreaElement( UIElement parent )
+		{
+			return this.IsCard && parent is RowColRegionIntersectionUIElement;
+		}
+
 		internal virtual UIElement CreateRowUIElement( UIElement parent )
 		{
+			if ( this.UsesCardAreaElement( parent ) )
+				return new CardAreaUIElement( parent );
+
 			return new RowUIElement( parent, this );
 		}
 
@@ -2687,16 +2697,32 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			RowUIElement rowElem = elem as RowUIElement;
 			if ( null != rowElem )
+			{
 				rowElem.InitializeRow( this );
+				return;
+			}
+
+			CardAreaUIElement cardAreaElem = elem as CardAreaUIElement;
+			if ( null != cardAreaElem )
+				cardAreaElem.InitializeRow( this );
 		}
 
 		internal virtual bool IsUIElementCompatible( UIElement parent, UIElement elem )
 		{
+			if ( this.UsesCardAreaElement( parent ) )
+				return elem is CardAreaUIElement;
+
 			return elem is RowUIElement;
 		}
 
 		internal virtual bool HasSameContext( UIElement parent, UIElement elem )
 		{
+			if ( this.UsesCardAreaElement( parent ) )
+			{
+				CardAreaUIElement cardAreaElem = elem as CardAreaUIElement;
+				return null != cardAreaElem && this.ParentCollection == cardAreaElem.Rows;
+			}
+
 			RowUIElement rowElem = elem as RowUIElement;
 			return null != rowElem && this == rowElem.Row;
 		}
