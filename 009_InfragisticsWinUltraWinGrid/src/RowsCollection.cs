@@ -658,6 +658,13 @@ namespace Infragistics.Win.UltraWinGrid
 				foreach ( UltraGridRow row in sortedDataRows )
 					row.InternalSetParentCollection( this );
 
+				// Group-by rows of a grouping that was removed go away.
+				foreach ( object item in this.sparseArray.NonNullItems )
+				{
+					if ( item is UltraGridGroupByRow )
+						( (UltraGridGroupByRow)item ).Dispose( );
+				}
+
 				this.sparseArray.Clear( );
 				this.sparseArray.AddRange( sortedDataRows );
 				return;
@@ -1796,11 +1803,20 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region ReferenceComparer
 
+		/// <summary>
+		/// Matches list objects by reference, and data row views by their data row.
+		/// </summary>
 		private class ReferenceComparer : IEqualityComparer<object>
 		{
+			// A data view may hand out a new view object for the same data row.
 			bool IEqualityComparer<object>.Equals( object x, object y )
 			{
-				return object.ReferenceEquals( x, y ) || ( x is System.Data.DataRowView && x.Equals( y ) );
+				System.Data.DataRowView xView = x as System.Data.DataRowView;
+				System.Data.DataRowView yView = y as System.Data.DataRowView;
+				if ( null != xView && null != yView )
+					return object.ReferenceEquals( xView.Row, yView.Row );
+
+				return object.ReferenceEquals( x, y );
 			}
 
 			int IEqualityComparer<object>.GetHashCode( object obj )
