@@ -94,7 +94,7 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Overrides
 
 		/// <summary>
-		/// Merges the layout's caption appearance.
+		/// Resolves the caption's appearance from its role and the layout.
 		/// </summary>
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
@@ -102,7 +102,11 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null == layout )
 				return;
 
-			layout.GetLayoutAppearance( UltraGridLayout.LayoutAppearanceIndex.CaptionAppearance ).MergeData( ref appearance, ref requestedProps );
+			// The caption's style role, then the layout's appearance and the control's colors.
+			UIRole role = StyleUtils.GetRole( layout, StyleUtils.Role.GridCaption );
+			if ( null != role )
+				role.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Default );
+
 			layout.ResolveLayoutAppearance( ref appearance, ref requestedProps, true );
 		}
 
