@@ -2365,7 +2365,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal virtual int RowSelectorExtentResolved
 		{
-			get { return null != this.band ? this.band.RowSelectorExtentResolved : 0; }
+			get { return null != this.band ? this.band.RowSelectorExtent : 0; }
 		}
 
 		internal int PreRowAreaExtentResolved
@@ -2471,28 +2471,67 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return null != this.previewAppearance; }
 		}
 
+		/// <summary>
+		/// True when the band or layout override sets a hot-tracking appearance of rows.
+		/// </summary>
 		internal bool HasRowHotTrackingAppearances
 		{
-			get { return null != this.band && this.band.HasRowHotTrackingAppearances; }
+			get
+			{
+				if ( null == this.band || null == this.Layout )
+					return false;
+
+				AppStyling.ResolutionOrderInfo order;
+				AppStyling.UIRole role = StyleUtils.GetRole( this.band, StyleUtils.Role.Row, out order );
+				return this.band.HasBLOverrideAppearance( UltraGridOverride.OverrideAppearanceIndex.HotTrackRowAppearance, role, order, AppStyling.RoleState.HotTracked )
+					|| this.band.HasBLOverrideAppearance( UltraGridOverride.OverrideAppearanceIndex.HotTrackRowCellAppearance, role, order, AppStyling.RoleState.HotTracked );
+			}
 		}
 
+		/// <summary>
+		/// The row selector follows the hot-tracking of its row.
+		/// </summary>
 		internal bool HasRowSelectorHotTrackingAppearances
 		{
-			get { return null != this.band && this.band.HasRowSelectorHotTrackingAppearances; }
+			get { return this.HasRowHotTrackingAppearances; }
 		}
 
+		/// <summary>
+		/// True when the band or layout override sets a hot-tracking appearance of cells.
+		/// </summary>
 		internal bool HasCellHotTrackingAppearances( UltraGridColumn column )
 		{
-			return null != column && column.HasCellHotTrackingAppearances;
+			if ( null == column || null == this.band || null == this.Layout )
+				return false;
+
+			AppStyling.ResolutionOrderInfo order;
+			AppStyling.UIRole role = StyleUtils.GetRole( this.band, StyleUtils.Role.Cell, out order );
+			return this.band.HasBLOverrideAppearance( UltraGridOverride.OverrideAppearanceIndex.HotTrackCellAppearance, role, order, AppStyling.RoleState.HotTracked );
 		}
 
-		internal void ResolveRowSelectorAppearance( ref AppearanceData appData, ref AppearancePropFlags requestedProps, bool headerArea, bool hotTracking )
+		/// <summary>
+		/// Resolves the row selector's appearance: first the row's and the overrides' appearances, or,
+		/// when roleAppearances is true, the appearance of the row selector's style role.
+		/// </summary>
+		internal void ResolveRowSelectorAppearance( ref AppearanceData appData, ref AppearancePropFlags requestedProps, bool roleAppearances, bool hotTracking )
 		{
-			if ( null != this.rowSelectorAppearance )
-				this.rowSelectorAppearance.MergeData( ref appData, ref requestedProps );
+			if ( null == this.band || null == this.Layout )
+				return;
 
-			if ( null != this.band )
-				this.band.ResolveRowSelectorAppearance( ref appData, ref requestedProps, headerArea, hotTracking );
+			AppStyling.RoleState state = hotTracking ? AppStyling.RoleState.HotTracked : AppStyling.RoleState.Normal;
+
+			if ( !roleAppearances )
+			{
+				if ( null != this.rowSelectorAppearance )
+					this.rowSelectorAppearance.MergeData( ref appData, ref requestedProps );
+
+				this.band.MergeBLOverrideAppearances( ref appData, ref requestedProps, UltraGridOverride.OverrideAppearanceIndex.RowSelector, StyleUtils.Role.RowSelector, state );
+				return;
+			}
+
+			AppStyling.UIRole role = StyleUtils.GetRole( this.band, StyleUtils.Role.RowSelector );
+			if ( null != role )
+				role.ResolveAppearance( ref appData, ref requestedProps, state );
 		}
 
 		/// <summary>
@@ -2632,7 +2671,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				return RowSizing.Sychronized != this.band.RowSizingResolved && null != this.rowAutoSizeLayoutManagerHolder
 					? this.rowAutoSizeLayoutManagerHolder.RowLayoutManager
-					: this.band.LayoutManager;
+					: this.band.RowLayoutManager;
 			}
 		}
 
@@ -2800,7 +2839,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal UltraGridRowEditTemplate RowEditTemplateResolved
 		{
-			get { return null != this.band && this.IsDataRow ? this.band.RowEditTemplateResolved : null; }
+			get { return null != this.band && this.IsDataRow ? this.band.RowEditTemplate : null; }
 		}
 
 		internal bool ShowEditTemplate( bool activateRow, TemplateDisplaySource source )
