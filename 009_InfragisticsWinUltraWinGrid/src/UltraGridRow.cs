@@ -2855,7 +2855,7 @@ namespace Infragistics.Win.UltraWinGrid
 					return false;
 			}
 
-			return template.Show( source );
+			return template.Show( this );
 		}
 
 		#endregion // Row edit template
