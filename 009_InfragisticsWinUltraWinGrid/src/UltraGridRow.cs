@@ -2335,12 +2335,24 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal virtual int RowSpacingBeforeResolvedBase
 		{
-			get { return this.rowSpacingBefore >= 0 ? this.rowSpacingBefore : ( null != this.band ? this.band.RowSpacingBeforeResolved : 0 ); }
+			get
+			{
+				if ( this.rowSpacingBefore >= 0 || null == this.band )
+					return Math.Max( 0, this.rowSpacingBefore );
+
+				return this.IsTemplateAddRow ? this.band.TemplateAddRowSpacingBeforeDefault : this.band.RowSpacingBeforeDefault;
+			}
 		}
 
 		internal virtual int RowSpacingAfterResolvedBase
 		{
-			get { return this.rowSpacingAfter >= 0 ? this.rowSpacingAfter : ( null != this.band ? this.band.RowSpacingAfterResolved : 0 ); }
+			get
+			{
+				if ( this.rowSpacingAfter >= 0 || null == this.band )
+					return Math.Max( 0, this.rowSpacingAfter );
+
+				return this.IsTemplateAddRow ? this.band.TemplateAddRowSpacingAfterDefault : this.band.RowSpacingAfterDefault;
+			}
 		}
 
 		internal int RowSpacingBeforeResolved
@@ -2353,14 +2365,26 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.RowSpacingAfterResolvedBase + ( this.HasSpecialRowSeparatorAfter ? this.band.SpecialRowSeparatorHeightResolved : 0 ); }
 		}
 
+		// The template add-row is parted from the data rows by a separator when the band asks for one:
+		// after it on top, before it at the bottom.
 		internal virtual bool HasSpecialRowSeparatorBefore
 		{
-			get { return false; }
+			get { return this.HasTemplateAddRowSeparator( TemplateAddRowLocation.Bottom ); }
 		}
 
 		internal virtual bool HasSpecialRowSeparatorAfter
 		{
-			get { return false; }
+			get { return this.HasTemplateAddRowSeparator( TemplateAddRowLocation.Top ); }
+		}
+
+		private bool HasTemplateAddRowSeparator( TemplateAddRowLocation location )
+		{
+			RowsCollection rows = this.parentCollection;
+			if ( null == rows || null == this.band || !( this.IsTemplateAddRow || rows.IsFixedAddRow( this ) ) )
+				return false;
+
+			return location == rows.TemplateRowLocationDefault
+				&& 0 != ( SpecialRowSeparator.TemplateAddRow & this.band.GetSpecialRowSeparatorResolved( this ) );
 		}
 
 		internal virtual int RowSelectorExtentResolved
@@ -2656,7 +2680,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// Cells of a row spread over levels take the height of their level.
 			if ( null != this.band && this.band.LevelCount > 1 && !this.UseRowLayoutResolved )
 			{
-				int level = column.Level;
+				int level = column.LevelResolved;
 				rect.Y = containerElem.RectInsideBorders.Y + this.GetLevelOffset( level, true );
 				rect.Height = this.GetLevelHeight( level );
 			}
