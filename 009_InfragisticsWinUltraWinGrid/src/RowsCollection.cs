@@ -231,7 +231,8 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				UltraGridRow row = this.TopLevelRowsCollection.parentRow;
+				// The child band of the parent row, or of the group-by row, that holds these rows.
+				UltraGridRow row = this.parentRow;
 				if ( null == row || null == row.ChildBands || !row.ChildBands.Exists( this.band ) )
 					return null;
 

@@ -1443,9 +1443,20 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.SupportsCells ? this.Cells[column].Value : null;
 		}
 
+		/// <summary>
+		/// Returns the cell's current value: the editor's value while the cell is being edited, else the cell's value.
+		/// </summary>
 		internal object GetCurrentDataFilteredCellValue( UltraGridColumn column )
 		{
-			return this.IsFilteredOut ? null : this.GetCellValue( column );
+			UltraGridCell cell = this.GetCellIfAllocated( column );
+			if ( null != cell && cell.IsInEditMode )
+			{
+				EmbeddableEditorBase editor = this.GetEditorResolved( column );
+				if ( null != editor && editor.IsInEditMode )
+					return editor.Value;
+			}
+
+			return this.GetCellValue( column );
 		}
 
 		/// <summary>
