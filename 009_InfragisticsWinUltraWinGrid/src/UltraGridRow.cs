@@ -1514,8 +1514,10 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( throwExceptionOnError )
 					throw;
 
-				if ( !suppressErrorMessagePrompt && null != this.Layout && null != this.Layout.Grid )
-					System.Diagnostics.Debug.WriteLine( e.Message );
+				// The grid reports the value that could not be written.
+				UltraGrid grid = !suppressErrorMessagePrompt && null != this.Layout ? this.Layout.Grid as UltraGrid : null;
+				if ( null != grid )
+					grid.InternalHandleDataError( new DataErrorInfo( e, val, this, this.GetCellIfAllocated( column ), DataErrorSource.CellUpdate, e.Message ), false );
 
 				return false;
 			}
