@@ -1786,34 +1786,15 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.Expanded = true;
 
-			if ( null != this.childBands )
+			ChildBandsCollection childBands = this.ChildBands;
+			if ( null != childBands )
 			{
-				foreach ( UltraGridChildBand childBand in this.childBands )
+				foreach ( UltraGridChildBand childBand in childBands )
 				{
 					foreach ( UltraGridRow row in childBand.Rows )
 						row.ExpandAll( );
 				}
 			}
-		}
-
-		/// <summary>
-		/// Collapses the row and all its descendant rows.
-		/// </summary>
-		public void CollapseAll( )
-		{
-			if ( null != this.childBands )
-			{
-				foreach ( UltraGridChildBand childBand in this.childBands )
-				{
-					if ( childBand.HaveRowsBeenInitialized )
-					{
-						foreach ( UltraGridRow row in childBand.Rows )
-							row.CollapseAll( );
-					}
-				}
-			}
-
-			this.Expanded = false;
 		}
 
 		internal bool AllAncestorsExpanded
