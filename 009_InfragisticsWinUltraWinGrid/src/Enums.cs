@@ -581,7 +581,8 @@ namespace Infragistics.Win.UltraWinGrid
 	public enum FixedRowStyle
 	{
 		Default = 0,
-		Top = 1
+		Top = 1,
+		Bottom = 2
 	}
 
 	public enum FixedState
@@ -1203,7 +1204,9 @@ namespace Infragistics.Win.UltraWinGrid
 		NewBandLoadStyle = 277,
 		MaxColScrollRegions = 278,
 		MaxRowScrollRegions = 279,
-		ScrollBounds = 280
+		ScrollBounds = 280,
+		Description = 281,
+		Expanded = 282
 	}
 
 	public enum RefreshRow
