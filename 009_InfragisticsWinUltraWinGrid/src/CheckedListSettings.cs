@@ -28,6 +28,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		private List<object> lastValues;
 		private HeaderCheckBoxEventFiring headerCheckBoxEventFiring;
+		private UltraCombo ultraCombo;
 
 		#endregion // Private Variables
 

@@ -26,6 +26,7 @@ namespace Infragistics.Win.UltraWinGrid
 	{
         // Gesture Support
         private IDisposable                             gestureManager;
+		private UltraCombo combo;
         
         private System.Windows.Automation.Provider.IRawElementProviderFragment uiAutomationProvider;
         private object nativeWindow;
@@ -436,7 +437,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				// Values not defined in UltraComboAction are rejected.
 				if ( ! Enum.IsDefined( typeof( UltraComboAction ), value ) )
-					throw new ArgumentException( SR.GetString("LE_ArgumentException_120") );
+					throw new ArgumentException( Infragistics.Shared.SR.GetString("LE_ArgumentException_120") );
 				base.ActionCode = value; 
 			} 
 		}

@@ -444,6 +444,46 @@ namespace Infragistics.Win.UltraWinGrid
         
 		private UIElementBorderStyle borderStyle = UIElementBorderStyle.Default;
 
+		// The editors, their owner, the element and the drop-down window, each created on first use.
+		private UltraGridComboEditor		internalEditor;
+		private UltraGridComboEditor		externalEditor;
+		private UltraGridComboEditorOwner	editorOwner;
+		private UltraComboUIElement			element;
+		private ComboDropDownControl		dropDownControl;
+		private AppearanceHolder			appearanceHolder;
+		private AppearanceHolder			buttonAppearanceHolder;
+		private ComboEventManager			eventManager;
+		private ComboKeyActionMappings		keyActionMappings;
+		private ComboKeyActionMappings		allActionsMappings;
+		private UltraLicense				license;
+
+		private UltraComboStyle				dropDownStyle				= UltraComboStyle.DropDown;
+		private EmbeddableElementDisplayStyle displayStyle				= EmbeddableElementDisplayStyle.Default;
+		private ButtonDisplayStyle			dropdownButtonDisplayStyle	= ButtonDisplayStyle.Always;
+		private Infragistics.Win.AutoCompleteMode autoCompleteMode		= Infragistics.Win.AutoCompleteMode.Default;
+		private Infragistics.Win.AutoSuggestFilterMode autoCompleteFilterMode	= Infragistics.Win.AutoSuggestFilterMode.Default;
+		private Infragistics.Win.AutoSuggestFilterMode lastAutoSuggestFilterMode	= Infragistics.Win.AutoSuggestFilterMode.Default;
+		private FilterCondition				autoCompleteFilterCondition;
+		private CharacterCasing				characterCasing				= CharacterCasing.Normal;
+		private DefaultableBoolean			allowNull					= DefaultableBoolean.Default;
+		private DefaultableBoolean			gesturesEnabled				= DefaultableBoolean.Default;
+		private Infragistics.Win.ShowInkButton showInkButton			= Infragistics.Win.ShowInkButton.Default;
+		private string						nullTextValue;
+		private bool						isReadOnly;
+
+		// Re-entrancy guards of the text, focus and editor paths.
+		private bool						refreshingEditorValue;
+		private bool						preventOnTextChanged;
+		private bool						initializingText;
+		private bool						useBaseFocused;
+		private bool						inOnEnterMethod;
+		private bool						inOnLeaveMethod;
+		private bool						hasPainted;
+
+		// The text and value given while the data source is not loaded yet.
+		private string						dontLoadDataSource_initialDisplayText;
+		internal object						dontLoadDataSource_initialDataValue;
+
 		[
 		LocalizedCategory("LC_Design"),
 		LocalizedDescription("LD_UltraCombo_P_About"),
@@ -2512,7 +2552,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				// Zero and negative intervals throw.
 				if ( value <= 0 )
-					throw new ArgumentOutOfRangeException( "value", Resources.GetString( "LE_ArgumentOutOfRangeException_KeyboardSearchInterval" ) );
+					throw new ArgumentOutOfRangeException( "value", Infragistics.Win.Resources.GetString( "LE_ArgumentOutOfRangeException_KeyboardSearchInterval" ) );
 
 				// The external editor is updated only if it exists, and before the internal
 				// editor; the notification fires only for a change on the internal editor.
@@ -4036,7 +4076,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		/// <returns></returns>
 		[ EditorBrowsable(EditorBrowsableState.Never) ]
-		protected override bool FocusInternal()
+		protected internal override bool FocusInternal()
 		{
 			// Routes internal focus requests through the same Focus override.
 			return this.Focus();
@@ -4045,7 +4085,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when a touch provider is registered or unregistered.
 		/// </summary>
-		protected override void OnTouchProviderRegistrationChanged( ITouchProvider touchProvider, int touchProviderListVersion )
+		protected internal override void OnTouchProviderRegistrationChanged( ITouchProvider touchProvider, int touchProviderListVersion )
 		{
 			base.OnTouchProviderRegistrationChanged( touchProvider, touchProviderListVersion );
 
@@ -4061,7 +4101,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Called when the state of the touch provider changes.
 		/// </summary>
-		protected override void OnTouchProviderStateChange( bool invalidate )
+		protected internal override void OnTouchProviderStateChange( bool invalidate )
 		{
 			base.OnTouchProviderStateChange( invalidate );
 
@@ -4075,7 +4115,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Raises the GestureQueryStatus event.
 		/// </summary>
-		protected override void OnGestureQueryStatus( GestureQueryStatusEventArgs e )
+		protected internal override void OnGestureQueryStatus( GestureQueryStatusEventArgs e )
 		{
 			// Each gesture is forwarded only when the event manager allows that event.
 			if ( this.EventManager.IsEnabled( ComboEventIds.GestureQueryStatus ) )
@@ -4085,7 +4125,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Raises the GestureStarting event.
 		/// </summary>
-		protected override void OnGestureStarting( GestureStartingEventArgs e )
+		protected internal override void OnGestureStarting( GestureStartingEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ComboEventIds.GestureStarting ) )
 				base.OnGestureStarting( e );
@@ -4094,7 +4134,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Raises the GestureCompleted event.
 		/// </summary>
-		protected override void OnGestureCompleted( GestureCompletedEventArgs e )
+		protected internal override void OnGestureCompleted( GestureCompletedEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ComboEventIds.GestureCompleted ) )
 				base.OnGestureCompleted( e );
@@ -4103,7 +4143,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Raises the PanGesture event.
 		/// </summary>
-		protected override void OnPanGesture( PanGestureEventArgs e )
+		protected internal override void OnPanGesture( PanGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ComboEventIds.PanGesture ) )
 				base.OnPanGesture( e );
@@ -4112,7 +4152,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Raises the ZoomGesture event.
 		/// </summary>
-		protected override void OnZoomGesture( ZoomGestureEventArgs e )
+		protected internal override void OnZoomGesture( ZoomGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ComboEventIds.ZoomGesture ) )
 				base.OnZoomGesture( e );
@@ -4121,7 +4161,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Raises the RotateGesture event.
 		/// </summary>
-		protected override void OnRotateGesture( RotateGestureEventArgs e )
+		protected internal override void OnRotateGesture( RotateGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ComboEventIds.RotateGesture ) )
 				base.OnRotateGesture( e );
@@ -4130,7 +4170,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Raises the PressAndTapGesture event.
 		/// </summary>
-		protected override void OnPressAndTapGesture( PressAndTapGestureEventArgs e )
+		protected internal override void OnPressAndTapGesture( PressAndTapGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ComboEventIds.PressAndTapGesture ) )
 				base.OnPressAndTapGesture( e );
@@ -4139,7 +4179,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Raises the TwoFingerTapGesture event.
 		/// </summary>
-		protected override void OnTwoFingerTapGesture( TwoFingerTapGestureEventArgs e )
+		protected internal override void OnTwoFingerTapGesture( TwoFingerTapGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ComboEventIds.TwoFingerTapGesture ) )
 				base.OnTwoFingerTapGesture( e );
@@ -4148,7 +4188,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Raises the PressAndHoldGesture event.
 		/// </summary>
-		protected override void OnPressAndHoldGesture( PressAndHoldGestureEventArgs e )
+		protected internal override void OnPressAndHoldGesture( PressAndHoldGestureEventArgs e )
 		{
 			if ( this.EventManager.IsEnabled( ComboEventIds.PressAndHoldGesture ) )
 				base.OnPressAndHoldGesture( e );

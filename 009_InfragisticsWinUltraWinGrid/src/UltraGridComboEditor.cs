@@ -27,6 +27,10 @@ namespace Infragistics.Win.UltraWinGrid
 		// 
 		private readonly bool isExternalEditor = false;
 
+		// The combo whose list this editor drops down.
+		//
+		private UltraCombo control;
+
 		#endregion
 
 		#region Constructors
@@ -531,6 +535,7 @@ namespace Infragistics.Win.UltraWinGrid
 	public partial class UltraGridComboEditorOwner : EmbeddableEditorOwnerBase
 	{
 		private Object editorContext = null;
+		private UltraCombo control;
 
 		/// <summary>
 		/// Class Constructor that takes a UltraGridCombo
