@@ -612,7 +612,19 @@ namespace Infragistics.Win.UltraWinGrid
 		RotateGesture = 46,
 		TwoFingerTapGesture = 47,
 		PressAndTapGesture = 48,
-		PressAndHoldGesture = 49
+		PressAndHoldGesture = 49,
+		InitializeRow = 50,
+		InitializeGroupByRow = 51,
+		BeforeEnterEditMode = 52,
+		AfterEnterEditMode = 53,
+		BeforeExitEditMode = 54,
+		AfterExitEditMode = 55,
+		CellChange = 56,
+		CellListSelect = 57,
+		BeforeRowUpdate = 58,
+		AfterRowUpdate = 59,
+		BeforeRowsDeleted = 60,
+		AfterRowsDeleted = 61
 	}
 
 	public enum GridRowType

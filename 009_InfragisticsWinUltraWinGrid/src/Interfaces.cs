@@ -128,7 +128,8 @@ namespace Infragistics.Win.UltraWinGrid
 	/// </summary>
 	public enum ErrorType
 	{
-		Printing
+		Printing,
+		MultiCellOperation
 	}
 }
 
