@@ -511,6 +511,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private Dictionary<object, UltraGridRow> checkedRows;
 		private bool allDirty;
 		private bool checkedRowsDirty;
+		private UltraCombo ultraCombo;
 		private List<object> values;
 
 		private int rowFiltersVersion;

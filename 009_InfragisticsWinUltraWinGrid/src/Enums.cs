@@ -398,7 +398,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public enum DropDownEventIds
 	{
-		InitializeLayout = 0
+		InitializeLayout = 0,
+		InitializeRow = 1,
+		RowSelected = 2,
+		BeforeDropDown = 3,
+		AfterDropDown = 4,
+		AfterCloseUp = 5
 	}
 
 	public enum EmptyRowStyle

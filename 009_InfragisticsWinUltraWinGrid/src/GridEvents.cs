@@ -1102,7 +1102,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>
         /// Initializes a new BeforeColumnChooserDisplayedEventArgs.
         /// </summary>
-        public BeforeColumnChooserDisplayedEventArgs( UltraGridColumnChooser dialog )
+        public BeforeColumnChooserDisplayedEventArgs( ColumnChooserDialog dialog )
         {
             this.Dialog = dialog;
         }
@@ -1110,7 +1110,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>
         /// Returns the Dialog.
         /// </summary>
-        public UltraGridColumnChooser Dialog
+        public ColumnChooserDialog Dialog
         {
             get;
             private set;

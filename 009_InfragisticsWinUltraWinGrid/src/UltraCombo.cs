@@ -426,7 +426,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// While true, entering or focusing the control does not push focus into the editor text
         /// box; used while Tab is being processed.
         /// </summary>
-        private bool                        dontGiveFocusToTextBox;
+        internal bool                       dontGiveFocusToTextBox;
 
         // Track whether the focus was ever a parent to this so we can 
         // determine if we should enter edit mode when getting the focus. 

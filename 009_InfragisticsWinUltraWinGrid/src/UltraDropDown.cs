@@ -1419,4 +1419,396 @@ namespace Infragistics.Win.UltraWinGrid
     #endregion //DropLocationInfo
 
 	#endregion //Drag Strategies
+
+	#region UltraDropDown
+
+	/// <summary>
+	/// A grid shown as the drop-down list of a column (through the column's ValueList): it looks up the display
+	/// text of a cell's value by its ValueMember and DisplayMember columns and lets the user pick a row.
+	/// </summary>
+	[ ToolboxItem(true) ]
+	[ DefaultEvent("InitializeLayout") ]
+	public class UltraDropDown : UltraDropDownBase
+	{
+		#region Member Variables
+
+		static private readonly object EVENT_INITIALIZELAYOUT	= new object();
+		static private readonly object EVENT_INITIALIZEROW		= new object();
+		static private readonly object EVENT_ROWSELECTED		= new object();
+		static private readonly object EVENT_BEFOREDROPDOWN		= new object();
+		static private readonly object EVENT_AFTERDROPDOWN		= new object();
+		static private readonly object EVENT_AFTERCLOSEUP		= new object();
+
+		private DropDownEventManager eventManager;
+		private ComboKeyActionMappings keyActionMappings;
+		private readonly int[] commonEventsInProgress = new int[ (int)CommonEventIds.AfterAutoSizeColumn + 1 ];
+
+		#endregion Member Variables
+
+		#region Constructor
+
+		/// <summary>
+		/// Initializes a new <see cref="UltraDropDown"/>; it stays hidden until it is dropped down.
+		/// </summary>
+		public UltraDropDown( )
+		{
+			this.Visible = false;
+		}
+
+		#endregion Constructor
+
+		#region Properties
+
+		/// <summary>
+		/// Returns the object that enables, disables and tracks the drop-down's events.
+		/// </summary>
+		[ Browsable(false) ]
+		[ DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden) ]
+		public DropDownEventManager EventManager
+		{
+			get
+			{
+				if ( null == this.eventManager )
+					this.eventManager = new DropDownEventManager( this );
+
+				return this.eventManager;
+			}
+		}
+
+		/// <summary>
+		/// Returns the main element of the drop-down.
+		/// </summary>
+		protected override ControlUIElementBase ControlUIElement
+		{
+			get { return null != this.DisplayLayout ? this.DisplayLayout.UIElement : null; }
+		}
+
+		internal override HeaderClickAction HeaderClickActionDefault
+		{
+			get { return HeaderClickAction.SortSingle; }
+		}
+
+		#endregion Properties
+
+		#region Events
+
+		/// <summary>Occurs when the layout is initialized, after the drop-down is bound.</summary>
+		[ LocalizedDescription("LD_UltraDropDown_E_InitializeLayout") ]
+		public event InitializeLayoutEventHandler InitializeLayout
+		{
+			add		{ this.EventsOptimized.AddHandler( EVENT_INITIALIZELAYOUT, value ); }
+			remove	{ this.EventsOptimized.RemoveHandler( EVENT_INITIALIZELAYOUT, value ); }
+		}
+
+		/// <summary>Occurs when a row is created or its data changes.</summary>
+		[ LocalizedDescription("LD_UltraDropDown_E_InitializeRow") ]
+		public event InitializeRowEventHandler InitializeRow
+		{
+			add		{ this.EventsOptimized.AddHandler( EVENT_INITIALIZEROW, value ); }
+			remove	{ this.EventsOptimized.RemoveHandler( EVENT_INITIALIZEROW, value ); }
+		}
+
+		/// <summary>Occurs when a row of the list is selected.</summary>
+		[ LocalizedDescription("LD_UltraDropDown_E_RowSelected") ]
+		public event RowSelectedEventHandler RowSelected
+		{
+			add		{ this.EventsOptimized.AddHandler( EVENT_ROWSELECTED, value ); }
+			remove	{ this.EventsOptimized.RemoveHandler( EVENT_ROWSELECTED, value ); }
+		}
+
+		/// <summary>Occurs before the list drops down; cancelling keeps it closed.</summary>
+		[ LocalizedDescription("LD_UltraDropDown_E_BeforeDropDown") ]
+		public event CancelEventHandler BeforeDropDown
+		{
+			add		{ this.EventsOptimized.AddHandler( EVENT_BEFOREDROPDOWN, value ); }
+			remove	{ this.EventsOptimized.RemoveHandler( EVENT_BEFOREDROPDOWN, value ); }
+		}
+
+		/// <summary>Occurs after the list dropped down.</summary>
+		[ LocalizedDescription("LD_UltraDropDown_E_AfterDropDown") ]
+		public event EventHandler AfterDropDown
+		{
+			add		{ this.EventsOptimized.AddHandler( EVENT_AFTERDROPDOWN, value ); }
+			remove	{ this.EventsOptimized.RemoveHandler( EVENT_AFTERDROPDOWN, value ); }
+		}
+
+		/// <summary>Occurs after the list closed.</summary>
+		[ LocalizedDescription("LD_UltraDropDown_E_AfterCloseUp") ]
+		public event EventHandler AfterCloseUp
+		{
+			add		{ this.EventsOptimized.AddHandler( EVENT_AFTERCLOSEUP, value ); }
+			remove	{ this.EventsOptimized.RemoveHandler( EVENT_AFTERCLOSEUP, value ); }
+		}
+
+		// Calls the handlers of the event unless it is disabled, marking it in progress meanwhile.
+		private void FireEvent( DropDownEventIds id, object key, EventArgs e )
+		{
+			if ( !this.EventManager.IsEnabled( id ) )
+				return;
+
+			Delegate handler = this.EventsOptimized[ key ];
+
+			if ( null == handler )
+				return;
+
+			this.EventManager.IncrementInProgress( id );
+
+			try
+			{
+				handler.DynamicInvoke( this, e );
+			}
+			catch ( System.Reflection.TargetInvocationException ex )
+			{
+				throw ex.InnerException;
+			}
+			finally
+			{
+				this.EventManager.DecrementInProgress( id );
+			}
+		}
+
+		/// <summary>
+		/// Fires the InitializeLayout event.
+		/// </summary>
+		protected internal override void FireInitializeLayout( InitializeLayoutEventArgs e )
+		{
+			base.FireInitializeLayout( e );
+			this.FireEvent( DropDownEventIds.InitializeLayout, EVENT_INITIALIZELAYOUT, e );
+		}
+
+		/// <summary>
+		/// Fires the InitializeRow event.
+		/// </summary>
+		protected internal override void FireInitializeRow( InitializeRowEventArgs e )
+		{
+			this.FireEvent( DropDownEventIds.InitializeRow, EVENT_INITIALIZEROW, e );
+		}
+
+		/// <summary>
+		/// Fires the RowSelected event.
+		/// </summary>
+		protected override void FireRowSelected( RowSelectedEventArgs e )
+		{
+			this.FireEvent( DropDownEventIds.RowSelected, EVENT_ROWSELECTED, e );
+		}
+
+		/// <summary>
+		/// Fires the BeforeDropDown event; returns true when a handler cancels it.
+		/// </summary>
+		protected override bool FireBeforeDropDown( )
+		{
+			CancelEventArgs e = new CancelEventArgs( );
+			this.FireEvent( DropDownEventIds.BeforeDropDown, EVENT_BEFOREDROPDOWN, e );
+			return e.Cancel;
+		}
+
+		/// <summary>
+		/// Fires the AfterDropDown event.
+		/// </summary>
+		protected override void FireAfterDropDown( )
+		{
+			this.FireEvent( DropDownEventIds.AfterDropDown, EVENT_AFTERDROPDOWN, EventArgs.Empty );
+		}
+
+		/// <summary>
+		/// Fires the AfterCloseUp event.
+		/// </summary>
+		protected override void FireAfterCloseUp( )
+		{
+			this.FireEvent( DropDownEventIds.AfterCloseUp, EVENT_AFTERCLOSEUP, EventArgs.Empty );
+		}
+
+		internal override bool FireCommonEvent( CommonEventIds id, EventArgs e, bool checkInProgress )
+		{
+			if ( checkInProgress && this.commonEventsInProgress[ (int)id ] > 0 )
+				return false;
+
+			this.commonEventsInProgress[ (int)id ]++;
+
+			try
+			{
+				return this.RaiseCommonEvent( id, e );
+			}
+			finally
+			{
+				this.commonEventsInProgress[ (int)id ]--;
+			}
+		}
+
+		/// <summary>
+		/// Returns whether InitializeLayout is being fired.
+		/// </summary>
+		protected internal override bool InInitializeLayout
+		{
+			get { return this.EventManager.InProgress( DropDownEventIds.InitializeLayout ); }
+		}
+
+		/// <summary>
+		/// Returns whether the drop-down or common event is being fired.
+		/// </summary>
+		protected internal override bool IsEventInProgress( Enum eventId )
+		{
+			if ( eventId is CommonEventIds )
+				return this.commonEventsInProgress[ (int)(CommonEventIds)eventId ] > 0;
+
+			return this.EventManager.InProgress( (DropDownEventIds)eventId );
+		}
+
+		#endregion Events
+
+		#region Keys
+
+		/// <summary>
+		/// Returns the key mappings of the list; they are the combo's list keys.
+		/// </summary>
+		protected internal override KeyActionMappingsBase GetKeyActionMappings( )
+		{
+			if ( null == this.keyActionMappings )
+				this.keyActionMappings = new ComboKeyActionMappings( );
+
+			return this.keyActionMappings;
+		}
+
+		/// <summary>
+		/// Returns the state bits the key mappings are matched against.
+		/// </summary>
+		protected internal override long GetCurrentState( )
+		{
+			UltraComboState state = UltraComboState.None;
+
+			if ( this.Rows.Count > 0 )
+				state |= UltraComboState.Row;
+
+			if ( null != this.ActiveRow )
+				state |= UltraComboState.RowActive;
+
+			if ( this.IsDroppedDown )
+				state |= UltraComboState.IsDroppedDown;
+
+			return (long)state;
+		}
+
+		/// <summary>
+		/// Moves the selection in the list or closes it.
+		/// </summary>
+		protected internal override bool PerformKeyAction( Enum actionCode, bool shiftKeyDown, bool ctlKeyDown )
+		{
+			IValueList valueList = this;
+
+			switch ( (UltraComboAction)actionCode )
+			{
+				case UltraComboAction.NextRow:		valueList.MoveNextItemPreviousItem( false ); return true;
+				case UltraComboAction.PrevRow:		valueList.MoveNextItemPreviousItem( true ); return true;
+				case UltraComboAction.FirstRow:		valueList.MoveFirstItemLastItem( false ); return true;
+				case UltraComboAction.LastRow:		valueList.MoveFirstItemLastItem( true ); return true;
+				case UltraComboAction.PageDown:		valueList.ScrollPageUpPageDown( false ); return true;
+				case UltraComboAction.PageUp:		valueList.ScrollPageUpPageDown( true ); return true;
+				case UltraComboAction.CloseDropdown:valueList.CloseUp( ); return true;
+			}
+
+			return false;
+		}
+
+		#endregion Keys
+
+		#region Active row
+
+		/// <summary>
+		/// Activating a row selects it.
+		/// </summary>
+		protected internal override bool OnActiveRowChange( UltraGridRow newActiveRow, bool scrollIntoView )
+		{
+			if ( null == newActiveRow )
+				return false;
+
+			if ( null != this.currentActiveRow )
+				this.currentActiveRow.OnActiveStateChanged( false );
+
+			this.currentActiveRow = newActiveRow;
+			this.currentActiveRow.OnActiveStateChanged( true );
+
+			if ( this.SelectedRow != newActiveRow )
+				this.SelectedItemChangeHelper( ComboSelectedItemChangeContext.SelectedRow, newActiveRow );
+
+			return true;
+		}
+
+		/// <summary>
+		/// Clears the active row.
+		/// </summary>
+		protected internal override bool OnActiveRowCleared( bool update )
+		{
+			this.currentActiveRow = null;
+			return true;
+		}
+
+		#endregion Active row
+
+		#region Dispose
+
+		/// <summary>
+		/// Releases the key mappings.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if ( disposing && null != this.keyActionMappings )
+			{
+				this.keyActionMappings.Dispose( );
+				this.keyActionMappings = null;
+			}
+
+			base.Dispose( disposing );
+		}
+
+		#endregion Dispose
+	}
+
+	/// <summary>
+	/// Event manager of the <see cref="UltraDropDown"/>: enables and disables its events and tracks which are in progress.
+	/// </summary>
+	public class DropDownEventManager : EventManagerBase
+	{
+		/// <summary>
+		/// Initializes a new <see cref="DropDownEventManager"/> for the drop-down.
+		/// </summary>
+		public DropDownEventManager( UltraDropDown dropDown ) : base( (int)DropDownEventIds.AfterCloseUp + 1 )
+		{
+		}
+
+		/// <summary>
+		/// Returns whether the handlers of the event are being called.
+		/// </summary>
+		public bool InProgress( DropDownEventIds eventid )
+		{
+			return base.InProgress( (int)eventid );
+		}
+
+		/// <summary>
+		/// Returns whether the event is enabled.
+		/// </summary>
+		public bool IsEnabled( DropDownEventIds eventid )
+		{
+			return base.IsEnabled( (int)eventid );
+		}
+
+		/// <summary>
+		/// Enables or disables the event.
+		/// </summary>
+		public void SetEnabled( DropDownEventIds eventid, bool enabled )
+		{
+			base.SetEnabled( (int)eventid, enabled );
+		}
+
+		internal void IncrementInProgress( DropDownEventIds eventid )
+		{
+			base.IncrementInProgress( (int)eventid );
+		}
+
+		internal void DecrementInProgress( DropDownEventIds eventid )
+		{
+			base.DecrementInProgress( (int)eventid );
+		}
+	}
+
+	#endregion UltraDropDown
 }

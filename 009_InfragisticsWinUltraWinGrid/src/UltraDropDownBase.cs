@@ -629,6 +629,19 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Scrolls the rows of the shown drop-down by a line per notch of the mouse wheel.
+		/// </summary>
+		internal void ProcessOnMouseWheel( MouseEventArgs e )
+		{
+			RowScrollRegion region = this.ActiveRowScrollRegion;
+
+			if ( null == region || 0 == e.Delta )
+				return;
+
+			region.Scroll( e.Delta < 0 ? RowScrollAction.LineDown : RowScrollAction.LineUp );
+		}
+
+		/// <summary>
 		/// Marks the sizes of the item images as changed, so they are measured again.
 		/// </summary>
 		internal void BumpItemImageSizeVersion( )

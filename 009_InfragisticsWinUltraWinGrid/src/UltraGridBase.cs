@@ -2951,6 +2951,39 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.FireCommonEvent( id, e, false );
 		}
 
+		// Calls the On method of a common event; returns false for an id without one.
+		//
+		internal bool RaiseCommonEvent( CommonEventIds id, EventArgs e )
+		{
+			switch ( id )
+			{
+				case CommonEventIds.AfterSortChange:				this.OnAfterSortChange( e as BandEventArgs ); break;
+				case CommonEventIds.BeforeSortChange:				this.OnBeforeSortChange( e as BeforeSortChangeEventArgs ); break;
+				case CommonEventIds.FilterRow:						this.OnFilterRow( e as FilterRowEventArgs ); break;
+				case CommonEventIds.BeforeColPosChanged:			this.OnBeforeColPosChanged( e as BeforeColPosChangedEventArgs ); break;
+				case CommonEventIds.AfterColPosChanged:				this.OnAfterColPosChanged( e as AfterColPosChangedEventArgs ); break;
+				case CommonEventIds.BeforeRowFilterDropDown:		this.OnBeforeRowFilterDropDown( e as BeforeRowFilterDropDownEventArgs ); break;
+				case CommonEventIds.AfterRowFilterChanged:			this.OnAfterRowFilterChanged( e as AfterRowFilterChangedEventArgs ); break;
+				case CommonEventIds.BeforeRowFilterChanged:			this.OnBeforeRowFilterChanged( e as BeforeRowFilterChangedEventArgs ); break;
+				case CommonEventIds.BeforeCustomRowFilterDialog:	this.OnBeforeCustomRowFilterDialog( e as BeforeCustomRowFilterDialogEventArgs ); break;
+				case CommonEventIds.BeforeRowFilterDropDownPopulate:this.OnBeforeRowFilterDropDownPopulate( e as BeforeRowFilterDropDownPopulateEventArgs ); break;
+				case CommonEventIds.FilterCellValueChanged:			this.OnFilterCellValueChanged( e as FilterCellValueChangedEventArgs ); break;
+				case CommonEventIds.InitializeRowsCollection:		this.OnInitializeRowsCollection( e as InitializeRowsCollectionEventArgs ); break;
+				case CommonEventIds.BeforeColumnChooserDisplayed:	this.OnBeforeColumnChooserDisplayed( e as BeforeColumnChooserDisplayedEventArgs ); break;
+				case CommonEventIds.BeforeBandHiddenChanged:		this.OnBeforeBandHiddenChanged( e as BeforeBandHiddenChangedEventArgs ); break;
+				case CommonEventIds.AfterBandHiddenChanged:			this.OnAfterBandHiddenChanged( e as AfterBandHiddenChangedEventArgs ); break;
+				case CommonEventIds.BeforeHeaderCheckStateChanged:	this.OnBeforeHeaderCheckBoxStateChanged( e as BeforeHeaderCheckStateChangedEventArgs ); break;
+				case CommonEventIds.AfterHeaderCheckStateChanged:	this.OnAfterHeaderCheckBoxStateChanged( e as AfterHeaderCheckStateChangedEventArgs ); break;
+				case CommonEventIds.AfterRowFilterDropDownPopulate:	this.OnAfterRowFilterDropDownPopulate( e as AfterRowFilterDropDownPopulateEventArgs ); break;
+				case CommonEventIds.BeforeAutoSizeColumn:			this.OnBeforeAutoSizeColumn( e as BeforeAutoSizeColumnEventArgs ); break;
+				case CommonEventIds.AfterAutoSizeColumn:			this.OnAfterAutoSizeColumn( e as AfterAutoSizeColumnEventArgs ); break;
+				default:
+					return false;
+			}
+
+			return true;
+		}
+
 		/// <summary>
 		/// Occurs before the sort of a band changes.
 		/// </summary>
