@@ -24,8 +24,6 @@ namespace Infragistics.Win.UltraWinGrid
 		private string displayMember = string.Empty;
 		private string valueMember = string.Empty;
 		private int dropDownWidth = -1;
-		private int maxDropDownItems = DefaultMaxDropDownItems;
-		private int minDropDownItems = DefaultMinDropDownItems;
 		private Size preferredDropDownSize = Size.Empty;
 		private ValueListItemMatchingMode itemMatchingMode = ValueListItemMatchingMode.Default;
 		private Rectangle dropDownExclusionRect = Rectangle.Empty;
@@ -48,7 +46,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private IValueListOwner owner;
 		private bool isDroppedDown;
-		private bool isActivatingRowByMouse;
 
 		internal const int DefaultMaxDropDownItems = 8;
 		internal const int DefaultMinDropDownItems = 1;
@@ -220,40 +217,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Returns or sets the largest number of rows the drop-down shows without scrolling.
-		/// </summary>
-		[ LocalizedDescription("LD_UltraDropDownBase_P_MaxDropDownItems") ]
-		[ DefaultValue(DefaultMaxDropDownItems) ]
-		public int MaxDropDownItems
-		{
-			get { return this.maxDropDownItems; }
-			set
-			{
-				if ( value < 1 )
-					throw new ArgumentOutOfRangeException( "value", value, SR.GetString( "LER_ValueTooLow", "MaxDropDownItems", 1 ) );
-
-				this.maxDropDownItems = value;
-			}
-		}
-
-		/// <summary>
-		/// Returns or sets the smallest number of rows the drop-down is sized for.
-		/// </summary>
-		[ LocalizedDescription("LD_UltraDropDownBase_P_MinDropDownItems") ]
-		[ DefaultValue(DefaultMinDropDownItems) ]
-		public int MinDropDownItems
-		{
-			get { return this.minDropDownItems; }
-			set
-			{
-				if ( value < 1 )
-					throw new ArgumentOutOfRangeException( "value", value, SR.GetString( "LER_ValueTooLow", "MinDropDownItems", 1 ) );
-
-				this.minDropDownItems = value;
-			}
-		}
-
-		/// <summary>
 		/// The size the drop-down was last given, or empty while it has not been shown.
 		/// </summary>
 		internal Size PreferredDropDownSize
@@ -298,11 +261,11 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// True while a row is being activated by a mouse click in the drop-down.
+		/// True while a row is being activated by a mouse click in the drop-down; the list keeps its scroll position then.
 		/// </summary>
 		internal bool IsActivatingRowByMouse
 		{
-			get { return this.isActivatingRowByMouse; }
+			get { return this.isDroppedDown && Control.MouseButtons != MouseButtons.None; }
 		}
 
 		#endregion Owner / IsDroppedDown
@@ -594,7 +557,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			int rowHeight = this.Font.Height + 4;
-			int rowCount = Math.Max( this.minDropDownItems, Math.Min( this.maxDropDownItems, this.Rows.Count ) );
+			int rowCount = Math.Max( DefaultMinDropDownItems, Math.Min( DefaultMaxDropDownItems, this.Rows.Count ) );
 
 			// One extra row for the column headers, plus the borders.
 			int height = ( rowCount + 1 ) * rowHeight + 4;
@@ -629,42 +592,11 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Scrolls the rows of the shown drop-down by a line per notch of the mouse wheel.
-		/// </summary>
-		internal void ProcessOnMouseWheel( MouseEventArgs e )
-		{
-			RowScrollRegion region = this.ActiveRowScrollRegion;
-
-			if ( null == region || 0 == e.Delta )
-				return;
-
-			region.Scroll( e.Delta < 0 ? RowScrollAction.LineDown : RowScrollAction.LineUp );
-		}
-
-		/// <summary>
 		/// Marks the sizes of the item images as changed, so they are measured again.
 		/// </summary>
 		internal void BumpItemImageSizeVersion( )
 		{
 			this.itemImageSizeVersion++;
-		}
-
-		/// <summary>
-		/// Changes the selected row from a row clicked with the mouse in the drop-down.
-		/// </summary>
-		internal void SelectRowByMouse( UltraGridRow row )
-		{
-			bool wasActivating = this.isActivatingRowByMouse;
-			this.isActivatingRowByMouse = true;
-
-			try
-			{
-				this.SelectedRow = row;
-			}
-			finally
-			{
-				this.isActivatingRowByMouse = wasActivating;
-			}
 		}
 
 		#endregion Drop-down
@@ -804,7 +736,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		void IValueList.ScrollPageUpPageDown( bool pageUp )
 		{
-			this.MoveSelectedIndex( pageUp ? -this.maxDropDownItems : this.maxDropDownItems );
+			this.MoveSelectedIndex( pageUp ? -DefaultMaxDropDownItems : DefaultMaxDropDownItems );
 		}
 
 		private void MoveSelectedIndex( int delta )

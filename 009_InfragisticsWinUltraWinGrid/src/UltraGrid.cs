@@ -40,7 +40,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private ISelectableItem initialSelectionItem;
 		private Selected initialSelection;
 		private DragEffect dragEffect;
-		private UltraDropDown swapDropDown;
+		private ValueList swapDropDown;
 		private string caption = string.Empty;
 
 		private PrintManager printManager;
@@ -144,12 +144,19 @@ namespace Infragistics.Win.UltraWinGrid
 		public HeaderBase ActiveHeader
 		{
 			get { return this.activeHeader; }
-		}
+			set
+			{
+				if ( value == this.activeHeader )
+					return;
 
-		internal void SetActiveHeader( HeaderBase header )
-		{
-			this.activeHeader = header;
-			this.Invalidate( );
+				this.activeHeader = value;
+
+				// A header and a cell are not active at the same time.
+				if ( null != value )
+					this.activeCell = null;
+
+				this.Invalidate( );
+			}
 		}
 
 		#endregion ActiveHeader
@@ -319,18 +326,14 @@ namespace Infragistics.Win.UltraWinGrid
 		#region SwapDropDown
 
 		/// <summary>
-		/// The drop-down that lists the columns a header can be swapped with, created on first use.
+		/// The list of the columns or groups a header can be swapped with, created on first use.
 		/// </summary>
-		internal UltraDropDown SwapDropDown
+		internal ValueList SwapDropDown
 		{
 			get
 			{
 				if ( null == this.swapDropDown )
-				{
-					this.swapDropDown = new UltraDropDown( );
-					this.swapDropDown.Visible = false;
-					this.Controls.Add( this.swapDropDown );
-				}
+					this.swapDropDown = new ValueList( );
 
 				return this.swapDropDown;
 			}
@@ -584,18 +587,6 @@ namespace Infragistics.Win.UltraWinGrid
 				this.printLayout.Dispose( );
 				this.printLayout = null;
 			}
-		}
-
-		/// <summary>
-		/// Prints the grid with the given document.
-		/// </summary>
-		public void Print( UltraGridPrintDocument document )
-		{
-			if ( null == document )
-				throw new ArgumentNullException( "document" );
-
-			document.Grid = this;
-			document.Print( );
 		}
 
 		#endregion Printing
@@ -1181,7 +1172,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return false;
 
 			Selected newSelection = this.CalcNewSelection( gridItem, clearExistingSelection, select );
-			return this.SelectNewSelection( gridItem.GetType( ), newSelection );
+			return !this.SelectNewSelection( gridItem.GetType( ), newSelection );
 		}
 
 		/// <summary>
@@ -1197,7 +1188,7 @@ namespace Infragistics.Win.UltraWinGrid
 			Selected newSelection = this.CopySelection( clearExistingSelection ? null : gridItem );
 			gridItem.CalcSelectionRange( newSelection, clearExistingSelection, select, this.initialSelection );
 
-			return this.SelectNewSelection( gridItem.GetType( ), newSelection );
+			return !this.SelectNewSelection( gridItem.GetType( ), newSelection );
 		}
 
 		/// <summary>
@@ -1240,21 +1231,22 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>
 		/// Makes the new selection the grid's selection after BeforeSelectChange, updating the selected state of
-		/// the items, and fires AfterSelectChange. Returns false when cancelled.
+		/// the items, and fires AfterSelectChange. Returns true when BeforeSelectChange cancelled it.
 		/// </summary>
 		internal bool SelectNewSelection( Type type, Selected newSelection )
 		{
 			Selected current = this.Selected;
 
-			if ( current.IsSelectionSameForItemType( type, newSelection )
-				&& ( type == typeof( UltraGridRow ) || !current.HasRows ) )
-				return true;
+			if ( current.IsSelectionSameForItemType( typeof( UltraGridRow ), newSelection )
+				&& current.IsSelectionSameForItemType( typeof( UltraGridCell ), newSelection )
+				&& current.IsSelectionSameForItemType( typeof( HeaderBase ), newSelection ) )
+				return false;
 
 			BeforeSelectChangeEventArgs e = new BeforeSelectChangeEventArgs( type, newSelection );
 			this.FireEvent( GridEventIds.BeforeSelectChange, e );
 
 			if ( e.Cancel )
-				return false;
+				return true;
 
 			// Items that drop out of the selection lose their selected state, new ones gain it.
 			List<GridItemBase> oldItems = CollectItems( current );
@@ -1279,7 +1271,21 @@ namespace Infragistics.Win.UltraWinGrid
 			this.Invalidate( );
 			this.FireEvent( GridEventIds.AfterSelectChange, new AfterSelectChangeEventArgs( type ) );
 
-			return true;
+			return false;
+		}
+
+		/// <summary>
+		/// Makes the cells the selected cells; returns true when BeforeSelectChange cancelled it.
+		/// </summary>
+		internal bool SelectNewSelection( IList<UltraGridCell> cells )
+		{
+			Selected newSelection = new Selected( );
+			newSelection.Initialize( this );
+
+			foreach ( UltraGridCell cell in cells )
+				newSelection.Cells.InternalAdd( cell );
+
+			return this.SelectNewSelection( typeof( UltraGridCell ), newSelection );
 		}
 
 		private static List<GridItemBase> CollectItems( Selected selection )
@@ -1325,7 +1331,7 @@ namespace Infragistics.Win.UltraWinGrid
 				newSelection.Columns.InternalSetList( this.selected.Columns );
 
 			// True means the clearing was cancelled.
-			return !this.SelectNewSelection( type, newSelection );
+			return this.SelectNewSelection( type, newSelection );
 		}
 
 		/// <summary>
@@ -1401,14 +1407,6 @@ namespace Infragistics.Win.UltraWinGrid
 				this.FireEvent( GridEventIds.AfterRowsDeleted, EventArgs.Empty );
 
 			return deleted;
-		}
-
-		/// <summary>
-		/// Deletes the selected rows, asking the user first.
-		/// </summary>
-		public bool DeleteSelectedRows( )
-		{
-			return this.DeleteSelectedRows( true );
 		}
 
 		/// <summary>
