@@ -533,7 +533,7 @@ namespace Infragistics.Win.UltraWinGrid
 			Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
 			Infragistics.Win.Appearance appearance2 = new Infragistics.Win.Appearance();
 			Infragistics.Win.Appearance appearance3 = new Infragistics.Win.Appearance();
-			this.ultraActivityIndicator1 = new UltraActivityIndicator();
+			this.ultraActivityIndicator1 = new Infragistics.Win.UltraActivityIndicator.UltraActivityIndicator();
 			this.btnCancel = new UltraButton();
 			this.lblStatus = new UltraLabel();
 			this.upProgress = new UltraPanel();

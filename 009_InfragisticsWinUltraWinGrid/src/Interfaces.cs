@@ -129,7 +129,8 @@ namespace Infragistics.Win.UltraWinGrid
 	public enum ErrorType
 	{
 		Printing,
-		MultiCellOperation
+		MultiCellOperation,
+		Data
 	}
 }
 

@@ -936,7 +936,8 @@ namespace Infragistics.Win.UltraWinGrid
 					return false;
 			}
 
-			if ( update && oldRow.DataChanged && !oldRow.Update( ) )
+			// Leaving a changed row writes it, except when changes are written only on request.
+			if ( update && UpdateMode.OnUpdate != this.updateMode && oldRow.DataChanged && !oldRow.Update( ) )
 				return false;
 
 			this.activeCell = null;
@@ -975,9 +976,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 			Delegate handler = this.EventsOptimized[ EventKey( id ) ];
 
-			if ( GridEventIds.InitializeLayout == id )
-				base.FireInitializeLayout( (InitializeLayoutEventArgs)e );
-
 			if ( null == handler )
 				return;
 
@@ -1002,6 +1000,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		protected internal override void FireInitializeLayout( InitializeLayoutEventArgs e )
 		{
+			base.FireInitializeLayout( e );
 			this.FireEvent( GridEventIds.InitializeLayout, e );
 		}
 
@@ -1426,6 +1425,35 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion Selection
+
+		#region Data errors
+
+		/// <summary>
+		/// Reports a failed read or write of the data source through the Error event, or a message box when no
+		/// handler cancels it.
+		/// </summary>
+		internal void InternalHandleDataError( DataErrorInfo dataErrorInfo )
+		{
+			this.InternalHandleDataError( dataErrorInfo, false );
+		}
+
+		/// <summary>
+		/// Reports a failed read or write of the data source; defaultCancelValue is the Cancel the handlers start
+		/// from. Returns true when the message box is suppressed.
+		/// </summary>
+		internal bool InternalHandleDataError( DataErrorInfo dataErrorInfo, bool defaultCancelValue )
+		{
+			ErrorEventArgs e = new ErrorEventArgs( ErrorType.Data, dataErrorInfo.ErrorText );
+			e.Cancel = defaultCancelValue;
+			this.FireEvent( GridEventIds.Error, e );
+
+			if ( !e.Cancel )
+				MessageBox.Show( this, dataErrorInfo.ErrorText, SR.GetString( "DataErrorMessageTitle" ), MessageBoxButtons.OK, MessageBoxIcon.Error );
+
+			return e.Cancel;
+		}
+
+		#endregion Data errors
 
 		#region Multi-cell operation errors
 
