@@ -130,12 +130,13 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Returns the height of the region in pixels.
+		/// Returns or sets the height of the region in pixels.
 		/// </summary>
 		[ Browsable( false ), DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
 		public int Height
 		{
 			get { return this.Extent; }
+			set { this.Extent = value; }
 		}
 
 		internal int ZoomedOrigin
