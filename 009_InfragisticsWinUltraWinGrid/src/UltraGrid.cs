@@ -368,27 +368,64 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal Icon ActiveRowIcon
 		{
-			get { return GetIcon( ref this.activeRowIcon, "ActiveRow.ico" ); }
+			get { return GetGlyphIcon( ref this.activeRowIcon, RowGlyph.Active ); }
 		}
 
 		internal Icon ActiveRowAddedIcon
 		{
-			get { return GetIcon( ref this.activeRowAddedIcon, "ActiveRowAdded.ico" ); }
+			get { return GetGlyphIcon( ref this.activeRowAddedIcon, RowGlyph.Added ); }
 		}
 
 		internal Icon ActiveRowModifiedIcon
 		{
-			get { return GetIcon( ref this.activeRowModifiedIcon, "ActiveRowModified.ico" ); }
+			get { return GetGlyphIcon( ref this.activeRowModifiedIcon, RowGlyph.Modified ); }
 		}
 
 		internal Icon RowAddedIcon
 		{
-			get { return GetIcon( ref this.rowAddedIcon, "RowAdded.ico" ); }
+			get { return GetGlyphIcon( ref this.rowAddedIcon, RowGlyph.Added ); }
 		}
 
 		internal Icon RowModifiedIcon
 		{
-			get { return GetIcon( ref this.rowModifiedIcon, "RowModified.ico" ); }
+			get { return GetGlyphIcon( ref this.rowModifiedIcon, RowGlyph.Modified ); }
+		}
+
+		private enum RowGlyph { Active, Added, Modified }
+
+		// The row selector glyphs are drawn in black, so GetCachedBitmapFromIcon can recolor them: a triangle
+		// for the active row, an asterisk for an added row and a pencil stroke for a modified row.
+		private static Icon GetGlyphIcon( ref Icon icon, RowGlyph glyph )
+		{
+			if ( null != icon )
+				return icon;
+
+			using ( Bitmap bitmap = new Bitmap( 12, 12 ) )
+			{
+				using ( Graphics g = Graphics.FromImage( bitmap ) )
+				{
+					switch ( glyph )
+					{
+						case RowGlyph.Active:
+							g.FillPolygon( Brushes.Black, new Point[] { new Point( 3, 1 ), new Point( 8, 6 ), new Point( 3, 11 ) } );
+							break;
+						case RowGlyph.Added:
+							g.DrawLine( Pens.Black, 6, 2, 6, 10 );
+							g.DrawLine( Pens.Black, 2, 4, 10, 8 );
+							g.DrawLine( Pens.Black, 2, 8, 10, 4 );
+							break;
+						case RowGlyph.Modified:
+							g.DrawLine( Pens.Black, 3, 10, 10, 3 );
+							g.DrawLine( Pens.Black, 2, 10, 9, 3 );
+							g.DrawLine( Pens.Black, 2, 11, 3, 10 );
+							break;
+					}
+				}
+
+				icon = Icon.FromHandle( bitmap.GetHicon( ) );
+			}
+
+			return icon;
 		}
 
 		internal Image DefaultDropIndicatorDownArrowImage
@@ -422,20 +459,6 @@ namespace Infragistics.Win.UltraWinGrid
 		internal Cursor SpanResizeCursorVert
 		{
 			get { return Cursors.SizeNS; }
-		}
-
-		// The row selector icons ship with the assembly as embedded resources; a missing one draws nothing.
-		private static Icon GetIcon( ref Icon icon, string name )
-		{
-			if ( null == icon )
-			{
-				System.IO.Stream stream = typeof( UltraGrid ).Assembly.GetManifestResourceStream( typeof( UltraGrid ), name );
-
-				if ( null != stream )
-					icon = new Icon( stream );
-			}
-
-			return icon;
 		}
 
 		private static Image CreateDownArrowImage( Color color )
@@ -953,7 +976,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private static object[] CreateEventKeys( )
 		{
-			object[] keys = new object[ Enum.GetValues( typeof( GridEventIds ) ).Length ];
+			object[] keys = new object[ GridEventManager.EventCount ];
 
 			for ( int i = 0; i < keys.Length; i++ )
 				keys[i] = new object( );
@@ -1789,8 +1812,22 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Initializes a new <see cref="GridEventManager"/> for the grid.
 		/// </summary>
-		public GridEventManager( UltraGrid grid ) : base( Enum.GetValues( typeof( GridEventIds ) ).Length )
+		public GridEventManager( UltraGrid grid ) : base( EventCount )
 		{
+		}
+
+		// One more than the largest event id, so every id indexes the event tables.
+		internal static int EventCount
+		{
+			get
+			{
+				int max = 0;
+
+				foreach ( GridEventIds id in Enum.GetValues( typeof( GridEventIds ) ) )
+					max = Math.Max( max, (int)id );
+
+				return max + 1;
+			}
 		}
 
 		/// <summary>
