@@ -160,4 +160,13 @@ namespace Infragistics.Win.UltraWinGrid.Design
 		EmbeddableEditorOwnerBase GetEditorOwner( HeaderBase header );
 		int GetSummaryHeight( ILayoutItem summaryLayoutItem, int level );
 	}
+
+	/// <summary>
+	/// What the grid asks of its designer at design time: after a layout is deserialized, the designer's cached
+	/// columns are pointed at the grid's actual columns.
+	/// </summary>
+	public interface IUltraGridDesigner
+	{
+		void FixUpCachhedSubObjects( System.Collections.Generic.Dictionary<UltraGridColumn, UltraGridColumn> deserializedColumnsToActualColumnsMap );
+	}
 }
