@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// Base of the grid controls that serve as a drop-down list (<see cref="UltraCombo"/> and <see cref="UltraDropDown"/>):
 	/// the list of rows looked up by value member and display member, the selected row and the showing of the drop-down.
 	/// </summary>
-	public abstract class UltraDropDownBase : UltraGridBase, IValueList
+	public abstract class UltraDropDownBase : UltraGridBase, IValueList, ISelectionManager
 	{
 		#region Member Variables
 
@@ -785,5 +785,153 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion IValueList
+
+		#region ISelectionManager
+
+		// The rows of the list are picked one at a time: activating or selecting a row makes it the selected row.
+
+		bool ISelectionManager.ActivateItem( ISelectableItem item )
+		{
+			UltraGridRow row = item as UltraGridRow;
+
+			if ( null == row )
+				return true;
+
+			this.ActiveRow = row;
+
+			// True tells the strategy that the row could not be activated.
+			return this.ActiveRow != row;
+		}
+
+		bool ISelectionManager.SelectItem( ISelectableItem item, bool forceToggle )
+		{
+			UltraGridRow row = item as UltraGridRow;
+
+			if ( null == row )
+				return false;
+
+			this.SelectedRow = row;
+			return this.SelectedRow == row;
+		}
+
+		bool ISelectionManager.SelectRange( ISelectableItem item, bool forceToggle )
+		{
+			return ((ISelectionManager)this).SelectItem( item, forceToggle );
+		}
+
+		bool ISelectionManager.UnselectItem( ISelectableItem item, bool forceToggle )
+		{
+			return false;
+		}
+
+		bool ISelectionManager.UnselectRange( ISelectableItem item, bool forceToggle )
+		{
+			return false;
+		}
+
+		ISelectionStrategy ISelectionManager.GetSelectionStrategy( ISelectableItem item )
+		{
+			UltraGridRow row = item as UltraGridRow;
+			ISelectionStrategyProvider provider = null != row ? row.Band : null;
+
+			return null != provider ? provider.SelectionStrategyRow : null;
+		}
+
+		Control ISelectionManager.GetControl( )
+		{
+			return this.ControlForGridDisplay;
+		}
+
+		bool ISelectionManager.IsItemSelectableWithCurrentSelection( ISelectableItem item )
+		{
+			return item is UltraGridRow;
+		}
+
+		bool ISelectionManager.IsMaxSelectedItemsExceeded( ISelectableItem item )
+		{
+			return false;
+		}
+
+		ISelectableItem ISelectionManager.GetPivotItem( ISelectableItem item )
+		{
+			return this.SelectedRow;
+		}
+
+		void ISelectionManager.SetPivotItem( ISelectableItem item, bool isRangeSelect )
+		{
+		}
+
+		ISelectableItem ISelectionManager.ItemNearestPoint( Point point, ISelectableItem item )
+		{
+			UIElement root = null != this.DisplayLayout ? this.DisplayLayout.UIElement : null;
+			UIElement element = null != root ? root.ElementFromPoint( point ) : null;
+			UltraGridRow row = null != element ? element.GetContext( typeof( UltraGridRow ) ) as UltraGridRow : null;
+
+			return null != row ? row : item;
+		}
+
+		void ISelectionManager.OnMouseUp( ref MouseMessageInfo msgInfo )
+		{
+			// A click in the shown list picks the row and, unless the list says otherwise, closes it.
+			bool closeDropDown;
+			this.ProcessMouseUp( msgInfo, out closeDropDown );
+
+			if ( closeDropDown && this.isDroppedDown )
+			{
+				if ( null != this.owner )
+					this.owner.OnSelectionChangeCommitted( );
+
+				((IValueList)this).CloseUp( );
+			}
+		}
+
+		bool ISelectionManager.OnDragStart( ISelectableItem item, Point mousePosition )
+		{
+			return false;
+		}
+
+		void ISelectionManager.OnDragMove( ref MouseMessageInfo msgInfo )
+		{
+		}
+
+		void ISelectionManager.OnDragEnd( bool cancelled )
+		{
+		}
+
+		void ISelectionManager.DoDragScrollHorizontal( int timerInterval )
+		{
+		}
+
+		void ISelectionManager.DoDragScrollVertical( int timerInterval )
+		{
+		}
+
+		bool ISelectionManager.DoesDragNeedScrollHorizontal( Point mouseLocation, ref int timerInterval )
+		{
+			return false;
+		}
+
+		bool ISelectionManager.DoesDragNeedScrollVertical( Point mouseLocation, ref int timerInterval )
+		{
+			return false;
+		}
+
+		void ISelectionManager.EnterSnakingMode( ISelectableItem item )
+		{
+		}
+
+		void ISelectionManager.SetInitialSelection( ISelectableItem item )
+		{
+		}
+
+		void ISelectionManager.ClearInitialSelection( )
+		{
+		}
+
+		void ISelectionManager.TranslateItem( ref ISelectableItem item )
+		{
+		}
+
+		#endregion ISelectionManager
 	}
 }

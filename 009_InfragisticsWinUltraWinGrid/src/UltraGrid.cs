@@ -1656,8 +1656,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 		bool ISelectionManager.ActivateItem( ISelectableItem item )
 		{
+			// True tells the strategy that the item could not be activated.
 			GridItemBase gridItem = item as GridItemBase;
-			return null != gridItem && gridItem.SetFocusAndActivate( true );
+			return null == gridItem || gridItem.SetFocusAndActivate( true );
 		}
 
 		void ISelectionManager.ClearInitialSelection( )
