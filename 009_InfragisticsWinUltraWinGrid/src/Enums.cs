@@ -398,7 +398,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public enum DropDownEventIds
 	{
-		InitializeLayout = 0
+		InitializeLayout = 0,
+		InitializeRow = 1,
+		RowSelected = 2,
+		BeforeDropDown = 3,
+		AfterDropDown = 4,
+		AfterCloseUp = 5
 	}
 
 	public enum EmptyRowStyle
@@ -657,7 +662,19 @@ namespace Infragistics.Win.UltraWinGrid
 		RotateGesture = 46,
 		TwoFingerTapGesture = 47,
 		PressAndTapGesture = 48,
-		PressAndHoldGesture = 49
+		PressAndHoldGesture = 49,
+		InitializeRow = 50,
+		InitializeGroupByRow = 51,
+		BeforeEnterEditMode = 52,
+		AfterEnterEditMode = 53,
+		BeforeExitEditMode = 54,
+		AfterExitEditMode = 55,
+		CellChange = 56,
+		CellListSelect = 57,
+		BeforeRowUpdate = 58,
+		AfterRowUpdate = 59,
+		BeforeRowsDeleted = 60,
+		AfterRowsDeleted = 61
 	}
 
 	public enum GridRowType
