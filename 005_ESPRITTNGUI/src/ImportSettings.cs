@@ -170,7 +170,7 @@ namespace ESPRIT_TNG.UI
             var taskList = new List<Task>();
             // A missing side is treated as an empty category array, so an owner present on only
             // one side still yields pairs that have one null end.
-            var categoryNames = (ownerPair.Old ?? new Category[0]).Select(c => c.Name).Union((ownerPair.New ?? new Category[0]).Select(c => c.Name));
+            var categoryNames = ((IEnumerable<Category>)ownerPair.Old ?? new Category[0]).Select(c => c.Name).Union(((IEnumerable<Category>)ownerPair.New ?? new Category[0]).Select(c => c.Name));
 
             foreach (string categoryName in categoryNames)
             {
@@ -196,8 +196,8 @@ namespace ESPRIT_TNG.UI
         {
             return Task.Run(() =>
             {
-                var oldNames = (categoryPair.Old ?? new CustomSetting[0]).Select(c => c.Key);
-                var newNames = (categoryPair.New ?? new CustomSetting[0]).Select(c => c.Key);
+                var oldNames = ((IEnumerable<CustomSetting>)categoryPair.Old ?? new CustomSetting[0]).Select(c => c.Key);
+                var newNames = ((IEnumerable<CustomSetting>)categoryPair.New ?? new CustomSetting[0]).Select(c => c.Key);
 
                 foreach (string customSettingKey in oldNames.Union(newNames))
                 {
