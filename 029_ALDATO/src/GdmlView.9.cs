@@ -20,6 +20,7 @@ using ALDATO.Properties;
 using ALDATO.MDI;
 using MatingLib;
 using ALDATO.PluginDefs;
+using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO
 {

@@ -12,6 +12,7 @@ namespace ALDATO {
     using ALDATO.Properties;
     using ALDATO.Design;
     using gdml.Gfx;
+    using Resources = ALDATO.Properties.Resources;
 
     public class SettingsDialog : Form {
         Properties.Settings S = new Properties.Settings();

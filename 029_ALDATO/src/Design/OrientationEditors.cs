@@ -27,6 +27,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
+using Resources = ALDATO.Properties.Resources;
 
 
 namespace ALDATO.Design {

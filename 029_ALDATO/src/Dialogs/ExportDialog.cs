@@ -26,6 +26,7 @@ using Microsoft.WindowsAPICodePack.Shell;
 
 using ALDATO.Properties;
 using ALDATO.TreeNodes;
+using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.Dialogs {
   public class ExportDialog : Form {

@@ -10,6 +10,7 @@ using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinTabControl;
 using ALDATO.Dialogs.Helpers;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 using Timer = System.Windows.Forms.Timer;
 
 namespace ALDATO.Dialogs

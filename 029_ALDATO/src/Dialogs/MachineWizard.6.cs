@@ -18,6 +18,7 @@ using Gdml = gdml.Nodes.V02_00.GDML;
 using Color = System.Drawing.Color;
 using EspritTNGCustomDataIO;
 using EspritTNGCustomDataIO.Classes;
+using Resources = ALDATO.Properties.Resources;
 using Station = EspritTNGCustomDataIO.Classes.Station;
 using NCOutput = EspritTNGCustomDataIO.Classes.NCOutput;
 using GdmlSaver = gdml.IO.GdmlSaver;

@@ -20,6 +20,7 @@ using ALDATO.Design;
 using ALDATO.Properties;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using ALDATO.Dialogs.Helpers;
+using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.Dialogs
 {

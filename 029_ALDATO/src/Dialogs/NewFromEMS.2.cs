@@ -10,6 +10,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTree;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 namespace ALDATO.Dialogs
 {
     public partial class NewFromEMS : Form

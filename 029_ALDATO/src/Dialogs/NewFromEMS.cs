@@ -27,6 +27,7 @@ namespace ALDATO.Dialogs
 	using ALDATO.PluginDefs;
 	using ALDATO.Properties;
 	using Infragistics.Win.UltraWinExplorerBar;
+	using Resources = ALDATO.Properties.Resources;
 	using ValueListItem = Infragistics.Win.ValueListItem;
 	using Infragistics.Win.UltraWinForm;
 

@@ -1097,7 +1097,7 @@ namespace ALDATO.Document_Panels
         /// Typed text that matches no entry renames the current configuration, without a beep and
         /// without holding focus.
         /// </summary>
-        private void cbConfigs_ItemNotInList(object sender, ValidationErrorEventArgs e)
+        private void cbConfigs_ItemNotInList(object sender, Infragistics.Win.UltraWinEditors.ValidationErrorEventArgs e)
         {
             e.Beep = false;
             e.RetainFocus = false;

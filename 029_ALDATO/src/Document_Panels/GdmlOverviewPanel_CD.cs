@@ -22,6 +22,7 @@ using Infragistics.Win.UltraWinGrid;
 
 using Aga.Controls.Tree;
 using Aga.Controls.Tree.NodeControls;
+using NodePosition = Aga.Controls.Tree.NodePosition;
 
 using ALDATO.Visitors;
 using ALDATO.Dialogs;

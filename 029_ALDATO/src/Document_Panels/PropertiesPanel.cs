@@ -19,6 +19,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
+using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.Document_Panels
 {

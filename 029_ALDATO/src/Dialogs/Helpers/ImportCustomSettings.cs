@@ -14,6 +14,7 @@ using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTree;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 using Owner = EspritTNGCustomDataIO.Classes.Owner;
 
 namespace ALDATO.Dialogs.Helpers

@@ -20,6 +20,7 @@ using System.Text;
 using gdml;
 using Infragistics.Win.Misc;
 using ALDATO.Design;
+using Resources = ALDATO.Properties.Resources;
 
 
 namespace ALDATO.Document_Panels.AxisViews
@@ -40,7 +41,7 @@ namespace ALDATO.Document_Panels.AxisViews
         private UltraLabel lbAxisName;
         private PictureBox pbReset;
         private PictureBox pbApply;
-        private ToolTip tt;
+        private System.Windows.Forms.ToolTip tt;
         private UltraCheckEditor cbAxisName;
 
         #region Constructors, destructors, initializations.
