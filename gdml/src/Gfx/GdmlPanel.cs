@@ -39,7 +39,7 @@ namespace gdml.Gfx
         private RenderTree renderTree;
         private bool ownRenderTree = true;
         private BoundingBox boundingBox = BoundingBox.Empty, minBoundingBox = BoundingBox.Empty;
-        private readonly Dictionary<MouseButtons, NavActions> navigation = new Dictionary<MouseButtons, NavActions>();
+        private readonly Dictionary<Keys, NavActions> navigation = new Dictionary<Keys, NavActions>();
         private NavActions dragAction;
         private Point dragStart;
 
@@ -375,21 +375,27 @@ namespace gdml.Gfx
         #region navigation
 
         /// <summary>
-        /// Sets which mouse button does what: each child element of <paramref name="schema"/> names
-        /// an action (Rotate, Pan, Zoom) and has the button in its attribute "button" (Left, Middle,
-        /// Right). Without a schema: left rotates, middle pans, right zooms. The wheel always zooms.
+        /// Sets which mouse gesture does what: each child element of <paramref name="schema"/> names
+        /// an action (Rotate, Pan, Zoom) in its attribute "Action" and the gesture in "Gesture".
+        /// Without one: left rotates, middle pans, right zooms. The wheel always zooms.
         /// </summary>
         public void SetNavigationSchema(XmlElement schema)
         {
             navigation.Clear();
-            navigation[MouseButtons.Left] = NavActions.Rotate;
-            navigation[MouseButtons.Middle] = NavActions.Pan;
-            navigation[MouseButtons.Right] = NavActions.Zoom;
+            navigation[Keys.LButton] = NavActions.Rotate;
+            navigation[Keys.MButton] = NavActions.Pan;
+            navigation[Keys.RButton] = NavActions.Zoom;
             if (schema == null) return;
+            // The gesture is Keys names such as "Control LButton", as the settings dialog writes it.
             foreach (XmlNode n in schema.ChildNodes)
-                if (n is XmlElement e && Enum.TryParse(e.LocalName, true, out NavActions action)
-                    && Enum.TryParse(e.GetAttribute("button"), true, out MouseButtons button))
-                    navigation[button] = action;
+            {
+                if (!(n is XmlElement e) || !Enum.TryParse(e.GetAttribute("Action"), out NavActions action)) continue;
+                var gesture = Keys.None;
+                foreach (var k in e.GetAttribute("Gesture").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                    if (Enum.TryParse(k, out Keys key)) gesture |= key;
+                if ((gesture & (Keys.LButton | Keys.MButton | Keys.RButton)) != 0)
+                    navigation[gesture] = action;
+            }
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -398,7 +404,9 @@ namespace gdml.Gfx
             base.OnMouseDown(e);
             if (!MouseEnabled) return;
             dragStart = e.Location;
-            dragAction = navigation.TryGetValue(e.Button, out var a) ? a : NavActions.None;
+            var gesture = (ModifierKeys & (Keys.Control | Keys.Shift))
+                | (e.Button == MouseButtons.Left ? Keys.LButton : e.Button == MouseButtons.Middle ? Keys.MButton : e.Button == MouseButtons.Right ? Keys.RButton : Keys.None);
+            dragAction = navigation.TryGetValue(gesture, out var a) ? a : NavActions.None;
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
