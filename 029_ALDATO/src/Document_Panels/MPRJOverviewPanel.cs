@@ -139,7 +139,7 @@ namespace ALDATO.Document_Panels
                     {
                         // every setup data element is embedded into it's own group
 
-                        var elementName = string.Format(CultureInfo.InvariantCulture, "{0}_{1}", NamingConventions.SetupDataName, ++groupIndex);
+                        var elementName = string.Format(CultureInfo.InvariantCulture, "PG_{0}_{1}", NamingConventions.SetupDataName, ++groupIndex);
                         var settingsName = settingsElt.GetAttribute(NamingConventions.Name);
 
                         if (!explorerBar.Groups.TryGetValue(elementName, out group))
@@ -389,9 +389,9 @@ namespace ALDATO.Document_Panels
                     baseName = eltExtComponent.Name;
 
             var cmdKey = String.Format(CultureInfo.InvariantCulture, "CMD_{0}", baseName);
-            // Numbered items get a key such as "CMD_MachineSetup.2". Index 0 gives the bare
-            // "CMD_MachineSetup", which is why machine and controller use index 0.
-            var key = index > 0 ? (cmdKey + ".") + index.ToString() : cmdKey;
+            // Numbered items get a key such as "PI_MachineSetup_2", the form MprjView and the
+            // context menu dispatch on. Index 0 gives the bare base name, as "PI_Machine".
+            var key = index > 0 ? String.Format(CultureInfo.InvariantCulture, "PI_{0}_{1}", baseName, index) : baseName;
 
             UltraExplorerBarItem item;
             if (!ebg.Items.TryGetValue(key, out item))
@@ -448,7 +448,7 @@ namespace ALDATO.Document_Panels
             }
 
             // The return value is the index for the next sibling. An index of 0 means a single,
-            // unnumbered item and stays 0. Numbered items count up, so 1 gives key "CMD_x.1" and
+            // unnumbered item and stays 0. Numbered items count up, so 1 gives key "PI_x_1" and
             // returns 2.
             return (index > 0) ? ++index : 0;
         }
@@ -635,7 +635,7 @@ namespace ALDATO.Document_Panels
                         var t2 = p2.Tools.AddTool(NamingConventions.CommandPrefix + NamingConventions.AddExternalComponent);
                         var t3 = p2.Tools.AddTool(NamingConventions.CommandPrefix + NamingConventions.AddController);
                     }
-                    else if (ebg.Key.StartsWith(NamingConventions.SetupDataName))
+                    else if (ebg.Key.StartsWith("PG_" + NamingConventions.SetupDataName))
                     {
                         var t4 = p2.Tools.AddTool(NamingConventions.CommandPrefix + NamingConventions.RenameSetupData);
                         p2.Tools.AddTool(NamingConventions.CommandPrefix + NamingConventions.AddMachineSetup).InstanceProps.IsFirstInGroup = true;
@@ -686,19 +686,19 @@ namespace ALDATO.Document_Panels
                         !plugin_available && !external_component_available;
                     var t2 = p2.Tools.AddTool(NamingConventions.CommandPrefix + NamingConventions.RemoveController).SharedProps.Enabled = !external_component_available;
                 }
-                else if (ebi.Key.StartsWith(NamingConventions.MachineSetupName))
+                else if (ebi.Key.StartsWith("PI_" + NamingConventions.MachineSetupName))
                 {
                     var t1 = p2.Tools.AddTool(NamingConventions.CommandPrefix + NamingConventions.OpenThisFile).SharedProps.Enabled =
                         !plugin_available && !external_component_available;
                     var t2 = p2.Tools.AddTool(NamingConventions.CommandPrefix + NamingConventions.RemoveMachineSetup);
                 }
-                else if (ebi.Key.StartsWith(NamingConventions.ControllerSetupName))
+                else if (ebi.Key.StartsWith("PI_" + NamingConventions.ControllerSetupName))
                 {
                     var t1 = p2.Tools.AddTool(NamingConventions.CommandPrefix + NamingConventions.OpenThisFile).SharedProps.Enabled =
                         !plugin_available && !external_component_available;
                     var t2 = p2.Tools.AddTool(NamingConventions.CommandPrefix + NamingConventions.RemoveControllerSetup);
                 }
-                else if (ebi.Key.StartsWith(NamingConventions.ExternalComponent))
+                else if (ebi.Key.StartsWith("PI_" + NamingConventions.ExternalComponent))
                 {
                     var t1 = p2.Tools.AddTool(NamingConventions.CommandPrefix + NamingConventions.OpenThisFile).SharedProps.Enabled =
                         !plugin_available && !external_component_available;
