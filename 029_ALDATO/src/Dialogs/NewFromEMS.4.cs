@@ -216,18 +216,21 @@ namespace ALDATO.Dialogs
                     {
                         { typeof(EmsReader.ERtcpCoordinateMode), new System.Collections.Generic.Dictionary<EmsReader.ERtcpCoordinateMode, EspritTNGCustomDataIO.Enums.EspRTCPCoordinateMode>()
                             {
+                                {EmsReader.ERtcpCoordinateMode.Fixed, EspritTNGCustomDataIO.Enums.EspRTCPCoordinateMode.Fixed },
                                 {EmsReader.ERtcpCoordinateMode.RTCPOnTOP, EspritTNGCustomDataIO.Enums.EspRTCPCoordinateMode.RotateWithPart },
                                 {EmsReader.ERtcpCoordinateMode.RTCPReference, EspritTNGCustomDataIO.Enums.EspRTCPCoordinateMode.Fixed },
                             }
                         },
                         { typeof(EmsReader.ENcOutputCoordinateMode), new System.Collections.Generic.Dictionary<EmsReader.ENcOutputCoordinateMode, EspritTNGCustomDataIO.Enums.EspCoordinateMode>()
                             {
+                                {EmsReader.ENcOutputCoordinateMode.Absolute, EspritTNGCustomDataIO.Enums.EspCoordinateMode.Absolute },
                                 {EmsReader.ENcOutputCoordinateMode.ModeTop, EspritTNGCustomDataIO.Enums.EspCoordinateMode.Top },
                                 {EmsReader.ENcOutputCoordinateMode.ModeRef, EspritTNGCustomDataIO.Enums.EspCoordinateMode.Reference },
                             }
                         },
                         { typeof(EmsReader.ENcOffsetSimulation), new System.Collections.Generic.Dictionary<EmsReader.ENcOffsetSimulation, EspritTNGCustomDataIO.Enums.EspNCOffsetSimulationType>()
                             {
+                                {EmsReader.ENcOffsetSimulation.AlongLead, EspritTNGCustomDataIO.Enums.EspNCOffsetSimulationType.AlongLeadInOut },
                                 {EmsReader.ENcOffsetSimulation.Custom, EspritTNGCustomDataIO.Enums.EspNCOffsetSimulationType.Follow },
                                 {EmsReader.ENcOffsetSimulation.NC, EspritTNGCustomDataIO.Enums.EspNCOffsetSimulationType.NCControlled },
                                 {EmsReader.ENcOffsetSimulation.PP, EspritTNGCustomDataIO.Enums.EspNCOffsetSimulationType.PPControlled },
@@ -235,7 +238,8 @@ namespace ALDATO.Dialogs
                         },
                         { typeof(EmsReader.EAxialFeedrateMode), new System.Collections.Generic.Dictionary<EmsReader.EAxialFeedrateMode, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode>()
                             {
-                                { EmsReader.EAxialFeedrateMode.PerMinute, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.MillimetersPerMinute },
+                                { EmsReader.EAxialFeedrateMode.AxialOnlyMovement, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.AxialOnlyMovement },
+                        { EmsReader.EAxialFeedrateMode.PerMinute, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.MillimetersPerMinute },
                                 { EmsReader.EAxialFeedrateMode.PerRevolution, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.MillimetersPerRevolution },
                                 { EmsReader.EAxialFeedrateMode.PerTooth, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.MillimetersPerTooth },
                             }
@@ -254,6 +258,7 @@ namespace ALDATO.Dialogs
                 {
                     return new System.Collections.Generic.Dictionary<EmsReader.EAxialFeedrateMode, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode>()
                     {
+                        { EmsReader.EAxialFeedrateMode.AxialOnlyMovement, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.AxialOnlyMovement },
                         { EmsReader.EAxialFeedrateMode.PerMinute, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.MillimetersPerMinute },
                         { EmsReader.EAxialFeedrateMode.PerRevolution, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.MillimetersPerRevolution },
                         { EmsReader.EAxialFeedrateMode.PerTooth, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.MillimetersPerTooth },
