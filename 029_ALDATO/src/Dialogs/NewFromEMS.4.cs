@@ -239,7 +239,7 @@ namespace ALDATO.Dialogs
                         { typeof(EmsReader.EAxialFeedrateMode), new System.Collections.Generic.Dictionary<EmsReader.EAxialFeedrateMode, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode>()
                             {
                                 { EmsReader.EAxialFeedrateMode.AxialOnlyMovement, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.AxialOnlyMovement },
-                        { EmsReader.EAxialFeedrateMode.PerMinute, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.MillimetersPerMinute },
+                                { EmsReader.EAxialFeedrateMode.PerMinute, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.MillimetersPerMinute },
                                 { EmsReader.EAxialFeedrateMode.PerRevolution, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.MillimetersPerRevolution },
                                 { EmsReader.EAxialFeedrateMode.PerTooth, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode.MillimetersPerTooth },
                             }
