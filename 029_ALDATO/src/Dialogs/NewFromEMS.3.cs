@@ -15,7 +15,6 @@ using static System.String;
 using ControllerDefinition = gdml.Nodes.V02_00.ControllerDefinition;
 using GDML = gdml.Nodes.V02_00.GDML;
 using Application = gdml.Nodes.V02_00.Application;
-using GdmlFileInfo = ALDATO.Properties.GdmlFileInfo;
 
 namespace ALDATO.Dialogs
 {
@@ -72,8 +71,8 @@ namespace ALDATO.Dialogs
                 };
                 _dlg.gdmlController = gdml;
                 var gdmlInfo = _dlg.gdmlController.Content.GdmlInfo;
-                gdmlInfo[GdmlFileInfo.MachineFileNameInfo] = _dlg.MachineName + Extensions.GdmlExtension;
-                gdmlInfo[GdmlFileInfo.MachineConstructorInfo] = Properties.Resources.KinematicsEditorRole;
+                gdmlInfo[GdmlInfoNames.ExampleMachinePath] = _dlg.MachineName + ".gdml";
+                gdmlInfo[GdmlInfoNames.MachineConfiguration] = Properties.Resources.KinematicsEditorRole;
                 // The key node was just set to a ControllerDefinition, so this check only guards
                 // against the assignment above being changed.
                 var controllerDefinition = _dlg.gdmlController.Content.KeyNode as ControllerDefinition;
@@ -267,11 +266,11 @@ namespace ALDATO.Dialogs
                                 new XElement(NSP + "Machine",
                                     new XElement(NSP + "Machine",
                                         new XAttribute("Name", _dlg.MachineName),
-                                        new XAttribute("Kinematics", _dlg.MachineName + Extensions.GdmlExtension),
+                                        new XAttribute("Kinematics", _dlg.MachineName + ".gdml"),
                                         new XAttribute("Active", Properties.Resources.KinematicsEditorRole)),
                                     new XElement(NSP + "Controller",
                                         new XAttribute("Name", _dlg.ControllerName),
-                                        new XAttribute("Kinematics", _dlg.ControllerName + Extensions.GdmlExtension)))),
+                                        new XAttribute("Kinematics", _dlg.ControllerName + ".gdml")))),
                     new XElement(NSP + "CustomControllerData",
                         new XAttribute("ControllerType", ALDATO.Properties.Resources.MillTurn)));
                 EspritTNGCustomDataIO.Classes.Data data = new EspritTNGCustomDataIO.Classes.Data(EspritTNGCustomDataIO.CustomData.CurrentVersion);
