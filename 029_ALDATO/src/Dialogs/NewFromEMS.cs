@@ -333,10 +333,10 @@ namespace ALDATO.Dialogs
 				{
 					switch (this.phaseState[i])
 					{
-						case MessageType.None:
+						case MessageType.Success:
 							this.phasePictures[i].Image = Resources.Wait32;
 							break;
-						case MessageType.Ok:
+						case MessageType.Information:
 							this.phasePictures[i].Image = Resources.Ok32;
 							break;
 						case MessageType.Warning:
@@ -556,7 +556,7 @@ namespace ALDATO.Dialogs
 							var machine = new Milling(this);
 							// Marks the reading phase as Ok without adding text. This must happen
 							// before currentPhase moves on.
-							AddMessage(null, MessageType.Ok, null);
+							AddMessage(null, MessageType.Information, null);
 
 							this.currentPhase = Phase.CreatingMachine;
 							worker.ReportProgress(0);
@@ -590,7 +590,7 @@ namespace ALDATO.Dialogs
 						if (setup is EmsReader.LatheMachineSetup)
 						{
 							var machine = new Lathe(this);
-							AddMessage(null, MessageType.Ok, null);
+							AddMessage(null, MessageType.Information, null);
 
 							this.currentPhase = Phase.CreatingMachine;
 							worker.ReportProgress(0);

@@ -452,7 +452,7 @@ namespace ALDATO.Document_Panels
 			// correct
 			if (E == 0 && W == 0)
 			{
-				rootLine.MessageType = MessageType.None;
+				rootLine.MessageType = MessageType.Success;
 				rootLine.Message += Environment.NewLine + String.Format(Properties.Resources.MSG_MachineVerificationResult, E, W);
 				output.OnStructureChanged();
 				View.Document.VerificationState = VerificationState.Ok;

@@ -441,7 +441,7 @@ namespace ALDATO.TreeNodes
 
     internal void SetValid()
     {
-      this.OnNodesMaybeChanged(ref this.messageType, MessageType.None);
+      this.OnNodesMaybeChanged(ref this.messageType, MessageType.Success);
       this.OnNodesMaybeChanged(ref this.warningIcon, null);
       this.OnNodesMaybeChanged(ref this.warningText, null);
     }
@@ -455,13 +455,13 @@ namespace ALDATO.TreeNodes
         this.OnNodesMaybeChanged(ref this.warningIcon, Resources.Error16);
         break;
 
-        case MessageType.Info:
+        case MessageType.Information:
         this.OnNodesMaybeChanged(ref this.warningIcon, Resources.Information16);
         break;
 
-        // None clears icon and text through SetValid. The text is then set again from format, so a
+        // Success clears icon and text through SetValid. The text is then set again from format, so a
         // non-empty format still leaves IsInvalid true.
-        case MessageType.None:
+        case MessageType.Success:
         this.SetValid();
         break;
 

@@ -111,7 +111,7 @@ namespace ALDATO.Design.CE
             List<PathInfo> infos = new List<PathInfo>();
             foreach (_Profile profile in this.profiles)
             {
-                infos.Add(new PathInfo(profile, (GraphicsPath)null, profile is Contour ? ArcDirection.CCW : ArcDirection.CW, MessageType.Info, string.Empty));
+                infos.Add(new PathInfo(profile, (GraphicsPath)null, profile is Contour ? ArcDirection.CCW : ArcDirection.CW, MessageType.Information, string.Empty));
             }
             return this.MakeGCode(infos.ToArray());
         }
@@ -154,7 +154,7 @@ namespace ALDATO.Design.CE
 
             List<string> messageLines = new List<string>();
             EResult res;
-            var messageType = PluginDefs.MessageType.None;
+            var messageType = PluginDefs.MessageType.Success;
 
             res = this.testProfile.AddComponentStartPoint(new SPoint2(profile.StartPoint.X, profile.StartPoint.Y), out numElementAdded);
             // An empty outline gets a single line to its own start point, so the kernel still
@@ -217,7 +217,7 @@ namespace ALDATO.Design.CE
         /// </summary>
         private void CheckProfileError(EResult res, PathInfo pathInfo, ref MessageType messageType, List<string> messageLines)
         {
-            var type = PluginDefs.MessageType.None;
+            var type = PluginDefs.MessageType.Success;
             if (Global.WithWarning(res))
             {
                 type = MessageType.Warning;

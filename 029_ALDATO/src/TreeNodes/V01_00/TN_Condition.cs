@@ -146,7 +146,7 @@ namespace ALDATO.TreeNodes.V01_00
 
             this.Error = errorType;
 
-            this.SetInvalid(MessageType.Exception, string.Join(System.Environment.NewLine, this._errors.Select(e => e.Message)));
+            this.SetInvalid(MessageType.Error, string.Join(System.Environment.NewLine, this._errors.Select(e => e.Message)));
         }
     }
 }
