@@ -165,6 +165,24 @@ namespace Infragistics.Win
 			get { return this.valueList != null ? this.valueList.ValueListItems : null; }
 		}
 
+		#region ForceApplyResources
+
+		/// <summary>
+		/// Names the sub-objects to which the designer applies localized resources; the designer code sets it, and it changes nothing at run time.
+		/// </summary>
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[DefaultValue("")]
+		public string ForceApplyResources
+		{
+			get { return this.forceApplyResources; }
+			set { this.forceApplyResources = value == null ? string.Empty : value; }
+		}
+
+		private string forceApplyResources = string.Empty;
+
+		#endregion ForceApplyResources
+
 		internal void InitValueList( ValueList valueList )
 		{
 			this.valueList = valueList;

@@ -50,6 +50,15 @@ namespace Infragistics.Win.UltraWinForm
 		#region Properties
 
 		/// <summary>
+		/// The extent of the resize area that the designer records for the area; the designer code
+		/// sets it, and the area's size comes from its form manager at run time.
+		/// </summary>
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[DefaultValue(0)]
+		public int InitialResizeAreaExtent { get; set; }
+
+		/// <summary>
 		/// The form manager whose form this area belongs to.
 		/// </summary>
 		[DefaultValue(null)]
