@@ -1,18 +1,63 @@
-// The program hides its own strings behind the lookups A.j.fx and
-// ObfuscatedStrings.fx; their tables are not part of these sources. They stand here only so that the
-// callers compile and run: every index gives an empty string, no readable text, and nothing is decoded.
+// The program hides its own strings behind the lookups A.j.fx, A.lib.GetStringRes, Dict64K,
+// ObfuscatedStrings.fx and the milling builder's table xl; their tables are not part of these
+// sources. They stand here only so that the callers compile and run: every index gives an empty
+// string, no readable text, and nothing is decoded.
 namespace A
 {
   internal static class j
   {
     internal static string fx(int index) => string.Empty;
   }
+
+  internal static class lib
+  {
+    internal static string GetStringRes(int index) => string.Empty;
+  }
 }
 
 namespace ALDATO
 {
+  internal static class Dict64K
+  {
+    internal static string AUnit => string.Empty;
+    internal static string AUnit1 => string.Empty;
+    internal static string CentroidPropName => string.Empty;
+    internal static string ClipSolid => string.Empty;
+    internal static string CutSolid => string.Empty;
+    internal static string DotDescr => string.Empty;
+    internal static string DotTypeHint => string.Empty;
+    internal static string FUnitPropName => string.Empty;
+    internal static string FileOpen16 => string.Empty;
+    internal static string ImageProperty => string.Empty;
+    internal static string LCodePropName => string.Empty;
+    internal static string LCodePropName1 => string.Empty;
+    internal static string LCodePropName2 => string.Empty;
+    internal static string MatRef => string.Empty;
+    internal static string RenderSolid => string.Empty;
+    internal static string SolidType => string.Empty;
+    internal static string SurfaceAreaPropName => string.Empty;
+    internal static string TransparentImageEmpty => string.Empty;
+    internal static string VUnitPropName => string.Empty;
+  }
+
   internal static class ObfuscatedStrings
   {
     internal static string fx(int index) => string.Empty;
+  }
+}
+
+namespace ALDATO.Dialogs
+{
+  public partial class NewFromEMS
+  {
+    public partial class Milling
+    {
+      internal struct HiddenString
+      {
+        internal string As() => string.Empty;
+      }
+
+      internal static readonly HiddenString[] xl = new HiddenString[38];
+    }
   }
 }
