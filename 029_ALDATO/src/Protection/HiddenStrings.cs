@@ -61,3 +61,18 @@ namespace ALDATO.Dialogs
     }
   }
 }
+
+namespace ALDATO.TreeNodes.V01_00
+{
+  // In these tree nodes A also has Symbol, which names a property or parameter by the written name
+  // it is given (nothing is hidden there); A.j is the lookup above.
+  internal static class A
+  {
+    internal static string Symbol(string name) => name;
+
+    internal static class j
+    {
+      internal static string fx(int index) => global::A.j.fx(index);
+    }
+  }
+}
