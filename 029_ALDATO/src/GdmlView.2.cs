@@ -19,7 +19,6 @@ using BrateTor.SimNCMachineApi;
 
 using gdml.Gfx;
 
-using Infragistics.Themes;
 using Infragistics.Win.UltraWinExplorerBar;
 using Infragistics.Win.UltraWinTree;
 

@@ -12,7 +12,6 @@ using Gdml = gdml;
 using gdml.Nodes;
 using gdml.Nodes.V01_00;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinDockManager;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;

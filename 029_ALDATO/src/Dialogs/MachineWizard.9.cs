@@ -25,7 +25,6 @@ using Infragistics.Win.UltraWinGrid;
 using Brushes = System.Windows.Media.Brushes;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
-using Matrix4x4 = gdml.Utilities.Matrix4x4;
 using MachineSetup = EmsReader.MachineSetup;
 using Path = System.IO.Path;
 using PointF = System.Drawing.PointF;

@@ -37,7 +37,6 @@ using BrateTor.SimNCApiBasics;
 using System.Xml.XPath;
 using System.Xml.Schema;
 using BrateTor.SimNCControllerApi;
-using ALDATO.PluginDefs.Gui;
 
 namespace ALDATO.Document_Panels
 {
