@@ -248,29 +248,88 @@ namespace ALDATO.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No.
+        ///   Looks up a localized string similar to Common.
         /// </summary>
-        internal static string Alias_NO {
+        internal static string CAT_Common {
             get {
-                return ResourceManager.GetString("Alias_NO", resourceCulture);
+                return ResourceManager.GetString("CAT_Common", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to OK.
+        ///   Looks up a localized string similar to Conversion error: .
         /// </summary>
-        internal static string Alias_OK {
+        internal static string CONVERR {
             get {
-                return ResourceManager.GetString("Alias_OK", resourceCulture);
+                return ResourceManager.GetString("CONVERR", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to X.
+        ///   Looks up a localized string similar to Detail level.
         /// </summary>
-        internal static string Alias_X {
+        internal static string DN_TN__Node_DetailLevel {
             get {
-                return ResourceManager.GetString("Alias_X", resourceCulture);
+                return ResourceManager.GetString("DN_TN__Node_DetailLevel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Name.
+        /// </summary>
+        internal static string DN_TN__Node_NodeName {
+            get {
+                return ResourceManager.GetString("DN_TN__Node_NodeName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap MN_ToggleRefRO16 {
+            get {
+                object obj = ResourceManager.GetObject("MN_ToggleRefRO16", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap MN_ToggleRefRO16P {
+            get {
+                object obj = ResourceManager.GetObject("MN_ToggleRefRO16P", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap Alias_NO {
+            get {
+                object obj = ResourceManager.GetObject("Alias_NO", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap Alias_OK {
+            get {
+                object obj = ResourceManager.GetObject("Alias_OK", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap Alias_X {
+            get {
+                object obj = ResourceManager.GetObject("Alias_X", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         

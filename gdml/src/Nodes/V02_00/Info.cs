@@ -65,7 +65,7 @@ namespace gdml.Nodes.V02_00
 
         private string title, fileId, fileRevision, fileVersion = CurrentFileVersion, keyNode;
         private string copyright, publisher, summary, thumbnail;
-        private DateTime created = DateTime.Now;
+        private DateTime? created = DateTime.Now;
         private DateTime? modified;
         private Application application;
         private CreatedBy createdBy;
@@ -86,7 +86,7 @@ namespace gdml.Nodes.V02_00
         public string Summary { get => summary; set => summary = value; }
         /// <summary>A picture of the document's content (base 64).</summary>
         public string Thumbnail { get => thumbnail; set => thumbnail = value; }
-        public DateTime Created { get => created; set => created = value; }
+        public DateTime? Created { get => created; set => created = value; }
         public DateTime? Modified => modified;
         public Application Application { get => application; set => application = Adopt(value); }
         public CreatedBy CreatedBy { get => createdBy; set => createdBy = Adopt(value); }
