@@ -76,3 +76,33 @@ namespace ALDATO.TreeNodes.V01_00
     }
   }
 }
+
+namespace ALDATO
+{
+  // Further hidden names: property names recorded for undo and the wizard's controller-name format.
+  internal static class _Texts
+  {
+    internal static string PROP_NAME => string.Empty;
+  }
+
+  internal static class Strings
+  {
+    internal static string PN_ReferenceAxisPosition_Name => string.Empty;
+  }
+
+  internal static class RS
+  {
+    internal static string mxid_814fd13c17a342b5ab260e3c1d6ce0c8 => string.Empty;
+  }
+
+  internal static class GfxMaterialLathe_BalusterLathe
+  {
+    internal static class GdmlSchema
+    {
+      internal static class TableFat
+      {
+        internal static string Name => string.Empty;
+      }
+    }
+  }
+}

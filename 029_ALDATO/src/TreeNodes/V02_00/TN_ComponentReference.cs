@@ -202,14 +202,14 @@ namespace ALDATO.TreeNodes.V02_00
 			bool en = key != null && !key.WasEncrypted && !key.WasSigned;
 
 			int index;
-			I.StateButtonTool btnTog = Program.GetButton<I.StateButtonTool>(Tag.mPc_ToggleRef, tbm);
+			I.StateButtonTool btnTog = Program.GetButton<I.StateButtonTool>(ALDATO.Tag.mPc_ToggleRef, tbm);
 			btnTog.Checked = ReferenceIsReadOnly;
 			index = contextMenu.Tools.Add(btnTog);
 			I.ToolBase ti = contextMenu.Tools[index];
 			ti.InstanceProps.Tag = this;
 			ti.SharedProps.Enabled = en;
 
-			I.ButtonTool btnRes = Program.GetButton<I.ButtonTool>(Tag.mPc_ResolveRef, tbm);
+			I.ButtonTool btnRes = Program.GetButton<I.ButtonTool>(ALDATO.Tag.mPc_ResolveRef, tbm);
 			index = contextMenu.Tools.Add(btnRes);
 			I.ToolBase ri = contextMenu.Tools[index];
 			ri.InstanceProps.Tag = this;

@@ -27,6 +27,7 @@ namespace ALDATO.TreeNodes.V02_00
 	internal class TN_ControllerDefinition : TN, TN__KeyNode
 	{
 		private Image nodeIcon;
+		private const string cAddForeignElements = "cAddForeignElements";
 
 		protected TN_ControllerDefinition(gdml.Nodes.V02_00.ControllerDefinition gdmlNode, TN parentTreeNode)
 			: base(gdmlNode, parentTreeNode)
