@@ -35,6 +35,9 @@ namespace ALDATO.Document_Panels
             Name = "OutputPanel";
         }
 
+        /// <summary>The machine document whose messages the panel shows.</summary>
+        public GdmlDocument Document { get; set; }
+
         /// <summary>Whether a new warning or error brings the output pane forward.</summary>
         public bool AutoActivate { get; set; } = true;
 
@@ -55,6 +58,13 @@ namespace ALDATO.Document_Panels
             }
         }
 
+        /// <summary>The document's idle pass: the message tree is redrawn.</summary>
+        public void OnIdle()
+        {
+            if (Visible)
+                treeView.Invalidate();
+        }
+
         /// <summary>Brings the main window's output pane forward.</summary>
         public void Activate()
         {
@@ -68,14 +78,14 @@ namespace ALDATO.Document_Panels
 
         #region IOutputPanel
 
-        public MessageLine AddMessage(string tag, ISelectItem selectItem, MessageLine parent, MessageType messageType, object node1, object node2, string message, params object[] args)
+        public MessageLine AddMessage(string tag, ISelectItem selectItem, MessageLine parent, MessageType messageType, object node1, object node2 = null, string message = null, params object[] args)
         {
             var line = new MessageLine(this, tag, selectItem, messageType, node1, node2, message, args);
             AddMessage(parent, line);
             return line;
         }
 
-        public MessageLine AddMessage(string tag, MessageLine parent, MessageType messageType, string message, string aliasName, string nodeName)
+        public MessageLine AddMessage(string tag, MessageLine parent, MessageType messageType, string message, string aliasName = null, string nodeName = null)
         {
             return AddMessage(tag, null, parent, messageType, aliasName, nodeName, message);
         }

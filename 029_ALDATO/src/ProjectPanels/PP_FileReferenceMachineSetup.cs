@@ -12,6 +12,7 @@ using gdml.Nodes.V02_00;
 using ALDATO.Dialogs;
 using gdml.Visitors;
 using Path = System.IO.Path;
+using MachineSetup = gdml.Nodes.V01_00.MachineSetup;
 
 namespace ALDATO.ProjectPanels
 {
