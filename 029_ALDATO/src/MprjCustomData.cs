@@ -231,8 +231,8 @@ namespace ALDATO
                             eltElab.SetAttribute(Protection.StringTable.fx(6336), comp.FilePath);
 
                             // The type attribute is omitted for the default type, so readers must
-                            // treat a missing type as Default.
-                            if (comp.Type != ExternalComponentType.Default)
+                            // treat a missing type as undefined.
+                            if (comp.Type != ExternalComponentType.undefined)
                               {
                                 eltElab.SetAttribute(Protection.StringTable.fx(6353), comp.Type.ToString());
                               }
@@ -311,7 +311,7 @@ namespace ALDATO
                 // External components are always rebuilt from the element's children, whether or
                 // not the plugin returned data.
                 foreach (XmlElement eltExt in eltCustomData.SelectNodes(Protection.StringTable.fx(6285), nsmgr))
-                  mprjCustomData.ExternalComponentCollection.Add(new ExternalComponent(eltExt));
+                  ((System.Collections.Generic.ICollection<IExternalComponent>)mprjCustomData.ExternalComponentCollection).Add(new ExternalComponent(eltExt));
 
                 mprjCustomData._plugin = plugin;
               }

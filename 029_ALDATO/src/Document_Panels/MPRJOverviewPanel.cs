@@ -792,7 +792,7 @@ namespace ALDATO.Document_Panels
             var mprjCostumData = ebg.Tag as MprjCustomData;
             // The external component is added both to the XML and to the custom data's own
             // collection. The panel shows the collection for these groups.
-            mprjCostumData.ExternalComponentCollection.Add(null, selectMprjFileDialog.FileName, ExternalComponentType.Default);
+            mprjCostumData.ExternalComponentCollection.Add(null, selectMprjFileDialog.FileName, ExternalComponentType.undefined);
 
             doc.UpdateAllViews();
             Program.AddUpdateActions(UpdateActions.DocumentModified);
