@@ -998,6 +998,34 @@ namespace BrateTor.SimNCApiBasics
         }
 
         /// <summary>
+        /// This transformation composed with <paramref name="b"/>, as <c>this * b</c>.
+        /// </summary>
+        public STransformation3 Mult(STransformation3 b)
+        {
+            return this * b;
+        }
+
+        /// <summary>
+        /// This transformation composed with the rotation that turns <paramref name="from"/> onto
+        /// <paramref name="to"/>, so that the local direction <paramref name="from"/> points along
+        /// <paramref name="to"/>.
+        /// </summary>
+        public STransformation3 Reorient(SVector3 from, SVector3 to)
+        {
+            from.Normalize();
+            to.Normalize();
+            SVector3 axis = from % to;
+            double cos = Math.Max(-1.0, Math.Min(1.0, from * to));
+            if (axis * axis < 1e-24)
+            {
+                if (cos > 0)
+                    return this;
+                axis = from.CalcONB();
+            }
+            return this * new STransformation3(new SVector3(0, 0, 0), axis, Math.Acos(cos) * 180.0 / Math.PI);
+        }
+
+        /// <summary>
         /// This operator checks the equality of two tranformations.
         /// </summary>
         public static bool operator ==(STransformation3 a, STransformation3 b)
