@@ -56,6 +56,15 @@ namespace BrateTor.SimNCApiBasics
             _isSet = IsMaterialValid();
         }
 
+        public SMaterial(System.Drawing.Color color, double transparency, double shininess, System.Drawing.Color specularIntensity, System.Drawing.Color? ambient, System.Drawing.Color emission)
+            : this(color, transparency, shininess, specularIntensity)
+        {
+            // A material without its own ambient colour leaves the engine's.
+            _ambient = ambient.HasValue ? new SColor(ambient.Value) : SColor.NOT_SET;
+            _emission = new SColor(emission);
+            _isSet = IsMaterialValid();
+        }
+
         bool IsTransparencyValid(double value)
         {
             return (0.0 <= value) ? true : false;

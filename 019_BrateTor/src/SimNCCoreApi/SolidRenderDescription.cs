@@ -29,6 +29,26 @@ namespace BrateTor.SimNCCoreApi
             return o_clone;
         }
         /// <summary>
+        /// The material that replaces the solids' own materials when they are drawn with this
+        /// description (override factor 1). Throws on any non-success result.
+        /// </summary>
+        public SMaterial OverrideMaterial
+        {
+            get
+            {
+                EResult RetVal = this.GetOverrideMaterial(out SMaterial o_material, out double o_overrideFactor);
+                if (RetVal != EResult.SUCCESS)
+                    throw new SimNCException(new BSInfo(RetVal));
+                return o_material;
+            }
+            set
+            {
+                EResult RetVal = this.SetOverrideMaterial(value, 1.0);
+                if (RetVal != EResult.SUCCESS)
+                    throw new SimNCException(new BSInfo(RetVal));
+            }
+        }
+        /// <summary>
         /// Creates a description with the engine's default settings.
         /// </summary>
         public static SolidRenderDescription

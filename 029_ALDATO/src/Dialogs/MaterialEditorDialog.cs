@@ -193,7 +193,7 @@ namespace ALDATO.Dialogs
 
 			var nodeData = new SMachineNodeData(shape);
 			BSInfo.Throw(renderTree.SetOverrideMaterial(nodeData,
-				ApiMaterial, false));
+				ApiMaterial, 1.0, false));
 
 			BSInfo.Throw(gfx.Redraw());
 		}
@@ -350,7 +350,7 @@ namespace ALDATO.Dialogs
 			BSInfo.Throw(camera.AdjustViewDistanceToBox(min, max));
 			var nodeData = new SMachineNodeData(shape);
 			BSInfo.Throw(renderTree.SetOverrideMaterial(nodeData,
-				ApiMaterial, true));
+				ApiMaterial, 1.0, true));
 			BSInfo.Throw(gfx.ForceRedraw());
 		}
 
