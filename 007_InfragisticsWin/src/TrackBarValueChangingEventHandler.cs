@@ -1,4 +1,4 @@
-namespace Infragistics.Win
+namespace Infragistics.Win.UltraWinEditors
 {
-	public delegate void TrackBarValueChangingEventHandler(object sender, Infragistics.Win.UltraWinEditors.TrackBarValueChangingEventArgs e);
+	public delegate void TrackBarValueChangingEventHandler(object sender, TrackBarValueChangingEventArgs e);
 }

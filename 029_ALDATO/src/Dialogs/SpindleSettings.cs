@@ -139,7 +139,7 @@ namespace ALDATO.Dialogs
 			this.ultraLabel2.Size = new System.Drawing.Size(62, 14);
 			this.ultraLabel2.TabIndex = 3;
 			this.ultraLabel2.Text = "Ratio U/min.";
-			this.cbSpindleDirection.DropDownStyle = Infragistics.Win.DropDownStyle.ListOnly;
+			this.cbSpindleDirection.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
 			valueListItem.DataValue = -1.0;
 			valueListItem.DisplayText = "Counterclockwise";
 			valueListItem2.DataValue = 1.0;

@@ -1840,7 +1840,7 @@ namespace ALDATO.Document_Panels
             // cbCollisionLayers
             // 
             resources.ApplyResources(cbCollisionLayers, "cbCollisionLayers");
-            cbCollisionLayers.DropDownResizeHandleStyle = DropDownResizeHandleStyle.NoResize;
+            cbCollisionLayers.DropDownResizeHandleStyle = DropDownResizeHandleStyle.None;
             cbCollisionLayers.DropDownStyle = DropDownStyle.DropDownList;
             cbCollisionLayers.Name = "cbCollisionLayers";
             // 
