@@ -877,7 +877,7 @@ namespace ALDATO
             nameTemplate = null;
             return node.UseAxis && !node.ManualAxis;
         }
-        private bool _SpindleFilter(RotationAxis node, out string nameTemplate)
+        private bool _SpindleFilter(gn.RotationAxis node, out string nameTemplate)
         {
             if (node.UseSpindle)
             {

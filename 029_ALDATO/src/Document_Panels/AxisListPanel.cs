@@ -414,7 +414,7 @@ namespace ALDATO.Document_Panels
             {
                 if (dw.Pane != null)
                 {
-                    DockableControlPane dcp = dw.Pane;
+                    DockableControlPane dcp = dw.ControlPane;
                     if (dcp.Closed)
                     {
                         dcp.Show();

@@ -21,7 +21,7 @@ namespace gdml.Visitors
         public T FoundNode => foundNodes.FirstOrDefault();
 
         /// <summary>All nodes found by the last Apply.</summary>
-        public List<T> FoundNodes => foundNodes;
+        public IList<T> FoundNodes => foundNodes;
 
         public bool Apply(__Node root, bool recursive = true) => Run(root, recursive, null);
 
