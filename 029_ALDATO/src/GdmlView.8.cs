@@ -726,7 +726,7 @@ namespace ALDATO
     {
       UltraMessageBoxInfo info = new(MessageBoxStyle.Standard, this, text, textFormatted, header,
        headerFormatted, footer, footerFormatted, Resources.AppName, buttons, icon,
-       defaultButton, DefaultableBoolean.False);
+       defaultButton, DefaultableBoolean.False, null);
 
       return mbm.ShowMessageBox(info);
     }
