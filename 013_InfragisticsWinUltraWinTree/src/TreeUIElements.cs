@@ -180,7 +180,7 @@ namespace Infragistics.Win.UltraWinTree
 			get { return this.Node; }
 		}
 
-		/// <summary>Places the pre-node area, the check box and the text area.</summary>
+		/// <summary>Places the pre-node area, the check box, the left images and the text area.</summary>
 		protected override void PositionChildElements()
 		{
 			UltraTreeNode node = this.Node;
@@ -227,6 +227,15 @@ namespace Infragistics.Win.UltraWinTree
 				checkBox.Rect = new Rectangle( x, rect.Top, 16, rect.Height );
 				this.ChildElements.Add( checkBox );
 				x += 18;
+			}
+
+			Size imageSize = null != tree ? tree.LeftImagesSize : new Size( 16, 16 );
+			foreach ( Image image in node.LeftImages )
+			{
+				ImageUIElement imageElement = new ImageUIElement( this, image );
+				imageElement.Rect = new Rectangle( x, rect.Top + ( rect.Height - imageSize.Height ) / 2, imageSize.Width, imageSize.Height );
+				this.ChildElements.Add( imageElement );
+				x += imageSize.Width + 2;
 			}
 
 			int right = rect.Right;

@@ -214,6 +214,14 @@ namespace Infragistics.Win.UltraWinTree
 			}
 		}
 
+		private System.Collections.Generic.List<System.Drawing.Image> leftImages;
+
+		/// <summary>The images drawn left of the node's text, after its check box, in the tree's LeftImagesSize.</summary>
+		public System.Collections.Generic.List<System.Drawing.Image> LeftImages
+		{
+			get { return this.leftImages ?? ( this.leftImages = new System.Collections.Generic.List<System.Drawing.Image>( ) ); }
+		}
+
 		/// <summary>The check state of the node's check box.</summary>
 		public CheckState CheckedState
 		{

@@ -42,6 +42,23 @@ namespace Infragistics.Win.UltraWinTree.Tests
 		private static Point Center( Rectangle r ) { return new Point( r.Left + r.Width / 2, r.Top + r.Height / 2 ); }
 
 		[Fact]
+		public void LeftImagesStandBetweenCheckBoxAndText()
+		{
+			using ( Form form = ShowTree( out TestTree tree ) )
+			{
+				UltraTreeNode node = tree.Nodes.Add( "Owner", "Owner" );
+				node.LeftImages.Add( new Bitmap( 16, 16 ) );
+				form.Refresh();
+
+				TreeNodeUIElement element = node.UIElement;
+				element.VerifyChildElements( false );
+				ImageUIElement image = element.ChildElements.OfType<ImageUIElement>().Single();
+				Assert.True( image.Rect.Left >= element.ChildElements.OfType<NodeCheckBoxUIElement>().Single().Rect.Right );
+				Assert.True( image.Rect.Right <= element.ChildElements.OfType<NodeSelectableAreaUIElement>().Single().Rect.Left );
+			}
+		}
+
+		[Fact]
 		public void NodesAddedUnderPathKeysAreFoundShownAndChecked()
 		{
 			using ( Form form = ShowTree( out TestTree tree ) )
