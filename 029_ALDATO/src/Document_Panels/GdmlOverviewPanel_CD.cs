@@ -22,6 +22,7 @@ using Infragistics.Win.UltraWinGrid;
 
 using Aga.Controls.Tree;
 using Aga.Controls.Tree.NodeControls;
+using NodePosition = Aga.Controls.Tree.NodePosition;
 
 using ALDATO.Visitors;
 using ALDATO.Dialogs;
@@ -36,7 +37,6 @@ using BrateTor.SimNCApiBasics;
 using System.Xml.XPath;
 using System.Xml.Schema;
 using BrateTor.SimNCControllerApi;
-using ALDATO.PluginDefs.Gui;
 
 namespace ALDATO.Document_Panels
 {
@@ -451,7 +451,7 @@ namespace ALDATO.Document_Panels
 			// correct
 			if (E == 0 && W == 0)
 			{
-				rootLine.MessageType = MessageType.None;
+				rootLine.MessageType = MessageType.Success;
 				rootLine.Message += Environment.NewLine + String.Format(Properties.Resources.MSG_MachineVerificationResult, E, W);
 				output.OnStructureChanged();
 				View.Document.VerificationState = VerificationState.Ok;
