@@ -40,7 +40,7 @@ namespace Infragistics.Win.UltraWinGrid
 				layout.MergeLayoutAppearances( ref appearance,
 					ref requestedProps,
 					UltraGridLayout.LayoutAppearanceIndex.SplitterBarHorizontalAppearance,
-					Infragistics.Win.StyleUtils.Role.RowScrollRegionSplitBox,
+					StyleUtils.Role.RowScrollRegionSplitBox,
 					RoleState.Normal);
 			}
 		}
@@ -88,9 +88,9 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.rowScrollRegions )
 					return null;
 
-				return Infragistics.Win.StyleUtils.GetRole(
+				return StyleUtils.GetRole(
 					this.rowScrollRegions.Layout,
-					Infragistics.Win.StyleUtils.Role.RowScrollRegionSplitBox );
+					StyleUtils.Role.RowScrollRegionSplitBox );
 			}
 		}
 	}

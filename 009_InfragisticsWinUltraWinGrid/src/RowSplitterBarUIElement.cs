@@ -40,7 +40,7 @@ namespace Infragistics.Win.UltraWinGrid
 				layout.MergeLayoutAppearances( ref appearance,
 					ref requestedProps,
 					UltraGridLayout.LayoutAppearanceIndex.SplitterBarHorizontalAppearance,
-					Infragistics.Win.StyleUtils.Role.RowScrollRegionSplitterBar,
+					StyleUtils.Role.RowScrollRegionSplitterBar,
 					RoleState.Normal);
 			}
 		}
@@ -121,9 +121,9 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.rowScrollRegion )
 					return null;
 
-				return Infragistics.Win.StyleUtils.GetRole(
+				return StyleUtils.GetRole(
 					this.rowScrollRegion.Layout,
-					Infragistics.Win.StyleUtils.Role.RowScrollRegionSplitterBar );
+					StyleUtils.Role.RowScrollRegionSplitterBar );
 			}
 		}
 	}
