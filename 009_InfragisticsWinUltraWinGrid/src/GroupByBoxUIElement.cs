@@ -103,7 +103,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				// The group-by box never contains data area or add-new box elements, so searches
 				// for them stop here.
-				Debug.Assert(this.Parent is GroupByAreaUIElement);
+				Debug.Assert(this.Parent is UltraGridUIElement);
 				return false;
 			}
 
@@ -125,7 +125,7 @@ namespace Infragistics.Win.UltraWinGrid
 							context is AddNewBox 
 							)
 						{
-							Debug.Assert(this.Parent is GroupByAreaUIElement);
+							Debug.Assert(this.Parent is UltraGridUIElement);
 							return false;
 						}
 					}
