@@ -29,6 +29,22 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion
 
+		/// <summary>
+		/// The number of cells the enumerator walks through.
+		/// </summary>
+		public int Count
+		{
+			get
+			{
+				int count = 0;
+				IEnumerator e = this.GetEnumerator();
+				while ( e.MoveNext() )
+					count++;
+
+				return count;
+			}
+		}
+
 		#region RefCellCollectionEnumerator
 
 		private class RefCellCollectionEnumerator : IEnumerator
