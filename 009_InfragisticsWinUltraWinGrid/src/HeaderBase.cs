@@ -431,7 +431,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( this.appearanceHolder == null )
 				{
 					this.appearanceHolder = new AppearanceHolder();
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// The holder is rebound to the layout's appearance collection on each read,
@@ -451,7 +451,7 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( this.appearanceHolder == null )
 					{
 						this.appearanceHolder = new AppearanceHolder();
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( this.Band != null && this.Band.Layout != null )
@@ -920,7 +920,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				// The handler is detached before the reset, so resetting does not raise a
 				// notification on a header being disposed.
-				this.appearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.appearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.appearanceHolder.Reset();
 				this.appearanceHolder = null;
 			}
