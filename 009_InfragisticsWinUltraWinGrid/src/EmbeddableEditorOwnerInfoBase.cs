@@ -473,7 +473,7 @@ namespace Infragistics.Win.UltraWinGrid
 					//
 					EmbeddableEditorBase embeddableEditor = this.GetEditor( ownerContext );
 					DefaultEditorOwner editorOwner = embeddableEditor == null ? null : embeddableEditor.DefaultOwner as DefaultEditorOwner;
-					DefaultEditorSettings editorSettings = editorOwner == null ? null : editorOwner.Settings;
+					DefaultEditorOwnerSettings editorSettings = editorOwner == null ? null : editorOwner.Settings;
 					if ( editorSettings != null )
 					{
 						System.Type editorType = editorSettings.DataType;
