@@ -984,7 +984,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		[LocalizedCategory("LC_Behavior")]
 		[LocalizedDescription("LD_UltraGridOverride_P_FilterDropDownOperands")]
-		[Editor(typeof(DefaultableFlagsEnumUITypeEditor), typeof(UITypeEditor))]
+		[Editor(typeof(Infragistics.Win.Design.DefaultableFlagsEnumerationUITypeEditor), typeof(UITypeEditor))]
 		public FilterOperandDropDownItems FilterOperandDropDownItems
 		{
 			get
