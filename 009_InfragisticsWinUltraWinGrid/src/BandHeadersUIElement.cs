@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using Infragistics.Win.Layout;
 using System.Diagnostics;
-using Infragistics.Win.UltraWinGrid.UIAutomation;
 using System.Windows;
 using System.Windows.Automation.Provider;
 
