@@ -7,7 +7,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// Implemented by the grid's designer: after a layout is loaded into the grid at design time,
 	/// the designer points the sub-objects it holds at the columns that replaced the loaded ones.
 	/// </summary>
-	internal interface IUltraGridDesigner
+	public interface IUltraGridDesigner
 	{
 		/// <summary>
 		/// Replaces each loaded column the designer holds with its actual column from the map.
