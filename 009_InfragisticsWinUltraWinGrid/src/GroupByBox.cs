@@ -300,24 +300,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion Buttons
 
-		#region PromptSize, IdealHeight
-
-		/// <summary>
-		/// Returns the size of the prompt text in the prompt's font.
-		/// </summary>
-		internal Size PromptSize
-		{
-			get
-			{
-				AppearanceData appData = new AppearanceData( );
-				AppearancePropFlags flags = AppearancePropFlags.FontData;
-				this.InternalResolvePromptAppearance( ref appData, ref flags );
-				this.ResolveAppearance( ref appData, flags );
-
-				string prompt = this.Prompt;
-				return this.Layout.CalculateFontSize( ref appData, string.IsNullOrEmpty( prompt ) ? "W" : prompt );
-			}
-		}
+		#region IdealHeight
 
 		/// <summary>
 		/// Returns the height the box needs: the prompt with its insets, or the buttons, each
@@ -363,7 +346,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		#endregion PromptSize, IdealHeight
+		#endregion IdealHeight
 
 		#region UIElement
 

@@ -2,7 +2,10 @@ namespace Infragistics.Win.UltraWinGrid
 {
 	using System;
 	using System.ComponentModel;
+	using System.Drawing;
+	using System.Runtime.Serialization;
 	using Infragistics.Shared;
+	using Infragistics.Shared.Serialization;
 	using Infragistics.Win;
 
 	#region SpecialBoxBase
@@ -35,7 +38,67 @@ namespace Infragistics.Win.UltraWinGrid
 			this.hidden = this.DefaultHidden;
 		}
 
+		/// <summary>
+		/// Creates a box from serialized data: whether it is hidden, its prompt, border style and
+		/// appearances. Entries of the derived box are left to it.
+		/// </summary>
+		protected SpecialBoxBase( SerializationInfo info, StreamingContext context )
+		{
+			this.hidden = this.DefaultHidden;
+
+			foreach ( SerializationEntry entry in info )
+			{
+				switch ( entry.Name )
+				{
+					case "Hidden":
+						this.hidden = (bool)Utils.DeserializeProperty( entry, typeof( bool ), this.hidden );
+						break;
+					case "Prompt":
+						this.prompt = (string)Utils.DeserializeProperty( entry, typeof( string ), null );
+						break;
+					case "BorderStyle":
+						this.borderStyle = (UIElementBorderStyle)Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyle );
+						break;
+					case "AppearanceHolder":
+						this.appearanceHolder = (AppearanceHolder)Utils.DeserializeProperty( entry, typeof( AppearanceHolder ), null );
+						if ( null != this.appearanceHolder )
+							this.appearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+						break;
+					case "PromptAppearanceHolder":
+						this.promptAppearanceHolder = (AppearanceHolder)Utils.DeserializeProperty( entry, typeof( AppearanceHolder ), null );
+						if ( null != this.promptAppearanceHolder )
+							this.promptAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+						break;
+				}
+			}
+		}
+
 		#endregion Constructor
+
+		#region GetObjectData
+
+		/// <summary>
+		/// Writes the properties that differ from their defaults; a derived box adds its own.
+		/// </summary>
+		protected void GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+			if ( this.ShouldSerializeHidden() )
+				Utils.SerializeProperty( info, "Hidden", this.hidden );
+
+			if ( this.ShouldSerializePrompt() )
+				Utils.SerializeProperty( info, "Prompt", this.prompt );
+
+			if ( this.ShouldSerializeBorderStyle() )
+				Utils.SerializeProperty( info, "BorderStyle", this.borderStyle );
+
+			if ( this.ShouldSerializeAppearance() )
+				Utils.SerializeProperty( info, "AppearanceHolder", this.appearanceHolder );
+
+			if ( this.ShouldSerializePromptAppearance() )
+				Utils.SerializeProperty( info, "PromptAppearanceHolder", this.promptAppearanceHolder );
+		}
+
+		#endregion GetObjectData
 
 		#region Layout
 
@@ -296,6 +359,23 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			if ( this.HasPromptAppearance )
 				this.promptAppearanceHolder.Appearance.MergeData( ref appData, ref requestedProps );
+		}
+
+		/// <summary>
+		/// Returns the size of the prompt text in the prompt's font.
+		/// </summary>
+		internal Size PromptSize
+		{
+			get
+			{
+				AppearanceData appData = new AppearanceData( );
+				AppearancePropFlags flags = AppearancePropFlags.FontData;
+				this.InternalResolvePromptAppearance( ref appData, ref flags );
+				this.ResolveAppearance( ref appData, flags );
+
+				string prompt = this.Prompt;
+				return this.Layout.CalculateFontSize( ref appData, string.IsNullOrEmpty( prompt ) ? "W" : prompt );
+			}
 		}
 
 		#endregion Appearance resolution
