@@ -679,11 +679,11 @@ namespace Infragistics.Win.UltraWinGrid
                 // We need the check for cellElem being null here, otherwise it would throw
                 // a NullReferenceException on the cellElem.MergedCellElement access.
                 //
-                MergedCellUIElement mergedCellElem = cellElem != null ? cellElem.MergedCellElement : ownerContext as MergedCellUIElement;
+                MergedCellUIElement mergedCellElem = cellElem != null ? ( cellElem is CellUIElement ? ((CellUIElement)cellElem).MergedCellElement : null ) : ownerContext as MergedCellUIElement;
 
                 // A merged cell resolves its own appearance unless the underlying cell element is
                 // currently being edited.
-                if ((cellElem == null || (cellElem.MergedCellElement != null && !cellElem.IsInEditMode)) && mergedCellElem != null)
+                if ((cellElem == null || (mergedCellElem != null && !cellElem.IsInEditMode)) && mergedCellElem != null)
                 {
                     mergedCellElem.ResolveAppearance(ref appearance, ref requestedProps);
                 }
