@@ -219,6 +219,15 @@ namespace Infragistics.Win.UltraWinGrid
 		Right = 5
 	}
 
+	public enum ColumnAutoSizeMode
+	{
+		Default = 0,
+		None = 1,
+		VisibleRows = 2,
+		SiblingRowsOnly = 3,
+		AllRowsInBand = 4
+	}
+
 	public enum ColumnClipMode
 	{
 		Default = 0,
@@ -1147,7 +1156,35 @@ namespace Infragistics.Win.UltraWinGrid
 		TemplateAddRowSpacingAfter = 265,
 		TemplateAddRowSpacingBefore = 266,
 		UseExternalSummaryCalculator = 267,
-		WrapHeaderText = 268
+		WrapHeaderText = 268,
+		AutoSizeEdit = 269,
+		AutoSizeMode = 270,
+		CellActivation = 271,
+		ColumnChooserCaption = 272,
+		FilterClearButtonVisible = 273,
+		FilterComparisonStyle = 274,
+		FilterComparisonType = 275,
+		FilterEvaluationTrigger = 276,
+		HiddenWhenGroupByOverride = 277,
+		IgnoreMultiCellOperation = 278,
+		ImeMode = 279,
+		InvalidValueBehavior = 280,
+		LockedWidth = 281,
+		MaskClipMode = 282,
+		MaskDataMode = 283,
+		MaskDisplayMode = 284,
+		Nullable = 285,
+		PadChar = 286,
+		PromptChar = 287,
+		ProportionalResize = 288,
+		ShowCalculatingText = 289,
+		SortComparer = 290,
+		RowFilterComparer = 291,
+		GroupByComparer = 292,
+		GroupByEvaluator = 293,
+		TabIndex = 294,
+		TabStop = 295,
+		VertScrollBar = 296
 	}
 
 	public enum RefreshRow

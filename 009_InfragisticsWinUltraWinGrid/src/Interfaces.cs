@@ -102,6 +102,15 @@ namespace Infragistics.Win.UltraWinGrid
 	}
 
 	/// <summary>
+	/// Decides whether the cells of a column in two neighbouring rows are merged.
+	/// </summary>
+	public interface IMergedCellEvaluator
+	{
+		/// <summary>Returns whether the two rows' cells of the column are merged.</summary>
+		bool ShouldCellsBeMerged( UltraGridRow row1, UltraGridRow row2, UltraGridColumn column );
+	}
+
+	/// <summary>
 	/// A group-by evaluator that also orders the rows before they are grouped.
 	/// </summary>
 	public interface IGroupByEvaluatorEx : IGroupByEvaluator
