@@ -1184,7 +1184,17 @@ namespace Infragistics.Win.UltraWinGrid
 		GroupByEvaluator = 293,
 		TabIndex = 294,
 		TabStop = 295,
-		VertScrollBar = 296
+		VertScrollBar = 296,
+		CardView = 297,
+		ColHeadersVisible = 298,
+		GroupHeadersVisible = 299,
+		HeaderVisible = 300,
+		Expandable = 301,
+		AutoPreviewEnabled = 302,
+		AutoPreviewMaxLines = 303,
+		AutoPreviewIndentation = 304,
+		AddButtonToolTipText = 305,
+		GroupHeaderLines = 306
 	}
 
 	public enum RefreshRow

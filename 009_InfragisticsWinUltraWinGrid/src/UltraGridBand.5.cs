@@ -35,7 +35,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 // A negative index means this context is not cached, so no manager is built for
                 // it.
-                int cacheIdx = this.GetSummaryLayoutManagerCacheIndex( context );
+                int cacheIdx = GetSummaryLayoutManagerCacheIndex( context );
 
                 if ( cacheIdx >= 0 )
                 {
@@ -44,14 +44,14 @@ namespace Infragistics.Win.UltraWinGrid
 
                     glm = (GridBagLayoutManager)this.cachedSummaryLayoutManagers[cacheIdx];
                     if ( null == glm )
-                        this.cachedSummaryLayoutManagers[cacheIdx] = glm = this.CreateGridBagLayoutManager( );
+                        this.cachedSummaryLayoutManagers[cacheIdx] = glm = CreateGridBagLayoutManager( );
                 }
 
                 // An empty LayoutItems collection marks a manager created since the last cache
                 // reset, so it is filled and measured only once per cache generation.
                 if ( null != glm && 0 == glm.LayoutItems.Count )
                 {
-                    this.GetSummaryLayoutManagerHelper( context, summaryLayoutManagerTmpl, glm );
+                    GetSummaryLayoutManagerHelper( context, summaryLayoutManagerTmpl, glm );
 
                     // Assign column widths in the cached manager to the grid bag summary layout
                     // manager.
@@ -87,7 +87,7 @@ namespace Infragistics.Win.UltraWinGrid
             // Called for its side effect of filling the size cache for this context.
             this.GetSummaryLayoutManager( context );
 
-            int cacheIdx = this.GetSummaryLayoutManagerCacheIndex( context );
+            int cacheIdx = GetSummaryLayoutManagerCacheIndex( context );
             // Returns Size.Empty when there is no template or the context is not cached, because
             // then no size was ever stored.
             return null != this.cachedSummaryLayoutManagerSizes && cacheIdx >= 0 ? this.cachedSummaryLayoutManagerSizes[cacheIdx] : Size.Empty;
@@ -215,7 +215,7 @@ namespace Infragistics.Win.UltraWinGrid
 				// obtain a layout manager
 				//
 				if ( null == this.gridBagLayoutManagerHelper )
-					this.gridBagLayoutManagerHelper = this.CreateGridBagLayoutManager();
+					this.gridBagLayoutManagerHelper = CreateGridBagLayoutManager();
 				// The helper manager is reused across rebuilds, so leftover items must be removed
 				// before new ones are added.
 				this.gridBagLayoutManagerHelper.LayoutItems.Clear();
@@ -368,11 +368,11 @@ namespace Infragistics.Win.UltraWinGrid
 				// 
 				
 				if ( this.gridBagRowLayoutManager == null)
-					this.gridBagRowLayoutManager = this.CreateGridBagLayoutManager();
+					this.gridBagRowLayoutManager = CreateGridBagLayoutManager();
 				this.gridBagRowLayoutManager.LayoutItems.Clear();
 
 				if ( this.gridBagHeaderLayoutManager == null )
-					this.gridBagHeaderLayoutManager = this.CreateGridBagLayoutManager();
+					this.gridBagHeaderLayoutManager = CreateGridBagLayoutManager();
 				this.gridBagHeaderLayoutManager.LayoutItems.Clear(); 
 
                 // Use gridBagSummaryLayoutManager as a template and create the requested
@@ -381,7 +381,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if ( this.HasSummaries && ! this.CardView )
                 {
                     if ( null == this.gridBagSummaryLayoutManager )
-                        this.gridBagSummaryLayoutManager = this.CreateGridBagLayoutManager( );
+                        this.gridBagSummaryLayoutManager = CreateGridBagLayoutManager( );
                     this.gridBagSummaryLayoutManager.LayoutItems.Clear( );
                 }
                 else
@@ -404,7 +404,7 @@ namespace Infragistics.Win.UltraWinGrid
 							group.GroupLayoutItemCellContent,
 							group.GroupLayoutItemCellContent );
 
-                        bool addedGroupHeader = this.ShouldAddGroupHeaderToCellArea(group);
+                        bool addedGroupHeader = ShouldAddGroupHeaderToCellArea(group);
                         if ( addedGroupHeader )
 							this.gridBagRowLayoutManager.LayoutItems.Add( 
 								group.Header,

@@ -275,6 +275,12 @@ namespace Infragistics.Win.UltraWinGrid
 					System.Diagnostics.Debug.WriteLine( "Wiring: " + this.Key );
 
 				System.Windows.Forms.CurrencyManager bm = this.BindingManager as System.Windows.Forms.CurrencyManager;
+
+				if ( null == this.currentChangedHandler )
+				{
+					this.currentChangedHandler = new EventHandler( this.DataSource_CurrentChanged );
+					this.positionChangedHandler = new EventHandler( this.DataSource_PositionChanged );
+				}
 						
 				if (null != bm)
 				{
@@ -1775,5 +1781,1018 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // SelectType...Resolved, CellClickActionResolved
+	
+
+		#region Band state
+
+		private ColumnsCollection columns;
+		private GroupsCollection groups;
+		private SortedColumnsCollection sortedColumns;
+		private ColumnFiltersCollection columnFilters;
+		private SummarySettingsCollection summaries;
+		private RowLayoutsCollection rowLayouts;
+		private UltraGridCardSettings cardSettings;
+		private BandHeader header;
+		private BandReference calcReference;
+		private bool hidden;
+		private int levelCount = 1;
+		private int visiblePosition;
+		private int minRows;
+		private int maxRows;
+		private string dataMember;
+		private string summaryFooterCaption;
+		private string specialRowPromptField;
+		private string addButtonCaption;
+		private ExcludeFromColumnChooser excludeFromColumnChooser = ExcludeFromColumnChooser.Default;
+		private XsdConstraintFlags xsdSuppliedConstraints;
+		private LabelPosition rowLayoutLabelPosition = LabelPosition.Default;
+		private RowLayoutLabelStyle rowLayoutLabelStyle;
+		private RowLayoutStyle rowLayoutStyle;
+		private int indentation = -1;
+		private int indentationGroupByRow = -1;
+		private int indentationGroupByRowExpansionIndicator = -1;
+
+		// Binding to the data source.
+		private System.Windows.Forms.BindingManagerBase bindingManager;
+		private System.Collections.IList cachedList;
+		private System.Collections.IList lastBoundList;
+		private EventHandler currentChangedHandler;
+		private EventHandler positionChangedHandler;
+		private System.Windows.Forms.ItemChangedEventHandler itemChangedHandler;
+		private CollectionChangeEventHandler bindingsChangedHandler;
+		private bool hookIntoList;
+		private bool inAddNew;
+		private UltraGridRow addedRow;
+		private UltraGridRow lastAddedRow;
+		private UltraGridRowEditTemplate rowEditTemplate;
+		private string rowEditTemplateControlName;
+		private Image rowEditTemplateRowSelectorImageDefault;
+
+		// Ordering of the headers.
+		private HeadersCollection orderedColumns;
+		private HeadersCollection orderedGroups;
+		private bool orderedColumnsDirty = true;
+		private bool orderedGroupsDirty = true;
+		private HeadersCollection tabOrderedColumns;
+		private HeaderBase[] leftFixedHeadersCached;
+		private HeaderBase[] rightFixedHeadersCached;
+		private int fixedHeadersVerifyVersion;
+		private int verifiedFixedHeadersVersion = -1;
+
+		// Metrics.
+		private int origin;
+		private int extent;
+		private int bandExtent_BeforeAutoFitExtendLastColumn;
+		private int synchronizationAdjustment;
+		private int synchronizedRowHeight;
+		private int synchronizedRowHeightVersion;
+		private bool isSynchronizingRowHeights;
+		private int majorRowHeightVersion;
+		private int verifiedGrandVerifyVersion = -1;
+		private int cachedRowConnectorLineOffset;
+		private int cachedRowSelectorNumberWidth = -1;
+		private int cachedRowSelectorNumberWidth_VerifiedVersion = -1;
+		private int cachedCardHeight;
+		private int cachedCardCellAreaWidth;
+		private int cachedCardLabelAreaWidth;
+		private int cachedCardCaptionFontHeight;
+		private int cachedCardLabelFontHeight;
+		private int cachedColHdrFontHeight;
+		private int cachedGroupHdrFontHeight;
+		private bool isCardCaptionFontHeightCached;
+		private bool isCardLabelFontHeightCached;
+		private bool isColHdrFontHeightCached;
+		private bool isGroupHdrFontHeightCached;
+		private bool isColumnCardFontCacheDirty = true;
+		private bool isGroupCardFontCacheDirty = true;
+		private bool isMinRowHeightCached;
+		private bool isRowFontHeightCached;
+		private bool isRowHeightDirty = true;
+
+		// Versions.
+		private int columnsVersion;
+		private int groupsVersion;
+		private int groupByHierarchyVersion;
+		private int cellAppearanceCacheVersion;
+		private int mergedCellVersion;
+		private int rowFiltersVersion;
+		private int headerCheckBoxSynchronizationVersion;
+		private int currentHeaderCheckBoxSynchronizationVersion = -1;
+		private int verifiedIsFilterUIEnabledVersionNumber = -1;
+		private bool cachedIsFilterUIEnabled;
+		private bool allColumnsDisallowFiltering;
+		private int allColumnsDisallowFilteringVersion = int.MinValue;
+		private bool cachedContainsCheckboxOnTopOrBottom;
+		private bool isCachedContainsCheckboxOnTopOrBottomValid;
+		private Dictionary<UltraGridColumn, System.Windows.Forms.CheckState> checkStateCache = new Dictionary<UltraGridColumn, System.Windows.Forms.CheckState>( );
+		private Dictionary<UltraGridColumn, bool> checkStateCacheValidHashTable = new Dictionary<UltraGridColumn, bool>( );
+
+		// Row layout.
+		private Infragistics.Win.Layout.GridBagLayoutManager gridBagRowLayoutManager;
+		private Infragistics.Win.Layout.GridBagLayoutManager gridBagHeaderLayoutManager;
+		private Infragistics.Win.Layout.GridBagLayoutManager gridBagSummaryLayoutManager;
+		private Infragistics.Win.Layout.GridBagLayoutManager gridBagLayoutManagerHelper;
+		private Infragistics.Win.Layout.LayoutManagerBase groupedGridBagRowLayoutManager;
+		private Infragistics.Win.Layout.LayoutManagerBase groupedGridBagHeaderLayoutManager;
+		private Infragistics.Win.Layout.LayoutManagerBase groupedGridBagSummaryLayoutManager;
+		private Infragistics.Win.Layout.LayoutManagerBase[] cachedSummaryLayoutManagers;
+		private Size[] cachedSummaryLayoutManagerSizes;
+		private Infragistics.Win.Layout.GridBagLayoutItemDimensionsCollection layoutItemDimensions;
+		private Infragistics.Win.Layout.GridBagLayoutItemDimensionsCollection layoutItemDimensionsCellArea;
+		private Infragistics.Win.Layout.GridBagLayoutItemDimensionsCollection layoutItemDimensionsHeaderArea;
+		private HeadersCollection layoutOrderedVisibleColumnHeaders;
+		private HeadersCollection layoutOrderedVisibleColumnHeadersVertical;
+		private HeadersCollection layoutOrderedVisibleGroupHeaders;
+		private LayoutContainerCellArea layoutContainerCellArea;
+		private LayoutContainerHeaderArea layoutContainerHeaderArea;
+		private LayoutContainerCardCellArea layoutContainerCardCellArea;
+		private LayoutContainerCardLabelArea layoutContainerCardLabelArea;
+		private LayoutContainerCalcSize layoutContainerCalcSize;
+		private Size preferredRowLayoutSize;
+		private Size preferredHeaderLayoutSize;
+		private Size minimumRowLayoutSize;
+		private Size minimumHeaderLayoutSize;
+		private bool dontVerifyRowLayoutCache;
+		private bool inVerifyRowLayoutCache;
+		private int verifiedRowLayoutCacheVersion = -1;
+		private int rowLayoutCacheVersion;
+		private int rowLayoutItemCacheVersion;
+		private int rowLayoutAutoSizeAutoHeightCacheVersion;
+
+		// Formulas, styling and accessibility.
+		private string cachedCalcReferenceName;
+		private string cachedNormalizedCalcReferenceName;
+		private string lastKey;
+		private int nextInternalFormulaColumnIndex;
+		private int nextInternalFormulaSummaryIndex;
+		private Infragistics.Win.AppStyling.StylePropertyCache propertyCache;
+		private System.Windows.Forms.AccessibleObject colHeadersAccessibilityObject;
+
+		// The number of summary display areas (top, top fixed, bottom, bottom fixed, in group-by
+		// rows, group-by rows' footers, root rows' footers only) a summary layout is cached for.
+		internal const int SUMMARY_LAYOUT_MANAGER_CACHE_LENGTH = 7;
+
+		private bool cardView;
+		private bool colHeadersVisible = true;
+		private bool groupHeadersVisible = true;
+		private bool headerVisible;
+		private bool expandable = true;
+		private bool autoPreviewEnabled;
+		private int autoPreviewMaxLines = 3;
+		private int autoPreviewIndentation;
+		private string addButtonToolTipText;
+		private int groupHeaderLines = 1;
+
+		#endregion Band state
+
+		#region Header, Index, levels
+
+		/// <summary>
+		/// Returns the band's header.
+		/// </summary>
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Content )]
+		public BandHeader Header
+		{
+			get
+			{
+				if ( null == this.header )
+				{
+					this.header = new BandHeader( this );
+					this.header.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.header;
+			}
+		}
+
+		/// <summary>
+		/// Returns the band's index in its layout's bands.
+		/// </summary>
+		[Browsable( false )]
+		public int Index
+		{
+			get
+			{
+				return null != this.layout ? this.layout.Bands.IndexOf( this ) : -1;
+			}
+		}
+
+		/// <summary>
+		/// Returns how deep the band is in the band hierarchy: 0 for the root band.
+		/// </summary>
+		[Browsable( false )]
+		public int HierarchicalLevel
+		{
+			get
+			{
+				int level = 0;
+
+				for ( UltraGridBand band = this.ParentBand; null != band; band = band.ParentBand )
+					level++;
+
+				return level;
+			}
+		}
+
+		internal bool IsRootBand
+		{
+			get
+			{
+				return null == this.ParentBand;
+			}
+		}
+
+		/// <summary>
+		/// The number of levels the band's groups hold their columns in.
+		/// </summary>
+		public int LevelCount
+		{
+			get
+			{
+				return this.levelCount;
+			}
+			set
+			{
+				if ( value < 1 )
+					throw new ArgumentOutOfRangeException( "LevelCount" );
+
+				if ( this.levelCount == value )
+					return;
+
+				this.levelCount = value;
+				this.NotifyPropChange( PropertyIds.Level );
+			}
+		}
+
+		/// <summary>
+		/// Whether the band is hidden.
+		/// </summary>
+		public bool Hidden
+		{
+			get
+			{
+				return this.hidden;
+			}
+			set
+			{
+				if ( this.hidden == value )
+					return;
+
+				this.hidden = value;
+				this.NotifyPropChange( PropertyIds.Hidden );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when Hidden is set.
+		/// </summary>
+		protected bool ShouldSerializeHidden( )
+		{
+			return this.hidden;
+		}
+
+		/// <summary>
+		/// Whether the band is effectively hidden: hidden itself or under a hidden parent band.
+		/// </summary>
+		[Browsable( false )]
+		public bool HiddenResolved
+		{
+			get
+			{
+				if ( this.hidden )
+					return true;
+
+				UltraGridBand parentBand = this.ParentBand;
+
+				return null != parentBand && parentBand.HiddenResolved;
+			}
+		}
+
+		/// <summary>
+		/// The text cells show for a null value.
+		/// </summary>
+		internal string NullText
+		{
+			get
+			{
+				return string.Empty;
+			}
+		}
+
+		#endregion Header, Index, levels
+
+		#region Sorted columns
+
+		/// <summary>
+		/// The columns the band's rows are sorted and grouped by.
+		/// </summary>
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Content )]
+		public SortedColumnsCollection SortedColumns
+		{
+			get
+			{
+				if ( null == this.sortedColumns )
+				{
+					this.sortedColumns = new SortedColumnsCollection( this );
+					this.sortedColumns.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.sortedColumns;
+			}
+		}
+
+		internal SortedColumnsCollection InternalSortedColumns
+		{
+			get
+			{
+				return this.sortedColumns;
+			}
+		}
+
+		internal bool HasSortedColumns
+		{
+			get
+			{
+				return null != this.sortedColumns && this.sortedColumns.Count > 0;
+			}
+		}
+
+		internal bool HasGroupBySortColumns
+		{
+			get
+			{
+				return this.HasSortedColumns && this.sortedColumns.LastGroupByColIndex >= 0;
+			}
+		}
+
+		internal void SetSortedColumn( UltraGridColumn column, SortIndicator sortIndicator, bool groupBy )
+		{
+			this.SortedColumns.SetSortedColumn( column, sortIndicator, groupBy, false, true );
+		}
+
+		internal void SetSortedColumn( UltraGridColumn column, SortIndicator sortIndicator, bool groupBy, bool clearOldFlags )
+		{
+			this.SortedColumns.SetSortedColumn( column, sortIndicator, groupBy, clearOldFlags, true );
+		}
+
+		#endregion Sorted columns
+
+		#region Versions
+
+		internal void BumpFixedHeadersVerifyVersion( )
+		{
+			this.fixedHeadersVerifyVersion++;
+		}
+
+		// A change that moves headers also drops the ordered header lists when asked.
+		internal void BumpFixedHeadersVerifyVersion( bool dirtyOrderedHeaders )
+		{
+			this.fixedHeadersVerifyVersion++;
+
+			if ( dirtyOrderedHeaders )
+			{
+				this.orderedColumnsDirty = true;
+				this.orderedGroupsDirty = true;
+			}
+		}
+
+		internal int MajorRowHeightVersion
+		{
+			get
+			{
+				return this.majorRowHeightVersion;
+			}
+		}
+
+		internal void BumpMajorRowHeightVersion( )
+		{
+			this.majorRowHeightVersion++;
+		}
+
+		#endregion Versions
+
+		#region Resolved settings
+
+		// The band's override setting when it is set, else the layout's, else the default.
+		private T ResolveOverrideSetting<T>( Func<UltraGridOverride, bool> isSet, Func<UltraGridOverride, T> value, T defaultValue )
+		{
+			if ( this.HasOverride && isSet( this.overrideObj ) )
+				return value( this.overrideObj );
+
+			if ( null != this.layout && this.layout.HasOverride && isSet( this.layout.Override ) )
+				return value( this.layout.Override );
+
+			return defaultValue;
+		}
+
+		internal AllowColMoving AllowColMovingResolved
+		{
+			get { return this.ResolveOverrideSetting( o => o.ShouldSerializeAllowColMoving( ), o => o.AllowColMoving, AllowColMoving.WithinBand ); }
+		}
+
+		internal AllowColSizing AllowColSizingResolved
+		{
+			get { return this.ResolveOverrideSetting( o => o.ShouldSerializeAllowColSizing( ), o => o.AllowColSizing, AllowColSizing.Synchronized ); }
+		}
+
+		internal AllowColSwapping AllowColSwappingResolved
+		{
+			get { return this.ResolveOverrideSetting( o => o.ShouldSerializeAllowColSwapping( ), o => o.AllowColSwapping, AllowColSwapping.NotAllowed ); }
+		}
+
+		internal AllowGroupMoving AllowGroupMovingResolved
+		{
+			get { return AllowGroupMoving.WithinBand; }
+		}
+
+		internal AllowGroupSwapping AllowGroupSwappingResolved
+		{
+			get { return AllowGroupSwapping.NotAllowed; }
+		}
+
+		internal DefaultableBoolean AllowDeleteResolved
+		{
+			get { return this.ResolveOverrideSetting( o => DefaultableBoolean.Default != o.AllowDelete, o => o.AllowDelete, DefaultableBoolean.True ); }
+		}
+
+		internal DefaultableBoolean AllowUpdateResolved
+		{
+			get { return this.ResolveOverrideSetting( o => DefaultableBoolean.Default != o.AllowUpdate, o => o.AllowUpdate, DefaultableBoolean.True ); }
+		}
+
+		internal DefaultableBoolean AllowGroupByResolved
+		{
+			get { return this.ResolveOverrideSetting( o => DefaultableBoolean.Default != o.AllowGroupBy, o => o.AllowGroupBy, DefaultableBoolean.True ); }
+		}
+
+		internal DefaultableBoolean RowSelectorsResolved
+		{
+			get { return this.ResolveOverrideSetting( o => DefaultableBoolean.Default != o.RowSelectors, o => o.RowSelectors, DefaultableBoolean.True ); }
+		}
+
+		internal HeaderClickAction HeaderClickActionResolved
+		{
+			get { return this.ResolveOverrideSetting( o => o.ShouldSerializeHeaderClickAction( ), o => o.HeaderClickAction, HeaderClickAction.Select ); }
+		}
+
+		internal RowSizing RowSizingResolved
+		{
+			get { return this.ResolveOverrideSetting( o => RowSizing.Default != o.RowSizing, o => o.RowSizing, RowSizing.Fixed ); }
+		}
+
+		internal bool IsRowSizingFixed
+		{
+			get
+			{
+				RowSizing rowSizing = this.RowSizingResolved;
+
+				return RowSizing.Fixed == rowSizing || RowSizing.AutoFixed == rowSizing;
+			}
+		}
+
+		internal RowSizingArea RowSizingAreaResolved
+		{
+			get { return this.ResolveOverrideSetting( o => o.ShouldSerializeRowSizingArea( ), o => o.RowSizingArea, RowSizingArea.RowSelectorsOnly ); }
+		}
+
+		internal int RowSizingAutoMaxLinesResolved
+		{
+			get { return 0; }
+		}
+
+		internal UIElementBorderStyle BorderStyleRowResolved
+		{
+			get { return this.ResolveOverrideSetting( o => UIElementBorderStyle.Default != o.BorderStyleRow, o => o.BorderStyleRow, UIElementBorderStyle.Solid ); }
+		}
+
+		internal UIElementBorderStyle BorderStyleCellResolved
+		{
+			get { return this.ResolveOverrideSetting( o => UIElementBorderStyle.Default != o.BorderStyleCell, o => o.BorderStyleCell, UIElementBorderStyle.Solid ); }
+		}
+
+		internal UIElementBorderStyle BorderStyleHeaderResolved
+		{
+			get { return UIElementBorderStyle.RaisedSoft; }
+		}
+
+		internal UIElementBorderStyle BorderStyleRowSelectorResolved
+		{
+			get { return UIElementBorderStyle.RaisedSoft; }
+		}
+
+		internal UIElementBorderStyle BorderStyleCardAreaResolved
+		{
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		internal UIElementBorderStyle BorderStyleSummaryValueResolved
+		{
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		internal UIElementBorderStyle BorderStyleSummaryFooterCaptionResolved
+		{
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		internal int CellSpacingResolved
+		{
+			get { return 0; }
+		}
+
+		internal int CellPaddingResolved
+		{
+			get { return this.ResolveOverrideSetting( o => o.CellPadding >= 0, o => o.CellPadding, 0 ); }
+		}
+
+		internal int CardSpacingResolved
+		{
+			get { return 8; }
+		}
+
+		internal int CardAreaMarginsResolved
+		{
+			get { return 4; }
+		}
+
+		internal int GroupByRowPaddingResolved
+		{
+			get { return 2; }
+		}
+
+		internal DefaultableBoolean CellMultiLineResolved
+		{
+			get { return DefaultableBoolean.False; }
+		}
+
+		internal ShowExpansionIndicator ExpansionIndicatorResolved
+		{
+			get { return ShowExpansionIndicator.CheckOnDisplay; }
+		}
+
+		internal RowSelectorHeaderStyle RowSelectorHeaderStyleResolved
+		{
+			get { return RowSelectorHeaderStyle.SeparateElement; }
+		}
+
+		internal ColumnAutoSizeMode ColumnAutoSizeModeResolved
+		{
+			get { return ColumnAutoSizeMode.VisibleRows; }
+		}
+
+		internal bool AddNewBoxButtonEnabledResolved
+		{
+			get { return !this.HiddenResolved && DefaultableBoolean.False != this.ResolveOverrideSetting( o => o.ShouldSerializeAllowAddNew( ), o => o.AllowAddNew == AllowAddNew.No ? DefaultableBoolean.False : DefaultableBoolean.True, DefaultableBoolean.False ); }
+		}
+
+		// Column headers share the band header's area unless the band shows its headers in a
+		// separate area above the rows, as it does in a row layout or when they are hidden.
+		internal bool ColHeadersVisibleInSeparateAreaResolved
+		{
+			get { return this.ColHeadersVisible && !this.CardView; }
+		}
+
+		internal bool GroupHeadersVisibleInSeparateAreaResolved
+		{
+			get { return this.GroupHeadersVisible && !this.CardView && this.GroupsDisplayed; }
+		}
+
+		internal TipStyle TipStyleCellUnResolved
+		{
+			get { return TipStyle.Default; }
+		}
+
+		internal TipStyle TipStyleHeaderResolved
+		{
+			get { return TipStyle.Show; }
+		}
+
+		internal TipStyle TipStyleRowConnectorResolved
+		{
+			get { return TipStyle.Show; }
+		}
+
+		internal TipStyle TipStyleScrollResolved( bool vertical )
+		{
+			return TipStyle.Show;
+		}
+
+		internal int RowHeightResolved
+		{
+			get
+			{
+				Font font = null != this.layout && null != this.layout.Grid ? this.layout.Grid.Font : System.Windows.Forms.Control.DefaultFont;
+
+				return font.Height + 2 * ( this.CellPaddingResolved + 2 );
+			}
+		}
+
+		internal int RowSpacingBeforeDefault
+		{
+			get { return 0; }
+		}
+
+		internal int RowSpacingAfterDefault
+		{
+			get { return 0; }
+		}
+
+		#endregion Resolved settings
+
+		#region Appearance
+
+		// Resolves the appearance of the band's rows, cells, headers, cards and card area from
+		// the band's and layout's overrides, then from the layout.
+		internal void ResolveAppearance( ref AppearanceData appData, ref ResolveAppearanceContext context )
+		{
+			Type type = context.ObjectType;
+			UltraGridOverride.OverrideAppearanceIndex index;
+
+			if ( null != type && typeof( CardAreaUIElement ).IsAssignableFrom( type ) )
+				index = UltraGridOverride.OverrideAppearanceIndex.CardArea;
+			else if ( null != type && ( typeof( HeaderBase ).IsAssignableFrom( type ) || typeof( HeaderUIElementBase ).IsAssignableFrom( type ) ) )
+				index = UltraGridOverride.OverrideAppearanceIndex.Header;
+			else if ( context.IsCard )
+				index = context.IsActiveRow ? UltraGridOverride.OverrideAppearanceIndex.ActiveCardCaption
+					: context.IsSelected ? UltraGridOverride.OverrideAppearanceIndex.SelectedCardCaption
+					: UltraGridOverride.OverrideAppearanceIndex.CardCaption;
+			else if ( null != type && typeof( UltraGridCell ).IsAssignableFrom( type ) )
+				index = context.IsActiveCell ? UltraGridOverride.OverrideAppearanceIndex.ActiveCell
+					: context.IsSelected ? UltraGridOverride.OverrideAppearanceIndex.SelectedCell
+					: context.IsInEdit ? UltraGridOverride.OverrideAppearanceIndex.EditCell
+					: UltraGridOverride.OverrideAppearanceIndex.Cell;
+			else
+				index = context.IsActiveRow ? UltraGridOverride.OverrideAppearanceIndex.ActiveRow
+					: context.IsSelected ? UltraGridOverride.OverrideAppearanceIndex.SelectedRow
+					: context.IsAlternate ? UltraGridOverride.OverrideAppearanceIndex.RowAlternate
+					: UltraGridOverride.OverrideAppearanceIndex.Row;
+
+			this.MergeBLOverrideAppearances( ref appData, ref context, index, Infragistics.Win.AppStyling.RoleState.Normal );
+
+			if ( null != this.layout )
+				this.layout.ResolveAppearance( ref appData, ref context );
+		}
+
+		internal void ResolveRowSelectorHeaderAppearance( ref AppearanceData appData, ref AppearancePropFlags requestedProps, bool hotTracking, bool pressed )
+		{
+			this.MergeBLOverrideAppearances( ref appData, ref requestedProps, UltraGridOverride.OverrideAppearanceIndex.RowSelectorHeaderAppearance );
+			this.MergeBLOverrideAppearances( ref appData, ref requestedProps, UltraGridOverride.OverrideAppearanceIndex.Header );
+		}
+
+		#endregion Appearance
+
+		#region Band settings
+
+		/// <summary>
+		/// Whether the band shows its rows as cards.
+		/// </summary>
+		public bool CardView
+		{
+			get
+			{
+				return this.cardView;
+			}
+			set
+			{
+				if ( this.cardView == value )
+					return;
+
+				this.cardView = value;
+				this.NotifyPropChange( PropertyIds.CardView );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the CardView property is set.
+		/// </summary>
+		protected bool ShouldSerializeCardView( )
+		{
+			return false != this.cardView;
+		}
+
+		/// <summary>
+		/// Resets the CardView property to its default.
+		/// </summary>
+		public void ResetCardView( )
+		{
+			this.CardView = false;
+		}
+
+		/// <summary>
+		/// Whether the band shows its column headers.
+		/// </summary>
+		public bool ColHeadersVisible
+		{
+			get
+			{
+				return this.colHeadersVisible;
+			}
+			set
+			{
+				if ( this.colHeadersVisible == value )
+					return;
+
+				this.colHeadersVisible = value;
+				this.NotifyPropChange( PropertyIds.ColHeadersVisible );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the ColHeadersVisible property is set.
+		/// </summary>
+		protected bool ShouldSerializeColHeadersVisible( )
+		{
+			return true != this.colHeadersVisible;
+		}
+
+		/// <summary>
+		/// Resets the ColHeadersVisible property to its default.
+		/// </summary>
+		public void ResetColHeadersVisible( )
+		{
+			this.ColHeadersVisible = true;
+		}
+
+		/// <summary>
+		/// Whether the band shows its group headers.
+		/// </summary>
+		public bool GroupHeadersVisible
+		{
+			get
+			{
+				return this.groupHeadersVisible;
+			}
+			set
+			{
+				if ( this.groupHeadersVisible == value )
+					return;
+
+				this.groupHeadersVisible = value;
+				this.NotifyPropChange( PropertyIds.GroupHeadersVisible );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the GroupHeadersVisible property is set.
+		/// </summary>
+		protected bool ShouldSerializeGroupHeadersVisible( )
+		{
+			return true != this.groupHeadersVisible;
+		}
+
+		/// <summary>
+		/// Resets the GroupHeadersVisible property to its default.
+		/// </summary>
+		public void ResetGroupHeadersVisible( )
+		{
+			this.GroupHeadersVisible = true;
+		}
+
+		/// <summary>
+		/// Whether the band shows its band header.
+		/// </summary>
+		public bool HeaderVisible
+		{
+			get
+			{
+				return this.headerVisible;
+			}
+			set
+			{
+				if ( this.headerVisible == value )
+					return;
+
+				this.headerVisible = value;
+				this.NotifyPropChange( PropertyIds.HeaderVisible );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the HeaderVisible property is set.
+		/// </summary>
+		protected bool ShouldSerializeHeaderVisible( )
+		{
+			return false != this.headerVisible;
+		}
+
+		/// <summary>
+		/// Resets the HeaderVisible property to its default.
+		/// </summary>
+		public void ResetHeaderVisible( )
+		{
+			this.HeaderVisible = false;
+		}
+
+		/// <summary>
+		/// Whether the rows of the band can be expanded to show their child rows.
+		/// </summary>
+		public bool Expandable
+		{
+			get
+			{
+				return this.expandable;
+			}
+			set
+			{
+				if ( this.expandable == value )
+					return;
+
+				this.expandable = value;
+				this.NotifyPropChange( PropertyIds.Expandable );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the Expandable property is set.
+		/// </summary>
+		protected bool ShouldSerializeExpandable( )
+		{
+			return true != this.expandable;
+		}
+
+		/// <summary>
+		/// Resets the Expandable property to its default.
+		/// </summary>
+		public void ResetExpandable( )
+		{
+			this.Expandable = true;
+		}
+
+		/// <summary>
+		/// Whether the rows show a preview area below their cells.
+		/// </summary>
+		public bool AutoPreviewEnabled
+		{
+			get
+			{
+				return this.autoPreviewEnabled;
+			}
+			set
+			{
+				if ( this.autoPreviewEnabled == value )
+					return;
+
+				this.autoPreviewEnabled = value;
+				this.NotifyPropChange( PropertyIds.AutoPreviewEnabled );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the AutoPreviewEnabled property is set.
+		/// </summary>
+		protected bool ShouldSerializeAutoPreviewEnabled( )
+		{
+			return false != this.autoPreviewEnabled;
+		}
+
+		/// <summary>
+		/// Resets the AutoPreviewEnabled property to its default.
+		/// </summary>
+		public void ResetAutoPreviewEnabled( )
+		{
+			this.AutoPreviewEnabled = false;
+		}
+
+		/// <summary>
+		/// The most lines a row's preview area shows.
+		/// </summary>
+		public int AutoPreviewMaxLines
+		{
+			get
+			{
+				return this.autoPreviewMaxLines;
+			}
+			set
+			{
+				if ( this.autoPreviewMaxLines == value )
+					return;
+
+				this.autoPreviewMaxLines = value;
+				this.NotifyPropChange( PropertyIds.AutoPreviewMaxLines );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the AutoPreviewMaxLines property is set.
+		/// </summary>
+		protected bool ShouldSerializeAutoPreviewMaxLines( )
+		{
+			return 3 != this.autoPreviewMaxLines;
+		}
+
+		/// <summary>
+		/// Resets the AutoPreviewMaxLines property to its default.
+		/// </summary>
+		public void ResetAutoPreviewMaxLines( )
+		{
+			this.AutoPreviewMaxLines = 3;
+		}
+
+		/// <summary>
+		/// The indentation of the text in a row's preview area.
+		/// </summary>
+		public int AutoPreviewIndentation
+		{
+			get
+			{
+				return this.autoPreviewIndentation;
+			}
+			set
+			{
+				if ( this.autoPreviewIndentation == value )
+					return;
+
+				this.autoPreviewIndentation = value;
+				this.NotifyPropChange( PropertyIds.AutoPreviewIndentation );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the AutoPreviewIndentation property is set.
+		/// </summary>
+		protected bool ShouldSerializeAutoPreviewIndentation( )
+		{
+			return 0 != this.autoPreviewIndentation;
+		}
+
+		/// <summary>
+		/// Resets the AutoPreviewIndentation property to its default.
+		/// </summary>
+		public void ResetAutoPreviewIndentation( )
+		{
+			this.AutoPreviewIndentation = 0;
+		}
+
+		/// <summary>
+		/// The tool tip of the band's button in the add-new box.
+		/// </summary>
+		public string AddButtonToolTipText
+		{
+			get
+			{
+				return this.addButtonToolTipText;
+			}
+			set
+			{
+				if ( this.addButtonToolTipText == value )
+					return;
+
+				this.addButtonToolTipText = value;
+				this.NotifyPropChange( PropertyIds.AddButtonToolTipText );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the AddButtonToolTipText property is set.
+		/// </summary>
+		protected bool ShouldSerializeAddButtonToolTipText( )
+		{
+			return null != this.addButtonToolTipText && this.addButtonToolTipText.Length > 0;
+		}
+
+		/// <summary>
+		/// Resets the AddButtonToolTipText property to its default.
+		/// </summary>
+		public void ResetAddButtonToolTipText( )
+		{
+			this.AddButtonToolTipText = null;
+		}
+
+		/// <summary>
+		/// The number of text lines the group headers show.
+		/// </summary>
+		public int GroupHeaderLines
+		{
+			get
+			{
+				return this.groupHeaderLines;
+			}
+			set
+			{
+				if ( this.groupHeaderLines == value )
+					return;
+
+				this.groupHeaderLines = value;
+				this.NotifyPropChange( PropertyIds.GroupHeaderLines );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the GroupHeaderLines property is set.
+		/// </summary>
+		protected bool ShouldSerializeGroupHeaderLines( )
+		{
+			return 1 != this.groupHeaderLines;
+		}
+
+		/// <summary>
+		/// Resets the GroupHeaderLines property to its default.
+		/// </summary>
+		public void ResetGroupHeaderLines( )
+		{
+			this.GroupHeaderLines = 1;
+		}
+
+		#endregion Band settings
 	}
 }

@@ -263,7 +263,7 @@ namespace Infragistics.Win.UltraWinGrid
 							if ( null != this.Band )
 								this.Band.BumpHeaderCheckBoxSynchronizationVersion( );
 
-							this.DirtyHeaderUIElements( );
+							this.DirtyHeaderUIElements( null );
 							break;
 					}
 				}
@@ -1615,7 +1615,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private bool forceApplyResources;
 		private UltraGridColumn nextLinkedColumn;
 		private UltraGridColumn prevLinkedColumn;
-		private int synchronizedWidth;
+		internal int synchronizedWidth;
 		private int widthDuringDrag;
 		private WeakReference lastCheckedRadioButtonCellRef;
 		private bool isProcessingHeaderCheckStateChange;
@@ -3460,6 +3460,75 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion Reset, ShouldSerialize
+
+
+		#region Interfaces
+
+		Control IValueListsCollectionProvider.Control
+		{
+			get
+			{
+				return null != this.Layout ? this.Layout.Grid : null;
+			}
+		}
+
+		ValueListsCollection IValueListsCollectionProvider.ValueLists
+		{
+			get
+			{
+				return null != this.Layout ? this.Layout.ValueLists : null;
+			}
+		}
+
+		Type IEditType.EditType
+		{
+			get
+			{
+				return this.DataType;
+			}
+		}
+
+		IUltraCalcReference IFormulaProvider.Reference
+		{
+			get
+			{
+				return this.CalcReference;
+			}
+		}
+
+		IUltraCalcParticipant IFormulaProvider.Participant
+		{
+			get
+			{
+				return null != this.Layout ? this.Layout.Grid as IUltraCalcParticipant : null;
+			}
+		}
+
+		IUltraCalcManager IFormulaProvider.CalcManager
+		{
+			get
+			{
+				return null != this.Layout && null != this.Layout.Grid ? this.Layout.Grid.CalcManager : null;
+			}
+		}
+
+		IUltraCalcReference IFormulaProviderEx.GetReferenceFromContext( object context )
+		{
+			return UltraGridBase.GetReferenceFromContext( context );
+		}
+
+		// The formula dialog shows the grid's references, the column among them.
+		ReferenceNode IFormulaProviderEx.FormulaDialogReferenceNode
+		{
+			get
+			{
+				IUltraCalcParticipant participant = ( (IFormulaProvider)this ).Participant;
+
+				return null != participant ? participant.GetDesignerReferences( this ) : null;
+			}
+		}
+
+		#endregion Interfaces
 
 		#region Column settings
 
