@@ -2381,9 +2381,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				Font font = null != this.layout && null != this.layout.Grid ? this.layout.Grid.Font : System.Windows.Forms.Control.DefaultFont;
-
-				return font.Height + 2 * ( this.CellPaddingResolved + 2 );
+				return this.GetMinRowHeight( ) + 2 * ( this.CellPaddingResolved + 2 );
 			}
 		}
 
@@ -2440,6 +2438,377 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion Appearance
+
+		#region Binding list hook
+
+		private IBindingList hookedBindingList;
+		private int cachedMinRowHeight;
+
+		// Whether the band's rows follow the list's ListChanged notifications.
+		internal bool HookIntoList
+		{
+			get
+			{
+				return this.hookIntoList;
+			}
+		}
+
+		// Hooks the ListChanged notifications of the list the band is bound to, moving the hook
+		// when the band is bound to another list.
+		internal void EnsureProperlyHookedIntoBindingListListChanged( )
+		{
+			IBindingList list = this.hookIntoList ? this.BindingList : null;
+
+			if ( list == this.hookedBindingList )
+				return;
+
+			this.UnHookFromBindingList( );
+
+			if ( null != list )
+			{
+				list.ListChanged += new ListChangedEventHandler( this.OnListChanged );
+				this.hookedBindingList = list;
+			}
+		}
+
+		internal void UnHookFromBindingList( )
+		{
+			if ( null != this.hookedBindingList )
+			{
+				this.hookedBindingList.ListChanged -= new ListChangedEventHandler( this.OnListChanged );
+				this.hookedBindingList = null;
+			}
+		}
+
+		// Whether the rows collection that holds the data source's current row was created.
+		internal bool IsCurrentRowRowsCollectionCreated( )
+		{
+			return null != this.layout && null != this.GetCurrentParentRows( false, true );
+		}
+
+		internal void InternalSetLastAddedRow( UltraGridRow row )
+		{
+			this.lastAddedRow = row;
+		}
+
+		internal int GetMinRowHeightHelper( bool useCache )
+		{
+			if ( !useCache )
+				return this.CalcMinRowHeight( );
+
+			if ( !this.isMinRowHeightCached )
+			{
+				this.cachedMinRowHeight = this.CalcMinRowHeight( );
+				this.isMinRowHeightCached = true;
+			}
+
+			return this.cachedMinRowHeight;
+		}
+
+		#endregion Binding list hook
+
+		#region Column navigation
+
+		internal static NavigateType MapToNavigateType( VisibleRelation relation )
+		{
+			switch ( relation )
+			{
+				case VisibleRelation.First:
+					return NavigateType.First;
+				case VisibleRelation.Last:
+					return NavigateType.Last;
+				case VisibleRelation.Previous:
+					return NavigateType.Prev;
+				default:
+					return NavigateType.Next;
+			}
+		}
+
+		internal UltraGridColumn GetRelatedVisibleCol( UltraGridColumn column, NavigateType navType, bool includeNonActivateable )
+		{
+			return this.GetRelatedVisibleCol( column, navType, includeNonActivateable, false );
+		}
+
+		// The visible column related to the column: within the column's scroll region through the
+		// band header, or across all the band's headers in order when acrossColScrollRegions is
+		// set or there is no column to start from.
+		internal UltraGridColumn GetRelatedVisibleCol( UltraGridColumn column, NavigateType navType, bool includeNonActivateable, bool acrossColScrollRegions )
+		{
+			if ( null != column && !acrossColScrollRegions )
+				return this.Header.GetRelatedVisibleCol( column, navType, includeNonActivateable );
+
+			List<UltraGridColumn> columns = this.GetVisibleColumnsInOrder( null, includeNonActivateable );
+			int index = null != column ? columns.IndexOf( column ) : -1;
+
+			switch ( navType )
+			{
+				case NavigateType.First:
+				case NavigateType.Topmost:
+					return columns.Count > 0 ? columns[ 0 ] : null;
+				case NavigateType.Last:
+				case NavigateType.Bottommost:
+					return columns.Count > 0 ? columns[ columns.Count - 1 ] : null;
+				case NavigateType.Next:
+				case NavigateType.Below:
+					return index >= 0 && index + 1 < columns.Count ? columns[ index + 1 ] : null;
+				default:
+					return index > 0 ? columns[ index - 1 ] : null;
+			}
+		}
+
+		// The band's visible columns in header order, of one column scroll region when one is
+		// given (headers not exclusive to a region show in all).
+		private List<UltraGridColumn> GetVisibleColumnsInOrder( ColScrollRegion colScrollRegion, bool includeNonActivateable )
+		{
+			List<UltraGridColumn> columns = new List<UltraGridColumn>( );
+			HeadersCollection headers = this.OrderedHeaders;
+
+			if ( null == headers )
+				return columns;
+
+			foreach ( HeaderBase header in headers )
+			{
+				if ( header.Hidden )
+					continue;
+
+				if ( null != colScrollRegion && null != header.ExclusiveColScrollRegion && header.ExclusiveColScrollRegion != colScrollRegion )
+					continue;
+
+				for ( UltraGridColumn col = header.GetFirstVisibleCol( includeNonActivateable ); null != col;
+					col = header.GetNextVisibleCol( col, includeNonActivateable ) )
+				{
+					if ( columns.Contains( col ) )
+						break;
+
+					columns.Add( col );
+				}
+			}
+
+			return columns;
+		}
+
+		internal UltraGridColumn GetFirstVisibleCol( ColScrollRegion colScrollRegion, bool includeNonActivateable )
+		{
+			List<UltraGridColumn> columns = this.GetVisibleColumnsInOrder( colScrollRegion, includeNonActivateable );
+
+			return columns.Count > 0 ? columns[ 0 ] : null;
+		}
+
+		internal UltraGridColumn GetLastVisibleCol( ColScrollRegion colScrollRegion, bool includeNonActivateable )
+		{
+			List<UltraGridColumn> columns = this.GetVisibleColumnsInOrder( colScrollRegion, includeNonActivateable );
+
+			return columns.Count > 0 ? columns[ columns.Count - 1 ] : null;
+		}
+
+		// The column whose header is at the position among the ordered column headers.
+		internal UltraGridColumn GetColumnAtOverallPosition( int position )
+		{
+			HeadersCollection headers = this.OrderedColumnHeaders;
+
+			if ( null == headers || position < 0 || position >= headers.Count )
+				return null;
+
+			ColumnHeader header = headers[ position ] as ColumnHeader;
+
+			return null != header ? header.Column : null;
+		}
+
+		// The column whose value the vertical scroll tip shows: the first visible column.
+		internal UltraGridColumn ScrollTipCol
+		{
+			get
+			{
+				return this.GetFirstVisibleCol( null, true );
+			}
+		}
+
+		// The last header that shows a label in the row's card.
+		internal HeaderBase GetLastDisplayableCardLabel( UltraGridRow row )
+		{
+			UltraGridColumn column = this.GetLastVisibleCol( null, true );
+
+			return null != column ? column.Header : null;
+		}
+
+		#endregion Column navigation
+
+		#region Column synchronization
+
+		// The number of positions the visible column headers of the scroll region (all regions
+		// when null) take, which columns of synchronized bands line up on.
+		internal int GetTotalColSyncPositions( ColScrollRegion colScrollRegion )
+		{
+			return this.GetVisibleColumnsInOrder( colScrollRegion, true ).Count;
+		}
+
+		internal int GetSyncPosition( UltraGridColumn column )
+		{
+			return this.GetVisibleColumnsInOrder( column.Header.ExclusiveColScrollRegion, true ).IndexOf( column );
+		}
+
+		internal UltraGridColumn GetColAtSyncPosition( int syncPosition, int level, ColScrollRegion colScrollRegion )
+		{
+			List<UltraGridColumn> columns = this.GetVisibleColumnsInOrder( colScrollRegion, true );
+
+			if ( syncPosition < 0 || syncPosition >= columns.Count )
+				return null;
+
+			UltraGridColumn column = columns[ syncPosition ];
+
+			return column.LevelResolved == level ? column : null;
+		}
+
+		internal int OriginAdjustmentDuringColSynch
+		{
+			get
+			{
+				return this.synchronizationAdjustment;
+			}
+		}
+
+		internal void AdjustWidthDuringColSynch( int adjustment )
+		{
+			this.synchronizationAdjustment += adjustment;
+		}
+
+		#endregion Column synchronization
+
+		#region Visible positions
+
+		internal int GetVisiblePosition( UltraGridColumn column )
+		{
+			HeadersCollection headers = this.OrderedColumnHeaders;
+
+			return null != headers ? headers.IndexOf( column.Header ) : -1;
+		}
+
+		internal void SetVisiblePosition( UltraGridColumn column, int newVisiblePosition, ref bool positionChanged )
+		{
+			this.SetVisiblePosition( this.OrderedColumnHeaders, column.Header, newVisiblePosition, ref positionChanged );
+
+			if ( positionChanged )
+				this.orderedColumnsDirty = true;
+		}
+
+		internal void SetVisiblePosition( UltraGridGroup group, int newVisiblePosition, ref bool positionChanged )
+		{
+			this.SetVisiblePosition( this.OrderedGroupHeaders, group.Header, newVisiblePosition, ref positionChanged );
+
+			if ( positionChanged )
+				this.orderedGroupsDirty = true;
+		}
+
+		// Moves the header to the position among the ordered headers and numbers them again.
+		private void SetVisiblePosition( HeadersCollection orderedHeaders, HeaderBase header, int newVisiblePosition, ref bool positionChanged )
+		{
+			List<HeaderBase> headers = new List<HeaderBase>( );
+
+			foreach ( HeaderBase h in orderedHeaders )
+				headers.Add( h );
+
+			int oldVisiblePosition = headers.IndexOf( header );
+			newVisiblePosition = Math.Max( 0, Math.Min( newVisiblePosition, headers.Count - 1 ) );
+
+			if ( oldVisiblePosition < 0 || oldVisiblePosition == newVisiblePosition )
+			{
+				positionChanged = false;
+				return;
+			}
+
+			headers.RemoveAt( oldVisiblePosition );
+			headers.Insert( newVisiblePosition, header );
+
+			for ( int i = 0; i < headers.Count; i++ )
+				headers[ i ].InternalSetVisiblePosValue( i );
+
+			positionChanged = true;
+			this.BumpFixedHeadersVerifyVersion( );
+			this.DirtyRowLayoutCachedInfo( );
+		}
+
+		// Applies a dragged column order: the headers (clones stand for the moved columns) give the
+		// new visible positions and the moved clones their fixed state.
+		internal void SetOrderedCols( List<HeaderBase> orderedHeaders, HeaderBase[] movedHeaders )
+		{
+			for ( int i = 0; i < orderedHeaders.Count; i++ )
+			{
+				ColumnHeader header = orderedHeaders[ i ] as ColumnHeader;
+
+				if ( null == header || null == header.Column )
+					continue;
+
+				UltraGridColumn column = null != header.Column.ClonedFromColumn ? header.Column.ClonedFromColumn : header.Column;
+
+				column.Header.InternalSetVisiblePosValue( i );
+
+				if ( null != movedHeaders && Array.IndexOf( movedHeaders, header ) >= 0 )
+					column.Header.InternalSetFixed( header.Fixed );
+			}
+
+			this.orderedColumnsDirty = true;
+			this.BumpFixedHeadersVerifyVersion( );
+			this.DirtyRowLayoutCachedInfo( );
+		}
+
+		internal void SetOrderedGroups( List<HeaderBase> orderedHeaders, HeaderBase[] movedHeaders )
+		{
+			for ( int i = 0; i < orderedHeaders.Count; i++ )
+			{
+				GroupHeader header = orderedHeaders[ i ] as GroupHeader;
+
+				if ( null == header || null == header.Group )
+					continue;
+
+				UltraGridGroup group = null != header.Group.GetClonedFromGroup( ) ? header.Group.GetClonedFromGroup( ) : header.Group;
+
+				group.Header.InternalSetVisiblePosValue( i );
+
+				if ( null != movedHeaders && Array.IndexOf( movedHeaders, header ) >= 0 )
+					group.Header.InternalSetFixed( header.Fixed );
+			}
+
+			this.orderedGroupsDirty = true;
+			this.BumpFixedHeadersVerifyVersion( );
+			this.DirtyRowLayoutCachedInfo( );
+		}
+
+		internal void UnfixAllHeaders( )
+		{
+			foreach ( UltraGridColumn column in this.Columns )
+			{
+				if ( column.IsHeaderAllocated )
+					column.Header.InternalSetFixed( false );
+			}
+
+			foreach ( UltraGridGroup group in this.Groups )
+				group.Header.InternalSetFixed( false );
+
+			this.BumpFixedHeadersVerifyVersion( true );
+		}
+
+		#endregion Visible positions
+
+		#region Serialized column ids
+
+		internal SerializedColumnID GetSerializedColumnId( UltraGridColumn column )
+		{
+			return new SerializedColumnID( column.Index, column.IsBound, column.SortIndicator, column.IsGroupByColumn, column.Key );
+		}
+
+		// The band's column a serialized id stands for: by key, else by index and bound state.
+		internal UltraGridColumn GetMatchingColumn( SerializedColumnID id )
+		{
+			if ( null != id.Key && id.Key.Length > 0 && this.Columns.Exists( id.Key ) )
+				return this.Columns[ id.Key ];
+
+			if ( id.RelativeIndex >= 0 && id.RelativeIndex < this.Columns.Count && this.Columns[ id.RelativeIndex ].IsBound == id.Bound )
+				return this.Columns[ id.RelativeIndex ];
+
+			return null;
+		}
+
+		#endregion Serialized column ids
 
 		#region Band settings
 
