@@ -92,6 +92,13 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 		}
 
+		// The selection manager clears the flags of the items it drops; each item redraws and
+		// notifies on its own when its state changes.
+		internal void InternalSelect( bool value, bool notify )
+		{
+			this.InternalSelect( value );
+		}
+
 		/// <summary>
 		/// Whether the column scroll region is the pivot of a range selection.
 		/// </summary>

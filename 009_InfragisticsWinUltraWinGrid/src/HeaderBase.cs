@@ -405,6 +405,24 @@ namespace Infragistics.Win.UltraWinGrid
 			this.selectedValue = selected;
 		}
 
+		internal bool selectedValue;
+
+		// Redraws the header in every row and column scroll region, verifying the elements first
+		// when asked.
+		internal void InvalidateItemAllRegions( bool verifyElements )
+		{
+			UltraGridLayout layout = null != this.Band ? this.Band.Layout : null;
+
+			if ( null == layout )
+				return;
+
+			foreach ( RowScrollRegion rsr in layout.RowScrollRegions )
+			{
+				foreach ( ColScrollRegion csr in layout.ColScrollRegions )
+					this.InvalidateItem( rsr, csr, verifyElements );
+			}
+		}
+
 		#endregion Selected
 
         #region Appearance

@@ -2443,6 +2443,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private IBindingList hookedBindingList;
 		private int cachedMinRowHeight;
+		private int colHeaderLines = 1;
 
 		// Whether the band's rows follow the list's ListChanged notifications.
 		internal bool HookIntoList
@@ -2809,6 +2810,54 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion Serialized column ids
+
+		#region Fitting columns
+
+		// Sizes the visible columns whose width is not locked so the band's rows fill the extent
+		// from the band's origin, keeping their proportions.
+		internal void FitColumnsToWidth( int bandExtent )
+		{
+			List<UltraGridColumn> columns = this.GetVisibleColumnsInOrder( null, true );
+			int available = bandExtent - this.origin - this.PreRowAreaExtent;
+			int total = 0;
+
+			for ( int i = columns.Count - 1; i >= 0; i-- )
+			{
+				if ( columns[ i ].LockedWidth )
+				{
+					available -= columns[ i ].GetActualWidth( );
+					columns.RemoveAt( i );
+				}
+				else
+					total += columns[ i ].GetActualWidth( );
+			}
+
+			if ( total <= 0 || available <= 0 || total == available )
+				return;
+
+			int remaining = available;
+
+			for ( int i = 0; i < columns.Count; i++ )
+			{
+				int width = i == columns.Count - 1 ? remaining : (int)( (long)columns[ i ].GetActualWidth( ) * available / total );
+
+				columns[ i ].SetWidth( width, false, false, false, false, false, true, true );
+				remaining -= columns[ i ].GetActualWidth( );
+			}
+		}
+
+		// The summaries of a group-by row or group-by rows' footer start past the pre-row area.
+		internal int CalcGroupBySummariesIndent( UltraGridGroupByRow row )
+		{
+			return Math.Max( 0, this.PreRowAreaExtent );
+		}
+
+		internal int CalcGroupBySummariesIndent( RowsCollection rows )
+		{
+			return Math.Max( 0, this.PreRowAreaExtent );
+		}
+
+		#endregion Fitting columns
 
 		#region Band settings
 

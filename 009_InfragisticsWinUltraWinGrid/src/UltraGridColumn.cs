@@ -1623,6 +1623,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private AppearanceCache selectedCellAppearanceCache;
 		private int lastVerifiedCellAppearanceCacheVersion;
 		private MergedCellsCollection mergedCells;
+		private IValueAppearance valueBasedAppearance;
 		private Infragistics.Win.AppearanceHolder groupByRowConnectorAppearanceHolder;
 		private Infragistics.Win.AppearanceHolder groupByRowAppearanceHolder;
 
@@ -3461,6 +3462,65 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion Reset, ShouldSerialize
 
+
+		#region Value based appearance, spell checker
+
+		/// <summary>
+		/// The appearance the cells take by their values.
+		/// </summary>
+		public IValueAppearance ValueBasedAppearance
+		{
+			get
+			{
+				return this.valueBasedAppearance;
+			}
+			set
+			{
+				if ( this.valueBasedAppearance == value )
+					return;
+
+				this.valueBasedAppearance = value;
+				this.ClearFontCache( );
+				this.NotifyPropChange( PropertyIds.CellAppearance );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when ValueBasedAppearance is set.
+		/// </summary>
+		protected bool ShouldSerializeValueBasedAppearance( )
+		{
+			return null != this.valueBasedAppearance;
+		}
+
+		/// <summary>
+		/// The spell checker of the cells' text.
+		/// </summary>
+		[Browsable( false )]
+		public Infragistics.Win.UltraWinSpellChecker.IUltraSpellChecker SpellChecker
+		{
+			get
+			{
+				return this.spellChecker;
+			}
+			set
+			{
+				this.spellChecker = value;
+			}
+		}
+
+		internal void InternalSetCachedIsChaptered( bool isChaptered )
+		{
+			this.cachedIsChaptered = isChaptered;
+		}
+
+		// An editor suits a data type when it can edit or draw values of it.
+		internal static bool IsEditorAppropriate( EmbeddableEditorBase editor, Type dataType )
+		{
+			return null != editor && ( editor.CanEditType( dataType ) || editor.CanRenderType( dataType ) );
+		}
+
+		#endregion Value based appearance, spell checker
 
 		#region Interfaces
 
