@@ -407,6 +407,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool selectedValue;
 
+		// The appearance properties a header's height and text depend on: its font, colors and
+		// image.
+		internal const AppearancePropFlags FontColorImageAppFlags = AppearancePropFlags.FontData
+			| AppearancePropFlags.ForeColor | AppearancePropFlags.BackColor | AppearancePropFlags.Image;
+
 		// Redraws the header in every row and column scroll region, verifying the elements first
 		// when asked.
 		internal void InvalidateItemAllRegions( bool verifyElements )

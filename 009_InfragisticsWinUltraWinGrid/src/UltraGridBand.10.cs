@@ -696,9 +696,9 @@ namespace Infragistics.Win.UltraWinGrid
                     // When column headers sit in their own layout area, group headers are laid out
                     // by the header layout manager rather than the row layout manager, so
                     // constraints must come from there.
-                    GridBagLayoutManager gridBagLayoutManager = 
+                    GridBagLayoutManager gridBagLayoutManager = (GridBagLayoutManager)(
                         group1.Band.AreColumnHeadersInSeparateLayoutArea 
-                        ? group1.Band.HeaderLayoutManager : group1.Band.RowLayoutManager;
+                        ? group1.Band.HeaderLayoutManager : group1.Band.RowLayoutManager);
                     
 					// Items in this manager are group headers, not groups, so membership and
 					// constraints are looked up by Header.

@@ -1039,7 +1039,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.cachedList && null == this.ParentBand && null != this.Layout && null != this.Layout.Grid )
 				{
 					object list = this.Layout.Grid.DataSource;
-					if ( null != list && DataBindingUtils.ImplementsGenericIEnumerable( list.GetType( ), ref memberType ) )
+					if ( null != list && DataBindingUtils.ImplementsGenericIEnumerable( list.GetType( ), out memberType ) )
 					{
 						Type wrapperType = typeof( System.Collections.Generic.List<> ).MakeGenericType( new Type[] { memberType } );
 

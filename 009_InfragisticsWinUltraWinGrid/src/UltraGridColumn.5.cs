@@ -1352,7 +1352,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				Type dataType = this.DataType;
 
-				return this.IsEditorAppropriate( editor, dataType );
+				return IsEditorAppropriate( editor, dataType );
 			}
 
 			// When the column has a layout, a null editor is never appropriate.

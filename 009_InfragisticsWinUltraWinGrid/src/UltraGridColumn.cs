@@ -2119,6 +2119,53 @@ namespace Infragistics.Win.UltraWinGrid
 				&& typeof( Array ) != propertyDescriptor.PropertyType && !propertyDescriptor.PropertyType.IsArray;
 
 			this.DirtyDefaultEditor( );
+
+			// A chaptered column loads its child band, bound to the field's list, while the band
+			// hierarchy is shallower than the layout allows.
+			if ( this.cachedIsChaptered && null != this.band && null != this.Layout
+				&& this.band.HierarchicalLevel < this.Layout.MaxBandDepthEnforced - 1 )
+			{
+				string dataMember;
+				System.Windows.Forms.BindingManagerBase bindingManager = this.CreateChildBandBindingManagerHelper( out dataMember );
+
+				if ( null != bindingManager )
+				{
+					UltraGridBand childBand = this.Layout.Bands.GetChildBand( this );
+
+					if ( null == childBand )
+					{
+						childBand = new UltraGridBand( this.Layout, this );
+						this.Layout.Bands.InternalAddBand( childBand );
+					}
+
+					if ( childBand.BindingManager != bindingManager )
+						childBand.InitListManager( bindingManager, dataMember, bands );
+				}
+			}
+		}
+
+		// The binding manager of the child list the column holds, through the grid's binding
+		// context and the data member path of the column's band.
+		internal System.Windows.Forms.BindingManagerBase CreateChildBandBindingManagerHelper( out string dataMember )
+		{
+			dataMember = null;
+
+			UltraGridBase grid = null != this.Layout ? this.Layout.Grid : null;
+
+			if ( null == grid || null == this.propertyDescriptor || null == grid.DataSource || null == grid.BindingContext )
+				return null;
+
+			string parentMember = this.band.DataMember;
+			dataMember = null != parentMember && parentMember.Length > 0 ? parentMember + "." + this.propertyDescriptor.Name : this.propertyDescriptor.Name;
+
+			try
+			{
+				return grid.BindingContext[ grid.DataSource, dataMember ];
+			}
+			catch ( ArgumentException )
+			{
+				return null;
+			}
 		}
 
 		internal System.Data.DataColumn GetDataColumn( )
