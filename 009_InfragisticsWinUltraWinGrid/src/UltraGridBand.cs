@@ -1785,7 +1785,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Band state
 
-		private ColumnsCollection columns;
+		internal ColumnsCollection columns;
 		private GroupsCollection groups;
 		private SortedColumnsCollection sortedColumns;
 		private ColumnFiltersCollection columnFilters;
@@ -1821,7 +1821,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private System.Windows.Forms.ItemChangedEventHandler itemChangedHandler;
 		private CollectionChangeEventHandler bindingsChangedHandler;
 		private bool hookIntoList;
-		private bool inAddNew;
+		internal bool inAddNew;
 		private UltraGridRow addedRow;
 		private UltraGridRow lastAddedRow;
 		private UltraGridRowEditTemplate rowEditTemplate;
@@ -1888,13 +1888,13 @@ namespace Infragistics.Win.UltraWinGrid
 		private Dictionary<UltraGridColumn, bool> checkStateCacheValidHashTable = new Dictionary<UltraGridColumn, bool>( );
 
 		// Row layout.
-		private Infragistics.Win.Layout.GridBagLayoutManager gridBagRowLayoutManager;
+		internal Infragistics.Win.Layout.GridBagLayoutManager gridBagRowLayoutManager;
 		private Infragistics.Win.Layout.GridBagLayoutManager gridBagHeaderLayoutManager;
 		private Infragistics.Win.Layout.GridBagLayoutManager gridBagSummaryLayoutManager;
 		private Infragistics.Win.Layout.GridBagLayoutManager gridBagLayoutManagerHelper;
-		private Infragistics.Win.Layout.LayoutManagerBase groupedGridBagRowLayoutManager;
-		private Infragistics.Win.Layout.LayoutManagerBase groupedGridBagHeaderLayoutManager;
-		private Infragistics.Win.Layout.LayoutManagerBase groupedGridBagSummaryLayoutManager;
+		internal Infragistics.Win.Layout.LayoutManagerBase groupedGridBagRowLayoutManager;
+		internal Infragistics.Win.Layout.LayoutManagerBase groupedGridBagHeaderLayoutManager;
+		internal Infragistics.Win.Layout.LayoutManagerBase groupedGridBagSummaryLayoutManager;
 		private Infragistics.Win.Layout.LayoutManagerBase[] cachedSummaryLayoutManagers;
 		private Size[] cachedSummaryLayoutManagerSizes;
 		private Infragistics.Win.Layout.GridBagLayoutItemDimensionsCollection layoutItemDimensions;
@@ -1912,12 +1912,12 @@ namespace Infragistics.Win.UltraWinGrid
 		private Size preferredHeaderLayoutSize;
 		private Size minimumRowLayoutSize;
 		private Size minimumHeaderLayoutSize;
-		private bool dontVerifyRowLayoutCache;
+		internal bool dontVerifyRowLayoutCache;
 		private bool inVerifyRowLayoutCache;
 		private int verifiedRowLayoutCacheVersion = -1;
 		private int rowLayoutCacheVersion;
 		private int rowLayoutItemCacheVersion;
-		private int rowLayoutAutoSizeAutoHeightCacheVersion;
+		internal int rowLayoutAutoSizeAutoHeightCacheVersion;
 
 		// Formulas, styling and accessibility.
 		private string cachedCalcReferenceName;
@@ -1925,7 +1925,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private string lastKey;
 		private int nextInternalFormulaColumnIndex;
 		private int nextInternalFormulaSummaryIndex;
-		private Infragistics.Win.AppStyling.StylePropertyCache propertyCache;
+		internal Infragistics.Win.AppStyling.StylePropertyCache propertyCache;
 		private System.Windows.Forms.AccessibleObject colHeadersAccessibilityObject;
 
 		// The number of summary display areas (top, top fixed, bottom, bottom fixed, in group-by

@@ -171,6 +171,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private int filterRowSpacingBefore = -1;
 		private IFilterUIProvider filterUIProvider;
 		private FilterUIType filterUIType = FilterUIType.Default;
+		private FilterOperandDropDownItems filterOperandDropDownItems = FilterOperandDropDownItems.Default;
 		private Color fixedCellSeparatorColor = Color.Empty;
 		private FixedHeaderIndicator fixedHeaderIndicator = FixedHeaderIndicator.Default;
 		private FixedRowIndicator? fixedRowIndicator;
@@ -1977,6 +1978,42 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.filterUIType = FilterUIType.Default;
 			this.NotifyPropChange( PropertyIds.FilterUIType );
+		}
+
+		/// <summary>
+		/// Returns or sets which items the filter cells' operand lists offer.
+		/// </summary>
+		public FilterOperandDropDownItems FilterOperandDropDownItems
+		{
+			get { return this.filterOperandDropDownItems; }
+			set
+			{
+				if ( this.filterOperandDropDownItems == value )
+					return;
+
+				this.filterOperandDropDownItems = value;
+				this.NotifyPropChange( PropertyIds.FilterOperandDropDownItems );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when FilterOperandDropDownItems is set.
+		/// </summary>
+		public bool ShouldSerializeFilterOperandDropDownItems( )
+		{
+			return FilterOperandDropDownItems.Default != this.filterOperandDropDownItems;
+		}
+
+		/// <summary>
+		/// Resets FilterOperandDropDownItems.
+		/// </summary>
+		public void ResetFilterOperandDropDownItems( )
+		{
+			if ( ! this.ShouldSerializeFilterOperandDropDownItems( ) )
+				return;
+
+			this.filterOperandDropDownItems = FilterOperandDropDownItems.Default;
+			this.NotifyPropChange( PropertyIds.FilterOperandDropDownItems );
 		}
 
 		/// <summary>
@@ -4686,6 +4723,7 @@ namespace Infragistics.Win.UltraWinGrid
 				|| this.ShouldSerializeFilterRowSpacingBefore( )
 				|| this.ShouldSerializeFilterUIProvider( )
 				|| this.ShouldSerializeFilterUIType( )
+				|| this.ShouldSerializeFilterOperandDropDownItems( )
 				|| this.ShouldSerializeFixedCellSeparatorColor( )
 				|| this.ShouldSerializeFixedHeaderIndicator( )
 				|| this.ShouldSerializeFixedRowIndicator( )
@@ -4803,6 +4841,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.ResetFilterRowSpacingBefore( );
 			this.ResetFilterUIProvider( );
 			this.ResetFilterUIType( );
+			this.ResetFilterOperandDropDownItems( );
 			this.ResetFixedCellSeparatorColor( );
 			this.ResetFixedHeaderIndicator( );
 			this.ResetFixedRowIndicator( );
