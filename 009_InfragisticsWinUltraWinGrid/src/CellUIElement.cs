@@ -414,7 +414,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Properties
 
-		internal MergedCellUIElement MergedCellElement
+		internal override MergedCellUIElement MergedCellElement
 		{ 
 			get
 			{

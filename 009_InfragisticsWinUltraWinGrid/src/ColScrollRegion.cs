@@ -191,6 +191,16 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <remarks>
 		/// <p class="body">The Position property will always be a value in the range from Minimum to Maximum. Minimum is always zero and Maximum is equal to the Range property value.</p>
 		/// </remarks>
+		// The offset that starts dotted and dashed lines where the pattern of the scrolled
+		// content would, so the pattern stays in place while the region scrolls.
+		internal int PenOrigin
+		{
+			get
+			{
+				return -( this.position % 2 );
+			}
+		}
+
 		[ DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden) ]
 		public int Position
 		{

@@ -701,6 +701,13 @@ namespace Infragistics.Win.UltraWinGrid
 		/// When no component role is available, the fallback result is not cached, so every later
 		/// lookup recomputes it.
 		/// </summary>
+		// The band's value of the custom property, from the style else the control's value, with
+		// the default standing for unset.
+		internal static object CachePropertyValue( UltraGridBand band, CustomProperty prop, object defVal, object controlVal )
+		{
+			return CachePropertyValue( band, prop, controlVal, defVal, defVal );
+		}
+
 		internal static object CachePropertyValue( UltraGridBand band, CustomProperty prop, object controlVal, 
 			object defVal, object resolveVal )
 		{

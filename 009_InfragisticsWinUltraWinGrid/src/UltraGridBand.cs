@@ -1925,7 +1925,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private string lastKey;
 		private int nextInternalFormulaColumnIndex;
 		private int nextInternalFormulaSummaryIndex;
-		internal Infragistics.Win.AppStyling.StylePropertyCache propertyCache;
+		internal Infragistics.Win.AppStyling.StylePropertyCache propertyCache = new Infragistics.Win.AppStyling.StylePropertyCache( 256 );
 		private System.Windows.Forms.AccessibleObject colHeadersAccessibilityObject;
 
 		// The number of summary display areas (top, top fixed, bottom, bottom fixed, in group-by
