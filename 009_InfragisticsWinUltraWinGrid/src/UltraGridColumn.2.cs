@@ -322,6 +322,17 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if (this.rowLayoutColumnInfo != null)
 				this.rowLayoutColumnInfo.InitColumn(this);
+
+			// A column the designer made sorted joins the band's sorted columns at its place.
+			if (this.band != null && this.pendingSortedIndex >= 0)
+			{
+				SortedColumnsCollection sortedColumns = this.band.SortedColumns;
+
+				if (!sortedColumns.Contains(this))
+					sortedColumns.InternalInsert(Math.Min(this.pendingSortedIndex, sortedColumns.Count), this);
+
+				this.pendingSortedIndex = -1;
+			}
         }
 
         internal void InternalSetVisiblePosition(int newVisPos)

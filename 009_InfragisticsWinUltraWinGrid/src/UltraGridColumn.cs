@@ -1612,7 +1612,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private int unboundRelativePosition;
 		private ColumnCloneData cloneData;
 		internal bool isCloneForEvents;
-		private bool forceApplyResources;
+		private string forceApplyResources = string.Empty;
+		private int pendingSortedIndex = -1;
 		private UltraGridColumn nextLinkedColumn;
 		private UltraGridColumn prevLinkedColumn;
 		internal int synchronizedWidth;
@@ -1704,6 +1705,71 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.Reset( );
 			this.band = band;
+		}
+
+		/// <summary>
+		/// Creates a column with the key, as the designer writes it; the band's columns take it in.
+		/// </summary>
+		/// <param name="key">The key of the column.</param>
+		public UltraGridColumn( string key ) : this( key, -1 )
+		{
+		}
+
+		/// <summary>
+		/// Creates a column with the key and, for an unbound column, its position among the bound
+		/// columns (-1 for a bound column).
+		/// </summary>
+		public UltraGridColumn( string key, int unboundRelativePosition ) : this( key, unboundRelativePosition, null )
+		{
+		}
+
+		/// <summary>
+		/// Creates a column with its value list, given by the value list's id or the name of its
+		/// drop-down control.
+		/// </summary>
+		public UltraGridColumn( string key, int unboundRelativePosition, object valueListKey ) : base( key )
+		{
+			this.Reset( );
+			this.unboundRelativePosition = unboundRelativePosition;
+
+			if ( valueListKey is string )
+				this.valueListControlName = (string)valueListKey;
+			else if ( valueListKey is int )
+				this.valueListId = (int)valueListKey;
+		}
+
+		/// <summary>
+		/// Creates a column that is sorted, or grouped by, at the position among the band's sorted
+		/// columns.
+		/// </summary>
+		public UltraGridColumn( string key, int unboundRelativePosition, object valueListKey, int sortedIndex, SortIndicator sortIndicator, bool isGroupByColumn )
+			: this( key, unboundRelativePosition, valueListKey )
+		{
+			this.pendingSortedIndex = sortedIndex;
+			this.sortIndicator = sortIndicator;
+			this.isGroupByColumn = isGroupByColumn;
+		}
+
+		/// <summary>
+		/// Creates a column in the group with the id, at the position and level in it.
+		/// </summary>
+		public UltraGridColumn( string key, int unboundRelativePosition, object valueListKey, int groupId, int groupIndex, int level )
+			: this( key, unboundRelativePosition, valueListKey )
+		{
+			this.groupId = groupId;
+			this.level = level;
+		}
+
+		/// <summary>
+		/// Creates a column in a group that is also sorted, or grouped by.
+		/// </summary>
+		public UltraGridColumn( string key, int unboundRelativePosition, object valueListKey, int groupId, int groupIndex, int level,
+			int sortedIndex, SortIndicator sortIndicator, bool isGroupByColumn )
+			: this( key, unboundRelativePosition, valueListKey, groupId, groupIndex, level )
+		{
+			this.pendingSortedIndex = sortedIndex;
+			this.sortIndicator = sortIndicator;
+			this.isGroupByColumn = isGroupByColumn;
 		}
 
 		#endregion Constructors
@@ -3368,7 +3434,14 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		internal bool ForceApplyResources
+		/// <summary>
+		/// Names the sub-objects of the column to which the designer applies localized resources;
+		/// the designer code sets it.
+		/// </summary>
+		[Browsable( false )]
+		[EditorBrowsable( EditorBrowsableState.Never )]
+		[DefaultValue( "" )]
+		public string ForceApplyResources
 		{
 			get
 			{
@@ -3376,7 +3449,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			set
 			{
-				this.forceApplyResources = value;
+				this.forceApplyResources = null == value ? string.Empty : value;
 			}
 		}
 
