@@ -2859,6 +2859,150 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion Fitting columns
 
+		#region Serialization
+
+		/// <summary>
+		/// Reads a band written by <see cref="System.Runtime.Serialization.ISerializable.GetObjectData"/>; the layout
+		/// joins it to its parent band by the parent index.
+		/// </summary>
+		protected UltraGridBand( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context )
+		{
+			foreach ( System.Runtime.Serialization.SerializationEntry entry in info )
+			{
+				switch ( entry.Name )
+				{
+					case "Key":
+						this.Key = (string)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( string ), this.Key );
+						break;
+					case "ParentIndex":
+						this.parentIndex = (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( int ), this.parentIndex );
+						break;
+					case "Columns":
+						UltraGridColumn[] columns = (UltraGridColumn[])Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( UltraGridColumn[] ), null );
+
+						if ( null != columns )
+						{
+							foreach ( UltraGridColumn column in columns )
+								this.Columns.InternalAdd( column );
+						}
+						break;
+					case "SortedColumns":
+						this.sortedColumns = (SortedColumnsCollection)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( SortedColumnsCollection ), null );
+
+						if ( null != this.sortedColumns )
+							this.sortedColumns.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+						break;
+					case "Override":
+						this.overrideObj = (UltraGridOverride)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( UltraGridOverride ), null );
+
+						if ( null != this.overrideObj )
+							this.overrideObj.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+						break;
+					case "Hidden":
+						this.hidden = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.hidden );
+						break;
+					case "CardView":
+						this.cardView = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.cardView );
+						break;
+					case "ColHeadersVisible":
+						this.colHeadersVisible = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.colHeadersVisible );
+						break;
+					case "GroupHeadersVisible":
+						this.groupHeadersVisible = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.groupHeadersVisible );
+						break;
+					case "HeaderVisible":
+						this.headerVisible = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.headerVisible );
+						break;
+					case "Expandable":
+						this.expandable = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.expandable );
+						break;
+					case "AutoPreviewEnabled":
+						this.autoPreviewEnabled = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.autoPreviewEnabled );
+						break;
+					case "LevelCount":
+						this.levelCount = (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( int ), this.levelCount );
+						break;
+					case "RowLayoutStyle":
+						this.rowLayoutStyle = (RowLayoutStyle)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( RowLayoutStyle ), this.rowLayoutStyle );
+						break;
+					case "SummaryFooterCaption":
+						this.summaryFooterCaption = (string)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( string ), this.summaryFooterCaption );
+						break;
+					case "AddButtonToolTipText":
+						this.addButtonToolTipText = (string)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( string ), this.addButtonToolTipText );
+						break;
+					case "Tag":
+						this.tagValue = Infragistics.Shared.Serialization.Utils.DeserializeObjectProperty( entry );
+						break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Writes the band's key, parent index, columns, sorting, override and the display settings
+		/// that are set.
+		/// </summary>
+		[System.Security.Permissions.SecurityPermission( System.Security.Permissions.SecurityAction.Demand, SerializationFormatter = true )]
+		void System.Runtime.Serialization.ISerializable.GetObjectData( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context )
+		{
+			Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Key", this.Key );
+			Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ParentIndex", this.ParentIndex );
+
+			if ( null != this.columns && this.columns.Count > 0 )
+			{
+				UltraGridColumn[] columns = new UltraGridColumn[ this.columns.Count ];
+
+				for ( int i = 0; i < columns.Length; i++ )
+					columns[ i ] = this.columns[ i ];
+
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Columns", columns );
+			}
+
+			if ( this.ShouldSerializeSortedColumns( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "SortedColumns", this.sortedColumns );
+
+			if ( this.ShouldSerializeOverride( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Override", this.overrideObj );
+
+			if ( this.ShouldSerializeHidden( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Hidden", this.hidden );
+
+			if ( this.ShouldSerializeCardView( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "CardView", this.cardView );
+
+			if ( this.ShouldSerializeColHeadersVisible( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ColHeadersVisible", this.colHeadersVisible );
+
+			if ( this.ShouldSerializeGroupHeadersVisible( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "GroupHeadersVisible", this.groupHeadersVisible );
+
+			if ( this.ShouldSerializeHeaderVisible( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "HeaderVisible", this.headerVisible );
+
+			if ( this.ShouldSerializeExpandable( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Expandable", this.expandable );
+
+			if ( this.ShouldSerializeAutoPreviewEnabled( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "AutoPreviewEnabled", this.autoPreviewEnabled );
+
+			if ( 1 != this.levelCount )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "LevelCount", this.levelCount );
+
+			if ( this.ShouldSerializeRowLayoutStyle( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "RowLayoutStyle", this.rowLayoutStyle );
+
+			if ( this.ShouldSerializeSummaryFooterCaption( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "SummaryFooterCaption", this.summaryFooterCaption );
+
+			if ( this.ShouldSerializeAddButtonToolTipText( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "AddButtonToolTipText", this.addButtonToolTipText );
+
+			if ( this.ShouldSerializeTag( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeObjectProperty( info, "Tag", this.tagValue );
+		}
+
+		#endregion Serialization
+
 		#region Band settings
 
 		/// <summary>
