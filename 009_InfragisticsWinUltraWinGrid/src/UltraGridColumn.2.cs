@@ -323,13 +323,12 @@ namespace Infragistics.Win.UltraWinGrid
 			if (this.rowLayoutColumnInfo != null)
 				this.rowLayoutColumnInfo.InitColumn(this);
 
-			// A column the designer made sorted joins the band's sorted columns at its place.
+			// A column the designer made sorted joins the band's sorted columns; the designer
+			// writes the columns in their sorted order.
 			if (this.band != null && this.pendingSortedIndex >= 0)
 			{
-				SortedColumnsCollection sortedColumns = this.band.SortedColumns;
-
-				if (!sortedColumns.Contains(this))
-					sortedColumns.InternalInsert(Math.Min(this.pendingSortedIndex, sortedColumns.Count), this);
+				if (!this.band.SortedColumns.Contains(this))
+					this.band.SortedColumns.AddSortedColHelper(this);
 
 				this.pendingSortedIndex = -1;
 			}
