@@ -2892,12 +2892,6 @@ namespace Infragistics.Win.UltraWinGrid
 						if ( null != this.sortedColumns )
 							this.sortedColumns.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 						break;
-					case "Override":
-						this.overrideObj = (UltraGridOverride)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( UltraGridOverride ), null );
-
-						if ( null != this.overrideObj )
-							this.overrideObj.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-						break;
 					case "Hidden":
 						this.hidden = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.hidden );
 						break;
@@ -2939,7 +2933,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Writes the band's key, parent index, columns, sorting, override and the display settings
+		/// Writes the band's key, parent index, columns, sorting and the display settings
 		/// that are set.
 		/// </summary>
 		[System.Security.Permissions.SecurityPermission( System.Security.Permissions.SecurityAction.Demand, SerializationFormatter = true )]
@@ -2960,9 +2954,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( this.ShouldSerializeSortedColumns( ) )
 				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "SortedColumns", this.sortedColumns );
-
-			if ( this.ShouldSerializeOverride( ) )
-				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Override", this.overrideObj );
 
 			if ( this.ShouldSerializeHidden( ) )
 				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Hidden", this.hidden );
@@ -3002,6 +2993,81 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion Serialization
+
+		#region InitializeFrom
+
+		// Takes the settings of another band, as a loaded or designed layout hands them to the
+		// band bound to the data: display settings, header, override, the columns matched by key,
+		// and the sorting.
+		internal void InitializeFrom( UltraGridBand source, PropertyCategories categories )
+		{
+			this.hidden = source.hidden;
+			this.cardView = source.cardView;
+			this.colHeadersVisible = source.colHeadersVisible;
+			this.groupHeadersVisible = source.groupHeadersVisible;
+			this.headerVisible = source.headerVisible;
+			this.expandable = source.expandable;
+			this.autoPreviewEnabled = source.autoPreviewEnabled;
+			this.autoPreviewMaxLines = source.autoPreviewMaxLines;
+			this.autoPreviewIndentation = source.autoPreviewIndentation;
+			this.addButtonToolTipText = source.addButtonToolTipText;
+			this.groupHeaderLines = source.groupHeaderLines;
+			this.levelCount = source.levelCount;
+			this.rowLayoutStyle = source.rowLayoutStyle;
+			this.rowLayoutLabelPosition = source.rowLayoutLabelPosition;
+			this.rowLayoutLabelStyle = source.rowLayoutLabelStyle;
+			this.summaryFooterCaption = source.summaryFooterCaption;
+			this.specialRowPromptField = source.specialRowPromptField;
+			this.indentation = source.indentation;
+			this.indentationGroupByRow = source.indentationGroupByRow;
+			this.indentationGroupByRowExpansionIndicator = source.indentationGroupByRowExpansionIndicator;
+			this.minRows = source.minRows;
+			this.maxRows = source.maxRows;
+			this.excludeFromColumnChooser = source.excludeFromColumnChooser;
+
+			if ( source.ShouldSerializeTag( ) )
+				this.tagValue = source.Tag;
+
+			if ( null != source.header )
+				this.Header.InitializeFrom( source.header, categories );
+
+			if ( source.HasOverride )
+				this.Override.InitializeFrom( source.overrideObj, categories );
+			else if ( this.HasOverride )
+				this.overrideObj.Reset( );
+
+			if ( null != source.columns )
+				this.Columns.InitializeFrom( source.columns, categories );
+
+			if ( null != source.sortedColumns )
+				this.SortedColumns.InitializeFrom( source.sortedColumns, categories );
+
+			this.orderedColumnsDirty = true;
+			this.orderedGroupsDirty = true;
+			this.BumpFixedHeadersVerifyVersion( );
+			this.DirtyRowLayoutCachedInfo( );
+		}
+
+		#endregion InitializeFrom
+
+		#region Fonts and summary footer borders
+
+		// The base font changed: the heights measured with the fonts are measured again.
+		internal void OnBaseFontChanged( )
+		{
+			this.ClearCachedHeightValues( );
+			this.ClearCachedHeaderFontHeights( );
+			this.isMinRowHeightCached = false;
+			this.BumpMajorRowHeightVersion( );
+		}
+
+		// The border of the summary footers in the display area.
+		internal UIElementBorderStyle GetBorderStyleSummaryFooterResolved( SummaryDisplayAreaContext context )
+		{
+			return UIElementBorderStyle.Solid;
+		}
+
+		#endregion Fonts and summary footer borders
 
 		#region Band settings
 

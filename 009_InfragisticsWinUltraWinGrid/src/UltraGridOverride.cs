@@ -4785,6 +4785,37 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Takes the settings and appearances of another override.
+		/// </summary>
+		internal void InitializeFrom( UltraGridOverride source, PropertyCategories categories )
+		{
+			// Every setting is a value, a string or a shared settings object; the layout and the
+			// appearance holders stay this override's own.
+			foreach ( System.Reflection.FieldInfo field in typeof( UltraGridOverride ).GetFields(
+				System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly ) )
+			{
+				if ( field.Name != "layout" && field.Name != "appearanceHolders" )
+					field.SetValue( this, field.GetValue( source ) );
+			}
+
+			foreach ( OverrideAppearanceIndex index in Enum.GetValues( typeof( OverrideAppearanceIndex ) ) )
+			{
+				if ( source.HasAppearance( index ) )
+				{
+					this.GetAppearance( index );
+					this.appearanceHolders[ (int)index ].InitializeFrom( source.appearanceHolders[ (int)index ] );
+				}
+				else if ( this.HasAppearance( index ) )
+					this.appearanceHolders[ (int)index ].Reset( );
+			}
+
+			if ( source.ShouldSerializeTag( ) )
+				this.tagValue = source.Tag;
+
+			this.NotifyPropChange( PropertyIds.Override );
+		}
+
+		/// <summary>
 		/// Resets every setting and appearance of the override.
 		/// </summary>
 		public void Reset( )
