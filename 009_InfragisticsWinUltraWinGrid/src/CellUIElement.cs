@@ -414,7 +414,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Properties
 
-		internal override MergedCellUIElement MergedCellElement
+		internal MergedCellUIElement MergedCellElement
 		{ 
 			get
 			{

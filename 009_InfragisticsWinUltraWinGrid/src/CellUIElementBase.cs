@@ -206,15 +206,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 
-		// The merged cell element drawn over the cell; only plain cell elements are merged.
-		internal virtual MergedCellUIElement MergedCellElement
-		{
-			get
-			{
-				return null;
-			}
-		}
-
 		/// <summary>
 		/// The UltraGridCell that corresponds to this cell.
 		/// </summary>
