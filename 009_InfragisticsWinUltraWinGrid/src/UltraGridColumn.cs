@@ -1575,6 +1575,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private string format;
 		private IFormatProvider formatInfo;
 		private FormulaHolder formulaHolder;
+		private ColumnReference calcReference;
 		private object formulaErrorValue;
 		private ValueConstraint constraint;
 		private XsdConstraintFlags xsdSuppliedConstraints;
@@ -2884,6 +2885,18 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				return null != this.formulaHolder;
+			}
+		}
+
+		// The column's reference in formulas.
+		internal ColumnReference CalcReference
+		{
+			get
+			{
+				if ( null == this.calcReference )
+					this.calcReference = new ColumnReference( this );
+
+				return this.calcReference;
 			}
 		}
 
