@@ -35,6 +35,37 @@ namespace Infragistics.Win.UltraWinGrid
 			this.hidden = this.DefaultHidden;
 		}
 
+		/// <summary>
+		/// Reads the box's hidden state, prompt, border and appearances written by
+		/// <see cref="GetObjectData"/>; the layout binds the appearances when it takes the box.
+		/// </summary>
+		protected SpecialBoxBase( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context )
+		{
+			this.hidden = this.DefaultHidden;
+
+			foreach ( System.Runtime.Serialization.SerializationEntry entry in info )
+			{
+				switch ( entry.Name )
+				{
+					case "Hidden":
+						this.hidden = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.hidden );
+						break;
+					case "Prompt":
+						this.prompt = (string)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( string ), this.prompt );
+						break;
+					case "BorderStyle":
+						this.borderStyle = (UIElementBorderStyle)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( UIElementBorderStyle ), this.borderStyle );
+						break;
+					case "AppearanceHolder":
+						this.appearanceHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( AppearanceHolder ), null );
+						break;
+					case "PromptAppearanceHolder":
+						this.promptAppearanceHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( AppearanceHolder ), null );
+						break;
+				}
+			}
+		}
+
 		#endregion Constructor
 
 		#region Layout
@@ -347,6 +378,27 @@ namespace Infragistics.Win.UltraWinGrid
 				this.GetHolder( ref this.promptAppearanceHolder ).InitializeFrom( source.promptAppearanceHolder );
 			else
 				this.ResetPromptAppearance();
+		}
+
+		/// <summary>
+		/// Writes the properties that differ from their defaults; the derived boxes add their own.
+		/// </summary>
+		protected void GetObjectData( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context )
+		{
+			if ( this.ShouldSerializeHidden( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Hidden", this.hidden );
+
+			if ( this.ShouldSerializePrompt( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Prompt", this.prompt );
+
+			if ( this.ShouldSerializeBorderStyle( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "BorderStyle", this.borderStyle );
+
+			if ( this.ShouldSerializeAppearance( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "AppearanceHolder", this.appearanceHolder );
+
+			if ( this.ShouldSerializePromptAppearance( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "PromptAppearanceHolder", this.promptAppearanceHolder );
 		}
 
 		#endregion ShouldSerialize, Reset, InitializeFrom
