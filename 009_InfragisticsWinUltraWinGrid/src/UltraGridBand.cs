@@ -1892,9 +1892,9 @@ namespace Infragistics.Win.UltraWinGrid
 		private Infragistics.Win.Layout.GridBagLayoutManager gridBagHeaderLayoutManager;
 		private Infragistics.Win.Layout.GridBagLayoutManager gridBagSummaryLayoutManager;
 		private Infragistics.Win.Layout.GridBagLayoutManager gridBagLayoutManagerHelper;
-		internal Infragistics.Win.Layout.LayoutManagerBase groupedGridBagRowLayoutManager;
-		internal Infragistics.Win.Layout.LayoutManagerBase groupedGridBagHeaderLayoutManager;
-		internal Infragistics.Win.Layout.LayoutManagerBase groupedGridBagSummaryLayoutManager;
+		internal Infragistics.Win.Layout.GridBagLayoutManager groupedGridBagRowLayoutManager;
+		internal Infragistics.Win.Layout.GridBagLayoutManager groupedGridBagHeaderLayoutManager;
+		internal Infragistics.Win.Layout.GridBagLayoutManager groupedGridBagSummaryLayoutManager;
 		private Infragistics.Win.Layout.LayoutManagerBase[] cachedSummaryLayoutManagers;
 		private Size[] cachedSummaryLayoutManagerSizes;
 		private Infragistics.Win.Layout.GridBagLayoutItemDimensionsCollection layoutItemDimensions;
