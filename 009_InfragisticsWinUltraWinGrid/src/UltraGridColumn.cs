@@ -2602,9 +2602,21 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		// The column's setting, else the band's override, else the layout's, else the full editor.
 		internal CellDisplayStyle GetCellDisplayStyleResolved( UltraGridRow row )
 		{
-			return this.cellDisplayStyle ?? CellDisplayStyle.FullEditorDisplay;
+			if ( null != this.cellDisplayStyle )
+				return this.cellDisplayStyle.Value;
+
+			if ( null != this.band && this.band.HasOverride && this.band.Override.ShouldSerializeCellDisplayStyle( ) )
+				return this.band.Override.CellDisplayStyle;
+
+			UltraGridLayout layout = this.Layout;
+
+			if ( null != layout && layout.HasOverride && layout.Override.ShouldSerializeCellDisplayStyle( ) )
+				return layout.Override.CellDisplayStyle;
+
+			return CellDisplayStyle.FullEditorDisplay;
 		}
 
 		internal CellDisplayStyle GetCellDisplayStyleResolved( UltraGridCell cell )
