@@ -219,6 +219,15 @@ namespace Infragistics.Win.UltraWinGrid
 		Right = 5
 	}
 
+	public enum ColumnAutoSizeMode
+	{
+		Default = 0,
+		None = 1,
+		VisibleRows = 2,
+		SiblingRowsOnly = 3,
+		AllRowsInBand = 4
+	}
+
 	public enum ColumnClipMode
 	{
 		Default = 0,
@@ -1223,7 +1232,45 @@ namespace Infragistics.Win.UltraWinGrid
 		MaxRowScrollRegions = 279,
 		ScrollBounds = 280,
 		Description = 281,
-		Expanded = 282
+		Expanded = 282,
+		AutoSizeEdit = 400,
+		AutoSizeMode = 401,
+		CellActivation = 402,
+		ColumnChooserCaption = 403,
+		FilterClearButtonVisible = 404,
+		FilterComparisonStyle = 405,
+		FilterComparisonType = 406,
+		FilterEvaluationTrigger = 407,
+		HiddenWhenGroupByOverride = 408,
+		IgnoreMultiCellOperation = 409,
+		ImeMode = 410,
+		InvalidValueBehavior = 411,
+		LockedWidth = 412,
+		MaskClipMode = 413,
+		MaskDataMode = 414,
+		MaskDisplayMode = 415,
+		Nullable = 416,
+		PadChar = 417,
+		PromptChar = 418,
+		ProportionalResize = 419,
+		ShowCalculatingText = 420,
+		SortComparer = 421,
+		RowFilterComparer = 422,
+		GroupByComparer = 423,
+		GroupByEvaluator = 424,
+		TabIndex = 425,
+		TabStop = 426,
+		VertScrollBar = 427,
+		CardView = 428,
+		ColHeadersVisible = 429,
+		GroupHeadersVisible = 430,
+		HeaderVisible = 431,
+		Expandable = 432,
+		AutoPreviewEnabled = 433,
+		AutoPreviewMaxLines = 434,
+		AutoPreviewIndentation = 435,
+		AddButtonToolTipText = 436,
+		GroupHeaderLines = 437
 	}
 
 	public enum RefreshRow

@@ -405,6 +405,29 @@ namespace Infragistics.Win.UltraWinGrid
 			this.selectedValue = selected;
 		}
 
+		internal bool selectedValue;
+
+		// The appearance properties a header's height and text depend on: its font, colors and
+		// image.
+		internal const AppearancePropFlags FontColorImageAppFlags = AppearancePropFlags.FontData
+			| AppearancePropFlags.ForeColor | AppearancePropFlags.BackColor | AppearancePropFlags.Image;
+
+		// Redraws the header in every row and column scroll region, verifying the elements first
+		// when asked.
+		internal void InvalidateItemAllRegions( bool verifyElements )
+		{
+			UltraGridLayout layout = null != this.Band ? this.Band.Layout : null;
+
+			if ( null == layout )
+				return;
+
+			foreach ( RowScrollRegion rsr in layout.RowScrollRegions )
+			{
+				foreach ( ColScrollRegion csr in layout.ColScrollRegions )
+					this.InvalidateItem( rsr, csr, verifyElements );
+			}
+		}
+
 		#endregion Selected
 
         #region Appearance

@@ -361,6 +361,12 @@ namespace Infragistics.Win.UltraWinGrid
 					System.Diagnostics.Debug.WriteLine( "Wiring: " + this.Key );
 
 				System.Windows.Forms.CurrencyManager bm = this.BindingManager as System.Windows.Forms.CurrencyManager;
+
+				if ( null == this.currentChangedHandler )
+				{
+					this.currentChangedHandler = new EventHandler( this.DataSource_CurrentChanged );
+					this.positionChangedHandler = new EventHandler( this.DataSource_PositionChanged );
+				}
 						
 				if (null != bm)
 				{
@@ -1861,5 +1867,1646 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // SelectType...Resolved, CellClickActionResolved
+	
+
+		#region Band state
+
+		internal ColumnsCollection columns;
+		private GroupsCollection groups;
+		private SortedColumnsCollection sortedColumns;
+		private ColumnFiltersCollection columnFilters;
+		private SummarySettingsCollection summaries;
+		private RowLayoutsCollection rowLayouts;
+		private UltraGridCardSettings cardSettings;
+		private BandHeader header;
+		private BandReference calcReference;
+		private bool hidden;
+		private int levelCount = 1;
+		private int visiblePosition;
+		private int minRows;
+		private int maxRows;
+		private string dataMember;
+		private string summaryFooterCaption;
+		private string specialRowPromptField;
+		private string addButtonCaption;
+		private ExcludeFromColumnChooser excludeFromColumnChooser = ExcludeFromColumnChooser.Default;
+		private XsdConstraintFlags xsdSuppliedConstraints;
+		private LabelPosition rowLayoutLabelPosition = LabelPosition.Default;
+		private RowLayoutLabelStyle rowLayoutLabelStyle;
+		private RowLayoutStyle rowLayoutStyle;
+		private int indentation = -1;
+		private int indentationGroupByRow = -1;
+		private int indentationGroupByRowExpansionIndicator = -1;
+
+		// Binding to the data source.
+		private System.Windows.Forms.BindingManagerBase bindingManager;
+		private System.Collections.IList cachedList;
+		private System.Collections.IList lastBoundList;
+		private EventHandler currentChangedHandler;
+		private EventHandler positionChangedHandler;
+		private System.Windows.Forms.ItemChangedEventHandler itemChangedHandler;
+		private CollectionChangeEventHandler bindingsChangedHandler;
+		private bool hookIntoList;
+		internal bool inAddNew;
+		private UltraGridRow addedRow;
+		private UltraGridRow lastAddedRow;
+		private UltraGridRowEditTemplate rowEditTemplate;
+		private string rowEditTemplateControlName;
+		private Image rowEditTemplateRowSelectorImageDefault;
+
+		// Ordering of the headers.
+		private HeadersCollection orderedColumns;
+		private HeadersCollection orderedGroups;
+		private bool orderedColumnsDirty = true;
+		private bool orderedGroupsDirty = true;
+		private HeadersCollection tabOrderedColumns;
+		private HeaderBase[] leftFixedHeadersCached;
+		private HeaderBase[] rightFixedHeadersCached;
+		private int fixedHeadersVerifyVersion;
+		private int verifiedFixedHeadersVersion = -1;
+
+		// Metrics.
+		private int origin;
+		private int extent;
+		private int bandExtent_BeforeAutoFitExtendLastColumn;
+		private int synchronizationAdjustment;
+		private int synchronizedRowHeight;
+		private int synchronizedRowHeightVersion;
+		private bool isSynchronizingRowHeights;
+		private int majorRowHeightVersion;
+		private int verifiedGrandVerifyVersion = -1;
+		private int cachedRowConnectorLineOffset;
+		private int cachedRowSelectorNumberWidth = -1;
+		private int cachedRowSelectorNumberWidth_VerifiedVersion = -1;
+		private int cachedCardHeight;
+		private int cachedCardCellAreaWidth;
+		private int cachedCardLabelAreaWidth;
+		private int cachedCardCaptionFontHeight;
+		private int cachedCardLabelFontHeight;
+		private int cachedColHdrFontHeight;
+		private int cachedGroupHdrFontHeight;
+		private bool isCardCaptionFontHeightCached;
+		private bool isCardLabelFontHeightCached;
+		private bool isColHdrFontHeightCached;
+		private bool isGroupHdrFontHeightCached;
+		private bool isColumnCardFontCacheDirty = true;
+		private bool isGroupCardFontCacheDirty = true;
+		private bool isMinRowHeightCached;
+		private bool isRowFontHeightCached;
+		private bool isRowHeightDirty = true;
+
+		// Versions.
+		private int columnsVersion;
+		private int groupsVersion;
+		private int groupByHierarchyVersion;
+		private int cellAppearanceCacheVersion;
+		private int mergedCellVersion;
+		private int rowFiltersVersion;
+		private int headerCheckBoxSynchronizationVersion;
+		private int currentHeaderCheckBoxSynchronizationVersion = -1;
+		private int verifiedIsFilterUIEnabledVersionNumber = -1;
+		private bool cachedIsFilterUIEnabled;
+		private bool allColumnsDisallowFiltering;
+		private int allColumnsDisallowFilteringVersion = int.MinValue;
+		private bool cachedContainsCheckboxOnTopOrBottom;
+		private bool isCachedContainsCheckboxOnTopOrBottomValid;
+		private Dictionary<UltraGridColumn, System.Windows.Forms.CheckState> checkStateCache = new Dictionary<UltraGridColumn, System.Windows.Forms.CheckState>( );
+		private Dictionary<UltraGridColumn, bool> checkStateCacheValidHashTable = new Dictionary<UltraGridColumn, bool>( );
+
+		// Row layout.
+		internal Infragistics.Win.Layout.GridBagLayoutManager gridBagRowLayoutManager;
+		private Infragistics.Win.Layout.GridBagLayoutManager gridBagHeaderLayoutManager;
+		private Infragistics.Win.Layout.GridBagLayoutManager gridBagSummaryLayoutManager;
+		private Infragistics.Win.Layout.GridBagLayoutManager gridBagLayoutManagerHelper;
+		internal Infragistics.Win.Layout.GridBagLayoutManager groupedGridBagRowLayoutManager;
+		internal Infragistics.Win.Layout.GridBagLayoutManager groupedGridBagHeaderLayoutManager;
+		internal Infragistics.Win.Layout.GridBagLayoutManager groupedGridBagSummaryLayoutManager;
+		private Infragistics.Win.Layout.LayoutManagerBase[] cachedSummaryLayoutManagers;
+		private Size[] cachedSummaryLayoutManagerSizes;
+		private Infragistics.Win.Layout.GridBagLayoutItemDimensionsCollection layoutItemDimensions;
+		private Infragistics.Win.Layout.GridBagLayoutItemDimensionsCollection layoutItemDimensionsCellArea;
+		private Infragistics.Win.Layout.GridBagLayoutItemDimensionsCollection layoutItemDimensionsHeaderArea;
+		private HeadersCollection layoutOrderedVisibleColumnHeaders;
+		private HeadersCollection layoutOrderedVisibleColumnHeadersVertical;
+		private HeadersCollection layoutOrderedVisibleGroupHeaders;
+		private LayoutContainerCellArea layoutContainerCellArea;
+		private LayoutContainerHeaderArea layoutContainerHeaderArea;
+		private LayoutContainerCardCellArea layoutContainerCardCellArea;
+		private LayoutContainerCardLabelArea layoutContainerCardLabelArea;
+		private LayoutContainerCalcSize layoutContainerCalcSize;
+		private Size preferredRowLayoutSize;
+		private Size preferredHeaderLayoutSize;
+		private Size minimumRowLayoutSize;
+		private Size minimumHeaderLayoutSize;
+		internal bool dontVerifyRowLayoutCache;
+		private bool inVerifyRowLayoutCache;
+		private int verifiedRowLayoutCacheVersion = -1;
+		private int rowLayoutCacheVersion;
+		private int rowLayoutItemCacheVersion;
+		internal int rowLayoutAutoSizeAutoHeightCacheVersion;
+
+		// Formulas, styling and accessibility.
+		private string cachedCalcReferenceName;
+		private string cachedNormalizedCalcReferenceName;
+		private string lastKey;
+		private int nextInternalFormulaColumnIndex;
+		private int nextInternalFormulaSummaryIndex;
+		internal Infragistics.Win.AppStyling.StylePropertyCache propertyCache = new Infragistics.Win.AppStyling.StylePropertyCache( 256 );
+		private System.Windows.Forms.AccessibleObject colHeadersAccessibilityObject;
+
+		// The number of summary display areas (top, top fixed, bottom, bottom fixed, in group-by
+		// rows, group-by rows' footers, root rows' footers only) a summary layout is cached for.
+		internal const int SUMMARY_LAYOUT_MANAGER_CACHE_LENGTH = 7;
+
+		private bool cardView;
+		private bool colHeadersVisible = true;
+		private bool groupHeadersVisible = true;
+		private bool headerVisible;
+		private bool expandable = true;
+		private bool autoPreviewEnabled;
+		private int autoPreviewMaxLines = 3;
+		private int autoPreviewIndentation;
+		private string addButtonToolTipText;
+		private int groupHeaderLines = 1;
+
+		#endregion Band state
+
+		#region Header, Index, levels
+
+		/// <summary>
+		/// Returns the band's header.
+		/// </summary>
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Content )]
+		public BandHeader Header
+		{
+			get
+			{
+				if ( null == this.header )
+				{
+					this.header = new BandHeader( this );
+					this.header.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.header;
+			}
+		}
+
+		/// <summary>
+		/// Returns the band's index in its layout's bands.
+		/// </summary>
+		[Browsable( false )]
+		public int Index
+		{
+			get
+			{
+				return null != this.layout ? this.layout.Bands.IndexOf( this ) : -1;
+			}
+		}
+
+		/// <summary>
+		/// Returns how deep the band is in the band hierarchy: 0 for the root band.
+		/// </summary>
+		[Browsable( false )]
+		public int HierarchicalLevel
+		{
+			get
+			{
+				int level = 0;
+
+				for ( UltraGridBand band = this.ParentBand; null != band; band = band.ParentBand )
+					level++;
+
+				return level;
+			}
+		}
+
+		internal bool IsRootBand
+		{
+			get
+			{
+				return null == this.ParentBand;
+			}
+		}
+
+		/// <summary>
+		/// The number of levels the band's groups hold their columns in.
+		/// </summary>
+		public int LevelCount
+		{
+			get
+			{
+				return this.levelCount;
+			}
+			set
+			{
+				if ( value < 1 )
+					throw new ArgumentOutOfRangeException( "LevelCount" );
+
+				if ( this.levelCount == value )
+					return;
+
+				this.levelCount = value;
+				this.NotifyPropChange( PropertyIds.Level );
+			}
+		}
+
+		/// <summary>
+		/// Whether the band is hidden.
+		/// </summary>
+		public bool Hidden
+		{
+			get
+			{
+				return this.hidden;
+			}
+			set
+			{
+				if ( this.hidden == value )
+					return;
+
+				this.hidden = value;
+				this.NotifyPropChange( PropertyIds.Hidden );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when Hidden is set.
+		/// </summary>
+		protected bool ShouldSerializeHidden( )
+		{
+			return this.hidden;
+		}
+
+		/// <summary>
+		/// Whether the band is effectively hidden: hidden itself or under a hidden parent band.
+		/// </summary>
+		[Browsable( false )]
+		public bool HiddenResolved
+		{
+			get
+			{
+				if ( this.hidden )
+					return true;
+
+				UltraGridBand parentBand = this.ParentBand;
+
+				return null != parentBand && parentBand.HiddenResolved;
+			}
+		}
+
+		/// <summary>
+		/// The text cells show for a null value.
+		/// </summary>
+		internal string NullText
+		{
+			get
+			{
+				return string.Empty;
+			}
+		}
+
+		#endregion Header, Index, levels
+
+		#region Sorted columns
+
+		/// <summary>
+		/// The columns the band's rows are sorted and grouped by.
+		/// </summary>
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Content )]
+		public SortedColumnsCollection SortedColumns
+		{
+			get
+			{
+				if ( null == this.sortedColumns )
+				{
+					this.sortedColumns = new SortedColumnsCollection( this );
+					this.sortedColumns.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
+
+				return this.sortedColumns;
+			}
+		}
+
+		internal SortedColumnsCollection InternalSortedColumns
+		{
+			get
+			{
+				return this.sortedColumns;
+			}
+		}
+
+		internal bool HasSortedColumns
+		{
+			get
+			{
+				return null != this.sortedColumns && this.sortedColumns.Count > 0;
+			}
+		}
+
+		internal bool HasGroupBySortColumns
+		{
+			get
+			{
+				return this.HasSortedColumns && this.sortedColumns.LastGroupByColIndex >= 0;
+			}
+		}
+
+		internal void SetSortedColumn( UltraGridColumn column, SortIndicator sortIndicator, bool groupBy )
+		{
+			this.SortedColumns.SetSortedColumn( column, sortIndicator, groupBy, false, true );
+		}
+
+		internal void SetSortedColumn( UltraGridColumn column, SortIndicator sortIndicator, bool groupBy, bool clearOldFlags )
+		{
+			this.SortedColumns.SetSortedColumn( column, sortIndicator, groupBy, clearOldFlags, true );
+		}
+
+		#endregion Sorted columns
+
+		#region Versions
+
+		internal void BumpFixedHeadersVerifyVersion( )
+		{
+			this.fixedHeadersVerifyVersion++;
+		}
+
+		// A change that moves headers also drops the ordered header lists when asked.
+		internal void BumpFixedHeadersVerifyVersion( bool dirtyOrderedHeaders )
+		{
+			this.fixedHeadersVerifyVersion++;
+
+			if ( dirtyOrderedHeaders )
+			{
+				this.orderedColumnsDirty = true;
+				this.orderedGroupsDirty = true;
+			}
+		}
+
+		internal int MajorRowHeightVersion
+		{
+			get
+			{
+				return this.majorRowHeightVersion;
+			}
+		}
+
+		internal void BumpMajorRowHeightVersion( )
+		{
+			this.majorRowHeightVersion++;
+		}
+
+		#endregion Versions
+
+		#region Resolved settings
+
+		// The band's override setting when it is set, else the layout's, else the default.
+		private T ResolveOverrideSetting<T>( Func<UltraGridOverride, bool> isSet, Func<UltraGridOverride, T> value, T defaultValue )
+		{
+			if ( this.HasOverride && isSet( this.overrideObj ) )
+				return value( this.overrideObj );
+
+			if ( null != this.layout && this.layout.HasOverride && isSet( this.layout.Override ) )
+				return value( this.layout.Override );
+
+			return defaultValue;
+		}
+
+		internal AllowColMoving AllowColMovingResolved
+		{
+			get { return this.ResolveOverrideSetting( o => o.ShouldSerializeAllowColMoving( ), o => o.AllowColMoving, AllowColMoving.WithinBand ); }
+		}
+
+		internal AllowColSizing AllowColSizingResolved
+		{
+			get { return this.ResolveOverrideSetting( o => o.ShouldSerializeAllowColSizing( ), o => o.AllowColSizing, AllowColSizing.Synchronized ); }
+		}
+
+		internal AllowColSwapping AllowColSwappingResolved
+		{
+			get { return this.ResolveOverrideSetting( o => o.ShouldSerializeAllowColSwapping( ), o => o.AllowColSwapping, AllowColSwapping.NotAllowed ); }
+		}
+
+		internal AllowGroupMoving AllowGroupMovingResolved
+		{
+			get { return AllowGroupMoving.WithinBand; }
+		}
+
+		internal AllowGroupSwapping AllowGroupSwappingResolved
+		{
+			get { return AllowGroupSwapping.NotAllowed; }
+		}
+
+		internal DefaultableBoolean AllowDeleteResolved
+		{
+			get { return this.ResolveOverrideSetting( o => DefaultableBoolean.Default != o.AllowDelete, o => o.AllowDelete, DefaultableBoolean.True ); }
+		}
+
+		internal DefaultableBoolean AllowUpdateResolved
+		{
+			get { return this.ResolveOverrideSetting( o => DefaultableBoolean.Default != o.AllowUpdate, o => o.AllowUpdate, DefaultableBoolean.True ); }
+		}
+
+		internal DefaultableBoolean AllowGroupByResolved
+		{
+			get { return this.ResolveOverrideSetting( o => DefaultableBoolean.Default != o.AllowGroupBy, o => o.AllowGroupBy, DefaultableBoolean.True ); }
+		}
+
+		internal DefaultableBoolean RowSelectorsResolved
+		{
+			get { return this.ResolveOverrideSetting( o => DefaultableBoolean.Default != o.RowSelectors, o => o.RowSelectors, DefaultableBoolean.True ); }
+		}
+
+		internal HeaderClickAction HeaderClickActionResolved
+		{
+			get { return this.ResolveOverrideSetting( o => o.ShouldSerializeHeaderClickAction( ), o => o.HeaderClickAction, HeaderClickAction.Select ); }
+		}
+
+		internal RowSizing RowSizingResolved
+		{
+			get { return this.ResolveOverrideSetting( o => RowSizing.Default != o.RowSizing, o => o.RowSizing, RowSizing.Fixed ); }
+		}
+
+		internal bool IsRowSizingFixed
+		{
+			get
+			{
+				RowSizing rowSizing = this.RowSizingResolved;
+
+				return RowSizing.Fixed == rowSizing || RowSizing.AutoFixed == rowSizing;
+			}
+		}
+
+		internal RowSizingArea RowSizingAreaResolved
+		{
+			get { return this.ResolveOverrideSetting( o => o.ShouldSerializeRowSizingArea( ), o => o.RowSizingArea, RowSizingArea.RowSelectorsOnly ); }
+		}
+
+		internal int RowSizingAutoMaxLinesResolved
+		{
+			get { return 0; }
+		}
+
+		internal UIElementBorderStyle BorderStyleRowResolved
+		{
+			get { return this.ResolveOverrideSetting( o => UIElementBorderStyle.Default != o.BorderStyleRow, o => o.BorderStyleRow, UIElementBorderStyle.Solid ); }
+		}
+
+		internal UIElementBorderStyle BorderStyleCellResolved
+		{
+			get { return this.ResolveOverrideSetting( o => UIElementBorderStyle.Default != o.BorderStyleCell, o => o.BorderStyleCell, UIElementBorderStyle.Solid ); }
+		}
+
+		internal UIElementBorderStyle BorderStyleHeaderResolved
+		{
+			get { return UIElementBorderStyle.RaisedSoft; }
+		}
+
+		internal UIElementBorderStyle BorderStyleRowSelectorResolved
+		{
+			get { return UIElementBorderStyle.RaisedSoft; }
+		}
+
+		internal UIElementBorderStyle BorderStyleCardAreaResolved
+		{
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		internal UIElementBorderStyle BorderStyleSummaryValueResolved
+		{
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		internal UIElementBorderStyle BorderStyleSummaryFooterCaptionResolved
+		{
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		internal int CellSpacingResolved
+		{
+			get { return 0; }
+		}
+
+		internal int CellPaddingResolved
+		{
+			get { return this.ResolveOverrideSetting( o => o.CellPadding >= 0, o => o.CellPadding, 0 ); }
+		}
+
+		internal int CardSpacingResolved
+		{
+			get { return 8; }
+		}
+
+		internal int CardAreaMarginsResolved
+		{
+			get { return 4; }
+		}
+
+		internal int GroupByRowPaddingResolved
+		{
+			get { return 2; }
+		}
+
+		internal DefaultableBoolean CellMultiLineResolved
+		{
+			get { return DefaultableBoolean.False; }
+		}
+
+		internal ShowExpansionIndicator ExpansionIndicatorResolved
+		{
+			get { return ShowExpansionIndicator.CheckOnDisplay; }
+		}
+
+		internal RowSelectorHeaderStyle RowSelectorHeaderStyleResolved
+		{
+			get { return RowSelectorHeaderStyle.SeparateElement; }
+		}
+
+		internal ColumnAutoSizeMode ColumnAutoSizeModeResolved
+		{
+			get { return ColumnAutoSizeMode.VisibleRows; }
+		}
+
+		internal bool AddNewBoxButtonEnabledResolved
+		{
+			get { return !this.HiddenResolved && DefaultableBoolean.False != this.ResolveOverrideSetting( o => o.ShouldSerializeAllowAddNew( ), o => o.AllowAddNew == AllowAddNew.No ? DefaultableBoolean.False : DefaultableBoolean.True, DefaultableBoolean.False ); }
+		}
+
+		// Column headers share the band header's area unless the band shows its headers in a
+		// separate area above the rows, as it does in a row layout or when they are hidden.
+		internal bool ColHeadersVisibleInSeparateAreaResolved
+		{
+			get { return this.ColHeadersVisible && !this.CardView; }
+		}
+
+		internal bool GroupHeadersVisibleInSeparateAreaResolved
+		{
+			get { return this.GroupHeadersVisible && !this.CardView && this.GroupsDisplayed; }
+		}
+
+		internal TipStyle TipStyleCellUnResolved
+		{
+			get { return TipStyle.Default; }
+		}
+
+		internal TipStyle TipStyleHeaderResolved
+		{
+			get { return TipStyle.Show; }
+		}
+
+		internal TipStyle TipStyleRowConnectorResolved
+		{
+			get { return TipStyle.Show; }
+		}
+
+		internal TipStyle TipStyleScrollResolved( bool vertical )
+		{
+			return TipStyle.Show;
+		}
+
+		internal int RowHeightResolved
+		{
+			get
+			{
+				return this.GetMinRowHeight( ) + 2 * ( this.CellPaddingResolved + 2 );
+			}
+		}
+
+		internal int RowSpacingBeforeDefault
+		{
+			get { return 0; }
+		}
+
+		internal int RowSpacingAfterDefault
+		{
+			get { return 0; }
+		}
+
+		#endregion Resolved settings
+
+		#region Appearance
+
+		// Resolves the appearance of the band's rows, cells, headers, cards and card area from
+		// the band's and layout's overrides, then from the layout.
+		internal void ResolveAppearance( ref AppearanceData appData, ref ResolveAppearanceContext context )
+		{
+			Type type = context.ObjectType;
+			UltraGridOverride.OverrideAppearanceIndex index;
+
+			if ( null != type && typeof( CardAreaUIElement ).IsAssignableFrom( type ) )
+				index = UltraGridOverride.OverrideAppearanceIndex.CardArea;
+			else if ( null != type && ( typeof( HeaderBase ).IsAssignableFrom( type ) || typeof( HeaderUIElementBase ).IsAssignableFrom( type ) ) )
+				index = UltraGridOverride.OverrideAppearanceIndex.Header;
+			else if ( context.IsCard )
+				index = context.IsActiveRow ? UltraGridOverride.OverrideAppearanceIndex.ActiveCardCaption
+					: context.IsSelected ? UltraGridOverride.OverrideAppearanceIndex.SelectedCardCaption
+					: UltraGridOverride.OverrideAppearanceIndex.CardCaption;
+			else if ( null != type && typeof( UltraGridCell ).IsAssignableFrom( type ) )
+				index = context.IsActiveCell ? UltraGridOverride.OverrideAppearanceIndex.ActiveCell
+					: context.IsSelected ? UltraGridOverride.OverrideAppearanceIndex.SelectedCell
+					: context.IsInEdit ? UltraGridOverride.OverrideAppearanceIndex.EditCell
+					: UltraGridOverride.OverrideAppearanceIndex.Cell;
+			else
+				index = context.IsActiveRow ? UltraGridOverride.OverrideAppearanceIndex.ActiveRow
+					: context.IsSelected ? UltraGridOverride.OverrideAppearanceIndex.SelectedRow
+					: context.IsAlternate ? UltraGridOverride.OverrideAppearanceIndex.RowAlternate
+					: UltraGridOverride.OverrideAppearanceIndex.Row;
+
+			this.MergeBLOverrideAppearances( ref appData, ref context, index, Infragistics.Win.AppStyling.RoleState.Normal );
+
+			if ( null != this.layout )
+				this.layout.ResolveAppearance( ref appData, ref context );
+		}
+
+		internal void ResolveRowSelectorHeaderAppearance( ref AppearanceData appData, ref AppearancePropFlags requestedProps, bool hotTracking, bool pressed )
+		{
+			this.MergeBLOverrideAppearances( ref appData, ref requestedProps, UltraGridOverride.OverrideAppearanceIndex.RowSelectorHeaderAppearance );
+			this.MergeBLOverrideAppearances( ref appData, ref requestedProps, UltraGridOverride.OverrideAppearanceIndex.Header );
+		}
+
+		#endregion Appearance
+
+		#region Binding list hook
+
+		private IBindingList hookedBindingList;
+		private int cachedMinRowHeight;
+		private int colHeaderLines = 1;
+
+		// Whether the band's rows follow the list's ListChanged notifications.
+		internal bool HookIntoList
+		{
+			get
+			{
+				return this.hookIntoList;
+			}
+		}
+
+		// Hooks the ListChanged notifications of the list the band is bound to, moving the hook
+		// when the band is bound to another list.
+		internal void EnsureProperlyHookedIntoBindingListListChanged( )
+		{
+			IBindingList list = this.hookIntoList ? this.BindingList : null;
+
+			if ( list == this.hookedBindingList )
+				return;
+
+			this.UnHookFromBindingList( );
+
+			if ( null != list )
+			{
+				list.ListChanged += new ListChangedEventHandler( this.OnListChanged );
+				this.hookedBindingList = list;
+			}
+		}
+
+		internal void UnHookFromBindingList( )
+		{
+			if ( null != this.hookedBindingList )
+			{
+				this.hookedBindingList.ListChanged -= new ListChangedEventHandler( this.OnListChanged );
+				this.hookedBindingList = null;
+			}
+		}
+
+		// Whether the rows collection that holds the data source's current row was created.
+		internal bool IsCurrentRowRowsCollectionCreated( )
+		{
+			return null != this.layout && null != this.GetCurrentParentRows( false, true );
+		}
+
+		internal void InternalSetLastAddedRow( UltraGridRow row )
+		{
+			this.lastAddedRow = row;
+		}
+
+		internal int GetMinRowHeightHelper( bool useCache )
+		{
+			if ( !useCache )
+				return this.CalcMinRowHeight( );
+
+			if ( !this.isMinRowHeightCached )
+			{
+				this.cachedMinRowHeight = this.CalcMinRowHeight( );
+				this.isMinRowHeightCached = true;
+			}
+
+			return this.cachedMinRowHeight;
+		}
+
+		#endregion Binding list hook
+
+		#region Column navigation
+
+		internal static NavigateType MapToNavigateType( VisibleRelation relation )
+		{
+			switch ( relation )
+			{
+				case VisibleRelation.First:
+					return NavigateType.First;
+				case VisibleRelation.Last:
+					return NavigateType.Last;
+				case VisibleRelation.Previous:
+					return NavigateType.Prev;
+				default:
+					return NavigateType.Next;
+			}
+		}
+
+		internal UltraGridColumn GetRelatedVisibleCol( UltraGridColumn column, NavigateType navType, bool includeNonActivateable )
+		{
+			return this.GetRelatedVisibleCol( column, navType, includeNonActivateable, false );
+		}
+
+		// The visible column related to the column: within the column's scroll region through the
+		// band header, or across all the band's headers in order when acrossColScrollRegions is
+		// set or there is no column to start from.
+		internal UltraGridColumn GetRelatedVisibleCol( UltraGridColumn column, NavigateType navType, bool includeNonActivateable, bool acrossColScrollRegions )
+		{
+			if ( null != column && !acrossColScrollRegions )
+				return this.Header.GetRelatedVisibleCol( column, navType, includeNonActivateable );
+
+			List<UltraGridColumn> columns = this.GetVisibleColumnsInOrder( null, includeNonActivateable );
+			int index = null != column ? columns.IndexOf( column ) : -1;
+
+			switch ( navType )
+			{
+				case NavigateType.First:
+				case NavigateType.Topmost:
+					return columns.Count > 0 ? columns[ 0 ] : null;
+				case NavigateType.Last:
+				case NavigateType.Bottommost:
+					return columns.Count > 0 ? columns[ columns.Count - 1 ] : null;
+				case NavigateType.Next:
+				case NavigateType.Below:
+					return index >= 0 && index + 1 < columns.Count ? columns[ index + 1 ] : null;
+				default:
+					return index > 0 ? columns[ index - 1 ] : null;
+			}
+		}
+
+		// The band's visible columns in header order, of one column scroll region when one is
+		// given (headers not exclusive to a region show in all).
+		private List<UltraGridColumn> GetVisibleColumnsInOrder( ColScrollRegion colScrollRegion, bool includeNonActivateable )
+		{
+			List<UltraGridColumn> columns = new List<UltraGridColumn>( );
+			HeadersCollection headers = this.OrderedHeaders;
+
+			if ( null == headers )
+				return columns;
+
+			foreach ( HeaderBase header in headers )
+			{
+				if ( header.Hidden )
+					continue;
+
+				if ( null != colScrollRegion && null != header.ExclusiveColScrollRegion && header.ExclusiveColScrollRegion != colScrollRegion )
+					continue;
+
+				for ( UltraGridColumn col = header.GetFirstVisibleCol( includeNonActivateable ); null != col;
+					col = header.GetNextVisibleCol( col, includeNonActivateable ) )
+				{
+					if ( columns.Contains( col ) )
+						break;
+
+					columns.Add( col );
+				}
+			}
+
+			return columns;
+		}
+
+		internal UltraGridColumn GetFirstVisibleCol( ColScrollRegion colScrollRegion, bool includeNonActivateable )
+		{
+			List<UltraGridColumn> columns = this.GetVisibleColumnsInOrder( colScrollRegion, includeNonActivateable );
+
+			return columns.Count > 0 ? columns[ 0 ] : null;
+		}
+
+		internal UltraGridColumn GetLastVisibleCol( ColScrollRegion colScrollRegion, bool includeNonActivateable )
+		{
+			List<UltraGridColumn> columns = this.GetVisibleColumnsInOrder( colScrollRegion, includeNonActivateable );
+
+			return columns.Count > 0 ? columns[ columns.Count - 1 ] : null;
+		}
+
+		// The column whose header is at the position among the ordered column headers.
+		internal UltraGridColumn GetColumnAtOverallPosition( int position )
+		{
+			HeadersCollection headers = this.OrderedColumnHeaders;
+
+			if ( null == headers || position < 0 || position >= headers.Count )
+				return null;
+
+			ColumnHeader header = headers[ position ] as ColumnHeader;
+
+			return null != header ? header.Column : null;
+		}
+
+		// The column whose value the vertical scroll tip shows: the first visible column.
+		internal UltraGridColumn ScrollTipCol
+		{
+			get
+			{
+				return this.GetFirstVisibleCol( null, true );
+			}
+		}
+
+		// The last header that shows a label in the row's card.
+		internal HeaderBase GetLastDisplayableCardLabel( UltraGridRow row )
+		{
+			UltraGridColumn column = this.GetLastVisibleCol( null, true );
+
+			return null != column ? column.Header : null;
+		}
+
+		#endregion Column navigation
+
+		#region Column synchronization
+
+		// The number of positions the visible column headers of the scroll region (all regions
+		// when null) take, which columns of synchronized bands line up on.
+		internal int GetTotalColSyncPositions( ColScrollRegion colScrollRegion )
+		{
+			return this.GetVisibleColumnsInOrder( colScrollRegion, true ).Count;
+		}
+
+		internal int GetSyncPosition( UltraGridColumn column )
+		{
+			return this.GetVisibleColumnsInOrder( column.Header.ExclusiveColScrollRegion, true ).IndexOf( column );
+		}
+
+		internal UltraGridColumn GetColAtSyncPosition( int syncPosition, int level, ColScrollRegion colScrollRegion )
+		{
+			List<UltraGridColumn> columns = this.GetVisibleColumnsInOrder( colScrollRegion, true );
+
+			if ( syncPosition < 0 || syncPosition >= columns.Count )
+				return null;
+
+			UltraGridColumn column = columns[ syncPosition ];
+
+			return column.LevelResolved == level ? column : null;
+		}
+
+		internal int OriginAdjustmentDuringColSynch
+		{
+			get
+			{
+				return this.synchronizationAdjustment;
+			}
+		}
+
+		internal void AdjustWidthDuringColSynch( int adjustment )
+		{
+			this.synchronizationAdjustment += adjustment;
+		}
+
+		#endregion Column synchronization
+
+		#region Visible positions
+
+		internal int GetVisiblePosition( UltraGridColumn column )
+		{
+			HeadersCollection headers = this.OrderedColumnHeaders;
+
+			return null != headers ? headers.IndexOf( column.Header ) : -1;
+		}
+
+		internal void SetVisiblePosition( UltraGridColumn column, int newVisiblePosition, ref bool positionChanged )
+		{
+			this.SetVisiblePosition( this.OrderedColumnHeaders, column.Header, newVisiblePosition, ref positionChanged );
+
+			if ( positionChanged )
+				this.orderedColumnsDirty = true;
+		}
+
+		internal void SetVisiblePosition( UltraGridGroup group, int newVisiblePosition, ref bool positionChanged )
+		{
+			this.SetVisiblePosition( this.OrderedGroupHeaders, group.Header, newVisiblePosition, ref positionChanged );
+
+			if ( positionChanged )
+				this.orderedGroupsDirty = true;
+		}
+
+		// Moves the header to the position among the ordered headers and numbers them again.
+		private void SetVisiblePosition( HeadersCollection orderedHeaders, HeaderBase header, int newVisiblePosition, ref bool positionChanged )
+		{
+			List<HeaderBase> headers = new List<HeaderBase>( );
+
+			foreach ( HeaderBase h in orderedHeaders )
+				headers.Add( h );
+
+			int oldVisiblePosition = headers.IndexOf( header );
+			newVisiblePosition = Math.Max( 0, Math.Min( newVisiblePosition, headers.Count - 1 ) );
+
+			if ( oldVisiblePosition < 0 || oldVisiblePosition == newVisiblePosition )
+			{
+				positionChanged = false;
+				return;
+			}
+
+			headers.RemoveAt( oldVisiblePosition );
+			headers.Insert( newVisiblePosition, header );
+
+			for ( int i = 0; i < headers.Count; i++ )
+				headers[ i ].InternalSetVisiblePosValue( i );
+
+			positionChanged = true;
+			this.BumpFixedHeadersVerifyVersion( );
+			this.DirtyRowLayoutCachedInfo( );
+		}
+
+		// Applies a dragged column order: the headers (clones stand for the moved columns) give the
+		// new visible positions and the moved clones their fixed state.
+		internal void SetOrderedCols( List<HeaderBase> orderedHeaders, HeaderBase[] movedHeaders )
+		{
+			for ( int i = 0; i < orderedHeaders.Count; i++ )
+			{
+				ColumnHeader header = orderedHeaders[ i ] as ColumnHeader;
+
+				if ( null == header || null == header.Column )
+					continue;
+
+				UltraGridColumn column = null != header.Column.ClonedFromColumn ? header.Column.ClonedFromColumn : header.Column;
+
+				column.Header.InternalSetVisiblePosValue( i );
+
+				if ( null != movedHeaders && Array.IndexOf( movedHeaders, header ) >= 0 )
+					column.Header.InternalSetFixed( header.Fixed );
+			}
+
+			this.orderedColumnsDirty = true;
+			this.BumpFixedHeadersVerifyVersion( );
+			this.DirtyRowLayoutCachedInfo( );
+		}
+
+		internal void SetOrderedGroups( List<HeaderBase> orderedHeaders, HeaderBase[] movedHeaders )
+		{
+			for ( int i = 0; i < orderedHeaders.Count; i++ )
+			{
+				GroupHeader header = orderedHeaders[ i ] as GroupHeader;
+
+				if ( null == header || null == header.Group )
+					continue;
+
+				UltraGridGroup group = null != header.Group.GetClonedFromGroup( ) ? header.Group.GetClonedFromGroup( ) : header.Group;
+
+				group.Header.InternalSetVisiblePosValue( i );
+
+				if ( null != movedHeaders && Array.IndexOf( movedHeaders, header ) >= 0 )
+					group.Header.InternalSetFixed( header.Fixed );
+			}
+
+			this.orderedGroupsDirty = true;
+			this.BumpFixedHeadersVerifyVersion( );
+			this.DirtyRowLayoutCachedInfo( );
+		}
+
+		internal void UnfixAllHeaders( )
+		{
+			foreach ( UltraGridColumn column in this.Columns )
+			{
+				if ( column.IsHeaderAllocated )
+					column.Header.InternalSetFixed( false );
+			}
+
+			foreach ( UltraGridGroup group in this.Groups )
+				group.Header.InternalSetFixed( false );
+
+			this.BumpFixedHeadersVerifyVersion( true );
+		}
+
+		#endregion Visible positions
+
+		#region Serialized column ids
+
+		internal SerializedColumnID GetSerializedColumnId( UltraGridColumn column )
+		{
+			return new SerializedColumnID( column.Index, column.IsBound, column.SortIndicator, column.IsGroupByColumn, column.Key );
+		}
+
+		// The band's column a serialized id stands for: by key, else by index and bound state.
+		internal UltraGridColumn GetMatchingColumn( SerializedColumnID id )
+		{
+			if ( null != id.Key && id.Key.Length > 0 && this.Columns.Exists( id.Key ) )
+				return this.Columns[ id.Key ];
+
+			if ( id.RelativeIndex >= 0 && id.RelativeIndex < this.Columns.Count && this.Columns[ id.RelativeIndex ].IsBound == id.Bound )
+				return this.Columns[ id.RelativeIndex ];
+
+			return null;
+		}
+
+		#endregion Serialized column ids
+
+		#region Fitting columns
+
+		// Sizes the visible columns whose width is not locked so the band's rows fill the extent
+		// from the band's origin, keeping their proportions.
+		internal void FitColumnsToWidth( int bandExtent )
+		{
+			List<UltraGridColumn> columns = this.GetVisibleColumnsInOrder( null, true );
+			int available = bandExtent - this.origin - this.PreRowAreaExtent;
+			int total = 0;
+
+			for ( int i = columns.Count - 1; i >= 0; i-- )
+			{
+				if ( columns[ i ].LockedWidth )
+				{
+					available -= columns[ i ].GetActualWidth( );
+					columns.RemoveAt( i );
+				}
+				else
+					total += columns[ i ].GetActualWidth( );
+			}
+
+			if ( total <= 0 || available <= 0 || total == available )
+				return;
+
+			int remaining = available;
+
+			for ( int i = 0; i < columns.Count; i++ )
+			{
+				int width = i == columns.Count - 1 ? remaining : (int)( (long)columns[ i ].GetActualWidth( ) * available / total );
+
+				columns[ i ].SetWidth( width, false, false, false, false, false, true, true );
+				remaining -= columns[ i ].GetActualWidth( );
+			}
+		}
+
+		// The summaries of a group-by row or group-by rows' footer start past the pre-row area.
+		internal int CalcGroupBySummariesIndent( UltraGridGroupByRow row )
+		{
+			return Math.Max( 0, this.PreRowAreaExtent );
+		}
+
+		internal int CalcGroupBySummariesIndent( RowsCollection rows )
+		{
+			return Math.Max( 0, this.PreRowAreaExtent );
+		}
+
+		#endregion Fitting columns
+
+		#region Serialization
+
+		/// <summary>
+		/// Reads a band written by <see cref="System.Runtime.Serialization.ISerializable.GetObjectData"/>; the layout
+		/// joins it to its parent band by the parent index.
+		/// </summary>
+		protected UltraGridBand( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context )
+		{
+			foreach ( System.Runtime.Serialization.SerializationEntry entry in info )
+			{
+				switch ( entry.Name )
+				{
+					case "Key":
+						this.Key = (string)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( string ), this.Key );
+						break;
+					case "ParentIndex":
+						this.parentIndex = (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( int ), this.parentIndex );
+						break;
+					case "Columns":
+						UltraGridColumn[] columns = (UltraGridColumn[])Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( UltraGridColumn[] ), null );
+
+						if ( null != columns )
+						{
+							foreach ( UltraGridColumn column in columns )
+								this.Columns.InternalAdd( column );
+						}
+						break;
+					case "SortedColumns":
+						this.sortedColumns = (SortedColumnsCollection)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( SortedColumnsCollection ), null );
+
+						if ( null != this.sortedColumns )
+							this.sortedColumns.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+						break;
+					case "Hidden":
+						this.hidden = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.hidden );
+						break;
+					case "CardView":
+						this.cardView = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.cardView );
+						break;
+					case "ColHeadersVisible":
+						this.colHeadersVisible = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.colHeadersVisible );
+						break;
+					case "GroupHeadersVisible":
+						this.groupHeadersVisible = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.groupHeadersVisible );
+						break;
+					case "HeaderVisible":
+						this.headerVisible = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.headerVisible );
+						break;
+					case "Expandable":
+						this.expandable = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.expandable );
+						break;
+					case "AutoPreviewEnabled":
+						this.autoPreviewEnabled = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( bool ), this.autoPreviewEnabled );
+						break;
+					case "LevelCount":
+						this.levelCount = (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( int ), this.levelCount );
+						break;
+					case "RowLayoutStyle":
+						this.rowLayoutStyle = (RowLayoutStyle)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( RowLayoutStyle ), this.rowLayoutStyle );
+						break;
+					case "SummaryFooterCaption":
+						this.summaryFooterCaption = (string)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( string ), this.summaryFooterCaption );
+						break;
+					case "AddButtonToolTipText":
+						this.addButtonToolTipText = (string)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( string ), this.addButtonToolTipText );
+						break;
+					case "Tag":
+						this.tagValue = Infragistics.Shared.Serialization.Utils.DeserializeObjectProperty( entry );
+						break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Writes the band's key, parent index, columns, sorting and the display settings
+		/// that are set.
+		/// </summary>
+		[System.Security.Permissions.SecurityPermission( System.Security.Permissions.SecurityAction.Demand, SerializationFormatter = true )]
+		void System.Runtime.Serialization.ISerializable.GetObjectData( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context )
+		{
+			Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Key", this.Key );
+			Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ParentIndex", this.ParentIndex );
+
+			if ( null != this.columns && this.columns.Count > 0 )
+			{
+				UltraGridColumn[] columns = new UltraGridColumn[ this.columns.Count ];
+
+				for ( int i = 0; i < columns.Length; i++ )
+					columns[ i ] = this.columns[ i ];
+
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Columns", columns );
+			}
+
+			if ( this.ShouldSerializeSortedColumns( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "SortedColumns", this.sortedColumns );
+
+			if ( this.ShouldSerializeHidden( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Hidden", this.hidden );
+
+			if ( this.ShouldSerializeCardView( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "CardView", this.cardView );
+
+			if ( this.ShouldSerializeColHeadersVisible( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ColHeadersVisible", this.colHeadersVisible );
+
+			if ( this.ShouldSerializeGroupHeadersVisible( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "GroupHeadersVisible", this.groupHeadersVisible );
+
+			if ( this.ShouldSerializeHeaderVisible( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "HeaderVisible", this.headerVisible );
+
+			if ( this.ShouldSerializeExpandable( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "Expandable", this.expandable );
+
+			if ( this.ShouldSerializeAutoPreviewEnabled( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "AutoPreviewEnabled", this.autoPreviewEnabled );
+
+			if ( 1 != this.levelCount )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "LevelCount", this.levelCount );
+
+			if ( this.ShouldSerializeRowLayoutStyle( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "RowLayoutStyle", this.rowLayoutStyle );
+
+			if ( this.ShouldSerializeSummaryFooterCaption( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "SummaryFooterCaption", this.summaryFooterCaption );
+
+			if ( this.ShouldSerializeAddButtonToolTipText( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "AddButtonToolTipText", this.addButtonToolTipText );
+
+			if ( this.ShouldSerializeTag( ) )
+				Infragistics.Shared.Serialization.Utils.SerializeObjectProperty( info, "Tag", this.tagValue );
+		}
+
+		#endregion Serialization
+
+		#region InitializeFrom
+
+		// Takes the settings of another band, as a loaded or designed layout hands them to the
+		// band bound to the data: display settings, header, override, the columns matched by key,
+		// and the sorting.
+		internal void InitializeFrom( UltraGridBand source, PropertyCategories categories )
+		{
+			this.hidden = source.hidden;
+			this.cardView = source.cardView;
+			this.colHeadersVisible = source.colHeadersVisible;
+			this.groupHeadersVisible = source.groupHeadersVisible;
+			this.headerVisible = source.headerVisible;
+			this.expandable = source.expandable;
+			this.autoPreviewEnabled = source.autoPreviewEnabled;
+			this.autoPreviewMaxLines = source.autoPreviewMaxLines;
+			this.autoPreviewIndentation = source.autoPreviewIndentation;
+			this.addButtonToolTipText = source.addButtonToolTipText;
+			this.groupHeaderLines = source.groupHeaderLines;
+			this.levelCount = source.levelCount;
+			this.rowLayoutStyle = source.rowLayoutStyle;
+			this.rowLayoutLabelPosition = source.rowLayoutLabelPosition;
+			this.rowLayoutLabelStyle = source.rowLayoutLabelStyle;
+			this.summaryFooterCaption = source.summaryFooterCaption;
+			this.specialRowPromptField = source.specialRowPromptField;
+			this.indentation = source.indentation;
+			this.indentationGroupByRow = source.indentationGroupByRow;
+			this.indentationGroupByRowExpansionIndicator = source.indentationGroupByRowExpansionIndicator;
+			this.minRows = source.minRows;
+			this.maxRows = source.maxRows;
+			this.excludeFromColumnChooser = source.excludeFromColumnChooser;
+
+			if ( source.ShouldSerializeTag( ) )
+				this.tagValue = source.Tag;
+
+			if ( null != source.header )
+				this.Header.InitializeFrom( source.header, categories );
+
+			if ( source.HasOverride )
+				this.Override.InitializeFrom( source.overrideObj, categories );
+			else if ( this.HasOverride )
+				this.overrideObj.Reset( );
+
+			if ( null != source.columns )
+				this.Columns.InitializeFrom( source.columns, categories );
+
+			if ( null != source.sortedColumns )
+				this.SortedColumns.InitializeFrom( source.sortedColumns, categories );
+
+			this.orderedColumnsDirty = true;
+			this.orderedGroupsDirty = true;
+			this.BumpFixedHeadersVerifyVersion( );
+			this.DirtyRowLayoutCachedInfo( );
+		}
+
+		#endregion InitializeFrom
+
+		#region Fonts and summary footer borders
+
+		// The base font changed: the heights measured with the fonts are measured again.
+		internal void OnBaseFontChanged( )
+		{
+			this.ClearCachedHeightValues( );
+			this.ClearCachedHeaderFontHeights( );
+			this.isMinRowHeightCached = false;
+			this.BumpMajorRowHeightVersion( );
+		}
+
+		// The border of the summary footers in the display area.
+		internal UIElementBorderStyle GetBorderStyleSummaryFooterResolved( SummaryDisplayAreaContext context )
+		{
+			return UIElementBorderStyle.Solid;
+		}
+
+		#endregion Fonts and summary footer borders
+
+		#region Band settings
+
+		/// <summary>
+		/// Whether the band shows its rows as cards.
+		/// </summary>
+		public bool CardView
+		{
+			get
+			{
+				return this.cardView;
+			}
+			set
+			{
+				if ( this.cardView == value )
+					return;
+
+				this.cardView = value;
+				this.NotifyPropChange( PropertyIds.CardView );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the CardView property is set.
+		/// </summary>
+		protected bool ShouldSerializeCardView( )
+		{
+			return false != this.cardView;
+		}
+
+		/// <summary>
+		/// Resets the CardView property to its default.
+		/// </summary>
+		public void ResetCardView( )
+		{
+			this.CardView = false;
+		}
+
+		/// <summary>
+		/// Whether the band shows its column headers.
+		/// </summary>
+		public bool ColHeadersVisible
+		{
+			get
+			{
+				return this.colHeadersVisible;
+			}
+			set
+			{
+				if ( this.colHeadersVisible == value )
+					return;
+
+				this.colHeadersVisible = value;
+				this.NotifyPropChange( PropertyIds.ColHeadersVisible );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the ColHeadersVisible property is set.
+		/// </summary>
+		protected bool ShouldSerializeColHeadersVisible( )
+		{
+			return true != this.colHeadersVisible;
+		}
+
+		/// <summary>
+		/// Resets the ColHeadersVisible property to its default.
+		/// </summary>
+		public void ResetColHeadersVisible( )
+		{
+			this.ColHeadersVisible = true;
+		}
+
+		/// <summary>
+		/// Whether the band shows its group headers.
+		/// </summary>
+		public bool GroupHeadersVisible
+		{
+			get
+			{
+				return this.groupHeadersVisible;
+			}
+			set
+			{
+				if ( this.groupHeadersVisible == value )
+					return;
+
+				this.groupHeadersVisible = value;
+				this.NotifyPropChange( PropertyIds.GroupHeadersVisible );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the GroupHeadersVisible property is set.
+		/// </summary>
+		protected bool ShouldSerializeGroupHeadersVisible( )
+		{
+			return true != this.groupHeadersVisible;
+		}
+
+		/// <summary>
+		/// Resets the GroupHeadersVisible property to its default.
+		/// </summary>
+		public void ResetGroupHeadersVisible( )
+		{
+			this.GroupHeadersVisible = true;
+		}
+
+		/// <summary>
+		/// Whether the band shows its band header.
+		/// </summary>
+		public bool HeaderVisible
+		{
+			get
+			{
+				return this.headerVisible;
+			}
+			set
+			{
+				if ( this.headerVisible == value )
+					return;
+
+				this.headerVisible = value;
+				this.NotifyPropChange( PropertyIds.HeaderVisible );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the HeaderVisible property is set.
+		/// </summary>
+		protected bool ShouldSerializeHeaderVisible( )
+		{
+			return false != this.headerVisible;
+		}
+
+		/// <summary>
+		/// Resets the HeaderVisible property to its default.
+		/// </summary>
+		public void ResetHeaderVisible( )
+		{
+			this.HeaderVisible = false;
+		}
+
+		/// <summary>
+		/// Whether the rows of the band can be expanded to show their child rows.
+		/// </summary>
+		public bool Expandable
+		{
+			get
+			{
+				return this.expandable;
+			}
+			set
+			{
+				if ( this.expandable == value )
+					return;
+
+				this.expandable = value;
+				this.NotifyPropChange( PropertyIds.Expandable );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the Expandable property is set.
+		/// </summary>
+		protected bool ShouldSerializeExpandable( )
+		{
+			return true != this.expandable;
+		}
+
+		/// <summary>
+		/// Resets the Expandable property to its default.
+		/// </summary>
+		public void ResetExpandable( )
+		{
+			this.Expandable = true;
+		}
+
+		/// <summary>
+		/// Whether the rows show a preview area below their cells.
+		/// </summary>
+		public bool AutoPreviewEnabled
+		{
+			get
+			{
+				return this.autoPreviewEnabled;
+			}
+			set
+			{
+				if ( this.autoPreviewEnabled == value )
+					return;
+
+				this.autoPreviewEnabled = value;
+				this.NotifyPropChange( PropertyIds.AutoPreviewEnabled );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the AutoPreviewEnabled property is set.
+		/// </summary>
+		protected bool ShouldSerializeAutoPreviewEnabled( )
+		{
+			return false != this.autoPreviewEnabled;
+		}
+
+		/// <summary>
+		/// Resets the AutoPreviewEnabled property to its default.
+		/// </summary>
+		public void ResetAutoPreviewEnabled( )
+		{
+			this.AutoPreviewEnabled = false;
+		}
+
+		/// <summary>
+		/// The most lines a row's preview area shows.
+		/// </summary>
+		public int AutoPreviewMaxLines
+		{
+			get
+			{
+				return this.autoPreviewMaxLines;
+			}
+			set
+			{
+				if ( this.autoPreviewMaxLines == value )
+					return;
+
+				this.autoPreviewMaxLines = value;
+				this.NotifyPropChange( PropertyIds.AutoPreviewMaxLines );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the AutoPreviewMaxLines property is set.
+		/// </summary>
+		protected bool ShouldSerializeAutoPreviewMaxLines( )
+		{
+			return 3 != this.autoPreviewMaxLines;
+		}
+
+		/// <summary>
+		/// Resets the AutoPreviewMaxLines property to its default.
+		/// </summary>
+		public void ResetAutoPreviewMaxLines( )
+		{
+			this.AutoPreviewMaxLines = 3;
+		}
+
+		/// <summary>
+		/// The indentation of the text in a row's preview area.
+		/// </summary>
+		public int AutoPreviewIndentation
+		{
+			get
+			{
+				return this.autoPreviewIndentation;
+			}
+			set
+			{
+				if ( this.autoPreviewIndentation == value )
+					return;
+
+				this.autoPreviewIndentation = value;
+				this.NotifyPropChange( PropertyIds.AutoPreviewIndentation );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the AutoPreviewIndentation property is set.
+		/// </summary>
+		protected bool ShouldSerializeAutoPreviewIndentation( )
+		{
+			return 0 != this.autoPreviewIndentation;
+		}
+
+		/// <summary>
+		/// Resets the AutoPreviewIndentation property to its default.
+		/// </summary>
+		public void ResetAutoPreviewIndentation( )
+		{
+			this.AutoPreviewIndentation = 0;
+		}
+
+		/// <summary>
+		/// The tool tip of the band's button in the add-new box.
+		/// </summary>
+		public string AddButtonToolTipText
+		{
+			get
+			{
+				return this.addButtonToolTipText;
+			}
+			set
+			{
+				if ( this.addButtonToolTipText == value )
+					return;
+
+				this.addButtonToolTipText = value;
+				this.NotifyPropChange( PropertyIds.AddButtonToolTipText );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the AddButtonToolTipText property is set.
+		/// </summary>
+		protected bool ShouldSerializeAddButtonToolTipText( )
+		{
+			return null != this.addButtonToolTipText && this.addButtonToolTipText.Length > 0;
+		}
+
+		/// <summary>
+		/// Resets the AddButtonToolTipText property to its default.
+		/// </summary>
+		public void ResetAddButtonToolTipText( )
+		{
+			this.AddButtonToolTipText = null;
+		}
+
+		/// <summary>
+		/// The number of text lines the group headers show.
+		/// </summary>
+		public int GroupHeaderLines
+		{
+			get
+			{
+				return this.groupHeaderLines;
+			}
+			set
+			{
+				if ( this.groupHeaderLines == value )
+					return;
+
+				this.groupHeaderLines = value;
+				this.NotifyPropChange( PropertyIds.GroupHeaderLines );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the GroupHeaderLines property is set.
+		/// </summary>
+		protected bool ShouldSerializeGroupHeaderLines( )
+		{
+			return 1 != this.groupHeaderLines;
+		}
+
+		/// <summary>
+		/// Resets the GroupHeaderLines property to its default.
+		/// </summary>
+		public void ResetGroupHeaderLines( )
+		{
+			this.GroupHeaderLines = 1;
+		}
+
+		#endregion Band settings
 	}
 }

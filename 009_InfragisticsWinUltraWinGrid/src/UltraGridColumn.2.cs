@@ -322,6 +322,16 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if (this.rowLayoutColumnInfo != null)
 				this.rowLayoutColumnInfo.InitColumn(this);
+
+			// A column the designer made sorted joins the band's sorted columns; the designer
+			// writes the columns in their sorted order.
+			if (this.band != null && this.pendingSortedIndex >= 0)
+			{
+				if (!this.band.SortedColumns.Contains(this))
+					this.band.SortedColumns.AddSortedColHelper(this);
+
+				this.pendingSortedIndex = -1;
+			}
         }
 
         internal void InternalSetVisiblePosition(int newVisPos)

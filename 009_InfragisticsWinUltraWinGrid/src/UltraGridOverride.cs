@@ -171,6 +171,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private int filterRowSpacingBefore = -1;
 		private IFilterUIProvider filterUIProvider;
 		private FilterUIType filterUIType = FilterUIType.Default;
+		private FilterOperandDropDownItems filterOperandDropDownItems = FilterOperandDropDownItems.Default;
 		private Color fixedCellSeparatorColor = Color.Empty;
 		private FixedHeaderIndicator fixedHeaderIndicator = FixedHeaderIndicator.Default;
 		private FixedRowIndicator? fixedRowIndicator;
@@ -1977,6 +1978,42 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.filterUIType = FilterUIType.Default;
 			this.NotifyPropChange( PropertyIds.FilterUIType );
+		}
+
+		/// <summary>
+		/// Returns or sets which items the filter cells' operand lists offer.
+		/// </summary>
+		public FilterOperandDropDownItems FilterOperandDropDownItems
+		{
+			get { return this.filterOperandDropDownItems; }
+			set
+			{
+				if ( this.filterOperandDropDownItems == value )
+					return;
+
+				this.filterOperandDropDownItems = value;
+				this.NotifyPropChange( PropertyIds.FilterOperandDropDownItems );
+			}
+		}
+
+		/// <summary>
+		/// Returns true when FilterOperandDropDownItems is set.
+		/// </summary>
+		public bool ShouldSerializeFilterOperandDropDownItems( )
+		{
+			return FilterOperandDropDownItems.Default != this.filterOperandDropDownItems;
+		}
+
+		/// <summary>
+		/// Resets FilterOperandDropDownItems.
+		/// </summary>
+		public void ResetFilterOperandDropDownItems( )
+		{
+			if ( ! this.ShouldSerializeFilterOperandDropDownItems( ) )
+				return;
+
+			this.filterOperandDropDownItems = FilterOperandDropDownItems.Default;
+			this.NotifyPropChange( PropertyIds.FilterOperandDropDownItems );
 		}
 
 		/// <summary>
@@ -4686,6 +4723,7 @@ namespace Infragistics.Win.UltraWinGrid
 				|| this.ShouldSerializeFilterRowSpacingBefore( )
 				|| this.ShouldSerializeFilterUIProvider( )
 				|| this.ShouldSerializeFilterUIType( )
+				|| this.ShouldSerializeFilterOperandDropDownItems( )
 				|| this.ShouldSerializeFixedCellSeparatorColor( )
 				|| this.ShouldSerializeFixedHeaderIndicator( )
 				|| this.ShouldSerializeFixedRowIndicator( )
@@ -4747,6 +4785,37 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Takes the settings and appearances of another override.
+		/// </summary>
+		internal void InitializeFrom( UltraGridOverride source, PropertyCategories categories )
+		{
+			// Every setting is a value, a string or a shared settings object; the layout and the
+			// appearance holders stay this override's own.
+			foreach ( System.Reflection.FieldInfo field in typeof( UltraGridOverride ).GetFields(
+				System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly ) )
+			{
+				if ( field.Name != "layout" && field.Name != "appearanceHolders" )
+					field.SetValue( this, field.GetValue( source ) );
+			}
+
+			foreach ( OverrideAppearanceIndex index in Enum.GetValues( typeof( OverrideAppearanceIndex ) ) )
+			{
+				if ( source.HasAppearance( index ) )
+				{
+					this.GetAppearance( index );
+					this.appearanceHolders[ (int)index ].InitializeFrom( source.appearanceHolders[ (int)index ] );
+				}
+				else if ( this.HasAppearance( index ) )
+					this.appearanceHolders[ (int)index ].Reset( );
+			}
+
+			if ( source.ShouldSerializeTag( ) )
+				this.tagValue = source.Tag;
+
+			this.NotifyPropChange( PropertyIds.Override );
+		}
+
+		/// <summary>
 		/// Resets every setting and appearance of the override.
 		/// </summary>
 		public void Reset( )
@@ -4803,6 +4872,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.ResetFilterRowSpacingBefore( );
 			this.ResetFilterUIProvider( );
 			this.ResetFilterUIType( );
+			this.ResetFilterOperandDropDownItems( );
 			this.ResetFixedCellSeparatorColor( );
 			this.ResetFixedHeaderIndicator( );
 			this.ResetFixedRowIndicator( );
