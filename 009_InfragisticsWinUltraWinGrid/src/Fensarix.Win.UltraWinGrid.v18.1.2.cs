@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				// Header changes come from the column through this subscription; see
 				// OnSubObjectPropChanged.
-				this.column.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.column.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			}
 		}
 		#endregion Constructor

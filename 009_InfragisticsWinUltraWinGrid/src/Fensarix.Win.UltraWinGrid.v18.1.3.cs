@@ -665,7 +665,7 @@ namespace Infragistics.Win.UltraWinGrid
 					{
 						AppearanceData appData = new AppearanceData() ;
 
-                        ResolveAppearance( ref appData, AppearancePropFlags.FontData | AppearancePropFlags.FontHeight );
+                        ResolveAppearance( ref appData, AppearancePropFlags.FontData | AppearancePropFlags.FontSize );
 
 						int fontHeight = ((Control)band.Layout.Grid).Font.Height;
 
@@ -733,7 +733,7 @@ namespace Infragistics.Win.UltraWinGrid
 					AppearanceData appData = new AppearanceData() ;
                     ResolveAppearance( ref appData,
 						AppearancePropFlags.FontData |
-						AppearancePropFlags.FontHeight,
+						AppearancePropFlags.FontSize,
 						true );
 
 					UltraGridBand	band	= this.band;

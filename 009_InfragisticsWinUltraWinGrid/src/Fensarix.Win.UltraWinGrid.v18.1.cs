@@ -849,7 +849,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( this.ContainsColumnWithVisibleHeaderCheckBoxOnTopOrBottom )
 			{
-				Size checkboxSize = this.GetHeaderCheckBoxSize(GlyphType.Unchecked, this.Layout.UIElementInternal);
+				Size checkboxSize = this.GetHeaderCheckBoxSize(GlyphType.CheckOff, this.Layout.UIElementInternal);
 				maxColumnHeight += checkboxSize.Height;
 			}
 

@@ -1512,7 +1512,7 @@ namespace Infragistics.Win.UltraWinGrid
 				FilterCondition fc = this[i];
 				// A new delegate built from the same target and method is equal to the one added,
 				// so this removal detaches the handler.
-				fc.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				fc.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 
 			// clear the list
@@ -1540,7 +1540,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// The handler is only detached if the condition is in this collection; the removal and
 			// the Remove notification happen either way.
 			if(this.Contains(filterCondition))
-				filterCondition.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				filterCondition.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			this.InternalRemove( filterCondition );
 

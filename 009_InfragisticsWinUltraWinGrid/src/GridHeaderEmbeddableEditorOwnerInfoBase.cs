@@ -409,7 +409,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // The header element gets the mouse down when the header
                 // can't enter edit mode or the point has an immediate mouse action.
                 //
-                case EmbeddableClickEventArgs.EmbeddableElementType.Editor:
+                case EmbeddableClickEventArgs.EmbeddableElementType.Text:
 
                     if (notifyParent)
                         goto default;
@@ -424,7 +424,7 @@ namespace Infragistics.Win.UltraWinGrid
                     break;
                 // User clicks in a button
                 case EmbeddableClickEventArgs.EmbeddableElementType.NoEmbeddableUIElement:
-                case EmbeddableClickEventArgs.EmbeddableElementType.ButtonElement:
+                case EmbeddableClickEventArgs.EmbeddableElementType.Button:
                 // Button clicks, clicks outside any embeddable element, and editor clicks
                 // redirected by goto all reach the header here.
                 default:

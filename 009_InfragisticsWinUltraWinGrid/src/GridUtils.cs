@@ -1046,7 +1046,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if (role != null)
                 {
                     AppearanceData appData = new AppearanceData();
-                    AppearancePropFlags aef = AppearancePropFlags.AllRenderingRelated;
+                    AppearancePropFlags aef = AppearancePropFlags.AllRender;
                     role.ResolveAppearance(ref appData, ref aef, AppStyling.RoleState.Normal);
 
                     return GridUtils.ShouldDrawBackColor(ref appData);

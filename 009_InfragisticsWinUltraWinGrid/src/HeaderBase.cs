@@ -431,7 +431,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( this.appearanceHolder == null )
 				{
 					this.appearanceHolder = new AppearanceHolder();
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				// The holder is rebound to the layout's appearance collection on each read,
@@ -451,7 +451,7 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( this.appearanceHolder == null )
 					{
 						this.appearanceHolder = new AppearanceHolder();
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					if ( this.Band != null && this.Band.Layout != null )
@@ -896,8 +896,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					// If the FontData has changed in the appearance, clear
 					// the cached font heights.
-					if (propChange.FindPropId(AppearancePropIds.FontData) != null ||
-						propChange.FindPropId(AppearancePropIds.FontDataChanged) != null)
+					if (propChange.FindPropId(AppearancePropIds.FontData) != null)
 					{
 						this.Band.ClearCachedHeaderFontHeights();
 					}
@@ -920,7 +919,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				// The handler is detached before the reset, so resetting does not raise a
 				// notification on a header being disposed.
-				this.appearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.appearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				this.appearanceHolder.Reset();
 				this.appearanceHolder = null;
 			}
@@ -942,7 +941,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <param name="appData"></param>
 		public void ResolveAppearance( ref AppearanceData appData ) 
         {
-			this.ResolveAppearance( ref appData, (AppearancePropFlags)AppearanceData.AllRenderFlags );
+			this.ResolveAppearance( ref appData, AppearancePropFlags.AllRender );
         }
 		#endregion	// Overload 1
 
@@ -4527,7 +4526,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				// Get the destination value using the Caption.
 				object destValBefore = editor.GetDataFilteredDestinationValue( 
-					headerCaption, ConversionDirection.FromText, owner, this );
+					headerCaption, ConversionDirection.DisplayToEditor, owner, this );
 				
 				// Data filter could return data filtered string. However don't 
 				// forget to convert it to text. By the way if the data filter
@@ -4546,7 +4545,7 @@ namespace Infragistics.Win.UltraWinGrid
 					bool exitEditModeOnValueChanged;
 
 					object destVal = editor.GetDataFilteredDestinationValue(
-						 destValBefore, ConversionDirection.FromData,
+						 destValBefore, ConversionDirection.EditorToDisplay,
 						 out capturingFromText, owner, this.Row, this, out textFromTextErrorMessage, false, false,
 						 out textFromDataIsValid, out exitEditModeOnValueChanged );
 

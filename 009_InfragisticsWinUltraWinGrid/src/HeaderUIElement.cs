@@ -2714,7 +2714,7 @@ using Infragistics.Win.AppStyling;
 				if ((key & Keys.Control) == Keys.Control ||
 					(key & Keys.Shift) == Keys.Shift)
 				{
-					if (EmbeddableElementType.Text == e.ElementType)
+					if (EmbeddableClickEventArgs.EmbeddableElementType.Text == e.ElementType)
 					{
 						if (null == header || !header.IsInEditMode)
 							e.EatMessage = false;
@@ -2724,7 +2724,7 @@ using Infragistics.Win.AppStyling;
 
 				EmbeddableEditorBase editor = header.EditorResolved;
 
-				if (EmbeddableElementType.Text == e.ElementType || AllowHeaderEditing.OnDoubleClick == header.AllowEditingResolved)
+				if (EmbeddableClickEventArgs.EmbeddableElementType.Text == e.ElementType || AllowHeaderEditing.OnDoubleClick == header.AllowEditingResolved)
 				{
 					if (!header.IsInEditMode)
 					{
@@ -2736,7 +2736,7 @@ using Infragistics.Win.AppStyling;
 
 							e.EatMessage = true;
 						}
-						else if (EmbeddableElementType.Text == e.ElementType)
+						else if (EmbeddableClickEventArgs.EmbeddableElementType.Text == e.ElementType)
 						{
 							bool ret = false;
 

@@ -991,7 +991,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private void CalcSummaryHeights ( )
 		{
 			AppearanceData appData = new AppearanceData();
-			AppearancePropFlags requestedProps = AppearancePropFlags.FontData | AppearancePropFlags.FontMetrics;
+			AppearancePropFlags requestedProps = AppearancePropFlags.FontData | AppearancePropFlags.FontSize;
 
 			// Get the info about the appearance for the summary values so we can determine its height.
 			//

@@ -710,17 +710,17 @@ namespace Infragistics.Win.UltraWinGrid
             context.Role = StyleUtils.GetRole(grid.PrintLayout, role, out context.ResolutionOrder);
 
             if (context.ResolutionOrder.UseStyleBefore)
-                StyleUtils.ResolveAppearance(context.Role.State, ref appData, ref context);
+                StyleUtils.ResolveAppearance(RoleState.Normal, ref appData, ref context);
 
             if (app != null && context.ResolutionOrder.UseControlInfo)
                 app.MergeData(ref appData, ref context.UnresolvedProps);
 
             if ( context.ResolutionOrder.UseStyleAfter )
-                StyleUtils.ResolveAppearance(context.Role.State, ref appData, ref context);
+                StyleUtils.ResolveAppearance(RoleState.Normal, ref appData, ref context);
 
             // if there are still some props left then we must have been unable to find
             // them on the PrintLayout and its styleset
-            if (context.UnresolvedProps == AppearancePropFlags.Nothing)
+            if (context.UnresolvedProps == AppearancePropFlags.None)
                 return;
 
             // set the previously unresolved render props aside

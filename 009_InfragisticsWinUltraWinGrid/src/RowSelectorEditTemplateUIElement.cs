@@ -76,18 +76,18 @@ namespace Infragistics.Win.UltraWinGrid
 				requestedProps ^= AppearancePropFlags.Image;
 			}
 			
-			if ( false == appearance.HasPropertyBeenSet( AppearancePropFlags.ImageAlignVert ) &&
-				0 != (int)( requestedProps & AppearancePropFlags.ImageAlignVert ) )
+			if ( false == appearance.HasPropertyBeenSet( AppearancePropFlags.ImageVAlign ) &&
+				0 != (int)( requestedProps & AppearancePropFlags.ImageVAlign ) )
 			{
 				appearance.ImageVAlign = VAlign.Middle;
-				requestedProps ^= AppearancePropFlags.ImageAlignVert;
+				requestedProps ^= AppearancePropFlags.ImageVAlign;
 			}
             
-			if ( false == appearance.HasPropertyBeenSet( AppearancePropFlags.ImageAlign ) &&
-				0 != (int)( requestedProps & AppearancePropFlags.ImageAlign ) )
+			if ( false == appearance.HasPropertyBeenSet( AppearancePropFlags.ImageHAlign ) &&
+				0 != (int)( requestedProps & AppearancePropFlags.ImageHAlign ) )
 			{
 				appearance.ImageHAlign = HAlign.Center;
-				requestedProps ^= AppearancePropFlags.ImageAlign;
+				requestedProps ^= AppearancePropFlags.ImageHAlign;
 			}
 
 			base.InitAppearance (ref appearance, ref requestedProps);

@@ -181,7 +181,7 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( columnChooserButtonElement == null )
 						columnChooserButtonElement = new ColumnChooserButtonUIElement( this );
 
-					AppearancePropFlags flags11 = AppearancePropFlags.ImageAlign | AppearancePropFlags.ImageAlignVert;
+					AppearancePropFlags flags11 = AppearancePropFlags.ImageHAlign | AppearancePropFlags.ImageVAlign;
 					AppearanceData appData = new AppearanceData();
 					band.ResolveRowSelectorHeaderAppearance( ref appData, 
 						ref flags11, 

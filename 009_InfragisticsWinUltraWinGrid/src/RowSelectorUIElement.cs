@@ -53,7 +53,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// An image set through the appearance takes precedence over the built-in row state
 			// icons.
 			AppearanceData appData = new AppearanceData();
-			AppearancePropFlags flags = AppearancePropFlags.Image | AppearancePropFlags.ImageAlign | AppearancePropFlags.ImageAlignVert;
+			AppearancePropFlags flags = AppearancePropFlags.Image | AppearancePropFlags.ImageHAlign | AppearancePropFlags.ImageVAlign;
 			this.InitAppearance(ref appData, ref flags);
 
 			// We can resolve a custom image using the appearance for this element.

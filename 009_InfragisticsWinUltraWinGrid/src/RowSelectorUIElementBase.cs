@@ -259,18 +259,18 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// Unset image alignment defaults to centered horizontally and middle vertically; the
 			// flag is cleared so later resolvers skip it.
-			if ( AppearancePropFlags.ImageAlign == ( requestedProps & AppearancePropFlags.ImageAlign ) &&
-				false == appearance.HasPropertyBeenSet( Infragistics.Win.AppearancePropFlags.ImageAlign ) )
+			if ( AppearancePropFlags.ImageHAlign == ( requestedProps & AppearancePropFlags.ImageHAlign ) &&
+				false == appearance.HasPropertyBeenSet( Infragistics.Win.AppearancePropFlags.ImageHAlign ) )
 			{
 				appearance.ImageHAlign = Infragistics.Win.HAlign.Center;
-				requestedProps ^= AppearancePropFlags.ImageAlign;
+				requestedProps ^= AppearancePropFlags.ImageHAlign;
 			}
             
-			if ( AppearancePropFlags.ImageAlignVert == ( requestedProps & AppearancePropFlags.ImageAlignVert ) &&
-				false == appearance.HasPropertyBeenSet( Infragistics.Win.AppearancePropFlags.ImageAlignVert ) )
+			if ( AppearancePropFlags.ImageVAlign == ( requestedProps & AppearancePropFlags.ImageVAlign ) &&
+				false == appearance.HasPropertyBeenSet( Infragistics.Win.AppearancePropFlags.ImageVAlign ) )
 			{
 				appearance.ImageVAlign = Infragistics.Win.VAlign.Middle;
-				requestedProps ^= AppearancePropFlags.ImageAlignVert;
+				requestedProps ^= AppearancePropFlags.ImageVAlign;
 			}
 
 		}

@@ -5355,7 +5355,7 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( style != ColumnStyle.TriStateCheckBox )
 						return CheckStyle.CheckBox;
 
-					return CheckStyle.TriStateCheck;
+					return CheckStyle.TriState;
 				}
 
 				return CheckStyle.None;
@@ -5609,7 +5609,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					CheckState currentCheckState = checkedItemList.GetCheckState( row.Index );
 					// Advances the state, cycling through indeterminate only on tri-state columns.
-					CheckState nextCheckState = Infragistics.Win.Utilities.GetNextCheckState( currentCheckState, checkedItemList.CheckBoxStyle == CheckStyle.TriStateCheck );
+					CheckState nextCheckState = Infragistics.Win.Utilities.GetNextCheckState( currentCheckState, checkedItemList.CheckBoxStyle == CheckStyle.TriState );
 					checkedItemList.SetCheckState( row.Index, nextCheckState );
 				}
 			}

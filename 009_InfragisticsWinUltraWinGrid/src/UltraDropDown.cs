@@ -642,7 +642,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					this.dragDropIndicatorManager = new DragDropIndicatorManager(Orientation.Horizontal, 
 						this.grid, 0.6);
-					this.dragDropIndicatorManager.DropIndicatorArrowSize = DragDropIndicatorManager.ArrowSize.Minimum; 
+					this.dragDropIndicatorManager.DropIndicatorArrowSize = DragDropIndicatorManager.ArrowSize.Small; 
 				}
 				return this.dragDropIndicatorManager;
 			}

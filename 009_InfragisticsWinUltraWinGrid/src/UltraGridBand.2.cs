@@ -580,7 +580,7 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     this.summaries = new SummarySettingsCollection( this );
 
-                    this.summaries.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( base.SubObjectPropChangeHandler );
+                    this.summaries.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( base.SubObjectPropChangeHandler );
                 }
 
                 return this.summaries;

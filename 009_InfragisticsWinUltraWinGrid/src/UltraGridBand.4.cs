@@ -1024,7 +1024,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.rowLayouts )
 				{
 					this.rowLayouts = new RowLayoutsCollection( this );
-					this.rowLayouts.SubObjectPropChanged += new PropChangeHandler( this.SubObjectPropChangeHandler );
+					this.rowLayouts.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 				
 				return this.rowLayouts;

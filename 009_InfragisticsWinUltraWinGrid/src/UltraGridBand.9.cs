@@ -647,13 +647,13 @@ namespace Infragistics.Win.UltraWinGrid
 		internal bool HasActiveCellColumnHeaderAppearance()
 		{
 			AppearanceData appData = new AppearanceData();
-			AppearancePropFlags flags = AppearancePropFlags.AllNonContainerProps;
+			AppearancePropFlags flags = AppearancePropFlags.AllRender;
 
 			this.MergeBLOverrideAppearances(ref appData, ref flags, UltraGridOverride.OverrideAppearanceIndex.ActiveCellColumnHeaderAppearance);
 
 			// Any flag cleared by the merge means some property was set on the band or layout
 			// override.
-			if (flags != AppearancePropFlags.AllNonContainerProps)
+			if (flags != AppearancePropFlags.AllRender)
 				return true;
 
 			// Only the first column's header role is checked; a band with no columns falls through

@@ -883,13 +883,13 @@ namespace Infragistics.Win.UltraWinGrid
 					// on the form.
 
 					Size expandButtonSize = Infragistics.Win.XPThemes.Explorer.GetButtonSize(
-						Infragistics.Win.ThemedExplorer.ExplorerButtonType.CardCaptionExpanded,
-						Infragistics.Win.ThemedExplorer.ExplorerButtonState.None,
+						Infragistics.Win.ThemedExplorer.ExplorerButtonType.NormalGroupCollapse,
+						Infragistics.Win.ThemedExplorer.ExplorerButtonState.Normal,
 						g);
 
 					Size collapseButtonSize = Infragistics.Win.XPThemes.Explorer.GetButtonSize(
-						Infragistics.Win.ThemedExplorer.ExplorerButtonType.CardCaptionCollapsed,
-						Infragistics.Win.ThemedExplorer.ExplorerButtonState.None,
+						Infragistics.Win.ThemedExplorer.ExplorerButtonType.NormalGroupExpand,
+						Infragistics.Win.ThemedExplorer.ExplorerButtonState.Normal,
 						g);
 
 					this.Layout.ReleaseCachedGraphics(g);

@@ -327,7 +327,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if ( this.ContainsVisibleHeaderCheckBoxOnLeftOrRight )
 				{
-					Size checkBoxSize = this.band.GetHeaderCheckBoxSize( GlyphType.Default, this.Layout.UIElementInternal );
+					Size checkBoxSize = this.band.GetHeaderCheckBoxSize( GlyphType.CheckBox, this.Layout.UIElementInternal );
 					// Three pixels of spacing are added beside the header check box.
 					checkBoxSize.Width += 3;
 					headerWidth += checkBoxSize.Width;

@@ -1058,7 +1058,7 @@ namespace Infragistics.Win.UltraWinGrid
 					editorWithMask.SpinButtonDisplayStyle = Infragistics.Win.SpinButtonDisplayStyle.OnRight;
 				}
 
-				editorWithMask.TabNavigation = Infragistics.Win.UltraWinMaskedEdit.MaskedEditTabNavigation.NextControl;
+				editorWithMask.TabNavigation = Infragistics.Win.MaskedEditTabNavigation.NextControl;
 
 				ret = editorWithMask;
 				break;
@@ -1138,7 +1138,7 @@ namespace Infragistics.Win.UltraWinGrid
 					ownerSettings.ValueConstraint.MinInclusive = new Decimal(0, 0, 0, false, 1);
 				}
 
-				editorWithMask.TabNavigation = Infragistics.Win.UltraWinMaskedEdit.MaskedEditTabNavigation.NextControl;
+				editorWithMask.TabNavigation = Infragistics.Win.MaskedEditTabNavigation.NextControl;
 
 				ret = editorWithMask;
                 
@@ -1212,9 +1212,9 @@ namespace Infragistics.Win.UltraWinGrid
                 // URL and the two formatted-text styles share one editor type. Only how the value
                 // is treated differs.
                 if ( forURLStyle )
-				    editor.TreatValueAs = Infragistics.Win.FormattedLinkLabel.TreatValueAs.URL;
+				    editor.TreatValueAs = Infragistics.Win.TreatValueAs.URL;
                 else
-				    editor.TreatValueAs = Infragistics.Win.FormattedLinkLabel.TreatValueAs.FormattedText;
+				    editor.TreatValueAs = Infragistics.Win.TreatValueAs.FormattedText;
 
                 ret = editor;
 

@@ -397,7 +397,7 @@ namespace Infragistics.Win.UltraWinGrid
 							// The editor converts the CheckState into the column's own data type.
 							// When the conversion fails, the cell is left unchanged rather than
 							// written with an unconverted value.
-							object value = editor.GetDataFilteredDestinationValue(objValue, ConversionDirection.FromDataFilteredSourceToDestination, out condition, editorOwnerInfo, this);
+							object value = editor.GetDataFilteredDestinationValue(objValue, ConversionDirection.EditorToOwner, out condition, editorOwnerInfo, this);
 							if ( condition )
 								row.SetCellValueConditionally( this, value );
 						}
@@ -1160,7 +1160,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			AppearanceData appData = new AppearanceData();
 
-			ResolveAppearanceContext context = new ResolveAppearanceContext( typeof( UltraGridCell ), AppearancePropFlags.CellAppearance );
+			ResolveAppearanceContext context = new ResolveAppearanceContext( typeof( UltraGridCell ), AppearancePropFlags.AllRender );
 			context.IsCellOnly		= true;
 
 			this.ResolveAppearance( ref appData, ref context );

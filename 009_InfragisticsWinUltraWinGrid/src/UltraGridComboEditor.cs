@@ -370,7 +370,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			// Only bindable/control conversions are affected. When the value does not come from
 			// checked items, the value passes through unchanged and is reported as valid.
-			if ( ConversionDirection.BindableToControl == direction || ConversionDirection.ControlToBindable == direction )
+			if ( ConversionDirection.OwnerToEditor == direction || ConversionDirection.EditorToOwner == direction )
 			{
 				if ( this.IsValueProvidedByCheckedItems( owner, ownerContext ) )
 					return base.GetAutoConvertedDestinationValue( direction, sourceVal, destinationType, out isValidConversion, owner, ownerContext );

@@ -739,7 +739,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				#region Theme
 				
-				bool result = XPThemes.Explorer.DrawBackground( null != this.Row && this.Row.Selected ? ThemedExplorer.BackgroundType.GroupHeaderSelected : ThemedExplorer.BackgroundType.GroupHeader,   ref drawParams, this.Rect, drawParams.ElementDrawingClipRect );
+				bool result = XPThemes.Explorer.DrawBackground( null != this.Row && this.Row.Selected ? ThemedExplorer.BackgroundType.SpecialGroupHeader : ThemedExplorer.BackgroundType.NormalGroupHeader,   ref drawParams, this.Rect, drawParams.ElementDrawingClipRect );
 
 				return result;
 				#endregion // Theme
@@ -1040,8 +1040,8 @@ namespace Infragistics.Win.UltraWinGrid
 			Infragistics.Win.DrawUtility.AdjustVAlign( VAlign.Middle, ref expansionRect, partialBounds );
 
 			ThemedExplorer.ExplorerButtonType theme = isSelected
-				? ( isCompressed ? ThemedExplorer.ExplorerButtonType.DetailRowDownSelected : ThemedExplorer.ExplorerButtonType.DetailRowUpSelected ) 
-				: ( isCompressed ? ThemedExplorer.ExplorerButtonType.DetailRowDown : ThemedExplorer.ExplorerButtonType.DetailRowUp );
+				? ( isCompressed ? ThemedExplorer.ExplorerButtonType.SpecialGroupExpand : ThemedExplorer.ExplorerButtonType.SpecialGroupCollapse ) 
+				: ( isCompressed ? ThemedExplorer.ExplorerButtonType.NormalGroupExpand : ThemedExplorer.ExplorerButtonType.NormalGroupCollapse );
 
 			ThemedExplorer.ExplorerButtonState state = this.IsMouseOver 
 					? ThemedExplorer.ExplorerButtonState.Hot 
