@@ -69,6 +69,9 @@ namespace Infragistics.Win
 		BuildinUIProvidePropsOnly = 8796093022208L,
 		CustomItemSelection = 17592186044416L,
 		TextOrientation = 35184372088832L,
-		CheckedImage = 70368744177664L
+		CheckedImage = 70368744177664L,
+		// Request bit for an image placed above the text; owners that lay it out resolve it themselves.
+		ImageAtop = 140737488355328L,
+		AllButImage = AllRender & ~Image
 	}
 }

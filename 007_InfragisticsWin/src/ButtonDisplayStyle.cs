@@ -4,6 +4,8 @@ namespace Infragistics.Win
 	{
 		Never,
 		Always,
-		OnMouseEnter
+		OnMouseEnter,
+		OnRowActivate,
+		OnCellActivate
 	}
 }

@@ -297,7 +297,7 @@ namespace Infragistics.Win
 				if ( null != checkElement && null != checkElement.Owner )
 				{
 					// This causes the valuechanged event to fire in the embeddable editor
-					EmbeddableClickEventArgs args = new EmbeddableClickEventArgs(checkElement, false);
+					EmbeddableClickEventArgs args = new EmbeddableClickEventArgs(checkElement, EmbeddableClickEventArgs.EmbeddableElementType.CheckBox);
 					checkElement.Owner.OnEditorClick( checkElement, args );
 				}
 			}

@@ -71,6 +71,7 @@ namespace Infragistics.Win
 
 		private UIElement elementWithMouseCapture;
 		private UIElement lastElementEntered;
+		private int syncMouseEnterSuspendCount;
 		private UIElement lastElementWithFocus;
 		private UIElement mouseUpElement;
 		private ISelectionStrategy selectionStrategy;
@@ -923,11 +924,40 @@ namespace Infragistics.Win
 		/// </summary>
 		public void RefreshLastElementEntered()
 		{
+			if ( this.IsSyncMouseEnterSuspended )
+				return;
+
 			this.ValidateLastElementEntered();
 
 			Point pt = this.CurrentMousePosition;
 
 			this.SetLastElementEntered( this.Rect.Contains( pt ) ? this.ElementFromPoint( pt ) : null );
+		}
+
+		/// <summary>
+		/// Stops <see cref="RefreshLastElementEntered"/> from taking the element under the mouse
+		/// anew until as many <see cref="ResumeSyncMouseEnter"/> calls follow.
+		/// </summary>
+		protected void SuspendSyncMouseEnter()
+		{
+			this.syncMouseEnterSuspendCount++;
+		}
+
+		/// <summary>
+		/// Ends one <see cref="SuspendSyncMouseEnter"/>.
+		/// </summary>
+		protected void ResumeSyncMouseEnter()
+		{
+			if ( this.syncMouseEnterSuspendCount > 0 )
+				this.syncMouseEnterSuspendCount--;
+		}
+
+		/// <summary>
+		/// True while the entered element is not synchronised with the mouse position.
+		/// </summary>
+		protected bool IsSyncMouseEnterSuspended
+		{
+			get { return this.syncMouseEnterSuspendCount > 0; }
 		}
 
 		#endregion Enter / leave

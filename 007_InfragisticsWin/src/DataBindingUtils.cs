@@ -410,6 +410,15 @@ namespace Infragistics.Win
 		}
 		#endregion //ShowGridSample
 
+        /// <summary>
+        /// Returns the properties of the items of the given data source (a list, list source or
+        /// typed list); an empty collection when there is no data source.
+        /// </summary>
+        public static PropertyDescriptorCollection GetPropertiesFromDataSource(object dataSource)
+        {
+            return ListBindingHelper.GetListItemProperties(dataSource);
+        }
+
         public static CurrencyManager GetCurrencyManager(BindingContext bindingContext, object dataSource, string dataMember)
         {
             // A BindingSource resolves its own chain instead of going through the BindingContext.

@@ -12,6 +12,9 @@ namespace Infragistics.Win
 		DropDown,
 		Custom,
 		NullText,
+		Value,
+		Content,
+		Border,
 		Element = Default,
 		WholeControl = Default,
 		Editor = Default

@@ -14,6 +14,7 @@ namespace Infragistics.Win
 		Office2010,
 		Office2013,
 		FilterOperator,
-		MostRecentlyUsedButtons
+		MostRecentlyUsedButtons,
+		VisualStudio2013
 	}
 }

@@ -702,7 +702,15 @@ namespace Infragistics.Win
 			/// <summary>
 			/// Link type element
 			/// </summary>
-            Link = 2
+            Link = 2,
+			/// <summary>
+			/// No embeddable element was hit
+			/// </summary>
+            NoEmbeddableUIElement = 3,
+			/// <summary>
+			/// Check box type element
+			/// </summary>
+            CheckBox = 4
 		}
 
 		#endregion Nested Types

@@ -28,6 +28,15 @@ namespace Infragistics.Win
         /// <summary>
         /// Invoked when the mouse has entered this element.
         /// </summary>
+		/// <summary>
+		/// An overridable that determines whether the mouse down should be processed or ignored.
+		/// Headers process it.
+		/// </summary>
+		protected virtual bool ShouldProcessMouseDown
+		{
+			get { return true; }
+		}
+
         protected internal override void OnMouseEnter()
         {
             // The flag is set before the theme checks so HeaderState reflects hover even when no

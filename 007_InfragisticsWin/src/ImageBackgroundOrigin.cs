@@ -5,6 +5,14 @@ namespace Infragistics.Win
 		Relative,
 		Client,
 		Container,
-		Form
+		Form,
+		// Origins that a control lays out itself (the grid and its print layout); elsewhere they
+		// fall back to the client area.
+		Element,
+		PrintPage,
+		PrintLayout,
+		UIElementOnly,
+		EntireUltraGrid,
+		DisplayArea
 	}
 }

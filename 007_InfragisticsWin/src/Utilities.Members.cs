@@ -887,6 +887,14 @@ namespace Infragistics.Win
 			return null == control ? value : GetZoomedValue( value, control.ZoomFactor, scaleDown );
 		}
 
+		/// <summary>
+		/// The rectangle zoomed by the control's zoom factor.
+		/// </summary>
+		internal static Rectangle GetRectangleForZoomFactor( Rectangle rect, UltraControlBase control, bool scaleDown )
+		{
+			return null == control ? rect : GetRectangleForZoomFactor( rect, control.ZoomFactor, scaleDown );
+		}
+
 		internal static Rectangle GetRectangleForZoomFactor( Rectangle rect, float zoomFactor, bool scaleDown )
 		{
 			if ( zoomFactor == 1f || zoomFactor <= 0f )

@@ -1722,7 +1722,7 @@ namespace Infragistics.Win.UltraWinGrid
             this.backgroundPanel.Location = new System.Drawing.Point(0, 0);
             this.backgroundPanel.Name = "backgroundPanel";
             this.backgroundPanel.Size = new System.Drawing.Size(575, 164);
-            this.inboxControlStyler1.SetStyleSettings(this.backgroundPanel, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetInboxControlStyleSettings(this.backgroundPanel, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
             this.backgroundPanel.TabIndex = 10;
             // 
             // controlsPanel
@@ -1738,7 +1738,7 @@ namespace Infragistics.Win.UltraWinGrid
             this.controlsPanel.Location = new System.Drawing.Point(0, 0);
             this.controlsPanel.Name = "controlsPanel";
             this.controlsPanel.Size = new System.Drawing.Size(575, 164);
-            this.inboxControlStyler1.SetStyleSettings(this.controlsPanel, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.True));
+            this.inboxControlStyler1.SetInboxControlStyleSettings(this.controlsPanel, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.True));
             this.controlsPanel.TabIndex = 0;
             // 
             // flowLayoutPanel1
@@ -1748,7 +1748,7 @@ namespace Infragistics.Win.UltraWinGrid
             this.flowLayoutPanel1.Controls.Add(this.applyLabel1);
             this.flowLayoutPanel1.Controls.Add(this.logicalOperatorCombo);
             this.flowLayoutPanel1.Controls.Add(this.applyLabel2);
-            this.inboxControlStyler1.SetStyleSettings(this.flowLayoutPanel1, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.True));
+            this.inboxControlStyler1.SetInboxControlStyleSettings(this.flowLayoutPanel1, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.True));
             this.flowLayoutPanel1.Location = new System.Drawing.Point(13, 12);
             this.flowLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
             this.flowLayoutPanel1.Name = "flowLayoutPanel1";
@@ -1758,7 +1758,7 @@ namespace Infragistics.Win.UltraWinGrid
             // applyLabel1
             // 
             this.applyLabel1.AutoSize = true;
-            this.inboxControlStyler1.SetStyleSettings(this.applyLabel1, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetInboxControlStyleSettings(this.applyLabel1, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
             this.applyLabel1.Location = new System.Drawing.Point(3, 0);
             this.applyLabel1.Name = "applyLabel1";
             this.applyLabel1.Size = new System.Drawing.Size(0, 13);
@@ -1767,7 +1767,7 @@ namespace Infragistics.Win.UltraWinGrid
             // logicalOperatorCombo
             // 
             this.logicalOperatorCombo.AreTouchMetricsEnabled = false;
-            this.inboxControlStyler1.SetStyleSettings(this.logicalOperatorCombo, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetInboxControlStyleSettings(this.logicalOperatorCombo, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
             this.logicalOperatorCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.logicalOperatorCombo.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.logicalOperatorCombo.Location = new System.Drawing.Point(9, 3);
@@ -1778,7 +1778,7 @@ namespace Infragistics.Win.UltraWinGrid
             // applyLabel2
             // 
             this.applyLabel2.AutoSize = true;
-            this.inboxControlStyler1.SetStyleSettings(this.applyLabel2, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetInboxControlStyleSettings(this.applyLabel2, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
             this.applyLabel2.Location = new System.Drawing.Point(165, 0);
             this.applyLabel2.Name = "applyLabel2";
             this.applyLabel2.Size = new System.Drawing.Size(0, 13);
@@ -1787,7 +1787,7 @@ namespace Infragistics.Win.UltraWinGrid
             // okButton
             // 
             this.okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.inboxControlStyler1.SetStyleSettings(this.okButton, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetInboxControlStyleSettings(this.okButton, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
             this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.Enabled = false;
             this.okButton.Location = new System.Drawing.Point(388, 128);
@@ -1799,7 +1799,7 @@ namespace Infragistics.Win.UltraWinGrid
             // cancelButton
             // 
             this.cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.inboxControlStyler1.SetStyleSettings(this.cancelButton, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetInboxControlStyleSettings(this.cancelButton, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
             this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.cancelButton.Location = new System.Drawing.Point(478, 128);
             this.cancelButton.Name = "cancelButton";
@@ -1809,7 +1809,7 @@ namespace Infragistics.Win.UltraWinGrid
             // 
             // deleteButton
             // 
-            this.inboxControlStyler1.SetStyleSettings(this.deleteButton, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetInboxControlStyleSettings(this.deleteButton, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
             this.deleteButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.deleteButton.Location = new System.Drawing.Point(12, 72);
             this.deleteButton.Name = "deleteButton";
@@ -1824,7 +1824,7 @@ namespace Infragistics.Win.UltraWinGrid
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.gridPanel.BackColor = System.Drawing.Color.Transparent;
-            this.inboxControlStyler1.SetStyleSettings(this.gridPanel, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.True));
+            this.inboxControlStyler1.SetInboxControlStyleSettings(this.gridPanel, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.True));
             this.gridPanel.Location = new System.Drawing.Point(99, 43);
             this.gridPanel.Name = "gridPanel";
             this.gridPanel.Size = new System.Drawing.Size(463, 79);
@@ -1833,7 +1833,7 @@ namespace Infragistics.Win.UltraWinGrid
             // 
             // addConditionButton
             // 
-            this.inboxControlStyler1.SetStyleSettings(this.addConditionButton, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetInboxControlStyleSettings(this.addConditionButton, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
             this.addConditionButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.addConditionButton.Location = new System.Drawing.Point(12, 43);
             this.addConditionButton.Name = "addConditionButton";
@@ -1852,7 +1852,7 @@ namespace Infragistics.Win.UltraWinGrid
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Controls.Add(this.backgroundPanel);
-            this.inboxControlStyler1.SetStyleSettings(this, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+            this.inboxControlStyler1.SetInboxControlStyleSettings(this, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
             this.Name = "CustomRowFiltersControl";
             this.Size = new System.Drawing.Size(575, 164);
             this.backgroundPanel.ResumeLayout(false);

@@ -179,7 +179,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private void ReplaceInboxControls()
 		{
 			this.ultraBackgroundPanel = new Infragistics.Win.Misc.UltraGroupBox();
-			this.ultraBackgroundPanel.BeginInit();
+			((System.ComponentModel.ISupportInitialize)this.ultraBackgroundPanel).BeginInit();
 			this.ultraBackgroundPanel.SuspendLayout();
 
 			// controlsPanel
@@ -232,7 +232,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// add the ultra panel
 			this.Controls.Add(this.ultraBackgroundPanel);
-			this.ultraBackgroundPanel.EndInit();
+			((System.ComponentModel.ISupportInitialize)this.ultraBackgroundPanel).EndInit();
 			this.ultraBackgroundPanel.ResumeLayout( false );
 			// Resumes the layout suspended by the base class; skipping this would leave the
 			// control's layout suspended.

@@ -999,7 +999,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (hotTrackingHeader && null != band)
 			{
 				band.MergeBLOverrideAppearances( ref appData, ref context,
-					UltraGridOverride.OverrideAppearanceIndex.HotTrackHeaderAppearance, HeaderUIElementBase.VisualStateResolver.HotTrackHeaders );            
+					UltraGridOverride.OverrideAppearanceIndex.HotTrackHeaderAppearance, RoleState.HotTracked );            
 			}
 
             // This is card-specific since we're using the grid-level role
@@ -1065,7 +1065,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
                     band.MergeBLOverrideAppearances( ref appData, ref context,
                         UltraGridOverride.OverrideAppearanceIndex.ActiveCellColumnHeaderAppearance,
-                        HeaderUIElementBase.VisualStateResolver.ActiveCellColumHeaders | HeaderUIElementBase.VisualStateResolver.SelectedActiveNoDup );
+                        RoleState.ActiveCol );
                     
 					if ( context.UnresolvedProps == (AppearancePropFlags) 0 )
 						return;
@@ -3230,7 +3230,7 @@ namespace Infragistics.Win.UltraWinGrid
                 UltraGridBand band = this.Band;
 
                 return band != null && band.HasBLOverrideAppearance( UltraGridOverride.OverrideAppearanceIndex.HotTrackHeaderAppearance,
-                    StyleUtils.GetHeaderRole( this, false ), HeaderUIElementBase.VisualStateResolver.HotTrackHeaders );            
+                    StyleUtils.GetHeaderRole( this, false ), RoleState.HotTracked );            
             }
         }
 

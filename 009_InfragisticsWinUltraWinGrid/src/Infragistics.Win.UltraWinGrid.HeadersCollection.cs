@@ -673,8 +673,8 @@ namespace Infragistics.Win.UltraWinGrid
 					// The element is searched for only inside the active row and column scroll
 					// regions. Headers in other regions are not found, and the result is null.
 					UIElement rowColRegionIntersectionUIElement = 
-						this.band.Layout.UIElementInternal.GetDescendant( typeof( RowColRegionIntersectionUIElement ), 
-							this.band.Layout.ActiveRowScrollRegion, this.band.Layout.ActiveColScrollRegion  );
+						this.band.Layout.UIElementInternal.GetDescendant( typeof( RowColRegionIntersectionUIElement ), new object[] {
+							this.band.Layout.ActiveRowScrollRegion, this.band.Layout.ActiveColScrollRegion } );
 
 					if ( null == rowColRegionIntersectionUIElement )
 						return null;

@@ -297,7 +297,7 @@ namespace Infragistics.Win.UltraWinGrid
                         DrawUtility.AdjustVAlign(appData.ImageVAlign,
                             ref rect, elem.RectInsideBorders);
 
-                        drawParams.DrawImage(image, rect);				
+                        drawParams.DrawImage(image, rect, false, null);				
                     }
                 }
             }

@@ -121,7 +121,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.backgroundPanel.Controls.Add(this.okButton);
 			this.backgroundPanel.Controls.Add(this.panelRadios);
 			this.backgroundPanel.Name = "backgroundPanel";
-			this.inboxControlStyler1.SetStyleSettings(this.backgroundPanel, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.backgroundPanel, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// panelCheckboxes
 			// 
@@ -133,51 +133,51 @@ namespace Infragistics.Win.UltraWinGrid
 			this.panelCheckboxes.Controls.Add(this.minimumCheckBox);
 			this.panelCheckboxes.Controls.Add(this.countCheckBox);
 			this.panelCheckboxes.Name = "panelCheckboxes";
-			this.inboxControlStyler1.SetStyleSettings(this.panelCheckboxes, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.panelCheckboxes, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			// 
 			// sumCheckBox
 			// 
 			resources.ApplyResources(this.sumCheckBox, "sumCheckBox");
 			this.sumCheckBox.Name = "sumCheckBox";
-			this.inboxControlStyler1.SetStyleSettings(this.sumCheckBox, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.sumCheckBox, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// averageCheckBox
 			// 
 			resources.ApplyResources(this.averageCheckBox, "averageCheckBox");
 			this.averageCheckBox.Name = "averageCheckBox";
-			this.inboxControlStyler1.SetStyleSettings(this.averageCheckBox, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.averageCheckBox, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// maximumCheckBox
 			// 
 			resources.ApplyResources(this.maximumCheckBox, "maximumCheckBox");
 			this.maximumCheckBox.Name = "maximumCheckBox";
-			this.inboxControlStyler1.SetStyleSettings(this.maximumCheckBox, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.maximumCheckBox, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// minimumCheckBox
 			// 
 			resources.ApplyResources(this.minimumCheckBox, "minimumCheckBox");
 			this.minimumCheckBox.Name = "minimumCheckBox";
-			this.inboxControlStyler1.SetStyleSettings(this.minimumCheckBox, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.minimumCheckBox, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// countCheckBox
 			// 
 			resources.ApplyResources(this.countCheckBox, "countCheckBox");
 			this.countCheckBox.Name = "countCheckBox";
-			this.inboxControlStyler1.SetStyleSettings(this.countCheckBox, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.countCheckBox, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// cancelButton
 			// 
 			resources.ApplyResources(this.cancelButton, "cancelButton");
 			this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.cancelButton.Name = "cancelButton";
-			this.inboxControlStyler1.SetStyleSettings(this.cancelButton, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.cancelButton, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// okButton
 			// 
 			resources.ApplyResources(this.okButton, "okButton");
 			this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.okButton.Name = "okButton";
-			this.inboxControlStyler1.SetStyleSettings(this.okButton, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.okButton, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// panelRadios
 			// 
@@ -190,43 +190,43 @@ namespace Infragistics.Win.UltraWinGrid
 			this.panelRadios.Controls.Add(this.countRadio);
 			this.panelRadios.Controls.Add(this.averageRadio);
 			this.panelRadios.Name = "panelRadios";
-			this.inboxControlStyler1.SetStyleSettings(this.panelRadios, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.panelRadios, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.False));
 			// 
 			// noneRadio
 			// 
 			resources.ApplyResources(this.noneRadio, "noneRadio");
 			this.noneRadio.Name = "noneRadio";
-			this.inboxControlStyler1.SetStyleSettings(this.noneRadio, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.noneRadio, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// sumRadio
 			// 
 			resources.ApplyResources(this.sumRadio, "sumRadio");
 			this.sumRadio.Name = "sumRadio";
-			this.inboxControlStyler1.SetStyleSettings(this.sumRadio, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.sumRadio, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// minimumRadio
 			// 
 			resources.ApplyResources(this.minimumRadio, "minimumRadio");
 			this.minimumRadio.Name = "minimumRadio";
-			this.inboxControlStyler1.SetStyleSettings(this.minimumRadio, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.minimumRadio, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// maximumRadio
 			// 
 			resources.ApplyResources(this.maximumRadio, "maximumRadio");
 			this.maximumRadio.Name = "maximumRadio";
-			this.inboxControlStyler1.SetStyleSettings(this.maximumRadio, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.maximumRadio, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// countRadio
 			// 
 			resources.ApplyResources(this.countRadio, "countRadio");
 			this.countRadio.Name = "countRadio";
-			this.inboxControlStyler1.SetStyleSettings(this.countRadio, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.countRadio, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// averageRadio
 			// 
 			resources.ApplyResources(this.averageRadio, "averageRadio");
 			this.averageRadio.Name = "averageRadio";
-			this.inboxControlStyler1.SetStyleSettings(this.averageRadio, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this.averageRadio, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			// 
 			// SummaryControl
 			// 
@@ -234,7 +234,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
 			this.Controls.Add(this.backgroundPanel);
 			this.Name = "SummaryControl";
-			this.inboxControlStyler1.SetStyleSettings(this, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
+			this.inboxControlStyler1.SetInboxControlStyleSettings(this, new Infragistics.Win.AppStyling.Runtime.InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
 			((System.ComponentModel.ISupportInitialize)(this.inboxControlStyler1)).EndInit();
 			this.backgroundPanel.ResumeLayout(false);
 			this.panelCheckboxes.ResumeLayout(false);

@@ -581,7 +581,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// Clear out old drag bitmap
 			if(this.dragDropIndicatorManager != null)
-				this.dragDropIndicatorManager.InitializeDragIndicator(null);
+				this.dragDropIndicatorManager.InitializeDragIndicator((UIElement)null);
 
 			// Initialize the drag bitmap from the item being dragged
 			//

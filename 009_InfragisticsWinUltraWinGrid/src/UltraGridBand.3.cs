@@ -635,7 +635,7 @@ namespace Infragistics.Win.UltraWinGrid
                 PropertyDescriptor pdParent = null != this.ParentColumn ? this.ParentColumn.PropertyDescriptor : null;
 
                 Type enumerableType = null;
-                if (pdParent != null && DataBindingUtils.IsCollectionType(pdParent.PropertyType, out enumerableType))
+                if (pdParent != null && DataBindingUtils.ImplementsGenericIEnumerable(pdParent.PropertyType, out enumerableType))
                 {
                     // A collection of a known type, like strings, gets one column named Value.
                     if (DataBindingUtils.IsKnownType(enumerableType))

@@ -336,7 +336,7 @@ namespace Infragistics.Win.UltraWinGrid
 			GridBagLayoutManager gblm = new GridBagLayoutManager();
 			gblm.ExpandToFitWidth = true;
 			gblm.ExpandToFitHeight = true;
-			gblm.LayoutMode = GridBagLayoutManager.GridBagLayoutMode.Lanes;
+			gblm.LayoutMode = GridBagLayoutManager.GridBagLayoutMode.LeftToRight;
 			return gblm;
 		}
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 
 namespace Infragistics.Shared
@@ -5,7 +6,7 @@ namespace Infragistics.Shared
 	/// <summary>
 	/// Returns an object that can enumerate the elements of a DisposableObjectCollectionBase instance.
 	/// </summary>
-	public class DisposableObjectEnumeratorBase : IEnumerator
+	public class DisposableObjectEnumeratorBase : IEnumerator, IDisposable
 	{
 		private DisposableObjectCollectionBase objects;
 		private int position = -1;
@@ -44,11 +45,22 @@ namespace Infragistics.Shared
 		{
 			position = -1;
 		}
-		object IEnumerator.Current
+		/// <summary>
+		/// Gets the current element in the collection.
+		/// </summary>
+		public object Current
 		{
 			// Before the first MoveNext or after the end, position is out of range and GetItem
 			// throws.
 			get { return objects.GetItem( position ); }
+		}
+
+		/// <summary>
+		/// Ends the enumeration: the enumerator goes back before the first element.
+		/// </summary>
+		public void Dispose()
+		{
+			this.Reset();
 		}
 	}
 }

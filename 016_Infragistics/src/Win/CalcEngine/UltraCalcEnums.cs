@@ -128,6 +128,11 @@ namespace Infragistics.Win.CalcEngine
 		/// Adds a reference to the RecalcChain (and retrieve the current value there.)
 		/// </summary>
 		AddReferenceToRecalcChain,
+
+		/// <summary>
+		/// Processes the changes queued since the last recalculation (references added, removed or made dirty).
+		/// </summary>
+		ProcessChanges,
 	}
     #endregion	// UltraCalcAction enum
 
