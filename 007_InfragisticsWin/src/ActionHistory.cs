@@ -164,6 +164,7 @@ namespace Infragistics.Win
 		internal abstract class ActionBase
 		{
 			private ActionHistory actionHistory;
+			private bool checkForReadOnlyCells = true;
 
 			protected ActionBase( ActionHistory actionHistory )
 			{
@@ -173,6 +174,15 @@ namespace Infragistics.Win
 			internal ActionHistory ActionHistory
 			{
 				get { return this.actionHistory; }
+			}
+
+			/// <summary>
+			/// Whether performing the action skips cells that are read-only.
+			/// </summary>
+			internal bool CheckForReadOnlyCells
+			{
+				get { return this.checkForReadOnlyCells; }
+				set { this.checkForReadOnlyCells = value; }
 			}
 
 			internal abstract bool CanPerform( object context );

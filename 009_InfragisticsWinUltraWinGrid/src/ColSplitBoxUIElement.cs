@@ -42,7 +42,7 @@ namespace Infragistics.Win.UltraWinGrid
                 layout.MergeLayoutAppearances( ref appearance,
                     ref requestedProps,
                     UltraGridLayout.LayoutAppearanceIndex.SplitterBarVerticalAppearance,
-					Infragistics.Win.StyleUtils.Role.ColScrollRegionSplitBox,
+					StyleUtils.Role.ColScrollRegionSplitBox,
                     RoleState.Normal);
             }
 		}
@@ -98,9 +98,9 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.colScrollRegions )
 					return null;
 
-				return Infragistics.Win.StyleUtils.GetRole(
+				return StyleUtils.GetRole(
 					this.colScrollRegions.Layout,
-					Infragistics.Win.StyleUtils.Role.ColScrollRegionSplitBox );
+					StyleUtils.Role.ColScrollRegionSplitBox );
 			}
 		}
 	}

@@ -42,7 +42,7 @@ namespace Infragistics.Win.UltraWinGrid
                 layout.MergeLayoutAppearances( ref appearance,
                     ref requestedProps,
                     UltraGridLayout.LayoutAppearanceIndex.SplitterBarVerticalAppearance,
-					Infragistics.Win.StyleUtils.Role.ColScrollRegionSplitterBar,
+					StyleUtils.Role.ColScrollRegionSplitterBar,
                     RoleState.Normal);
             }
 		}
@@ -196,9 +196,9 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.colScrollRegion )
 					return null;
 
-				return Infragistics.Win.StyleUtils.GetRole(
+				return StyleUtils.GetRole(
 					this.colScrollRegion.Layout,
-					Infragistics.Win.StyleUtils.Role.ColScrollRegionSplitterBar );
+					StyleUtils.Role.ColScrollRegionSplitterBar );
 			}
 		}
 	}

@@ -175,7 +175,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // Return nothing as we handle the Nothing text here as well here and 
                 // as supported by the Editors.
                 //
-                return Infragistics.Win.Nullable.Nothing;
+                return Nullable.Nothing;
             }
         }
         #endregion NullableResolved

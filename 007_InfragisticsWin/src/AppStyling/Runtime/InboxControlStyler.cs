@@ -269,6 +269,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 		private ApplyAppStyling applyAppStyling = ApplyAppStyling.UseControlSettingAndDefaultToDisabled;
 		private string defaultStyleLibraryName = string.Empty;
 		private string defaultStyleSetName = string.Empty;
+		private Control containingControl;
 
 		#endregion Private Members
 
@@ -339,6 +340,16 @@ namespace Infragistics.Win.AppStyling.Runtime
 		}
 
 		/// <summary>Returns true while the styler is hosted by a designer.</summary>
+		/// <summary>
+		/// The control (form or user control) whose child controls the styler extends.
+		/// </summary>
+		[DefaultValue(null)]
+		public Control ContainingControl
+		{
+			get { return this.containingControl; }
+			set { this.containingControl = value; }
+		}
+
 		[Browsable(false)]
 		public bool IsDesignMode
 		{
