@@ -3,8 +3,11 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.Serialization;
+using System.Security.Permissions;
 using System.Windows.Forms;
 using Infragistics.Shared;
+using Infragistics.Shared.Serialization;
 
 #endregion Using directives
 
@@ -17,7 +20,7 @@ namespace Infragistics.Win
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	[Serializable]
-	public partial class ValueListItem : SubObjectBase
+	public partial class ValueListItem : SubObjectBase, ISerializable
 	{
 		#region Private Members
 
@@ -58,6 +61,57 @@ namespace Infragistics.Win
 		internal ValueListItem( ValueList valueList )
 		{
 			this.valueList = valueList;
+		}
+
+		/// <summary>
+		/// Constructor used during deserialization.
+		/// </summary>
+		/// <param name="info">The serialized info.</param>
+		/// <param name="context">The context of the deserialization.</param>
+		protected ValueListItem( SerializationInfo info, StreamingContext context )
+		{
+			foreach ( SerializationEntry entry in info )
+			{
+				switch ( entry.Name )
+				{
+					case "DataValue":
+						this.dataValue = entry.Value;
+						break;
+					case "DisplayText":
+						this.displayText = (string)Utils.DeserializeProperty( entry, typeof( string ), this.displayText );
+						break;
+					case "CheckState":
+						this.checkState = (CheckState)Utils.DeserializeProperty( entry, typeof( CheckState ), this.checkState );
+						break;
+					case "Appearance":
+						this.appearanceHolder = (AppearanceHolder)Utils.DeserializeProperty( entry, typeof( AppearanceHolder ), null );
+						if ( this.appearanceHolder != null )
+							this.appearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+						break;
+					case "Tag":
+						this.DeserializeTag( entry );
+						break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Stores the value, text, check state, appearance and tag of the item; the value list
+		/// it belongs to and a bound list object are not stored.
+		/// </summary>
+		[SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter)]
+		void ISerializable.GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+			Utils.SerializeProperty( info, "DataValue", this.dataValue );
+			Utils.SerializeProperty( info, "DisplayText", this.displayText );
+
+			if ( this.checkState != CheckState.Unchecked )
+				Utils.SerializeProperty( info, "CheckState", this.checkState );
+
+			if ( this.ShouldSerializeAppearance() )
+				Utils.SerializeProperty( info, "Appearance", this.appearanceHolder );
+
+			this.SerializeTag( info );
 		}
 
 		#endregion Constructors

@@ -270,6 +270,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 		private string defaultStyleLibraryName = string.Empty;
 		private string defaultStyleSetName = string.Empty;
 		private Control containingControl;
+		private readonly SharedSettings sharedStyleSettings = new SharedSettings();
 
 		#endregion Private Members
 
@@ -348,6 +349,15 @@ namespace Infragistics.Win.AppStyling.Runtime
 		{
 			get { return this.containingControl; }
 			set { this.containingControl = value; }
+		}
+
+		/// <summary>
+		/// The settings the styler shares with every control it extends.
+		/// </summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public SharedSettings SharedStyleSettings
+		{
+			get { return this.sharedStyleSettings; }
 		}
 
 		[Browsable(false)]
@@ -471,5 +481,28 @@ namespace Infragistics.Win.AppStyling.Runtime
 		}
 
 		#endregion Extender
+
+		#region SharedSettings
+
+		/// <summary>
+		/// Settings shared by all the controls an <see cref="InboxControlStyler"/> extends.
+		/// </summary>
+		[TypeConverter(typeof(ExpandableObjectConverter))]
+		public class SharedSettings
+		{
+			private ApplyAppStyling applyAppStylingOnBackground = ApplyAppStyling.UseControlSettingAndDefaultToDisabled;
+
+			/// <summary>
+			/// Whether app styling is applied to the background of the containing control.
+			/// </summary>
+			[DefaultValue(ApplyAppStyling.UseControlSettingAndDefaultToDisabled)]
+			public ApplyAppStyling ApplyAppStylingOnBackground
+			{
+				get { return this.applyAppStylingOnBackground; }
+				set { this.applyAppStylingOnBackground = value; }
+			}
+		}
+
+		#endregion SharedSettings
 	}
 }
