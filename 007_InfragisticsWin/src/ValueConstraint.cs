@@ -266,10 +266,19 @@ namespace Infragistics.Win
 		/// </summary>
 		public void Merge(ValueConstraint source)
 		{
+			this.Merge(source, ValueConstraintFlags.All);
+		}
+
+		/// <summary>
+		/// Like <see cref="Merge(ValueConstraint)"/>, except that the enumeration of source is
+		/// taken only when flags include <see cref="ValueConstraintFlags.Enumeration"/>.
+		/// </summary>
+		public void Merge(ValueConstraint source, ValueConstraintFlags flags)
+		{
 			if (null == source || source == this)
 				return;
 
-			if (!this.HasEnumeration)
+			if (!this.HasEnumeration && 0 != (flags & ValueConstraintFlags.Enumeration))
 				this.enumeration = source.enumeration;
 			if (!this.HasFixedValue)
 				this.fixedValue = source.fixedValue;
@@ -295,6 +304,31 @@ namespace Infragistics.Win
 				this.nullable = source.nullable;
 			if (!this.HasValidateAsType)
 				this.validateAsType = source.validateAsType;
+		}
+
+		/// <summary>
+		/// Takes every restriction of source, replacing the ones set here. With cloneEnumeration
+		/// an enumeration that is a <see cref="ValueList"/> is copied; otherwise it is shared.
+		/// </summary>
+		public void InitializeFrom(ValueConstraint source, bool cloneEnumeration)
+		{
+			if (null == source || source == this)
+				return;
+
+			ValueList valueList = source.enumeration as ValueList;
+			this.enumeration = cloneEnumeration && null != valueList ? valueList.Clone() : source.enumeration;
+			this.fixedValue = source.fixedValue;
+			this.maxExclusive = source.maxExclusive;
+			this.maxInclusive = source.maxInclusive;
+			this.minExclusive = source.minExclusive;
+			this.minInclusive = source.minInclusive;
+			this.maxLength = source.maxLength;
+			this.minLength = source.minLength;
+			this.totalDigits = source.totalDigits;
+			this.fractionDigits = source.fractionDigits;
+			this.regexPattern = source.regexPattern;
+			this.nullable = source.nullable;
+			this.validateAsType = source.validateAsType;
 		}
 
 		#endregion // Merge
