@@ -25,9 +25,6 @@ namespace Infragistics.Win
 		{
 		}
 
-        /// <summary>
-        /// Invoked when the mouse has entered this element.
-        /// </summary>
 		/// <summary>
 		/// An overridable that determines whether the mouse down should be processed or ignored.
 		/// Headers process it.
@@ -37,6 +34,9 @@ namespace Infragistics.Win
 			get { return true; }
 		}
 
+        /// <summary>
+        /// Invoked when the mouse has entered this element.
+        /// </summary>
         protected internal override void OnMouseEnter()
         {
             // The flag is set before the theme checks so HeaderState reflects hover even when no
