@@ -4545,7 +4545,7 @@ namespace Infragistics.Win.UltraWinGrid
 					bool exitEditModeOnValueChanged;
 
 					object destVal = editor.GetDataFilteredDestinationValue(
-						 destValBefore, ConversionDirection.EditorToDisplay,
+						 destValBefore, ConversionDirection.FromData,
 						 out capturingFromText, owner, this.Row, this, out textFromTextErrorMessage, false, false,
 						 out textFromDataIsValid, out exitEditModeOnValueChanged );
 
