@@ -25,6 +25,15 @@ namespace Infragistics.Win
 		{
 		}
 
+		/// <summary>
+		/// An overridable that determines whether the mouse down should be processed or ignored.
+		/// Headers process it.
+		/// </summary>
+		protected virtual bool ShouldProcessMouseDown
+		{
+			get { return true; }
+		}
+
         /// <summary>
         /// Invoked when the mouse has entered this element.
         /// </summary>

@@ -919,8 +919,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					// If the FontData has changed in the appearance, clear
 					// the cached font heights.
-					if (propChange.FindPropId(AppearancePropIds.FontData) != null ||
-						propChange.FindPropId(AppearancePropIds.FontDataChanged) != null)
+					if (propChange.FindPropId(AppearancePropIds.FontData) != null)
 					{
 						this.Band.ClearCachedHeaderFontHeights();
 					}
@@ -965,7 +964,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <param name="appData"></param>
 		public void ResolveAppearance( ref AppearanceData appData ) 
         {
-			this.ResolveAppearance( ref appData, (AppearancePropFlags)AppearanceData.AllRenderFlags );
+			this.ResolveAppearance( ref appData, AppearancePropFlags.AllRender );
         }
 		#endregion	// Overload 1
 
@@ -1023,7 +1022,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (hotTrackingHeader && null != band)
 			{
 				band.MergeBLOverrideAppearances( ref appData, ref context,
-					UltraGridOverride.OverrideAppearanceIndex.HotTrackHeaderAppearance, HeaderUIElementBase.VisualStateResolver.HotTrackHeaders );            
+					UltraGridOverride.OverrideAppearanceIndex.HotTrackHeaderAppearance, RoleState.HotTracked );            
 			}
 
             // This is card-specific since we're using the grid-level role
@@ -1089,7 +1088,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
                     band.MergeBLOverrideAppearances( ref appData, ref context,
                         UltraGridOverride.OverrideAppearanceIndex.ActiveCellColumnHeaderAppearance,
-                        HeaderUIElementBase.VisualStateResolver.ActiveCellColumHeaders | HeaderUIElementBase.VisualStateResolver.SelectedActiveNoDup );
+                        RoleState.ActiveCol );
                     
 					if ( context.UnresolvedProps == (AppearancePropFlags) 0 )
 						return;
@@ -3254,7 +3253,7 @@ namespace Infragistics.Win.UltraWinGrid
                 UltraGridBand band = this.Band;
 
                 return band != null && band.HasBLOverrideAppearance( UltraGridOverride.OverrideAppearanceIndex.HotTrackHeaderAppearance,
-                    StyleUtils.GetHeaderRole( this, false ), HeaderUIElementBase.VisualStateResolver.HotTrackHeaders );            
+                    StyleUtils.GetHeaderRole( this, false ), RoleState.HotTracked );            
             }
         }
 
@@ -4550,7 +4549,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				// Get the destination value using the Caption.
 				object destValBefore = editor.GetDataFilteredDestinationValue( 
-					headerCaption, ConversionDirection.FromText, owner, this );
+					headerCaption, ConversionDirection.DisplayToEditor, owner, this );
 				
 				// Data filter could return data filtered string. However don't 
 				// forget to convert it to text. By the way if the data filter

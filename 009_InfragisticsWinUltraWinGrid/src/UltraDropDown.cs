@@ -581,7 +581,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// Clear out old drag bitmap
 			if(this.dragDropIndicatorManager != null)
-				this.dragDropIndicatorManager.InitializeDragIndicator(null);
+				this.dragDropIndicatorManager.InitializeDragIndicator((UIElement)null);
 
 			// Initialize the drag bitmap from the item being dragged
 			//
@@ -642,7 +642,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					this.dragDropIndicatorManager = new DragDropIndicatorManager(Orientation.Horizontal, 
 						this.grid, 0.6);
-					this.dragDropIndicatorManager.DropIndicatorArrowSize = DragDropIndicatorManager.ArrowSize.Minimum; 
+					this.dragDropIndicatorManager.DropIndicatorArrowSize = DragDropIndicatorManager.ArrowSize.Small; 
 				}
 				return this.dragDropIndicatorManager;
 			}

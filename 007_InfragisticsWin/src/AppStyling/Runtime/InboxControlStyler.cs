@@ -269,6 +269,8 @@ namespace Infragistics.Win.AppStyling.Runtime
 		private ApplyAppStyling applyAppStyling = ApplyAppStyling.UseControlSettingAndDefaultToDisabled;
 		private string defaultStyleLibraryName = string.Empty;
 		private string defaultStyleSetName = string.Empty;
+		private Control containingControl;
+		private readonly SharedSettings sharedStyleSettings = new SharedSettings();
 
 		#endregion Private Members
 
@@ -339,6 +341,25 @@ namespace Infragistics.Win.AppStyling.Runtime
 		}
 
 		/// <summary>Returns true while the styler is hosted by a designer.</summary>
+		/// <summary>
+		/// The control (form or user control) whose child controls the styler extends.
+		/// </summary>
+		[DefaultValue(null)]
+		public Control ContainingControl
+		{
+			get { return this.containingControl; }
+			set { this.containingControl = value; }
+		}
+
+		/// <summary>
+		/// The settings the styler shares with every control it extends.
+		/// </summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public SharedSettings SharedStyleSettings
+		{
+			get { return this.sharedStyleSettings; }
+		}
+
 		[Browsable(false)]
 		public bool IsDesignMode
 		{
@@ -460,5 +481,28 @@ namespace Infragistics.Win.AppStyling.Runtime
 		}
 
 		#endregion Extender
+
+		#region SharedSettings
+
+		/// <summary>
+		/// Settings shared by all the controls an <see cref="InboxControlStyler"/> extends.
+		/// </summary>
+		[TypeConverter(typeof(ExpandableObjectConverter))]
+		public class SharedSettings
+		{
+			private ApplyAppStyling applyAppStylingOnBackground = ApplyAppStyling.UseControlSettingAndDefaultToDisabled;
+
+			/// <summary>
+			/// Whether app styling is applied to the background of the containing control.
+			/// </summary>
+			[DefaultValue(ApplyAppStyling.UseControlSettingAndDefaultToDisabled)]
+			public ApplyAppStyling ApplyAppStylingOnBackground
+			{
+				get { return this.applyAppStylingOnBackground; }
+				set { this.applyAppStylingOnBackground = value; }
+			}
+		}
+
+		#endregion SharedSettings
 	}
 }
