@@ -3,6 +3,7 @@ namespace Infragistics.Win
 	public enum DropDownStyle
 	{
 		DropDown,
-		DropDownList
+		DropDownList,
+		Default
 	}
 }

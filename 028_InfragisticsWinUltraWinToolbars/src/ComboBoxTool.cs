@@ -45,6 +45,9 @@ namespace Infragistics.Win.UltraWinToolbars
 					case "Value":
 						SerializedProps.toolValue = Utils.DeserializeObjectProperty(entry);
 						break;
+					case "VerticalDisplayStyle":
+						SerializedProps.verticalDisplayStyle = (VerticalDisplayStyle)Utils.DeserializeProperty(entry, typeof(VerticalDisplayStyle), SerializedProps.VerticalDisplayStyle);
+						break;
 				}
 			}
 		}
@@ -102,6 +105,39 @@ namespace Infragistics.Win.UltraWinToolbars
 		public void ResetDropDownStyle()
 		{
 			this.DropDownStyle = DefaultDropDownStyle;
+		}
+
+		/// <summary>
+		/// On vertical toolbars the combo shows as a button, or is hidden with Hide.
+		/// </summary>
+		[LocalizedDescription("LD_ComboBoxTool_P_VerticalDisplayStyle")]
+		[LocalizedCategory("LC_Behavior")]
+		public VerticalDisplayStyle VerticalDisplayStyle
+		{
+			get { return ExtraSharedProps.VerticalDisplayStyle; }
+			set { ExtraSharedProps.VerticalDisplayStyle = value; }
+		}
+
+		protected internal bool ShouldSerializeVerticalDisplayStyle()
+		{
+			return IsRootTool && this.VerticalDisplayStyle != VerticalDisplayStyle.ShowAsButton;
+		}
+
+		[EditorBrowsable(EditorBrowsableState.Advanced)]
+		public void ResetVerticalDisplayStyle()
+		{
+			this.VerticalDisplayStyle = VerticalDisplayStyle.ShowAsButton;
+		}
+
+		protected internal override bool IsVisibleOnVerticalToolbars
+		{
+			get
+			{
+				if (ExtraSharedProps.VerticalDisplayStyle == VerticalDisplayStyle.Hide)
+					return false;
+
+				return base.IsVisibleOnVerticalToolbars;
+			}
 		}
 
 		[Browsable(false)]
@@ -352,6 +388,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				ResetAutoComplete();
 				ResetDropDownStyle();
 				ResetValueList();
+				ResetVerticalDisplayStyle();
 			}
 			base.Reset();
 		}
@@ -501,6 +538,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if (ShouldSerializeValue())
 				Utils.SerializeObjectProperty(info, "Value", Value);
+
+			if (ShouldSerializeVerticalDisplayStyle())
+				Utils.SerializeProperty(info, "VerticalDisplayStyle", this.VerticalDisplayStyle);
 		}
 
 		protected internal override void Initialize(ToolsCollectionBase parentCollection)
@@ -517,6 +557,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			ExtraSharedProps.autoComplete = serializedProps.autoComplete;
 			ExtraSharedProps.dropDownStyle = serializedProps.dropDownStyle;
 			ExtraSharedProps.toolValue = serializedProps.toolValue;
+			ExtraSharedProps.verticalDisplayStyle = serializedProps.verticalDisplayStyle;
 
 			if (serializedProps.valueList != null)
 			{
@@ -540,6 +581,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			ExtraSharedProps.autoComplete = source.ExtraSharedProps.AutoComplete;
 			ExtraSharedProps.dropDownStyle = source.ExtraSharedProps.DropDownStyle;
 			ExtraSharedProps.toolValue = source.ExtraSharedProps.toolValue;
+			ExtraSharedProps.verticalDisplayStyle = source.ExtraSharedProps.VerticalDisplayStyle;
 
 			// The list's own settings are copied one by one, since the whole ValueList is not
 			// shared between tools. Reading ValueList creates an empty list if there was none.
@@ -784,6 +826,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			internal DropDownStyle dropDownStyle;
 			internal object toolValue;
 			internal bool autoComplete;
+			internal VerticalDisplayStyle verticalDisplayStyle = VerticalDisplayStyle.ShowAsButton;
 
 			internal ComboBoxToolExtraSharedProps(ComboBoxTool owningTool)
 			{
@@ -838,6 +881,24 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						dropDownStyle = value;
 						owningTool.CallNotifyPropChange(PropertyIds.DropDownStyle);
+					}
+				}
+			}
+
+			internal VerticalDisplayStyle VerticalDisplayStyle
+			{
+				get { return verticalDisplayStyle; }
+				set
+				{
+					if (value != verticalDisplayStyle)
+					{
+						owningTool.VerifyCanBeModified();
+
+						if (!Enum.IsDefined(typeof(VerticalDisplayStyle), value))
+							throw new InvalidEnumArgumentException(Infragistics.Shared.SR.GetString("LE_V2_Exception_2"));
+
+						verticalDisplayStyle = value;
+						owningTool.CallNotifyPropChange(PropertyIds.VerticalDisplayStyle);
 					}
 				}
 			}

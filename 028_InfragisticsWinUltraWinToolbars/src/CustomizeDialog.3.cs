@@ -282,9 +282,9 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 CategoryWrapper category  = this.coCategories.Items[this.coCategories.SelectedIndex].DataValue as CategoryWrapper;
 
-                // Only a built-in tools category seeds the new tool's category. Any other
-                // selection leaves categoryName empty.
-                if ( category != null && ToolCategoryType.BuiltInTools == category.Type )
+                // Only a category named by the tools themselves seeds the new tool's category.
+                // All Commands and Unassigned leave categoryName empty.
+                if ( category != null && CategoryType.UserDefined == category.Type )
                     categoryName = category.Text;
             }			
 

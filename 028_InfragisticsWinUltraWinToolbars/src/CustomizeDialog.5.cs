@@ -461,7 +461,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		// Attempt to select a toolbar in the listbox based upon the given criteria
 		private void SelectToolbarInToolbarList(UltraToolbar toolbarToSelect, bool selectFirstEntryIfNotFound)
 		{
-			int toolbarIndex = CustomizeDialog.FindToolbarInToolbarList(toolbarToSelect);
+			int toolbarIndex = this.FindToolbarInToolbarList(toolbarToSelect);
 			// The same range check as for tools applies. Without selectFirstEntryIfNotFound, a
 			// missing toolbar leaves the current selection unchanged.
 			if(toolbarIndex > -1 && toolbarIndex < this.lstToolbars.Items.Count)

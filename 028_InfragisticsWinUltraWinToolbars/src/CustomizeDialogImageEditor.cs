@@ -1429,7 +1429,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			
 			GetImageEditorFont( this.imgEditor.DrawingFont );
 			SynchronizeColors( this.imgEditor.DrawingBackColor, ImageEditColorType.Background );
-			SynchronizeColors( this.imgEditor.DrawingForeColor, ImageEditColorType.Foreground );
+			SynchronizeColors( this.imgEditor.DrawingForeColor, ImageEditColorType.ForeColor );
 
 			OptionSet optionSet = this.tbmImageEditor.OptionSets["GradientStyles"];
 			// GradientStyles allows all-up, so there may be no selected tool. The menu then shows
@@ -1583,7 +1583,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							{
 								this.imgEditor.DrawingFont = this.fontDlg.Font;
 								this.GetImageEditorFont( this.fontDlg.Font );
-								this.SynchronizeColors( this.fontDlg.Color, ImageEditColorType.Foreground );
+								this.SynchronizeColors( this.fontDlg.Color, ImageEditColorType.ForeColor );
 							}
 						}
 						break;
@@ -1808,7 +1808,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				case "ForeColor":
 					{
 						PopupColorPickerTool tool = (PopupColorPickerTool)e.Tool;
-						this.SynchronizeColors( tool.SelectedColor, ImageEditColorType.Foreground );
+						this.SynchronizeColors( tool.SelectedColor, ImageEditColorType.ForeColor );
 						break;
 					}
 				case "BackColor":
@@ -1923,13 +1923,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		{ 
 			// After a swap both colours are pushed out: background first, then foreground.
 			this.SynchronizeColors( this.colorIndicator.SelectedBackColor, ImageEditColorType.Background );
-			this.SynchronizeColors( this.colorIndicator.SelectedForeColor, ImageEditColorType.Foreground );
+			this.SynchronizeColors( this.colorIndicator.SelectedForeColor, ImageEditColorType.ForeColor );
 		}
 
 
 		private void colorIndicator_SelectedForeColorChanged(Object sender, System.EventArgs e)
 		{ 
-			this.SynchronizeColors( this.colorIndicator.SelectedForeColor, ImageEditColorType.Foreground );
+			this.SynchronizeColors( this.colorIndicator.SelectedForeColor, ImageEditColorType.ForeColor );
 		}
 
 

@@ -1962,7 +1962,7 @@ namespace Infragistics.Win.UltraWinToolbars
                   if (this.itemToResolve >= 0 &&
                       this.itemToResolve < this.ListToolItems.Count)
                   {
-                      ToolAppearanceHolder contextAppearance = this.ListToolItems[this.itemToResolve];
+                      ListToolItem contextAppearance = this.ListToolItems[this.itemToResolve];
 
                       if (null != contextAppearance && contextAppearance.HasAppearance)
                       {

@@ -28,6 +28,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 		private int minimum;
 		private int maximum = 100;
 		private int value;
+		private int step = 10;
 		private Orientation orientation = Orientation.Horizontal;
 		private bool textVisible = true;
 		private string percentFormat = string.Empty;
@@ -117,6 +118,14 @@ namespace Infragistics.Win.UltraWinProgressBar
 				this.value = value;
 				this.OnProgressChanged();
 			}
+		}
+
+		/// <summary>The amount <see cref="PerformStep"/> adds to <see cref="Value"/>.</summary>
+		[DefaultValue(10)]
+		public int Step
+		{
+			get { return this.step; }
+			set { this.step = value; }
 		}
 
 		/// <summary>The direction the bar fills in.</summary>
@@ -330,6 +339,19 @@ namespace Infragistics.Win.UltraWinProgressBar
 		}
 
 		#endregion Properties
+
+		#region PerformStep
+
+		/// <summary>
+		/// Adds <see cref="Step"/> to <see cref="Value"/>, stopping at <see cref="Minimum"/> and
+		/// <see cref="Maximum"/>.
+		/// </summary>
+		public void PerformStep()
+		{
+			this.Value = Math.Max( this.minimum, Math.Min( this.maximum, this.value + this.step ) );
+		}
+
+		#endregion PerformStep
 
 		#region IProgressBarInfo
 
