@@ -952,7 +952,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		    stateButtonTool74.SharedProps.AppearancesSmall.Appearance = appearance62;
 		    stateButtonTool74.SharedProps.Caption = "Extra Large Circle";
 		    stateButtonTool74.SharedProps.Category = "Brush Sizes";
-		    comboBoxTool2.DropDownStyle = Infragistics.Win.DropDownStyle.Default;
+		    comboBoxTool2.DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
 		    comboBoxTool2.SharedProps.Caption = "Font Size:";
 		    comboBoxTool2.SharedProps.Category = "Text Tools";
 		    comboBoxTool2.SharedProps.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.TextOnlyAlways;

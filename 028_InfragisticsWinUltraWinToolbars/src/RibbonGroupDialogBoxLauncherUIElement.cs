@@ -351,7 +351,7 @@ namespace Infragistics.Win.UltraWinToolbars
         protected override void OnCheckStateChange()
         {
             if (this.tool is StateButtonTool)
-                ((StateButtonTool)this.tool).Checked = (this.CheckState != CheckState.Checked);
+                ((StateButtonTool)(object)this.tool).Checked = (this.CheckState != CheckState.Checked);
 
             base.OnCheckStateChange();
         }
@@ -512,7 +512,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	        if (tool is StateButtonTool)
 	        {
 		        this.ButtonType = UIElementButtonType.StateButton;
-		        this.InitializeCheckState(((StateButtonTool)tool).Checked);
+		        this.InitializeCheckState(((StateButtonTool)(object)tool).Checked);
 	        }
 	        else
 	        {

@@ -128,6 +128,12 @@ namespace Infragistics.Win.UltraWinProgressBar
 			set { this.step = value; }
 		}
 
+		/// <summary>Advances <see cref="Value"/> by <see cref="Step"/>, within the range.</summary>
+		public void PerformStep()
+		{
+			this.Value = Math.Max( this.minimum, Math.Min( this.maximum, this.value + this.step ) );
+		}
+
 		/// <summary>The direction the bar fills in.</summary>
 		[DefaultValue(Orientation.Horizontal)]
 		public Orientation Orientation
@@ -339,19 +345,6 @@ namespace Infragistics.Win.UltraWinProgressBar
 		}
 
 		#endregion Properties
-
-		#region PerformStep
-
-		/// <summary>
-		/// Adds <see cref="Step"/> to <see cref="Value"/>, stopping at <see cref="Minimum"/> and
-		/// <see cref="Maximum"/>.
-		/// </summary>
-		public void PerformStep()
-		{
-			this.Value = Math.Max( this.minimum, Math.Min( this.maximum, this.value + this.step ) );
-		}
-
-		#endregion PerformStep
 
 		#region IProgressBarInfo
 
