@@ -183,7 +183,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		static private ToolBarButton CloneToolbarButton( System.Windows.Forms.ToolBarButton existingButton )
 		{
 			ToolBarButton tb = new ToolBarButton();
-			tb.DropDownMenu = existingButton.DropDownMenu;
+			// Mono refuses a null drop-down menu, so only a button that has one passes it on.
+			if ( existingButton.DropDownMenu != null )
+				tb.DropDownMenu = existingButton.DropDownMenu;
 			tb.Enabled = existingButton.Enabled;
 			tb.ImageIndex = existingButton.ImageIndex;
 			tb.ImageKey = existingButton.ImageKey;
