@@ -19,7 +19,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 	/// </summary>
 	[ProvideProperty("InboxControlStyleSettings", typeof(Control))]
 	[ToolboxItem(true)]
-	public class InboxControlStyler : Component, IExtenderProvider
+	public class InboxControlStyler : Component, IExtenderProvider, ISupportInitialize
 	{
 		#region Style property records
 
@@ -460,5 +460,20 @@ namespace Infragistics.Win.AppStyling.Runtime
 		}
 
 		#endregion Extender
+
+		#region ISupportInitialize
+
+		// The settings take effect as they are set, so the designer's initialization has nothing
+		// to defer.
+
+		void ISupportInitialize.BeginInit()
+		{
+		}
+
+		void ISupportInitialize.EndInit()
+		{
+		}
+
+		#endregion ISupportInitialize
 	}
 }
