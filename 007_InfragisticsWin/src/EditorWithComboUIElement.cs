@@ -15,7 +15,7 @@ namespace Infragistics.Win
 	/// down button, placed on the side the editor's <see cref="EditorWithCombo.ButtonAlignment"/>
 	/// gives and shown as its <see cref="EditorWithCombo.ButtonDisplayStyle"/> says.
 	/// </summary>
-	public class EditorWithComboUIElement : EditorWithTextUIElement
+	public class EditorWithComboUIElement : EditorWithTextUIElement, ISupportsActiveBorders
 	{
 		#region Constructor
 
@@ -142,5 +142,54 @@ namespace Infragistics.Win
 		}
 
 		#endregion Mouse enter / leave
+
+		#region ISupportsActiveBorders
+
+		// The drop down button reads the display style, hot tracking, back colour and button
+		// appearance of its editor element through this interface.
+
+		EmbeddableElementDisplayStyle ISupportsActiveBorders.DisplayStyle
+		{
+			get { return this.DisplayStyle; }
+		}
+
+		bool ISupportsActiveBorders.IsMouseOver
+		{
+			get { return this.IsMouseOverElement; }
+		}
+
+		Color ISupportsActiveBorders.BackColor
+		{
+			get
+			{
+				AppearanceData appData = new AppearanceData();
+				AppearancePropFlags requestedProps = AppearancePropFlags.BackColor;
+
+				this.InitAppearance( ref appData, ref requestedProps );
+
+				return appData.BackColor;
+			}
+		}
+
+		void ISupportsActiveBorders.ResolveButtonAppearance( ref AppearanceData appData, ref AppearancePropFlags requestedProps,
+			Infragistics.Win.AppStyling.UIRole role, Infragistics.Win.AppStyling.RoleState roleState )
+		{
+			EmbeddableEditorOwnerBase owner = this.Owner;
+			object ownerContext = this.OwnerContext;
+
+			// The role's settings go before or after the owner's button appearance, as the
+			// resolution order says; the defaults fill in when the owner resolved none.
+			Infragistics.Win.AppStyling.ResolutionOrderInfo order = Infragistics.Win.AppStyling.StyleUtilities.GetResolutionOrder( owner, ownerContext );
+			Infragistics.Win.AppStyling.StyleUtilities.ResolveAppearance( true, order, role, ref appData, ref requestedProps, roleState );
+
+			bool resolved = owner.ResolveAppearance( ownerContext, ref appData, ref requestedProps, EmbeddableEditorArea.Button, this.IsHotTracking );
+
+			Infragistics.Win.AppStyling.StyleUtilities.ResolveAppearance( false, order, role, ref appData, ref requestedProps, roleState );
+
+			if ( !resolved )
+				EditorWithCombo.ApplyDefaultButtonAppearance( ref appData, ref requestedProps );
+		}
+
+		#endregion ISupportsActiveBorders
 	}
 }
