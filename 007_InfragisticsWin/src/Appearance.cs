@@ -2,6 +2,8 @@
 
 using System;
 using System.ComponentModel;
+using System.Runtime.Serialization;
+using System.Security.Permissions;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
@@ -17,7 +19,7 @@ namespace Infragistics.Win
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	[Serializable]
-	public partial class Appearance : AppearanceBase
+	public partial class Appearance : AppearanceBase, ISerializable
 	{
 		#region Private Members
 
@@ -60,6 +62,29 @@ namespace Infragistics.Win
 		public Appearance( ref AppearanceData appData ) : this()
 		{
 			this.Copy( ref appData );
+		}
+
+		/// <summary>
+		/// Reads back the key, id, font and settings that <see cref="ISerializable.GetObjectData"/> wrote.
+		/// </summary>
+		protected Appearance( SerializationInfo info, StreamingContext context ) : this()
+		{
+			foreach ( SerializationEntry entry in info )
+			{
+				switch ( entry.Name )
+				{
+					case "InternalID":
+						this.internalIDValue = (int)entry.Value;
+						break;
+					default:
+						// The font's settings are written flat, under "FontData_" and their names.
+						if ( entry.Name.StartsWith( FontDataPrefix, StringComparison.Ordinal ) )
+							SettingsSerializer.SetObjectData( this.FontData, entry.Name.Substring( FontDataPrefix.Length ), entry );
+						else
+							SettingsSerializer.SetObjectData( this, entry );
+						break;
+				}
+			}
 		}
 
 		#endregion Constructors
@@ -690,5 +715,27 @@ namespace Infragistics.Win
 		}
 
 		#endregion Methods
+
+		#region ISerializable
+
+		private const string FontDataPrefix = "FontData_";
+
+		/// <summary>
+		/// Writes the key, the id by which appearance holders find it, the font and every setting
+		/// that is set.
+		/// </summary>
+		[SecurityPermission( SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter )]
+		void ISerializable.GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+			if ( this.InternalID != 0 )
+				info.AddValue( "InternalID", this.InternalID );
+
+			if ( this.ShouldSerializeFontData() )
+				SettingsSerializer.GetObjectData( this.FontData, info, FontDataPrefix );
+
+			SettingsSerializer.GetObjectData( this, info );
+		}
+
+		#endregion ISerializable
 	}
 }

@@ -3,6 +3,8 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.Serialization;
+using System.Security.Permissions;
 using Infragistics.Shared;
 
 #endregion Using directives
@@ -15,7 +17,7 @@ namespace Infragistics.Win
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	[Serializable]
-	public class FontData : SubObjectBase, ICloneable
+	public class FontData : SubObjectBase, ICloneable, ISerializable
 	{
 		#region Private Members
 
@@ -37,6 +39,15 @@ namespace Infragistics.Win
 		/// </summary>
 		public FontData()
 		{
+		}
+
+		/// <summary>
+		/// Reads back the settings that <see cref="ISerializable.GetObjectData"/> wrote.
+		/// </summary>
+		protected FontData( SerializationInfo info, StreamingContext context )
+		{
+			foreach ( SerializationEntry entry in info )
+				SettingsSerializer.SetObjectData( this, entry );
 		}
 
 		#endregion Constructor
@@ -565,5 +576,18 @@ namespace Infragistics.Win
 		#endregion Private helpers
 
 		#endregion Methods
+
+		#region ISerializable
+
+		/// <summary>
+		/// Writes every setting that is set.
+		/// </summary>
+		[SecurityPermission( SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter )]
+		void ISerializable.GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+			SettingsSerializer.GetObjectData( this, info );
+		}
+
+		#endregion ISerializable
 	}
 }

@@ -3,6 +3,8 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.Serialization;
+using System.Security.Permissions;
 using System.Windows.Forms;
 using Infragistics.Shared;
 
@@ -17,7 +19,7 @@ namespace Infragistics.Win
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	[Serializable]
-	public partial class ValueListItem : SubObjectBase
+	public partial class ValueListItem : SubObjectBase, ISerializable
 	{
 		#region Private Members
 
@@ -58,6 +60,16 @@ namespace Infragistics.Win
 		internal ValueListItem( ValueList valueList )
 		{
 			this.valueList = valueList;
+		}
+
+		/// <summary>
+		/// Reads back the value, text, check state, appearance and tag that
+		/// <see cref="ISerializable.GetObjectData"/> wrote.
+		/// </summary>
+		protected ValueListItem( SerializationInfo info, StreamingContext context )
+		{
+			foreach ( SerializationEntry entry in info )
+				SettingsSerializer.SetObjectData( this, entry );
 		}
 
 		#endregion Constructors
@@ -455,5 +467,18 @@ namespace Infragistics.Win
 		#endregion OnDispose
 
 		#endregion Methods
+
+		#region ISerializable
+
+		/// <summary>
+		/// Writes the value, text, check state, appearance and tag that are set.
+		/// </summary>
+		[SecurityPermission( SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter )]
+		void ISerializable.GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+			SettingsSerializer.GetObjectData( this, info );
+		}
+
+		#endregion ISerializable
 	}
 }
