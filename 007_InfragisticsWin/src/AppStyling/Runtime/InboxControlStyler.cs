@@ -19,7 +19,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 	/// </summary>
 	[ProvideProperty("InboxControlStyleSettings", typeof(Control))]
 	[ToolboxItem(true)]
-	public class InboxControlStyler : Component, IExtenderProvider
+	public class InboxControlStyler : Component, IExtenderProvider, ISupportInitialize
 	{
 		#region Style property records
 
@@ -504,5 +504,20 @@ namespace Infragistics.Win.AppStyling.Runtime
 		}
 
 		#endregion SharedSettings
+
+		#region ISupportInitialize
+
+		// The settings take effect as they are set, so the designer's initialization has nothing
+		// to defer.
+
+		void ISupportInitialize.BeginInit()
+		{
+		}
+
+		void ISupportInitialize.EndInit()
+		{
+		}
+
+		#endregion ISupportInitialize
 	}
 }
