@@ -195,7 +195,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.combo || null == this.combo.DisplayLayout )
 					return null;
 
-				return this.combo.DisplayLayout.UIElement;
+				return this.combo.DisplayLayout.UIElement as ControlUIElementBase;
 			}
 		}
 

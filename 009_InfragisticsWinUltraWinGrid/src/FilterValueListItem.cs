@@ -23,7 +23,7 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         internal FilterValueListItem(SerializationInfo info, StreamingContext context)
-            : base(info, context)
+            : base()
         {
         }
     }

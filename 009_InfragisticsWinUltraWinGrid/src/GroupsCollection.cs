@@ -196,6 +196,28 @@ namespace Infragistics.Win.UltraWinGrid
 			return new GroupEnumerator( this );
 		}
 
+		/// <summary>
+		/// The largest font height among the group headers.
+		/// </summary>
+		internal int MaxHeaderFontHeight
+		{
+			get
+			{
+				int maxFontHeight = 0;
+
+				for ( int i = 0; i < this.Count; i++ )
+				{
+					AppearanceData headerAppData = new AppearanceData( );
+
+					this[i].Header.ResolveAppearance( ref headerAppData, AppearancePropFlags.FontData | AppearancePropFlags.FontName | AppearancePropFlags.FontSize );
+
+					maxFontHeight = Math.Max( this.band.Layout.CalculateFontHeight( ref headerAppData ), maxFontHeight );
+				}
+
+				return maxFontHeight;
+			}
+		}
+
 		IEnumerator<UltraGridGroup> IEnumerable<UltraGridGroup>.GetEnumerator( )
 		{
 			for ( int i = 0; i < this.Count; i++ )

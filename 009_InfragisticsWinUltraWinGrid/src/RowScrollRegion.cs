@@ -121,6 +121,14 @@ namespace Infragistics.Win.UltraWinGrid
 		internal int ScrollOffset
 		{
 			get { return this.scrollOffset; }
+			set { this.scrollOffset = value; }
+		}
+
+		// The offset that starts dotted and dashed lines where the pattern of the scrolled
+		// rows would, so the pattern stays in place while the region scrolls by pixels.
+		internal int PenOrigin
+		{
+			get { return -( this.scrollOffset % 2 ); }
 		}
 
 		internal ScrollEventType LastScrollType

@@ -122,7 +122,7 @@ namespace Infragistics.Win.UltraWinGrid
 				this[i].CheckIfSizeChanged( );
 		}
 
-		internal void DirtyAllVisibleRows( bool setScrollToBeginning )
+		internal void DirtyAllVisibleRows( bool setScrollToBeginning = false )
 		{
 			for ( int i = 0; i < this.Count; ++i )
 				this[i].SetDestroyVisibleRows( true, setScrollToBeginning );

@@ -1255,8 +1255,8 @@ namespace Infragistics.Win.UltraWinGrid
 			UltraGrid grid = this.Grid;
 			UltraGridBand band = columnHeaders[0].Band;
 
-			for (int i = 1; i < columnHeaders.Length; ++i)
-				if (columnHeaders[i].Band != band)
+			for (int j = 1; j < columnHeaders.Length; ++j)
+				if (columnHeaders[j].Band != band)
 					throw new ArgumentException(Infragistics.Shared.SR.GetString("LER_ArgumentException_6"), "columnHeaders");
 
 			if ( band == null || band.Layout != grid.DisplayLayout )

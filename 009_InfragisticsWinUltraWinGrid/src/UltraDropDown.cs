@@ -1480,7 +1480,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		protected override ControlUIElementBase ControlUIElement
 		{
-			get { return null != this.DisplayLayout ? this.DisplayLayout.UIElement : null; }
+			get { return null != this.DisplayLayout ? this.DisplayLayout.UIElement as ControlUIElementBase : null; }
 		}
 
 		internal override HeaderClickAction HeaderClickActionDefault

@@ -531,7 +531,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		protected override ControlUIElementBase ControlUIElement
 		{
-			get { return null != this.DisplayLayout ? this.DisplayLayout.UIElement : null; }
+			get { return null != this.DisplayLayout ? this.DisplayLayout.UIElement as ControlUIElementBase : null; }
 		}
 
 		#endregion ControlUIElement
@@ -1381,12 +1381,21 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Unselects all rows, cells and column headers.
+		/// Unselects all rows, cells and column headers; returns true when BeforeSelectChange cancelled it.
 		/// </summary>
-		internal void ClearAllSelected( )
+		internal bool ClearAllSelected( )
 		{
-			if ( !this.ClearSelectedRows( ) && !this.ClearSelectedCells( ) )
-				this.ClearSelectedColumns( );
+			return this.ClearAllSelected( false );
+		}
+
+		/// <summary>
+		/// Unselects all rows and cells, and the column headers unless the selection of the pivot
+		/// header is kept; returns true when BeforeSelectChange cancelled it.
+		/// </summary>
+		internal bool ClearAllSelected( bool keepPivotHeaderSelected )
+		{
+			return this.ClearSelectedRows( ) || this.ClearSelectedCells( )
+				|| ( !keepPivotHeaderSelected && this.ClearSelectedColumns( ) );
 		}
 
 		/// <summary>

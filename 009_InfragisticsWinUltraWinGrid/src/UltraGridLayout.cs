@@ -39,6 +39,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private BandsCollection bands;
 		private BandsCollection sortedBands;
+		// Bumped whenever the sorted bands are dropped, so the rows' child band lists resync.
+		internal int sortedBandsVersion;
+		// Set while the layout's element draws, so rows are not scrolled into view mid-paint.
+		private bool drawing;
 		private BandsSerializer loadedBands;
 		private RowsCollection rows;
 		private RowScrollRegionsCollection rowScrollRegions;
@@ -418,6 +422,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void OnBandsChanged( )
 		{
 			this.sortedBands = null;
+			this.sortedBandsVersion++;
 			this.BumpGrandVerifyVersion( );
 			this.synchronizedColListsDirty = true;
 			this.DirtyGridElement( );
@@ -503,6 +508,7 @@ namespace Infragistics.Win.UltraWinGrid
 			bandZero.InitListManager( bindingManager, null != this.grid ? this.grid.DataMember : null, oldBands );
 
 			this.sortedBands = null;
+			this.sortedBandsVersion++;
 			this.ApplyLoadedBands( );
 
 			this.dataSourceAttachedAtLeastOnce = true;
@@ -541,6 +547,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				bandZero.InitListManager( bindingManager, dataMember, null );
 				this.sortedBands = null;
+				this.sortedBandsVersion++;
 			}
 			finally
 			{
@@ -2187,6 +2194,11 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			if ( null != this.uiElement && null != this.grid )
 				this.uiElement.Rect = this.grid.ControlForGridDisplay.ClientRectangle;
+		}
+
+		internal void InitializeDrawingFlag( bool drawing )
+		{
+			this.drawing = drawing;
 		}
 
 		internal void ClearMainUIElement( )

@@ -2702,7 +2702,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.ResolveAppearance( ref appData, ref requestedProps, previewArea, hotTrackingRow, false );
 		}
 
-		internal void ResolveAppearance( ref AppearanceData appData, AppearancePropFlags requestedProps, bool previewArea )
+		internal void ResolveAppearance( ref AppearanceData appData, AppearancePropFlags requestedProps, bool previewArea = false )
 		{
 			this.ResolveAppearance( ref appData, ref requestedProps, previewArea, false, false );
 		}

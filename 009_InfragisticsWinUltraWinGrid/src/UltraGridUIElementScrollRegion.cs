@@ -547,7 +547,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // lastItem; with no such row every card qualifies.
                     if ( null == activeRow
                         || ( activeRow == elem.Row )
-                        || RowScrollRegion.AreRowsSelectionCompatible( activeRow, elem.Row, newColumn ) 
+                        || RowScrollRegion.AreRowsSelectionCompatible( activeRow, elem.Row, newColumn ? chkCell.Column : null ) 
                         )
                     {
                         Rectangle rowRect = elem.Rect;

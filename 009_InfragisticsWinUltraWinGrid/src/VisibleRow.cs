@@ -220,6 +220,14 @@ namespace Infragistics.Win.UltraWinGrid
 			return ( null != this.row ? this.row.TotalHeight : 0 ) + this.HeaderHeight;
 		}
 
+		/// <summary>
+		/// Returns the height of the row with its headers and, when asked, the spacing after it.
+		/// </summary>
+		internal int GetTotalHeight( bool includePostRowSpacing )
+		{
+			return this.GetTotalHeight( ) + ( includePostRowSpacing ? this.postRowSpacing : 0 );
+		}
+
 		internal int Bottom
 		{
 			get { return this.top + this.GetTotalHeight( ); }
