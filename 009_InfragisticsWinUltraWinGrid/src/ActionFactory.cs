@@ -51,6 +51,19 @@ namespace Infragistics.Win.UltraWinGrid
 
             #region Interface
 
+            /// <summary>
+            /// The grid's history the action was made for.
+            /// </summary>
+            internal new ActionHistory ActionHistory
+            {
+                get { return (ActionHistory)base.ActionHistory; }
+            }
+
+            internal UltraGridLayout Layout
+            {
+                get { return this.ActionHistory.Layout; }
+            }
+
             internal bool DontExitEditMode
             {
                 get { return this.dontExitEditMode; }
@@ -152,6 +165,20 @@ namespace Infragistics.Win.UltraWinGrid
             #endregion // Constructor
 
             #region Interface
+
+            /// <summary>
+            /// The grid's history the action was made for.
+            /// </summary>
+            internal new ActionHistory ActionHistory
+            {
+                get { return (ActionHistory)base.ActionHistory; }
+            }
+
+            internal UltraGridLayout Layout
+            {
+                get { return this.ActionHistory.Layout; }
+            }
+
             /// <summary>
             /// A cell counts as deleted when either it or its row has been disposed. Deleted cells
             /// are skipped rather than written to.

@@ -129,7 +129,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{       
 				// enforce that value proeprty is UltraGridAction type
 				if ( !Enum.IsDefined( typeof( UltraGridAction ), value ))
-					throw new ArgumentException( SR.GetString( "LE_ArgumentException_162" ) );
+					throw new ArgumentException( Infragistics.Shared.SR.GetString( "LE_ArgumentException_162" ) );
 
 				base.ActionCode = value; 
 			}

@@ -132,6 +132,12 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		// The active cell as it is held, without dropping a cell whose row went away.
+		internal UltraGridCell ActiveCellInternal
+		{
+			get { return this.activeCell; }
+		}
+
 		#endregion ActiveCell
 
 		#region ActiveHeader

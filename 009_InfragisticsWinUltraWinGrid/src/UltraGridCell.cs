@@ -1156,6 +1156,15 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Takes the cell out of edit mode, committing the edit. Returns true when the cell is
+		/// still in edit mode.
+		/// </summary>
+		public bool ExitEditMode( )
+		{
+			return this.ExitEditMode( false, false );
+		}
+
+		/// <summary>
 		/// Takes the cell out of edit mode, committing the edit unless it is cancelled. Returns
 		/// true when the cell is still in edit mode.
 		/// </summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
@@ -14,8 +15,48 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Private Members
 
 		private UltraGridCellProxyUIElement controlElement;
+		private string columnKey;
 
 		#endregion // Private Members
+
+		#region ColumnKey
+
+		/// <summary>
+		/// Returns or sets the key of the column whose cell the proxy stands for.
+		/// </summary>
+		public string ColumnKey
+		{
+			get { return this.columnKey; }
+			set { this.columnKey = value; }
+		}
+
+		#endregion // ColumnKey
+
+		#region Cell
+
+		/// <summary>
+		/// Returns the cell of the proxy's column in the row that the containing row edit
+		/// template shows, or null when there is none.
+		/// </summary>
+		public UltraGridCell Cell
+		{
+			get
+			{
+				Control parent = this.Parent;
+
+				while ( null != parent && !( parent is UltraGridRowEditTemplate ) )
+					parent = parent.Parent;
+
+				UltraGridRow row = null != parent ? ( (UltraGridRowEditTemplate)parent ).Row : null;
+
+				if ( null == row || null == this.columnKey || !row.Band.Columns.Exists( this.columnKey ) )
+					return null;
+
+				return row.Cells[ this.columnKey ];
+			}
+		}
+
+		#endregion // Cell
 
 		#region ControlUIElement
 

@@ -3290,6 +3290,11 @@ namespace Infragistics.Win.UltraWinGrid
 			this.layout = layout;
 		}
 
+		internal UltraGridLayout Layout
+		{
+			get { return this.layout; }
+		}
+
 		internal MultiCellOperationInfo MultiCellOperationInfo
 		{
 			get
