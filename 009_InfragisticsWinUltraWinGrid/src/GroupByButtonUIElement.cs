@@ -864,7 +864,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get 
 			{
 				// A separator is drawn only while the mouse is over the button.
-				return 0 != ( HeaderState.MouseOver & this.HeaderState );
+				return 0 != ( UIElementButtonState.MouseOver & this.HeaderState );
 			}
 		}
 

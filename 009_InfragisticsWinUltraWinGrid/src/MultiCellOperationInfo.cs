@@ -922,7 +922,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                 List<UltraGridColumn> list = new List<UltraGridColumn>();
 
-                for (UltraGridColumn column = band.GetFirstVisibleCol(band.Layout.ActiveColScrollRegion, true, true);
+                for (UltraGridColumn column = band.GetRelatedVisibleCol(null, NavigateType.First, true, true);
                     column != null; 
                     column = band.GetRelatedVisibleCol(column, NavigateType.Next, true, true))
                 {

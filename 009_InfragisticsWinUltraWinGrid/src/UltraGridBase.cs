@@ -1647,8 +1647,8 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			finally
 			{
-				this.DisplayLayout.newColumnLoadStyleOverride = null;
-				this.DisplayLayout.newBandLoadStyleOverride = null;
+				this.DisplayLayout.newColumnLoadStyleOverride = (NewColumnLoadStyle)(-1);
+				this.DisplayLayout.newBandLoadStyleOverride = (NewBandLoadStyle)(-1);
 			}
 		}
 
@@ -2377,7 +2377,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			UltraGridBand ultraBand = group as UltraGridBand;
 			if ( null != ultraBand )
-				return ultraBand.groupedGridBagRowLayoutManager;
+				return ultraBand.groupedGridBagRowLayoutManager as GridBagLayoutManager;
 
 			return null;
 		}
@@ -2390,7 +2390,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			UltraGridBand ultraBand = group as UltraGridBand;
 			if ( null != ultraBand )
-				return ultraBand.groupedGridBagHeaderLayoutManager;
+				return ultraBand.groupedGridBagHeaderLayoutManager as GridBagLayoutManager;
 
 			return null;
 		}
@@ -2403,7 +2403,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			UltraGridBand ultraBand = group as UltraGridBand;
 			if ( null != ultraBand )
-				return ultraBand.groupedGridBagSummaryLayoutManager;
+				return ultraBand.groupedGridBagSummaryLayoutManager as GridBagLayoutManager;
 
 			return null;
 		}

@@ -438,7 +438,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 							// Fire the BeforeRowFilterDropDown event and before displaying the dialog.
 							//
-							bool changed = this.ColumnHeader.RowFilterDropDownOwner.ShowCustomFilterDialogHelper( clonedFilter, this.Row.ParentCollection );
+							bool changed = ColumnHeader.RowFilterDropDownOwner.ShowCustomFilterDialogHelper( clonedFilter, this.Row.ParentCollection );
 
 							if ( changed )
 							{
