@@ -4547,8 +4547,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 					object destVal = editor.GetDataFilteredDestinationValue(
 						 destValBefore, ConversionDirection.FromData,
-						 out capturingFromText, owner, this.Row, this, out textFromTextErrorMessage, false, false,
-						 out textFromDataIsValid, out exitEditModeOnValueChanged );
+						 out textFromDataIsValid, owner, this, out textFromTextErrorMessage, false, false,
+						 out capturingFromText );
 
 
 					// When the filter captured the conversion and the text is valid, the filtered
