@@ -926,7 +926,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// XsdSuppliedConstraints
 			//
-			if ( this.XsdSuppliedConstraints != XsdSuppliedConstraints.None )
+			if ( this.XsdSuppliedConstraints != 0 )
 				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "XsdSuppliedConstraints", this.XsdSuppliedConstraints );
 
 			// GroupByMode

@@ -1938,9 +1938,11 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return false; }
 		}
 
+		// An empty row filling the space below the band's last row, drawn as the layout's
+		// EmptyRowSettings tell.
 		internal bool IsEmptyRow
 		{
-			get { return this.IsEmptyMessageRow || this.IsPlaceHolderRow; }
+			get { return this is UltraGridEmptyRow; }
 		}
 
 		/// <summary>
