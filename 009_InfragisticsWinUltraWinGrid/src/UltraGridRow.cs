@@ -1938,9 +1938,11 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return false; }
 		}
 
+		// An empty row filling the space below the band's last row, drawn as the layout's
+		// EmptyRowSettings tell.
 		internal bool IsEmptyRow
 		{
-			get { return this.IsEmptyMessageRow || this.IsPlaceHolderRow; }
+			get { return this is UltraGridEmptyRow; }
 		}
 
 		/// <summary>
@@ -2702,7 +2704,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.ResolveAppearance( ref appData, ref requestedProps, previewArea, hotTrackingRow, false );
 		}
 
-		internal void ResolveAppearance( ref AppearanceData appData, AppearancePropFlags requestedProps, bool previewArea )
+		internal void ResolveAppearance( ref AppearanceData appData, AppearancePropFlags requestedProps, bool previewArea = false )
 		{
 			this.ResolveAppearance( ref appData, ref requestedProps, previewArea, false, false );
 		}
