@@ -578,7 +578,7 @@ namespace Infragistics.Win.UltraWinGrid
                         // positions.
                         if ( this.Band.UseRowLayoutResolved )
 						{
-							ColumnHeader firstVisibleHeader = this.Band.LayoutOrderedVisibleColumnHeaders.FirstVisibleHeader;
+							ColumnHeader firstVisibleHeader = (ColumnHeader)this.Band.LayoutOrderedVisibleColumnHeaders.FirstVisibleHeader;
 							return this.ParentInternal.GetAccessibleObjectFor( firstVisibleHeader );
 						}
 						else

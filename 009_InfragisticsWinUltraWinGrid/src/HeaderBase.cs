@@ -3253,7 +3253,7 @@ namespace Infragistics.Win.UltraWinGrid
                 UltraGridBand band = this.Band;
 
                 return band != null && band.HasBLOverrideAppearance( UltraGridOverride.OverrideAppearanceIndex.HotTrackHeaderAppearance,
-                    StyleUtils.GetHeaderRole( this, false ), RoleState.HotTracked );            
+                    StyleUtils.GetRole( band, StyleUtils.GetHeaderRole( this, false ) ), StyleUtils.GetResolutionOrder( band.Layout ), RoleState.HotTracked );            
             }
         }
 
@@ -4568,7 +4568,7 @@ namespace Infragistics.Win.UltraWinGrid
 					bool exitEditModeOnValueChanged;
 
 					object destVal = editor.GetDataFilteredDestinationValue(
-						 destValBefore, ConversionDirection.FromData,
+						 destValBefore, ConversionDirection.EditorToDisplay,
 						 out textFromDataIsValid, owner, this, out textFromTextErrorMessage, false, false,
 						 out capturingFromText );
 

@@ -979,6 +979,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 				newRow.InternalSetIsAddRow( true );
 				this.currentAddRow = newRow;
+				this.band.InternalSetLastAddedRow( newRow );
+				this.band.lastAddedRowAddedThroughGrid = true;
 
 				if ( this.parentRow is UltraGridGroupByRow )
 					this.band.SetGroupByValues( (UltraGridGroupByRow)this.parentRow, newRow );

@@ -1524,6 +1524,20 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Starts dragging a group within the row layout.
+		/// </summary>
+		internal void StartGridBagLayoutDrag( UltraGridGroup group, bool isGroupByButton )
+		{
+			this.ResetGridBagLayoutDragStrategy( );
+			this.gridBagLayoutDragStrategy = new GridBagLayoutDragStrategy( new GridBagLayoutDragManager( group ) );
+		}
+
+		internal void StartGridBagLayoutDrag( GroupHeader header, bool isGroupByButton )
+		{
+			this.StartGridBagLayoutDrag( header.Group, isGroupByButton );
+		}
+
+		/// <summary>
 		/// Starts resizing the span of a row layout item.
 		/// </summary>
 		internal bool StartRowLayoutSpanResizeDrag( IProvideRowLayoutColumnInfo item, bool horizontalSpan, bool verticalSpan )

@@ -2578,6 +2578,29 @@ namespace Infragistics.Win.UltraWinGrid
 			this.lastAddedRow = row;
 		}
 
+		// Whether the last add-row was made through the grid's add-new, which gives it the add-row look.
+		internal bool lastAddedRowAddedThroughGrid;
+
+		internal int SynchronizedRowHeightVersion
+		{
+			get { return this.synchronizedRowHeightVersion; }
+		}
+
+		internal bool IsRowHeightDirty
+		{
+			get { return this.isRowHeightDirty; }
+		}
+
+		// The indent of the group-by rows of a rows collection: one step per group-by row above them.
+		internal int CalcGroupByRowIndent( RowsCollection rows )
+		{
+			int levels = 0;
+			for ( UltraGridRow row = rows.ParentRow; row is UltraGridGroupByRow; row = row.ParentRow )
+				levels++;
+
+			return levels * this.IndentationGroupByRowResolved;
+		}
+
 		internal int GetMinRowHeightHelper( bool useCache )
 		{
 			if ( !useCache )

@@ -38,6 +38,9 @@ namespace Infragistics.Win.Layout
 
 		private IGridBagLayoutDragManager dragManager;
 
+		// Where the mouse was, on the screen, when the drag began.
+		private Point dragStart;
+
 		#endregion Members
 
 		#region Constructor
@@ -51,6 +54,7 @@ namespace Infragistics.Win.Layout
 				throw new ArgumentNullException( "dragManager" );
 
 			this.dragManager = dragManager;
+			this.dragStart = System.Windows.Forms.Control.MousePosition;
 		}
 
 		#endregion Constructor
@@ -63,6 +67,22 @@ namespace Infragistics.Win.Layout
 		public IGridBagLayoutDragManager GridBagLayoutDragManager
 		{
 			get { return this.dragManager; }
+		}
+
+		/// <summary>
+		/// How far the mouse has moved across since the drag began.
+		/// </summary>
+		public int CurrentDeltaX
+		{
+			get { return System.Windows.Forms.Control.MousePosition.X - this.dragStart.X; }
+		}
+
+		/// <summary>
+		/// How far the mouse has moved down since the drag began.
+		/// </summary>
+		public int CurrentDeltaY
+		{
+			get { return System.Windows.Forms.Control.MousePosition.Y - this.dragStart.Y; }
 		}
 
 		#endregion Properties
