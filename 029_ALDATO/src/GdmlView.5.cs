@@ -44,6 +44,7 @@ using Exception = System.Exception;
 using ThreadState = System.Threading.ThreadState;
 using TreeNode = Aga.Controls.Tree.TreeNode;
 using Window = System.Windows.Window;
+using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO
 {

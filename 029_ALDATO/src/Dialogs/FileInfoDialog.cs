@@ -15,6 +15,7 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
+using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.Dialogs
 {

@@ -17,6 +17,7 @@ using Infragistics.Win;
 using ALDATO.Dialogs.Helpers;
 using ALDATO.Properties;
 using EmsReader;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace ALDATO.Dialogs
 {

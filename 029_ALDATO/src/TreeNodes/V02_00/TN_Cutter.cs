@@ -15,6 +15,7 @@ using BrateTor.SimNCMachineApi;
 using BrateTor.SimNCApiBasics;
 using ALDATO.Visitors;
 using ALDATO.API;
+using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.TreeNodes.V02_00
 {
