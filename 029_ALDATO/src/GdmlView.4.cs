@@ -453,7 +453,7 @@ namespace ALDATO
                 foreach (var sw in showWireList.Values)
                 {
                     if (!sw.show || sw.wireMaster == null || sw.wireSlave == null) continue;
-                    var msnd = new SMachineNodeData { toolPart = BrateTor.SimNCCoreApi.EToolPart.Wire, machineNode = sw.wireMaster.GetMachineNode() };
+                    var msnd = new SMachineNodeData { toolPart = BrateTor.SimNCCoreApi.EToolPart.CUTTER, machineNode = sw.wireMaster.GetMachineNode() };
                     renderTree.SetVisible(msnd, false, true);
                     msnd.machineNode = sw.wireSlave.GetMachineNode();
                     renderTree.SetVisible(msnd, false, true);

@@ -38,6 +38,11 @@ namespace BrateTor.SimNCApiBasics
         EVENT_USER_INTERRUPTED = 268435456,
         EVENT_ABORTED = 268435457,
         /// <summary>
+        /// A motion stopped by a collision (0x10000002, next in the interruption band); its
+        /// motion result tells the colliding objects.
+        /// </summary>
+        Collision = 268435458,
+        /// <summary>
         /// -1073741824 is 0xC0000000 read as a signed int; the four fatal and locked codes count up
         /// from it.
         /// </summary>

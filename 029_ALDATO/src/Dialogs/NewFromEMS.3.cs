@@ -153,12 +153,12 @@ namespace ALDATO.Dialogs
 
                                     // This runs only for spindles after the first qualifying one,
                                     // so the first spindle's kinematics never carries the external
-                                    // C axis usage. The component must already be in the component
+                                    // usage of the spindle's linear (turned) axis. The component must already be in the component
                                     // map, which the adapter and axis discovery above fills, or
                                     // nothing is added.
                                     if (!createCoordinateSystem)
                                     {
-                                        var ax = System.Linq.Enumerable.FirstOrDefault(spindle.Axes, a => a.AxisType == EmsReader.EMachineAxis.emaC);
+                                        var ax = System.Linq.Enumerable.FirstOrDefault(spindle.Axes, a => a.AxisType == EmsReader.EMachineAxis.TurnedAxis);
                                         if (ax != null)
                                         {
                                             if (findLinearAxis.Apply(spindleGroup, NodeTag.KinematicType, ax.Name))

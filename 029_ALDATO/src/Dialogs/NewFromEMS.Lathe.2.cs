@@ -303,6 +303,24 @@ namespace ALDATO.Dialogs
 				_dlg.AddMessage(null, MessageType.Information);
 			}
 			
+			/// <summary>
+			/// Brings the axis value into the axis limits, when the axis uses them.
+			/// </summary>
+			private static void CorrectValue1(_Axis axis)
+			{
+				if (axis.UseLimits)
+					axis.AxisValue = Math.Min(Math.Max(axis.AxisValue, axis.LowerLimit), axis.UpperLimit);
+			}
+
+			/// <summary>
+			/// Brings the saved value into the axis limits, when the axis uses them.
+			/// </summary>
+			private static void CorrectValue2(_Axis axis)
+			{
+				if (axis.UseLimits)
+					axis.SavedValue = Math.Min(Math.Max(axis.SavedValue, axis.LowerLimit), axis.UpperLimit);
+			}
+
 			private void CreateQuill(TailstockGeometry tailstockGeometry)
 			{
 				_dlg.gdmlQuill = new GDML

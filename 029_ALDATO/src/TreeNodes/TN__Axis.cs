@@ -246,7 +246,7 @@ namespace ALDATO.TreeNodes
                                 var stopElement = mr.ReasonToStop;
                                 foreach (SMotionResultElement mre in mr.Events)
                                 {
-                                    if (mre.eventType == EMotionEvent.Shape)
+                                    if (mre.eventType == EMotionEvent.ERROR_COLLISION)
                                     {
                                         // Workaround of refine failures
                                         if (stopElement.timeFraction == 0)

@@ -286,7 +286,7 @@ namespace ALDATO.TreeNodes
 				BrateTor.SimNCCoreApi.FaceMesh faceMesh = MakeFaceMesh(fm);
 				er = wd.SetFaceMesh(faceMesh);
 				if (fm.EdgeAngle != null)
-					if (wd.SetFaceAngle(fm.EdgeAngle.Value) == EResult.GENERIC_OUT_OF_RANGE)
+					if (wd.SetFaceAngle(fm.EdgeAngle.Value) == EResult.ERROR_BAD_PARAMETER)
 					{
 						Owner.OutputPanel.RemoveMessagesByTag(fm.NodeID.ToString());
 						Owner.OutputPanel.AddMessage(fm.NodeID.ToString(), Owner.ActiveGdmlView as ISelectItem, null, MessageType.Error, _ShapeBase, null, ALDATO.Properties.Resources.TPL_BadParameter, A.j.fx(30569), fm.EdgeAngle.Value);
@@ -389,7 +389,7 @@ namespace ALDATO.TreeNodes
 				BrateTor.SimNCCoreApi.FaceMesh faceMesh = MakeFaceMesh(fm);
 				er = sd.SetFaceMesh(faceMesh);
 				if (fm.EdgeAngle != null)
-					if (sd.SetFaceAngle(fm.EdgeAngle.Value) == EResult.GENERIC_OUT_OF_RANGE)
+					if (sd.SetFaceAngle(fm.EdgeAngle.Value) == EResult.ERROR_BAD_PARAMETER)
 					{
 						Owner.OutputPanel.RemoveMessagesByTag(fm.NodeID.ToString());
 						Owner.OutputPanel.AddMessage(fm.NodeID.ToString(), Owner.ActiveGdmlView as ISelectItem, null, MessageType.Error, _ShapeBase, null, ALDATO.Properties.Resources.TPL_BadParameter, A.j.fx(30569), fm.EdgeAngle.Value);
@@ -714,7 +714,7 @@ namespace ALDATO.TreeNodes
 			string tempPath = System.IO.Path.GetTempFileName();
 			try
 			{
-				er = wp.ExportStl(EModelState.AFTER_MACHINING, tempPath);
+				er = wp.ExportStl(EModelState.DEFAULT, tempPath);
 				return ImportSTL(out geo, tempPath);
 			}
 			finally
