@@ -409,7 +409,7 @@ namespace ALDATO
       }
       // Collision pair entries appear only when every selected line is a collision message.
       // Exclude mode offers only removal and Include mode offers only adding.
-      if (messageLines.All(x => x.Tag == Design.JointType.Collision))
+      if (messageLines.All(x => x.Parent?.Tag == MessageLine.tagCollisions))
       {
         gdml.Nodes.V01_00.Configuration configuration = Document.SelectedConfiguration;
         if (configuration is not null && configuration != Configuration.Empty)

@@ -117,9 +117,16 @@ namespace ALDATO.Document_Panels
             }
         }
 
+        /// <summary>Removes the lines of the tag at every level, as a collision's line under its group.</summary>
         public void RemoveMessagesByTag(string tag)
         {
-            if (lines.RemoveAll(l => l.Tag == tag) > 0)
+            var found = All(lines).Where(l => l.Tag == tag).ToList();
+            foreach (var line in found)
+                if (line.Parent == null)
+                    lines.Remove(line);
+                else
+                    line.Parent.Remove(line);
+            if (found.Count > 0)
                 OnStructureChanged();
         }
 

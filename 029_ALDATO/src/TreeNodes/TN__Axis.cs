@@ -300,7 +300,7 @@ namespace ALDATO.TreeNodes
                 // even if adding the message fails.
                 Owner.OutputPanel.AutoActivate = false;
                 Owner.OutputPanel.AddMessage(tag, Owner.ActiveGdmlView as ALDATO.PluginDefs.ISelectItem,
-                    Owner.OutputPanel.GetMessageLine("RootTag", ALDATO.PluginDefs.MessageType.Error, Resources.MSG_Collisions),
+                    Owner.OutputPanel.GetMessageLine(ALDATO.PluginDefs.MessageLine.tagCollisions, ALDATO.PluginDefs.MessageType.Error, Resources.MSG_Collisions),
                     ALDATO.PluginDefs.MessageType.Error, o0.GdmlNode, o1.GdmlNode, Resources.MSG_CollisionAt, collisionPoint);
             }
             finally
