@@ -225,6 +225,13 @@ namespace gdml.Nodes.V01_00
             mounting = index >= 0 && index < mountings.Count ? mountings[index].NodeName : null;
             return mounting != null;
         }
+
+        /// <summary>The mounting named <paramref name="name"/>, as a wire tool names the one its master holds.</summary>
+        public bool TryGetMounting(string name, out string mounting)
+        {
+            mounting = mountings.FirstOrDefault(m => m.NodeName == name)?.NodeName;
+            return mounting != null;
+        }
     }
 
     public abstract class _Cutter : _Group { }
