@@ -4,6 +4,8 @@ namespace Infragistics.Win
 	{
 		Never,
 		Always,
-		OnMouseEnter
+		OnMouseEnter,
+		/// <summary>The buttons show while the editor has the focus (is in edit mode).</summary>
+		OnFocus
 	}
 }

@@ -354,6 +354,8 @@ namespace Infragistics.Win
 							return true;
 					
 						return this.IsMouseOver;
+					case ButtonDisplayStyle.OnFocus:
+						return this.Owner.DesignMode || editor.IsInEditMode;
 				}
 
 				// we should never get here
@@ -391,6 +393,8 @@ namespace Infragistics.Win
 							return true;
 					
 						return this.IsMouseOver;
+					case ButtonDisplayStyle.OnFocus:
+						return this.Owner.DesignMode || editor.IsInEditMode;
 				}
 
 				// we should never get here

@@ -56,6 +56,8 @@ namespace Infragistics.Win
 						return true;
 					case ButtonDisplayStyle.OnMouseEnter:
 						return this.Owner.DesignMode || editor.IsInEditMode || this.IsMouseOverElement;
+					case ButtonDisplayStyle.OnFocus:
+						return this.Owner.DesignMode || editor.IsInEditMode;
 					default:
 						return false;
 				}

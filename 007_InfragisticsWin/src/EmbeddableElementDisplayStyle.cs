@@ -14,6 +14,8 @@ namespace Infragistics.Win
 		Office2010,
 		Office2013,
 		FilterOperator,
-		MostRecentlyUsedButtons
+		MostRecentlyUsedButtons,
+		/// <summary>The standard look without focus cues; the switches over the styles take it as Standard by default.</summary>
+		StandardWithoutFocus
 	}
 }

@@ -209,6 +209,19 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#endregion Checked
 
+		#region InitializeChecked
+
+		/// <summary>
+		/// Sets the checked state without firing the ToolClick event, as the popup tools' method of that name does.
+		/// </summary>
+		/// <param name="isChecked">true or false to set the checked state of the tool.</param>
+		public void InitializeChecked( bool isChecked )
+		{
+			this.CheckedInternal = isChecked;
+		}
+
+		#endregion InitializeChecked
+
 		#region MenuDisplayStyle
 
 		/// <summary>

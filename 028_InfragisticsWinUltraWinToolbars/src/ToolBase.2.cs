@@ -417,6 +417,24 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #endregion //EnabledResolved
 
+		#region ForceApplyResources
+
+		/// <summary>
+		/// Names the sub-objects of the tool to which the designer applies localized resources; the designer code sets it, and it changes nothing at run time.
+		/// </summary>
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[DefaultValue("")]
+		public string ForceApplyResources
+		{
+			get { return this.forceApplyResources; }
+			set { this.forceApplyResources = value == null ? string.Empty : value; }
+		}
+
+		private string forceApplyResources = string.Empty;
+
+		#endregion ForceApplyResources
+
 		#region Height  
 
 		/// <summary>

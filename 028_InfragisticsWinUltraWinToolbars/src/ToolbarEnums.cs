@@ -795,14 +795,16 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>
-	/// Runtime Customization Options values.
+	/// Runtime Customization Options values, combined as flags: the manager tests each option's bit.
 	/// </summary>
+	[Flags]
 	public enum RuntimeCustomizationOptions
 	{
-		AllowCustomizeDialog,
-		All,
-		AllowToolbarLocking,
-		AllowImageEditing,
+		None = 0,
+		AllowCustomizeDialog = 1,
+		All = AllowCustomizeDialog | AllowToolbarLocking | AllowImageEditing,
+		AllowToolbarLocking = 2,
+		AllowImageEditing = 4,
 	}
 
 	/// <summary>

@@ -15,6 +15,7 @@ using ALDATO.Design;
 using ALDATO.Document_Panels;
 using ALDATO.MDI;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 using ALDATO.TreeNodes;
 using ALDATO.TreeNodes.V01_00;
 using ALDATO.TreeNodes.V02_00;

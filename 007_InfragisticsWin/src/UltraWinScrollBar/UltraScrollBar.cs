@@ -128,6 +128,14 @@ namespace Infragistics.Win.UltraWinScrollBar
 			set { this.ScrollBarInfo.LargeChange = value; }
 		}
 
+		/// <summary>Whether the min and max buttons show, as the look of the scroll bar holds it.</summary>
+		[DefaultValue(DefaultableBoolean.Default)]
+		public DefaultableBoolean ShowMinMaxButtons
+		{
+			get { return this.ScrollBarInfo.ScrollBarLook.ShowMinMaxButtons; }
+			set { this.ScrollBarInfo.ScrollBarLook.ShowMinMaxButtons = value; }
+		}
+
 		/// <summary>The highest value the thumb can be dragged to.</summary>
 		[Browsable(false)]
 		public int MaximumDragValue

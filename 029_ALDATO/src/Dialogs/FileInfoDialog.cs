@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 using ALDATO.Design;
 using System.ComponentModel;
 using gdml;

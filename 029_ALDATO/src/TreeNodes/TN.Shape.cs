@@ -10,6 +10,7 @@ namespace ALDATO.TreeNodes
     using ALDATO;
     using ALDATO.Design;
     using ALDATO.Properties;
+    using Resources = ALDATO.Properties.Resources;
     using ALDATO.PluginDefs;
     using System;
     using System.ComponentModel;

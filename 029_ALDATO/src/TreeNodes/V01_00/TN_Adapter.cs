@@ -13,6 +13,7 @@ namespace ALDATO.TreeNodes.V01_00
 	using ALDATO.Design;
 	using ALDATO.Localization;
 	using ALDATO.Properties;
+	using Resources = ALDATO.Properties.Resources;
 	using ALDATO.Visitors;
 	using System;
 	using System.ComponentModel;

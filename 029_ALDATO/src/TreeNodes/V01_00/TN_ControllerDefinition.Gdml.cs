@@ -17,6 +17,7 @@ namespace ALDATO.TreeNodes.V01_00
 	using ALDATO.Design;
 	using ALDATO.Visitors;
     using ALDATO.Properties;
+    using Resources = ALDATO.Properties.Resources;
     using Gdml = gdml.Nodes;
 
     /// <summary>

@@ -13,6 +13,7 @@ using ALDATO.Design;
 using ALDATO.Localization;
 using ALDATO.Visitors;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.TreeNodes.V01_00 {
     /// <summary>

@@ -11,6 +11,7 @@ using ALDATO.API;
 using ALDATO.Design;
 using ALDATO.Visitors;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.TreeNodes.V01_00 {
     /// <summary>

@@ -13,6 +13,7 @@ using gdml.Nodes;
 using gdml.Nodes.V02_00;
 using BrateTor;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.TreeNodes.V01_00
 {

@@ -8,6 +8,7 @@ using gdml.Nodes.V02_00;
 using ALDATO.Localization;
 using Node = gdml.Nodes.__Node;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 using System.ComponentModel;
 using DefaultValueAttribute = System.ComponentModel.DefaultValueAttribute;
 using System.Drawing.Design;
