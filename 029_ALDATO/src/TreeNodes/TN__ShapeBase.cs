@@ -714,7 +714,7 @@ namespace ALDATO.TreeNodes
 			string tempPath = System.IO.Path.GetTempFileName();
 			try
 			{
-				er = wp.ExportStl(EModelState.DEFAULT, tempPath);
+				er = wp.ExportStl(EModelState.DEFAULT, tempPath, 1.0, true);
 				return ImportSTL(out geo, tempPath);
 			}
 			finally
