@@ -12,13 +12,17 @@ namespace ALDATO
         internal const string mPc_ResolveRef = "mPc_ResolveRef";
     }
 
-    /// <summary>Keys of the tree nodes' context-menu tools shared by the machine and controller views.</summary>
+    /// <summary>
+    /// Keys of the tree nodes' context-menu tools shared by the machine and controller views; the
+    /// automatic kinematics' start, end and verify tools are the keys the controller overview
+    /// panel's tool click handles.
+    /// </summary>
     internal static class UIKeys
     {
-        internal const string cmdInsertAutomaticStartNode = "cmdInsertAutomaticStartNode";
-        internal const string cmdInsertAutomaticEndNode = "cmdInsertAutomaticEndNode";
+        internal const string cmdInsertAutomaticStartNode = "AutomaticSetStart";
+        internal const string cmdInsertAutomaticEndNode = "AutomaticSetEnd";
         internal const string cmdInsertMenu = "cmdInsertMenu";
-        internal const string cmdVerify = "cmdVerify";
+        internal const string cmdVerify = "VerifyController";
     }
 }
 
