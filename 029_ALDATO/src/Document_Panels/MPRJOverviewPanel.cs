@@ -209,7 +209,7 @@ namespace ALDATO.Document_Panels
                             Properties.Resources.PG_CustomData, plugin.Title);
                         group.Tag = cdi;
 
-                        var item = AddUltraExplorerBarCommand(group, NamingConventions.RemoveCustomData);
+                        var item = AddUltraExplorerBarCommand(group, NamingConventions.EditCustomData);
                         item.Settings.Enabled = cdi.Data != null ? DefaultableBoolean.True : DefaultableBoolean.False;
                     }
                     else
@@ -301,7 +301,7 @@ namespace ALDATO.Document_Panels
                 if (eltCustomData == null) return;
 
                 ebg.Items.Clear();
-                AddUltraExplorerBarCommand(ebg, NamingConventions.RemoveCustomData);
+                AddUltraExplorerBarCommand(ebg, NamingConventions.EditCustomData);
                 UpdateExternalComponents(nsmgr, eltCustomData, ebg);
             }
             finally

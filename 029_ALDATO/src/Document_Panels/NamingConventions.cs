@@ -22,6 +22,7 @@ namespace ALDATO
         internal const string RemoveControllerSetup = "RemoveControllerSetup";
         internal const string AddCustomData = "AddCustomData";
         internal const string RemoveCustomData = "RemoveCustomData";
+        internal const string EditCustomData = "EditCustomData";
         internal const string AddExternalComponent = "AddExternalComponent";
         internal const string RemoveExternalComponent = "RemoveExternalComponent";
         internal const string OpenThisFile = "OpenThisFile";
