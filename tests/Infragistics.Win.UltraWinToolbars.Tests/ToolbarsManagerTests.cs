@@ -285,5 +285,47 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 				}
 			} );
 		}
+
+		// The program's windows set the check of a pane's state button without running its command.
+		[Fact]
+		public void StateButton_InitializeCheckedRaisesNoToolClick()
+		{
+			RunSta( delegate
+			{
+				using ( ToolbarForm form = new ToolbarForm( "" ) )
+				{
+					form.Show();
+					Pump();
+
+					StateButtonTool bold = (StateButtonTool)form.Manager.Toolbars[ "Standard" ].Tools[ "Bold" ];
+					bold.InitializeChecked( true );
+
+					Assert.True( ( (StateButtonTool)form.Manager.Tools[ "Bold" ] ).Checked );
+					Assert.Empty( form.Clicked );
+				}
+			} );
+		}
+
+		// The program turns customizing off with None: no option is enabled then, each one with All.
+		[Fact]
+		public void RuntimeCustomizationOptions_NoneEnablesNoOption()
+		{
+			MethodInfo isEnabled = typeof( UltraToolbarsManager ).GetMethod( "IsCustomizeOptionEnabled", BindingFlags.Instance | BindingFlags.NonPublic );
+			RuntimeCustomizationOptions[] options = { RuntimeCustomizationOptions.AllowCustomizeDialog, RuntimeCustomizationOptions.AllowToolbarLocking, RuntimeCustomizationOptions.AllowImageEditing };
+
+			using ( UltraToolbarsManager manager = new UltraToolbarsManager() )
+			{
+				manager.RuntimeCustomizationOptions = RuntimeCustomizationOptions.None;
+				foreach ( RuntimeCustomizationOptions option in options )
+					Assert.False( (bool)isEnabled.Invoke( manager, new object[] { option } ) );
+
+				manager.RuntimeCustomizationOptions = RuntimeCustomizationOptions.AllowToolbarLocking;
+				Assert.Equal( new bool[] { false, true, false }, Array.ConvertAll( options, o => (bool)isEnabled.Invoke( manager, new object[] { o } ) ) );
+
+				manager.RuntimeCustomizationOptions = RuntimeCustomizationOptions.All;
+				foreach ( RuntimeCustomizationOptions option in options )
+					Assert.True( (bool)isEnabled.Invoke( manager, new object[] { option } ) );
+			}
+		}
 	}
 }
