@@ -644,7 +644,9 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return this.Owner.GetDisplayStyle(this.OwnerContext);
+				// StandardWithoutFocus is drawn as Standard, which shows no focus.
+				EmbeddableElementDisplayStyle style = this.Owner.GetDisplayStyle(this.OwnerContext);
+				return style == EmbeddableElementDisplayStyle.StandardWithoutFocus ? EmbeddableElementDisplayStyle.Standard : style;
 			}
 		}
 		#endregion //EmbeddableEditorBase.DisplayStyle

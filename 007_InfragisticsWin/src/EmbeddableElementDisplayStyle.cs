@@ -15,7 +15,7 @@ namespace Infragistics.Win
 		Office2013,
 		FilterOperator,
 		MostRecentlyUsedButtons,
-		/// <summary>The standard look without focus cues; the switches over the styles take it as Standard by default.</summary>
+		/// <summary>The standard look without focus cues: the text editors' elements draw it as Standard.</summary>
 		StandardWithoutFocus
 	}
 }
