@@ -133,9 +133,10 @@ namespace ALDATO.Document_Panels
 			TreeNodeAdv nodeAdv = treeView.SelectedNode;
 			TN tn = nodeAdv == null ? treeView.Root.Tag as TN : nodeAdv.Tag as TN;
 			Dictionary<string, MethodInfo> methodByToolKey = new Dictionary<string, MethodInfo>();
-			if (e.Tool.Key.StartsWith("ContextMenuInsert"))
+			if (e.Tool.Key.StartsWith("BTN_IFT_"))
 			{
-				var insertingNodeType = tn.Owner.GetNodeType(e.Tool.Key.Substring(11));
+				// The insert items of TN.GetItemForType: "BTN_IFT_" and the node type's name.
+				var insertingNodeType = tn.Owner.GetNodeType(e.Tool.Key.Substring(8));
 				TN insertedNode = tn.InsertItem(insertingNodeType);
 				if (insertedNode == null)
 					return;
