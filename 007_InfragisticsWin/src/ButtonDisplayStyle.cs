@@ -6,6 +6,8 @@ namespace Infragistics.Win
 		Always,
 		OnMouseEnter,
 		OnRowActivate,
-		OnCellActivate
+		OnCellActivate,
+		/// <summary>The buttons show while the editor has the focus (is in edit mode).</summary>
+		OnFocus
 	}
 }

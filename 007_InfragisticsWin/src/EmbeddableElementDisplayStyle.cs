@@ -15,6 +15,8 @@ namespace Infragistics.Win
 		Office2013,
 		FilterOperator,
 		MostRecentlyUsedButtons,
-		VisualStudio2013
+		VisualStudio2013,
+		/// <summary>The standard look without focus cues: the text editors' elements draw it as Standard.</summary>
+		StandardWithoutFocus
 	}
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 using ALDATO.Design;
 using System.ComponentModel;
 using gdml;
@@ -15,7 +16,6 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
-using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.Dialogs
 {

@@ -8,6 +8,7 @@ using gdml.Nodes.V02_00;
 using ALDATO.Localization;
 using Node = gdml.Nodes.__Node;
 using ALDATO.Properties;
+using Resources = ALDATO.Properties.Resources;
 using System.ComponentModel;
 using DefaultValueAttribute = System.ComponentModel.DefaultValueAttribute;
 using System.Drawing.Design;
@@ -15,7 +16,6 @@ using BrateTor.SimNCMachineApi;
 using BrateTor.SimNCApiBasics;
 using ALDATO.Visitors;
 using ALDATO.API;
-using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.TreeNodes.V02_00
 {
