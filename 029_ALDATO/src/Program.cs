@@ -405,7 +405,7 @@ namespace ALDATO
                 {
                     types = ex.Types.Where(t => t != null).ToArray();
                 }
-                foreach (Type type in types.Where(t => t.IsClass && !t.IsAbstract && typeof(ICustomDataPlugin).IsAssignableFrom(t)))
+                foreach (Type type in types.Where(IsPluginClass))
                 {
                     var plugin = (ICustomDataPlugin)Activator.CreateInstance(type);
                     if (pluginsDict.ContainsKey(plugin.Scope))
@@ -414,6 +414,19 @@ namespace ALDATO
                     pluginsDict.Add(plugin.Scope, plugin);
                     pluginsList.Add(plugin);
                 }
+            }
+        }
+
+        // A class that can't be loaded here (a WPF panel under Mono) is no plug-in.
+        private static bool IsPluginClass(Type type)
+        {
+            try
+            {
+                return type.IsClass && !type.IsAbstract && typeof(ICustomDataPlugin).IsAssignableFrom(type);
+            }
+            catch (TypeLoadException)
+            {
+                return false;
             }
         }
 

@@ -24,7 +24,7 @@ namespace ALDATO.Tests
                 panel.RemoveMessagesByTag("1_2");
 
                 Assert.Equal(2, panel.MessageCount);
-                Assert.DoesNotContain(line, group);
+                Assert.False(group.Contains(line));
                 Assert.True(panel.HasErrors);
             }
         }
