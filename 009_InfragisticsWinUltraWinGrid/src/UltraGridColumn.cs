@@ -2181,6 +2181,9 @@ namespace Infragistics.Win.UltraWinGrid
 				return;
 			}
 
+			if ( null == this.Key || 0 == this.Key.Length )
+				this.Key = propertyDescriptor.Name;
+
 			this.dataType = propertyDescriptor.PropertyType;
 			this.cachedIsChaptered = typeof( System.Collections.IList ).IsAssignableFrom( propertyDescriptor.PropertyType )
 				&& typeof( Array ) != propertyDescriptor.PropertyType && !propertyDescriptor.PropertyType.IsArray;
