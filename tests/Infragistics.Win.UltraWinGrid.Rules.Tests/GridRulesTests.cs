@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Xunit;
@@ -10,11 +11,47 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 {
 	public class GridRulesTests
 	{
-		// A grid bound to a table of a data set on a shown form, as the machine wizard binds its grids.
-		private static Form ShowGrid( out UltraGrid grid, out DataTable table )
+		// The click goes through the X server (its XTEST extension), as a user's does.
+		[DllImport( "libX11.so.6" )]
+		private static extern IntPtr XOpenDisplay( IntPtr name );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern int XFlush( IntPtr display );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern int XCloseDisplay( IntPtr display );
+
+		[DllImport( "libXtst.so.6" )]
+		private static extern int XTestFakeMotionEvent( IntPtr display, int screen, int x, int y, UIntPtr delay );
+
+		[DllImport( "libXtst.so.6" )]
+		private static extern int XTestFakeButtonEvent( IntPtr display, uint button, bool press, UIntPtr delay );
+
+		private static void Click( Control control, Point point, Func<bool> done )
+		{
+			IntPtr display = XOpenDisplay( IntPtr.Zero );
+			Point screen = control.PointToScreen( point );
+
+			try
+			{
+				XTestFakeMotionEvent( display, -1, screen.X, screen.Y, UIntPtr.Zero );
+				XTestFakeButtonEvent( display, 1, true, UIntPtr.Zero );
+				XTestFakeButtonEvent( display, 1, false, UIntPtr.Zero );
+				XFlush( display );
+
+				for ( DateTime end = DateTime.Now.AddSeconds( 5 ); !done() && DateTime.Now < end; )
+					Application.DoEvents();
+			}
+			finally
+			{
+				XCloseDisplay( display );
+			}
+		}
+
+		private static DataSet CreateData( )
 		{
 			DataSet data = new DataSet( "Data" );
-			table = data.Tables.Add( "Axes" );
+			DataTable table = data.Tables.Add( "Axes" );
 			table.Columns.Add( "Name", typeof( string ) );
 			table.Columns.Add( "Kind", typeof( string ) );
 			table.Columns.Add( "Max", typeof( int ) );
@@ -22,8 +59,13 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 			table.Rows.Add( "B", "Rotary", 10 );
 			table.Rows.Add( "Z", "Linear", 20 );
 			table.Rows.Add( "C", "Rotary", 40 );
+			return data;
+		}
 
-			grid = new UltraGrid();
+		// A grid bound to a table of a data set on a shown form, as the machine wizard binds its
+		// grids; the band, when given, is laid out first as the wizard's designer code lays it out.
+		private static Form ShowGrid( UltraGrid grid, DataSet data )
+		{
 			grid.Size = new Size( 400, 300 );
 			grid.DataSource = data;
 			grid.DataMember = "Axes";
@@ -35,7 +77,7 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 			return form;
 		}
 
-		private static List<object> Values( RowsCollection rows, string key )
+		private static List<object> Values( IEnumerable<UltraGridRow> rows, string key )
 		{
 			List<object> values = new List<object>();
 			foreach ( UltraGridRow row in rows )
@@ -43,19 +85,169 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 			return values;
 		}
 
-		[Fact]
-		public void ASortedColumnOrdersTheRows()
+		private static List<UltraGridRow> All( RowsCollection rows )
 		{
-			UltraGrid grid;
-			DataTable table;
-			using ( Form form = ShowGrid( out grid, out table ) )
+			List<UltraGridRow> list = new List<UltraGridRow>();
+			foreach ( UltraGridRow row in rows )
+				list.Add( row );
+			return list;
+		}
+
+		private static List<UltraGridRow> FilteredIn( RowsCollection rows )
+		{
+			return All( rows ).FindAll( row => !row.IsFilteredOut );
+		}
+
+		[Fact]
+		public void SortedColumnsOrderTheRowsAndMarkTheirHeaders()
+		{
+			UltraGrid grid = new UltraGrid();
+			using ( Form form = ShowGrid( grid, CreateData() ) )
 			{
-				Assert.Equal( new object[] { "X", "B", "Z", "C" }, Values( grid.Rows, "Name" ) );
 				UltraGridBand band = grid.DisplayLayout.Bands[ 0 ];
-				band.SortedColumns.Add( "Name", false );
-				Assert.Equal( new object[] { "B", "C", "X", "Z" }, Values( grid.Rows, "Name" ) );
+				Assert.Equal( new object[] { "X", "B", "Z", "C" }, Values( All( grid.Rows ), "Name" ) );
+
+				band.SortedColumns.Add( "Kind", false );
 				band.SortedColumns.Add( "Max", true );
-				Assert.Equal( new object[] { 40, 30, 20, 10 }, Values( grid.Rows, "Max" ) );
+
+				Assert.Equal( new object[] { "X", "Z", "C", "B" }, Values( All( grid.Rows ), "Name" ) );
+				Assert.Equal( SortIndicator.Ascending, band.Columns[ "Kind" ].SortIndicator );
+				Assert.Equal( SortIndicator.Descending, band.Columns[ "Max" ].SortIndicator );
+				Assert.Equal( SortIndicator.None, band.Columns[ "Name" ].SortIndicator );
+
+			}
+		}
+
+		[Fact]
+		public void AHeaderClickSortsByItsColumnAndASecondClickReverses()
+		{
+			UltraGrid grid = new UltraGrid();
+			grid.DisplayLayout.Override.HeaderClickAction = HeaderClickAction.SortSingle;
+			using ( Form form = ShowGrid( grid, CreateData() ) )
+			{
+				UltraGridBand band = grid.DisplayLayout.Bands[ 0 ];
+				Func<string, Point> headerCenter = key =>
+				{
+					Rectangle rect = band.Columns[ key ].Header.GetUIElement().Rect;
+					return new Point( rect.Left + rect.Width / 2, rect.Top + rect.Height / 2 );
+				};
+
+				Click( grid, headerCenter( "Name" ), () => band.Columns[ "Name" ].SortIndicator == SortIndicator.Ascending );
+				Assert.Equal( new object[] { "B", "C", "X", "Z" }, Values( All( grid.Rows ), "Name" ) );
+
+				Click( grid, headerCenter( "Name" ), () => band.Columns[ "Name" ].SortIndicator == SortIndicator.Descending );
+				Assert.Equal( new object[] { "Z", "X", "C", "B" }, Values( All( grid.Rows ), "Name" ) );
+
+				// A single-sort click on another header replaces the sort.
+				Click( grid, headerCenter( "Max" ), () => band.Columns[ "Max" ].SortIndicator == SortIndicator.Ascending );
+				Assert.Equal( SortIndicator.None, band.Columns[ "Name" ].SortIndicator );
+				Assert.Equal( new object[] { 10, 20, 30, 40 }, Values( All( grid.Rows ), "Max" ) );
+			}
+		}
+
+		[Fact]
+		public void AGroupByColumnMakesGroupByRowsHoldingTheirRows()
+		{
+			// Laid out as the machine wizard's axes grid: a designed band whose column is grouped
+			// by, the OutlookGroupBy view and group-by rows expanded as they are initialized.
+			UltraGrid grid = new UltraGrid();
+			UltraGridBand designed = new UltraGridBand( "Axes", -1 );
+			designed.Columns.AddRange( new object[] {
+				new UltraGridColumn( "Name" ),
+				new UltraGridColumn( "Kind", -1, null, 0, SortIndicator.Ascending, true ),
+				new UltraGridColumn( "Max" ) } );
+			grid.DisplayLayout.BandsSerializer.Add( designed );
+			grid.DisplayLayout.GroupByBox.Hidden = true;
+			grid.DisplayLayout.Override.GroupByRowDescriptionMask = "[caption]: [value] ([count])";
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+			List<object> initialized = new List<object>();
+			grid.InitializeGroupByRow += ( sender, e ) => { initialized.Add( e.Row.Value ); e.Row.Expanded = true; };
+
+			using ( Form form = ShowGrid( grid, CreateData() ) )
+			{
+				Assert.Equal( 2, grid.Rows.Count );
+				UltraGridGroupByRow linear = (UltraGridGroupByRow)grid.Rows[ 0 ];
+				UltraGridGroupByRow rotary = (UltraGridGroupByRow)grid.Rows[ 1 ];
+				Assert.Equal( "Linear", linear.Value );
+				Assert.Equal( "Rotary", rotary.Value );
+				Assert.Equal( new object[] { "X", "Z" }, Values( All( linear.Rows ), "Name" ) );
+				Assert.Equal( new object[] { "B", "C" }, Values( All( rotary.Rows ), "Name" ) );
+				Assert.Equal( "Kind: Linear (2)", linear.Description );
+				Assert.Contains( "Linear", initialized );
+				Assert.True( linear.Expanded );
+
+				// A row added to the source joins its group.
+				( (DataSet)grid.DataSource ).Tables[ 0 ].Rows.Add( "Y", "Linear", 25 );
+				Assert.Equal( new object[] { "X", "Z", "Y" }, Values( All( ( (UltraGridGroupByRow)grid.Rows[ 0 ] ).Rows ), "Name" ) );
+			}
+		}
+
+		[Fact]
+		public void AnEqualsFilterLeavesTheMatchingRowsAndClearingRestoresThem()
+		{
+			UltraGrid grid = new UltraGrid();
+			using ( Form form = ShowGrid( grid, CreateData() ) )
+			{
+				// As the reference position and tool data tables filter their axis grid by index.
+				grid.Rows.ColumnFilters[ 1 ].FilterConditions.Add( FilterComparisionOperator.Equals, "Rotary" );
+				Assert.Equal( new object[] { "B", "C" }, Values( FilteredIn( grid.Rows ), "Name" ) );
+				Assert.Equal( 2, grid.Rows.VisibleRowCount );
+
+				grid.Rows.ColumnFilters.ClearAllFilters();
+				Assert.Equal( new object[] { "X", "B", "Z", "C" }, Values( FilteredIn( grid.Rows ), "Name" ) );
+				Assert.Equal( 4, grid.Rows.VisibleRowCount );
+			}
+		}
+
+		[Fact]
+		public void FilterConditionsJoinByAndOrOr()
+		{
+			UltraGrid grid = new UltraGrid();
+			using ( Form form = ShowGrid( grid, CreateData() ) )
+			{
+				ColumnFilter max = grid.Rows.ColumnFilters[ "Max" ];
+				max.LogicalOperator = FilterLogicalOperator.And;
+				max.FilterConditions.Add( FilterComparisionOperator.GreaterThan, 15 );
+				max.FilterConditions.Add( FilterComparisionOperator.LessThan, 35 );
+				Assert.Equal( new object[] { "X", "Z" }, Values( FilteredIn( grid.Rows ), "Name" ) );
+
+				max.LogicalOperator = FilterLogicalOperator.Or;
+				Assert.Equal( new object[] { "X", "B", "Z", "C" }, Values( FilteredIn( grid.Rows ), "Name" ) );
+
+				// Filters of different columns join by the collection's operator.
+				grid.Rows.ColumnFilters[ "Name" ].FilterConditions.Add( FilterComparisionOperator.Like, "[BX]" );
+				Assert.Equal( new object[] { "X", "B" }, Values( FilteredIn( grid.Rows ), "Name" ) );
+				grid.Rows.ColumnFilters.LogicalOperator = FilterLogicalOperator.Or;
+				grid.Rows.ColumnFilters[ "Max" ].FilterConditions.Clear();
+				grid.Rows.ColumnFilters[ "Max" ].FilterConditions.Add( FilterComparisionOperator.GreaterThanOrEqualTo, 40 );
+				Assert.Equal( new object[] { "X", "B", "C" }, Values( FilteredIn( grid.Rows ), "Name" ) );
+			}
+		}
+
+		[Fact]
+		public void SummariesGiveTheirValueOverTheRowsAndFollowAChange()
+		{
+			UltraGrid grid = new UltraGrid();
+			using ( Form form = ShowGrid( grid, CreateData() ) )
+			{
+				UltraGridBand band = grid.DisplayLayout.Bands[ 0 ];
+				UltraGridColumn max = band.Columns[ "Max" ];
+				SummarySettings sum = band.Summaries.Add( SummaryType.Sum, null, max, SummaryPosition.UseSummaryPositionColumn, max );
+				SummarySettings count = band.Summaries.Add( SummaryType.Count, null, max, SummaryPosition.UseSummaryPositionColumn, max );
+				SummarySettings average = band.Summaries.Add( SummaryType.Average, null, max, SummaryPosition.UseSummaryPositionColumn, max );
+
+				Assert.Equal( 100m, Convert.ToDecimal( grid.Rows.SummaryValues[ 0 ].Value ) );
+				Assert.Equal( 4, Convert.ToInt32( grid.Rows.SummaryValues[ 1 ].Value ) );
+				Assert.Equal( 25m, Convert.ToDecimal( grid.Rows.SummaryValues[ 2 ].Value ) );
+
+				grid.Rows[ 0 ].Cells[ "Max" ].Value = 50;
+				Assert.Equal( 120m, Convert.ToDecimal( grid.Rows.SummaryValues[ 0 ].Value ) );
+				Assert.Equal( 30m, Convert.ToDecimal( grid.Rows.SummaryValues[ 2 ].Value ) );
+
+				// Filtered-out rows are left out of the summaries.
+				grid.Rows.ColumnFilters[ "Kind" ].FilterConditions.Add( FilterComparisionOperator.Equals, "Rotary" );
+				Assert.Equal( 50m, Convert.ToDecimal( grid.Rows.SummaryValues[ 0 ].Value ) );
+				Assert.Equal( 2, Convert.ToInt32( grid.Rows.SummaryValues[ 1 ].Value ) );
 			}
 		}
 	}
