@@ -318,6 +318,9 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( band != null )
 				throw new ArgumentException( SR.GetString( "LE_ArgumentException_115" ) );
 
+			// The added column belongs to the band, and a designer-sorted one joins its sorted columns.
+			column.InitBand( this.band, false );
+
 			return this.InternalAdd( column );
 		}
 

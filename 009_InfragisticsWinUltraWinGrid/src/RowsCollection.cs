@@ -520,7 +520,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private int CurrentSortVersion
 		{
-			get { return this.band.SortedColumns.SortVersion; }
+			// A change of the group-by columns bumps the band's group-by version and not the sort version.
+			get { return this.band.SortedColumns.SortVersion + this.band.GroupByHierarchyVersion; }
 		}
 
 		/// <summary>

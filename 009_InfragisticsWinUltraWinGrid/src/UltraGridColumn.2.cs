@@ -312,7 +312,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
             else
             {
-                if (this.band != null && this.cellAppearanceHolder != null)
+                if (this.band != null && this.band.Layout != null && this.cellAppearanceHolder != null)
                     this.cellAppearanceHolder.Collection = this.band.Layout.Appearances;
 
                 // initialize the header with this column
