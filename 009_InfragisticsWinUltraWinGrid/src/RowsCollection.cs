@@ -685,6 +685,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			List<UltraGridRow> groupByRows = new List<UltraGridRow>( );
+			List<UltraGridGroupByRow> reusedGroupByRows = new List<UltraGridGroupByRow>( );
 			List<UltraGridRow> groupRows = null;
 			UltraGridGroupByRow currentGroup = null;
 
@@ -708,6 +709,7 @@ namespace Infragistics.Win.UltraWinGrid
 						currentGroup.Dispose( );
 						currentGroup = oldRow;
 						oldGroupByRows.Remove( value );
+						reusedGroupByRows.Add( oldRow );
 					}
 					else
 					{
@@ -729,6 +731,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.sparseArray.Clear( );
 			this.sparseArray.AddRange( groupByRows );
+
+			// Each group-by row is initialized once it holds its rows; a kept one is initialized again.
+			UltraGrid grid = null != this.Layout ? this.Layout.Grid as UltraGrid : null;
+			if ( null != grid )
+			{
+				foreach ( UltraGridGroupByRow groupByRow in groupByRows )
+					grid.FireEvent( GridEventIds.InitializeGroupByRow, new InitializeGroupByRowEventArgs( groupByRow, reusedGroupByRows.Contains( groupByRow ) ) );
+			}
 		}
 
 		/// <summary>

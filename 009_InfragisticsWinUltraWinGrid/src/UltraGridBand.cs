@@ -2406,6 +2406,11 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return 2; }
 		}
 
+		internal string GroupByRowDescriptionMaskResolved
+		{
+			get { return this.ResolveOverrideSetting( o => o.ShouldSerializeGroupByRowDescriptionMask( ), o => o.GroupByRowDescriptionMask, "[caption] : [value] ([count])" ); }
+		}
+
 		internal DefaultableBoolean CellMultiLineResolved
 		{
 			get { return DefaultableBoolean.False; }

@@ -83,7 +83,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Returns or sets the text the group-by row shows; by default the column's caption, the value and the number of rows.
+		/// Returns or sets the text the group-by row shows; by default the resolved description mask with the column's caption, the value and the number of rows.
 		/// </summary>
 		public override string Description
 		{
@@ -94,7 +94,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				string caption = null != this.column ? this.column.Header.Caption : string.Empty;
 				string valueText = null == this.value || DBNull.Value == this.value ? string.Empty : this.value.ToString( );
-				return string.Format( "{0} : {1} ({2})", caption, valueText, this.Rows.Count );
+				return this.Band.GroupByRowDescriptionMaskResolved.Replace( "[caption]", caption ).Replace( "[value]", valueText ).Replace( "[count]", this.Rows.Count.ToString( ) );
 			}
 			set
 			{
