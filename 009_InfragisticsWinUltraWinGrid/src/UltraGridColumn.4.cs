@@ -442,7 +442,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// Called even when the indicator did not change, so a reset from a non-Shift
 			// multi-sort click still clears the other sorted columns.
-			band.SetSortedColumn( this, newSortIndicator, reset );
+			band.SortedColumns.SetSortedColumn( this, newSortIndicator, false, reset, true );
 
 			return true;
 		}
