@@ -89,6 +89,100 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Places the band headers and the elements of the rows the row scroll region shows, in
+		/// the column scroll region, reusing the old elements of the same rows.
+		/// </summary>
+		protected override void PositionChildElements( )
+		{
+			UIElementsCollection oldElements = this.ChildElements;
+			this.childElementsCollection = null;
+
+			if ( null != this.rowScrollRegion && null != this.colScrollRegion )
+			{
+				foreach ( VisibleRow visibleRow in this.rowScrollRegion.VisibleRows )
+				{
+					UltraGridRow row = visibleRow.Row;
+					UltraGridBand band = visibleRow.Band;
+					if ( null == row || null == band )
+						continue;
+
+					Rectangle rowRect = visibleRow.GetDimensions( this.colScrollRegion, VisibleRowDimensions.OutsideRow, DimOriginBase.OnScreen );
+
+					if ( visibleRow.HasHeader )
+					{
+						BandHeadersUIElement headers = (BandHeadersUIElement)UIElement.ExtractExistingElement( oldElements, typeof( BandHeadersUIElement ), true );
+						if ( null == headers )
+							headers = new BandHeadersUIElement( this, band, false, row.ParentCollection, row );
+						else
+							headers.InitializeBand( band, false, row.ParentCollection, row );
+
+						headers.Rect = new Rectangle( rowRect.X, this.rowScrollRegion.Origin + visibleRow.GetTop( ), rowRect.Width, band.GetTotalHeaderHeight( ) );
+						this.ChildElements.Add( headers );
+					}
+
+					UIElement rowElem = null;
+					for ( int i = 0; null != oldElements && i < oldElements.Count; i++ )
+					{
+						UIElement elem = oldElements[i];
+						if ( null != elem && !elem.Disposed && row.IsUIElementCompatible( this, elem ) && row.HasSameContext( this, elem ) )
+						{
+							oldElements[i] = null;
+							rowElem = elem;
+							break;
+						}
+					}
+
+					if ( null == rowElem )
+						rowElem = row.CreateRowUIElement( this );
+
+					row.InitializeUIElement( rowElem );
+					if ( rowElem is RowUIElementBase )
+						( (RowUIElementBase)rowElem ).InitializeVisibleRow( visibleRow );
+
+					rowElem.Rect = rowRect;
+					this.ChildElements.Add( rowElem );
+				}
+
+				// The headers that stay at the top of the region go over the rows scrolled under them.
+				UltraGridLayout layout = this.rowScrollRegion.Layout;
+				if ( null != layout && layout.ViewStyleImpl.HasFixedHeaders )
+				{
+					UltraGridBand[] headerBands = new UltraGridBand[ layout.SortedBands.Count ];
+					int headerBandCount = 0;
+					layout.ViewStyleImpl.GetFixedHeaderBands( this.rowScrollRegion.VisibleRows, headerBands, ref headerBandCount );
+
+					int top = this.rowScrollRegion.Origin;
+					for ( int i = 0; i < headerBandCount; i++ )
+					{
+						UltraGridBand band = headerBands[i];
+						if ( null == band || band.Hidden || !layout.ViewStyleImpl.BandHasFixedHeaders( band ) )
+							continue;
+
+						RowsCollection rows = 0 == band.HierarchicalLevel ? layout.Rows : null;
+						BandHeadersUIElement headers = (BandHeadersUIElement)UIElement.ExtractExistingElement( oldElements, typeof( BandHeadersUIElement ), true );
+						if ( null == headers )
+							headers = new BandHeadersUIElement( this, band, false, rows, null );
+						else
+							headers.InitializeBand( band, false, rows, null );
+
+						int height = band.GetTotalHeaderHeight( );
+						int origin = this.colScrollRegion.GetBandOrigin( band ) - ( this.colScrollRegion.Position - this.colScrollRegion.Origin );
+						headers.Rect = new Rectangle( origin, top, this.colScrollRegion.GetBandExtent( band ), height );
+						this.ChildElements.Add( headers );
+
+						if ( layout.ViewStyleImpl.HasMultiRowTiers )
+							continue;
+
+						top += height;
+					}
+				}
+			}
+
+			if ( null != oldElements )
+				oldElements.DisposeElements( );
+		}
+
+		/// <summary>
 		/// Takes the row element of the given row out of the old elements, so that it is reused, and
 		/// returns it; null when there is none.
 		/// </summary>

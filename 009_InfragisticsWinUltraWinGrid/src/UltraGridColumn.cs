@@ -2181,6 +2181,8 @@ namespace Infragistics.Win.UltraWinGrid
 				return;
 			}
 
+			// A bound column is keyed by its field's name.
+			this.InternalResetInternedKey( );
 			this.dataType = propertyDescriptor.PropertyType;
 			this.cachedIsChaptered = typeof( System.Collections.IList ).IsAssignableFrom( propertyDescriptor.PropertyType )
 				&& typeof( Array ) != propertyDescriptor.PropertyType && !propertyDescriptor.PropertyType.IsArray;
