@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.UltraWinDataSource;
 using Xunit;
 
 namespace Infragistics.Win.UltraWinGrid.Rules.Tests
@@ -121,27 +122,45 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 		[Fact]
 		public void AHeaderClickSortsByItsColumnAndASecondClickReverses()
 		{
+			// Laid out as the file info dialog's annotation grid: an UltraDataSource, a designed
+			// band whose Name column is sorted, and single-sort header clicks.
+			UltraDataSource source = new UltraDataSource();
+			source.Band.Columns.AddRange( new object[] { new UltraDataColumn( "Name" ), new UltraDataColumn( "Text" ) } );
 			UltraGrid grid = new UltraGrid();
+			grid.Size = new Size( 400, 300 );
+			grid.DataSource = source;
+			UltraGridBand designed = new UltraGridBand( "Band 0", -1 );
+			designed.Columns.AddRange( new object[] {
+				new UltraGridColumn( "Name", -1, null, 0, SortIndicator.Ascending, false ),
+				new UltraGridColumn( "Text" ) } );
+			grid.DisplayLayout.BandsSerializer.Add( designed );
 			grid.DisplayLayout.Override.HeaderClickAction = HeaderClickAction.SortSingle;
-			using ( Form form = ShowGrid( grid, CreateData() ) )
+			source.Rows.Add( new object[] { "Owner", "b" } );
+			source.Rows.Add( new object[] { "Date", "c" } );
+			source.Rows.Add( new object[] { "Tool", "a" } );
+
+			using ( Form form = new Form() )
 			{
+				form.Controls.Add( grid );
+				form.Show();
+				Application.DoEvents();
 				UltraGridBand band = grid.DisplayLayout.Bands[ 0 ];
 				Func<string, Point> headerCenter = key =>
 				{
 					Rectangle rect = band.Columns[ key ].Header.GetUIElement().Rect;
 					return new Point( rect.Left + rect.Width / 2, rect.Top + rect.Height / 2 );
 				};
-
-				Click( grid, headerCenter( "Name" ), () => band.Columns[ "Name" ].SortIndicator == SortIndicator.Ascending );
-				Assert.Equal( new object[] { "B", "C", "X", "Z" }, Values( All( grid.Rows ), "Name" ) );
+				Assert.Equal( new object[] { "Date", "Owner", "Tool" }, Values( All( grid.Rows ), "Name" ) );
 
 				Click( grid, headerCenter( "Name" ), () => band.Columns[ "Name" ].SortIndicator == SortIndicator.Descending );
-				Assert.Equal( new object[] { "Z", "X", "C", "B" }, Values( All( grid.Rows ), "Name" ) );
+				Assert.Equal( new object[] { "Tool", "Owner", "Date" }, Values( All( grid.Rows ), "Name" ) );
 
 				// A single-sort click on another header replaces the sort.
-				Click( grid, headerCenter( "Max" ), () => band.Columns[ "Max" ].SortIndicator == SortIndicator.Ascending );
+				Click( grid, headerCenter( "Text" ), () => band.Columns[ "Text" ].SortIndicator == SortIndicator.Ascending );
 				Assert.Equal( SortIndicator.None, band.Columns[ "Name" ].SortIndicator );
-				Assert.Equal( new object[] { 10, 20, 30, 40 }, Values( All( grid.Rows ), "Max" ) );
+				Assert.Equal( new object[] { "Tool", "Owner", "Date" }, Values( All( grid.Rows ), "Name" ) );
+				Click( grid, headerCenter( "Text" ), () => band.Columns[ "Text" ].SortIndicator == SortIndicator.Descending );
+				Assert.Equal( new object[] { "Date", "Owner", "Tool" }, Values( All( grid.Rows ), "Name" ) );
 			}
 		}
 
