@@ -28,14 +28,23 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 		[DllImport( "libXtst.so.6" )]
 		private static extern int XTestFakeButtonEvent( IntPtr display, uint button, bool press, UIntPtr delay );
 
-		private static void Click( Control control, Point point, Func<bool> done )
+		[DllImport( "libXtst.so.6" )]
+		private static extern int XTestFakeKeyEvent( IntPtr display, uint keycode, bool press, UIntPtr delay );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern byte XKeysymToKeycode( IntPtr display, IntPtr keysym );
+
+		private static void Click( Control control, Point point, Func<bool> done, bool shift = false )
 		{
 			IntPtr display = XOpenDisplay( IntPtr.Zero );
 			Point screen = control.PointToScreen( point );
+			uint shiftKey = XKeysymToKeycode( display, (IntPtr)0xffe1 );
 
 			try
 			{
 				XTestFakeMotionEvent( display, -1, screen.X, screen.Y, UIntPtr.Zero );
+				if ( shift )
+					XTestFakeKeyEvent( display, shiftKey, true, UIntPtr.Zero );
 				XTestFakeButtonEvent( display, 1, true, UIntPtr.Zero );
 				XTestFakeButtonEvent( display, 1, false, UIntPtr.Zero );
 				XFlush( display );
@@ -45,6 +54,9 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 			}
 			finally
 			{
+				// Shift is let go only after the click is handled, as the modifier state is read live.
+				if ( shift )
+					XTestFakeKeyEvent( display, shiftKey, false, UIntPtr.Zero );
 				XCloseDisplay( display );
 			}
 		}
@@ -161,6 +173,32 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 				Assert.Equal( new object[] { "Tool", "Owner", "Date" }, Values( All( grid.Rows ), "Name" ) );
 				Click( grid, headerCenter( "Text" ), () => band.Columns[ "Text" ].SortIndicator == SortIndicator.Descending );
 				Assert.Equal( new object[] { "Date", "Owner", "Tool" }, Values( All( grid.Rows ), "Name" ) );
+			}
+		}
+
+		[Fact]
+		public void AShiftClickAddsItsColumnToAMultiSort()
+		{
+			// As the custom settings import grid sorts: several columns, added with Shift.
+			UltraGrid grid = new UltraGrid();
+			grid.DisplayLayout.Override.HeaderClickAction = HeaderClickAction.SortMulti;
+			using ( Form form = ShowGrid( grid, CreateData() ) )
+			{
+				UltraGridBand band = grid.DisplayLayout.Bands[ 0 ];
+				Func<string, Point> headerCenter = key =>
+				{
+					Rectangle rect = band.Columns[ key ].Header.GetUIElement().Rect;
+					return new Point( rect.Left + rect.Width / 2, rect.Top + rect.Height / 2 );
+				};
+
+				Click( grid, headerCenter( "Kind" ), () => band.Columns[ "Kind" ].SortIndicator == SortIndicator.Ascending );
+				Click( grid, headerCenter( "Max" ), () => band.Columns[ "Max" ].SortIndicator == SortIndicator.Ascending, true );
+				Assert.Equal( SortIndicator.Ascending, band.Columns[ "Kind" ].SortIndicator );
+				Assert.Equal( new object[] { "Z", "X", "B", "C" }, Values( All( grid.Rows ), "Name" ) );
+
+				Click( grid, headerCenter( "Name" ), () => band.Columns[ "Name" ].SortIndicator == SortIndicator.Ascending );
+				Assert.Equal( 1, band.SortedColumns.Count );
+				Assert.Equal( new object[] { "B", "C", "X", "Z" }, Values( All( grid.Rows ), "Name" ) );
 			}
 		}
 
