@@ -289,17 +289,23 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 			{
 				UltraGridBand band = grid.DisplayLayout.Bands[ 0 ];
 				UltraGridColumn max = band.Columns[ "Max" ];
-				SummarySettings sum = band.Summaries.Add( SummaryType.Sum, null, max, SummaryPosition.UseSummaryPositionColumn, max );
-				SummarySettings count = band.Summaries.Add( SummaryType.Count, null, max, SummaryPosition.UseSummaryPositionColumn, max );
-				SummarySettings average = band.Summaries.Add( SummaryType.Average, null, max, SummaryPosition.UseSummaryPositionColumn, max );
+				band.Summaries.Add( SummaryType.Sum, null, max, SummaryPosition.UseSummaryPositionColumn, max );
+				band.Summaries.Add( SummaryType.Count, null, max, SummaryPosition.UseSummaryPositionColumn, max );
+				band.Summaries.Add( SummaryType.Average, null, max, SummaryPosition.UseSummaryPositionColumn, max );
+				band.Summaries.Add( SummaryType.Minimum, null, max, SummaryPosition.Left, null );
+				band.Summaries.Add( SummaryType.Maximum, null, max, SummaryPosition.Right, null );
 
 				Assert.Equal( 100m, Convert.ToDecimal( grid.Rows.SummaryValues[ 0 ].Value ) );
+				Assert.Equal( "Sum = 100", grid.Rows.SummaryValues[ 0 ].SummaryText );
 				Assert.Equal( 4, Convert.ToInt32( grid.Rows.SummaryValues[ 1 ].Value ) );
 				Assert.Equal( 25m, Convert.ToDecimal( grid.Rows.SummaryValues[ 2 ].Value ) );
+				Assert.Equal( 10, Convert.ToInt32( grid.Rows.SummaryValues[ 3 ].Value ) );
+				Assert.Equal( 40, Convert.ToInt32( grid.Rows.SummaryValues[ 4 ].Value ) );
 
 				grid.Rows[ 0 ].Cells[ "Max" ].Value = 50;
 				Assert.Equal( 120m, Convert.ToDecimal( grid.Rows.SummaryValues[ 0 ].Value ) );
 				Assert.Equal( 30m, Convert.ToDecimal( grid.Rows.SummaryValues[ 2 ].Value ) );
+				Assert.Equal( 50, Convert.ToInt32( grid.Rows.SummaryValues[ 4 ].Value ) );
 
 				// Filtered-out rows are left out of the summaries.
 				grid.Rows.ColumnFilters[ "Kind" ].FilterConditions.Add( FilterComparisionOperator.Equals, "Rotary" );
