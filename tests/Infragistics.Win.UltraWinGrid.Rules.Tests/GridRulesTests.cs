@@ -77,7 +77,7 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 
 		// A grid bound to a table of a data set on a shown form, as the machine wizard binds its
 		// grids; the band, when given, is laid out first as the wizard's designer code lays it out.
-		private static Form ShowGrid( UltraGrid grid, DataSet data )
+		private static Form ShowGrid( UltraGrid grid, DataSet data, EventHandler load = null )
 		{
 			grid.Size = new Size( 400, 300 );
 			grid.DataSource = data;
@@ -85,6 +85,8 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 
 			Form form = new Form();
 			form.Controls.Add( grid );
+			if ( null != load )
+				form.Load += load;
 			form.Show();
 			Application.DoEvents();
 			return form;
@@ -242,10 +244,15 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 		[Fact]
 		public void AnEqualsFilterLeavesTheMatchingRowsAndClearingRestoresThem()
 		{
+			// As the reference position and tool data tables filter their axis grid by a column's
+			// index: nothing while no position is chosen, then the rows of the chosen one.
 			UltraGrid grid = new UltraGrid();
-			using ( Form form = ShowGrid( grid, CreateData() ) )
+			EventHandler load = ( sender, e ) => grid.Rows.ColumnFilters[ 2 ].FilterConditions.Add( FilterComparisionOperator.Equals, 0 );
+			using ( Form form = ShowGrid( grid, CreateData(), load ) )
 			{
-				// As the reference position and tool data tables filter their axis grid by index.
+				Assert.Equal( 0, grid.Rows.VisibleRowCount );
+
+				grid.Rows.ColumnFilters.ClearAllFilters();
 				grid.Rows.ColumnFilters[ 1 ].FilterConditions.Add( FilterComparisionOperator.Equals, "Rotary" );
 				Assert.Equal( new object[] { "B", "C" }, Values( FilteredIn( grid.Rows ), "Name" ) );
 				Assert.Equal( 2, grid.Rows.VisibleRowCount );
