@@ -127,6 +127,15 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.Expanded; }
 		}
 
+		/// <summary>
+		/// Returns or sets whether the group shows its rows; always true where the band's group-by rows are always expanded.
+		/// </summary>
+		public override bool Expanded
+		{
+			get { return base.Expanded || GroupByRowExpansionStyle.AlwaysExpanded == this.Band.GroupByRowExpansionStyleResolved; }
+			set { base.Expanded = value; }
+		}
+
 		internal object EditorContext
 		{
 			get { return this.editorContext; }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Infragistics.Win;
@@ -208,7 +209,7 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 		public void AGroupByColumnMakesGroupByRowsHoldingTheirRows()
 		{
 			// Laid out as the machine wizard's axes grid: a designed band whose column is grouped
-			// by, the OutlookGroupBy view and group-by rows expanded as they are initialized.
+			// by, the OutlookGroupBy view and group-by rows that are always expanded.
 			UltraGrid grid = new UltraGrid();
 			UltraGridBand designed = new UltraGridBand( "Axes", -1 );
 			designed.Columns.AddRange( new object[] {
@@ -218,9 +219,10 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 			grid.DisplayLayout.BandsSerializer.Add( designed );
 			grid.DisplayLayout.GroupByBox.Hidden = true;
 			grid.DisplayLayout.Override.GroupByRowDescriptionMask = "[caption]: [value] ([count])";
+			grid.DisplayLayout.Override.GroupByRowExpansionStyle = GroupByRowExpansionStyle.AlwaysExpanded;
 			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
 			List<object> initialized = new List<object>();
-			grid.InitializeGroupByRow += ( sender, e ) => { initialized.Add( e.Row.Value ); e.Row.Expanded = true; };
+			grid.InitializeGroupByRow += ( sender, e ) => { initialized.Add( e.Row.Value ); };
 
 			using ( Form form = ShowGrid( grid, CreateData() ) )
 			{
@@ -232,8 +234,13 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 				Assert.Equal( new object[] { "X", "Z" }, Values( All( linear.Rows ), "Name" ) );
 				Assert.Equal( new object[] { "B", "C" }, Values( All( rotary.Rows ), "Name" ) );
 				Assert.Equal( "Kind: Linear (2)", linear.Description );
-				Assert.Contains( "Linear", initialized );
-				Assert.True( linear.Expanded );
+				Assert.Equal( new object[] { "Linear", "Rotary" }, initialized.Distinct() );
+
+				// The grid shows each group-by row followed by its rows.
+				List<string> shown = new List<string>();
+				foreach ( VisibleRow visibleRow in grid.ActiveRowScrollRegion.VisibleRows )
+					shown.Add( visibleRow.Row is UltraGridGroupByRow ? visibleRow.Row.Description : (string)visibleRow.Row.Cells[ "Name" ].Value );
+				Assert.Equal( new[] { "Kind: Linear (2)", "X", "Z", "Kind: Rotary (2)", "B", "C" }, shown );
 
 				// A row added to the source joins its group.
 				( (DataSet)grid.DataSource ).Tables[ 0 ].Rows.Add( "Y", "Linear", 25 );
