@@ -77,7 +77,7 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 		}
 
 		// A grid bound to a table of a data set on a shown form, as the machine wizard binds its
-		// grids; the band, when given, is laid out first as the wizard's designer code lays it out.
+		// grids; a band the test has designed is applied as the wizard's designer code applies it.
 		private static Form ShowGrid( UltraGrid grid, DataSet data, EventHandler load = null )
 		{
 			grid.Size = new Size( 400, 300 );
@@ -109,6 +109,12 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 			return list;
 		}
 
+		private static Point HeaderCenter( UltraGridBand band, string key )
+		{
+			Rectangle rect = band.Columns[ key ].Header.GetUIElement().Rect;
+			return new Point( rect.Left + rect.Width / 2, rect.Top + rect.Height / 2 );
+		}
+
 		private static List<UltraGridRow> FilteredIn( RowsCollection rows )
 		{
 			return All( rows ).FindAll( row => !row.IsFilteredOut );
@@ -130,7 +136,6 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 				Assert.Equal( SortIndicator.Ascending, band.Columns[ "Kind" ].SortIndicator );
 				Assert.Equal( SortIndicator.Descending, band.Columns[ "Max" ].SortIndicator );
 				Assert.Equal( SortIndicator.None, band.Columns[ "Name" ].SortIndicator );
-
 			}
 		}
 
@@ -160,11 +165,7 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 				form.Show();
 				Application.DoEvents();
 				UltraGridBand band = grid.DisplayLayout.Bands[ 0 ];
-				Func<string, Point> headerCenter = key =>
-				{
-					Rectangle rect = band.Columns[ key ].Header.GetUIElement().Rect;
-					return new Point( rect.Left + rect.Width / 2, rect.Top + rect.Height / 2 );
-				};
+				Func<string, Point> headerCenter = key => HeaderCenter( band, key );
 				Assert.Equal( new object[] { "Date", "Owner", "Tool" }, Values( All( grid.Rows ), "Name" ) );
 
 				Click( grid, headerCenter( "Name" ), () => band.Columns[ "Name" ].SortIndicator == SortIndicator.Descending );
@@ -188,11 +189,7 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 			using ( Form form = ShowGrid( grid, CreateData() ) )
 			{
 				UltraGridBand band = grid.DisplayLayout.Bands[ 0 ];
-				Func<string, Point> headerCenter = key =>
-				{
-					Rectangle rect = band.Columns[ key ].Header.GetUIElement().Rect;
-					return new Point( rect.Left + rect.Width / 2, rect.Top + rect.Height / 2 );
-				};
+				Func<string, Point> headerCenter = key => HeaderCenter( band, key );
 
 				Click( grid, headerCenter( "Kind" ), () => band.Columns[ "Kind" ].SortIndicator == SortIndicator.Ascending );
 				Click( grid, headerCenter( "Max" ), () => band.Columns[ "Max" ].SortIndicator == SortIndicator.Ascending, true );
