@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Linq;
@@ -76,16 +77,26 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 			return data;
 		}
 
-		// A grid bound to a table of a data set on a shown form, as the machine wizard binds its
-		// grids; a band the test has designed is applied as the wizard's designer code applies it.
-		private static Form ShowGrid( UltraGrid grid, DataSet data, EventHandler load = null )
+		// A grid in initialization, as the designer code starts it; its settings are made before
+		// ShowGrid ends the initialization.
+		private static UltraGrid NewGrid( )
+		{
+			UltraGrid grid = new UltraGrid( );
+			( (ISupportInitialize)grid ).BeginInit( );
+			return grid;
+		}
+
+		// The grid bound and shown on a form, as the machine wizard binds its grids to a table of
+		// its data set; the load handler runs as the form loads.
+		private static Form ShowGrid( UltraGrid grid, object dataSource, string dataMember = "Axes", EventHandler load = null )
 		{
 			grid.Size = new Size( 400, 300 );
-			grid.DataSource = data;
-			grid.DataMember = "Axes";
+			grid.DataMember = dataMember;
+			grid.DataSource = dataSource;
 
 			Form form = new Form();
 			form.Controls.Add( grid );
+			( (ISupportInitialize)grid ).EndInit( );
 			if ( null != load )
 				form.Load += load;
 			form.Show();
@@ -123,7 +134,7 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 		[Fact]
 		public void SortedColumnsOrderTheRowsAndMarkTheirHeaders()
 		{
-			UltraGrid grid = new UltraGrid();
+			UltraGrid grid = NewGrid();
 			using ( Form form = ShowGrid( grid, CreateData() ) )
 			{
 				UltraGridBand band = grid.DisplayLayout.Bands[ 0 ];
@@ -146,24 +157,22 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 			// band whose Name column is sorted, and single-sort header clicks.
 			UltraDataSource source = new UltraDataSource();
 			source.Band.Columns.AddRange( new object[] { new UltraDataColumn( "Name" ), new UltraDataColumn( "Text" ) } );
-			UltraGrid grid = new UltraGrid();
-			grid.Size = new Size( 400, 300 );
-			grid.DataSource = source;
+			UltraGrid grid = NewGrid();
 			UltraGridBand designed = new UltraGridBand( "Band 0", -1 );
 			designed.Columns.AddRange( new object[] {
 				new UltraGridColumn( "Name", -1, null, 0, SortIndicator.Ascending, false ),
 				new UltraGridColumn( "Text" ) } );
 			grid.DisplayLayout.BandsSerializer.Add( designed );
 			grid.DisplayLayout.Override.HeaderClickAction = HeaderClickAction.SortSingle;
-			source.Rows.Add( new object[] { "Owner", "b" } );
-			source.Rows.Add( new object[] { "Date", "c" } );
-			source.Rows.Add( new object[] { "Tool", "a" } );
-
-			using ( Form form = new Form() )
+			EventHandler load = ( sender, e ) =>
 			{
-				form.Controls.Add( grid );
-				form.Show();
-				Application.DoEvents();
+				source.Rows.Add( new object[] { "Owner", "b" } );
+				source.Rows.Add( new object[] { "Date", "c" } );
+				source.Rows.Add( new object[] { "Tool", "a" } );
+			};
+
+			using ( Form form = ShowGrid( grid, source, "", load ) )
+			{
 				UltraGridBand band = grid.DisplayLayout.Bands[ 0 ];
 				Func<string, Point> headerCenter = key => HeaderCenter( band, key );
 				Assert.Equal( new object[] { "Date", "Owner", "Tool" }, Values( All( grid.Rows ), "Name" ) );
@@ -184,7 +193,7 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 		public void AShiftClickAddsItsColumnToAMultiSort()
 		{
 			// As the custom settings import grid sorts: several columns, added with Shift.
-			UltraGrid grid = new UltraGrid();
+			UltraGrid grid = NewGrid();
 			grid.DisplayLayout.Override.HeaderClickAction = HeaderClickAction.SortMulti;
 			using ( Form form = ShowGrid( grid, CreateData() ) )
 			{
@@ -207,7 +216,7 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 		{
 			// Laid out as the machine wizard's axes grid: a designed band whose column is grouped
 			// by, the OutlookGroupBy view and group-by rows that are always expanded.
-			UltraGrid grid = new UltraGrid();
+			UltraGrid grid = NewGrid();
 			UltraGridBand designed = new UltraGridBand( "Axes", -1 );
 			designed.Columns.AddRange( new object[] {
 				new UltraGridColumn( "Name" ),
@@ -250,9 +259,9 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 		{
 			// As the reference position and tool data tables filter their axis grid by a column's
 			// index: nothing while no position is chosen, then the rows of the chosen one.
-			UltraGrid grid = new UltraGrid();
+			UltraGrid grid = NewGrid();
 			EventHandler load = ( sender, e ) => grid.Rows.ColumnFilters[ 2 ].FilterConditions.Add( FilterComparisionOperator.Equals, 0 );
-			using ( Form form = ShowGrid( grid, CreateData(), load ) )
+			using ( Form form = ShowGrid( grid, CreateData(), "Axes", load ) )
 			{
 				Assert.Equal( 0, grid.Rows.VisibleRowCount );
 
@@ -270,7 +279,7 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 		[Fact]
 		public void FilterConditionsJoinByAndOrOr()
 		{
-			UltraGrid grid = new UltraGrid();
+			UltraGrid grid = NewGrid();
 			using ( Form form = ShowGrid( grid, CreateData() ) )
 			{
 				ColumnFilter max = grid.Rows.ColumnFilters[ "Max" ];
@@ -295,7 +304,7 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 		[Fact]
 		public void SummariesGiveTheirValueOverTheRowsAndFollowAChange()
 		{
-			UltraGrid grid = new UltraGrid();
+			UltraGrid grid = NewGrid();
 			using ( Form form = ShowGrid( grid, CreateData() ) )
 			{
 				UltraGridBand band = grid.DisplayLayout.Bands[ 0 ];
