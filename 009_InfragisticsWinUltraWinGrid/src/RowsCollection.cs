@@ -645,7 +645,19 @@ namespace Infragistics.Win.UltraWinGrid
 				Infragistics.Win.Utilities.SortMerge( sorted, comparer );
 			}
 
+			UltraGridRow oldFirstRow = this.IsRootRowsCollection && this.sparseArray.Count > 0 ? (UltraGridRow)this.sparseArray.GetItemAt( 0 ) : null;
+
 			this.SetRows( sorted );
+
+			// A region that showed the rows from the top shows the re-sorted or regrouped rows from the top.
+			if ( null != oldFirstRow && null != this.Layout )
+			{
+				foreach ( RowScrollRegion rsr in this.Layout.RowScrollRegions )
+				{
+					if ( rsr.InternalFirstRow == oldFirstRow )
+						rsr.SetFirstRow( null );
+				}
+			}
 		}
 
 		/// <summary>

@@ -120,6 +120,15 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 			return list;
 		}
 
+		// The rows the grid shows, top to bottom.
+		private static List<UltraGridRow> Shown( UltraGrid grid )
+		{
+			List<UltraGridRow> rows = new List<UltraGridRow>();
+			foreach ( VisibleRow visibleRow in grid.ActiveRowScrollRegion.VisibleRows )
+				rows.Add( visibleRow.Row );
+			return rows;
+		}
+
 		private static Point HeaderCenter( UltraGridBand band, string key )
 		{
 			Rectangle rect = band.Columns[ key ].Header.GetUIElement().Rect;
@@ -179,6 +188,7 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 
 				Click( grid, headerCenter( "Name" ), () => band.Columns[ "Name" ].SortIndicator == SortIndicator.Descending );
 				Assert.Equal( new object[] { "Tool", "Owner", "Date" }, Values( All( grid.Rows ), "Name" ) );
+				Assert.Equal( new object[] { "Tool", "Owner", "Date" }, Values( Shown( grid ), "Name" ) );
 
 				// A single-sort click on another header replaces the sort.
 				Click( grid, headerCenter( "Text" ), () => band.Columns[ "Text" ].SortIndicator == SortIndicator.Ascending );
