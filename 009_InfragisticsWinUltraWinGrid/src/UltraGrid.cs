@@ -662,7 +662,8 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( null == cell || cell.IsInEditMode )
 						return false;
 
-					return cell.EnterEditMode( );
+					// The cell's EnterEditMode returns true when edit mode was not entered.
+					return ! cell.EnterEditMode( );
 
 				case UltraGridAction.ExitEditMode:
 					if ( null == cell || !cell.IsInEditMode )

@@ -2744,6 +2744,32 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.IsCard && parent is RowColRegionIntersectionUIElement;
 		}
 
+		/// <summary>
+		/// Returns the row's element in the given scroll regions, or null when the row is not on
+		/// screen there.
+		/// </summary>
+		public override UIElement GetUIElement( RowScrollRegion rsr, ColScrollRegion csr, bool verifyElements )
+		{
+			UltraGridLayout layout = this.Layout;
+			if ( null == layout || null == layout.GetUIElement( verifyElements ) )
+				return null;
+
+			if ( null == csr )
+				csr = layout.GetActiveColScrollRegion( false );
+
+			UIElement intersection = null != csr ? csr.GetUIElement( rsr ) : null;
+			if ( null == intersection )
+				return null;
+
+			foreach ( UIElement elem in intersection.ChildElements )
+			{
+				if ( this.HasSameContext( intersection, elem ) )
+					return elem;
+			}
+
+			return null;
+		}
+
 		internal virtual UIElement CreateRowUIElement( UIElement parent )
 		{
 			if ( this.UsesCardAreaElement( parent ) )

@@ -129,5 +129,129 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 				}
 			} );
 		}
+
+		[Fact]
+		public void AGridOnAnUltraDataSourceShowsTheRowsAddedToItAndDeletesTheSelectedOnes()
+		{
+			RunSta( delegate()
+			{
+				// As the file info dialog sets up its annotation grid.
+				UltraDataSource source = new UltraDataSource( new Container() );
+				UltraDataColumn name = new UltraDataColumn( "Name" );
+				name.AllowDBNull = DefaultableBoolean.False;
+				source.Band.Columns.AddRange( new object[] { name, new UltraDataColumn( "Text" ) } );
+
+				UltraGrid grid = new UltraGrid();
+				UltraGridBand band = new UltraGridBand( "Band 0", -1 );
+				UltraGridColumn nameColumn = new UltraGridColumn( "Name" );
+				nameColumn.Header.VisiblePosition = 0;
+				UltraGridColumn textColumn = new UltraGridColumn( "Text" );
+				textColumn.Header.VisiblePosition = 1;
+				band.Columns.AddRange( new object[] { nameColumn, textColumn } );
+				band.Override.SelectTypeRow = SelectType.Extended;
+				grid.DisplayLayout.BandsSerializer.Add( band );
+				grid.DisplayLayout.GroupByBox.Hidden = true;
+				grid.DisplayLayout.Override.AllowAddNew = AllowAddNew.FixedAddRowOnTop;
+				grid.DisplayLayout.Override.AllowDelete = DefaultableBoolean.True;
+				grid.DisplayLayout.ViewStyle = ViewStyle.SingleBand;
+				bool prompted = true;
+				grid.BeforeRowsDeleted += delegate( object sender, BeforeRowsDeletedEventArgs e ) { e.DisplayPromptMsg = false; prompted = false; };
+
+				using ( Form form = ShowGrid( grid, source, null ) )
+				{
+					source.Rows.Add( new object[] { "Author", "me" } );
+					source.Rows.Add( new object[] { "Licence", "none" } );
+					Pump();
+
+					Assert.Equal( 2, grid.Rows.Count );
+					Assert.Equal( new[] { "Name", "Text" }, new[] { grid.DisplayLayout.Bands[0].Columns[0].Key, grid.DisplayLayout.Bands[0].Columns[1].Key } );
+					Assert.Equal( "none", grid.Rows[1].Cells["Text"].Value );
+					List<CellUIElement> cells = Paint( grid );
+					Assert.Contains( cells, delegate( CellUIElement cell ) { return cell.Cell.Row == grid.Rows[1] && cell.Cell.Column.Key == "Text"; } );
+
+					grid.Rows[0].Selected = true;
+					Assert.True( grid.DeleteSelectedRows( true ) );
+					Assert.False( prompted );
+					Assert.Equal( 1, source.Rows.Count );
+					Assert.Equal( "Licence", source.Rows[0]["Name"] );
+					Assert.Equal( 1, grid.Rows.Count );
+					Paint( grid );
+				}
+			} );
+		}
+
+		[Fact]
+		public void SelectingARowRaisesTheSelectEventsWithTheSelectedRow()
+		{
+			RunSta( delegate()
+			{
+				UltraGrid grid = new UltraGrid();
+				grid.DisplayLayout.Override.SelectTypeRow = SelectType.Single;
+				grid.DisplayLayout.Override.CellClickAction = CellClickAction.RowSelect;
+				List<string> events = new List<string>();
+				grid.BeforeSelectChange += delegate( object sender, BeforeSelectChangeEventArgs e ) { events.Add( "Before" ); };
+				grid.AfterSelectChange += delegate( object sender, AfterSelectChangeEventArgs e )
+				{
+					// As the import settings dialog reads the selection.
+					foreach ( UltraGridRow row in grid.Selected.Rows )
+						events.Add( "After " + row.Cells["ComponentName"].Value );
+				};
+
+				using ( Form form = ShowGrid( grid, CreateData(), "AxisValues" ) )
+				{
+					grid.Rows[1].Selected = true;
+					Assert.Equal( new[] { "Before", "After Y" }, events );
+
+					events.Clear();
+					grid.ActiveRow = grid.Rows[2];
+					Assert.Same( grid.Rows[2], grid.ActiveRow );
+					grid.Rows[2].Selected = true;
+					Assert.Equal( new[] { "Before", "After Z" }, events );
+					Assert.False( grid.Rows[1].Selected );
+					Paint( grid );
+				}
+			} );
+		}
+
+		[Fact]
+		public void EditingACellInEditModeWritesTheValueToTheTableAndRaisesTheEditEvents()
+		{
+			RunSta( delegate()
+			{
+				DataSet data = CreateData();
+				UltraGrid grid = new UltraGrid();
+				grid.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.True;
+				grid.DisplayLayout.Override.CellClickAction = CellClickAction.EditAndSelectText;
+				List<string> events = new List<string>();
+				grid.AfterEnterEditMode += delegate( object sender, EventArgs e ) { events.Add( "AfterEnter " + grid.ActiveCell.Column.Key ); };
+				grid.BeforeExitEditMode += delegate( object sender, BeforeExitEditModeEventArgs e ) { events.Add( "BeforeExit" ); };
+				grid.AfterExitEditMode += delegate( object sender, EventArgs e ) { events.Add( "AfterExit" ); };
+				grid.BeforeRowUpdate += delegate( object sender, CancelableRowEventArgs e ) { events.Add( "BeforeRowUpdate" ); };
+				grid.AfterRowUpdate += delegate( object sender, RowEventArgs e ) { events.Add( "AfterRowUpdate " + e.Row.Index ); };
+
+				using ( Form form = ShowGrid( grid, data, "AxisValues" ) )
+				{
+					DataTable table = data.Tables["AxisValues"];
+					grid.ActiveCell = grid.Rows[0].Cells["Value"];
+					Assert.True( grid.PerformAction( UltraGridAction.EnterEditMode ) );
+					Assert.True( grid.ActiveCell.IsInEditMode );
+					grid.ActiveCell.EditorResolved.Value = "12.5";
+					Assert.True( grid.PerformAction( UltraGridAction.ExitEditMode ) );
+					Assert.False( grid.ActiveCell.IsInEditMode );
+					Assert.Equal( 12.5, grid.Rows[0].Cells["Value"].Value );
+
+					// The row is committed to the table when it is left.
+					grid.ActiveRow = grid.Rows[1];
+					Assert.Equal( 12.5, table.Rows[0]["Value"] );
+					Assert.Equal( new[] { "AfterEnter Value", "BeforeExit", "AfterExit", "BeforeRowUpdate", "AfterRowUpdate 0" }, events );
+
+					// A value set in code goes to the table the same way.
+					grid.Rows[1].Cells["ComponentName"].Value = "B";
+					grid.UpdateData();
+					Assert.Equal( "B", table.Rows[1]["ComponentName"] );
+					Paint( grid );
+				}
+			} );
+		}
 	}
 }
