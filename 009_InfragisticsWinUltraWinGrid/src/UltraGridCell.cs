@@ -1003,6 +1003,11 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( ! this.IsActiveCell && this.Activate( ) )
 				return true;
 
+			CancelEventArgs beforeEnter = new CancelEventArgs( );
+			grid.FireEvent( GridEventIds.BeforeEnterEditMode, beforeEnter );
+			if ( beforeEnter.Cancel )
+				return true;
+
 			// The grid holds the focus before the editor starts, or the editor would lose it at
 			// once and leave edit mode.
 			Control control = grid.ControlForGridDisplay;
@@ -1061,8 +1066,17 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.isInEditMode = true;
 			this.editValueChanged = false;
+			this.Layout.CellInEditMode = this;
 
 			this.InvalidateItemAllRegions( );
+			this.FireGridEvent( GridEventIds.AfterEnterEditMode, EventArgs.Empty );
+		}
+
+		private void FireGridEvent( GridEventIds id, EventArgs e )
+		{
+			UltraGrid grid = null != this.Layout ? this.Layout.Grid as UltraGrid : null;
+			if ( null != grid )
+				grid.FireEvent( id, e );
 		}
 
 		/// <summary>
@@ -1074,6 +1088,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return;
 
 			this.editValueChanged = true;
+			this.FireGridEvent( GridEventIds.CellChange, new CellEventArgs( this ) );
 
 			// A filter cell's operand goes to its row at once, so the filter row shows what is
 			// typed. Data cells keep the edit in the editor until it is committed.
@@ -1184,6 +1199,11 @@ namespace Infragistics.Win.UltraWinGrid
 				return false;
 			}
 
+			BeforeExitEditModeEventArgs beforeExit = new BeforeExitEditModeEventArgs( ! cancellingEditOperation, forceExit );
+			this.FireGridEvent( GridEventIds.BeforeExitEditMode, beforeExit );
+			if ( beforeExit.Cancel && ! forceExit )
+				return true;
+
 			if ( ! cancellingEditOperation )
 			{
 				bool stayInEditMode = false;
@@ -1252,8 +1272,11 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.isInEditMode = false;
 			this.editValueChanged = false;
+			if ( this == this.Layout.CellInEditMode )
+				this.Layout.CellInEditMode = null;
 
 			this.InvalidateItemAllRegions( );
+			this.FireGridEvent( GridEventIds.AfterExitEditMode, EventArgs.Empty );
 		}
 
 		/// <summary>

@@ -1567,6 +1567,17 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( !this.dataChanged && !this.IsAddRow )
 				return true;
 
+			// A handler of BeforeRowUpdate may still change the row's cells, or keep the row from
+			// being written.
+			UltraGrid grid = null != this.Layout ? this.Layout.Grid as UltraGrid : null;
+			if ( null != grid )
+			{
+				CancelableRowEventArgs before = new CancelableRowEventArgs( this );
+				grid.FireEvent( GridEventIds.BeforeRowUpdate, before );
+				if ( before.Cancel )
+					return false;
+			}
+
 			try
 			{
 				this.EndEdit( );
@@ -1576,6 +1587,9 @@ namespace Infragistics.Win.UltraWinGrid
 				dataErrorInfo = new DataErrorInfo( e, null, this, null, this.IsAddRow ? DataErrorSource.RowAdd : DataErrorSource.Unspecified, e.Message );
 				return false;
 			}
+
+			if ( null != grid )
+				grid.FireEvent( GridEventIds.AfterRowUpdate, new RowEventArgs( this ) );
 
 			return true;
 		}
