@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win;
@@ -42,6 +43,37 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 			}
 		}
 
+		// Real pointer events through the X server (XTest), so the grid sees the clicks as the
+		// program does.
+		[DllImport( "libX11.so.6" )] private static extern IntPtr XOpenDisplay( IntPtr name );
+		[DllImport( "libX11.so.6" )] private static extern int XFlush( IntPtr display );
+		[DllImport( "libX11.so.6" )] private static extern int XCloseDisplay( IntPtr display );
+		[DllImport( "libXtst.so.6" )] private static extern int XTestFakeMotionEvent( IntPtr display, int screen, int x, int y, UIntPtr delay );
+		[DllImport( "libXtst.so.6" )] private static extern int XTestFakeButtonEvent( IntPtr display, uint button, bool press, UIntPtr delay );
+
+		// Clicks the left button over the middle of the element, once or twice in a row.
+		private static void Click( UIElement element, int clicks )
+		{
+			Assert.NotNull( element );
+			Point point = element.Control.PointToScreen( new Point( element.Rect.X + element.Rect.Width / 2, element.Rect.Y + element.Rect.Height / 2 ) );
+
+			IntPtr display = XOpenDisplay( IntPtr.Zero );
+			XTestFakeMotionEvent( display, -1, point.X, point.Y, UIntPtr.Zero );
+			XFlush( display );
+			Pump();
+			for ( int i = 0; i < clicks; i++ )
+			{
+				XTestFakeButtonEvent( display, 1, true, UIntPtr.Zero );
+				XFlush( display );
+				Application.DoEvents();
+				XTestFakeButtonEvent( display, 1, false, UIntPtr.Zero );
+				XFlush( display );
+				Application.DoEvents();
+			}
+			Pump();
+			XCloseDisplay( display );
+		}
+
 		private static DataSet CreateData()
 		{
 			DataSet data = new DataSet( "RPTableData" );
@@ -55,11 +87,19 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 			return data;
 		}
 
+		// A grid in initialization, as the designer code starts it; its settings are made
+		// before ShowGrid ends the initialization.
+		private static UltraGrid NewGrid()
+		{
+			UltraGrid grid = new UltraGrid();
+			( (ISupportInitialize)grid ).BeginInit();
+			return grid;
+		}
+
 		private static Form ShowGrid( UltraGrid grid, object dataSource, string dataMember )
 		{
 			Form form = new Form();
 			form.ClientSize = new Size( 400, 300 );
-			( (ISupportInitialize)grid ).BeginInit();
 			grid.Dock = DockStyle.Fill;
 			grid.DataMember = dataMember;
 			grid.DataSource = dataSource;
@@ -110,7 +150,7 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 			RunSta( delegate()
 			{
 				DataSet data = CreateData();
-				UltraGrid grid = new UltraGrid();
+				UltraGrid grid = NewGrid();
 				List<string> columns = new List<string>();
 				grid.InitializeLayout += delegate( object sender, InitializeLayoutEventArgs e )
 				{
@@ -141,7 +181,7 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 				name.AllowDBNull = DefaultableBoolean.False;
 				source.Band.Columns.AddRange( new object[] { name, new UltraDataColumn( "Text" ) } );
 
-				UltraGrid grid = new UltraGrid();
+				UltraGrid grid = NewGrid();
 				UltraGridBand band = new UltraGridBand( "Band 0", -1 );
 				UltraGridColumn nameColumn = new UltraGridColumn( "Name" );
 				nameColumn.Header.VisiblePosition = 0;
@@ -185,7 +225,7 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 		{
 			RunSta( delegate()
 			{
-				UltraGrid grid = new UltraGrid();
+				UltraGrid grid = NewGrid();
 				grid.DisplayLayout.Override.SelectTypeRow = SelectType.Single;
 				grid.DisplayLayout.Override.CellClickAction = CellClickAction.RowSelect;
 				List<string> events = new List<string>();
@@ -219,7 +259,7 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 			RunSta( delegate()
 			{
 				DataSet data = CreateData();
-				UltraGrid grid = new UltraGrid();
+				UltraGrid grid = NewGrid();
 				grid.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.True;
 				grid.DisplayLayout.Override.CellClickAction = CellClickAction.EditAndSelectText;
 				List<string> events = new List<string>();
@@ -250,6 +290,49 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 					grid.UpdateData();
 					Assert.Equal( "B", table.Rows[1]["ComponentName"] );
 					Paint( grid );
+				}
+			} );
+		}
+
+		[Fact]
+		public void ClickingACellSelectsItAndDoubleClickingItEntersEditMode()
+		{
+			RunSta( delegate()
+			{
+				// As the tool data map table sets up its grids.
+				UltraGrid grid = NewGrid();
+				grid.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.True;
+				grid.DisplayLayout.Override.CellClickAction = CellClickAction.CellSelect;
+				grid.DisplayLayout.Override.SelectTypeCell = SelectType.ExtendedAutoDrag;
+				List<string> events = new List<string>();
+				grid.ClickCell += delegate( object sender, ClickCellEventArgs e ) { events.Add( "Click " + e.Cell.Value ); };
+				grid.AfterSelectChange += delegate( object sender, AfterSelectChangeEventArgs e )
+				{
+					foreach ( UltraGridCell cell in grid.Selected.Cells )
+						events.Add( "Selected " + cell.Value );
+				};
+				grid.DoubleClickCell += delegate( object sender, DoubleClickCellEventArgs e )
+				{
+					events.Add( "DoubleClick " + e.Cell.Value );
+					( (UltraGrid)sender ).PerformAction( UltraGridAction.EnterEditMode );
+				};
+
+				using ( Form form = ShowGrid( grid, CreateData(), "AxisValues" ) )
+				{
+					form.Activate();
+					Pump();
+					UltraGridCell target = grid.Rows[2].Cells["ComponentName"];
+					Click( target.GetUIElement(), 1 );
+					Assert.Same( target, grid.ActiveCell );
+					Assert.True( target.Selected );
+					Assert.False( target.IsInEditMode );
+					Assert.Equal( new[] { "Selected Z", "Click Z" }, events );
+
+					events.Clear();
+					Thread.Sleep( 600 );
+					Click( target.GetUIElement(), 2 );
+					Assert.Contains( "DoubleClick Z", events );
+					Assert.True( target.IsInEditMode );
 				}
 			} );
 		}
