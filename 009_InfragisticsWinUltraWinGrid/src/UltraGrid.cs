@@ -1796,8 +1796,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 		bool ISelectionManager.SelectItem( ISelectableItem item, bool forceToggle )
 		{
-			bool select = !( forceToggle && item.IsSelected );
-			return this.InternalSelectItem( item, false, select );
+			// The strategies pass true for a plain click, which selects the item alone, and false
+			// for a control click, which adds it to the selection.
+			return this.InternalSelectItem( item, forceToggle, true );
 		}
 
 		bool ISelectionManager.SelectRange( ISelectableItem item, bool forceToggle )

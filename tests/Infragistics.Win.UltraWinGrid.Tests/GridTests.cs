@@ -324,7 +324,7 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 					UltraGridCell target = grid.Rows[2].Cells["ComponentName"];
 					Click( target.GetUIElement(), 1 );
 					Assert.Same( target, grid.ActiveCell );
-					Assert.True( target.Selected );
+					Assert.True( target.Selected, string.Join( ",", events ) );
 					Assert.False( target.IsInEditMode );
 					Assert.Equal( new[] { "Selected Z", "Click Z" }, events );
 
@@ -332,7 +332,7 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 					Thread.Sleep( 600 );
 					Click( target.GetUIElement(), 2 );
 					Assert.Contains( "DoubleClick Z", events );
-					Assert.True( target.IsInEditMode );
+					Assert.True( target.IsInEditMode, string.Join( ",", events ) );
 				}
 			} );
 		}
