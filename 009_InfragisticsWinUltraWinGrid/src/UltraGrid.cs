@@ -1680,6 +1680,19 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion OnLeave
 
+		#region OnMouseDown
+
+		/// <summary>
+		/// A new click may raise ClickCell again.
+		/// </summary>
+		protected override void OnMouseDown( MouseEventArgs e )
+		{
+			this.hasFiredCellClick = false;
+			base.OnMouseDown( e );
+		}
+
+		#endregion OnMouseDown
+
 		#endregion Methods
 
 		#region ISelectionManager

@@ -324,14 +324,21 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 					UltraGridCell target = grid.Rows[2].Cells["ComponentName"];
 					Click( target.GetUIElement(), 1 );
 					Assert.Same( target, grid.ActiveCell );
-					Assert.True( target.Selected, string.Join( ",", events ) );
+					Assert.True( target.Selected );
 					Assert.False( target.IsInEditMode );
 					Assert.Equal( new[] { "Selected Z", "Click Z" }, events );
+
+					// Each click raises ClickCell; the selection moves to the cell clicked last.
+					events.Clear();
+					Thread.Sleep( 600 );
+					target = grid.Rows[1].Cells["ComponentName"];
+					Click( target.GetUIElement(), 1 );
+					Assert.Equal( new[] { "Selected Y", "Click Y" }, events );
 
 					events.Clear();
 					Thread.Sleep( 600 );
 					Click( target.GetUIElement(), 2 );
-					Assert.Contains( "DoubleClick Z", events );
+					Assert.Contains( "DoubleClick Y", events );
 					Assert.True( target.IsInEditMode, string.Join( ",", events ) );
 				}
 			} );
