@@ -343,5 +343,75 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 				}
 			} );
 		}
+
+		[Fact]
+		public void BeforeRowUpdateCanChangeTheRowBeforeItIsWrittenOrKeepItFromBeingWritten()
+		{
+			RunSta( delegate()
+			{
+				DataSet data = CreateData();
+				DataTable table = data.Tables["AxisValues"];
+				UltraGrid grid = NewGrid();
+				grid.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.True;
+				List<string> events = new List<string>();
+				grid.BeforeRowUpdate += delegate( object sender, CancelableRowEventArgs e )
+				{
+					// As the machine wizard refuses inconsistent rows and the reference positions
+					// table forces a column before the row is committed.
+					e.Cancel = (double)e.Row.Cells["Value"].Value < 0;
+					if ( !e.Cancel )
+						e.Row.Cells["_id"].Value = 9;
+				};
+				grid.AfterRowUpdate += delegate( object sender, RowEventArgs e ) { events.Add( "AfterRowUpdate " + e.Row.Index ); };
+				grid.CellChange += delegate( object sender, CellEventArgs e ) { events.Add( "CellChange " + e.Cell.EditorResolved.Value ); };
+
+				using ( Form form = ShowGrid( grid, data, "AxisValues" ) )
+				{
+					grid.ActiveCell = grid.Rows[0].Cells["Value"];
+					Assert.True( grid.PerformAction( UltraGridAction.EnterEditMode ) );
+					grid.ActiveCell.EditorResolved.Value = "-1";
+					Assert.True( grid.PerformAction( UltraGridAction.ExitEditMode ) );
+					Assert.False( grid.Rows[0].Update() );
+					Assert.True( grid.Rows[0].DataChanged );
+					Assert.Equal( 1, table.Rows[0]["_id"] );
+
+					grid.Rows[0].Cells["Value"].Value = 5.0;
+					Assert.True( grid.Rows[0].Update() );
+					Assert.False( grid.Rows[0].DataChanged );
+					Assert.Equal( 9, table.Rows[0]["_id"] );
+					Assert.Equal( 5.0, table.Rows[0]["Value"] );
+					Assert.Equal( new[] { "CellChange -1", "AfterRowUpdate 0" }, events );
+				}
+			} );
+		}
+
+		[Fact]
+		public void CellsThatInitializeRowMakesNoEditStayOutOfEditMode()
+		{
+			RunSta( delegate()
+			{
+				UltraGrid grid = NewGrid();
+				grid.DisplayLayout.Override.AllowUpdate = DefaultableBoolean.True;
+				List<int> initialized = new List<int>();
+				grid.InitializeRow += delegate( object sender, InitializeRowEventArgs e )
+				{
+					// As the machine wizard locks the limit cells of axes without limits.
+					initialized.Add( (int)e.Row.Cells[0].Value );
+					e.Row.Cells["Value"].Activation = (int)e.Row.Cells["_id"].Value == 2 ? Activation.NoEdit : Activation.AllowEdit;
+				};
+
+				using ( Form form = ShowGrid( grid, CreateData(), "AxisValues" ) )
+				{
+					Assert.Equal( new[] { 1, 2, 3 }, initialized.ToArray() );
+					grid.ActiveCell = grid.Rows[1].Cells["Value"];
+					Assert.False( grid.PerformAction( UltraGridAction.EnterEditMode ) );
+					Assert.False( grid.ActiveCell.IsInEditMode );
+
+					grid.ActiveCell = grid.Rows[2].Cells["Value"];
+					Assert.True( grid.PerformAction( UltraGridAction.EnterEditMode ) );
+					Paint( grid );
+				}
+			} );
+		}
 	}
 }
