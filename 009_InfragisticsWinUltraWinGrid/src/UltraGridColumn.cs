@@ -2235,6 +2235,12 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				return null;
 			}
+			catch ( IndexOutOfRangeException )
+			{
+				// Mono's binding context reads the current item of the parent list, which an
+				// empty list has not.
+				return null;
+			}
 		}
 
 		internal System.Data.DataColumn GetDataColumn( )

@@ -413,5 +413,66 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 				}
 			} );
 		}
+
+		[Fact]
+		public void AGridOnAnUltraDataSourceWithChildBandsShowsTheExpandedChildRows()
+		{
+			RunSta( delegate()
+			{
+				// As the import settings dialog sets up its owners, categories and settings.
+				UltraDataSource source = new UltraDataSource( new Container() );
+				UltraDataBand category = new UltraDataBand( "Category" );
+				UltraDataBand setting = new UltraDataBand( "CustomSetting" );
+				setting.Columns.AddRange( new object[] { new UltraDataColumn( "Key" ), new UltraDataColumn( "Tag" ) } );
+				category.ChildBands.AddRange( new object[] { setting } );
+				category.Columns.AddRange( new object[] { new UltraDataColumn( "Name" ) } );
+				source.Band.ChildBands.AddRange( new object[] { category } );
+				source.Band.Columns.AddRange( new object[] { new UltraDataColumn( "Name" ) } );
+				source.Band.Key = "Band 0";
+
+				UltraGrid grid = NewGrid();
+				grid.DisplayLayout.Override.SelectTypeRow = SelectType.Single;
+				grid.DisplayLayout.Override.CellClickAction = CellClickAction.RowSelect;
+				UltraGridRow selected = null;
+				grid.AfterSelectChange += delegate( object sender, AfterSelectChangeEventArgs e )
+				{
+					foreach ( UltraGridRow row in grid.Selected.Rows )
+						selected = row;
+				};
+
+				using ( Form form = ShowGrid( grid, source, null ) )
+				{
+					grid.BeginUpdate();
+					try
+					{
+						UltraDataRow owner = source.Rows.Add( new object[] { "Owner" } );
+						UltraDataRow categoryRow = owner.GetChildRows( "Category" ).Add( new object[] { "Milling" } );
+						UltraDataRow settingRow = categoryRow.GetChildRows( "CustomSetting" ).Add();
+						settingRow["Key"] = "Depth";
+						settingRow["Tag"] = "pair";
+					}
+					finally
+					{
+						grid.EndUpdate();
+					}
+
+					foreach ( UltraGridRow row in grid.Rows )
+						row.ExpandAll();
+
+					Assert.Equal( 1, grid.Rows.Count );
+					Assert.Equal( 3, grid.DisplayLayout.Bands.Count );
+					UltraGridRow child = grid.Rows[0].ChildBands["Category"].Rows[0].ChildBands["CustomSetting"].Rows[0];
+					Assert.Equal( "Depth", child.Cells["Key"].Value );
+
+					List<CellUIElement> cells = Paint( grid );
+					Assert.Contains( cells, delegate( CellUIElement cell ) { return cell.Cell.Row == child && cell.Cell.Column.Key == "Key"; } );
+
+					child.Selected = true;
+					Assert.Same( child, selected );
+					Assert.Equal( "CustomSetting", selected.Band.Key );
+					Assert.Equal( "pair", selected.Cells["Tag"].Value );
+				}
+			} );
+		}
 	}
 }
