@@ -2590,6 +2590,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null != editor )
 			{
 				editor.ValueChanged += new EventHandler( this.OnHookedEditorValueChanged );
+				editor.BeforeExitEditMode += new Infragistics.Win.BeforeExitEditModeEventHandler( this.OnHookedEditorBeforeExitEditMode );
 				editor.AfterExitEditMode += new EventHandler( this.OnHookedEditorAfterExitEditMode );
 			}
 		}
@@ -2599,6 +2600,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null != this.hookedEditor )
 			{
 				this.hookedEditor.ValueChanged -= new EventHandler( this.OnHookedEditorValueChanged );
+				this.hookedEditor.BeforeExitEditMode -= new Infragistics.Win.BeforeExitEditModeEventHandler( this.OnHookedEditorBeforeExitEditMode );
 				this.hookedEditor.AfterExitEditMode -= new EventHandler( this.OnHookedEditorAfterExitEditMode );
 				this.hookedEditor = null;
 			}
@@ -2610,6 +2612,16 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( null != cell )
 				cell.CellChangeHelper( sender, e );
+		}
+
+		// An exit that the editor starts itself, as on a key of its own, goes through the cell,
+		// which commits the edit and raises the grid's events; the cell's own exit passes.
+		private void OnHookedEditorBeforeExitEditMode( object sender, Infragistics.Win.BeforeExitEditModeEventArgs e )
+		{
+			UltraGridCell cell = this.cellInEditMode;
+
+			if ( null != cell && cell.IsInEditMode )
+				e.Cancel = cell.ExitEditMode( ! e.ApplyChanges, e.IsForcingExit );
 		}
 
 		private void OnHookedEditorAfterExitEditMode( object sender, EventArgs e )

@@ -50,6 +50,25 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 		[DllImport( "libX11.so.6" )] private static extern int XCloseDisplay( IntPtr display );
 		[DllImport( "libXtst.so.6" )] private static extern int XTestFakeMotionEvent( IntPtr display, int screen, int x, int y, UIntPtr delay );
 		[DllImport( "libXtst.so.6" )] private static extern int XTestFakeButtonEvent( IntPtr display, uint button, bool press, UIntPtr delay );
+		[DllImport( "libXtst.so.6" )] private static extern int XTestFakeKeyEvent( IntPtr display, uint keycode, bool press, UIntPtr delay );
+		[DllImport( "libX11.so.6" )] private static extern uint XKeysymToKeycode( IntPtr display, UIntPtr keysym );
+
+		// Presses and releases the keys of the X key symbols, one after the other.
+		private static void Type( params uint[] keysyms )
+		{
+			IntPtr display = XOpenDisplay( IntPtr.Zero );
+			foreach ( uint keysym in keysyms )
+			{
+				uint keycode = XKeysymToKeycode( display, new UIntPtr( keysym ) );
+				XTestFakeKeyEvent( display, keycode, true, UIntPtr.Zero );
+				XFlush( display );
+				Pump();
+				XTestFakeKeyEvent( display, keycode, false, UIntPtr.Zero );
+				XFlush( display );
+				Pump();
+			}
+			XCloseDisplay( display );
+		}
 
 		// Clicks the left button over the middle of the element, once or twice in a row.
 		private static void Click( UIElement element, int clicks )
@@ -316,6 +335,16 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 					events.Add( "DoubleClick " + e.Cell.Value );
 					( (UltraGrid)sender ).PerformAction( UltraGridAction.EnterEditMode );
 				};
+				KeyEventHandler keyDown = delegate( object sender, KeyEventArgs e )
+				{
+					if ( e.KeyData == Keys.Return )
+					{
+						e.Handled = true;
+						( (EmbeddableEditorBase)sender ).ExitEditMode( false, true );
+					}
+				};
+				grid.AfterEnterEditMode += delegate( object sender, EventArgs e ) { grid.ActiveCell.EditorResolved.KeyDown += keyDown; };
+				grid.BeforeExitEditMode += delegate( object sender, BeforeExitEditModeEventArgs e ) { grid.ActiveCell.EditorResolved.KeyDown -= keyDown; };
 
 				using ( Form form = ShowGrid( grid, CreateData(), "AxisValues" ) )
 				{
@@ -340,6 +369,13 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 					Click( target.GetUIElement(), 2 );
 					Assert.Contains( "DoubleClick Y", events );
 					Assert.True( target.IsInEditMode, string.Join( ",", events ) );
+
+					// Typed text replaces the selected text; Return commits it through the
+					// editor's KeyDown, as the reference positions table does it.
+					target.EditorResolved.SelectAll();
+					Type( 'w', 0xff0d );
+					Assert.False( target.IsInEditMode );
+					Assert.Equal( "w", target.Value );
 				}
 			} );
 		}
