@@ -510,5 +510,46 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 				}
 			} );
 		}
+
+		[Fact]
+		public void TheDesignerColumnsOfABandKeepTheirOrderWidthAndHiddenStateWhenBound()
+		{
+			RunSta( delegate()
+			{
+				// As the reference positions table lays out its axis values grid.
+				UltraGridBand band = new UltraGridBand( "AxisValues", -1 );
+				UltraGridColumn id = new UltraGridColumn( "_id" );
+				id.Header.VisiblePosition = 2;
+				id.Hidden = true;
+				UltraGridColumn name = new UltraGridColumn( "ComponentName" );
+				name.Header.VisiblePosition = 0;
+				name.Width = 213;
+				UltraGridColumn value = new UltraGridColumn( "Value" );
+				value.Header.VisiblePosition = 1;
+				value.Width = 157;
+				band.Columns.AddRange( new object[] { id, name, value } );
+
+				UltraGrid grid = NewGrid();
+				grid.DisplayLayout.BandsSerializer.Add( band );
+				grid.DisplayLayout.Override.AllowColMoving = AllowColMoving.NotAllowed;
+				grid.DisplayLayout.Override.RowSizing = RowSizing.Fixed;
+
+				using ( Form form = ShowGrid( grid, CreateData(), "AxisValues" ) )
+				{
+					UltraGridBand bound = grid.DisplayLayout.Bands[0];
+					Assert.True( bound.Columns["_id"].Hidden );
+					Assert.Equal( 213, bound.Columns["ComponentName"].Width );
+					Assert.Equal( "X", grid.Rows[0].Cells["ComponentName"].Value );
+
+					List<CellUIElement> cells = Paint( grid );
+					Assert.Equal( 6, cells.Count );
+					Assert.DoesNotContain( cells, delegate( CellUIElement cell ) { return cell.Cell.Column.Key == "_id"; } );
+					CellUIElement first = cells.Find( delegate( CellUIElement cell ) { return cell.Cell.Column.Key == "ComponentName"; } );
+					CellUIElement second = cells.Find( delegate( CellUIElement cell ) { return cell.Cell.Column.Key == "Value" && cell.Cell.Row == first.Cell.Row; } );
+					Assert.True( first.Rect.Right <= second.Rect.Left + 1 );
+					Assert.InRange( first.Rect.Width, 205, 215 );
+				}
+			} );
+		}
 	}
 }
