@@ -551,5 +551,40 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 				}
 			} );
 		}
+
+		[Fact]
+		public void ATableWithARelationShowsItsChildRowsUnderTheRowsThatInitializeRowExpands()
+		{
+			RunSta( delegate()
+			{
+				// As the machine wizard shows the owners of its custom settings with their settings.
+				DataSet data = new DataSet( "MachineData" );
+				DataTable owners = data.Tables.Add( "Owners" );
+				owners.Columns.Add( "Name", typeof( string ) );
+				DataTable settings = data.Tables.Add( "Settings" );
+				settings.Columns.Add( "Owner", typeof( string ) );
+				settings.Columns.Add( "Key", typeof( string ) );
+				data.Relations.Add( "OwnerSettings", owners.Columns["Name"], settings.Columns["Owner"] );
+				owners.Rows.Add( "Mill" );
+				owners.Rows.Add( "Lathe" );
+				settings.Rows.Add( "Mill", "Depth" );
+				settings.Rows.Add( "Lathe", "Feed" );
+
+				UltraGrid grid = NewGrid();
+				grid.InitializeRow += delegate( object sender, InitializeRowEventArgs e ) { e.Row.Expanded = true; };
+
+				using ( Form form = ShowGrid( grid, data, "Owners" ) )
+				{
+					Assert.Equal( 2, grid.Rows.Count );
+					Assert.Equal( 2, grid.DisplayLayout.Bands.Count );
+					UltraGridRow child = grid.Rows[1].ChildBands[0].Rows[0];
+					Assert.Equal( "Feed", child.Cells["Key"].Value );
+					Assert.True( grid.Rows[1].Expanded );
+
+					List<CellUIElement> cells = Paint( grid );
+					Assert.Contains( cells, delegate( CellUIElement cell ) { return cell.Cell.Row == child && cell.Cell.Column.Key == "Key"; } );
+				}
+			} );
+		}
 	}
 }
