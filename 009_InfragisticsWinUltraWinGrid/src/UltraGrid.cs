@@ -662,7 +662,8 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( null == cell || cell.IsInEditMode )
 						return false;
 
-					return cell.EnterEditMode( );
+					// The cell's EnterEditMode returns true when edit mode was not entered.
+					return ! cell.EnterEditMode( );
 
 				case UltraGridAction.ExitEditMode:
 					if ( null == cell || !cell.IsInEditMode )
@@ -1679,6 +1680,19 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion OnLeave
 
+		#region OnMouseDown
+
+		/// <summary>
+		/// A new click may raise ClickCell again.
+		/// </summary>
+		protected override void OnMouseDown( MouseEventArgs e )
+		{
+			this.hasFiredCellClick = false;
+			base.OnMouseDown( e );
+		}
+
+		#endregion OnMouseDown
+
 		#endregion Methods
 
 		#region ISelectionManager
@@ -1795,8 +1809,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 		bool ISelectionManager.SelectItem( ISelectableItem item, bool forceToggle )
 		{
-			bool select = !( forceToggle && item.IsSelected );
-			return this.InternalSelectItem( item, false, select );
+			// The strategies pass true for a plain click, which selects the item alone, and false
+			// for a control click, which adds it to the selection.
+			return this.InternalSelectItem( item, forceToggle, true );
 		}
 
 		bool ISelectionManager.SelectRange( ISelectableItem item, bool forceToggle )

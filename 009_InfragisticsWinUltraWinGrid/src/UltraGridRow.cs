@@ -1567,6 +1567,17 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( !this.dataChanged && !this.IsAddRow )
 				return true;
 
+			// A handler of BeforeRowUpdate may still change the row's cells, or keep the row from
+			// being written.
+			UltraGrid grid = null != this.Layout ? this.Layout.Grid as UltraGrid : null;
+			if ( null != grid )
+			{
+				CancelableRowEventArgs before = new CancelableRowEventArgs( this );
+				grid.FireEvent( GridEventIds.BeforeRowUpdate, before );
+				if ( before.Cancel )
+					return false;
+			}
+
 			try
 			{
 				this.EndEdit( );
@@ -1576,6 +1587,9 @@ namespace Infragistics.Win.UltraWinGrid
 				dataErrorInfo = new DataErrorInfo( e, null, this, null, this.IsAddRow ? DataErrorSource.RowAdd : DataErrorSource.Unspecified, e.Message );
 				return false;
 			}
+
+			if ( null != grid )
+				grid.FireEvent( GridEventIds.AfterRowUpdate, new RowEventArgs( this ) );
 
 			return true;
 		}
@@ -2742,6 +2756,32 @@ namespace Infragistics.Win.UltraWinGrid
 		private bool UsesCardAreaElement( UIElement parent )
 		{
 			return this.IsCard && parent is RowColRegionIntersectionUIElement;
+		}
+
+		/// <summary>
+		/// Returns the row's element in the given scroll regions, or null when the row is not on
+		/// screen there.
+		/// </summary>
+		public override UIElement GetUIElement( RowScrollRegion rsr, ColScrollRegion csr, bool verifyElements )
+		{
+			UltraGridLayout layout = this.Layout;
+			if ( null == layout || null == layout.GetUIElement( verifyElements ) )
+				return null;
+
+			if ( null == csr )
+				csr = layout.GetActiveColScrollRegion( false );
+
+			UIElement intersection = null != csr ? csr.GetUIElement( rsr ) : null;
+			if ( null == intersection )
+				return null;
+
+			foreach ( UIElement elem in intersection.ChildElements )
+			{
+				if ( this.HasSameContext( intersection, elem ) )
+					return elem;
+			}
+
+			return null;
 		}
 
 		internal virtual UIElement CreateRowUIElement( UIElement parent )
