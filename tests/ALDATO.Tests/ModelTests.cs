@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Windows.Forms;
 using ALDATO.Design;
 using ALDATO.Design.Condition;
@@ -22,35 +20,14 @@ namespace ALDATO.Tests
     {
         static MainForm form;
 
-        /// <summary>Runs <paramref name="job"/> on the main window's thread, as the program's own calls run.</summary>
-        static void OnMain(Action job)
-        {
-            if (form == null)
-            {
-                var ready = new ManualResetEvent(false);
-                var thread = new Thread(() =>
-                {
-                    Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
-                    Program.mainForm = form = new MainForm();
-                    form.Shown += (s, e) => ready.Set();
-                    Application.Run(form);
-                }) { IsBackground = true };
-                thread.SetApartmentState(ApartmentState.STA);
-                thread.Start();
-                ready.WaitOne();
-            }
-            ExceptionDispatchInfo error = null;
-            form.Invoke((MethodInvoker)(() =>
-            {
-                try { job(); }
-                catch (Exception ex) { error = ExceptionDispatchInfo.Capture(ex); }
-            }));
-            error?.Throw();
-        }
-
         /// <summary>A new machine document from the program's own template, as File/New makes it.</summary>
         static GdmlView NewMachine()
         {
+            if (form == null)
+            {
+                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
+                form = Program.mainForm = new MainForm();
+            }
             form.DocManager.CreateDocumentFromTemplate(form.DocManager.TemplateDict[".gdz"], Properties.Resources.resGdzV2,
                 out GdmlDocument doc, out GdmlView view, true);
             return view;
@@ -66,157 +43,145 @@ namespace ALDATO.Tests
         [Fact]
         public void UndoStack_UndoRedoGroupsAndLimits()
         {
-            OnMain(() =>
+            var doc = NewMachine().Document;
+            var us = doc.UndoStack;
+            var node = new V1.Group { NodeName = "a" };
+            void Rename(string to)
             {
-                var doc = NewMachine().Document;
-                var us = doc.UndoStack;
-                var node = new V1.Group { NodeName = "a" };
-                void Rename(string to)
-                {
-                    var old = node.NodeName;
-                    node.NodeName = to;
-                    UndoStack.RecordPropertyChanged(doc, node, nameof(V1.Group.NodeName), old, to);
-                }
+                var old = node.NodeName;
+                node.NodeName = to;
+                UndoStack.RecordPropertyChanged(doc, node, nameof(V1.Group.NodeName), old, to);
+            }
 
-                Rename("b");
-                Rename("c");
-                us.Undo();
-                Assert.Equal("b", node.NodeName);
-                us.Redo();
-                Assert.Equal("c", node.NodeName);
-                us.Undo();
-                Rename("d");                         // a new edit drops what could be redone
-                Assert.False(us.CanRedo);
+            Rename("b");
+            Rename("c");
+            us.Undo();
+            Assert.Equal("b", node.NodeName);
+            us.Redo();
+            Assert.Equal("c", node.NodeName);
+            us.Undo();
+            Rename("d");                         // a new edit drops what could be redone
+            Assert.False(us.CanRedo);
 
-                us.BeginGroup();
-                us.BeginGroup();                     // nested groups make one step
-                Rename("e");
-                Rename("f");
-                us.EndGroup();
-                us.EndGroup();
-                us.Undo();
-                Assert.Equal("d", node.NodeName);
-                us.Redo();
-                Assert.Equal("f", node.NodeName);
+            us.BeginGroup();
+            us.BeginGroup();                     // nested groups make one step
+            Rename("e");
+            Rename("f");
+            us.EndGroup();
+            us.EndGroup();
+            us.Undo();
+            Assert.Equal("d", node.NodeName);
+            us.Redo();
+            Assert.Equal("f", node.NodeName);
 
-                int depth = us.UndoS.Count;
-                us.BeginGroup();
-                us.EndGroup();                       // an empty group leaves nothing
-                Assert.Equal(depth, us.UndoS.Count);
-                us.BeginGroup();
-                Rename("g");
-                us.EndGroup();                       // a group of one is that one step
-                Assert.IsType<UndoPropertyChange>(us.Peek());
+            int depth = us.UndoS.Count;
+            us.BeginGroup();
+            us.EndGroup();                       // an empty group leaves nothing
+            Assert.Equal(depth, us.UndoS.Count);
+            us.BeginGroup();
+            Rename("g");
+            us.EndGroup();                       // a group of one is that one step
+            Assert.IsType<UndoPropertyChange>(us.Peek());
 
-                using (new UndoStack.Lock(doc))
-                    Rename("h");                     // nothing is recorded while locked
-                Assert.Equal(depth + 1, us.UndoS.Count);
-                Rename("h");                         // an unchanged value records nothing
-                Assert.Equal(depth + 1, us.UndoS.Count);
-                Assert.Throws<ApplicationException>(() => UndoStack.RecordPropertyChanged(doc, node, "NoSuchProperty", 1, 2));
+            using (new UndoStack.Lock(doc))
+                Rename("h");                     // nothing is recorded while locked
+            Assert.Equal(depth + 1, us.UndoS.Count);
+            Rename("h");                         // an unchanged value records nothing
+            Assert.Equal(depth + 1, us.UndoS.Count);
+            Assert.Throws<ApplicationException>(() => UndoStack.RecordPropertyChanged(doc, node, "NoSuchProperty", 1, 2));
 
-                us.PushStack();                      // a nested history starts empty and ends with the old one back
-                Assert.False(us.CanUndo);
-                us.PopStack();
-                Assert.True(us.CanUndo);
+            us.PushStack();                      // a nested history starts empty and ends with the old one back
+            Assert.False(us.CanUndo);
+            us.PopStack();
+            Assert.True(us.CanUndo);
 
-                while (us.CanUndo) us.Undo();
-                Assert.Equal("a", node.NodeName);
-                us.Undo();                           // undo past the start does nothing
-                Assert.Equal("a", node.NodeName);
-            });
+            while (us.CanUndo) us.Undo();
+            Assert.Equal("a", node.NodeName);
+            us.Undo();                           // undo past the start does nothing
+            Assert.Equal("a", node.NodeName);
         }
 
         [Fact]
         public void Tree_BuiltFromTemplate_InsertDeleteAndRenameWithUndo()
         {
-            OnMain(() =>
-            {
-                var view = NewMachine();
-                var doc = view.Document;
-                Assert.IsType<TN2.TN_GDML>(view.TreeNode);
-                var md = MachineOf(view);
-                Assert.Equal("Machine", md.NodeName);
-                Assert.Empty(md.Children);
+            var view = NewMachine();
+            var doc = view.Document;
+            Assert.IsType<TN2.TN_GDML>(view.TreeNode);
+            var md = MachineOf(view);
+            Assert.Equal("Machine", md.NodeName);
+            Assert.Empty(md.Children);
 
-                var group = md.InsertItem(typeof(V1.Group)) as TN__Parent;
-                Assert.IsType<TN1.TN_Group>(group);
-                var axis = group.InsertItem(typeof(V1.LinearAxis));
-                Assert.IsType<TN1.TN_LinearAxis>(axis);
-                Assert.Same(axis, group.Children.Single());
+            var group = md.InsertItem(typeof(V1.Group)) as TN__Parent;
+            Assert.IsType<TN1.TN_Group>(group);
+            var axis = group.InsertItem(typeof(V1.LinearAxis));
+            Assert.IsType<TN1.TN_LinearAxis>(axis);
+            Assert.Same(axis, group.Children.Single());
 
-                group.RemoveChild(axis.GdmlNode);    // as Edit/Delete does
-                Assert.Empty(group.Children);
-                doc.UndoStack.Undo();
-                Assert.Same(axis.GdmlNode, group.Children.Single().GdmlNode);
-                doc.UndoStack.Redo();
-                Assert.Empty(group.Children);
-                doc.UndoStack.Undo();
+            group.RemoveChild(axis.GdmlNode);    // as Edit/Delete does
+            Assert.Empty(group.Children);
+            doc.UndoStack.Undo();
+            Assert.Same(axis.GdmlNode, group.Children.Single().GdmlNode);
+            doc.UndoStack.Redo();
+            Assert.Empty(group.Children);
+            doc.UndoStack.Undo();
 
-                ((TN__Node)axis).NodeName = "X";
-                Assert.Equal("X", ((V1._Node)axis.GdmlNode).NodeName);
-                doc.UndoStack.Undo();
-                Assert.True(string.IsNullOrEmpty(((V1._Node)axis.GdmlNode).NodeName));
+            ((TN__Node)axis).NodeName = "X";
+            Assert.Equal("X", ((V1._Node)axis.GdmlNode).NodeName);
+            doc.UndoStack.Undo();
+            Assert.True(string.IsNullOrEmpty(((V1._Node)axis.GdmlNode).NodeName));
 
-                doc.UndoStack.Undo();                // the axis insert
-                doc.UndoStack.Undo();                // the group insert
-                Assert.Empty(md.Children);
-            });
+            doc.UndoStack.Undo();                // the axis insert
+            doc.UndoStack.Undo();                // the group insert
+            Assert.Empty(md.Children);
         }
 
         [Fact]
         public void Visitors_FindByTypeNameNodeAndPath()
         {
-            OnMain(() =>
-            {
-                var view = NewMachine();
-                var md = MachineOf(view);
-                var group = (TN__Parent)md.InsertItem(typeof(V1.Group));
-                var x = group.InsertItem(typeof(V1.LinearAxis));
-                var y = group.InsertItem(typeof(V1.LinearAxis));
-                ((V1._Node)x.GdmlNode).NodeName = "X";
-                ((V1._Node)y.GdmlNode).NodeName = "Y";
+            var view = NewMachine();
+            var md = MachineOf(view);
+            var group = (TN__Parent)md.InsertItem(typeof(V1.Group));
+            var x = group.InsertItem(typeof(V1.LinearAxis));
+            var y = group.InsertItem(typeof(V1.LinearAxis));
+            ((V1._Node)x.GdmlNode).NodeName = "X";
+            ((V1._Node)y.GdmlNode).NodeName = "Y";
 
-                var byType = new VFind<TN1.TN_LinearAxis>();
-                Assert.True(byType.Apply(view.TreeNode));
-                Assert.Equal(new[] { x, y }, byType.FoundNodes);
-                Assert.True(byType.Apply(view.TreeNode, nameof(TN__Node.NodeName), "Y"));
-                Assert.Same(y, byType.FoundNodes.Single());
-                byType = new VFind<TN1.TN_LinearAxis> { MaxDepth = 2 };
-                Assert.False(byType.Apply(view.TreeNode));
+            var byType = new VFind<TN1.TN_LinearAxis>();
+            Assert.True(byType.Apply(view.TreeNode));
+            Assert.Equal(new[] { x, y }, byType.FoundNodes);
+            Assert.True(byType.Apply(view.TreeNode, nameof(TN__Node.NodeName), "Y"));
+            Assert.Same(y, byType.FoundNodes.Single());
+            byType = new VFind<TN1.TN_LinearAxis> { MaxDepth = 2 };
+            Assert.False(byType.Apply(view.TreeNode));
 
-                var byName = new VFindByName();
-                Assert.True(byName.Apply(view.TreeNode, "?", false, true, false, false));
-                Assert.Equal(new[] { x, y }, byName.FoundNodes);
-                Assert.True(byName.Apply(view.TreeNode, "^[XY]$", false, false, true, false));
-                Assert.Same(x, byName.FoundNode);
-                Assert.False(byName.Apply(view.TreeNode, "Z", false, true, false, false));
+            var byName = new VFindByName();
+            Assert.True(byName.Apply(view.TreeNode, "?", false, true, false, false));
+            Assert.Equal(new[] { x, y }, byName.FoundNodes);
+            Assert.True(byName.Apply(view.TreeNode, "^[XY]$", false, false, true, false));
+            Assert.Same(x, byName.FoundNode);
+            Assert.False(byName.Apply(view.TreeNode, "Z", false, true, false, false));
 
-                var byNode = new VFindByNode();
-                Assert.True(byNode.Apply(view.TreeNode, y.GdmlNode));
-                Assert.Same(y, byNode.FoundNode);
-                Assert.False(byNode.Apply(view.TreeNode, new V1.LinearAxis()));
+            var byNode = new VFindByNode();
+            Assert.True(byNode.Apply(view.TreeNode, y.GdmlNode));
+            Assert.Same(y, byNode.FoundNode);
+            Assert.False(byNode.Apply(view.TreeNode, new V1.LinearAxis()));
 
-                var path = gdml.Nodes.__Node.GetXmlElementName(typeof(V1.LinearAxis));
-                Assert.Same(group, group.SelectFromXPath(path));
-                Assert.Null(group.SelectFromXPath("nothing"));
-            });
+            var path = gdml.Nodes.__Node.GetXmlElementName(typeof(V1.LinearAxis));
+            Assert.Same(group, group.SelectFromXPath(path));
+            Assert.Null(group.SelectFromXPath("nothing"));
         }
 
         [Fact]
         public void MachineDescription_MadeFromTheTree()
         {
-            OnMain(() =>
-            {
-                var view = NewMachine();
-                var md = MachineOf(view);
-                var group = (TN__Parent)md.InsertItem(typeof(V1.Group));
-                group.InsertItem(typeof(V1.LinearAxis));
+            var view = NewMachine();
+            var md = MachineOf(view);
+            var group = (TN__Parent)md.InsertItem(typeof(V1.Group));
+            group.InsertItem(typeof(V1.LinearAxis));
 
-                var description = md.GetMachineDescription();
-                Assert.NotNull(description);
-                Assert.True(description.IsValid);
-            });
+            var description = md.GetMachineDescription();
+            Assert.NotNull(description);
+            Assert.True(description.IsValid);
         }
 
         [Fact]

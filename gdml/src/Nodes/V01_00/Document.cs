@@ -55,6 +55,9 @@ namespace gdml.Nodes.V01_00
         private Machine machine;
         private MachineData machineData;
 
+        /// <summary>A machine definition always holds its machine, empty until a child is inserted.</summary>
+        public MachineDefinition() { machine = Adopt(new Machine()); }
+
         public Machine Machine { get => machine; set => machine = Adopt(value); }
         public MachineData MachineData { get => machineData; set => machineData = Adopt(value); }
     }
