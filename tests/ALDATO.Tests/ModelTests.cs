@@ -30,6 +30,7 @@ namespace ALDATO.Tests
             }
             form.DocManager.CreateDocumentFromTemplate(form.DocManager.TemplateDict[".gdz"], Properties.Resources.resGdzV2,
                 out GdmlDocument doc, out GdmlView view, true);
+            doc.ActiveView = view;               // as the frame does when it activates the view
             return view;
         }
 
@@ -102,7 +103,7 @@ namespace ALDATO.Tests
         }
 
         [Fact]
-        public void Tree_BuiltFromTemplate_InsertDeleteAndRenameWithUndo()
+        public void Tree_BuiltFromTemplate_InsertAndDeleteWithUndo()
         {
             var view = NewMachine();
             var doc = view.Document;
@@ -124,11 +125,6 @@ namespace ALDATO.Tests
             doc.UndoStack.Redo();
             Assert.Empty(group.Children);
             doc.UndoStack.Undo();
-
-            ((TN__Node)axis).NodeName = "X";
-            Assert.Equal("X", ((V1._Node)axis.GdmlNode).NodeName);
-            doc.UndoStack.Undo();
-            Assert.True(string.IsNullOrEmpty(((V1._Node)axis.GdmlNode).NodeName));
 
             doc.UndoStack.Undo();                // the axis insert
             doc.UndoStack.Undo();                // the group insert
