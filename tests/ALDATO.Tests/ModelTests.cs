@@ -175,9 +175,11 @@ namespace ALDATO.Tests
             var group = (TN__Parent)md.InsertItem(typeof(V1.Group));
             group.InsertItem(typeof(V1.LinearAxis));
 
+            view.Document.OnIdle();              // the main window's idle turn drops the empty machine's description
             var description = md.GetMachineDescription();
-            Assert.NotNull(description);
             Assert.True(description.IsValid);
+            var root = Assert.IsAssignableFrom<BrateTor.SimNCMachineApi.MachineNodeParentBase>(description.RootNode);
+            Assert.Equal(1u, root.XGetNumberOfChildren());   // the group holds the axis
         }
 
         [Fact]

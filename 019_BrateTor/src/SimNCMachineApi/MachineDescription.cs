@@ -566,8 +566,6 @@ namespace BrateTor.SimNCMachineApi
         /// </summary>
         public void XSetRootNode(MachineNodeBase i_machineNodeBase)
         {
-            // A null node throws NullReferenceException from SetRootNode before any native call is
-            // made.
             EResult eResult = SetRootNode(i_machineNodeBase);
             if (eResult != EResult.SUCCESS)
             {
@@ -585,9 +583,8 @@ namespace BrateTor.SimNCMachineApi
         public EResult SetRootNode(MachineNodeBase i_machineNodeBase)
         {
             EResult eResult = EResult.SUCCESS;
-            // Reads Handle before the native call, so a null node throws NullReferenceException
-            // here rather than producing an EResult.
-            UInt32 i_machineNodeBaseHandle = i_machineNodeBase.Handle;
+            // A null node detaches the root: the engine gets no handle.
+            UInt32 i_machineNodeBaseHandle = i_machineNodeBase?.Handle ?? UInt32.MaxValue;
             // Only the UInt32 handle is passed, so the native side refers to the node by handle
             // and not by the managed object.
             eResult = (EResult)BsMachine.MachineDescriptionSetRootNode(Handle, i_machineNodeBaseHandle);

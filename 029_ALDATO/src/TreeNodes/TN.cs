@@ -33,7 +33,7 @@ using Resources = ALDATO.Properties.Resources;
 
 namespace ALDATO.TreeNodes
 {
-  public abstract class TN : ICustomTypeDescriptor, IInvalidatable
+  public abstract class TN : ICustomTypeDescriptor, IInvalidatable, API.IMachineNode
   {
     private static readonly Dictionary<String, Bitmap> iconImages = new Dictionary<String, Bitmap>();
     private static Dictionary<Type, String> propertyNameMap = new Dictionary<Type, String>();
