@@ -1,15 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using ALDATO.Design;
 using ALDATO.Design.Condition;
-using ALDATO.MDI;
 using ALDATO.TreeNodes;
 using ALDATO.Visitors;
 using Xunit;
 using V1 = gdml.Nodes.V01_00;
-using V2 = gdml.Nodes.V02_00;
 using TN1 = ALDATO.TreeNodes.V01_00;
 using TN2 = ALDATO.TreeNodes.V02_00;
 
@@ -124,7 +121,7 @@ namespace ALDATO.Tests
             Assert.Same(axis.GdmlNode, group.Children.Single().GdmlNode);
             doc.UndoStack.Redo();
             Assert.Empty(group.Children);
-            doc.UndoStack.Undo();
+            doc.UndoStack.Undo();                // the delete, again
 
             doc.UndoStack.Undo();                // the axis insert
             doc.UndoStack.Undo();                // the group insert
