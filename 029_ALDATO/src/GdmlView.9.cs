@@ -300,7 +300,8 @@ namespace ALDATO
             _transformableBase = tr;
             // Measurements are expressed in the transformable's own frame, so the panel uses the
             // inverse of its accumulated base transformation.
-            MeasurementPanel.MBase.Local = _transformableBase.Inverse;
+            if (MeasurementPanel != null)
+                MeasurementPanel.MBase.Local = _transformableBase.Inverse;
             _savedTransformation = _transformable.Transformation;
 
             // The modified flag is remembered so that cancelling can restore it. The undo stack is
@@ -478,7 +479,8 @@ namespace ALDATO
             IsMeasuring = true;
             // Measuring works in world coordinates, unlike positioning, which sets the
             // transformable's own frame on the panel.
-            MeasurementPanel.MBase.Local = STransformation3.IDENTITY;
+            if (MeasurementPanel != null)
+                MeasurementPanel.MBase.Local = STransformation3.IDENTITY;
         }
 
         public void EndMeasuring()
@@ -489,7 +491,7 @@ namespace ALDATO
             // handler never runs with leftover measurement state.
             ActiveFeatures.Clear();
             ActiveFeaturePairs.Clear();
-            MeasurementPanel.MBase.FeaturePairs.Clear();
+            MeasurementPanel?.MBase.FeaturePairs.Clear();
             DisposeHover();
             DisposeSelected();
 

@@ -222,8 +222,19 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 		alignDistCalc.GroupSymbol = currentUICulture.NumberFormat.NumberGroupSeparator;
 		alignDistCalc.DataFilter = new AlignDistCalcFilter();
 		alignDistCalc.Value = 0.0;
-		MeasurementPanel = new MeasurementPanel(this);
+		// Where WPF can't load (under Mono), the view opens without its measurement panel.
+		try
+		{
+			MeasurementPanel = CreateMeasurementPanel();
+		}
+		catch (Exception ex) when (ex is FileNotFoundException || ex is TypeLoadException)
+		{
+		}
 	}
+
+		// Apart from the constructor, so that only this call fails where WPF can't load.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private MeasurementPanel CreateMeasurementPanel() => new MeasurementPanel(this);
 
 		/// <summary>
 		/// After an undo the selected features may refer to changed geometry, so each one

@@ -263,10 +263,13 @@ namespace ALDATO
                 gdmlView.OverviewPanel.Show();
                 gdmlView.OverviewPanel.UpdatePropertyPane();
 
-                measurementPanel.Parent.Enabled = true;
-                measurementPanel.ClientArea.Controls.Add(gdmlView.MeasurementPanel);
-                gdmlView.MeasurementPanel.Dock = DockStyle.Fill;
-                gdmlView.MeasurementPanel.Show();
+                measurementPanel.Parent.Enabled = gdmlView.MeasurementPanel != null;
+                if (gdmlView.MeasurementPanel != null)
+                {
+                    measurementPanel.ClientArea.Controls.Add(gdmlView.MeasurementPanel);
+                    gdmlView.MeasurementPanel.Dock = DockStyle.Fill;
+                    gdmlView.MeasurementPanel.Show();
+                }
             }
             else if (gdmlView_CD != null && gdmlView_CD.OverviewPanel != null)
             {
