@@ -301,7 +301,7 @@ namespace ALDATO
             // Measurements are expressed in the transformable's own frame, so the panel uses the
             // inverse of its accumulated base transformation.
             if (MeasurementPanel != null)
-                MeasurementPanel.MBase.Local = _transformableBase.Inverse;
+                SetMeasurementFrame(_transformableBase.Inverse);
             _savedTransformation = _transformable.Transformation;
 
             // The modified flag is remembered so that cancelling can restore it. The undo stack is
@@ -480,7 +480,7 @@ namespace ALDATO
             // Measuring works in world coordinates, unlike positioning, which sets the
             // transformable's own frame on the panel.
             if (MeasurementPanel != null)
-                MeasurementPanel.MBase.Local = STransformation3.IDENTITY;
+                SetMeasurementFrame(STransformation3.IDENTITY);
         }
 
         public void EndMeasuring()
@@ -491,7 +491,8 @@ namespace ALDATO
             // handler never runs with leftover measurement state.
             ActiveFeatures.Clear();
             ActiveFeaturePairs.Clear();
-            MeasurementPanel?.MBase.FeaturePairs.Clear();
+            if (MeasurementPanel != null)
+                ClearMeasuredPairs();
             DisposeHover();
             DisposeSelected();
 

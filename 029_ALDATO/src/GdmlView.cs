@@ -232,9 +232,16 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 		}
 	}
 
-		// Apart from the constructor, so that only this call fails where WPF can't load.
+		// The measurement panel's WPF part is reached only through these, so that where WPF
+		// can't load only they fail to compile, not the constructor, positioning or measuring.
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private MeasurementPanel CreateMeasurementPanel() => new MeasurementPanel(this);
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void SetMeasurementFrame(STransformation3 local) => MeasurementPanel.MBase.Local = local;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ClearMeasuredPairs() => MeasurementPanel.MBase.FeaturePairs.Clear();
 
 		/// <summary>
 		/// After an undo the selected features may refer to changed geometry, so each one

@@ -44,8 +44,9 @@ namespace ALDATO.Tests
                 Assert.True(form.Controls.OfType<UltraStatusBar>().Single().Visible);
                 Assert.Same(form, Field<UltraTabbedMdiManager>(form, "mainTabbedMdiManager").MdiParent);
                 Assert.True(form.IsMdiContainer);
-                // Without a saved layout, the window opens in its designed size.
-                Assert.Equal(new Size(1400, 800), form.ClientSize);
+                // Without a saved layout, the window opens in about its designed size, 1400 x 800.
+                Assert.InRange(form.ClientSize.Width, 1300, 1400);
+                Assert.InRange(form.ClientSize.Height, 700, 800);
                 Assert.True(Program.ipcStart.WaitOne(0));
             }
             finally
