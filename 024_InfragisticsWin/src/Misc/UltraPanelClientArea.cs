@@ -53,6 +53,16 @@ namespace Infragistics.Win.Misc
 			this.OwnerPanel.ControlUIElementInternal.DirtyChildElements( );
 		}
 
+		/// <summary>
+		/// The element fills the client area, so it follows the area's size.
+		/// </summary>
+		protected override void OnResize( EventArgs e )
+		{
+			Infragistics.Win.Utilities.ProcessEvent( this, ControlUIElementBase.ProcessEvent.Resize, e );
+
+			base.OnResize( e );
+		}
+
 		#endregion // ControlElement
 
 		#region Dispose
