@@ -222,13 +222,26 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 		alignDistCalc.GroupSymbol = currentUICulture.NumberFormat.NumberGroupSeparator;
 		alignDistCalc.DataFilter = new AlignDistCalcFilter();
 		alignDistCalc.Value = 0.0;
-		// The measurement panel hosts WPF, whose assemblies Mono lacks: there the view goes
-		// without it.
-		try { MeasurementPanel = NewMeasurementPanel(); }
-		catch (TypeLoadException) { }
+		// Where WPF can't load (under Mono), the view opens without its measurement panel.
+		try
+		{
+			MeasurementPanel = CreateMeasurementPanel();
+		}
+		catch (Exception ex) when (ex is FileNotFoundException || ex is TypeLoadException)
+		{
+		}
 	}
 
-		private MeasurementPanel NewMeasurementPanel() => new MeasurementPanel(this);
+		// The measurement panel's WPF part is reached only through these, so that where WPF
+		// can't load only they fail to compile, not the constructor, positioning or measuring.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private MeasurementPanel CreateMeasurementPanel() => new MeasurementPanel(this);
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void SetMeasurementFrame(STransformation3 local) => MeasurementPanel.MBase.Local = local;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ClearMeasuredPairs() => MeasurementPanel.MBase.FeaturePairs.Clear();
 
 		/// <summary>
 		/// After an undo the selected features may refer to changed geometry, so each one

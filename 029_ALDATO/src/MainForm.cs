@@ -265,7 +265,6 @@ namespace ALDATO
                 gdmlView.OverviewPanel.Show();
                 gdmlView.OverviewPanel.UpdatePropertyPane();
 
-                // Under Mono the view has no measurement panel (it hosts WPF).
                 measurementPanel.Parent.Enabled = gdmlView.MeasurementPanel != null;
                 if (gdmlView.MeasurementPanel != null)
                 {
