@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using ALDATO.MDI;
@@ -36,6 +37,7 @@ namespace ALDATO.Tests
                 ready.WaitOne();
             }
             var captions = new List<string>();
+            ExceptionDispatchInfo error = null;
             main.Invoke((MethodInvoker)(() =>
             {
                 using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
@@ -49,9 +51,11 @@ namespace ALDATO.Tests
                         }
                     };
                     timer.Start();
-                    action();
+                    try { action(); }
+                    catch (Exception ex) { error = ExceptionDispatchInfo.Capture(ex); }
                 }
             }));
+            error?.Throw();
             return captions;
         }
 

@@ -119,7 +119,7 @@ namespace Aga.Controls.Tree
 			{
 				vScroll.SetBounds(ClientSize.Width - b - vScroll.Width, b, vScroll.Width, ClientSize.Height - 2 * b - (needH ? hScroll.Height : 0));
 				vScroll.LargeChange = visibleRows;
-				vScroll.Maximum = rowCount - 1;
+				vScroll.Maximum = Math.Max(0, rowCount - 1);
 				if (vScroll.Value > Math.Max(0, rowCount - visibleRows))
 					vScroll.Value = Math.Max(0, rowCount - visibleRows);
 			}
