@@ -222,8 +222,13 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 		alignDistCalc.GroupSymbol = currentUICulture.NumberFormat.NumberGroupSeparator;
 		alignDistCalc.DataFilter = new AlignDistCalcFilter();
 		alignDistCalc.Value = 0.0;
-		MeasurementPanel = new MeasurementPanel(this);
+		// The measurement panel is WPF, which does not load under Mono: the view then has none.
+		try { MeasurementPanel = NewMeasurementPanel(); }
+		catch (TypeLoadException) { }
 	}
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	private MeasurementPanel NewMeasurementPanel() => new MeasurementPanel(this);
 
 		/// <summary>
 		/// After an undo the selected features may refer to changed geometry, so each one

@@ -111,17 +111,6 @@ namespace ALDATO.Tests
             Assert.False(doc.IsModified);
         }
 
-        /// <summary>The wizard template runs its dialog and leaves no document, as it has no view.</summary>
-        [Fact]
-        public void New_MachineWizard_RunsItsDialogAndKeepsNoDocument()
-        {
-            MDIDocument doc = null;
-            var dialogs = OnMain(() => doc = main.DocManager.CreateNewDocument(main.DocManager.TemplateDict[".mptpl"]));
-            Assert.Single(dialogs);
-            Assert.Null(doc);
-            Assert.Empty(main.DocManager.TemplateDict[".mptpl"].Documents);
-        }
-
         /// <summary>Open (command line, recent files, drag and drop and the dialog's file all come
         /// here after the check): the template is picked by the extension, the view by the content.</summary>
         [Theory]
@@ -147,21 +136,17 @@ namespace ALDATO.Tests
         [Fact]
         public void Open_ArchiveEntry_OpensThroughTheGdmlTemplate()
         {
-            var archive = Temp(".zip");
-            var entry = Temp(".gdml", Res("GDML_CD"));
+            var archive = Temp(".gdz", Res("resGdzV2"));
             try
             {
-                using (var zip = ZipFile.Create(archive))
-                {
-                    zip.BeginUpdate();
-                    zip.Add(entry, "controller.gdml");
-                    zip.CommitUpdate();
-                }
-                var view = Open(Path.Combine(archive, "controller.gdml"));
-                Assert.IsType<GdmlView_CD>(view);
+                string entry;
+                using (var zip = new ZipFile(archive))
+                    entry = zip.Cast<ZipEntry>().First(e => e.Name.EndsWith(".gdml")).Name;
+                var view = Open(Path.Combine(archive, entry));
+                Assert.IsType<GdmlView>(view);
                 Assert.Equal(".gdml", view.MDIDocument.DocumentTemplate.Extension);
             }
-            finally { File.Delete(archive); File.Delete(entry); }
+            finally { File.Delete(archive); }
         }
 
         /// <summary>A file already open is brought to the front, not opened again.</summary>

@@ -222,8 +222,9 @@ namespace ALDATO.MDI
 			view = null;
 
 			// The template bytes go through a temp file so the normal open path can load them. The
-			// finally block deletes the file even if opening throws.
-			var fileName = Path.GetTempFileName();
+			// file takes the template's extension, by which an archive is told from a plain file.
+			// The finally block deletes the file even if opening throws.
+			var fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + template.Extension);
 			try
 			{
 				using (var w = new BinaryWriter(File.OpenWrite(fileName)))

@@ -181,6 +181,9 @@ namespace ALDATO.MDI
         }
         public virtual bool OnSaveDocument(string saveFilename, bool asCopy)
         {
+            // A copy leaves the document under its own name, still modified.
+            if (asCopy)
+                return true;
             // Set filename and title 
             this.filename = saveFilename;
             if (this.title == null)
