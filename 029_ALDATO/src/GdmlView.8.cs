@@ -737,7 +737,8 @@ namespace ALDATO
     {
       // A legacy GDML root asks for confirmation, with No as the default. Answering No closes the
       // document.
-      if (Document.RootNode is GDML)
+      // The version 2 root derives from the legacy one, so the type is compared exactly.
+      if (Document.RootNode?.GetType() == typeof(GDML))
       {
 
         if (ShowMessage(textFormatted: Resources.MSG_FormatWarning,

@@ -565,7 +565,7 @@ namespace ALDATO
                 // project that has never been saved, the value is used as it stands.
                 string originalFullName = string.IsNullOrEmpty(filename) ? null : Path.GetDirectoryName(fn);
                 string newPath = Path.GetDirectoryName(Path.GetFullPath(saveFilename));
-                foreach (XmlAttribute ic in doc.SelectNodes("//ActionNsPrefix:InternalComponent/@filename"))
+                foreach (XmlAttribute ic in doc.SelectNodes("//ActionNsPrefix:InternalComponent/@filename", Nsmgr))
                 {
                     string s = ic.Value;
                     if (originalFullName != null)
@@ -632,7 +632,7 @@ namespace ALDATO
                 // The export edits a clone, so the open document keeps its own paths.
                 XmlDocument doc = XmlDocument.CloneNode(true) as XmlDocument;
 
-                foreach (XmlAttribute ic in doc.SelectNodes("//ActionNsPrefix:InternalComponent/@filename"))
+                foreach (XmlAttribute ic in doc.SelectNodes("//ActionNsPrefix:InternalComponent/@filename", Nsmgr))
                 {
                     string fn = ic.Value;
                     string nfn = Path.Combine(targetPath, Path.GetFileName(fn));

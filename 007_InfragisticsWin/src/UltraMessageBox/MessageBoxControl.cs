@@ -83,9 +83,10 @@ namespace Infragistics.Win.UltraMessageBox
 		protected override ComponentRole CreateComponentRole()
 		{
 			// Sharing the manager's role lets the dialog pick up the same app styling as the
-			// component that launched it.
+			// component that launched it, when the manager has one.
 			if ( this.MessageBoxInfo != null &&
-				this.MessageBoxInfo.Manager != null )
+				this.MessageBoxInfo.Manager != null &&
+				this.MessageBoxInfo.Manager.ComponentRole != null )
 			{
 				return this.MessageBoxInfo.Manager.ComponentRole;
 			}

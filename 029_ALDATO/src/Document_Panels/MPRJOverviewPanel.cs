@@ -893,6 +893,8 @@ namespace ALDATO.Document_Panels
 
             if (explorerBar.Visible)
             {
+                // In the navigation-pane style only an item of the selected group can be active.
+                ebi.Group.Selected = true;
                 explorerBar.ActiveItem = ebi;
             }
             else
