@@ -379,7 +379,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 		OverviewPanel.UpdateTreeView();
 		// The window icon is looked up by key-node type name plus "_32"; if no such resource
 		// exists the icon is left unchanged.
-		string name = Document.KeyNode.GetType().Name + "_32";
+		string name = Document.KeyNode?.GetType().Name + "_32";
 		if (Properties.Resources.ResourceManager.GetObject(name) is Icon iconObject)
 		{
 			Program.mainForm.SetIcon(this, iconObject);

@@ -259,7 +259,8 @@ namespace gdml.Gfx
 
         public void SaveSnapshot(string fileName, EPictureFormat format)
         {
-            if (gfx != null && gfx.SaveSnapshot(fileName, format) == EResult.SUCCESS) return;
+            // A renderer that wrote no file leaves the snapshot to the panel's own drawing.
+            if (gfx != null && gfx.SaveSnapshot(fileName, format) == EResult.SUCCESS && System.IO.File.Exists(fileName)) return;
             using (var bmp = new Bitmap(Math.Max(1, ClientSize.Width), Math.Max(1, ClientSize.Height)))
             {
                 DrawToBitmap(bmp, new Rectangle(Point.Empty, bmp.Size));
