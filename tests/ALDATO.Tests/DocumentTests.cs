@@ -15,18 +15,32 @@ namespace ALDATO.Tests
     /// The main window's document jobs, from behind the licence check: the calls the program makes
     /// once DpSec has answered, on the main window's own thread, with its views shown.
     /// </summary>
-    public class DocumentTests : IDisposable
+    public class DocumentTests : IDisposable, IClassFixture<DocumentTests.Window>
     {
         static MainForm main;
+        static Thread thread;
+
+        /// <summary>Ends the main window's thread once the class's tests are done.</summary>
+        public class Window : IDisposable
+        {
+            public void Dispose()
+            {
+                if (main == null)
+                    return;
+                main.Invoke((MethodInvoker)(() => { main.Dispose(); Application.ExitThread(); }));
+                thread.Join();
+                main = null;
+            }
+        }
 
         /// <summary>Runs the action on the main window's thread, answering each modal window that
         /// opens meanwhile with <paramref name="answer"/>; gives the captions of those windows.</summary>
-        static List<string> OnMain(Action action, DialogResult answer = DialogResult.Yes)
+        static List<string> OnMain(Action action, DialogResult answer = DialogResult.Yes, string fileName = null)
         {
             if (main == null)
             {
                 var ready = new ManualResetEvent(false);
-                var thread = new Thread(() =>
+                thread = new Thread(() =>
                 {
                     // As the framework's own error dialog's Continue: a fault in a control's
                     // painting is written out and the window goes on.
@@ -50,7 +64,16 @@ namespace ALDATO.Tests
                         foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                         {
                             captions.Add(f.Text);
-                            f.DialogResult = answer;
+                            // A file dialog's OK is its Save button, taking the name it offers.
+                            var save = Controls(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save");
+                            if (answer == DialogResult.OK && save != null)
+                            {
+                                if (fileName != null)
+                                    Controls(f).OfType<ComboBox>().First(b => b.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                                save.PerformClick();
+                            }
+                            else
+                                f.DialogResult = answer;
                         }
                     };
                     timer.Start();
@@ -61,6 +84,8 @@ namespace ALDATO.Tests
             error?.Throw();
             return captions;
         }
+
+        static IEnumerable<Control> Controls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
 
         static string Temp(string extension, byte[] content = null)
         {
@@ -206,6 +231,41 @@ namespace ALDATO.Tests
                 Assert.IsType(viewType, Open(file));
             }
             finally { File.Delete(file); }
+        }
+
+        /// <summary>Save As: the extension of the name chosen in the dialog picks the document's template.</summary>
+        [Fact]
+        public void SaveAs_ChosenExtension_PicksItsTemplate()
+        {
+            var file = Temp(".gdz", Res("resGdzV2"));
+            var target = Temp(".zip");
+            try
+            {
+                var doc = Open(file).MDIDocument;
+                var dialogs = OnMain(() => Assert.True(doc.SaveAs(target, true, false)), DialogResult.OK);
+                Assert.NotEmpty(dialogs);
+                Assert.True(File.Exists(target));
+                Assert.Equal(".zip", doc.DocumentTemplate.Extension);
+            }
+            finally { File.Delete(file); File.Delete(target); }
+        }
+
+        /// <summary>A new controller from a project: written where the dialog says, linked to the
+        /// project, and it opens in the controller view.</summary>
+        [Fact]
+        public void NewController_FromAProject_IsWrittenAndLinked()
+        {
+            var target = Temp(".gdml");
+            try
+            {
+                MprjDocument project = null;
+                OnMain(() => project = (MprjDocument)main.DocManager.CreateNewDocument(main.DocManager.TemplateDict[".mprj"]));
+                OnMain(() => project.CreateNewController(), DialogResult.OK, target);
+                Assert.True(File.Exists(target));
+                Assert.Equal(target, project.EltController.GetAttribute("filename"));
+                Assert.IsType<GdmlView_CD>(Open(target));
+            }
+            finally { File.Delete(target); }
         }
 
         /// <summary>Save a copy writes the copy and leaves the document under its own name, still modified.</summary>
