@@ -138,6 +138,17 @@ namespace ALDATO.Tests
             Assert.False(doc.IsModified);
         }
 
+        /// <summary>The wizard template runs its dialog and keeps no document, as it has no view.</summary>
+        [Fact]
+        public void New_MachineWizard_RunsItsDialogAndKeepsNoDocument()
+        {
+            MDIDocument doc = null;
+            var dialogs = OnMain(() => doc = main.DocManager.CreateNewDocument(main.DocManager.TemplateDict[".mptpl"]), DialogResult.Cancel);
+            Assert.NotEmpty(dialogs);
+            Assert.Null(doc);
+            Assert.Empty(main.DocManager.TemplateDict[".mptpl"].Documents);
+        }
+
         /// <summary>Open (command line, recent files, drag and drop and the dialog's file all come
         /// here after the check): the template is picked by the extension, the view by the content.</summary>
         [Theory]
