@@ -222,8 +222,13 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 		alignDistCalc.GroupSymbol = currentUICulture.NumberFormat.NumberGroupSeparator;
 		alignDistCalc.DataFilter = new AlignDistCalcFilter();
 		alignDistCalc.Value = 0.0;
-		MeasurementPanel = new MeasurementPanel(this);
+		// The measurement panel hosts WPF, whose assemblies Mono lacks: there the view goes
+		// without it.
+		try { MeasurementPanel = NewMeasurementPanel(); }
+		catch (TypeLoadException) { }
 	}
+
+		private MeasurementPanel NewMeasurementPanel() => new MeasurementPanel(this);
 
 		/// <summary>
 		/// After an undo the selected features may refer to changed geometry, so each one

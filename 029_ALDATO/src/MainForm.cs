@@ -73,11 +73,13 @@ namespace ALDATO
 
             var gdz_v02_00 = _docManager.AddTemplate<GdmlDocument, GdmlDocument_V02_00, GdmlView>(".gdz");
             gdz_v02_00.DisplayName = Properties.Resources.MDI_GDZ_DisplayName;
+            gdz_v02_00.FileNewName = Properties.Resources.MDI_GDML_FileNewName;
             gdz_v02_00.Icon = Properties.Resources.GDZ;
             gdz_v02_00.DetermineFileType += tpl_DetermineGdmlFileType;
 
             var zip_v02_00 = _docManager.AddTemplate<GdmlDocument, GdmlDocument_V02_00, GdmlView>(".zip");
             zip_v02_00.DisplayName = Properties.Resources.MDI_ZIP_DisplayName;
+            zip_v02_00.FileNewName = Properties.Resources.MDI_GDML_FileNewName;
             zip_v02_00.Icon = Properties.Resources.ZIP;
             zip_v02_00.DetermineFileType += tpl_DetermineGdmlFileType;
 
@@ -263,10 +265,14 @@ namespace ALDATO
                 gdmlView.OverviewPanel.Show();
                 gdmlView.OverviewPanel.UpdatePropertyPane();
 
-                measurementPanel.Parent.Enabled = true;
-                measurementPanel.ClientArea.Controls.Add(gdmlView.MeasurementPanel);
-                gdmlView.MeasurementPanel.Dock = DockStyle.Fill;
-                gdmlView.MeasurementPanel.Show();
+                // Under Mono the view has no measurement panel (it hosts WPF).
+                measurementPanel.Parent.Enabled = gdmlView.MeasurementPanel != null;
+                if (gdmlView.MeasurementPanel != null)
+                {
+                    measurementPanel.ClientArea.Controls.Add(gdmlView.MeasurementPanel);
+                    gdmlView.MeasurementPanel.Dock = DockStyle.Fill;
+                    gdmlView.MeasurementPanel.Show();
+                }
             }
             else if (gdmlView_CD != null && gdmlView_CD.OverviewPanel != null)
             {

@@ -221,9 +221,10 @@ namespace ALDATO.MDI
 			doc = null;
 			view = null;
 
-			// The template bytes go through a temp file so the normal open path can load them. The
+			// The template bytes go through a temp file, named with the template's extension, so
+			// the normal open path can load them (an archive is known by its extension). The
 			// finally block deletes the file even if opening throws.
-			var fileName = Path.GetTempFileName();
+			var fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + template.Extension);
 			try
 			{
 				using (var w = new BinaryWriter(File.OpenWrite(fileName)))
