@@ -736,8 +736,8 @@ namespace ALDATO
     private void GdmlView_Shown(object sender, EventArgs e)
     {
       // A legacy GDML root asks for confirmation, with No as the default. Answering No closes the
-      // document.
-      if (Document.RootNode is GDML)
+      // document. A version 2 root derives from the legacy one and is not asked.
+      if (Document.RootNode?.GetType() == typeof(GDML))
       {
 
         if (ShowMessage(textFormatted: Resources.MSG_FormatWarning,

@@ -300,7 +300,7 @@ namespace ALDATO
             _transformableBase = tr;
             // Measurements are expressed in the transformable's own frame, so the panel uses the
             // inverse of its accumulated base transformation.
-            MeasurementPanel.MBase.Local = _transformableBase.Inverse;
+            if (MeasurementPanel != null) SetMeasurementLocal(_transformableBase.Inverse);
             _savedTransformation = _transformable.Transformation;
 
             // The modified flag is remembered so that cancelling can restore it. The undo stack is
@@ -478,7 +478,7 @@ namespace ALDATO
             IsMeasuring = true;
             // Measuring works in world coordinates, unlike positioning, which sets the
             // transformable's own frame on the panel.
-            MeasurementPanel.MBase.Local = STransformation3.IDENTITY;
+            if (MeasurementPanel != null) SetMeasurementLocal(STransformation3.IDENTITY);
         }
 
         public void EndMeasuring()
@@ -489,12 +489,18 @@ namespace ALDATO
             // handler never runs with leftover measurement state.
             ActiveFeatures.Clear();
             ActiveFeaturePairs.Clear();
-            MeasurementPanel.MBase.FeaturePairs.Clear();
+            if (MeasurementPanel != null) ClearMeasurementPairs();
             DisposeHover();
             DisposeSelected();
 
             IsMeasuring = false;
         }
+
+        // Under Mono the view has no measurement panel (it hosts WPF): its members are reached
+        // through these, which are compiled only where it exists.
+        private void SetMeasurementLocal(STransformation3 local) => MeasurementPanel.MBase.Local = local;
+
+        private void ClearMeasurementPairs() => MeasurementPanel.MBase.FeaturePairs.Clear();
 
         #endregion Commands
         #region Plumbing

@@ -183,9 +183,9 @@ namespace ALDATO.Design
                     if (displayNameLocalized == null)
                     {
                         // With no resource the raw key is shown and appended to a list of missing
-                        // entries.
+                        // entries in the temp folder.
                         displayNameLocalized = propString = "$" + "M" + "_" + ComponentType.Name + "_" + Name;
-                        using (var sw = new System.IO.StreamWriter(@"C:\temp\missingResources.txt", true, System.Text.Encoding.ASCII))
+                        using (var sw = new System.IO.StreamWriter(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "missingResources.txt"), true, System.Text.Encoding.ASCII))
                         {
                             sw.WriteLine("\t<data name=\"{0}\"><value></value></data>", displayNameLocalized);
                         }
