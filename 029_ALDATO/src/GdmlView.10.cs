@@ -66,7 +66,7 @@ namespace ALDATO
             Infragistics.Win.UltraWinToolbars.ButtonTool ZoomAll_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("ZoomAll_Tool");
             Infragistics.Win.UltraWinToolbars.ButtonTool OptimalView_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("OptimalView_Tool");
             Infragistics.Win.UltraWinToolbars.ButtonTool ViewZoomToFit_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("ZoomToFit");
-            Infragistics.Win.UltraWinToolbars.StateButtonTool PerspectiveButtonTool = new Infragistics.Win.UltraWinToolbars.StateButtonTool("PerspectiveButtonTool", "");
+            Infragistics.Win.UltraWinToolbars.StateButtonTool PerspectiveButtonTool = new Infragistics.Win.UltraWinToolbars.StateButtonTool("Perspective", "");
             Infragistics.Win.UltraWinToolbars.StateButtonTool DisplayCoordSystemButtonTool = new Infragistics.Win.UltraWinToolbars.StateButtonTool("DisplayCoordSystemButtonTool", "");
             Infragistics.Win.UltraWinToolbars.StateButtonTool DisplayPartsButtonTool = new Infragistics.Win.UltraWinToolbars.StateButtonTool("DisplayPartsButtonTool", "");
             Infragistics.Win.UltraWinToolbars.UltraToolbar ViewToolbar = new Infragistics.Win.UltraWinToolbars.UltraToolbar("ViewToolbar");
@@ -128,14 +128,14 @@ namespace ALDATO
             Infragistics.Win.Appearance appearance35 = new Infragistics.Win.Appearance();
             Infragistics.Win.UltraWinToolbars.PopupMenuTool View2D_Tool1 = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("Positioning");
             Infragistics.Win.UltraWinToolbars.ButtonTool ViewZoomToFit_Tool1 = new Infragistics.Win.UltraWinToolbars.ButtonTool("ZoomToFit");
-            Infragistics.Win.UltraWinToolbars.StateButtonTool PerspectiveButtonTool1 = new Infragistics.Win.UltraWinToolbars.StateButtonTool("PerspectiveButtonTool", "");
+            Infragistics.Win.UltraWinToolbars.StateButtonTool PerspectiveButtonTool1 = new Infragistics.Win.UltraWinToolbars.StateButtonTool("Perspective", "");
             Infragistics.Win.UltraWinToolbars.StateButtonTool DisplayCoordSystemButtonTool1 = new Infragistics.Win.UltraWinToolbars.StateButtonTool("DisplayCoordSystemButtonTool", "");
             Infragistics.Win.UltraWinToolbars.PopupMenuTool StandardView_Tool = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("StandardViews");
             Infragistics.Win.UltraWinToolbars.ButtonTool ViewReset_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("ViewReset_Tool");
             Infragistics.Win.UltraWinToolbars.ButtonTool ViewZoomToFit_Tool2 = new Infragistics.Win.UltraWinToolbars.ButtonTool("ZoomToFit");
             Infragistics.Win.Appearance appearance36 = new Infragistics.Win.Appearance();
             Infragistics.Win.Appearance appearance37 = new Infragistics.Win.Appearance();
-            Infragistics.Win.UltraWinToolbars.StateButtonTool PerspectiveButtonTool2 = new Infragistics.Win.UltraWinToolbars.StateButtonTool("PerspectiveButtonTool", "");
+            Infragistics.Win.UltraWinToolbars.StateButtonTool PerspectiveButtonTool2 = new Infragistics.Win.UltraWinToolbars.StateButtonTool("Perspective", "");
             Infragistics.Win.Appearance appearance38 = new Infragistics.Win.Appearance();
             Infragistics.Win.Appearance appearance39 = new Infragistics.Win.Appearance();
             Infragistics.Win.UltraWinToolbars.ButtonTool ViewBottom_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("Bottom");

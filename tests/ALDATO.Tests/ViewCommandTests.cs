@@ -1,13 +1,22 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using ALDATO.Dialogs;
 using ALDATO.MDI;
+using BrateTor.SimNCApiBasics;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
 namespace ALDATO.Tests
 {
+    /// <summary>
+    /// The commands of the views, each clicked through its view's own tool-click handler under the
+    /// key its designer gives it. The documents are made from the "New" tree's templates the way
+    /// the main window makes them once the licence check has let it through.
+    /// </summary>
     public class ViewCommandTests
     {
         static MainForm form;
@@ -19,21 +28,92 @@ namespace ALDATO.Tests
                 Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
                 form = Program.mainForm = new MainForm();
                 form.Show();
+                for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
             }
             var keys = node.Split('#');
             form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[keys[0]],
                 (byte[])Properties.Resources.ResourceManager.GetObject(keys[1]), out MDIDocument doc, out MDIView view, true);
-            Application.DoEvents();
+            Idle();
             return (T)view;
         }
 
+        static void Idle()
+        {
+            Application.DoEvents();
+            Program.Application_Idle(null, EventArgs.Empty);
+        }
+
+        static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        /// <summary>Clicks the tool as the toolbar does; modal windows it opens are closed and returned.</summary>
+        static List<Form> Click(MDIView view, string managerField, string handler, string key)
+        {
+            var tool = Field<UltraToolbarsManager>(view, managerField).Tools[key];
+            var shown = new List<Form>();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    shown.Add(f);
+                    f.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try
+            {
+                view.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { null, new ToolClickEventArgs(tool, null) });
+            }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+            finally { timer.Dispose(); }
+            Idle();
+            return shown;
+        }
+
+        static List<Form> Click(GdmlView view, string key) => Click(view, "gdmlViewToolbarsManager", "viewToolbarsManager_ToolClick", key);
+
         [Fact]
-        public void Trial()
+        public void StandardView_Top_LooksDownTheZAxis()
         {
             var view = Open<GdmlView>(".gdz#resGdzV2");
-            Program.Application_Idle(null, EventArgs.Empty);
-            var tm = (UltraToolbarsManager)typeof(GdmlView).GetField("gdmlViewToolbarsManager", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(view);
-            foreach (ToolBase t in tm.Tools) Console.WriteLine(t.Key + " " + t.SharedProps.Enabled + " " + t.SharedProps.Visible);
+            Click(view, "Top");
+            view.gdmlPanel.Camera.GetLookAt(out SVector3 dir, out SVector3 up, out double dist);
+            Assert.Equal(SVector3.Z_AXIS_NEG, dir);
+            Assert.Equal(SVector3.Y_AXIS_POS, up);
+        }
+
+        [Fact]
+        public void Perspective_TurnsTheCameraToPerspective()
+        {
+            var view = Open<GdmlView>(".gdz#resGdzV2");
+            view.gdmlPanel.Camera.SetView(false);
+            Click(view, "Perspective");
+            view.gdmlPanel.Camera.GetView(out bool persp);
+            Assert.True(persp);
+        }
+
+        [Fact]
+        public void FileInfo_ShowsTheDocumentsInfo()
+        {
+            var view = Open<GdmlView>(".gdz#resGdzV2");
+            Assert.IsType<FileInfoDialog>(Assert.Single(Click(view, "FileInfo")));
+        }
+
+        [Fact]
+        public void Export_OpensTheExportDialog()
+        {
+            var view = Open<GdmlView>(".zip#resZipV2");
+            Assert.IsType<ExportDialog>(Assert.Single(Click(view, "File_Export")));
+        }
+
+        [Fact]
+        public void VerifyMachine_GivesTheDocumentAVerdict()
+        {
+            var view = Open<GdmlView>(".gdz#resGdzV2");
+            Click(view, "VerifyMachine");
+            Assert.NotEqual(VerificationState.Unknown, ((GdmlDocument)view.Document).VerificationState);
         }
     }
 }
