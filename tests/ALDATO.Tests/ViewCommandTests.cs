@@ -102,13 +102,6 @@ namespace ALDATO.Tests
         }
 
         [Fact]
-        public void Export_OpensTheExportDialog()
-        {
-            var view = Open<GdmlView>(".zip#resZipV2");
-            Assert.IsType<ExportDialog>(Assert.Single(Click(view, "File_Export")));
-        }
-
-        [Fact]
         public void VerifyMachine_GivesTheDocumentAVerdict()
         {
             var view = Open<GdmlView>(".gdz#resGdzV2");

@@ -2,10 +2,11 @@ namespace Infragistics.Win.UltraWinForm
 {
 	public enum DockedPosition
 	{
-		None,
 		Top,
 		Bottom,
 		Left,
-		Right
+		Right,
+		// Last, so that the four sides index the form manager's dock areas.
+		None
 	}
 }
