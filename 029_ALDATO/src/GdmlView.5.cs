@@ -252,10 +252,10 @@ namespace ALDATO
 
         public void VerifyMachine()
         {
-            // Verification runs only from the Clean state; the state is set to Ok, Errors or
+            // Verification runs only from the Unknown state; the state is set to Ok, Errors or
             // Warnings at the end, so a repeat call does nothing until something resets it to
-            // Clean.
-            if (Document.VerificationState != VerificationState.Ok)
+            // Unknown.
+            if (Document.VerificationState != VerificationState.Unknown)
                 return;
 
             validationWarnings = 0;
@@ -374,7 +374,7 @@ namespace ALDATO
         }
         public void VerifyMachineComponent()
         {
-            if (Document.VerificationState != VerificationState.Ok)
+            if (Document.VerificationState != VerificationState.Unknown)
                 return;
 
             validationWarnings = 0;

@@ -30,6 +30,10 @@ namespace ALDATO.Tests
                 form.Show();
                 for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
             }
+            // Forms that the docking left unreferenced are finalized now, not while a view opens:
+            // under Mono their finalizer lays the main window out again from its own thread.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             var keys = node.Split('#');
             form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[keys[0]],
                 (byte[])Properties.Resources.ResourceManager.GetObject(keys[1]), out MDIDocument doc, out MDIView view, true);
