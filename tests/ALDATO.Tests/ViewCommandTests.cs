@@ -27,8 +27,7 @@ namespace ALDATO.Tests
             {
                 Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
                 form = Program.mainForm = new MainForm();
-                form.Show();
-                for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                form.CreateControl();
             }
             // Forms that the docking left unreferenced are finalized now, not while a view opens:
             // under Mono their finalizer lays the main window out again from its own thread.

@@ -585,9 +585,8 @@ namespace BrateTor.SimNCMachineApi
         public EResult SetRootNode(MachineNodeBase i_machineNodeBase)
         {
             EResult eResult = EResult.SUCCESS;
-            // Reads Handle before the native call, so a null node throws NullReferenceException
-            // here rather than producing an EResult.
-            UInt32 i_machineNodeBaseHandle = i_machineNodeBase.Handle;
+            // A null node passes handle 0, which detaches the root.
+            UInt32 i_machineNodeBaseHandle = i_machineNodeBase?.Handle ?? 0;
             // Only the UInt32 handle is passed, so the native side refers to the node by handle
             // and not by the managed object.
             eResult = (EResult)BsMachine.MachineDescriptionSetRootNode(Handle, i_machineNodeBaseHandle);
