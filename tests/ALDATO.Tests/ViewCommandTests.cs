@@ -36,6 +36,8 @@ namespace ALDATO.Tests
             var keys = node.Split('#');
             form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[keys[0]],
                 (byte[])Properties.Resources.ResourceManager.GetObject(keys[1]), out MDIDocument doc, out MDIView view, true);
+            // The unshown main window activates no child: the view is made active as its activation does.
+            doc.ActiveView = view;
             Idle();
             return (T)view;
         }
@@ -110,6 +112,25 @@ namespace ALDATO.Tests
             var view = Open<GdmlView>(".gdz#resGdzV2");
             Click(view, "VerifyMachine");
             Assert.NotEqual(VerificationState.Unknown, ((GdmlDocument)view.Document).VerificationState);
+        }
+
+        [Fact]
+        public void Delete_ThenUndoAndRedo_TakeTheNodeOutPutItBackAndOutAgain()
+        {
+            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var machine = ((gdml.Nodes.V01_00.MachineDefinition)view.Document.KeyNode).Machine;
+            var tree = view.OverviewPanel.Tree;
+            var definition = tree.AllNodes.Select(n => n.Tag).OfType<TreeNodes.TN>().First(t => t.GdmlNode == view.Document.KeyNode);
+            definition.AddChild(new gdml.Nodes.V01_00.Adapter());
+            Idle();
+            tree.SelectedNode = tree.AllNodes.First(n => (n.Tag as TreeNodes.TN)?.GdmlNode is gdml.Nodes.V01_00.Adapter);
+
+            Click(view, "Edit_Delete");
+            Assert.Null(machine.Child);
+            Click(view, "Edit_Undo");
+            Assert.IsType<gdml.Nodes.V01_00.Adapter>(machine.Child);
+            Click(view, "Edit_Redo");
+            Assert.Null(machine.Child);
         }
     }
 }
