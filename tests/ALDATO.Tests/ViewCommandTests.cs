@@ -132,5 +132,14 @@ namespace ALDATO.Tests
             Click(view, "Edit_Redo");
             Assert.Null(machine.Child);
         }
+
+        static List<Form> Click(GdmlView_CD view, string key) => Click(view, "gdmlViewCDToolbarsManager", "gdmlViewToolbarsManager_ToolClick", key);
+
+        [Fact]
+        public void ControllerLoadExampleMachine_AsksForTheMachineFile()
+        {
+            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            Assert.Single(Click(view, "LoadExampleMachine"));
+        }
     }
 }
