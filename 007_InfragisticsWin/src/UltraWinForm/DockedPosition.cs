@@ -1,11 +1,14 @@
 namespace Infragistics.Win.UltraWinForm
 {
+	/// <summary>
+	/// The side a form dock area sits on; Left to Bottom index the form manager's four dock areas.
+	/// </summary>
 	public enum DockedPosition
 	{
-		None,
+		Left,
+		Right,
 		Top,
 		Bottom,
-		Left,
-		Right
+		None
 	}
 }

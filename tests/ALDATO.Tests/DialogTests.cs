@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Aga.Controls.Tree;
+using ALDATO.Dialogs;
+using ALDATO.Dialogs.Explorer;
+using ICSharpCode.SharpZipLib.Zip;
+using Xunit;
+using V1 = gdml.Nodes.V01_00;
+using V2 = gdml.Nodes.V02_00;
+
+namespace ALDATO.Tests
+{
+    /// <summary>029's dialogs, driven through their own handlers as a click would.</summary>
+    public class DialogTests
+    {
+        static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+
+        static void Call(object o, string name) =>
+            o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { o, EventArgs.Empty });
+
+        /// <summary>Runs <paramref name="drive"/> on the first open form of type T once the modal loop idles.</summary>
+        static void WhenShown<T>(Action<T> drive) where T : Form
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (form == null || !form.Visible) return;
+                Application.Idle -= idle;
+                drive(form);
+            };
+            Application.Idle += idle;
+        }
+
+        /// <summary>
+        /// An archive's entries form a tree; a folder that has no entry of its own is made from the
+        /// path (this once looped for ever), and a picked GDML entry is handed back with backslashes.
+        /// </summary>
+        [Fact]
+        public void ArchiveExplorer_TreeOfEntries_PicksAGdmlEntry()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".gdz");
+            using (var zip = new ZipOutputStream(File.Create(file)))
+            {
+                foreach (var name in new[] { "top.gdml", "m/a/b.gdml", "m/readme.txt" })
+                {
+                    zip.PutNextEntry(new ZipEntry(name));
+                    zip.Write(new byte[] { 1 }, 0, 1);
+                }
+            }
+            try
+            {
+                using (var dlg = new ArchiveExplorer(file))
+                {
+                    var top = dlg.GetChildren(TreePath.Empty).Cast<ZippedItem>().ToList();
+                    Assert.Equal(new[] { "top.gdml", "m" }, top.Select(i => i.Name));
+                    Assert.IsType<ZippedDirectory>(top[1]);
+                    var a = top[1].Children[0];
+                    Assert.Equal("a", a.Name);
+                    Assert.IsType<ZippedFileUnknown>(top[1].Children[1]);
+                    var b = Assert.Single(a.Children);
+
+                    var tree = Field<TreeViewAdv>(dlg, "tree");
+                    tree.SelectedNode = tree.FindNodeByTag(b);
+                    Assert.Equal("m\\a\\b.gdml", dlg.SelectedEntry);
+                    Assert.True(Field<Button>(dlg, "btOK").Enabled);
+                    tree.SelectedNode = tree.FindNodeByTag(a);
+                    Assert.False(Field<Button>(dlg, "btOK").Enabled);
+                }
+            }
+            finally { File.Delete(file); }
+        }
+
+        /// <summary>A machine document opened from <paramref name="dir"/>, as the program opens one after the licence check.</summary>
+        static GdmlDocument_V02_00 OpenMachineDocument(string dir, V2.MachineDefinition md)
+        {
+            var file = Path.Combine(dir, "machine.gdml");
+            var root = new V2.GDML();
+            root.Content.GdmlInfo = new V2.GdmlInfo();
+            root.Content.KeyNode = md;
+            gdml.IO.GdmlFile.SaveToFile(root, new gdml.IO.GdmlFileInfo(file));
+            var doc = new GdmlDocument_V02_00();
+            Assert.True(doc.OnOpenDocument(file));
+            return doc;
+        }
+
+        static string NewDir()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>
+        /// Deleting a configuration in the dialog removes it from the machine on OK, marks the
+        /// document modified and hands back the selection.
+        /// </summary>
+        [Fact]
+        public void ManageConfigurations_DeleteOnOk_RemovesFromTheMachine()
+        {
+            var md = new V2.MachineDefinition { MachineData = new V1.MachineData() };
+            md.MachineData.Configuration.Add(new V1.Configuration { ConfigurationName = "A" });
+            md.MachineData.Configuration.Add(new V1.Configuration { ConfigurationName = "B" });
+            var doc = OpenMachineDocument(NewDir(), md);
+            md = (V2.MachineDefinition)doc.KeyNode;
+            var a = md.MachineData.Configuration[0];
+            var b = md.MachineData.Configuration[1];
+            Program.CancelAllUpdateActions();
+
+            WhenShown<ManageConfigurations>(dlg =>
+            {
+                var list = Field<TreeViewAdv>(dlg, "list");
+                Assert.Equal(3, list.Root.Children.Count);
+                list.SelectedNode = list.FindNodeByTag(b);
+                Field<Button>(dlg, "btDelete").PerformClick();
+                list.SelectedNode = list.FindNodeByTag(a);
+                dlg.DialogResult = DialogResult.OK;
+            });
+            var selected = V1.Configuration.Empty;
+            Assert.Equal(DialogResult.OK, ManageConfigurations.Start(null, doc, ref selected));
+
+            Assert.Same(a, selected);
+            Assert.Equal(new[] { a }, md.MachineData.Configuration);
+            Assert.True(Program.UpdateNeeded(UpdateActions.DocumentModified));
+            Program.CancelAllUpdateActions();
+        }
+
+        /// <summary>The file-info dialog shows the header and, on OK, writes the edits back to it.</summary>
+        [Fact]
+        public void FileInfo_EditsReachTheHeaderOnOk()
+        {
+            var gdmlNode = new V2.GDML();
+            gdmlNode.Content.GdmlInfo = new V2.GdmlInfo();
+            gdmlNode.Content.GdmlInfo.MakeDocumentInfo().Title = "old";
+            gdmlNode.Content.GdmlInfo.MakeMachineInfo().Model = "M1";
+            gdmlNode.Content.KeyNode = new V2.MachineDefinition();
+            using (var dlg = new FileInfoDialog())
+            {
+                dlg.SetGdmlInfo(gdmlNode.Content.GdmlInfo, gdmlNode);
+                var model = Field<Control>(dlg, "tbMachineModel");
+                Assert.Equal("M1", model.Text);
+                Assert.Equal("old", Field<Control>(dlg, "tbTitle").Text);
+                Assert.True(dlg.Controls.Count > 0);
+
+                model.Text = "M2";
+                Field<Control>(dlg, "tbTitle").Text = "new";
+                Assert.Equal("M1", gdmlNode.Content.GdmlInfo.MachineInfo.Model);
+                Call(dlg, "btOK_Click");
+            }
+            Assert.Equal("M2", gdmlNode.Content.GdmlInfo.MachineInfo.Model);
+            Assert.Equal("new", gdmlNode.Content.GdmlInfo.DocumentInfo.Title);
+        }
+    }
+}
