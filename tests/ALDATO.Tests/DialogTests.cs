@@ -84,9 +84,8 @@ namespace ALDATO.Tests
             root.Content.GdmlInfo = new V2.GdmlInfo();
             root.Content.KeyNode = md;
             gdml.IO.GdmlFile.SaveToFile(root, new gdml.IO.GdmlFileInfo(file));
-            var doc = new GdmlDocument_V02_00();
-            Assert.True(doc.OnOpenDocument(file));
-            return doc;
+            var template = new MDI.DocumentManager(new Form()).AddTemplate<GdmlDocument, GdmlDocument_V02_00, GdmlView>(".gdml");
+            return (GdmlDocument_V02_00)template.OpenExistingDocument(file);
         }
 
         static string NewDir()
@@ -96,28 +95,43 @@ namespace ALDATO.Tests
             return dir;
         }
 
+        static V1.Configuration NewConfiguration(string name) => new V1.Configuration
+        {
+            ConfigurationName = name, Alias = new V1.Alias(), Assembly = new V1.Assembly(),
+            CollisionData = new V1.CollisionData(), ViewList = new V1.ViewList()
+        };
+
         /// <summary>
-        /// Deleting a configuration in the dialog removes it from the machine on OK, marks the
-        /// document modified and hands back the selection.
+        /// Configurations deleted and added (a blank one, through the add dialog) in the dialog
+        /// reach the machine on OK, which marks the document modified and hands back the selection.
         /// </summary>
         [Fact]
-        public void ManageConfigurations_DeleteOnOk_RemovesFromTheMachine()
+        public void ManageConfigurations_DeleteAndAddOnOk_ReachTheMachine()
         {
             var md = new V2.MachineDefinition { MachineData = new V1.MachineData() };
-            md.MachineData.Configuration.Add(new V1.Configuration { ConfigurationName = "A" });
-            md.MachineData.Configuration.Add(new V1.Configuration { ConfigurationName = "B" });
+            md.MachineData.Configuration.Add(NewConfiguration("A"));
+            md.MachineData.Configuration.Add(NewConfiguration("D"));
             var doc = OpenMachineDocument(NewDir(), md);
             md = (V2.MachineDefinition)doc.KeyNode;
             var a = md.MachineData.Configuration[0];
-            var b = md.MachineData.Configuration[1];
+            var d = md.MachineData.Configuration[1];
             Program.CancelAllUpdateActions();
 
             WhenShown<ManageConfigurations>(dlg =>
             {
                 var list = Field<TreeViewAdv>(dlg, "list");
                 Assert.Equal(3, list.Root.Children.Count);
-                list.SelectedNode = list.FindNodeByTag(b);
+                list.SelectedNode = list.FindNodeByTag(d);
                 Field<Button>(dlg, "btDelete").PerformClick();
+
+                WhenShown<AddConfiguration>(add =>
+                {
+                    Field<ComboBox>(add, "cbConfigurations").SelectedValue = V1.Configuration.Empty;
+                    Field<Control>(add, "tbNewName").Text = "C";
+                    Call(add, "btOK_Click");
+                    add.DialogResult = DialogResult.OK;
+                });
+                Field<Button>(dlg, "btAdd").PerformClick();
                 list.SelectedNode = list.FindNodeByTag(a);
                 dlg.DialogResult = DialogResult.OK;
             });
@@ -125,7 +139,8 @@ namespace ALDATO.Tests
             Assert.Equal(DialogResult.OK, ManageConfigurations.Start(null, doc, ref selected));
 
             Assert.Same(a, selected);
-            Assert.Equal(new[] { a }, md.MachineData.Configuration);
+            Assert.Equal(new[] { "A", "C" }, md.MachineData.Configuration.Select(c => c.ConfigurationName));
+            Assert.NotNull(md.MachineData.Configuration[1].Alias);
             Assert.True(Program.UpdateNeeded(UpdateActions.DocumentModified));
             Program.CancelAllUpdateActions();
         }

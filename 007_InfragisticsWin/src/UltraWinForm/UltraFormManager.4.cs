@@ -92,7 +92,9 @@ namespace Infragistics.Win.UltraWinForm
         private void CreateFormSubClasser()
         {
             Form f = this.form;
-            if (f != null)
+            // Mono's forms find their control by the handle's window, so a second window on the
+            // form's handle breaks them: there the form is not subclassed.
+            if (f != null && Type.GetType("Mono.Runtime") == null)
             {
                 this.formSubClasser =
                     new FormSubClasser(this, f, f.Handle);
