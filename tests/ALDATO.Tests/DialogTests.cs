@@ -170,5 +170,40 @@ namespace ALDATO.Tests
             Assert.Equal("M2", gdmlNode.Content.GdmlInfo.MachineInfo.Model);
             Assert.Equal("new", gdmlNode.Content.GdmlInfo.DocumentInfo.Title);
         }
+
+        /// <summary>
+        /// The reference-position table lists the positions, and picking one shows that position's
+        /// axis values alone.
+        /// </summary>
+        [Fact]
+        public void ReferencePositionsTable_PickedPositionShowsItsAxisValues()
+        {
+            var rp = new V1.ReferencePositions();
+            foreach (var (name, x) in new[] { ("Home", 10.0), ("Park", 5.0) })
+            {
+                var p = new V2.ReferenceAxisPosition { Name = name };
+                p.AxisValue.Add(new V2.AxisValue { ComponentName = "X", Value = x });
+                p.AxisValue.Add(new V2.AxisValue { ComponentName = "Y", Value = 2 * x });
+                rp.AxisPositions.Add(p);
+            }
+            using (var dlg = new ReferencePositionsTable(rp, null, () => { }))
+            {
+                dlg.Show();
+                Application.DoEvents();
+                var gridRP = Field<Infragistics.Win.UltraWinGrid.UltraGrid>(dlg, "gridRP");
+                var gridAV = Field<Infragistics.Win.UltraWinGrid.UltraGrid>(dlg, "gridAV");
+                var row0 = gridRP.Rows[0];
+                Console.WriteLine("PROBE " + Field<RPTableData>(dlg, "rpTableData").ReferencePositions[0].Name + "|" + row0.ListObject + "|" + string.Join(",", gridRP.DisplayLayout.Bands[0].Columns.Cast<Infragistics.Win.UltraWinGrid.UltraGridColumn>().Select(c => c.Key + ":" + c.IsBound + ":" + c.PropertyDescriptor)) + "|" + row0.Cells[1].Value + "|" + row0.GetCellValue(gridRP.DisplayLayout.Bands[0].Columns["Name"]));
+                Assert.Equal(new[] { "Home", "Park" }, gridRP.Rows.Select(r => r.Cells["Name"].Value));
+                Assert.False(gridAV.Enabled);
+
+                gridRP.Rows[1].Selected = true;
+
+                Assert.True(gridAV.Enabled);
+                Assert.Equal(new object[] { 5.0, 10.0 },
+                    gridAV.Rows.Where(r => !r.IsFilteredOut).Select(r => r.Cells["Value"].Value));
+                Assert.False(dlg.Modified);
+            }
+        }
     }
 }

@@ -30,7 +30,8 @@ namespace Aga.Controls.Tree
 		[System.ComponentModel.DefaultValue(0)]
 		public int FirstVisibleRow
 		{
-			get { return vScroll != null ? vScroll.Value : 0; }
+			// An empty tree's bar can end at -1.
+			get { return vScroll != null ? Math.Max(0, vScroll.Value) : 0; }
 			set
 			{
 				if (vScroll == null)
