@@ -520,7 +520,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private int CurrentSortVersion
 		{
-			get { return this.band.SortedColumns.SortVersion; }
+			// A change of the group-by columns bumps the band's group-by version and not the sort version.
+			get { return this.band.SortedColumns.SortVersion + this.band.GroupByHierarchyVersion; }
 		}
 
 		/// <summary>
@@ -644,7 +645,19 @@ namespace Infragistics.Win.UltraWinGrid
 				Infragistics.Win.Utilities.SortMerge( sorted, comparer );
 			}
 
+			UltraGridRow oldFirstRow = this.IsRootRowsCollection && this.sparseArray.Count > 0 ? (UltraGridRow)this.sparseArray.GetItemAt( 0 ) : null;
+
 			this.SetRows( sorted );
+
+			// A region that showed the rows from the top shows the re-sorted or regrouped rows from the top.
+			if ( null != oldFirstRow && null != this.Layout )
+			{
+				foreach ( RowScrollRegion rsr in this.Layout.RowScrollRegions )
+				{
+					if ( rsr.InternalFirstRow == oldFirstRow )
+						rsr.SetFirstRow( null );
+				}
+			}
 		}
 
 		/// <summary>
@@ -684,6 +697,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			List<UltraGridRow> groupByRows = new List<UltraGridRow>( );
+			List<UltraGridGroupByRow> reusedGroupByRows = new List<UltraGridGroupByRow>( );
 			List<UltraGridRow> groupRows = null;
 			UltraGridGroupByRow currentGroup = null;
 
@@ -707,6 +721,7 @@ namespace Infragistics.Win.UltraWinGrid
 						currentGroup.Dispose( );
 						currentGroup = oldRow;
 						oldGroupByRows.Remove( value );
+						reusedGroupByRows.Add( oldRow );
 					}
 					else
 					{
@@ -728,6 +743,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.sparseArray.Clear( );
 			this.sparseArray.AddRange( groupByRows );
+
+			// Each group-by row is initialized once it holds its rows; a kept one is initialized again.
+			UltraGrid grid = null != this.Layout ? this.Layout.Grid as UltraGrid : null;
+			if ( null != grid )
+			{
+				foreach ( UltraGridGroupByRow groupByRow in groupByRows )
+					grid.FireEvent( GridEventIds.InitializeGroupByRow, new InitializeGroupByRowEventArgs( groupByRow, reusedGroupByRows.Contains( groupByRow ) ) );
+			}
 		}
 
 		/// <summary>

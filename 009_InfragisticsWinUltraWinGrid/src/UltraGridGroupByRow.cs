@@ -83,7 +83,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Returns or sets the text the group-by row shows; by default the column's caption, the value and the number of rows.
+		/// Returns or sets the text the group-by row shows; by default the resolved description mask with the column's caption, the value and the number of rows.
 		/// </summary>
 		public override string Description
 		{
@@ -94,7 +94,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				string caption = null != this.column ? this.column.Header.Caption : string.Empty;
 				string valueText = null == this.value || DBNull.Value == this.value ? string.Empty : this.value.ToString( );
-				return string.Format( "{0} : {1} ({2})", caption, valueText, this.Rows.Count );
+				return this.Band.GroupByRowDescriptionMaskResolved.Replace( "[caption]", caption ).Replace( "[value]", valueText ).Replace( "[count]", this.Rows.Count.ToString( ) );
 			}
 			set
 			{
@@ -125,6 +125,15 @@ namespace Infragistics.Win.UltraWinGrid
 		internal override bool ShowAsExpanded
 		{
 			get { return this.Expanded; }
+		}
+
+		/// <summary>
+		/// Returns or sets whether the group shows its rows; always true where the band's group-by rows are always expanded.
+		/// </summary>
+		public override bool Expanded
+		{
+			get { return base.Expanded || GroupByRowExpansionStyle.AlwaysExpanded == this.Band.GroupByRowExpansionStyleResolved; }
+			set { base.Expanded = value; }
 		}
 
 		internal object EditorContext
