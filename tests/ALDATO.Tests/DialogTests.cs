@@ -192,8 +192,6 @@ namespace ALDATO.Tests
                 Application.DoEvents();
                 var gridRP = Field<Infragistics.Win.UltraWinGrid.UltraGrid>(dlg, "gridRP");
                 var gridAV = Field<Infragistics.Win.UltraWinGrid.UltraGrid>(dlg, "gridAV");
-                var row0 = gridRP.Rows[0];
-                Console.WriteLine("PROBE " + Field<RPTableData>(dlg, "rpTableData").ReferencePositions[0].Name + "|" + row0.ListObject + "|" + string.Join(",", gridRP.DisplayLayout.Bands[0].Columns.Cast<Infragistics.Win.UltraWinGrid.UltraGridColumn>().Select(c => c.Key + ":" + c.IsBound + ":" + c.PropertyDescriptor)) + "|" + row0.Cells[1].Value + "|" + row0.GetCellValue(gridRP.DisplayLayout.Bands[0].Columns["Name"]));
                 Assert.Equal(new[] { "Home", "Park" }, gridRP.Rows.Select(r => r.Cells["Name"].Value));
                 Assert.False(gridAV.Enabled);
 

@@ -7,7 +7,8 @@ namespace ALDATO.Dialogs
     /// <summary>
     /// The reference-position table's data set: the reference positions (_id, Name) and their axis
     /// values (_id, _idReferencePosition, ComponentName, Value). A position's _id is the tag its
-    /// node gets back, so it is a string; removing a position removes its axis values.
+    /// node gets back; it counts from 1, as 0 stands for no position. Removing a position removes
+    /// its axis values.
     /// </summary>
     public class RPTableData : DataSet
     {
@@ -28,10 +29,8 @@ namespace ALDATO.Dialogs
         {
             public ReferencePositionsDataTable() : base("ReferencePositions")
             {
-                Add("_id", typeof(string), true);
+                Add("_id", typeof(int), true).AutoIncrementSeed = 1;
                 Add("Name", typeof(string));
-                // A row added in the grid gets its id here.
-                TableNewRow += (sender, e) => e.Row["_id"] = Guid.NewGuid().ToString();
             }
 
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new ReferencePositionsRow(builder);
@@ -43,7 +42,7 @@ namespace ALDATO.Dialogs
         {
             internal ReferencePositionsRow(DataRowBuilder builder) : base(builder) { }
 
-            public string _id => (string)this["_id"];
+            public int _id => (int)this["_id"];
             public string Name { get => this["Name"] as string; set => this["Name"] = value; }
         }
 
@@ -52,14 +51,14 @@ namespace ALDATO.Dialogs
             public AxisValuesDataTable() : base("AxisValues")
             {
                 Add("_id", typeof(int), true);
-                Add("_idReferencePosition", typeof(string));
+                Add("_idReferencePosition", typeof(int));
                 Add("ComponentName", typeof(string));
                 Add("Value", typeof(double));
             }
 
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new AxisValuesRow(builder);
 
-            public AxisValuesRow AddAxisValuesRow(string idReferencePosition, string componentName, double value)
+            public AxisValuesRow AddAxisValuesRow(int idReferencePosition, string componentName, double value)
                 => AddRow(idReferencePosition, componentName, value);
         }
 
@@ -68,7 +67,7 @@ namespace ALDATO.Dialogs
             internal AxisValuesRow(DataRowBuilder builder) : base(builder) { }
 
             public int _id => (int)this["_id"];
-            public string _idReferencePosition => (string)this["_idReferencePosition"];
+            public int _idReferencePosition => (int)this["_idReferencePosition"];
             public string ComponentName { get => this["ComponentName"] as string; set => this["ComponentName"] = value; }
             public double Value { get => (double)this["Value"]; set => this["Value"] = value; }
         }

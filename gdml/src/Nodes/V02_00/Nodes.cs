@@ -246,13 +246,14 @@ namespace gdml.Nodes.V02_00
 
     public class ReferenceAxisPosition : __Node
     {
-        private string tag;
+        // The reference-position table's row id, not part of the file.
+        [NonSerialized] private int tag;
         private readonly NodeList<AxisValue> axisValues;
 
         public ReferenceAxisPosition() { axisValues = Children<AxisValue>(); }
 
         public string Name { get => NodeName; set => NodeName = value; }
-        public string Tag { get => tag; set => tag = value; }
+        public int Tag { get => tag; set => tag = value; }
         public ObservableCollection<AxisValue> AxisValue => axisValues;
     }
 
