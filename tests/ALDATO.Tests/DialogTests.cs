@@ -203,5 +203,6 @@ namespace ALDATO.Tests
                 Assert.False(dlg.Modified);
             }
         }
+
     }
 }

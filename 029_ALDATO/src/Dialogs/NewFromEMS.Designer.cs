@@ -47,6 +47,7 @@ namespace ALDATO.Dialogs
 			this.btNext = new Infragistics.Win.Misc.UltraButton();
 			this.btOk = new Infragistics.Win.Misc.UltraButton();
 			this.btCancel = new Infragistics.Win.Misc.UltraButton();
+			((System.ComponentModel.ISupportInitialize)(this.tabControl)).BeginInit();
 			this.SuspendLayout();
 			//
 			// page 1: input
@@ -192,6 +193,7 @@ namespace ALDATO.Dialogs
 			this.Load += new System.EventHandler(this.NewFromEMS_Load);
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.NewFromEMS_FormClosing);
 			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.NewFromEMS_FormClosed);
+			((System.ComponentModel.ISupportInitialize)(this.tabControl)).EndInit();
 			this.ResumeLayout(false);
 		}
 	}
