@@ -2254,6 +2254,34 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		#endregion GetDataType
 
+		#region EditAsValue
+
+		/// <summary>
+		/// Returns the contents of the control as the type that <see cref="EditAs"/> edits, for a
+		/// validator that checks the number rather than the text; DBNull when it is no such value.
+		/// </summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false)]
+		public object EditAsValue
+		{
+			get
+			{
+				object value = this.Value;
+				if (null == value || value is DBNull)
+					return DBNull.Value;
+				try
+				{
+					return System.Convert.ChangeType(value, this.GetDataType(), System.Globalization.CultureInfo.CurrentCulture);
+				}
+				catch (System.Exception)
+				{
+					return DBNull.Value;
+				}
+			}
+		}
+
+		#endregion EditAsValue
+
 		#region Value
 
 		/// <summary>

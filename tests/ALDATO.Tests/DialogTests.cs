@@ -204,5 +204,61 @@ namespace ALDATO.Tests
             }
         }
 
+
+        /// <summary>
+        /// The machine wizard, given a mill's names and folder on its first page and taken through
+        /// its pages with Next, writes on Finish the machine, the controller that names it and the
+        /// project that refers to both.
+        /// </summary>
+        [Fact]
+        public void MachineWizard_MillThroughItsPages_WritesMachineControllerAndProject()
+        {
+            var dir = Path.Combine(NewDir(), "project");
+            var pages = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                // One step a tick, so that the dialog's loop closes or moves on between clicks.
+                var wizard = Application.OpenForms.OfType<MachineWizard>().FirstOrDefault();
+                if (wizard == null || !wizard.Visible) return;
+                var tabs = Field<Infragistics.Win.UltraWinTabControl.UltraTabControl>(wizard, "mainTabControl");
+                if (pages.Count == 0)
+                {
+                    Field<Infragistics.Win.UltraWinEditors.UltraOptionSet>(wizard, "osMillLathe").Value = (int)MachineWizard.MachineType.Milling;
+                    Field<Control>(wizard, "teProjectLocation").Text = dir;
+                    Field<Control>(wizard, "teProjectName").Text = "P1";
+                    Field<Control>(wizard, "teMachineName").Text = "M1";
+                    Field<Control>(wizard, "teControllerName").Text = "C1";
+                }
+                if (tabs.SelectedTab.Key != "Summary" && pages.Count < 12)
+                {
+                    pages.Add(tabs.SelectedTab.Key);
+                    ((IButtonControl)Field<Control>(wizard, "btNext")).PerformClick();
+                    return;
+                }
+                timer.Stop();
+                foreach (var box in new[] { "ceProjectFile", "ceMachineFile", "ceControllerFile", "ceExportSummary" })
+                    Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(wizard, box).Checked = false;
+                ((IButtonControl)Field<Control>(wizard, "btFinish")).PerformClick();
+            };
+            timer.Start();
+            using (var wizard = new MachineWizard())
+            {
+                wizard.FormClosing += (s2, e2) => Console.WriteLine("PROBE closing " + wizard.DialogResult + " " + e2.Cancel + " " + e2.CloseReason + " " + string.Join(",", pages));
+                wizard.ShowDialog();
+            }
+            timer.Dispose();
+
+            Assert.Equal("CommonSettings", pages[0]);
+            Assert.Equal(new[] { "C1.gdml", "M1.gdml", "P1.esprit" },
+                Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n));
+            var machine = (V2.GDML)gdml.IO.GdmlFile.LoadFromFile(Path.Combine(dir, "M1.gdml"), out _);
+            Assert.IsType<V2.MachineDefinition>(machine.Content.KeyNode);
+            var controller = (V2.GDML)gdml.IO.GdmlFile.LoadFromFile(Path.Combine(dir, "C1.gdml"), out _);
+            Assert.Equal("M1.gdml", controller.Content.GdmlInfo["Machine"]);
+            var project = File.ReadAllText(Path.Combine(dir, "P1.esprit"));
+            Assert.Contains("M1.gdml", project);
+            Assert.Contains("C1.gdml", project);
+        }
     }
 }
