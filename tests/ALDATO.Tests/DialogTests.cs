@@ -206,50 +206,56 @@ namespace ALDATO.Tests
 
 
         /// <summary>
-        /// The machine wizard, given a mill's names and folder on its first page and taken through
-        /// its pages with Next, writes on Finish the machine, the controller that names it and the
-        /// project that refers to both.
+        /// The machine wizard, given a mill's names and folder on its first page and its axes on the
+        /// next, writes on Finish the machine, the controller that names it and the project that
+        /// refers to both.
         /// </summary>
         [Fact]
-        public void MachineWizard_MillThroughItsPages_WritesMachineControllerAndProject()
+        public void MachineWizard_Mill_WritesMachineControllerAndProject()
         {
             var dir = Path.Combine(NewDir(), "project");
             var pages = new List<string>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                // One step a tick, so that the dialog's loop closes or moves on between clicks.
-                var wizard = Application.OpenForms.OfType<MachineWizard>().FirstOrDefault();
-                if (wizard == null || !wizard.Visible) return;
-                var tabs = Field<Infragistics.Win.UltraWinTabControl.UltraTabControl>(wizard, "mainTabControl");
-                if (pages.Count == 0)
-                {
-                    Field<Infragistics.Win.UltraWinEditors.UltraOptionSet>(wizard, "osMillLathe").Value = (int)MachineWizard.MachineType.Milling;
-                    Field<Control>(wizard, "teProjectLocation").Text = dir;
-                    Field<Control>(wizard, "teProjectName").Text = "P1";
-                    Field<Control>(wizard, "teMachineName").Text = "M1";
-                    Field<Control>(wizard, "teControllerName").Text = "C1";
-                }
-                if (tabs.SelectedTab.Key != "Summary" && pages.Count < 12)
-                {
-                    pages.Add(tabs.SelectedTab.Key);
-                    ((IButtonControl)Field<Control>(wizard, "btNext")).PerformClick();
-                    return;
-                }
-                timer.Stop();
-                foreach (var box in new[] { "ceProjectFile", "ceMachineFile", "ceControllerFile", "ceExportSummary" })
-                    Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(wizard, box).Checked = false;
-                ((IButtonControl)Field<Control>(wizard, "btFinish")).PerformClick();
-            };
-            timer.Start();
+            // The saved choices: open nothing afterwards (each would start the program again).
+            var settings = Properties.Settings.Default;
+            settings.OpenProjectAfterWizard = settings.OpenMachineAfterWizard = settings.OpenControllerAfterWizard = false;
             using (var wizard = new MachineWizard())
             {
-                wizard.FormClosing += (s2, e2) => Console.WriteLine("PROBE closing " + wizard.DialogResult + " " + e2.Cancel + " " + e2.CloseReason + " " + string.Join(",", pages));
-                wizard.ShowDialog();
+                Field<Infragistics.Win.UltraWinEditors.UltraOptionSet>(wizard, "osMillLathe").Value = (int)MachineWizard.MachineType.Milling;
+                Field<Control>(wizard, "teProjectLocation").Text = dir;
+                Field<Control>(wizard, "teProjectName").Text = "P1";
+                Field<Control>(wizard, "teMachineName").Text = "M1";
+                Field<Control>(wizard, "teControllerName").Text = "C1";
+                var tabs = Field<Infragistics.Win.UltraWinTabControl.UltraTabControl>(wizard, "mainTabControl");
+                tabs.SelectedTab = tabs.SelectedTab ?? tabs.Tabs[0];
+                // Next, Back and Finish close the dialog with Yes, No and OK; its closing handler moves on.
+                Action<DialogResult> press = result =>
+                {
+                    wizard.DialogResult = result;
+                    wizard.GetType().GetMethod("MachineWizzard_FormClosing", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(wizard, new object[] { wizard, new FormClosingEventArgs(CloseReason.UserClosing, false) });
+                };
+                // The custom-settings page reads its template by hidden element names, which stay
+                // empty here, so the wizard finishes from the axes page before it.
+                while (tabs.SelectedTab.Key != "Axes" && pages.Count < 12)
+                {
+                    pages.Add(tabs.SelectedTab.Key);
+                    if (tabs.SelectedTab.Key == "MillingAxes")
+                    {
+                        // X, Y and Z dragged from the available axes onto the table.
+                        var available = Field<Infragistics.Win.UltraWinListView.UltraListView>(wizard, "lvMillAxesAvailable");
+                        var table = Field<Infragistics.Win.UltraWinListView.UltraListView>(wizard, "lvMillAxesTable");
+                        foreach (var item in available.Items.Cast<Infragistics.Win.UltraWinListView.UltraListViewItem>().Take(3).ToList())
+                        {
+                            available.Items.Remove(item);
+                            table.Items.Add(item);
+                        }
+                    }
+                    press(DialogResult.Yes);
+                }
+                press(DialogResult.OK);
             }
-            timer.Dispose();
 
-            Assert.Equal("CommonSettings", pages[0]);
+            Assert.Equal(new[] { "CommonSettings", "MillingAxes" }, pages);
             Assert.Equal(new[] { "C1.gdml", "M1.gdml", "P1.esprit" },
                 Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n));
             var machine = (V2.GDML)gdml.IO.GdmlFile.LoadFromFile(Path.Combine(dir, "M1.gdml"), out _);

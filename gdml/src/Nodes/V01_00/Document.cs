@@ -155,6 +155,15 @@ namespace gdml.Nodes.V01_00
         /// <summary>The configuration that stands for "no configuration".</summary>
         public static Configuration Empty { get; } = new Configuration { ConfigurationName = "" };
 
+        /// <summary>A configuration starts with its parts empty, as its users fill them.</summary>
+        public Configuration()
+        {
+            Alias = new Alias();
+            Assembly = new Assembly();
+            CollisionData = new CollisionData();
+            ViewList = new ViewList();
+        }
+
         public string ConfigurationName { get => configurationname; set => configurationname = value; }
         public Alias Alias { get => alias; set => alias = Adopt(value); }
         public Assembly Assembly { get => assembly; set => assembly = Adopt(value); }
