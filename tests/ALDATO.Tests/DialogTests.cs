@@ -145,6 +145,33 @@ namespace ALDATO.Tests
             Program.CancelAllUpdateActions();
         }
 
+        /// <summary>
+        /// Cancel leaves the machine's configurations as they were; a document that holds no
+        /// machine gets no dialog at all.
+        /// </summary>
+        [Fact]
+        public void ManageConfigurations_CancelKeepsTheList_NoMachineIsAborted()
+        {
+            var md = new V2.MachineDefinition { MachineData = new V1.MachineData() };
+            md.MachineData.Configuration.Add(NewConfiguration("A"));
+            var doc = OpenMachineDocument(NewDir(), md);
+            md = (V2.MachineDefinition)doc.KeyNode;
+            WhenShown<ManageConfigurations>(dlg =>
+            {
+                var list = Field<TreeViewAdv>(dlg, "list");
+                list.SelectedNode = list.FindNodeByTag(md.MachineData.Configuration[0]);
+                Field<Button>(dlg, "btDelete").PerformClick();
+                dlg.DialogResult = DialogResult.Cancel;
+            });
+            var selected = V1.Configuration.Empty;
+            Assert.Equal(DialogResult.Cancel, ManageConfigurations.Start(null, doc, ref selected));
+            Assert.Equal(new[] { "A" }, md.MachineData.Configuration.Select(c => c.ConfigurationName));
+            Assert.Same(V1.Configuration.Empty, selected);
+
+            doc.KeyNode = new V2.ControllerDefinition();
+            Assert.Equal(DialogResult.Abort, ManageConfigurations.Start(null, doc, ref selected));
+        }
+
         /// <summary>The file-info dialog shows the header and, on OK, writes the edits back to it.</summary>
         [Fact]
         public void FileInfo_EditsReachTheHeaderOnOk()
