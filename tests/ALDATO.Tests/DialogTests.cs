@@ -199,6 +199,30 @@ namespace ALDATO.Tests
         }
 
         /// <summary>
+        /// A controller's header shows the controller page and not the machine page, and Cancel
+        /// leaves the header as it was.
+        /// </summary>
+        [Fact]
+        public void FileInfo_ControllerPagesOnly_CancelKeepsTheHeader()
+        {
+            var gdmlNode = new V2.GDML();
+            gdmlNode.Content.GdmlInfo = new V2.GdmlInfo();
+            gdmlNode.Content.GdmlInfo.MakeControllerInfo().Model = "C1";
+            gdmlNode.Content.KeyNode = new V2.ControllerDefinition();
+            using (var dlg = new FileInfoDialog())
+            {
+                dlg.SetGdmlInfo(gdmlNode.Content.GdmlInfo, gdmlNode);
+                var tabs = Field<Infragistics.Win.UltraWinTabControl.UltraTabControl>(dlg, "ultraTabControl");
+                Assert.False(tabs.Tabs["machine"].Visible);
+                Assert.True(tabs.Tabs["controller"].Visible);
+                Field<Control>(dlg, "tbControllerModel").Text = "C2";
+                Call(dlg, "btCancel_Click");
+            }
+            Assert.Equal("C1", gdmlNode.Content.GdmlInfo.ControllerInfo.Model);
+            Assert.Null(gdmlNode.Content.GdmlInfo.MachineInfo);
+        }
+
+        /// <summary>
         /// The reference-position table lists the positions, and picking one shows that position's
         /// axis values alone.
         /// </summary>
