@@ -1560,7 +1560,7 @@ namespace Infragistics.Win.UltraWinForm
 		{
 			// The glass check comes first, so a glass frame has no rounded border even under
 			// Office2013. Office2013 uses a 1 pixel border unless maximized.
-			if (this.formStyleSettings.HasGlassArea)
+			if (this.FormStyleSettings.HasGlassArea)
 				return 0;
 
 			if (this.StyleResolved == UltraFormStyle.Office2013 && windowState != System.Windows.Forms.FormWindowState.Maximized)
