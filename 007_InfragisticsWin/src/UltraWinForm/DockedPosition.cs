@@ -1,14 +1,14 @@
 namespace Infragistics.Win.UltraWinForm
 {
 	/// <summary>
-	/// Top to Right index the form manager's four dock areas (Bottom is 1); None is stored in none.
+	/// The side a form dock area sits on; Left to Bottom index the form manager's four dock areas.
 	/// </summary>
 	public enum DockedPosition
 	{
-		Top,
-		Bottom,
 		Left,
 		Right,
+		Top,
+		Bottom,
 		None
 	}
 }
