@@ -54,6 +54,7 @@ namespace ALDATO.Tests
                 ready.WaitOne();
             }
             var captions = new List<string>();
+            var seen = new HashSet<Form>();
             ExceptionDispatchInfo error = null;
             main.Invoke((MethodInvoker)(() =>
             {
@@ -63,9 +64,12 @@ namespace ALDATO.Tests
                     {
                         foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                         {
-                            captions.Add(f.Text);
-                            // A file dialog's OK is its Save button, taking the name it offers.
+                            // A file dialog's OK is its Save button, taking the name it offers;
+                            // it is answered on the tick after it is first seen.
                             var save = Controls(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save");
+                            if (answer == DialogResult.OK && save != null && seen.Add(f))
+                                continue;
+                            captions.Add(f.Text);
                             if (answer == DialogResult.OK && save != null)
                             {
                                 if (fileName != null)
@@ -89,7 +93,10 @@ namespace ALDATO.Tests
 
         static string Temp(string extension, byte[] content = null)
         {
-            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + extension);
+            // A folder of its own: Mono's file dialog lists the folder on a worker thread, which
+            // must be done before the dialog is answered and closed.
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ALDATO.Tests")).FullName;
+            var file = Path.Combine(folder, Guid.NewGuid() + extension);
             if (content != null)
                 File.WriteAllBytes(file, content);
             return file;

@@ -59,9 +59,15 @@ namespace ALDATO.Tests
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
+                // A window is closed on the tick after it is first seen: Mono's file dialog lists
+                // its folder on a worker thread, which must be done before the dialog closes.
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
-                    shown.Add(f);
+                    if (!shown.Contains(f))
+                    {
+                        shown.Add(f);
+                        continue;
+                    }
                     f.DialogResult = DialogResult.Cancel;
                 }
             };
