@@ -153,7 +153,7 @@ namespace ALDATO
 					copyNodes.Add( tnod.GdmlNode.Clone() as __Node );
 				}
 			}
-			Clipboard.SetDataObject( copyNodes.ToArray(), true, 7, 500 );
+			Clipboard.SetDataObject( new DataObject( copyNodes.ToArray() ), true, 7, 500 );
 		}
 
 		/// <summary>

@@ -369,7 +369,7 @@ namespace ALDATO
  
       // The data stays after exit (copy = true). A busy clipboard is retried 7 times, 500 ms
       // apart.
-      Clipboard.SetDataObject(nodes.ToArray(), true, 7, 500);
+      Clipboard.SetDataObject(new DataObject(nodes.ToArray()), true, 7, 500);
     }
 
     public void CMD_Update_Edit_Paste(ToolClickEventArgs e)

@@ -18,6 +18,7 @@ namespace gdml.Nodes
     /// <see cref="Clone"/> and the visitors all work on those fields. Fields of a node type, or
     /// node lists, hold the children; the other fields are attributes.
     /// </summary>
+    [Serializable]
     public abstract class __Node : ICloneable
     {
         private static long lastNodeId;
@@ -299,6 +300,7 @@ namespace gdml.Nodes
     }
 
     /// <summary>A list of child nodes owned by a node; added items get the owner as parent.</summary>
+    [Serializable]
     public class NodeList<T> : ObservableCollection<T>, INodeList where T : __Node
     {
         private readonly __Node owner;

@@ -7,6 +7,7 @@ using BrateTor.SimNCApiBasics;
 namespace gdml.Nodes.V01_00
 {
     /// <summary>The description of a controller: its channels and machine data.</summary>
+    [Serializable]
     public class ControllerDefinition : V02_00.KeyNode
     {
         private string id = Guid.NewGuid().ToString();
@@ -24,6 +25,7 @@ namespace gdml.Nodes.V01_00
         public ParameterSet Interpreter => interpreter;
     }
 
+    [Serializable]
     public class Parameter : __Node
     {
         private string value;
@@ -33,6 +35,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A list of named values.</summary>
+    [Serializable]
     public class ParameterSet : __Node
     {
         private readonly NodeList<Parameter> parameters;
@@ -42,6 +45,7 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<Parameter> Parameters => parameters;
     }
 
+    [Serializable]
     public class ChannelData : __Node
     {
         private readonly NodeList<Channel> channels;
@@ -52,6 +56,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A component of a channel: a controller component by name.</summary>
+    [Serializable]
     public class Component : __Node
     {
         private string componentName, channelComponentName;
@@ -60,6 +65,7 @@ namespace gdml.Nodes.V01_00
         public string ChannelComponentName { get => channelComponentName; set => channelComponentName = value; }
     }
 
+    [Serializable]
     public class Channel : __Node
     {
         private ParameterSet configuration = new ParameterSet();
@@ -80,14 +86,17 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<KinematicsDefinition> KinematicsDefinitions => kinematicsDefinitions;
     }
 
+    [Serializable]
     public abstract class _InitialKinematics : __Node { }
 
+    [Serializable]
     public class Standard : _InitialKinematics
     {
         public string Name { get => NodeName; set => NodeName = value; }
     }
 
     /// <summary>Initial kinematics of a wire EDM machine: the two wire guide planes.</summary>
+    [Serializable]
     public class WireEdm : _InitialKinematics
     {
         private string name0, name1;
@@ -104,6 +113,7 @@ namespace gdml.Nodes.V01_00
         public SVector3 PlaneYAxis1 { get => planeYAxis1; set => planeYAxis1 = value; }
     }
 
+    [Serializable]
     public class KinematicsDefinition : __Node
     {
         private AdditionalSettings additionalSettings;
@@ -116,8 +126,10 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<_KinematicsElement> Elements => elements;
     }
 
+    [Serializable]
     public class Rule : __Node { }
 
+    [Serializable]
     public class AdditionalSettings : __Node
     {
         private V02_00.KinematicsStartReference kinematicsStartReference;
@@ -145,12 +157,14 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A reference to a node of the machine by its name.</summary>
+    [Serializable]
     public abstract class _KinematicsReference : __Node { }
 
     public enum NodeTag { ExecutionRole, KinematicType }
 
     #region machine data
 
+    [Serializable]
     public class CtrlMachineData : __Node
     {
         private ParameterSet configuration = new ParameterSet();
@@ -173,11 +187,13 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>The machine's coordinate system, placed by a rotation and a translation.</summary>
+    [Serializable]
     public class MachineCoordinateSystem : _Transformation
     {
         public MachineCoordinateSystem() { Rotation = new Rotation(); Translation = new Translation(); }
     }
 
+    [Serializable]
     public class Condition : __Node
     {
         private string text;
@@ -186,6 +202,7 @@ namespace gdml.Nodes.V01_00
         public string Text { get => text; set => text = value; }
     }
 
+    [Serializable]
     public class Constraints : __Node
     {
         private readonly NodeList<Condition> conditions;
@@ -195,6 +212,7 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<Condition> Conditions => conditions;
     }
 
+    [Serializable]
     public class ReferencePositions : __Node
     {
         private readonly NodeList<V02_00.ReferenceAxisPosition> axisPositions;
@@ -211,6 +229,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>Controller data of a tool.</summary>
+    [Serializable]
     public class CtrlTool1 : __Node
     {
         private readonly NodeList<CorrData> corrDataList;
@@ -221,6 +240,7 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<CorrData> CorrData => corrDataList;
     }
 
+    [Serializable]
     public class ToolDataMap : __Node
     {
         private readonly NodeList<CtrlTool1> tools;
@@ -235,12 +255,14 @@ namespace gdml.Nodes.V01_00
     #region controller components
 
     /// <summary>How a component is accessed.</summary>
+    [Serializable]
     public class Access : __Node { }
 
     /// <summary>
     /// A controller component, bound to the machine node(s) whose full name matches
     /// <see cref="__Node.NodeName"/> ('*' as wildcard).
     /// </summary>
+    [Serializable]
     public abstract class _Component : __Node
     {
         /// <summary>The attribute that holds the full name of the group a node belongs to.</summary>
@@ -255,6 +277,7 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<Access> Accesses => accesses;
     }
 
+    [Serializable]
     public abstract class _ComponentMap : __Node
     {
         private readonly NodeList<_Component> components;
@@ -264,6 +287,7 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<_Component> Components => components;
     }
 
+    [Serializable]
     public class ComponentMap : _ComponentMap
     {
         /// <summary>
@@ -290,8 +314,10 @@ namespace gdml.Nodes.V01_00
         }
     }
 
+    [Serializable]
     public class CtrlAdapter : _Component { }
 
+    [Serializable]
     public class CtrlAxis : _Component
     {
         private double? fullStopTime, softLowerLimit, softUpperLimit;
@@ -301,6 +327,7 @@ namespace gdml.Nodes.V01_00
         public double? SoftUpperLimit { get => softUpperLimit; set => softUpperLimit = value; }
     }
 
+    [Serializable]
     public class CtrlFixture : _Component
     {
         private double? openTime, closeTime;
@@ -312,9 +339,11 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>An adapter of a magazine, by index.</summary>
+    [Serializable]
     public class AdapterEntry : __Node { }
 
     /// <summary>Names the adapters of a magazine: prefix, first index, increment.</summary>
+    [Serializable]
     public class GenericAdapter : __Node
     {
         private string prefix;
@@ -325,6 +354,7 @@ namespace gdml.Nodes.V01_00
         public int? Increment { get => increment; set => increment = value; }
     }
 
+    [Serializable]
     public class CtrlMagazine : _Component
     {
         private GenericAdapter genericAdapter;
@@ -338,8 +368,10 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<AdapterEntry> AdapterEntries => adapterEntries;
     }
 
+    [Serializable]
     public class CtrlTool2 : _Component { }
 
+    [Serializable]
     public class CtrlToolCarrier : _Component
     {
         private readonly NodeList<V02_00.Station> stations;
@@ -349,8 +381,10 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<V02_00.Station> Stations => stations;
     }
 
+    [Serializable]
     public class CtrlWorkpiece : _Component { }
 
+    [Serializable]
     public class Spindle : _Component
     {
         private uint? maxRpmAtCcs, softMaxRpm;
@@ -371,6 +405,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A geometry made by a macro of the library; the library ships no macros, so it stays unresolved.</summary>
+    [Serializable]
     public class MacroReference : _GeometryNodes
     {
         public IMacro IMacro => null;

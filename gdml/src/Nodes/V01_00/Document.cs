@@ -10,6 +10,7 @@ using gdml.Visitors;
 namespace gdml.Nodes.V01_00
 {
     /// <summary>A schema 1 document: the machine definition, its components, controllers and setups.</summary>
+    [Serializable]
     public class GDML : __Node, IDisposable
     {
         private V02_00.Content content;
@@ -44,12 +45,14 @@ namespace gdml.Nodes.V01_00
         }
     }
 
+    [Serializable]
     public class MachineSetup : __Node
     {
         public string Name { get => NodeName; set => NodeName = value; }
     }
 
     /// <summary>The description of a machine: its kinematic tree and its configurations.</summary>
+    [Serializable]
     public class MachineDefinition : V02_00.KeyNode
     {
         private Machine machine;
@@ -63,6 +66,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A part of a machine kept on its own (a fixture, a tool carrier ...), referenced by <see cref="ComponentReference"/>s.</summary>
+    [Serializable]
     public class MachineComponent : V02_00.KeyNode, IUniqueId
     {
         private string id = Guid.NewGuid().ToString();
@@ -79,6 +83,7 @@ namespace gdml.Nodes.V01_00
     /// by <see cref="ReferencedComponent"/> (its id) in <see cref="ReferencedFile"/>, or in the same
     /// document when no file is given; once resolved it is <see cref="MachineComponent"/>.
     /// </summary>
+    [Serializable]
     public class ComponentReference : _ChildNode, IUniqueId
     {
         private string id = Guid.NewGuid().ToString();
@@ -147,6 +152,7 @@ namespace gdml.Nodes.V01_00
     #region configurations
 
     /// <summary>A named variant of the machine: which components it has, aliases, collision rules and views.</summary>
+    [Serializable]
     public class Configuration : __Node
     {
         private string configurationname;
@@ -176,6 +182,7 @@ namespace gdml.Nodes.V01_00
         public override string ToString() => configurationname ?? "";
     }
 
+    [Serializable]
     public class MachineData : __Node
     {
         private readonly NodeList<Configuration> configurations;
@@ -192,6 +199,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>Another name for a node, e.g. a controller's axis name.</summary>
+    [Serializable]
     public class AliasPair : __Node
     {
         private string aliasName;
@@ -202,6 +210,7 @@ namespace gdml.Nodes.V01_00
         public new string NodeName { get => nodeName; set => nodeName = value; }
     }
 
+    [Serializable]
     public class Alias : __Node
     {
         private readonly NodeList<AliasPair> aliasPairs;
@@ -227,6 +236,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>The components a configuration is assembled from.</summary>
+    [Serializable]
     public class Assembly : __Node
     {
         private readonly NodeList<Reference> references;
@@ -237,6 +247,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A component placed at <see cref="Location"/> (the full name of a node) by a configuration.</summary>
+    [Serializable]
     public class Reference : __Node
     {
         private string location;
@@ -248,12 +259,15 @@ namespace gdml.Nodes.V01_00
         public string ReferencedComponent { get => referencedComponent; set => referencedComponent = value; }
     }
 
+    [Serializable]
     public abstract class _Obstacle : __Node { }
 
     /// <summary>A node taking part in collision checks.</summary>
+    [Serializable]
     public class Obstacle : _Obstacle { }
 
     /// <summary>Two nodes checked against each other.</summary>
+    [Serializable]
     public class ObstaclePair : _Obstacle
     {
         private string firstNodeName, secondNodeName;
@@ -262,6 +276,7 @@ namespace gdml.Nodes.V01_00
         public string SecondNodeName { get => secondNodeName; set => secondNodeName = value; }
     }
 
+    [Serializable]
     public class CollisionData : __Node
     {
         private ObstacleType obstacleType;
@@ -280,6 +295,7 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<_Obstacle> PermanentCollisions => permanentCollisions;
     }
 
+    [Serializable]
     public class View : __Node
     {
         private string viewName;
@@ -294,6 +310,7 @@ namespace gdml.Nodes.V01_00
         public SVector3 Position { get => position; set => position = value; }
     }
 
+    [Serializable]
     public class ViewList : __Node
     {
         private readonly NodeList<View> views;

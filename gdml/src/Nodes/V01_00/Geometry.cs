@@ -14,8 +14,10 @@ namespace gdml.Nodes.V01_00
     #region kinematics elements and transformations
 
     /// <summary>An element of a kinematic chain or of a transformation.</summary>
+    [Serializable]
     public abstract class _KinematicsElement : __Node { }
 
+    [Serializable]
     public class Rotation : _KinematicsElement
     {
         private SVector3 rotAxis = SVector3.Z_AXIS_POS;
@@ -36,6 +38,7 @@ namespace gdml.Nodes.V01_00
         public bool IsIgnoreable => rotAngle == 0;
     }
 
+    [Serializable]
     public class Translation : _KinematicsElement
     {
         private SVector3 trans;
@@ -48,6 +51,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A kinematic chain found automatically between two nodes.</summary>
+    [Serializable]
     public class Automatic : _KinematicsElement
     {
         private string startNodeName, endNodeName;
@@ -59,6 +63,7 @@ namespace gdml.Nodes.V01_00
         public bool IncludeEndNode { get => includeEndNode; set => includeEndNode = value; }
     }
 
+    [Serializable]
     public class KinAxis : _KinematicsElement
     {
         private string componentName;
@@ -68,6 +73,7 @@ namespace gdml.Nodes.V01_00
         public SVector3? Direction { get => direction; set => direction = value; }
     }
 
+    [Serializable]
     public class StaticReference : _KinematicsElement
     {
         private string coordinateSystemName;
@@ -75,6 +81,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A rotation (about an axis through a centre) followed by a translation.</summary>
+    [Serializable]
     public abstract class _Transformation : __Node
     {
         private Rotation rotation;
@@ -91,6 +98,7 @@ namespace gdml.Nodes.V01_00
         }
     }
 
+    [Serializable]
     public class Transformation : _Transformation
     {
         public Transformation() { }
@@ -128,6 +136,7 @@ namespace gdml.Nodes.V01_00
     #region materials
 
     /// <summary>Colours of a surface.</summary>
+    [Serializable]
     public abstract class _MaterialBase : __Node, IMaterial
     {
         private Color color = Color.Gray;
@@ -149,6 +158,7 @@ namespace gdml.Nodes.V01_00
         public double Shininess { get => shininess; set => shininess = value; }
     }
 
+    [Serializable]
     public class Material : _MaterialBase
     {
         private int transparency;
@@ -179,6 +189,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>The material a cutter's cutting part is drawn with.</summary>
+    [Serializable]
     public class CutMaterial : _MaterialBase
     {
         public CutMaterial() { }
@@ -196,6 +207,7 @@ namespace gdml.Nodes.V01_00
     #region shapes and solids
 
     /// <summary>Base of the shapes: a node drawn with a material.</summary>
+    [Serializable]
     public abstract class _ShapeBase : _ChildNode
     {
         private Material material;
@@ -205,6 +217,7 @@ namespace gdml.Nodes.V01_00
         public string ApiName => FullNodeName;
     }
 
+    [Serializable]
     public abstract class _WorkpieceShape : _ShapeBase
     {
         private _Solid solid;
@@ -214,8 +227,10 @@ namespace gdml.Nodes.V01_00
         public override void Accept(VisitorBase visitor) => visitor.Visit_WorkpieceShape(this);
     }
 
+    [Serializable]
     public class WorkpieceShape : _WorkpieceShape { }
 
+    [Serializable]
     public abstract class _Shape : _WorkpieceShape
     {
         private _Solid collisionSolid;
@@ -224,8 +239,10 @@ namespace gdml.Nodes.V01_00
         public _Solid CollisionSolid { get => collisionSolid; set => collisionSolid = Adopt(value); }
     }
 
+    [Serializable]
     public class Shape : _Shape { }
 
+    [Serializable]
     public abstract class _CutterShape : _Shape
     {
         private CutMaterial cutMaterial;
@@ -235,9 +252,11 @@ namespace gdml.Nodes.V01_00
         public _Solid RenderSolid { get => renderSolid; set => renderSolid = Adopt(value); }
     }
 
+    [Serializable]
     public class CutterShape : _CutterShape { }
 
     /// <summary>A placed geometry.</summary>
+    [Serializable]
     public abstract class _Solid : __Node
     {
         private _GeometryNodes geometry;
@@ -247,16 +266,20 @@ namespace gdml.Nodes.V01_00
         public Transformation Transformation { get => transformation; set => transformation = Adopt(value); }
     }
 
+    [Serializable]
     public class Solid : _Solid { }
 
+    [Serializable]
     public class RenderSolid : _Solid { }
 
+    [Serializable]
     public class CollisionSolid : _Solid { }
 
     #endregion
 
     #region geometry
 
+    [Serializable]
     public abstract class _GeometryNodes : __Node
     {
         private double accuracy = 0.01;
@@ -265,11 +288,14 @@ namespace gdml.Nodes.V01_00
         public double Accuracy { get => accuracy; set => accuracy = value; }
     }
 
+    [Serializable]
     public abstract class _GeometryBase : _GeometryNodes { }
 
     /// <summary>A geometry with no shape: the editor's choice for a solid that draws nothing.</summary>
+    [Serializable]
     public class Empty : _GeometryNodes { }
 
+    [Serializable]
     public class Cube : _GeometryBase
     {
         private int sizeX, sizeY, sizeZ;
@@ -279,6 +305,7 @@ namespace gdml.Nodes.V01_00
         public int SizeZ { get => sizeZ; set => sizeZ = value; }
     }
 
+    [Serializable]
     public class Cone : _GeometryBase
     {
         private double bottomRadius, topRadius, height;
@@ -288,6 +315,7 @@ namespace gdml.Nodes.V01_00
         public double Height { get => height; set => height = value; }
     }
 
+    [Serializable]
     public class Cylinder : _GeometryBase
     {
         private double radius, height;
@@ -296,6 +324,7 @@ namespace gdml.Nodes.V01_00
         public double Height { get => height; set => height = value; }
     }
 
+    [Serializable]
     public class Sphere : _GeometryBase
     {
         private double radius;
@@ -303,6 +332,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A geometry made of 2-D profiles.</summary>
+    [Serializable]
     public abstract class _ProfileGeometry : _GeometryBase
     {
         private readonly NodeList<_Profile> profiles;
@@ -317,9 +347,11 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>Profiles revolved about the Z axis.</summary>
+    [Serializable]
     public class Revolve : _ProfileGeometry { }
 
     /// <summary>Profiles swept along a vector.</summary>
+    [Serializable]
     public class Sweep : _ProfileGeometry
     {
         private SVector3 sweepVector = SVector3.Z_AXIS_POS;
@@ -327,30 +359,37 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>The coordinates of a vertex or normal of a face mesh.</summary>
+    [Serializable]
     public class MeshPoint
     {
         public MeshPoint(SVector3 coordinates) { Coordinates = coordinates; }
         public SVector3 Coordinates { get; }
     }
 
+    [Serializable]
     public class VertexList { public List<MeshPoint> Vertices { get; } = new List<MeshPoint>(); }
 
+    [Serializable]
     public class NormalList { public List<MeshPoint> Normals { get; } = new List<MeshPoint>(); }
 
+    [Serializable]
     public class IndexList { public List<int> Indices { get; } = new List<int>(); }
 
+    [Serializable]
     public class Face
     {
         public IndexList VertexIndices { get; } = new IndexList();
         public IndexList NormalIndices { get; } = new IndexList();
     }
 
+    [Serializable]
     public class FaceList { public List<Face> Faces { get; } = new List<Face>(); }
 
     /// <summary>
     /// A polyhedron given by vertices, normals and faces, kept in packed form
     /// (see <see cref="FaceMeshExtensions"/>).
     /// </summary>
+    [Serializable]
     public class FaceMesh : _GeometryNodes
     {
         private int? edgeAngle;
@@ -426,6 +465,7 @@ namespace gdml.Nodes.V01_00
                 return SetFaceMesh(mesh);
         }
 
+        [Serializable]
         internal class MeshData
         {
             public List<SVector3> Vertices = new List<SVector3>();
@@ -434,6 +474,7 @@ namespace gdml.Nodes.V01_00
         }
 
         /// <summary>A face: its vertex and normal indices, id and material.</summary>
+        [Serializable]
         internal class MeshFace
         {
             public uint[] Vertices, Normals;
@@ -505,12 +546,14 @@ namespace gdml.Nodes.V01_00
 
     #region profiles
 
+    [Serializable]
     public abstract class _ProfileElement : __Node
     {
         private SVector2 endPoint;
         public SVector2 EndPoint { get => endPoint; set => endPoint = value; }
     }
 
+    [Serializable]
     public class Line : _ProfileElement
     {
         public Line() { }
@@ -518,6 +561,7 @@ namespace gdml.Nodes.V01_00
         public Line(double x, double y) { EndPoint = new SVector2(x, y); }
     }
 
+    [Serializable]
     public class Arc : _ProfileElement
     {
         private SVector2 arcCenter;
@@ -534,6 +578,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A closed 2-D profile: a start point and the elements that follow it.</summary>
+    [Serializable]
     public abstract class _Profile : __Node
     {
         private SVector2 startPoint;
@@ -566,8 +611,10 @@ namespace gdml.Nodes.V01_00
         }
     }
 
+    [Serializable]
     public class Contour : _Profile { }
 
+    [Serializable]
     public class Hole : _Profile { }
 
     #endregion

@@ -14,6 +14,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A named text attached to a node.</summary>
+    [Serializable]
     public class Annotation : __Node
     {
         private string annotationName;
@@ -26,6 +27,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>Base of the nodes of the machine tree.</summary>
+    [Serializable]
     public abstract class _Node : __Node, IAnnotated
     {
         private byte? detailLevel;
@@ -41,9 +43,11 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A node that can stand in a parent's child list.</summary>
+    [Serializable]
     public abstract class _ChildNode : _Node { }
 
     /// <summary>A node with a list of child nodes.</summary>
+    [Serializable]
     public abstract class _Parent : _ChildNode
     {
         private readonly NodeList<_ChildNode> children;
@@ -54,6 +58,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A parent placed by a transformation.</summary>
+    [Serializable]
     public abstract class _Group : _Parent
     {
         private Transformation transformation;
@@ -61,9 +66,11 @@ namespace gdml.Nodes.V01_00
         public Transformation Transformation { get => transformation; set => transformation = Adopt(value); }
     }
 
+    [Serializable]
     public class Group : _Group { }
 
     /// <summary>A machine axis: a group moved by the axis value.</summary>
+    [Serializable]
     public abstract class _Axis : _Group
     {
         private SVector3 axisDirection = SVector3.Z_AXIS_POS;
@@ -108,8 +115,10 @@ namespace gdml.Nodes.V01_00
         public double SequenceIncrement { get => sequenceIncrement; set => sequenceIncrement = value; }
     }
 
+    [Serializable]
     public class LinearAxis : _Axis { }
 
+    [Serializable]
     public class RotationAxis : _Axis
     {
         private SVector3 rotCenter;
@@ -124,14 +133,17 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A place where a holder, tool, jaw or fixture is mounted.</summary>
+    [Serializable]
     public class Mounting : __Node { }
 
+    [Serializable]
     public abstract class _Fixture : _Group { }
 
     public enum ClampCheckType { Normal, NotReferenced }
 
     public enum ClampType { Clamp }
 
+    [Serializable]
     public class Fixture : _Fixture
     {
         private bool automaticMode;
@@ -145,8 +157,10 @@ namespace gdml.Nodes.V01_00
         public ClampType ClampType { get => clampType; set => clampType = value; }
     }
 
+    [Serializable]
     public abstract class _Holder : _Group { }
 
+    [Serializable]
     public class Holder : _Holder
     {
         private readonly NodeList<Mounting> mountings;
@@ -154,8 +168,10 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<Mounting> Mountings => mountings;
     }
 
+    [Serializable]
     public abstract class _Jaw : _Group { }
 
+    [Serializable]
     public class Jaw : _Jaw
     {
         private double clampOpen, clampClosed, clampDistance;
@@ -165,6 +181,7 @@ namespace gdml.Nodes.V01_00
         public double ClampDistance { get => clampDistance; set => clampDistance = value; }
     }
 
+    [Serializable]
     public abstract class _Tool : _Group { }
 
     public enum ToolType { Stock, Wire }
@@ -172,6 +189,7 @@ namespace gdml.Nodes.V01_00
     public enum TechnologyType { MillTurn }
 
     /// <summary>A named technology value of a tool.</summary>
+    [Serializable]
     public class Item : __Node
     {
         private string itemName;
@@ -181,6 +199,7 @@ namespace gdml.Nodes.V01_00
         public string Text { get => text; set => text = value; }
     }
 
+    [Serializable]
     public class TechnologyData : __Node
     {
         private TechnologyType technologyType;
@@ -192,8 +211,10 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>Correction data of a tool.</summary>
+    [Serializable]
     public class CorrData : __Node { }
 
+    [Serializable]
     public class ToolData : __Node
     {
         private ToolType toolType;
@@ -210,6 +231,7 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<TechnologyData> TechnologyData => technologyData;
     }
 
+    [Serializable]
     public class Tool : _Tool
     {
         private ToolData toolData;
@@ -234,9 +256,11 @@ namespace gdml.Nodes.V01_00
         }
     }
 
+    [Serializable]
     public abstract class _Cutter : _Group { }
 
     /// <summary>Base of the adapters: a node placed by a transformation that carries one child.</summary>
+    [Serializable]
     public abstract class _Adapter : _ChildNode
     {
         private Transformation transformation;
@@ -247,6 +271,7 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<Mounting> Mountings => mountings;
     }
 
+    [Serializable]
     public class FixtureAdapter : _Adapter
     {
         private readonly NodeList<_Fixture> fixtures;
@@ -254,26 +279,31 @@ namespace gdml.Nodes.V01_00
         public ObservableCollection<_Fixture> Fixtures => fixtures;
     }
 
+    [Serializable]
     public class HolderAdapter : _Adapter
     {
         private _Holder holder;
         public _Holder Holder { get => holder; set => holder = Adopt(value); }
     }
 
+    [Serializable]
     public class JawAdapter : _Adapter
     {
         private _Jaw jaw;
         public _Jaw Jaw { get => jaw; set => jaw = Adopt(value); }
     }
 
+    [Serializable]
     public class ToolAdapter : _Adapter
     {
         private _Tool tool;
         public _Tool Tool { get => tool; set => tool = Adopt(value); }
     }
 
+    [Serializable]
     public class Workpiece : _Group { }
 
+    [Serializable]
     public class WorkpieceAdapter : _Adapter
     {
         private Workpiece workpiece;
@@ -281,6 +311,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A generic adapter: a parent for the kinds of child given by <see cref="ChildNodeTypes"/>.</summary>
+    [Serializable]
     public class Adapter : _Parent
     {
         private ChildNodeType childNodeTypes = ChildNodeType.All;
@@ -290,6 +321,7 @@ namespace gdml.Nodes.V01_00
         public Transformation Transformation { get => transformation; set => transformation = Adopt(value); }
     }
 
+    [Serializable]
     public class Magazine : _Parent
     {
         private uint capacity;
@@ -300,12 +332,14 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>A reference from a tool carrier to a magazine by name.</summary>
+    [Serializable]
     public class MagazineRef : __Node
     {
         private string magazine;
         public string Magazine { get => magazine; set => magazine = value; }
     }
 
+    [Serializable]
     public class ToolCarrier : _Parent
     {
         private readonly NodeList<MagazineRef> magazineRefs;
@@ -314,6 +348,7 @@ namespace gdml.Nodes.V01_00
     }
 
     /// <summary>The machine: its root group.</summary>
+    [Serializable]
     public class Machine : __Node
     {
         private _ChildNode child;

@@ -8,6 +8,7 @@ namespace gdml.Nodes.V02_00
     /// The header of a schema 2 document: document, machine, controller and component
     /// information, annotations, and further named values (<see cref="GdmlInfoNames"/>).
     /// </summary>
+    [Serializable]
     public class GdmlInfo : __Node, V1.IAnnotated
     {
         private DocumentInfo documentInfo;
@@ -34,6 +35,7 @@ namespace gdml.Nodes.V02_00
         public bool Remove(GdmlInfoNames name) => Remove(name.ToString());
     }
 
+    [Serializable]
     public class Application : __Node
     {
         private string version;
@@ -46,6 +48,7 @@ namespace gdml.Nodes.V02_00
     }
 
     /// <summary>Who made or changed a document.</summary>
+    [Serializable]
     public abstract class _By : __Node
     {
         private string organization;
@@ -54,10 +57,13 @@ namespace gdml.Nodes.V02_00
         public string Organization { get => organization; set => organization = value; }
     }
 
+    [Serializable]
     public class CreatedBy : _By { }
 
+    [Serializable]
     public class ModifiedBy : _By { }
 
+    [Serializable]
     public class DocumentInfo : __Node, V1.IAnnotated
     {
         /// <summary>The version of the document format the library writes.</summary>
@@ -104,6 +110,7 @@ namespace gdml.Nodes.V02_00
     }
 
     /// <summary>Maker data of the machine, controller or component a document describes.</summary>
+    [Serializable]
     public abstract class _ProductInfo : __Node
     {
         private string manufacturer, model, series;
@@ -113,14 +120,17 @@ namespace gdml.Nodes.V02_00
         public string Series { get => series; set => series = value; }
     }
 
+    [Serializable]
     public class MachineInfo : _ProductInfo
     {
         private MachineType machineType;
         public MachineType MachineType { get => machineType; set => machineType = value; }
     }
 
+    [Serializable]
     public class ControllerInfo : _ProductInfo { }
 
+    [Serializable]
     public class ComponentInfo : _ProductInfo
     {
         private ComponentType componentType;

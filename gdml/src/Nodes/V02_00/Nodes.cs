@@ -11,11 +11,13 @@ using V1 = gdml.Nodes.V01_00;
 namespace gdml.Nodes.V02_00
 {
     /// <summary>A schema 2 document: a header (<see cref="Content.GdmlInfo"/>) and one key node.</summary>
+    [Serializable]
     public class GDML : V1.GDML
     {
         public GDML() { Content = new Content(); }
     }
 
+    [Serializable]
     public class Content : __Node
     {
         private GdmlInfo gdmlInfo;
@@ -30,6 +32,7 @@ namespace gdml.Nodes.V02_00
     /// The main node of a schema 2 document. A key node read from an encrypted or signed document
     /// says so; the library does not decrypt, so an encrypted key node stays empty.
     /// </summary>
+    [Serializable]
     public abstract class KeyNode : V1._Node
     {
         /// <summary>Element names of the key nodes, as <see cref="DocumentInfo.KeyNode"/> holds them.</summary>
@@ -50,15 +53,20 @@ namespace gdml.Nodes.V02_00
         }
     }
 
+    [Serializable]
     public class MachineDefinition : V1.MachineDefinition { }
 
+    [Serializable]
     public class ControllerDefinition : V1.ControllerDefinition { }
 
+    [Serializable]
     public class MachineComponent : V1.MachineComponent { }
 
     /// <summary>A controller with its setup for one machine.</summary>
+    [Serializable]
     public class ControllerSetup : KeyNode { }
 
+    [Serializable]
     public class ComponentReference : V1.ComponentReference
     {
         [NonSerialized] private bool referenceError;
@@ -99,8 +107,10 @@ namespace gdml.Nodes.V02_00
         }
     }
 
+    [Serializable]
     public class Reference : V1.Reference { }
 
+    [Serializable]
     public class RotationAxis : V1.RotationAxis
     {
         private double spindleAcceleration, spindleDeceleration;
@@ -111,6 +121,7 @@ namespace gdml.Nodes.V02_00
         public bool UseSpindleAccelerations { get => useSpindleAccelerations; set => useSpindleAccelerations = value; }
     }
 
+    [Serializable]
     public class Cutter : V1._Cutter
     {
         private readonly CutterData cutterData;
@@ -122,6 +133,7 @@ namespace gdml.Nodes.V02_00
         public ObservableCollection<V1.Mounting> Mountings => mountings;
     }
 
+    [Serializable]
     public class CutterData : __Node
     {
         private V1.ToolType cutterType;
@@ -137,6 +149,7 @@ namespace gdml.Nodes.V02_00
         public ObservableCollection<V1.TechnologyData> TechnologyData => technologyDataList;
     }
 
+    [Serializable]
     public class CutterAdapter : V1._Adapter
     {
         private V1._Cutter cutter;
@@ -144,6 +157,7 @@ namespace gdml.Nodes.V02_00
     }
 
     /// <summary>Profiles wrapped around a cylinder.</summary>
+    [Serializable]
     public class CylindricalSweep : V1._ProfileGeometry
     {
         private int angleLengthRatio;
@@ -157,6 +171,7 @@ namespace gdml.Nodes.V02_00
     }
 
     /// <summary>Profiles swept with a taper.</summary>
+    [Serializable]
     public class TaperSweep : V1._ProfileGeometry
     {
         private double clearanceAngle, thickness;
@@ -167,17 +182,26 @@ namespace gdml.Nodes.V02_00
 
     #region devices
 
+    [Serializable]
     public class BarFeedDevice : V1._Component { }
+    [Serializable]
     public class FinalWorkpieceContainer : V1._Component { }
+    [Serializable]
     public class InitialWorkpieceContainer : V1._Component { }
+    [Serializable]
     public class SteadyRestDevice : V1._Component { }
+    [Serializable]
     public class TailstockDevice : V1._Component { }
+    [Serializable]
     public class WorkpieceCarrier : V1._Component { }
+    [Serializable]
     public class WorkpieceHandlingDevice : V1._Component { }
 
+    [Serializable]
     public class ReferencePositionName : __Node { }
 
     /// <summary>A station of a tool carrier.</summary>
+    [Serializable]
     public class Station : __Node
     {
         private int index;
@@ -193,11 +217,14 @@ namespace gdml.Nodes.V02_00
 
     #region kinematics and coordinate systems
 
+    [Serializable]
     public class KinematicsStartReference : V1._KinematicsReference { }
 
+    [Serializable]
     public class KinematicsEndReference : V1._KinematicsReference { }
 
     /// <summary>How an axis is used by a kinematics definition.</summary>
+    [Serializable]
     public class AxisUsage : __Node
     {
         private string componentName;
@@ -207,6 +234,7 @@ namespace gdml.Nodes.V02_00
         public UsageMode UsageMode { get => usageMode; set => usageMode = value; }
     }
 
+    [Serializable]
     public class CoordinateMapping : __Node
     {
         private string componentName, coordinateName;
@@ -215,6 +243,7 @@ namespace gdml.Nodes.V02_00
         public string CoordinateName { get => coordinateName; set => coordinateName = value; }
     }
 
+    [Serializable]
     public class CoordinateSystem : V1._Transformation
     {
         private string coordinateSystemName;
@@ -226,6 +255,7 @@ namespace gdml.Nodes.V02_00
         public bool IncludeNode { get => includeNode; set => includeNode = value; }
     }
 
+    [Serializable]
     public class CoordinateSystems : __Node
     {
         private readonly NodeList<CoordinateSystem> systems;
@@ -235,6 +265,7 @@ namespace gdml.Nodes.V02_00
         public ObservableCollection<CoordinateSystem> Systems => systems;
     }
 
+    [Serializable]
     public class AxisValue : __Node
     {
         private string componentName;
@@ -244,6 +275,7 @@ namespace gdml.Nodes.V02_00
         public double Value { get => this.value; set => this.value = value; }
     }
 
+    [Serializable]
     public class ReferenceAxisPosition : __Node
     {
         // The reference-position table's row id, not part of the file.
@@ -257,6 +289,7 @@ namespace gdml.Nodes.V02_00
         public ObservableCollection<AxisValue> AxisValue => axisValues;
     }
 
+    [Serializable]
     public class ReferenceCoordinatePosition : __Node
     {
         private SVector3 position;
@@ -265,6 +298,7 @@ namespace gdml.Nodes.V02_00
         public SVector3 Position { get => position; set => position = value; }
     }
 
+    [Serializable]
     public class ReferenceCoordinateSystem : __Node
     {
         private string coordinateSystemName;
@@ -281,6 +315,7 @@ namespace gdml.Nodes.V02_00
     #region views
 
     /// <summary>A view written as text: "x y z; x y z; angle; field of view" (position, orientation).</summary>
+    [Serializable]
     public class View : V1.View
     {
         public override string ToString() => string.Join("; ", Position.ToString(CultureInfo.InvariantCulture),
@@ -291,6 +326,7 @@ namespace gdml.Nodes.V02_00
     }
 
     /// <summary>A view without a name, such as a document's default view.</summary>
+    [Serializable]
     public class UnnamedView : View
     {
         /// <summary>Reads a view from the text of <see cref="View.ToString"/>; null when it is not one.</summary>
@@ -314,6 +350,7 @@ namespace gdml.Nodes.V02_00
     }
 
     /// <summary>The view a document opens with.</summary>
+    [Serializable]
     public class DefaultView : UnnamedView
     {
         /// <summary>The default view of a document read by the engine, or null.</summary>

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ALDATO.MDI;
+using ALDATO.TreeNodes;
+using gdml.Nodes.V01_00;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace ALDATO.Tests
+{
+    /// <summary>
+    /// Cut, copy and paste of the machine view's tree, clicked through the view's own tool-click
+    /// handler on a document made from the "New" tree's template, as the main window makes it
+    /// once the licence check has let it through.
+    /// </summary>
+    public class ClipboardTests
+    {
+        static MainForm form;
+
+        static GdmlView Open()
+        {
+            if (form == null)
+            {
+                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
+                form = Program.mainForm = new MainForm();
+                form.CreateControl();
+            }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[".gdz"],
+                Properties.Resources.resGdzV2, out MDIDocument doc, out MDIView view, true);
+            doc.ActiveView = view;
+            Idle();
+            return (GdmlView)view;
+        }
+
+        static void Idle()
+        {
+            Application.DoEvents();
+            Program.Application_Idle(null, EventArgs.Empty);
+        }
+
+        static void Click(GdmlView view, string key)
+        {
+            var tool = ((UltraToolbarsManager)typeof(GdmlView).GetField("gdmlViewToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(view)).Tools[key];
+            try
+            {
+                typeof(GdmlView).GetMethod("viewToolbarsManager_ToolClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { null, new ToolClickEventArgs(tool, null) });
+            }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+            Idle();
+        }
+
+        /// <summary>Opens a machine view whose machine holds one adapter, and selects the tree node of <paramref name="pick"/>.</summary>
+        static GdmlView WithAdapter(out Machine machine, out Adapter adapter)
+        {
+            var view = Open();
+            machine = ((MachineDefinition)view.Document.KeyNode).Machine;
+            var definition = Tn(view, view.Document.KeyNode);
+            definition.AddChild(adapter = new Adapter());
+            Idle();
+            Select(view, adapter);
+            return view;
+        }
+
+        static TN Tn(GdmlView view, object node) =>
+            view.OverviewPanel.Tree.AllNodes.Select(n => n.Tag).OfType<TN>().First(t => t.GdmlNode == node);
+
+        static void Select(GdmlView view, object node) =>
+            view.OverviewPanel.Tree.SelectedNode = view.OverviewPanel.Tree.AllNodes.First(n => (n.Tag as TN)?.GdmlNode == node);
+
+        [Fact]
+        public void CopyAndPaste_PutACopyOfTheNodeUnderTheTarget_AndUndoTakesItOut()
+        {
+            var view = WithAdapter(out var machine, out var adapter);
+            adapter.NodeName = "A1";
+            Click(view, "Edit_Copy");
+            Click(view, "Edit_Paste");
+
+            var copy = Assert.Single(adapter.ChildNodes.OfType<Adapter>());
+            Assert.NotSame(adapter, copy);
+            Assert.Equal("A1", copy.NodeName);
+            Click(view, "Edit_Undo");
+            Assert.Empty(adapter.ChildNodes.OfType<Adapter>());
+        }
+
+        [Fact]
+        public void Cut_TakesTheNodeOut_PasteBringsItBack_AndUndoOfThePasteTakesItOutAgain()
+        {
+            var view = WithAdapter(out var machine, out var adapter);
+            Click(view, "Edit_Cut");
+            Assert.Null(machine.Child);
+
+            Select(view, view.Document.KeyNode);
+            Click(view, "Edit_Paste");
+            Assert.IsType<Adapter>(machine.Child);
+            Click(view, "Edit_Undo");
+            Assert.Null(machine.Child);
+        }
+    }
+}
