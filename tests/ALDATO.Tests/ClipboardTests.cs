@@ -56,15 +56,15 @@ namespace ALDATO.Tests
             Idle();
         }
 
-        /// <summary>Opens a machine view whose machine holds one adapter, and selects the tree node of <paramref name="pick"/>.</summary>
-        static GdmlView WithAdapter(out Machine machine, out Adapter adapter)
+        /// <summary>Opens a machine view whose machine holds one magazine, and selects it.</summary>
+        static GdmlView WithMagazine(out Machine machine, out Magazine magazine)
         {
             var view = Open();
             machine = ((MachineDefinition)view.Document.KeyNode).Machine;
             var definition = Tn(view, view.Document.KeyNode);
-            definition.AddChild(adapter = new Adapter());
+            definition.AddChild(magazine = new Magazine());
             Idle();
-            Select(view, adapter);
+            Select(view, magazine);
             return view;
         }
 
@@ -77,28 +77,28 @@ namespace ALDATO.Tests
         [Fact]
         public void CopyAndPaste_PutACopyOfTheNodeUnderTheTarget_AndUndoTakesItOut()
         {
-            var view = WithAdapter(out var machine, out var adapter);
-            adapter.NodeName = "A1";
+            var view = WithMagazine(out var machine, out var magazine);
+            magazine.NodeName = "A1";
             Click(view, "Edit_Copy");
             Click(view, "Edit_Paste");
 
-            var copy = Assert.Single(adapter.ChildNodes.OfType<Adapter>());
-            Assert.NotSame(adapter, copy);
+            var copy = Assert.Single(magazine.Children);
+            Assert.NotSame(magazine, copy);
             Assert.Equal("A1", copy.NodeName);
             Click(view, "Edit_Undo");
-            Assert.Empty(adapter.ChildNodes.OfType<Adapter>());
+            Assert.Empty(magazine.Children);
         }
 
         [Fact]
         public void Cut_TakesTheNodeOut_PasteBringsItBack_AndUndoOfThePasteTakesItOutAgain()
         {
-            var view = WithAdapter(out var machine, out var adapter);
+            var view = WithMagazine(out var machine, out var magazine);
             Click(view, "Edit_Cut");
             Assert.Null(machine.Child);
 
             Select(view, view.Document.KeyNode);
             Click(view, "Edit_Paste");
-            Assert.IsType<Adapter>(machine.Child);
+            Assert.IsType<Magazine>(machine.Child);
             Click(view, "Edit_Undo");
             Assert.Null(machine.Child);
         }
