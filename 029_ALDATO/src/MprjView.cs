@@ -325,7 +325,7 @@ namespace ALDATO
 		{
 			// XPath positions are 1-based, so the item key must carry a 1-based index. A key
 			// without an index gives -1, which matches nothing, and no panel opens.
-			XmlElement eltExternalComponent = this.Document.EltBaseData.SelectSingleNode( "ExternalComponent[" + idxItem + "]", this.Document.Nsmgr ) as XmlElement;
+			XmlElement eltExternalComponent = this.Document.EltBaseData.SelectSingleNode( "ActionNsPrefix:ExternalComponent[" + idxItem + "]", this.Document.Nsmgr ) as XmlElement;
 			if ( eltExternalComponent == null )
 				return;
 
@@ -395,7 +395,7 @@ namespace ALDATO
 		{
 			// idxGroup picks the SetupData element and idxItem the child inside it. Both come from
 			// the group and item keys and are 1-based.
-			String xpath = String.Format( "SetupData[{0}]/MachineSetup[{1}]", idxGroup, idxItem );
+			String xpath = String.Format( "ActionNsPrefix:SetupData[{0}]/ActionNsPrefix:MachineSetup[{1}]", idxGroup, idxItem );
 			XmlElement eltMachineSetup = this.Document.EltProjectData.SelectSingleNode( xpath, this.Document.Nsmgr ) as XmlElement;
 			if ( eltMachineSetup == null )
 				return;
@@ -419,7 +419,7 @@ namespace ALDATO
 
 		public void PG_SetupData_n_PI_ControllerSetup_n( UltraExplorerBar bar, UltraExplorerBarGroup group, UltraExplorerBarItem item, int idxGroup, int idxItem )
 		{
-			String xpath = String.Format( "SetupData[{0}]/ControllerSetup[{1}]", idxGroup, idxItem );
+			String xpath = String.Format( "ActionNsPrefix:SetupData[{0}]/ActionNsPrefix:ControllerSetup[{1}]", idxGroup, idxItem );
 			XmlElement eltControllerSetup = this.Document.EltProjectData.SelectSingleNode( xpath, this.Document.Nsmgr ) as XmlElement;
 			if ( eltControllerSetup == null )
 				return;
@@ -443,7 +443,7 @@ namespace ALDATO
 
 		public void PG_SetupData_n_PI_ExternalComponent_n( UltraExplorerBar bar, UltraExplorerBarGroup group, UltraExplorerBarItem item, int idxGroup, int idxItem )
 		{
-			String xpath = String.Format( "SetupData[{0}]/ExternalComponent[{1}]", idxGroup, idxItem );
+			String xpath = String.Format( "ActionNsPrefix:SetupData[{0}]/ActionNsPrefix:ExternalComponent[{1}]", idxGroup, idxItem );
 			XmlElement eltExternalComponent = this.Document.EltProjectData.SelectSingleNode( xpath, this.Document.Nsmgr ) as XmlElement;
 			if ( eltExternalComponent == null )
 				return;
@@ -503,8 +503,8 @@ namespace ALDATO
 
 		public void PG_CustomData_n_PI_ExternalComponent_n( UltraExplorerBar bar, UltraExplorerBarGroup group, UltraExplorerBarItem item, int idxGroup, int idxItem )
 		{
-			// The custom data group index selects a Project element under EltProject.
-			String xpath = String.Format( "Project[{0}]/ExternalComponent[{1}]", idxGroup, idxItem );
+			// The custom data group index selects a CustomData element under EltProject.
+			String xpath = String.Format( "ActionNsPrefix:CustomData[{0}]/ActionNsPrefix:ExternalComponent[{1}]", idxGroup, idxItem );
 			XmlElement eltExternalComponent = this.Document.EltProject.SelectSingleNode( xpath, this.Document.Nsmgr ) as XmlElement;
 			if ( eltExternalComponent == null )
 				return;
