@@ -1397,7 +1397,12 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 // header element or an overflow button. Before the first paint, the header-visible
                 // setting decides instead.
                 if (isOutlookNavigationPaneStyle && this.ExplorerBar.HasPainted)
+                {
+                    // A rebuild leaves the element tree dirty until the next paint: it is verified
+                    // first, so a group added since then finds its header or overflow button.
+                    this.ExplorerBar.UIElement.VerifyChildElements();
                     return this.EnabledResolved && (this.UIElement != null || this.NavigationOverflowButtonUIElement != null);
+                }
                 else
                     return this.EnabledResolved && this.SettingsResolved.HeaderVisible;
             }

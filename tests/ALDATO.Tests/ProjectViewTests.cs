@@ -72,22 +72,47 @@ namespace ALDATO.Tests
             var view = NewProject();
             view.OverviewPanel.CMD_AddExternalComponent_PG_BaseData(Bar(view).Groups["PG_BaseData"], null, -1, -1);
             Idle();
-            foreach (UltraExplorerBarGroup g in Bar(view).Groups)
-                foreach (UltraExplorerBarItem i in g.Items)
-                    Console.WriteLine(g.Key + " / " + i.Key);
             Assert.IsType<PP_ExternalComponentType_gdml>(Select(view, "PG_BaseData", "PI_ExternalComponent_1"));
         }
 
         [Fact]
-        public void CustomData_AddsThePluginsGroup()
+        public void SetupData_MachineSetupShowsItsPage()
+        {
+            var view = NewProject();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var d in Application.OpenForms.OfType<Dialogs.NewNamedObjectDialog>().ToList())
+                {
+                    d.tbNewName.Text = "Setup A";
+                    d.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            try { view.OverviewPanel.CMD_AddSetupData(null, null, -1, -1); }
+            finally { timer.Dispose(); }
+            Idle();
+            var group = Bar(view).Groups["PG_SetupData_1"];
+            Assert.Equal("Setup A", group.Text);
+            view.OverviewPanel.CMD_AddMachineSetup_PG_SetupData_n(group, null, 1, -1);
+            Idle();
+            Assert.Equal("PI_MachineSetup_1", Bar(view).ActiveItem.Key);
+            Assert.IsType<PP_FileReferenceMachineSetup>(view.ActivePanel);
+        }
+
+        /// <summary>The scope that picks the plug-in is read under a hidden attribute name, which
+        /// gives empty text here: the custom data is kept in the project, its group shown disabled.</summary>
+        [Fact]
+        public void CustomData_WithoutItsPlugin_IsKeptInADisabledGroup()
         {
             Program.LoadPlugins(AppDomain.CurrentDomain.BaseDirectory, IntPtr.Zero);
             var view = NewProject();
             view.OverviewPanel.CMD_AddCustomData_n(null, null, -1, 0);
             Idle();
-            foreach (UltraExplorerBarGroup g in Bar(view).Groups)
-                Console.WriteLine(g.Key + " [" + g.Text + "] " + g.Enabled + " items " + g.Items.Count + " tag " + g.Tag + " plugins " + Program.pluginsList.Count + " cd " + view.Document.CustomDataItems.Count);
-            Console.WriteLine(Select(view, "PG_CustomData_1", "CMD_EditCustomData"));
+            var group = Bar(view).Groups["PG_CustomData_1"];
+            Assert.False(group.Enabled);
+            Assert.Null(((MprjCustomData)group.Tag).Plugin);
+            Assert.Same(view.Document.EltProject, ((MprjCustomData)group.Tag).EltCustomData.ParentNode);
         }
     }
 }

@@ -998,7 +998,7 @@ namespace ALDATO.Document_Panels
 
             doc.UpdateAllViews();
             Program.AddUpdateActions(UpdateActions.DocumentModified);
-            explorerBar.ActiveItem = FindItem(eltMS);
+            SelectItem(FindItem(eltMS));
         }
 
         public void CMD_AddController_PG_BaseData(UltraExplorerBarGroup ebg, UltraExplorerBarItem ebi, int idxGroup, int idxItem)
@@ -1015,7 +1015,7 @@ namespace ALDATO.Document_Panels
 
             doc.UpdateAllViews();
             Program.AddUpdateActions(UpdateActions.DocumentModified);
-            explorerBar.ActiveItem = FindItem(eltCS);
+            SelectItem(FindItem(eltCS));
         }
 
         public void CMD_AddExternalComponent_PG_SetupData_n(UltraExplorerBarGroup ebg, UltraExplorerBarItem ebi, int idxGroup, int idxItem)
@@ -1029,7 +1029,7 @@ namespace ALDATO.Document_Panels
 
             doc.UpdateAllViews();
             Program.AddUpdateActions(UpdateActions.DocumentModified);
-            explorerBar.ActiveItem = FindItem(eltExtComponent);
+            SelectItem(FindItem(eltExtComponent));
         }
 
         public void CMD_RemoveCustomData_PG_CustomData_n(UltraExplorerBarGroup ebg, UltraExplorerBarItem ebi, int idxGroup, int idxItem)
