@@ -67,6 +67,16 @@ namespace ALDATO.Tests
         }
 
         [Fact]
+        public void PageThatRefusesToClose_KeepsTheSelection()
+        {
+            var view = NewProject();
+            var machine = view.ActivePanel;
+            machine.PanelClosing += (s, e) => e.Cancel = true;
+            Assert.Same(machine, Select(view, "PG_BaseData", "PI_Controller"));
+            Assert.Equal("PI_Machine", Bar(view).ActiveItem.Key);
+        }
+
+        [Fact]
         public void AddedExternalComponent_ShowsItsPage()
         {
             var view = NewProject();
