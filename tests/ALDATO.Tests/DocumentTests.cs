@@ -40,6 +40,9 @@ namespace ALDATO.Tests
             if (main == null)
             {
                 var ready = new ManualResetEvent(false);
+                // The window's Load sets this scheme; set here first, its change notice would
+                // reach controls other tests made on this thread, which waits below.
+                Infragistics.Win.Office2007ColorTable.ColorScheme = Infragistics.Win.Office2007ColorScheme.Black;
                 thread = new Thread(() =>
                 {
                     // As the framework's own error dialog's Continue: a fault in a control's

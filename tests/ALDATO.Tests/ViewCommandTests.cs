@@ -59,15 +59,15 @@ namespace ALDATO.Tests
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                // A window is closed on the tick after it is first seen: Mono's file dialog lists
-                // its folder on a worker thread, which must be done before the dialog closes.
+                // Mono's file dialog lists its folder on a worker thread, which must be done before
+                // the dialog closes: it is closed on the tick after it is first seen.
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
-                    if (!shown.Contains(f))
-                    {
+                    bool seen = shown.Contains(f);
+                    if (!seen)
                         shown.Add(f);
+                    if (!seen && f.GetType().DeclaringType == typeof(FileDialog))
                         continue;
-                    }
                     f.DialogResult = DialogResult.Cancel;
                 }
             };
