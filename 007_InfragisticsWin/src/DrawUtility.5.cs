@@ -740,6 +740,11 @@ namespace Infragistics.Win
 						}
 				}
 
+				// A style with no case above (for example a ribbon or caption style) sets no pens
+				// and has no border of its own here.
+				if (upperLeftPen == null)
+					return;
+
                 if (null != buttonRegion && null != buttonRegion.Region)
                 {
 					// The inner pair goes one level further in than the outer pair, and one more

@@ -468,6 +468,10 @@ namespace Infragistics.Win.UltraWinTabControl
 		{
 			base.OnCreateControl();
 
+			// Under Mono a control can be created after it was disposed; there is no element left.
+			if ( this.mainElement == null )
+				return;
+
 			// Make sure that the header size is checked when the control is first created.
 			//
 			this.mainElement.Rect = this.ClientRectangle;

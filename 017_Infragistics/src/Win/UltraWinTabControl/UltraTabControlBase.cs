@@ -826,7 +826,8 @@ namespace Infragistics.Win.UltraWinTabControl
 			}
 			finally
 			{
-				((UIElement)this.mainElement ).DirtyChildElements( true );
+				if ( null != this.mainElement )
+					((UIElement)this.mainElement ).DirtyChildElements( true );
 
 				if ( !(this is UltraTabStripControl) )
 				{
