@@ -16,8 +16,19 @@ namespace ALDATO.Tests
     /// handler on a document made from the "New" tree's template, as the main window makes it
     /// once the licence check has let it through.
     /// </summary>
-    public class ClipboardTests
+    public class ClipboardTests : IClassFixture<ClipboardTests.Window>
     {
+        /// <summary>Disposes the class's main window once its tests are done, so that no window
+        /// is left to the test domain's finalizers.</summary>
+        public class Window : IDisposable
+        {
+            public void Dispose()
+            {
+                form?.Dispose();
+                form = null;
+            }
+        }
+
         static MainForm form;
 
         static GdmlView Open()

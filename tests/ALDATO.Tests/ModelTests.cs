@@ -13,8 +13,19 @@ using TN2 = ALDATO.TreeNodes.V02_00;
 namespace ALDATO.Tests
 {
     /// <summary>The model layer: undo stack, tree nodes built from a document, visitors and parsers.</summary>
-    public class ModelTests
+    public class ModelTests : IClassFixture<ModelTests.Window>
     {
+        /// <summary>Disposes the class's main window once its tests are done, so that no window
+        /// is left to the test domain's finalizers.</summary>
+        public class Window : IDisposable
+        {
+            public void Dispose()
+            {
+                form?.Dispose();
+                form = null;
+            }
+        }
+
         static MainForm form;
 
         /// <summary>A new machine document from the program's own template, as File/New makes it.</summary>

@@ -13,8 +13,19 @@ namespace ALDATO.Tests
     /// The project view: a new project made from the ".mprj" template as the main window makes it
     /// once the licence check has let it through, and the pages its overview's explorer bar shows.
     /// </summary>
-    public class ProjectViewTests
+    public class ProjectViewTests : IClassFixture<ProjectViewTests.Window>
     {
+        /// <summary>Disposes the class's main window once its tests are done, so that no window
+        /// is left to the test domain's finalizers.</summary>
+        public class Window : IDisposable
+        {
+            public void Dispose()
+            {
+                form?.Dispose();
+                form = null;
+            }
+        }
+
         static MainForm form;
 
         static MprjView NewProject()

@@ -17,8 +17,19 @@ namespace ALDATO.Tests
     /// key its designer gives it. The documents are made from the "New" tree's templates the way
     /// the main window makes them once the licence check has let it through.
     /// </summary>
-    public class ViewCommandTests
+    public class ViewCommandTests : IClassFixture<ViewCommandTests.Window>
     {
+        /// <summary>Disposes the class's main window once its tests are done, so that no window
+        /// is left to the test domain's finalizers.</summary>
+        public class Window : IDisposable
+        {
+            public void Dispose()
+            {
+                form?.Dispose();
+                form = null;
+            }
+        }
+
         static MainForm form;
 
         static T Open<T>(string node) where T : MDIView
