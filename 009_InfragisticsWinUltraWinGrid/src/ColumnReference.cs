@@ -85,46 +85,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Overridden <see cref="IUltraCalcReference.FindItem(string)"/> method.
-		/// </summary>
-		public override IUltraCalcReference FindItem( string name )
-		{
-			return this.BaseParent.FindItem( name );
-		}
-
-		/// <summary>
-		/// Overridden <see cref="IUltraCalcReference.FindSummaryItem(string)"/> method.
-		/// </summary>
-		public override IUltraCalcReference FindSummaryItem( string name )
-		{
-			return this.BaseParent.FindSummaryItem( name );
-		}
-
-		/// <summary>
-		/// Overridden <see cref="IUltraCalcReference.FindItem(string, string)"/> method.
-		/// </summary>
-		public override IUltraCalcReference FindItem( string name, string index )
-		{
-			return this.BaseParent.FindItem( name, index );
-		}
-
-		/// <summary>
-		/// Overridden <see cref="IUltraCalcReference.FindItem(string, int, bool)"/> method.
-		/// </summary>
-		public override IUltraCalcReference FindItem( string name, int index, bool isRelative )
-		{
-			return this.BaseParent.FindItem( name, index, isRelative );
-		}
-
-		/// <summary>
-		/// Overridden <see cref="IUltraCalcReference.FindAll(string)"/> method.
-		/// </summary>
-		public override IUltraCalcReference FindAll( string name )
-		{
-			return this.BaseParent.FindAll( name );
-		}
-
-		/// <summary>
 		/// Overridden <see cref="IUltraCalcReference.IsDisposedReference"/> property: true once
 		/// the column or its band is disposed.
 		/// </summary>
@@ -233,46 +193,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public override IUltraCalcReferenceCollection ScopedReferences( RefParser scopeRP )
 		{
 			return new RefCellCollection( this, this.column, scopeRP );
-		}
-
-		/// <summary>
-		/// Asks the rows' reference.
-		/// </summary>
-		public override IUltraCalcReference FindItem( string name )
-		{
-			return this.BaseParent.FindItem( name );
-		}
-
-		/// <summary>
-		/// Asks the rows' reference.
-		/// </summary>
-		public override IUltraCalcReference FindAll( string name )
-		{
-			return this.BaseParent.FindAll( name );
-		}
-
-		/// <summary>
-		/// Asks the rows' reference.
-		/// </summary>
-		public override IUltraCalcReference FindSummaryItem( string name )
-		{
-			return this.BaseParent.FindSummaryItem( name );
-		}
-
-		/// <summary>
-		/// Returns the reference of the cell of the column with the name in the row at the index.
-		/// </summary>
-		public override IUltraCalcReference FindItem( string name, string index )
-		{
-			return this.BaseParent.FindItem( name, index );
-		}
-
-		/// <summary>
-		/// Returns the reference of the cell of the column with the name in the row at the index.
-		/// </summary>
-		public override IUltraCalcReference FindItem( string name, int index, bool isRelative )
-		{
-			return this.BaseParent.FindItem( name, index, isRelative );
 		}
 
 		/// <summary>

@@ -62,46 +62,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Asks the rows' reference.
-		/// </summary>
-		public override IUltraCalcReference FindItem( string name )
-		{
-			return this.BaseParent.FindItem( name );
-		}
-
-		/// <summary>
-		/// Asks the rows' reference.
-		/// </summary>
-		public override IUltraCalcReference FindAll( string name )
-		{
-			return this.BaseParent.FindAll( name );
-		}
-
-		/// <summary>
-		/// Asks the rows' reference.
-		/// </summary>
-		public override IUltraCalcReference FindSummaryItem( string name )
-		{
-			return this.BaseParent.FindSummaryItem( name );
-		}
-
-		/// <summary>
-		/// Asks the rows' reference.
-		/// </summary>
-		public override IUltraCalcReference FindItem( string name, string index )
-		{
-			return this.BaseParent.FindItem( name, index );
-		}
-
-		/// <summary>
-		/// Asks the rows' reference.
-		/// </summary>
-		public override IUltraCalcReference FindItem( string name, int index, bool isRelative )
-		{
-			return this.BaseParent.FindItem( name, index, isRelative );
-		}
-
-		/// <summary>
 		/// True when the rows or the summary are gone.
 		/// </summary>
 		public override bool IsDisposedReference

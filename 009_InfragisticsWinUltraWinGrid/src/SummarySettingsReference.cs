@@ -50,46 +50,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Overridden <see cref="IUltraCalcReference.FindItem(string)"/> method.
-		/// </summary>
-		public override IUltraCalcReference FindItem( string name )
-		{
-			return this.BaseParent.FindItem( name );
-		}
-
-		/// <summary>
-		/// Overridden <see cref="IUltraCalcReference.FindSummaryItem(string)"/> method.
-		/// </summary>
-		public override IUltraCalcReference FindSummaryItem( string name )
-		{
-			return this.BaseParent.FindSummaryItem( name );
-		}
-
-		/// <summary>
-		/// Overridden <see cref="IUltraCalcReference.FindItem(string, string)"/> method.
-		/// </summary>
-		public override IUltraCalcReference FindItem( string name, string index )
-		{
-			return this.BaseParent.FindItem( name, index );
-		}
-
-		/// <summary>
-		/// Overridden <see cref="IUltraCalcReference.FindItem(string, int, bool)"/> method.
-		/// </summary>
-		public override IUltraCalcReference FindItem( string name, int index, bool isRelative )
-		{
-			return this.BaseParent.FindItem( name, index, isRelative );
-		}
-
-		/// <summary>
-		/// Overridden <see cref="IUltraCalcReference.FindAll(string)"/> method.
-		/// </summary>
-		public override IUltraCalcReference FindAll( string name )
-		{
-			return this.BaseParent.FindAll( name );
-		}
-
-		/// <summary>
 		/// Overridden <see cref="IUltraCalcReference.IsDisposedReference"/> property: true once
 		/// the summary is disposed or no longer in its band's summaries.
 		/// </summary>

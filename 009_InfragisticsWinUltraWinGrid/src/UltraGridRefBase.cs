@@ -140,5 +140,36 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion //Internal Methods
+
+		#region Lookups
+
+		// A reference finds names relative to its base parent unless it overrides these.
+
+		public override IUltraCalcReference FindItem( string name )
+		{
+			return this.BaseParent.FindItem( name );
+		}
+
+		public override IUltraCalcReference FindSummaryItem( string name )
+		{
+			return this.BaseParent.FindSummaryItem( name );
+		}
+
+		public override IUltraCalcReference FindItem( string name, string index )
+		{
+			return this.BaseParent.FindItem( name, index );
+		}
+
+		public override IUltraCalcReference FindItem( string name, int index, bool isRelative )
+		{
+			return this.BaseParent.FindItem( name, index, isRelative );
+		}
+
+		public override IUltraCalcReference FindAll( string name )
+		{
+			return this.BaseParent.FindAll( name );
+		}
+
+		#endregion //Lookups
 	}
 }
