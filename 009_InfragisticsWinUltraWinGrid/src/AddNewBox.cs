@@ -548,25 +548,6 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get { return true; }
         }
-		#region PromptSize
-
-		// The size of the prompt text in the prompt's font.
-		internal Size PromptSize
-		{
-			get
-			{
-				AppearanceData appData = new AppearanceData( );
-				AppearancePropFlags flags = AppearancePropFlags.FontData;
-				this.InternalResolvePromptAppearance( ref appData, ref flags );
-				this.ResolveAppearance( ref appData, flags );
-
-				string prompt = this.Prompt;
-				return this.Layout.CalculateFontSize( ref appData, string.IsNullOrEmpty( prompt ) ? "W" : prompt );
-			}
-		}
-
-		#endregion PromptSize
-
 		#region ISerializable implementation
 
 		/// <summary>
