@@ -132,6 +132,10 @@ namespace ALDATO
             Infragistics.Win.UltraWinToolbars.StateButtonTool DisplayCoordSystemButtonTool1 = new Infragistics.Win.UltraWinToolbars.StateButtonTool("DisplayCoordSystemButtonTool", "");
             Infragistics.Win.UltraWinToolbars.PopupMenuTool StandardView_Tool = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("StandardViews");
             Infragistics.Win.UltraWinToolbars.ButtonTool ViewReset_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("ViewReset_Tool");
+            Infragistics.Win.UltraWinToolbars.ButtonTool CustomViews_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("CustomViews");
+            Infragistics.Win.UltraWinToolbars.ButtonTool SetPreview_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("SetPreview");
+            Infragistics.Win.UltraWinToolbars.ButtonTool CustomViews_Tool1 = new Infragistics.Win.UltraWinToolbars.ButtonTool("CustomViews");
+            Infragistics.Win.UltraWinToolbars.ButtonTool SetPreview_Tool1 = new Infragistics.Win.UltraWinToolbars.ButtonTool("SetPreview");
             Infragistics.Win.UltraWinToolbars.ButtonTool ViewZoomToFit_Tool2 = new Infragistics.Win.UltraWinToolbars.ButtonTool("ZoomToFit");
             Infragistics.Win.Appearance appearance36 = new Infragistics.Win.Appearance();
             Infragistics.Win.Appearance appearance37 = new Infragistics.Win.Appearance();
@@ -768,8 +772,12 @@ namespace ALDATO
             PerspectiveButtonTool1,
             DisplayCoordSystemButtonTool1,
             StandardView_Tool,
+            CustomViews_Tool,
+            SetPreview_Tool,
             ViewReset_Tool});
             View2D_Tool1.ForceApplyResources = "";
+            resources.ApplyResources(CustomViews_Tool1.SharedPropsInternal, "CustomViews_Tool.SharedPropsInternal");
+            resources.ApplyResources(SetPreview_Tool1.SharedPropsInternal, "SetPreview_Tool.SharedPropsInternal");
             appearance36.Image = global::ALDATO.Properties.Resources.ZoomToFit32;
             ViewZoomToFit_Tool2.SharedPropsInternal.AppearancesLarge.Appearance = appearance36;
             appearance37.Image = global::ALDATO.Properties.Resources.ZoomToFit16;
@@ -1069,6 +1077,8 @@ namespace ALDATO
             OptimalView_Tool1,
             DisplayCoordSystemButtonTool2,
             StandardView_Tool1,
+            CustomViews_Tool1,
+            SetPreview_Tool1,
             FileInfo_Tool1,
             Rename_Tool,
             VerifyMachineComponent_Tool1,

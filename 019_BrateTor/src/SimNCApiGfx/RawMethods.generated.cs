@@ -393,7 +393,7 @@ namespace BrateTor.SimNCApiGfx
 
         public EResult Load(SPoint3 i_position, SVector3 i_orientation, double i_angle)
         {
-            return EngineValues.Check(this);
+            return EngineValues.Set(this, "Pose", 0, i_position, i_orientation, i_angle);
         }
 
         public EResult RotateAroundOrigin(SVector3 i_rotAxis, double i_angle)
@@ -408,10 +408,12 @@ namespace BrateTor.SimNCApiGfx
 
         public EResult Save(out SPoint3 o_position, out SVector3 o_orientation, out double o_angle)
         {
-            o_position = default(SPoint3);
-            o_orientation = default(SVector3);
-            o_angle = default(double);
-            return EResult.ERROR_NOT_IMPLEMENTED;
+            object[] lo_values;
+            EResult lo_result = EngineValues.Get(this, "Pose", null, out lo_values);
+            o_position = EngineValues.As<SPoint3>(lo_values, 0);
+            o_orientation = EngineValues.As<SVector3>(lo_values, 1);
+            o_angle = EngineValues.As<double>(lo_values, 2);
+            return lo_result;
         }
 
         public EResult SetBoundingBox(SPoint3 i_ptMin, SPoint3 i_ptMax)

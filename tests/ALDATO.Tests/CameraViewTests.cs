@@ -1,0 +1,198 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ALDATO.Dialogs;
+using ALDATO.MDI;
+using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace ALDATO.Tests
+{
+    /// <summary>
+    /// The machine view's saved cameras (custom views) and its preview, run through the view's own
+    /// controls on a document made from the "New" tree's template, as after the licence check.
+    /// </summary>
+    public class CameraViewTests : IClassFixture<CameraViewTests.Window>
+    {
+        /// <summary>Disposes the class's main window once its tests are done.</summary>
+        public class Window : IDisposable
+        {
+            public void Dispose()
+            {
+                form?.Dispose();
+                form = null;
+            }
+        }
+
+        static MainForm form;
+
+        static GdmlView Open()
+        {
+            if (form == null)
+            {
+                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
+                form = Program.mainForm = new MainForm();
+                form.Show();
+            }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[".gdz"],
+                (byte[])Properties.Resources.ResourceManager.GetObject("resGdzV2"), out MDIDocument doc, out MDIView view, true);
+            doc.ActiveView = view;
+            // A configuration holds the saved cameras: one is made and chosen as the
+            // configuration panel chooses it.
+            var machine = (gdml.Nodes.V01_00.MachineDefinition)((GdmlDocument)doc).KeyNode;
+            machine.MachineData = machine.MachineData ?? new gdml.Nodes.V01_00.MachineData();
+            var configuration = new gdml.Nodes.V01_00.Configuration { ConfigurationName = "C" };
+            machine.MachineData.Configuration.Add(configuration);
+            ((GdmlDocument)doc).SelectedConfiguration = configuration;
+            Idle();
+            return (GdmlView)view;
+        }
+
+        static void Idle()
+        {
+            Application.DoEvents();
+            Program.Application_Idle(null, EventArgs.Empty);
+        }
+
+        static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        static void Call(object o, string method, params object[] args)
+        {
+            try { o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        static gdml.Nodes.V01_00.ViewList Views(GdmlView view) => view.Document.SelectedConfiguration.ViewList;
+
+        /// <summary>Clicks the tool of the view's toolbars as the toolbar does.</summary>
+        static void Click(GdmlView view, string key)
+        {
+            var tools = Field<UltraToolbarsManager>(view, "gdmlViewToolbarsManager");
+            Call(view, "viewToolbarsManager_ToolClick", tools, new ToolClickEventArgs(tools.Tools[key], null));
+            Idle();
+        }
+
+        /// <summary>Names the current camera in the popup's text box and presses its add button.</summary>
+        static void AddView(GdmlView view, string name)
+        {
+            var box = Field<UltraTextEditor>(view, "tbAddCustomView");
+            box.Value = name;
+            Call(view, "tbAddCustomView_EditorButtonClick", box, new EditorButtonEventArgs(box.ButtonsRight[0], null));
+            Idle();
+        }
+
+        static CustomViewButton Tile(GdmlView view) =>
+            Assert.Single(Field<Infragistics.Win.Misc.UltraPanel>(view, "_viewList").ClientArea.Controls.OfType<CustomViewButton>());
+
+        /// <summary>Presses one of the tile's title buttons, "UpdateView" or "DeleteView".</summary>
+        static void TitleButton(CustomViewButton tile, string key)
+        {
+            var title = Field<UltraTextEditor>(tile, "tbTitle");
+            Call(tile, "tbTitle_EditorButtonClick", title, new EditorButtonEventArgs(title.ButtonsRight[key], null));
+            Idle();
+        }
+
+        static string Camera(GdmlView view) => view.CurrentViewPosition_V02_00.ToString();
+
+        [Fact]
+        public void CustomViews_Tool_OpensThePopup()
+        {
+            var view = Open();
+            var popup = Field<Infragistics.Win.Misc.UltraPopupControlContainer>(view, "customViewsPopup");
+            Click(view, "CustomViews");
+            Assert.True(popup.IsDisplayed);
+            popup.Close();
+        }
+
+        [Fact]
+        public void CustomView_Add_KeepsTheCameraUnderItsNameWithATile()
+        {
+            var view = Open();
+            Click(view, "Top");
+            AddView(view, "Side");
+            var added = Assert.Single(Views(view).Views);
+            Assert.Equal("Side", added.ViewName);
+            Assert.Equal(Camera(view), ((gdml.Nodes.V02_00.View)added).ToString());
+            Assert.Same(added, Tile(view).View);
+            Assert.True(view.Document.IsModified);
+        }
+
+        [Fact]
+        public void CustomView_Set_PutsTheCameraBack()
+        {
+            var view = Open();
+            Click(view, "Top");
+            AddView(view, "Top view");
+            var saved = Camera(view);
+            Click(view, "Left");
+            Assert.NotEqual(saved, Camera(view));
+            Call(Tile(view), "btSelect_Click", null, EventArgs.Empty);
+            Assert.Equal(saved, Camera(view));
+        }
+
+        [Fact]
+        public void CustomView_Replace_TakesTheCurrentCameraAndKeepsTheName()
+        {
+            var view = Open();
+            Click(view, "Top");
+            AddView(view, "Mine");
+            Click(view, "Left");
+            view.Document.IsModified = false;
+            TitleButton(Tile(view), "UpdateView");
+            var replaced = (gdml.Nodes.V02_00.View)Assert.Single(Views(view).Views);
+            Assert.Equal(Camera(view), replaced.ToString());
+            Assert.Equal("Mine", replaced.ViewName);
+            Assert.True(view.Document.IsModified);
+        }
+
+        [Fact]
+        public void CustomView_Remove_DropsTheViewAndItsTile()
+        {
+            var view = Open();
+            AddView(view, "Gone");
+            TitleButton(Tile(view), "DeleteView");
+            Assert.Empty(Views(view).Views);
+            Assert.Empty(Field<Infragistics.Win.Misc.UltraPanel>(view, "_viewList").ClientArea.Controls);
+        }
+
+        [Fact]
+        public void CustomView_SavedAndReopened_IsKept()
+        {
+            var view = Open();
+            Click(view, "Top");
+            AddView(view, "Kept");
+            var camera = Camera(view);
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".gdz");
+            try
+            {
+                Assert.True(view.MDIDocument.SaveAs(file, false, false));
+                view.MDIDocument.Close();
+                form.DocManager.OpenDocument<MDIDocument, MDIView>(ref file, out MDIDocument doc, out MDIView reopened);
+                Idle();
+                var kept = (gdml.Nodes.V02_00.View)Assert.Single(Views((GdmlView)reopened).Views);
+                Assert.Equal("Kept", kept.ViewName);
+                Assert.Equal(camera, kept.ToString());
+                doc.ForceClose();
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void SetPreview_StoresTheCameraAsTheDefaultViewWithItsThumbnail()
+        {
+            var view = Open();
+            Click(view, "Top");
+            Click(view, "SetPreview");
+            var info = ((GdmlDocument_V02_00)view.Document).GdmlNode.Content.GdmlInfo.DocumentInfo;
+            Assert.Equal(Camera(view), info.DefaultView.ToString());
+            Assert.False(string.IsNullOrEmpty(info.Thumbnail));
+            Assert.True(view.Document.IsModified);
+        }
+    }
+}
