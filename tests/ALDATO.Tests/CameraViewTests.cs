@@ -29,7 +29,7 @@ namespace ALDATO.Tests
 
         static MainForm form;
 
-        static GdmlView Open()
+        static GdmlView Open(bool configured = true)
         {
             if (form == null)
             {
@@ -42,6 +42,11 @@ namespace ALDATO.Tests
             form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[".gdz"],
                 (byte[])Properties.Resources.ResourceManager.GetObject("resGdzV2"), out MDIDocument doc, out MDIView view, true);
             doc.ActiveView = view;
+            if (!configured)
+            {
+                Idle();
+                return (GdmlView)view;
+            }
             // A configuration holds the saved cameras: one is made and chosen as the
             // configuration panel chooses it.
             var machine = (gdml.Nodes.V01_00.MachineDefinition)((GdmlDocument)doc).KeyNode;
@@ -100,6 +105,10 @@ namespace ALDATO.Tests
 
         static string Camera(GdmlView view) => view.CurrentViewPosition_V02_00.ToString();
 
+        /// <summary>Puts the camera at one of two poses, as the view's own camera setter does.</summary>
+        static void Pose(GdmlView view, int n) =>
+            view.CurrentViewPosition_V02_00 = gdml.Nodes.V02_00.View.FromString(n == 1 ? "1 2 3; 0 0 1; 30; 45" : "4 5 6; 1 0 0; 60; 20");
+
         [Fact]
         public void CustomViews_Tool_OpensThePopup()
         {
@@ -110,11 +119,19 @@ namespace ALDATO.Tests
             popup.Close();
         }
 
+        /// <summary>Without a configuration there is nowhere to keep a camera: the tool is off.</summary>
+        [Fact]
+        public void CustomViews_WithoutAConfiguration_IsDisabled()
+        {
+            var view = Open(false);
+            Assert.False(Field<UltraToolbarsManager>(view, "gdmlViewToolbarsManager").Tools["CustomViews"].SharedProps.Enabled);
+        }
+
         [Fact]
         public void CustomView_Add_KeepsTheCameraUnderItsNameWithATile()
         {
             var view = Open();
-            Click(view, "Top");
+            Pose(view, 1);
             AddView(view, "Side");
             var added = Assert.Single(Views(view).Views);
             Assert.Equal("Side", added.ViewName);
@@ -127,10 +144,10 @@ namespace ALDATO.Tests
         public void CustomView_Set_PutsTheCameraBack()
         {
             var view = Open();
-            Click(view, "Top");
-            AddView(view, "Top view");
+            Pose(view, 1);
+            AddView(view, "First");
             var saved = Camera(view);
-            Click(view, "Left");
+            Pose(view, 2);
             Assert.NotEqual(saved, Camera(view));
             Call(Tile(view), "btSelect_Click", null, EventArgs.Empty);
             Assert.Equal(saved, Camera(view));
@@ -140,9 +157,9 @@ namespace ALDATO.Tests
         public void CustomView_Replace_TakesTheCurrentCameraAndKeepsTheName()
         {
             var view = Open();
-            Click(view, "Top");
+            Pose(view, 1);
             AddView(view, "Mine");
-            Click(view, "Left");
+            Pose(view, 2);
             view.Document.IsModified = false;
             TitleButton(Tile(view), "UpdateView");
             var replaced = (gdml.Nodes.V02_00.View)Assert.Single(Views(view).Views);
@@ -161,13 +178,53 @@ namespace ALDATO.Tests
             Assert.Empty(Field<Infragistics.Win.Misc.UltraPanel>(view, "_viewList").ClientArea.Controls);
         }
 
+        /// <summary>A title typed on a tile renames its view when the popup closes.</summary>
+        [Fact]
+        public void CustomView_RenamedOnItsTile_TakesTheNameWhenThePopupCloses()
+        {
+            var view = Open();
+            AddView(view, "Old");
+            view.Document.IsModified = false;
+            Field<UltraTextEditor>(Tile(view), "tbTitle").Text = "New";
+            Call(view, "customViewsPopup_Closed", null, EventArgs.Empty);
+            Idle();
+            Assert.Equal("New", Assert.Single(Views(view).Views).ViewName);
+            Assert.True(view.Document.IsModified);
+        }
+
         [Fact]
         public void CustomView_SavedAndReopened_IsKept()
         {
             var view = Open();
-            Click(view, "Top");
+            Pose(view, 2);
             AddView(view, "Kept");
             var camera = Camera(view);
+            var kept = (gdml.Nodes.V02_00.View)Assert.Single(Views(Reopen(view)).Views);
+            Assert.Equal("Kept", kept.ViewName);
+            Assert.Equal(camera, kept.ToString());
+        }
+
+        /// <summary>Set preview makes the current camera the document's default view, with its
+        /// thumbnail; saving keeps it, and the document opens again at that camera.</summary>
+        [Fact]
+        public void SetPreview_StoresTheCameraTheDocumentOpensAt()
+        {
+            var view = Open();
+            Pose(view, 1);
+            Click(view, "SetPreview");
+            var info = ((GdmlDocument_V02_00)view.Document).GdmlNode.Content.GdmlInfo.DocumentInfo;
+            var preview = Camera(view);
+            Assert.Equal(preview, info.DefaultView.ToString());
+            Assert.False(string.IsNullOrEmpty(info.Thumbnail));
+            Assert.True(view.Document.IsModified);
+
+            Pose(view, 2);
+            Assert.Equal(preview, Camera(Reopen(view)));
+        }
+
+        /// <summary>Saves the view's document to a new file, closes it and opens the file again.</summary>
+        static GdmlView Reopen(GdmlView view)
+        {
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".gdz");
             try
             {
@@ -175,24 +232,9 @@ namespace ALDATO.Tests
                 view.MDIDocument.Close();
                 form.DocManager.OpenDocument<MDIDocument, MDIView>(ref file, out MDIDocument doc, out MDIView reopened);
                 Idle();
-                var kept = (gdml.Nodes.V02_00.View)Assert.Single(Views((GdmlView)reopened).Views);
-                Assert.Equal("Kept", kept.ViewName);
-                Assert.Equal(camera, kept.ToString());
-                doc.ForceClose();
+                return (GdmlView)reopened;
             }
             finally { File.Delete(file); }
-        }
-
-        [Fact]
-        public void SetPreview_StoresTheCameraAsTheDefaultViewWithItsThumbnail()
-        {
-            var view = Open();
-            Click(view, "Top");
-            Click(view, "SetPreview");
-            var info = ((GdmlDocument_V02_00)view.Document).GdmlNode.Content.GdmlInfo.DocumentInfo;
-            Assert.Equal(Camera(view), info.DefaultView.ToString());
-            Assert.False(string.IsNullOrEmpty(info.Thumbnail));
-            Assert.True(view.Document.IsModified);
         }
     }
 }
