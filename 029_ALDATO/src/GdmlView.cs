@@ -290,12 +290,8 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 		}
 		// Run once at start-up so copy-command state reflects the initial selection.
 		CMD_Invoke_Edit_Copy(null, null);
-		// Only version 2 root nodes are accepted here; any other root type aborts initialisation.
-		if (!(TreeNode is ALDATO.TreeNodes.V02_00.TN_GDML tN_GDML))
-		{
-			throw new InvalidDataException();
-		}
-		gdml.Nodes.V02_00.UnnamedView defaultView = tN_GDML.GDML.Content.GdmlInfo?.DocumentInfo?.DefaultView;
+		// Only a version 2 root carries a default view; a version 1 document opens without one.
+		gdml.Nodes.V02_00.UnnamedView defaultView = (TreeNode as ALDATO.TreeNodes.V02_00.TN_GDML)?.GDML.Content.GdmlInfo?.DocumentInfo?.DefaultView;
 		if (defaultView != null)
 		{
 			SetDefaultView(defaultView);
@@ -358,7 +354,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 			VFind<TN__ShapeBase> vFind = new VFind<TN__ShapeBase>();
 			// The tree node is matched by ApiName, so if two shapes share a name only the first
 			// match is refreshed.
-			if (vFind.Apply(tN_GDML, (TN tn) => ((gdml.Nodes.V01_00._ShapeBase)tn.GdmlNode).ApiName == item.ApiName))
+			if (vFind.Apply(TreeNode, (TN tn) => ((gdml.Nodes.V01_00._ShapeBase)tn.GdmlNode).ApiName == item.ApiName))
 			{
 				vFind.FoundNodes[0].Invalidate();
 			}
