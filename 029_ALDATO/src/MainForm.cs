@@ -109,16 +109,17 @@ namespace ALDATO
 
         /// <summary>
         /// Decides which document class handles a .gdml, .gdz or .zip file before it is opened. A
-        /// machine inside an archive, a file with the matching four-byte header, or a volume or
-        /// physvol root all go to GdmlDocument_V02_00. A box root or a controller inside an
-        /// archive goes to GdmlDocument_CD. Schema
-        /// 1.0 goes to GdmlDocument_V01_00. Any other root element marks the file unsupported.
+        /// machine in an archive, another file with the matching four-byte header, or a volume or
+        /// physvol root all go to GdmlDocument_V02_00. A box root or a controller in an archive
+        /// goes to GdmlDocument_CD. Schema 1.0 goes to GdmlDocument_V01_00. Any other root element
+        /// marks the file unsupported.
         /// </summary>
         private void tpl_DetermineGdmlFileType(object sender, DetermineFileTypeEventArgs e)
         {
-            // An archive entry is read to see its key node: a controller goes to GdmlDocument_CD.
+            // An archive, or an entry in one, is read to see its key node: a controller goes to
+            // GdmlDocument_CD.
             GdmlFileInfo fileInfo = new GdmlFileInfo(e.Filename);
-            if (fileInfo.IsInArchive)
+            if (fileInfo.IsArchive)
             {
                 e.Document = (GdmlFile.LoadFromFile(fileInfo, out _) as GDML)?.Content.KeyNode is ControllerDefinition ? (MDIDocument)new GdmlDocument_CD() : new GdmlDocument_V02_00();
                 return;

@@ -112,16 +112,20 @@ namespace ALDATO.Tests
             Assert.IsType<GdmlDocument_V01_00>(doc);
         }
 
-        /// <summary>A controller inside an archive opens as a controller document in the controller
-        /// view, named after the archive.</summary>
-        [Fact]
-        public void OpenControllerInArchive_ShowsTheControllerView()
+        /// <summary>A controller inside an archive, picked by its entry (as the archive explorer
+        /// gives it) or as the archive itself (recent files, a controller saved as .gdz), opens as a
+        /// controller document in the controller view, named after the archive.</summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void OpenControllerInArchive_ShowsTheControllerView(bool byEntry)
         {
             var entry = ControllerInArchive(out string archive);
-            var view = Open(entry);
+            var file = byEntry ? entry : archive;
+            var view = Open(file);
             Assert.IsType<GdmlView_CD>(view);
             Assert.IsType<GdmlDocument_CD>(view.MDIDocument);
-            Assert.Equal(entry, view.MDIDocument.Filename);
+            Assert.Equal(file, view.MDIDocument.Filename);
             Assert.Equal("controllers", view.MDIDocument.Title);
         }
 
