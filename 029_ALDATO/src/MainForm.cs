@@ -121,7 +121,8 @@ namespace ALDATO
             GdmlFileInfo fileInfo = new GdmlFileInfo(e.Filename);
             if (fileInfo.IsArchive)
             {
-                e.Document = (GdmlFile.LoadFromFile(fileInfo, out _) as GDML)?.Content.KeyNode is ControllerDefinition ? (MDIDocument)new GdmlDocument_CD() : new GdmlDocument_V02_00();
+                GDML entry = GdmlFile.LoadFromFile(fileInfo, out _) as GDML;
+                e.Document = entry?.Content.KeyNode is ControllerDefinition ? (MDIDocument)new GdmlDocument_CD() : new GdmlDocument_V02_00();
                 return;
             }
 
