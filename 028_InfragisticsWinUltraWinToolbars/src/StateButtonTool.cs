@@ -548,9 +548,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			// A glyph-style state button draws its check glyph instead of a pressed button.
 			if (this.ToolbarDisplayStyle == StateButtonToolbarDisplayStyle.Glyph)
 			{
+				// A tool merged into an MDI parent's toolbar comes as its placeholder; the glyph
+				// then shows this, the state button it stands for.
+				StateButtonTool stateTool = tool as StateButtonTool ?? this;
 				GlyphToolUIElement element = previousElement as GlyphToolUIElement;
-				if (element == null || element.GetContext(typeof(StateButtonTool)) != tool)
-					element = new GlyphToolUIElement(parentElement, (StateButtonTool)tool);
+				if (element == null || element.GetContext(typeof(StateButtonTool)) != stateTool)
+					element = new GlyphToolUIElement(parentElement, stateTool);
 
 				return element;
 			}

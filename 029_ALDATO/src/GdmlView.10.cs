@@ -62,7 +62,7 @@ namespace ALDATO
             Infragistics.Win.UltraWinToolbars.ButtonTool Cut_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("Edit_Cut");
             Infragistics.Win.UltraWinToolbars.ButtonTool Copy_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("Edit_Copy");
             Infragistics.Win.UltraWinToolbars.ButtonTool Paste_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("Edit_Paste");
-            Infragistics.Win.UltraWinToolbars.UltraToolbar PositioningToolbar = new Infragistics.Win.UltraWinToolbars.UltraToolbar("Positioning");
+            Infragistics.Win.UltraWinToolbars.UltraToolbar PositioningToolbar = new Infragistics.Win.UltraWinToolbars.UltraToolbar("View2D_Tool");
             Infragistics.Win.UltraWinToolbars.ButtonTool ZoomAll_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("ZoomAll_Tool");
             Infragistics.Win.UltraWinToolbars.ButtonTool OptimalView_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("OptimalView_Tool");
             Infragistics.Win.UltraWinToolbars.ButtonTool ViewZoomToFit_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("ZoomToFit");
@@ -72,7 +72,7 @@ namespace ALDATO
             Infragistics.Win.UltraWinToolbars.UltraToolbar ViewToolbar = new Infragistics.Win.UltraWinToolbars.UltraToolbar("ViewToolbar");
             Infragistics.Win.UltraWinToolbars.ButtonTool VerifyMachineComponent_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("VerifyMachineComponent");
             Infragistics.Win.UltraWinToolbars.ButtonTool VerifyMachine_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("VerifyMachine");
-            Infragistics.Win.UltraWinToolbars.UltraToolbar ControlToolbar = new Infragistics.Win.UltraWinToolbars.UltraToolbar("ControlToolbar");
+            Infragistics.Win.UltraWinToolbars.UltraToolbar ControlToolbar = new Infragistics.Win.UltraWinToolbars.UltraToolbar("Positioning");
             Infragistics.Win.UltraWinToolbars.ButtonTool AlignDist_Grid_CancelGridPositioning_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("CancelPositioning");
             Infragistics.Win.UltraWinToolbars.ButtonTool AlignDist_Grid_ApplyGridPositioning_Tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("ApplyPositioning");
             Infragistics.Win.UltraWinToolbars.LabelTool ePlaneSpacer = new Infragistics.Win.UltraWinToolbars.LabelTool("ePlaneSpacer");

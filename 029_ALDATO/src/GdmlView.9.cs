@@ -161,6 +161,11 @@ namespace ALDATO
             e.Tool.SharedProps.Visible = !IsPositioning;
         }
 
+        public void CMD_Invoke_StartPositioning(Infragistics.Win.UltraWinToolbars.ToolClickEventArgs e, string tag)
+        {
+            StartPositioning(OverviewPanel.Tree.SelectedNode?.Tag as ITransformable);
+        }
+
         public void CMD_Update_ApplyPositioning(Infragistics.Win.UltraWinToolbars.ToolClickEventArgs e, string tag)
         {
             e.Tool.SharedProps.Visible = IsPositioning;
