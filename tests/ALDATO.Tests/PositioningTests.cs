@@ -160,6 +160,8 @@ namespace ALDATO.Tests
             Assert.True(toolbar.Visible);
             Assert.True(Manager.Tools["CancelPositioning"].SharedProps.Visible);
             Assert.False(Manager.Tools["StartPositioning"].SharedProps.Visible);
+            Click("CancelPositioning");
+            Assert.False(toolbar.Visible);
         }
 
         [Fact]
@@ -189,6 +191,7 @@ namespace ALDATO.Tests
             Field<Infragistics.Win.UltraWinEditors.UltraWinCalc.UltraCalculatorDropDown>("alignDistCalc").Value = 0.5;
             Click("POS_Align#N");
             Near(new SVector3(0, 0, 1.5), (SVector3)part.Transformation.Translation);
+            Click("CancelPositioning");
         }
 
         [Fact]
@@ -199,6 +202,7 @@ namespace ALDATO.Tests
             Pick(outer, Cylinder(5), new SPoint3(6, 0, 1));
             Click("POS_Center");
             Near(new SVector3(5, 0, 0), (SVector3)part.Transformation.Translation);
+            Click("CancelPositioning");
         }
 
         [Fact]
