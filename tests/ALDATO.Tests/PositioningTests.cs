@@ -218,5 +218,19 @@ namespace ALDATO.Tests
             Near(SVector3.Z_AXIS_POS, Direction(part.Transformation, SVector3.Z_AXIS_POS));
             Assert.False(view.Document.IsModified);
         }
+
+        [Fact]
+        public void ToggleMeasuringMode_OpensTheMeasurementPaneAndClosesItAgain()
+        {
+            StartOnPart();
+            Click("CancelPositioning");
+            var pane = form.mainDockManager.PaneFromKey("measurement");
+            Click("ToggleMeasuringMode");
+            Assert.True(view.IsMeasuring);
+            Assert.False(pane.Closed);
+            Click("ToggleMeasuringMode");
+            Assert.False(view.IsMeasuring);
+            Assert.True(pane.Closed);
+        }
     }
 }
