@@ -104,9 +104,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			bool retVal = false;
 
-			// customArea is dereferenced here, so this call expects a non-null custom area name
-			// whenever the area is Text.
-			if ( area == EmbeddableEditorArea.Text && customArea.Equals( "SelectedText" ) )
+			if ( area == EmbeddableEditorArea.Text && customArea == "SelectedText" )
 				retVal = this.UltraColorPicker.ResolveSelectedTextAppearance( ref appearance, ref requestedProps );
 			else
 				retVal = base.ResolveAppearance( ownerContext, ref appearance, ref requestedProps, area, hotTracking, customArea );

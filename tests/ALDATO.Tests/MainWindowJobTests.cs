@@ -1,0 +1,283 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ALDATO.MDI;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace ALDATO.Tests
+{
+    /// <summary>
+    /// The main window's other jobs (recent files, drag and drop, settings, licence manager, help,
+    /// files changed outside) and the project view's export, save and close. Where the licence
+    /// check stands in front, the test starts behind it, with the calls the program makes next.
+    /// </summary>
+    public class MainWindowJobTests : IDisposable, IClassFixture<MainWindowJobTests.Window>
+    {
+        static MainForm main;
+
+        /// <summary>Disposes the class's main window once its tests are done.</summary>
+        public class Window : IDisposable
+        {
+            public void Dispose()
+            {
+                main?.Dispose();
+                main = null;
+            }
+        }
+
+        public MainWindowJobTests()
+        {
+            if (main == null)
+            {
+                Program.mainForm = main = new MainForm();
+                main.Show();
+                Pump(300);
+            }
+        }
+
+        public void Dispose()
+        {
+            Answer(() => { foreach (var doc in Documents()) doc.ForceClose(); }, f => f.DialogResult = DialogResult.No);
+        }
+
+        static void Pump(int milliseconds)
+        {
+            var until = DateTime.Now.AddMilliseconds(milliseconds);
+            do
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            while (DateTime.Now < until);
+        }
+
+        /// <summary>Runs the action, handing each modal window that opens meanwhile to
+        /// <paramref name="answer"/>; gives the captions of those windows.</summary>
+        static List<string> Answer(Action action, Action<Form> answer)
+        {
+            var captions = new List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                    {
+                        captions.Add(f.Text);
+                        answer(f);
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return captions;
+        }
+
+        static IEnumerable<Control> Controls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+
+        static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+
+        static string Temp(string extension, string resource = null)
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ALDATO.Tests")).FullName;
+            var file = Path.Combine(folder, Guid.NewGuid() + extension);
+            if (resource != null)
+                File.WriteAllBytes(file, (byte[])Properties.Resources.ResourceManager.GetObject(resource));
+            return file;
+        }
+
+        static MDIDocument[] Documents() => main.DocManager.Templates.SelectMany(t => t.Documents).ToArray();
+
+        static ListTool MRUList => (ListTool)Field<UltraToolbarsManager>(main, "mainToolbarsManager").Tools["File_MRUList"];
+
+        /// <summary>As OpenDocument goes on after the licence check.</summary>
+        static MDIView OpenBehindTheCheck(string file)
+        {
+            main.DocManager.OpenDocument<MDIDocument, MDIView>(ref file, out MDIDocument doc, out MDIView view);
+            main.MRUAdd(doc.Filename, doc.Title);
+            return view;
+        }
+
+        /// <summary>Recent files: an opened file goes to the top once, the list keeps eight, and
+        /// closing the window writes it to the settings as "path|title".</summary>
+        [Fact]
+        public void RecentFiles_OpenedFileOnTop_KeptInTheSettings()
+        {
+            var files = Enumerable.Range(0, 9).Select(i => Temp(".gdz", "resGdzV2")).ToList();
+            try
+            {
+                foreach (var f in files)
+                    main.MRUAdd(f, Path.GetFileName(f));
+                Assert.Equal(8, MRUList.ListToolItems.Count);
+                Assert.Equal(files[8], MRUList.ListToolItems[0].Key);
+
+                var view = OpenBehindTheCheck(files[3]);
+                Assert.IsType<GdmlView>(view);
+                Assert.Equal(files[3], MRUList.ListToolItems[0].Key);
+                Assert.Equal(8, MRUList.ListToolItems.Count);
+                Assert.Single(MRUList.ListToolItems.Cast<ListToolItem>(), i => i.Key == files[3]);
+
+                typeof(Form).GetMethod("OnClosing", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { new System.ComponentModel.CancelEventArgs() });
+                Assert.Equal(files[3] + "|" + view.MDIDocument.Title, Properties.Settings.Default.MRU[0]);
+                Assert.Equal(8, Properties.Settings.Default.MRU.Count);
+            }
+            finally { files.ForEach(File.Delete); }
+        }
+
+        /// <summary>Opening from the list meets the licence check, which refuses: the program's
+        /// message shows, nothing opens, and the file leaves the list.</summary>
+        [Fact]
+        public void RecentFiles_OpenRefused_DropsTheEntry()
+        {
+            var file = Temp(".gdz", "resGdzV2");
+            try
+            {
+                main.MRUAdd(file, "title");
+                var item = MRUList.ListToolItems[0];
+                var boxes = Answer(() => main.CMD_Invoke_File_MRUList(new ToolClickEventArgs(MRUList, item)), f => f.DialogResult = DialogResult.No);
+                Assert.Equal(new[] { "Security" }, boxes);
+                Assert.Empty(Documents());
+                Assert.DoesNotContain(MRUList.ListToolItems.Cast<ListToolItem>(), i => i.Key == file);
+            }
+            finally { File.Delete(file); }
+        }
+
+        /// <summary>Files dropped on the main window take the open path, licence check first.</summary>
+        [Fact]
+        public void DragAndDrop_Files_TakeTheOpenPath()
+        {
+            var file = Temp(".gdz", "resGdzV2");
+            try
+            {
+                Func<IDataObject, DragEventArgs> args = data => new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+                var files = args(new DataObject(DataFormats.FileDrop, new[] { file }));
+                var text = args(new DataObject(DataFormats.Text, "x"));
+                var raise = typeof(Control).GetMethod("OnDragOver", BindingFlags.Instance | BindingFlags.NonPublic);
+                raise.Invoke(main, new object[] { files });
+                raise.Invoke(main, new object[] { text });
+                Assert.Equal(DragDropEffects.Copy, files.Effect);
+                Assert.Equal(DragDropEffects.None, text.Effect);
+
+                var boxes = Answer(() => typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { files }),
+                    f => f.DialogResult = DialogResult.No);
+                Assert.Equal(new[] { "Security" }, boxes);
+                Assert.Empty(Documents());
+            }
+            finally { File.Delete(file); }
+        }
+
+        /// <summary>Settings: a changed setting reaches the program's settings on OK, not on Cancel.</summary>
+        [Theory]
+        [InlineData(DialogResult.OK)]
+        [InlineData(DialogResult.Cancel)]
+        public void Settings_ChangeReachesTheSettingsOnOKOnly(DialogResult answer)
+        {
+            var settings = Properties.Settings.Default;
+            bool before = settings.DisplayTripod;
+            try
+            {
+                var dialogs = Answer(() => main.CMD_Invoke_Tools_Settings(null), f =>
+                {
+                    Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(f, "cbTripod").Checked = !before;
+                    Field<Button>(f, answer == DialogResult.OK ? "btOK" : "btCancel").PerformClick();
+                });
+                Assert.Single(dialogs);
+                Assert.Equal(answer == DialogResult.OK ? !before : before, settings.DisplayTripod);
+            }
+            finally { settings.DisplayTripod = before; }
+        }
+
+        /// <summary>The licence manager runs over the licence library's window, then drops the
+        /// licence check's state, so the next check starts afresh.</summary>
+        [Fact]
+        public void LicenceManager_ShowsItsWindowThenResetsTheCheck()
+        {
+            var before = DpSec.Instance;
+            var windows = Answer(() => main.CMD_Invoke_Tools_LicenseManager(null), f => f.DialogResult = DialogResult.OK);
+            Assert.Single(windows);
+            Assert.NotSame(before, DpSec.Instance);
+        }
+
+        /// <summary>A file changed outside the program: on the main window's activation the
+        /// program asks; Reload opens the file again.</summary>
+        [Fact]
+        public void ChangedOutside_Reload_OpensTheFileAgain()
+        {
+            var file = Temp(".gdml", "GDML_CD");
+            try
+            {
+                var doc = OpenBehindTheCheck(file).MDIDocument;
+                File.SetLastWriteTime(file, DateTime.Now.AddMinutes(1));
+                Assert.Equal(MDIFileStatus.Changed, doc.IsFileChanged);
+                var prompts = Answer(() => typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { EventArgs.Empty }),
+                    f => Controls(f).OfType<Button>().First().PerformClick());
+                Assert.Single(prompts);
+                var reopened = Assert.Single(Documents());
+                Assert.NotSame(doc, reopened);
+                Assert.Equal(file, reopened.Filename);
+                Assert.Equal(MDIFileStatus.Unchanged, reopened.IsFileChanged);
+            }
+            finally { File.Delete(file); }
+        }
+
+        /// <summary>A file deleted outside: Close, the second choice, closes its document.</summary>
+        [Fact]
+        public void DeletedOutside_Close_ClosesTheDocument()
+        {
+            var file = Temp(".gdml", "GDML_CD");
+            OpenBehindTheCheck(file);
+            File.Delete(file);
+            var prompts = Answer(() => typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { EventArgs.Empty }),
+                f => Controls(f).OfType<Button>().ElementAt(1).PerformClick());
+            Assert.Single(prompts);
+            Assert.Empty(Documents());
+        }
+
+        static MprjView NewProject() =>
+            (MprjView)main.DocManager.CreateNewDocument(main.DocManager.TemplateDict[".mprj"]).Views[0];
+
+        /// <summary>The project view's Save validates first: a project that breaks its schema is
+        /// refused with the program's message and not written.</summary>
+        [Fact]
+        public void ProjectSave_InvalidProject_RefusedAndNotWritten()
+        {
+            var view = NewProject();
+            var file = Temp(".mprj");
+            view.Document.Filename = file;
+            var xml = view.Document.XmlDocument;
+            xml.ReplaceChild(xml.CreateElement("Projekt", view.Document.EltProject.NamespaceURI), view.Document.EltProject);
+            var boxes = Answer(() => view.CMD_Invoke_File_Save(null), f => f.DialogResult = DialogResult.OK);
+            Assert.Single(boxes);
+            Assert.False(File.Exists(file));
+        }
+
+        /// <summary>The project view's export: an unsaved project is saved first, then written to
+        /// the folder picked, with its components beside it.</summary>
+        [Fact]
+        public void ProjectExport_WritesTheProjectToThePickedFolder()
+        {
+            var view = NewProject();
+            var file = Temp(".mprj");
+            var target = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ALDATO.Tests", Guid.NewGuid().ToString())).FullName;
+            try
+            {
+                Assert.True(view.Document.SaveAs(file, false, false));
+                var dialogs = Answer(() => view.CMD_Invoke_File_Export(null), f =>
+                {
+                    // The folder picker's own dialog is told the folder, as a click in its tree would.
+                    var picker = (FolderBrowserDialog)f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                    picker.SelectedPath = target;
+                    Controls(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                });
+                Assert.Single(dialogs);
+                Assert.True(File.Exists(Path.Combine(target, Path.GetFileName(file))));
+            }
+            finally { File.Delete(file); Directory.Delete(target, true); }
+        }
+    }
+}
