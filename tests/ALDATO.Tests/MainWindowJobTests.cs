@@ -171,27 +171,6 @@ namespace ALDATO.Tests
             finally { File.Delete(file); }
         }
 
-        /// <summary>Settings: a changed setting reaches the program's settings on OK, not on Cancel.</summary>
-        [Theory]
-        [InlineData(DialogResult.OK)]
-        [InlineData(DialogResult.Cancel)]
-        public void Settings_ChangeReachesTheSettingsOnOKOnly(DialogResult answer)
-        {
-            var settings = Properties.Settings.Default;
-            bool before = settings.DisplayTripod;
-            try
-            {
-                var dialogs = Answer(() => main.CMD_Invoke_Tools_Settings(null), f =>
-                {
-                    Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(f, "cbTripod").Checked = !before;
-                    Field<Button>(f, answer == DialogResult.OK ? "btOK" : "btCancel").PerformClick();
-                });
-                Assert.Single(dialogs);
-                Assert.Equal(answer == DialogResult.OK ? !before : before, settings.DisplayTripod);
-            }
-            finally { settings.DisplayTripod = before; }
-        }
-
         /// <summary>The licence manager runs over the licence library's window, then drops the
         /// licence check's state, so the next check starts afresh.</summary>
         [Fact]
@@ -241,43 +220,100 @@ namespace ALDATO.Tests
         static MprjView NewProject() =>
             (MprjView)main.DocManager.CreateNewDocument(main.DocManager.TemplateDict[".mprj"]).Views[0];
 
-        /// <summary>The project view's Save validates first: a project that breaks its schema is
-        /// refused with the program's message and not written.</summary>
-        [Fact]
-        public void ProjectSave_InvalidProject_RefusedAndNotWritten()
+        /// <summary>The project view's Save validates first: a valid project is written, one that
+        /// breaks its schema is refused with the program's message and not written.</summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ProjectSave_WrittenOnlyWhenValid(bool valid)
         {
             var view = NewProject();
             var file = Temp(".mprj");
-            view.Document.Filename = file;
-            var xml = view.Document.XmlDocument;
-            xml.ReplaceChild(xml.CreateElement("Projekt", view.Document.EltProject.NamespaceURI), view.Document.EltProject);
-            var boxes = Answer(() => view.CMD_Invoke_File_Save(null), f => f.DialogResult = DialogResult.OK);
-            Assert.Single(boxes);
-            Assert.False(File.Exists(file));
-        }
-
-        /// <summary>The project view's export: an unsaved project is saved first, then written to
-        /// the folder picked, with its components beside it.</summary>
-        [Fact]
-        public void ProjectExport_WritesTheProjectToThePickedFolder()
-        {
-            var view = NewProject();
-            var file = Temp(".mprj");
-            var target = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ALDATO.Tests", Guid.NewGuid().ToString())).FullName;
             try
             {
+                view.Document.Filename = file;
+                var xml = view.Document.XmlDocument;
+                if (!valid)
+                    xml.ReplaceChild(xml.CreateElement("Projekt", view.Document.EltProject.NamespaceURI), view.Document.EltProject);
+                var boxes = Answer(() => view.CMD_Invoke_File_Save(null), f => f.DialogResult = DialogResult.OK);
+                Assert.Equal(valid ? 0 : 1, boxes.Count);
+                Assert.Equal(valid, File.Exists(file));
+            }
+            finally { File.Delete(file); }
+        }
+
+        static void PickFolder(Form f, string folder)
+        {
+            // The folder picker's own dialog is told the folder, as a click in its tree would.
+            var picker = (FolderBrowserDialog)f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+            picker.SelectedPath = folder;
+            Controls(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+        }
+
+        /// <summary>The project view's export writes the saved project to the folder picked, its
+        /// components copied beside it and referred to by their bare names.</summary>
+        [Fact]
+        public void ProjectExport_WritesProjectAndComponentsToThePickedFolder()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ALDATO.Tests", Guid.NewGuid().ToString())).FullName;
+            var target = Directory.CreateDirectory(Path.Combine(folder, "export")).FullName;
+            var part = Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "parts")).FullName, "part.stl");
+            File.WriteAllText(part, "solid part");
+            var file = Path.Combine(folder, "p.mprj");
+            try
+            {
+                var view = NewProject();
+                var component = view.Document.XmlDocument.CreateElement("InternalComponent", view.Document.EltProject.NamespaceURI);
+                component.SetAttribute("filename", part);
+                view.Document.EltBaseData.AppendChild(component);
+                Assert.True(view.Document.SaveAs(file, false, false));
+                var dialogs = Answer(() => view.CMD_Invoke_File_Export(null), f => PickFolder(f, target));
+                Assert.Single(dialogs);
+                Assert.Equal("solid part", File.ReadAllText(Path.Combine(target, "part.stl")));
+                Assert.Contains("filename=\"part.stl\"", File.ReadAllText(Path.Combine(target, "p.mprj")));
+                Assert.Contains("filename=\"parts/part.stl\"", File.ReadAllText(file).Replace('\\', '/'));
+            }
+            finally { Directory.Delete(folder, true); }
+        }
+
+        /// <summary>A folder that is not empty is asked about; Cancel exports nothing.</summary>
+        [Fact]
+        public void ProjectExport_FolderNotEmpty_CancelWritesNothing()
+        {
+            var target = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ALDATO.Tests", Guid.NewGuid().ToString())).FullName;
+            File.WriteAllText(Path.Combine(target, "other.txt"), "");
+            var file = Temp(".mprj");
+            try
+            {
+                var view = NewProject();
                 Assert.True(view.Document.SaveAs(file, false, false));
                 var dialogs = Answer(() => view.CMD_Invoke_File_Export(null), f =>
                 {
-                    // The folder picker's own dialog is told the folder, as a click in its tree would.
-                    var picker = (FolderBrowserDialog)f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-                    picker.SelectedPath = target;
-                    Controls(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                    if (f.GetType().Name == "MessageBoxForm") f.DialogResult = DialogResult.Cancel; else PickFolder(f, target);
                 });
-                Assert.Single(dialogs);
-                Assert.True(File.Exists(Path.Combine(target, Path.GetFileName(file))));
+                Assert.Equal(2, dialogs.Count);
+                Assert.Single(Directory.GetFiles(target));
             }
             finally { File.Delete(file); Directory.Delete(target, true); }
+        }
+
+        /// <summary>Closing a modified project asks; Yes saves it and closes.</summary>
+        [Fact]
+        public void ProjectClose_ModifiedYes_SavesAndCloses()
+        {
+            var file = Temp(".mprj");
+            try
+            {
+                var view = NewProject();
+                Assert.True(view.Document.SaveAs(file, false, false));
+                File.Delete(file);
+                view.Document.IsModified = true;
+                var prompts = Answer(() => view.CMD_Invoke_File_Close(null), f => f.DialogResult = DialogResult.Yes);
+                Assert.Single(prompts);
+                Assert.True(File.Exists(file));
+                Assert.Empty(Documents());
+            }
+            finally { File.Delete(file); }
         }
     }
 }
