@@ -216,8 +216,8 @@ namespace ALDATO
             // are not sent to this document.
             GdmlFile.ValidationFailed += GdmlFile_ValidationFailed;
             GdmlVersion version;
-            gdmlNode = GdmlFile.LoadFromFile(fileInfo, out version) as GDML;
-            GdmlFile.ValidationFailed -= GdmlFile_ValidationFailed;
+            try { gdmlNode = GdmlFile.LoadFromFile(fileInfo, out version) as GDML; }
+            finally { GdmlFile.ValidationFailed -= GdmlFile_ValidationFailed; }
             // Only version 2.0 files are accepted; other versions throw after loading.
             if (version != GdmlVersion.V02_00)
             {

@@ -119,10 +119,10 @@ namespace ALDATO
             // The version is reported through the out value even when the cast to GDML yields
             // null, so the check below rejects any file that is not 2.0 before the null result is
             // returned.
-            gdmlNode = GdmlFile.LoadFromFile(fi, out gv) as GDML;
-            // The handler is detached right after loading so validation failures from later loads
-            // are not routed to this document.
-            GdmlFile.ValidationFailed -= GdmlFile_ValidationFailed;
+            // The handler is detached after loading, also when the load is aborted, so validation
+            // failures from later loads are not routed to this document.
+            try { gdmlNode = GdmlFile.LoadFromFile(fi, out gv) as GDML; }
+            finally { GdmlFile.ValidationFailed -= GdmlFile_ValidationFailed; }
 
             if (gv != GdmlVersion.V02_00)
                 throw new FileFormatException(Resources.PROMPT_UnknownFileType);

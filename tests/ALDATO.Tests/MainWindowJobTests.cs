@@ -217,6 +217,26 @@ namespace ALDATO.Tests
             Assert.Empty(Documents());
         }
 
+        /// <summary>A file that fails validation: the program asks; Abort refuses the open, and
+        /// at the next open, Ignore opens it, asked once.</summary>
+        [Fact]
+        public void Open_FailingValidation_AbortRefusesIgnoreOpens()
+        {
+            var file = Temp(".gdml", "GDML_CD");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("</info>", "<unknown /></info>"));
+            try
+            {
+                var prompts = Answer(() => Assert.ThrowsAny<Exception>(() => OpenBehindTheCheck(file)),
+                    f => Controls(f).OfType<Button>().ElementAt(1).PerformClick());
+                Assert.Single(prompts);
+                Assert.Empty(Documents());
+                prompts = Answer(() => OpenBehindTheCheck(file), f => Controls(f).OfType<Button>().First().PerformClick());
+                Assert.Single(prompts);
+                Assert.Equal(file, Assert.Single(Documents()).Filename);
+            }
+            finally { File.Delete(file); }
+        }
+
         static MprjView NewProject() =>
             (MprjView)main.DocManager.CreateNewDocument(main.DocManager.TemplateDict[".mprj"]).Views[0];
 
