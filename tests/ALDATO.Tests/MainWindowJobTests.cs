@@ -177,8 +177,11 @@ namespace ALDATO.Tests
         public void LicenceManager_ShowsItsWindowThenResetsTheCheck()
         {
             var before = DpSec.Instance;
-            var windows = Answer(() => main.CMD_Invoke_Tools_LicenseManager(null), f => f.DialogResult = DialogResult.OK);
-            Assert.Single(windows);
+            // Clicked as the menu clicks it: the tool's key leads to its handler.
+            var tool = Field<UltraToolbarsManager>(main, "mainToolbarsManager").Tools["Tools_LicenseManager"];
+            var click = tool.GetType().GetMethod("OnToolClick", BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            var windows = Answer(() => click.Invoke(tool, null), f => f.DialogResult = DialogResult.OK);
+            Assert.Equal(new[] { "Licence manager" }, windows);
             Assert.NotSame(before, DpSec.Instance);
         }
 
