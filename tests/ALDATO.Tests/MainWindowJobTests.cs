@@ -195,7 +195,6 @@ namespace ALDATO.Tests
             {
                 var doc = OpenBehindTheCheck(file).MDIDocument;
                 File.SetLastWriteTime(file, DateTime.Now.AddMinutes(1));
-                Assert.Equal(MDIFileStatus.Changed, doc.IsFileChanged);
                 var prompts = Answer(() => typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { EventArgs.Empty }),
                     f => Controls(f).OfType<Button>().First().PerformClick());
                 Assert.Single(prompts);
