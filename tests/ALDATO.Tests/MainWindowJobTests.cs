@@ -171,6 +171,17 @@ namespace ALDATO.Tests
             finally { File.Delete(file); }
         }
 
+        /// <summary>Settings: the dialog hands its colour pickers to its validator, which resolves
+        /// their text appearance without a custom area. (The dialog then selects its first page by
+        /// a hidden key, empty here, and goes no further.)</summary>
+        [Fact]
+        public void Settings_ColourPickerTakesItsValidator()
+        {
+            using (var validator = new Infragistics.Win.Misc.UltraValidator())
+            using (var picker = new Infragistics.Win.UltraWinEditors.UltraColorPicker())
+                Assert.NotNull(validator.GetValidationSettings(picker));
+        }
+
         /// <summary>The licence manager runs over the licence library's window, then drops the
         /// licence check's state, so the next check starts afresh.</summary>
         [Fact]
