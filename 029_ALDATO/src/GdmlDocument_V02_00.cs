@@ -29,6 +29,8 @@ namespace ALDATO
     {
         public GdmlDocument_V02_00()
         {
+            // The node classes' own namespace, as the controller document's, for GetNodeType.
+            namespaceStack.Insert(0, typeof(gdml.Nodes.V01_00.MachineDefinition).Namespace);
             namespaceStack.Insert(0, Resources.GDML_URI);       // gdml namespace
             namespaceStack.Insert(0, Resources.XSI_NAMESPACE);  // XMLSchemaInstance namespace
         }

@@ -101,7 +101,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 
 		private System.ComponentModel.IContainer components;
 
-		private UltraToolbarsManager gdmlViewToolbarsManager;
+		internal UltraToolbarsManager gdmlViewToolbarsManager;
 
 		private UltraToolbarsDockArea _GdmlView_Toolbars_Dock_Area_Left;
 

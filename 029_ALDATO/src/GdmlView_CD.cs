@@ -812,7 +812,7 @@ namespace ALDATO
     public event EventHandler<Aga.Controls.Tree.TreePathEventArgs> StructureChanged;
 
     #endregion
-    private void gdmlViewToolbarsManager_ToolClick(
+    internal void gdmlViewToolbarsManager_ToolClick(
       object sender, ToolClickEventArgs e)
     {
       // Dispatch works by naming convention: tool key "X" calls CMD_Invoke_X. Renaming a tool key
@@ -1758,7 +1758,7 @@ namespace ALDATO
     {
       // Edit shortcuts act only when the tree or the 3D panel has focus. Otherwise keys like Del
       // and Ctrl+C stay with the focused editor control.
-      if (e.Tool.Key.StartsWith("CMD_Invoke_Edit"))
+      if (e.Tool.Key.StartsWith("Edit_"))
       {
         e.Cancel = !(overviewPanel.Tree.Focused || gdmlPanel.Focused);
       }

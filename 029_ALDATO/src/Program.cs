@@ -574,7 +574,7 @@ namespace ALDATO
         /// <summary>
         /// The paste tool of the controller view and its overview panel.
         /// </summary>
-        public const string ToolGdmlPasteKey = "EditPaste";
+        public const string ToolGdmlPasteKey = "Edit_Paste";
 
         /// <summary>
         /// The tool that edits the reference positions, handled by the overview panel.

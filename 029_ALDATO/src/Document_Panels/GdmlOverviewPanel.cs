@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Aga.Controls.Tree;
 using Aga.Controls.Tree.NodeControls;
 using ALDATO.TreeNodes;
+using Infragistics.Win.UltraWinToolbars;
 
 namespace ALDATO.Document_Panels
 {
@@ -14,6 +15,8 @@ namespace ALDATO.Document_Panels
     public class GDMLOverviewPanel : UserControl
     {
         private readonly TreeViewAdv treeView;
+        private GdmlView view;
+        private PopupMenuTool contextMenu;
 
         public GDMLOverviewPanel()
         {
@@ -36,7 +39,22 @@ namespace ALDATO.Document_Panels
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public GdmlView View { get; internal set; }
+        public GdmlView View
+        {
+            get { return view; }
+            internal set
+            {
+                view = value;
+                // The tree's context menu stands in the view's toolbars manager, so that its
+                // entries reach the view's handlers; the nodes fill it on each opening.
+                var tbm = view.gdmlViewToolbarsManager;
+                contextMenu = new PopupMenuTool("ContextMenu");
+                tbm.Tools.Add(contextMenu);
+                tbm.SetContextMenuUltra(treeView, contextMenu.Key);
+                contextMenu.BeforeToolDropdown += contextMenu_BeforeToolDropdown;
+                tbm.ToolClick += toolbarsManager_ToolClick;
+            }
+        }
 
         public TreeViewAdv Tree => treeView;
 
@@ -63,6 +81,32 @@ namespace ALDATO.Document_Panels
                     return found;
             }
             return null;
+        }
+
+        /// <summary>The selected node's entries (the root's when none is selected; none for several), then the view's edit tools.</summary>
+        void contextMenu_BeforeToolDropdown(object sender, BeforeToolDropdownEventArgs e)
+        {
+            contextMenu.Tools.Clear();
+            if (treeView.SelectedNodes.Count <= 1)
+                ((treeView.SelectedNode ?? treeView.Root).Tag as TN).FillContextMenu(contextMenu, view.gdmlViewToolbarsManager);
+            bool sep = contextMenu.Tools.Count > 0;
+            foreach (string toolKey in new[] { "Rename", "Edit_Cut", "Edit_Copy", "Edit_Paste", "Edit_Delete" })
+            {
+                contextMenu.Tools.AddTool(toolKey).InstanceProps.IsFirstInGroup = sep;
+                sep = false;
+            }
+        }
+
+        /// <summary>The insert items of TN.GetItemForType ("BTN_IFT_" and the node type's name) insert below the selected node.</summary>
+        void toolbarsManager_ToolClick(object sender, ToolClickEventArgs e)
+        {
+            if (!e.Tool.Key.StartsWith("BTN_IFT_") || !((treeView.SelectedNode ?? treeView.Root).Tag is TN tn))
+                return;
+            TN inserted = tn.InsertItem(tn.Owner.GetNodeType(e.Tool.Key.Substring(8)));
+            if (inserted == null)
+                return;
+            Select(inserted);
+            Program.AddUpdateActions(UpdateActions.DocumentModified);
         }
 
         /// <summary>Redraws the tree after the view's nodes changed.</summary>

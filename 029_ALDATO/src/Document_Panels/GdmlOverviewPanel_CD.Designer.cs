@@ -20,19 +20,19 @@ namespace ALDATO.Document_Panels
 		{
 			this.components = new System.ComponentModel.Container();
 			Infragistics.Win.UltraWinToolbars.PopupMenuTool popupMenuTool1 = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("ContextMenu");
-			Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool1 = new Infragistics.Win.UltraWinToolbars.ButtonTool("EditCut");
+			Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool1 = new Infragistics.Win.UltraWinToolbars.ButtonTool("Edit_Cut");
 			Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
 			Infragistics.Win.Appearance appearance2 = new Infragistics.Win.Appearance();
-			Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool2 = new Infragistics.Win.UltraWinToolbars.ButtonTool("EditCopy");
+			Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool2 = new Infragistics.Win.UltraWinToolbars.ButtonTool("Edit_Copy");
 			Infragistics.Win.Appearance appearance3 = new Infragistics.Win.Appearance();
 			Infragistics.Win.Appearance appearance4 = new Infragistics.Win.Appearance();
-			Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool3 = new Infragistics.Win.UltraWinToolbars.ButtonTool("EditPaste");
+			Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool3 = new Infragistics.Win.UltraWinToolbars.ButtonTool("Edit_Paste");
 			Infragistics.Win.Appearance appearance5 = new Infragistics.Win.Appearance();
 			Infragistics.Win.Appearance appearance6 = new Infragistics.Win.Appearance();
-			Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool4 = new Infragistics.Win.UltraWinToolbars.ButtonTool("Delete");
+			Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool4 = new Infragistics.Win.UltraWinToolbars.ButtonTool("Edit_Delete");
 			Infragistics.Win.Appearance appearance7 = new Infragistics.Win.Appearance();
 			Infragistics.Win.Appearance appearance8 = new Infragistics.Win.Appearance();
-			Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool5 = new Infragistics.Win.UltraWinToolbars.ButtonTool("EditRename");
+			Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool5 = new Infragistics.Win.UltraWinToolbars.ButtonTool("Rename");
 			Infragistics.Win.Appearance appearance9 = new Infragistics.Win.Appearance();
 			Infragistics.Win.Appearance appearance10 = new Infragistics.Win.Appearance();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GDMLOverviewPanel_CD));

@@ -98,7 +98,7 @@ namespace ALDATO.Document_Panels
 			// before them. Each copy takes its Enabled state from the view's tool with the same
 			// key.
 			bool sep = contextMenu.Tools.Count > 0;
-			foreach (string toolKey in new string[] { "EditRename", "EditCut", "EditCopy", "EditPaste", "Delete" })
+			foreach (string toolKey in new string[] { "Rename", "Edit_Cut", "Edit_Copy", "Edit_Paste", "Edit_Delete" })
 			{
 				ToolBase view = this.view.GetTool(toolKey);
 				ToolBase ctxMenu = contextMenu.Tools.AddTool(toolKey);
@@ -192,7 +192,7 @@ namespace ALDATO.Document_Panels
 					}
 				}
 				else
-					if (e.Tool.Key == "EditRename")
+					if (e.Tool.Key == "Rename")
 					{
 						// Edit Name
 						if (ncNodeName.EditorTextBox == null || !ncNodeName.EditorTextBox.Visible)
@@ -340,6 +340,9 @@ namespace ALDATO.Document_Panels
 					}
 				}
 			}
+			else
+				// The view's tools (edit and the like) go to the view's handlers.
+				view.gdmlViewToolbarsManager_ToolClick(sender, e);
 		}
 
 		internal void CheckKinematics()

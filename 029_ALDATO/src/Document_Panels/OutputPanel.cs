@@ -30,6 +30,7 @@ namespace ALDATO.Document_Panels
             treeView.NodeControls.Add(new NodeTextBox { DataPropertyName = "NodeName2", LeftMargin = 3 });
             treeView.NodeControls.Add(new NodeTextBox { DataPropertyName = "Message", LeftMargin = 3 });
             treeView.NodeMouseDoubleClick += TreeView_NodeMouseDoubleClick;
+            treeView.MouseUp += TreeView_MouseUp;
             treeView.Model = this;
             Controls.Add(treeView);
             Name = "OutputPanel";
@@ -188,6 +189,16 @@ namespace ALDATO.Document_Panels
         {
             var line = e.Node.Tag as MessageLine;
             line?.Select(line.Node1, line.Node2);
+        }
+
+        /// <summary>A right click opens the line owner's menu for the selected lines, on the item of the column clicked.</summary>
+        private void TreeView_MouseUp(object sender, MouseEventArgs e)
+        {
+            var info = treeView.GetNodeControlInfoAt(e.Location);
+            if (e.Button != MouseButtons.Right || !(info.Node?.Tag is MessageLine line))
+                return;
+            var item = (info.Control as BindableControl)?.DataPropertyName.EndsWith("2") == true ? line.Node2 : line.Node1;
+            line.ContextMenu(treeView.SelectedNodes.Select(n => n.Tag).OfType<MessageLine>().ToArray(), item);
         }
     }
 }
