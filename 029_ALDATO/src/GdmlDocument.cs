@@ -478,43 +478,43 @@ namespace ALDATO
 
         public void OnNodesChanged(__Node node)
         {
-            foreach (GdmlView gdmlView in Views)
+            foreach (var gdmlView in Views)
                 (gdmlView as Aga.Controls.Tree.ITreeModelImplementation).OnNodesChanged(node);
         }
 
         public void OnNodesInserted(int index, __Node node)
         {
-            foreach (GdmlView gdmlView in Views)
+            foreach (var gdmlView in Views)
                 (gdmlView as Aga.Controls.Tree.ITreeModelImplementation).OnNodesInserted(index, node);
         }
 
         public void OnNodesRemoved(__Node node)
         {
-            foreach (GdmlView gdmlView in Views)
+            foreach (var gdmlView in Views)
                 (gdmlView as Aga.Controls.Tree.ITreeModelImplementation).OnNodesRemoved(node);
         }
 
         public void OnNodesRemoved(TN tnChild)
         {
-            foreach (GdmlView gdmlView in Views)
+            foreach (var gdmlView in Views)
                 (gdmlView as Aga.Controls.Tree.ITreeModelImplementation).OnNodesRemoved(tnChild);
         }
 
         public void OnStructureChanged(__Node node)
         {
-            foreach (GdmlView gdmlView in Views)
+            foreach (var gdmlView in Views)
                 (gdmlView as Aga.Controls.Tree.ITreeModelImplementation).OnStructureChanged(node);
         }
 
         public void OnStructureChanged(Aga.Controls.Tree.TreePath path)
         {
-            foreach (GdmlView gdmlView in Views)
+            foreach (var gdmlView in Views)
                 (gdmlView as Aga.Controls.Tree.ITreeModelImplementation).OnStructureChanged(path);
         }
 
         public void EnsureVisible(__Node node)
         {
-            foreach (GdmlView gdmlView in Views)
+            foreach (var gdmlView in Views)
                 (gdmlView as Aga.Controls.Tree.ITreeModelImplementation).EnsureVisible(node);
         }
 

@@ -8,7 +8,6 @@ using ALDATO.MDI;
 using ALDATO.TreeNodes;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace ALDATO.Tests
 {
@@ -29,10 +28,6 @@ namespace ALDATO.Tests
         }
 
         static MainForm form;
-        readonly ITestOutputHelper output;
-
-        public ContextMenuTests(ITestOutputHelper output) { this.output = output; }
-
         static T Open<T>(string node) where T : MDIView
         {
             if (form == null)
@@ -99,54 +94,110 @@ namespace ALDATO.Tests
             typeof(UltraToolbarsManager).GetMethod("OnToolClick", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(ToolClickEventArgs) }, null)
                 .Invoke(tbm, new object[] { new ToolClickEventArgs(tbm.Tools[key], null) }));
 
+        static ToolBase Entry(UltraToolbarsManager tbm, Control tree, string key) =>
+            ((PopupMenuTool)tbm.Tools[tbm.GetContextMenuUltra(tree)]).Tools[key];
+
+        static Aga.Controls.Tree.TreeNodeAdv Row(Aga.Controls.Tree.TreeViewAdv tree, object tag) =>
+            tree.AllNodes.First(n => n.Tag == tag || (n.Tag as TN)?.GdmlNode == tag);
+
+        /// <summary>The machine view's tree: a node's insert item, given by its node to the menu,
+        /// puts the new node below it; the node's own entry after it stands under a hidden (empty)
+        /// key, on which the menu's opening stops.</summary>
         [Fact]
-        public void Explore_MachineTree()
+        public void MachineTree_InsertItem_PutsTheNewNodeBelowTheSelectedOne()
         {
             var view = Open<GdmlView>(".gdz#resGdzV2");
             var tree = view.OverviewPanel.Tree;
-            var tbm = Field<UltraToolbarsManager>(view, "gdmlViewToolbarsManager");
-            Console.WriteLine("machine nodes " + tree.AllNodes.Count() + " root children " + tree.Root.Children.Count);
-            var definition = tree.AllNodes.Select(x => x.Tag).OfType<TN>().First(t => t.GdmlNode == view.Document.KeyNode);
-            definition.AddChild(new gdml.Nodes.V01_00.Adapter());
-            Idle();
-            tree.ExpandAll();
-            foreach (var n in tree.AllNodes.ToList())
-            {
-                tree.SelectedNode = n;
-                try
-                {
-                    Console.WriteLine(n.Tag.GetType().Name + ": " + string.Join(", ", OpenMenu(tbm, tree)));
-                    var ins = tbm.Tools.Cast<ToolBase>().FirstOrDefault(t => t.Key == "POP_tni_insertItems") as PopupMenuTool;
-                    if (ins != null) Console.WriteLine("   insert: " + string.Join(", ", ins.Tools.Cast<ToolBase>().Select(t => t.Key)));
-                }
-                catch (Exception ex) { Console.WriteLine(n.Tag.GetType().Name + ": THROWS " + (ex.InnerException ?? ex).Message); }
-                var ins2 = tbm.Tools.Cast<ToolBase>().FirstOrDefault(t => t.Key == "POP_tni_insertItems") as PopupMenuTool;
-                if (ins2 != null) Console.WriteLine("   insert: " + string.Join(", ", ins2.Tools.Cast<ToolBase>().Select(t => t.Key)));
-            }
-            tree.SelectedNode = tree.AllNodes.First(x => x.Tag == definition);
-            try { ClickEntry(tbm, "BTN_IFT_Adapter"); } catch (Exception ex) { Console.WriteLine("insert click: " + ex); }
-            Console.WriteLine("after insert: " + string.Join(", ", tree.AllNodes.Select(x => x.Tag.GetType().Name)) + " modified " + view.Document.IsModified);
+            var tbm = view.gdmlViewToolbarsManager;
+            tree.SelectedNode = Row(tree, view.Document.KeyNode);
+            Assert.IsType<ArgumentNullException>(Record.Exception(() => OpenMenu(tbm, tree)).InnerException);
+
+            ClickEntry(tbm, "BTN_IFT_Adapter");
+
+            Assert.IsType<gdml.Nodes.V01_00.Adapter>(((gdml.Nodes.V01_00.MachineDefinition)view.Document.KeyNode).Machine.Child);
         }
 
+        /// <summary>On several nodes the machine tree's menu gives only the view's edit tools,
+        /// whose clicks reach the view's handlers.</summary>
         [Fact]
-        public void Explore_ControllerTree()
+        public void MachineTree_OnSeveralNodes_GivesTheViewsEditTools()
+        {
+            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var tree = view.OverviewPanel.Tree;
+            var tbm = view.gdmlViewToolbarsManager;
+            var parent = Row(tree, view.Document.KeyNode).Tag is TN definition ? definition.AddChild(new gdml.Nodes.V01_00.Adapter()) : null;
+            var a = new gdml.Nodes.V01_00.Adapter();
+            var b = new gdml.Nodes.V01_00.Adapter();
+            parent.AddChild(a);
+            parent.AddChild(b);
+            Idle();
+            tree.ExpandAll();
+            tree.SelectedNode = Row(tree, a);
+            typeof(Aga.Controls.Tree.TreeViewAdv).GetMethod("ToggleSelection", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { Row(tree, b) });
+            Idle();
+
+            Assert.Equal(new[] { "Rename", "Edit_Cut", "Edit_Copy", "Edit_Paste", "Edit_Delete" }, OpenMenu(tbm, tree));
+            ClickEntry(tbm, "Edit_Delete");
+
+            Assert.Empty(((gdml.Nodes.V01_00.Adapter)parent.GdmlNode).Children);
+        }
+
+        /// <summary>A right click on a message in the output panel opens its view's menu, whose
+        /// entry copies the full name of the node of the column clicked.</summary>
+        [Fact]
+        public void OutputPanel_RightClickOnAMessage_CopiesTheNodesName()
+        {
+            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var panel = view.Document.OutputPanel;
+            var tree = Field<Aga.Controls.Tree.TreeViewAdv>(panel, "treeView");
+            panel.Size = new System.Drawing.Size(600, 200);
+            panel.CreateControl();
+            var node = new gdml.Nodes.V01_00.Adapter { NodeName = "A1" };
+            ((gdml.Nodes.V01_00.MachineDefinition)view.Document.KeyNode).Machine.Child = node;
+            var line = panel.AddMessage("test", view, null, PluginDefs.MessageType.Warning, node, null, "message");
+            tree.ExpandAll();
+            var at = Enumerable.Range(0, 100).SelectMany(y => Enumerable.Range(0, 120).Select(x => new System.Drawing.Point(x * 5, y * 2)))
+                .First(p => tree.GetNodeControlInfoAt(p) is var i && i.Node?.Tag == line && (i.Control as Aga.Controls.Tree.NodeControls.BindableControl)?.DataPropertyName == "NodeName1");
+            Clipboard.Clear();
+
+            foreach (var raise in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0) });
+            var strip = ((List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+                .Select(w => w.Target).OfType<ContextMenuStrip>().Last(c => c.Visible);
+            strip.Items[0].PerformClick();
+            strip.Close();
+
+            Assert.Equal(node.FullNodeName, Clipboard.GetText());
+        }
+
+        /// <summary>The controller view's tree: the edit tools of its menu, under the view's keys,
+        /// reach the view's copy, paste, cut and delete.</summary>
+        [Fact]
+        public void ControllerTree_EditTools_CopyPasteCutAndDelete()
         {
             var view = Open<GdmlView_CD>(".gdml#GDML_CD");
-            var panel = view.OverviewPanel;
-            var tree = panel.Tree;
-            var tbm = Field<UltraToolbarsManager>(panel, "gdmlOverviewCDToolbarsManager");
-            foreach (var n in tree.AllNodes.ToList())
-            {
-                tree.SelectedNode = n;
-                try
-                {
-                    Console.WriteLine(n.Tag.GetType().Name + ": " + string.Join(", ", OpenMenu(tbm, tree)));
-                }
-                catch (Exception ex) { Console.WriteLine(n.Tag.GetType().Name + ": THROWS " + (ex.InnerException ?? ex)); }
-            }
-            var vtree = Field<Aga.Controls.Tree.TreeViewAdv>(view, "treeView");
-            var vtbm = Field<UltraToolbarsManager>(view, "gdmlViewCDToolbarsManager");
-            Console.WriteLine("view tree nodes: " + vtree.AllNodes.Count() + " menu: " + string.Join(", ", OpenMenu(vtbm, vtree)));
+            var tree = view.OverviewPanel.Tree;
+            var tbm = Field<UltraToolbarsManager>(view.OverviewPanel, "gdmlOverviewCDToolbarsManager");
+            var map = tree.AllNodes.Select(n => n.Tag).OfType<TreeNodes.V01_00.TN_ToolDataMap>().First();
+            var tools = ((gdml.Nodes.V01_00.ToolDataMap)map.GdmlNode).Tools;
+            Action<object> select = tag => { tree.ExpandAll(); tree.SelectedNode = Row(tree, tag); Idle(); OpenMenu(tbm, tree); };
+            select(map);
+            ClickEntry(tbm, "BTN_IFT_CtrlTool1");
+            var tool = Assert.Single(tools);
+
+            select(tool);
+            Assert.True(Entry(tbm, tree, "Edit_Copy").SharedProps.Enabled);
+            ClickEntry(tbm, "Edit_Copy");
+            select(map);
+            ClickEntry(tbm, "Edit_Paste");
+            Assert.Equal(2, tools.Count);
+            select(tool);
+            ClickEntry(tbm, "Edit_Cut");
+            Assert.DoesNotContain(tool, tools);
+            select(tools[0]);
+            ClickEntry(tbm, "Edit_Delete");
+            Assert.Empty(tools);
         }
     }
 }
