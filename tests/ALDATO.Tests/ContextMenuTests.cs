@@ -199,5 +199,91 @@ namespace ALDATO.Tests
             ClickEntry(tbm, "Edit_Delete");
             Assert.Empty(tools);
         }
+    
+        static List<Form> Click(GdmlView_CD view, string key)
+        {
+            var tbm = Field<UltraToolbarsManager>(view, "gdmlViewCDToolbarsManager");
+            return Modal(() => view.gdmlViewToolbarsManager_ToolClick(tbm, new ToolClickEventArgs(tbm.Tools[key], null)));
+        }
+
+        /// <summary>The example machine (the test machine, in a new archive).</summary>
+        static string ExampleMachine()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".gdz");
+            File.WriteAllBytes(file, Properties.Resources.resGdzV2);
+            return Path.Combine(file, "Machine.gdml");
+        }
+
+        /// <summary>The controller view's machine tree: its menu's entry copies the full name of
+        /// the selected node. The engine stand-in opens no GDML, so no example machine loads: the
+        /// tree gets the model the view gives it after a load, and the selection is kept from the
+        /// view's handler, which finds the node in the render tree the stand-in doesn't build.</summary>
+        [Fact]
+        public void ControllerMachineTree_CopyFullName_CopiesTheNodesPath()
+        {
+            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var tree = Field<Aga.Controls.Tree.TreeViewAdv>(view, "treeView");
+            var tbm = Field<UltraToolbarsManager>(view, "gdmlViewCDToolbarsManager");
+            var machine = (gdml.Nodes.V01_00.MachineDefinition)((gdml.Nodes.V02_00.GDML)gdml.IO.GdmlFile.LoadFromFile(ExampleMachine(), out _)).Content.KeyNode;
+            machine.Machine.Child = new gdml.Nodes.V01_00.Adapter { NodeName = "A1" };
+            tree.Model = new Dialogs.Helpers.TreeModelAlias(gdml.Nodes.V01_00.Configuration.Empty, machine, false);
+            tree.SelectionChanged -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), view, "treeView_SelectionChanged");
+            tree.ExpandAll();
+            tree.SelectedNode = tree.AllNodes.Last();
+            Clipboard.Clear();
+
+            Assert.Equal(new[] { "CopyFullName" }, OpenMenu(tbm, tree));
+            ClickEntry(tbm, "CopyFullName");
+
+            Assert.Equal("/Machine/A1", Clipboard.GetText());
+        }
+
+        /// <summary>Verifying the controller needs an example machine: without one the view asks
+        /// for it and gives no verdict.</summary>
+        [Fact]
+        public void ControllerVerify_WithoutAnExampleMachine_AsksForOne()
+        {
+            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var doc = (GdmlDocument_CD)view.Document;
+
+            Assert.Equal("MessageBoxForm", Assert.Single(Click(view, "VerifyController")).GetType().Name);
+
+            Assert.Equal(0, doc.OutputPanel.MessageCount);
+            Assert.Equal(VerificationState.Unknown, doc.VerificationState);
+        }
+
+        /// <summary>Verifying the component map loads the example machine; one the engine can't
+        /// open (the stand-in opens none) is unlinked from the document and its error passed on.</summary>
+        [Fact]
+        public void ControllerVerifyComponentMap_OnAMachineTheEngineCannotOpen_UnlinksIt()
+        {
+            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var doc = (GdmlDocument_CD)view.Document;
+            doc.ExampleMachinePath = ExampleMachine();
+
+            Assert.Throws<BrateTor.SimNCException>(() => Click(view, "VerifyComponentMap"));
+
+            Assert.Null(doc.ExampleMachinePath);
+            Assert.Null(doc.Machine);
+        }
+
+        /// <summary>Opening the example machine in its own window goes through the licence check,
+        /// which refuses; behind it the document manager opens the machine in a machine view.</summary>
+        [Fact]
+        public void ControllerOpenExampleMachine_RefusedByTheLicenceCheck_BehindItAMachineView()
+        {
+            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var doc = (GdmlDocument_CD)view.Document;
+            doc.ExampleMachinePath = ExampleMachine();
+            var opened = form.DocManager.TemplateDict[".gdz"].Documents.Count;
+
+            Assert.Equal("Security", Assert.Single(Click(view, "OpenMachineInVirtualALDATO")).Text);
+            Assert.Equal(opened, form.DocManager.TemplateDict[".gdz"].Documents.Count);
+
+            string path = doc.ExampleMachinePath;
+            form.DocManager.OpenDocument<MDIDocument, MDIView>(ref path, out MDIDocument machineDoc, out MDIView machineView);
+            Assert.IsType<GdmlView>(machineView);
+            Assert.Equal(doc.ExampleMachinePath, machineDoc.Filename);
+        }
     }
 }
