@@ -142,6 +142,23 @@ namespace ALDATO.Tests
             Assert.Empty(((gdml.Nodes.V01_00.Adapter)parent.GdmlNode).Children);
         }
 
+        /// <summary>Right-clicks the line's first node in the output panel; gives the menu shown.</summary>
+        static ContextMenuStrip RightClick(Document_Panels.OutputPanel panel, PluginDefs.MessageLine line)
+        {
+            var tree = Field<Aga.Controls.Tree.TreeViewAdv>(panel, "treeView");
+            panel.Size = new System.Drawing.Size(600, 200);
+            panel.CreateControl();
+            tree.ExpandAll();
+            var at = Enumerable.Range(0, 100).SelectMany(y => Enumerable.Range(0, 120).Select(x => new System.Drawing.Point(x * 5, y * 2)))
+                .First(p => tree.GetNodeControlInfoAt(p) is var i && i.Node?.Tag == line && (i.Control as Aga.Controls.Tree.NodeControls.BindableControl)?.DataPropertyName == "NodeName1");
+            foreach (var raise in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0) });
+            // Mono keeps its tool strips in this list; the menu is the one shown last.
+            return ((List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+                .Select(w => w.Target).OfType<ContextMenuStrip>().Last(c => c.Visible);
+        }
+
         /// <summary>A right click on a message in the output panel opens its view's menu, whose
         /// entry copies the full name of the node of the column clicked.</summary>
         [Fact]
@@ -149,26 +166,44 @@ namespace ALDATO.Tests
         {
             var view = Open<GdmlView>(".gdz#resGdzV2");
             var panel = view.Document.OutputPanel;
-            var tree = Field<Aga.Controls.Tree.TreeViewAdv>(panel, "treeView");
-            panel.Size = new System.Drawing.Size(600, 200);
-            panel.CreateControl();
             var node = new gdml.Nodes.V01_00.Adapter { NodeName = "A1" };
             ((gdml.Nodes.V01_00.MachineDefinition)view.Document.KeyNode).Machine.Child = node;
             var line = panel.AddMessage("test", view, null, PluginDefs.MessageType.Warning, node, null, "message");
-            tree.ExpandAll();
-            var at = Enumerable.Range(0, 100).SelectMany(y => Enumerable.Range(0, 120).Select(x => new System.Drawing.Point(x * 5, y * 2)))
-                .First(p => tree.GetNodeControlInfoAt(p) is var i && i.Node?.Tag == line && (i.Control as Aga.Controls.Tree.NodeControls.BindableControl)?.DataPropertyName == "NodeName1");
             Clipboard.Clear();
 
-            foreach (var raise in new[] { "OnMouseDown", "OnMouseUp" })
-                typeof(Control).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0) });
-            var strip = ((List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
-                .Select(w => w.Target).OfType<ContextMenuStrip>().Last(c => c.Visible);
+            var strip = RightClick(panel, line);
             strip.Items[0].PerformClick();
             strip.Close();
 
             Assert.Equal(node.FullNodeName, Clipboard.GetText());
+        }
+
+        /// <summary>On a collision, with a configuration that includes its pairs, the menu adds the
+        /// pair to the obstacles and takes its message away.</summary>
+        [Fact]
+        public void OutputPanel_RightClickOnACollision_AddsThePair()
+        {
+            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var doc = view.Document;
+            var panel = doc.OutputPanel;
+            var a = new gdml.Nodes.V01_00.Adapter { NodeName = "A1" };
+            var b = new gdml.Nodes.V01_00.Adapter { NodeName = "B1" };
+            a.Children.Add(b);
+            ((gdml.Nodes.V01_00.MachineDefinition)doc.KeyNode).Machine.Child = a;
+            var configuration = new gdml.Nodes.V01_00.Configuration { ConfigurationName = "C1" };
+            configuration.CollisionData.ObstacleType = gdml.Nodes.ObstacleType.Include;
+            doc.SelectedConfiguration = configuration;
+            var group = panel.GetMessageLine(PluginDefs.MessageLine.tagCollisions, PluginDefs.MessageType.Error, "collisions");
+            var line = panel.AddMessage("A1_B1", view, group, PluginDefs.MessageType.Error, a, b, "collision");
+
+            var strip = RightClick(panel, line);
+            Assert.Equal(2, strip.Items.Count);
+            Modal(() => strip.Items[1].PerformClick());
+            strip.Close();
+
+            var pair = Assert.IsType<gdml.Nodes.V01_00.ObstaclePair>(Assert.Single(configuration.CollisionData.Obstacles));
+            Assert.Equal(new[] { a.FullNodeName, b.FullNodeName }, new[] { pair.FirstNodeName, pair.SecondNodeName });
+            Assert.False(group.Contains(line));
         }
 
         /// <summary>The controller view's tree: the edit tools of its menu, under the view's keys,
