@@ -320,5 +320,20 @@ namespace ALDATO.Tests
             Assert.IsType<GdmlView>(machineView);
             Assert.Equal(doc.ExampleMachinePath, machineDoc.Filename);
         }
+    
+        /// <summary>The controller view's edit shortcuts (Del, Ctrl+C, ...) act only while its
+        /// trees or 3D panel have the focus, so that elsewhere the keys stay with the editor.</summary>
+        [Fact]
+        public void ControllerEditShortcut_WithoutTheTreesFocus_IsLeftToTheEditor()
+        {
+            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var tbm = Field<UltraToolbarsManager>(view, "gdmlViewCDToolbarsManager");
+            var e = new BeforeShortcutKeyProcessedEventArgs(tbm.Tools["Edit_Delete"]);
+
+            view.GetType().GetMethod("gdmlViewCDToolbarsManager_BeforeShortcutKeyProcessed", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view, new object[] { tbm, e });
+
+            Assert.True(e.Cancel);
+        }
     }
 }
