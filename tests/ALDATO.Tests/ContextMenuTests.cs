@@ -80,7 +80,8 @@ namespace ALDATO.Tests
             return shown;
         }
 
-        /// <summary>Opens the tree's context menu as a right click does and gives its entries' keys.</summary>
+        /// <summary>Opens the tree's context menu by its own opening path (a right click's, without
+        /// the menu strip, which Mono opens only on a shown tree) and gives its entries' keys.</summary>
         static List<string> OpenMenu(UltraToolbarsManager tbm, Control tree)
         {
             var menu = (PopupMenuTool)tbm.Tools[tbm.GetContextMenuUltra(tree)];
@@ -101,8 +102,8 @@ namespace ALDATO.Tests
             tree.AllNodes.First(n => n.Tag == tag || (n.Tag as TN)?.GdmlNode == tag);
 
         /// <summary>The machine view's tree: a node's insert item, given by its node to the menu,
-        /// puts the new node below it; the node's own entry after it stands under a hidden (empty)
-        /// key, on which the menu's opening stops.</summary>
+        /// puts the new node below it. The parent's own entry after it stands under a hidden
+        /// (empty) key: filling the menu stops there.</summary>
         [Fact]
         public void MachineTree_InsertItem_PutsTheNewNodeBelowTheSelectedOne()
         {

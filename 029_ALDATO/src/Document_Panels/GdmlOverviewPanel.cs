@@ -83,7 +83,10 @@ namespace ALDATO.Document_Panels
             return null;
         }
 
-        /// <summary>The selected node's entries (the root's when none is selected; none for several), then the view's edit tools.</summary>
+        /// <summary>
+        /// The selected node's entries (the root's when none is selected, none for several), then
+        /// the view's edit tools.
+        /// </summary>
         void contextMenu_BeforeToolDropdown(object sender, BeforeToolDropdownEventArgs e)
         {
             contextMenu.Tools.Clear();
@@ -97,7 +100,10 @@ namespace ALDATO.Document_Panels
             }
         }
 
-        /// <summary>The insert items of TN.GetItemForType ("BTN_IFT_" and the node type's name) insert below the selected node.</summary>
+        /// <summary>
+        /// The insert items of TN.GetItemForType ("BTN_IFT_" and the node type's name) insert below
+        /// the selected node.
+        /// </summary>
         void toolbarsManager_ToolClick(object sender, ToolClickEventArgs e)
         {
             if (!e.Tool.Key.StartsWith("BTN_IFT_") || !((treeView.SelectedNode ?? treeView.Root).Tag is TN tn))

@@ -191,7 +191,10 @@ namespace ALDATO.Document_Panels
             line?.Select(line.Node1, line.Node2);
         }
 
-        /// <summary>A right click opens the line owner's menu for the selected lines, on the item of the column clicked.</summary>
+        /// <summary>
+        /// A right click opens the line owner's menu for the selected lines, on the item of the
+        /// column clicked.
+        /// </summary>
         private void TreeView_MouseUp(object sender, MouseEventArgs e)
         {
             var info = treeView.GetNodeControlInfoAt(e.Location);
