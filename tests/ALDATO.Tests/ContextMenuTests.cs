@@ -1,0 +1,340 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ALDATO.MDI;
+using ALDATO.TreeNodes;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace ALDATO.Tests
+{
+    /// <summary>
+    /// The context menus of the views' trees and the output panel, opened the way the program opens
+    /// them and their entries clicked through the toolbars manager's own click event.
+    /// </summary>
+    public class ContextMenuTests : IClassFixture<ContextMenuTests.Window>
+    {
+        /// <summary>Disposes the class's main window once its tests are done.</summary>
+        public class Window : IDisposable
+        {
+            public void Dispose()
+            {
+                form?.Dispose();
+                form = null;
+            }
+        }
+
+        static MainForm form;
+        static T Open<T>(string node) where T : MDIView
+        {
+            if (form == null)
+            {
+                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
+                form = Program.mainForm = new MainForm();
+                form.CreateControl();
+            }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            var keys = node.Split('#');
+            form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[keys[0]],
+                (byte[])Properties.Resources.ResourceManager.GetObject(keys[1]), out MDIDocument doc, out MDIView view, true);
+            doc.ActiveView = view;
+            Idle();
+            return (T)view;
+        }
+
+        static void Idle()
+        {
+            Application.DoEvents();
+            Program.Application_Idle(null, EventArgs.Empty);
+        }
+
+        static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        /// <summary>Runs the action; modal windows it opens are closed and returned.</summary>
+        static List<Form> Modal(Action action)
+        {
+            var shown = new List<Form>();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    bool seen = shown.Contains(f);
+                    if (!seen)
+                        shown.Add(f);
+                    if (!seen && f.GetType().DeclaringType == typeof(FileDialog))
+                        continue;
+                    f.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try { action(); }
+            catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); }
+            finally { timer.Dispose(); }
+            Idle();
+            return shown;
+        }
+
+        /// <summary>Opens the tree's context menu by its own opening path (a right click's, without
+        /// the menu strip, which Mono opens only on a shown tree) and gives its entries' keys.</summary>
+        static List<string> OpenMenu(UltraToolbarsManager tbm, Control tree)
+        {
+            var menu = (PopupMenuTool)tbm.Tools[tbm.GetContextMenuUltra(tree)];
+            menu.ShowPopup();
+            menu.ClosePopup();
+            return menu.Tools.Cast<ToolBase>().Select(t => t.Key).ToList();
+        }
+
+        /// <summary>Clicks the entry through the manager's click event.</summary>
+        static List<Form> ClickEntry(UltraToolbarsManager tbm, string key) => Modal(() =>
+            typeof(UltraToolbarsManager).GetMethod("OnToolClick", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(ToolClickEventArgs) }, null)
+                .Invoke(tbm, new object[] { new ToolClickEventArgs(tbm.Tools[key], null) }));
+
+        static ToolBase Entry(UltraToolbarsManager tbm, Control tree, string key) =>
+            ((PopupMenuTool)tbm.Tools[tbm.GetContextMenuUltra(tree)]).Tools[key];
+
+        static Aga.Controls.Tree.TreeNodeAdv Row(Aga.Controls.Tree.TreeViewAdv tree, object tag) =>
+            tree.AllNodes.First(n => n.Tag == tag || (n.Tag as TN)?.GdmlNode == tag);
+
+        /// <summary>The machine view's tree: a node's insert item, given by its node to the menu,
+        /// puts the new node below it. The parent's own entry after it stands under a hidden
+        /// (empty) key: filling the menu stops there.</summary>
+        [Fact]
+        public void MachineTree_InsertItem_PutsTheNewNodeBelowTheSelectedOne()
+        {
+            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var tree = view.OverviewPanel.Tree;
+            var tbm = view.gdmlViewToolbarsManager;
+            tree.SelectedNode = Row(tree, view.Document.KeyNode);
+            Assert.IsType<ArgumentNullException>(Record.Exception(() => OpenMenu(tbm, tree)).InnerException);
+
+            ClickEntry(tbm, "BTN_IFT_Adapter");
+
+            Assert.IsType<gdml.Nodes.V01_00.Adapter>(((gdml.Nodes.V01_00.MachineDefinition)view.Document.KeyNode).Machine.Child);
+        }
+
+        /// <summary>On several nodes the machine tree's menu gives only the view's edit tools,
+        /// whose clicks reach the view's handlers.</summary>
+        [Fact]
+        public void MachineTree_OnSeveralNodes_GivesTheViewsEditTools()
+        {
+            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var tree = view.OverviewPanel.Tree;
+            var tbm = view.gdmlViewToolbarsManager;
+            var parent = Row(tree, view.Document.KeyNode).Tag is TN definition ? definition.AddChild(new gdml.Nodes.V01_00.Adapter()) : null;
+            var a = new gdml.Nodes.V01_00.Adapter();
+            var b = new gdml.Nodes.V01_00.Adapter();
+            parent.AddChild(a);
+            parent.AddChild(b);
+            Idle();
+            tree.ExpandAll();
+            tree.SelectedNode = Row(tree, a);
+            typeof(Aga.Controls.Tree.TreeViewAdv).GetMethod("ToggleSelection", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { Row(tree, b) });
+            Idle();
+
+            Assert.Equal(new[] { "Rename", "Edit_Cut", "Edit_Copy", "Edit_Paste", "Edit_Delete" }, OpenMenu(tbm, tree));
+            ClickEntry(tbm, "Edit_Delete");
+
+            Assert.Empty(((gdml.Nodes.V01_00.Adapter)parent.GdmlNode).Children);
+        }
+
+        /// <summary>Right-clicks the line's first node in the output panel; gives the menu shown.</summary>
+        static ContextMenuStrip RightClick(Document_Panels.OutputPanel panel, PluginDefs.MessageLine line)
+        {
+            var tree = Field<Aga.Controls.Tree.TreeViewAdv>(panel, "treeView");
+            panel.Size = new System.Drawing.Size(600, 200);
+            panel.CreateControl();
+            tree.ExpandAll();
+            var at = Enumerable.Range(0, 100).SelectMany(y => Enumerable.Range(0, 120).Select(x => new System.Drawing.Point(x * 5, y * 2)))
+                .First(p => tree.GetNodeControlInfoAt(p) is var i && i.Node?.Tag == line && (i.Control as Aga.Controls.Tree.NodeControls.BindableControl)?.DataPropertyName == "NodeName1");
+            foreach (var raise in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0) });
+            // Mono keeps its tool strips in this list; the menu is the one shown last.
+            return ((List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+                .Select(w => w.Target).OfType<ContextMenuStrip>().Last(c => c.Visible);
+        }
+
+        /// <summary>A right click on a message in the output panel opens its view's menu, whose
+        /// entry copies the full name of the node of the column clicked.</summary>
+        [Fact]
+        public void OutputPanel_RightClickOnAMessage_CopiesTheNodesName()
+        {
+            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var panel = view.Document.OutputPanel;
+            var node = new gdml.Nodes.V01_00.Adapter { NodeName = "A1" };
+            ((gdml.Nodes.V01_00.MachineDefinition)view.Document.KeyNode).Machine.Child = node;
+            var line = panel.AddMessage("test", view, null, PluginDefs.MessageType.Warning, node, null, "message");
+            Clipboard.Clear();
+
+            var strip = RightClick(panel, line);
+            strip.Items[0].PerformClick();
+            strip.Close();
+
+            Assert.Equal(node.FullNodeName, Clipboard.GetText());
+        }
+
+        /// <summary>On a collision, with a configuration that includes its pairs, the menu adds the
+        /// pair to the obstacles and takes its message away.</summary>
+        [Fact]
+        public void OutputPanel_RightClickOnACollision_AddsThePair()
+        {
+            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var doc = view.Document;
+            var panel = doc.OutputPanel;
+            var a = new gdml.Nodes.V01_00.Adapter { NodeName = "A1" };
+            var b = new gdml.Nodes.V01_00.Adapter { NodeName = "B1" };
+            a.Children.Add(b);
+            ((gdml.Nodes.V01_00.MachineDefinition)doc.KeyNode).Machine.Child = a;
+            var configuration = new gdml.Nodes.V01_00.Configuration { ConfigurationName = "C1" };
+            configuration.CollisionData.ObstacleType = gdml.Nodes.ObstacleType.Include;
+            doc.SelectedConfiguration = configuration;
+            var group = panel.GetMessageLine(PluginDefs.MessageLine.tagCollisions, PluginDefs.MessageType.Error, "collisions");
+            var line = panel.AddMessage("A1_B1", view, group, PluginDefs.MessageType.Error, a, b, "collision");
+
+            var strip = RightClick(panel, line);
+            Assert.Equal(2, strip.Items.Count);
+            Modal(() => strip.Items[1].PerformClick());
+            strip.Close();
+
+            var pair = Assert.IsType<gdml.Nodes.V01_00.ObstaclePair>(Assert.Single(configuration.CollisionData.Obstacles));
+            Assert.Equal(new[] { a.FullNodeName, b.FullNodeName }, new[] { pair.FirstNodeName, pair.SecondNodeName });
+            Assert.False(group.Contains(line));
+        }
+
+        /// <summary>The controller view's tree: the edit tools of its menu, under the view's keys,
+        /// reach the view's copy, paste, cut and delete.</summary>
+        [Fact]
+        public void ControllerTree_EditTools_CopyPasteCutAndDelete()
+        {
+            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var tree = view.OverviewPanel.Tree;
+            var tbm = Field<UltraToolbarsManager>(view.OverviewPanel, "gdmlOverviewCDToolbarsManager");
+            var map = tree.AllNodes.Select(n => n.Tag).OfType<TreeNodes.V01_00.TN_ToolDataMap>().First();
+            var tools = ((gdml.Nodes.V01_00.ToolDataMap)map.GdmlNode).Tools;
+            Action<object> select = tag => { tree.ExpandAll(); tree.SelectedNode = Row(tree, tag); Idle(); OpenMenu(tbm, tree); };
+            select(map);
+            ClickEntry(tbm, "BTN_IFT_CtrlTool1");
+            var tool = Assert.Single(tools);
+
+            select(tool);
+            Assert.True(Entry(tbm, tree, "Edit_Copy").SharedProps.Enabled);
+            ClickEntry(tbm, "Edit_Copy");
+            select(map);
+            ClickEntry(tbm, "Edit_Paste");
+            Assert.Equal(2, tools.Count);
+            select(tool);
+            ClickEntry(tbm, "Edit_Cut");
+            Assert.DoesNotContain(tool, tools);
+            select(tools[0]);
+            ClickEntry(tbm, "Edit_Delete");
+            Assert.Empty(tools);
+        }
+    
+        static List<Form> Click(GdmlView_CD view, string key)
+        {
+            var tbm = Field<UltraToolbarsManager>(view, "gdmlViewCDToolbarsManager");
+            return Modal(() => view.gdmlViewToolbarsManager_ToolClick(tbm, new ToolClickEventArgs(tbm.Tools[key], null)));
+        }
+
+        /// <summary>The example machine (the test machine, in a new archive).</summary>
+        static string ExampleMachine()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".gdz");
+            File.WriteAllBytes(file, Properties.Resources.resGdzV2);
+            return Path.Combine(file, "Machine.gdml");
+        }
+
+        /// <summary>The controller view's machine tree: its menu's entry copies the full name of
+        /// the selected node. The engine stand-in opens no GDML, so no example machine loads: the
+        /// tree gets the model the view gives it after a load, and the selection is kept from the
+        /// view's handler, which finds the node in the render tree the stand-in doesn't build.</summary>
+        [Fact]
+        public void ControllerMachineTree_CopyFullName_CopiesTheNodesPath()
+        {
+            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var tree = Field<Aga.Controls.Tree.TreeViewAdv>(view, "treeView");
+            var tbm = Field<UltraToolbarsManager>(view, "gdmlViewCDToolbarsManager");
+            var machine = (gdml.Nodes.V01_00.MachineDefinition)((gdml.Nodes.V02_00.GDML)gdml.IO.GdmlFile.LoadFromFile(ExampleMachine(), out _)).Content.KeyNode;
+            machine.Machine.Child = new gdml.Nodes.V01_00.Adapter { NodeName = "A1" };
+            tree.Model = new Dialogs.Helpers.TreeModelAlias(gdml.Nodes.V01_00.Configuration.Empty, machine, false);
+            tree.SelectionChanged -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), view, "treeView_SelectionChanged");
+            tree.ExpandAll();
+            tree.SelectedNode = tree.AllNodes.Last();
+            Clipboard.Clear();
+
+            Assert.Equal(new[] { "CopyFullName" }, OpenMenu(tbm, tree));
+            ClickEntry(tbm, "CopyFullName");
+
+            Assert.Equal("/Machine/A1", Clipboard.GetText());
+        }
+
+        /// <summary>Verifying the controller needs an example machine: without one the view asks
+        /// for it and gives no verdict.</summary>
+        [Fact]
+        public void ControllerVerify_WithoutAnExampleMachine_AsksForOne()
+        {
+            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var doc = (GdmlDocument_CD)view.Document;
+
+            Assert.Equal("MessageBoxForm", Assert.Single(Click(view, "VerifyController")).GetType().Name);
+
+            Assert.Equal(0, doc.OutputPanel.MessageCount);
+            Assert.Equal(VerificationState.Unknown, doc.VerificationState);
+        }
+
+        /// <summary>Verifying the component map loads the example machine; one the engine can't
+        /// open (the stand-in opens none) is unlinked from the document and its error passed on.</summary>
+        [Fact]
+        public void ControllerVerifyComponentMap_OnAMachineTheEngineCannotOpen_UnlinksIt()
+        {
+            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var doc = (GdmlDocument_CD)view.Document;
+            doc.ExampleMachinePath = ExampleMachine();
+
+            Assert.Throws<BrateTor.SimNCException>(() => Click(view, "VerifyComponentMap"));
+
+            Assert.Null(doc.ExampleMachinePath);
+            Assert.Null(doc.Machine);
+        }
+
+        /// <summary>Opening the example machine in its own window goes through the licence check,
+        /// which refuses; behind it the document manager opens the machine in a machine view.</summary>
+        [Fact]
+        public void ControllerOpenExampleMachine_RefusedByTheLicenceCheck_BehindItAMachineView()
+        {
+            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var doc = (GdmlDocument_CD)view.Document;
+            doc.ExampleMachinePath = ExampleMachine();
+            var opened = form.DocManager.TemplateDict[".gdz"].Documents.Count;
+
+            Assert.Equal("Security", Assert.Single(Click(view, "OpenMachineInVirtualALDATO")).Text);
+            Assert.Equal(opened, form.DocManager.TemplateDict[".gdz"].Documents.Count);
+
+            string path = doc.ExampleMachinePath;
+            form.DocManager.OpenDocument<MDIDocument, MDIView>(ref path, out MDIDocument machineDoc, out MDIView machineView);
+            Assert.IsType<GdmlView>(machineView);
+            Assert.Equal(doc.ExampleMachinePath, machineDoc.Filename);
+        }
+    
+        /// <summary>The controller view's edit shortcuts (Del, Ctrl+C, ...) act only while its
+        /// trees or 3D panel have the focus, so that elsewhere the keys stay with the editor.</summary>
+        [Fact]
+        public void ControllerEditShortcut_WithoutTheTreesFocus_IsLeftToTheEditor()
+        {
+            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var tbm = Field<UltraToolbarsManager>(view, "gdmlViewCDToolbarsManager");
+            var e = new BeforeShortcutKeyProcessedEventArgs(tbm.Tools["Edit_Delete"]);
+
+            view.GetType().GetMethod("gdmlViewCDToolbarsManager_BeforeShortcutKeyProcessed", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view, new object[] { tbm, e });
+
+            Assert.True(e.Cancel);
+        }
+    }
+}
