@@ -480,7 +480,9 @@ namespace Infragistics.Win.Misc.CommonControls
 			// (otherwise, we'd draw them ourselves) and to detect them would add enormous overhead
 			// to every NcPaint.
 			//
-			return true;
+			// Off Windows the runtime's own non-client paint must run: it clears the window's
+			// pending frame paint, and until it does no client paint follows.
+			return NativeWindowMethods.IsWin32Available;
 		}
 
 		private bool WmVScroll(ref Message m)
