@@ -577,6 +577,14 @@ namespace Infragistics.Win.Misc
 				appearance.TextVAlign = VAlign.Top;
 				requestedProps &= ~AppearancePropFlags.TextVAlign;
 			}
+
+			// The base defaults give the text no color, so an unset fore color is the system's.
+			if (!appearance.HasPropertyBeenSet(AppearancePropFlags.ForeColor) &&
+				0 != ((long)AppearancePropFlags.ForeColor & (long)requestedProps))
+			{
+				appearance.ForeColor = SystemColors.ControlText;
+				requestedProps &= ~AppearancePropFlags.ForeColor;
+			}
 			// ------------------------------------------------- End
 
 			if (this.AutoEllipsis
