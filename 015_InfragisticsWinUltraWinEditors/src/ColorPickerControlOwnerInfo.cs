@@ -104,9 +104,9 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			bool retVal = false;
 
-			// customArea is dereferenced here, so this call expects a non-null custom area name
-			// whenever the area is Text.
-			if ( area == EmbeddableEditorArea.Text && customArea.Equals( "SelectedText" ) )
+			// The editor elements ask for the selected text's colors as the "SelectedText" custom
+			// area; every other area has no custom name.
+			if ( area == EmbeddableEditorArea.Custom && "SelectedText".Equals( customArea ) )
 				retVal = this.UltraColorPicker.ResolveSelectedTextAppearance( ref appearance, ref requestedProps );
 			else
 				retVal = base.ResolveAppearance( ownerContext, ref appearance, ref requestedProps, area, hotTracking, customArea );
