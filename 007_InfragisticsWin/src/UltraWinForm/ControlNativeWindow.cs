@@ -122,6 +122,19 @@ namespace Infragistics.Win.UltraWinForm
         }
 
         /// <summary>
+        /// Off Windows the runtime gives the control's messages to this window only after the
+        /// control has processed them, default processing included; a second default processing
+        /// here would validate what the control's painting invalidated again, so it is skipped.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            if (!NativeWindowMethods.IsWin32Available)
+                return;
+
+            base.WndProc(ref m);
+        }
+
+        /// <summary>
         /// Invoked when a HandleChanged event occurs.
         /// </summary>
         protected override void OnHandleChange()
