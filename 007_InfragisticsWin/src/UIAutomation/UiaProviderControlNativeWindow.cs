@@ -98,7 +98,11 @@ namespace Infragistics.Win.UIAutomation
                     break;
             }
 
-            base.WndProc(ref msg);
+            // Off Windows the runtime gives the control's messages to this window only after the
+            // control has processed them, default processing included; a second default processing
+            // would validate what the control's painting invalidated again.
+            if (NativeWindowMethods.IsWin32Available)
+                base.WndProc(ref msg);
         }
 
         #endregion
