@@ -36,7 +36,8 @@ namespace Infragistics.Win.UltraWinStatusBar
 		IImageListProvider,
 		IUIElementImageAndTextProvider,
 		Notifications.INotificationBadgeSettingsOwner,
-		ISupportInitialize
+		ISupportInitialize,
+		Infragistics.Win.UltraWinDock.IDockingArea
 	{
 		#region Private Vars
 
@@ -1007,6 +1008,19 @@ namespace Infragistics.Win.UltraWinStatusBar
 		{
 			base.OnParentChanged(e);
 			this.DirtyPanels();
+		}
+
+		/// <summary>
+		/// Docked to an edge, the status bar lies outside the docked panes and the side and bottom
+		/// toolbars of its form; undocked or filling, its place is left alone.
+		/// </summary>
+		int Infragistics.Win.UltraWinDock.IDockingArea.PriorityLevel
+		{
+			get
+			{
+				return this.Dock == DockStyle.None || this.Dock == DockStyle.Fill
+					? 0 : Infragistics.Win.UltraWinDock.DockingAreaManager.PRIORITY_LEVEL_STATUSBAR;
+			}
 		}
 
 		/// <summary>

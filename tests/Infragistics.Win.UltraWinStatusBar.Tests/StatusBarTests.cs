@@ -67,5 +67,26 @@ namespace Infragistics.Win.UltraWinStatusBar.Tests
 				Assert.True( spring.UIElement.Rect.Width >= springWidth + 100 );
 			}
 		}
+
+		[Fact]
+		public void DockedAtTheBottom_LiesOutsideASideDockedArea_OfAManagedForm()
+		{
+			using ( Form form = new Form() )
+			{
+				form.ClientSize = new Size( 400, 300 );
+				Infragistics.Win.UltraWinDock.DockingAreaManager.RegisterDockingAreaParent( form );
+				UltraStatusBar bar = ShowBar( form );
+				// A side toolbar added after the status bar would dock first and leave the bar
+				// beside it, unless the status bar ranks above it.
+				ToolBar side = new ToolBar();
+				side.Dock = DockStyle.Left;
+				form.Controls.Add( side );
+				form.PerformLayout();
+				Application.DoEvents();
+
+				Assert.Equal( form.ClientSize.Width, bar.Width );
+				Assert.Equal( form.ClientSize.Height - bar.Height, side.Bottom );
+			}
+		}
 	}
 }
