@@ -8,6 +8,7 @@ using ALDATO.MDI;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
+using static ALDATO.Tests.MainWindow;
 
 namespace ALDATO.Tests
 {
@@ -15,38 +16,15 @@ namespace ALDATO.Tests
     /// The machine view's saved cameras (custom views) and its preview, run through the view's own
     /// controls on a document made from the "New" tree's template, as after the licence check.
     /// </summary>
-    public class CameraViewTests : IClassFixture<CameraViewTests.Window>
+    public class CameraViewTests : IClassFixture<MainWindow>
     {
-        /// <summary>Disposes the class's main window once its tests are done.</summary>
-        public class Window : IDisposable
-        {
-            public void Dispose()
-            {
-                form?.Dispose();
-                form = null;
-            }
-        }
-
-        static MainForm form;
-
         static GdmlView Open(bool configured = true)
         {
-            if (form == null)
-            {
-                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
-                form = Program.mainForm = new MainForm();
-                form.Show();
-            }
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
-            form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[".gdz"],
-                (byte[])Properties.Resources.ResourceManager.GetObject("resGdzV2"), out MDIDocument doc, out MDIView view, true);
-            doc.ActiveView = view;
+            // Shown, so that the 3-D panel has a window handle and a camera position to read.
+            var view = New<GdmlView>(".gdz#resGdzV2", true);
+            var doc = view.Document;
             if (!configured)
-            {
-                Idle();
-                return (GdmlView)view;
-            }
+                return view;
             // A configuration holds the saved cameras: one is made and chosen as the
             // configuration panel chooses it.
             var machine = (gdml.Nodes.V01_00.MachineDefinition)((GdmlDocument)doc).KeyNode;
@@ -55,17 +33,8 @@ namespace ALDATO.Tests
             machine.MachineData.Configuration.Add(configuration);
             ((GdmlDocument)doc).SelectedConfiguration = configuration;
             Idle();
-            return (GdmlView)view;
+            return view;
         }
-
-        static void Idle()
-        {
-            Application.DoEvents();
-            Program.Application_Idle(null, EventArgs.Empty);
-        }
-
-        static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
         static void Call(object o, string method, params object[] args)
         {
@@ -230,7 +199,7 @@ namespace ALDATO.Tests
             {
                 Assert.True(view.MDIDocument.SaveAs(file, false, false));
                 view.MDIDocument.Close();
-                form.DocManager.OpenDocument<MDIDocument, MDIView>(ref file, out MDIDocument doc, out MDIView reopened);
+                Main.DocManager.OpenDocument<MDIDocument, MDIView>(ref file, out MDIDocument doc, out MDIView reopened);
                 Idle();
                 return (GdmlView)reopened;
             }

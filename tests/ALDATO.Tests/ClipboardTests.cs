@@ -8,6 +8,7 @@ using ALDATO.TreeNodes;
 using gdml.Nodes.V01_00;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
+using static ALDATO.Tests.MainWindow;
 
 namespace ALDATO.Tests
 {
@@ -16,44 +17,8 @@ namespace ALDATO.Tests
     /// handler on a document made from the "New" tree's template, as the main window makes it
     /// once the licence check has let it through.
     /// </summary>
-    public class ClipboardTests : IClassFixture<ClipboardTests.Window>
+    public class ClipboardTests : IClassFixture<MainWindow>
     {
-        /// <summary>Disposes the class's main window once its tests are done, so that no window
-        /// is left to the test domain's finalizers.</summary>
-        public class Window : IDisposable
-        {
-            public void Dispose()
-            {
-                form?.Dispose();
-                form = null;
-            }
-        }
-
-        static MainForm form;
-
-        static GdmlView Open()
-        {
-            if (form == null)
-            {
-                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
-                form = Program.mainForm = new MainForm();
-                form.CreateControl();
-            }
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
-            form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[".gdz"],
-                Properties.Resources.resGdzV2, out MDIDocument doc, out MDIView view, true);
-            doc.ActiveView = view;
-            Idle();
-            return (GdmlView)view;
-        }
-
-        static void Idle()
-        {
-            Application.DoEvents();
-            Program.Application_Idle(null, EventArgs.Empty);
-        }
-
         static void Click(GdmlView view, string key)
         {
             var tool = ((UltraToolbarsManager)typeof(GdmlView).GetField("gdmlViewToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance)
@@ -70,7 +35,7 @@ namespace ALDATO.Tests
         /// <summary>Opens a machine view whose machine holds one magazine, and selects it.</summary>
         static GdmlView WithMagazine(out Machine machine, out Magazine magazine)
         {
-            var view = Open();
+            var view = New<GdmlView>(".gdz#resGdzV2");
             machine = ((MachineDefinition)view.Document.KeyNode).Machine;
             var definition = Tn(view, view.Document.KeyNode);
             definition.AddChild(magazine = new Magazine());

@@ -8,6 +8,7 @@ using ALDATO.MDI;
 using ALDATO.TreeNodes;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
+using static ALDATO.Tests.MainWindow;
 
 namespace ALDATO.Tests
 {
@@ -15,46 +16,8 @@ namespace ALDATO.Tests
     /// The context menus of the views' trees and the output panel, opened the way the program opens
     /// them and their entries clicked through the toolbars manager's own click event.
     /// </summary>
-    public class ContextMenuTests : IClassFixture<ContextMenuTests.Window>
+    public class ContextMenuTests : IClassFixture<MainWindow>
     {
-        /// <summary>Disposes the class's main window once its tests are done.</summary>
-        public class Window : IDisposable
-        {
-            public void Dispose()
-            {
-                form?.Dispose();
-                form = null;
-            }
-        }
-
-        static MainForm form;
-        static T Open<T>(string node) where T : MDIView
-        {
-            if (form == null)
-            {
-                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
-                form = Program.mainForm = new MainForm();
-                form.CreateControl();
-            }
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
-            var keys = node.Split('#');
-            form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[keys[0]],
-                (byte[])Properties.Resources.ResourceManager.GetObject(keys[1]), out MDIDocument doc, out MDIView view, true);
-            doc.ActiveView = view;
-            Idle();
-            return (T)view;
-        }
-
-        static void Idle()
-        {
-            Application.DoEvents();
-            Program.Application_Idle(null, EventArgs.Empty);
-        }
-
-        static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
         /// <summary>Runs the action; modal windows it opens are closed and returned.</summary>
         static List<Form> Modal(Action action)
         {
@@ -107,7 +70,7 @@ namespace ALDATO.Tests
         [Fact]
         public void MachineTree_InsertItem_PutsTheNewNodeBelowTheSelectedOne()
         {
-            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var view = New<GdmlView>(".gdz#resGdzV2");
             var tree = view.OverviewPanel.Tree;
             var tbm = view.gdmlViewToolbarsManager;
             tree.SelectedNode = Row(tree, view.Document.KeyNode);
@@ -123,7 +86,7 @@ namespace ALDATO.Tests
         [Fact]
         public void MachineTree_OnSeveralNodes_GivesTheViewsEditTools()
         {
-            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var view = New<GdmlView>(".gdz#resGdzV2");
             var tree = view.OverviewPanel.Tree;
             var tbm = view.gdmlViewToolbarsManager;
             var parent = Row(tree, view.Document.KeyNode).Tag is TN definition ? definition.AddChild(new gdml.Nodes.V01_00.Adapter()) : null;
@@ -165,7 +128,7 @@ namespace ALDATO.Tests
         [Fact]
         public void OutputPanel_RightClickOnAMessage_CopiesTheNodesName()
         {
-            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var view = New<GdmlView>(".gdz#resGdzV2");
             var panel = view.Document.OutputPanel;
             var node = new gdml.Nodes.V01_00.Adapter { NodeName = "A1" };
             ((gdml.Nodes.V01_00.MachineDefinition)view.Document.KeyNode).Machine.Child = node;
@@ -184,7 +147,7 @@ namespace ALDATO.Tests
         [Fact]
         public void OutputPanel_RightClickOnACollision_AddsThePair()
         {
-            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var view = New<GdmlView>(".gdz#resGdzV2");
             var doc = view.Document;
             var panel = doc.OutputPanel;
             var a = new gdml.Nodes.V01_00.Adapter { NodeName = "A1" };
@@ -212,7 +175,7 @@ namespace ALDATO.Tests
         [Fact]
         public void ControllerTree_EditTools_CopyPasteCutAndDelete()
         {
-            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var view = New<GdmlView_CD>(".gdml#GDML_CD");
             var tree = view.OverviewPanel.Tree;
             var tbm = Field<UltraToolbarsManager>(view.OverviewPanel, "gdmlOverviewCDToolbarsManager");
             var map = tree.AllNodes.Select(n => n.Tag).OfType<TreeNodes.V01_00.TN_ToolDataMap>().First();
@@ -257,7 +220,7 @@ namespace ALDATO.Tests
         [Fact]
         public void ControllerMachineTree_CopyFullName_CopiesTheNodesPath()
         {
-            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var view = New<GdmlView_CD>(".gdml#GDML_CD");
             var tree = Field<Aga.Controls.Tree.TreeViewAdv>(view, "treeView");
             var tbm = Field<UltraToolbarsManager>(view, "gdmlViewCDToolbarsManager");
             var machine = (gdml.Nodes.V01_00.MachineDefinition)((gdml.Nodes.V02_00.GDML)gdml.IO.GdmlFile.LoadFromFile(ExampleMachine(), out _)).Content.KeyNode;
@@ -279,7 +242,7 @@ namespace ALDATO.Tests
         [Fact]
         public void ControllerVerify_WithoutAnExampleMachine_AsksForOne()
         {
-            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var view = New<GdmlView_CD>(".gdml#GDML_CD");
             var doc = (GdmlDocument_CD)view.Document;
 
             Assert.Equal("MessageBoxForm", Assert.Single(Click(view, "VerifyController")).GetType().Name);
@@ -293,7 +256,7 @@ namespace ALDATO.Tests
         [Fact]
         public void ControllerVerifyComponentMap_OnAMachineTheEngineCannotOpen_UnlinksIt()
         {
-            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var view = New<GdmlView_CD>(".gdml#GDML_CD");
             var doc = (GdmlDocument_CD)view.Document;
             doc.ExampleMachinePath = ExampleMachine();
 
@@ -308,16 +271,16 @@ namespace ALDATO.Tests
         [Fact]
         public void ControllerOpenExampleMachine_RefusedByTheLicenceCheck_BehindItAMachineView()
         {
-            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var view = New<GdmlView_CD>(".gdml#GDML_CD");
             var doc = (GdmlDocument_CD)view.Document;
             doc.ExampleMachinePath = ExampleMachine();
-            var opened = form.DocManager.TemplateDict[".gdz"].Documents.Count;
+            var opened = Main.DocManager.TemplateDict[".gdz"].Documents.Count;
 
             Assert.Equal("Security", Assert.Single(Click(view, "OpenMachineInVirtualALDATO")).Text);
-            Assert.Equal(opened, form.DocManager.TemplateDict[".gdz"].Documents.Count);
+            Assert.Equal(opened, Main.DocManager.TemplateDict[".gdz"].Documents.Count);
 
             string path = doc.ExampleMachinePath;
-            form.DocManager.OpenDocument<MDIDocument, MDIView>(ref path, out MDIDocument machineDoc, out MDIView machineView);
+            Main.DocManager.OpenDocument<MDIDocument, MDIView>(ref path, out MDIDocument machineDoc, out MDIView machineView);
             Assert.IsType<GdmlView>(machineView);
             Assert.Equal(doc.ExampleMachinePath, machineDoc.Filename);
         }
@@ -327,7 +290,7 @@ namespace ALDATO.Tests
         [Fact]
         public void ControllerEditShortcut_WithoutTheTreesFocus_IsLeftToTheEditor()
         {
-            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var view = New<GdmlView_CD>(".gdml#GDML_CD");
             var tbm = Field<UltraToolbarsManager>(view, "gdmlViewCDToolbarsManager");
             var e = new BeforeShortcutKeyProcessedEventArgs(tbm.Tools["Edit_Delete"]);
 

@@ -8,6 +8,7 @@ using gdml.IO;
 using gdml.Nodes;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
+using static ALDATO.Tests.MainWindow;
 using V2 = gdml.Nodes.V02_00;
 
 namespace ALDATO.Tests
@@ -16,30 +17,9 @@ namespace ALDATO.Tests
     /// Documents of other kinds, from behind the licence check: version-1 machines, a controller
     /// inside an archive, and encrypted documents, through the main window's document manager.
     /// </summary>
-    public class DocumentVersionTests : IClassFixture<DocumentVersionTests.Window>
+    public class DocumentVersionTests : IClassFixture<MainWindow>
     {
-        /// <summary>Disposes the class's main window once its tests are done.</summary>
-        public class Window : IDisposable
-        {
-            public void Dispose()
-            {
-                form?.Dispose();
-                form = null;
-            }
-        }
-
-        static MainForm form;
-
-        static DocumentManager Manager()
-        {
-            if (form == null)
-            {
-                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
-                form = Program.mainForm = new MainForm();
-                form.CreateControl();
-            }
-            return form.DocManager;
-        }
+        static DocumentManager Manager() => Get().DocManager;
 
         static MDIDocument[] Documents() => Manager().Templates.SelectMany(t => t.Documents).ToArray();
 

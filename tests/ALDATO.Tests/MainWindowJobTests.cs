@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using ALDATO.MDI;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
+using static ALDATO.Tests.MainWindow;
 
 namespace ALDATO.Tests
 {
@@ -16,26 +17,13 @@ namespace ALDATO.Tests
     /// files changed outside) and the project view's export, save and close. Where the licence
     /// check stands in front, the test starts behind it, with the calls the program makes next.
     /// </summary>
-    public class MainWindowJobTests : IDisposable, IClassFixture<MainWindowJobTests.Window>
+    public class MainWindowJobTests : IDisposable, IClassFixture<MainWindow>
     {
-        static MainForm main;
-
-        /// <summary>Disposes the class's main window once its tests are done.</summary>
-        public class Window : IDisposable
-        {
-            public void Dispose()
-            {
-                main?.Dispose();
-                main = null;
-            }
-        }
-
         public MainWindowJobTests()
         {
-            if (main == null)
+            if (Main == null)
             {
-                Program.mainForm = main = new MainForm();
-                main.Show();
+                Get(true);
                 Pump(300);
             }
         }
@@ -79,9 +67,6 @@ namespace ALDATO.Tests
 
         static IEnumerable<Control> Controls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
 
-        static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-
         static string Temp(string extension, string resource = null)
         {
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ALDATO.Tests")).FullName;
@@ -91,15 +76,15 @@ namespace ALDATO.Tests
             return file;
         }
 
-        static MDIDocument[] Documents() => main.DocManager.Templates.SelectMany(t => t.Documents).ToArray();
+        static MDIDocument[] Documents() => Main.DocManager.Templates.SelectMany(t => t.Documents).ToArray();
 
-        static ListTool MRUList => (ListTool)Field<UltraToolbarsManager>(main, "mainToolbarsManager").Tools["File_MRUList"];
+        static ListTool MRUList => (ListTool)Field<UltraToolbarsManager>(Main, "mainToolbarsManager").Tools["File_MRUList"];
 
         /// <summary>As OpenDocument goes on after the licence check.</summary>
         static MDIView OpenBehindTheCheck(string file)
         {
-            main.DocManager.OpenDocument<MDIDocument, MDIView>(ref file, out MDIDocument doc, out MDIView view);
-            main.MRUAdd(doc.Filename, doc.Title);
+            Main.DocManager.OpenDocument<MDIDocument, MDIView>(ref file, out MDIDocument doc, out MDIView view);
+            Main.MRUAdd(doc.Filename, doc.Title);
             return view;
         }
 
@@ -112,7 +97,7 @@ namespace ALDATO.Tests
             try
             {
                 foreach (var f in files)
-                    main.MRUAdd(f, Path.GetFileName(f));
+                    Main.MRUAdd(f, Path.GetFileName(f));
                 Assert.Equal(8, MRUList.ListToolItems.Count);
                 Assert.Equal(files[8], MRUList.ListToolItems[0].Key);
 
@@ -122,7 +107,7 @@ namespace ALDATO.Tests
                 Assert.Equal(8, MRUList.ListToolItems.Count);
                 Assert.Single(MRUList.ListToolItems.Cast<ListToolItem>(), i => i.Key == files[3]);
 
-                typeof(Form).GetMethod("OnClosing", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { new System.ComponentModel.CancelEventArgs() });
+                typeof(Form).GetMethod("OnClosing", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, new object[] { new System.ComponentModel.CancelEventArgs() });
                 Assert.Equal(files[3] + "|" + view.MDIDocument.Title, Properties.Settings.Default.MRU[0]);
                 Assert.Equal(8, Properties.Settings.Default.MRU.Count);
             }
@@ -137,9 +122,9 @@ namespace ALDATO.Tests
             var file = Temp(".gdz", "resGdzV2");
             try
             {
-                main.MRUAdd(file, "title");
+                Main.MRUAdd(file, "title");
                 var item = MRUList.ListToolItems[0];
-                var boxes = Answer(() => main.CMD_Invoke_File_MRUList(new ToolClickEventArgs(MRUList, item)), f => f.DialogResult = DialogResult.No);
+                var boxes = Answer(() => Main.CMD_Invoke_File_MRUList(new ToolClickEventArgs(MRUList, item)), f => f.DialogResult = DialogResult.No);
                 Assert.Equal(new[] { "Security" }, boxes);
                 Assert.Empty(Documents());
                 Assert.DoesNotContain(MRUList.ListToolItems.Cast<ListToolItem>(), i => i.Key == file);
@@ -158,12 +143,12 @@ namespace ALDATO.Tests
                 var files = args(new DataObject(DataFormats.FileDrop, new[] { file }));
                 var text = args(new DataObject(DataFormats.Text, "x"));
                 var raise = typeof(Control).GetMethod("OnDragOver", BindingFlags.Instance | BindingFlags.NonPublic);
-                raise.Invoke(main, new object[] { files });
-                raise.Invoke(main, new object[] { text });
+                raise.Invoke(Main, new object[] { files });
+                raise.Invoke(Main, new object[] { text });
                 Assert.Equal(DragDropEffects.Copy, files.Effect);
                 Assert.Equal(DragDropEffects.None, text.Effect);
 
-                var boxes = Answer(() => typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { files }),
+                var boxes = Answer(() => typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, new object[] { files }),
                     f => f.DialogResult = DialogResult.No);
                 Assert.Equal(new[] { "Security" }, boxes);
                 Assert.Empty(Documents());
@@ -189,7 +174,7 @@ namespace ALDATO.Tests
         {
             var before = DpSec.Instance;
             // Clicked as the menu clicks it: the tool's key leads to its handler.
-            var tool = Field<UltraToolbarsManager>(main, "mainToolbarsManager").Tools["Tools_LicenseManager"];
+            var tool = Field<UltraToolbarsManager>(Main, "mainToolbarsManager").Tools["Tools_LicenseManager"];
             var click = tool.GetType().GetMethod("OnToolClick", BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
             var windows = Answer(() => click.Invoke(tool, null), f => f.DialogResult = DialogResult.OK);
             Assert.Equal(new[] { "Licence manager" }, windows);
@@ -206,7 +191,7 @@ namespace ALDATO.Tests
             {
                 var doc = OpenBehindTheCheck(file).MDIDocument;
                 File.SetLastWriteTime(file, DateTime.Now.AddMinutes(1));
-                var prompts = Answer(() => typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { EventArgs.Empty }),
+                var prompts = Answer(() => typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, new object[] { EventArgs.Empty }),
                     f => Controls(f).OfType<Button>().First().PerformClick());
                 Assert.Single(prompts);
                 var reopened = Assert.Single(Documents());
@@ -224,7 +209,7 @@ namespace ALDATO.Tests
             var file = Temp(".gdml", "GDML_CD");
             OpenBehindTheCheck(file);
             File.Delete(file);
-            var prompts = Answer(() => typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { EventArgs.Empty }),
+            var prompts = Answer(() => typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Main, new object[] { EventArgs.Empty }),
                 f => Controls(f).OfType<Button>().ElementAt(1).PerformClick());
             Assert.Single(prompts);
             Assert.Empty(Documents());
@@ -251,7 +236,7 @@ namespace ALDATO.Tests
         }
 
         static MprjView NewProject() =>
-            (MprjView)main.DocManager.CreateNewDocument(main.DocManager.TemplateDict[".mprj"]).Views[0];
+            (MprjView)Main.DocManager.CreateNewDocument(Main.DocManager.TemplateDict[".mprj"]).Views[0];
 
         /// <summary>The project view's Save validates first: a valid project is written, one that
         /// breaks its schema is refused with the program's message and not written.</summary>

@@ -6,6 +6,7 @@ using ALDATO.Design.Condition;
 using ALDATO.TreeNodes;
 using ALDATO.Visitors;
 using Xunit;
+using static ALDATO.Tests.MainWindow;
 using V1 = gdml.Nodes.V01_00;
 using TN1 = ALDATO.TreeNodes.V01_00;
 using TN2 = ALDATO.TreeNodes.V02_00;
@@ -13,34 +14,10 @@ using TN2 = ALDATO.TreeNodes.V02_00;
 namespace ALDATO.Tests
 {
     /// <summary>The model layer: undo stack, tree nodes built from a document, visitors and parsers.</summary>
-    public class ModelTests : IClassFixture<ModelTests.Window>
+    public class ModelTests : IClassFixture<MainWindow>
     {
-        /// <summary>Disposes the class's main window once its tests are done, so that no window
-        /// is left to the test domain's finalizers.</summary>
-        public class Window : IDisposable
-        {
-            public void Dispose()
-            {
-                form?.Dispose();
-                form = null;
-            }
-        }
-
-        static MainForm form;
-
         /// <summary>A new machine document from the program's own template, as File/New makes it.</summary>
-        static GdmlView NewMachine()
-        {
-            if (form == null)
-            {
-                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
-                form = Program.mainForm = new MainForm();
-            }
-            form.DocManager.CreateDocumentFromTemplate(form.DocManager.TemplateDict[".gdz"], Properties.Resources.resGdzV2,
-                out GdmlDocument doc, out GdmlView view, true);
-            doc.ActiveView = view;               // as the frame does when it activates the view
-            return view;
-        }
+        static GdmlView NewMachine() => New<GdmlView>(".gdz#resGdzV2");
 
         static TN2.TN_MachineDefinition MachineOf(GdmlView view)
         {

@@ -13,6 +13,7 @@ using Infragistics.Win.UltraWinToolbars;
 using MatingLib;
 using Global = BrateTor.SimNCApiBasics.Global;
 using Xunit;
+using static ALDATO.Tests.MainWindow;
 
 namespace ALDATO.Tests
 {
@@ -21,20 +22,8 @@ namespace ALDATO.Tests
     /// another adapter of a new machine. The features are picked from box and cylinder meshes of
     /// the two adapters' machine nodes, and handed to the view as its 3-D picking hands them.
     /// </summary>
-    public class PositioningTests : IClassFixture<PositioningTests.Window>
+    public class PositioningTests : IClassFixture<MainWindow>
     {
-        /// <summary>Disposes the class's main window once its tests are done.</summary>
-        public class Window : IDisposable
-        {
-            public void Dispose()
-            {
-                form?.Dispose();
-                form = null;
-            }
-        }
-
-        static MainForm form;
-
         GdmlView view;
         TN outer, part;
 
@@ -42,23 +31,9 @@ namespace ALDATO.Tests
         /// positioning the part, selected in the tree, from its tool.</summary>
         void StartOnPart()
         {
-            if (form == null)
-            {
-                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
-                form = Program.mainForm = new MainForm();
-                // As the framework's own error dialog's Continue: a fault in a control's painting
-                // is written out and the window goes on.
-                Application.ThreadException += (s, e) => Console.WriteLine(e.Exception);
-                // Shown, so that the new view is the active MDI child that the idle passes update.
-                form.Show();
-            }
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
-            form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[".gdz"],
-                (byte[])Properties.Resources.ResourceManager.GetObject("resGdzV2"), out MDIDocument doc, out MDIView v, true);
-            doc.ActiveView = v;
-            view = (GdmlView)v;
-            Idle();
+            // Shown, so that the new view is the active MDI child that the idle passes update.
+            view = New<GdmlView>(".gdz#resGdzV2", true);
+            var doc = view.Document;
             var tree = view.OverviewPanel.Tree;
             Tn(view.Document.KeyNode).AddChild(new Adapter());
             Idle();
@@ -77,12 +52,6 @@ namespace ALDATO.Tests
 
         TN Tn(object gdmlNode) =>
             view.OverviewPanel.Tree.AllNodes.Select(n => n.Tag).OfType<TN>().First(t => t.GdmlNode == gdmlNode);
-
-        static void Idle()
-        {
-            Application.DoEvents();
-            Program.Application_Idle(null, EventArgs.Empty);
-        }
 
         /// <summary>Clicks the tool of the key as the view's toolbar does; a key the designer has
         /// no tool for is clicked with a tool of that key.</summary>
@@ -223,7 +192,7 @@ namespace ALDATO.Tests
         {
             StartOnPart();
             Click("CancelPositioning");
-            var pane = form.mainDockManager.PaneFromKey("measurement");
+            var pane = Main.mainDockManager.PaneFromKey("measurement");
             Click("ToggleMeasuringMode");
             Assert.True(view.IsMeasuring);
             Assert.False(pane.Closed);

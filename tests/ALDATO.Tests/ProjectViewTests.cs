@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ALDATO.ProjectPanels;
 using Infragistics.Win.UltraWinExplorerBar;
 using Xunit;
+using static ALDATO.Tests.MainWindow;
 
 namespace ALDATO.Tests
 {
@@ -13,42 +14,15 @@ namespace ALDATO.Tests
     /// The project view: a new project made from the ".mprj" template as the main window makes it
     /// once the licence check has let it through, and the pages its overview's explorer bar shows.
     /// </summary>
-    public class ProjectViewTests : IClassFixture<ProjectViewTests.Window>
+    public class ProjectViewTests : IClassFixture<MainWindow>
     {
-        /// <summary>Disposes the class's main window once its tests are done, so that no window
-        /// is left to the test domain's finalizers.</summary>
-        public class Window : IDisposable
-        {
-            public void Dispose()
-            {
-                form?.Dispose();
-                form = null;
-            }
-        }
-
-        static MainForm form;
-
         static MprjView NewProject()
         {
-            if (form == null)
-            {
-                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
-                form = Program.mainForm = new MainForm();
-                form.CreateControl();
-            }
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
-            var doc = form.DocManager.CreateNewDocument(form.DocManager.TemplateDict[".mprj"]);
+            var doc = Get().DocManager.CreateNewDocument(Main.DocManager.TemplateDict[".mprj"]);
             var view = (MprjView)doc.Views[0];
             doc.ActiveView = view;
             Idle();
             return view;
-        }
-
-        static void Idle()
-        {
-            Application.DoEvents();
-            Program.Application_Idle(null, EventArgs.Empty);
         }
 
         static UltraExplorerBar Bar(MprjView view) => (UltraExplorerBar)view.OverviewPanel.GetType().GetField("explorerBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view.OverviewPanel);

@@ -9,6 +9,7 @@ using ALDATO.MDI;
 using BrateTor.SimNCApiBasics;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
+using static ALDATO.Tests.MainWindow;
 
 namespace ALDATO.Tests
 {
@@ -17,51 +18,8 @@ namespace ALDATO.Tests
     /// key its designer gives it. The documents are made from the "New" tree's templates the way
     /// the main window makes them once the licence check has let it through.
     /// </summary>
-    public class ViewCommandTests : IClassFixture<ViewCommandTests.Window>
+    public class ViewCommandTests : IClassFixture<MainWindow>
     {
-        /// <summary>Disposes the class's main window once its tests are done, so that no window
-        /// is left to the test domain's finalizers.</summary>
-        public class Window : IDisposable
-        {
-            public void Dispose()
-            {
-                form?.Dispose();
-                form = null;
-            }
-        }
-
-        static MainForm form;
-
-        static T Open<T>(string node) where T : MDIView
-        {
-            if (form == null)
-            {
-                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
-                form = Program.mainForm = new MainForm();
-                form.CreateControl();
-            }
-            // Forms that the docking left unreferenced are finalized now, not while a view opens:
-            // under Mono their finalizer lays the main window out again from its own thread.
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
-            var keys = node.Split('#');
-            form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[keys[0]],
-                (byte[])Properties.Resources.ResourceManager.GetObject(keys[1]), out MDIDocument doc, out MDIView view, true);
-            // The unshown main window activates no child: the view is made active as its activation does.
-            doc.ActiveView = view;
-            Idle();
-            return (T)view;
-        }
-
-        static void Idle()
-        {
-            Application.DoEvents();
-            Program.Application_Idle(null, EventArgs.Empty);
-        }
-
-        static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
         /// <summary>Clicks the tool as the toolbar does; modal windows it opens are closed and returned.</summary>
         static List<Form> Click(MDIView view, string managerField, string handler, string key)
         {
@@ -99,7 +57,7 @@ namespace ALDATO.Tests
         [Fact]
         public void StandardView_Top_LooksDownTheZAxis()
         {
-            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var view = New<GdmlView>(".gdz#resGdzV2");
             Click(view, "Top");
             view.gdmlPanel.Camera.GetLookAt(out SVector3 dir, out SVector3 up, out double dist);
             Assert.Equal(SVector3.Z_AXIS_NEG, dir);
@@ -109,7 +67,7 @@ namespace ALDATO.Tests
         [Fact]
         public void Perspective_TurnsTheCameraToPerspective()
         {
-            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var view = New<GdmlView>(".gdz#resGdzV2");
             view.gdmlPanel.Camera.SetView(false);
             Click(view, "Perspective");
             view.gdmlPanel.Camera.GetView(out bool persp);
@@ -119,14 +77,14 @@ namespace ALDATO.Tests
         [Fact]
         public void FileInfo_ShowsTheDocumentsInfo()
         {
-            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var view = New<GdmlView>(".gdz#resGdzV2");
             Assert.IsType<FileInfoDialog>(Assert.Single(Click(view, "FileInfo")));
         }
 
         [Fact]
         public void VerifyMachine_GivesTheDocumentAVerdict()
         {
-            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var view = New<GdmlView>(".gdz#resGdzV2");
             Click(view, "VerifyMachine");
             Assert.NotEqual(VerificationState.Unknown, ((GdmlDocument)view.Document).VerificationState);
         }
@@ -134,7 +92,7 @@ namespace ALDATO.Tests
         [Fact]
         public void Delete_ThenUndoAndRedo_TakeTheNodeOutPutItBackAndOutAgain()
         {
-            var view = Open<GdmlView>(".gdz#resGdzV2");
+            var view = New<GdmlView>(".gdz#resGdzV2");
             var machine = ((gdml.Nodes.V01_00.MachineDefinition)view.Document.KeyNode).Machine;
             var tree = view.OverviewPanel.Tree;
             var definition = tree.AllNodes.Select(n => n.Tag).OfType<TreeNodes.TN>().First(t => t.GdmlNode == view.Document.KeyNode);
@@ -155,7 +113,7 @@ namespace ALDATO.Tests
         [Fact]
         public void ControllerLoadExampleMachine_AsksForTheMachineFile()
         {
-            var view = Open<GdmlView_CD>(".gdml#GDML_CD");
+            var view = New<GdmlView_CD>(".gdml#GDML_CD");
             Assert.Single(Click(view, "LoadExampleMachine"));
         }
     }

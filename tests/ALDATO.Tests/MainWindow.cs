@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using ALDATO.MDI;
+
+namespace ALDATO.Tests
+{
+    /// <summary>
+    /// The main window that a test class's views open in, made as Main makes it, and disposed by
+    /// the class's fixture once its tests are done, so that no window is left to the test domain's
+    /// finalizers. The documents are made as the main window makes them once the licence check has
+    /// let it through.
+    /// </summary>
+    public sealed class MainWindow : IDisposable
+    {
+        internal static MainForm Main;
+
+        static MainWindow()
+        {
+            // As the framework's own error dialog's Continue: a fault in a control's painting is
+            // written out and the window goes on.
+            Application.ThreadException += (s, e) => Console.WriteLine(e.Exception);
+        }
+
+        public void Dispose()
+        {
+            Main?.Dispose();
+            Main = null;
+        }
+
+        /// <summary>The main window, made on first use; shown where a view must be the active MDI
+        /// child that the idle passes update.</summary>
+        internal static MainForm Get(bool shown = false)
+        {
+            if (Main == null)
+            {
+                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
+                Main = Program.mainForm = new MainForm();
+                if (shown)
+                    Main.Show();
+                else
+                    Main.CreateControl();
+            }
+            // Forms that the docking left unreferenced are finalized now, not while a view opens:
+            // under Mono their finalizer lays the main window out again from its own thread.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            return Main;
+        }
+
+        /// <summary>A new document from a node of the "New" tree ("template#resource"), its view
+        /// made active as its activation does.</summary>
+        internal static T New<T>(string node, bool shown = false) where T : MDIView
+        {
+            var keys = node.Split('#');
+            Get(shown).DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(Main.DocManager.TemplateDict[keys[0]],
+                (byte[])Properties.Resources.ResourceManager.GetObject(keys[1]), out MDIDocument doc, out MDIView view, true);
+            doc.ActiveView = view;
+            Idle();
+            return (T)view;
+        }
+
+        internal static void Idle()
+        {
+            Application.DoEvents();
+            Program.Application_Idle(null, EventArgs.Empty);
+        }
+
+        internal static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+    }
+}
