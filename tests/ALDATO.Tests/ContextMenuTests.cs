@@ -18,31 +18,6 @@ namespace ALDATO.Tests
     /// </summary>
     public class ContextMenuTests : IClassFixture<MainWindow>
     {
-        /// <summary>Runs the action; modal windows it opens are closed and returned.</summary>
-        static List<Form> Modal(Action action)
-        {
-            var shown = new List<Form>();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    bool seen = shown.Contains(f);
-                    if (!seen)
-                        shown.Add(f);
-                    if (!seen && f.GetType().DeclaringType == typeof(FileDialog))
-                        continue;
-                    f.DialogResult = DialogResult.Cancel;
-                }
-            };
-            timer.Start();
-            try { action(); }
-            catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); }
-            finally { timer.Dispose(); }
-            Idle();
-            return shown;
-        }
-
         /// <summary>Opens the tree's context menu by its own opening path (a right click's, without
         /// the menu strip, which Mono opens only on a shown tree) and gives its entries' keys.</summary>
         static List<string> OpenMenu(UltraToolbarsManager tbm, Control tree)

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -59,6 +61,33 @@ namespace ALDATO.Tests
             doc.ActiveView = view;
             Idle();
             return (T)view;
+        }
+
+        /// <summary>Runs the action; modal windows it opens are closed and returned.</summary>
+        internal static List<Form> Modal(Action action)
+        {
+            var shown = new List<Form>();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                // Mono's file dialog lists its folder on a worker thread, which must be done before
+                // the dialog closes: it is closed on the tick after it is first seen.
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    bool seen = shown.Contains(f);
+                    if (!seen)
+                        shown.Add(f);
+                    if (!seen && f.GetType().DeclaringType == typeof(FileDialog))
+                        continue;
+                    f.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try { action(); }
+            catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); }
+            finally { timer.Dispose(); }
+            Idle();
+            return shown;
         }
 
         internal static void Idle()

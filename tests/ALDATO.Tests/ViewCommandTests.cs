@@ -24,32 +24,8 @@ namespace ALDATO.Tests
         static List<Form> Click(MDIView view, string managerField, string handler, string key)
         {
             var tool = Field<UltraToolbarsManager>(view, managerField).Tools[key];
-            var shown = new List<Form>();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                // Mono's file dialog lists its folder on a worker thread, which must be done before
-                // the dialog closes: it is closed on the tick after it is first seen.
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    bool seen = shown.Contains(f);
-                    if (!seen)
-                        shown.Add(f);
-                    if (!seen && f.GetType().DeclaringType == typeof(FileDialog))
-                        continue;
-                    f.DialogResult = DialogResult.Cancel;
-                }
-            };
-            timer.Start();
-            try
-            {
-                view.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(view, new object[] { null, new ToolClickEventArgs(tool, null) });
-            }
-            catch (TargetInvocationException ex) { throw ex.InnerException; }
-            finally { timer.Dispose(); }
-            Idle();
-            return shown;
+            return Modal(() => view.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view, new object[] { null, new ToolClickEventArgs(tool, null) }));
         }
 
         static List<Form> Click(GdmlView view, string key) => Click(view, "gdmlViewToolbarsManager", "viewToolbarsManager_ToolClick", key);
