@@ -699,7 +699,7 @@ namespace ALDATO.Design
                         retVal = x.ToString(culture);
                     }
                     else
-                        retVal = current.ToString("F" + new string('#', digits), culture);
+                        retVal = current.ToString("0." + new string('#', digits), culture);
 
 
                     if (ShowUnits)

@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ALDATO.MDI;
+using ALDATO.TreeNodes;
+using Adapter = gdml.Nodes.V01_00.Adapter;
+using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Win.UltraWinEditors.UltraWinCalc;
+using Xunit;
+
+namespace ALDATO.Tests
+{
+    public class PositioningFaultTests : IClassFixture<PositioningFaultTests.Window>
+    {
+        public class Window : IDisposable
+        {
+            public void Dispose()
+            {
+                form?.Dispose();
+                form = null;
+            }
+        }
+
+        static MainForm form;
+
+        GdmlView view;
+        TN outer, part;
+
+        void StartOnPart()
+        {
+            if (form == null)
+            {
+                Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
+                form = Program.mainForm = new MainForm();
+                Application.ThreadException += (s, e) => Console.WriteLine(e.Exception);
+                form.Show();
+            }
+            form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[".gdz"],
+                (byte[])Properties.Resources.ResourceManager.GetObject("resGdzV2"), out MDIDocument doc, out MDIView v, true);
+            doc.ActiveView = v;
+            view = (GdmlView)v;
+            Idle();
+            var tree = view.OverviewPanel.Tree;
+            Tn(view.Document.KeyNode).AddChild(new Adapter());
+            Idle();
+            outer = tree.AllNodes.Select(n => n.Tag).OfType<TN>().First(t => t.GdmlNode is Adapter);
+            outer.AddChild(new Adapter());
+            Idle();
+            part = tree.AllNodes.Select(n => n.Tag).OfType<TN>().First(t => t.GdmlNode is Adapter && t != outer);
+            view.OverviewPanel.Select(part);
+            doc.IsModified = false;
+            Click("StartPositioning");
+        }
+
+        UltraToolbarsManager Manager => Field<UltraToolbarsManager>("gdmlViewToolbarsManager");
+
+        T Field<T>(string name) => (T)typeof(GdmlView).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+
+        TN Tn(object gdmlNode) =>
+            view.OverviewPanel.Tree.AllNodes.Select(n => n.Tag).OfType<TN>().First(t => t.GdmlNode == gdmlNode);
+
+        static void Idle()
+        {
+            Application.DoEvents();
+            Program.Application_Idle(null, EventArgs.Empty);
+        }
+
+        void Click(string key)
+        {
+            var tools = Manager.Tools;
+            ToolBase tool = tools.Exists(key) ? tools[key] : new ButtonTool(key);
+            Invoke("viewToolbarsManager_ToolClick", null, new ToolClickEventArgs(tool, null));
+            Idle();
+        }
+
+        void Invoke(string method, params object[] args)
+        {
+            try
+            {
+                view.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, args);
+            }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        /// <summary>The distance box of the positioning toolbar shows the distance as a length
+        /// when it takes focus, and a length typed over it reaches the value that the Align and
+        /// Center handlers read, in millimetres.</summary>
+        [Fact]
+        public void DistanceBox_FocusedAndTypedInto_GivesTheAlignHandlerTheLength()
+        {
+            StartOnPart();
+            var calc = Field<UltraCalculatorDropDown>("alignDistCalc");
+            calc.Value = 0.5;
+            calc.Focus();
+            Assert.True(calc.IsInEditMode);
+            Assert.Equal(new Design.LengthConverter().ConvertTo(0.5, typeof(string)), calc.SelectedText);
+            calc.SelectedText = "1 in";
+            Assert.Equal(25.4, Convert.ToDouble(calc.Value), 9);
+            Click("CancelPositioning");
+        }
+
+        [Fact]
+        public void Probe_Adapters()
+        {
+            Properties.Settings.Default.ShowAdapters = true;
+            StartOnPart();
+            Click("CancelPositioning");
+            view.gdmlPanel.CustomDraw += (s, e) => Console.WriteLine("CUSTOMDRAW " + view.gdmlPanel.Visible + " " + (view.TreeNode as ALDATO.TreeNodes.V02_00.TN_GDML)?.GDML.Content);
+            Console.WriteLine("PAINT1 " + view.gdmlPanel.Visible + " " + view.gdmlPanel.Size);
+            view.gdmlPanel.Refresh();
+            Idle();
+            Console.WriteLine("CLOSE");
+            view.MDIDocument.ForceClose();
+            Idle();
+            Console.WriteLine("CLOSED");
+            Idle();
+        }
+    }
+}
