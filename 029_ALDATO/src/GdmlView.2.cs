@@ -175,7 +175,8 @@ namespace ALDATO {
 			if (CurrentNodes.Count > 0 && Settings.DisplayTripod)
 				BoundingBoxTripod(ref bb);
 
-			if (global::ALDATO.Properties.Settings.Default.ShowAdapters) {
+			// The view is shown, and may be drawn, before its initial update builds TreeNode.
+			if (global::ALDATO.Properties.Settings.Default.ShowAdapters && TreeNode != null) {
 				VFindByInterface<IAdapter> vFindByInterface = new VFindByInterface<IAdapter>();
 				if (vFindByInterface.Apply(TreeNode)) {
 					foreach (TN node in vFindByInterface.FoundNodes) {
@@ -263,7 +264,7 @@ namespace ALDATO {
 				if (_canCenterPart)
 					CustomDrawFeatureBB(opaque);
 
-				if (global::ALDATO.Properties.Settings.Default.ShowAdapters) {
+				if (global::ALDATO.Properties.Settings.Default.ShowAdapters && TreeNode != null) {
 					VFindByInterface<IAdapter> vFindByInterface = new VFindByInterface<IAdapter>();
 					if (vFindByInterface.Apply(TreeNode)) {
 						foreach (TN node in vFindByInterface.FoundNodes) {

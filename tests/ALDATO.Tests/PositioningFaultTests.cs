@@ -12,8 +12,14 @@ using Xunit;
 
 namespace ALDATO.Tests
 {
+    /// <summary>
+    /// Faults of the machine view's positioning job: the distance box of the positioning toolbar,
+    /// and the adapter markers of the view's overlay. Opened as PositioningTests opens them: a part
+    /// (an adapter) inside another adapter of a new machine.
+    /// </summary>
     public class PositioningFaultTests : IClassFixture<PositioningFaultTests.Window>
     {
+        /// <summary>Disposes the class's main window once its tests are done.</summary>
         public class Window : IDisposable
         {
             public void Dispose()
@@ -28,15 +34,24 @@ namespace ALDATO.Tests
         GdmlView view;
         TN outer, part;
 
-        void StartOnPart()
+        static void ShowMainWindow()
         {
             if (form == null)
             {
                 Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
                 form = Program.mainForm = new MainForm();
+                // As the framework's own error dialog's Continue: a fault in a control's painting
+                // is written out and the window goes on.
                 Application.ThreadException += (s, e) => Console.WriteLine(e.Exception);
                 form.Show();
             }
+        }
+
+        /// <summary>Opens a new machine with the part inside the outer adapter and starts
+        /// positioning the part, selected in the tree, from its tool.</summary>
+        void StartOnPart()
+        {
+            ShowMainWindow();
             form.DocManager.CreateDocumentFromTemplate<MDIDocument, MDIView>(form.DocManager.TemplateDict[".gdz"],
                 (byte[])Properties.Resources.ResourceManager.GetObject("resGdzV2"), out MDIDocument doc, out MDIView v, true);
             doc.ActiveView = v;
@@ -101,21 +116,42 @@ namespace ALDATO.Tests
             Click("CancelPositioning");
         }
 
+        /// <summary>With the adapters shown, the machine view's overlay and bounding-box passes run
+        /// as soon as the new view is shown, before its initial update has built its tree, and
+        /// again once the adapters are in the tree.</summary>
         [Fact]
-        public void Probe_Adapters()
+        public void AdaptersShown_OverlayPaintedFromTheViewsFirstShowing_RunsWithoutAFault()
         {
+            bool shown = Properties.Settings.Default.ShowAdapters;
             Properties.Settings.Default.ShowAdapters = true;
-            StartOnPart();
-            Click("CancelPositioning");
-            view.gdmlPanel.CustomDraw += (s, e) => Console.WriteLine("CUSTOMDRAW " + view.gdmlPanel.Visible + " " + (view.TreeNode as ALDATO.TreeNodes.V02_00.TN_GDML)?.GDML.Content);
-            Console.WriteLine("PAINT1 " + view.gdmlPanel.Visible + " " + view.gdmlPanel.Size);
-            view.gdmlPanel.Refresh();
-            Idle();
-            Console.WriteLine("CLOSE");
-            view.MDIDocument.ForceClose();
-            Idle();
-            Console.WriteLine("CLOSED");
-            Idle();
+            int painted = 0;
+            EventHandler paint = (s, e) =>
+            {
+                if (form.ActiveMdiChild is GdmlView v && v.TreeNode == null)
+                {
+                    if (painted == 0)
+                        v.gdmlPanel.CustomDraw += (o, a) => painted++;
+                    v.gdmlPanel.Refresh();
+                    v.gdmlPanel.CheckBB();
+                }
+            };
+            try
+            {
+                ShowMainWindow();
+                form.MdiChildActivate += paint;
+                StartOnPart();
+                Assert.NotEqual(0, painted);
+                int before = painted;
+                view.gdmlPanel.Refresh();
+                view.gdmlPanel.CheckBB();
+                Assert.True(painted > before);
+                Click("CancelPositioning");
+            }
+            finally
+            {
+                form.MdiChildActivate -= paint;
+                Properties.Settings.Default.ShowAdapters = shown;
+            }
         }
     }
 }
