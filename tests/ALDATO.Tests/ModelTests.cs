@@ -173,6 +173,8 @@ namespace ALDATO.Tests
             var length = new LengthConverter();
             Assert.Equal(28.4, (double)length.ConvertFrom(null, null, "1 in + 3 mm"), 9);
             Assert.Equal(30.0, (double)length.ConvertFrom(null, null, "(10 + 5) * 2"), 9);
+            // Each unit name at its own rate.
+            Assert.Equal(304.8 + 914.4 + 0.0254, (double)length.ConvertFrom(null, null, "1 ft + 1 yard + 1 mil"), 9);
             Assert.Equal(0.0, (double)length.ConvertFrom(null, null, " "));
             Assert.Throws<FormatException>(() => length.ConvertFrom(null, null, "1 +"));
             Assert.Throws<FormatException>(() => length.ConvertFrom(null, null, "1 parsec"));

@@ -258,11 +258,11 @@ namespace ALDATO.Design {
             inputUnitRates = new double[] {
                 1,
                 25.4,
-                304.8,
+                0.0254,
+                914.4,
                 25.4,
                 304.8,
-                914.4,
-                10,
+                1609344,
                 1000,
                 1e-3,
             };
