@@ -10,6 +10,7 @@ using BrateTor.SimNCCoreApi;
 using BrateTor.SimNCMachineApi;
 using Adapter = gdml.Nodes.V01_00.Adapter;
 using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Win.UltraWinEditors.UltraWinCalc;
 using MatingLib;
 using Global = BrateTor.SimNCApiBasics.Global;
 using Xunit;
@@ -199,6 +200,61 @@ namespace ALDATO.Tests
             Click("ToggleMeasuringMode");
             Assert.False(view.IsMeasuring);
             Assert.True(pane.Closed);
+        }
+
+        /// <summary>The distance box of the positioning toolbar shows the distance as a length
+        /// when it takes focus, and a length typed over it reaches the value that the Align and
+        /// Center handlers read, in millimetres.</summary>
+        [Fact]
+        public void DistanceBox_FocusedAndTypedInto_GivesTheAlignHandlerTheLength()
+        {
+            StartOnPart();
+            var calc = Field<UltraCalculatorDropDown>("alignDistCalc");
+            calc.Value = 0.5;
+            calc.Focus();
+            Assert.True(calc.IsInEditMode);
+            Assert.Equal(new Design.LengthConverter().ConvertTo(0.5, typeof(string)), calc.SelectedText);
+            calc.SelectedText = "1 in";
+            Assert.Equal(25.4, Convert.ToDouble(calc.Value), 9);
+            Click("CancelPositioning");
+        }
+
+        /// <summary>With the adapters shown, the machine view's overlay and bounding-box passes run
+        /// as soon as the new view is shown, before its initial update has built its tree, and
+        /// again once the adapters are in the tree.</summary>
+        [Fact]
+        public void AdaptersShown_OverlayPaintedFromTheViewsFirstShowing_RunsWithoutAFault()
+        {
+            bool shown = Properties.Settings.Default.ShowAdapters;
+            Properties.Settings.Default.ShowAdapters = true;
+            int painted = 0;
+            EventHandler paint = (s, e) =>
+            {
+                if (Main.ActiveMdiChild is GdmlView v && v.TreeNode == null)
+                {
+                    if (painted == 0)
+                        v.gdmlPanel.CustomDraw += (o, a) => painted++;
+                    v.gdmlPanel.Refresh();
+                    v.gdmlPanel.CheckBB();
+                }
+            };
+            try
+            {
+                Get(true);
+                Main.MdiChildActivate += paint;
+                StartOnPart();
+                Assert.NotEqual(0, painted);
+                int before = painted;
+                view.gdmlPanel.Refresh();
+                view.gdmlPanel.CheckBB();
+                Assert.True(painted > before);
+                Click("CancelPositioning");
+            }
+            finally
+            {
+                Main.MdiChildActivate -= paint;
+                Properties.Settings.Default.ShowAdapters = shown;
+            }
         }
     }
 }
