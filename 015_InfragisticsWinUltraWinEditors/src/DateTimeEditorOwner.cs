@@ -186,7 +186,7 @@ namespace Infragistics.Win.UltraWinEditors
 			this.childElementsCollection = null;
 
 			EmbeddableUIElementBase editorElement = (EmbeddableUIElementBase)UIElement.ExtractExistingElement( existingElements,
-				typeof( EmbeddableUIElementBase ), true );
+				control.DateTimeEditor.GetEmbeddableElementType(), true );
 
 			editorElement = control.DateTimeEditor.GetEmbeddableElement( this, control.Owner, control, true, false, true, editorElement );
 			editorElement.Rect = this.RectInsideBorders;

@@ -81,7 +81,7 @@ namespace Infragistics.Win.UltraWinEditors
 			this.childElementsCollection = null;
 
 			EmbeddableUIElementBase editorElement = (EmbeddableUIElementBase)UIElement.ExtractExistingElement( existingElements,
-				typeof( EmbeddableUIElementBase ), true );
+				control.ControlEditor.GetEmbeddableElementType(), true );
 
 			bool newlyCreated = null == editorElement;
 

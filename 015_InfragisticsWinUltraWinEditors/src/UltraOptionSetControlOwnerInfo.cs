@@ -127,7 +127,7 @@ namespace Infragistics.Win.UltraWinEditors
 			this.childElementsCollection = null;
 
 			EmbeddableUIElementBase editorElement = (EmbeddableUIElementBase)UIElement.ExtractExistingElement( existingElements,
-				typeof( EmbeddableUIElementBase ), true );
+				control.OptionSetEditor.GetEmbeddableElementType(), true );
 
 			editorElement = control.OptionSetEditor.GetEmbeddableElement( this, control.OwnerInfo, control, true, false, false, editorElement );
 			editorElement.Rect = this.RectInsideBorders;

@@ -139,5 +139,23 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 				Assert.Equal( 1, changes );
 			}
 		}
+
+		[Fact]
+		public void DateTimeEditorKeepsItsEditorElementThroughARelayout()
+		{
+			UltraDateTimeEditor editor = new UltraDateTimeEditor();
+			using ( Form form = Show( editor ) )
+			{
+				editor.UIElement.VerifyChildElements();
+				UIElement element = editor.UIElement.ChildElements[ 0 ];
+				Assert.IsAssignableFrom<EmbeddableUIElementBase>( element );
+
+				editor.Width += 40;
+				editor.UIElement.DirtyChildElements();
+				editor.UIElement.VerifyChildElements();
+
+				Assert.Same( element, editor.UIElement.ChildElements[ 0 ] );
+			}
+		}
 	}
 }
