@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using ALDATO.MDI;
+using Xunit;
 
 namespace ALDATO.Tests
 {
@@ -37,6 +38,8 @@ namespace ALDATO.Tests
         {
             if (Main == null)
             {
+                // As Main does: the program's data folder is there before the window is made.
+                Directory.CreateDirectory(Program.LocalDataPath);
                 Program.LoadNavigation(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"));
                 Main = Program.mainForm = new MainForm();
                 if (shown)
@@ -94,6 +97,20 @@ namespace ALDATO.Tests
         {
             Application.DoEvents();
             Program.Application_Idle(null, EventArgs.Empty);
+        }
+
+        /// <summary>Fails where a visible control that the designer named lies outside its parent
+        /// or overlaps a visible named sibling, in the control and all below it.</summary>
+        internal static void AssertLaidOut(Control control)
+        {
+            var children = control.Controls.Cast<Control>().Where(c => c.Visible && c.Name.Length > 0).ToList();
+            foreach (Control c in children)
+            {
+                Assert.True(control.ClientRectangle.Contains(c.Bounds), $"{c.Name} {c.Bounds} outside {control.Name} {control.ClientRectangle}");
+                foreach (Control d in children.Where(d => d != c && c.Bounds.IntersectsWith(d.Bounds)))
+                    Assert.True(false, $"{c.Name} {c.Bounds} overlaps {d.Name} {d.Bounds} in {control.Name}");
+                AssertLaidOut(c);
+            }
         }
 
         internal static T Field<T>(object o, string name) =>

@@ -176,7 +176,9 @@ namespace ALDATO.Tests
 
         private static MainForm ShowMainForm()
         {
-            // As Main does: the window is the program's main form before anything else is made.
+            // As Main does: the data folder first, then the window is the program's main form
+            // before anything else is made.
+            Directory.CreateDirectory(Program.LocalDataPath);
             Program.mainForm = new MainForm();
             Program.mainForm.Show();
             Pump(300);
