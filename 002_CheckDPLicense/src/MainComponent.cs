@@ -64,7 +64,8 @@ namespace CheckDPLicense
 
     /// <summary>
     /// Under Mono the main module is the runtime itself; the program's file is then the first
-    /// ".exe" on the process's command line (null where that can't be read).
+    /// ".exe" on the command line of a process run by the same runtime as this one (null for any
+    /// other process, such as a shell or wrapper that names the program, or where that can't be read).
     /// </summary>
     private static string FileOf(Process p)
     {
@@ -75,11 +76,17 @@ namespace CheckDPLicense
 
       try
       {
+        if (p.MainModule.FileName != Process.GetCurrentProcess().MainModule.FileName)
+        {
+          return null;
+        }
+
         var args = File.ReadAllText($"/proc/{p.Id}/cmdline").Split('\0');
         return Path.GetFileName(args.FirstOrDefault(a => a.EndsWith(".exe", StringComparison.OrdinalIgnoreCase)));
       }
-      catch (IOException)
+      catch (Exception e) when (e is IOException || e is InvalidOperationException)
       {
+        // The process has ended meanwhile.
         return null;
       }
     }

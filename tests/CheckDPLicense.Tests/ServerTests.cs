@@ -59,6 +59,8 @@ namespace CheckDPLicense.Tests
       var csharp = Directory.GetFiles("/usr/lib/mono", "csharp.exe", SearchOption.AllDirectories)[0];
       using (var other = Process.Start(new ProcessStartInfo("mono", csharp)
                { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true }))
+      // A shell whose command line names the program, as a wrapper that started it would.
+      using (var shell = Process.Start(new ProcessStartInfo("sh", $"-c \"sleep 60; :\" sh \"{Exe}\"") { UseShellExecute = false }))
       using (var server = Start())
       {
         try
@@ -71,11 +73,13 @@ namespace CheckDPLicense.Tests
 
           Assert.True(server.WaitForExit(10000));
           Assert.False(other.HasExited);
+          Assert.False(shell.HasExited);
         }
         finally
         {
           if (!server.HasExited) server.Kill();
           other.Kill();
+          if (!shell.HasExited) shell.Kill();
         }
       }
     }
