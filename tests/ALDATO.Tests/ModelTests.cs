@@ -116,6 +116,49 @@ namespace ALDATO.Tests
             Assert.Empty(md.Children);
         }
 
+        /// <summary>Each row of the machine and controller trees shows its node's name: machine
+        /// definitions of both schemas, an adapter, components and the controller definition.</summary>
+        [Fact]
+        public void TreeRows_ShowTheirNodesNames()
+        {
+            var view = NewMachine();
+            var md = MachineOf(view);
+            md.AddChild(new V1.Adapter { NodeName = "A1" });
+            Idle();
+            view.OverviewPanel.Tree.ExpandAll();
+            Assert.Equal(new[] { "Machine", "A1" }, view.OverviewPanel.Tree.AllNodes.Select(n => ((TN)n.Tag).nc_NodeName));
+            Assert.Equal("C2", TN.Create(new gdml.Nodes.V02_00.MachineComponent { NodeName = "C2" }, md, view).nc_NodeName);
+            Assert.Equal("C1", TN.Create(new V1.MachineComponent { NodeName = "C1" }, md, view).nc_NodeName);
+            Assert.Equal("S1", TN.Create(new gdml.Nodes.V02_00.Station { NodeName = "S1" }, md, view).nc_NodeName);
+
+            var manager = Get().DocManager;
+            manager.CreateDocumentFromTemplate(manager.TemplateDict[".gdml"], Properties.Resources.resGdmlV1, out MDI.MDIDocument doc, out MDI.MDIView v1, true);
+            Assert.Equal(((V1.GDML)((GdmlDocument)doc).RootNode).MachineDefinition.NodeName, ((GdmlView)v1).TreeNode.Children.Single().nc_NodeName);
+
+            var controller = New<GdmlView_CD>(".gdml#GDML_CD");
+            var top = (TN)controller.OverviewPanel.Tree.Root.Children[0].Tag;
+            Assert.Equal(((gdml.Nodes.V02_00.ControllerDefinition)top.GdmlNode).Name, top.nc_NodeName);
+            Assert.NotEmpty(top.nc_NodeName);
+        }
+
+        /// <summary>The property grid names the properties of the nodes' types in words, the
+        /// properties of several types (the transformation's) by one entry.</summary>
+        [Fact]
+        public void PropertyGrid_NamesThePropertiesInWords()
+        {
+            var view = NewMachine();
+            var md = MachineOf(view);
+            var adapter = md.AddChild(new V1.Adapter { NodeName = "A1" });
+            var controller = New<GdmlView_CD>(".gdml#GDML_CD");
+            controller.OverviewPanel.Tree.ExpandAll();
+            var nodes = controller.OverviewPanel.Tree.AllNodes.Select(n => (TN)n.Tag).Concat(new TN[] { md, adapter }).ToList();
+
+            var names = nodes.SelectMany(n => n.GetProperties().Cast<System.ComponentModel.PropertyDescriptor>()).Where(p => p.IsBrowsable).Select(p => p.DisplayName).ToList();
+            Assert.Empty(names.Where(d => d.Contains("$M_")));
+            Assert.Contains("Rotation angle", names);
+            Assert.Equal("Name", md.GetProperties()["NodeName"].DisplayName);
+        }
+
         [Fact]
         public void Visitors_FindByTypeNameNodeAndPath()
         {

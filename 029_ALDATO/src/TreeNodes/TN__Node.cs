@@ -13,6 +13,7 @@ namespace ALDATO.TreeNodes
 {
 	/// <summary>Generic item</summary>
 	/// <seealso cref="ALDATO.TreeNodes.TN" />
+	[MD.NodeNameProperty("NodeName")]
 	public abstract class TN__Node : TN
 	{
 		/// <summary>Initializes a new instance of the <see cref="TN__Node" /> class.</summary>

@@ -24,6 +24,7 @@ namespace ALDATO.TreeNodes.V02_00
 	/// Fixed controller definition node whose icon follows the owner's verification state and whose
 	/// permissions depend on whether the key node was signed or encrypted.
 	/// </summary>
+	[NodeNameProperty("NodeName")]
 	internal class TN_ControllerDefinition : TN, TN__KeyNode
 	{
 		private Image nodeIcon;

@@ -19,6 +19,7 @@ namespace ALDATO.TreeNodes.V02_00
 	/// <summary>
 	/// Tree node for a station; it is a leaf whose child operations all do nothing.
 	/// </summary>
+	[NodeNameProperty("NodeName")]
 	internal class TN_Station : TN
 	{
 
