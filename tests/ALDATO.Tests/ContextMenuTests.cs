@@ -40,8 +40,8 @@ namespace ALDATO.Tests
             tree.AllNodes.First(n => n.Tag == tag || (n.Tag as TN)?.GdmlNode == tag);
 
         /// <summary>The machine view's tree: a node's insert item, given by its node to the menu,
-        /// puts the new node below it. The parent's own entry after it stands under a hidden
-        /// (empty) key: filling the menu stops there.</summary>
+        /// puts the new node below it, where the tree shows it selected. The parent's own entry
+        /// after it stands under a hidden (empty) key: filling the menu stops there.</summary>
         [Fact]
         public void MachineTree_InsertItem_PutsTheNewNodeBelowTheSelectedOne()
         {
@@ -53,7 +53,8 @@ namespace ALDATO.Tests
 
             ClickEntry(tbm, "BTN_IFT_Adapter");
 
-            Assert.IsType<gdml.Nodes.V01_00.Adapter>(((gdml.Nodes.V01_00.MachineDefinition)view.Document.KeyNode).Machine.Child);
+            var adapter = Assert.IsType<gdml.Nodes.V01_00.Adapter>(((gdml.Nodes.V01_00.MachineDefinition)view.Document.KeyNode).Machine.Child);
+            Assert.Same(adapter, (tree.SelectedNode?.Tag as TN)?.GdmlNode);
         }
 
         /// <summary>On several nodes the machine tree's menu gives only the view's edit tools,

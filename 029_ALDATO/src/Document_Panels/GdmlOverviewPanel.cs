@@ -111,6 +111,9 @@ namespace ALDATO.Document_Panels
             TN inserted = tn.InsertItem(tn.Owner.GetNodeType(e.Tool.Key.Substring(8)));
             if (inserted == null)
                 return;
+            // An insert that replaces a single child tells the tree nothing: as the controller
+            // panel does, the row's children are read again.
+            view.Document.OnStructureChanged(treeView.GetPath(treeView.SelectedNode));
             Select(inserted);
             Program.AddUpdateActions(UpdateActions.DocumentModified);
         }
