@@ -106,10 +106,11 @@ namespace ALDATO
                 if (!base.OnOpenDocument(loadFileName))
                     return false;
             }
-            else if (fi.IsInArchive)
+            else
             {
                 // An archive path bypasses the base open, so filename, title and path are set here
-                // by hand: the title comes from the archive name, not from the entry inside it.
+                // by hand: the title comes from the archive name, not from the entry inside it. A
+                // whole archive gets the entry that the load reads.
                 filename = loadFileName;
                 zipEntryName = fi.PathInArchive;
                 title = System.IO.Path.GetFileNameWithoutExtension(fi.ArchivePath);
@@ -125,6 +126,7 @@ namespace ALDATO
             // failures from later loads are not routed to this document.
             try { gdmlNode = GdmlFile.LoadFromFile(fi, out gv) as GDML; }
             finally { GdmlFile.ValidationFailed -= GdmlFile_ValidationFailed; }
+            zipEntryName = fi.PathInArchive;
 
             if (gv != GdmlVersion.V02_00)
                 throw new FileFormatException(Resources.PROMPT_UnknownFileType);

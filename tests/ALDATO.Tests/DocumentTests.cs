@@ -196,6 +196,30 @@ namespace ALDATO.Tests
             finally { File.Delete(archive); }
         }
 
+        /// <summary>A machine opened as the whole archive is named after the archive and the entry
+        /// it read, and Save writes back into that entry.</summary>
+        [Fact]
+        public void SaveMachineOpenedAsTheArchive_WritesItsEntryBack()
+        {
+            var archive = Temp(".gdz", Res("resGdzV2"));
+            try
+            {
+                var doc = (GdmlDocument)Open(archive).MDIDocument;
+                Assert.Equal(Path.GetFileNameWithoutExtension(archive) + ":Machine.gdml", doc.Title);
+                OnMain(() =>
+                {
+                    ((gdml.Nodes.V01_00.MachineDefinition)doc.KeyNode).NodeName = "Edited";
+                    doc.IsModified = true;
+                    Assert.True(doc.Save());
+                });
+                var saved = (gdml.Nodes.V02_00.GDML)gdml.IO.GdmlFile.LoadFromFile(archive, out _);
+                Assert.Equal("Edited", ((gdml.Nodes.V01_00.MachineDefinition)saved.Content.KeyNode).NodeName);
+                using (var zip = new ZipFile(archive))
+                    Assert.Equal("Machine.gdml", zip.Cast<ZipEntry>().Single(e => e.Name.EndsWith(".gdml")).Name);
+            }
+            finally { File.Delete(archive); }
+        }
+
         /// <summary>A file already open is brought to the front, not opened again.</summary>
         [Fact]
         public void Open_TheSameFileTwice_ActivatesTheOpenDocument()

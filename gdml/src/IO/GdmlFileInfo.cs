@@ -72,7 +72,7 @@ namespace gdml.IO
             }
         }
 
-        /// <summary>Opens the document for reading: the file, the archive entry, or the archive's first .gdml entry.</summary>
+        /// <summary>Opens the document for reading: the file, the archive entry, or the archive's first .gdml entry, which becomes <see cref="PathInArchive"/>.</summary>
         internal Stream OpenRead()
         {
             if (IsFile) return File.OpenRead(FilePath);
@@ -81,6 +81,7 @@ namespace gdml.IO
                 var entry = IsInArchive ? zip.GetEntry(EntryName)
                     : zip.Cast<ZipEntry>().FirstOrDefault(e => e.IsFile && e.Name.EndsWith(".gdml", StringComparison.OrdinalIgnoreCase));
                 if (entry == null) throw new FileNotFoundException($"'{PathInArchive}' is not in '{ArchivePath}'.", ArchivePath);
+                if (!IsInArchive) PathInArchive = entry.Name;
                 var ms = new MemoryStream();
                 using (var s = zip.GetInputStream(entry)) s.CopyTo(ms);
                 ms.Position = 0;
