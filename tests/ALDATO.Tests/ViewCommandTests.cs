@@ -86,6 +86,21 @@ namespace ALDATO.Tests
 
         static List<Form> Click(GdmlView_CD view, string key) => Click(view, "gdmlViewCDToolbarsManager", "gdmlViewToolbarsManager_ToolClick", key);
 
+        /// <summary>The controller view: undo of a deleted tool puts it back in the tool data map.</summary>
+        [Fact]
+        public void ControllerDeleteTool_ThenUndo_PutsTheToolBack()
+        {
+            var view = New<GdmlView_CD>(".gdml#GDML_CD");
+            var map = view.OverviewPanel.Tree.AllNodes.Select(n => n.Tag).OfType<TreeNodes.V01_00.TN_ToolDataMap>().First();
+            var tools = ((gdml.Nodes.V01_00.ToolDataMap)map.GdmlNode).Tools;
+            var tool = map.InsertItem(typeof(gdml.Nodes.V01_00.CtrlTool1)).GdmlNode;
+
+            map.RemoveChild(tool);               // as Edit/Delete does
+            Assert.Empty(tools);
+            Click(view, "Edit_Undo");
+            Assert.Same(tool, Assert.Single(tools));
+        }
+
         [Fact]
         public void ControllerLoadExampleMachine_AsksForTheMachineFile()
         {

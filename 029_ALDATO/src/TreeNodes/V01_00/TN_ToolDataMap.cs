@@ -101,9 +101,7 @@ namespace ALDATO.TreeNodes.V01_00
 				int index = ToolDataMap.Tools.IndexOf(child as CtrlTool1);
 				if (index != -1)
 				{
-					// The removal is recorded under typeof(_Component), while the add records
-					// typeof(CtrlTool1).
-					UndoStack.RecordNodeRemoved(Owner, index, typeof(_Component), ToolDataMap, child);
+					UndoStack.RecordNodeRemoved(Owner, index, typeof(CtrlTool1), ToolDataMap, child);
 					ToolDataMap.Tools.RemoveAt(index);
 				}
 			}
