@@ -35,9 +35,15 @@ namespace Aga.Controls.Tree.NodeControls
 			return value == null ? "" : value.ToString();
 		}
 
+		/// <summary>The text on the row's one line: its line breaks are drawn as spaces.</summary>
+		private string RowText(TreeNodeAdv node)
+		{
+			return GetLabel(node).Replace("\r\n", " ").Replace('\n', ' ');
+		}
+
 		internal override Size MeasureSize(TreeNodeAdv node, DrawContext context)
 		{
-			Size size = TextRenderer.MeasureText(context.Graphics, GetLabel(node), context.Font);
+			Size size = TextRenderer.MeasureText(context.Graphics, RowText(node), context.Font);
 			return new Size(size.Width + 2, size.Height);
 		}
 
@@ -51,7 +57,7 @@ namespace Aga.Controls.Tree.NodeControls
 			{
 				format.Alignment = TextAlign == HorizontalAlignment.Right ? StringAlignment.Far
 					: TextAlign == HorizontalAlignment.Center ? StringAlignment.Center : StringAlignment.Near;
-				context.Graphics.DrawString(GetLabel(node), args.Font ?? context.Font, brush, context.Bounds, format);
+				context.Graphics.DrawString(RowText(node), args.Font ?? context.Font, brush, context.Bounds, format);
 			}
 		}
 
