@@ -90,6 +90,17 @@ namespace ALDATO
         }
 
         /// <summary>
+        /// A document whose file name is cleared (one made from a template) is new: it has no
+        /// archive entry until it is saved.
+        /// </summary>
+        protected override void OnFilenameChanged()
+        {
+            if (filename == null)
+                zipEntryName = null;
+            base.OnFilenameChanged();
+        }
+
+        /// <summary>
         /// Open a GDML file.
         /// </summary>
         /// <returns>Whether the document could be successfully loaded.</returns>

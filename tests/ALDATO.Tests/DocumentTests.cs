@@ -145,6 +145,7 @@ namespace ALDATO.Tests
             Assert.True(view.Visible);
             Assert.Same(main, view.MdiParent);
             Assert.Null(doc.Filename);
+            Assert.DoesNotContain(":", doc.Title);
             Assert.False(doc.IsModified);
         }
 
