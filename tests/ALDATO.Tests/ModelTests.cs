@@ -175,6 +175,7 @@ namespace ALDATO.Tests
             Assert.Equal(30.0, (double)length.ConvertFrom(null, null, "(10 + 5) * 2"), 9);
             // Each unit name at its own rate.
             Assert.Equal(304.8 + 914.4 + 0.0254, (double)length.ConvertFrom(null, null, "1 ft + 1 yard + 1 mil"), 9);
+            Assert.Equal(90.0 + 180.0 + 30.0, (double)new AngleConverter().ConvertFrom(null, null, "90 degree + 3.14159265358979 rad + 30 °"), 9);
             Assert.Equal(0.0, (double)length.ConvertFrom(null, null, " "));
             Assert.Throws<FormatException>(() => length.ConvertFrom(null, null, "1 +"));
             Assert.Throws<FormatException>(() => length.ConvertFrom(null, null, "1 parsec"));

@@ -382,7 +382,7 @@ namespace ALDATO.Design {
         public AngleConverter() {
             inputUnitNames = new string[] { "rad", "°", "degree" };
             // Input accepts radians and degrees; the rates pair with the names by index.
-            inputUnitRates = new double[] { 1.0, 1.0, 180.0 / Math.PI };
+            inputUnitRates = new double[] { 180.0 / Math.PI, 1.0, 1.0 };
             // The display list repeats degrees at both positions, so both display slots show
             // degrees.
             displayUnitNames = new string[] { "°", "°" };
