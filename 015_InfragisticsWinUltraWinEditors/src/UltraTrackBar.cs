@@ -2044,7 +2044,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if ( EditorUtilities.IsNullOrDBNull( val ) )
 					return this.MinValue;
 				else
-					return (int)val;
+					return Convert.ToInt32( val );
 			}
 			set
 			{

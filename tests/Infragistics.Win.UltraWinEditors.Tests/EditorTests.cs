@@ -157,5 +157,19 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 				Assert.Same( element, editor.UIElement.ChildElements[ 0 ] );
 			}
 		}
+
+		[Fact]
+		public void TrackBarKeepsItsValueAndClampsItToANewMaximum()
+		{
+			UltraTrackBar trackBar = new UltraTrackBar();
+			using ( Form form = Show( trackBar ) )
+			{
+				trackBar.Value = 5;
+				Assert.Equal( 5, trackBar.Value );
+
+				trackBar.MaxValue = 3;
+				Assert.Equal( 3, trackBar.Value );
+			}
+		}
 	}
 }
