@@ -595,6 +595,16 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 		#endregion Initialize
 
+		#region OnAddedToCollection
+		// A root tool added to the manager's tools, as the designer code adds it, joins the option
+		// set its key names.
+		protected override void OnAddedToCollection(KeyedSubObjectsCollectionBase collection)
+		{
+			base.OnAddedToCollection(collection);
+			this.JoinOptionSet();
+		}
+		#endregion OnAddedToCollection
+
 		#region InitializeFrom
 		protected internal override void InitializeFrom(ToolBase sourceTool, bool cloneNewInstance)
 		{

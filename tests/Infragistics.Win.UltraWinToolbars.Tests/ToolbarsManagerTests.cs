@@ -306,6 +306,34 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			} );
 		}
 
+		// As the program's designer code joins state buttons into an option set: the set is added
+		// first, then the tools that name it, the first of them checked.
+		[Fact]
+		public void OptionSet_KnowsTheToolsThatNameIt_AndTheCheckedOne()
+		{
+			using ( UltraToolbarsManager manager = new UltraToolbarsManager() )
+			{
+				OptionSet set = new OptionSet( "Highlight" );
+				StateButtonTool ignore = new StateButtonTool( "Ignore" );
+				StateButtonTool stop = new StateButtonTool( "Stop" );
+				ignore.Checked = true;
+				ignore.OptionSetKey = "Highlight";
+				stop.OptionSetKey = "Highlight";
+
+				((ISupportInitialize)manager).BeginInit();
+				set.AllowAllUp = false;
+				manager.OptionSets.Add( set );
+				manager.Tools.AddRange( new ToolBase[] { ignore, stop } );
+				((ISupportInitialize)manager).EndInit();
+
+				Assert.Equal( 2, set.Tools.Count );
+				Assert.Same( ignore, set.SelectedTool );
+				stop.Checked = true;
+				Assert.Same( stop, set.SelectedTool );
+				Assert.False( ignore.Checked );
+			}
+		}
+
 		// The program turns customizing off with None: no option is enabled then, each one with All.
 		[Fact]
 		public void RuntimeCustomizationOptions_NoneEnablesNoOption()
