@@ -99,5 +99,30 @@ namespace Infragistics.Win.Tests
 				}
 			}
 		}
+
+		// The styles whose thumb or grip is drawn from an image the assembly carries draw it, each
+		// way round.
+		[Fact]
+		public void ScrollBarStylesWithThumbImages_Draw()
+		{
+			ScrollBarViewStyle[] styles = { ScrollBarViewStyle.Office2007, ScrollBarViewStyle.ScenicRibbon, ScrollBarViewStyle.Office2010, ScrollBarViewStyle.Office2013, ScrollBarViewStyle.WindowsVista };
+
+			using ( Form form = new Form() )
+			{
+				form.Show();
+				foreach ( ScrollBarViewStyle style in styles )
+					foreach ( Orientation orientation in new Orientation[] { Orientation.Horizontal, Orientation.Vertical } )
+						using ( UltraScrollBar scrollBar = new UltraScrollBar() )
+						using ( Bitmap bitmap = new Bitmap( 100, 100 ) )
+						{
+							scrollBar.Orientation = orientation;
+							scrollBar.ScrollBarInfo.ViewStyle = style;
+							scrollBar.SetBounds( 0, 0, 100, 100 );
+							scrollBar.Initialize( 0, 100, 1, 10 );
+							form.Controls.Add( scrollBar );
+							scrollBar.DrawToBitmap( bitmap, new Rectangle( Point.Empty, bitmap.Size ) );
+						}
+			}
+		}
 	}
 }
