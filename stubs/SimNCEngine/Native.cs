@@ -179,14 +179,13 @@ namespace SimNCEngine
             return BS_Result.BS_SUCCESS;
         }
 
-        /// <summary>Reads values kept by SetValues; null when none were set.</summary>
+        /// <summary>Reads values kept by SetValues; null, with BS_WARNING_NO_SUCH_ELEMENT, when none were set.</summary>
         public static BS_Result BS_GetValues(uint h, string name, object[] keys, out object[] o_values)
         {
             o_values = null;
             Obj o = Find(h);
             if (o == null) return BS_Result.BS_ERROR_INVALID_HANDLE_USED;
-            o.Values.TryGetValue(Key(name, keys), out o_values);
-            return BS_Result.BS_SUCCESS;
+            return o.Values.TryGetValue(Key(name, keys), out o_values) ? BS_Result.BS_SUCCESS : BS_Result.BS_WARNING_NO_SUCH_ELEMENT;
         }
 
         /// <summary>

@@ -168,6 +168,17 @@ namespace ALDATO.Tests
         }
 
         [Fact]
+        public void Shape_WithARevolveProfile_MakesItsSolid()
+        {
+            var view = NewMachine();
+            var group = (TN__Parent)MachineOf(view).InsertItem(typeof(V1.Group));
+            var shape = (TN__WorkpieceShape)group.InsertItem(typeof(V1.Shape));
+            shape.RenderGeometry = new V1.Revolve();
+
+            Assert.NotNull(shape.BSCoreRenderSolid);   // as the idle update asks: its description is made and let go
+        }
+
+        [Fact]
         public void UnitExpressions_GoodAndBadInput()
         {
             var length = new LengthConverter();
