@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
+using ObjectSelectorEditor = gdml.Design.ObjectSelectorEditor;
 
 using gdml.Nodes;
 

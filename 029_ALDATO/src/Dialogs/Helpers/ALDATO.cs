@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
+using ObjectSelectorEditor = gdml.Design.ObjectSelectorEditor;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Globalization;
