@@ -144,6 +144,10 @@ namespace Infragistics.Win
 			catch ( SecurityException )
 			{
 			}
+			// Under Mono a handle whose window is not a control's throws here: no control for it.
+			catch ( InvalidCastException )
+			{
+			}
 
 			return null;
 		}
@@ -158,6 +162,10 @@ namespace Infragistics.Win
 				return Control.FromChildHandle( handle );
 			}
 			catch ( SecurityException )
+			{
+			}
+			// Under Mono a handle whose window is not a control's throws here: no control for it.
+			catch ( InvalidCastException )
 			{
 			}
 

@@ -36,6 +36,24 @@ namespace Infragistics.Win.Tests
 		}
 
 		[Fact]
+		public void ChildControl_OfAWindowThatIsNoControl_IsNone()
+		{
+			// A drop-down's message filter asks this for every message's window (issue 45).
+			NativeWindow window = new NativeWindow();
+			window.CreateHandle( new CreateParams { Caption = "" } );
+			try
+			{
+				using ( Control control = new Control() )
+					Assert.False( DropDownManager.IsChildControl( control, window.Handle ) );
+			}
+			finally
+			{
+				// Mono's own DestroyHandle casts the same way and throws, so the window is let go.
+				window.ReleaseHandle();
+			}
+		}
+
+		[Fact]
 		public void SortMerge_SortsAndKeepsTheOrderOfEqualItems()
 		{
 			KeyValuePair<int, string>[] items =
