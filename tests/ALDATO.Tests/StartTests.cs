@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;
@@ -48,6 +49,40 @@ namespace ALDATO.Tests
                 Assert.InRange(form.ClientSize.Width, 1300, 1400);
                 Assert.InRange(form.ClientSize.Height, 700, 800);
                 Assert.True(Program.ipcStart.WaitOne(0));
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void MainWindow_ItsToolbarsDrawNoSecondCaptionRow()
+        {
+            MainForm form = ShowMainForm();
+            try
+            {
+                // Nothing asks the toolbars manager for a display style: it keeps the standard frame.
+                foreach (UltraToolbarsDockArea area in form.Controls.OfType<UltraToolbarsDockArea>())
+                    Assert.Null(((IUltraControlElement)area).MainUIElement.GetDescendant(typeof(RibbonCaptionAreaUIElement)));
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void PropertiesPane_ItsControlLiesBelowTheCaption()
+        {
+            File.Delete(Program.stateFile);
+            MainForm form = ShowMainForm();
+            try
+            {
+                // The dock manager places the pane's control under the caption with its buttons.
+                Control control = form.mainDockManager.ControlPanes["properties"].Control;
+                Assert.True(control.Visible);
+                Assert.True(control.Top > 0, control.Bounds.ToString());
             }
             finally
             {
