@@ -57,6 +57,28 @@ namespace Infragistics.Win.UltraWinTabbedMdi.Tests
 		}
 
 		[Fact]
+		public void MdiChild_FillsTheMdiClientWithoutFrame_NotMaximized()
+		{
+			using ( Form parent = new Form() )
+			using ( UltraTabbedMdiManager manager = new UltraTabbedMdiManager() )
+			{
+				parent.IsMdiContainer = true;
+				manager.MdiParent = parent;
+				parent.Show();
+				Form child = AddChild( parent, "doc" );
+				MdiClient client = (MdiClient)child.Parent;
+
+				Assert.Equal( FormWindowState.Normal, child.WindowState );
+				Assert.Equal( client.ClientRectangle, child.Bounds );
+				Assert.Equal( child.Size, child.ClientSize );
+
+				parent.Width += 50;
+				Application.DoEvents();
+				Assert.Equal( client.ClientRectangle, child.Bounds );
+			}
+		}
+
+		[Fact]
 		public void ContextMenu_IsOfferedToTheHandler_AndItsCloseItemClosesTheForm()
 		{
 			using ( Form parent = new Form() )

@@ -42,6 +42,9 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				parent.Controls.SetChildIndex(control, clientIndex);
 				parent.Controls.SetChildIndex(client, parent.Controls.GetChildIndex(control));
 				control.Visible = groups[i].Tabs.Count > 0;
+
+				foreach (MdiTab tab in groups[i].Tabs)
+					tab.Form.Bounds = client.ClientRectangle;
 			}
 		}
 

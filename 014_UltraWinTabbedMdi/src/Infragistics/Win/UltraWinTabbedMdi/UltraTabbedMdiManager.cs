@@ -706,8 +706,9 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			form.VisibleChanged += new EventHandler(this.OnFormVisibleOrTextChanged);
 			form.Disposed += new EventHandler(this.OnFormDisposed);
 
-			// Each form fills the MDI client area; its tab brings it to the front.
-			form.WindowState = FormWindowState.Maximized;
+			// Each form fills the MDI client area without its frame (placed with the tab strips);
+			// its tab brings it to the front.
+			form.FormBorderStyle = FormBorderStyle.None;
 
 			this.InvokeEvent(TabbedMdiEventIds.InitializeTab, new MdiTabEventArgs(tab));
 
