@@ -109,8 +109,12 @@ namespace ALDATO.Tests
                 Assert.True(control.ClientRectangle.Contains(c.Bounds), $"{c.Name} {c.Bounds} outside {control.Name} {control.ClientRectangle}");
                 foreach (Control d in children.Where(d => d != c && c.Bounds.IntersectsWith(d.Bounds)))
                     Assert.True(false, $"{c.Name} {c.Bounds} overlaps {d.Name} {d.Bounds} in {control.Name}");
-                AssertLaidOut(c);
+                if (!(c is PropertyGrid))   // the grid's own parts are the framework's, not the designer's
+                    AssertLaidOut(c);
             }
+            // An unnamed client area (a panel's ClientArea) holds named controls of its own.
+            foreach (Control c in control.Controls.Cast<Control>().Where(c => c.Visible && c.Name.Length == 0))
+                AssertLaidOut(c);
         }
 
         internal static T Field<T>(object o, string name) =>
