@@ -109,8 +109,10 @@ namespace ALDATO.Tests
                 Assert.True(control.ClientRectangle.Contains(c.Bounds), $"{c.Name} {c.Bounds} outside {control.Name} {control.ClientRectangle}");
                 foreach (Control d in children.Where(d => d != c && c.Bounds.IntersectsWith(d.Bounds)))
                     Assert.True(false, $"{c.Name} {c.Bounds} overlaps {d.Name} {d.Bounds} in {control.Name}");
-                AssertLaidOut(c);
             }
+            // An unnamed container, such as a panel's client area, is passed through to its controls.
+            foreach (Control c in control.Controls.Cast<Control>().Where(c => c.Visible))
+                AssertLaidOut(c);
         }
 
         internal static T Field<T>(object o, string name) =>

@@ -287,8 +287,8 @@ namespace Infragistics.Win.UltraWinForm
                     }
             }
 
-            // Only when the switch succeeded are the size restored and layout resumed; a failed
-            // switch leaves the form as it was.
+            // Only when the switch succeeded is the size restored; a failed switch leaves the form
+            // as it was, its layout resumed.
             if (currentFormDisplayStyle == displayStyle)
             {
                 if (!keepSize)
@@ -298,9 +298,9 @@ namespace Infragistics.Win.UltraWinForm
                     else
                         targetForm.Size = clientSize;
                 }
-
-                targetForm.ResumeLayout(true);
             }
+
+            targetForm.ResumeLayout(true);
 
             // These run even when the switch failed so that toolbars, glow and overlay follow the
             // current state.

@@ -582,6 +582,16 @@ namespace Infragistics.Win.Misc
         }
 
         /// <summary>
+        /// Raises the Resize event; the client area is sized inside the borders at once, as in the
+        /// constructor, so that controls anchored in it follow the panel from its first size.
+        /// </summary>
+        protected override void OnResize(EventArgs e)
+        {
+			base.OnResize( e );
+			this.ClientArea.InternalSetBounds( this.ControlUIElement.RectInsideBorders );
+        }
+
+        /// <summary>
         /// Called after the control's RightToLeft property is changed.
         /// </summary>
         protected override void OnRightToLeftChanged(EventArgs e) 

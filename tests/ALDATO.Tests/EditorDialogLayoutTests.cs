@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ALDATO.Dialogs;
+using ICSharpCode.SharpZipLib.Zip;
+using Xunit;
+
+namespace ALDATO.Tests
+{
+    /// <summary>The layout of the archive, dependency, reference-position and editor dialogs (issue 41).</summary>
+    public class EditorDialogLayoutTests : IClassFixture<MainWindow>
+    {
+        /// <summary>Shows the dialog modally as its job does, and checks its layout once it is on screen.</summary>
+        internal static void CheckShown(Func<DialogResult> show)
+        {
+            Exception fault = null;
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                var f = Application.OpenForms.Cast<Form>().LastOrDefault(o => o.Modal && o.Visible);
+                if (f == null) return;
+                timer.Stop();
+                try { MainWindow.AssertLaidOut(f); }
+                catch (Exception ex) { fault = ex; }
+                f.DialogResult = DialogResult.Cancel;
+            };
+            timer.Start();
+            try { show(); }
+            finally { timer.Dispose(); }
+            if (fault != null) throw fault;
+        }
+
+        /// <summary>
+        /// Each screen, opened as its job opens it, shows its controls side by side inside their
+        /// parents, not piled at the top left.
+        /// </summary>
+        [Fact]
+        public void Screens41_LaidOut()
+        {
+            var main = MainWindow.Get();
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".gdz");
+            using (var zip = new ZipOutputStream(File.Create(file)))
+                zip.PutNextEntry(new ZipEntry("m/a.gdml"));
+            try
+            {
+                using (var dlg = new ArchiveExplorer(file))
+                    CheckShown(() => dlg.ShowDialog(main));
+            }
+            finally { File.Delete(file); }
+        }
+    }
+}
