@@ -48,6 +48,14 @@ namespace ALDATO.Tests
                     CheckShown(() => dlg.ShowDialog(main));
             }
             finally { File.Delete(file); }
+
+            // The project view's dependency check lists the referenced files, recorded ones checked.
+            using (var dlg = new DependenciesCheckDialog())
+            {
+                dlg.Add(Path.Combine(Path.GetTempPath(), "a.stl"), true);
+                dlg.Add(Path.Combine(Path.GetTempPath(), "b.stl"), false);
+                CheckShown(() => dlg.ShowDialog(main));
+            }
         }
     }
 }
