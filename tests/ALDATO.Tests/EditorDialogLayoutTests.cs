@@ -56,6 +56,12 @@ namespace ALDATO.Tests
                 dlg.Add(Path.Combine(Path.GetTempPath(), "b.stl"), false);
                 CheckShown(() => dlg.ShowDialog(main));
             }
+
+            // The controller tree's reference positions.
+            var rp = new gdml.Nodes.V01_00.ReferencePositions();
+            rp.AxisPositions.Add(new gdml.Nodes.V02_00.ReferenceAxisPosition { Name = "Home" });
+            using (var dlg = new ReferencePositionsTable(rp, null, () => { }))
+                CheckShown(() => dlg.ShowDialog(main));
         }
     }
 }
