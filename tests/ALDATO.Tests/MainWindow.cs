@@ -109,11 +109,10 @@ namespace ALDATO.Tests
                 Assert.True(control.ClientRectangle.Contains(c.Bounds), $"{c.Name} {c.Bounds} outside {control.Name} {control.ClientRectangle}");
                 foreach (Control d in children.Where(d => d != c && c.Bounds.IntersectsWith(d.Bounds)))
                     Assert.True(false, $"{c.Name} {c.Bounds} overlaps {d.Name} {d.Bounds} in {control.Name}");
-                if (!(c is PropertyGrid))   // the grid's own parts are the framework's, not the designer's
-                    AssertLaidOut(c);
             }
-            // An unnamed client area (a panel's ClientArea) holds named controls of its own.
-            foreach (Control c in control.Controls.Cast<Control>().Where(c => c.Visible && c.Name.Length == 0))
+            // An unnamed container, such as a panel's client area, holds named controls of its own;
+            // a property grid's own parts are the framework's, not the designer's.
+            foreach (Control c in control.Controls.Cast<Control>().Where(c => c.Visible && !(c is PropertyGrid)))
                 AssertLaidOut(c);
         }
 
