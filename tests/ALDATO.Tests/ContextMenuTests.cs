@@ -145,6 +145,37 @@ namespace ALDATO.Tests
             Assert.False(group.Contains(line));
         }
 
+        /// <summary>The configuration panel's collision mode is the one the menu reads: a new
+        /// configuration shows the add radio checked, and the remove radio gives the menu's remove
+        /// entry, which takes the pair out of the obstacles.</summary>
+        [Fact]
+        public void OutputPanel_RemoveRadioOfTheConfiguration_RemovesThePair()
+        {
+            var view = New<GdmlView>(".gdz#resGdzV2");
+            var doc = view.Document;
+            var a = new gdml.Nodes.V01_00.Adapter { NodeName = "A1" };
+            var b = new gdml.Nodes.V01_00.Adapter { NodeName = "B1" };
+            a.Children.Add(b);
+            var md = (gdml.Nodes.V01_00.MachineDefinition)doc.KeyNode;
+            md.Machine.Child = a;
+            var configuration = new gdml.Nodes.V01_00.Configuration { ConfigurationName = "C1" };
+            configuration.CollisionData.Obstacles.Add(new gdml.Nodes.V01_00.ObstaclePair { FirstNodeName = "A1", SecondNodeName = "B1" });
+            (md.MachineData ??= new gdml.Nodes.V01_00.MachineData()).Configuration.Add(configuration);
+            doc.SelectedConfiguration = configuration;
+            doc.ConfigurationPanel.UpdateConfigurationPanel();
+            Assert.True(Field<RadioButton>(doc.ConfigurationPanel, "rbObstaclesAdd").Checked);
+            Field<RadioButton>(doc.ConfigurationPanel, "rbObstaclesRem").PerformClick();
+            var group = doc.OutputPanel.GetMessageLine(PluginDefs.MessageLine.tagCollisions, PluginDefs.MessageType.Error, "collisions");
+            var line = doc.OutputPanel.AddMessage("A1_B1", view, group, PluginDefs.MessageType.Error, a, b, "collision");
+
+            var strip = RightClick(doc.OutputPanel, line);
+            Assert.Equal(Properties.Resources.MN_RemoveCollisionPair, strip.Items[1].Text);
+            strip.Items[1].PerformClick();
+            strip.Close();
+
+            Assert.Empty(configuration.CollisionData.Obstacles);
+        }
+
         /// <summary>The controller view's tree: the edit tools of its menu, under the view's keys,
         /// reach the view's copy, paste, cut and delete.</summary>
         [Fact]

@@ -164,6 +164,14 @@ namespace Infragistics.Win.UltraActivityIndicator
 		}
 
 		/// <summary>
+		/// The role through which the indicator's elements resolve their styles.
+		/// </summary>
+		protected override AppStyling.ComponentRole CreateComponentRole( )
+		{
+			return new ActivityIndicatorRole( this );
+		}
+
+		/// <summary>
 		/// Stops the animation and releases the elements.
 		/// </summary>
 		protected override void Dispose( bool disposing )
@@ -178,5 +186,27 @@ namespace Infragistics.Win.UltraActivityIndicator
 		}
 
 		#endregion Methods
+
+		#region ActivityIndicatorRole
+
+		/// <summary>
+		/// The indicator's role: its element roles by <see cref="ActivityIndicatorRolePropertyIds"/>
+		/// index, and one cached property for each of those ids.
+		/// </summary>
+		private class ActivityIndicatorRole : AppStyling.UltraControlRole
+		{
+			public ActivityIndicatorRole( UltraControlBase control )
+				: base( control, AppStyling.ComponentRoleNames.UltraActivityIndicator )
+			{
+				this.PropertiesCacheCount = 1;
+			}
+
+			protected override string[] GetRoleNames( )
+			{
+				return new string[] { "ActivityIndicator", "ActivityIndicator_MarqueeFill" };
+			}
+		}
+
+		#endregion ActivityIndicatorRole
 	}
 }

@@ -13,8 +13,9 @@ namespace gdml.Nodes
 
     public enum MagazineType { ToolMagazine, Rotational }
 
-    /// <summary>How the obstacles of a collision list are used.</summary>
-    public enum ObstacleType { Include, Exclude, Collision, Ignore, Permanent }
+    /// <summary>How the obstacles of a collision list are used: the names of one mode are one value
+    /// (the configuration panel's add and remove radios, the output panel's add and remove pair entries).</summary>
+    public enum ObstacleType { Include, Exclude, Collision = Include, Ignore = Exclude, Permanent = Exclude }
 
     public enum UsageMode { EXTERNAL, CollisionOnly }
 
