@@ -783,6 +783,15 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			if (requestedProps == AppearancePropFlags.None)
 				return;
 
+			// The Office2007 view style leaves its non-selected tabs transparent, their text in the
+			// colour table's colour for its tab area, so the area takes that table's colour too.
+			if ( null != manager && manager.ViewStyleResolved == ViewStyle.Office2007 &&
+				Utilities.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackColor) )
+			{
+				appearance.BackColor = Office2007ColorTable.Colors.TabHeaderAreaBackColor;
+				requestedProps = requestedProps & ~AppearancePropFlags.BackColor;
+			}
+
 			// misc
 			switch( this.SettingsResolved.TabStyle )
 			{
