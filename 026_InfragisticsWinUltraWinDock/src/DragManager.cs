@@ -1097,7 +1097,7 @@ namespace Infragistics.Win.UltraWinDock
 					//
 					if (mgr != null && mgr.ShowDockingIndicators &&
 						this.DockingIndicatorManager.IsDisplayingIndicators())
-						this.DockingIndicatorManager.DestroyDockingIndicators();
+						this.DestroyDockingIndicators();
 
 					// prior to resetting ofur variables determine the source pane and 
 					//  drop location object
@@ -1213,7 +1213,7 @@ namespace Infragistics.Win.UltraWinDock
 					this.lastRectWasTab, this.lastRectTabLocation, true);
 
 				if (this.Manager.ShowDockingIndicators)
-					this.DockingIndicatorManager.DestroyDockingIndicators();
+					this.DestroyDockingIndicators();
 			}
 
 			DragState oldState = this.dragState;
@@ -1356,6 +1356,22 @@ namespace Infragistics.Win.UltraWinDock
 				case Keys.ControlKey:
 					this.controlKeyDown = false;
 					break;
+			}
+		}
+
+		// Closing an indicator form moves the focus back to the active form under Mono; that loss of
+		// focus is the drag's own doing and must not cancel the drag being ended.
+		private void DestroyDockingIndicators()
+		{
+			bool lastIgnore = this.ignoreLostFocus;
+			this.ignoreLostFocus = true;
+			try
+			{
+				this.DockingIndicatorManager.DestroyDockingIndicators();
+			}
+			finally
+			{
+				this.ignoreLostFocus = lastIgnore;
 			}
 		}
 

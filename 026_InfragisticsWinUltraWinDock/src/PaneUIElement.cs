@@ -347,6 +347,18 @@ namespace Infragistics.Win.UltraWinDock
 		}
 
 		/// <summary>
+		/// A press on the caption is handed to the drag manager, as a press on a pane's tab is, so the
+		/// pane can be dragged to float or dock elsewhere.
+		/// </summary>
+		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		{
+			if ( null != this.pane && null != this.pane.Manager && this.pane.Manager.DragManager.ProcessMouseDown( this, e ) )
+				return true;
+
+			return base.OnMouseDown( e, adjustableArea, ref captureMouseForElement );
+		}
+
+		/// <summary>
 		/// A double click on the caption toggles the pane between docked and floating when its settings ask for it.
 		/// </summary>
 		protected internal override void OnDoubleClick( bool adjustableArea )

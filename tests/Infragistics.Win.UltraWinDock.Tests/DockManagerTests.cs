@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinDock;
@@ -69,6 +70,47 @@ namespace Infragistics.Win.UltraWinDock.Tests
 				throw new TargetInvocationException( failure );
 		}
 
+		[DllImport( "libX11.so.6" )]
+		private static extern IntPtr XOpenDisplay( IntPtr name );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern int XFlush( IntPtr display );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern int XCloseDisplay( IntPtr display );
+
+		[DllImport( "libXtst.so.6" )]
+		private static extern int XTestFakeMotionEvent( IntPtr display, int screen, int x, int y, UIntPtr delay );
+
+		[DllImport( "libXtst.so.6" )]
+		private static extern int XTestFakeButtonEvent( IntPtr display, uint button, bool press, UIntPtr delay );
+
+		// The mouse as the user moves it: pressed at one screen point, moved in steps, released at another.
+		private static void Drag( Point from, Point to )
+		{
+			IntPtr display = XOpenDisplay( IntPtr.Zero );
+			try
+			{
+				XTestFakeMotionEvent( display, -1, from.X, from.Y, UIntPtr.Zero );
+				XTestFakeButtonEvent( display, 1, true, UIntPtr.Zero );
+				for ( int i = 0; i <= 20; i++ )
+				{
+					XTestFakeMotionEvent( display, -1, from.X + ( to.X - from.X ) * i / 20, from.Y + ( to.Y - from.Y ) * i / 20, UIntPtr.Zero );
+					XFlush( display );
+					for ( DateTime end = DateTime.Now.AddMilliseconds( 50 ); DateTime.Now < end; )
+						Application.DoEvents();
+				}
+				XTestFakeButtonEvent( display, 1, false, UIntPtr.Zero );
+				XFlush( display );
+				for ( DateTime end = DateTime.Now.AddMilliseconds( 300 ); DateTime.Now < end; )
+					Application.DoEvents();
+			}
+			finally
+			{
+				XCloseDisplay( display );
+			}
+		}
+
 		private static DockStyle SideOf( Control control )
 		{
 			for ( Control parent = control.Parent; parent != null; parent = parent.Parent )
@@ -101,6 +143,28 @@ namespace Infragistics.Win.UltraWinDock.Tests
 					// The docked area sits at the form's right edge.
 					Point rightInForm = form.PointToClient( form.Right1.PointToScreen( Point.Empty ) );
 					Assert.True( rightInForm.X > form.ClientSize.Width / 2 );
+				}
+			} );
+		}
+
+		[Fact]
+		public void PaneDraggedByItsCaption_Floats()
+		{
+			RunSta( delegate
+			{
+				using ( DockForm form = new DockForm() )
+				{
+					form.StartPosition = FormStartPosition.Manual;
+					form.Location = new Point( 100, 100 );
+					form.Show();
+					Application.DoEvents();
+
+					// The caption lies above the pane's control in its window.
+					Control window = form.Right1.Parent;
+					Point caption = window.PointToScreen( new Point( 10, form.Right1.Top / 2 ) );
+					Drag( caption, form.PointToScreen( new Point( form.ClientSize.Width * 2 / 5, form.ClientSize.Height * 3 / 4 ) ) );
+
+					Assert.Equal( DockedState.Floating, form.Manager.ControlPanes[ "properties" ].DockedState );
 				}
 			} );
 		}
