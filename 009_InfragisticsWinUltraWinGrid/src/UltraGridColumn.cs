@@ -2200,8 +2200,9 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null != bindingManager )
 				{
 					UltraGridBand childBand = this.Layout.Bands.GetChildBand( this );
+					bool madeNow = null == childBand;
 
-					if ( null == childBand )
+					if ( madeNow )
 					{
 						childBand = new UltraGridBand( this.Layout, this );
 						this.Layout.Bands.InternalAddBand( childBand );
@@ -2209,6 +2210,20 @@ namespace Infragistics.Win.UltraWinGrid
 
 					if ( childBand.BindingManager != bindingManager )
 						childBand.InitListManager( bindingManager, dataMember, bands );
+
+					// A child band made after the layout was loaded (its list had no rows until
+					// now) takes the loaded band that binding gives a band: the one of its key,
+					// failing that the one at its position whose key no band has.
+					BandsSerializer loadedBands = this.Layout.LoadedBandsInternal;
+					if ( madeNow && null != loadedBands )
+					{
+						int index = childBand.Index;
+						UltraGridBand loadedBand = loadedBands.Exists( childBand.Key ) ? loadedBands[ childBand.Key ]
+							: index < loadedBands.Count && !this.Layout.Bands.Exists( loadedBands[ index ].Key ) ? loadedBands[ index ] : null;
+
+						if ( null != loadedBand )
+							childBand.InitializeFrom( loadedBand, PropertyCategories.All );
+					}
 				}
 			}
 		}

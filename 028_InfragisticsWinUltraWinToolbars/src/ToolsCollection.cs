@@ -477,8 +477,10 @@ namespace Infragistics.Win.UltraWinToolbars
 				throw new ArgumentException( SR.GetString("LER_Exception_10", key) );
 
 			// InternalInsertAt returns the position actually used, and the tool at that position
-			// is returned.
-			return this[ this.InternalInsertAt( underlyingCollection[ toolIndex ], index, true ) ];
+			// is returned. A menu instance's tools go into its root menu's, which this collection
+			// follows: reading Count brings it in step before the tool is read.
+			int position = this.InternalInsertAt( underlyingCollection[ toolIndex ], index, true );
+			return position < this.Count ? this[ position ] : null;
 		}
 
 		#endregion // InsertToolHelper

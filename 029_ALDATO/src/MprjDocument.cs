@@ -318,7 +318,7 @@ namespace ALDATO
         /// The resolver returns null for every entity, so schema imports and external references
         /// are never fetched. The "ActionNsPrefix" mapping is needed because XPath cannot address
         /// the default namespace without a prefix; every SelectNodes call in this class relies on
-        /// it.
+        /// it, and the project pages select under "ALDATO", the same namespace.
         /// </summary>
         private void InitXmlDocument()
         {
@@ -338,6 +338,7 @@ namespace ALDATO
             Nsmgr = new XmlNamespaceManager(XmlDocument.NameTable);
             Nsmgr.AddNamespace(string.Empty, NS);
             Nsmgr.AddNamespace("ActionNsPrefix", NS);
+            Nsmgr.AddNamespace("ALDATO", NS);
             XmlDocument.Schemas = schema;
         }
 

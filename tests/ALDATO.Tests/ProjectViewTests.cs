@@ -95,6 +95,63 @@ namespace ALDATO.Tests
             Assert.IsType<PP_FileReferenceMachineSetup>(view.ActivePanel);
         }
 
+        /// <summary>The machine page's dependency check lists the files that the machine (in the
+        /// engine's format) references and the project's data dependencies, and writes the
+        /// dependencies the dialog returns checked.</summary>
+        [Fact]
+        public void MachinePage_DependencyCheck_WritesTheCheckedFiles()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            var machine = Path.Combine(dir, "machine.gdml");
+            File.WriteAllText(machine, "<GDML version='2.0.0' xmlns:INSTANCE='urn:i' xmlns:MCH='urn:m'><INSTANCE:Instance>"
+                + "<MCH:Component href='part.gdml' configurationname='' /></INSTANCE:Instance></GDML>");
+            var view = NewProject();
+            var page = (PP_FileReferenceMachine)view.ActivePanel;
+            var old = view.Document.CreateXmlElement("DataDependency");
+            old.SetAttribute("location", "old.gdml");
+            view.Document.EltBaseData.AppendChild(old);
+            Assert.True(view.Document.SaveAs(Path.Combine(dir, "p.mprj"), false, false));
+            Modal(() => page.FilePath = machine);
+
+            string[] listed = null;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var d in Application.OpenForms.OfType<Dialogs.DependenciesCheckDialog>().ToList())
+                {
+                    listed = d.Keys.ToArray();
+                    foreach (Infragistics.Win.UltraWinTree.UltraTreeNode n in Field<Infragistics.Win.UltraWinTree.UltraTree>(d, "tree").Nodes)
+                        n.CheckedState = n.CheckedState == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked;
+                    d.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            try { typeof(PP_FileReferenceMachine).GetMethod("btCheckDepsAll_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, EventArgs.Empty }); }
+            finally { timer.Dispose(); }
+
+            Assert.Equal(2, listed.Length);
+            Assert.Contains("old.gdml", listed);
+            var written = Assert.Single(view.Document.EltBaseData.ChildNodes.OfType<System.Xml.XmlElement>().Where(x => x.LocalName == "DataDependency"));
+            Assert.Equal(listed.Single(l => l != "old.gdml"), written.GetAttribute("location"));
+            Assert.EndsWith("part.gdml", written.GetAttribute("location"));
+        }
+
+        /// <summary>The project view's menu offers each loaded plug-in's custom data under the
+        /// plug-in's title.</summary>
+        [Fact]
+        public void Menu_OffersThePluginsCustomDataUnderItsTitle()
+        {
+            Program.LoadPlugins(AppDomain.CurrentDomain.BaseDirectory, IntPtr.Zero);
+            var view = NewProject();
+            var tbm = Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(view.OverviewPanel, "ultraToolbarsManager");
+            var menu = (Infragistics.Win.UltraWinToolbars.PopupMenuTool)tbm.Tools["ContextMenu"];
+            menu.ShowPopup();
+            menu.ClosePopup();
+            var custom = (Infragistics.Win.UltraWinToolbars.PopupMenuTool)menu.Tools["CMD_AddCustomData"];
+            Assert.Equal("Custom data", custom.Tools["AddCustomData1"].SharedProps.Caption);
+        }
+
         /// <summary>The scope that picks the plug-in is read under a hidden attribute name, which
         /// gives empty text here: the custom data is kept in the project, its group shown disabled.</summary>
         [Fact]

@@ -512,6 +512,41 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 		}
 
 		[Fact]
+		public void AChildBandMadeOnceItsRowsAreAddedTakesTheDesignersBandSettings()
+		{
+			RunSta( delegate()
+			{
+				// As the import settings dialog hides the Tag column of each of its bands and adds
+				// its rows once the grid is bound.
+				UltraDataSource source = new UltraDataSource( new Container() );
+				UltraDataBand category = new UltraDataBand( "Category" );
+				category.Columns.AddRange( new object[] { new UltraDataColumn( "Tag" ), new UltraDataColumn( "Name" ) } );
+				source.Band.ChildBands.AddRange( new object[] { category } );
+				source.Band.Columns.AddRange( new object[] { new UltraDataColumn( "Tag" ), new UltraDataColumn( "Name" ) } );
+				source.Band.Key = "Band 0";
+
+				UltraGrid grid = NewGrid();
+				foreach ( UltraGridBand band in new UltraGridBand[] { new UltraGridBand( "Band 0", -1 ), new UltraGridBand( "Category", 0 ) } )
+				{
+					UltraGridColumn tag = new UltraGridColumn( "Tag" );
+					tag.Hidden = true;
+					band.Columns.AddRange( new object[] { tag, new UltraGridColumn( "Name" ) } );
+					grid.DisplayLayout.BandsSerializer.Add( band );
+				}
+
+				using ( Form form = ShowGrid( grid, source, null ) )
+				{
+					source.Rows.Add( new object[] { "pair", "Owner" } ).GetChildRows( "Category" ).Add( new object[] { "pair", "Milling" } );
+					grid.Rows[0].ExpandAll();
+
+					Assert.Equal( 2, grid.DisplayLayout.Bands.Count );
+					Assert.True( grid.DisplayLayout.Bands["Category"].Columns["Tag"].Hidden );
+					Assert.DoesNotContain( Paint( grid ), delegate( CellUIElement cell ) { return cell.Cell.Column.Key == "Tag"; } );
+				}
+			} );
+		}
+
+		[Fact]
 		public void TheDesignerColumnsOfABandKeepTheirOrderWidthAndHiddenStateWhenBound()
 		{
 			RunSta( delegate()

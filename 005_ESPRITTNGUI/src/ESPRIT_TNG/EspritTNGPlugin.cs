@@ -52,7 +52,7 @@ namespace ESPRIT_TNG
 
 		public string XmlNamespace => CustomData.NS;
 
-		public string Title => new ResourceManager(typeof(CustomDataView)).GetString("CustomData_Title");
+		public string Title => new ResourceManager("ESPRIT_TNG.UI." + nameof(CustomDataView), typeof(EspritTNGPlugin).Assembly).GetString("CustomData_Title");
 
 		public Image Icon16 => Resources.Icon16;
 
