@@ -2212,18 +2212,11 @@ namespace Infragistics.Win.UltraWinGrid
 						childBand.InitListManager( bindingManager, dataMember, bands );
 
 					// A child band made after the layout was loaded (its list had no rows until
-					// now) takes the loaded band that binding gives a band: the one of its key,
-					// failing that the one at its position whose key no band has.
+					// now) takes the settings of the loaded band of its key, as the bands made at
+					// binding do.
 					BandsSerializer loadedBands = this.Layout.LoadedBandsInternal;
-					if ( madeNow && null != loadedBands )
-					{
-						int index = childBand.Index;
-						UltraGridBand loadedBand = loadedBands.Exists( childBand.Key ) ? loadedBands[ childBand.Key ]
-							: index < loadedBands.Count && !this.Layout.Bands.Exists( loadedBands[ index ].Key ) ? loadedBands[ index ] : null;
-
-						if ( null != loadedBand )
-							childBand.InitializeFrom( loadedBand, PropertyCategories.All );
-					}
+					if ( madeNow && null != loadedBands && loadedBands.Exists( childBand.Key ) )
+						childBand.InitializeFrom( loadedBands[ childBand.Key ], PropertyCategories.All );
 				}
 			}
 		}
