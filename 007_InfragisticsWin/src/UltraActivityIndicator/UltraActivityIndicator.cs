@@ -190,8 +190,8 @@ namespace Infragistics.Win.UltraActivityIndicator
 		#region ActivityIndicatorRole
 
 		/// <summary>
-		/// The indicator's role: its element roles by <see cref="ActivityIndicatorRolePropertyIds"/>
-		/// index, and one cached property for each of those ids.
+		/// The indicator's role: its element roles, read by <see cref="ActivityIndicatorRolePropertyIds"/>
+		/// index, and a cache for its one role property (the border style).
 		/// </summary>
 		private class ActivityIndicatorRole : AppStyling.UltraControlRole
 		{
