@@ -2200,8 +2200,9 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null != bindingManager )
 				{
 					UltraGridBand childBand = this.Layout.Bands.GetChildBand( this );
+					bool madeNow = null == childBand;
 
-					if ( null == childBand )
+					if ( madeNow )
 					{
 						childBand = new UltraGridBand( this.Layout, this );
 						this.Layout.Bands.InternalAddBand( childBand );
@@ -2209,6 +2210,13 @@ namespace Infragistics.Win.UltraWinGrid
 
 					if ( childBand.BindingManager != bindingManager )
 						childBand.InitListManager( bindingManager, dataMember, bands );
+
+					// A child band made after the layout was loaded (its list had no rows until
+					// now) takes the settings of the loaded band of its key, as the bands made at
+					// binding do.
+					BandsSerializer loadedBands = this.Layout.LoadedBandsInternal;
+					if ( madeNow && null != loadedBands && loadedBands.Exists( childBand.Key ) )
+						childBand.InitializeFrom( loadedBands[ childBand.Key ], PropertyCategories.All );
 				}
 			}
 		}
