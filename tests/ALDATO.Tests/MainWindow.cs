@@ -66,8 +66,9 @@ namespace ALDATO.Tests
             return (T)view;
         }
 
-        /// <summary>Runs the action; modal windows it opens are closed and returned.</summary>
-        internal static List<Form> Modal(Action action)
+        /// <summary>Runs the action; modal windows it opens are closed and returned, each handed
+        /// first to <paramref name="look"/>, if given, when it is first seen.</summary>
+        internal static List<Form> Modal(Action action, Action<Form> look = null)
         {
             var shown = new List<Form>();
             var timer = new Timer { Interval = 200 };
@@ -79,7 +80,10 @@ namespace ALDATO.Tests
                 {
                     bool seen = shown.Contains(f);
                     if (!seen)
+                    {
                         shown.Add(f);
+                        look?.Invoke(f);
+                    }
                     if (!seen && f.GetType().DeclaringType == typeof(FileDialog))
                         continue;
                     f.DialogResult = DialogResult.Cancel;
@@ -100,7 +104,7 @@ namespace ALDATO.Tests
         }
 
         /// <summary>Fails where a visible control that the designer named lies outside its parent
-        /// or overlaps a visible named sibling, in the control and all below it.</summary>
+        /// or overlaps a visible named sibling, in the control and all visible controls below it.</summary>
         internal static void AssertLaidOut(Control control)
         {
             var children = control.Controls.Cast<Control>().Where(c => c.Visible && c.Name.Length > 0).ToList();
@@ -111,6 +115,9 @@ namespace ALDATO.Tests
                     Assert.True(false, $"{c.Name} {c.Bounds} overlaps {d.Name} {d.Bounds} in {control.Name}");
                 AssertLaidOut(c);
             }
+            // A panel's client area has no name of its own: the controls in it are checked too.
+            foreach (Control c in control.Controls.Cast<Control>().Where(c => c.Visible && c.Name.Length == 0))
+                AssertLaidOut(c);
         }
 
         internal static T Field<T>(object o, string name) =>
