@@ -78,6 +78,12 @@ namespace ALDATO.Tests
                     .Invoke(configurations, new object[] { manage, new ToolClickEventArgs(manage.Tools["btnManage"], null) })));
             var listed = new List<gdml.Nodes.V01_00.Configuration> { gdml.Nodes.V01_00.Configuration.Empty };
             Assert.Equal(new[] { typeof(AddConfiguration) }, LaidOut(() => AddConfiguration.Start(Program.mainForm, listed[0], out _, listed)));
+
+            // Saving a machine asks which of its referenced component files to save, as the save
+            // job makes the dialog. (A machine view with a referenced component stops on its tree
+            // icons here, before saving: the list is made as the job makes it, over the view.)
+            Assert.Equal(new[] { typeof(SaveReferenced) },
+                LaidOut(() => new SaveReferenced(new List<TreeNodes.V02_00.TN_ComponentReference>()).ShowDialog(machineView)));
         }
 
         [Fact]
