@@ -84,6 +84,23 @@ namespace ALDATO.Tests
             // icons here, before saving: the list is made as the job makes it, over the view.)
             Assert.Equal(new[] { typeof(SaveReferenced) },
                 LaidOut(() => new SaveReferenced(new List<TreeNodes.V02_00.TN_ComponentReference>()).ShowDialog(machineView)));
+
+            // The machine view's custom views: a view added in its popup gets its tile. The view is
+            // shown, as adding reads its camera.
+            Main.Show();
+            var cameraView = New<GdmlView>(".gdz#resGdzV2");
+            var document = (GdmlDocument)cameraView.Document;
+            var definition = (gdml.Nodes.V01_00.MachineDefinition)document.KeyNode;
+            definition.MachineData = definition.MachineData ?? new gdml.Nodes.V01_00.MachineData();
+            definition.MachineData.Configuration.Add(new gdml.Nodes.V01_00.Configuration { ConfigurationName = "C" });
+            document.SelectedConfiguration = definition.MachineData.Configuration.Last();
+            Idle();
+            var name = Field<Infragistics.Win.UltraWinEditors.UltraTextEditor>(cameraView, "tbAddCustomView");
+            name.Value = "Side";
+            cameraView.GetType().GetMethod("tbAddCustomView_EditorButtonClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(cameraView, new object[] { name, new Infragistics.Win.UltraWinEditors.EditorButtonEventArgs(name.ButtonsRight[0], null) });
+            Idle();
+            AssertLaidOut(Field<Infragistics.Win.Misc.UltraPanel>(cameraView, "_viewList").ClientArea.Controls.OfType<CustomViewButton>().Single());
         }
 
         [Fact]
