@@ -1,7 +1,9 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using ALDATO.Dialogs;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
@@ -12,7 +14,7 @@ namespace ALDATO.Tests
     public class EditorDialogLayoutTests : IClassFixture<MainWindow>
     {
         /// <summary>Shows the dialog modally as its job does, and checks its layout once it is on screen.</summary>
-        internal static void CheckShown(Func<DialogResult> show)
+        internal static void CheckShown(Action show)
         {
             Exception fault = null;
             var timer = new Timer { Interval = 300 };
@@ -62,6 +64,44 @@ namespace ALDATO.Tests
             rp.AxisPositions.Add(new gdml.Nodes.V02_00.ReferenceAxisPosition { Name = "Home" });
             using (var dlg = new ReferencePositionsTable(rp, null, () => { }))
                 CheckShown(() => dlg.ShowDialog(main));
+
+            // The property grid's editors: the contour editor of a revolve's profiles, the
+            // condition editor, and the drop-downs of the saved axis value and the visible geometry.
+            var host = new EditorHost { PropertyDescriptor = TypeDescriptor.GetProperties(typeof(gdml.Nodes.V01_00.Revolve))["Profiles"] };
+            new Design.ContourEditor(null, new gdml.Nodes.V01_00.Revolve()).EditValue(host, host, null);
+            Design.Condition.ConditionConverter.MakePostfix("a > 1", out string condition);
+            CheckShown(() => new Design.ConstraintsConditionEditor().EditValue(null, host, condition));
+            new Design.SavedAxisValueEditor().EditValue(host, host, 0.0);
+            using (var control = new Design.VisibleGeometryControl())
+                host.DropDownControl(control);
+        }
+
+        /// <summary>The property grid's side of an editor: its context and its editor service,
+        /// which shows a drop-down in a window of its own.</summary>
+        sealed class EditorHost : ITypeDescriptorContext, IWindowsFormsEditorService
+        {
+            public PropertyDescriptor PropertyDescriptor { get; set; }
+            public IContainer Container => null;
+            public object Instance => null;
+            public void OnComponentChanged() { }
+            public bool OnComponentChanging() => true;
+            public object GetService(Type serviceType) => this;
+            public void CloseDropDown() { }
+            public DialogResult ShowDialog(Form dialog)
+            {
+                var result = DialogResult.None;
+                CheckShown(() => result = dialog.ShowDialog(MainWindow.Main));
+                return result;
+            }
+            public void DropDownControl(Control control)
+            {
+                using (var dropDown = new Form { FormBorderStyle = FormBorderStyle.None, ClientSize = control.Size })
+                {
+                    dropDown.Controls.Add(control);
+                    ShowDialog(dropDown);
+                    dropDown.Controls.Remove(control);
+                }
+            }
         }
     }
 }
