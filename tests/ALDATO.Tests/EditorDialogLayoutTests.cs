@@ -72,8 +72,15 @@ namespace ALDATO.Tests
             Design.Condition.ConditionConverter.MakePostfix("a > 1", out string condition);
             CheckShown(() => new Design.ConstraintsConditionEditor().EditValue(null, host, condition));
             new Design.SavedAxisValueEditor().EditValue(host, host, 0.0);
-            using (var control = new Design.VisibleGeometryControl())
-                host.DropDownControl(control);
+            var view = MainWindow.New<GdmlView>(".gdz#resGdzV2");
+            var tree = view.OverviewPanel.Tree;
+            var shape = new gdml.Nodes.V01_00.CutterShape();
+            ((TreeNodes.TN)tree.AllNodes.First(n => (n.Tag as TreeNodes.TN)?.GdmlNode == view.Document.KeyNode).Tag)
+                .AddChild(new gdml.Nodes.V01_00.Adapter()).AddChild(shape);
+            MainWindow.Idle();
+            tree.ExpandAll();
+            host.Instance = tree.AllNodes.Select(n => n.Tag).OfType<TreeNodes.TN__ShapeBase>().First(n => n.GdmlNode == shape);
+            new Design.VisibleGeometryEditor().EditValue(host, host, null);
         }
 
         /// <summary>The property grid's side of an editor: its context and its editor service,
@@ -82,7 +89,7 @@ namespace ALDATO.Tests
         {
             public PropertyDescriptor PropertyDescriptor { get; set; }
             public IContainer Container => null;
-            public object Instance => null;
+            public object Instance { get; set; }
             public void OnComponentChanged() { }
             public bool OnComponentChanging() => true;
             public object GetService(Type serviceType) => this;
