@@ -1231,8 +1231,13 @@ namespace Infragistics.Win
 
 		internal static uint GetMenuStateApi( IntPtr hMenu, uint item, uint flags )
 		{
+			// Off Windows no system menu greys a caption button's command: the form's own boxes,
+			// which the callers read first, decide alone (0: there and enabled).
+			if ( !IsWin32Available )
+				return 0;
+
 			// 0xFFFFFFFF: the item does not exist.
-			return IsWin32Available && hMenu != IntPtr.Zero ? GetMenuState( hMenu, item, flags ) : 0xFFFFFFFF;
+			return hMenu != IntPtr.Zero ? GetMenuState( hMenu, item, flags ) : 0xFFFFFFFF;
 		}
 
 		internal static int GetMenuStringApi( IntPtr hMenu, uint item, ref StringBuilder text, int maxCount, uint flags )

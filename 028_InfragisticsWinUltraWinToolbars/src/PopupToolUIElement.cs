@@ -1179,16 +1179,16 @@ namespace Infragistics.Win.UltraWinToolbars
             // Add them to the collection
             //
 			if ( textElement != null )
-				childElements.Add ( textElement );
+				this.ChildElements.Add ( textElement );
 
 			if ( arrowElement != null )
-				childElements.Add ( arrowElement );
+				this.ChildElements.Add ( arrowElement );
 
 			if ( buttonElement != null )
-				childElements.Add ( buttonElement );
+				this.ChildElements.Add ( buttonElement );
 
 			if ( popupMenuToolDropDownButtonElement != null )
-				childElements.Add( popupMenuToolDropDownButtonElement );
+				this.ChildElements.Add( popupMenuToolDropDownButtonElement );
 
             // Moves an open dropdown to follow the element after a relayout, using the same
             // exclusion rectangle as when it was opened.

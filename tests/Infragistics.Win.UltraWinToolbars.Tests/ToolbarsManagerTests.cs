@@ -220,6 +220,48 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			} );
 		}
 
+		// A popup tool on the menu bar lays out the text element that draws its caption.
+		[Fact]
+		public void MenuBarPopupTool_HasItsCaptionToDraw()
+		{
+			RunSta( delegate
+			{
+				using ( ToolbarForm form = new ToolbarForm( "" ) )
+				{
+					form.Show();
+					Pump();
+
+					UIElement file = form.Manager.Toolbars[ "MainMenu" ].Tools[ "File" ].UIElement;
+					TextUIElement caption = (TextUIElement)file.GetDescendant( typeof( TextUIElement ) );
+
+					Assert.NotNull( caption );
+					Assert.Equal( "&File", caption.Text );
+					Assert.True( file.Rect.Contains( caption.Rect ) && caption.Rect.Width > 0 );
+				}
+			} );
+		}
+
+		// The close button of the caption the toolbars draw over the window closes it.
+		[Fact]
+		public void CaptionCloseButton_ClosesTheForm()
+		{
+			RunSta( delegate
+			{
+				using ( ToolbarForm form = new ToolbarForm( "" ) )
+				{
+					bool closed = false;
+					form.FormClosed += delegate { closed = true; };
+					form.Show();
+					Pump();
+
+					UIElement area = ( (IUltraControlElement)form.Controls[ "_Toolbars_Dock_Area_Top" ] ).MainUIElement;
+					Click( area.GetDescendant( typeof( RibbonCaptionButtonUIElement ), Infragistics.Win.UltraWinForm.SystemButtonId.Close ) );
+
+					Assert.True( closed );
+				}
+			} );
+		}
+
 		[Fact]
 		public void MdiChild_MergesItsToolsIntoTheParentsToolbar()
 		{

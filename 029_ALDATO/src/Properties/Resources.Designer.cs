@@ -2806,7 +2806,7 @@ namespace ALDATO.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No valid licence was found: {0} Open the licence manager?.
+        ///   Looks up a localized string similar to {0} Open the licence manager?.
         /// </summary>
         internal static string MSG_DptSecSystem {
             get {
