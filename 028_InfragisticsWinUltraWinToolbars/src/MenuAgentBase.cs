@@ -393,11 +393,19 @@ namespace Infragistics.Win.UltraWinToolbars
 			get { return this.popupControl; }
 			set
 			{
+				// The manager keeps the open popup controls, the current one last: a popup control
+				// is set while its drop down opens and cleared when it closes or fails.
+				if ( null != this.toolbarsManager && null != this.popupControl )
+					this.toolbarsManager.PopupControls.Remove( this.popupControl );
+
 				this.popupControl = value;
 
 				// Every assigned popup control is given the same control name.
 				if ( null != this.popupControl )
 					this.popupControl.Name = "PopupControl";
+
+				if ( null != this.toolbarsManager && null != this.popupControl )
+					this.toolbarsManager.PopupControls.Add( this.popupControl );
 			}
 		}
 

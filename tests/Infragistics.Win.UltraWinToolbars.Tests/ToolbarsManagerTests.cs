@@ -20,6 +20,7 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 		{
 			public readonly UltraToolbarsManager Manager = new UltraToolbarsManager();
 			public readonly List<string> Clicked = new List<string>();
+			public readonly Panel Picker = new Panel();
 
 			public ToolbarForm( string prefix )
 			{
@@ -35,6 +36,13 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 				exit.SharedProps.Caption = "Exit";
 				PopupMenuTool file = new PopupMenuTool( prefix + "File" );
 				file.SharedProps.Caption = "&File";
+				PopupControlContainerTool pick = new PopupControlContainerTool( prefix + "Pick" );
+				pick.SharedProps.Caption = "Pick";
+				pick.ControlName = prefix + "Picker";
+				pick.DropDownArrowStyle = DropDownArrowStyle.Segmented;
+				this.Picker.Name = prefix + "Picker";
+				this.Picker.Size = new Size( 120, 90 );
+				this.Picker.Controls.Add( new TreeView() );
 
 				UltraToolbar menuBar = new UltraToolbar( "MainMenu" );
 				menuBar.IsMainMenuBar = true;
@@ -42,7 +50,7 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 				menuBar.NonInheritedTools.AddRange( new ToolBase[] { new PopupMenuTool( prefix + "File" ) } );
 				UltraToolbar standard = new UltraToolbar( "Standard" );
 				standard.DockedRow = 1;
-				standard.NonInheritedTools.AddRange( new ToolBase[] { new ButtonTool( prefix + "Open" ), new StateButtonTool( prefix + "Bold" ) } );
+				standard.NonInheritedTools.AddRange( new ToolBase[] { new ButtonTool( prefix + "Open" ), new StateButtonTool( prefix + "Bold" ), new PopupControlContainerTool( prefix + "Pick" ) } );
 
 				((ISupportInitialize)this.Manager).BeginInit();
 				this.SuspendLayout();
@@ -59,7 +67,8 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 				this.Manager.DockWithinContainer = this;
 				file.Tools.AddRange( new ToolBase[] { new ButtonTool( prefix + "Open" ), new ButtonTool( prefix + "Exit" ) } );
 				this.Manager.Toolbars.AddRange( new UltraToolbar[] { menuBar, standard } );
-				this.Manager.Tools.AddRange( new ToolBase[] { open, bold, exit, file } );
+				this.Manager.Tools.AddRange( new ToolBase[] { open, bold, exit, file, pick } );
+				this.Controls.Add( this.Picker );
 				((ISupportInitialize)this.Manager).EndInit();
 				this.ResumeLayout( false );
 
@@ -262,6 +271,32 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			} );
 		}
 
+		// The drop-down of a popup control container tool shows its control, inside the popup.
+		[Fact]
+		public void PopupControlContainer_DroppedDown_ShowsItsControlInThePopup()
+		{
+			RunSta( delegate
+			{
+				using ( ToolbarForm form = new ToolbarForm( "" ) )
+				{
+					form.Show();
+					Pump();
+
+					PopupControlContainerTool pick = (PopupControlContainerTool)form.Manager.Toolbars[ "Standard" ].Tools[ "Pick" ];
+					Click( pick.UIElement.GetDescendant( typeof( PopupToolDropDownButtonUIElement ) ) );
+					Assert.True( pick.IsOpen );
+					Pump();
+
+					Control popup = form.Picker.Parent;
+					while ( popup != null && !( popup is PopupMenuControl ) )
+						popup = popup.Parent;
+					Assert.NotNull( popup );
+					Assert.True( form.Picker.Visible );
+					Assert.True( popup.RectangleToScreen( popup.ClientRectangle ).Contains( form.Picker.RectangleToScreen( form.Picker.ClientRectangle ) ) );
+				}
+			} );
+		}
+
 		[Fact]
 		public void MdiChild_MergesItsToolsIntoTheParentsToolbar()
 		{
@@ -323,7 +358,7 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 					Assert.Equal( DockedPosition.Left, standard.DockedPosition );
 					Assert.True( standard.Visible );
 					Assert.True( ( (StateButtonTool)form.Manager.Tools[ "Bold" ] ).Checked );
-					Assert.Equal( 2, standard.Tools.Count );
+					Assert.Equal( 3, standard.Tools.Count );
 				}
 			} );
 		}
