@@ -111,12 +111,16 @@ namespace Infragistics.Win.Misc.Tests
 				UltraPopupControlContainer container = new UltraPopupControlContainer( components );
 				Panel popupPanel = new Panel();
 				popupPanel.Size = new Size( 120, 80 );
+				// As the program's designer code has it: the popup's control is a control of the
+				// form, shown in the popup only.
+				form.Controls.Add( popupPanel );
 				container.PopupControl = popupPanel;
 				int opening = 0, closed = 0;
 				container.Opening += delegate { opening++; };
 				container.Closed += delegate { closed++; };
 				form.Show();
 				Application.DoEvents();
+				Assert.False( popupPanel.Visible );
 
 				container.Show();
 				Application.DoEvents();

@@ -68,6 +68,10 @@ namespace Infragistics.Win.Misc
 					this.Close();
 
 				this.popupControl = value;
+
+				// The control is shown in the drop down only, which hides it again when it closes.
+				if (value != null && !this.DesignMode)
+					value.Visible = false;
 			}
 		}
 
