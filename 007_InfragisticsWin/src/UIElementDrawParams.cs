@@ -2181,8 +2181,9 @@ namespace Infragistics.Win
 
 							// Elements whose text orientation is RotateOnly skip the Graphics
 							// rotation here. The angle then reaches them only through the
-							// orientation carried in the draw parameters.
-							if ( null == textElement || ! textElement.TextOrientation.RotateOnly )
+							// orientation carried in the draw parameters. Vertical or rotated text
+							// of an element comes from its settings with no orientation set.
+							if ( null == textElement || null == textElement.TextOrientation || ! textElement.TextOrientation.RotateOnly )
 							{
 								transform = GraphicsTransform.CacheGraphicsTransform(graphics, true);
 								PointF roundedCenter = rotateCenter;
