@@ -154,7 +154,7 @@ namespace Infragistics.Win
 		bool IUIElementImageAndFormattedTextProvider.ReserveShadowSpace( ImageAndFormattedTextUIElement element ) { return false; }
 		ScaleImage IUIElementImageAndFormattedTextProvider.ScaleImage( ImageAndFormattedTextUIElement element ) { return this.scaleImage; }
 		bool IUIElementImageAndFormattedTextProvider.ShadowImage( ImageAndFormattedTextUIElement element ) { return false; }
-		bool IUIElementImageAndFormattedTextProvider.UseTextPlacement( ImageAndFormattedTextUIElement element ) { return false; }
+		bool IUIElementImageAndFormattedTextProvider.UseTextPlacement( ImageAndFormattedTextUIElement element ) { return true; }
 		DefaultableBoolean IUIElementImageAndFormattedTextProvider.WrapText( ImageAndFormattedTextUIElement element ) { return this.wrapText ? DefaultableBoolean.True : DefaultableBoolean.False; }
 		Border3DSide IUIElementProvider.GetBorderSides( UIElement element ) { return (Border3DSide)0; }
 		UIElementBorderStyle IUIElementProvider.GetBorderStyle( UIElement element ) { return UIElementBorderStyle.None; }
