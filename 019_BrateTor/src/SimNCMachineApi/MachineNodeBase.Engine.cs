@@ -208,7 +208,7 @@ namespace BrateTor.SimNCMachineApi
             object[] values;
             EResult result = EngineValues.Get(this, "Transformation", null, out values);
             o_transformation = values == null ? STransformation3.IDENTITY : EngineValues.As<STransformation3>(values, 0);
-            return result;
+            return values == null ? EngineValues.Check(this) : result;
         }
 
         public EResult SetTransformation(STransformation3 i_transformation)
