@@ -118,6 +118,38 @@ namespace ALDATO.Tests
         }
 
         [Fact]
+        public void KinAxis_ComponentNameAndDirection_ChosenFromTheirLists()
+        {
+            var view = New<GdmlView_CD>(".gdml#GDML_CD");
+            var nodes = view.OverviewPanel.Tree.AllNodes.Select(n => n.Tag).ToList();
+            var axis = nodes.OfType<TreeNodes.V01_00.TN_ComponentMap>().Single().InsertItem(typeof(V1.CtrlAxis));
+            ((V1.CtrlAxis)axis.GdmlNode).ComponentName = "X";
+            var channel = nodes.OfType<TreeNodes.V01_00.TN_ChannelData>().Single().InsertItem(typeof(V1.Channel));
+            var kinAxis = channel.InsertItem(typeof(V1.KinematicsDefinition)).InsertItem(typeof(V1.KinAxis));
+
+            var row = new Row(kinAxis, "ComponentName", n => (string)Value(n) == "X");
+            row.Edit();
+            Assert.Equal(new object[] { "", "X" }, row.Offered.Select(Value));   // and "none"
+            Assert.Equal("X", ((V1.KinAxis)kinAxis.GdmlNode).ComponentName);
+
+            new Row(kinAxis, "Direction", n => (Type)Value(n) == typeof(Design.MVector3)).Edit();   // "set value"
+            Assert.NotNull(((V1.KinAxis)kinAxis.GdmlNode).Direction);
+        }
+
+        [Fact]
+        public void ReferenceCoordinateSystem_Name_ChosenFromTheCoordinateSystems()
+        {
+            var view = New<GdmlView_CD>(".gdml#GDML_CD");
+            var nodes = view.OverviewPanel.Tree.AllNodes.Select(n => n.Tag).ToList();
+            var system = nodes.OfType<TreeNodes.V02_00.TN_CoordinateSystems>().Single().InsertItem(typeof(gdml.Nodes.V02_00.CoordinateSystem));
+            ((gdml.Nodes.V02_00.CoordinateSystem)system.GdmlNode).CoordinateSystemName = "Table";
+            var reference = nodes.OfType<TreeNodes.V01_00.TN_ReferencePositions>().Single().InsertItem(typeof(gdml.Nodes.V02_00.ReferenceCoordinateSystem));
+
+            new Row(reference, "CoordinateSystemName", n => (string)Value(n) == "Table").Edit();
+            Assert.Equal("Table", ((gdml.Nodes.V02_00.ReferenceCoordinateSystem)reference.GdmlNode).CoordinateSystemName);
+        }
+
+        [Fact]
         public void Adapter_ChildNodeTypes_ChosenFromTheEnumsValues()
         {
             var view = New<GdmlView>(".gdz#resGdzV2");
