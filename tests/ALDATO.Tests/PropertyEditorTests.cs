@@ -179,5 +179,26 @@ namespace ALDATO.Tests
             Assert.Contains(row.Offered, n => (Type)Value(n) == typeof(V1.Cube));
             Assert.Null(row.PropertyDescriptor.GetValue(shape));
         }
+
+        /// <summary>The properties pane's grid keeps the row the user selects, so its editor can be
+        /// opened there.</summary>
+        [Fact]
+        public void PropertiesPane_KeepsTheSelectedRow()
+        {
+            var view = New<GdmlView>(".gdz#resGdzV2", true);
+            var find = new Visitors.VFind<TreeNodes.V02_00.TN_MachineDefinition>();
+            Assert.True(find.Apply(view.TreeNode));
+            Main.SelectedObject = find.FoundNodes.Single().InsertItem(typeof(V1.Adapter));
+            Idle();
+            IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+            var grid = All(Field<Document_Panels.PropertiesPanel>(Main, "propertiesPanel")).OfType<PropertyGrid>().Single();
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null)
+                root = root.Parent;
+            var last = root.GridItems.Cast<GridItem>().Last().GridItems.Cast<GridItem>().Last();
+
+            grid.SelectedGridItem = last;
+            Assert.Equal(last.Label, grid.SelectedGridItem.Label);
+        }
     }
 }

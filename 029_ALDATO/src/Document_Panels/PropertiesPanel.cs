@@ -199,8 +199,28 @@ namespace ALDATO.Document_Panels
 
         private void pg_SelectedGridItemChanged(object sender, SelectedGridItemChangedEventArgs e)
         {
+            if (reselecting)
+                return;
             pg.Refresh();
+            // Mono's Refresh hands the grid its objects anew, which selects the first row: the
+            // chosen row is found again by its labels and selected.
+            var labels = new List<string>();
+            for (GridItem i = e.NewSelection; i != null && i.Parent != null; i = i.Parent)
+                labels.Insert(0, i.Label);
+            GridItem item = pg.SelectedGridItem;
+            while (item?.Parent != null)
+                item = item.Parent;
+            foreach (string label in labels)
+                item = item?.GridItems.Cast<GridItem>().FirstOrDefault(g => g.Label == label);
+            if (labels.Count > 0 && item != null && item != pg.SelectedGridItem)
+            {
+                reselecting = true;
+                pg.SelectedGridItem = item;
+                reselecting = false;
+            }
         }
+
+        private bool reselecting;
 
         /// <summary>
         /// IUIService given to the grid's internal view. Dialogs and message boxes are owned by the
