@@ -11,23 +11,27 @@ namespace ALDATO.Tests
     /// the licence check.</summary>
     public class CollisionDataTests : IClassFixture<MainWindow>
     {
-        /// <summary>In the remove mode the calculate button starts the permanent-collision
-        /// calculation behind its busy indicator (the engine stand-in then opens no GDML file, so
-        /// no pairs come back here).</summary>
+        /// <summary>In the remove mode the calculate button runs the permanent-collision
+        /// calculation behind its busy indicator; the engine stand-in finds no colliding pairs, so
+        /// the configuration's obstacle pair, kept as the replace box is unchecked, comes back
+        /// alone.</summary>
         [Fact]
-        public void CalcPermanentCollisions_StartsBehindTheBusyIndicator()
+        public void CalcPermanentCollisions_RunsBehindTheBusyIndicator_KeepingTheObstacles()
         {
             var view = New<GdmlView>(".gdz#resGdzV2", true);
             var doc = view.Document;
             var md = (V1.MachineDefinition)doc.KeyNode;
             var configuration = new V1.Configuration { ConfigurationName = "C1" };
             (md.MachineData ??= new V1.MachineData()).Configuration.Add(configuration);
+            var pair = new V1.ObstaclePair { FirstNodeName = "A", SecondNodeName = "B" };
+            configuration.CollisionData.Obstacles.Add(pair);
             doc.SelectedConfiguration = configuration;
             var panel = doc.ConfigurationPanel;
             panel.UpdateConfigurationPanel();
             var tabs = Field<UltraTabControl>(panel, "configTab");
             tabs.SelectedTab = tabs.Tabs["tabCollisionData"];
             Field<RadioButton>(panel, "rbObstaclesRem").PerformClick();
+            Field<CheckBox>(panel, "cbReplaceByPerm").Checked = false;
             Idle();
             var button = Field<UltraButton>(panel, "btCalcPermColl");
             Assert.True(button.Enabled);
@@ -38,6 +42,8 @@ namespace ALDATO.Tests
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
             }
+
+            Assert.Same(pair, Assert.Single(configuration.CollisionData.Obstacles));
         }
     }
 }

@@ -442,6 +442,14 @@ namespace BrateTor.SimNCMachineApi
             EResult result = EngineValues.Create(out o_machine, i_machineDescription);
             if (result != EResult.SUCCESS || i_machineDescription == null)
                 return result;
+            // Set to calculate permanent collisions, the machine gets its permanent layer at
+            // position 0, which holds no colliding pairs: the stand-in finds no collisions.
+            bool permanent;
+            if (i_machineDescription.GetCalcPermanentCollisions(out permanent) == EResult.SUCCESS && permanent)
+            {
+                EngineValues.Set(o_machine, "CollisionDataLayer", 1, 0u, 0, false, new MachineNodeBase[0], new MachineNodeBase[0]);
+                o_machine.SetPermanentCollisionLayer(0);
+            }
             MachineNodeBase root;
             result = i_machineDescription.GetRootNode(out root);
             if (result != EResult.SUCCESS || root == null)

@@ -494,7 +494,7 @@ namespace BrateTor.SimNCMachineApi
         public static EResult OpenFromFile(string tempFileName, out Gdml o_gdml)
         {
             o_gdml = default(Gdml);
-            return EResult.ERROR_NOT_IMPLEMENTED;
+            return System.IO.File.Exists(tempFileName) ? EngineValues.Create(out o_gdml, tempFileName) : EResult.ERROR_IO;
         }
 
         public EResult GetComponentId(uint i_index, out string o_componentId)
@@ -944,7 +944,7 @@ namespace BrateTor.SimNCMachineApi
         public static EResult LoadFromGdml(Gdml i_gdml, string i_configurationName, out MachineDescription o_machineDescription)
         {
             o_machineDescription = default(MachineDescription);
-            return EResult.ERROR_NOT_IMPLEMENTED;
+            return EngineValues.Create(out o_machineDescription, i_gdml, i_configurationName);
         }
 
         public EResult RemoveAliasName(string i_aliasName)
