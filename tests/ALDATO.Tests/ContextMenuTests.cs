@@ -221,7 +221,7 @@ namespace ALDATO.Tests
         }
 
         /// <summary>The controller view's machine tree: its menu's entry copies the full name of
-        /// the selected node. The engine stand-in opens no GDML, so no example machine loads: the
+        /// the selected node. The engine stand-in opens no archive entry, so no example machine loads: the
         /// tree gets the model the view gives it after a load, and the selection is kept from the
         /// view's handler, which finds the node in the render tree the stand-in doesn't build.</summary>
         [Fact]
@@ -259,7 +259,8 @@ namespace ALDATO.Tests
         }
 
         /// <summary>Verifying the component map loads the example machine; one the engine can't
-        /// open (the stand-in opens none) is unlinked from the document and its error passed on.</summary>
+        /// open (the stand-in opens plain files only, not an archive's entry) is unlinked from the
+        /// document and its error passed on.</summary>
         [Fact]
         public void ControllerVerifyComponentMap_OnAMachineTheEngineCannotOpen_UnlinksIt()
         {
