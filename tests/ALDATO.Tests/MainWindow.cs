@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using ALDATO.MDI;
+using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
 namespace ALDATO.Tests
@@ -107,7 +108,8 @@ namespace ALDATO.Tests
         /// or overlaps a visible named sibling, in the control and all visible controls below it.</summary>
         internal static void AssertLaidOut(Control control)
         {
-            var children = control.Controls.Cast<Control>().Where(c => c.Visible && c.Name.Length > 0).ToList();
+            // A toolbars manager's docking areas are placed by the manager, not by the designer.
+            var children = control.Controls.Cast<Control>().Where(c => c.Visible && c.Name.Length > 0 && !(c is UltraToolbarsDockArea)).ToList();
             foreach (Control c in children)
             {
                 Assert.True(control.ClientRectangle.Contains(c.Bounds), $"{c.Name} {c.Bounds} outside {control.Name} {control.ClientRectangle}");

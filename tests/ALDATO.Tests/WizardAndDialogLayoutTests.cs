@@ -43,7 +43,7 @@ namespace ALDATO.Tests
                     catch (Exception ex) { faults.Add($"{f.Name} {tab?.Key}: {ex.Message}"); }
                 }
             });
-            Assert.Empty(faults);
+            Assert.True(faults.Count == 0, string.Join(Environment.NewLine, faults));
             return forms.Select(f => f.GetType()).ToList();
         }
 

@@ -39,7 +39,8 @@ namespace BrateTor.SimNCApiBasics
             object[] lo_values;
             EResult lo_result = EngineValues.Get(null, "InputTolerance", null, out lo_values);
             o_tolerance = EngineValues.As<double>(lo_values, 0);
-            return lo_result;
+            // The engine always holds an input tolerance: one never set reads as 0 with success.
+            return lo_values == null ? EResult.SUCCESS : lo_result;
         }
 
         public static EResult GetName(BaseClass i_baseClass, out string o_name)
