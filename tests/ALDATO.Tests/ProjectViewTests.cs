@@ -146,6 +146,10 @@ namespace ALDATO.Tests
             var view = NewProject();
             var tbm = Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(view.OverviewPanel, "ultraToolbarsManager");
             var menu = (Infragistics.Win.UltraWinToolbars.PopupMenuTool)tbm.Tools["ContextMenu"];
+            // The menu is made for what lies under the mouse: here no group or item of the bar,
+            // wherever earlier tests left the pointer.
+            var screen = Screen.PrimaryScreen.Bounds;
+            Cursor.Position = new System.Drawing.Point(screen.Right - 1, screen.Bottom - 1);
             menu.ShowPopup();
             menu.ClosePopup();
             var custom = (Infragistics.Win.UltraWinToolbars.PopupMenuTool)menu.Tools["CMD_AddCustomData"];
