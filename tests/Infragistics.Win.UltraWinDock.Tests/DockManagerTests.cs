@@ -169,6 +169,48 @@ namespace Infragistics.Win.UltraWinDock.Tests
 			} );
 		}
 
+		private static void CollectTabTexts( UIElement element, List<string> texts )
+		{
+			if ( element is Infragistics.Win.UltraWinTabs.TabItemUIElement )
+				texts.Add( ( (Infragistics.Win.UltraWinTabs.TabItemUIElement)element ).Text );
+
+			foreach ( UIElement child in element.ChildElements )
+				CollectTabTexts( child, texts );
+		}
+
+		[Fact]
+		public void TabGroupAtTheBottom_ShowsEveryTabsText()
+		{
+			RunSta( delegate
+			{
+				using ( DockForm form = new DockForm() )
+				{
+					// The main window's bottom group: Configuration and Output as tabs.
+					DockAreaPane bottom = new DockAreaPane( DockedLocation.DockedBottom );
+					bottom.ChildPaneStyle = ChildPaneStyle.TabGroup;
+					bottom.Panes.AddRange( new DockablePaneBase[] { new DockableControlPane( "configuration", "Configuration", new TextBox() ), new DockableControlPane( "output", "Output", new TextBox() ) } );
+					form.Manager.DockAreas.Add( bottom );
+					form.Show();
+					Application.DoEvents();
+
+					// The tabs stand in the group's window in the bottom docking area.
+					List<string> texts = new List<string>();
+					foreach ( Control area in form.Controls )
+					{
+						if ( area is WindowDockingArea && area.Dock == DockStyle.Bottom )
+						{
+							UIElement element = (UIElement)typeof( DockControlBase ).GetProperty( "ControlElement", BindingFlags.Instance | BindingFlags.NonPublic ).GetValue( area, null );
+							element.VerifyChildElements();
+							CollectTabTexts( element, texts );
+						}
+					}
+
+					texts.Sort();
+					Assert.Equal( new[] { "Configuration", "Output" }, texts.ToArray() );
+				}
+			} );
+		}
+
 		[Fact]
 		public void ClosedPane_HidesItsControl_AndShowsAgain_WithTheirEvents()
 		{

@@ -3,8 +3,8 @@ namespace Infragistics.Win.UltraWinTabs
 	public enum TabSizing
 	{
 		Default,
-		AutoSize,
 		Compressed,
+		AutoSize,
 		Fixed,
 		Justified,
 		SizeToFit,
