@@ -317,5 +317,28 @@ namespace ALDATO.Tests
             Assert.Contains("M1.gdml", project);
             Assert.Contains("C1.gdml", project);
         }
+
+        /// <summary>The machine wizard, closed by its window caption (the window system closes it
+        /// as Close does), closes as cancelled.</summary>
+        [Fact]
+        public void MachineWizard_ClosedByItsCaption_Closes()
+        {
+            Exception fault = null;
+            bool stayed = false;
+            using (var wizard = new MachineWizard())
+            {
+                WhenShown<MachineWizard>(w =>
+                {
+                    try { w.Close(); }
+                    catch (Exception ex) { fault = ex; }
+                    stayed = w.Visible;
+                    if (stayed)
+                        w.DialogResult = DialogResult.Cancel;
+                });
+                Assert.Equal(DialogResult.Cancel, wizard.ShowDialog());
+            }
+            Assert.Null(fault);
+            Assert.False(stayed);
+        }
     }
 }

@@ -311,6 +311,8 @@ namespace ALDATO.Dialogs
                     else { return; }
                     Invoke($"{mainTabControl.SelectedTab.Key}_Init");
                     break;
+                // Closed by its window caption: Mono leaves the result None where Windows gives Cancel.
+                case DialogResult.None:
                 case DialogResult.Cancel:
                     break;
                 default:
