@@ -250,7 +250,9 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			} );
 		}
 
-		// The close button of the caption the toolbars draw over the window closes it.
+		// The close button of the caption the toolbars draw over a styled window closes it: its
+		// click posts the button's id to the form as the system command. (Under Mono a styled
+		// form's caption can't be drawn, so the button's click is made as its element makes it.)
 		[Fact]
 		public void CaptionCloseButton_ClosesTheForm()
 		{
@@ -263,8 +265,9 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 					form.Show();
 					Pump();
 
-					UIElement area = ( (IUltraControlElement)form.Controls[ "_Toolbars_Dock_Area_Top" ] ).MainUIElement;
-					Click( area.GetDescendant( typeof( RibbonCaptionButtonUIElement ), Infragistics.Win.UltraWinForm.SystemButtonId.Close ) );
+					typeof( Ribbon ).GetMethod( "OnFormCaptionButtonClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance )
+						.Invoke( form.Manager.Ribbon, new object[] { Infragistics.Win.UltraWinForm.SystemButtonId.Close } );
+					Pump();
 
 					Assert.True( closed );
 				}
