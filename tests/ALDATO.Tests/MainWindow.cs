@@ -72,11 +72,13 @@ namespace ALDATO.Tests
         internal static List<Form> Modal(Action action, Action<Form> look = null)
         {
             var shown = new List<Form>();
+            var ticks = new Dictionary<Form, int>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
                 // Mono's file dialog lists its folder on a worker thread, which must be done before
-                // the dialog closes: it is closed on the tick after it is first seen.
+                // the dialog closes (its end is posted to the dialog): it is closed on the fifth
+                // tick after it is first seen.
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
                     bool seen = shown.Contains(f);
@@ -85,7 +87,8 @@ namespace ALDATO.Tests
                         shown.Add(f);
                         look?.Invoke(f);
                     }
-                    if (!seen && f.GetType().DeclaringType == typeof(FileDialog))
+                    ticks[f] = seen ? ticks[f] + 1 : 0;
+                    if (ticks[f] < 5 && f.GetType().DeclaringType == typeof(FileDialog))
                         continue;
                     f.DialogResult = DialogResult.Cancel;
                 }
