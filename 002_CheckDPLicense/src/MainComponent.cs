@@ -23,6 +23,8 @@ namespace CheckDPLicense
     private static readonly TimeSpan waitTime = TimeSpan.FromMinutes(10);
     private bool Kill { get; }
     private readonly int ownPid = Process.GetCurrentProcess().Id;
+    // Under Mono, the runtime that runs this copy (the main module); read once, not per process.
+    private static readonly string runtimeFile = Process.GetCurrentProcess().MainModule.FileName;
     private readonly string ownFile = FileOf(Process.GetCurrentProcess());
     private NamedPipeServerStream _namedPipeServer;
     private Mutex _requestMutex;
@@ -76,7 +78,7 @@ namespace CheckDPLicense
 
       try
       {
-        if (p.MainModule.FileName != Process.GetCurrentProcess().MainModule.FileName)
+        if (p.MainModule.FileName != runtimeFile)
         {
           return null;
         }
