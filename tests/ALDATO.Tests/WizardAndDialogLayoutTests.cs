@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ALDATO.Dialogs;
+using ALDATO.MDI;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
@@ -79,12 +81,6 @@ namespace ALDATO.Tests
             var listed = new List<gdml.Nodes.V01_00.Configuration> { gdml.Nodes.V01_00.Configuration.Empty };
             Assert.Equal(new[] { typeof(AddConfiguration) }, LaidOut(() => AddConfiguration.Start(Program.mainForm, listed[0], out _, listed)));
 
-            // Saving a machine asks which of its referenced component files to save, as the save
-            // job makes the dialog. (A machine view with a referenced component stops on its tree
-            // icons here, before saving: the list is made as the job makes it, over the view.)
-            Assert.Equal(new[] { typeof(SaveReferenced) },
-                LaidOut(() => new SaveReferenced(new List<TreeNodes.V02_00.TN_ComponentReference>()).ShowDialog(machineView)));
-
             // The machine view's custom views: a view added in its popup gets its tile. The view is
             // shown, as adding reads its camera.
             Main.Show();
@@ -101,6 +97,30 @@ namespace ALDATO.Tests
                 .Invoke(cameraView, new object[] { name, new Infragistics.Win.UltraWinEditors.EditorButtonEventArgs(name.ButtonsRight[0], null) });
             Idle();
             AssertLaidOut(Field<Infragistics.Win.Misc.UltraPanel>(cameraView, "_viewList").ClientArea.Controls.OfType<CustomViewButton>().Single());
+
+            // Saving a machine asks which of its referenced component files to save: a machine
+            // file whose tree references a component file, opened, its tree drawn open (the
+            // component's nodes are read-only, with greyed icons), then saved.
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            var part = new gdml.Nodes.V02_00.GDML { Content = new gdml.Nodes.V02_00.Content {
+                GdmlInfo = new gdml.Nodes.V02_00.GdmlInfo(), KeyNode = new gdml.Nodes.V02_00.MachineComponent { Child = new gdml.Nodes.V01_00.Adapter() } } };
+            part.Content.GdmlInfo.MakeDocumentInfo();
+            gdml.IO.GdmlFile.SaveToFile(part, new gdml.IO.GdmlFileInfo(Path.Combine(dir, "part.gdml")));
+            var machineFile = Path.Combine(dir, "machine.gdz");
+            File.WriteAllBytes(machineFile, (byte[])Properties.Resources.ResourceManager.GetObject("resGdzV2"));
+            var machine = (gdml.Nodes.V02_00.GDML)gdml.IO.GdmlFile.LoadFromFile(machineFile, out _);
+            ((gdml.Nodes.V01_00.MachineDefinition)machine.Content.KeyNode).Machine.Child =
+                new gdml.Nodes.V02_00.ComponentReference { ReferencedFile = "part.gdml" };
+            machineFile = Path.Combine(dir, "machine.gdml");
+            gdml.IO.GdmlFile.SaveToFile(machine, new gdml.IO.GdmlFileInfo(machineFile));
+            Main.DocManager.OpenDocument<MDIDocument, MDIView>(ref machineFile, out MDIDocument referencing, out MDIView referencingView);
+            referencing.ActiveView = referencingView;
+            ((GdmlView)referencingView).OverviewPanel.Tree.ExpandAll();
+            Idle();
+            referencing.IsModified = true;
+            Assert.Equal(new[] { typeof(SaveReferenced) }, LaidOut(() => referencing.Save()));
+            referencing.ForceClose();
+            Directory.Delete(dir, true);
         }
 
         [Fact]
