@@ -985,6 +985,19 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// The defaults under what the control resolves first: text that nothing else colours takes
+		/// the control's fore color, which the elements below inherit.
+		/// </summary>
+		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			if ( ( requestedProps & AppearancePropFlags.ForeColor ) != 0 && !appearance.HasPropertyBeenSet( AppearancePropFlags.ForeColor ) )
+			{
+				appearance.ForeColor = this.control.ForeColor;
+				requestedProps &= ~AppearancePropFlags.ForeColor;
+			}
+		}
+
+		/// <summary>
 		/// Starts a new drawing pass.
 		/// </summary>
 		public void BumpDrawingVersion()

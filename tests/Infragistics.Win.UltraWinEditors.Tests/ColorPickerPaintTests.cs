@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Infragistics.Win.UltraWinEditors.Tests
 {
-	// The color picker as the settings dialog shows it: laid out and drawn with its color.
+	// The editors as the program's dialogs show them: laid out and drawn.
 	public class ColorPickerPaintTests
 	{
 		[Fact]
@@ -30,6 +30,43 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 						for ( int y = 0; y < bitmap.Height && !red; y++ )
 							red = bitmap.GetPixel( x, y ).ToArgb() == Color.Red.ToArgb();
 					Assert.True( red );
+				}
+			}
+		}
+
+		// The option set and the check editor as the machine wizard shows them: each option's
+		// text and the check editor's text are drawn (dark, in the control's fore color) beside the glyph.
+		[Fact]
+		public void OptionSetAndCheckEditor_DrawTheirTexts()
+		{
+			using ( Form form = new Form() )
+			{
+				UltraOptionSet options = new UltraOptionSet();
+				options.Size = new Size( 150, 40 );
+				options.Items.Add( 0, "Milling" );
+				options.Items.Add( 1, "Turning" );
+				UltraCheckEditor check = new UltraCheckEditor();
+				check.Size = new Size( 150, 20 );
+				check.Text = "Tailstock";
+				form.Controls.Add( new Button() );
+				form.Controls.Add( options );
+				form.Controls.Add( check );
+				form.Show();
+				Application.DoEvents();
+
+				foreach ( Control control in new Control[] { options, check } )
+				{
+					using ( Bitmap bitmap = new Bitmap( control.Width, control.Height ) )
+					{
+						control.DrawToBitmap( bitmap, new Rectangle( Point.Empty, bitmap.Size ) );
+
+						int text = 0;
+						for ( int x = 20; x < bitmap.Width; x++ )
+							for ( int y = 0; y < bitmap.Height; y++ )
+								if ( bitmap.GetPixel( x, y ).GetBrightness() < 0.3f )
+									text++;
+						Assert.True( text > 20, control.GetType().Name + " " + text );
+					}
 				}
 			}
 		}
