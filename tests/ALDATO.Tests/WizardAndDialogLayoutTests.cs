@@ -106,12 +106,12 @@ namespace ALDATO.Tests
                 GdmlInfo = new gdml.Nodes.V02_00.GdmlInfo(), KeyNode = new gdml.Nodes.V02_00.MachineComponent { Child = new gdml.Nodes.V01_00.Adapter() } } };
             part.Content.GdmlInfo.MakeDocumentInfo();
             gdml.IO.GdmlFile.SaveToFile(part, new gdml.IO.GdmlFileInfo(Path.Combine(dir, "part.gdml")));
-            var machineFile = Path.Combine(dir, "machine.gdz");
-            File.WriteAllBytes(machineFile, (byte[])Properties.Resources.ResourceManager.GetObject("resGdzV2"));
-            var machine = (gdml.Nodes.V02_00.GDML)gdml.IO.GdmlFile.LoadFromFile(machineFile, out _);
+            var template = Path.Combine(dir, "template.gdz");
+            File.WriteAllBytes(template, (byte[])Properties.Resources.ResourceManager.GetObject("resGdzV2"));
+            var machine = (gdml.Nodes.V02_00.GDML)gdml.IO.GdmlFile.LoadFromFile(template, out _);
             ((gdml.Nodes.V01_00.MachineDefinition)machine.Content.KeyNode).Machine.Child =
                 new gdml.Nodes.V02_00.ComponentReference { ReferencedFile = "part.gdml" };
-            machineFile = Path.Combine(dir, "machine.gdml");
+            var machineFile = Path.Combine(dir, "machine.gdml");
             gdml.IO.GdmlFile.SaveToFile(machine, new gdml.IO.GdmlFileInfo(machineFile));
             Main.DocManager.OpenDocument<MDIDocument, MDIView>(ref machineFile, out MDIDocument referencing, out MDIView referencingView);
             referencing.ActiveView = referencingView;
