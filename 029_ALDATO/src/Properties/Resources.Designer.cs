@@ -2797,7 +2797,7 @@ namespace ALDATO.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Dir not empty..
+        ///   Looks up a localized string similar to The selected folder is not empty. Do you want to export the project into it anyway? Yes exports into it, No lets you choose another folder, Cancel stops the export..
         /// </summary>
         internal static string MSG_DirNotEmpty {
             get {
@@ -2869,7 +2869,7 @@ namespace ALDATO.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Format warning..
+        ///   Looks up a localized string similar to This document uses the old GDML format (version 1). Do you want to keep it open? Yes keeps it open, No closes it..
         /// </summary>
         internal static string MSG_FormatWarning {
             get {
@@ -2878,7 +2878,7 @@ namespace ALDATO.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to In positioning text..
+        ///   Looks up a localized string similar to Positioning is still in progress. Do you want to apply it before the view closes? Yes applies the positioning, No cancels it, Cancel keeps the view open..
         /// </summary>
         internal static string MSG_InPositioningText {
             get {
@@ -3121,7 +3121,7 @@ namespace ALDATO.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Project dir not empty..
+        ///   Looks up a localized string similar to The selected folder is not empty. Do you want to use it as the project location anyway? Yes uses it, No keeps the previous location..
         /// </summary>
         internal static string MSG_ProjectDirNotEmpty {
             get {
@@ -3274,7 +3274,7 @@ namespace ALDATO.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Validation config warnings..
+        ///   Looks up a localized string similar to The verification of the machine found problems. Do you want to switch to the selected configuration anyway? Yes switches, No keeps the current configuration..
         /// </summary>
         internal static string MSG_ValidationConfigWarnings {
             get {
@@ -3747,7 +3747,7 @@ namespace ALDATO.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Delete non empty grpup..
+        ///   Looks up a localized string similar to This group is not empty. Do you want to delete it with everything in it? OK deletes the group, Cancel keeps it..
         /// </summary>
         internal static string PROMPT_DeleteNonEmptyGrpup {
             get {
@@ -3792,7 +3792,7 @@ namespace ALDATO.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Save project..
+        ///   Looks up a localized string similar to The project must be saved before it can be exported. Do you want to save it now? OK validates and saves the project and goes on with the export, Cancel stops the export..
         /// </summary>
         internal static string PROMPT_SaveProject {
             get {
