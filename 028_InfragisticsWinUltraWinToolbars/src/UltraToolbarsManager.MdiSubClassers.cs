@@ -106,6 +106,20 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.AssignHandle( this.mdiParent.Handle );
 			}
 
+			/// <summary>
+			/// Off Windows the runtime gives the form's messages to this window only after the form
+			/// has processed them, default processing included, with the same parameters; a second
+			/// default processing here would add the form's frame to its client area once more
+			/// (WM_NCCALCSIZE), so it is skipped.
+			/// </summary>
+			protected override void WndProc( ref Message m )
+			{
+				if ( !NativeWindowMethods.IsWin32Available )
+					return;
+
+				base.WndProc( ref m );
+			}
+
 			internal void Deactivate()
 			{
 				this.mdiParent.HandleCreated -= new EventHandler( this.OnFormHandleCreated );

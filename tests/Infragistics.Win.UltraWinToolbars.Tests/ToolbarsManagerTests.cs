@@ -332,6 +332,52 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			} );
 		}
 
+		// An MDI parent with a toolbars manager, as the program's main window is set up, has the
+		// client area a plain MDI parent of the same size has: the frame is the window manager's
+		// (none on bare Xvfb), so its menu bar begins at the window's top left corner. Under Mono
+		// the manager's watch on the MDI parent once handled the form's messages by default a
+		// second time, which added the frame to the client area twice.
+		[Fact]
+		public void MdiParent_HasTheClientAreaOfAPlainMdiParent_MenuBarAtItsTopLeft()
+		{
+			RunSta( delegate
+			{
+				Point plainOffset;
+				Size plainClientSize;
+
+				using ( Form plain = new Form() )
+				{
+					plain.IsMdiContainer = true;
+					plain.StartPosition = FormStartPosition.Manual;
+					plain.Bounds = new Rectangle( 30, 30, 600, 400 );
+					plain.Show();
+					Pump();
+
+					Point origin = plain.PointToScreen( Point.Empty );
+					plainOffset = new Point( origin.X - plain.Left, origin.Y - plain.Top );
+					plainClientSize = plain.ClientSize;
+				}
+
+				using ( ToolbarForm form = new ToolbarForm( "" ) )
+				{
+					form.IsMdiContainer = true;
+					form.StartPosition = FormStartPosition.Manual;
+					form.Bounds = new Rectangle( 30, 30, 600, 400 );
+					form.Show();
+					Pump();
+
+					Point origin = form.PointToScreen( Point.Empty );
+					Assert.Equal( plainOffset, new Point( origin.X - form.Left, origin.Y - form.Top ) );
+					Assert.Equal( plainClientSize, form.ClientSize );
+
+					Control top = form.Controls[ "_Toolbars_Dock_Area_Top" ];
+					Control menuBar = form.Manager.Toolbars[ "MainMenu" ].UIElement.Control;
+					Assert.Same( top, menuBar );
+					Assert.Equal( origin, top.PointToScreen( Point.Empty ) );
+				}
+			} );
+		}
+
 		[Fact]
 		public void Layout_SavedAndLoaded_RestoresTheToolbars()
 		{
