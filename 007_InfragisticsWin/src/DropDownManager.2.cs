@@ -4040,6 +4040,11 @@ namespace Infragistics.Win
 					result.ClassStyle |= 0x0800; // CS_SAVEBITS
 					result.ExStyle |= 0x00000080; // WS_EX_TOOLWINDOW
 
+					// The popup style makes the dropdown a popup window: under Mono's X11 driver a
+					// popup without a caption is created override-redirect, so no window manager
+					// frames it as a top-level window.
+					result.Style |= unchecked( (int)0x80000000 ); // WS_POPUP
+
 					return result;    
 				}
 			}

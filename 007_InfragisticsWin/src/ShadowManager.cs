@@ -1092,6 +1092,10 @@ namespace Infragistics.Win
                 {
                     CreateParams cp = base.CreateParams;
 
+                    // A shadow is a popup window: under Mono's X11 driver a popup without a
+                    // caption is created override-redirect, so no window manager frames it.
+                    cp.Style |= unchecked( (int)NativeWindowMethods.WindowStyle.WS_POPUP );
+
                     // WS_EX_LAYERED is only added when the OS supports layered windows. Otherwise
                     // OnPaint fills the window with a solid ControlDark color.
                     if (ShadowManager.Shadow.IsLayeredWindowSupported)

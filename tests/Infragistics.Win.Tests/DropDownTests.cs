@@ -1,0 +1,144 @@
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Xunit;
+
+namespace Infragistics.Win.Tests
+{
+	// A drop-down and its shadow are popups: Mono creates their X windows override-redirect, so no
+	// window manager frames them as top-level windows (the File menu in a frame titled "File - 0",
+	// its shadow in a second frame, "Untitled", over the menu's last item).
+	public class DropDownTests
+	{
+		[DllImport( "libX11.so.6" )]
+		private static extern IntPtr XOpenDisplay( IntPtr name );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern int XCloseDisplay( IntPtr display );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern int XQueryTree( IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern int XGetWindowAttributes( IntPtr display, IntPtr window, out XWindowAttributes attributes );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern int XFree( IntPtr data );
+
+		[StructLayout( LayoutKind.Sequential )]
+		private struct XWindowAttributes
+		{
+			public int x, y, width, height, border_width, depth;
+			public IntPtr visual, root;
+			public int c_class, bit_gravity, win_gravity, backing_store;
+			public IntPtr backing_planes, backing_pixel;
+			public int save_under;
+			public IntPtr colormap;
+			public int map_installed, map_state;
+			public IntPtr all_event_masks, your_event_mask, do_not_propagate_mask;
+			public int override_redirect;
+			public IntPtr screen;
+		}
+
+		// Whether the X window that Mono made a child of the root window for the form (the one a
+		// window manager would frame) is override-redirect.
+		private static bool IsOverrideRedirect( Form form )
+		{
+			IntPtr display = XOpenDisplay( IntPtr.Zero );
+
+			try
+			{
+				IntPtr window = form.Handle;
+
+				for ( ;; )
+				{
+					IntPtr root, parent, children;
+					int count;
+
+					Assert.NotEqual( 0, XQueryTree( display, window, out root, out parent, out children, out count ) );
+
+					if ( children != IntPtr.Zero )
+						XFree( children );
+
+					if ( parent == root )
+						break;
+
+					window = parent;
+				}
+
+				XWindowAttributes attributes;
+				Assert.NotEqual( 0, XGetWindowAttributes( display, window, out attributes ) );
+				return attributes.override_redirect != 0;
+			}
+			finally
+			{
+				XCloseDisplay( display );
+			}
+		}
+
+		[Fact]
+		public void DropDownFormAndItsShadows_AreOverrideRedirectPopups()
+		{
+			using ( Form form = new Form() )
+			using ( Panel list = new Panel() )
+			{
+				form.StartPosition = FormStartPosition.Manual;
+				form.SetBounds( 50, 50, 300, 200 );
+				Button button = new Button();
+				button.SetBounds( 10, 10, 100, 24 );
+				form.Controls.Add( button );
+
+				form.Show();
+				Application.DoEvents();
+
+				// The owner window itself is a top-level window that a window manager frames.
+				Assert.False( IsOverrideRedirect( form ) );
+
+				bool closed = false;
+				Rectangle exclusion = button.RectangleToScreen( button.ClientRectangle );
+				DropDownManager.DropDown( button, list, null, delegate { closed = true; }, exclusion, new Size( 120, 80 ), new Point( exclusion.Left, exclusion.Bottom ), false );
+				Application.DoEvents();
+
+				try
+				{
+					Form dropDown = list.FindForm();
+					Assert.NotNull( dropDown );
+					Assert.NotSame( form, dropDown );
+					Assert.True( DropDownManager.IsDroppedDown( button ) && dropDown.Visible );
+					Assert.True( IsOverrideRedirect( dropDown ) );
+
+					// The shadows a menu casts (as 028's menus do) are owned by the drop-down form.
+					Rectangle shadowed = dropDown.Bounds;
+					using ( ShadowManager shadows = new ShadowManager( dropDown, shadowed, exclusion, true, true ) )
+					{
+						shadows.Show( exclusion, shadowed );
+						Application.DoEvents();
+
+						int created = 0;
+						foreach ( Form shadow in dropDown.OwnedForms )
+						{
+							if ( !shadow.IsHandleCreated )
+								continue;
+
+							created++;
+							Assert.True( IsOverrideRedirect( shadow ) );
+						}
+
+						Assert.True( created > 0 );
+						shadows.Hide();
+					}
+				}
+				finally
+				{
+					DropDownManager.CloseDropDown( button );
+					Application.DoEvents();
+				}
+
+				Assert.True( closed );
+				Assert.False( DropDownManager.IsDroppedDown( button ) );
+			}
+		}
+	}
+}
