@@ -58,7 +58,11 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			protected override void WndProc( ref Message m )
 			{
-				base.WndProc( ref m );
+				// Off Windows the MDI client has processed the message, default processing included,
+				// before this window sees it; a second default processing would take the client's
+				// sunken edge off its client area once more (WM_NCCALCSIZE).
+				if ( NativeWindowMethods.IsWin32Available )
+					base.WndProc( ref m );
 
 				if ( m.Msg == WM_MDIMAXIMIZE )
 				{

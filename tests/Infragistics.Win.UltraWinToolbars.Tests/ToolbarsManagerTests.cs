@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -336,7 +337,8 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 		// client area a plain MDI parent of the same size has: the frame is the window manager's
 		// (none on bare Xvfb), so its menu bar begins at the window's top left corner. Under Mono
 		// the manager's watch on the MDI parent once handled the form's messages by default a
-		// second time, which added the frame to the client area twice.
+		// second time, which added the frame to the client area twice; its watch on the MDI client
+		// likewise took the client's sunken edge off twice.
 		[Fact]
 		public void MdiParent_HasTheClientAreaOfAPlainMdiParent_MenuBarAtItsTopLeft()
 		{
@@ -344,6 +346,7 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			{
 				Point plainOffset;
 				Size plainClientSize;
+				Size plainMdiClientEdge;
 
 				using ( Form plain = new Form() )
 				{
@@ -356,6 +359,7 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 					Point origin = plain.PointToScreen( Point.Empty );
 					plainOffset = new Point( origin.X - plain.Left, origin.Y - plain.Top );
 					plainClientSize = plain.ClientSize;
+					plainMdiClientEdge = MdiClientEdge( plain );
 				}
 
 				using ( ToolbarForm form = new ToolbarForm( "" ) )
@@ -374,8 +378,18 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 					Control menuBar = form.Manager.Toolbars[ "MainMenu" ].UIElement.Control;
 					Assert.Same( top, menuBar );
 					Assert.Equal( origin, top.PointToScreen( Point.Empty ) );
+					Assert.Equal( plainMdiClientEdge, MdiClientEdge( form ) );
 				}
 			} );
+		}
+
+		// The MDI client's edge: the offset of its client area from its window's corner.
+		private static Size MdiClientEdge( Form form )
+		{
+			MdiClient client = form.Controls.OfType<MdiClient>().Single();
+			Point origin = client.PointToScreen( Point.Empty );
+			Point corner = form.PointToScreen( client.Location );
+			return new Size( origin.X - corner.X, origin.Y - corner.Y );
 		}
 
 		[Fact]
