@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinTabControl;
@@ -36,12 +37,21 @@ namespace ALDATO.Tests
             var button = Field<UltraButton>(panel, "btCalcPermColl");
             Assert.True(button.Enabled);
 
-            Assert.Null(Record.Exception(() => Modal(() => button.PerformClick())));
-            for (int i = 0; i < 300; i++)
+            // As under the program's message loop, the worker's end comes back on the window's
+            // thread (under the test runner's context it came on a pool thread, racing the busy
+            // dialog's opening, which then waited for ever).
+            var runnerContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try
             {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
+                Assert.Null(Record.Exception(() => Modal(() => button.PerformClick())));
+                for (int i = 0; i < 300; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
             }
+            finally { SynchronizationContext.SetSynchronizationContext(runnerContext); }
 
             Assert.Same(pair, Assert.Single(configuration.CollisionData.Obstacles));
         }
