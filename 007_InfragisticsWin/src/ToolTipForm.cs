@@ -371,6 +371,24 @@ internal class ToolTipForm : System.Windows.Forms.Form, System.Windows.Forms.IMe
 		set {}
 	}
 
+	/// <summary>
+	/// Returns the creation parameters of the tooltip form.
+	/// </summary>
+	protected override CreateParams CreateParams
+	{
+		get
+		{
+			CreateParams cp = base.CreateParams;
+
+			// The popup style makes the tooltip a popup window, as the dropdown form is: under
+			// Mono's X11 driver a popup without a caption is created override-redirect, so no
+			// window manager frames it as a top-level window.
+			cp.Style |= unchecked( (int)NativeWindowMethods.WindowStyle.WS_POPUP );
+
+			return cp;
+		}
+	}
+
     protected override void Dispose(bool disposing)
     {
         base.Dispose(disposing);

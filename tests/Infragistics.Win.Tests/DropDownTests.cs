@@ -7,9 +7,9 @@ using Xunit;
 
 namespace Infragistics.Win.Tests
 {
-	// A drop-down and its shadow are popups: Mono creates their X windows override-redirect, so no
-	// window manager frames them as top-level windows (the File menu in a frame titled "File - 0",
-	// its shadow in a second frame, "Untitled", over the menu's last item).
+	// A drop-down, its shadow and a tooltip are popups: Mono creates their X windows
+	// override-redirect, so no window manager frames them as top-level windows (the File menu in a
+	// frame titled "File - 0", its shadow in a second frame, "Untitled", over the menu's last item).
 	public class DropDownTests
 	{
 		[DllImport( "libX11.so.6" )]
@@ -138,6 +138,45 @@ namespace Infragistics.Win.Tests
 
 				Assert.True( closed );
 				Assert.False( DropDownManager.IsDroppedDown( button ) );
+			}
+		}
+
+		[Fact]
+		public void ToolTipForm_IsAnOverrideRedirectPopup()
+		{
+			using ( Form form = new Form() )
+			using ( Infragistics.Win.ToolTip toolTip = new Infragistics.Win.ToolTip( form ) )
+			{
+				form.StartPosition = FormStartPosition.Manual;
+				form.SetBounds( 50, 50, 300, 200 );
+				form.Show();
+				Application.DoEvents();
+
+				// Bare Xvfb has no window manager, so no form is active.
+				toolTip.ShowWhenOwningFormInactive = DefaultableBoolean.True;
+				toolTip.ToolTipText = "Window navigator";
+				toolTip.Show( new Point( 80, 80 ) );
+				Application.DoEvents();
+
+				try
+				{
+					Assert.True( toolTip.IsVisible );
+
+					Form tip = null;
+					foreach ( Form open in Application.OpenForms )
+					{
+						if ( open.GetType().Name.StartsWith( "ToolTipForm" ) && open.Visible )
+							tip = open;
+					}
+
+					Assert.NotNull( tip );
+					Assert.True( IsOverrideRedirect( tip ) );
+				}
+				finally
+				{
+					toolTip.Hide();
+					Application.DoEvents();
+				}
 			}
 		}
 	}
