@@ -123,6 +123,26 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 			}
 		}
 
+		// The configuration pane's combo is in the Office2007 style: entering edit mode sizes the
+		// list's check boxes with that style's glyphs.
+		[Fact]
+		public void Office2007ComboEditorEntersEditModeWhenFocused()
+		{
+			UltraComboEditor editor = new UltraComboEditor();
+			editor.DisplayStyle = EmbeddableElementDisplayStyle.Office2007;
+			editor.Items.Add( 1, "Alpha" );
+			editor.Items.Add( 2, "Beta" );
+			using ( Form form = Show( editor ) )
+			{
+				editor.Value = 2;
+
+				editor.Focus();
+
+				Assert.True( editor.IsInEditMode );
+				Assert.Equal( "Beta", editor.Text );
+			}
+		}
+
 		[Fact]
 		public void CheckEditorReportsItsCheckStateAndRaisesCheckedChangedOnce()
 		{
