@@ -883,7 +883,7 @@ namespace Infragistics.Win
 			this.lastElementEntered = element;
 
 			// Leave the old elements up to the first one that also holds the new element, then
-			// enter the new ones below it, outermost first.
+			// enter the new ones below it, outermost first; the control hears of each one.
 			List<UIElement> entered = new List<UIElement>();
 
 			for ( UIElement el = element; el != null; el = el.Parent )
@@ -895,6 +895,9 @@ namespace Infragistics.Win
 					break;
 
 				el.OnMouseLeave();
+
+				if ( this.ultraControl != null )
+					this.ultraControl.FireMouseLeaveElement( new UIElementEventArgs( el ) );
 			}
 
 			for ( int i = entered.Count - 1; i >= 0; i-- )
@@ -905,6 +908,9 @@ namespace Infragistics.Win
 					continue;
 
 				el.OnMouseEnter();
+
+				if ( this.ultraControl != null )
+					this.ultraControl.FireMouseEnterElement( new UIElementEventArgs( el ) );
 			}
 		}
 

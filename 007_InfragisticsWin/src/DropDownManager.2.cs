@@ -1974,6 +1974,10 @@ namespace Infragistics.Win
 			{
 				this.form.Text = this.dropDownFormIdentifier;
 
+				// Docked before it is shown: Mono lays out a docked child as it becomes visible,
+				// but not when only its Dock changes after a close up undocked it to its first size.
+				this.dropdownControl.Dock = DockStyle.Fill;
+
 				this.dropdownControl.Visible = true;
 
 				if ( null != this.dropDownResizeHandleOwner
@@ -2012,8 +2016,6 @@ namespace Infragistics.Win
 					if ( null != this.dropDownResizeControl )
 						this.dropDownResizeControl.Visible = true;
 				}
-
-				this.dropdownControl.Dock = DockStyle.Fill;
 
 				// Perform the layout so that the dropdown gets adjusted to its
 				// min size before making it visible.

@@ -104,6 +104,8 @@ namespace Infragistics.Win
         /// </summary>
         private const int WM_MOUSEACTIVATE = 0x21;
 
+        private const int WM_LBUTTONUP = 0x202;
+
         public ValueListDropDownUnsafe(ValueList valueList)
             : base(valueList)
         {
@@ -121,6 +123,15 @@ namespace Infragistics.Win
             {
                 message.Result = new System.IntPtr(3);
                 return;
+            }
+
+            // Under Mono, a release with no move since the capture came here from the pressed
+            // window (the editor's drop button) carries that window's coordinates, which could
+            // land on an item; the pointer's own position is taken instead.
+            if (message.Msg == WM_LBUTTONUP && System.Environment.OSVersion.Platform != System.PlatformID.Win32NT)
+            {
+                System.Drawing.Point point = this.PointToClient(MousePosition);
+                message.LParam = (System.IntPtr)((point.Y << 16) | (point.X & 0xFFFF));
             }
 
             base.WndProc(ref message);

@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -140,6 +142,59 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 
 				Assert.True( editor.IsInEditMode );
 				Assert.Equal( "Beta", editor.Text );
+			}
+		}
+
+		// Mouse messages at a point of the control, with the pointer put at a point of the screen.
+		private static void Send( Control control, Point point, Point pointer, params int[] messages )
+		{
+			Cursor.Position = pointer;
+			MethodInfo wndProc = typeof( Control ).GetMethod( "WndProc", BindingFlags.Instance | BindingFlags.NonPublic );
+			foreach ( int message in messages )
+				wndProc.Invoke( control, new object[] { Message.Create( control.Handle, message, (IntPtr)( message == 0x201 ? 1 : 0 ), (IntPtr)( point.Y << 16 | point.X ) ) } );
+		}
+
+		// A click on an item of the open list takes the item and closes the list; dropped again,
+		// the list fills its window, and the release of the click on the drop button that opened
+		// it takes no item (Mono gives that release in the editor's coordinates).
+		[Fact]
+		public void ComboEditorListTakesAClickedItemAndCloses()
+		{
+			UltraComboEditor editor = new UltraComboEditor();
+			editor.Items.Add( 1, "Alpha" );
+			editor.Items.Add( 2, "Beta" );
+			editor.Items.Add( 3, "Gamma" );
+			using ( Form form = Show( editor ) )
+			{
+				editor.Value = 2;
+				editor.Focus();
+				Assert.True( editor.DropDown() );
+
+				Control list = (Control)typeof( ValueList ).GetProperty( "DropDown", BindingFlags.Instance | BindingFlags.NonPublic ).GetValue( editor.ValueList, null );
+				UIElement listElement = (UIElement)list.GetType().GetProperty( "UIElement" ).GetValue( list, null );
+				listElement.VerifyChildElements();
+				Point at = Point.Empty;
+				for ( int y = 0; at.IsEmpty && y < list.Height; y++ )
+				{
+					UIElement element = listElement.ElementFromPoint( new Point( 8, y ) );
+					ValueListItemUIElement itemElement = element == null ? null : element as ValueListItemUIElement ?? (ValueListItemUIElement)element.GetAncestor( typeof( ValueListItemUIElement ) );
+					if ( itemElement != null && itemElement.ValueListItem.DisplayText == "Gamma" )
+						at = new Point( 8, y + 2 );
+				}
+
+				Send( list, at, list.PointToScreen( at ), 0x200, 0x201, 0x202 );
+
+				Assert.Equal( 3, editor.Value );
+				Assert.False( editor.DroppedDown );
+
+				Assert.True( editor.DropDown() );
+				Assert.Equal( list.Parent.ClientSize, list.Size );
+
+				Point button = new Point( editor.Width - 8, 8 );
+				Send( list, button, editor.PointToScreen( button ), 0x202 );
+
+				Assert.Equal( 3, editor.Value );
+				Assert.True( editor.DroppedDown );
 			}
 		}
 
