@@ -4045,7 +4045,7 @@ namespace Infragistics.Win
 					// The popup style makes the dropdown a popup window: under Mono's X11 driver a
 					// popup without a caption is created override-redirect, so no window manager
 					// frames it as a top-level window.
-					result.Style |= unchecked( (int)0x80000000 ); // WS_POPUP
+					result.Style |= unchecked( (int)NativeWindowMethods.WindowStyle.WS_POPUP );
 
 					return result;    
 				}

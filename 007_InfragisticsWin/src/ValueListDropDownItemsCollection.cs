@@ -104,8 +104,6 @@ namespace Infragistics.Win
         /// </summary>
         private const int WM_MOUSEACTIVATE = 0x21;
 
-        private const int WM_LBUTTONUP = 0x202;
-
         public ValueListDropDownUnsafe(ValueList valueList)
             : base(valueList)
         {
@@ -128,10 +126,10 @@ namespace Infragistics.Win
             // Under Mono, a release with no move since the capture came here from the pressed
             // window (the editor's drop button) carries that window's coordinates, which could
             // land on an item; the pointer's own position is taken instead.
-            if (message.Msg == WM_LBUTTONUP && System.Environment.OSVersion.Platform != System.PlatformID.Win32NT)
+            if (message.Msg == NativeWindowMethods.WM_LBUTTONUP && !NativeWindowMethods.IsWin32Available)
             {
                 System.Drawing.Point point = this.PointToClient(MousePosition);
-                message.LParam = (System.IntPtr)((point.Y << 16) | (point.X & 0xFFFF));
+                message.LParam = (System.IntPtr)NativeWindowMethods.MakeLong(point.X, point.Y);
             }
 
             base.WndProc(ref message);
