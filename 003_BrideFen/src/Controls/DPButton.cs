@@ -128,9 +128,9 @@ namespace BrideFen.Controls
                     return;
            
                 Header = command.Text;
-                // The first input gesture is cast to KeyGesture; any other gesture type throws
-                // here.
-                Description = command.InputGestures.Count > 0
+                // The first input gesture is cast to KeyGesture; any other gesture type leaves
+                // the description empty.
+                Description = command.InputGestures.Count > 0 && command.InputGestures[0] is KeyGesture
                                   ? ((KeyGesture)command.InputGestures[0]).GetDisplayStringForCulture(
                                       CultureInfo.CurrentUICulture)
                                   : string.Empty;
