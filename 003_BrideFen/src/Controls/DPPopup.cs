@@ -59,7 +59,7 @@ namespace BrideFen.Controls
         }
 
         /// <summary>
-        /// The child tree is built on Loaded, so properties set before then are read at that point.
+        /// The child tree is built on Loaded or on opening, whichever comes first, so properties set before then are read at that point.
         /// </summary>
         public DPPopup()
         {
@@ -67,7 +67,8 @@ namespace BrideFen.Controls
 
             Loaded += (a, b) =>
             {
-                AddChildElement();
+                if (border == null)
+                    AddChildElement();
             };
         }
 
@@ -114,7 +115,10 @@ namespace BrideFen.Controls
         {
             base.OnOpened(e);
 
-            // Child is null if the popup opens before Loaded has built it.
+            // The child tree is built here if the popup opens before Loaded.
+            if (border == null)
+                AddChildElement();
+
             Child.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
         }
 
