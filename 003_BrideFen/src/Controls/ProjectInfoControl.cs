@@ -26,9 +26,9 @@ namespace BrideFen.Controls
 		private ProjectItem machineProjectItem       = null;
 		private ProjectItem controllerProjectItem    = null;
 
-		private static DataTemplate oneChannelTemplate      = null;
-		private static DataTemplate multipleChannelTemplate = null;
-		private static ContentPresenter channelContentPresenter = null;
+		private DataTemplate oneChannelTemplate      = null;
+		private DataTemplate multipleChannelTemplate = null;
+		private ContentPresenter channelContentPresenter = null;
 
 		/// <summary>
 		/// Set only when the channel list holds exactly one item; the one-channel template shows
@@ -90,7 +90,7 @@ namespace BrideFen.Controls
 
 			// Also called for a null or empty list, so the presenter collapses when there are no
 			// channels.
-			UpdateChannelPresenter(channels);
+			control?.UpdateChannelPresenter(channels);
 		}
 
 
@@ -98,7 +98,7 @@ namespace BrideFen.Controls
 		/// No channels collapses the presenter, exactly one uses the one-channel template, and two
 		/// or more use the multiple-channel template.
 		/// </summary>
-		private static void UpdateChannelPresenter(List<ChannelItem> channels)
+		private void UpdateChannelPresenter(List<ChannelItem> channels)
 		{
 			// There is no presenter until the template is applied; OnApplyTemplate repeats this
 			// call once it has one.
@@ -448,7 +448,7 @@ namespace BrideFen.Controls
 
 
 			// FindResource throws if a key cannot be resolved from this control's scope. The
-			// templates and the presenter are held in static fields.
+			// templates and the presenter are held in fields of this instance.
 			oneChannelTemplate      = FindResource("oneChannelTemplate") as DataTemplate;
 			multipleChannelTemplate = FindResource("multipleChannelTemplate") as DataTemplate;
 			channelContentPresenter = GetTemplateChild("ContentPresenter") as ContentPresenter;
