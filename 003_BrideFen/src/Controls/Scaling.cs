@@ -27,9 +27,9 @@ namespace BrideFen.Controls
 		{
 			DefaultStyleKey = typeof(Scaling);
 
-			// Losing keyboard focus keeps the box open only while the mouse is over it. The next
-			// two handlers close it once neither focus nor the pointer remains.
-			LostKeyboardFocus += (a, b)    => IsOpen = IsMouseOver;
+			// Losing keyboard focus, like the next two handlers, closes the box only once neither
+			// focus nor the pointer remains within it.
+			LostKeyboardFocus += (a, b)    => { if (!IsKeyboardFocusWithin && !IsMouseOver) IsOpen = false; };
 			LostFocus         += (a, b)    => { if (!IsKeyboardFocusWithin && !IsMouseOver) IsOpen = false; };
 			MouseLeave        += (a, b)    => { if (!IsKeyboardFocusWithin && !IsFocused)   IsOpen = false; };
  		}
