@@ -37,9 +37,13 @@ namespace BrideFen.Controls.SimulationStatusControl
             // diameter changes.
             if (this.StatusItemType == StatusItemType.PositionX)
             {
-                // This subscribes to collection changes only; variables already present at
-                // construction get no property handler, so RadialDiametralChanged fires only for
-                // variables added later.
+                // Variables already present at construction are hooked here; later additions are
+                // hooked through collection changes.
+                foreach (var vm in this.values)
+                {
+                    vm.PropertyChanged += this.OnValuePropertyChanged;
+                }
+
                 Values.CollectionChanged += this.OnValuesCollectionChanged;
             }
         }
@@ -172,9 +176,8 @@ namespace BrideFen.Controls.SimulationStatusControl
                 case CustomStatusItemType.IntNumber:
                     return value.ToString("F0");
                 case CustomStatusItemType.PlainText:
-                    // Plain text custom items show the numeric value in invariant culture, not
-                    // ValueText.
-                    return value.ToString(CultureInfo.InvariantCulture);
+                    // Plain text custom items show ValueText.
+                    return valueText;
                 default:
                     throw new NotImplementedException(this.CustomStatusItemType.ToString());
             }
