@@ -10,7 +10,7 @@ namespace BrideFen.Converters
         public override object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
             // Only the first two values are compared; boxed 1 and 1.0 are unequal.
-            return values.Length >= 2 && values[0].Equals(values[1]);
+            return values.Length >= 2 && object.Equals(values[0], values[1]);
         }
     }
 }
