@@ -42,6 +42,10 @@ namespace ESPRIT_TNG.UI.WPF.Converters
 				if (!string.IsNullOrEmpty(values[1]))
 					Enum.TryParse(values[1], out falseValue);
 			}
+			else
+			{
+				Enum.TryParse(values[0], out falseValue);
+			}
 
 			// With three parts, the first sets the false result and the third the true result; an
 			// unparsable name leaves that result at its default.
