@@ -25,7 +25,7 @@ namespace ESPRIT_TNG.UI.WPF.Converters
             {
 				// Only the exact string "True" shows as True; anything else, including null, shows
 				// as False.
-				if (values[2].Equals("True"))
+				if ("True".Equals(values[2]))
 				{
 					var result = "True";
 					return result;
