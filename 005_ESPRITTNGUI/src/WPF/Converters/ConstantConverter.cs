@@ -37,6 +37,7 @@ namespace ESPRIT_TNG.UI.WPF.Converters
             if (CurrentCD == null || CurrentCD.Type != EspCustomSettingType.UserDefinedEnum || !(value is int))
                 return 0;
             var index = (int) value;
+            if (index < 0) return Binding.DoNothing;
             // Index must be within the constant list, otherwise First throws.
             return CurrentCD.UserDefinedEnum.Skip(index).First().Value.ToString();
         }
