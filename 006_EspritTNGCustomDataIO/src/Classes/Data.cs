@@ -302,9 +302,10 @@ namespace EspritTNGCustomDataIO.Classes
 
             if (elt.TryFindElement(nsmgr, "c:CustomSettings", out other))
             {
-                // A new instance replaces the old one, so the CollectionChanged handler hooked in
-                // the constructor stays on the discarded instance.
+                // A new instance replaces the old one, so the CollectionChanged handler is hooked
+                // on the new instance as well.
                 CustomSettings = new CustomSettings();
+                CustomSettings.CollectionChanged += OnCollectionChanged;
                 CustomSettings.ReadFromXML(other, nsmgr, errors, preV1);
             }
 
