@@ -97,19 +97,22 @@ namespace EspritTNGCustomDataIO.Classes
                 // The private fields are set first and the properties only for fallbacks, so
                 // PropertyChanged is raised only when a part falls back to its default or the
                 // extension loses its dot.
-                this._folderName = System.IO.Path.GetDirectoryName(value);
+                // The value is escaped, except for directory and volume separators, so placeholder characters
+                // such as '<' and '>' do not make the Path helpers throw; each part is unescaped again.
+                string escapedValue = EscapePathKeepingSeparators(value);
+                this._folderName = UnescapePathPart(System.IO.Path.GetDirectoryName(escapedValue));
                 if (string.IsNullOrEmpty(this.FolderName))
 	            {
                     this.FolderName = "<NCCodeDirectory>";
 	            }
-                this._documentName = System.IO.Path.GetFileNameWithoutExtension(value);
+                this._documentName = UnescapePathPart(System.IO.Path.GetFileNameWithoutExtension(escapedValue));
                 if (string.IsNullOrEmpty(this.DocumentName))
                 {
                     this.DocumentName = "<DocumentName>";
                 }
                 // GetExtension returns the extension with its leading dot, for example ".nc",
                 // which is stripped below so the stored extension never starts with a dot.
-                this._fileExtension = System.IO.Path.GetExtension(value);
+                this._fileExtension = UnescapePathPart(System.IO.Path.GetExtension(escapedValue));
                 if (string.IsNullOrEmpty(this.FileExtension))
                 {
                     this.FileExtension = "nc";
@@ -120,6 +123,20 @@ namespace EspritTNGCustomDataIO.Classes
                     this.FileExtension = this.FileExtension.Substring(1);
                 }
             }
+        }
+
+        private static string EscapePathKeepingSeparators(string path)
+        {
+            if (path == null)
+            {
+                return null;
+            }
+            return Uri.EscapeDataString(path).Replace("%5C", "\\").Replace("%2F", "/").Replace("%3A", ":");
+        }
+
+        private static string UnescapePathPart(string part)
+        {
+            return part == null ? null : Uri.UnescapeDataString(part);
         }
 
         /// <summary>
