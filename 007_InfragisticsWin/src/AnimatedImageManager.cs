@@ -335,9 +335,9 @@ namespace Infragistics.Win
 
             AnimationInfo info;
 
-            // Also true when every mapped element is disabled, so CanAnimate returns false for
-            // such images.
-            return animationInfoDictionary.TryGetValue(image, out info) && info.IsSuspendedResolved;
+            // Only an explicit suspension counts here; images whose mapped elements are all
+            // disabled can still be animated by other elements.
+            return animationInfoDictionary.TryGetValue(image, out info) && info.IsSuspended;
         }
 
         private static void NotifyAnimationResumed()
@@ -475,8 +475,10 @@ namespace Infragistics.Win
             {
                 dictionary.Remove(owningElement);
                 // The element was mapped through AnimateHelper, which always creates the record,
-                // so info is expected to be present here.
+                // but the record may since have been removed while the element stayed mapped.
                 AnimationInfo info = GetAnimationInfo(mappedImage, false);
+                if (info == null)
+                    return;
                 info.UnmapElement(owningElement, isBackgroundImage);
                 
                 // A suspended image keeps its record and stays registered so it can be resumed
