@@ -779,7 +779,7 @@ namespace Infragistics.Win.AppStyling
 		/// </summary>
 		internal void Reset(AppearancePropFlags propertiesToReset)
 		{
-			StyleUtilities.IterateBitArrayHelper((long)this.appearanceFlags | (long)propertiesToReset,
+			StyleUtilities.IterateBitArrayHelper((long)this.appearanceFlags & (long)propertiesToReset,
 				null,
 				new BitArrayIteratorCallback(this.CopyProperty));
 		} //Reset
