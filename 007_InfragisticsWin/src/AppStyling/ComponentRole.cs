@@ -587,9 +587,9 @@ namespace Infragistics.Win.AppStyling
             {
                 this.manager = StyleManager.FromComponentRole(this);
 
-                // The manager's StyleVersion is read before the null check on the next line, so a
-                // null manager throws here.
-                this.managerVersion = this.manager.StyleVersion;
+                // A null manager leaves the version at zero; VerifyCache rebuilds while the manager
+                // is null anyway.
+                this.managerVersion = this.manager == null ? 0 : this.manager.StyleVersion;
 
                 this.info = this.manager == null
                     ? ComponentStyleInfo.Empty
