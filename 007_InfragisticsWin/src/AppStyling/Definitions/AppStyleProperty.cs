@@ -247,12 +247,12 @@ namespace Infragistics.Win.AppStyling.Definitions
 
 
 		/// <summary>
-		/// The clone takes a new display name but drops the attributes, passing null. Constraint,
+		/// The clone takes a new display name and keeps the same attributes. Constraint,
 		/// default value and description are copied by reference, not deep-copied.
 		/// </summary>
 		internal AppStyleProperty Clone(string displayName)
 		{
-			AppStyleProperty clone = new AppStyleProperty(this.propertyName, this.propertyType, this.converter, displayName, null);
+			AppStyleProperty clone = new AppStyleProperty(this.propertyName, this.propertyType, this.converter, displayName, this.attributes);
 			clone.constraint = this.constraint;
 			clone.defaultValue = this.defaultValue;
 			clone.description = this.description;
