@@ -52,6 +52,7 @@ namespace Infragistics.Win.AppStyling
             AddColors( colors, typeof( VisualStudio2005ColorTable ), VS2005ColorPrefix, BindingFlags.Public | BindingFlags.Instance );
             AddColors( colors, typeof( Office2003ColorTable ), Office2003ColorPrefix, BindingFlags.Public | BindingFlags.Instance );
             AddColors( colors, typeof( Office2007ColorTable ), Office2007ColorPrefix, BindingFlags.Public | BindingFlags.Instance );
+            AddColors( colors, typeof( WindowsVistaColorTable ), WindowsVistaColorPrefix, BindingFlags.Public | BindingFlags.Instance );
         }
 
         private NamedColor( Color original, PropertyInfo property )
