@@ -60,6 +60,17 @@ namespace Infragistics.Win.AppStyling
 			ResourceInfo instance = new ResourceInfo( owner );
 			instance.unparsedValue = this.unparsedValue;
 
+			if (instance.unparsedValue == null)
+			{
+				StringBuilder builder = new StringBuilder();
+				XmlTextWriter writer = new XmlTextWriter(new StringWriter(builder));
+				writer.WriteStartElement("resource");
+				this.SaveContents(writer);
+				writer.WriteEndElement();
+				writer.Close();
+				instance.unparsedValue = builder.ToString();
+			}
+
 			return instance;
 		}
 
