@@ -233,7 +233,7 @@ namespace Infragistics.Win.AppStyling.Runtime
             }
 
             this.properties = new PropertyDescriptorCollection(newProps);
-            this.properties.Sort(Comparer.Default);
+            this.properties = this.properties.Sort();
         }
 
         #endregion //Initialize	
