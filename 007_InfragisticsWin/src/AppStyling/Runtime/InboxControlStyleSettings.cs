@@ -184,7 +184,7 @@ namespace Infragistics.Win.AppStyling.Runtime
                     // applied there instead.
                     if (this.IsInitialized)
                     {
-                        this.ComponentRole.StyleSetName = value;
+                        this.ComponentRole.StyleSetName = this.StyleSetNameResolved;
                     }
 
 					this.NotifyPropChange(InboxControlStylerPropertyIds.StyleSetName);
@@ -793,14 +793,14 @@ namespace Infragistics.Win.AppStyling.Runtime
                     {
                         instanceDescriptor = new InstanceDescriptor(
                             value.GetType().GetConstructor(new Type[] { typeof(DefaultableBoolean) }),
-                            new object[] { inboxControlStyleSettings.UseAppStyling }, true);
+                            new object[] { inboxControlStyleSettings.UseAppStyling }, string.IsNullOrEmpty(inboxControlStyleSettings.StyleLibraryName));
                     }
                     else
                     {
 
                         instanceDescriptor = new InstanceDescriptor(
                             value.GetType().GetConstructor(new Type[] { typeof(string), typeof(DefaultableBoolean) }),
-                            new object[] { inboxControlStyleSettings.StyleSetName, inboxControlStyleSettings.UseAppStyling }, true);
+                            new object[] { inboxControlStyleSettings.StyleSetName, inboxControlStyleSettings.UseAppStyling }, string.IsNullOrEmpty(inboxControlStyleSettings.StyleLibraryName));
                     }
 
 
