@@ -136,8 +136,8 @@ namespace Infragistics.Win.AppStyling.Runtime
 
 			// The info is copied first; the appearance is then refreshed from it.
 			this.Info.InitializeFrom( resource.Info, AppearancePropFlags.AllRenderAndCursor );
-			// This runs on the source resource, not on this one.
-			resource.InitializeColorCategory();
+			// The color category is recomputed on this resource from its copied info.
+			this.InitializeColorCategory();
 			RefreshAppearanceFromInfo();
 		}
 
