@@ -73,7 +73,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 		private System.Windows.Forms.Control control;
         private ComponentRole componentRole;
 		/// <summary>
-		/// This starts as false, so the selection UI stays hidden unless a handler sets it to true.
+		/// This starts as true, so the selection UI is shown unless a handler sets it to false.
 		/// </summary>
 		private bool canDisplaySelectionUI;
 		
@@ -88,6 +88,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 			// the role from it, while the role itself stays fixed for the lifetime of the args.
 			this.control = control;
             this.componentRole = componentRole;
+            this.canDisplaySelectionUI = true;
 		}
 					
 		/// <summary>
