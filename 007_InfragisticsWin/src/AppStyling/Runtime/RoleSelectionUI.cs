@@ -328,6 +328,9 @@ namespace Infragistics.Win.AppStyling.Runtime
                             // so no message can arrive halfway through the teardown.
                             Utilities.RemovePreFilterMessageFilter(this);
 
+                            this.StopMouseTimer();
+                            this.lastMouseControlRef = null;
+
                             this.DisposeToolTip();
 
                             if (null != this.linkEditor)
@@ -582,13 +585,13 @@ namespace Infragistics.Win.AppStyling.Runtime
                     return (bool)ctrl.Invoke(new MessageCallback(this.ProcessMouseMessage), new object[] { ctrl, m });
                 }
 
-                // WM_NCMOUSEMOVE reports the point in screen coordinates, so it
-                // is converted to client coordinates.
+                // WM_NCMOUSEMOVE and WM_MOUSEWHEEL report the point in screen coordinates,
+                // so it is converted to client coordinates.
 
                 Point clientPt = new Point(Utilities.GetXLParam(m.LParam), Utilities.GetYLParam(m.LParam));
-                // Only the non-client move needs converting. For the other messages the LParam
-                // point is used as given.
-                if (m.Msg == WM_NCMOUSEMOVE && ctrl.IsHandleCreated)
+                // Only the non-client move and the wheel need converting. For the other messages
+                // the LParam point is used as given.
+                if ((m.Msg == WM_NCMOUSEMOVE || m.Msg == WM_MOUSEWHEEL) && ctrl.IsHandleCreated)
                     clientPt = ctrl.PointToClient(clientPt);
 
                 return this.ProcessMouseOverElement(clientPt, ctrl);
