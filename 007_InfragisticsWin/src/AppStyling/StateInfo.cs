@@ -177,6 +177,8 @@ namespace Infragistics.Win.AppStyling
 				else
 					reader.Skip();
 			}
+			else
+				base.ParseElement(reader, parseInfo);
 		}
 
 		/// <summary>
