@@ -372,8 +372,7 @@ namespace Infragistics.Win.AppStyling
 			StyleLibraryInfo styleLibraryInfo = new StyleLibraryInfo();
 
 			// Style sets and resources are cloned against the new library so they belong to it.
-			// The target component table, however, is assigned by reference and is shared by both
-			// libraries.
+			// The target component table is copied so each library has its own.
 			if ( null != this.styleSets )
 			{
 				for ( int i = 0, count = styleSets.Count; i < count; i++ )
@@ -398,7 +397,10 @@ namespace Infragistics.Win.AppStyling
 			}
 
 			if ( null != this.styleSetTargetCompTable )
-				styleLibraryInfo.styleSetTargetCompTable = this.styleSetTargetCompTable;
+			{
+				foreach ( KeyValuePair<string,string> pair in this.styleSetTargetCompTable )
+					styleLibraryInfo.StyleSetTargetComponents.Add( pair.Key, pair.Value );
+			}
 
 			if ( null != this.colorCategories )
 				styleLibraryInfo.colorCategories = (IGStringCollection)this.colorCategories.Clone();
