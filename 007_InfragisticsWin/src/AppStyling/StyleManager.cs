@@ -1072,10 +1072,9 @@ namespace Infragistics.Win.AppStyling
 						// have computed all of the merged appearance flags.
 
 						Int64 nextBit = 1;
-						// currentInfo.States is packed by the info's own StateFlags. index counts
-						// the matched bits in ascending order, so it lines up with States only
-						// when the info's states are all within mergedStates. CreateStyleInfo
-						// guarantees this because it built mergedStates from these same infos.
+						// currentInfo.States is packed by the info's own StateFlags, so each
+						// state's slot is its rank within those flags, which may include states
+						// that are not in mergedStates.
 						Int64 bitsToCheck = (Int64)currentInfo.StateFlags & (Int64)mergedStates;
 						int index = 0;
 
@@ -1089,7 +1088,7 @@ namespace Infragistics.Win.AppStyling
 								bitsToCheck ^= nextBit;
 
 								int mergedIndex = StyleUtilities.IndexOfBit(nextBit, (Int64)mergedStates);
-								StateInfo state = currentInfo.States[index];
+								StateInfo state = currentInfo.States[StyleUtilities.IndexOfBit(nextBit, (Int64)currentInfo.StateFlags)];
 
 								mergedAppearanceFlags[mergedIndex] |= state.AppearanceFlags;
 
@@ -1167,7 +1166,7 @@ namespace Infragistics.Win.AppStyling
 								bitsToCheck ^= nextBit;
 
 								int mergedIndex = StyleUtilities.IndexOfBit(nextBit, (Int64)mergedStates);
-								StateInfo state = currentInfo.States[index];
+								StateInfo state = currentInfo.States[StyleUtilities.IndexOfBit(nextBit, (Int64)currentInfo.StateFlags)];
 
 								StyleUtilities.MergeArrays(state.AppearanceValues, (Int64)state.AppearanceFlags, mergedAppearanceProperties[mergedIndex], (Int64)mergedAppearanceFlags[mergedIndex]);
 
