@@ -195,7 +195,7 @@ namespace Infragistics.Win.AppStyling
             {
                 // If our cache is empty, or our library version is out of date, rebuild
                 // our cached values.
-                if (this.library == null || this.libraryVersion != this.library.StyleVersion)
+                if (this.library == null || this.libraryVersion != this.library.Version)
                     this.VerifyCacheImpl();
             }
         }
@@ -216,12 +216,14 @@ namespace Infragistics.Win.AppStyling
 
                 this.library = _library;
                 this.libraryVersion = library != null ? library.Version : 0;
-                // Reset before the lookup, so a missing library or missing resource leaves no
-                // stale info from an earlier library.
-                this.info = null;
+                // Resolved into a local and assigned once, so a missing library or missing resource
+                // leaves no stale info from an earlier library, and readers never see a passing null.
+                AppearanceInfo _info = null;
 
                 if (_library != null && _library.LibraryInfo != null )
-                    this.info = _library.LibraryInfo.GetResource(this.resourceName);
+                    _info = _library.LibraryInfo.GetResource(this.resourceName);
+
+                this.info = _info;
             }
             finally
             {
