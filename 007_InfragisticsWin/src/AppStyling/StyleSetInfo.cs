@@ -1234,7 +1234,7 @@ namespace Infragistics.Win.AppStyling
 									parseInfo.Library.AddTargetComponent( styleSet.Name, component );
 									styleSet.TargetComponents.Add( component );
 								}
-								else if ( parseInfo.CanThrowExceptions )
+								else if ( parseInfo.CanThrowExceptions && !styleSet.TargetComponents.Contains( component ) )
 								{
 									throw new System.InvalidOperationException( SR.GetString( "ComponentTargetedMultipleStyleSet", component, targetStyleSet, styleSet.Name ) );
 								}
