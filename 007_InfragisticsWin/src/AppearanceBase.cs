@@ -491,8 +491,8 @@ namespace Infragistics.Win
 
 		private static Appearance ExtractRootAppearance(object obj)
 		{
-			// A LinkedAppearance with no root resolves to null, not to itself. Two unrooted linked
-			// appearances therefore count as equal in Equals below.
+			// A LinkedAppearance with no root resolves to null, not to itself. Equals below treats
+			// a null root as equal to nothing but the object itself.
 			if (obj is LinkedAppearance)
 			{
 				if (((LinkedAppearance)obj).HasRootAppearance)
@@ -512,9 +512,8 @@ namespace Infragistics.Win
 		/// <returns>True if objects are the same</returns>
 		public override bool Equals(Object obj)
 		{
-			// Reference identity is checked first. Without it, an unrooted linked appearance
-			// compared with itself would still be true only because null equals null, and this
-			// short-circuit avoids the root lookups.
+			// Reference identity is checked first. It is the only way an unrooted linked
+			// appearance can be equal, and this short-circuit avoids the root lookups.
 			if (this == obj)
 				return true;
 
@@ -524,9 +523,9 @@ namespace Infragistics.Win
 			Appearance lA = ExtractRootAppearance(this);
 			Appearance rA = ExtractRootAppearance(obj);
 
-			// Both sides being null also yields true. For example, an unrooted LinkedAppearance
-			// compared with a string is equal, because neither side has a root.
-			return lA == rA;
+			// Both sides being null yields false. For example, an unrooted LinkedAppearance
+			// compared with a string is not equal, because neither side has a root.
+			return lA != null && lA == rA;
 		}
 
 
