@@ -491,8 +491,8 @@ namespace Infragistics.Win
 		/// </summary>
 		public static void MergeInclude(ref AppearanceData target, ref AppearanceData source, ref AppearancePropFlags requestedProps, ref AppearancePropFlags includedProps)
 		{
-			AppearancePropFlags excluded = AppearancePropFlags.AllRenderAndCursor;
-			excluded &= ~( AppearancePropFlags.FontName | 
+			AppearancePropFlags excluded = AppearancePropFlags.AllRenderAndCursor & ~includedProps;
+			excluded |= ( AppearancePropFlags.FontName | 
 				AppearancePropFlags.FontBold | 
 				AppearancePropFlags.FontItalic | 
 				AppearancePropFlags.FontUnderline | 
