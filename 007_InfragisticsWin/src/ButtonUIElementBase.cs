@@ -307,14 +307,15 @@ namespace Infragistics.Win
 			if ( this.CanClickButton )
 			{
 				// ToggleCheckState already raises OnCheckStateChange, which by default fires
-				// ElementClick. A toggle button therefore fires ElementClick twice per
-				// PerformClick, and a normal button fires it once through the call below.
+				// ElementClick. A toggle button therefore gets ElementClick from there, and a
+				// normal button fires it once through the call below.
 				if ( this.ButtonType == UIElementButtonType.Toggle )
 					this.ToggleCheckState( );
 
 				this.ButtonClick( );
-				// ElementClick is raised here no matter what ButtonClick returns.
-				this.FireClickEvent();
+				// For a normal button, ElementClick is raised here no matter what ButtonClick returns.
+				if ( this.ButtonType != UIElementButtonType.Toggle )
+					this.FireClickEvent();
 			}
 		}
 
