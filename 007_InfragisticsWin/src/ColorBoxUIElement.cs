@@ -61,7 +61,7 @@ namespace Infragistics.Win
 			appearance.BackColorAlpha = Alpha.Opaque;
 			// Cleared unconditionally so later resolution cannot replace the picked color or its
 			// opaque alpha.
-			requestedProps &= ~AppearancePropFlags.BackColor;
+			requestedProps &= ~( AppearancePropFlags.BackColor | AppearancePropFlags.BackColorAlpha );
 
 			// Prevent requests for fore alpha as well.
 			// 
