@@ -87,8 +87,8 @@ namespace Infragistics.Win
 		#region Constants
 		private const string GROUPLIST_SERIALIZATION_PREFIX = "ConditionList_";
 		/// <summary>
-		/// Matches ShouldSerializeCombineOperator, yet the constructors never assign it, so a new
-		/// group actually starts at the enum's default value.
+		/// Matches ShouldSerializeCombineOperator; the default constructor assigns it, so a new
+		/// group starts at this value.
 		/// </summary>
 		private const LogicalOperator DefaultCombineOperator = LogicalOperator.Or;
 		#endregion
@@ -105,6 +105,7 @@ namespace Infragistics.Win
 		public ConditionGroup( )
         {
             this.list = new List<ICondition>();
+            this.combineOperator = DefaultCombineOperator;
         }
 
         /// <summary>
@@ -360,8 +361,9 @@ namespace Infragistics.Win
 			if ( null == condition )
 				throw new ArgumentException( "Only a value of type ICondition can be added to a ConditionGroup", "value" );
 				
-			// Unlike Add, the inserted condition is not hooked, so its changes are not relayed.
+			// As with Add, the inserted condition is hooked so its changes are relayed.
 			this.list.Insert( index, condition );
+			condition.PropertyChanged += new EventHandler( this.Condition_PropertyChanged );
 			this.FirePropertyChanged();
         }
 		/// <summary>
@@ -421,9 +423,11 @@ namespace Infragistics.Win
 			}
 
 			retVal = new ConditionGroup();
-			// Assigned directly so the copy's conditions are not hooked to the copy's
+			// Assigned directly; each copied condition is then hooked to the copy's
 			// Condition_PropertyChanged.
 			retVal.list = copyOfList;
+			foreach (ICondition copiedCondition in copyOfList)
+				copiedCondition.PropertyChanged += new EventHandler(retVal.Condition_PropertyChanged);
 			retVal.CombineOperator = this.CombineOperator;
 
             return retVal;
