@@ -137,10 +137,11 @@ namespace Infragistics.Win
 					this.valueList = valueList;
 					this.list = null;
 				}
-				else if ( this.list != value )
+				else if ( this.list != value || null != this.valueList )
 				{
 					fireEvent = true;
                     this.list = value;
+					this.valueList = null;
 				}
 
 				if ( fireEvent )
@@ -230,10 +231,10 @@ namespace Infragistics.Win
         /// <returns>A new ContainedInListCondition with similar properties.</returns>
         public ContainedInListCondition Clone( )
         {
-			// Passes the List getter's result, which for a ValueList-backed condition is a
-			// ValueListItemsCollection, so the clone holds it as a plain IList and matches by
-			// scanning rather than through the ValueList lookup.
-			ContainedInListCondition cloned = new ContainedInListCondition( this.List, this.ListItemMatchMode );
+			// Copies both the plain list and the ValueList, so the clone matches the same way
+			// as this condition.
+			ContainedInListCondition cloned = new ContainedInListCondition( this.list, this.ListItemMatchMode );
+			cloned.valueList = this.valueList;
 			
 			return cloned;
         }
