@@ -1240,8 +1240,12 @@ namespace Infragistics.Win
 		public override void SetEditorValueInternal(object newVal) 
 		{
 			// The editor value is compared against the last value written or read back from the
-			// control, not against the value just passed in. A repeated set of an equal value
+			// control, not against the value just passed in. In edit mode the value is read back
+			// first, since the user may have changed the control. A repeated set of an equal value
 			// therefore neither writes to the control nor raises ValueChanged a second time.
+			if ( this.IsInEditMode )
+				this.lastEditorValue = this.EditorValue;
+
 			if ( EmbeddableEditorBase.AreValuesEqual( this.lastEditorValue, newVal ) )
 				return;
 
