@@ -392,8 +392,13 @@ namespace Infragistics.Win
 
         private void InitCustomColors()
         {
-            // Through the property, so in shared mode every new instance replaces the shared array
-            // with sixteen fresh entries.
+            // Through the property; in shared mode an existing shared array is kept so colors
+            // defined in other instances survive.
+            if (this.useSharedCustomColors && sharedCustomColors != null)
+            {
+                return;
+            }
+
             this.CustomColors = new CustomColor[]
                     {
                         new CustomColor( 0 ),	// 0	// user defined
@@ -1286,7 +1291,7 @@ namespace Infragistics.Win
                         return this.transparentColorObject.AccessibleObject;
                     }
                     // Handle the showmore colors as the last child item
-                    if (this.ColorBox.ShowMoreColorsButton && index == this.ColorBox.ColorBoxCount)
+                    if (this.ColorBox.ShowMoreColorsButton && index == this.ColorBox.ColorBoxCount + (this.ColorBox.ShowTransparentColor ? 1 : 0))
                     {
                         if (this.showMoreColorsObject == null)
                         {
@@ -1459,6 +1464,11 @@ namespace Infragistics.Win
                 if (this.ColorBox.ShowAutomaticColorButton && this.ColorBox.AutomaticColorItem == destColor)
                 {
                     return this.GetChild(0);
+                }
+
+                if (this.ColorBox.ShowTransparentColorResolved && this.ColorBox.TransparentColorItem == destColor)
+                {
+                    return this.GetChild(this.ColorBox.ShowAutomaticColorButton ? this.ColorBox.ColorBoxCount + 1 : this.ColorBox.ColorBoxCount);
                 }
 
                 if (this.ColorBox.ShowMoreColorsButton && this.ColorBox.MoreColorsItem == destColor)
