@@ -864,9 +864,9 @@ namespace Infragistics.Win
                 this.monthDropDown.dropdownButtonTimer.Dispose();
                 this.monthDropDown.dropdownButtonTimer = null;
 
-                // Assumes an element is being edited; if ElementBeingEdited is null, this line
-                // throws.
-                DateTimeEditorDropDownButtonUIElement dropDownButton = this.ElementBeingEdited.GetDescendant(typeof(DateTimeEditorDropDownButtonUIElement)) as DateTimeEditorDropDownButtonUIElement;
+                // When no element is being edited, there is no drop-down button to reset.
+                EmbeddableUIElementBase elementBeingEdited = this.ElementBeingEdited;
+                DateTimeEditorDropDownButtonUIElement dropDownButton = null != elementBeingEdited ? elementBeingEdited.GetDescendant(typeof(DateTimeEditorDropDownButtonUIElement)) as DateTimeEditorDropDownButtonUIElement : null;
                 if (null != dropDownButton)
                 {
                     dropDownButton.ButtonState = UIElementButtonState.MouseOver;
