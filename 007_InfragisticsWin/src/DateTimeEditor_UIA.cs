@@ -84,6 +84,11 @@ namespace Infragistics.Win
                 if (ButtonDisplayStyle.Never == editor.DropDownButtonDisplayStyle)
                     return false;
 
+                // A button that is not currently displayed has no element and is aligned nowhere.
+                UIElement uiElement = this.UIElement;
+                if (null == uiElement || null == uiElement.GetDescendant(typeof(DateTimeEditorDropDownButtonUIElement)))
+                    return false;
+
                 return editor.DropDownButtonAlignment == alignment;
             }
             #endregion // IsDropDownButtonAligned

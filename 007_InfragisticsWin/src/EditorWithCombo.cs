@@ -3321,6 +3321,11 @@ namespace Infragistics.Win
 				if ( ButtonDisplayStyle.Never == editor.ButtonDisplayStyle )
 					return false;
 
+				// A button that is not currently displayed has no element and is aligned nowhere.
+				UIElement uiElement = this.UIElement;
+				if ( null == uiElement || null == uiElement.GetDescendant( typeof( EditorWithComboDropDownButtonUIElement ) ) )
+					return false;
+
 				return editor.ButtonAlignment == alignment;
 			}
 			#region Stubs
