@@ -332,13 +332,14 @@ namespace Infragistics.Win.Design
                 // here; only a boxed Int16 opens the drop-down.
                 if (value.GetType() == typeof(Int16))
                 {
+                    this.selectedAlphaLevel = -1;
                     this.alphaLevelEditorForm = new AlphaLevelEditorForm((Int16)value);
                     // The form must be non-top-level to be hosted inside the drop-down.
                     this.alphaLevelEditorForm.TopLevel = false;
                     this.alphaLevelEditorForm.OnAlphaLevelChanged += new Infragistics.Win.Design.AlphaLevelEditorForm.OnAlphaLevelChangedEventHandler(OnAlphaLevelChanged);
                     this.edSvc.DropDownControl(this.alphaLevelEditorForm);
-                    // This field is never reset between calls, so a level chosen in an earlier
-                    // drop-down on the same instance still counts here.
+                    // This field is reset before each drop-down, so only a level chosen in
+                    // this drop-down counts here.
                     if (this.selectedAlphaLevel > -1)
                         value = this.selectedAlphaLevel;
                 }
