@@ -388,7 +388,7 @@ namespace Infragistics.Win
 
                     try
                     {
-                        graphics.FillRectangle(hatchBrush, invalidRect);
+                        graphics.FillRectangle(hatchBrush, Rectangle.Intersect(rect, invalidRect));
                     }
                     finally
                     {
