@@ -485,14 +485,9 @@ namespace Infragistics.Win
 					return 0;
 			}
 
-			// in Optimized mode, just return full opacity
+			// in Disabled mode, just return full opacity
 			//
-			if (mode == AlphaBlendMode.Optimized)
-				return 255;
-
-			// in Standard mode, also return full opacity
-			//
-			if (mode == AlphaBlendMode.Standard)
+			if (mode == AlphaBlendMode.Disabled)
 				return 255;
 
 			// must be a valid level, otherwise, just return full opacity
@@ -588,6 +583,8 @@ namespace Infragistics.Win
 				{
 					if (null == imgAttributes)
 						effectiveImgAttribs = new ImageAttributes();
+					else
+						effectiveImgAttribs = (ImageAttributes)imgAttributes.Clone();
 
 					ownsImgAttribs = true;
 				}
