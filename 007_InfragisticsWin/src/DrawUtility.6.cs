@@ -1120,8 +1120,8 @@ namespace Infragistics.Win
 			Point pt = Point.Ceiling(new PointF(x, y));
 			Rectangle rect = new Rectangle(pt, new Size(Int32.MaxValue, Int32.MaxValue));
 
-			// rect is already a Rectangle, so Rectangle.Ceiling leaves it unchanged.
-			DrawUtility.DrawStringHelper(gr, text, font, brush, Rectangle.Ceiling(rect), stringFormat, GdiDrawStringFlags.None);
+			// rect is already a Rectangle, so it is passed on as it is.
+			DrawUtility.DrawStringHelper(gr, text, font, brush, rect, stringFormat, GdiDrawStringFlags.None);
 		}				
 
 		/// <summary>
@@ -1142,7 +1142,7 @@ namespace Infragistics.Win
 
 			using (SolidBrush brush = new SolidBrush(color))
 			{
-				DrawUtility.DrawStringHelper(gr, text, font, brush, Rectangle.Ceiling(rect), stringFormat, GdiDrawStringFlags.None);
+				DrawUtility.DrawStringHelper(gr, text, font, brush, rect, stringFormat, GdiDrawStringFlags.None);
 			}
 		}
 
