@@ -42,7 +42,7 @@ namespace Infragistics.Win
             Rectangle rect		= new Rectangle( pt, new Size( Int32.MaxValue, Int32.MaxValue ) ); // create an absurdly large rect
                     // A null stringFormat is replaced with a default StringFormat here, unlike the
                     // overloads below which pass null through.
-                    DrawUtility.DrawStringHelper( gr, text, font, brush, Rectangle.Ceiling( rect ), stringFormat != null ? stringFormat : new System.Drawing.StringFormat(), drawStringFlags);
+                    DrawUtility.DrawStringHelper( gr, text, font, brush, rect, stringFormat != null ? stringFormat : new System.Drawing.StringFormat(), drawStringFlags);
             }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace Infragistics.Win
             Rectangle rect		= new Rectangle( pt, new Size( Int32.MaxValue, Int32.MaxValue ) ); // create an absurdly large rect
             using ( SolidBrush brush = new SolidBrush( color ) )
             {
-                DrawUtility.DrawStringHelper( gr, text, font, brush, Rectangle.Ceiling( rect ), stringFormat, drawStringFlags);
+                DrawUtility.DrawStringHelper( gr, text, font, brush, rect, stringFormat, drawStringFlags);
             }
         }
 
