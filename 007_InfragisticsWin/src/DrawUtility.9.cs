@@ -159,6 +159,8 @@ namespace Infragistics.Win {
 					parameters.Graphics.Clip = savedClipRegion;
 					savedClipRegion.Dispose();
 				}
+
+				bmp.Dispose();
 			}
 		}
 
