@@ -286,8 +286,8 @@ namespace Infragistics.Win
 
 						try
 						{
-							// Only fill the invalid area.
-							graphics.FillRectangle( hatchBrush, invalidRect );
+							// Only fill the part of the element within the invalid area.
+							graphics.FillRectangle( hatchBrush, RectangleF.Intersect( rect, invalidRect ) );
 						}
 						finally
 						{
