@@ -737,6 +737,11 @@ namespace Infragistics.Win
 					// Flag 0x0004 asks ScrollWindowEx to erase the background of the exposed area.
 					scrollFlags |= 0x0004;
 				}
+				if (invalidate)
+				{
+					// Flag 0x0002 invalidates the area uncovered by the scroll.
+					scrollFlags |= 0x0002;
+				}
 				if (scrollChildren)
 				{
 					// Flag 0x0001 also moves child windows that lie in the scroll rectangle.
