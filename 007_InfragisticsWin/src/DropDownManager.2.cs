@@ -1855,8 +1855,14 @@ namespace Infragistics.Win
 				if ( manager == this )
 					break;
 
+				DropDownManager.currentManager = manager.previousManager;
 				manager.Close( );
 			}
+
+			// Re-add the message filter now that this manager is current again.
+			//
+			if ( DropDownManager.currentManager == this )
+				this.AddMessageFilter( );
 		}
 
 		#endregion // CloseChildManagers
