@@ -1581,7 +1581,10 @@ namespace Infragistics.Win
                 == AppearancePropFlags.Image;  
 
             // Call provider's method first.
-            IDropDownResizeHandleOwner target = this.dropDownForm.GetDropDownResizeHandleOwner(); 
+            if (null == this.dropDownForm)
+                this.GetDropDownForm();
+
+            IDropDownResizeHandleOwner target = null != this.dropDownForm ? this.dropDownForm.GetDropDownResizeHandleOwner() : null; 
 
             if (target != null)
             {
