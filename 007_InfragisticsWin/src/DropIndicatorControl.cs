@@ -191,7 +191,7 @@ namespace Infragistics.Win
 			// The cache is stale when the role now points to a different StyleManager, or when the
 			// cached one has changed its Version. Without a component role it is never stale, so
 			// the resolved brush is kept until disposal.
-			get { return null != this.componentRole && (this.componentRole.StyleManager != this.styleManager || styleManagerVersion != this.styleManager.Version); }
+			get { return null != this.componentRole && (this.componentRole.StyleManager != this.styleManager || (null != this.styleManager && styleManagerVersion != this.styleManager.Version)); }
 		}
 
 		/// <summary>
