@@ -2584,7 +2584,7 @@ namespace Infragistics.Win
                             if (index >= 0)
                             {
                                 dropdown.BringItemIntoView(index, ValueListDropDownAction.SelectPreviousItem);
-                                dropdown.HighlightItemIndex = index - 1;
+                                dropdown.HighlightItemIndex = index;
                             }
                         }
                     }
@@ -4464,7 +4464,7 @@ namespace Infragistics.Win
             {
                 if ( object.Equals( val, mruList[i] ) )
                 {
-                    valueList.SelectedItemIndex = i;
+                    this.SetSelectedItemIndex( valueList, newSelectedIndex, i, mruList.Length );
                     return true;
                 }
             }
