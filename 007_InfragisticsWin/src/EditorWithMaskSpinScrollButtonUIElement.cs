@@ -702,7 +702,10 @@ namespace Infragistics.Win
 			// Make sure that the increment or decrement  doesn't take when disabled
 			//
 			if (!embedEl.Owner.IsEnabled(embedEl.OwnerContext))
-				return base.OnMouseDown (e, adjustableArea, ref captureMouseForElement);				
+			{
+				this.pushed = false;
+				return false;
+			}
 
 			// Only check the left mouse button for enterring edit mode
 			if ( e.Button == MouseButtons.Left )
