@@ -2295,9 +2295,9 @@ namespace Infragistics.Win
             if (img != null && HAlign.Center != appData.ImageHAlign)
                 width = Math.Max(width, img.Width);
 
-            // The final width is never less than the constraining width. One pixel is then added
-            // for spacing, so images of 16, 24 and a constraint of 20 give 24 + 1 = 25.
-            width = Math.Max(width, constrainingWidth);
+            // The final width is never more than the constraining width. One pixel is then added
+            // for spacing, so images of 16, 24 and a constraint of 20 give 20 + 1 = 21.
+            width = Math.Min(width, constrainingWidth);
             width++;
 
             return width;
@@ -2655,9 +2655,9 @@ namespace Infragistics.Win
 			/// </summary>
             public override int GetChildCount( )
             {
-				// The count includes one extra slot besides the buttons, which GetChild above
-				// fills with the ink button.
-				return 1 + this.ButtonLeftCount + this.ButtonRightCount;
+				// The count includes the base children and one extra slot besides the buttons,
+				// which GetChild above fills with the ink button.
+				return base.GetChildCount( ) + 1 + this.ButtonLeftCount + this.ButtonRightCount;
             }
 
             private AccessibleObject InkButton
