@@ -692,7 +692,7 @@ namespace Infragistics.Win
             }
             else
             {
-                shouldToggleDropDownState = e.KeyData == Keys.F4 || e.KeyData == Keys.Escape;
+                shouldToggleDropDownState = e.KeyData == Keys.F4 || ( e.KeyData == Keys.Escape && this.IsDroppedDown );
             }
            
             if (shouldToggleDropDownState)
