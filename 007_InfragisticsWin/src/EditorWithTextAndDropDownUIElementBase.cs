@@ -90,9 +90,9 @@ namespace Infragistics.Win
 			// Query for the style resolution order
 			Infragistics.Win.AppStyling.ResolutionOrderInfo order = Infragistics.Win.AppStyling.StyleUtilities.GetResolutionOrder(this);
 
-			// App-style role values are resolved before the owner's appearance. They are resolved
-			// only when the resolution order uses the style at all.
-			if (order.UseStyleBefore || order.UseStyleAfter)
+			// App-style role values are resolved before the owner's appearance only when the
+			// resolution order uses the style before control settings.
+			if (order.UseStyleBefore)
 			{
 				Infragistics.Win.AppStyling.UIRole role = this.UIRole;
 
@@ -125,6 +125,16 @@ namespace Infragistics.Win
 			if ( false == resolved )
 			{
                 resolved = this.Owner.ResolveAppearance(this.OwnerContext, ref appearance, ref requestedPropFlags, EmbeddableEditorArea.Text, this.IsHotTracking);
+			}
+
+			// App-style role values are resolved after the owner's appearance when the
+			// resolution order uses the style after control settings.
+			if (order.UseStyleAfter)
+			{
+				Infragistics.Win.AppStyling.UIRole role = this.UIRole;
+
+				if (role != null)
+					role.ResolveAppearance(ref appearance, ref requestedPropFlags, Infragistics.Win.AppStyling.RoleState.Normal);
 			}
 
 			EmbeddableEditorBase.MergeDisplayStyleAppearance( this.DisplayStyle, ref appearance, ref requestedPropFlags, this );
