@@ -247,7 +247,7 @@ namespace Infragistics.Win
 
     				// Edit mode must be entered before the list can drop down, because DropDown
     				// below only runs while in edit mode for this element.
-    				if( !editingElement && editorElement.Owner.EnterEditModeOnClick(editorElement.OwnerContext) )
+    				if( !editingElement )
     				{
                         // Editor is currently not in edit mode and the editor element being acted
                         // upon is not the element that's being edited. We want to ensure both of
