@@ -1107,13 +1107,13 @@ namespace Infragistics.Win
                     // The owner's converter is used for ConvertFrom when converting into the
                     // owner's type, and for ConvertTo when converting from it. When both match,
                     // the second assignment wins and ConvertTo is preferred.
-                    if (dataType == convertToType)
+                    if (typeConverterInfo != null && dataType == convertToType)
                     {
                         typeConverterInfo.convertFromTypeConverter = typeConverter;
                         typeConverterInfo.useConvertFromTypeConverterFirst = true;
                     }
 
-                    if (dataType == valueType)
+                    if (typeConverterInfo != null && dataType == valueType)
                     {
                         typeConverterInfo.convertToTypeConverter = typeConverter;
                         typeConverterInfo.useConvertFromTypeConverterFirst = false;
@@ -5463,10 +5463,10 @@ namespace Infragistics.Win
 							case AccessibleNavigation.Previous:
 								// Up and Previous lead from the decrement button to the increment
 								// button. Down and Next lead the other way. Each has a null end.
-								return this.isMoreButton ? null : this.parent.GetChild(1);
+								return this.isMoreButton ? null : this.parent.GetChild(0);
 							case AccessibleNavigation.Down:
 							case AccessibleNavigation.Next:
-								return this.isMoreButton ? this.parent.GetChild(0) : null;
+								return this.isMoreButton ? this.parent.GetChild(1) : null;
 							case AccessibleNavigation.LastChild:                                
 							default:
                                 return null;
