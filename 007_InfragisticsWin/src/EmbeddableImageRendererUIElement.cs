@@ -81,9 +81,10 @@ namespace Infragistics.Win
 					return false;
 
 				EmbeddableElementDisplayStyle displayStyle = this.DisplayStyle;
-				// Only the Office2000 and OfficeXP styles use an active state here; every other
-				// style returns false.
-				if (EmbeddableElementDisplayStyle.Office2000 == displayStyle || EmbeddableElementDisplayStyle.OfficeXP == displayStyle)
+				// Only the Office2000, OfficeXP, Office2003 and VisualStudio2005 styles use an active
+				// state here; every other style returns false.
+				if (EmbeddableElementDisplayStyle.Office2000 == displayStyle || EmbeddableElementDisplayStyle.OfficeXP == displayStyle ||
+					EmbeddableElementDisplayStyle.Office2003 == displayStyle || EmbeddableElementDisplayStyle.VisualStudio2005 == displayStyle)
 				{
 					bool visible = false;
 					DefaultableBoolean drawActive = this.Owner.DrawAsActive(this.OwnerContext);
