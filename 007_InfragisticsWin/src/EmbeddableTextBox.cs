@@ -1553,6 +1553,7 @@ namespace Infragistics.Win
 			
 				this.SelectionStart = selStart;
 				this.SelectionLength = selLength;
+				this.AutoSizeEditInfo.ProcessingAutoEdit = false;
 				}
 			finally
 			{
@@ -1630,7 +1631,8 @@ namespace Infragistics.Win
 			}
 			catch { }
 
-			if (	!disableOnLeave &&
+			if (	null != this.OwningElement &&
+					!disableOnLeave &&
 					!disableOwnerOnLeaveNotification)
 			{
 				if (!this.OwningElement.Editor.IsExitingEditMode)
