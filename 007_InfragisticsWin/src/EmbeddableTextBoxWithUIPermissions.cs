@@ -726,7 +726,7 @@ namespace Infragistics.Win
 					// Answers only the UI Automation root object request and only while coded UI
 					// automation is enabled; other WM_GETOBJECT requests, such as MSAA, go to the
 					// base procedure.
-					if (OBJID_UIAROOT == m.LParam.ToInt64() && this.UIAutomationProvider != null)
+					if (OBJID_UIAROOT == (int)m.LParam.ToInt64() && this.UIAutomationProvider != null)
 					{
 						UIAutomation.Utilities.VerifyAutomationCache();
 
