@@ -467,7 +467,7 @@ namespace Infragistics.Win
             // state without acting as a user toggle.
             this.stateButtonElement.InitializeCheckState(this.GetOwnerCheckState());
 
-			this.stateButtonElement.Image = (Image)appData.Image;
+			this.stateButtonElement.Image = appData.GetImage(this.Owner.GetImageList(this.OwnerContext));
 
 
             this.stateButtonElement.Rect = this.RectInsideBorders;
@@ -502,7 +502,7 @@ namespace Infragistics.Win
             // instead of its default look.
             this.customButtonElement.UseDefaultAppearance = false;
 
-			this.customButtonElement.Image = (Image)appData.Image;
+			this.customButtonElement.Image = appData.GetImage(this.Owner.GetImageList(this.OwnerContext));
 
 
             this.customButtonElement.Rect = this.RectInsideBorders;
