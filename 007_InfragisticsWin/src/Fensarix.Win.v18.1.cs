@@ -35,9 +35,9 @@ namespace Infragistics.Win {
 			{
 				Utilities.NeedRefreshHighContrast = true;
 
-				// Colors are only re-resolved when high-contrast mode actually flips, not on every
+				// Colors are re-resolved when high-contrast mode flips or while it stays on, not on every
 				// color preference change.
-				if (Utilities.IsHighContrast != lastIsHighContrast)
+				if (Utilities.IsHighContrast != lastIsHighContrast || Utilities.IsHighContrast)
 				{
 					lastIsHighContrast = Utilities.IsHighContrast;
 					isNonThemeRefreshNeeded = true;

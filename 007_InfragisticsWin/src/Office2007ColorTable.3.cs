@@ -29,8 +29,8 @@ namespace Infragistics.Win
 				case UserPreferenceCategory.Color:
 					// The flag is set first so IsHighContrast is re-read.
 					Infragistics.Win.Utilities.NeedRefreshHighContrast = true;
-					// Refresh only when high contrast actually flips.
-					if ( Infragistics.Win.Utilities.IsHighContrast != lastIsHighContrast )
+					// Refresh when high contrast flips or while it stays on.
+					if ( Infragistics.Win.Utilities.IsHighContrast != lastIsHighContrast || Infragistics.Win.Utilities.IsHighContrast )
 					{
 						lastIsHighContrast = Infragistics.Win.Utilities.IsHighContrast;						
 						isNonThemeRefreshNeeded = true;

@@ -138,8 +138,9 @@ namespace Infragistics.Win
         #region OnUserPreferenceChanged
 
         /// <summary>
-        /// Only color-category preference changes matter here. Within those, only an actual flip of
-        /// the high-contrast state forces a rebuild and raises ColorSchemeChanged.
+        /// Only color-category preference changes matter here. Within those, a flip of the
+        /// high-contrast state, or any change while it stays on, forces a rebuild and raises
+        /// ColorSchemeChanged.
         /// </summary>
         private static void OnUserPreferenceChanged( object sender, UserPreferenceChangedEventArgs e )
         {
@@ -149,10 +150,8 @@ namespace Infragistics.Win
                 // comparison sees the current system state.
                 Utilities.NeedRefreshHighContrast = true;
 
-                if ( Utilities.IsHighContrast != Office2013ColorTable.lastIsHighContrast )
+                if ( Utilities.IsHighContrast != Office2013ColorTable.lastIsHighContrast || Utilities.IsHighContrast )
                 {
-                    // Remembering the new state means a later color change that does not toggle
-                    // high contrast does not rebuild again.
                     Office2013ColorTable.lastIsHighContrast = Utilities.IsHighContrast;
 
                     // Forces UpdateResolvedValues to rebuild even though the scheme, theme and
