@@ -1349,9 +1349,8 @@ namespace Infragistics.Win
 
             if ( fontNameEditor != null )
             {
-                // The clone receives the same value list instance as the source rather than a new
-                // one.
-                this.internalValueList		= fontNameEditor.internalValueList;
+                // The clone keeps its own value list, which is populated on demand.
+                this.repopulateValueList	= true;
                 this.showFontNamesInFont	= fontNameEditor.showFontNamesInFont;
                 this.showFontTypeIndicator	= fontNameEditor.showFontTypeIndicator;
             }
