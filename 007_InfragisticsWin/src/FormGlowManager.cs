@@ -677,7 +677,7 @@ namespace Infragistics.Win
                     blendFunction.AlphaFormat = NativeWindowMethods.AC_SRC_ALPHA;
 
                     screenDC = NativeWindowMethods.GetDC(IntPtr.Zero);
-                    drawBitmap = drawBuffer.GetHbitmap(Color.Black);
+                    drawBitmap = drawBuffer.GetHbitmap(Color.FromArgb(0));
                     drawBufferDC = NativeWindowMethods.CreateCompatibleDC(screenDC);
                     previousBitmap = NativeWindowMethods.SelectObject(drawBufferDC, drawBitmap);
 
@@ -691,7 +691,7 @@ namespace Infragistics.Win
                     if (drawBufferDC != IntPtr.Zero)
                     {
                         NativeWindowMethods.SelectObject(drawBufferDC, previousBitmap);
-                        NativeWindowMethods.DeleteObject(drawBufferDC);
+                        NativeWindowMethods.DeleteDC(drawBufferDC);
                     }
 
                     if (drawBitmap != IntPtr.Zero)
@@ -719,7 +719,7 @@ namespace Infragistics.Win
 
             private Point PointFromLParam(IntPtr lParam)
             {
-                int value = lParam.ToInt32();
+                int value = unchecked((int)lParam.ToInt64());
                 // Each coordinate is cast to short, so negative screen coordinates on monitors
                 // left of or above the primary monitor sign-extend correctly. The screen point is
                 // then converted to edge client coordinates for GetHitTest.
@@ -871,11 +871,14 @@ namespace Infragistics.Win
         {
             get
             {
-                // Fixed border styles are never sizable. Any other style is sizable unless
+                // FixedSingle is sizable only when IsFormSizable is True. Other fixed border
+                // styles are never sizable. Any other style is sizable unless
                 // IsFormSizable is explicitly False, so Default counts as true.
                 switch (formToShadow.FormBorderStyle)
                 {
                     case FormBorderStyle.FixedSingle:
+                        return this.isFormSizable == DefaultableBoolean.True;
+
                     case FormBorderStyle.Fixed3D:
                     case FormBorderStyle.FixedDialog:
                     case FormBorderStyle.FixedToolWindow:
