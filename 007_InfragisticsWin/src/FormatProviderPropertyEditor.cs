@@ -426,7 +426,13 @@ namespace Infragistics.Win
 				{
 					// Only when this lookup finds a constructor is an InstanceDescriptor produced;
 					// otherwise the base converter handles the value.
-					ConstructorInfo ctor = typeof( IFormatProvider ).GetConstructor( new Type[] { } );
+					CultureInfo cultureValue = propValue as CultureInfo;
+					if ( cultureValue != null )
+					{
+						ConstructorInfo cultureCtor = typeof( CultureInfo ).GetConstructor( new Type[] { typeof( string ) } );
+						return new InstanceDescriptor( cultureCtor, new object[] { cultureValue.Name }, true );
+					}
+					ConstructorInfo ctor = propValue.GetType().GetConstructor( new Type[] { } );
 					if ( ctor != null )
 					{
 						return new InstanceDescriptor( ctor, new object[] { }, false );
