@@ -1961,7 +1961,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             {
                 parsedValue = ParsedFormattedTextValue.Parse( val, ParsedFormattedTextValue.ToValueType( treatValueAs ), out error  );
                 
-                if ( null == error )
+                if ( null == error || ! raiseParseErrorEvent )
                     break;
 
                 // The event arguments carry the owner's external context when there is an owner,
