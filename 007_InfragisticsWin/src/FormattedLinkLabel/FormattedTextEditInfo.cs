@@ -1121,7 +1121,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                         deleted = true;
                     }
 
-					nodeRange = Range.Intersect(range, caretInfo.PostfixRangeRelative);
+					nodeRange = Range.Intersect(range, caretInfo.PostfixRange);
 
 					if (!nodeRange.IsEmpty)
 					{
