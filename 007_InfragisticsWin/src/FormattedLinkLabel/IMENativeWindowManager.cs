@@ -262,10 +262,9 @@ namespace Infragistics.Win.FormattedLinkLabel
 					if ((dwIndex & NativeWindowMethods.GCS_CURSORPOS) != 0)
 					{
 						cursorPos = context.GetCursorPosition();
-						// A negative cursor position clamps to 0 as an absolute index, not
-						// relative to the composition start.
+						// A negative cursor position clamps to the composition start.
 						if (cursorPos < 0)
-							cursorPos = 0;
+							cursorPos = this.CompositionStartIndex;
 						else
 							cursorPos += this.CompositionStartIndex;
 
