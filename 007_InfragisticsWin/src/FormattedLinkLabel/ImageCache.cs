@@ -11,12 +11,12 @@ namespace Infragistics.Win.FormattedLinkLabel
         internal ImageCache() { }
 
         /// <summary>
-        /// The key is PathAndQuery only, so images on different hosts or with different schemes
-        /// share a slot when their paths match.
+        /// The key is the scheme, authority, path and query, so images on different hosts or
+        /// with different schemes get separate slots.
         /// </summary>
         private static object GetKey(Uri uri)
         {
-            return uri.PathAndQuery;
+            return uri.GetLeftPart(UriPartial.Query);
         }
 
         internal void CacheImage(Uri uri, Image img)
