@@ -274,7 +274,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             string linkRef = e.LinkRef;
 
             // See if we need to add the base url to the relative link ref.
-            // Also remove schemes in case of web urls, i.e. file://, http://, etc... since
+            // Also remove the scheme in case of file urls, i.e. file://, since
             // the linking off would not find the specified url because .Net adds those schemes
             // in case of certain type of links.
             // 
@@ -290,7 +290,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                         return;
 
                     if (null != absoluteUri)
-                        linkRef = absoluteUri.IsFile ? absoluteUri.LocalPath : absoluteUri.PathAndQuery;
+                        linkRef = absoluteUri.IsFile ? absoluteUri.LocalPath : absoluteUri.AbsoluteUri;
                 }
             }
             // --------------------------------------------------------------------------------
