@@ -257,7 +257,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             {
                 // Only applied when bold is still being resolved; clearing the flag stops
                 // ancestors from resolving bold again.
-                appData.FontData.Bold = DefaultableBoolean.True;
+                appData.FontData.Bold = DefaultableBoolean.False;
 
                 // unset bold if it were not resolved for the root element
                 info.flags &= ~AppearancePropFlags.FontBold;
