@@ -57,10 +57,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			set
 			{
 				this.text = value;
-				// Detached nodes skip the reset; VerifyNodeTextCache still checks the font on the
-				// next layout.
-				if (this.Parent != null)
-					this.ResetMeasurementCache(TextMeasureCacheCategory.All);
+				this.ResetMeasurementCache(TextMeasureCacheCategory.All);
 			}
 		}
 
@@ -655,7 +652,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 							// either above or on an earlier pass.
 							AddLineItem(ref info, wordStartIndex, curWordLength, bounds, lastCharWasSpace,
 								nodeTextCache.FontAscent,
-								nodeTextCache.FontDescent );
+								nodeTextCache.FontDescent, lastCharWasSpace, lastCharWasSpace );
 
 							wordStartIndex = curIndex;
 							lastCharWasSpace = curCharIsSpace;
