@@ -464,7 +464,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 					// Scroll adds to scrollDelta, so a negative amount moves the client left or up
 					// relative to the viewport.
-					if (leftOrUp)
+					if (!leftOrUp)
 						amount = -amount;
 
 					this.Scroll(amount, 0);
@@ -476,7 +476,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				{
 					int amount = this.vertScrollbarInfo.SmallChange;
 
-					if (leftOrUp)
+					if (!leftOrUp)
 						amount = -amount;
 
 					this.Scroll(0, amount);
@@ -989,7 +989,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				{
 					caretRect = new Rectangle(0, 0, 1, rect.Height);
 				}
-				else if (caretPosition < nodeCaretRange.End || caretPosition == nodeCaretRange.End)
+				else if (caretPosition == nodeCaretRange.End)
 				{
 					caretRect = new Rectangle(rect.Width, 0, 1, rect.Height);
 				}
