@@ -1325,9 +1325,9 @@ namespace Infragistics.Win.FormattedLinkLabel
                 case StyleInfo.ATTRIBUTE_BORDER_SIDES:
                     {
                         string[] styleNames = Parser.SplitString(val);
-                        // An empty list means all sides; any tokens start from Default and build
-                        // up the flags.
-                        BorderSides bs = BorderSides.All;
+                        // An empty list means all sides and a null value means Default; any tokens
+                        // start from Default and build up the flags.
+                        BorderSides bs = val == null ? BorderSides.Default : BorderSides.All;
 
                         if (null != styleNames && styleNames.Length > 0)
                         {
@@ -1482,8 +1482,8 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         internal StyleInfo Clone()
         {
-            // MemberwiseClone shares reference fields; the appearance, margins and font size are
-            // copied below so edits do not leak back.
+            // MemberwiseClone shares reference fields; the appearance, margins, padding and font
+            // size are copied below so edits do not leak back.
             StyleInfo retVal = (StyleInfo)this.MemberwiseClone();
 
             if (this.appearance != null)
@@ -1494,6 +1494,11 @@ namespace Infragistics.Win.FormattedLinkLabel
             if ( this.margins != null )
             {
                 retVal.margins = this.margins.Clone();
+            }
+
+            if ( this.padding != null )
+            {
+                retVal.padding = this.padding.Clone();
             }
 
             if (this.fontSize != null)
