@@ -27,6 +27,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		{
 		}
 
+		[Serializable]
 		private sealed class NullLinkRef
 		{
 			private static NullLinkRef val = null;
