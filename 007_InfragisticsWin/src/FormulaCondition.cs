@@ -438,7 +438,7 @@ namespace Infragistics.Win
 
                 // If the reference could not be resolved by the formula provider,
                 // search for it using the loop algorithm.
-                if (!(relativeRef is UltraCalcException))
+                if (!(relativeRef is UltraCalcReferenceError))
                     return relativeRef;
 
 				// RefLoop walks the remaining tuples of the enumerator, which may already have
