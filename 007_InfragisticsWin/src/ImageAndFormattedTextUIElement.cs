@@ -359,9 +359,8 @@ namespace Infragistics.Win
 				if (imageElement.Scaled)
 					imageSize = scaledImageSize;
 
-				// Two pixels are reserved here, while CalculateImageSize adds only one, so
-				// measured sizes and positioned sizes can differ by one pixel per dimension when
-				// shadow space is reserved.
+				// Two pixels are reserved here, the same as CalculateImageSize adds, so
+				// measured sizes and positioned sizes agree when shadow space is reserved.
 				if ( imageElement.ReserveShadowSpace )
 				{
 					imageSize.Width += 2;
@@ -685,8 +684,8 @@ namespace Infragistics.Win
 
 			if ( reserveShadowSpace )
 			{
-				imageSize.Width += 1;
-				imageSize.Height += 1;
+				imageSize.Width += 2;
+				imageSize.Height += 2;
 			}
 
 			return imageSize;
