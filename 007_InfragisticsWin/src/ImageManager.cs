@@ -333,7 +333,7 @@ namespace Infragistics.Win
 				{
 					Color orig = bitmap.GetPixel( c, row );
 
-					bool isTransparentPixel = orig.R == tc.R && orig.G == tc.G && orig.B == tc.B;
+					bool isTransparentPixel = transparentColor.IsEmpty == false && orig.R == tc.R && orig.G == tc.G && orig.B == tc.B;
 
 					if ( isTransparentPixel == false && orig.A == 0 )
 						isTransparentPixel = true;
