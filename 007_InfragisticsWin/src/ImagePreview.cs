@@ -313,9 +313,9 @@ namespace Infragistics.Win
 		/// </summary>
 		public void PerformAutoSize()
 		{
-			// While initializing with AutoSize on, sizing waits for EndInit, when the image and
-			// border are known.
-			if ( this.IsInitializing && this.AutoSize )
+			// With AutoSize off the size is left alone; while initializing, sizing waits for
+			// EndInit, when the image and border are known.
+			if ( this.IsInitializing || !this.AutoSize )
 				return;
 
 			this.Size = this.CalculatePreferredSize(borderStyle, this.ImageSize, this.ImageRectangle.Size);
