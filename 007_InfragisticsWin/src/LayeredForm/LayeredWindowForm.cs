@@ -317,7 +317,7 @@ namespace Infragistics.Win.LayeredForm
 					break;
 				case WM_NCHITTEST:
 					message.Result = ( System.IntPtr )HTTRANSPARENT;
-					break;
+					return;
 			}
 
 			base.WndProc( ref message );
@@ -473,7 +473,7 @@ namespace Infragistics.Win.LayeredForm
 				// Get the screen context
 				hdcScreen = NativeWindowMethods.GetDC( IntPtr.Zero );
 
-				hbitmapScreen = bitmap.GetHbitmap( Color.Black );
+				hbitmapScreen = bitmap.GetHbitmap( Color.FromArgb( 0 ) );
 
 				// and the global window context
 				hdcSource = NativeWindowMethods.CreateCompatibleDC( hdcScreen );
@@ -498,7 +498,7 @@ namespace Infragistics.Win.LayeredForm
 					// The previous bitmap must be selected back into the DC before it is deleted,
 					// or the bitmap handle would still be in use when it is freed.
 					NativeWindowMethods.SelectObject( hdcSource, hbitmapPreviousScreen );
-					NativeWindowMethods.DeleteObject( hdcSource );
+					NativeWindowMethods.DeleteDC( hdcSource );
 				}
 
 				if ( hbitmapScreen != IntPtr.Zero )
