@@ -118,6 +118,10 @@ namespace Infragistics.Win.Layout
 			// cloneable and we can't have multiple sharing of the same insets object
 			// 
 			this.insets = null != insets ? (Insets)insets.Clone() : null;
+			if (null != this.insets)
+			{
+				this.insets.SubObjectPropChanged += new SubObjectPropChangeEventHandler(SubObjectPropChangeHandler);
+			}
 		}
 
 		#endregion Constructors
@@ -425,6 +429,7 @@ namespace Infragistics.Win.Layout
 			if (null != this.insets)
 			{
 				newObj.insets = (Insets)this.insets.Clone();
+				newObj.insets.SubObjectPropChanged += new SubObjectPropChangeEventHandler(newObj.OnSubObjectPropChanged);
 			}
 			
 			return newObj;
