@@ -99,6 +99,7 @@ namespace Infragistics.Win
         private Margins(SerializationInfo info, StreamingContext context)
         {
             SerializationInfoEnumerator siEnum = info.GetEnumerator();
+            bool hasLeft = false, hasTop = false, hasRight = false, hasBottom = false;
 
             while (siEnum.MoveNext())
             {
@@ -122,18 +123,32 @@ namespace Infragistics.Win
                         break;
                     case "Left":
                         this.left = (int)Utils.DeserializeProperty(entry, typeof(int), this.left);
+                        hasLeft = true;
                         break;
                     case "Top":
                         this.top = (int)Utils.DeserializeProperty(entry, typeof(int), this.top);
+                        hasTop = true;
                         break;
                     case "Right":
                         this.right = (int)Utils.DeserializeProperty(entry, typeof(int), this.right);
+                        hasRight = true;
                         break;
                     case "Bottom":
                         this.bottom = (int)Utils.DeserializeProperty(entry, typeof(int), this.bottom);
+                        hasBottom = true;
                         break;
                 }
             }
+
+            // Sides left out by GetObjectData equal their defaults.
+            if (!hasLeft)
+                this.left = this.leftDefault;
+            if (!hasTop)
+                this.top = this.topDefault;
+            if (!hasRight)
+                this.right = this.rightDefault;
+            if (!hasBottom)
+                this.bottom = this.bottomDefault;
         }
 
         [SecurityPermissionAttribute(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter)]
