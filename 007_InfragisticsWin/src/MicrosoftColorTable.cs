@@ -1028,11 +1028,11 @@ namespace Infragistics.Win
 					
 					// Cache hit: when neither the theme name nor the theme file name has changed
 					// since the last call, the index worked out then is returned without querying
-					// the theme again. A change to either value forces a new lookup. Because the
-					// first call finds both cached fields null, it matches only if both current
-					// values are null too, and then it returns the initial -1 rather than a theme
-					// index.
+					// the theme again. A change to either value forces a new lookup. An index of
+					// -1 means the cache was never filled, so the first call always does a
+					// lookup, even when both current values are null.
 					if (
+						lastThemeIndex != -1 &&
 						currentThemeName == lastThemeName &&
 						currentThemeFilename == lastThemeFileName)
 						return lastThemeIndex;
