@@ -60,10 +60,12 @@ namespace Infragistics.Win.Notifications
                         break;
 
                     case "Appearance":
-						// The holder is assigned directly, which skips the setter. Unlike in the
-						// Appearance getter and setter, no SubObjectPropChanged handler is
+						// The holder is assigned directly, which skips the setter. As in the
+						// Appearance getter and setter, the SubObjectPropChanged handler is
 						// attached here.
 						this.appearanceHolder = (AppearanceHolder)Utils.DeserializeProperty(entry, typeof(AppearanceHolder), this.appearanceHolder);
+						if (this.appearanceHolder != null)
+							this.appearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                         break;
 
                     case "PreferredDisplayArea":
