@@ -1913,21 +1913,21 @@ namespace Infragistics.Win
 		};
 
 		/// <summary>
-		/// In Silver and Black the pressed gradient is opaque black at both ends, while Blue uses
-		/// orange and pale yellow.
+		/// The pressed gradient uses orange and pale yellow in Blue, Silver and Black, matching
+		/// the highlightMouseDown gradient.
 		/// </summary>
 		private static Color[] pressedGradientDark = new Color[] {
 			Color.FromArgb(245, 187, 86), // Blue
-			Color.FromArgb(0, 0, 0), // Silver
-			Color.FromArgb(0, 0, 0), // Black
+			Color.FromArgb(245, 187, 86), // Silver
+			Color.FromArgb(245, 187, 86), // Black
 			SystemColors.Highlight,  // BlueWithSystemColors
 			Color.White                     // White
 		};
 
 		private static Color[] pressedGradientLight = new Color[] {
 			Color.FromArgb(242, 241, 178), // Blue
-			Color.FromArgb(0, 0, 0), // Silver
-			Color.FromArgb(0, 0, 0), // Black
+			Color.FromArgb(242, 241, 178), // Silver
+			Color.FromArgb(242, 241, 178), // Black
 			SystemColors.Highlight,  // BlueWithSystemColors
 			Color.White                     // White
 		};
