@@ -149,8 +149,8 @@ namespace Infragistics.Win
 
 				GroupCaptionForeColor[customSchemeIndex] = AdjustColor(GroupCaptionForeColor, colorSchemeIndex, blendColor);
 
-				KeyTipBackColor[4] = AdjustColor(KeyTipBackColor, colorSchemeIndex, blendColor);
-				KeyTipForeColor[4] = AdjustColor(KeyTipForeColor, colorSchemeIndex, blendColor);
+				KeyTipBackColor[customSchemeIndex] = AdjustColor(KeyTipBackColor, colorSchemeIndex, blendColor);
+				KeyTipForeColor[customSchemeIndex] = AdjustColor(KeyTipForeColor, colorSchemeIndex, blendColor);
 
 				// Menu header and menu item colours come from the same source scheme as the
 				// application menu colours above.
