@@ -2488,7 +2488,7 @@ namespace Infragistics.Win
         {
             get
             {
-                return themeTable.ApplicationMenu2010NavigationAreaBackGroundGradientLight[Office2013ColorTable.colorSchemeIndex];
+                return themeTable.ApplicationMenu2010FooterGradientLight[Office2013ColorTable.colorSchemeIndex];
             }
         }
 
