@@ -405,16 +405,15 @@ namespace Infragistics.Win
             private static Color[] officeNavBarItemPressedForeColor = new Color[] { Color.FromArgb(38, 38, 38), Color.FromArgb(38, 38, 38), Color.FromArgb(38, 38, 38), SystemColors.ControlText, Color.White };
             private static Color[] officeNavBarPeekBackColor = new Color[] { Color.FromArgb(255, 255, 255), Color.FromArgb(255, 255, 255), Color.FromArgb(255, 255, 255), SystemColors.Window, Color.White };
             /// <summary>
-            /// The officeNavBarMenu arrays break the pattern above. Here the fourth slot is
-            /// Color.White and the fifth holds the SystemColors value. A caller using index 3 for
-            /// system colours gets white text on a white menu from these arrays.
+            /// The officeNavBarMenu arrays follow the pattern above. Here the fourth slot holds the
+            /// SystemColors value and the fifth is Color.White.
             /// </summary>
-            private static Color[] officeNavBarMenuBackColor = new Color[] { Color.White, Color.White, Color.White, Color.White, SystemColors.Menu };
-            private static Color[] officeNavBarMenuForeColor = new Color[] { Color.Black, Color.Black, Color.Black, Color.White, SystemColors.MenuText };
-            private static Color[] officeNavBarMenuBorderColor = new Color[] { Color.FromArgb(198, 198, 198), Color.FromArgb(198, 198, 198), Color.FromArgb(198, 198, 198), Color.White, SystemColors.ActiveBorder };
-            private static Color[] officeNavBarMenuSeparatorColor = new Color[] { Color.FromArgb(224, 227, 230), Color.FromArgb(224, 227, 230), Color.FromArgb(224, 227, 230), Color.White, SystemColors.MenuText };
-            private static Color[] officeNavBarHotTrackedMenuItemForeColor = new Color[] { Color.Black, Color.Black, Color.Black, Color.White, SystemColors.MenuText };
-            private static Color[] officeNavBarHotTrackedMenuItemBorderColor = new Color[] { Color.Transparent, Color.Transparent, Color.Transparent, Color.White, SystemColors.ActiveBorder };
+            private static Color[] officeNavBarMenuBackColor = new Color[] { Color.White, Color.White, Color.White, SystemColors.Menu, Color.White };
+            private static Color[] officeNavBarMenuForeColor = new Color[] { Color.Black, Color.Black, Color.Black, SystemColors.MenuText, Color.White };
+            private static Color[] officeNavBarMenuBorderColor = new Color[] { Color.FromArgb(198, 198, 198), Color.FromArgb(198, 198, 198), Color.FromArgb(198, 198, 198), SystemColors.ActiveBorder, Color.White };
+            private static Color[] officeNavBarMenuSeparatorColor = new Color[] { Color.FromArgb(224, 227, 230), Color.FromArgb(224, 227, 230), Color.FromArgb(224, 227, 230), SystemColors.MenuText, Color.White };
+            private static Color[] officeNavBarHotTrackedMenuItemForeColor = new Color[] { Color.Black, Color.Black, Color.Black, SystemColors.MenuText, Color.White };
+            private static Color[] officeNavBarHotTrackedMenuItemBorderColor = new Color[] { Color.Transparent, Color.Transparent, Color.Transparent, SystemColors.ActiveBorder, Color.White };
             /// <summary>
             /// The fifth slot is Transparent here, so in that variant the second border of a
             /// hot-tracked nav-bar menu item is not drawn.
