@@ -398,9 +398,9 @@ namespace Infragistics.Win
 
 						if ( expression == null )
 						{
-							// When case-insensitive, the pattern text is lowercased along with the
-							// input, and IgnoreCase is added as well.
-							string pattern = ConvertToString(val2, !caseSensitive);
+							// When case-insensitive, the input is lowercased and IgnoreCase is
+							// added; the pattern text is used as written.
+							string pattern = ConvertToString(val2, false);
 							
 							if ( pattern != null )
 							{
