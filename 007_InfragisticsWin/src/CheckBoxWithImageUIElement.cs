@@ -104,12 +104,10 @@ namespace Infragistics.Win
 						txtRect.X += imgRect.Width;
 					}
 
-					if ( this.ImageAlign != ContentAlignment.TopLeft &&
-						this.ImageAlign != ContentAlignment.MiddleLeft &&
-						this.ImageAlign != ContentAlignment.BottomLeft)
+					if ( this.ImageAlign == ContentAlignment.MiddleRight )
 					{
-						// For any alignment not on the left the text also moves left by the image
-						// width.
+						// A middle-right image moves the text back left by the image width, so the
+						// image gets the right-hand strip.
 						txtRect.Offset( -imgRect.Width, 0 );
 					}
 

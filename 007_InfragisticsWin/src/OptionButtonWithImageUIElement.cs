@@ -84,7 +84,7 @@ namespace Infragistics.Win
                      this.HasTextElement)
                 {
                     Rectangle textRect = textElement.Rect;
-                    Rectangle imgRect = this.ImageElement.Rect;
+                    Rectangle imgRect = imageRect;
 
                     if (this.ImageAlign == ContentAlignment.BottomCenter ||
                          this.ImageAlign == ContentAlignment.BottomRight ||
@@ -109,12 +109,9 @@ namespace Infragistics.Win
                         textRect.Width -= imgRect.Width;
                         textRect.X += imgRect.Width;
                     }
-                        // Every alignment that is not on the left shifts the text back left by the
-                        // image width, including the top and bottom centred ones, whose width was
-                        // never reduced.
-                        if (this.ImageAlign != ContentAlignment.TopLeft &&
-                            this.ImageAlign != ContentAlignment.MiddleLeft &&
-                            this.ImageAlign != ContentAlignment.BottomLeft)
+                        // A middle-right image shifts the text back left by the image width so the
+                        // image gets the right-hand strip.
+                        if (this.ImageAlign == ContentAlignment.MiddleRight)
                      textRect.Offset(-imgRect.Width, 0);
 
                     this.textElement.Rect = textRect;
@@ -245,7 +242,7 @@ namespace Infragistics.Win
         {
             // Find where the image rectangle should align
             //
-            Rectangle rect = this.ImageElement.Rect;
+            Rectangle rect = new Rectangle( this.ImageElement.Rect.Location, this.ImageElement.Image.Size );
 
             int halfWidth  = rect.Width / 2;
             int halfHeight = rect.Height / 2;
