@@ -340,7 +340,7 @@ namespace Infragistics.Win
                 previousElement.Initialize( owner, this, ownerContext, includeEditElements, reserveSpaceForEditElements, drawOuterBorders, isToolTip );
                 return previousElement as OptionSetEmbeddableUIElement;
             }
-            else if ( previousElement != null &&
+            else if ( reusedUIElement != null &&
                 reusedUIElement.Parent == parentElement &&
                 previousElement is OptionSetEmbeddableUIElement )
             {
@@ -1377,7 +1377,7 @@ namespace Infragistics.Win
                 // Bounds are in parent coordinates, so RectangleToScreen on them is done only for
                 // a control that is still alive.
                 if (control != null && !control.Disposing && !control.IsDisposed)
-                    return control.RectangleToScreen(control.Bounds);
+                    return control.Parent != null ? control.Parent.RectangleToScreen(control.Bounds) : control.Bounds;
 
                 return Rectangle.Empty;
             }
