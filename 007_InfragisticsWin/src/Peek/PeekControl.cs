@@ -728,7 +728,7 @@ namespace Infragistics.Win.Peek
 
         /// <summary>
         /// The outline is rebuilt once the control is placed in a parent, so the host form gets its
-        /// region. This assumes PeekOwner is already set.
+        /// region. Nothing is rebuilt while PeekOwner is not set.
         /// </summary>
         protected override void OnParentChanged(EventArgs e)
         {
@@ -739,7 +739,7 @@ namespace Infragistics.Win.Peek
 
             base.OnParentChanged(e);
 
-            if (Parent != null)
+            if (Parent != null && this.peekOwner != null)
             {
                 this.CreateRegionPathAndRects();
             }
