@@ -459,7 +459,10 @@ namespace Infragistics.Win
             }
             catch
             {
+                throw;
             }
+            if (streamer == null)
+                throw new SerializationException();
             return streamer;
         }
 
