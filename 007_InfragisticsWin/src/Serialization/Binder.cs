@@ -22,9 +22,11 @@ namespace Infragistics.Win.Serialization
         {
             // Check assembly name.
 			if ( ( assemblyName == null ) || 
-				 ( !assemblyName.StartsWith( "Infragistics.Win" ) ) ) 
+				 ( !assemblyName.StartsWith( "Infragistics.Win" ) &&
+				   !System.Text.RegularExpressions.Regex.IsMatch( assemblyName, @"^Infragistics\d+\.Win" ) ) ) 
             {
-                // Names that do not start with "Infragistics.Win" (and a null name) are left
+                // Names that do not start with "Infragistics.Win" or "Infragistics" plus a version
+                // digit and ".Win" (and a null name) are left
                 // entirely to the base binder, so only this suite's own types are remapped.
                 return base.BindToType(assemblyName, typeName);
             }
