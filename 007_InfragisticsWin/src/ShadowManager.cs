@@ -1186,10 +1186,9 @@ namespace Infragistics.Win
                     
                     // paint into the memory dc
                     deviceContext = NativeWindowMethods.GetDC(System.IntPtr.Zero);
-                    // GetHbitmap creates a GDI bitmap the finally block must delete. The black
-                    // background only shows under pixels that are not fully opaque, and the shadow
-                    // pixels are black anyway.
-                    hBitmapMemory = bitmap.GetHbitmap(Color.Black);
+                    // GetHbitmap creates a GDI bitmap the finally block must delete. A fully
+                    // transparent background keeps the per-pixel alpha of the drawn shadow.
+                    hBitmapMemory = bitmap.GetHbitmap(Color.FromArgb(0));
                     deviceContextMemory = NativeWindowMethods.CreateCompatibleDC( deviceContext );
                     hBitmapOld = NativeWindowMethods.SelectObject(deviceContextMemory, hBitmapMemory);
                     // UpdateLayeredWindow uses the bitmap's per-pixel alpha (AC_SRC_ALPHA) at full
@@ -1215,7 +1214,7 @@ namespace Infragistics.Win
                         // The old bitmap is selected back into the memory DC before the DC and the
                         // GDI bitmap are deleted.
                         NativeWindowMethods.SelectObject( deviceContextMemory, hBitmapOld );
-                        NativeWindowMethods.DeleteObject( deviceContextMemory );
+                        NativeWindowMethods.DeleteDC( deviceContextMemory );
                     }
                 
                     if ( hBitmapMemory != IntPtr.Zero ) 

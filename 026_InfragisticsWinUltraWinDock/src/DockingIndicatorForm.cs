@@ -83,7 +83,7 @@ namespace Infragistics.Win.UltraWinDock
 				blend.AlphaFormat = NativeWindowMethods.AC_SRC_ALPHA;
 
 				desktopDC = NativeWindowMethods.GetDC( IntPtr.Zero );
-				hBitmap = alphaImage.GetHbitmap( Color.Black );
+				hBitmap = alphaImage.GetHbitmap( Color.FromArgb( 0 ) );
 				memDC = NativeWindowMethods.CreateCompatibleDC( desktopDC );
 				hOldBitmap = NativeWindowMethods.SelectObject( memDC, hBitmap );
 
@@ -101,7 +101,7 @@ namespace Infragistics.Win.UltraWinDock
 					// Delete the selected bitmap.
 					NativeWindowMethods.SelectObject( memDC, hOldBitmap );
 
-					NativeWindowMethods.DeleteObject( memDC );
+					NativeWindowMethods.DeleteDC( memDC );
 				}
 				if ( hBitmap != IntPtr.Zero )
 				{

@@ -202,7 +202,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 // The HBITMAP and memory DC are GDI handles that the finally block releases; the
                 // old bitmap is selected back before the DC is deleted.
-                hBitmap = bitmap.GetHbitmap(Color.Black);
+                hBitmap = bitmap.GetHbitmap(Color.FromArgb(0));
                 memDC = NativeWindowMethods.CreateCompatibleDC(screenDC);
                 hOldBitmap = NativeWindowMethods.SelectObject(memDC, hBitmap);
 
@@ -218,7 +218,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (memDC != IntPtr.Zero)
                 {
                     NativeWindowMethods.SelectObject(memDC, hOldBitmap);
-                    NativeWindowMethods.DeleteObject(memDC);
+                    NativeWindowMethods.DeleteDC(memDC);
                 }
 
                 if (hBitmap != IntPtr.Zero)
