@@ -157,6 +157,8 @@ namespace Infragistics.Win
 					this.orientation = value;
 
 					this.ResetSpinButtons();
+
+					this.DirtyChildElements(!this.IsDrawing);
 				}
 			}
 		}
