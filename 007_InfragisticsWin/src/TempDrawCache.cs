@@ -29,8 +29,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// Only the solid brush and the pens are released here; the hatch brush is not disposed by
-		/// this method.
+		/// The solid brush, the pens and the hatch brush are all released here.
 		/// </summary>
 		protected override void OnDispose()
 		{
@@ -38,6 +37,12 @@ namespace Infragistics.Win
 			{
 				this.brush.Dispose();
 				this.brush = null;
+			}
+
+			if ( this.hatchBrush != null )
+			{
+				this.hatchBrush.Dispose();
+				this.hatchBrush = null;
 			}
 
 			if ( this.pen != null )
