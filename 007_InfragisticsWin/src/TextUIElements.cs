@@ -1033,12 +1033,16 @@ namespace Infragistics.Win
 		/// <returns>The number of lines.</returns>
 		public int GetLineCount()
 		{
+			string text = this.Text;
+			if (text == null)
+				text = String.Empty;
+
 			// the line number is zero based so add 1 to get the line count
-			int numLines = this.GetLineNumber(this.Text.Length) + 1;
+			int numLines = this.GetLineNumber(text.Length) + 1;
 
 			// a trailing new line adds an empty line when drawing with GDI+
 			//
-			if ( this.Text.EndsWith( System.Environment.NewLine ) && this.GetUseGDIPlus() )
+			if ( text.EndsWith( System.Environment.NewLine ) && this.GetUseGDIPlus() )
 				numLines++;
 
 			return numLines;
@@ -1099,6 +1103,8 @@ namespace Infragistics.Win
                 UIElementDrawParams drawParams = new UIElementDrawParams(this, drawCache, rect, ref appData, false, false, false, 1.0f);
 
 				string str = this.Text;
+				if (str == null)
+					str = String.Empty;
 
 				if (maxCharactersRendered >= 0)
 				{
