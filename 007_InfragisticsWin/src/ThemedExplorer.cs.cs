@@ -2266,6 +2266,16 @@ namespace Infragistics.Win
                     }
                 }
 
+                // Clear the border thickness cache
+                if (this.borderThicknesses != null)
+                {
+                    lock (this.borderThicknessesSynchLock)
+                    {
+                        if (this.borderThicknesses != null)
+                            this.borderThicknesses.Clear();
+                    }
+                }
+
                 // Clear the header padding cache
                 if (this.headerPaddings != null)
                 {
