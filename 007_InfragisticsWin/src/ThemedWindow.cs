@@ -246,9 +246,9 @@ namespace Infragistics.Win
 		{
 			Size sz;
 
-			// The cache is keyed by button type only, so the first size stored for a type is also
-			// returned for the other isMaximizedMdiChild value.
-			if (this.ThemedButtonSizesTable.TryGetValue(buttonType, out sz))
+			// The cache is keyed by button type only, so it holds only sizes measured for
+			// windows that are not maximized MDI children.
+			if (isMaximizedMdiChild == false && this.ThemedButtonSizesTable.TryGetValue(buttonType, out sz))
 				return sz;
 				
 			int partId, stateId;
@@ -270,7 +270,8 @@ namespace Infragistics.Win
 
 				Size newSz =  this.GetThemeItemSize(graphics, partId, stateId, Win32.ThemeSize.TS_TRUE);
 
-				this.ThemedButtonSizesTable[buttonType] = newSz;
+				if (isMaximizedMdiChild == false)
+					this.ThemedButtonSizesTable[buttonType] = newSz;
 
 				return newSz;
 			}
