@@ -1288,7 +1288,7 @@ namespace Infragistics.Win
 
             public override void SetEditorContext(object ownerContext, object editorContext)
             {
-                if (editorContext is TimeSpanFormat)
+                if (ownerContext != null && editorContext is TimeSpanFormat)
                 {
                     if (this.editorContextDictionary == null)
                         this.editorContextDictionary = new Dictionary<object, TimeSpanFormat>();
