@@ -461,7 +461,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public DateTime Now
 		{
-			get { return this.ToLocalTime( DateTime.Now ); }
+			get { return this.ToLocalTime( DateTime.UtcNow ); }
 		}
 
 		/// <summary>
