@@ -299,9 +299,10 @@ namespace Infragistics.Win
 		{
 			base.OnOwnerKeyUp( e );
 
-			// Any key release reaches this point and triggers SetNextState. IsInputKey only asks
-			// for Space to be delivered in edit mode.
-			this.SetNextState( );
+			// Any key release reaches this point, but only the Space key triggers SetNextState.
+			// IsInputKey only asks for Space to be delivered in edit mode.
+			if ( e.KeyCode == Keys.Space )
+				this.SetNextState( );
 		}
 
 		#endregion //OnOwnerKeyUp
