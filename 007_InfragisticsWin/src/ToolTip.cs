@@ -322,6 +322,7 @@ namespace Infragistics.Win
 		{
 			Control control = this.owningControl;
 			if ( null != control && 
+				 null != this.form &&
 				 !control.IsDisposed && 
 				 !control.Disposing &&
 				 !this.form.IsDisposed &&
@@ -907,7 +908,7 @@ namespace Infragistics.Win
                             rect.Offset( 0, offsetTop );
 
                         int offsetBottom = (rect.Bottom - workingArea.Bottom);
-                        if ( offsetBottom > offsetTop )
+                        if ( offsetBottom > 0 && offsetBottom > offsetTop )
                             rect.Offset( 0, -offsetBottom );
                     }
                 }
