@@ -101,7 +101,7 @@ namespace Infragistics.Win.Touch
                 // check if this styleinfo has been invalidated
                 if (this.componentRole != null && 
                     (this.componentRole.StyleManager != this.styleManager ||
-                    this.styleManagerVersion != this.styleManager.Version))
+                    (this.styleManager != null && this.styleManagerVersion != this.styleManager.Version)))
                 {
                     return true;
                 }
