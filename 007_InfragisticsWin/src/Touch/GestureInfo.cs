@@ -151,9 +151,9 @@ namespace Infragistics.Win.Touch
             ratio = Math.Min(ratio, 1);
 
             int tempValue = (int)(max * ratio);
-            // The taper is inverted and then subtracted from max, so speed grows with distance and
+            // The taper is subtracted from max, so speed grows with distance and
             // never drops below 1. For example, max 16 at full distance gives 16 - 1, which is 15.
-            int value = GestureInfo.GetTaper(tempValue, 1, max, true);
+            int value = GestureInfo.GetTaper(tempValue, 1, max, false);
             value = Math.Max(max - value, 1);
 
             return value;
