@@ -1772,6 +1772,7 @@ namespace Infragistics.Win.Touch
 				this.Origin = Point.Empty;
 				this.IsActive = false;
 				this.dragScrollCounter = 0;
+				this.PreviousItems = null;
 			}
 
 			private Point GetAdjustedOrigin( Point origin, Dictionary<ISelectableItem, List<Rectangle>> previous, Dictionary<ISelectableItem, List<Rectangle>> current, Rectangle containerBounds )
@@ -1879,7 +1880,7 @@ namespace Infragistics.Win.Touch
 				HashSet<ISelectableItem> currentChoices = new HashSet<ISelectableItem>();
 				HashSet<ISelectableItem> toDeselectCandidates = new HashSet<ISelectableItem>();
 
-				var initialSelection = this.InitialSelection;
+				var initialSelection = this.InitialSelection ?? new HashSet<ISelectableItem>();
 
 				bool ctrlPressed = ( ( modifierKeys & Keys.Control ) == Keys.Control );
 
