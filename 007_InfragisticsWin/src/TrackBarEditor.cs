@@ -2727,7 +2727,7 @@ namespace Infragistics.Win
 				// There is no bounding rectangle for a control that is gone or being disposed,
 				// because RectangleToScreen needs a live handle.
 				if (control != null && !control.Disposing && !control.IsDisposed)
-					return control.RectangleToScreen(control.Bounds);
+					return control.Parent != null ? control.Parent.RectangleToScreen(control.Bounds) : control.Bounds;
 
 				return Rectangle.Empty;
 			}
