@@ -140,11 +140,11 @@ namespace Infragistics.Win.UIAutomation.Proxies
         #region IRawElementProviderSimple<IRawElementProviderFragment>
         public object GetPatternProvider(int patternId)
         {
-            // The marshalled call goes to this proxy's own stub, not the resolved one, so the
-            // delegating lookup only happens on the control's thread.
+            // The marshalled call re-enters this method, so the delegating lookup only happens on
+            // the control's thread.
             if (this.InvokeRequired)
             {
-                return this.Invoke(new GetPatternProviderDelegate(stub.GetPatternProvider), patternId);
+                return this.Invoke(new GetPatternProviderDelegate(this.GetPatternProvider), patternId);
             }
 
             FragmentUIAProviderStub resolvedStub = this.GetResolvedStub();
@@ -154,10 +154,9 @@ namespace Infragistics.Win.UIAutomation.Proxies
             // until one does or a non-delegating stub is reached.
             while (null == provider && null != resolvedStub && resolvedStub.IsDelegatingProvider)
             {
-                // GetParentStub may return null; the next line then dereferences it before the
-                // loop condition is rechecked.
+                // GetParentStub may return null; the lookup is then skipped and the loop ends.
                 resolvedStub = resolvedStub.GetParentStub();
-                provider = resolvedStub.GetPatternProvider(patternId);
+                provider = null != resolvedStub ? resolvedStub.GetPatternProvider(patternId) : null;
             }
 
             return provider;
