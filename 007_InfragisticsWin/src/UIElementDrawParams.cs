@@ -687,7 +687,7 @@ namespace Infragistics.Win
             MirrorBorderSidesIfNeeded(ref sides);
 
             DrawUtility.DrawButtonBorders(this.Graphics, buttonStyle, buttonState, sides, borderColor3DBase, borderColor, rect, 
-            	this.invalidRect, this.ControlElement.UltraControl.IsFlatMode, null, isDefault, this.draw, this.draw.IsPrint, this.AppearanceData.BorderColor2);
+            	clipRect, this.ControlElement.UltraControl.IsFlatMode, null, isDefault, this.draw, this.draw.IsPrint, this.AppearanceData.BorderColor2);
 
 			return;              
 		}
@@ -2123,6 +2123,8 @@ namespace Infragistics.Win
 
             #endregion // Setup Text Positioning and rendering properties
 
+            try
+            {
             Brush textBrush = this.TextBrush;
 			// An empty display rect or a missing brush skips all drawing and measuring. The output
 			// values stay at the empty defaults set at the start.
@@ -2304,14 +2306,6 @@ namespace Infragistics.Win
 					if ( ! measureOnly )
 						DrawUtility.DrawString(ref drawParams);
 
-                    // The native font is put back and deleted only on the path where text was
-                    // actually reached. The early exits above skip this step.
-                    if (rootFHGDIObject != IntPtr.Zero)
-                    {
-                        NativeWindowMethods.SelectObject(NativeDC, oldSelectedFHGDIObject);
-                        NativeWindowMethods.DeleteObject(rootFHGDIObject);
-                    }
-
                     #endregion // Optimize GDI+ recreations in ACD
 				}
 				finally
@@ -2321,6 +2315,16 @@ namespace Infragistics.Win
 				}
 				}
 			}
+            }
+            finally
+            {
+                // The native font is put back and deleted on every path once it was selected.
+                if (rootFHGDIObject != IntPtr.Zero)
+                {
+                    NativeWindowMethods.SelectObject(NativeDC, oldSelectedFHGDIObject);
+                    NativeWindowMethods.DeleteObject(rootFHGDIObject);
+                }
+            }
             // Only a private format is disposed, because the cached one is shared.
             if (!useGdiStringFormat)
             {
