@@ -928,7 +928,15 @@ namespace Infragistics.Win.UltraActivityIndicator
             set
             {
                 if (this.activityIndicatorInfo != value)
+                {
+                    if (this.activityIndicatorInfo != null)
+                        ActivityIndicatorManager.UnRegister(this.activityIndicatorInfo);
+
                     this.activityIndicatorInfo = value;
+
+                    if (value != null && (this.Control == null || this.Control.IsHandleCreated))
+                        ActivityIndicatorManager.Register(value);
+                }
             }
         }
 
@@ -988,8 +996,7 @@ namespace Infragistics.Win.UltraActivityIndicator
                     if (this.AnimationSpeed < DEFAULTANIMATIONSPEED)
                     {
                         this.animationSpeedResolved = this.AnimationSpeed;
-                        // Setting step here drops any right-to-left sign, so a reversed indicator
-                        // runs forward again after the speed is resolved once more.
+                        // The right-to-left sign is applied again after the step is set below.
                         step = stepDefault;
                     }
                     else
@@ -998,6 +1005,8 @@ namespace Infragistics.Win.UltraActivityIndicator
                         this.animationSpeedResolved = this.AnimationSpeed / 2;
                         step = stepDefault / 2;
                     }
+
+                    this.ResetSignOfStep();
                 }
 
                 return this.animationSpeedResolved;
@@ -1051,7 +1060,7 @@ namespace Infragistics.Win.UltraActivityIndicator
                 this.themedOverlay = null;
             }
 
-            base.Dispose();
+            base.OnDispose();
         }
         #endregion Dispose
 
