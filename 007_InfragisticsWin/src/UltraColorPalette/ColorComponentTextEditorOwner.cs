@@ -550,13 +550,13 @@ namespace Infragistics.Win.UltraColorPalette
 
 				case ColorComponent.Luminance:
 					// GetBrightness returns a float from 0 to 1, so scaling by 255 gives 0-255;
-					// for example 0.5 becomes 127.5, a float that is not rounded here.
-					return this.ColorPalette.Color.GetBrightness() * 0xff;
+					// for example 0.5 becomes 127.5, which is rounded here to a whole int.
+					return (int)Math.Round(this.ColorPalette.Color.GetBrightness() * 0xff);
 
 				case ColorComponent.Saturation:
-					// Same 0-1 to 0-255 scaling as luminance, and the result is also an unrounded
-					// float.
-					return this.ColorPalette.Color.GetSaturation() * 0xff;
+					// Same 0-1 to 0-255 scaling as luminance, and the result is also rounded to a
+					// whole int.
+					return (int)Math.Round(this.ColorPalette.Color.GetSaturation() * 0xff);
 
 				case ColorComponent.Hue:
 					return this.ColorPalette.GetHue();
