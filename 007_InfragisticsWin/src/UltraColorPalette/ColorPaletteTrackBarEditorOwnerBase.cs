@@ -101,6 +101,7 @@ namespace Infragistics.Win.UltraColorPalette
 					// The thumb takes its picture from Image, so any background image is cleared
 					// so it can't draw behind it.
 					appearance.ImageBackground = null;
+					requestedProps &= ~( AppearancePropFlags.ImageHAlign | AppearancePropFlags.ImageVAlign | AppearancePropFlags.ImageAlpha | AppearancePropFlags.ImageBackground );
 					break;
 			}
 			// Since this can be done by the AppStyling, we should explicitly set these props since they 
@@ -118,11 +119,12 @@ namespace Infragistics.Win.UltraColorPalette
             if ("Thumb" != customArea)
             {
                 appearance.ImageBackgroundStyle = ImageBackgroundStyle.Default;
+                requestedProps &= ~AppearancePropFlags.ImageBackgroundStyle;
             }
 
-            // Every property counts as resolved here, so no ambient or themed value can reach
-            // these areas.
-            requestedProps = 0;
+            // The properties set above count as resolved here, so no ambient or themed value can
+            // replace them in these areas.
+            requestedProps &= ~( AppearancePropFlags.BackColor | AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackHatchStyle | AppearancePropFlags.ImageBackgroundOrigin | AppearancePropFlags.ImageBackgroundDisabled | AppearancePropFlags.ImageBackgroundStretchMargins );
 
             return true;
         }
