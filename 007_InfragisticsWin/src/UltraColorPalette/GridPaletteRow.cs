@@ -52,9 +52,9 @@ namespace Infragistics.Win.UltraColorPalette
             base.InitializeFrom( sourceItem );
 
             GridPaletteRow source = sourceItem as GridPaletteRow;
-            // Shares the source's list instead of copying it, so later color edits on either row
-            // affect both.
-            this.colors = source.colors;
+            // Copies the source's list, so later color edits on either row do not affect the
+            // other.
+            this.colors = null == source.colors ? null : new List<Color>( source.colors );
         }
 
         /// <summary>
