@@ -191,7 +191,11 @@ namespace Infragistics.Win.UltraColorPalette.UIElements
             {
                 if (this.screenCapture != value)
                 {
-                    // Only replaces the reference; the previous image is not disposed here.
+                    // Disposes the previous image before replacing the reference.
+                    if (this.screenCapture != null)
+                    {
+                        this.screenCapture.Dispose();
+                    }
                     this.screenCapture = value;
                 }
             }
@@ -377,6 +381,8 @@ namespace Infragistics.Win.UltraColorPalette.UIElements
                 // once the mouse leaves it, so a plain click does not open the magnifier.
                 this.dragBounds = new Rectangle(e.X - dragSize.Width / 2, e.Y - dragSize.Height / 2, dragSize.Width, dragSize.Height);
                 this.colorGrabberInitializing = true;
+                // Remembers the palette color at the start of this grab so Escape can restore it.
+                this.oldColor = this.ColorPalette.Color;
                 // Captures the mouse so moves over the whole screen keep reaching this element.
                 captureMouseForElement = this;
             }
