@@ -108,9 +108,8 @@ namespace Infragistics.Win.UltraColorPalette
 		}
 		internal bool CanFireEvent( PaletteInfoEventIds eventid )
 		{
-			// An event can fire only when it is enabled; whether it is already in progress is not
-			// checked.
-			return this.IsEnabled( eventid );
+			// An event can fire only when it is enabled and not already in progress.
+			return this.IsEnabled( eventid ) && !this.InProgress( eventid );
 		}
 		#endregion // Internal
 		#endregion // InProgress
