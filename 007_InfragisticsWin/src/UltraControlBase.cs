@@ -3398,16 +3398,16 @@ namespace Infragistics.Win
             {
                 if (this.supportsZooming != value)
                 {
+                    // Turning zooming off while a handle exists resets the stored factor to 1.
+                    // Turning it off before the handle exists leaves the old factor stored,
+                    // although the getter still reports 1.
+                    if (!value && this.IsHandleCreated)
+                        this.ZoomFactor = 1f;
+
                     this.supportsZooming = value;
 
                     if (this.IsHandleCreated)
                     {
-                        // Turning zooming off while a handle exists resets the stored factor to 1.
-                        // Turning it off before the handle exists leaves the old factor stored,
-                        // although the getter still reports 1.
-                        if (!this.supportsZooming)
-                            this.ZoomFactor = 1f;
-
                         this.Invalidate();
                     }
 
