@@ -887,7 +887,7 @@ namespace Infragistics.Win.UltraDataGridView
             bool useDisplayedCells = autoSizeColumnMode == DataGridViewAutoSizeColumnMode.DisplayedCells
                                   || autoSizeColumnMode == DataGridViewAutoSizeColumnMode.DisplayedCellsExceptHeader;
 
-            int rowIndex = useDisplayedCells ? this.DataGridView.FirstDisplayedCell.RowIndex : 0;
+            int rowIndex = useDisplayedCells ? ( this.DataGridView.FirstDisplayedCell != null ? this.DataGridView.FirstDisplayedCell.RowIndex : this.DataGridView.RowCount ) : 0;
 
             for( int i = rowIndex; i < this.DataGridView.RowCount; i++ )
             {
