@@ -22,10 +22,9 @@ namespace Infragistics.Win.UltraDataGridView
 
         /// <summary>
         /// Holds the pad character handed to the editor through ColumnOwner.GetPadChar. It starts
-        /// as '\0' while the DefaultValue attribute says ' ', so the designer sees a fresh column
-        /// as differing from its default until this is set.
+        /// as ' ', matching the DefaultValue attribute.
         /// </summary>
-        private char padChar;
+        private char padChar = ' ';
 
         /// <summary>
         /// Both holders are created lazily by the appearance getters or setters. While a holder is
@@ -461,8 +460,8 @@ namespace Infragistics.Win.UltraDataGridView
             /// <returns>True.</returns>
             public override bool GetPadChar(object ownerContext, out char padChar)
             {
-                // The field is read directly, so '\0' is passed on as-is when PadChar was never
-                // set.
+                // The field is read directly, so the ' ' default is passed on as-is when PadChar
+                // was never set.
                 padChar = this.UltraMaskEditorColumn.padChar;
                 // Returning true tells the editor to use this value instead of its own default.
                 return true;
