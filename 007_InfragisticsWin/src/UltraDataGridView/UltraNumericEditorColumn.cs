@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraDataGridView
         {
             get
             {
-                // Only Integer and Double map to a CLR type here; any other NumericType falls back
+                // Integer, Double and Decimal map to a CLR type here; any other NumericType falls back
                 // to the string type of the masked column.
                 switch (this.numericType)
                 {
@@ -119,6 +119,8 @@ namespace Infragistics.Win.UltraDataGridView
                         return typeof(int);
                     case NumericType.Double:
                         return typeof(double);
+                    case NumericType.Decimal:
+                        return typeof(decimal);
                 }
 
                 return base.DefaultValueType;
