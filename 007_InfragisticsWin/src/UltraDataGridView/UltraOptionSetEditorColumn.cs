@@ -92,6 +92,8 @@ namespace Infragistics.Win.UltraDataGridView
             // unhook the valuelist if we have one.
             if (this.valueList != null)
                 this.valueList.SubObjectPropChanged -= this.SubObjectPropChangeEventHandler;
+
+            base.Dispose(disposing);
 		}
 
 			#endregion // Dispose
@@ -201,8 +203,8 @@ namespace Infragistics.Win.UltraDataGridView
             }
             else if (keyData == Keys.Right)
             {
-                // Value.ToString() throws if the editor's Value is null while in edit mode.
-                if (this.Editor.IsInEditMode && this.Editor.SelectionStart == this.Editor.Value.ToString().Length )
+                // A null Value counts as empty text.
+                if (this.Editor.IsInEditMode && this.Editor.SelectionStart == (this.Editor.Value == null ? 0 : this.Editor.Value.ToString().Length) )
                     return false;
             }
             
