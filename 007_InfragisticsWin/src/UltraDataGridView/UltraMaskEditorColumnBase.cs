@@ -187,7 +187,7 @@ namespace Infragistics.Win.UltraDataGridView
 			}
 
 			// Let the grid handle the Right key when the caret is at the end of the text
-			if (keyData == Keys.Right && this.Editor.IsInEditMode && this.Editor.SelectionStart == this.Editor.Value.ToString().Length)
+			if (keyData == Keys.Right && this.Editor.IsInEditMode && this.Editor.SelectionStart == Convert.ToString(this.Editor.Value).Length)
 			{
 				return false;
 			}
