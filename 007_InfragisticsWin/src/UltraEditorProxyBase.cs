@@ -372,10 +372,15 @@ namespace Infragistics.Win
 					if ( null != embeddableElement && ! this.Editor.EnterEditMode( embeddableElement ) )
 						return;
 
-					// Exit the edit mode if the editor could not take the focus.
+					// Give the editor the focus, and exit the edit mode if the editor could not take the focus.
 					//
 					if ( this.Editor.CanFocus && ! this.Editor.Focused )
-						this.Editor.ExitEditMode( false, true );
+					{
+						this.Editor.Focus( );
+
+						if ( ! this.Editor.Focused )
+							this.Editor.ExitEditMode( false, true );
+					}
 				}
 			}
 			else if ( null != this.Editor && this.Editor.CanFocus && ! this.Editor.Focused )
