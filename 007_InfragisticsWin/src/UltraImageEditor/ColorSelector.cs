@@ -312,7 +312,7 @@ namespace Infragistics.Win.UltraImageEditor
 
 					// LargeChange equals the number of visible rows, so a page step moves by a
 					// full screen of rows.
-					ultraScrollBar1.Initialize(0, totalRows - visibleRows, 1, visibleRows);
+					ultraScrollBar1.Initialize(0, totalRows - 1, 1, visibleRows);
 				}
 			}
 			else if (null != this.ultraScrollBar1)
