@@ -765,7 +765,7 @@ namespace Infragistics.Win.UltraImageEditor
 				}
 					
 				// brightness bar
-				if(this.brightnessRectangle.IntersectsWith(clipRect))
+				if(this.brightnessRectangle.Height > 0 && this.brightnessRectangle.IntersectsWith(clipRect))
 				{
 					DrawLinearGradient(g, this.fullColor);
 				}
