@@ -138,7 +138,7 @@ namespace Infragistics.Win.UltraImageEditor
         /// <param name="color">An initialized <see cref="Color"/> to add to the <see cref="CustomColorCollection"/> collection.</param>
         public void Add( Color color )
         {
-            this.InnerList.Add( color );
+            this.List.Add( color );
         }
 
 			#endregion // Add
@@ -152,7 +152,7 @@ namespace Infragistics.Win.UltraImageEditor
         /// <param name="color">The <see cref="Color"/> to insert.</param>
         public void Insert( int index, Color color )
         {
-            this.InnerList.Insert( index, color );
+            this.List.Insert( index, color );
         }
 
 			#endregion // Insert
@@ -167,7 +167,9 @@ namespace Infragistics.Win.UltraImageEditor
         {
             // Matching uses Color.Equals, which also compares known-color names, so Color.Red does
             // not match an equal Color.FromArgb value. If no element matches, nothing is removed.
-            this.InnerList.Remove( color ); 
+            int index = this.InnerList.IndexOf( color );
+            if ( index >= 0 )
+                this.List.RemoveAt( index );
         }
 
 			#endregion // Remove
