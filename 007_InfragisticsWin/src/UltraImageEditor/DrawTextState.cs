@@ -124,6 +124,7 @@ namespace Infragistics.Win.UltraImageEditor
 
         public override void InvertColors()
         {
+            copyImage = (int[,])copyImage.Clone();
             for (int i = 0; i < copyImage.GetLength(0); i++)
                 for (int j = 0; j < copyImage.GetLength(1); j++)
                 {

@@ -161,6 +161,7 @@ namespace Infragistics.Win.UltraImageEditor
 				{
 					this.copyImage = this.originalCopyImage;
 					this.selectRect = this.originalSelectRect;
+					this.workingImage = this.originalWorkingImage;
 					this.DrawCopyOnEditImage();
 					
 					this.mode = SelectionMode.Selection;
@@ -734,6 +735,7 @@ namespace Infragistics.Win.UltraImageEditor
 		{
 			int existingColorInt = existingColor.ToArgb();
 			int newColorInt = newColor.ToArgb();
+			this.copyImage = (int[,]) this.copyImage.Clone();
 
 			for (int i = 0; i < this.copyImage.GetLength(0); i++)
 				for (int j = 0; j < this.copyImage.GetLength(1); j++)
@@ -768,6 +770,9 @@ namespace Infragistics.Win.UltraImageEditor
 		
 		public void DeleteSelection()
 		{
+			if ( this.mode == SelectionMode.NoSelection )
+				return;
+
 			// Restores the background without the selection, so the lifted area keeps the back
 			// color.
 			this.owner.EditImage = (int[,]) this.workingImage.Clone();
@@ -871,6 +876,7 @@ namespace Infragistics.Win.UltraImageEditor
 
 		public virtual void InvertColors()
 		{
+			this.copyImage = (int[,]) this.copyImage.Clone();
 			for (int i = 0; i < copyImage.GetLength(0); i++)
 			{
 				for (int j = 0; j < copyImage.GetLength(1); j++)
