@@ -208,6 +208,9 @@ namespace Infragistics.Win.UltraImageEditor
 		private void CreateSelectionAreaFromDragPoints()
 		{
 			// emtpy out the old pixels
+			if ( this.pixelSelected.GetLength(0) != this.owner.EditImage.GetLength(0) ||
+				 this.pixelSelected.GetLength(1) != this.owner.EditImage.GetLength(1) )
+				this.pixelSelected = new bool[this.owner.EditImage.GetLength(0), this.owner.EditImage.GetLength(1)];
 			for ( int x = 0; x < this.pixelSelected.GetLength(0); ++x )
 				for ( int y = 0; y < this.pixelSelected.GetLength(1); ++y )
 					this.pixelSelected[x, y] = false;
@@ -392,9 +395,9 @@ namespace Infragistics.Win.UltraImageEditor
 
 			// any edges that have been placed in this list will be placed in order of intersection with the current scanline
 			List<Edge> activeEdgeTable = new List<Edge>();
-			// The scanline is compared with the image's width dimension, but it indexes the Y
+			// The scanline is compared with the image's height dimension, as it indexes the Y
 			// coordinate.
-			while ( scanLine < this.owner.EditImage.GetLength(0) )
+			while ( scanLine < this.owner.EditImage.GetLength(1) )
 			{
 				int counter;
 				Edge currentEdge;
@@ -411,7 +414,7 @@ namespace Infragistics.Win.UltraImageEditor
 				}
 			
 				// resort by XwithMinY
-				activeEdgeTable.Sort();
+				activeEdgeTable.Sort( delegate( Edge a, Edge b ) { return a.XWithMinY.CompareTo( b.XWithMinY ); } );
 
 				currentEdge = null;
 				counter = 0;
