@@ -1750,7 +1750,7 @@ namespace Infragistics.Win.UltraImageEditor
 			int[,] matrix = new int[b.Width, b.Height];
 			try
 			{
-				BitmapData data = b.LockBits(new Rectangle(Point.Empty, b.Size), ImageLockMode.WriteOnly, b.PixelFormat);
+				BitmapData data = b.LockBits(new Rectangle(Point.Empty, b.Size), ImageLockMode.ReadOnly, b.PixelFormat);
 				try
 				{
 					// Copies the whole locked buffer in one call, Height * Stride bytes. Stride
@@ -1760,11 +1760,11 @@ namespace Infragistics.Win.UltraImageEditor
 					for (int i = 0; i < data.Height; i++)
 					{
 						int heightFactor = i * data.Stride;
-						// The condition j + offset <= Stride stops before any trailing row padding
-						// that is too short to hold a whole pixel. For example, a 5-pixel 24bpp
+						// The condition j < Width * offset stops before any trailing row padding.
+						// For example, a 5-pixel 24bpp
 						// row has 15 data bytes and a stride of 16, so the last byte is skipped.
 						// The x index is the byte offset divided by the pixel size.
-						for (int j = 0; j + offset <= data.Stride; j += offset)
+						for (int j = 0; j < data.Width * offset; j += offset)
 						{
 							int x = j / offset;
 							matrix[x, i] = GetColorInt(b.PixelFormat, imageDataBytes, heightFactor + j);
@@ -1794,7 +1794,7 @@ namespace Infragistics.Win.UltraImageEditor
 			switch (pixelFormat)
 			{
 				case PixelFormat.Format24bppRgb:
-					return (int)255 << 24 | (imageDataBytes[position] << 16) | (imageDataBytes[position + 1] << 8) | imageDataBytes[position + 2];
+					return (int)255 << 24 | (imageDataBytes[position + 2] << 16) | (imageDataBytes[position + 1] << 8) | imageDataBytes[position];
 				case PixelFormat.Format32bppArgb:
 					// GDI+ stores a 32bpp ARGB pixel as B, G, R, A bytes. Read as a little-endian
 					// Int32, those bytes already give the ToArgb value, so no reordering is
@@ -2917,7 +2917,9 @@ namespace Infragistics.Win.UltraImageEditor
 						matrix[i, j] = (255 << 24) | (originalAlpha & 0xffffff);
 				}
 			}
-			image = UltraImageEditor.ConvertIntMatrixToBitmap(matrix);
+			for (int i=0; i<image.Width; i++)
+				for (int j=0; j<image.Height; j++)
+					image.SetPixel(i, j, Color.FromArgb(matrix[i, j]));
 		}
 		#endregion //RemoveTransparentPixels
 
