@@ -217,6 +217,7 @@ namespace Infragistics.Win.UltraImageEditor
 			this.cmdOk.Enabled = false;			
 
 			this.StartPosition = FormStartPosition.CenterParent;
+			this.dimensions = Size.Empty;
 			this.ShowDialog();
 		}
 
