@@ -268,10 +268,12 @@ namespace Infragistics.Win.UltraWinEditors
 			if ( null == autoRepeatButton )
 				return;
 
-			// Only interval and initialDelay are copied; the acceleration fields keep their own
-			// values on the target, so a clone has the defaults for those.
+			// The interval, initialDelay and acceleration fields are all copied.
 			this.interval = autoRepeatButton.interval;
 			this.initialDelay = autoRepeatButton.initialDelay;
+			this.accelerationEnabled = autoRepeatButton.accelerationEnabled;
+			this.accelerationThreshold = autoRepeatButton.accelerationThreshold;
+			this.acceleratedInterval = autoRepeatButton.acceleratedInterval;
 		}
 
 		#endregion //InitializeFrom
