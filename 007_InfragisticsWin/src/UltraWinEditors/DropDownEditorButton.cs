@@ -604,6 +604,8 @@ namespace Infragistics.Win.UltraWinEditors
 					IntPtr handle = this.control.Handle;
 				}
 
+                this.editorElement = editorElement;
+
                 // Call the static drop down method
                 DropDownManager.DropDown(
 					new DropDownManagerParameters(
