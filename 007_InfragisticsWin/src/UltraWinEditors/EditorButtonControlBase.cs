@@ -1012,9 +1012,9 @@ namespace Infragistics.Win.UltraWinEditors
                                     text = text.Substring( 0, (int)bufferSize );
 
                                 // The text is written as UTF-16, two bytes per character, straight
-                                // into the caller's buffer at LParam. No null terminator is
-                                // written here; only the character bytes are copied.
-                                byte[] bytes = Encoding.Unicode.GetBytes(text);
+                                // into the caller's buffer at LParam. When a buffer was given, a
+                                // null terminator is written into the reserved slot.
+                                byte[] bytes = Encoding.Unicode.GetBytes(msg.WParam.ToInt64() > 0 ? text + "\0" : text);
                                 Marshal.Copy(bytes, 0, msg.LParam, bytes.Length);
 
                                 // The result is the number of characters copied, not bytes, and it
