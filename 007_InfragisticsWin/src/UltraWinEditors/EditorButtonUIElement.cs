@@ -518,7 +518,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 				// We need to resolve some of the appearance based on the button style.
 				//
-				UIElementButtonStyle buttonStyle = this.Button.GetButtonStyleHelper( this );
+				UIElementButtonStyle buttonStyle = null != this.ButtonResolved ? this.ButtonResolved.GetButtonStyleHelper( this ) : 0;
 
 				// Other display styles don't have transparent borders so skip resolving the 
 				// BorderAlpha and only resolve it for Office2003 and XP and others.
