@@ -919,6 +919,8 @@ namespace Infragistics.Win.UltraWinEditors
 
 			s.TrackOffset = this.TrackOffset;
 
+			s.Visible = this.Visible;
+
 			return s;   	
 		}
 		
@@ -995,8 +997,8 @@ namespace Infragistics.Win.UltraWinEditors
 		[ EditorBrowsable(EditorBrowsableState.Advanced) ]
 		public void ResetValue( )
 		{
-			// Assigns the field directly, so no property change notification is raised.
-			this.value = null;
+			// Assigns through the property, so a change notification is raised when a value was set.
+			this.Value = null;
 		}
 
 		/// <summary>
