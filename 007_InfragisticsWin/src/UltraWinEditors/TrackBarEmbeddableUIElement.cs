@@ -45,6 +45,7 @@ namespace Infragistics.Win.UltraWinEditors
         private Rectangle cachedEffectiveTrackArea;
         private bool isThumbDragging;
         private AppStyling.ComponentRole componentRole;
+        private Dictionary<Image, Image> flippedThumbImages = new Dictionary<Image, Image>();
 
         #endregion Private Class Members
 
@@ -220,6 +221,10 @@ namespace Infragistics.Win.UltraWinEditors
                     this.cachedBitmapStreams[i] = null;
                 }
             }
+
+            foreach (Image flipped in this.flippedThumbImages.Values)
+                flipped.Dispose();
+            this.flippedThumbImages.Clear();
         }
 
         #endregion ClearCachedBitmaps
@@ -2379,6 +2384,8 @@ namespace Infragistics.Win.UltraWinEditors
             if (this.cachedBitmapStreams != null)
                 Array.Clear(this.cachedBitmapStreams, 0, (int)CachedBitmapIndex.NextPosition);
 
+            this.flippedThumbImages.Clear();
+
             TrackBarEditor editor = (TrackBarEditor)this.Editor;
             this.lastEditorVersion = editor.EmbeddableElementCacheVersion;
         }
@@ -2957,8 +2964,8 @@ namespace Infragistics.Win.UltraWinEditors
                     this.TrackBarEditor.ThumbAppearance.MergeData(ref appearance, ref requestedProps);
             }
 
-            // Unlike the other resolvers, this style-after step does not check role for null.
-            if (roleResolution.UseStyleAfter)
+            // Like the other resolvers, this style-after step skips a null role.
+            if (roleResolution.UseStyleAfter && role != null)
                 role.ResolveAppearance(ref appearance, ref requestedProps, roleState);
 
             this.ResolveThumbAppearanceDefaults(ref appearance, ref requestedProps, isMouseDown, isMouseOver, role);
@@ -3164,10 +3171,16 @@ namespace Infragistics.Win.UltraWinEditors
                     var image = appearance.Image as Image;
                     if (image != null && !horizontal && this.RightToLeftResolved)
                     {
-                        // Flips a new Bitmap copy, leaving the shared cached image untouched. A
-                        // new copy is created on every call that reaches this point.
-                        var rotatedImage = new Bitmap(image);
-                        rotatedImage.RotateFlip(RotateFlipType.RotateNoneFlipX);
+                        // Flips a new Bitmap copy, leaving the shared cached image untouched. The
+                        // copy is made once per cached image and reused on later calls.
+                        Image rotatedImage;
+                        if (!this.flippedThumbImages.TryGetValue(image, out rotatedImage))
+                        {
+                            var flipped = new Bitmap(image);
+                            flipped.RotateFlip(RotateFlipType.RotateNoneFlipX);
+                            rotatedImage = flipped;
+                            this.flippedThumbImages[image] = rotatedImage;
+                        }
 
                         appearance.Image = rotatedImage;
                     }
