@@ -306,7 +306,7 @@ namespace Infragistics.Win.UltraWinEditors
 
         // Call AdjustRectForZooming.
         //
-        this.editArea = this.AdjustRectForZooming(borderClientRect);
+        this.editArea = this.AdjustRectForZooming(this.editArea);
 
         // In edit mode no text or picture child is created, so only the icon is added and the host
         // control covers the edit area.
