@@ -106,6 +106,7 @@ namespace Infragistics.Win.UltraWinForm
                 }
                 else
                 {
+                    this.UnhookControlEvents();
                     this.HookControlEvents();
                 }
             }
