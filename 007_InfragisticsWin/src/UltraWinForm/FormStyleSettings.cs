@@ -2588,14 +2588,14 @@ namespace Infragistics.Win.UltraWinForm
             if ((propChange == null))
                 return;
 
-            // Only manager property ids are processed. Other notifications return before the cast
+            // Only settings property ids are processed. Other notifications return before the cast
             // below.
-            if (!(propChange.PropId is UltraFormManagerPropertyIds))
+            if (!(propChange.PropId is FormStyleSettingsPropertyIds))
                 return;
 
             FormStyleSettingsPropertyIds layoutUIType = (FormStyleSettingsPropertyIds)propChange.PropId;
 
-            if (propChange.Source == this.appearances)
+            if (propChange.Source == this.AppearanceManager)
             {
                 if ((layoutUIType == FormStyleSettingsPropertyIds.CaptionAreaAppearance ||
                     layoutUIType == FormStyleSettingsPropertyIds.CaptionAreaActiveAppearance  ||
@@ -2609,7 +2609,7 @@ namespace Infragistics.Win.UltraWinForm
                 }
             }
 
-            // Recurses down the trigger chain. It ends when a trigger is null or is not a manager
+            // Recurses down the trigger chain. It ends when a trigger is null or is not a settings
             // property id.
             this.ProcessPropChange(propChange.Trigger);
         }
