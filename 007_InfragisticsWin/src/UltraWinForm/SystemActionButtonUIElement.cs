@@ -139,7 +139,7 @@ namespace Infragistics.Win.UltraWinForm
 						return UIElementButtonStyle.FlatBorderless;
 
 					case UltraFormStyle.WindowsVista:
-						return UIElementButtonStyle.WindowsVistaButton;
+						return UIElementButtonStyle.WindowsVistaToolbarButton;
 
 					case UltraFormStyle.Office2007:
 						return UIElementButtonStyle.Office2007RibbonButton;
