@@ -310,9 +310,9 @@ namespace Infragistics.Win.UltraWinForm
 					? ((UltraFormDockArea)this.Control).FormManager : null;
 
 				Image bitmap = null != manager ? manager.ControlBoxImage : null;
-				// manager is null when the control is not an UltraFormDockArea, and this
-				// dereference runs in that case too.
-				Form owner = manager.Form;
+				// manager is null when the control is not an UltraFormDockArea, and then
+				// there is no owner form either.
+				Form owner = null != manager ? manager.Form : null;
 
 				// Use the old element collection instead of accessing the childElementsCollection
 				// since the element is in the middle of being initialized.
@@ -449,8 +449,10 @@ namespace Infragistics.Win.UltraWinForm
 		{
 			FormStyleSettings settings = this.FormStyleSettings;
 
-			// settings is dereferenced before any null check, so this override assumes style
-			// settings are reachable from the element.
+			// Without style settings reachable from the element, the base drawing is used.
+			if ( null == settings )
+				return base.DrawTheme( ref drawParams );
+
 			UltraFormManager manager	= settings.FormManager;
 
 			// Check for NULL
