@@ -124,5 +124,21 @@ namespace Infragistics.Win.Tests
 						}
 			}
 		}
+
+		[Fact]
+		public void ZoomedControl_TurnedToNoZooming_DrawsUnzoomed()
+		{
+			using ( Form form = new Form() )
+			{
+				UltraScrollBar scrollBar = new UltraScrollBar();
+				form.Controls.Add( scrollBar );
+				form.Show();
+				scrollBar.ZoomFactor = 2f;
+
+				scrollBar.SupportsZooming = false;
+
+				Assert.Equal( 1f, ( (IUltraControlElement)scrollBar ).MainUIElement.ZoomFactor );
+			}
+		}
 	}
 }

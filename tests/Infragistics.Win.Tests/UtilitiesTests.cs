@@ -102,6 +102,14 @@ namespace Infragistics.Win.Tests
 		}
 
 		[Fact]
+		public void MatchCondition_IgnoringCase_KeepsUpperCaseEscapes()
+		{
+			OperatorCondition condition = new OperatorCondition( ConditionOperator.Match, @"^\D+$", false );
+			Assert.True( condition.Matches( "Axis", null ) );
+			Assert.False( condition.Matches( "42", null ) );
+		}
+
+		[Fact]
 		public void Zooming_ScalesUpAndBackDown()
 		{
 			Assert.Equal( 150, Utilities.GetZoomedValue( 100, 1.5f, false ) );

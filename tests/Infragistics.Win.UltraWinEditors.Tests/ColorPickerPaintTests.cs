@@ -70,5 +70,25 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 				}
 			}
 		}
+
+		// A button-style check editor, as the settings dialog's mouse buttons are, whose image is
+		// given as an image list index is laid out and drawn.
+		[Fact]
+		public void ButtonStyleCheckEditorWithAnImageIndex_IsDrawn()
+		{
+			using ( Form form = new Form() )
+			{
+				UltraCheckEditor check = new UltraCheckEditor();
+				check.Size = new Size( 60, 30 );
+				check.Style = EditCheckStyle.Button;
+				check.Appearance.Image = 0;
+				form.Controls.Add( new Button() );
+				form.Controls.Add( check );
+				form.Show();
+
+				using ( Bitmap bitmap = new Bitmap( check.Width, check.Height ) )
+					check.DrawToBitmap( bitmap, new Rectangle( Point.Empty, bitmap.Size ) );
+			}
+		}
 	}
 }

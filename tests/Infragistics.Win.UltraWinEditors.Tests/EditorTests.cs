@@ -198,6 +198,52 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 			}
 		}
 
+		// Text typed into the open list that matches an item highlights that item, and Enter
+		// takes it.
+		[Fact]
+		public void ComboEditorTakesTheTypedItemOnEnter()
+		{
+			UltraComboEditor editor = new UltraComboEditor();
+			editor.Items.Add( 1, "Alpha" );
+			editor.Items.Add( 2, "Beta" );
+			editor.Items.Add( 3, "Gamma" );
+			using ( Form form = Show( editor ) )
+			{
+				// A list that an earlier case left open on its disposed form is closed first.
+				DropDownManager.CloseDropDown( null );
+				editor.Focus();
+				Assert.True( editor.DropDown() );
+
+				TextBox box = (TextBox)editor.Controls[ 0 ];
+				box.Text = "Gamma";
+				typeof( Control ).GetMethod( "OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( box, new object[] { new KeyEventArgs( Keys.Return ) } );
+
+				Assert.False( editor.DroppedDown );
+				Assert.Equal( 3, editor.Value );
+			}
+		}
+
+		// An item image above the text keeps the text where it was across, beside the glyph.
+		[Fact]
+		public void OptionSetImageAboveTheTextLeavesTheTextBesideTheGlyph()
+		{
+			UltraOptionSet optionSet = new UltraOptionSet();
+			optionSet.Size = new Size( 300, 44 );
+			ValueListItem item = optionSet.Items.Add( 0, "Milling" );
+			item.Appearance.Image = new Bitmap( 16, 16 );
+			item.Appearance.ImageHAlign = HAlign.Center;
+			item.Appearance.ImageVAlign = VAlign.Top;
+			using ( Form form = Show( optionSet ) )
+			{
+				optionSet.UIElement.VerifyChildElements();
+				OptionButtonWithImageUIElement button = (OptionButtonWithImageUIElement)optionSet.UIElement.GetDescendant( typeof( OptionButtonWithImageUIElement ) );
+				button.VerifyChildElements();
+				UIElement text = button.GetDescendant( typeof( TextUIElementBase ) );
+
+				Assert.True( text.Rect.Left >= button.CheckRect.Right );
+			}
+		}
+
 		[Fact]
 		public void CheckEditorReportsItsCheckStateAndRaisesCheckedChangedOnce()
 		{

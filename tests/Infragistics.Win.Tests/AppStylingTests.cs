@@ -1,0 +1,49 @@
+using System.Drawing;
+using Infragistics.Win;
+using Infragistics.Win.AppStyling;
+using Infragistics.Win.AppStyling.Runtime;
+using Xunit;
+
+namespace Infragistics.Win.Tests
+{
+	// A style library as the program edits it, and the named colors its appearances may refer to.
+	public class AppStylingTests
+	{
+		[Fact]
+		public void VistaNamedColors_AreKnown()
+		{
+			Color[] colors = NamedColor.GetColors( NamedColorGroup.WindowsVista );
+
+			Assert.NotEmpty( colors );
+			Assert.NotEqual( Color.Empty, NamedColor.GetColor( colors[0].Name ) );
+		}
+
+		[Fact]
+		public void CreateResource_MovesOnlyTheRequestedSettingsIntoTheResource()
+		{
+			ApplicationStyleLibrary library = new ApplicationStyleLibrary();
+			StateSettings state = library.StyleSets.Add( "Set" ).RoleStyles.Add( "Button" ).States.Add( RoleState.Normal );
+			state.Appearance.BackColor = Color.Red;
+			state.Appearance.ForeColor = Color.Blue;
+
+			ResourceSettings resource = state.CreateResource( "Back", AppearancePropFlags.BackColor, true );
+
+			Assert.Equal( Color.Red, resource.Appearance.BackColor );
+			Assert.Equal( Color.Empty, state.Appearance.BackColor );
+			Assert.Equal( Color.Blue, state.Appearance.ForeColor );
+		}
+
+		[Fact]
+		public void InitializeFrom_TakesTheOtherResourcesColorCategory()
+		{
+			ApplicationStyleLibrary library = new ApplicationStyleLibrary();
+			ResourceSettings source = library.Resources.Add( "Source" );
+			source.ColorCategory = library.ColorCategories.Add( "Accent" );
+			ResourceSettings target = library.Resources.Add( "Target" );
+
+			target.InitializeFrom( source );
+
+			Assert.Same( source.ColorCategory, target.ColorCategory );
+		}
+	}
+}
