@@ -892,7 +892,8 @@ namespace Infragistics.Win.UltraWinForm
                 {
                     for (int i = 0; i < this.dockAreas.Length; i++)
                     {
-                        this.dockAreas[i].InvalidateNonClientAreas();
+                        if (this.dockAreas[i] != null)
+                            this.dockAreas[i].InvalidateNonClientAreas();
                     }
 
                     return;
