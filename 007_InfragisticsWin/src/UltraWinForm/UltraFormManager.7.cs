@@ -479,8 +479,7 @@ namespace Infragistics.Win.UltraWinForm
 
 		/// <summary>
 		/// The MDI child control box image is always disposed first. It is rebuilt only for an MDI
-		/// container whose active child is maximized, and it uses the parent form's icon, not the
-		/// child's.
+		/// container whose active child is maximized, and it uses the maximized child's icon.
 		/// </summary>
 		private void VerifyMdiChildControlBoxImage()
 		{
@@ -502,7 +501,7 @@ namespace Infragistics.Win.UltraWinForm
 				return;
 			}   
 
-			Icon icon = form.Icon;
+			Icon icon = mdiChildForm.Icon;
 
 			if (icon == null)
 			{
@@ -777,7 +776,7 @@ namespace Infragistics.Win.UltraWinForm
                 // Merge the form border and caption area appearances of the FormStyleSettings.
                 //
                 // --------------------------------------------------------------------------------------
-                if ( null != role && resOrderInfo.UseControlInfo && null != this.formStyleSettings )
+                if ( resOrderInfo.UseControlInfo && null != this.formStyleSettings )
                 {
                     if ( this.FormStyleSettings.HasFormBorderAppearance )
                         this.FormStyleSettings.FormBorderAppearance.MergeData( ref appearance, ref requestedProps );
