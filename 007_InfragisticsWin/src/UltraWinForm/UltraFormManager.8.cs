@@ -375,6 +375,8 @@ namespace Infragistics.Win.UltraWinForm
 						{
 							if ( correctFormSizeInNCCalcSize && this.formManager.FormStyleSettings.FormDisplayStyleResolved != FormDisplayStyle.Standard )
 							{
+								this.correctFormSizeInNCCalcSize = false;
+
 								// A WParam of zero carries a single RECT. Shrinking it and setting
 								// form.Size turns the designed size into a client size. The
 								// WindowPosChanging correction is suspended so this resize is not
