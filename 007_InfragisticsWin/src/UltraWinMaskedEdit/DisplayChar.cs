@@ -1542,6 +1542,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				this[i].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
 			this.InternalClear();
+            this.cachedArray = null;
 		}		
        
         protected override void OnDispose()
