@@ -62,7 +62,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 							DisplayCharBase prevChar = this.PrevDisplayChar;
 							// The previous character must fit the same era name, so mixing letters
 							// from two names is rejected.
-							if (prevChar.MatchChar(eraName[index - 1]))
+							if (Char.ToLower(prevChar.Char, CultureInfo.CurrentCulture) == Char.ToLower(eraName[index - 1], CultureInfo.CurrentCulture))
 								return true;
 						}
 					}
