@@ -52,6 +52,8 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				 // The leftmost digit must move into the number section before the shift
 				 // overwrites it; if that move fails, nothing changes.
 				 char firstChar = this.FirstDisplayChar.Char;
+				if(pos == DisplayChars.Count)
+					pos--;
 				// Insert  popping characters to the left  
 				if(DisplayCharBase.IsCharEmpty(firstChar) ||
 					(numberSection != null && numberSection.InsertCharAt(numberSection.LastDisplayChar.Index, firstChar)))
@@ -146,7 +148,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				startIndex = endIndex;
 				endIndex = tmp;
 			}
-			this.DeleteCharsAndShift(startIndex, 1 + endIndex - startIndex);
+			this.DeleteCharsAndShift(endIndex, 1 + endIndex - startIndex);
 		}
 
 		// Implement the ValidateSection by padding up the partially entered input 
