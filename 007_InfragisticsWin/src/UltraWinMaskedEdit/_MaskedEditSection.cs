@@ -205,9 +205,8 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 			if ( setLimit )
 			{
-				// The limit chosen is the opposite end, so spinning up starts at the minimum and
-				// spinning down at the maximum.
-				newVal = up ? minValue : maxValue;
+				// Spinning up jumps to the maximum and spinning down to the minimum.
+				newVal = up ? maxValue : minValue;
 			}
 			else
 			{
