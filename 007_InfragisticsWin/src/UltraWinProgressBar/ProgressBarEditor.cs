@@ -91,9 +91,9 @@ namespace Infragistics.Win.UltraWinProgressBar
             if (this.DataFilter != null)
                 return true;
 
-            // Reference types other than string are rejected here. That is why object, which is a
-            // reference type, has to be accepted only through the explicit check below.
-            if (type == null || (!type.IsValueType && type != typeof(string)))
+            // Reference types other than string and object are rejected here. Object, which is a
+            // reference type, is let through so the explicit check below accepts it.
+            if (type == null || (!type.IsValueType && type != typeof(string) && type != typeof(object)))
                 return false;
 
             // Strings are accepted because ConvertObjectToInt can strip a percent symbol and parse
