@@ -65,7 +65,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 					return info.ButtonStyleResolved;
 
 				// This line is reached only when info is null.
-				return ScrollBarInfo.GetButtonStyleResolved( this.ScrollInfo, this.GetComponentRole(), null, info.ViewStyleResolved );
+				return ScrollBarInfo.GetButtonStyleResolved( this.ScrollInfo, this.GetComponentRole(), null, default(ScrollBarViewStyle) );
 			}
 		}
 		#endregion ButtonStyle
