@@ -1464,6 +1464,9 @@ using System.Windows.Forms;
 			this.smallChange = smallChange;
 			this.largeChange = largeChange;
 
+			if ( fMinimumChanged || fMaximumChanged || fLargeChangeChanged )
+				this.ScrollThumbVersionChanged();
+
 			if ( fMinimumChanged )
 				this.NotifyPropChange(ScrollBarPropertyIds.Minimum);
 
@@ -1507,7 +1510,7 @@ using System.Windows.Forms;
 				return maximum;
 
 			if ( largeChange == 0 )
-				return minimum;
+				return maximum;
 
 			// LargeChange is capped at the range size, matching the LargeChange getter: 0..100
 			// with page 500 caps it to 101 and returns 0.
