@@ -883,6 +883,13 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 			private static int GetNewScrollPostion(ScrollBarInfo scrollBarInfo, double percent)
 			{
+				if (scrollBarInfo == null)
+					return 0;
+
+				// The no-scroll value leaves this axis where it is.
+				if (percent == ScrollPatternIdentifiers.NoScroll)
+					return scrollBarInfo.Value;
+
 				double maximum = scrollBarInfo.MaximumDragValue;
 				double minimum = scrollBarInfo.Minimum;
 				double range = maximum - minimum;
