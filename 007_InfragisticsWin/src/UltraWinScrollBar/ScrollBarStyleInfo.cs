@@ -65,7 +65,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 
                 return
                     this.componentRole.StyleManager != this.styleManager ||
-                    (this.styleManagerVersion != this.styleManager.Version);
+                    (this.styleManager != null && this.styleManagerVersion != this.styleManager.Version);
             }
         }
 
