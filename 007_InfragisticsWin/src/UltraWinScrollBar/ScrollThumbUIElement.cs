@@ -440,7 +440,7 @@ namespace Infragistics.Win.UltraWinScrollBar
             {
                 bool retVal = base.IsButtonStyleMouseActive;
 
-                if ( retVal )
+                if ( ! retVal )
                 {
                     switch ( this.StyleInfo.ViewStyleResolved )
                     {
