@@ -367,9 +367,9 @@ namespace Infragistics.Win.UltraWinTabs
 				if ( vertTabs )
 				{
 					// The first half of the tab gives Near and the second half Far, and Far grows
-					// the rectangle by one pixel. For a tab at X 100 with width 60, e.X below 130
+					// the rectangle by one pixel. For a tab at X 100 with width 60, clientPoint.X below 130
 					// is Near.
-					if ( e.Y < screenRect.Y + screenRect.Height / 2 )
+					if ( clientPoint.Y < screenRect.Y + screenRect.Height / 2 )
 						insert = IndicatorAlignment.Near;
 					else
 					{
@@ -379,7 +379,7 @@ namespace Infragistics.Win.UltraWinTabs
 				}
 				else
 				{
-					if ( e.X < screenRect.X + screenRect.Width / 2 )
+					if ( clientPoint.X < screenRect.X + screenRect.Width / 2 )
 						insert = IndicatorAlignment.Near;
 					else
 					{
