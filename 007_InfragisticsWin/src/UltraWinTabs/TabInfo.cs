@@ -1865,7 +1865,7 @@ namespace Infragistics.Win.UltraWinTabs
                 // button would be laid out inside the space already reserved for it.
                 Rectangle rect = base.ChildElementRect;
                 tabs.RemoveTabPadding(ref rect);
-                Rectangle closeRect = TabGroupUIElement.GetButtonRectangle(tabs.ButtonSize, tabs.GetCloseButtonTabOrientation(tabItem), ref rect, this.ImageAndTextElement.TextVAlign, rect, 2, false);
+                Rectangle closeRect = TabGroupUIElement.GetButtonRectangle(tabs.ButtonSize, tabs.GetCloseButtonTabOrientation(tabItem), ref rect, tabs.ButtonAlignment, rect, 2, false);
 
                 // Move off so that it doesn't appear that the button is successfully pressed when clicked.
                 //
