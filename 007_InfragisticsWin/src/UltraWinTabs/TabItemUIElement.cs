@@ -1374,7 +1374,7 @@ namespace Infragistics.Win.UltraWinTabs
 					// SSP 11/5/04 - NewLayout Manager Bug Fix
 					// Handle the tab close button alignment. Tabs should respect TabClosebutton alignment.
 					//
-					Rectangle buttonRect = TabGroupUIElement.GetButtonRectangle( manager.ButtonSize, manager.GetCloseButtonTabOrientation( tabItem ), ref rect, this.TextVAlign, rect, 2, false );
+					Rectangle buttonRect = TabGroupUIElement.GetButtonRectangle( manager.ButtonSize, manager.GetCloseButtonTabOrientation( tabItem ), ref rect, manager.ButtonAlignment, rect, 2, false );
 
 					this.CloseBtnElement.Rect = buttonRect;
 
