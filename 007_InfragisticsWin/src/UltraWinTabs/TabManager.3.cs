@@ -152,17 +152,18 @@ namespace Infragistics.Win.UltraWinTabs
 				startIndex = tabs.Count - 1;
 			}
 
-			// Searching backwards, the first visible tab found on the target row is returned. Tabs
-			// that are null or hidden are skipped.
+			// Searching backwards, the last visible tab found on the target row (its first tab) is
+			// returned. Tabs that are null or hidden are skipped.
+			ITabItem firstTab = null;
 			for (int i = startIndex; i >= 0; i--)
 			{
 				ITabItem tab = tabs[i] as ITabItem;
 
 				if (tab != null && tab.Visible && this.GetTabItemRowNumber(tab) == previousRow)
-					return tab;
+					firstTab = tab;
 			}
 
-			return null;
+			return firstTab;
 		}
 		#endregion // GetFirstTabOnPreviousRow
 
@@ -182,8 +183,8 @@ namespace Infragistics.Win.UltraWinTabs
 
         internal void SetHotTrackTabItem(ITabItem tabItem)
         {
-            // newTab is tabItem in both branches, so disabled tabs are hot tracked too.
-            ITabItem newTab = tabItem;
+            // Only an enabled tab becomes the hot tracked tab; otherwise newTab stays null.
+            ITabItem newTab = null;
             if (tabItem != null && tabItem.Enabled)
                 newTab = tabItem;
 
