@@ -1469,6 +1469,7 @@ namespace Infragistics.Win.UltraWinTabs
 			this.ImageList								= null;
 			this.ScrollArrowStyle						= TabSettings.ScrollArrowStyleDefault;
 			this.TabsPerRow								= TabSettings.TabsPerRowDefault;
+			this.MaxTabWidth								= TabSettings.MaxTabWidthDefault;
         }
 
         #endregion // Reset
@@ -1512,7 +1513,8 @@ namespace Infragistics.Win.UltraWinTabs
 					this.ImageList != null ||
 					this.ScrollArrowStyle != TabSettings.ScrollArrowStyleDefault ||
 					this.ShouldSerializedPadding() ||
-					this.TabsPerRow != TabSettings.TabsPerRowDefault;
+					this.TabsPerRow != TabSettings.TabsPerRowDefault ||
+					this.MaxTabWidth != TabSettings.MaxTabWidthDefault;
         }
 
         #endregion // ShouldSerialize    
