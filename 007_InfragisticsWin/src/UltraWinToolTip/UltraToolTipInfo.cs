@@ -520,7 +520,7 @@ namespace Infragistics.Win.UltraWinToolTip
 		[ EditorBrowsable( EditorBrowsableState.Never ) ]
 		internal void Reset () 
 		{			
-			// ToolTipTextFormatted and ToolTipTextStyle are not reset here, although
+			// ToolTipTextFormatted and ToolTipTextStyle are reset here as well, since
 			// ShouldSerialize does consider them.
 			this.ResetAppearance();
 			this.ResetToolTipImage();
@@ -529,6 +529,8 @@ namespace Infragistics.Win.UltraWinToolTip
 			this.ResetToolTipText();
 			this.ResetEnabled();
             this.ResetTag();
+            this.ResetToolTipTextFormatted();
+            this.ResetToolTipTextStyle();
 		}
 		#endregion //Methods
 
