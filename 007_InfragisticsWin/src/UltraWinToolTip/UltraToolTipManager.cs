@@ -1231,9 +1231,9 @@ namespace Infragistics.Win.UltraWinToolTip
 					object propValue = role.GetProperty(UltraToolTipManager.AppStyling_DisplayStyle);
 
 					// The app-style value, the local value and the Default value are combined into
-					// one style. BalloonTip is passed as the last fallback.
+					// one style. Standard is passed as the last fallback.
 					ToolTipDisplayStyle resolvedDisplayStyle = (ToolTipDisplayStyle)StyleUtilities.CalculateResolvedValue(this.ComponentRole,
-						propValue, this.DisplayStyle, ToolTipDisplayStyle.Default, ToolTipDisplayStyle.BalloonTip);
+						propValue, this.DisplayStyle, ToolTipDisplayStyle.Default, ToolTipDisplayStyle.Standard);
 
 					return resolvedDisplayStyle;
 				}
