@@ -254,9 +254,8 @@ namespace Infragistics.Win {
 
             // Get composition string type
             compositionString = null;
-            // This starts empty rather than null, so the attribute array passed on is non-null
-            // even without the attribute flag.
-            byte[] compAttributes = new byte[0];
+            // This stays null without the attribute flag, so the split fills in zero attributes.
+            byte[] compAttributes = null;
             int[] compClauseInfo = null;
             ClauseInfo[] compClauses = null;
             if ((flags & NativeWindowMethods.GCS_COMPSTR) != 0) {
@@ -273,10 +272,9 @@ namespace Infragistics.Win {
                 compClauseInfo = GetCompositionClauseInfo(CompositionType.CompositionString);
             }
 
-            // This test uses the reading-string flags, while the values it passes were read under
-            // the composition-string flags.
-            if ((flags & NativeWindowMethods.GCS_COMPREADSTR) != 0 &&
-                (flags & NativeWindowMethods.GCS_COMPREADCLAUSE) != 0) {
+            // This test uses the same composition-string flags under which its values were read.
+            if ((flags & NativeWindowMethods.GCS_COMPSTR) != 0 &&
+                (flags & NativeWindowMethods.GCS_COMPCLAUSE) != 0) {
                 compClauses = SplitCompositionIntoClauses(compositionString, compClauseInfo, compAttributes);
             }
 
