@@ -590,11 +590,13 @@ namespace Infragistics.Win
 
                     // When deserializing older versions, we need to really deserialize the values
                     case "AutoSuggestHighlightAppearanceHolder":
+                    case "AutoSuggestHighlightAppearance":
                         this.autoSuggestHighlightAppearanceHolder = (AppearanceHolder)Utils.DeserializeProperty(entry, typeof(AppearanceHolder), this.autoSuggestHighlightAppearanceHolder);
                         break;
 
                     // When deserializing older versions, we need to really deserialize the values
                     case "AutoSuggestHighlightSelectedAppearanceHolder":
+                    case "AutoSuggestHighlightSelectedAppearance":
                         this.autoSuggestHighlightSelectedAppearanceHolder = (AppearanceHolder)Utils.DeserializeProperty(entry, typeof(AppearanceHolder), this.autoSuggestHighlightSelectedAppearanceHolder);
                         break;
 
