@@ -1116,10 +1116,10 @@ namespace Infragistics.Win
 				width = Math.Max( editRect.Width, width );
 			}
 
-			// A positive DropDownListMinWidth is applied with Math.Min, so the computed width
-			// never exceeds it; with a width of 250 and a minimum of 180 the result is 180.
+			// A positive DropDownListMinWidth is applied with Math.Max, so the computed width
+			// never falls below it; with a width of 150 and a minimum of 180 the result is 180.
 			if ( dropDownMinWidth > 0 )
-				width = Math.Min( width, dropDownMinWidth );
+				width = Math.Max( width, dropDownMinWidth );
 
 			// Add the border width
 			//
