@@ -169,14 +169,17 @@ namespace Infragistics.Win
 
                 // Office and ribbon styles fill the selected look from the ribbon-button resolvers
                 // before the system highlight fallback is applied.
-                if (owner.DisplayStyle == EmbeddableElementDisplayStyle.Office2007)
-                    ButtonUIElementBase.ResolveOffice2007RibbonButtonAppearance(ref appData, ref requestedProps, true, false, false, false, true);
-                else if (owner.DisplayStyle == EmbeddableElementDisplayStyle.ScenicRibbon)
-                    ButtonUIElementBase.ResolveScenicRibbonButtonAppearance(ref appData, ref requestedProps, true, false, false, false, true);
-                else if (owner.DisplayStyle == EmbeddableElementDisplayStyle.Office2010)
-                    ButtonUIElementBase.ResolveOffice2010ButtonAppearance(ref appData, ref requestedProps, true, false, false, false, true);
-                else if (owner.DisplayStyle == EmbeddableElementDisplayStyle.Office2013)
-                    ButtonUIElementBase.ResolveOffice2013ButtonAppearance(ref appData, ref requestedProps, true, false, false, false, true);
+                if (owner != null)
+                {
+                    if (owner.DisplayStyle == EmbeddableElementDisplayStyle.Office2007)
+                        ButtonUIElementBase.ResolveOffice2007RibbonButtonAppearance(ref appData, ref requestedProps, true, false, false, false, true);
+                    else if (owner.DisplayStyle == EmbeddableElementDisplayStyle.ScenicRibbon)
+                        ButtonUIElementBase.ResolveScenicRibbonButtonAppearance(ref appData, ref requestedProps, true, false, false, false, true);
+                    else if (owner.DisplayStyle == EmbeddableElementDisplayStyle.Office2010)
+                        ButtonUIElementBase.ResolveOffice2010ButtonAppearance(ref appData, ref requestedProps, true, false, false, false, true);
+                    else if (owner.DisplayStyle == EmbeddableElementDisplayStyle.Office2013)
+                        ButtonUIElementBase.ResolveOffice2013ButtonAppearance(ref appData, ref requestedProps, true, false, false, false, true);
+                }
 
                 // if the back color hasn't been set then use the highlight color
                 flag = AppearancePropFlags.BackColor;
@@ -208,7 +211,7 @@ namespace Infragistics.Win
             }
 
             // now use the resolution logic of the item
-            AppearanceData itemAppData = ValueList.GetResolvedAppearance(valueListItem, valueListItem.ValueList, requestedProps);
+            AppearanceData itemAppData = ValueList.GetResolvedAppearance(valueListItem, valueListItem != null ? valueListItem.ValueList : this.control.ValueList, requestedProps);
             // The item's own appearance fills only the properties still requested. The highlight
             // values set above are already removed from that set.
             AppearanceData.Merge(ref appData, ref itemAppData, ref requestedProps);
