@@ -80,6 +80,11 @@ namespace Infragistics.Win
         internal void Dispose()
         {
             this.HookPropertyChanged(false);
+
+            this.HookFontChanged(this.cachedValueListOwnerControl, false);
+            IValueListOwner owner = this.valueList.Owner;
+            if (owner != null)
+                this.HookFontChanged(owner.Control, false);
         }
 
         private void HookFontChanged(Control control, bool hook)
@@ -206,7 +211,7 @@ namespace Infragistics.Win
                 ValueListItem item = valueListItems[i];
 
                 // 7.3 Performance
-                if ( !rebuild && itemSizeCache.Contains( item ) )
+                if ( itemSizeCache.Contains( item ) )
                     itemSizeCache[ item ] = Size.Empty;
                 else
                     itemSizeCache.Add( item, Size.Empty );
@@ -1127,7 +1132,7 @@ namespace Infragistics.Win
                 ValueListDropDownItemsCollection items = this.control.GetItems(out isFilterInEffect);
 
                 // A filtered item list differs from the full list, so its extent is never served
-                // from cache; it is recomputed and then overwrites the cache.
+                // from cache; it is recomputed and not stored in the cache.
                 if ( !isFilterInEffect && this.cachedScrollExtent != null )
                 {
                     return (Size)this.cachedScrollExtent;
@@ -1164,7 +1169,8 @@ namespace Infragistics.Win
                     extent.Height += 5;
                 }
 
-                this.cachedScrollExtent = extent;
+                if ( !isFilterInEffect )
+                    this.cachedScrollExtent = extent;
 
                 return extent;
             }
