@@ -616,8 +616,11 @@ namespace Infragistics.Win
 
 			// Word tracking restarts for the column, and the character that wrapped is checked
 			// again at the top, so it normally becomes InView there.
-			VerticalFlowTextRenderer.UpdateWordStatus(this.currentCharacter, ref this.currentWordIndexInColumn, ref this.doesNextWordCharacterStartNewWord);
-			this.currentCharacterVisibility = this.GetCharacterVisibility(this.currentCharacterIndex, this.currentWordIndexInColumn, this.nextCharacterLocation.Y);
+			if (this.currentCharacterIndex < this.characters.Length)
+			{
+				VerticalFlowTextRenderer.UpdateWordStatus(this.currentCharacter, ref this.currentWordIndexInColumn, ref this.doesNextWordCharacterStartNewWord);
+				this.currentCharacterVisibility = this.GetCharacterVisibility(this.currentCharacterIndex, this.currentWordIndexInColumn, this.nextCharacterLocation.Y);
+			}
 
 			return true;
 		}
@@ -883,7 +886,7 @@ namespace Infragistics.Win
 						{
 							character = this.characters[i];
 							if (VerticalFlowTextRenderer.IsEllipsisPathSeparator(character))
-								return new CharacterRange(firstCharacterIndexInColumn, i);
+								return new CharacterRange(firstCharacterIndexInColumn, i - firstCharacterIndexInColumn);
 						}
 
 						break;
