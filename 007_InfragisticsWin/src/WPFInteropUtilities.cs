@@ -381,7 +381,9 @@ namespace Infragistics.Win
 				Type nativeType = eventTarget.GetType();
 				EventInfo eventInfo = nativeType.GetEvent(eventName);
 
-				MethodInfo method = handlerTarget.GetType().GetMethod(handlerMethod, bindingFlags, null, paramTypes, paramModifiers);
+				MethodInfo method = paramTypes == null
+					? handlerTarget.GetType().GetMethod(handlerMethod, bindingFlags)
+					: handlerTarget.GetType().GetMethod(handlerMethod, bindingFlags, null, paramTypes, paramModifiers);
 
 				// Only SecurityException is swallowed. A missing event or method, or a method
 				// whose signature does not fit the event's handler type, surfaces as an exception.
@@ -410,7 +412,9 @@ namespace Infragistics.Win
 				Type nativeType = eventTarget.GetType();
 				EventInfo eventInfo = nativeType.GetEvent(eventName);
 
-				MethodInfo method = handlerTarget.GetType().GetMethod(handlerMethod, bindingFlags, null, paramTypes, paramModifiers);
+				MethodInfo method = paramTypes == null
+					? handlerTarget.GetType().GetMethod(handlerMethod, bindingFlags)
+					: handlerTarget.GetType().GetMethod(handlerMethod, bindingFlags, null, paramTypes, paramModifiers);
 
 				// A freshly built delegate removes the earlier one because delegates compare equal
 				// by target and method.
