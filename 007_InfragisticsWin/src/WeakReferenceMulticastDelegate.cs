@@ -61,6 +61,12 @@ namespace Infragistics.Win
                         this.proxies.RemoveAt(i);
                         i--;
                     }
+                    else if (i >= this.proxies.Count || this.proxies[i] != proxy)
+                    {
+                        // the handler changed the list, so continue after the current entry
+                        int index = this.proxies.IndexOf(proxy);
+                        i = index >= 0 ? index : i - 1;
+                    }
                 }
             }
         }
