@@ -372,7 +372,7 @@ namespace Infragistics.Win.WelviLia
 
                                 // Handling the press can lead to the control being disposed, and
                                 // then the handle must not be queried.
-                                if ( !this.list.Disposing )
+                                if ( !this.list.IsDisposed && !this.list.Disposing )
                                 {
                                     this.initialMouseDownIndex = this.list.GetIndexFromPoint( new Point( x, y ), true );
                                 }
@@ -483,9 +483,9 @@ namespace Infragistics.Win.WelviLia
         /// </summary>
         protected override void OnHandleCreated( EventArgs e )
         {
-            // The subclasser stays attached across handle recreation and its handler has already
-            // been removed. Creating a second one here would hook the messages twice.
-            if ( !this.RecreatingHandle )
+            // A subclasser that is still attached is kept, so the messages are not hooked twice.
+            // One whose handle was released with the old window is replaced for the new handle.
+            if ( this.nativeWindow == null || ( (NativeWindow)this.nativeWindow ).Handle == IntPtr.Zero )
             {
                 // Hook the subclassed control to receive messages.
                 this.CreateSubclasser();
