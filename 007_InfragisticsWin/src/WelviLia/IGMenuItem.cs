@@ -459,6 +459,8 @@ namespace Infragistics.Win.WelviLia
 			}
 			
 			IGContextMenu igCtxMenu = this.GetContextMenu() as IGContextMenu;
+			if ( igCtxMenu == null )
+				return size1;
 			// The adjustment for touch spacing is applied before zoom, so the zoom factor scales
 			// the extra touch spacing along with the measured content.
 			size1 = igCtxMenu.AdjustForTouchMode( size1 );
@@ -776,7 +778,7 @@ namespace Infragistics.Win.WelviLia
 			{
 				IGContextMenu contextMenu = this.GetContextMenu() as IGContextMenu;
 				
-				if ( contextMenu.ZoomFactor.HasValue )
+				if ( contextMenu != null && contextMenu.ZoomFactor.HasValue )
 				{
 					zoomedFont = Utilities.GetFontForZoomFactor( drawFont, contextMenu.ZoomFactor.Value, false );
 					drawFont = zoomedFont;
