@@ -433,7 +433,7 @@ namespace Infragistics.Win.Xml.Schema
         /// <summary>
         /// Raw facet, default and fixed strings are converted to the managed type mapped from the
         /// XSD type. This runs only after the search has set FoundValue. A value that does not
-        /// convert throws from Convert.ChangeType or the Uri constructor.
+        /// convert throws from the conversion used for its type.
         /// </summary>
         private void ApplyTypeMappings()
         {
@@ -449,7 +449,7 @@ namespace Infragistics.Win.Xml.Schema
             {
                 if (this.HasDefaultValue)
                 {
-                    this.DefaultValue = ChangeType(this.DefaultValue, managedType);
+                    this.DefaultValue = this.ChangeToMappedType(this.DefaultValue, managedType);
                 }
 
                 if (this.Constraint.HasEnumeration)
@@ -459,27 +459,27 @@ namespace Infragistics.Win.Xml.Schema
 
                 if (this.Constraint.HasFixedValue)
                 {
-                    this.Constraint.FixedValue = ChangeType(this.Constraint.FixedValue, managedType);
+                    this.Constraint.FixedValue = this.ChangeToMappedType(this.Constraint.FixedValue, managedType);
                 }
 
                 if (this.Constraint.HasMaxExclusive)
                 {
-                    this.Constraint.MaxExclusive = ChangeType(this.Constraint.MaxExclusive, managedType);
+                    this.Constraint.MaxExclusive = this.ChangeToMappedType(this.Constraint.MaxExclusive, managedType);
                 }
 
                 if (this.Constraint.HasMaxInclusive)
                 {
-                    this.Constraint.MaxInclusive = ChangeType(this.Constraint.MaxInclusive, managedType);
+                    this.Constraint.MaxInclusive = this.ChangeToMappedType(this.Constraint.MaxInclusive, managedType);
                 }
 
                 if (this.Constraint.HasMinExclusive)
                 {
-                    this.Constraint.MinExclusive = ChangeType(this.Constraint.MinExclusive, managedType);
+                    this.Constraint.MinExclusive = this.ChangeToMappedType(this.Constraint.MinExclusive, managedType);
                 }
 
                 if (this.Constraint.HasMinInclusive)
                 {
-                    this.Constraint.MinInclusive = ChangeType(this.Constraint.MinInclusive, managedType);
+                    this.Constraint.MinInclusive = this.ChangeToMappedType(this.Constraint.MinInclusive, managedType);
                 }
             }
 
@@ -503,12 +503,34 @@ namespace Infragistics.Win.Xml.Schema
                 string uriString = objectToCast == null ? "" : objectToCast.ToString();
                 returnValue = new Uri(uriString);
             }
+            else if (targetType == typeof(TimeSpan))
+            {
+                returnValue = System.Xml.XmlConvert.ToTimeSpan(objectToCast.ToString());
+            }
+            else if (targetType == typeof(byte[]))
+            {
+                returnValue = Convert.FromBase64String(objectToCast.ToString());
+            }
+            else if (targetType == typeof(bool))
+            {
+                string boolString = objectToCast.ToString().Trim();
+                returnValue = (boolString == "1" || boolString == "0") ? (object)(boolString == "1") : Convert.ToBoolean(boolString);
+            }
             else
             {
                 returnValue = Convert.ChangeType(objectToCast, targetType);
             }
 
             return returnValue;
+        }
+
+        private object ChangeToMappedType(object objectToCast, Type targetType)
+        {
+            if (targetType == typeof(byte[]) && this.XsdTypeName == "hexBinary")
+            {
+                return System.Runtime.Remoting.Metadata.W3cXsd2001.SoapHexBinary.Parse(objectToCast.ToString()).Value;
+            }
+            return ChangeType(objectToCast, targetType);
         }
 
         private void ConvertEnumerationValuesToMappedType(Type targetType)
@@ -520,7 +542,7 @@ namespace Infragistics.Win.Xml.Schema
                 {
                     // Enumeration values arrive as the raw facet strings added in ExtractFacets.
                     string dataValueAsString = enumerationValues.ValueListItems[i].DataValue as string;
-                    object converted = ChangeType(dataValueAsString, targetType);
+                    object converted = this.ChangeToMappedType(dataValueAsString, targetType);
                     enumerationValues.ValueListItems[i].DataValue = converted;
                 }
             }
@@ -690,15 +712,16 @@ namespace Infragistics.Win.Xml.Schema
                 }
                 else
                 {
+                    bool moved;
                     if (this.IsDataTypeComplex(nav))
                     {
-                        this.MoveToGloballyDefinedComplexType(ref nav);
+                        moved = this.MoveToGloballyDefinedComplexType(ref nav);
                     }
                     else
                     {
-                        this.MoveToGloballyDefinedSimpleType(ref nav);
+                        moved = this.MoveToGloballyDefinedSimpleType(ref nav);
                     }
-                    return true;
+                    return moved;
                 }
             }
             return false;
@@ -786,16 +809,19 @@ namespace Infragistics.Win.Xml.Schema
             XPathNodeIterator elementIterator = navToMove.SelectDescendants("element", XsdConstraintBase.XsdUri, false);
             XPathNodeIterator attIterator = navToMove.SelectDescendants("attribute", XsdConstraintBase.XsdUri, false);
 
-            // The || stops at the first element match, so attribute descendants are advanced only
-            // after all element descendants are used up.
-            while (elementIterator.MoveNext() || attIterator.MoveNext())
+            // Element descendants are checked first, and attribute descendants only after all
+            // element descendants are used up.
+            while (elementIterator.MoveNext())
             {
                 if (elementIterator.Current.GetAttribute("name", "") == this.ValueName || elementIterator.Current.GetAttribute("ref", "") == this.ValueName)
                 {
                     navToMove = elementIterator.Current.Clone();
                     return true;
                 }
-                else if (attIterator.Current.GetAttribute("name", "") == this.ValueName || attIterator.Current.GetAttribute("ref", "") == this.ValueName)
+            }
+            while (attIterator.MoveNext())
+            {
+                if (attIterator.Current.GetAttribute("name", "") == this.ValueName || attIterator.Current.GetAttribute("ref", "") == this.ValueName)
                 {
                     navToMove = attIterator.Current.Clone();
                     return true;
