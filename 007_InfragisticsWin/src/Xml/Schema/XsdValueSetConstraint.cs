@@ -189,6 +189,7 @@ namespace Infragistics.Win.Xml.Schema
             {
                 if (HasNonDefaultMaxOccurs(nav))
                 {
+                    this.XPathNavigatorToValueSetDefinition = nav.Clone();
                     return true;
                 }
                 else
