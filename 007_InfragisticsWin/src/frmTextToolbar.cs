@@ -532,10 +532,14 @@ namespace Infragistics.Win
             cmdItalic.Enabled = fontFamily.IsStyleAvailable(FontStyle.Italic);
             cmdUnderline.Enabled = fontFamily.IsStyleAvailable(FontStyle.Underline);
             cmdStrikeout.Enabled = fontFamily.IsStyleAvailable(FontStyle.Strikeout);
+            if (!cmdBold.Enabled) { this.fontStyle &= ~FontStyle.Bold; }
+            if (!cmdItalic.Enabled) { this.fontStyle &= ~FontStyle.Italic; }
+            if (!cmdUnderline.Enabled) { this.fontStyle &= ~FontStyle.Underline; }
+            if (!cmdStrikeout.Enabled) { this.fontStyle &= ~FontStyle.Strikeout; }
 
             // Any button disabled for this family is cleared, so a style it cannot draw never
-            // stays pressed. fontStyle itself is not cleared here; the FontStyle getter settles it
-            // later.
+            // stays pressed. Its bit is also cleared from fontStyle above; the FontStyle getter
+            // settles any remaining combination later.
             for (int i = 0; i < Controls.Count; i++)
             {
                 Button button = Controls[i] as Button;
