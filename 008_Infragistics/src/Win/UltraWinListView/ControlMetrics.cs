@@ -68,15 +68,15 @@ namespace Infragistics.Win.UltraWinListView
                 #region ColumnHeaderAreaHeight
 
         /// <summary>
-        /// Height of the column header strip, nonzero only in Details view with sort indicators
-        /// enabled; otherwise 0 and nothing is cached.
+        /// Height of the column header strip, nonzero only in Details view with column headers
+        /// visible; otherwise 0 and nothing is cached.
         /// </summary>
         public int ColumnHeaderAreaHeight
         {
             get
             {
                 if   ( listView.View == UltraListViewStyle.Details
-                    && listView.ViewSettingsDetails.ColumnsShowSortIndicators )
+                    && listView.ViewSettingsDetails.ColumnHeadersVisible )
                 {
                     if ( 0 == columnHeaderAreaHeight )
                     {
