@@ -247,7 +247,7 @@ namespace Infragistics.Win.UltraWinListView
             {
                 var listView = sender as UltraListView;
 
-                if (this.state != State.Inactive)
+                if (this.state != State.Inactive || this.selectionManager.IsGestureActive)
                     this.selectionManager.OnDragEnd(false);
             }
 
