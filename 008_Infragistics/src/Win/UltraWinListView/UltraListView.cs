@@ -347,11 +347,11 @@ namespace Infragistics.Win.UltraWinListView
 						continue;
 
 					string itemString = item.Text;
-					string testString = itemString.Length >= this.keyboardSearchString.Length ? 
-						itemString.Substring( 0, this.keyboardSearchString.Length ) :
+					string testString = itemString.Length >= value.Length ? 
+						itemString.Substring( 0, value.Length ) :
 						string.Empty;
 
-					if ( testString.Length != 0 && this.keyboardSearchString.ToLower().Equals( testString.ToLower() ) )
+					if ( testString.Length != 0 && value.ToLower().Equals( testString.ToLower() ) )
 						return item;
 				}
 
