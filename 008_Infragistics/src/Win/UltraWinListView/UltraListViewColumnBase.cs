@@ -1490,7 +1490,7 @@ namespace Infragistics.Win.UltraWinListView {
         /// Performs an auto resize of the column based on the <see cref="ColumnAutoSizeMode.VisibleItems"/> and <see cref="ColumnAutoSizeMode.Header"/> flags.
         /// </summary>
         public void PerformAutoResize() {
-            this.PerformAutoResize( ColumnAutoSizeMode.VisibleItems );
+            this.PerformAutoResize( ColumnAutoSizeMode.VisibleItemsAndHeader );
         }
 
         /// <summary>
@@ -2309,9 +2309,10 @@ namespace Infragistics.Win.UltraWinListView {
                     case AccessibleNavigation.Down:
                     case AccessibleNavigation.Left:
                     case AccessibleNavigation.Right:
-                        // Directional moves go to the header UI element. This assumes the header
-                        // is currently shown.
-                        return this.column.HeaderUIElement.Navigate(navdir);
+                        // Directional moves go to the header UI element, when one is currently
+                        // shown.
+                        UltraListViewColumnHeaderUIElement headerElement = this.column.HeaderUIElement;
+                        return headerElement != null ? headerElement.Navigate(navdir) : null;
                     
                     default:
                         return base.Navigate(navdir);

@@ -356,19 +356,20 @@ namespace Infragistics.Win.UltraWinListView
 
 	#region ColumnAutoSizeMode
 	/// <summary>
-	/// What a column's width is sized to fit.
+	/// What a column's width is sized to fit. The item and header modes are bits, which
+	/// PerformAutoResize tests by masking.
 	/// </summary>
 	public enum ColumnAutoSizeMode
 	{
-		None,
-		AllItems,
-		AllItemsAndHeader,
-		AvailableRowArea,
-		Default,
-		Header,
-		SubItemContentsAndColumnHeader,
-		VisibleItems,
-		VisibleItemsAndHeader,
+		None = 0,
+		AllItems = 2,
+		AllItemsAndHeader = 6,
+		AvailableRowArea = 16,
+		Default = 8,
+		Header = 4,
+		SubItemContentsAndColumnHeader = 32,
+		VisibleItems = 1,
+		VisibleItemsAndHeader = 5,
 	}
 	#endregion // ColumnAutoSizeMode
 
