@@ -95,6 +95,8 @@ namespace Infragistics.Win.UltraWinListView
 
 			Point							scrollPos			= listView.ScrollManager.ScrollPosition;
 
+			rectColumn.X -= scrollPos.X;
+
 			Rectangle						rectControl			= this.ControlElement.RectInsideBorders;
 
 			int								totalColumnsWidth	= 0;
