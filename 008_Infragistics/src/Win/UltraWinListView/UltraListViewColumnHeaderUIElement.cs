@@ -791,7 +791,7 @@ namespace Infragistics.Win.UltraWinListView
             // The aspect ratio is taken from the configured image size before the height is
             // clamped, so the width below can restore a height proportional to the original
             // setting.
-            double aspect = imageSize.Width / imageSize.Height;
+            double aspect = (double)imageSize.Width / imageSize.Height;
             
             // requested image height cannot exceed imageRect height
             imageSize.Height = System.Math.Min(
