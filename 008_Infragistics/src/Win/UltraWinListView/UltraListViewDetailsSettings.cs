@@ -31,6 +31,7 @@ namespace Infragistics.Win.UltraWinListView
         private Size columnHeaderImageSize = defaultColumnHeaderImageSize;
         private HeaderStyle columnHeaderStyle = HeaderStyle.Default;
         private bool columnsShowSortIndicators = defaultColumnsShowSortIndicators;
+        private bool columnHeadersVisible = defaultColumnHeadersVisible;
         private bool columnsVisibleByDefault = defaultSubItemColumnsVisibleByDefault;
         private bool fullRowSelect = defaultFullRowSelect;
         private string nullText = string.Empty;
@@ -1075,12 +1076,12 @@ namespace Infragistics.Win.UltraWinListView
 		[LocalizedCategory("LC_Behavior")]
 		public bool ColumnHeadersVisible
 		{
-			get { return this.columnsShowSortIndicators; }
+			get { return this.columnHeadersVisible; }
 			set
 			{
-				if (value != this.columnsShowSortIndicators)
+				if (value != this.columnHeadersVisible)
 				{
-					this.columnsShowSortIndicators = value;
+					this.columnHeadersVisible = value;
 
 					this.NotifyPropChange(PropertyIds.ColumnHeadersVisible);
 				}
@@ -1093,7 +1094,7 @@ namespace Infragistics.Win.UltraWinListView
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		protected bool ShouldSerializeColumnHeadersVisible()
 		{
-			return this.columnsShowSortIndicators != defaultColumnHeadersVisible;
+			return this.columnHeadersVisible != defaultColumnHeadersVisible;
 		}
 
 		/// <summary>
@@ -1134,6 +1135,7 @@ namespace Infragistics.Win.UltraWinListView
 			this.ResetColumnHeaderImageSize();
 			this.ResetColumnHeaderStyle();
 			this.ResetColumnsShowSortIndicators( );
+			this.ResetColumnHeadersVisible();
 			this.ResetSubItemColumnsVisibleByDefault();
 			this.ResetFullRowSelect();
 			this.ResetNullText();
@@ -1175,6 +1177,7 @@ namespace Infragistics.Win.UltraWinListView
 				this.ShouldSerializeColumnHeaderImageSize( ) ||
 				this.ShouldSerializeColumnHeaderStyle() ||
 				this.ShouldSerializeColumnsShowSortIndicators( ) ||
+				this.ShouldSerializeColumnHeadersVisible() ||
 				this.ShouldSerializeSubItemColumnsVisibleByDefault() ||
 				this.ShouldSerializeFullRowSelect() ||
 				this.ShouldSerializeNullText() ||
