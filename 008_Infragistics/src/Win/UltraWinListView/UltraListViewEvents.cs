@@ -132,8 +132,8 @@ namespace Infragistics.Win.UltraWinListView
 			{
 				if ( null == afterEvents )
 				{
-					// EventGroups.AfterEvents works on exactly these ids. EditError, ViewChanged
-					// and ItemExitedEditMode appear in neither list, so only AllEvents or a per-id
+					// EventGroups.AfterEvents works on exactly these ids. EditError and ViewChanged
+					// appear in neither list, so only AllEvents or a per-id
 					// call controls them.
 					afterEvents = new int[]{
 											   (int)UltraListViewEventIds.ItemActivated,
@@ -141,6 +141,7 @@ namespace Infragistics.Win.UltraWinListView
 											   (int)UltraListViewEventIds.ItemCheckStateChanged,
 											   (int)UltraListViewEventIds.ToolTipDisplaying,
 											   (int)UltraListViewEventIds.ItemEnteredEditMode,
+											   (int)UltraListViewEventIds.ItemExitedEditMode,
 											   (int)UltraListViewEventIds.ColumnMoved,
 											   (int)UltraListViewEventIds.ColumnResized,
 											   (int)UltraListViewEventIds.ColumnSorted,
