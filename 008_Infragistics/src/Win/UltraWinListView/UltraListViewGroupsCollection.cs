@@ -544,21 +544,23 @@ namespace Infragistics.Win.UltraWinListView
 			set
 			{
 				UltraListViewGroup v = value as UltraListViewGroup;
+				if (v == null)
+					throw new System.ArgumentNullException("value");
 				
 				// the base class will validate if this throws the correct exception
-				this.InternalRemoveAt(index);
+				this.RemoveHelper(this[index], false);
 				this.InsertHelper(index, v, true);
 			}
 		}
 
 		void IList.Clear()
 		{
-			this.InternalClear();
+			this.ClearHelper(true, false);
 		}
 
 		void IList.RemoveAt(int index)
 		{
-			this.InternalRemoveAt(index);
+			this.RemoveHelper(this[index], true);
 		}
 
 		bool IList.Contains(object value)
