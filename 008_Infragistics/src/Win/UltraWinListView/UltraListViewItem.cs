@@ -1510,7 +1510,7 @@ namespace Infragistics.Win.UltraWinListView
 						UltraListViewSubItemColumn column = subItemColumns[i];
 
 						UltraListViewSubItem cloatedSubItem = null;
-						if ( sourceSubItems.HasSubItem(column) )
+						if ( sourceSubItems != null && sourceSubItems.HasSubItem(column) )
 						{
 							cloatedSubItem = new UltraListViewSubItem();
 							cloatedSubItem.InitializeFromInternal(sourceSubItems[column]);
