@@ -293,9 +293,9 @@ namespace Infragistics.Win.UltraWinListView
 
 			if (AppearancePropFlags.ForegroundAlpha == (AppearancePropFlags.ForegroundAlpha & requestedProps))
 			{
-				// An unresolved ForegroundAlpha defaults to Transparent for subitems, before the
+				// An unresolved ForegroundAlpha defaults to Opaque for subitems, before the
 				// item defaults could set it.
-				appData.ForegroundAlpha = Alpha.Transparent;
+				appData.ForegroundAlpha = Alpha.Opaque;
 				requestedProps = requestedProps & ~AppearancePropFlags.ForegroundAlpha;
 			}
 
