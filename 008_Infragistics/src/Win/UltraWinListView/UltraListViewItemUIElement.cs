@@ -636,10 +636,10 @@ namespace Infragistics.Win.UltraWinListView
                 ( type == typeof(EmbeddableUIElementBase) ||
                     type.IsSubclassOf(typeof(EmbeddableUIElementBase)) ))
             {
-                // Length >= 0 is true for any array, so an empty array would still reach
-                // contexts[0].
+                // Only a non-empty contexts array is examined, so contexts[0] is always
+                // present.
                 if ( contexts != null &&
-                    contexts.Length >= 0)
+                    contexts.Length > 0)
                 {
                     // if the first contexts is an item or a sub item then return the item elements
                     if ( contexts[0] is UltraListViewItem)
