@@ -96,10 +96,10 @@ namespace Infragistics.Win.UltraWinListView
 		{
             get
             {
-                // With no control attached the collection reports zero items even if its list
-                // holds some.
+                // With no control attached the collection reports the items its list holds
+                // without sorting.
                 if (this.Control == null)
-                    return 0;
+                    return base.Count;
 
                 // Reading the count applies a pending sort first, so indexes read afterwards match
                 // the sorted order.
@@ -426,8 +426,9 @@ namespace Infragistics.Win.UltraWinListView
 				item.InitializeSubItems();
 			}
 
-            // Uses the control without a null check, so an insert needs an attached control.
-            this.control.DirtyCheckedItems();
+            // The checked items are only dirtied when a control is attached.
+            if (this.control != null)
+                this.control.DirtyCheckedItems();
             
 			if ( notify )
 			{
