@@ -325,7 +325,7 @@ namespace Infragistics.Win.UltraWinListView
 			if (enforceUIRules && !listView.ItemSettingsResolved.IsEnabled (item) )
 				return true;
 
-			if ( item == this.PivotItem )
+			if ( this.PivotItem == null || item == this.PivotItem )
 				return this.SelectItem( item, true, enforceUIRules );
 
 			UltraListViewSelectedItemsCollection oldSelection =
