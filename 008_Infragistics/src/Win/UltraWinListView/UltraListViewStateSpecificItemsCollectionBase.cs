@@ -165,6 +165,8 @@ namespace Infragistics.Win.UltraWinListView
 		/// <returns>UltraListViewItem object.</returns>
 		public new UltraListViewItemEnumerator GetEnumerator()
 		{
+			this.VerifyCollection();
+
 			return new UltraListViewItemEnumerator(this);
 		}
 		#endregion //GetEnumerator
