@@ -554,12 +554,12 @@ namespace Infragistics.Win.UltraWinListView
 
 		void System.Collections.IList.Clear()
 		{
-			this.InternalClear();
+			this.Clear();
 		}
 
 		void System.Collections.IList.RemoveAt(int index)
 		{
-			this.InternalRemoveAt( index );
+			this.RemoveAt( index );
 		}
 
 		#endregion
