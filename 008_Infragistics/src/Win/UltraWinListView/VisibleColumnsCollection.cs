@@ -423,6 +423,7 @@ namespace Infragistics.Win.UltraWinListView
 		{
 			get
 			{
+				this.VerifyCollection( );
 				return base.Count;
 			}
 		}
