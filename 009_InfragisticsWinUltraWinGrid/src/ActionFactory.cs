@@ -442,7 +442,8 @@ namespace Infragistics.Win.UltraWinGrid
                             if (defaultVal != cellValueHolder.Value)
                             {
                                 MultiCellOperationErrorInfo clearErrInfo;
-                                this.SetCellValueHelper(context, cell, defaultVal, out clearErrInfo);                        
+                                if (this.SetCellValueHelper(context, cell, defaultVal, out clearErrInfo) && !cellsPerformedOn.Contains(cell))
+                                    cellsPerformedOn.Add(cell);
                                 if (clearErrInfo != null)
                                     prevErrorInfo = clearErrInfo;
                             }
