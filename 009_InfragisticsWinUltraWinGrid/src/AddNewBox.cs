@@ -423,7 +423,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <param name="appData">A reference to an <b>AppearanceData</b> structure. The <b>AppearanceData</b> structure will have its members set to the corresponding property value of the control.</param>
         public void ResolveButtonAppearance(ref AppearanceData appData)
         {
-			this.ResolveAppearance( ref appData, AppearancePropFlags.AllRender );
+			this.ResolveButtonAppearance( ref appData, AppearancePropFlags.AllRender );
         }
 
         /// <summary>
