@@ -100,8 +100,8 @@ namespace Infragistics.Win.UltraWinGrid
 
         /// <summary>
         /// Only the cell phases hold resources (cached graphics, string format, GDI measurement
-        /// caching), so cleanup runs only when cancelled while they are open; cancelling from
-        /// CleanUp onward has nothing left to release.
+        /// caching), so cleanup runs only when cancelled while they are open: the phase names the
+        /// step still to run, so they are open from ProcessRows until CleanUp has been processed.
         /// </summary>
         internal void Cancel()
         {
@@ -109,14 +109,14 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 case AutoSizePhase.Initial:
                 case AutoSizePhase.Header:
+                case AutoSizePhase.CellsAndSummaries_Initial:
                     break;
 
-                case AutoSizePhase.CellsAndSummaries_Initial:
                 case AutoSizePhase.CellsAndSummaries_ProcessRows:
+                case AutoSizePhase.CellsAndSummaries_CleanUp:
                     ProcessCellsAndSummariesPhase_CleanUp();
                     break;
 
-                case AutoSizePhase.CellsAndSummaries_CleanUp:
                 case AutoSizePhase.Miscellaneous:
                 case AutoSizePhase.Complete:
                     break;
@@ -127,7 +127,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             // The IRowsCollectionCallback allows the callback to prevent further
             // iteration by returning false when ProcessRowsCollection() is called.
-            if (rowsCollectionCallback != null)
+            if (rowsCollectionCallback != null && rowContext.Index == 0)
             {
                 if (false == rowsCollectionCallback.ProcessRowsCollection(rowContext.Rows))
                 {
@@ -361,8 +361,11 @@ namespace Infragistics.Win.UltraWinGrid
             RowScrollRegion rowScrollRegion = layout.RowScrollRegions[rowScrollRegionIndex];
             VisibleRowsCollection visibleRows = rowScrollRegion.VisibleRows;
 
-            UltraGridRow row = visibleRows[visibleRowIndex].Row;
-            ProcessCellsAndSummariesPhase_ProcessRows_VisibleRow(row);
+            if (visibleRowIndex < visibleRows.Count)
+            {
+                UltraGridRow row = visibleRows[visibleRowIndex].Row;
+                ProcessCellsAndSummariesPhase_ProcessRows_VisibleRow(row);
+            }
 
             visibleRowIndex++;
             // After the last visible row of a region, the walk moves to the first row of the next
