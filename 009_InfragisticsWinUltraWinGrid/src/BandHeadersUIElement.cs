@@ -531,9 +531,9 @@ namespace Infragistics.Win.UltraWinGrid
 					// the group header height
                     rectScratch.Y		= rect.Top + headerHeight + bandHdrCache.GroupHeaderHeight;
 
-					// The column header height is the element height less the caption height plus
-					// the group header height.
-					rectScratch.Height = rect.Height - (headerHeight - bandHdrCache.GroupHeaderHeight);
+					// The column header height is the element height less the caption and group
+					// header heights above it.
+					rectScratch.Height = rect.Height - (headerHeight + bandHdrCache.GroupHeaderHeight);
                 }
 
 
