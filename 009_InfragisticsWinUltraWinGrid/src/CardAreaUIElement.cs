@@ -2281,9 +2281,9 @@ namespace Infragistics.Win.UltraWinGrid
 		// Made this internal so the draw filter could call this to scroll the cards into view.
 		internal bool OnMouseWheel( MouseEventArgs e )
 		{
-			// A positive wheel delta steps the bar forward. Over the horizontal bar the wheel
+			// A positive wheel delta steps the bar back. Over the horizontal bar the wheel
 			// moves columns; anywhere else in the area it moves the vertical offset.
-			ScrollBarAction scrollAction = e.Delta > 0 ? ScrollBarAction.SmallIncrement : ScrollBarAction.SmallDecrement;
+			ScrollBarAction scrollAction = e.Delta > 0 ? ScrollBarAction.SmallDecrement : ScrollBarAction.SmallIncrement;
 
 			Point point = new Point( e.X, e.Y );
 			bool retVal = false;
