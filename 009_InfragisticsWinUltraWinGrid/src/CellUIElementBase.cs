@@ -1388,10 +1388,9 @@ namespace Infragistics.Win.UltraWinGrid
 					ref minimumExtent, ref maximumExtent,
 					ref minimumExtent2, ref maximumExtent2 );
 
-				// In row layout mode a nonzero, unequal minimum and maximum refuse horizontal
-				// adjustment, while zero values or equal values allow it. This is the reverse of
-				// the non-row-layout test above.
-				if ( minimumExtent != 0 && maximumExtent != 0 && minimumExtent != maximumExtent)
+				// In row layout mode a nonzero range collapsed to a single value refuses horizontal
+				// adjustment, while zero values or a real range allow it.
+				if ( minimumExtent != 0 && maximumExtent != 0 && minimumExtent == maximumExtent)
 					return false;
 			}
 
