@@ -579,9 +579,8 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( string.Equals( cellValueStr, trueStr, StringComparison.InvariantCultureIgnoreCase )
 						|| string.Equals( cellValueStr, falseStr, StringComparison.InvariantCultureIgnoreCase ) )
 					{
-						// The match above ignores case, but this comparison is exact, so "TRUE"
-						// maps to Unchecked when the formatted true string is "True".
-						return string.Equals( cellValueStr, trueStr )
+						// Like the match above, this comparison ignores case.
+						return string.Equals( cellValueStr, trueStr, StringComparison.InvariantCultureIgnoreCase )
 							? CheckState.Checked : CheckState.Unchecked;
 					}
 					else
