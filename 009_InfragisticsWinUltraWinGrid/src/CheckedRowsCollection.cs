@@ -75,6 +75,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
+				this.VerifyCollection();
 				return this.List[index] as UltraGridRow;
 			}
 		}
