@@ -149,7 +149,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// the visibleHeaders class is a little tricky - it holds on to the last
 			// list of visible headers so we copy it by adjusting the owner
 			//
-			if ( colRegion.VisibleHeaders == null )
+			if ( this.VisibleHeaders == null )
 				return null;
 
 			colRegion.visibleHeaders = this.visibleHeaders.Clone( colRegion );
@@ -2702,9 +2702,9 @@ namespace Infragistics.Win.UltraWinGrid
 					}
 					else if ( mouseLoc.X < rect.Left && doesNonFixedHeaderScrolledUnderneathRight )
 					{
-						// Both values are added here, not subtracted like the other branches. The
-						// scroll itself uses this value only through its sign and size.
-						delta = mouseLoc.X + rect.Left;
+						// The distance past the left edge is subtracted, like the other branches.
+						// The scroll itself uses this value only through its sign and size.
+						delta = mouseLoc.X - rect.Left;
 					}
 
 					if ( performScroll )
