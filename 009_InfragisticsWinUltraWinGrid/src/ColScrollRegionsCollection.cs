@@ -141,10 +141,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private int AddScrollRegionHelper( ColScrollRegion csr )
 		{
-			// Subscribing before the insert means a property change raised during InternalAdd
-			// already marks the metrics dirty.
 			csr.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			int insertedAt = this.InternalAdd( csr );
+			this.metricsDirty = true;
 			return insertedAt;
 		}
 
