@@ -190,12 +190,11 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// The result is as long as the selection. An entry whose row wraps a band, or nothing,
-		/// stays null in the array.
+		/// An entry whose row wraps a band, or nothing, is left out of the array.
 		/// </summary>
 		private ColumnHeader[] GetDragColumns(SelectedRowsCollection selectedRows)
 		{
-			ColumnHeader[] dragColumns = new ColumnHeader[selectedRows.Count];
+			List<ColumnHeader> dragColumns = new List<ColumnHeader>(selectedRows.Count);
 
 			for (int i = 0, count = selectedRows.Count; i < count; ++i)
 			{
@@ -204,10 +203,10 @@ namespace Infragistics.Win.UltraWinGrid
 				UltraGridColumn column = wrapper != null ? wrapper.Value as UltraGridColumn : null;
 
 				if (column != null)
-					dragColumns[i] = column.Header;
+					dragColumns.Add(column.Header);
 			}
 
-			return dragColumns;
+			return dragColumns.ToArray();
 		}
 
 
