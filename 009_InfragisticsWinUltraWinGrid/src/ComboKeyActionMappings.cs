@@ -165,6 +165,7 @@ namespace Infragistics.Win.UltraWinGrid
 				new ActionStateMapping(UltraComboAction.PageUp, 0, (long)UltraComboState.Row),
 				new ActionStateMapping(UltraComboAction.PageDown, 0, (long)UltraComboState.Row),
 				new ActionStateMapping(UltraComboAction.CloseDropdown, 0, (long)UltraComboState.IsDroppedDown),
+				new ActionStateMapping(UltraComboAction.CommitSelectionForSuggestMode, 0, (long)UltraComboState.IsDroppedDownInSuggestMode),
                 new ActionStateMapping(UltraComboAction.ToggleDropdown, 0, 0) } );
 		}
 
