@@ -1218,7 +1218,6 @@ namespace Infragistics.Win.UltraWinGrid
 						// not listed, or undefined ones, get only what later steps add.
 						case FilterComparisionOperator.GreaterThan:
 							{
-								hasBlanksItem = true;
 								hasDBNullItem = true;
 								hasEmptyTextItem = true;
 								hasCellValues = true;
