@@ -142,9 +142,11 @@ namespace Infragistics.Win.UltraWinGrid
             int last2 = last ? 0 : groupByBoxElem.ChildElements.Count - 1;
             int inc = last ? -1 : 1;
 
+            if ( 0 == groupByBoxElem.ChildElements.Count )
+                return null;
+
             // The loop walks from the front or from the back depending on "last". The Max/Min
-            // bounds keep it inside the collection in both directions, and an empty collection
-            // runs no iterations.
+            // bounds keep it inside the collection in both directions.
             for ( int i = first; i <= Math.Max( first, last2 ) && i >= Math.Min( first, last2 ); i += inc )
             {
                 UIElement elem = groupByBoxElem.ChildElements[i];
@@ -1274,9 +1276,7 @@ namespace Infragistics.Win.UltraWinGrid
 							}
 							else if ( i == dropHeaderIndex )
 							{
-								// drop header
-								if ( insertedHeaders.Add( header1 ) )
-									tempColsClone.Add( header1 );
+								ColumnHeader dropHeader1 = header1;
 
 								for ( int j = 0; j < this.dragItems.Count; j++ )
 								{
@@ -1284,12 +1284,23 @@ namespace Infragistics.Win.UltraWinGrid
 									if ( null != header1 && insertedHeaders.Add( header1 ) )
 										tempColsClone.Add( header1 );
 								}
+
+								// header at the insert position
+								if ( insertedHeaders.Add( dropHeader1 ) )
+									tempColsClone.Add( dropHeader1 );
 							}
 							else
 							{
 								if ( insertedHeaders.Add( header1 ) )
 									tempColsClone.Add( header1 );
 							}
+						}
+
+						for ( int j = 0; j < this.dragItems.Count; j++ )
+						{
+							ColumnHeader dragHeader = this.dragItems[j] as ColumnHeader;
+							if ( null != dragHeader && insertedHeaders.Add( dragHeader ) )
+								tempColsClone.Add( dragHeader );
 						}
 
 						DragStrategyColumn.CleanUp( newOrderedHeadersClone );
