@@ -264,9 +264,9 @@ namespace Infragistics.Win.UltraWinGrid
 				Rectangle rect = this.Rect;
 
 				// The touch area is one touch-element size wide and high, centred on the element's
-				// top-left corner. For a 40x40 touch size and a rect at (100,50), it spans (80,30)
-				// to (120,70).
-				Rectangle touchableRect = new Rectangle(rect.X - touchElementSize.Width / 2, rect.Y - touchElementSize.Height / 2, touchElementSize.Width, touchElementSize.Height);
+				// centre. For a 40x40 touch size and a 10x10 rect at (100,50), it spans (85,35)
+				// to (125,75).
+				Rectangle touchableRect = new Rectangle(rect.X + rect.Width / 2 - touchElementSize.Width / 2, rect.Y + rect.Height / 2 - touchElementSize.Height / 2, touchElementSize.Width, touchElementSize.Height);
 
 				return touchableRect.Contains(point);
 			}

@@ -182,13 +182,13 @@ namespace Infragistics.Win.UltraWinGrid
         public override bool Contains(System.Drawing.Point point, bool ignoreClipping)
         {
             // With touch metrics, the hit area is a touch-sized rectangle centered on the
-            // element's top-left corner rather than on its own rectangle.
+            // element's centre.
             if (this.AreTouchMetricsEnabled && ignoreClipping)
             {
                 Size touchElementSize = Touch.TouchUtilities.GetTouchElementSize();
                 Rectangle rect = this.Rect;
-                Rectangle touchRect = new Rectangle(rect.X - touchElementSize.Width / 2,
-                    rect.Y - touchElementSize.Height / 2, touchElementSize.Width, touchElementSize.Height);
+                Rectangle touchRect = new Rectangle(rect.X + rect.Width / 2 - touchElementSize.Width / 2,
+                    rect.Y + rect.Height / 2 - touchElementSize.Height / 2, touchElementSize.Width, touchElementSize.Height);
 
                 return touchRect.Contains(point);
             }
