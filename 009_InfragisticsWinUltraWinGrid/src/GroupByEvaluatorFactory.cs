@@ -93,9 +93,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 			internal static DateTime GetGroupByValueHelper( UltraGridGroupByRow groupByRow, UltraGridRow row )
 			{
-				// Reads the group row's value rather than the cell, and falls back to MinValue
+				// Reads the row's cell value in the grouped column, and falls back to MinValue
 				// when it is not a date.
-				return groupByRow.Value is DateTime  ? (DateTime)groupByRow.Value : DateTime.MinValue;
+				object cellValue = row.GetCellValue( groupByRow.Column );
+				return cellValue is DateTime  ? (DateTime)cellValue : DateTime.MinValue;
 			}
 
 			bool IGroupByEvaluator.DoesGroupContainRow( UltraGridGroupByRow groupByRow, UltraGridRow row )
