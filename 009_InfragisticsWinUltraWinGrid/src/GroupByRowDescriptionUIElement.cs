@@ -183,7 +183,7 @@ namespace Infragistics.Win.UltraWinGrid
 							break;
 						case HAlign.Right:
 							imageRect.X = workRect.Right - imageRect.Width;
-							workRect.Width = imageRect.Right - workRect.Left;
+							workRect.Width = imageRect.Left - workRect.Left;
 							break;
 						case HAlign.Center:
 						default:
