@@ -371,7 +371,10 @@ namespace Infragistics.Win.UltraWinGrid
 				// on the grid.
 				// 
 				if ( band.UseRowLayoutResolved )
+				{
 					grid1.StartGridBagLayoutDrag( this.group, false );
+					return true;
+				}
 
 				DragStrategyGroup ds = new DragStrategyGroup( band, grid1 );
 
