@@ -3572,9 +3572,9 @@ namespace Infragistics.Win.UltraWinGrid
 			oldActiveHeader = this.Layout.ActiveHeader;			
 
 			// Any cell or header editor must be closed before the active header changes. If it
-			// refuses, false is returned without changing the active header.
+			// refuses, true is returned without changing the active header.
 			if ( !this.Layout.ExitEditModeHelper(true, true) )
-				return false;
+				return true;
 			
 			// exiting the edit mode may have triggered event causing the 
 			// header to get deleted or change its disabled status, so we
@@ -4460,7 +4460,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 			UltraGridLayout layout = this.Layout;
 			
-            layout.DirtyGridElement( );
+            if ( null != layout )
+                layout.DirtyGridElement( );
 		}
         #endregion //Editor	
 
