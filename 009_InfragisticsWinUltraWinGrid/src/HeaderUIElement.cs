@@ -2144,10 +2144,10 @@ using Infragistics.Win.AppStyling;
 			// --------------------------------------------------------------------
 
 			RowCellAreaUIElement rowCellAreaElement = (RowCellAreaUIElement)this.GetAncestor( typeof( RowCellAreaUIElement ) );
-			// The value this call returns is not used; when no band headers ancestor exists,
-			// Size.Empty is returned.
+			// When no band headers ancestor exists, the row cell area supplies the container size;
+			// without either, Size.Empty is returned.
 			if ( null != rowCellAreaElement )
-				rowCellAreaElement.GetLayoutContainerSize( );
+				return rowCellAreaElement.GetLayoutContainerSize( );
 
 			return Size.Empty;
 		}
