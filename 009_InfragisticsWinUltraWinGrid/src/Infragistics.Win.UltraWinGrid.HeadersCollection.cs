@@ -50,7 +50,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			set
 			{
-				if ( !this.readOnly )
+				if ( this.readOnly )
 					throw new System.NotSupportedException( SR.GetString( "LE_NotSupportedException_161" ) );
 				
 				this.List[ index ] = value;
@@ -504,7 +504,7 @@ namespace Infragistics.Win.UltraWinGrid
 							siblingRow = this.row.GetPrevVisibleRelative(false, true, false);
 						else
 						{
-							for (int index = this.band.Layout.SortedBands.Count - 1; index > this.band.Index; index--)
+							for (int index = this.band.Index - 1; index >= 0; index--)
 							{
 								if (this.band.Layout.SortedBands[index].ParentBand == this.band.ParentBand &&
 									this.band.Layout.SortedBands[index].ColHeadersAccessibilityObject != null)
@@ -542,7 +542,7 @@ namespace Infragistics.Win.UltraWinGrid
 							siblingRow = this.row.GetPrevVisibleRelative(false, true, false);
 						else
 						{
-							for (int index = this.band.Layout.SortedBands.Count - 1; index > this.band.Index; index--)
+							for (int index = this.band.Index - 1; index >= 0; index--)
 							{
 								if (this.band.Layout.SortedBands[index].ColHeadersAccessibilityObject != null)
 								{
