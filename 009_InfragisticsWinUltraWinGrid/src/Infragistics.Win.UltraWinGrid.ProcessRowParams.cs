@@ -77,6 +77,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.SkipDescendants = false;
 			this.SkipSiblings = false;
 			this.TerminateExport = false;
+			this.SkipRow = false;
 		}
 
         /// <summary>
@@ -84,8 +85,8 @@ namespace Infragistics.Win.UltraWinGrid
         /// </summary>
         public bool SkipRow
         {
-            // This flag is not cleared by Reset, so a value set on one row stays in place until it
-            // is set again.
+            // This flag is cleared by Reset along with the other flags, so a value set on one row
+            // applies to that row only.
             get { return this.skipRow; }
             set { this.skipRow = value; }
         }
