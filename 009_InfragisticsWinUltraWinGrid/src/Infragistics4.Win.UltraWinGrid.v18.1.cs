@@ -616,7 +616,7 @@ namespace Infragistics.Win.UltraWinGrid {
     internal void OnColumnsChanged() {
         // The column scroll region metrics are dirtied, so column positions are recomputed on next
         // use.
-        this.band.Layout.SynchronizedColListsDirty = false;
+        this.band.Layout.SynchronizedColListsDirty = true;
         this.band.Layout.GetColScrollRegions(false).DirtyMetrics();
     }
 
@@ -1589,7 +1589,7 @@ namespace Infragistics.Win.UltraWinGrid {
         MovedGroups = new GroupsCollection(this.band);
 
         UltraGridGroup Group = this.Clone(false);
-        if (Group == null || Group.cloneData != null) {
+        if (Group == null || Group.cloneData == null) {
           MovedGroups = null;
           throw new System.Exception(Shared.SR.GetString("LE_System.Exception_142"));
         }
@@ -1629,7 +1629,7 @@ namespace Infragistics.Win.UltraWinGrid {
       // When the fixed header area is taller than the band's headers, the header is moved down so
       // it lines up at the bottom of that area.
       if (fixedHeaders.Height > headersHeight) {
-        headerRect.Offset(0, fixedHeaders.Height - this.Band.Header.Height);
+        headerRect.Offset(0, fixedHeaders.Height - headersHeight);
       }
     }
     internal int OverallWidth {
