@@ -542,7 +542,7 @@ namespace Infragistics.Win.UltraWinGrid
             // property, and callers dispose it.
             Region region = !this.clipSelfRect.IsEmpty 
                 ? new Region( this.clipSelfRect ) 
-                : this.Region;
+                : base.Region;
 
             if ( this.IsActiveCellElemDrawn )
             {
