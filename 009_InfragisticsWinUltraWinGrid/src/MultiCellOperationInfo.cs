@@ -609,6 +609,7 @@ namespace Infragistics.Win.UltraWinGrid
                             if (convertError == null)
                             {
                                 cvh.Value = convertedValue;
+                                cvh.IsValueDisplayText = false;
                             }
                         }
                     }
