@@ -1557,8 +1557,13 @@ namespace Infragistics.Win.UltraWinGrid
             logicalPageDimensions.Height = 0;
 
             // Extra horizontal card pages are added only when the row is wider than a page.
-            // Otherwise the width stays 0 here.
-            if (scrollLimit > availablePageSize.Width)
+            // Otherwise a single page column with no horizontal scrolling is used.
+            if (scrollLimit <= availablePageSize.Width)
+            {
+                SetPageHOrigin(0, 0);
+                this.logicalPageDimensions.Width = 1;
+            }
+            else
             {
                 ClipRowBehavior clipRowBehavior = this.ClipRowBehaviorResolved;
 
