@@ -516,6 +516,8 @@ private bool RowLayoutAdjustHelper(bool applyAdjustment, Point delta, out ILayou
 			elem = this.GetAncestor( typeof(RowUIElementBase) );
 			rowRect = (null != elem) ? elem.Rect : this.Rect;
 
+			range.maxDeltaDown = int.MaxValue;
+
 			// When the row layout helper handled the range, this plain row calculation is skipped.
 			if (!this.RowLayoutAdjustHelper(ref range))
 			{
@@ -531,9 +533,9 @@ private bool RowLayoutAdjustHelper(bool applyAdjustment, Point delta, out ILayou
 				range.maxDeltaUp = 0;
 			}
 
-			// Handle downward adjustment.
+			// Handle downward adjustment, within the row layout's maximum height set above.
 			//
-			range.maxDeltaDown = Math.Max( 0, rowCellAreaRect.Bottom - rowRect.Bottom - 1 );
+			range.maxDeltaDown = Math.Min( range.maxDeltaDown, Math.Max( 0, rowCellAreaRect.Bottom - rowRect.Bottom - 1 ) );
 
 
 			// The adjustment bar spans the full width of the data area.
