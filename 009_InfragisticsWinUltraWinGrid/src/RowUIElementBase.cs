@@ -957,11 +957,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 			rect.Offset( rightToLeftOffset, 0 );
 
-			// The returned rectangle is the zoom-adjusted invalid rect clipped to the invalid rect
-			// itself; the mirrored and offset clipSelfRect computed above does not enter the
-			// result.
+			// The returned rectangle is the zoom-adjusted, mirrored and offset clipSelfRect
+			// clipped to the invalid rect.
 			return Rectangle.Intersect(
-				Infragistics.Win.Utilities.GetRectangleForZoomFactor( invalidRect, zoomFactor, false ),
+				Infragistics.Win.Utilities.GetRectangleForZoomFactor( rect, zoomFactor, false ),
 				invalidRect );
 		}
 
