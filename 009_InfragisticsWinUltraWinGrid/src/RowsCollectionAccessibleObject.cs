@@ -154,13 +154,12 @@ namespace Infragistics.Win.UltraWinGrid
 			//
 			int						sortedBandCount = this.rowsCollection.Layout.SortedBands.Count;
 
-			// Only the band at the remaining index is checked, and only index 0 returns a card
-			// scrollbar object.
+			// Each sorted band with a card scrollbar takes one slot, in sorted band order.
 			if (0 < sortedBandCount)
 			{
-				if ( -1 < index && index < sortedBandCount )
+				for ( int i = 0; i < sortedBandCount; i++ )
 				{
-					AccessibleObject scrollObj = this.rowsCollection.Layout.SortedBands[ index ].CardScrollbarAccessibilityObject;
+					AccessibleObject scrollObj = this.rowsCollection.Layout.SortedBands[ i ].CardScrollbarAccessibilityObject;
 					if ( scrollObj != null )
 					{
 						if ( index == 0 )
