@@ -211,8 +211,10 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					// RemoveAt goes through Remove, which on a real collection runs a full sort
 					// change with events.
+					UltraGridColumn staleColumn = this[ i ];
 					this.RemoveAt( i );
-					i--;
+					if ( ! this.Contains( staleColumn ) )
+						i--;
 				}
 			}
 		}
