@@ -160,7 +160,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( this.ContainingFormulaRef.dummyFormula )
 					return;
 
-				object oldValue = base.Value;
+				object oldValue = this.summaryValue.Value;
 				base.Value = value;
 				// The new value is read back from the summary value rather than taken from the
 				// calc result, so listeners get whatever the summary reports.
