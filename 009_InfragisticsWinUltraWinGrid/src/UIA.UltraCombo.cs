@@ -116,14 +116,15 @@ namespace Infragistics.Win.UltraWinGrid
 
                 // Index 1 maps to the selected row, but only while a row is selected.
                 index--;
-                // When no row is selected, index 1 falls through to base.GetChild(-1) after the
-                // second decrement.
+                // When no row is selected, index 1 falls through to base child 0 because the
+                // second decrement is skipped.
                 if (index == 0 && ((UltraCombo)this.Owner).SelectedRow != null)
                     return this.GetSelected();
 
-                // The two slots taken above are removed before the index is handed to the base
-                // class. For example, child 3 becomes base child 1.
-                index--;
+                // The slots taken above are removed before the index is handed to the base
+                // class. For example, with a selected row child 3 becomes base child 1.
+                if (((UltraCombo)this.Owner).SelectedRow != null)
+                    index--;
                 return base.GetChild(index);
             }
 
@@ -133,9 +134,9 @@ namespace Infragistics.Win.UltraWinGrid
             /// <returns>child count</returns>
             public override int GetChildCount()
             {
-                // Adds one slot for the editor only. The selected-row slot that GetChild maps is
-                // not counted here.
-                return base.GetChildCount() + 1;
+                // Adds one slot for the editor, plus one for the selected row that GetChild maps
+                // while a row is selected.
+                return base.GetChildCount() + (((UltraCombo)this.Owner).SelectedRow != null ? 2 : 1);
             }
 
             /// <summary>
