@@ -62,6 +62,8 @@ namespace Infragistics.Win.UltraWinGrid
 				// Only enters edit mode when the new row became active and no cell already is.
 				if ( null != newRow && null == grid.ActiveCell && this.Layout.ActiveRow == newRow )
 					newRow.EnterFirstCellInEditMode();
+
+				return newRow;
 			}
 			catch ( Exception exception )
 			{
@@ -73,8 +75,7 @@ namespace Infragistics.Win.UltraWinGrid
 				grid.InternalHandleDataError( dataError );
 			}
 
-			// A newly added row is never returned from here; callers only get a row back for the
-			// reused template add row.
+			// Reached only when the add failed, so no row is returned.
 			return null;
 		}
 
