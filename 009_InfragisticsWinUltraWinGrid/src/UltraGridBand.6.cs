@@ -626,7 +626,8 @@ namespace Infragistics.Win.UltraWinGrid
 			// autofit overrides instead of the calculated row layout manager.
 			//
 			if ( modifyHeightDimension && 
-				 this.synchronizedRowHeight > 0 && this.RowSizingResolved == RowSizing.Sychronized )
+				 this.synchronizedRowHeight > 0 && this.RowSizingResolved == RowSizing.Sychronized &&
+				 null != gridBagLM && null != actualItemDims )
 			{
 				this.SetAutoFitColumnsPreferredSizeOverrides(gridBagLM, actualItemDims, null, false, true, false);
 				
@@ -650,7 +651,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				UltraGridRow row = null != rowCellAreaElement ? rowCellAreaElement.Row : null;
 
-				if ( null != row )
+				if ( null != row && null != gridBagLM && null != actualItemDims )
 				{
 					// Set the preferred size overrides for all the column headers and
 					// cells to their current sizes.
