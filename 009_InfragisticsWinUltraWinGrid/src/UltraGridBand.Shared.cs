@@ -249,7 +249,7 @@ namespace Infragistics.Win.UltraWinGrid
 					// The new item width equals the lane's right edge minus the item's own left.
 					// For example, 115 - 40 gives 75.
 					int deltaRight = maxRight - autoResizeItemDims.Bounds.Left;
-					if (any && deltaRight > newAutoResizeDimSize.Width && !autofitAllColumns)
+					if (any && maxRight > int.MinValue && deltaRight > newAutoResizeDimSize.Width && !autofitAllColumns)
 						newAutoResizeDimSize = new Size(deltaRight, newAutoResizeDimSize.Height);
 
 					// actually set dim if changed
