@@ -1368,11 +1368,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 			int visibleCols = 1;
 
-			// Same scheme as rows, but the divisor is not clamped, so a card width plus spacing of
-			// 0 would divide by zero. Example: available 500, card 150, spacing 5 gives 1 +
+			// Same scheme as rows, with the divisor clamped to at least 1. Example: available 500,
+			// card 150, spacing 5 gives 1 +
 			// 350/155 = 3 cards.
 			if ( widthAvailable > 0 )
-				visibleCols += widthAvailable / ( width + this.CardSpacingHorizontal );
+				visibleCols += widthAvailable / Math.Max( 1, width + this.CardSpacingHorizontal );
 
 			// if this band has a max. limit on card cols respect that
 			if ( this.CardSettings.MaxCardAreaCols > 0 )
