@@ -666,7 +666,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					if ( null != previousRowEditTemplate && null != previousRowEditTemplate.Row && ! previousRowEditTemplate.IsShown )
 					{
-						UltraGridRowEditTemplate newRowEditTemplate = row.RowEditTemplateResolved;
+						UltraGridRowEditTemplate newRowEditTemplate = null != row ? row.RowEditTemplateResolved : null;
 						if ( null == newRowEditTemplate || newRowEditTemplate != previousRowEditTemplate )
 							previousRowEditTemplate.Row = null;
 						else
