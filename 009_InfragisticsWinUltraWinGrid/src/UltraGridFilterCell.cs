@@ -142,9 +142,8 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get
             {
-                // Checks the column's own FilterOperandStyle, not the resolved value that Hidden
-                // uses.
-                if ( FilterOperandStyle.Disabled == this.Column.FilterOperandStyle )
+                // Checks the resolved FilterOperandStyle, the same value that Hidden uses.
+                if ( FilterOperandStyle.Disabled == this.Column.FilterOperandStyleResolved )
                     return Activation.Disabled;
 
                 return base.ActivationResolvedInternal;
