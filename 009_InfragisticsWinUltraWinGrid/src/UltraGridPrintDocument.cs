@@ -363,10 +363,12 @@ namespace Infragistics.Win.UltraWinGrid
         {
 			base.Reset( deserializing );
 
-			// The grid reference is cleared without detaching its Disposed handler, so a later
-			// dispose of that grid would still reach OnGridDisposed.
+			// The grid's Disposed handler is detached before the grid reference is cleared.
 			if ( deserializing == false && this.grid != null )
+			{
+				this.grid.Disposed -= new EventHandler( this.OnGridDisposed );
 				this.grid = null;
+			}
 
 			this.columnClipMode = ColumnClipMode.Default;
 			this.fitWidthToPages = UltraGridPrintDocument.FitWidthToPagesDefault;
