@@ -1116,17 +1116,17 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 SummaryValuesCollection srcFormulas = source.SummaryValues;
                 SummaryValuesCollection destFormulas = dest.SummaryValues;
-                // Walks the destination summaries and looks each one up through the source
+                // Walks the source summaries and looks each one up through the destination
                 // collection. Summaries with no match, or without calc references on both sides,
                 // are left untouched.
-                for ( int i = 0, count = destFormulas.Count; i < count; i++ )
+                for ( int i = 0, count = srcFormulas.Count; i < count; i++ )
                 {
-                    SummaryValue destFormula = destFormulas[i];
-                    SummaryValue actualFormulaSummary = srcFormulas.GetFormulaSummaryFromPrintFormulaSummary( destFormula );
+                    SummaryValue printFormula = srcFormulas[i];
+                    SummaryValue destFormula = destFormulas.GetFormulaSummaryFromPrintFormulaSummary( printFormula );
 
-                    if ( null != actualFormulaSummary )
+                    if ( null != destFormula )
                     {
-                        FormulaTargetRefBase srcRef = actualFormulaSummary.CalcReference;
+                        FormulaTargetRefBase srcRef = printFormula.CalcReference;
                         FormulaTargetRefBase destRef = destFormula.CalcReference;
 
                         if ( null != destRef && null != srcRef )
