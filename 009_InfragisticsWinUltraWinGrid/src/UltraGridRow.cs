@@ -522,7 +522,7 @@ namespace Infragistics.Win.UltraWinGrid
 							context.IsCellOnly = false;
 						}
 
-						if ( null != cell && cell.HasActiveAppearance && context.IsActiveRow )
+						if ( null != cell && cell.HasActiveAppearance && context.IsActiveCell )
 							cell.ActiveAppearance.MergeData( ref appData, ref context.UnresolvedProps );
 
 						band.ResolveAppearance( ref appData, ref context );
