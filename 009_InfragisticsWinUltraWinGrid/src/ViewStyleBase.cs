@@ -1522,7 +1522,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			visibleRow.Tier = context.lastRowInserted.Tier - 1;
-			visibleRow.SetTop( context.lastRowInserted.GetTop( ) - context.lastRowInserted.GetTotalHeight( ) );
+			visibleRow.SetTop( context.lastRowInserted.GetTop( ) - visibleRow.GetTotalHeight( ) );
 
 			if ( visibleRow.Band.GetTotalHeaderHeight( ) >= visibleRow.GetTop( ) + context.rowScrollRegion.ScrollOffset
 				|| this.GetFixedHeaderHeight( ) >= visibleRow.GetTop( ) + context.rowScrollRegion.ScrollOffset )
@@ -1564,6 +1564,8 @@ namespace Infragistics.Win.UltraWinGrid
 			do
 			{
 				restart = false;
+				forwardContext.lastRowInserted = null;
+				forwardContext.insertAfter = null;
 
 				// Remove hidden rows from the top of the list.
 				while ( visibleRows.Count > 0 && visibleRows[0].Row.HiddenResolved )
@@ -1881,7 +1883,7 @@ namespace Infragistics.Win.UltraWinGrid
 				rowsRefetched = true;
 
 				VisibleRowFetchRowContext context = new VisibleRowFetchRowContext( scrollContext.rowScrollRegion );
-				context.regionHeight += context.regionHeight * topRow.Row.TotalHeight;
+				context.regionHeight += topRow.Row.TotalHeight;
 
 				if ( !this.VerifyExistingRows( ref context ) )
 				{
