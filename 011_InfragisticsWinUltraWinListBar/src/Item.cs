@@ -205,6 +205,8 @@ namespace Infragistics.Win.UltraWinListBar
 		{
 			// Entries are read by name, so their order does not matter and unknown names are
 			// ignored. Names must match those written in GetObjectData.
+			InitMemberVariables();
+
 			SerializationInfoEnumerator e = info.GetEnumerator( );
 			while( e.MoveNext( ) )
 			{
@@ -584,7 +586,7 @@ namespace Infragistics.Win.UltraWinListBar
 		protected bool ShouldSerializeSmallImageIndex()
 		{
 			// Any negative value counts as "no image" and is not serialized. The deserialization
-			// default is 0, not -1.
+			// default is -1.
 			return this.smallImageIndex >= 0;
 		}
 
