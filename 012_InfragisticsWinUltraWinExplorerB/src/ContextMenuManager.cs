@@ -66,6 +66,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					switch ( explorerBar.Style )
 					{
 						case UltraExplorerBarStyle.Default :
+						case UltraExplorerBarStyle.ExplorerBar :
 						case UltraExplorerBarStyle.VisualStudio2005Toolbox :
 							newGroup.Expanded = true;
 							break;
