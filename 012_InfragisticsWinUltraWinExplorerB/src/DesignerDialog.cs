@@ -466,7 +466,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			this.chSupportsThemes.TabIndex = 6;
 			this.chSupportsThemes.Text = "&Use XP Themes";
 			this.chSupportsThemes.ThreeState = true;
-			this.chSupportsThemes.CheckedChanged += new System.EventHandler(this.chSupportsThemes_CheckedChanged);
+			this.chSupportsThemes.CheckStateChanged += new System.EventHandler(this.chSupportsThemes_CheckedChanged);
 			// lblControlStyle
 			this.lblControlStyle.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.lblControlStyle.Location = new System.Drawing.Point(16, 16);
@@ -2441,14 +2441,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		
 		private void cmdStartImport_Click(object sender, EventArgs e)
 		{
-			// Clear the explorer bar's groups if the user
-			// chose to do so
-			//
-			if ( this.opClearGroups.Checked )
-			{
-				this.explorerBar.Groups.Clear();
-			}
-
 			object selectedListbar = GetSelectedListbar();
 			
 			// Get the listbar selected in the list
@@ -2473,6 +2465,14 @@ namespace Infragistics.Win.UltraWinExplorerBar
 							Shared.SR.GetString("ListbarImportCancelledTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 						return;
 					}
+				}
+
+				// Clear the explorer bar's groups if the user
+				// chose to do so
+				//
+				if ( this.opClearGroups.Checked )
+				{
+					this.explorerBar.Groups.Clear();
 				}
 
 				foreach (object group in UltraListbarTypeInfo.GetGroups(selectedListbar))
