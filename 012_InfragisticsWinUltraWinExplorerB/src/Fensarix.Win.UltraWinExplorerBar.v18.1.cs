@@ -234,6 +234,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                     // flagged here, and the elements are dirtied so their stored rects are thrown
                     // away.
                     this.VisibleGroupsManager.GroupPositionsDirty     = true;
+                    this.VisibleGroupsManager.VisibleGroupsDirty      = true;
 
 					// i need to dirty the element to flush away the
 					// element rects
