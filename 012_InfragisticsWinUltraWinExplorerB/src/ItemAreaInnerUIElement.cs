@@ -442,9 +442,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			{
 				if ( p.Y > this.Rect.Bottom - UltraExplorerBar.DRAG_SCROLL_AREA_HEIGHT )
 				{
-					// Unlike the top case, this subtracts the area height from the distance
-					// instead of measuring from the band edge.
-					distance = p.Y - this.Rect.Bottom - UltraExplorerBar.DRAG_SCROLL_AREA_HEIGHT;
+					// As in the top case, this measures the depth from the inner band edge.
+					distance = p.Y - ( this.Rect.Bottom - UltraExplorerBar.DRAG_SCROLL_AREA_HEIGHT );
 					return true;
 				}
 			}
