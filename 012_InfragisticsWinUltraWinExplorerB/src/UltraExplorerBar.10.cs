@@ -899,11 +899,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 }
                 if (clientPoint.Y > this.UIElement.Rect.Bottom - DRAG_SCROLL_AREA_HEIGHT)
                 {
-                    // The distance is the cursor's offset below the bottom edge minus the band
-                    // height, so inside the bottom band it comes out negative, unlike the top band
-                    // where it is a positive depth into the band. Example: Bottom 300, band 20, Y
-                    // 290 gives 290 - 300 - 20 = -30.
-                    distance = clientPoint.Y - this.UIElement.Rect.Bottom - DRAG_SCROLL_AREA_HEIGHT;
+                    // The distance is the cursor's depth into the bottom band, like the top band,
+                    // growing as the cursor nears the edge. Example: Bottom 300, band 20, Y
+                    // 290 gives 290 - 300 + 20 = 10.
+                    distance = clientPoint.Y - this.UIElement.Rect.Bottom + DRAG_SCROLL_AREA_HEIGHT;
                     top = false;
                     return true;
                 }
