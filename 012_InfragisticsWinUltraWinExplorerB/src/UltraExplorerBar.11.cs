@@ -614,7 +614,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if ( ( null != this.ActiveGroup && this.ActiveGroup != group )
 					|| ( null != this.ActiveItem && this.ActiveItem.Group != group ) )
 				{
-					if ( group.ActivateableItems.Count > 1 )
+					if ( group.ActivateableItems.Count > 0 )
 						return group.ActivateableItems[group.ActivateableItems.Count - 1];	
 				}
 				
