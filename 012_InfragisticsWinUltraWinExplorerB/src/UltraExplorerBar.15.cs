@@ -618,7 +618,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
                 int scrollButtonCount = 0;
                 // The group's element can be null before layout, and in that case the count is 0.
-                GroupUIElement groupElement = explorerBar.SelectedGroup.UIElement;
+                GroupUIElement groupElement = explorerBar.SelectedGroup != null ? explorerBar.SelectedGroup.UIElement : null;
                 if (groupElement != null)
                 {
                     ItemAreaInnerUIElement itemAreaInnerElement = groupElement.GetDescendant(typeof(ItemAreaInnerUIElement)) as ItemAreaInnerUIElement;
