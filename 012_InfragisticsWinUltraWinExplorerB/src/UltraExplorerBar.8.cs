@@ -160,7 +160,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 							targetGroup = this.ActiveItem.Group;
 						//End first else if
 
-                        if (null != targetGroup)
+                        if (null != targetGroup && targetGroup.ActivateableItems.Count > 0)
 						{
 							// The enabled check above looks at Items, but the target is taken from
 							// ActivateableItems, so the two lists can differ.
@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 							targetGroup = this.ActiveItem.Group; 
 						//End first else if
 
-                        if (null != targetGroup)
+                        if (null != targetGroup && targetGroup.ActivateableItems.Count > 0)
 						{
 							// The group is expanded first so the last item has a place on screen
 							// before it is activated.
@@ -1347,7 +1347,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 									{
 										// If the group can't be activated or its header is not in view, then skip to next group.
 										//
-										if ( ! groupElem.Group.IsActivateable || groupElem.Rect.Top + groupElem.Group.HeaderHeight >= groupAreaElem.Rect.Bottom )
+										if ( null == groupElem || ! groupElem.Group.IsActivateable || groupElem.Rect.Top + groupElem.Group.HeaderHeight >= groupAreaElem.Rect.Bottom )
 											continue;
 
 										this.ActiveGroup = groupElem.Group;
