@@ -176,12 +176,14 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 			Infragistics.Win.AppStyling.ResolutionOrderInfo order = StyleUtils.GetResolutionOrder( this );
 
-			StyleUtils.MergeAppearanceFromApplication( this, ref appearance, ref requestedProps, StyleUtils.Role.ControlArea, RoleState.Normal );
+			if ( order.UseStyleBefore )
+				StyleUtils.MergeAppearanceFromApplication( this, ref appearance, ref requestedProps, StyleUtils.Role.ControlArea, RoleState.Normal );
 
 			if( this.HasAppearance && order.UseControlInfo )
 				this.Appearance.MergeData(ref appearance, ref requestedProps);
 
-			StyleUtils.MergeAppearanceFromApplication( this, ref appearance, ref requestedProps, StyleUtils.Role.ControlArea, RoleState.Normal );
+			if ( order.UseStyleAfter )
+				StyleUtils.MergeAppearanceFromApplication( this, ref appearance, ref requestedProps, StyleUtils.Role.ControlArea, RoleState.Normal );
 
 			if ( this.IsViewStyleExplorerBar )
 			{
