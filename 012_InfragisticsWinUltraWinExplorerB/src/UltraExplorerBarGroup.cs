@@ -197,7 +197,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             // The name written here is read back as ContainerControlName; the deserializing
             // constructor restores only the name, not the control.
             if (this.ShouldSerializeContainer())
-                Utils.SerializeProperty(info, "ContainerControlName", this.Container.Name);
+                Utils.SerializeProperty(info, "ContainerControlName", this.containerControl.Name);
 
             if (this.ShouldSerializeEnabled())
                 Utils.SerializeProperty(info, "Enabled", this.enabled);
@@ -468,11 +468,14 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
                     this.containerControl = value;
 
-                    // Assigning null calls Initialize on a null reference and throws.
-                    this.containerControl.Initialize(this.ExplorerBar, this);
-                    this.containerControl.Resize += this.ContainerControlResizedEventHandler;
+                    // Assigning null only detaches the old container.
+                    if (null != this.containerControl)
+                    {
+                        this.containerControl.Initialize(this.ExplorerBar, this);
+                        this.containerControl.Resize += this.ContainerControlResizedEventHandler;
 
-                    this.HookContainerControlEnterAndLeaveEvents();
+                        this.HookContainerControlEnterAndLeaveEvents();
+                    }
                 }
             }
         }
