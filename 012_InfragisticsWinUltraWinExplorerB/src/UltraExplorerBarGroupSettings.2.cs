@@ -315,7 +315,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 				// Only the Office 2000 and XP view styles, in explorer bar style, get a default
 				// border; every other case gets None.
-				if ( group.ExplorerBar.IsExplorerBarStyle )
+				if ( group.ExplorerBar != null && group.ExplorerBar.IsExplorerBarStyle )
 				{
 					if ( group.ExplorerBar.IsViewStyleOffice2000 || group.ExplorerBar.IsViewStyleXP )
 						return UIElementBorderStyle.RaisedSoft;
