@@ -1382,11 +1382,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			this.borderStyleItemArea = source.borderStyleItemArea;
 			this.headerButtonStyle = source.headerButtonStyle;
 			this.headerVisible = source.headerVisible;
-			// The margins objects are shared with the source, not copied, and no
-			// SubObjectPropChanged handler is hooked here, so margin edits on this instance raise
-			// no notification from it and also change the source's margins.
-			this.itemAreaInnerMargins = source.itemAreaInnerMargins;
-			this.itemAreaOuterMargins = source.itemAreaOuterMargins;
+			// The margins objects are copied from the source and hooked to this instance, so
+			// margin edits on either instance stay separate and raise notifications.
+			this.itemAreaInnerMargins = this.CopyMargins( source.itemAreaInnerMargins );
+			this.itemAreaOuterMargins = this.CopyMargins( source.itemAreaOuterMargins );
 			this.itemSort = source.itemSort;
 			this.itemSortComparer = source.itemSortComparer;
 			this.navigationAllowHide = source.navigationAllowHide;
@@ -1394,6 +1393,16 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// Container height, collapsed-group text, expansion indicator and badge settings are
 			// not copied here; a clone keeps its own values for those.
 			this.tagValue = source.tagValue;
+		}
+
+		private Margins CopyMargins( Margins sourceMargins )
+		{
+			if ( null == sourceMargins )
+				return null;
+
+			Margins margins = (Margins)sourceMargins.Clone();
+			margins.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
+			return margins;
 		}
 
 		#endregion //InitializeFrom
