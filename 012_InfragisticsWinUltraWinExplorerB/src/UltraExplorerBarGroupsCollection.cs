@@ -634,6 +634,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				// The group is removed before it is reinserted. newIndex therefore counts
 				// positions after the removal; for example, with 4 groups, moving index 0 to index
 				// 3 puts the group last.
+				if ( newIndex >= this.Count )
+					throw new ArgumentException( SR.GetString("LE_V2_Exception_47") );
+
 				this.InternalRemoveAt( savedIndex );
 				this.InternalInsert( newIndex, group );
 			}
