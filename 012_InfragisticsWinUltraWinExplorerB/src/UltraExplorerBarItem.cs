@@ -2042,9 +2042,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				this.ResolveAppearanceHelper(ref appearance, ref operativeBackgroundAndBorderFlags, isEditing, false, isActive, isChecked, largeImages);
 
 				//	Mask out the flags for background and border and get the next set of appearance properties.
-				requestedProps = requestedProps & ~operativeBackgroundAndBorderFlags;
+				requestedProps = requestedProps & ~backgroundAndBorderFlags;
 
 				this.ResolveAppearanceHelper(ref appearance, ref requestedProps, isEditing, true, isActive, isChecked, largeImages);
+				requestedProps |= operativeBackgroundAndBorderFlags;
 			}
 		}
 
