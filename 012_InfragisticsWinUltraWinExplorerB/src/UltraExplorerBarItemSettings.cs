@@ -147,6 +147,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						this.useDefaultImage = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof(DefaultableBoolean), this.useDefaultImage );
 						break;
 
+					case "SeparatorStyle":
+						this.separatorStyle = (SeparatorStyle)Utils.DeserializeProperty( entry, typeof(SeparatorStyle), this.separatorStyle );
+						break;
+
 					case "ReserveImageSpace":
 						this.reserveImageSpace = (DefaultableBoolean)Utils.DeserializeProperty( entry, typeof(DefaultableBoolean), this.reserveImageSpace );
 						break;
@@ -207,6 +211,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 			if ( this.ShouldSerializeUseDefaultImage() )
 				Utils.SerializeProperty( info, "UseDefaultImage", this.useDefaultImage );
+
+			if ( this.ShouldSerializeSeparatorStyle() )
+				Utils.SerializeProperty( info, "SeparatorStyle", this.separatorStyle );
 
 			if ( this.ShouldSerializeReserveImageSpace() )
 				Utils.SerializeProperty( info, "ReserveImageSpace", this.reserveImageSpace );
@@ -1005,6 +1012,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			this.indent = sourceSettings.indent;
 			this.style = sourceSettings.style;
 			this.useDefaultImage = sourceSettings.useDefaultImage;
+			this.separatorStyle = sourceSettings.separatorStyle;
 			this.reserveImageSpace = sourceSettings.reserveImageSpace;
 		}
 		
