@@ -389,10 +389,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 			UltraExplorerBarGroup newGroup = new UltraExplorerBarGroup();
 
-			this.InsertHelper( newGroup, index );
-			// Insert returns null only when index is negative. The result of InsertHelper is not
-			// checked, so a cancelled insert still returns the new group.
-			if ( index > -1 )
+			// InsertHelper returns -1 when the GroupAdding event is cancelled, and then null is
+			// returned instead of the group.
+			if ( this.InsertHelper( newGroup, index ) > -1 )
 				return newGroup;
 			else
 				return null;
@@ -408,8 +407,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		{
 			UltraExplorerBarGroup newGroup = new UltraExplorerBarGroup(key);
 
-			this.InsertHelper( newGroup, index );
-			if ( index > -1 )
+			if ( this.InsertHelper( newGroup, index ) > -1 )
 				return newGroup;
 			else
 				return null;
@@ -429,8 +427,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			UltraExplorerBarGroup newGroup = new UltraExplorerBarGroup(key);
 			newGroup.Text = text;
             
-			this.InsertHelper( newGroup, index );
-			if ( index > -1 )
+			if ( this.InsertHelper( newGroup, index ) > -1 )
 				return newGroup;
 			else
 				return null;

@@ -421,12 +421,11 @@ namespace Infragistics.Win.UltraWinExplorerBar
         {
             UltraExplorerBarItem item = new UltraExplorerBarItem();
 
-            this.InsertHelper(item, index);
+            int retVal = this.InsertHelper(item, index);
 
-            // The result depends only on the index passed in, not on whether InsertHelper was
-            // cancelled. A cancelled insert with a non-negative index still returns the item even
-            // though it was never added.
-            if (index > -1)
+            // InsertHelper returns -1 when the ItemAdding event is cancelled, and then null is
+            // returned instead of the item.
+            if (retVal > -1)
                 return item;
 
             return null;
@@ -443,9 +442,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
         {
             UltraExplorerBarItem item = new UltraExplorerBarItem(key);
 
-            this.InsertHelper(item, index);
+            int retVal = this.InsertHelper(item, index);
 
-            if (index > -1)
+            if (retVal > -1)
                 return item;
 
             return null;
@@ -465,9 +464,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
             item.Text = text;
 
-            this.InsertHelper(item, index);
+            int retVal = this.InsertHelper(item, index);
 
-            if (index > -1)
+            if (retVal > -1)
                 return item;
 
             return null;
