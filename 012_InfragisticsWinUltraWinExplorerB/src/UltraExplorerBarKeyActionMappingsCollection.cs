@@ -71,7 +71,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				new UltraExplorerBarKeyActionMapping( Keys.Prior, UltraExplorerBarAction.ScrollPageUpThenActivateAndCheckFirstVisibleGroupOrItem, UltraExplorerBarStates.InEditMode, UltraExplorerBarStates.ActiveGroupOrItemExists | UltraExplorerBarStates.ActiveGroupOrItemIsFirstCurrentlyVisibleGroupOrItem | UltraExplorerBarStates.VisualStudio2005ToolboxMode, 0, 0 ),
 				new UltraExplorerBarKeyActionMapping( Keys.Prior, UltraExplorerBarAction.ActivateAndCheckFirstCurrentlyVisibleGroupOrItem, UltraExplorerBarStates.InEditMode | UltraExplorerBarStates.ActiveGroupOrItemIsFirstCurrentlyVisibleGroupOrItem, UltraExplorerBarStates.ActiveGroupOrItemExists | UltraExplorerBarStates.VisualStudio2005ToolboxMode, 0, 0 ),
 
-				new UltraExplorerBarKeyActionMapping( Keys.Prior, UltraExplorerBarAction.ActivateFirstCurrentlyVisibleItem, UltraExplorerBarStates.InEditMode, UltraExplorerBarStates.ActiveItemExists | UltraExplorerBarStates.ListbarMode | UltraExplorerBarStates.OutlookNavigationPaneMode, 0, 0 ),
+				new UltraExplorerBarKeyActionMapping( Keys.Prior, UltraExplorerBarAction.ActivateFirstCurrentlyVisibleItem, UltraExplorerBarStates.InEditMode | UltraExplorerBarStates.VisualStudio2005ToolboxMode, UltraExplorerBarStates.ActiveItemExists, 0, 0 ),
 				new UltraExplorerBarKeyActionMapping( Keys.Prior, UltraExplorerBarAction.ActivateFirstCurrentlyVisibleGroupOrItem, UltraExplorerBarStates.InEditMode | UltraExplorerBarStates.ActiveGroupOrItemIsFirstCurrentlyVisibleGroupOrItem, UltraExplorerBarStates.ActiveGroupOrItemExists | UltraExplorerBarStates.ExplorerBarMode, 0, 0 ),
 
 				// PageDown
