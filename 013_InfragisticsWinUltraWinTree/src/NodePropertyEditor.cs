@@ -306,6 +306,11 @@ namespace Infragistics.Win.UltraWinTree
             //
             SelectedNodesCollection nodesBeingDragged
                 = (SelectedNodesCollection)e.Data.GetData( typeof( SelectedNodesCollection ) );
+            if ( null == nodesBeingDragged )
+            {
+                this.UltraTree_DropHightLight_DrawFilter.ClearDropHighlight( );
+                return;
+            }
 
             // Clone it and sort it.
             //
