@@ -174,11 +174,12 @@ namespace Infragistics.Win.UltraWinTree
 		/// <returns>True if the property needs to be serialized</returns>
 		public bool ShouldSerialize()
 		{
-			// This reports whether any setting differs from its default. LabelEditAppearance,
-			// DrawImageBackground and GlyphPadding are not part of the check, although
-			// GetObjectData writes them.
+			// This reports whether any setting differs from its default.
 			return 
 				this.ShouldSerializeActiveNodeAppearance() ||
+				this.ShouldSerializeLabelEditAppearance() ||
+				this.ShouldSerializeDrawImageBackground() ||
+				this.ShouldSerializeGlyphPadding() ||
                 this.ShouldSerializeAllowAutoDragExpand() ||
 				this.ShouldSerializeAllowDelete() ||
 				this.ShouldSerializeAllowCopy() ||
@@ -503,23 +504,26 @@ namespace Infragistics.Win.UltraWinTree
             this.allowPaste = cloneOverride.allowPaste;
 
             // The badge settings are cloned only when the source has them; otherwise this instance
-            // keeps its own. The new object is not subscribed to SubObjectPropChanged here.
+            // keeps its own. The property setter moves the SubObjectPropChanged subscription.
             if ( cloneOverride.HasNotificationBadgeSettings )
-                this.notificationBadgeSettings = cloneOverride.notificationBadgeSettings.Clone( ) as NotificationBadgeSettings;
+                this.NotificationBadgeSettings = cloneOverride.notificationBadgeSettings.Clone( ) as NotificationBadgeSettings;
 
 			// With no source holders, this instance's existing appearances are left as they are
 			// instead of being cleared.
 			if (cloneOverride.appearanceHolders == null)
 				return;
 
-			// The cloned holders are not subscribed to SubObjectPropChanged here, so their changes
-			// are not forwarded until something subscribes them.
+			// Each cloned holder is subscribed to SubObjectPropChanged so its changes are
+			// forwarded.
 			this.appearanceHolders = new AppearanceHolder[cloneOverride.appearanceHolders.Length];
 
 			for( int i = 0; i < cloneOverride.appearanceHolders.Length; i++ )
 			{
 				if (null != cloneOverride.appearanceHolders[i])
+				{
 					this.appearanceHolders[i] = cloneOverride.appearanceHolders[i].Clone();
+					this.appearanceHolders[i].SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
 				else
 					this.appearanceHolders[i] = null;
 			}
