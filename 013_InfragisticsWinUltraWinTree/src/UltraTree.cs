@@ -310,9 +310,6 @@ namespace Infragistics.Win.UltraWinTree
 						return editor;
 				}
 
-				if ( null == this.UIElement.GetInkProvider( ) )
-					return null;
-
 				return this.DefaultEditor;
 			}
 		}
