@@ -3734,7 +3734,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 					// ones. Scrolling happens only while no drop action is pending, so an accepted
 					// drop target stops the auto-scroll.
 					ScrollType scrollType = DragScrollDirection.Left == this.scrollDirection ? ScrollType.Previous : ScrollType.Next;
-					this.dropTabGroup.TabManager.ScrollTabs( scrollType, 1 );
+					( this.dropTabGroup ?? this.TabGroup ).TabManager.ScrollTabs( scrollType, 1 );
 				}
 			}
 
