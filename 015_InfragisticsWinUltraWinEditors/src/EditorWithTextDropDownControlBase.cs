@@ -649,6 +649,13 @@ namespace Infragistics.Win.UltraWinEditors
 			// Unlike the property setter, this reset writes the field directly, so it sends no
 			// property-change notice.
 			this.dropdownButtonDisplayStyle = defaultDropDownButtonDisplayStyle;
+
+			if ( this.HasInternalEditor )
+				((EditorWithTextAndDropDownBase)this.InternalEditor).IncludeDropDownButton = ( ButtonDisplayStyle.Never != defaultDropDownButtonDisplayStyle );
+
+			if ( this.HasExternalEditor )
+				((EditorWithTextAndDropDownBase)this.ExternalEditor).IncludeDropDownButton = ( ButtonDisplayStyle.Never != defaultDropDownButtonDisplayStyle );
+
 			this.ControlUIElement.DirtyChildElements( true );
 		}
 
