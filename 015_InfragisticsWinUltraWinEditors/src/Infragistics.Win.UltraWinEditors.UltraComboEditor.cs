@@ -585,6 +585,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// Position events are detached from the currency manager of the old source before
 				// the source changes, then attached again for the new source.
 				this.HookDataSourceEvents( false );
+				this.currencyManager = null;
 
 				this.BindableValueList.DataSource = value;
 
@@ -653,7 +654,12 @@ namespace Infragistics.Win.UltraWinEditors
 
 				this.VerifySupportsDataBinding();
 
+				this.HookDataSourceEvents( false );
+				this.currencyManager = null;
+
 				this.BindableValueList.DataMember = value;
+
+				this.HookDataSourceEvents( true );
 
 				this.NotifyPropChange(PropertyID.DataMember);
 			}
