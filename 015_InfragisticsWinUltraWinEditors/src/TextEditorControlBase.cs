@@ -3488,9 +3488,8 @@ namespace Infragistics.Win.UltraWinEditors
 			if ( ( requestedProps & AppearancePropFlags.ForeColorDisabled ) != 0 
 				&& !appData.HasPropertyBeenSet( AppearancePropFlags.ForeColorDisabled ) )
 			{
-				// ForeColor gets the disabled color while ForeColorDisabled is only cleared from
-				// the request. This overwrites ForeColor only when ForeColor was not already set.
-				appData.ForeColor = SystemColors.ControlDark;
+				// ForeColorDisabled gets the disabled color and is cleared from the request.
+				appData.ForeColorDisabled = SystemColors.ControlDark;
 				requestedProps &= ~AppearancePropFlags.ForeColorDisabled;
 			}
 
