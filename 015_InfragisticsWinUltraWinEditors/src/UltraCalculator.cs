@@ -2523,7 +2523,7 @@ namespace Infragistics.Win.UltraWinEditors
                     {
                         if ( text[i] == ':' )
                         {
-                            for ( spaceCtr = i ; spaceCtr < text.Length ; spaceCtr++ )
+                            for ( spaceCtr = i + 1 ; spaceCtr < text.Length ; spaceCtr++ )
                             {
                                 if (text[spaceCtr] != ' ')
                                 {
@@ -2531,8 +2531,8 @@ namespace Infragistics.Win.UltraWinEditors
                                     break;
                                 }
                             }
-                            if (i != text.Length) 
-                                i++;
+                            if (spaceCtr == text.Length)
+                                break;
 
                             if (this.IsToken(text[i]) || char.IsDigit(text[i]) )
                                 return new string[0];
