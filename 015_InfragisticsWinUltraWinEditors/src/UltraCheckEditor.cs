@@ -322,7 +322,7 @@ namespace Infragistics.Win.UltraWinEditors
 		#region CheckState Biderctional Support
 
 		/// <summary>
-		/// Click cycle: Unchecked goes to Checked, and Indeterminate also goes to Checked. Checked
+		/// Click cycle: Unchecked goes to Checked, and Indeterminate goes to Unchecked. Checked
 		/// goes to Indeterminate only when ThreeState is true, otherwise to Unchecked. With
 		/// ThreeState on, the order is Unchecked, Checked, Indeterminate, then Unchecked again.
 		/// </summary>
@@ -336,7 +336,7 @@ namespace Infragistics.Win.UltraWinEditors
 			
 			if ( this.CheckState == CheckState.Indeterminate )
 			{
-				this.CheckState = CheckState.Checked;
+				this.CheckState = CheckState.Unchecked;
 				return;
 			}
 
