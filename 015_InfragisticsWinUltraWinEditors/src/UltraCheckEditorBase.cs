@@ -1163,13 +1163,11 @@ namespace Infragistics.Win.UltraWinEditors
 				this.ToggleEditor.HasCheckedAppearance)
 			{
 				this.ToggleEditor.CheckedAppearance.MergeData(ref appearance, ref requestedProps);
-				return;
 			}
             else if (requestedProps != AppearancePropFlags.None && checkState == CheckState.Indeterminate &&
                 this.ToggleEditor.HasIndeterminateAppearance)
             {
                 this.ToggleEditor.IndeterminateAppearance.MergeData(ref appearance, ref requestedProps);
-                return;
             }
 			
 	
