@@ -704,7 +704,10 @@ namespace Infragistics.Win.UltraWinEditors
 				// storedCheckedIndex during init, so it reports the new value at once, and EndInit
 				// applies it once the ValueList is set up.
 				if ( this.inInit )
+				{
 					this.storedCheckedIndex = value;
+					return;
+				}
 
 				this.VerifyEditorIsInEditMode();
 
