@@ -1008,9 +1008,9 @@ namespace Infragistics.Win.UltraWinEditors
 			if ( keyData == Keys.Enter && control.Multiline && control.AcceptsReturn )
 				return false;
 
-	    // This is a bit test, not an equality test, so any key whose code shares bits with Space
+	    // This is an equality test, so only Space itself
 	    // is reported as not mapped.
-	    if ( ( keyData & Keys.Space ) == Keys.Space )
+	    if ( keyData == Keys.Space )
 		return false;
 
 			return this.control.InternalIsInputKey( keyData );
