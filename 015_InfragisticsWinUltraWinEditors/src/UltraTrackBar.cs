@@ -214,7 +214,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 				// Convert back and write into the caller's args only when a handler actually
 				// changed the value. Otherwise e.NewValue keeps its original, unfiltered object.
-				if (false == filteredArgs.NewValue.Equals(newValue) )
+				if (false == object.Equals(filteredArgs.NewValue, newValue) )
 				{
 					object convertedNewValue = this.TrackBarEditor.GetDataFilteredDestinationValue( filteredArgs.NewValue, ConversionDirection.EditorToDisplay, this.TrackBarEditor.ElementBeingEdited.Owner, this.TrackBarEditor.ElementBeingEdited.OwnerContext );
 					e.NewValue = convertedNewValue;
@@ -2440,14 +2440,22 @@ namespace Infragistics.Win.UltraWinEditors
 					case TrackBarPropertyIds.ViewStyle:
 						this.UpdateSize();
 						this.ControlUIElement.DirtyChildElements();
+						this.BumpInternalEditorVersion( );
 						break;
 					case TrackBarPropertyIds.MidpointSettings:
 						this.ControlUIElement.DirtyChildElements();
+						this.BumpInternalEditorVersion( );
+						break;
+					case TrackBarPropertyIds.TrackClickAction:
+					case TrackBarPropertyIds.SmallChange:
+					case TrackBarPropertyIds.LargeChange:
+						this.BumpInternalEditorVersion( );
 						break;
 					case TrackBarPropertyIds.Orientation:
 						if ( !this.isInitializing )
 							this.Size = new System.Drawing.Size(this.Size.Height, this.Size.Width);
 						this.ControlUIElement.DirtyChildElements();
+						this.BumpInternalEditorVersion( );
 						break;
 					case TrackBarPropertyIds.ColorScheme:
 					case TrackBarPropertyIds.ThumbAppearance:
@@ -2458,15 +2466,16 @@ namespace Infragistics.Win.UltraWinEditors
                     case TrackBarPropertyIds.ButtonSettings:
                         this.UpdateSize();
 						this.ControlUIElement.DirtyChildElements();
-						// Only these appearance-related changes bump the version that triggers
-						// copying to the provided editor. The other cases change nothing that
-						// VertifyExternalEditorSettings copies from a version bump.
+						// These appearance-related changes, like the settings that
+						// VertifyExternalEditorSettings copies, bump the version that triggers
+						// copying to the provided editor.
 						this.BumpInternalEditorVersion( );
 						break;
 					case TrackBarPropertyIds.TickmarkSettingsMajor:
 					case TrackBarPropertyIds.TickmarkSettingsMinor:
 						this.UpdateSize();
 						this.ControlUIElement.DirtyChildElements();
+						this.BumpInternalEditorVersion( );
 						break;
 
 					default:
