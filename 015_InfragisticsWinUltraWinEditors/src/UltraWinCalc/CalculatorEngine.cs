@@ -1168,7 +1168,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 
 					// If the result is blanked out due to an error or other problem, the default value here should
 					// be "0" so that we can safely parse to a paticular type in the actions below.
-					if (currentText != null && currentText.Trim() == this.DecimalSymbol)
+					if (currentText != null && (currentText.Trim() == this.DecimalSymbol || currentText.Trim() == "."))
 						currentText = "0";
 
 					// This probe decides the numeric type. A 1/x on zero throws
@@ -1462,7 +1462,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 							saveMemVal = double.Parse(this.MemoryValue.Key, this.FormatProvider);
 						}
 						saveMemVal = saveMemVal + actualVal;
-						this.MemoryValue.Key = saveMemVal.ToString();
+						this.MemoryValue.Key = saveMemVal.ToString(this.FormatProvider);
 					}
 				}
 				catch
@@ -1491,7 +1491,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 					saveMemVal = decimal.Parse(this.MemoryValue.Key, this.FormatProvider);
 				}
 				saveMemVal = saveMemVal + number;
-				this.MemoryValue.Key = saveMemVal.ToString();
+				this.MemoryValue.Key = saveMemVal.ToString(this.FormatProvider);
 			}
 			catch
 			{
@@ -1521,7 +1521,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 		/// <param name="number">Decimal number that should be stored into memory</param>
 		public void MemoryStore(decimal number)
 		{
-			this.memoryValue.Key = number.ToString();
+			this.memoryValue.Key = number.ToString(this.FormatProvider);
 		}
 
 		/// <summary>
