@@ -459,13 +459,13 @@ namespace Infragistics.Win.UltraWinEditors
                     if (this.HasExternalEditor)
                         ((EditorWithMask)this.ExternalEditor).SpinWrap = value;
 
-                    // Maps the obsolete flag onto SpinWrapBehavior: true becomes End and false
-                    // becomes RevertValue. The SpinWrapBehavior setter raises its own property
+                    // Maps the obsolete flag onto SpinWrapBehavior: true becomes RevertValue and false
+                    // becomes End. The SpinWrapBehavior setter raises its own property
                     // change as well.
                     if (value)
-                        this.SpinWrapBehavior = SpinWrapBehavior.End;
-                    else
                         this.SpinWrapBehavior = SpinWrapBehavior.RevertValue;
+                    else
+                        this.SpinWrapBehavior = SpinWrapBehavior.End;
 
                     this.NotifyPropChange(PropertyID.SpinWrap);
                 }
@@ -917,8 +917,10 @@ namespace Infragistics.Win.UltraWinEditors
 
         protected override void OnFontChanged(EventArgs e)
         {
-            // base.OnFontChanged is not called here, so the control's FontChanged event is not
+            // base.OnFontChanged is called first, so the control's FontChanged event is
             // raised from this override.
+            base.OnFontChanged(e);
+
             this.AutoSizeControl();
 
             if (this.ControlUIElement != null)
@@ -928,12 +930,12 @@ namespace Infragistics.Win.UltraWinEditors
 
         protected override void OnParentFontChanged(EventArgs e)
         {
-            // base.OnParentFontChanged is not called here either, so the parent-font handling of
-            // the base class is bypassed.
             this.AutoSizeControl();
 
             if (this.ControlUIElement != null)
                 this.ControlUIElement.DirtyChildElements(true);
+
+            base.OnParentFontChanged(e);
         }
 
         protected override void OnCreateControl()
