@@ -496,8 +496,16 @@ namespace Infragistics.Shared
 		{
 			if (value is string)
 			{
-				// ConvertFrom ignores the culture and parses with the current culture's separator.
-				return DateTimeIncrement.Parse((string)value);
+				// The text is read with the given culture's separator, matching ConvertTo.
+				string text = (string)value;
+				if (culture != null)
+				{
+					char sep = culture.TextInfo.ListSeparator[0];
+					char current = CultureInfo.CurrentCulture.TextInfo.ListSeparator[0];
+					if (sep != current)
+						text = text.Replace(sep, current);
+				}
+				return DateTimeIncrement.Parse(text);
 			}
 			return base.ConvertFrom(context, culture, value);
 		}
