@@ -97,7 +97,13 @@ namespace Infragistics.Shared
 				}	
 			}
 
-			desc = new PropertyDescriptorCollection(descs);
+			desc = new PropertyDescriptorCollection(null);
+
+			foreach (PropertyDescriptor pd in descs)
+			{
+				if (pd != null)
+					desc.Add(pd);
+			}
 
 			return desc;
 		}
