@@ -392,10 +392,9 @@ namespace Infragistics.Shared
 				if (this.IsReadOnly)
 					throw new NotSupportedException();
 
-				// The list is cleared without calling OnRemovedFromCollection on the old items and
-				// without invalidating the key cache. Each new item is then validated and added in
-				// array order.
-				this.List.Clear();
+				// The old items are notified of their removal and the key cache is invalidated as
+				// the list is cleared. Each new item is then validated and added in array order.
+				this.InternalClear();
 
 				if ( null != value && value.Length > 0 )
 				{
