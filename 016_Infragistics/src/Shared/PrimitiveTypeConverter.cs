@@ -92,7 +92,10 @@ namespace Infragistics.Shared
 				if (value == null || value == System.DBNull.Value)
 					return value;
 
-				return curValue;
+				if (value is string && ((string)value).Length < 1)
+					return curValue;
+
+				return value;
 			}
             // Handle cases where the value is empty for our various primitive 
             // types.  In those cases, we just want to return the default value
