@@ -814,8 +814,8 @@ namespace Infragistics.Shared
         /// <param name="baseObject">The underlying object.</param>
 		public override void InitializeControl(object baseObject)
 		{
-			// The grid is pointed at the raw object even in "Modified Only" mode; only the tree is
-			// rebuilt from it here.
+			// The grid is pointed at the raw object even in "Modified Only" mode; the tree is
+			// rebuilt below from the object as that mode shows it.
 			propertyGridObject.Initialize( baseObject as IComponent );
 			propertyGridObject.SelectedObject = baseObject;
 
@@ -839,7 +839,7 @@ namespace Infragistics.Shared
 			try
 			{
 				this.treeViewObjects.BeginUpdate();
-				this.InitializeProperties(baseObject);
+				this.InitializeProperties(objNewBase);
 			}
 			finally
 			{
