@@ -914,14 +914,15 @@ namespace Infragistics.Win.CalcEngine
 
 						// Make the references relative to the calc manager.
 						// 
-						if ( rTemp.IsAnchored )
+						if ( rTemp != null && rTemp.IsAnchored )
 							rTemp = new RefUnAnchored( rTemp );
 
 						// Set only after wrapping, because an anchored RefBase throws from this
 						// setter.
-						rTemp.RelativeReference = rp;
+						if ( rTemp != null )
+							rTemp.RelativeReference = rp;
 						// The resolved reference keeps the merged path as its relative form.
-						r = rTemp;
+						r = rTemp != null ? (IUltraCalcReference)rTemp : root;
 					}
 				}
 			}
