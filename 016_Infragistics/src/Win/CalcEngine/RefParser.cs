@@ -1029,12 +1029,20 @@ namespace Infragistics.Win.CalcEngine
 							sbValue.Append(c);
 					}
 				}
-				if (i >= scope.Length)
+				if (i >= scope.Length && 0 == ((ScopeParseState.Escape | ScopeParseState.Quote) & state))
 				{
 					RefParser.TrimTrailingSpaces(sbValue, lastEscapedCharIndex);
 
 					nonNameValuePairScope = sbValue.ToString();
 					error = null;
+				}
+				else if (i >= scope.Length)
+				{
+					hasError = true;
+					if (0 != (ScopeParseState.Escape & state))
+						error = SR.GetString("Error_RT_InvalidTuple_UnescapedCharacter", scope[scope.Length-1], scope, scope.Length-1);
+					else
+						error = SR.GetString("Error_RP_MissingEndQuotes", scope);
 				}
 			}
 			else if (!hasError)
