@@ -351,10 +351,10 @@ namespace Infragistics.Win.CalcEngine
 					if ( targetFromRP.LastTuple.Scope != RefTuple.RefScope.RelativeIndex )
 						secondToLastIdx--;
 
-					// Uses the original parsed tuples, not the normalized ones. If the from index
+					// Uses the normalized tuples, not the original ones. If the from index
 					// is less than or equal to the to index, the order stays; otherwise it is
 					// swapped, so [5]:[2] walks from 2 to 5.
-					if ( fromRP[secondToLastIdx].IsNumericScopeLTE(toRP[secondToLastIdx]) ) 
+					if ( targetFromRP[secondToLastIdx].IsNumericScopeLTE(targetToRP[secondToLastIdx]) ) 
 					{
 						this.normalizedFrom = (RefBase)fr;
 						this.normalizedTo = (RefBase)tr;
