@@ -92,7 +92,7 @@ namespace Infragistics.Win
                 {
                     // Only the root object request is answered, and only while a provider exists;
                     // other object ids fall through to the base handler.
-                    if (m.LParam.ToInt64() == AutomationInteropProvider.RootObjectId && this.UIAutomationProvider != null)
+                    if ((int)m.LParam.ToInt64() == AutomationInteropProvider.RootObjectId && this.UIAutomationProvider != null)
                     {
                         // The automation cache is verified before the provider is handed to UI
                         // Automation.

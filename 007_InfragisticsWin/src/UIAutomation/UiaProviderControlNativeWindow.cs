@@ -84,7 +84,7 @@ namespace Infragistics.Win.UIAutomation
                     // Only requests for the UIA root object id are answered here. Other
                     // WM_GETOBJECT ids, and the case with no provider, fall through to the default
                     // handling.
-                    if (msg.LParam.ToInt64() == (long)AutomationInteropProvider.RootObjectId && this.uiaProvider.UIAutomationProvider != null)
+                    if ((int)msg.LParam.ToInt64() == AutomationInteropProvider.RootObjectId && this.uiaProvider.UIAutomationProvider != null)
                     {
                         // verify the automation instance is the same as the AutomationElement.RootElement
                         Utilities.VerifyAutomationCache();

@@ -70,14 +70,14 @@ namespace Infragistics.Win.UIAutomation
         protected override void WndProc(ref Message msg)
 		{
 			// -25 is the UI Automation root object id carried in lParam; other ids take the
-			// default handling. The comparison uses Int64 so the negative id matches in both 32-
-			// and 64-bit processes.
+			// default handling. Only the low 32 bits of lParam are compared so the negative id
+			// matches in both 32- and 64-bit processes.
 			const long UiaRootObjectId = -25;
 
             int message = msg.Msg;
 
             if (message == WM_GETOBJECT &&
-                msg.LParam.ToInt64() == UiaRootObjectId &&
+                unchecked((int)msg.LParam.ToInt64()) == UiaRootObjectId &&
                 this.uiaProvider.UIAutomationProvider != null)
             {
                 Utilities.VerifyAutomationCache();
