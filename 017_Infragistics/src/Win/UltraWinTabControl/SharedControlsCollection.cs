@@ -127,8 +127,12 @@ namespace Infragistics.Win.UltraWinTabControl
 					controls[i].ParentChanged += this.ControlParentChangedHandler;
 				}
 			}
-			// The whole array goes into the list, null entries included.
-			this.List.AddRange( controls );
+			// Every non-null entry of the array goes into the list.
+			for ( int i = 0; i < controls.Length; i++ )
+			{
+				if ( controls[i] != null )
+					this.List.Add( controls[i] );
+			}
 		}
 
 		/// <summary>
