@@ -338,10 +338,10 @@ namespace Infragistics.Win.UltraWinTabControl
 			{
 				switch ( this.ViewStyleResolved )
 				{
-					case UltraWinTabControl.ViewStyle.Office2003:
+					case UltraWinTabControl.ViewStyle.Office2003:			return UltraTabControlStyle.PropertyPage2003;
 					case UltraWinTabControl.ViewStyle.Standard:			return UltraTabControlStyle.PropertyPage;
 
-					case UltraWinTabControl.ViewStyle.VisualStudio2005:	return UltraTabControlStyle.PropertyPage2003;
+					case UltraWinTabControl.ViewStyle.VisualStudio2005:	return UltraTabControlStyle.VisualStudio2005;
 
 					case UltraWinTabControl.ViewStyle.Office2007:			return UltraTabControlStyle.Office2007Ribbon;
 
