@@ -152,5 +152,20 @@ namespace Infragistics.Shared.Tests
 			Assert.Equal( new object[] { a, b }, items.All );
 			Assert.IsType<IKeyedSubObject[]>( items.All );
 		}
+
+		// Items set through All replace the old ones, also in the key cache.
+		[Fact]
+		public void AllReplacesTheItemsOfACollectionThatCachesItsKeys()
+		{
+			Items items = new Items( true );
+			items.All = new object[] { new Item( "a" ), new Item( "b" ) };
+			Assert.True( items.Exists( "b" ) );
+
+			Item a = new Item( "a" );
+			items.All = new object[] { a };
+
+			Assert.Same( a, items["a"] );
+			Assert.False( items.Exists( "b" ) );
+		}
 	}
 }

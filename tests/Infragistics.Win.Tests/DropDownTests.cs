@@ -179,5 +179,20 @@ namespace Infragistics.Win.Tests
 				}
 			}
 		}
+
+		// The main window's tooltip manager keeps the default style: its tips are plain, not
+		// balloons.
+		[Fact]
+		public void ToolTipManagerAtTheDefaultStyle_ShowsStandardTips()
+		{
+			using ( Form form = new Form() )
+			using ( Infragistics.Win.UltraWinToolTip.UltraToolTipManager manager = new Infragistics.Win.UltraWinToolTip.UltraToolTipManager() )
+			{
+				manager.ContainingControl = form;
+
+				Assert.Equal( ToolTipDisplayStyle.Standard, manager.DisplayStyleResolved );
+				Assert.False( manager.IsBalloon );
+			}
+		}
 	}
 }

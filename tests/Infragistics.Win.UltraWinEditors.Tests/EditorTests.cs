@@ -125,6 +125,24 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 			}
 		}
 
+		// A combo given a new data source follows the position of that source's currency manager.
+		[Fact]
+		public void ComboEditorFollowsThePositionOfItsNewDataSource()
+		{
+			UltraComboEditor editor = new UltraComboEditor();
+			editor.SyncWithCurrencyManager = true;
+			using ( Form form = Show( editor ) )
+			{
+				string[] first = { "a", "b" }, second = { "x", "y", "z" };
+				editor.DataSource = first;
+				editor.DataSource = second;
+
+				form.BindingContext[ second ].Position = 2;
+
+				Assert.Equal( "z", editor.Text );
+			}
+		}
+
 		// The configuration pane's combo is in the Office2007 style: entering edit mode sizes the
 		// list's check boxes with that style's glyphs.
 		[Fact]
@@ -258,6 +276,43 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 				Assert.Equal( CheckState.Checked, editor.CheckState );
 				Assert.True( editor.Checked );
 				Assert.Equal( 1, changes );
+			}
+		}
+
+		// The control's appearance still gives what the checked appearance leaves unset.
+		[Fact]
+		public void CheckedCheckEditorKeepsItsAppearanceUnderTheCheckedAppearance()
+		{
+			UltraCheckEditor editor = new UltraCheckEditor();
+			editor.Appearance.ForeColor = Color.Red;
+			editor.CheckedAppearance.BackColor = Color.Yellow;
+			using ( Form form = Show( editor ) )
+			{
+				editor.Checked = true;
+				AppearanceData data = new AppearanceData();
+				AppearancePropFlags flags = AppearancePropFlags.ForeColor | AppearancePropFlags.BackColor;
+				editor.ResolveAppearance( ref data, ref flags );
+
+				Assert.Equal( Color.Yellow, data.BackColor );
+				Assert.Equal( Color.Red, data.ForeColor );
+			}
+		}
+
+		// A font set on the editor or on its form reaches the editor's FontChanged listeners.
+		[Fact]
+		public void NumericEditorRaisesFontChangedForItsFontAndItsFormsFont()
+		{
+			UltraNumericEditor editor = new UltraNumericEditor();
+			using ( Form form = Show( editor ) )
+			{
+				int changes = 0;
+				editor.FontChanged += delegate { changes++; };
+
+				form.Font = new Font( form.Font.FontFamily, 14 );
+				Assert.Equal( 1, changes );
+
+				editor.Font = new Font( form.Font.FontFamily, 10 );
+				Assert.Equal( 2, changes );
 			}
 		}
 

@@ -140,5 +140,71 @@ namespace Infragistics.Win.UltraWinExplorerBar.Tests
 				Assert.Same( machine, explorerBar.ActiveItem );
 			}
 		}
+
+		// A cancelled Adding event adds nothing, and Insert then hands back no item or group.
+		[Fact]
+		public void InsertingWhileTheAddingEventsAreCancelledReturnsNothing()
+		{
+			using ( Form form = ShowExplorerBar( out UltraExplorerBar explorerBar ) )
+			{
+				UltraExplorerBarGroup group = explorerBar.Groups.Add( "BaseData", "Base data" );
+				explorerBar.ItemAdding += ( sender, e ) => e.Cancel = true;
+				explorerBar.GroupAdding += ( sender, e ) => e.Cancel = true;
+
+				Assert.Null( group.Items.Insert( 0, "CMD_Machine", "Machine" ) );
+				Assert.Null( explorerBar.Groups.Insert( 0, "Settings", "Settings" ) );
+				Assert.Equal( 0, group.Items.Count );
+				Assert.Equal( 1, explorerBar.Groups.Count );
+			}
+		}
+
+		// Shift+Tab from a group header goes to the last item of the group above, also when it is its only one.
+		[Fact]
+		public void TabbingBackFromAGroupReachesTheOnlyItemOfTheGroupAbove()
+		{
+			using ( Form form = ShowExplorerBar( out UltraExplorerBar explorerBar ) )
+			{
+				explorerBar.Style = UltraExplorerBarStyle.ExplorerBar;
+				UltraExplorerBarItem machine = explorerBar.Groups.Add( "BaseData", "Base data" ).Items.Add( "CMD_Machine", "Machine" );
+				explorerBar.ActiveGroup = explorerBar.Groups.Add( "Settings", "Settings" );
+				explorerBar.Refresh();
+
+				explorerBar.PerformAction( UltraExplorerBarAction.TabPreviousFromActiveGroupOrItem );
+
+				Assert.Same( machine, explorerBar.ActiveItem );
+			}
+		}
+
+		// Ctrl+Home in a toolbox group whose items are all hidden has no item to go to.
+		[Fact]
+		public void GoingToTheFirstItemOfAGroupWithOnlyHiddenItemsLeavesNoActiveItem()
+		{
+			using ( Form form = ShowExplorerBar( out UltraExplorerBar explorerBar ) )
+			{
+				explorerBar.Style = UltraExplorerBarStyle.VisualStudio2005Toolbox;
+				UltraExplorerBarGroup tools = explorerBar.Groups.Add( "Tools", "Tools" );
+				tools.Items.Add( "Drill", "Drill" ).Visible = false;
+				explorerBar.ActiveGroup = tools;
+				explorerBar.Refresh();
+
+				explorerBar.PerformAction( UltraExplorerBarAction.ActivateAndCheckFirstItemInSameGroup );
+
+				Assert.Null( explorerBar.ActiveItem );
+			}
+		}
+
+		// A cloned group's item area margins are its own, and are saved with it.
+		[Fact]
+		public void AClonedGroupHasItsOwnItemAreaMargins()
+		{
+			UltraExplorerBarGroup group = new UltraExplorerBarGroup( "BaseData" );
+			group.Settings.ItemAreaInnerMargins.Left = 5;
+
+			UltraExplorerBarGroup clone = group.Clone();
+			Assert.True( clone.Settings.ShouldSerializeItemAreaInnerMargins() );
+			clone.Settings.ItemAreaInnerMargins.Left = 7;
+
+			Assert.Equal( 5, group.Settings.ItemAreaInnerMargins.Left );
+		}
 	}
 }

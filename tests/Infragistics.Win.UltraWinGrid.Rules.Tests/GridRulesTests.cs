@@ -222,6 +222,28 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 		}
 
 		[Fact]
+		public void RemovingASortedColumnFromTheTableEndsThoughBeforeSortChangeCancelsIt()
+		{
+			// The handler cancels every sort change, as one that keeps a grid's order fixed does.
+			// Past ten questions it lets the change through, so a removal asked again and again
+			// ends instead of hanging the test.
+			UltraGrid grid = NewGrid();
+			DataSet data = CreateData();
+			using ( Form form = ShowGrid( grid, data ) )
+			{
+				grid.DisplayLayout.Bands[ 0 ].SortedColumns.Add( "Kind", false );
+				int asked = 0;
+				grid.BeforeSortChange += ( sender, e ) => e.Cancel = ++asked < 10;
+
+				data.Tables[ 0 ].Columns.Remove( "Kind" );
+
+				// Asked once each time the band verifies its sorted columns.
+				Assert.InRange( asked, 1, 2 );
+				Assert.Equal( 4, grid.Rows.Count );
+			}
+		}
+
+		[Fact]
 		public void AGroupByColumnMakesGroupByRowsHoldingTheirRows()
 		{
 			// Laid out as the machine wizard's axes grid: a designed band whose column is grouped
@@ -261,6 +283,55 @@ namespace Infragistics.Win.UltraWinGrid.Rules.Tests
 				// A row added to the source joins its group.
 				( (DataSet)grid.DataSource ).Tables[ 0 ].Rows.Add( "Y", "Linear", 25 );
 				Assert.Equal( new object[] { "X", "Z", "Y" }, Values( All( ( (UltraGridGroupByRow)grid.Rows[ 0 ] ).Rows ), "Name" ) );
+			}
+		}
+
+		[Fact]
+		public void ADateColumnGroupsItsRowsByTheirDay()
+		{
+			DataSet data = new DataSet( "Data" );
+			DataTable table = data.Tables.Add( "Axes" );
+			table.Columns.Add( "Name", typeof( string ) );
+			table.Columns.Add( "Checked", typeof( DateTime ) );
+			table.Rows.Add( "X", new DateTime( 2024, 5, 1, 9, 0, 0 ) );
+			table.Rows.Add( "Z", new DateTime( 2024, 5, 2, 8, 0, 0 ) );
+			table.Rows.Add( "Y", new DateTime( 2024, 5, 1, 17, 30, 0 ) );
+			UltraGrid grid = NewGrid();
+			grid.DisplayLayout.ViewStyleBand = ViewStyleBand.OutlookGroupBy;
+
+			using ( Form form = ShowGrid( grid, data ) )
+			{
+				grid.DisplayLayout.Bands[ 0 ].SortedColumns.Add( "Checked", false, true );
+
+				Assert.Equal( 2, grid.Rows.Count );
+				UltraGridGroupByRow second = (UltraGridGroupByRow)grid.Rows[ 1 ];
+				Assert.Equal( new object[] { "X", "Y" }, Values( All( ( (UltraGridGroupByRow)grid.Rows[ 0 ] ).Rows ), "Name" ) );
+				Assert.Equal( new object[] { "Z" }, Values( All( second.Rows ), "Name" ) );
+				Assert.Equal( new DateTime( 2024, 5, 2 ), ( (DateTime)second.Value ).Date );
+			}
+		}
+
+		[Fact]
+		public void AComboGivesItsCheckedRowsByIndex()
+		{
+			DataTable table = new DataTable( "Axes" );
+			table.Columns.Add( "Name", typeof( string ) );
+			table.Columns.Add( "Use", typeof( bool ) );
+			table.Rows.Add( "X", false );
+			table.Rows.Add( "B", true );
+			UltraCombo combo = new UltraCombo();
+			combo.DataSource = table;
+			combo.ValueMember = "Name";
+
+			using ( Form form = new Form() )
+			{
+				form.Controls.Add( combo );
+				form.Show();
+				Application.DoEvents();
+				combo.CheckedListSettings.CheckStateMember = "Use";
+
+				Assert.Equal( "B", combo.CheckedRows[ 0 ].Cells[ "Name" ].Value );
+				Assert.Equal( 1, combo.CheckedRows.Count );
 			}
 		}
 

@@ -588,6 +588,49 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 		}
 
 		[Fact]
+		public void DraggingTheEdgeOfAColumnLayoutCellWithAWidthRangeWidensIt()
+		{
+			RunSta( delegate()
+			{
+				// As the custom settings import lays out its bands: a column layout whose cell
+				// shows no label, so the cell's own edge is the one to drag.
+				UltraGrid grid = NewGrid();
+
+				using ( Form form = ShowGrid( grid, CreateData(), "AxisValues" ) )
+				{
+					UltraGridBand band = grid.DisplayLayout.Bands[0];
+					band.RowLayoutStyle = RowLayoutStyle.ColumnLayout;
+					UltraGridColumn name = band.Columns["ComponentName"];
+					name.RowLayoutColumnInfo.LabelPosition = LabelPosition.None;
+					name.MinWidth = 40;
+					name.MaxWidth = 300;
+					Rectangle rect = Paint( grid ).Find( delegate( CellUIElement cell ) { return cell.Cell.Column == name; } ).Rect;
+					Point edge = grid.PointToScreen( new Point( rect.Right - 1, rect.Y + rect.Height / 2 ) );
+
+					IntPtr display = XOpenDisplay( IntPtr.Zero );
+					XTestFakeMotionEvent( display, -1, edge.X, edge.Y, UIntPtr.Zero );
+					XFlush( display );
+					Pump();
+					XTestFakeButtonEvent( display, 1, true, UIntPtr.Zero );
+					XFlush( display );
+					Pump();
+					for ( int i = 1; i <= 5; i++ )
+					{
+						XTestFakeMotionEvent( display, -1, edge.X + 10 * i, edge.Y, UIntPtr.Zero );
+						XFlush( display );
+						Pump();
+					}
+					XTestFakeButtonEvent( display, 1, false, UIntPtr.Zero );
+					XFlush( display );
+					Pump();
+					XCloseDisplay( display );
+
+					Assert.InRange( name.RowLayoutColumnInfo.PreferredCellSize.Width, rect.Width + 40, rect.Width + 60 );
+				}
+			} );
+		}
+
+		[Fact]
 		public void ATableWithARelationShowsItsChildRowsUnderTheRowsThatInitializeRowExpands()
 		{
 			RunSta( delegate()

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using Infragistics.Win.UltraWinListBar;
 using Xunit;
 
@@ -55,6 +57,21 @@ namespace Infragistics.Win.UltraWinListBar.Tests
 				Assert.True( second.Selected );
 				Assert.True( last.IsVisible );
 			}
+		}
+
+		[Fact]
+		public void AnItemWithoutImagesHasNoneAfterSaving( )
+		{
+			Item item = new Group( "g" ).Items.Add( "a", "Alpha" );
+
+			MemoryStream stream = new MemoryStream( );
+			BinaryFormatter formatter = new BinaryFormatter( );
+			formatter.Serialize( stream, item );
+			stream.Position = 0;
+			Item loaded = (Item)formatter.Deserialize( stream );
+
+			Assert.Equal( -1, loaded.SmallImageIndex );
+			Assert.Equal( -1, loaded.LargeImageIndex );
 		}
 	}
 }

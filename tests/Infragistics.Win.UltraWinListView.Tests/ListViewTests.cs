@@ -135,5 +135,105 @@ namespace Infragistics.Win.UltraWinListView.Tests
 				Assert.Same( key, listView.ActiveItem );
 			}
 		}
+
+		// The custom settings import sizes its columns with PerformAutoResize once the rows are in:
+		// a column whose values are shorter than its header still shows the whole header.
+		[Fact]
+		public void AnAutoResizedColumnFitsItsHeader()
+		{
+			using ( Form form = ShowComparison( out UltraListView listView, SelectionType.Single ) )
+			{
+				AddRow( listView, "type", "Type", "1", "2" );
+				UltraListViewSubItemColumn column = listView.SubItemColumns[ 0 ];
+				column.Text = "Value before the import";
+
+				column.PerformAutoResize( ColumnAutoSizeMode.Header );
+				int headerWidth = column.Width;
+				column.PerformAutoResize();
+
+				Assert.True( column.Width >= headerWidth, column.Width + " < " + headerWidth );
+			}
+		}
+
+		// Column headers show in Details view whether or not the columns show sort indicators.
+		[Fact]
+		public void TheColumnHeadersShowWithoutSortIndicators()
+		{
+			using ( Form form = ShowComparison( out UltraListView listView, SelectionType.Single ) )
+			{
+				AddRow( listView, "type", "Type", "mill", "lathe" );
+				listView.ViewSettingsDetails.ColumnsShowSortIndicators = false;
+				listView.UIElement.DirtyChildElements();
+				listView.UIElement.VerifyChildElements();
+
+				Assert.NotNull( listView.UIElement.GetDescendant( typeof( UltraListViewColumnHeaderUIElement ) ) );
+			}
+		}
+
+		private class TypingListView : UltraListView
+		{
+			public void Type( char c )
+			{
+				this.OnKeyPress( new KeyPressEventArgs( c ) );
+			}
+		}
+
+		// Typed letters search the item texts; a letter that continues no item's text starts a new
+		// search with that letter alone.
+		[Fact]
+		public void ALetterThatContinuesNoItemFindsTheItemItStarts()
+		{
+			TypingListView listView = new TypingListView();
+			listView.View = UltraListViewStyle.List;
+			using ( Form form = new Form() )
+			{
+				form.Controls.Add( listView );
+				form.Show();
+				listView.Items.Add( "a", "Apple" );
+				listView.Items.Add( "b", "Banana" );
+				UltraListViewItem cherry = listView.Items.Add( "c", "Cherry" );
+				listView.PerformAction( UltraListViewAction.ActivateFirst, false, false );
+
+				listView.Type( 'b' );
+				listView.Type( 'c' );
+
+				Assert.Same( cherry, listView.ActiveItem );
+			}
+		}
+
+		[Fact]
+		public void AGroupRemovedThroughTheListInterfaceNoLongerHoldsItsItems()
+		{
+			using ( Form form = ShowComparison( out UltraListView listView, SelectionType.Single ) )
+			{
+				listView.ShowGroups = true;
+				UltraListViewItem item = AddRow( listView, "type", "Type", "mill", "lathe" );
+				item.Group = listView.Groups.Add( "axes", "Axes" );
+
+				( (System.Collections.IList)listView.Groups ).RemoveAt( 0 );
+
+				Assert.Empty( listView.Groups );
+				Assert.Null( item.Group );
+			}
+		}
+
+		[Fact]
+		public void DisabledAfterEventsLeaveTheEndOfAnEditUnreported()
+		{
+			using ( Form form = ShowComparison( out UltraListView listView, SelectionType.Single ) )
+			{
+				UltraListViewItem item = AddRow( listView, "type", "Type", "mill", "lathe" );
+				Application.DoEvents();
+				int exited = 0;
+				listView.ItemExitedEditMode += ( sender, e ) => exited++;
+				listView.EventManager.Disable( EventGroups.AfterEvents );
+
+				Assert.True( item.BeginEdit() );
+				Assert.True( item.EndEdit( false ) );
+
+				Assert.False( item.IsInEditMode );
+				Assert.Equal( 0, exited );
+			}
+		}
 	}
 }
