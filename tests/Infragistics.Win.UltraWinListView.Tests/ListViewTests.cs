@@ -217,6 +217,22 @@ namespace Infragistics.Win.UltraWinListView.Tests
 			}
 		}
 
+		// A value of the wrong type set through the list interface is refused before anything is removed.
+		[Fact]
+		public void AWrongValueSetThroughTheListInterfaceKeepsTheItemAndTheColumn()
+		{
+			using ( Form form = ShowComparison( out UltraListView listView, SelectionType.Single ) )
+			{
+				UltraListViewItem item = AddRow( listView, "type", "Type", "mill", "lathe" );
+
+				Assert.Throws<ArgumentNullException>( () => ( (System.Collections.IList)listView.Items )[ 0 ] = "mill" );
+				Assert.Throws<ArgumentNullException>( () => ( (System.Collections.IList)listView.SubItemColumns )[ 0 ] = "Old" );
+
+				Assert.Same( item, listView.Items[ 0 ] );
+				Assert.Equal( 2, listView.SubItemColumns.Count );
+			}
+		}
+
 		[Fact]
 		public void DisabledAfterEventsLeaveTheEndOfAnEditUnreported()
 		{

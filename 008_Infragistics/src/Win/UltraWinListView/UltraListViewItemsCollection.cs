@@ -660,6 +660,8 @@ namespace Infragistics.Win.UltraWinListView
 			set 
 			{
 				UltraListViewItem newItemsCollectionBase = value as UltraListViewItem;
+				if (newItemsCollectionBase == null)
+					throw new ArgumentNullException("value");
 
 				// Replacing an entry removes the old item before inserting the new one at the same
 				// index.

@@ -547,7 +547,10 @@ namespace Infragistics.Win.UltraWinListView
 			set 
 			{
 				UltraListViewSubItemColumn column = value as UltraListViewSubItemColumn;
-				this.InternalRemoveAt( index );
+				if ( null == column )
+					throw new ArgumentNullException( "value" );
+
+				this.RemoveAt( index );
 				this.InsertHelper( index, column, true );
 			}
 		}
