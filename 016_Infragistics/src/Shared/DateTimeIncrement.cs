@@ -213,6 +213,14 @@ namespace Infragistics.Shared
 		/// </summary>
 		public static Infragistics.Shared.DateTimeIncrement Parse(string value)
 		{
+			return DateTimeIncrement.Parse(value, CultureInfo.CurrentCulture);
+		}
+
+		/// <summary>
+		/// Same as Parse, with the parts separated by the given culture's list separator.
+		/// </summary>
+		internal static Infragistics.Shared.DateTimeIncrement Parse(string value, CultureInfo culture)
+		{
 			// A null string gives null, while an empty or blank string gives a zero increment.
 			if (value == null)
 			{
@@ -227,7 +235,7 @@ namespace Infragistics.Shared
 			//BF3434 - made exception message localizable
 			// Check valid comma separation.
 			// 
-			string separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+			string separator = culture.TextInfo.ListSeparator;
 			// Only the first character of the culture's list separator is used. For example "1, 2,
 			// 3" with ',' parses as years 1, months 2, days 3, and int.Parse accepts the spaces
 			// around each number.
@@ -497,15 +505,7 @@ namespace Infragistics.Shared
 			if (value is string)
 			{
 				// The text is read with the given culture's separator, matching ConvertTo.
-				string text = (string)value;
-				if (culture != null)
-				{
-					char sep = culture.TextInfo.ListSeparator[0];
-					char current = CultureInfo.CurrentCulture.TextInfo.ListSeparator[0];
-					if (sep != current)
-						text = text.Replace(sep, current);
-				}
-				return DateTimeIncrement.Parse(text);
+				return DateTimeIncrement.Parse((string)value, culture ?? CultureInfo.CurrentCulture);
 			}
 			return base.ConvertFrom(context, culture, value);
 		}
