@@ -895,7 +895,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		#region ClearVisibleOrderSerializers
         internal void ClearVisibleOrderSerializers()
 		{
-			int totalTabs = this.Count;
+			int totalTabs = this.List.Count;
 			for ( int i = 0; i < totalTabs; i++ )
 			{
 				// Slots may be null when bound, since tabs are created lazily.
