@@ -74,7 +74,7 @@ namespace Infragistics.Win.UltraWinTabControl
 				// A disabled arrow is drawn half transparent through AlphaLevel, while the
 				// background and border stay opaque so the button outline remains visible.
 				appearance.AlphaLevel = 128;
-				appearance.ImageAlpha = Infragistics.Win.Alpha.Transparent;
+				appearance.ImageAlpha = Infragistics.Win.Alpha.UseAlphaLevel;
 				appearance.BackColorAlpha = Infragistics.Win.Alpha.Opaque;
 				appearance.BorderAlpha = Infragistics.Win.Alpha.Opaque;
 			}
