@@ -86,8 +86,8 @@ namespace BrateTor.SimNCApiBasics
         }
 
         /// <summary>
-        /// Releases the native object only when a handle is attached. m_Handle is left unchanged
-        /// afterwards, so a second call passes the same handle to BS_Destroy again.
+        /// Releases the native object only when a handle is attached. m_Handle is reset to
+        /// UInt32.MaxValue afterwards, so a second call does nothing.
         /// </summary>
         private void FreeObject()
         {
@@ -96,6 +96,7 @@ namespace BrateTor.SimNCApiBasics
             if (handle != UInt32.MaxValue)
             {
                 Module1.BS_Destroy(handle);
+                m_Handle = UInt32.MaxValue;
             }
         }
 
