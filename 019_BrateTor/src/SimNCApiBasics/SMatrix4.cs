@@ -77,7 +77,7 @@ namespace BrateTor.SimNCApiBasics
         {
             SMatrix4 T1 = Translation(-center);
             SMatrix4 R = Rotation(axis, angle);
-            SMatrix4 T2 = Translation(center) * R * T1;
+            SMatrix4 T2 = T1 * R * Translation(center);
             return T2;
         }
 
@@ -223,10 +223,10 @@ namespace BrateTor.SimNCApiBasics
         {
             SMatrix4 S = this;
             SMatrix4 T = SMatrix4.Translation(x, y, z);
-            // Reassigns this to the conjugate !S * T * S, so the move is given in the matrix's own
+            // Multiplies this by the conjugate !S * T * S, so the move is given in the matrix's own
             // axes.
             SMatrix4 Ti = !S * T * S;
-            this = Ti;
+            this *= Ti;
         }
 
         public void TranslateLocal(SVector3 trans)
@@ -235,7 +235,7 @@ namespace BrateTor.SimNCApiBasics
             SMatrix4 T = SMatrix4.Translation(trans);
             SMatrix4 Ti = !S * T * S;
 
-            // Unlike the other overload, this multiplies the current matrix by the conjugate
+            // As in the other overload, this multiplies the current matrix by the conjugate
             // rather than replacing it.
             this *= Ti;
         }
@@ -245,9 +245,9 @@ namespace BrateTor.SimNCApiBasics
             SMatrix4 S = this;
             SMatrix4 T1 = SMatrix4.Translation(-center);
             SMatrix4 R = SMatrix4.Rotation(axis, angle);
-            SMatrix4 T2 = SMatrix4.Translation(center) * R * T1;
+            SMatrix4 T2 = T1 * R * SMatrix4.Translation(center);
             SMatrix4 Ti = !S * T2 * S;
-            this = Ti;
+            this *= Ti;
         }
 
         public void RotateLocal(SVector3 axis, double angle)
@@ -255,7 +255,7 @@ namespace BrateTor.SimNCApiBasics
             SMatrix4 S = this;
             SMatrix4 T = SMatrix4.Rotation(axis, angle);
             SMatrix4 Ti = !S * T * S;
-            this = Ti;
+            this *= Ti;
         }
 
         public void TranslateGlobal(double x, double y, double z)
