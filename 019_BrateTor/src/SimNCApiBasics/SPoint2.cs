@@ -29,9 +29,8 @@ namespace BrateTor.SimNCApiBasics
 
         public override string ToString()
         {
-            // Formats with the current UI culture, but Parse(string) reads with the invariant
-            // culture, so the text may not round-trip where the decimal separator differs.
-            return ToString(CultureInfo.CurrentUICulture);
+            // Formats with the invariant culture, the same culture Parse(string) reads with.
+            return ToString(CultureInfo.InvariantCulture);
         }
 
         public static SPoint2 Parse(string s)

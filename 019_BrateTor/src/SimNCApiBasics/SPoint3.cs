@@ -26,9 +26,8 @@ namespace BrateTor.SimNCApiBasics
 
         public override string ToString()
         {
-            // Formats with the current UI culture, while Parse(string) reads with the invariant
-            // culture.
-            return ToString(CultureInfo.CurrentUICulture);
+            // Formats with the invariant culture, the same culture Parse(string) reads with.
+            return ToString(CultureInfo.InvariantCulture);
         }
 
         public static SPoint3 Parse(string s)
