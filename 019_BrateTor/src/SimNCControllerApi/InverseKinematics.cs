@@ -1271,9 +1271,9 @@ namespace BrateTor.SimNCControllerApi
             EResult _result = EResult.SUCCESS;
             try
             {
-                // i_axis must not be null, since its Handle is read in managed code before the
-                // native call.
-                uint _I_axis_handle = i_axis.Handle;
+                // i_axis may be null for some usage modes; a null axis is passed to native code
+                // as UInt32.MaxValue, the handle of no object.
+                uint _I_axis_handle = i_axis != null ? i_axis.Handle : UInt32.MaxValue;
                 BSCONTROLLER_AxisUsageMode _I_axisUsageMode_native = (BSCONTROLLER_AxisUsageMode)i_axisUsageMode;
                 uint _I_kinematicsIndex_native = i_kinematicsIndex;
                 // The enum is cast by number, so EAxisUsageMode and BSCONTROLLER_AxisUsageMode
