@@ -126,8 +126,10 @@ namespace BrateTor
             info = null;
             // A line is added to the list only when GetMessage reports no error bit.
             if ((Global.GetMessage(i, out info) & EResult.ERROR_MASK) == EResult.SUCCESS)
+            {
               m_lines.Add(info);
-            messageBuilder.AppendLine(info.MessageText);
+              messageBuilder.AppendLine(info.MessageText);
+            }
           }
         }
       }
