@@ -240,7 +240,10 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 				// The text of the panel changed since typing began.
 				if (this.originalPanelText != this.panel.Text)
+				{
+					this.originalPanelText = this.panel.Text;
 					this.currentDisplayText = string.Empty;
+				}
 
 				return this.currentDisplayText;
 			}
