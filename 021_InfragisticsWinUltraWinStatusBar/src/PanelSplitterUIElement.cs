@@ -184,7 +184,7 @@ namespace Infragistics.Win.UltraWinStatusBar
             
 			// newDeltaX is measured from where the drag began, so only the change since the last
 			// call is added. Example: deltas 5 then 8 add 5 and then 3.
-			if (lastDelta == -1)
+			if (lastDelta == int.MinValue)
 				Panel.Width += newDeltaX;
 			else
 				Panel.Width += ( newDeltaX - lastDelta );
@@ -200,10 +200,10 @@ namespace Infragistics.Win.UltraWinStatusBar
 		}
 
 		/// <summary>
-		/// -1 means no delta has been applied yet in the current drag. It is reset at the start of
+		/// int.MinValue means no delta has been applied yet in the current drag. It is reset at the start of
 		/// each adjustment.
 		/// </summary>
-		int lastDelta = -1;
+		int lastDelta = int.MinValue;
 
 		/// <summary>
 		/// This method will transition the element into the adjusting state and toggle adjusting 
@@ -218,7 +218,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		{
 			// The reset has to happen before the base call, in case the base starts sending delta
 			// notifications right away.
-			lastDelta = -1;
+			lastDelta = int.MinValue;
 
 			base.OnElementAdjustmentStart( isUpDownAdjustment, initialUpDownAdjustmentPointInBottomBorder, 
 				isLeftRightAdjustment, initialLeftRightAdjustmentPointInRightBorder );
