@@ -645,8 +645,10 @@ namespace Infragistics.Win.UltraWinStatusBar
         public void Reset()
         {
             // Minimum is reset before Maximum. With a range above the defaults, such as 200..300,
-            // setting Minimum to 0 works, but with a range below them, such as -50..-10, setting
-            // Maximum first would be needed.
+            // setting Minimum to 0 works, but with a range below them, such as -50..-10, Maximum
+            // is set first.
+            if (this.maximum < MinimumDefault)
+                this.Maximum = MaximumDefault;
             this.Minimum = MinimumDefault;
             this.Maximum = MaximumDefault;
             this.ResetAppearance();
