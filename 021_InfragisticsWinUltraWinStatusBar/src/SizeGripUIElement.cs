@@ -199,7 +199,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			{
 				UltraStatusBar statusBar = this.StatusBar;
 
-				if (statusBar != null)
+				if (statusBar != null && statusBar.Panels.Count > 0)
 					return statusBar.Panels[statusBar.Panels.Count - 1].AccessibilityObject;
 			}
 
