@@ -667,7 +667,13 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 			panel.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
+			// Unparent custom control.
+			//
+			panel.UnparentCustomControl( );
+
 			base.InternalRemoveAt( index );
+
+			owningControl.AccessibilityNotifyClientsInternal(AccessibleEvents.Reorder);
 
 			this.NotifyPropChange( StatusBarPropertyIds.Panel );
 		}
