@@ -272,7 +272,8 @@ namespace ALDATO.PluginDefs
 
         public void AddRange(IEnumerable<MessageLine> items)
         {
-            list.AddRange(items);
+            foreach (var item in items)
+                Add(item);
         }
 
         public void Clear()
