@@ -438,9 +438,8 @@ partial class Module1 {
 
     internal static void InitRadiansToDegrees()
     {
-        // 180 / (pi/4) is 720/pi. This value is four times the usual radians-to-degrees factor, so
-        // code using fw depends on that scale.
-        fw = 180d / Math.Atan(1d);
+        // 45 / (pi/4) is 180/pi, the radians-to-degrees factor, without a hard-coded pi.
+        fw = 45d / Math.Atan(1d);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
