@@ -909,7 +909,8 @@ namespace Infragistics.Win.FormattedLinkLabel
                             }
                             
 							// Start 0 with end -1 selects everything. A start of -1 collapses the
-							// selection to its current start. Any other pair is treated as two
+							// selection to its current start. An end of -1 with any other start
+							// selects to the end of the text. Any other pair is treated as two
 							// character positions in either order.
 							if ( 0 == start && -1 == end )
 								control.EditInfo.SelectAll( );
@@ -917,6 +918,12 @@ namespace Infragistics.Win.FormattedLinkLabel
                                 control.EditInfo.SelectionLength = 0;
                             else
                             {
+                                if ( -1 == end )
+                                {
+                                    control.EditInfo.SelectAll( );
+                                    end = control.EditInfo.SelectionStart + control.EditInfo.SelectionLength;
+                                }
+
                                 // The caller may pass the anchor after the caret. Swapping keeps
                                 // the length passed to SelectionLength non-negative. For example,
                                 // 9 and 4 become start 4, length 5.
@@ -1296,7 +1303,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
                 if ( containsPropFlag )
                 {
-                    if ( firstValue != mergeValue )
+                    if ( !object.Equals( firstValue, mergeValue ) )
                     {
                         charFormat2.dwMask &= ~maskPropFlag;
                     }
