@@ -417,9 +417,14 @@ namespace Infragistics.Win.Misc
 
         void IAccessibleEntity.DoDefaultAction()
         {
-            // Goes through OnClick, so the click event is raised only if the last mouse button
-            // recorded was the left one.
-            this.OnClick();
+            // Runs the base click handling and always notifies the control of the action button
+            // click, regardless of the last mouse button recorded.
+            base.OnClick();
+
+            UltraNavigationBar bar = this.NavigationBar;
+
+            if (bar != null)
+                bar.OnActionButtonClick(this.ActionButton);
         }
 
         #endregion //IAccessibleEntity Members
