@@ -225,7 +225,8 @@ namespace Infragistics.Win.Misc
 
             this.CreateAppearanceHolderArray(max);
 
-            // A new holder gets the handler attached; an existing holder has it detached.
+            // A new holder gets the handler attached; an existing holder has it detached and
+            // reattached so it stays subscribed exactly once.
             if (null == this.appearanceHolder[index])
             {
                 this.appearanceHolder[index] = new AppearanceHolder();
@@ -233,7 +234,10 @@ namespace Infragistics.Win.Misc
                 this.appearanceHolder[index].SubObjectPropChanged += this.SubObjectPropChangeHandler;
             }
             else
+            {
                 this.appearanceHolder[index].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+                this.appearanceHolder[index].SubObjectPropChanged += this.SubObjectPropChangeHandler;
+            }
 
             // this should always be set
             this.SetCollection(this.appearanceHolder[index]);
