@@ -134,8 +134,8 @@ namespace Infragistics.Win.Misc.CommonControls
                 return;
 
             ScrollBarLook look = info.GetScrollBarLookIfAllocated();
-            // Unlike the horizontal case, ControlElement is not checked for null here.
-            Infragistics.Win.AppStyling.ComponentRole role = container.Owner.ControlElement.ComponentRole;
+            // As in the horizontal case, the role is null when there is no control element.
+            Infragistics.Win.AppStyling.ComponentRole role = container.Owner.ControlElement != null ? container.Owner.ControlElement.ComponentRole : null;
 
             // Use device pixels for the scroll bar sizes.
             int hsbHeight = ScrollBarLook.GetHorizontalScrollBarHeightResolved(look, role);
