@@ -925,6 +925,8 @@ namespace Infragistics.Win.Misc
 						windowImageElement = new WindowImageUIElement(this, animationManager.WindowImage, windowInfo.WindowSize);
 					}
 
+					this.childElementsCollection = null;
+
 					Rectangle rectInsideBorders = Rectangle.Empty;
 					rectInsideBorders = new Rectangle(Point.Empty, windowInfo.WindowSize);
 					// The snapshot is shifted by the animation's origin offset so it can slide
