@@ -488,9 +488,8 @@ namespace Infragistics.Win.Misc
 		/// </remarks>
 		public virtual void PerformClick()
 		{
-			// Buttons that cannot be selected, such as disabled or hidden ones, ignore
-			// PerformClick entirely.
-			if (this.CanSelect)
+			// Disabled or hidden buttons ignore PerformClick entirely.
+			if (this.Enabled && this.Visible)
 			{
 				// When the button does not have focus, focus has not moved through it, so
 				// validation has not run. The nearest container that has an active control is
