@@ -388,6 +388,9 @@ namespace Infragistics.Win.Misc
                 if (this.sound == null)
                     return string.Empty;
 
+                if (this.sound is SystemSound)
+                    return SoundEditor.ToSystemSoundConstant(this.sound as SystemSound).ToString();
+
                 return this.sound.ToString();
             }
             set
