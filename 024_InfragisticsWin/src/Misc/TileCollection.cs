@@ -334,7 +334,7 @@ namespace Infragistics.Win.Misc
             }
 
             // The list is cleared without OnTileRemoved, so reused tiles keep their handlers and
-            // owner; InternalInsert hooks them again below.
+            // owner; the handlers are unhooked below before InternalInsert hooks them again.
             this.TilesInternal.Clear();
 
             foreach ( UltraTile sourceTile in tileCollection.TilesInternal )
@@ -365,6 +365,10 @@ namespace Infragistics.Win.Misc
                 // A matched tile keeps its identity, and its settings are copied from the source
                 // tile.
                 tile.InitializeFrom( sourceTile );
+
+                tile.Disposed -= this.TileDisposedHandler;
+                tile.ParentChanged -= this.TileParentChangedHandler;
+                tile.PropertyChanged -= this.TilePropertyChangedHandler;
 
                 this.InternalInsert( this.Count, tile );
             }
