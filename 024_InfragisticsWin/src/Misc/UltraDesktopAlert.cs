@@ -1509,8 +1509,8 @@ namespace Infragistics.Win.Misc
 				UltraDesktopAlertRole role = this.ComponentRole as UltraDesktopAlertRole;
 				object styleObj = role.GetPropertyValue( UltraDesktopAlertApplicationStylingCustomProperty.Style, value );
 
-				// Any DesktopAlertStyle the role returns is used as is, including Default.
-				if (styleObj is DesktopAlertStyle)
+				// Any DesktopAlertStyle the role returns other than Default is used as is.
+				if (styleObj is DesktopAlertStyle && (DesktopAlertStyle)styleObj != DesktopAlertStyle.Default)
 					return (DesktopAlertStyle)styleObj;
 
                 // Apart from WindowsLiveMessenger, every value, including Default, resolves to
