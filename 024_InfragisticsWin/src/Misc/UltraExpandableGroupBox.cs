@@ -105,8 +105,8 @@ namespace Infragistics.Win.Misc
 
 		/// <summary>
 		/// Makes sure this control holds exactly one content panel. An existing panel, for example
-		/// one that was deserialized, is reused. OnPanelInitialized runs only when the panel
-		/// instance differs from the one held before.
+		/// one that was deserialized, is reused. OnPanelInitialized runs when the panel is added
+		/// here, or when an existing panel differs from the one held before.
 		/// </summary>
 		private void CreateContainerControl() 
 		{
@@ -128,7 +128,9 @@ namespace Infragistics.Win.Misc
 			// Under a designer host, the panel is created as a component so that the designer can
 			// track it and serialize its child controls.
 			IDesignerHost designerHost = this.GetService(typeof(System.ComponentModel.Design.IDesignerHost)) as IDesignerHost;
-			if (designerHost != null)
+			if (oldPanel != null)
+				this.panel = oldPanel;
+			else if (designerHost != null)
 			{
 				this.panel = designerHost.CreateComponent(typeof(UltraExpandableGroupBoxPanel)) as UltraExpandableGroupBoxPanel;
 			}
