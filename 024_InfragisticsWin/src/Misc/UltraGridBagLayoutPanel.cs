@@ -306,8 +306,8 @@ namespace Infragistics.Win.Misc
 			// (>0 and <1) between the current and target size
 			for (int iteration = 0; iteration < maxIterations; iteration++)
 			{
-				// This captures the dimensions from before this pass's re-layout. The adjustment
-				// loop below must read the sizes that produced the gap it is correcting.
+				// This holds the dimensions read by the adjustment loop below. It is refreshed
+				// after any re-layout so it matches the sizes that produced the gap being corrected.
 				GridBagLayoutItemDimensionsCollection lastActualItemDims = actualItemDims;
 
 				if (iteration > 0)
@@ -365,6 +365,8 @@ namespace Infragistics.Win.Misc
 						}
 					}
 				}
+
+				lastActualItemDims = actualItemDims;
 
 				// loop changing the preferred size of all controls whose size is to be updated
 				for (int index = 0; index < gridBagLM.LayoutItems.Count; index++)
