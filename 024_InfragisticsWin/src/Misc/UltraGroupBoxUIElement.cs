@@ -744,7 +744,7 @@ namespace Infragistics.Win.Misc
 			// preferred size.
 			return GetSizeOfCaption(
 				groupBox, ref appData,
-				new Size(int.MaxValue, int.MaxValue), false).Height + unavailableVerticalHeaderSpace;
+				new Size(int.MaxValue, int.MaxValue), true).Height + unavailableVerticalHeaderSpace;
 		}
 
 		#endregion GetPreferredVerticalHeaderHeight
