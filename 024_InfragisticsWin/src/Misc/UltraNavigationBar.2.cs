@@ -992,10 +992,23 @@ namespace Infragistics.Win.Misc
 		{
 			// The editor service must be fetched before the list box is first created, because the
 			// list box keeps the service it was constructed with.
-			this.edSvc = (System.Windows.Forms.Design.IWindowsFormsEditorService)provider.GetService( typeof(System.Windows.Forms.Design.IWindowsFormsEditorService) );
+			System.Windows.Forms.Design.IWindowsFormsEditorService svc = (System.Windows.Forms.Design.IWindowsFormsEditorService)provider.GetService( typeof(System.Windows.Forms.Design.IWindowsFormsEditorService) );
+
+			if ( this.lstValues != null && svc != this.edSvc )
+			{
+				this.lstValues.Dispose();
+				this.lstValues = null;
+			}
+
+			this.edSvc = svc;
 
 			System.IFormatProvider formatProvider = value as System.IFormatProvider;
 			System.Windows.Forms.ListBox listBox = this.Control;
+
+			listBox.SelectedIndex = -1;
+			foreach ( MessageBoxIconWrapper wrapper in listBox.Items )
+				if ( value is System.Windows.Forms.MessageBoxIcon && wrapper.value == (System.Windows.Forms.MessageBoxIcon)value )
+					listBox.SelectedItem = wrapper;
 
 			// DropDownControl does not return until the drop-down closes. Clicking an item or
 			// pressing Return closes it.
@@ -1003,9 +1016,8 @@ namespace Infragistics.Win.Misc
 
 			MessageBoxIconWrapper selectedValue = listBox.SelectedItem as MessageBoxIconWrapper;
 
-			// If nothing is selected when the drop-down closes, the result is MessageBoxIcon.None
-			// rather than the original value.
-			value = selectedValue != null ? selectedValue.value : System.Windows.Forms.MessageBoxIcon.None;
+			// If nothing is selected when the drop-down closes, the original value is kept.
+			value = selectedValue != null ? selectedValue.value : value;
 
 			return value;
 		}
