@@ -2976,7 +2976,10 @@ namespace Infragistics.Win.Misc
                 this.appearanceHolder[ index ].SubObjectPropChanged += this.SubObjectPropChangeHandler;
             }
             else
+            {
                 appearanceHolder[ index ].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+                appearanceHolder[ index ].SubObjectPropChanged += this.SubObjectPropChangeHandler;
+            }
 
             this.appearanceHolder[ index ].Collection = this.Appearances;
 			
@@ -3563,7 +3566,8 @@ namespace Infragistics.Win.Misc
 							// null when no location is expanded.
 							newActiveLocation = location;
 							ScrollEventType scrollAmount = pageUp ? ScrollEventType.LargeDecrement : ScrollEventType.LargeIncrement;
-							dropDownList.Scroll( ref newActiveLocation, scrollAmount );
+							if ( null != dropDownList )
+								dropDownList.Scroll( ref newActiveLocation, scrollAmount );
 						}
 						else
 						{
@@ -4102,12 +4106,11 @@ namespace Infragistics.Win.Misc
 						}
 					}
 
-					// Truncates from lastGood to the end. If that empties the list (lastGood 0
-					// with an entry at index 1 disconnected), the check below puts the root back.
-					// For example, with count 4 and index 2 disconnected, lastGood is 1 and 3
+					// Truncates every entry after lastGood, so the root at index 0 is always kept.
+					// For example, with count 4 and index 2 disconnected, lastGood is 1 and 2
 					// entries are removed.
 					if ( lastGood < count - 1 )
-						this.RemoveRange( lastGood, count - lastGood );
+						this.RemoveRange( lastGood + 1, count - ( lastGood + 1 ) );
 				}
 
 				// Invariant: the list is never left empty and its first entry is the root
