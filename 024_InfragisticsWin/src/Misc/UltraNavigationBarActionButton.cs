@@ -453,11 +453,11 @@ namespace Infragistics.Win.Misc
                         break;
 
                     case "Settings":
-                        // The expected type passed here is the appearances type while the result
-                        // is cast to the settings type; the settings object restored here is not
-                        // hooked to SubObjectPropChanged, since that wiring happens only in the
-                        // Settings getter when the field is null.
-                        this.settings = (UltraNavigationBarActionButtonSettings)Utils.DeserializeProperty(entry, typeof(UltraNavigationBarButtonAppearances), this.settings);
+                        // The restored settings object is hooked to SubObjectPropChanged here,
+                        // since the Settings getter wires it only when the field is null.
+                        this.settings = (UltraNavigationBarActionButtonSettings)Utils.DeserializeProperty(entry, typeof(UltraNavigationBarActionButtonSettings), this.settings);
+                        if (this.settings != null)
+                            this.settings.SubObjectPropChanged += base.SubObjectPropChangeHandler;
                         break;
 
                     case "ToolTipText":
