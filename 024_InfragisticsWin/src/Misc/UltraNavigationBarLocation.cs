@@ -1407,11 +1407,12 @@ namespace Infragistics.Win.Misc
                     return -1;
 
                 int level = 0;
-                // The loop ends only at a location whose IsRootLocation is true.
-                for (UltraNavigationBarLocation parentLocation = this; !parentLocation.IsRootLocation; parentLocation = parentLocation.Parent)
+                // The loop ends at a location whose IsRootLocation is true, or when the chain runs out.
+                UltraNavigationBarLocation parentLocation = this;
+                for (; parentLocation != null && !parentLocation.IsRootLocation; parentLocation = parentLocation.Parent)
                     level++;
 
-                return level;
+                return parentLocation != null ? level : -1;
             }
         }
         #endregion //Level	
