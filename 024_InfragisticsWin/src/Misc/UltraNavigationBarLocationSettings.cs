@@ -562,9 +562,12 @@ namespace Infragistics.Win.Misc
 		[ EditorBrowsable(EditorBrowsableState.Advanced) ]
 		public void ResetDropDownButtonVisible() 
 		{
-			// On a root owner this goes through the setter's check, so it throws if the field
-			// differs from Default and Default is not Always.
-			this.DropDownButtonVisible = DropDownButtonVisible.Default;
+			// On a root owner the field is cleared directly, since the setter accepts only Always
+			// there and the getter reports Always regardless.
+			if ( this.Owner is UltraNavigationBarRootLocation )
+				this.dropDownButtonVisible = DropDownButtonVisible.Default;
+			else
+				this.DropDownButtonVisible = DropDownButtonVisible.Default;
 		}
 
 		#endregion DropDownButtonVisible
