@@ -472,12 +472,9 @@ namespace Infragistics.Win.Misc
                 // height is a min height for the header.                
                 if (this.ShowStateChangeButton || this.ShowCloseButton)
                 {
-                    // The header must be at least as tall as an 18 pixel header button,
-                    // touch-scaled when the panel uses touch metrics.
-                    if (ownerPanel != null && ownerPanel.AreTouchMetricsEnabled)
-                        headerExtent = Math.Max(headerExtent, TouchUtilities.AdjustForTouchMode(true, 18, true));
-                    else
-                        headerExtent = Math.Max(headerExtent, 18);
+                    // The header must be at least as tall as an 18 pixel header button; touch
+                    // scaling is applied to the computed total below.
+                    headerExtent = Math.Max(headerExtent, 18);
                 }
 
                 // We dimensioned the header to be the larger of the two button heights or the text.                
@@ -504,9 +501,8 @@ namespace Infragistics.Win.Misc
                     headerExtent = Math.Max(headerExtent, sizeText.Height);
                 }
 
-                // The computed extent is scaled again by the panel's touch mode, so the
-                // touch-scaled 18 may be adjusted a second time; a tile without a panel gets no
-                // touch scaling here.
+                // The computed extent is scaled by the panel's touch mode, including the 18 pixel
+                // button minimum; a tile without a panel gets no touch scaling here.
                 if (ownerPanel != null)
                     headerExtent = ownerPanel.AdjustForTouchMode(headerExtent);
 
