@@ -558,7 +558,7 @@ namespace Infragistics.Win.Misc
 
                 e2.ShouldAnimate = shouldAnimate;
 
-                this.FireEvent(TilePanelEventID.TileMoving, e2);
+                otherTile.FireEvent(TilePanelEventID.TileMoving, e2);
                 if (e2.Cancel)
                     return false;
 
