@@ -116,9 +116,11 @@ namespace Infragistics.Win.Misc
                 {
                     // AppearancesManager
                     case "AppearancesManager":
-                        // No SubObjectPropChanged handler is attached to a manager restored here,
-                        // unlike one made by CreateAppearancesManager.
+                        // A SubObjectPropChanged handler is attached to a manager restored here,
+                        // as with one made by CreateAppearancesManager.
                         this.appearancesManager = (AppearancesManager)Utils.DeserializeProperty(entry, typeof(AppearancesManager), this.appearancesManager);
+                        if (this.appearancesManager != null)
+                            this.appearancesManager.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                         break;
 
                     // BorderStyle
