@@ -272,7 +272,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
             // instead of checking IsVisible since the user could cancel
             // the close in the BeforeAlertWindowClosed event and the windowinfo
             // will still be around
-            return this.Exists(windowInfo);
+            return false == this.Exists(windowInfo);
         }
 
         /// <summary>
