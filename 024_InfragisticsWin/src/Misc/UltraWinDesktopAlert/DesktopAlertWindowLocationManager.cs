@@ -548,7 +548,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 			// Starts the grid one slot before the working area, lined up so that one column and
 			// row fall on the requested location. For example, width 4 (slot 5) and an offset of 7
 			// give a remainder of 2, so X = -3.
-			Point initialPoint = new Point((newWindowSize.Width - widthOffsetModulo) * -1, (newWindowSize.Height - heightOffsetModulo) * -1);
+			Point initialPoint = new Point(screenRect.X - (newWindowSize.Width - widthOffsetModulo), screenRect.Y - (newWindowSize.Height - heightOffsetModulo));
 
 			// determine the total number of positions
 			int columnCount = windowSize.Width != 0 && windowSize.Height != 0 ? screenRect.Width / (newWindowSize.Width) * (screenRect.Height / newWindowSize.Height) : 0;
@@ -786,7 +786,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 			{
 				// If there were any new fail-vectors, retry the move again excluding those
 				// edges, otherwise return false;
-				if(excludedEdges == nonVisibleScreenEdges)
+				if((excludedEdges | nonVisibleScreenEdges) == excludedEdges)
 					return false;
 
 				excludedEdges |= nonVisibleScreenEdges;
