@@ -660,9 +660,9 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 					// earlier phase stands.
 					bool provideDefaults = !isExpanded && (isTextButtonHotTracked | isDropDownButtonHotTracked | isListItemHotTracked);
 
-					// A text button never resolves the HotTracked phase. Its highlight comes from
-					// the Active phase, and the half-strength case is never reached from here.
-					if(!provideDefaults || (context == LocationElementKind.TextButton))
+					// Nothing is resolved here unless a part of the location is hot tracked and
+					// the location is not expanded.
+					if(!provideDefaults)
 						break;
 
 					roleState = RoleState.HotTracked;
@@ -908,7 +908,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
                     // Pick up the foreground related settings of the control
                     // and add them to tempAppData
                     //
-                    ResolveControlAppearance( ref tempAppData, ref localRequestedProps, this.navigationBar.State );
+                    ResolveControlAppearance( ref tempAppData, ref localRequestedProps, this.navigationBar.State, false );
                     AppearanceData.Merge( ref appData, ref tempAppData, ref requestedProps );
 
                     break;
