@@ -820,7 +820,7 @@ namespace Infragistics.Win.Misc
                 // re-target it
                 IntPtr filterParam = m.LParam;
                 // Packs the converted point back as y in the high word and x in the low word.
-                m.LParam = (IntPtr)((offsetFormMouseCoordinates.Y << 16) | offsetFormMouseCoordinates.X);
+                m.LParam = (IntPtr)((offsetFormMouseCoordinates.Y << 16) | (offsetFormMouseCoordinates.X & 0xFFFF));
 
                 bool result = Infragistics.Win.NativeWindowMethods.PostMessageApi(new System.Runtime.InteropServices.HandleRef(zoomPanel.ClientArea, zoomPanel.ClientArea.Handle),
                                                                                                               m.Msg,
