@@ -557,6 +557,9 @@ namespace Infragistics.Win.Misc
 		{
 			// Only non-default values are written, so a missing "Enabled" entry means the default
 			// true.
+			if (!string.IsNullOrEmpty(this.Key))
+				Utils.SerializeProperty(info, "Key", this.Key);
+
 			if (this.ShouldSerializeEnabled())
 				Utils.SerializeProperty(info, "Enabled", this.Enabled);
 
@@ -567,7 +570,7 @@ namespace Infragistics.Win.Misc
 		// deserialization constructor
 		protected ValidationGroup(SerializationInfo info, StreamingContext context)
 		{
-			// Only "Enabled" and "Tag" entries are read. Entry order does not matter and unknown
+			// Only "Key", "Enabled" and "Tag" entries are read. Entry order does not matter and unknown
 			// entries are ignored.
 			SerializationInfoEnumerator e = info.GetEnumerator();
 			while (e.MoveNext())
@@ -575,6 +578,9 @@ namespace Infragistics.Win.Misc
 				SerializationEntry entry = e.Current; 
 				switch (entry.Name)
 				{
+					case "Key":
+						this.Key = (string)Utils.DeserializeProperty(entry, typeof(string), null);
+						break;
 					case "Enabled":
 						this.enabled = (bool)Utils.DeserializeProperty( entry, typeof( bool ), this.enabled );
 						break;
