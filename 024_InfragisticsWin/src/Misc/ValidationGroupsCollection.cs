@@ -306,6 +306,7 @@ namespace Infragistics.Win.Misc
 				// already exists.
 				if (this.Exists(group.Key))
 					throw new Exception(SR.GetString("ValidationGroupsCollection_KeyMustBeUnique", group.Key));
+				throw;
 			}
 
 			// The group is hooked up only after the insert, so its property changes reach this
