@@ -389,7 +389,7 @@ namespace Infragistics.Win.Misc
 
 			// A cached result that still refers to this control is reset to Valid with no
 			// settings, so it keeps no reference to the disposed control or its settings.
-			if ( null != this.unusedValidationResult && this.unusedValidationResult.ValidationSettings.Control == control )
+			if ( null != this.unusedValidationResult && null != this.unusedValidationResult.ValidationSettings && this.unusedValidationResult.ValidationSettings.Control == control )
 				this.unusedValidationResult.Initialize( ValidationStatus.Valid, null, null );
 
 			this.RemoveControl(control);
@@ -432,6 +432,11 @@ namespace Infragistics.Win.Misc
 					// isSingleEntity is true here, so the status is also stored in
 					// LastValidationStatusControl for later focus checks.
 					ValidationResult result = ValidationHelper(this.ultraValidator, value, control, validationSettings, ValidationTrigger.OnValidating, true, true, true, true);
+					if (result == null)
+					{
+						retainFocusOnError = false;
+						break;
+					}
 					
 					bool isValid = result.IsValid;
 
@@ -545,7 +550,7 @@ namespace Infragistics.Win.Misc
 					object value = isEditorValueValid ? editor.Value : null;
 					ValidationResult result = ValidationHelper(this.ultraValidator, value, editor, validationSettings, ValidationTrigger.OnValidating, true, true, true, isEditorValueValid);
 
-					retainFocusOnError = retainFocusOnError && !result.IsValid;
+					retainFocusOnError = retainFocusOnError && null != result && !result.IsValid;
 					break;
 				}
 
@@ -625,9 +630,9 @@ namespace Infragistics.Win.Misc
 			// if it's valid then hide the error image
 			//
 			validationSettings.LastValidationStatusEditor = result.Status;
-			// The error image belongs to the control, so it is only hidden when the result was
-			// reported for the control rather than for its main editor.
-			if ( isValid && entity == control )
+			// The error image belongs to the control and is hidden whenever the value is valid,
+			// whether the result was reported for the control or for its main editor.
+			if ( isValid )
 				validationSettings.HideErrorImage();
 		}
 
