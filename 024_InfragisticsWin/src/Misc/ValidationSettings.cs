@@ -1282,7 +1282,7 @@ namespace Infragistics.Win.Misc
 			// When no property name is set, the name resolves to "Text". The descriptor comes back
 			// null if the control has no property with the resolved name.
 			PropertyDescriptor prop = coll[this.ValidationPropertyNameResolved];
-			object propertyValue = prop.GetValue(control);
+			object propertyValue = null != prop ? prop.GetValue(control) : null;
 			return propertyValue;
 		}
         #endregion Misc
