@@ -352,13 +352,12 @@ namespace Infragistics.Win.Misc
 
                     AppearancePropFlags captionFontPropFlags = DesktopAlertMetricsBase.LinkMeasurementAppearanceProperties;
 
-                    // This resolves the text link font into captionFontAppearance, but the
-                    // measurement below uses captionAppearance, which only holds the alignment
-                    // flags.
-                    alert.AppearanceManager.ResolveFormattedTextAppearance(DesktopAlertLinkType.Text, ref captionFontAppearance,
+                    // This resolves the caption link font into captionFontAppearance, which the
+                    // measurement below uses.
+                    alert.AppearanceManager.ResolveFormattedTextAppearance(DesktopAlertLinkType.Caption, ref captionFontAppearance,
                         ref captionFontPropFlags, FormattedTextUIState.Normal, true, true, true);
 
-                    Size captionFontSize = DesktopAlertMetricsBase.GetLinkSize(caption, windowInfo.DesktopAlertWindow, ref captionAppearance, 0);
+                    Size captionFontSize = DesktopAlertMetricsBase.GetLinkSize(caption, windowInfo.DesktopAlertWindow, ref captionFontAppearance, 0);
 
                     // Height left for the caption once the preferred text and footer heights are
                     // taken; e.g. 100 - 60 - 20 = 20.
