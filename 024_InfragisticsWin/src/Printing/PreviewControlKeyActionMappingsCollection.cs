@@ -24,6 +24,8 @@ namespace Infragistics.Win.Printing
 		{
 			// This follows the thumbnail table and adds Ctrl+Add and Ctrl+Subtract for zoom. Space
 			// scrolls a page down only when MouseActionHand is set as well as Pages.
+			this.List.Clear();
+
 			PreviewControlKeyActionMapping[] mappings = new PreviewControlKeyActionMapping[] {
 
 					//  code         action               states		   

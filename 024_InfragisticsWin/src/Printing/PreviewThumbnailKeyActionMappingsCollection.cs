@@ -26,6 +26,8 @@ namespace Infragistics.Win.Printing
 			// forbids Shift, Ctrl and Alt, while the Ctrl+Shift form requires both, so only one
 			// mapping matches a given key press. Every entry requires the Pages state, so no key
 			// acts while no page is loaded.
+			this.List.Clear();
+
 			PreviewThumbnailKeyActionMapping[] mappings = new PreviewThumbnailKeyActionMapping[] {
 
 					//  code         action               states		   
