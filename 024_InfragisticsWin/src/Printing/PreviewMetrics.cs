@@ -2368,9 +2368,8 @@ namespace Infragistics.Win.Printing
 			//
 			if ( nextVisiblePage < 0 )
 			{
-				// currentPreviewRow is always less than Length at this point. The test that
-				// matters is the one at HasNextPage above.
-				if ( currentPreviewRow >= this.PreviewRows.Length )
+				// The last preview row has no next row to move to.
+				if ( currentPreviewRow >= this.PreviewRows.Length - 1 )
 					return false;
 
 				int nextPreviewRow = currentPreviewRow + 1;
