@@ -1807,9 +1807,8 @@ namespace Infragistics.Win.Printing
 		{
 			if (e.Category == Microsoft.Win32.UserPreferenceCategory.Window)
 			{
-				// This uses the field, not Metrics, so it relies on metrics having already been
-				// created by the time Window preferences change.
-				this.metrics.OnClientAreaChanged();
+				// This uses Metrics, so the metrics are created if they do not exist yet.
+				this.Metrics.OnClientAreaChanged();
 			}
 		}
 		#endregion // OnUserPreferenceChanged
