@@ -621,6 +621,7 @@ namespace Infragistics.Win.UltraWinDock
 
 			this.hideTimer.Dispose( );
 			this.hideTimer = null;
+			this.modalCounter = 0;
 		}
 
 		/// <summary>
