@@ -211,8 +211,9 @@ namespace Infragistics.Win.UltraWinDock
 						control.Width += delta.X;
 					}
 
-					// Only the internal field is set for vertical splits, so no FlyoutSizeChanged
-					// notification is raised on this path.
+					// Raise the FlyoutSizeChanged event before calling InternalSetFlyoutSize so the
+					// last flyout size is saved.
+					pane.FlyoutSize = new Size( this.Control.Width - this.Rect.Width, pane.FlyoutSize.Height );
 					pane.InternalSetFlyoutSize( new Size( this.Control.Width - this.Rect.Width, pane.FlyoutSize.Height ) );
 				}
 				else
