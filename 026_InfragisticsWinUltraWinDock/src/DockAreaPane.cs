@@ -142,6 +142,9 @@ namespace Infragistics.Win.UltraWinDock
 					case "FloatingLocation":
 						this.floatingLocation = (Point)Utils.DeserializeProperty( entry, typeof( Point ), this.floatingLocation );
 						break;
+					case "UnfilledSize":
+						this.unfilledSize = (Size)Utils.DeserializeProperty( entry, typeof( Size ), this.unfilledSize );
+						break;
 					default:
 						break;
 				}
@@ -388,6 +391,9 @@ namespace Infragistics.Win.UltraWinDock
 
 			if ( ShouldSerializeFloatingLocation( ) )
 				Utils.SerializeProperty( info, "FloatingLocation", this.floatingLocation );
+
+			if ( ShouldSerializeUnfilledSize( ) )
+				Utils.SerializeProperty( info, "UnfilledSize", this.unfilledSize );
 		}
 
 		[SecurityPermission(SecurityAction.LinkDemand, Flags=SecurityPermissionFlag.SerializationFormatter)]
