@@ -1549,8 +1549,8 @@ namespace Infragistics.Win.UltraWinDock
 				if ( this.IsVisibleInMdiChild == true )
 					return false;
 
-				// Unpinned panes outside MDI report the Closed flag.
-				return this.Closed;
+				// Unpinned panes outside MDI are included while they are open.
+				return !this.Closed;
 			}
 		}
 		#endregion // IsVisibleInUnpinnedTabArea
@@ -3324,7 +3324,7 @@ namespace Infragistics.Win.UltraWinDock
 			Size maxSize = this.MaximumSize;
 
 			// If minSize.Width or maxSize.Width is < 0, then they are not used.
-			if ( minSize.Width >= 0 )
+			if ( width && minSize.Width >= 0 )
 			{
 				if ( size.Width < minSize.Width )
 					size.Width = minSize.Width;
@@ -3334,20 +3334,20 @@ namespace Infragistics.Win.UltraWinDock
 			// of 0 means no upper limit, and a maximum equal to or below the minimum is ignored
 			// rather than overriding it. For example, min 50 and max 40 let any width of at least
 			// 50 through.
-			if ( maxSize.Width >= 0 && maxSize.Width > minSize.Width )
+			if ( width && maxSize.Width >= 0 && maxSize.Width > minSize.Width )
 			{
 				if ( size.Width > maxSize.Width )
 					size.Width = maxSize.Width;
 			}
 
 			// If minSize.Height or maxSize.Height is < 0, then they are not used.
-			if ( minSize.Height >= 0 )
+			if ( height && minSize.Height >= 0 )
 			{
 				if ( size.Height < minSize.Height )
 					size.Height = minSize.Height;
 			}
 
-			if ( maxSize.Height >= 0 && maxSize.Height > minSize.Height )
+			if ( height && maxSize.Height >= 0 && maxSize.Height > minSize.Height )
 			{
 				if ( size.Height > maxSize.Height )
 					size.Height = maxSize.Height;
