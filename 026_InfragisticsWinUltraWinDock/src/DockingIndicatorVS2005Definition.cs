@@ -145,10 +145,10 @@ namespace Infragistics.Win.UltraWinDock
                 }
                 else if (hotTrackingPoints.Length == 8)
                 {
-                    // Points are taken in pairs (0-1, 2-3, 4-5, 6-7), so the tabbed octagon shows
+                    // Points are taken in pairs (1-2, 3-4, 5-6, 7-0), so the tabbed octagon shows
                     // only its four straight sides and leaves its four diagonal corners open.
-                    for (int i = 0; i < hotTrackingPoints.Length; i += 2 )
-                        grfx.DrawLine(pen, hotTrackingPoints[i], hotTrackingPoints[i+1]);
+                    for (int i = 1; i < hotTrackingPoints.Length; i += 2 )
+                        grfx.DrawLine(pen, hotTrackingPoints[i], hotTrackingPoints[(i+1) % hotTrackingPoints.Length]);
                 }
             }
         }
