@@ -877,6 +877,7 @@ namespace Infragistics.Win.UltraWinDock
 
 			// initiate the drag 
 			//
+			this.dragState = DragState.Pending;
 			return  this.InitiateDrag();
 		}
 
