@@ -1836,8 +1836,8 @@ namespace Infragistics.Win.UltraWinDock
 			// visible sibling as the reference. Example: parent 400, drop rect 300, sibling
 			// display 200, sibling size 100: the drop extent clamps to 200, space =
 			// (200/400)*(400-200) = 100, result = 200*100/100 = 200. Integer division truncates,
-			// and a zero curSpaceAvailable throws DivideByZeroException.
-			int dragPaneExtent = (dragPaneDisplayExtent * siblingPaneExtent / curSpaceAvailable);
+			// and the divisor is kept at least 1 so a zero curSpaceAvailable does not throw.
+			int dragPaneExtent = (dragPaneDisplayExtent * siblingPaneExtent / Math.Max(curSpaceAvailable, 1));
 
 			return dragPaneExtent;
 		}	
