@@ -154,7 +154,7 @@ namespace Infragistics.Win.UltraWinDock
 			// setting the Size property to 100x100 resulting in a non-resizable window that is
 			// something less 100 pixels in each dimension.
 			//
-			if ( adjustedMax.Width < adjustedMin.Width && adjustedMax.Height > 0 )
+			if ( adjustedMax.Width < adjustedMin.Width && adjustedMax.Width > 0 )
 				adjustedMax.Width = adjustedMin.Width;
 
 			if ( adjustedMax.Height < adjustedMin.Height && adjustedMax.Height > 0 )
