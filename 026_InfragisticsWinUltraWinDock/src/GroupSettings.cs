@@ -757,7 +757,7 @@ namespace Infragistics.Win.UltraWinDock
 				this.tabAreaAppearanceHolder = null;
 			}
 
-			base.Dispose();
+			base.OnDispose();
 		}
 
 		/// <summary>

@@ -474,7 +474,7 @@ namespace Infragistics.Win.UltraWinDock
 				this.selectedItemAppearanceHolder = null;
 			}
 
-			base.Dispose();
+			base.OnDispose();
 		}
 		#endregion OnDispose
 
