@@ -438,12 +438,12 @@ namespace Infragistics.Win.UltraWinDock
 
                 // The resolved tab style is cached on the group pane. The cached value is returned
                 // until that cache is cleared, so changes to settings or window style take effect
-                // only after invalidation.
-                if (!StyleUtils.GetCachedPropertyVal(this.group, StyleUtils.PaneCachedProperty.TabStyle, out objVal))
+                // only after invalidation. An instance without a group has no cache to use.
+                if (this.group == null || !StyleUtils.GetCachedPropertyVal(this.group, StyleUtils.PaneCachedProperty.TabStyle, out objVal))
                 {
-                    // This dereferences group directly, without the HasGroup check that the other
-                    // properties use, so a null group is not tolerated here.
-                    UltraDockManager manager = this.group.Manager;
+                    // The manager is resolved through the Manager property, like the other
+                    // properties, so an explicitly assigned manager takes precedence.
+                    UltraDockManager manager = this.Manager;
 
                     // get the value
                     //
@@ -485,8 +485,7 @@ namespace Infragistics.Win.UltraWinDock
                     else if (winStyleResolved == WindowStyle.VisualStudio2008)
                     {
                         // The VisualStudio2008 default depends on whether themes are active. This
-                        // reads the Manager property rather than the local variable, which may
-                        // differ when a manager was assigned explicitly.
+                        // reads the Manager property, which matches the local variable.
                         groupSettingDefault = Manager.ThemesActive ? (TabStyle)1 : (TabStyle)5;
                     }
                     else
@@ -496,7 +495,9 @@ namespace Infragistics.Win.UltraWinDock
 
                     // The cache call merges the explicit setting with any application style value.
                     // The window-style default is used only when both are unset.
-                    objVal = StyleUtils.CachePropertyValue(
+                    objVal = this.group == null
+                        ? StyleUtils.CachePropertyValue(manager, StyleUtils.CustomProperty.GroupPaneTabStyle, groupSetting, TabStyle.Default, groupSettingDefault)
+                        : StyleUtils.CachePropertyValue(
                         this.group,
                         StyleUtils.PaneCachedProperty.TabStyle,
                         StyleUtils.CustomProperty.GroupPaneTabStyle,
