@@ -55,8 +55,8 @@ namespace Infragistics.Win.UltraWinDock
 
                 // lParam holds the screen coordinates, x in the low word and y in the high word.
                 // Shifting the high word keeps the sign, so negative y on multi-monitor setups
-                // survives; x is masked without sign extension.
-                int x = lParam & 0xffff;
+                // survives; x is cast to short so that negative x keeps its sign too.
+                int x = (short)(lParam & 0xffff);
                 int y = (lParam >> 16);
 
                 // Despite its name, this converts the screen point to client coordinates, which is
