@@ -156,11 +156,11 @@ namespace Infragistics.Win.UltraWinDock.Menus
 						if ( owner.dirtyMenus )
 						{
 							owner.dirtyMenus = false;
-							owner.ToggleOwnerDrawState();
+							owner.ResetOwnerDrawState(false, this.MenuItems);
+							owner.ResetOwnerDrawState(true, this.MenuItems);
 						}
 						else{
-							// Works on this menu's items only, while ToggleOwnerDrawState works on
-							// the manager's MenuItems.
+							// Works on this menu's items only, as the branch above does.
 							owner.ResetOwnerDrawState(true, this.MenuItems);
 						}	
 					}
@@ -840,7 +840,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 				if (value == this.imageSize)
 					return;
 
-				if (this.imageSize.Width < 0 || this.imageSize.Height < 0)
+				if (value.Width < 0 || value.Height < 0)
 					throw new ArgumentOutOfRangeException(SR.GetString("LE_V2_Exception_32"), SR.GetString("LE_V2_Exception_33"));
 
 				this.imageSize = value;
