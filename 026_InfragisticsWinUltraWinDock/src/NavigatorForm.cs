@@ -934,6 +934,7 @@ namespace Infragistics.Win.UltraWinDock
 				case Keys.Right:
 				case Keys.Return:
 				case Keys.ShiftKey:
+				case Keys.ControlKey:
 				case Keys.Tab:
 					return;
 			}
