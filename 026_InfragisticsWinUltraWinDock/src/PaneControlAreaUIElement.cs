@@ -425,8 +425,8 @@ namespace Infragistics.Win.UltraWinDock
                             paneRect.Width = workRect.Width;
 
                         // The cross axis always spans the group. Along the orientation, the pane's
-                        // display size is used, clamped to the group. The work rect moves but does
-                        // not shrink, so a later pane can stretch past the group's far edge.
+                        // display size is used, clamped to the group. The work rect moves and
+                        // shrinks, so a later pane stays within the group's far edge.
                         if ((paneRect.Height > workRect.Height) || childrenSizedAcrossOrientation)
                             paneRect.Height = workRect.Height;
 
@@ -465,9 +465,15 @@ namespace Infragistics.Win.UltraWinDock
 
                         // we need to size the next pane off of this pane's size
                         if (childrenSizedAcrossOrientation)
+                        {
                             workRect.X += paneRect.Width;
+                            workRect.Width -= paneRect.Width;
+                        }
                         else
+                        {
                             workRect.Y += paneRect.Height;
+                            workRect.Height -= paneRect.Height;
+                        }
                     }
                 }
             }
@@ -483,9 +489,6 @@ namespace Infragistics.Win.UltraWinDock
         private void PositionSplitPanes(Rectangle workRect, DockableGroupPane group, bool verticalSplit, UIElementsCollection oldElements)
         {
             // when a DockableGroupPane is styled as Splitted each pane shares the same working area and is separated by a splitter bar
-
-            if (Control.Controls.Count == 0)
-                return;
 
             // This counts the visible panes. It is decremented before sizing, so it reaches 0 on
             // the last visible pane.
