@@ -167,6 +167,7 @@ namespace Infragistics.Win.UltraWinDock
             // Element null rather than holding the last drag position's pane.
             this.locatedPane = null;
             this.locatedElement = null;
+            this.isCursorOverSplitterBar = false;
             this.controlToIgnore = controlToIgnore;
             this.paneToIgnore = paneToIgnore;
 
