@@ -3179,6 +3179,12 @@ namespace Infragistics.Win.UltraWinDock
             
 			else if ( this.HasVerticalCaptionGrabHandleAppearance && propChange.Source == this.verticalCaptionGrabHandleAppearanceHolder.RootAppearance )
 				this.NotifyPropChange( PropertyIds.VerticalCaptionGrabHandleAppearance, propChange );
+            
+			else if ( this.HasSelectedTabAppearance && propChange.Source == this.selectedTabAppearanceHolder.RootAppearance )
+				this.NotifyPropChange( PropertyIds.SelectedTabAppearance, propChange );
+            
+			else if ( this.HasSelectedSlidingGroupAppearance && propChange.Source == this.selectedSlidingGroupAppearanceHolder.RootAppearance )
+				this.NotifyPropChange( PropertyIds.SelectedSlidingGroupAppearance, propChange );
 
 			// The base class is always called, whether or not one of the appearances above
 			// matched.
@@ -3282,7 +3288,7 @@ namespace Infragistics.Win.UltraWinDock
 			this.DisposeAppearanceHolder( ref this.verticalCaptionGrabHandleAppearanceHolder );
 			this.DisposeAppearanceHolder( ref this.appearanceHolder );
          
-            base.Dispose();
+            base.OnDispose();
 		}
 
         #endregion // OnDispose
