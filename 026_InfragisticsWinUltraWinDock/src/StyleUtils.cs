@@ -1190,9 +1190,14 @@ namespace Infragistics.Win.UltraWinDock
 
 		internal static UIRole GetRole(UltraDockManager manager, Role role, out ResolutionOrderInfo resOrder)
 		{
-			// This assumes ComponentRole is not null, because GetResolutionOrderInfo is called on
-			// it directly.
-			ComponentRole rootRole = ((UltraDockManager)manager).ComponentRole;
+			// Without a manager or component role there is no role, and the resolution order
+			// falls back to ControlOnly.
+			ComponentRole rootRole = manager != null ? ((UltraDockManager)manager).ComponentRole : null;
+			if (rootRole == null)
+			{
+				resOrder = GetResolutionOrderInfo((ISupportAppStyling)manager);
+				return null;
+			}
 			resOrder = rootRole.GetResolutionOrderInfo();
 			return rootRole.GetRole((int)role);
 		}
