@@ -653,7 +653,7 @@ namespace Infragistics.Win.UltraWinDock
 
             // update the last known collection version
             //
-            this.panesCollectionVersion = this.lastCheckedPanesCollectionVersion;
+            this.lastCheckedPanesCollectionVersion = this.panesCollectionVersion;
 
             // create a new hashtable where we will save all the panes
             //
