@@ -459,15 +459,15 @@ namespace Infragistics.Win.UltraWinDock
                         for (int j = dockableGrpPane.Panes.Count - 1; j >= 0; j--)
                         {
                             // The index i, not j, selects the child: j only counts iterations.
-                            // Group children are skipped by advancing i because they stay in
-                            // place, while control panes toggled away leave this group, so the
+                            // Children still in slot i afterwards are skipped by advancing i,
+                            // while control panes toggled away leave this group, so the
                             // next child shifts down into slot i.
                             DockablePaneBase childPane = dockableGrpPane.Panes[i];
 
-                            if (childPane is DockableGroupPane)
-                                i++;
-
                             this.TogglePanes(childPane, floatPane);
+
+                            if (i < dockableGrpPane.Panes.Count && dockableGrpPane.Panes[i] == childPane)
+                                i++;
                         }
                     }
                 }
@@ -544,9 +544,9 @@ namespace Infragistics.Win.UltraWinDock
             if (toggleState && dockableGrpPane != null && !dockableGrpPane.HasControlPaneWithFloatingParent)
                 toggleState = false;
 
-            // Without a stored floating parent there is nothing to toggle back to, so a new
-            // floating area is made.
-            if (pane.ParentFloating == null)
+            // A control pane without a stored floating parent has nothing to toggle back to, so
+            // a new floating area is made.
+            if (pane is DockableControlPane && pane.ParentFloating == null)
                 toggleState = false;
 
 
@@ -764,8 +764,8 @@ namespace Infragistics.Win.UltraWinDock
                         for (int i = dockableGrpPane.Panes.Count - 1; i >= 0; i--)
                         {
                             DockablePaneBase paneMoving = dockableGrpPane.Panes[i];
-                            // Each child keeps its old index as it is inserted into the new area.
-                            MovePanes(paneMoving, (DockableGroupPane)dockArea, i, false);
+                            // Each child is inserted at the front, so moving backwards keeps the order.
+                            MovePanes(paneMoving, (DockableGroupPane)dockArea, 0, false);
                         }
                     }
                     else
@@ -964,7 +964,7 @@ namespace Infragistics.Win.UltraWinDock
                                             // result here since both operands are plain bools.
                                             if (!paneIsDocked & dockedState == true && tmpControlPane.ParentFloating == pane)
                                                 tmpControlPane.SetParentFloating(parent);
-                                            else if (paneIsDocked && dockedState == true && tmpControlPane.ParentDocked == pane)
+                                            else if (paneIsDocked && dockedState == false && tmpControlPane.ParentDocked == pane)
                                                 tmpControlPane.SetParentDocked(parent);
                                         }
                                     }
