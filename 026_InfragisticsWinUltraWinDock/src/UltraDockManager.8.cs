@@ -212,7 +212,7 @@ namespace Infragistics.Win.UltraWinDock
 
 			if (removeCodeDomControls)
 			{
-				foreach (Control child in control.Controls)
+				foreach (Control child in new System.Collections.ArrayList(control.Controls))
 				{
 					if (child != null)
 					{
@@ -220,7 +220,7 @@ namespace Infragistics.Win.UltraWinDock
 						{
 							// A DockableWindow holds the user's control, so its own children are
 							// moved to the host before the window itself.
-							foreach (Control grandChild in child.Controls)
+							foreach (Control grandChild in new System.Collections.ArrayList(child.Controls))
 							{
 								if (grandChild != null && ! grandChild.Disposing && ! grandChild.IsDisposed)
 									this.ReparentControl(grandChild, this.HostControl);
@@ -996,7 +996,7 @@ namespace Infragistics.Win.UltraWinDock
 				{   
 				dockingArea = this.GetControl(this.UnusedWindowDockingAreas, inherited) as WindowDockingArea;
 				if (dockingArea == null || dockingArea.IsDisposed || dockingArea.Disposing)
-					dockingArea = this.CreateDockingArea(inherited, true);
+					return this.CreateDockingArea(inherited, true);
 		}
 			else
 			{
@@ -1118,7 +1118,7 @@ namespace Infragistics.Win.UltraWinDock
 				// Don't reuse disposed windows
 				//
 			if (dockableWindow == null || dockableWindow.IsDisposed || dockableWindow.Disposing)
-					dockableWindow = this.CreateDockableWindow(inherited, true);
+					return this.CreateDockableWindow(inherited, true);
 		}
 			else
 			{
