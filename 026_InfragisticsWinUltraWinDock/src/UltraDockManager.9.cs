@@ -229,7 +229,7 @@ namespace Infragistics.Win.UltraWinDock
 
 			foreach (UnpinnedTabArea ta in this.UnpinnedTabAreas)
 			{
-				if (ta.Dock == dock)
+				if (ta != null && ta.Dock == dock)
 					return ta;
 			}
 
