@@ -274,8 +274,10 @@ namespace Infragistics.Win.UltraWinDock
 				// Pinning moves a pane between tab areas, so the tab collections must be rebuilt,
 				// not just remeasured.
 				case PropertyIds.Pinned:
-				case PropertyIds.TabWidth:
 					return TabManagerChangeType.Collection | TabManagerChangeType.Invalidate;
+
+				case PropertyIds.TabWidth:
+					return TabManagerChangeType.AllMetrics | TabManagerChangeType.Invalidate;
 
 				case PropertyIds.CaptionLocation:
 					return TabManagerChangeType.AllMetrics | TabManagerChangeType.Invalidate;
