@@ -554,8 +554,8 @@ namespace Infragistics.Win.UltraWinToolbars
             if (!this.IsOpen)
                 return;
 
-            // Calls DropDown on the agent while the menu is open.
-            this.MenuAgent.DropDown();
+            // Closes the agent's dropdown while the menu is open.
+            this.MenuAgent.CloseDropDown(false);
         }
         #endregion // CloseUp
 
