@@ -349,7 +349,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				ApplicationMenuBase appMenu = this.Ribbon.GetResolvedFileMenu( );
 				// Hovering shows nothing when the resolved menu opts out of the button tooltip.
-				if ( null != appMenu && ! appMenu.ShouldShowToolTipOnFileMenuButton )
+				if ( null == appMenu || ! appMenu.ShouldShowToolTipOnFileMenuButton )
 					return;
 
 				// Immediate display is switched back off in OnMouseLeave. Both must stay paired,
