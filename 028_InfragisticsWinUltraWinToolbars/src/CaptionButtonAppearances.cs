@@ -532,7 +532,7 @@ namespace Infragistics.Win.UltraWinToolbars
             this.CreateAppearanceHolderArray(max);
 
             // The handler is removed before SetCollection and the assignment for an existing
-            // holder, but it is not added back in this branch. A new holder is hooked once.
+            // holder, and it is added back once the assignment is done. A new holder is hooked once.
             if (null == this.appearanceHolder[index])
             {
                 this.appearanceHolder[index] = new AppearanceHolder();
@@ -552,9 +552,13 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 this.appearanceHolder[index].Appearance = value;
 
+                this.appearanceHolder[index].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+                this.appearanceHolder[index].SubObjectPropChanged += this.SubObjectPropChangeHandler;
                 return true;
             }
 
+            this.appearanceHolder[index].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+            this.appearanceHolder[index].SubObjectPropChanged += this.SubObjectPropChangeHandler;
             return false;
         }
 
