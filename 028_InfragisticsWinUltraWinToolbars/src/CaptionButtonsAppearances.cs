@@ -59,10 +59,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 				case "DefaultButtonAppearances":
 					// Every key in this switch writes into the cache through
-					// ButtonAppearancesCache, which creates the dictionary on first use. An entry
-					// stored here has no SubObjectPropChanged handler attached, unlike one made by
-					// GetButtonAppearances. A later change to it therefore raises no notification
-					// from this object.
+					// ButtonAppearancesCache, which creates the dictionary on first use. The
+					// SubObjectPropChanged handler is attached to each stored entry once all
+					// entries have been read.
 					this.ButtonAppearancesCache[SystemButtonId.Default] = (CaptionButtonAppearances)Utils.DeserializeProperty(entry, typeof(CaptionButtonAppearances), null);
 					break;
 				case "CloseButtonAppearances":
@@ -89,6 +88,15 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.DeserializeTag(entry);
 					break;
 				};
+			}
+
+			if ( this.buttonAppearancesCache != null )
+			{
+				foreach( CaptionButtonAppearances item in this.buttonAppearancesCache.Values )
+				{
+					if ( item != null )
+						item.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
 			}
 		}
 
