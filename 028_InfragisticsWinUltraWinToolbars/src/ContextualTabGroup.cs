@@ -1660,11 +1660,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		
 		/// <summary>
 		/// Every child is unhooked before it is disposed, so disposal does not raise change
-		/// notifications back into this group. The underlying merge group's handler is not removed
-		/// here.
+		/// notifications back into this group. The underlying merge group is unhooked first, which
+		/// removes its handler.
 		/// </summary>
 		protected override void OnDispose()
 		{
+            this.UnhookUnderlyingContextualTabGroup();
             this.DisposeAppearanceHolder(ref this.captionAppearanceHolder);
 
             // Settings are disposed only when they are this group's own. Borrowed settings are
@@ -1736,7 +1737,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Group settings changes are inspected first, because a CanCollapse change needs
 				// the group layouts of every tab in this group invalidated before the owner is
 				// notified.
-				this.ProcessGroupSettingsChange(propChange.Trigger);
+				this.ProcessGroupSettingsChange(propChange);
 				propId = PropertyIds.GroupSettings;
 			}
 			else if (this.captionAppearanceHolder != null && propChange.Source == this.captionAppearanceHolder.RootAppearance)
