@@ -898,9 +898,11 @@ namespace Infragistics.Win.UltraWinToolbars
 					}
 				}
 				
-				// Reached when the name cannot be resolved. The name itself is not cleared,
-				// because the Control setter keeps the pending name when null is assigned.
+				// Reached when the name cannot be resolved. The name is kept for a later lookup,
+				// as the Control setter clears it when null is assigned.
+				string name = this.controlName;
 				this.Control = null;
+				this.controlName = name;
 
 				return false;				
 			}

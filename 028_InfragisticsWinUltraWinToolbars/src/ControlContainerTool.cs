@@ -2020,8 +2020,10 @@ namespace Infragistics.Win.UltraWinToolbars
                 }
 
                 // Reached when the name cannot be resolved, or the manager is missing or not yet
-                // initialized. The control is cleared and false is returned.
+                // initialized. The control is cleared, the name kept, and false is returned.
+                string name = controlName;
                 Control = null;
+                controlName = name;
                 return false;
             }
             #endregion //SyncControlWithName

@@ -228,8 +228,10 @@ namespace Infragistics.Win.UltraWinToolbars
                     }
 
                     // the control name was not null but a control
-                    // with this name was not found
+                    // with this name was not found; the name is kept for a later lookup
+                    string name = this.controlName;
                     this.Control = null;
+                    this.controlName = name;
 
                     return false;
                 }
