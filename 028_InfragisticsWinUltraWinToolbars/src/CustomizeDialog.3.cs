@@ -899,7 +899,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // Selection needs the picked tool.
             this.cmdCommandDescription.Enabled = this.lstCommands.SelectedIndex > -1 || this.selectedCustomizeTool != null;
          
-            this.cmdModifySelection.Enabled = this.selectedCustomizeTool != null;
+            this.cmdModifySelection.Enabled = this.selectedCustomizeTool != null && ( this.designMode || this.lstCommands.SelectedIndex < 0 );
 
             // if we're not at design-time, then get rid of our tool when its listbox isn't selected
             //
