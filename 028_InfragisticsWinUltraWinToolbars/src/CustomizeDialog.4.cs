@@ -1137,9 +1137,10 @@ namespace Infragistics.Win.UltraWinToolbars
 					return;
 
 				UltraToolbar toolbar = info.Source as UltraToolbar;
+				int toolbarIndex = this.FindToolbarInToolbarList(toolbar);
 
-				if (toolbar != null)
-					this.lstToolbars.SetItemChecked(this.lstToolbars.SelectedIndex, toolbar.Visible);
+				if (toolbar != null && toolbarIndex > -1)
+					this.lstToolbars.SetItemChecked(toolbarIndex, toolbar.Visible);
 			}
 
 			info = propChange.FindPropId(PropertyIds.IsMainMenuBar);
