@@ -224,10 +224,17 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal CustomizeDialog(UltraToolbarsManager toolbarsManager, bool designMode)
 		{
-			// The FullTrust set is asserted before any control is created so the component
-			// initialization below runs without security demands reaching less trusted callers.
+			// The FullTrust set is asserted before any control is created, but only when the
+			// callers already hold it; otherwise initialization runs under the callers' own trust.
 			System.Security.NamedPermissionSet fullTrustPermissions = System.Security.Policy.PolicyLevel.CreateAppDomainLevel().GetNamedPermissionSet("FullTrust");
-			fullTrustPermissions.Assert();
+			try
+			{
+				fullTrustPermissions.Demand();
+				fullTrustPermissions.Assert();
+			}
+			catch ( System.Security.SecurityException )
+			{
+			}
 
 			this.InitializeComponent();
 			this.InitializeDialogStrings();
