@@ -1617,13 +1617,13 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						// Zooming out never goes below 1x. For example, 1.5 becomes 1.
 						this.imgEditor.MagnificationLevel = Math.Max( 1f, this.imgEditor.MagnificationLevel - 1f );
-						e.Tool.ToolbarsManager.Tools["ZoomIn"].SharedProps.Enabled = this.imgEditor.MagnificationLevel > 1f;
+						e.Tool.ToolbarsManager.Tools["ZoomOut"].SharedProps.Enabled = this.imgEditor.MagnificationLevel > 1f;
 						break;
 					}
 				case "ZoomIn":
 					{
 						this.imgEditor.MagnificationLevel += 1f;
-						e.Tool.ToolbarsManager.Tools["ZoomIn"].SharedProps.Enabled = true;
+						e.Tool.ToolbarsManager.Tools["ZoomOut"].SharedProps.Enabled = true;
 						break;
 					}
 				case "ZoomFit":
