@@ -1211,7 +1211,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 		internal static bool ProcessControlListPopupMenuClick( ToolBase toolBeingEdited, bool designMode, ToolClickEventArgs e )
 		{
-			if ( e.Tool.Key == "list_controls_tool" )
+			if ( e.Tool.Key == "list_controls_tool" && e.ListToolItem != null )
 				toolBeingEdited.Control = e.ListToolItem.Tag as Control;
 
 			// This method reports false even when it has assigned a control.
