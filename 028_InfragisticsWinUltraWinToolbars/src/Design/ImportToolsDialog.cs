@@ -787,12 +787,18 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		/// </summary>
 		private void ProcessPendingListViewChecks(ListView list, List<ItemCheckEventArgs> argList, ToolsCollectionBase tools)
 		{
-			foreach (ItemCheckEventArgs args in argList)
+			while (argList.Count > 0)
 			{
+				ItemCheckEventArgs args = argList[0];
+				argList.RemoveAt(0);
+
+				object owner = list.Items[args.Index].Tag;
+				ToolsCollectionBase itemTools = owner is UltraToolbar ? ((UltraToolbar)owner).Tools : ((PopupMenuTool)owner).Tools;
+
 				if (args.NewValue == CheckState.Checked)
-					this.EnsureToolsAreSelected(tools);
+					this.EnsureToolsAreSelected(itemTools);
 				else if (args.NewValue == CheckState.Unchecked)
-					this.UncheckToolHelper(tools);
+					this.UncheckToolHelper(itemTools);
 			}
 
 			argList.Clear();
