@@ -599,7 +599,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			int insertionIndex = menuTools.CurrentInsertionIndex;
 			if ( insertionIndex < 0 )
 			{
-				insertionIndex = selectedMenu.Tools.Count;
+				insertionIndex = menuTools.Items.Count;
 			}
 			int oldIndex = insertionIndex;
 
