@@ -226,13 +226,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				UltraToolbarsManager mgr = this.ToolbarsManager;
 
-				// The first conversion turns EditValue into its display form and the second runs
-				// only if the first succeeded. Either failure gives an empty string; a null or
-				// DBNull result gives null.
-				object value = editor.GetDataFilteredDestinationValue(this.EditValue, ConversionDirection.EditorToDisplay, out dataValid, mgr.EmbeddableEditorOwner, this);
+				// The first conversion turns EditValue into an editor value and the second, which
+				// runs only if the first succeeded, into its display form. Either failure gives an
+				// empty string; a null or DBNull result gives null.
+				object value = editor.GetDataFilteredDestinationValue(this.EditValue, ConversionDirection.OwnerToEditor, out dataValid, mgr.EmbeddableEditorOwner, this);
 
 				if (dataValid == true)
-					value = editor.GetDataFilteredDestinationValue(value, ConversionDirection.OwnerToEditor, out dataValid, mgr.EmbeddableEditorOwner, this);
+					value = editor.GetDataFilteredDestinationValue(value, ConversionDirection.EditorToDisplay, out dataValid, mgr.EmbeddableEditorOwner, this);
 
 				if (dataValid == false)
 					return string.Empty;
