@@ -55,7 +55,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // Every size is raised to at least the preview element's height so the preview is
             // never cut off. The raise happens only when the preview is visible and has an
             // element.
-            if (ToolbarsManager.EnforceOffice2007Resolution && this.PopupGalleryTool.IsPreviewVisible)
+            if (this.PopupGalleryTool.IsPreviewVisible)
             {
                 UIElement previewElement = this.PopupGalleryTool.PreviewUIElement;
 
