@@ -68,9 +68,8 @@ namespace Infragistics.Win.UltraWinToolbars
                 // Selection only counts when the entire item is highlighted.
                 selected &= this.DisplayItemSelected;
 
-                // When GalleryTool is null, the first check is skipped and this line dereferences
-                // null.
-                if (tool.ButtonStyle == UIElementButtonStyle.Windows7RibbonButton)
+                // When GalleryTool is null, the item falls through to the default borders below.
+                if (tool != null && tool.ButtonStyle == UIElementButtonStyle.Windows7RibbonButton)
 				{
                     // A Windows 7 ribbon item gets a solid border only while it is both selected
                     // and active. In every other state it has no border.
@@ -160,7 +159,7 @@ namespace Infragistics.Win.UltraWinToolbars
             selected &= this.DisplayItemSelected;
 
             // there are special colors if the item is selected.
-            if (selected || active)
+            if (selected)
             {
                 // These are 1-pixel strips for the outer left edge, top, right edge and bottom.
                 // The rect names do not match the sides they cover. With a 40x30 rect at (0,0),
