@@ -333,7 +333,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// belong to. Changes from any other source are dropped.
 			if (this.settings == propChange.Source)
 				this.NotifyPropChange(PropertyIds.Settings, propChange);
-            else if (((INotificationBadgeSettingsOwner)this).HasNotificationBadgeSettings && this.NotificationBadgeSettings == propChange.Source)
+            else if (this.notificationBadgeSettings != null && this.notificationBadgeSettings == propChange.Source)
                 this.NotifyPropChange(PropertyIds.NotificationBadgeSettings, propChange);  
         }
 		#endregion Base class overrides
