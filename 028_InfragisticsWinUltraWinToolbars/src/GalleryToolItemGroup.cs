@@ -1203,6 +1203,9 @@ namespace Infragistics.Win.UltraWinToolbars
                         // The group element is found under the parent group area's element using
                         // this group as context; when the parent stub is of another type, or the
                         // popup is closed, there is no element and the bounds are empty.
+                        if ( null == itemAreaElement )
+                            return null;
+
                         return itemAreaElement.GetDescendant( typeof( PopupGalleryGroupUIElement ), this.Group );
                     }
 
