@@ -282,8 +282,8 @@ namespace Infragistics.Win.UltraWinToolbars
             // VerifyNotOwned would throw.
             foreach (GalleryToolItemGroupFilter filter in this.DeserializedFilters)
             {
-                // This passes only a filter, unlike the InternalAdd(int, filter) shown here.
-                this.InternalAdd(filter);
+                // Each filter is appended through InternalAdd(int, filter) so its handlers are hooked up.
+                this.InternalAdd(this.Count, filter);
             }
         }
 
