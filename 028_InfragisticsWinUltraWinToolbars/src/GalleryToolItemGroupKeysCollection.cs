@@ -40,7 +40,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			foreach ( SerializationEntry entry in info )
 			{
-				if ( entry.Value is string )
+				if ( entry.Name != "Tag" && entry.Value is string )
 				{
 					string key = (string)Utils.DeserializeProperty( entry, typeof( string ), null );
 

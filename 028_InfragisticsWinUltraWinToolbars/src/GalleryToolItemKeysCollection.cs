@@ -81,10 +81,10 @@ namespace Infragistics.Win.UltraWinToolbars
         protected GalleryToolItemKeysCollection(SerializationInfo info, StreamingContext context)
         {
             // Each key was written under its index as the entry name, so any string-valued entry
-            // is treated as a key whatever its name. The only other entry read is "Tag".
+            // other than "Tag" is treated as a key. The only other entry read is "Tag".
             foreach (SerializationEntry entry in info)
             {
-                if (entry.Value is string)
+                if (entry.Name != "Tag" && entry.Value is string)
                 {
                     string key = (string)Utils.DeserializeProperty(entry, typeof(string), null);
 
