@@ -498,12 +498,12 @@ namespace Infragistics.Win.UltraWinToolbars
                 List<GalleryToolItemGroup> visibleGroups = this.PopupGalleryToolInstance.GetAllVisibleGroups();
                 List<FragmentUIAProviderStub> visibleGroupStubs = new List<FragmentUIAProviderStub>(visibleGroups.Count);
 
-                // The stubs are synchronized before they are indexed, so each visible group's
-                // Index must be a valid position in the current Groups collection.
+                // The stubs are synchronized before they are indexed. The default group, whose
+                // Index is negative, maps to the single stub added when there are no groups.
                 this.SynchronizeGroupStubs();
 
                 foreach (GalleryToolItemGroup group in visibleGroups)
-                    visibleGroupStubs.Add(this.groupStubs[group.Index]);
+                    visibleGroupStubs.Add(this.groupStubs[group.Index >= 0 ? group.Index : 0]);
 
                 return visibleGroupStubs;
             }
