@@ -740,7 +740,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				lastFullGroup = this.GalleryTool.GetFirstVisibleGroup( true );
 				lastFullRow = 0;
-				this.ScrollIntoView( lastFullGroup, lastFullRow );
+				if ( null != lastFullGroup )
+					this.ScrollIntoView( lastFullGroup, lastFullRow );
 			}
 
 			// If the last full group is null, that mean nothing is displayed in the drop down.
