@@ -210,7 +210,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal static Enum ConvertGestureEventId(Enum value, Type destinationType)
         {
-            if (!destinationType.IsEnum && Enum.IsDefined(destinationType, value))
+            if (destinationType.IsEnum && Enum.IsDefined(destinationType, value.ToString()))
             {
                 string txtValue = value.ToString();
 
