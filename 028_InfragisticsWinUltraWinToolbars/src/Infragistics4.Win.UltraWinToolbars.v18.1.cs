@@ -1089,8 +1089,9 @@ namespace Infragistics.Win.UltraWinToolbars
 					UltraToolbarBase tb = this.Toolbar;
 					// ToolsStub and DockArea return null when the context is not a toolbar.
 					// UIElement assumes that it is.
-					return null != tb
-						? tb.ToolbarsManager.GetToolbarDockArea(tb)
+					UltraToolbarsManager mgr = null != tb ? tb.ToolbarsManager : null;
+					return null != mgr
+						? mgr.GetToolbarDockArea(tb)
 						: null;
 				}
 			}

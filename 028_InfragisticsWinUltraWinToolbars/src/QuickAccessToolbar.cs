@@ -188,7 +188,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				get
 				{
 					UltraToolbarBase qat = this.QuickAccessToolbar;
-					return qat == null ? null : qat.ToolbarsManager.GetToolbarDockArea(qat);
+					return qat == null || qat.ToolbarsManager == null ? null : qat.ToolbarsManager.GetToolbarDockArea(qat);
 				}
 			}
 

@@ -4571,7 +4571,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 get
                 {
                     UltraToolbarBase toolbar = this.Toolbar;
-                    if (toolbar == null)
+                    if (toolbar == null || toolbar.ToolbarsManager == null)
                         return null;
 
                     return toolbar.ToolbarsManager.GetToolbarDockArea(toolbar);
