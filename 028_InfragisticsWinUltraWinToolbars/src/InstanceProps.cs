@@ -342,10 +342,10 @@ namespace Infragistics.Win.UltraWinToolbars
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         public void ResetIsFirstInGroup()
         {
-            // This resets to false rather than to the tool's DefaultIsFirstInGroup. If the tool's
-            // default is true, the result is then serialized as a non-default value. It also sets
-            // isFirstInGroupInitialized through the setter, but only if the value changes.
-            this.IsFirstInGroup = false;
+            // This resets to the tool's DefaultIsFirstInGroup, or to false when there is no tool,
+            // so the result is not serialized. It also sets isFirstInGroupInitialized through the
+            // setter, but only if the value changes.
+            this.IsFirstInGroup = this.tool != null ? this.tool.DefaultIsFirstInGroup : false;
         }
 		#endregion IsFirstInGroup
 
