@@ -1011,7 +1011,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 if (this.ProcessKey(charCode, false))
                 {
-                    this.ShowKeyTipsInCurrentContainer();
+                    if (this.IsActive)
+                        this.ShowKeyTipsInCurrentContainer();
                     return true;
                 }
                 else
