@@ -242,8 +242,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="propChange">Infomation about the change.</param>
 		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
 		{
-			// Only changes from the root appearance are forwarded as Appearance changes. Changes
-			// from badge settings reach this method but are not re-raised here.
+			// Changes from the root appearance are forwarded as Appearance changes. Changes
+			// from badge settings are forwarded as NotificationBadgeSettings changes.
 			if ( this.HasAppearance )
 			{
 				if (	null != this.appearanceHolder
@@ -251,6 +251,12 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
                     this.NotifyPropChange(PropertyIds.Appearance, propChange);
 				}
+			}
+
+			if (	null != this.notificationBadgeSettings
+				&&	this.notificationBadgeSettings == propChange.Source)
+			{
+				this.NotifyPropChange(PropertyIds.NotificationBadgeSettings, propChange);
 			}
 		}
 
@@ -869,8 +875,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal ListToolItem Clone()
 		{
-			// Badge settings, badge text, key tip, tag and the parsed menu description are not
-			// carried over. The value object is shared rather than duplicated.
+			// Badge settings, badge text, key tip and tag are not carried over. The value object
+			// and the parsed description are shared rather than duplicated.
 			ListToolItem clone = new ListToolItem( this.Key, this.text, this.isChecked );
 
 			clone.enabled = this.enabled;
@@ -878,6 +884,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			clone.itemValue = this.itemValue;
 
 			clone.descriptionOnMenu = this.descriptionOnMenu;
+
+			clone.formattedDescriptionOnMenu = this.formattedDescriptionOnMenu;
 
 			if ( null != this.appearanceHolder )
 				clone.appearanceHolder = this.appearanceHolder.Clone( );

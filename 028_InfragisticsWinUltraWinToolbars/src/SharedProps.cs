@@ -1757,9 +1757,8 @@ namespace Infragistics.Win.UltraWinToolbars
             this.toolTipTextFormatted = sourceProps.toolTipTextFormatted;
             this.toolTipTitle = sourceProps.toolTipTitle;
 
-            // Only the raw description is copied here. The parsed form is not updated by this
-            // method.
             this.descriptionOnMenu = sourceProps.descriptionOnMenu;
+            this.formattedDescriptionOnMenu = sourceProps.formattedDescriptionOnMenu;
             this.statusText = sourceProps.statusText;
 
 			this.popularCommand = sourceProps.popularCommand;
