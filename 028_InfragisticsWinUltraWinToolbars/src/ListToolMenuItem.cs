@@ -275,16 +275,15 @@ namespace Infragistics.Win.UltraWinToolbars
 					//
 					if ( this.ListToolItem != null )
 					{
-						// For MDI window lists, the form's own Enabled state decides. The item's
-						// Enabled property is ignored, and the entry stays enabled when the value
-						// is not a Form.
+						// For MDI window lists, a disabled form disables the entry. Otherwise the
+						// item's and tool's Enabled states decide.
 						System.Windows.Forms.Form window = this.ListToolItem.Value as System.Windows.Forms.Form;
 
-						if ( window != null )
-							return window.Enabled;
+						if ( window != null && ! window.Enabled )
+							return false;
 					}
 
-					return true;
+					return null == this.ListToolItem || ( this.ListToolItem.Enabled && this.Tool.EnabledResolved );
 				}
 
 				return null != this.ListToolItem && this.ListToolItem.Enabled 
