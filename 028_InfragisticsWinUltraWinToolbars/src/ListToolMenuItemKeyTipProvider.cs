@@ -71,9 +71,12 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		bool IKeyTipProvider.Equals( IKeyTipProvider provider )
 		{
-			// Providers are compared by reference only, because each call to GetKeyTipProviders
-			// creates a new provider.
-			return provider == this;
+			// Providers are compared by list tool and item index, because each call to
+			// GetKeyTipProviders creates a new provider.
+			ListToolMenuItemKeyTipProvider other = provider as ListToolMenuItemKeyTipProvider;
+			return null != other
+				&& other.listToolInstance == this.listToolInstance
+				&& other.listToolMenuItem.ListToolItemIndex == this.listToolMenuItem.ListToolItemIndex;
 		}
 
 
