@@ -2359,6 +2359,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					parentTool = this.AttachToUnderlyingTool();
 					child.GetKeyTipLocationInfo(out location, out alignment);
+					return;
 				}
 				finally
 				{
