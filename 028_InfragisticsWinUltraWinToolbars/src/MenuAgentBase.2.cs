@@ -149,17 +149,21 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		public override System.Windows.Automation.Provider.IRawElementProviderFragment GetParent()
 		{
+			UIElement element = this.UIElement;
+			if (null == element)
+				return null;
+
 			UIElement current;
 
 			// The parent is the nearest ancestor element that is a UI Automation element;
 			// otherwise it is the provider of the hosting control, or null.
-			for (current = this.UIElement.Parent; null != current; current = current.Parent)
+			for (current = element.Parent; null != current; current = current.Parent)
 			{
 				if (current.IsUiaElement)
 					return current.UIAutomationProvider;
 			}
 
-			IProvideUIAutomation provider = this.UIElement.Control as IProvideUIAutomation;
+			IProvideUIAutomation provider = element.Control as IProvideUIAutomation;
 			IRawElementProviderFragment fragmentProvider = null != provider
 				? provider.UIAutomationProvider
 				: null;
