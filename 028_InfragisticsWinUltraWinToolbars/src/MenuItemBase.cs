@@ -353,11 +353,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				// may have had its properties changed.
 				int w = this.MenuAgent.GetWidthConstraint( this );
 
-				// The cache is rebuilt when empty, when the width constraint shrinks below the
-				// last measured width, or when the manager's tool layout version moves on. A wider
-				// constraint alone keeps the cached size, because an item that fit before still
-				// fits.
-				if ( this.cachedSize.IsEmpty || w < this.lastWidthConstraint || this.lastLayoutVersion != this.ToolbarsManager.ToolLayoutVersion )
+				// The cache is rebuilt when empty, when the width constraint differs from the
+				// last one used, or when the manager's tool layout version moves on.
+				if ( this.cachedSize.IsEmpty || w != this.lastWidthConstraint || this.lastLayoutVersion != this.ToolbarsManager.ToolLayoutVersion )
 				{
 					this.cachedSize	= this.Size;
 					// The tool may adjust the freshly measured size before it is cached, so every
@@ -365,10 +363,9 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( this.Tool != null )
 						this.Tool.AdjustMenuItemSize( ref this.cachedSize );
 
-					// The measured width, not the constraint, is stored as the comparison point.
-					// If the item measured 120 wide, a later constraint of 150 reuses the cache
-					// but a constraint of 110 forces a remeasure.
-					this.lastWidthConstraint	= this.cachedSize.Width;
+					// The constraint used for this measurement is stored as the comparison point,
+					// so any later change of constraint forces a remeasure.
+					this.lastWidthConstraint	= w;
 					this.lastLayoutVersion		= this.ToolbarsManager.ToolLayoutVersion;
 				}
 
@@ -1219,11 +1216,6 @@ namespace Infragistics.Win.UltraWinToolbars
                 // side strips
                 // Add space allocated for the side strips.
                 //
-            if (this.MenuAgent.IsSideStripVisible)
-                rSize.Width += this.MenuAgent.SideStripWidth;
-
-            // The side strip width is added a second time here, so a visible side strip reserves
-            // twice its width.
             if (this.MenuAgent.IsSideStripVisible)
                 rSize.Width += this.MenuAgent.SideStripWidth;
 
