@@ -332,6 +332,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					case "Settings":
 						this.settings = (MiniToolbarSettings)Utils.DeserializeProperty( entry, typeof( MiniToolbarSettings ), this.settings );
+						if (this.settings != null)
+							this.settings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 						break;
 
 					case "ToolRowCount":
@@ -914,12 +916,12 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                // This dereferences ToolbarsManager without a null check, so callers reach it only
-                // when a manager is available. CreateMiniToolbarWindow checks first.
-                if (this.ToolbarsManager.StyleResolved == ToolbarStyle.Office2007)
+                // When no manager is available, the raised border is used.
+                UltraToolbarsManager manager = this.ToolbarsManager;
+                if (manager != null && manager.StyleResolved == ToolbarStyle.Office2007)
                     return UIElementBorderStyle.Rounded1;
 
-                if (this.ToolbarsManager.IsNonOffice2000Style)
+                if (manager != null && manager.IsNonOffice2000Style)
                     return UIElementBorderStyle.Solid;
 
                 return UIElementBorderStyle.Raised;
