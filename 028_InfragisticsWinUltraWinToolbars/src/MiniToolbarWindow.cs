@@ -338,7 +338,8 @@ namespace Infragistics.Win.UltraWinToolbars
                 newOpacity = 0.99999d;
 
             this.Opacity = newOpacity;
-            this.shadowManager.Opacity = newOpacity;
+            if (null != this.shadowManager)
+                this.shadowManager.Opacity = newOpacity;
         }
 
         #endregion // UpdateOpacity
