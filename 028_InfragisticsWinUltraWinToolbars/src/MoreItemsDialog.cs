@@ -211,6 +211,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void lstItems_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
 		{
+			// An empty list box can still raise a draw event, with no row to draw.
+			if ( e.Index < 0 )
+				return;
+
 			bool enabled = this.IsItemEnabled(e.Index);
 			string text = this.lstItems.Items[ e.Index ] as string;
 			bool selected = ( e.State & DrawItemState.Selected ) == DrawItemState.Selected;
