@@ -326,6 +326,10 @@ namespace Infragistics.Win.UltraWinToolbars
 				buttonElement.ImageAndTextElement.ImageElement.ColorMaps = btnTool.GetColorRemapTable( appearance.Image, true, buttonElement.IsHotTracked );
 			}
 
+			// Initialize text
+			if ( btnTool.InstanceDisplaysText )
+				buttonElement.Text = btnTool.CaptionResolved;
+
 			// The button gets the tool's logical size and is not clipped to the remaining width;
 			// ClipSelf and the Region property limit what is painted.
 			Rectangle buttonRect = new Rectangle( workRect.Location, btnTool.CalculateLogicalSizeOfToolInstanceHelper() );
