@@ -306,7 +306,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		[Browsable(false)]
 		public IEnumerable<NavigationHistoryItem> BackHistory
 		{
-			get { return this.backHistory; }
+			get { return this.BackHistoryInternal; }
 		}
 
 		#endregion //BackHistory
@@ -434,7 +434,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		[Browsable(false)]
 		public IEnumerable<NavigationHistoryItem> ForwardHistory
 		{
-			get { return this.forwardHistory; }
+			get { return this.ForwardHistoryInternal; }
 		}
 
 		#endregion //ForwardHistory
