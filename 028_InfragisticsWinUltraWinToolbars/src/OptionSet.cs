@@ -258,10 +258,17 @@ namespace Infragistics.Win.UltraWinToolbars
 				return null;
 			}
 
-			// A null value throws a NullReferenceException from value.Key, so AllowAllUp alone
-			// does not let this setter clear the selection.
+			// A null value unchecks every tool; a set that does not allow all up keeps its checked
+			// tool, as StateButtonTool.Checked does.
 			set
 			{
+				if ( null == value )
+				{
+					foreach( StateButtonTool button in this.Tools )
+						button.Checked = false;
+					return;
+				}
+
 				if ( ! this.Tools.Exists( value.Key ) )
 					throw new ArgumentException( SR.GetString( "LE_V2_Exception_32" ) );
 
