@@ -277,8 +277,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		public void Clear()
 		{
 			// Removes each set without notifying and then raises a single OptionSets change.
-			foreach( OptionSet optionSet in this )
-				this.InternalRemove( optionSet, false );
+			for ( int i = this.Count - 1; i >= 0; i-- )
+				this.InternalRemove( this[i], false );
 
             this.NotifyPropChange(PropertyIds.OptionSets);
 
