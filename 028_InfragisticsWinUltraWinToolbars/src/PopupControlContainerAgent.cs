@@ -540,7 +540,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					// On the backstage, a control that is not shared is disposed rather than kept,
 					// so the next dropdown creates a new one.
-					if ( ! popupControlTool.IsContainedControlShared && null != popupControlTool.ToolWithContainedControl )
+					if ( ! popupControlTool.IsContainedControlShared && null == popupControlTool.ToolWithContainedControl )
 						popupControlTool.Control.Dispose( );
 				}
 			}
