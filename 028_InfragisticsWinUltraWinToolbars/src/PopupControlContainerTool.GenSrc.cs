@@ -570,7 +570,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// The holder is created on first read. Reading PopupAppearance is
 						// therefore enough to allocate it.
 						this.popupAppearanceHolder = new AppearanceHolder( );
-						this.popupAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+						this.popupAppearanceHolder.SubObjectPropChanged += this.owningTool.SubObjectPropChangeHandler;
 					}
 
                     // Links the holder to the manager's appearances on each read, since the
@@ -590,7 +590,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						if ( null == this.popupAppearanceHolder )
 						{
 							this.popupAppearanceHolder = new AppearanceHolder( );
-							this.popupAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+							this.popupAppearanceHolder.SubObjectPropChanged += this.owningTool.SubObjectPropChangeHandler;
 						}
 
                         ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.popupAppearanceHolder, owningTool.ToolbarsManager);
@@ -656,7 +656,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				if ( null != this.popupAppearanceHolder )
 				{
-					this.popupAppearanceHolder.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+					this.popupAppearanceHolder.SubObjectPropChanged -= this.owningTool.SubObjectPropChangeHandler;
 					this.popupAppearanceHolder = null;
 				}
 
