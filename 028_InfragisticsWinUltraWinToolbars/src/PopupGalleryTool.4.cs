@@ -384,17 +384,24 @@ using Infragistics.Win.UltraWinToolbars;
 					// Collections are cloned with this object's owningTool, so the copies belong
 					// to the new tool rather than to the source.
 					this.groupFilters = source.groupFilters.Clone(this.owningTool);
+					this.groupFilters.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					
 					this.groupItemAreaPadding = (Margins)source.groupItemAreaPadding.Clone();
+					this.groupItemAreaPadding.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 
 					this.groups = source.groups.Clone(this.owningTool);
+					this.groups.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					this.groupSettings = source.groupSettings.Clone(this.owningTool);
+					this.groupSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 
 					this.itemPadding = (Margins)source.itemPadding.Clone();
+					this.itemPadding.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 
 					this.items = source.items.Clone(this.owningTool);
+					this.items.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 
       			    this.itemSettings = source.itemSettings.Clone(this.owningTool);
+					this.itemSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 					
 					this.itemSizeInDropDown = source.itemSizeInDropDown;
 					this.itemSizeInPreview  = source.itemSizeInPreview;
