@@ -545,12 +545,11 @@ namespace Infragistics.Win.UltraWinToolbars
                 if ( null == currentSizeInfo )
                 {
                     // The step up from the Large button starts the preview at its minimum column
-                    // count. Any other non-preview size jumps straight to the maximum column
-                    // count.
+                    // count. Any other non-preview size steps up to the next base size.
                     if ( ToolBase.RibbonToolSizeInfo.Large.Equals( toolSizeInfo ) )
                         return new GalleryPreviewToolSizeInfo( this.MinPreviewColumns );
 
-                    return new GalleryPreviewToolSizeInfo( this.MaxPreviewColumns );
+                    return base.GetLargerToolSizeInfo(toolSizeInfo);
                 }
 
 				// With no item width the column count cannot change the tool's width, so growth
