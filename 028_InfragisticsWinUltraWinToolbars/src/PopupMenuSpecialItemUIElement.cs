@@ -257,9 +257,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			// GetImageElement so that it can reuse an existing element.
 			this.childElementsCollection = null;
 
-			this.ChildElements.Add( 
-				this.GetImageElement( oldElements, this.RectInsideBorders )
-				);
+			Infragistics.Win.ImageUIElementBase imageElement = this.GetImageElement( oldElements, this.RectInsideBorders );
+			if ( null != imageElement )
+				this.ChildElements.Add( imageElement );
 		}
 		#endregion //PositionChildElements
 	}
