@@ -524,6 +524,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// through its setter, so it is checked against the enum and does notify.
 				this.ExtraSharedProps.isChecked = serializedProps.isChecked;
 				this.ExtraSharedProps.DropDownArrowStyle = serializedProps.dropDownArrowStyle;
+				this.ExtraSharedProps.keyTipForSegmentedButton = serializedProps.keyTipForSegmentedButton;
 				// Clearing the cache means a later Initialize restores nothing twice. Any later
 				// read of SerializedProps builds a fresh cache that starts from the default arrow
 				// style.
