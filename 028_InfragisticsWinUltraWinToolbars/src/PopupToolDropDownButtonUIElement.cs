@@ -440,7 +440,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					}
 				}
 			}
-			else if ( ! popupToolUIElement.IsHotTrackedSegmentedOffice2013RibbonButton( ) || ! this.isMouseOver )
+			else if ( null == popupToolUIElement || ! popupToolUIElement.IsHotTrackedSegmentedOffice2013RibbonButton( ) || ! this.isMouseOver )
 			{
 
 				// The value is applied only if it was requested and not already set, so an
