@@ -1458,8 +1458,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 lastButtonInGroup = this.Rect.Right == buttonGroup.Rect.Right;
                 // popupTool cannot be null here, since ShouldDrawRoundedBorders returns false
-                // without it, so the right corners of the last grouped button are never added.
-                if ( lastButtonInGroup && popupTool == null)
+                // without it, so only the position in the group decides the right corners.
+                if ( lastButtonInGroup )
 					corners |= Corners.TopRight | Corners.BottomRight;
 			}
 
