@@ -88,6 +88,10 @@ namespace Infragistics.Win.UltraWinToolbars
 					case "ProgressFormat":
 						this.SerializedProps.progressFormat = (string)Utils.DeserializeProperty(sEntry, typeof(string), this.SerializedProps.progressFormat);
 						break;
+
+					case "ProgressBorderStyle":
+						this.SerializedProps.progressBorderStyle = (UIElementBorderStyle)Utils.DeserializeProperty(sEntry, typeof(UIElementBorderStyle), this.SerializedProps.progressBorderStyle);
+						break;
 				}
 			}
 		}
@@ -1136,8 +1140,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (this.ShouldSerializeProgressFormat())
 				Utils.SerializeProperty(info, "ProgressFormat", this.ProgressFormat);
 
-			// Written here, but the deserialization constructor has no case for this name, so the
-			// value is not restored on load.
+			// Written here and restored by the deserialization constructor on load.
 			if (this.ShouldSerializeProgressBorderStyle())
 				Utils.SerializeProperty(info, "ProgressBorderStyle", this.ProgressBorderStyle);
 		}
@@ -1224,10 +1227,10 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.ExtraSharedProps.progressBorderStyle		= tool.ExtraSharedProps.progressBorderStyle;
 
 					if (null != tool.ExtraSharedProps.progressFillAppearanceHolder)
-						this.ExtraSharedProps.progressFillAppearanceHolder = tool.ExtraSharedProps.progressFillAppearanceHolder.Clone();
+						this.ExtraSharedProps.ProgressFillAppearanceHolder = tool.ExtraSharedProps.progressFillAppearanceHolder.Clone();
 
 					if (null != tool.ExtraSharedProps.progressAppearanceHolder)
-						this.ExtraSharedProps.progressAppearanceHolder = tool.ExtraSharedProps.progressAppearanceHolder.Clone();
+						this.ExtraSharedProps.ProgressAppearanceHolder = tool.ExtraSharedProps.progressAppearanceHolder.Clone();
 				}
 			}
 		}
