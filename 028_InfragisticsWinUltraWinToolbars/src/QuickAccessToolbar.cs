@@ -306,7 +306,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						if (UltraToolbarsManager.UsingBinaryFormat)
 							this.hiddenMergedContextMenuToolKeys = (List<string>)Utils.DeserializeProperty(entry, typeof(List<string>), hiddenMergedContextMenuToolKeys);
 						else
-							this.hiddenMergedContextMenuToolKeys = new List<string>((string[])Utils.DeserializeProperty(entry, typeof(List<string>), hiddenMergedContextMenuToolKeys != null ? this.hiddenMergedContextMenuToolKeys.ToArray() : null));
+							this.hiddenMergedContextMenuToolKeys = new List<string>((string[])Utils.DeserializeProperty(entry, typeof(string[]), hiddenMergedContextMenuToolKeys != null ? this.hiddenMergedContextMenuToolKeys.ToArray() : null));
 						break;
 					case "NonAutogenerateMergeToolKeys":
 						if (UltraToolbarsManager.UsingBinaryFormat)
