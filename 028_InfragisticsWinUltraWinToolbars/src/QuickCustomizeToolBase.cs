@@ -178,7 +178,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				index -= agent.BumpedToolsToolbar.Tools.Count;
 
             // If the menu hasn't actually been opened, the index may not refer to an existing menu item.
-			if (null != agent && null != agent.BumpedToolsToolbar && index >= 0 && index < agent.MenuItems.Count)
+			if (null != agent && index >= 0 && index < agent.MenuItems.Count)
                 return agent.MenuItems[index].AccessibilityObject;
 
 			// Indexes that are negative or beyond both lists give null rather than throwing.
