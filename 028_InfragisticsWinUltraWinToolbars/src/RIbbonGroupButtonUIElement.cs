@@ -542,7 +542,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			DrawUtility.AdjustHAlign(HAlign.Center, ref rect1, rectText);
 			DrawUtility.AdjustVAlign(VAlign.Top, ref rect1, rectText);
 			DrawUtility.AdjustHAlign(HAlign.Center, ref rect2, rectText);
-			DrawUtility.AdjustVAlign(VAlign.Middle, ref rect2, rectText);
+			DrawUtility.AdjustVAlign(VAlign.Bottom, ref rect2, rectText);
 
 			this.TextElementLine1.Text = textInfo.Line1;
 			this.TextElementLine1.Rect = rect1;
