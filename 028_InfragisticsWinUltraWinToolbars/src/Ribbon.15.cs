@@ -767,8 +767,8 @@ namespace Infragistics.Win.UltraWinToolbars
 									displayButtonSize = this.GetCaptionButtonSize(SystemButtonId.RibbonDisplayOptions);
 
 								// The width reported by the dwm does not include the ribbon display options
-								// button, so add its size to the reported bounds.
-								return new Size(rect.right - rect.left + displayButtonSize.Width, rect.bottom - rect.top + displayButtonSize.Height);
+								// button, so add its width to the reported bounds.
+								return new Size(rect.right - rect.left + displayButtonSize.Width, Math.Max(rect.bottom - rect.top, displayButtonSize.Height));
 							}
 						}
 					}
