@@ -190,10 +190,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					case AccessibleNavigation.LastChild:
 						int childCount = this.GetChildCount();
-						// Last child is taken as count minus 2, so with 10 children this returns
-						// index 8, the application menu button. The group area at index 9 and the
-						// focused object at index 10 are never reached this way.
-						int index = childCount - 2;
+						// Last child is taken as count minus 1, so with 10 children this returns
+						// index 9, the group area. The focused object at index 10 is never
+						// reached this way.
+						int index = childCount - 1;
 						return this.GetChild(index);
 				}
 
@@ -379,14 +379,18 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				switch (navdir)
 				{
-					// Indexes the first contextual tab group directly, so this depends on there
-					// being at least one group.
+					// Indexes the first contextual tab group directly, or gives null when there
+					// is no group.
 					case AccessibleNavigation.FirstChild:
+						if (this.ribbon.ContextualTabGroups.Count == 0)
+							return null;
 						return this.ribbon.ContextualTabGroups[0].ContextualTabGroupAccessibilityObject;
 
 					case AccessibleNavigation.LastChild:
 						int count = this.ribbon.ContextualTabGroups.Count;
 						int index = count - 1;
+						if (index < 0)
+							return null;
 						return this.ribbon.ContextualTabGroups[index].ContextualTabGroupAccessibilityObject;
 
 					case AccessibleNavigation.Up:
