@@ -432,6 +432,8 @@ namespace Infragistics.Win.UltraWinToolbars
                 clonedManager.HasBeenRibbonCustomized = this.ToolbarsManager.HasBeenRibbonCustomized;
                 // The live manager's restore point is copied byte for byte into a fresh stream so
                 // the dialog can reset to it without touching the live stream.
+                if ( false == this.ToolbarsManager.HasRestorePoint )
+                    this.ToolbarsManager.CreateRestorePoint();
                 clonedManager.restorePointStream = new MemoryStream();
                 this.ToolbarsManager.restorePointStream.WriteTo(clonedManager.restorePointStream);
 
