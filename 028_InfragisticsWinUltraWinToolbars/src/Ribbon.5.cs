@@ -116,7 +116,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			if (order.UseStyleAfter && null != role)
-				role.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Active);
+				role.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
 
 			// ThemedElementAlpha is forced to transparent whenever it is still requested. The XOR
 			// clears the flag only because the test above proved it is set.
