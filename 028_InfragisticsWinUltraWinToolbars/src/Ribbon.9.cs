@@ -614,7 +614,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						}
 					}
 
-					if (hotTracked)
+					else if (hotTracked)
 					{
 						BackColor = Office2007ColorTable.Colors.GroupBoxHotTrackedHeaderAreaGradientDark;
 						BackColor2 = Office2007ColorTable.Colors.GroupBoxHotTrackedHeaderAreaGradientLight;
