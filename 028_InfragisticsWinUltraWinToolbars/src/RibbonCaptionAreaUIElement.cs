@@ -183,10 +183,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			Ribbon ribbon = this.Ribbon;
 
-			// The two-line bottom border is drawn only on glass, outside high contrast and outside
-			// Office2010 and Office2013 styles.
+			// The two-line bottom border is drawn on and off glass, outside high contrast and
+			// outside Office2010 and Office2013 styles.
 			if (Infragistics.Win.Utilities.IsHighContrast == false &&
-				ribbon.IsOnGlassArea &&
 				ribbon.ToolbarsManager.Style != ToolbarStyle.Office2010 &&
 				ribbon.ToolbarsManager.Style != ToolbarStyle.Office2013 )
 			{
@@ -222,9 +221,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				
 				}
 
-                // This branch requires the ribbon to be off the glass area, while the enclosing
-                // condition requires it to be on the glass area, so the inactive blend cannot be
-                // reached here.
+                // The inactive blend applies off the glass area, whenever the caption is drawn
+                // as inactive.
                 if(ribbon.DrawCaptionAsActive == false &&
                    !ribbon.IsOnGlassArea)
 				{
