@@ -364,17 +364,17 @@ namespace Infragistics.Win.UltraWinToolbars
 			bool isHotTracked = this.IsHotTracked;
 			bool isPressed = this.IsMouseDown;
 
-			// Role states are resolved most specific first, with hover, then pressed, then normal,
+			// Role states are resolved most specific first, with pressed, then hover, then normal,
 			// so earlier states take the properties first.
 			if ( orderInfo.UseStyleBefore || orderInfo.UseStyleAfter )
 			{
 				if ( uiRole != null )
 				{
-					if ( isHotTracked )
-						uiRole.ResolveAppearance( ref appearance, ref requestedProps, AppStyling.RoleState.MouseOver );
-
 					if ( isPressed )
 						uiRole.ResolveAppearance( ref appearance, ref requestedProps, AppStyling.RoleState.Pressed );
+
+					if ( isHotTracked )
+						uiRole.ResolveAppearance( ref appearance, ref requestedProps, AppStyling.RoleState.MouseOver );
 
 					uiRole.ResolveAppearance( ref appearance, ref requestedProps, AppStyling.RoleState.Normal );
 				}
@@ -415,15 +415,15 @@ namespace Infragistics.Win.UltraWinToolbars
                 
 			// This dereferences ToolbarsManager with no null check, so a hot-tracked button needs
 			// a ribbon with a manager.
-			if ( isHotTracked && ! this.ToolbarsManager.IsDesignMode && ( requestedProps & AppearancePropFlags.BackColor ) > 0 
+			if ( isHotTracked && ! isPressed && ! this.ToolbarsManager.IsDesignMode && ( requestedProps & AppearancePropFlags.BackColor ) > 0 
 				&& appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) == false )
                 {
                 appearance.BackColor = Office2013ColorTable.Colors.ButtonHighlightGradientDark;
                 requestedProps &= ~AppearancePropFlags.BackColor;
                 }
 
-			// The pressed back colour can apply only when hover did not already supply one, so
-			// hover wins when both are true.
+			// The pressed back colour applies when no back colour was supplied yet; hover yields
+			// to it, so pressed wins when both are true.
 			if ( isPressed && ( requestedProps & AppearancePropFlags.BackColor ) > 0 &&
 				appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) == false )
                 {
