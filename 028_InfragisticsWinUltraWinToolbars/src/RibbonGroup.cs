@@ -2452,8 +2452,8 @@ namespace Infragistics.Win.UltraWinToolbars
             if ( null != this.OwningPopupTool && !this.OwningPopupTool.IsOpen )
                 return false;
 
-            // A collapsed group whose popup is open reports false.
-            if ( this.Layout.IsCollapsed && this.GroupMenuAgent.IsOpen )
+            // A collapsed group whose popup is closed reports false.
+            if ( this.Layout.IsCollapsed && !this.GroupMenuAgent.IsOpen )
                 return false;
 
             return true;
