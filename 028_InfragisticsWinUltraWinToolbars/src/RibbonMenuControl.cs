@@ -200,6 +200,8 @@ namespace Infragistics.Win.UltraWinToolbars
                     appearance.BorderColor = ScenicRibbonColorTable.Colors.RibbonGroupDropDownBorderColor;
                     requestedProps &= ~AppearancePropFlags.BorderColor;
                 }
+
+                base.InitAppearance(ref appearance, ref requestedProps);
             }
             else
             {
