@@ -787,10 +787,10 @@ namespace Infragistics.Win.UltraWinToolbars
             get
             {
                 // The key is re-derived from the live group on every read, so a stored key is
-                // overwritten once a group is attached or cleared.
+                // overwritten once a group is attached, or cleared while the tab is in a ribbon.
                 if (this.contextualTabGroup != null)
                     this.contextualTabGroupKey = this.contextualTabGroup.Key;
-                else
+                else if (null != this.Ribbon)
                     this.contextualTabGroupKey = null;
 
                 return this.contextualTabGroupKey;
@@ -1961,7 +1961,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 // The built-in look for each toolbar style is applied only after all user and
                 // style settings, so it fills only the properties they left unset.
-                this.ResolveDefaultTabItemAppearance(ref appearance, ref requestedProps, this.Ribbon.TabManager.TabOrientationResolved, tabState);				
+                if (null != ribbon)
+                    this.ResolveDefaultTabItemAppearance(ref appearance, ref requestedProps, ribbon.TabManager.TabOrientationResolved, tabState);				
 			}
 
             // now whatever wasn't set before then try again with the final phase
