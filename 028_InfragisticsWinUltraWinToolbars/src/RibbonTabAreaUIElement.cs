@@ -462,8 +462,8 @@ namespace Infragistics.Win.UltraWinToolbars
             }
 
             // The pager is added after the page or line, so it draws over the overlapping strip,
-            // and only for the default display style.
-            if (tabAreaDisplayStyle == default(TabItemAreaDisplayStyle))
+            // and only when the tab item area is not hidden.
+            if (tabAreaDisplayStyle != TabItemAreaDisplayStyle.Hidden)
             {
                 this.ChildElements.Add(this.PagerAreaElement);
             }
