@@ -601,8 +601,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			/// <summary>
-			/// Rebuilds the cached list only when it is dirty. The list is filled from every tab in
-			/// the owning collection, plus the designer add tab, and then sorted. Bumping the
+			/// Rebuilds the cached list only when it is dirty. The list is filled from every resolved
+			/// visible tab in the owning collection, plus the designer add tab, and then sorted. Bumping the
 			/// version tells SynchronizeTabStubs that its stubs are stale.
 			/// </summary>
 			private void VerifySortOrder()
@@ -616,7 +616,11 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.isDirty = false;
 					this.BumpVersion();
 					list.Clear();
-					list.AddRange(this.tabs);
+					for (int i = 0; i < this.tabs.Count; i++)
+					{
+						if (this.tabs[i].VisibleResolved)
+							list.Add(this.tabs[i]);
+					}
 
 					// The designer add tab is not a member of the owning collection, so it is
 					// appended here. The comparer always moves it to the end.
