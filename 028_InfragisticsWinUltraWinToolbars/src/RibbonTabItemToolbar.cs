@@ -1285,7 +1285,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 // The pin button stub is always placed first to match keyboard order. It is null
                 // when the pin button is absent or hidden.
-                childList.Insert( 0, this.RibbonPinButtonToolStub );
+                FragmentUIAProviderStub pinStub = this.RibbonPinButtonToolStub;
+                if ( pinStub != null )
+                    childList.Insert( 0, pinStub );
 
                 return childList;
             }
