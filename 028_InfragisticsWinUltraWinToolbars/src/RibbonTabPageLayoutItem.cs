@@ -647,9 +647,9 @@ namespace Infragistics.Win.UltraWinToolbars
                                         this.resizeHistoryDecrease.ClearRedo();
                                     }
 
-                                    // Stop as soon as a step brings the width below the requested
+                                    // Stop as soon as a step brings the width to or below the requested
                                     // extent.
-                                    if ( this.resizeHistoryDecrease.CurrentExtent < extent )
+                                    if ( this.resizeHistoryDecrease.CurrentExtent <= extent )
                                     {
                                         layout.ResetReduceLargeToolsLastStartIndex();
                                         return;
