@@ -107,7 +107,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					: null;
 
 				if ( ribbon == null )
-					ribbon = this.GetContext( typeof( Ribbon ), true ) as Ribbon;
+					ribbon = base.GetContext( typeof( Ribbon ), true ) as Ribbon;
 
 				return ribbon;
 			}
