@@ -64,11 +64,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                // The minimum starts from PreferredSize, which already includes sizeAdjustment,
-                // and then sizeAdjustment is added again.
+                // The minimum starts from PreferredSize without sizeAdjustment, since PreferredSize
+                // already includes it, and then sizeAdjustment is added once.
                 if (this.cachedMinimumSize == UncachedSize || this.HasMetricsChanged)
                 {
-                    this.cachedMinimumSize = this.PreferredSize;
+                    this.cachedMinimumSize = this.PreferredSize - this.sizeAdjustment;
 
                     // Account for the tool's min width if the width is specified including the min in which
                     // case the preferred size doesn't necessarily mean the min width is accounted for.
