@@ -328,12 +328,13 @@ namespace Infragistics.Win.UltraWinToolbars
                         break;
 					case "NotificationBadgeSettings":
 						// This passes null as the fallback, so the field can end up null when the
-						// entry cannot be read, and the handler hookup on the next line would then
-						// throw.
+						// entry cannot be read, and the handler is then hooked up only when it is
+						// not null.
 						this.notificationBadgeSettings = (ToolNotificationBadgeSettings)Utils.DeserializeProperty( e, typeof(ToolNotificationBadgeSettings), null );
 						// The handler is hooked up here so that changes inside the deserialized
 						// badge settings are forwarded like changes to any other sub-object.
-						this.notificationBadgeSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+						if ( this.notificationBadgeSettings != null )
+							this.notificationBadgeSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 						break;
 					case "CaptionButtonsAppearances":
 						// Each of the three caption button entries fills its own slot of one
