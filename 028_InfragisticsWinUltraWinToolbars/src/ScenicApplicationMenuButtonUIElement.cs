@@ -118,8 +118,8 @@ namespace Infragistics.Win.UltraWinToolbars {
             bool drawAsActive = this.DrawAsActive;
             // True while either application menu is open; it selects the Pressed role state below,
             // the way DrawAsActive selects HotTracked.
-            bool drawAsActive2 = ribbon.HasApplicationMenu2010 && ribbon.ApplicationMenu2010.IsOpen
-                || ribbon.HasApplicationMenu && ribbon.ApplicationMenu.IsOpen;
+            bool drawAsActive2 = ribbon != null && (ribbon.HasApplicationMenu2010 && ribbon.ApplicationMenu2010.IsOpen
+                || ribbon.HasApplicationMenu && ribbon.ApplicationMenu.IsOpen);
 
             // Role states go from most to least specific. Each resolve clears the flags it
             // supplies, so a HotTracked value beats Pressed, and Pressed beats Normal, for the
