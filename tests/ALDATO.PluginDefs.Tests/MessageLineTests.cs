@@ -50,6 +50,18 @@ namespace ALDATO.PluginDefs.Tests
         }
 
         [Fact]
+        public void AddRange_OwnsTheLinesAndRaisesTheParent()
+        {
+            var panel = new CountingPanel();
+            var root = Line(panel, MessageType.Success);
+            var error = Line(panel, MessageType.Error);
+            root.AddRange(new[] { Line(panel, MessageType.Information), error });
+
+            Assert.Equal(MessageType.Error, root.MessageType);
+            Assert.Same(root, error.Parent);
+        }
+
+        [Fact]
         public void Add_RefusesLineThatAlreadyHasOwner_UntilClearReleasesIt()
         {
             var panel = new CountingPanel();

@@ -109,5 +109,27 @@ namespace BrateTor.SimNCControllerApiGfx.Tests
             // The direction product turns without translating.
             Near(new SVector3(Math.Cos(Math.PI / 3), Math.Sin(Math.PI / 3), 0), m * SVector3.X_AXIS_POS);
         }
+
+        [Fact]
+        public void MatrixTurnsAboutItsCenterAndLocalMovesStartFromItsPlacement()
+        {
+            // A half turn about Z through (1,0,0) carries the origin to (2,0,0).
+            Near(new SVector3(2, 0, 0), SMatrix4.Rotation(new SPoint3(1, 0, 0), SVector3.Z_AXIS_POS, Math.PI).TranslationPart);
+
+            // Moving along its own X axis keeps the orientation.
+            SMatrix4 m = new SMatrix4(new SVector3(1, 2, 3), SVector3.Z_AXIS_POS, Math.PI / 2);
+            SMatrix4 moved = m;
+            moved.TranslateLocal(1, 0, 0);
+            Near(m.TranslationPart + new SVector3(m[0, 0], m[0, 1], m[0, 2]), moved.TranslationPart);
+            Assert.Equal(m[0, 1], moved[0, 1], 9);
+
+            // Turning about the local origin keeps the position.
+            SMatrix4 turned = m;
+            turned.RotateLocal(SVector3.Z_AXIS_POS, Math.PI / 2);
+            Near(m.TranslationPart, turned.TranslationPart);
+            turned = m;
+            turned.RotateLocal(SPoint3.ORIGIN, SVector3.Z_AXIS_POS, Math.PI / 2);
+            Near(m.TranslationPart, turned.TranslationPart);
+        }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Xunit;
@@ -29,6 +31,25 @@ namespace Infragistics.Win.Misc.Tests
 				Assert.Equal( 1, clicks );
 
 				button.Enabled = false;
+				button.PerformClick();
+				Assert.Equal( 1, clicks );
+			}
+		}
+
+		[Fact]
+		public void Button_ThatTakesNoFocus_IsClickedInCode()
+		{
+			using ( Form form = new Form() )
+			{
+				// As the view's standard-view buttons are set up.
+				UltraButton button = new UltraButton();
+				button.AcceptsFocus = false;
+				form.Controls.Add( button );
+				form.Show();
+				Application.DoEvents();
+
+				int clicks = 0;
+				button.Click += delegate { clicks++; };
 				button.PerformClick();
 				Assert.Equal( 1, clicks );
 			}
@@ -205,6 +226,59 @@ namespace Infragistics.Win.Misc.Tests
 				Assert.Equal( ValidationStatus.ConversionFailure, validation.Results[0].Status );
 				spindles.Text = "2";
 				Assert.True( validator.Validate( group, true, false ).IsValid );
+			}
+		}
+
+		[Fact]
+		public void NavigationBar_RemovedBranch_HasNoLevel_AndPagesWithNoListOpen()
+		{
+			using ( UltraNavigationBar bar = new UltraNavigationBar() )
+			{
+				UltraNavigationBarLocation machine = bar.RootLocation.Locations.Add( "machine", "Machine" );
+				UltraNavigationBarLocation axis = machine.Locations.Add( "axis", "Axis" );
+				UltraNavigationBarLocation tool = axis.Locations.Add( "tool", "Tool" );
+				bar.SelectedLocation = machine;
+
+				machine.Locations.Remove( axis );
+				Assert.Equal( -1, tool.Level );
+				bar.PerformAction( UltraNavigationBarAction.PageDown );
+				Assert.Same( machine, bar.SelectedLocation );
+			}
+		}
+
+		[Fact]
+		public void Validator_ControlsDispose_AfterAnEditorAskedForTheValidity()
+		{
+			using ( Container components = new Container() )
+			{
+				// As a dialog closes after its editors painted: each editor asks the validator
+				// whether its value is valid, then the form disposes the controls one by one.
+				UltraValidator validator = new UltraValidator( components );
+				TextBox first = new TextBox();
+				TextBox second = new TextBox();
+				validator.GetValidationSettings( first ).IsRequired = true;
+				validator.GetValidationSettings( second ).IsRequired = true;
+
+				Assert.False( ( (IUltraValidator)validator ).IsValueValid( first, null, true ) );
+				first.Dispose();
+				second.Dispose();
+			}
+		}
+
+		[Fact]
+		public void ValidationGroup_KeepsItsKey_ThroughSerialization()
+		{
+			ValidationGroup group = new ValidationGroup( "archive" );
+			group.Enabled = false;
+			BinaryFormatter formatter = new BinaryFormatter();
+			using ( MemoryStream stream = new MemoryStream() )
+			{
+				formatter.Serialize( stream, group );
+				stream.Position = 0;
+				ValidationGroup restored = (ValidationGroup)formatter.Deserialize( stream );
+
+				Assert.Equal( "archive", restored.Key );
+				Assert.False( restored.Enabled );
 			}
 		}
 	}

@@ -85,13 +85,28 @@ namespace Infragistics.Win.UltraWinDock.Tests
 		[DllImport( "libXtst.so.6" )]
 		private static extern int XTestFakeButtonEvent( IntPtr display, uint button, bool press, UIntPtr delay );
 
-		// The mouse as the user moves it: pressed at one screen point, moved in steps, released at another.
-		private static void Drag( Point from, Point to )
+		[DllImport( "libXtst.so.6" )]
+		private static extern int XTestFakeKeyEvent( IntPtr display, uint keycode, bool press, UIntPtr delay );
+
+		[DllImport( "libX11.so.6" )]
+		private static extern byte XKeysymToKeycode( IntPtr display, UIntPtr keysym );
+
+		// The mouse as the user moves it: pressed at one screen point, moved in steps, released at another;
+		// with control, the left Ctrl key is held from before the press until after the release.
+		private static void Drag( Point from, Point to, bool control = false )
 		{
 			IntPtr display = XOpenDisplay( IntPtr.Zero );
+			uint ctrl = XKeysymToKeycode( display, (UIntPtr)0xffe3 );
 			try
 			{
 				XTestFakeMotionEvent( display, -1, from.X, from.Y, UIntPtr.Zero );
+				if ( control )
+				{
+					XTestFakeKeyEvent( display, ctrl, true, UIntPtr.Zero );
+					XFlush( display );
+					for ( DateTime end = DateTime.Now.AddMilliseconds( 100 ); DateTime.Now < end; )
+						Application.DoEvents();
+				}
 				XTestFakeButtonEvent( display, 1, true, UIntPtr.Zero );
 				for ( int i = 0; i <= 20; i++ )
 				{
@@ -101,6 +116,8 @@ namespace Infragistics.Win.UltraWinDock.Tests
 						Application.DoEvents();
 				}
 				XTestFakeButtonEvent( display, 1, false, UIntPtr.Zero );
+				if ( control )
+					XTestFakeKeyEvent( display, ctrl, false, UIntPtr.Zero );
 				XFlush( display );
 				for ( DateTime end = DateTime.Now.AddMilliseconds( 300 ); DateTime.Now < end; )
 					Application.DoEvents();
@@ -147,8 +164,10 @@ namespace Infragistics.Win.UltraWinDock.Tests
 			} );
 		}
 
-		[Fact]
-		public void PaneDraggedByItsCaption_Floats()
+		[Theory]
+		[InlineData( false )]
+		[InlineData( true )]
+		public void PaneDraggedByItsCaption_Floats( bool withCtrlHeld )
 		{
 			RunSta( delegate
 			{
@@ -159,12 +178,40 @@ namespace Infragistics.Win.UltraWinDock.Tests
 					form.Show();
 					Application.DoEvents();
 
-					// The caption lies above the pane's control in its window.
+					// The caption lies above the pane's control in its window. Ctrl held starts the
+					// drag at the press.
 					Control window = form.Right1.Parent;
 					Point caption = window.PointToScreen( new Point( 10, form.Right1.Top / 2 ) );
-					Drag( caption, form.PointToScreen( new Point( form.ClientSize.Width * 2 / 5, form.ClientSize.Height * 3 / 4 ) ) );
+					Drag( caption, form.PointToScreen( new Point( form.ClientSize.Width * 2 / 5, form.ClientSize.Height * 3 / 4 ) ), withCtrlHeld );
 
 					Assert.Equal( DockedState.Floating, form.Manager.ControlPanes[ "properties" ].DockedState );
+				}
+			} );
+		}
+
+		[Fact]
+		public void FloatedGroupDockedBack_WithOneTabClosed_DocksTheOpenTab()
+		{
+			RunSta( delegate
+			{
+				using ( DockForm form = new DockForm() )
+				{
+					form.Show();
+					Application.DoEvents();
+
+					DockableControlPane axisList = form.Manager.ControlPanes[ "axisList" ];
+					DockableControlPane overview = form.Manager.ControlPanes[ "overview" ];
+					// Each toggle as a double click on the group's caption does it.
+					axisList.DockAreaPane.ToggleDockState();
+					Application.DoEvents();
+					Assert.Equal( DockedState.Floating, overview.DockedState );
+
+					axisList.Close();
+					overview.DockAreaPane.ToggleDockState();
+					Application.DoEvents();
+
+					Assert.Equal( DockedState.Docked, overview.DockedState );
+					Assert.Equal( DockStyle.Left, SideOf( form.Left2 ) );
 				}
 			} );
 		}

@@ -88,5 +88,19 @@ namespace Infragistics.Win.UltraWinStatusBar.Tests
 				Assert.Equal( form.ClientSize.Height - bar.Height, side.Bottom );
 			}
 		}
+
+		[Fact]
+		public void ProgressBarReset_ReturnsARangeBelowZeroToTheDefaults()
+		{
+			ProgressBarInfo progress = new UltraStatusPanel().ProgressBarInfo;
+			progress.Minimum = -50;
+			progress.Maximum = -10;
+
+			progress.Reset();
+
+			Assert.Equal( 0, progress.Minimum );
+			Assert.Equal( 100, progress.Maximum );
+			Assert.Equal( 0, progress.Value );
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -144,6 +145,27 @@ namespace Infragistics.Win.UltraWinTabControl.Tests
 				tabControl.UIElement.VerifyChildElements( true );
 
 				Assert.NotNull( tabControl.UIElement.GetDescendant( typeof( NotePageEarMarkUIElement ) ) );
+			}
+		}
+
+		[Fact]
+		public void ABoundStripLoadsItsTabOrderAfterARowWasAdded()
+		{
+			BindingList<string> rows = new BindingList<string> { "general", "paths" };
+			using ( Form form = new Form() )
+			{
+				UltraTabStripControl strip = new UltraTabStripControl();
+				form.Controls.Add( strip );
+				form.Show();
+				strip.DataSource = rows;
+				MemoryStream order = new MemoryStream();
+				strip.SaveTabOrderAsXml( order );
+
+				rows.Add( "colors" );
+				order.Position = 0;
+				strip.LoadTabOrderFromXml( order );
+
+				Assert.Equal( 3, strip.Tabs.Count );
 			}
 		}
 	}

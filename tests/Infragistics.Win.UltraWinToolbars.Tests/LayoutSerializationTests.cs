@@ -68,5 +68,122 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			if ( failure != null )
 				throw new TargetInvocationException( failure );
 		}
+
+		private static void RunSta( ThreadStart test )
+		{
+			Exception failure = null;
+			Thread thread = new Thread( delegate()
+			{
+				try { test(); }
+				catch ( Exception e ) { failure = e; }
+			} );
+			thread.SetApartmentState( ApartmentState.STA );
+			thread.Start();
+			thread.Join();
+
+			if ( failure != null )
+				throw new TargetInvocationException( failure );
+		}
+
+		private static UltraToolbarsManager SaveAndLoad( UltraToolbarsManager manager, Form other )
+		{
+			MemoryStream layout = new MemoryStream();
+			manager.SaveAsBinary( layout, true );
+			layout.Position = 0;
+
+			UltraToolbarsManager loaded = new UltraToolbarsManager();
+			loaded.DockWithinContainer = other;
+			loaded.LoadFromBinary( layout );
+			return loaded;
+		}
+
+		// The key lists of a gallery group (its items) and of a group filter (its groups) keep
+		// their Tag: a text Tag comes back as the Tag, not as one more key.
+		[Fact]
+		public void GalleryKeyLists_WithTextTags_LoadBackTheirKeysAndTags()
+		{
+			RunSta( delegate
+			{
+				using ( Form form = new Form() )
+				using ( Form other = new Form() )
+				{
+					UltraToolbarsManager manager = new UltraToolbarsManager();
+					manager.DockWithinContainer = form;
+					PopupGalleryTool gallery = new PopupGalleryTool( "Styles" );
+					manager.Tools.Add( gallery );
+					gallery.Items.Add( "Plain" );
+					GalleryToolItemGroup group = gallery.Groups.Add( "Basic" );
+					group.Items.Add( "Plain" );
+					group.Items.Tag = "basic items";
+					GalleryToolItemGroupFilter filter = gallery.GroupFilters.Add( "All" );
+					filter.Groups.Add( "Basic" );
+					filter.Groups.Tag = "all groups";
+
+					PopupGalleryTool loaded = (PopupGalleryTool)SaveAndLoad( manager, other ).Tools[ "Styles" ];
+
+					GalleryToolItemKeysCollection items = loaded.Groups[ "Basic" ].Items;
+					Assert.Equal( 1, items.Count );
+					Assert.Equal( "basic items", items.Tag );
+					GalleryToolItemGroupKeysCollection groups = loaded.GroupFilters[ "All" ].Groups;
+					Assert.Equal( 1, groups.Count );
+					Assert.Equal( "all groups", groups.Tag );
+				}
+			} );
+		}
+
+		// A control container tool given the name of a control its form doesn't hold yet keeps that
+		// name, though a control was attached before, and a layout loaded where the control exists
+		// attaches it.
+		[Fact]
+		public void PopupControlContainer_NamedControlNotOnTheForm_IsAttachedWhereTheLayoutLoads()
+		{
+			RunSta( delegate
+			{
+				using ( Form form = new Form() )
+				using ( Form other = new Form() )
+				{
+					Panel picker = new Panel();
+					picker.Name = "Picker";
+					form.Controls.Add( picker );
+					Panel chooser = new Panel();
+					chooser.Name = "Chooser";
+					other.Controls.Add( chooser );
+
+					UltraToolbarsManager manager = new UltraToolbarsManager();
+					manager.DockWithinContainer = form;
+					PopupControlContainerTool pick = new PopupControlContainerTool( "Pick" );
+					manager.Tools.Add( pick );
+					pick.Control = picker;
+					pick.ControlName = "Chooser";
+
+					Assert.Null( pick.Control );
+					Assert.Equal( "Chooser", pick.ControlName );
+					Assert.Same( chooser, SaveAndLoad( manager, other ).Tools[ "Pick" ].Control );
+				}
+			} );
+		}
+
+		// Tool settings that the layout writes come back when it is loaded.
+		[Fact]
+		public void Layout_WithSegmentedKeyTipAndProgressBorder_SavedAsBinary_LoadsBack()
+		{
+			using ( UltraToolbarsManager manager = new UltraToolbarsManager() )
+			using ( UltraToolbarsManager loaded = new UltraToolbarsManager() )
+			{
+				PopupMenuTool file = new PopupMenuTool( "File" );
+				ProgressBarTool progress = new ProgressBarTool( "Progress" );
+				manager.Tools.AddRange( new ToolBase[] { file, progress } );
+				file.KeyTipForSegmentedButton = "F";
+				progress.ProgressBorderStyle = UIElementBorderStyle.Solid;
+
+				MemoryStream layout = new MemoryStream();
+				manager.SaveAsBinary( layout, true );
+				layout.Position = 0;
+				loaded.LoadFromBinary( layout );
+
+				Assert.Equal( "F", ( (PopupMenuTool)loaded.Tools[ "File" ] ).KeyTipForSegmentedButton );
+				Assert.Equal( UIElementBorderStyle.Solid, ( (ProgressBarTool)loaded.Tools[ "Progress" ] ).ProgressBorderStyle );
+			}
+		}
 	}
 }

@@ -474,6 +474,75 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			}
 		}
 
+		// Code clears a set's selection with a null SelectedTool, and empties the sets with Clear.
+		[Fact]
+		public void OptionSets_SelectionClearedWithNull_SetsClearedAll()
+		{
+			using ( UltraToolbarsManager manager = new UltraToolbarsManager() )
+			{
+				manager.OptionSets.Add( true, "Align" );
+				manager.OptionSets.Add( true, "Size" );
+				manager.OptionSets.Add( true, "Zoom" );
+				StateButtonTool left = new StateButtonTool( "Left" );
+				left.OptionSetKey = "Align";
+				manager.Tools.Add( left );
+				OptionSet align = manager.OptionSets[ "Align" ];
+				align.SelectedTool = left;
+
+				align.SelectedTool = null;
+				Assert.False( left.Checked );
+				Assert.Null( align.SelectedTool );
+
+				manager.OptionSets.Clear();
+				Assert.Equal( 0, manager.OptionSets.Count );
+			}
+		}
+
+		// A ribbon tab that is hidden takes no place among the visible tabs: it has no visible
+		// index, and the tabs after it move up.
+		[Fact]
+		public void RibbonTab_Hidden_HasNoVisibleIndex()
+		{
+			RunSta( delegate
+			{
+				using ( Form form = new Form() )
+				using ( UltraToolbarsManager manager = new UltraToolbarsManager() )
+				{
+					manager.DockWithinContainer = form;
+					manager.Ribbon.Visible = true;
+					RibbonTab home = manager.Ribbon.Tabs.Add( "Home" );
+					RibbonTab hidden = manager.Ribbon.Tabs.Add( "Hidden" );
+					RibbonTab insert = manager.Ribbon.Tabs.Add( "Insert" );
+					hidden.Visible = false;
+
+					Assert.Equal( new int[] { 0, -1, 1 }, new int[] { home.VisibleIndex, hidden.VisibleIndex, insert.VisibleIndex } );
+				}
+			} );
+		}
+
+		// An accessibility client walks a ribbon without contextual tab groups: the ribbon's last
+		// child is its group area, and its caption area has no first or last child.
+		[Fact]
+		public void RibbonAccessibility_LastChildren_OfARibbonWithoutContextualTabGroups()
+		{
+			RunSta( delegate
+			{
+				using ( Form form = new Form() )
+				using ( UltraToolbarsManager manager = new UltraToolbarsManager() )
+				{
+					manager.DockWithinContainer = form;
+					manager.Ribbon.Visible = true;
+					manager.Ribbon.Tabs.Add( "Home" );
+					AccessibleObject ribbon = manager.Ribbon.AccessibilityObject;
+
+					Assert.Same( ribbon.GetChild( ribbon.GetChildCount() - 1 ), ribbon.Navigate( AccessibleNavigation.LastChild ) );
+					AccessibleObject caption = ribbon.GetChild( 2 );
+					Assert.Null( caption.Navigate( AccessibleNavigation.FirstChild ) );
+					Assert.Null( caption.Navigate( AccessibleNavigation.LastChild ) );
+				}
+			} );
+		}
+
 		// The program turns customizing off with None: no option is enabled then, each one with All.
 		[Fact]
 		public void RuntimeCustomizationOptions_NoneEnablesNoOption()
