@@ -1076,7 +1076,6 @@ namespace Infragistics.Win.AppStyling
 						// state's slot is its rank within those flags, which may include states
 						// that are not in mergedStates.
 						Int64 bitsToCheck = (Int64)currentInfo.StateFlags & (Int64)mergedStates;
-						int index = 0;
 
 						while (bitsToCheck != 0)
 						{
@@ -1104,8 +1103,6 @@ namespace Infragistics.Win.AppStyling
 										}
 									}
 								}
-
-								++index;
 							}
 
 							nextBit <<= 1;
@@ -1157,7 +1154,6 @@ namespace Infragistics.Win.AppStyling
 
 						Int64 nextBit = 1;
 						Int64 bitsToCheck = (Int64)currentInfo.StateFlags & (Int64)mergedStates;
-						int index = 0;
 
 						while (bitsToCheck != 0)
 						{
@@ -1182,8 +1178,6 @@ namespace Infragistics.Win.AppStyling
 										}
 									}
 								}
-
-								++index;
 							}
 
 							nextBit <<= 1;
