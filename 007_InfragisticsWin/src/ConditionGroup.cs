@@ -413,21 +413,14 @@ namespace Infragistics.Win
 		/// <returns>A new instance containing the same elements as this instance. This methods creates a deep copy, i.e. a new instance for each element is created.</returns>
         public object Clone()
         {
-			ConditionGroup retVal;
-			// Each condition is cloned, so the copy shares no conditions with this group.
-			List<ICondition> copyOfList = new List<ICondition>(this.Count);
-
+			ConditionGroup retVal = new ConditionGroup();
+			// Each condition is cloned, so the copy shares no conditions with this group, and added
+			// through AddHelper, which hooks it to the copy's Condition_PropertyChanged.
 			for (int i = 0; i < this.Count; i++)
 			{
-				copyOfList.Add((ICondition)this[i].Clone());
+				retVal.AddHelper((ICondition)this[i].Clone());
 			}
 
-			retVal = new ConditionGroup();
-			// Assigned directly; each copied condition is then hooked to the copy's
-			// Condition_PropertyChanged.
-			retVal.list = copyOfList;
-			foreach (ICondition copiedCondition in copyOfList)
-				copiedCondition.PropertyChanged += new EventHandler(retVal.Condition_PropertyChanged);
 			retVal.CombineOperator = this.CombineOperator;
 
             return retVal;
