@@ -453,14 +453,7 @@ namespace Infragistics.Win
 
             formatter.Binder = new Infragistics.Win.Serialization.Binder();
 
-            try
-            {
-                streamer = formatter.Deserialize(stream) as ObjectStreamer;
-            }
-            catch
-            {
-                throw;
-            }
+            streamer = formatter.Deserialize(stream) as ObjectStreamer;
             if (streamer == null)
                 throw new SerializationException();
             return streamer;
