@@ -211,10 +211,7 @@ namespace Infragistics.Win
                 ValueListItem item = valueListItems[i];
 
                 // 7.3 Performance
-                if ( itemSizeCache.Contains( item ) )
-                    itemSizeCache[ item ] = Size.Empty;
-                else
-                    itemSizeCache.Add( item, Size.Empty );
+                itemSizeCache[ item ] = Size.Empty;
             }
 
             // Item sizes feed the scroll extent, so the scroll metrics are flagged for
