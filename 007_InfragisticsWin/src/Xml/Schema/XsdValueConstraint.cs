@@ -449,7 +449,7 @@ namespace Infragistics.Win.Xml.Schema
             {
                 if (this.HasDefaultValue)
                 {
-                    this.DefaultValue = this.ChangeToMappedType(this.DefaultValue, managedType);
+                    this.DefaultValue = ChangeType(this.DefaultValue, managedType);
                 }
 
                 if (this.Constraint.HasEnumeration)
@@ -459,27 +459,27 @@ namespace Infragistics.Win.Xml.Schema
 
                 if (this.Constraint.HasFixedValue)
                 {
-                    this.Constraint.FixedValue = this.ChangeToMappedType(this.Constraint.FixedValue, managedType);
+                    this.Constraint.FixedValue = ChangeType(this.Constraint.FixedValue, managedType);
                 }
 
                 if (this.Constraint.HasMaxExclusive)
                 {
-                    this.Constraint.MaxExclusive = this.ChangeToMappedType(this.Constraint.MaxExclusive, managedType);
+                    this.Constraint.MaxExclusive = ChangeType(this.Constraint.MaxExclusive, managedType);
                 }
 
                 if (this.Constraint.HasMaxInclusive)
                 {
-                    this.Constraint.MaxInclusive = this.ChangeToMappedType(this.Constraint.MaxInclusive, managedType);
+                    this.Constraint.MaxInclusive = ChangeType(this.Constraint.MaxInclusive, managedType);
                 }
 
                 if (this.Constraint.HasMinExclusive)
                 {
-                    this.Constraint.MinExclusive = this.ChangeToMappedType(this.Constraint.MinExclusive, managedType);
+                    this.Constraint.MinExclusive = ChangeType(this.Constraint.MinExclusive, managedType);
                 }
 
                 if (this.Constraint.HasMinInclusive)
                 {
-                    this.Constraint.MinInclusive = this.ChangeToMappedType(this.Constraint.MinInclusive, managedType);
+                    this.Constraint.MinInclusive = ChangeType(this.Constraint.MinInclusive, managedType);
                 }
             }
 
@@ -494,7 +494,7 @@ namespace Infragistics.Win.Xml.Schema
         /// Uri is handled separately because Convert.ChangeType cannot build a Uri. A null value
         /// becomes an empty string before the Uri is constructed.
         /// </summary>
-        private static object ChangeType(object objectToCast, Type targetType)
+        private object ChangeType(object objectToCast, Type targetType)
         {
             object returnValue = null;
 
@@ -509,7 +509,9 @@ namespace Infragistics.Win.Xml.Schema
             }
             else if (targetType == typeof(byte[]))
             {
-                returnValue = Convert.FromBase64String(objectToCast.ToString());
+                returnValue = this.XsdTypeName == "hexBinary"
+                    ? System.Runtime.Remoting.Metadata.W3cXsd2001.SoapHexBinary.Parse(objectToCast.ToString()).Value
+                    : Convert.FromBase64String(objectToCast.ToString());
             }
             else if (targetType == typeof(bool))
             {
@@ -524,15 +526,6 @@ namespace Infragistics.Win.Xml.Schema
             return returnValue;
         }
 
-        private object ChangeToMappedType(object objectToCast, Type targetType)
-        {
-            if (targetType == typeof(byte[]) && this.XsdTypeName == "hexBinary")
-            {
-                return System.Runtime.Remoting.Metadata.W3cXsd2001.SoapHexBinary.Parse(objectToCast.ToString()).Value;
-            }
-            return ChangeType(objectToCast, targetType);
-        }
-
         private void ConvertEnumerationValuesToMappedType(Type targetType)
         {
             ValueList enumerationValues = this.Constraint.Enumeration as ValueList;
@@ -542,7 +535,7 @@ namespace Infragistics.Win.Xml.Schema
                 {
                     // Enumeration values arrive as the raw facet strings added in ExtractFacets.
                     string dataValueAsString = enumerationValues.ValueListItems[i].DataValue as string;
-                    object converted = this.ChangeToMappedType(dataValueAsString, targetType);
+                    object converted = ChangeType(dataValueAsString, targetType);
                     enumerationValues.ValueListItems[i].DataValue = converted;
                 }
             }
