@@ -2915,11 +2915,9 @@ namespace Infragistics.Win.UltraImageEditor
 					int originalAlpha = matrix[i, j];
 					if (originalAlpha != 255)
 						matrix[i, j] = (255 << 24) | (originalAlpha & 0xffffff);
+					image.SetPixel(i, j, Color.FromArgb(matrix[i, j]));
 				}
 			}
-			for (int i=0; i<image.Width; i++)
-				for (int j=0; j<image.Height; j++)
-					image.SetPixel(i, j, Color.FromArgb(matrix[i, j]));
 		}
 		#endregion //RemoveTransparentPixels
 
