@@ -155,21 +155,17 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		private void lvwToolbars_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
 		{
 			ListView list = sender as ListView;
-			ListViewItem item = list.Items[e.Index];
 			List<ItemCheckEventArgs> argList = this.checkChangeToolbarList;
-			ToolsCollectionBase tools = ((UltraToolbar)item.Tag).Tools;
 
-			ItemCheckHelper(list, argList, tools, e);
+			ItemCheckHelper(list, argList, e);
 		}
 
 		private void lvwPopupMenus_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
 		{
 			ListView list = sender as ListView;
-			ListViewItem item = list.Items[e.Index];
 			List<ItemCheckEventArgs> argList = this.checkChangeMenuList;
-			ToolsCollectionBase tools = ((PopupMenuTool)item.Tag).Tools;
 
-			ItemCheckHelper(list, argList, tools, e);
+			ItemCheckHelper(list, argList, e);
 		}
 
 		#endregion // Event Handlers
@@ -476,7 +472,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		/// of a batch schedules ProcessPendingListViewChecks through BeginInvoke. Later events join
 		/// the same pending list until it is drained.
 		/// </summary>
-		private void ItemCheckHelper(ListView list, List<ItemCheckEventArgs> argList, ToolsCollectionBase tools, ItemCheckEventArgs e)
+		private void ItemCheckHelper(ListView list, List<ItemCheckEventArgs> argList, ItemCheckEventArgs e)
 		{
 			// Tools are getting added to the list whenever a
 			// toolbar/popup menu is being loaded. We need to delay
@@ -486,7 +482,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			if (argList.Count == 0)
 			{
 				argList.Add(e);
-				this.BeginInvoke(new ProcessPendingItemCheckHandler(this.ProcessPendingListViewChecks), new object[] { list, argList, tools });
+				this.BeginInvoke(new ProcessPendingItemCheckHandler(this.ProcessPendingListViewChecks), new object[] { list, argList });
 				return;
 			}
 
@@ -782,10 +778,10 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 		/// <summary>
 		/// Runs from the message queue once the ItemCheck handling has finished, so the list items
-		/// already show their new checked state. Indeterminate values are ignored. Clearing argList
-		/// at the end lets the next ItemCheck schedule a fresh call.
+		/// already show their new checked state. Indeterminate values are ignored. Draining argList
+		/// lets the next ItemCheck schedule a fresh call.
 		/// </summary>
-		private void ProcessPendingListViewChecks(ListView list, List<ItemCheckEventArgs> argList, ToolsCollectionBase tools)
+		private void ProcessPendingListViewChecks(ListView list, List<ItemCheckEventArgs> argList)
 		{
 			while (argList.Count > 0)
 			{
@@ -800,8 +796,6 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 				else if (args.NewValue == CheckState.Unchecked)
 					this.UncheckToolHelper(itemTools);
 			}
-
-			argList.Clear();
 		}
 
 		private void ShowControl(WizardStep step)
@@ -1476,7 +1470,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		/// <summary>
 		/// Signature used by BeginInvoke to run ProcessPendingListViewChecks later.
 		/// </summary>
-		private delegate void ProcessPendingItemCheckHandler(ListView list, List<ItemCheckEventArgs> argList, ToolsCollectionBase tools);
+		private delegate void ProcessPendingItemCheckHandler(ListView list, List<ItemCheckEventArgs> argList);
 
 	}
 }
