@@ -306,10 +306,6 @@ namespace Infragistics.Win.Misc
 			// (>0 and <1) between the current and target size
 			for (int iteration = 0; iteration < maxIterations; iteration++)
 			{
-				// This holds the dimensions read by the adjustment loop below. It is refreshed
-				// after any re-layout so it matches the sizes that produced the gap being corrected.
-				GridBagLayoutItemDimensionsCollection lastActualItemDims = actualItemDims;
-
 				if (iteration > 0)
 				{
 					// invalidate the layout so it can be recalculated
@@ -366,13 +362,11 @@ namespace Infragistics.Win.Misc
 					}
 				}
 
-				lastActualItemDims = actualItemDims;
-
 				// loop changing the preferred size of all controls whose size is to be updated
 				for (int index = 0; index < gridBagLM.LayoutItems.Count; index++)
 				{
 					ILayoutItem lItem = gridBagLM.LayoutItems[index];
-					GridBagLayoutItemDimensions sizeData = lastActualItemDims.Exists(lItem) ? lastActualItemDims[lItem] : null;
+					GridBagLayoutItemDimensions sizeData = actualItemDims.Exists(lItem) ? actualItemDims[lItem] : null;
 					if (sizeData == null)
 						continue;
 
