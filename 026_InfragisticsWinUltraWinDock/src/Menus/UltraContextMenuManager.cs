@@ -1354,19 +1354,6 @@ namespace Infragistics.Win.UltraWinDock.Menus
 		}
 
 		/// <summary>
-		/// Turns owner draw off and then on for every item of the managed menu. Doing nothing for
-		/// StandardMenu keeps those items drawn by the system.
-		/// </summary>
-		private void ToggleOwnerDrawState()
-		{
-			if (this.Style == MenuStyle.StandardMenu)
-				return;
-
-			this.ResetOwnerDrawState(false, this.MenuItems);
-			this.ResetOwnerDrawState(true, this.MenuItems);
-		}
-		
-		/// <summary>
 		/// Overrides the appearance properties with AppearanceHolders for this instance
 		/// </summary>
 		/// <param name="appearance"><see cref="AppearanceData"/> structure that will have the properties overridden</param>
