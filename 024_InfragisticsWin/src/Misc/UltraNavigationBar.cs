@@ -2975,11 +2975,6 @@ namespace Infragistics.Win.Misc
                 appearanceHolder[ index ] = new AppearanceHolder();
                 this.appearanceHolder[ index ].SubObjectPropChanged += this.SubObjectPropChangeHandler;
             }
-            else
-            {
-                appearanceHolder[ index ].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-                appearanceHolder[ index ].SubObjectPropChanged += this.SubObjectPropChangeHandler;
-            }
 
             this.appearanceHolder[ index ].Collection = this.Appearances;
 			
