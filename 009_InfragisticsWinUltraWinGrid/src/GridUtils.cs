@@ -376,7 +376,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// resolveProps now holds only bits that were requested and allowed but matched none of
 			// the branches above; those bits stay set in the caller's flags, and the bits for
 			// resolved colors are cleared from requestedPropFlags.
-			requestedPropFlags = requestedPropFlags & ~( ( requestedPropFlags & onlyResolveTheseProps ) ^ resolveProps );
+			requestedPropFlags = ( requestedPropFlags & ~onlyResolveTheseProps ) | resolveProps;
 		}
 		#endregion // ResolveColors
 
