@@ -622,12 +622,14 @@ namespace Infragistics.Win.UltraWinGrid
 			this.GetLayoutResizeItems(elem, ref resizeItem, containerSize, out gridBagLM,
 				out PreferredLayoutSize, out preferredItemDims, out actualItemDims, false);
 
+			if ( null == gridBagLM || null == actualItemDims )
+				return;
+
 			// If the band has synchronized rows, synchronize the row heights but then use the
 			// autofit overrides instead of the calculated row layout manager.
 			//
 			if ( modifyHeightDimension && 
-				 this.synchronizedRowHeight > 0 && this.RowSizingResolved == RowSizing.Sychronized &&
-				 null != gridBagLM && null != actualItemDims )
+				 this.synchronizedRowHeight > 0 && this.RowSizingResolved == RowSizing.Sychronized )
 			{
 				this.SetAutoFitColumnsPreferredSizeOverrides(gridBagLM, actualItemDims, null, false, true, false);
 				
@@ -651,7 +653,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				UltraGridRow row = null != rowCellAreaElement ? rowCellAreaElement.Row : null;
 
-				if ( null != row && null != gridBagLM && null != actualItemDims )
+				if ( null != row )
 				{
 					// Set the preferred size overrides for all the column headers and
 					// cells to their current sizes.
