@@ -116,15 +116,16 @@ namespace Infragistics.Win.UltraWinGrid
 
                 // Index 1 maps to the selected row, but only while a row is selected.
                 index--;
-                // When no row is selected, index 1 falls through to base child 0 because the
-                // second decrement is skipped.
-                if (index == 0 && ((UltraCombo)this.Owner).SelectedRow != null)
-                    return this.GetSelected();
-
                 // The slots taken above are removed before the index is handed to the base
-                // class. For example, with a selected row child 3 becomes base child 1.
+                // class. For example, with a selected row child 3 becomes base child 1; with
+                // none, index 1 falls through to base child 0.
                 if (((UltraCombo)this.Owner).SelectedRow != null)
+                {
+                    if (index == 0)
+                        return this.GetSelected();
+
                     index--;
+                }
                 return base.GetChild(index);
             }
 
