@@ -906,23 +906,26 @@ namespace Infragistics.Win.CalcEngine
 						// produced nothing.
 						r = new UltraCalcReferenceError(inReference.ToString());
 					}
-					else
+					else if ( !( root is RefBase ) )
 					{
 						// the root reference might not be RefBase - if we ended up with a value reference from 
-						// a DataRowReference
+						// a DataRowReference; it is kept as built.
+						r = root;
+					}
+					else
+					{
 						RefBase rTemp = root as RefBase;
 
 						// Make the references relative to the calc manager.
 						// 
-						if ( rTemp != null && rTemp.IsAnchored )
+						if ( rTemp.IsAnchored )
 							rTemp = new RefUnAnchored( rTemp );
 
 						// Set only after wrapping, because an anchored RefBase throws from this
 						// setter.
-						if ( rTemp != null )
-							rTemp.RelativeReference = rp;
+						rTemp.RelativeReference = rp;
 						// The resolved reference keeps the merged path as its relative form.
-						r = rTemp != null ? (IUltraCalcReference)rTemp : root;
+						r = rTemp;
 					}
 				}
 			}
