@@ -67,13 +67,15 @@ namespace BrideFen.Controls
 
             Loaded += (a, b) =>
             {
-                if (border == null)
-                    AddChildElement();
+                AddChildElement();
             };
         }
 
         private void AddChildElement()
         {
+            if (border != null)
+                return;
+
             border = new Border
             {
                 Child = CreateExtendedHeaderControl()
@@ -116,8 +118,7 @@ namespace BrideFen.Controls
             base.OnOpened(e);
 
             // The child tree is built here if the popup opens before Loaded.
-            if (border == null)
-                AddChildElement();
+            AddChildElement();
 
             Child.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
         }
