@@ -69,22 +69,6 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 				throw new TargetInvocationException( failure );
 		}
 
-		private static void RunSta( ThreadStart test )
-		{
-			Exception failure = null;
-			Thread thread = new Thread( delegate()
-			{
-				try { test(); }
-				catch ( Exception e ) { failure = e; }
-			} );
-			thread.SetApartmentState( ApartmentState.STA );
-			thread.Start();
-			thread.Join();
-
-			if ( failure != null )
-				throw new TargetInvocationException( failure );
-		}
-
 		private static UltraToolbarsManager SaveAndLoad( UltraToolbarsManager manager, Form other )
 		{
 			MemoryStream layout = new MemoryStream();
@@ -102,7 +86,7 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 		[Fact]
 		public void GalleryKeyLists_WithTextTags_LoadBackTheirKeysAndTags()
 		{
-			RunSta( delegate
+			ToolbarsManagerTests.RunSta( delegate
 			{
 				using ( Form form = new Form() )
 				using ( Form other = new Form() )
@@ -137,7 +121,7 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 		[Fact]
 		public void PopupControlContainer_NamedControlNotOnTheForm_IsAttachedWhereTheLayoutLoads()
 		{
-			RunSta( delegate
+			ToolbarsManagerTests.RunSta( delegate
 			{
 				using ( Form form = new Form() )
 				using ( Form other = new Form() )

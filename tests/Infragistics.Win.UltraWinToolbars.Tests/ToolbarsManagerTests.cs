@@ -85,7 +85,7 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			}
 		}
 
-		private static void RunSta( ThreadStart test )
+		internal static void RunSta( ThreadStart test )
 		{
 			Exception failure = null;
 			Thread thread = new Thread( delegate()
