@@ -108,10 +108,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					if ( !this.OwnerIsRibbonGroup )
 					{
-						// This assumes a manager exists whenever the tool reaches this point. A
-						// null manager here would throw.
+						// A tool with no manager skips the customizing check.
 						UltraToolbarsManager tbm = this.ToolbarsManager;
-						if (tbm.Customizing)
+						if (tbm != null && tbm.Customizing)
 						{
 							// Don't change the spring state of tools on the
 							// quicktools toolbar or main menu
