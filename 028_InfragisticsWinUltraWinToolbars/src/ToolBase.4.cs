@@ -281,10 +281,10 @@ namespace Infragistics.Win.UltraWinToolbars
 						return null;
 
 					// Scans each '&' in turn and returns the character after it as the mnemonic
-					// when it is a letter or digit. The bound Length - 2 means an '&' in the last
-					// two positions is never examined, so "Save &X" yields no mnemonic. Example:
+					// when it is a letter or digit. The bound Length - 1 means a trailing '&' with
+					// no character after it is never examined, while "Save &X" yields "X". Example:
 					// "&&Open &File" skips the "&&" pair (the next char is '&') and returns "F".
-					for ( int i = ampIndex;  i < caption.Length - 2; i = ampIndex )
+					for ( int i = ampIndex;  i < caption.Length - 1; i = ampIndex )
 					{
 						char c = caption[i + 1];
 						if ( char.IsLetterOrDigit( c ) )
