@@ -930,17 +930,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					if ( vertical )
 					{
-						if ( toolSpace.Bottom <= currentToolLocation.Y )
-							return;
-
-						sizeDelta.Height = toolSpace.Bottom - currentToolLocation.Y;
+						if ( toolSpace.Bottom > currentToolLocation.Y )
+							sizeDelta.Height = toolSpace.Bottom - currentToolLocation.Y;
 					}
 					else
 					{
-						if ( toolSpace.Right <= currentToolLocation.X )
-							return;
-
-						sizeDelta.Width = toolSpace.Right - currentToolLocation.X;
+						if ( toolSpace.Right > currentToolLocation.X )
+							sizeDelta.Width = toolSpace.Right - currentToolLocation.X;
 					}
 
 					foreach ( UIElement elem in alignedRightElems )
