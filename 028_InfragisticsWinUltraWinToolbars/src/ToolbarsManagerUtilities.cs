@@ -1174,10 +1174,10 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					ToolBase actualTool = tool.UnderlyingTool;
 
-					// A visible tool without an underlying tool stops the whole fill: later tools,
-					// the placeholder and the empty item are all skipped.
+					// A visible tool without an underlying tool is skipped; later tools,
+					// the placeholder and the empty item are still added.
 					if ( actualTool == null )
-						return;
+						continue;
 
 					actualTool.AddMenuItems( tool, menuItems, oldMenuItems );
 				}
