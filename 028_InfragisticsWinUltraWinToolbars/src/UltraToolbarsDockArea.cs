@@ -3648,7 +3648,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         /// <summary>
         /// The glass region is rebuilt from the current layout and cleared when glass is off or the
-        /// rectangle is empty. An existing region is replaced without being disposed.
+        /// rectangle is empty. An existing region is disposed before it is replaced.
         /// </summary>
         void ISupportGlass.UpdateTransparentRegion( )
         {
@@ -3660,6 +3660,7 @@ namespace Infragistics.Win.UltraWinToolbars
             }
 
             Rectangle r = this.CalculateGlassRect( );
+            this.ClearTransparentRegion( );
             if ( r != Rectangle.Empty )
                 this.transparentRegion = new Region( r );
             else
