@@ -618,7 +618,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							break;
 					}
 
-					if (container == null)
+					if (container != null)
 						return container;
 				}
 			}
