@@ -342,9 +342,11 @@ namespace Infragistics.Win.UltraWinToolbars
 					return;
 			}
 
-            // The dock area element is not null here, so its control is assumed still alive. The
-            // synthesized args carry a click count of one and no wheel delta.
-            if (mouseAction == MouseAction.MouseDown && dockAreaElement != null)
+            // The dock area's control can be torn down while hook messages are still arriving, so
+            // it is checked before use. The synthesized args carry a click count of one and no
+            // wheel delta.
+            if (mouseAction == MouseAction.MouseDown && dockAreaElement != null &&
+                dockAreaElement.Control != null && !dockAreaElement.Control.IsDisposed && !dockAreaElement.Control.Disposing)
             {
                 Point mouseClientPoint = dockAreaElement.Control.PointToClient(e.Point);
 
