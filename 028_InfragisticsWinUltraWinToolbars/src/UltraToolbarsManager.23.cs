@@ -58,15 +58,15 @@ namespace Infragistics.Win.UltraWinToolbars
             if (control == null || control.InvokeRequired)
                 return;
 
-            // The walk up the parent chain stops at the first Form or at the first dock area met;
-            // if a dock area is met first, targetedForm stays null and the method returns.
+            // The walk up the parent chain stops at the first Form; the first dock area met
+            // on the way is remembered.
             Form targetedForm = null;
             UltraToolbarsDockArea dockArea = null;
 
             // Try to find the form or the toolbar dock area , by getting the target form 
             // and bubling up the hTree
             // 
-            while (targetedForm == null && dockArea == null && control != null)
+            while (targetedForm == null && control != null)
             {
                 if (dockArea == null)
                     dockArea = control as UltraToolbarsDockArea;
@@ -107,9 +107,10 @@ namespace Infragistics.Win.UltraWinToolbars
             }
 
             // A press on the dock area that holds the toolbar with capture keeps the active tool,
-            // so clicking within the same toolbar does not deactivate it.
+            // so clicking within the same toolbar does not deactivate it. When a ribbon group or
+            // the application menu holds the capture, a press on any dock area keeps it.
             if (dockArea != null &&
-                dockArea == this.GetToolbarDockArea(this.ToolbarWithCapture))
+                (this.ToolbarWithCapture == null || dockArea == this.GetToolbarDockArea(this.ToolbarWithCapture)))
             {
                 return;
             }
