@@ -388,10 +388,10 @@ namespace Infragistics.Win.UltraWinToolbars
                                 if (appMenuButtonElement != null)
                                 {
                                     // When the customizer cannot affect the ribbon, the
-                                    // application menu button is always treated as a drop zone.
+                                    // application menu button is always treated as a no-drop zone.
                                     if (this.CanCustomizerAffectRibbon == false)
                                     {
-                                        isNoDropZone = false;
+                                        isNoDropZone = true;
                                     }
                                     else
                                     {
@@ -512,6 +512,9 @@ namespace Infragistics.Win.UltraWinToolbars
                             if (popupHwnd != hWnd)
                             {
                                 popupHwnd = (popupControl.Controls[0] as UltraToolbarsDockArea).Handle;
+
+                                if (popupHwnd != hWnd)
+                                    continue;
 
                                 if (this.toolBeingDragged.IsVisibleOnToolbars == false)
                                 {
