@@ -521,7 +521,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						// A vertical toolbar gets a horizontal gradient so the shading runs across
 						// its narrow side, matching vertical shading on a horizontal toolbar.
-						if ( toolbar.IsVertical )
+						if ( toolbar != null && toolbar.IsVertical )
 						{
 							if ( actualStyle == ToolbarStyle.WindowsVista )
 								appearance.BackGradientStyle = GradientStyle.SolidOffice;
