@@ -392,6 +392,8 @@ namespace Infragistics.Win.UltraWinToolbars
                             {
                                 if (this.correctFormSizeInNCCalcSize && this.toolbarsManager.FormDisplayStyleResolved != FormDisplayStyle.Standard)
                                 {
+                                    this.correctFormSizeInNCCalcSize = false;
+
                                     // A zero wParam means lParam points to a single RECT rather
                                     // than an NCCALCSIZE_PARAMS structure.
                                     if (m.WParam == IntPtr.Zero)
