@@ -499,6 +499,8 @@ namespace Infragistics.Win.UltraWinToolbars
                         this.mdiParentManager.ActiveMdiChildManager = null;
                     }
 
+                    this.mdiParentManager = value;
+
                     if (value != null)
                         value.ActiveMdiChildManager = this;
                 }
