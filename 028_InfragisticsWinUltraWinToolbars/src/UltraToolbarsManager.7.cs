@@ -1388,19 +1388,22 @@ namespace Infragistics.Win.UltraWinToolbars
 		[EditorBrowsable( EditorBrowsableState.Never )]
         public void CreateRestorePoint( bool asynchronous )
         {
-            // When asynchronous, the work runs on a new thread. If creating or starting the thread
-            // throws, the same work runs on the calling thread instead, so a restore point is
-            // still made.
+            // When asynchronous, the work is posted to the UI thread of the dock-within container.
+            // If that is not possible, the same work runs on the calling thread instead, so a
+            // restore point is still made.
             if( asynchronous )
             {
                 try
                 {
-                    Thread thread = new Thread( new ThreadStart( this.CreateRestorePointHelper ) );                    
-                    thread.Start( );
+                    Control container = this.dockWithinContainer;
+                    if ( null != container && container.IsHandleCreated )
+                        container.BeginInvoke( new MethodInvoker( this.CreateRestorePointHelper ) );
+                    else
+                        this.CreateRestorePointHelper( );
                 }
                 catch
                 {
-                    // The platform doesn't support multithreading
+                    // The work could not be posted to the UI thread
                     //
                     this.CreateRestorePointHelper( );
                 }
