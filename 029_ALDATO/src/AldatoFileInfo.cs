@@ -189,7 +189,7 @@ namespace ALDATO
                         else
                           {
                             // Any other file is parsed as XML to choose its icon; non-XML content
-                            // throws out of the constructor, which FileExists absorbs.
+                            // gets no icon.
                             DetermineFileFormat(instream);
                           }
                       }
@@ -388,13 +388,22 @@ namespace ALDATO
             // DTDs are ignored and no resolver is set, so parsing never loads external resources.
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
             XPathDocument doc;
-            using (XmlReader reader = XmlReader.Create(stream, settings))
-                doc = new XPathDocument(reader);
+            try
+              {
+                using (XmlReader reader = XmlReader.Create(stream, settings))
+                    doc = new XPathDocument(reader);
+              }
+            catch (XmlException)
+              {
+                // not XML, no icon is chosen
+                return;
+              }
             XPathNavigator nav = doc.CreateNavigator();
 
             // check root element
             nav = nav.SelectSingleNode(Protection.StringTable.fx(6437));
-            // A file with no matching root makes nav null and this line throws.
+            // A file with no matching root makes nav null and gets no icon.
+            if (nav == null) return;
             if (nav.Name == Protection.StringTable.fx(6442))
               {
                 // legacy format, check toplevel element
