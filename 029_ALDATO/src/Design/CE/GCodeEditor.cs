@@ -142,8 +142,8 @@ namespace ALDATO.Design.CE
         }
 
         /// <summary>
-        /// Checks one outline in the kernel and returns the type of the last checked step, meaning
-        /// the closing step, not the worst one. This mutates the profile: if the last element does
+        /// Checks one outline in the kernel and returns the most severe type among the checked
+        /// steps, the closing step included. This mutates the profile: if the last element does
         /// not end at the start point, a closing line back to the start is appended, so the outline
         /// that is written back and applied is always closed.
         /// </summary>
@@ -211,9 +211,9 @@ namespace ALDATO.Design.CE
         }
 
         /// <summary>
-        /// Each call overwrites messageType with this result's type, so a later success resets an
-        /// earlier warning to None. Every message the kernel currently holds is prefixed with this
-        /// call's type, whatever the message's own severity.
+        /// Each call raises messageType to this result's type when that is more severe, so a later
+        /// success keeps an earlier warning or error. Every message the kernel currently holds is
+        /// prefixed with this call's type, whatever the message's own severity.
         /// </summary>
         private void CheckProfileError(EResult res, PathInfo pathInfo, ref MessageType messageType, List<string> messageLines)
         {
@@ -230,7 +230,10 @@ namespace ALDATO.Design.CE
             {
                 pathInfo.elementTypes.Add(type);
             }
-            messageType = type;
+            if (type == MessageType.Error || (type == MessageType.Warning && messageType != MessageType.Error))
+            {
+                messageType = type;
+            }
             uint messageCount;
             EResult res2 = Global.GetNumberOfMessages(out messageCount);
             for (uint i = 0; i < messageCount; i++)
