@@ -206,13 +206,13 @@ namespace ALDATO.Design.CE
       /// <summary> Parses X and Y values </summary>
       protected virtual object EvalNCValue(ParseTree tree, params object[] paramlist)
       {
-         // double.Parse uses the current culture, so the accepted decimal separator depends on the
-         // thread's culture. Only the first character of the letter text is kept. If the LETTER or
+         // The number is read the same in every culture, with '.' or ',' as decimal separator.
+         // Only the first character of the letter text is kept. If the LETTER or
          // NUMBER child is missing, GetValue returns null and ToString throws.
          return new NCValue
          { 
             Letter = GetValue(tree, TokenType.LETTER, 0).ToString()[0], 
-            Number = double.Parse(GetValue(tree, TokenType.NUMBER, 0).ToString()) 
+            Number = double.Parse(GetValue(tree, TokenType.NUMBER, 0).ToString().Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) 
          };
       }
 
