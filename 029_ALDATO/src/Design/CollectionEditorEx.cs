@@ -155,7 +155,7 @@ namespace ALDATO.Design
                 items =
 
 
-                    items.Except(_ignoredItems, new SameItem(property)).ToArray().Concat(_ignoredItems).OrderBy(o => property.GetValue(o, null) as string).ToArray()
+                    items.Where(i => !_ignoredItems.Contains(i, new SameItem(property))).ToArray().Concat(_ignoredItems).OrderBy(o => property.GetValue(o, null) as string).ToArray()
 
 
                 ;
@@ -184,8 +184,9 @@ namespace ALDATO.Design
 
             public int GetHashCode(object obj)
             {
-                // Throws if the key value is null.
-                return prop.GetValue(obj, null).GetHashCode();
+                // A null key value hashes to zero.
+                var v = prop.GetValue(obj, null);
+                return v == null ? 0 : v.GetHashCode();
             }
         }
     }
