@@ -140,10 +140,13 @@ namespace ALDATO.Design.Condition
                         ParseNode.Element left = stack.Pop();
                         // An operand whose precedence is strictly lower than the operator's is
                         // wrapped as a SubTerm. For example, in "a b + c *", if + ranks below *,
-                        // then a + b is wrapped before it becomes the left side of *.
+                        // then a + b is wrapped before it becomes the left side of *. The right
+                        // operand of - or / is wrapped at equal precedence too: "a b c - -" is
+                        // a - (b - c).
                         if (left.Precedence < ParseNode.Operator.GetPrecedence(token.Text))
                            left = new ParseNode.SubTerm(left);
-                        if (right.Precedence < ParseNode.Operator.GetPrecedence(token.Text))
+                        if (right.Precedence < ParseNode.Operator.GetPrecedence(token.Text)
+                           || right.Precedence == ParseNode.Operator.GetPrecedence(token.Text) && (token.Text == "-" || token.Text == "/"))
                            right = new ParseNode.SubTerm(right);
                         stack.Push(new ParseNode.BinaryOperator(left, token.Text, right));
                      }
