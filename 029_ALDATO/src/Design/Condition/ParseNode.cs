@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 namespace ALDATO.Design.Condition
@@ -163,7 +164,7 @@ namespace ALDATO.Design.Condition
         {
             // With no nested LogicOrExpr there is a single operand, and the LogicAndExpr result
             // passes through unchanged. Otherwise the chain nests to the right, so "a || b || c"
-            // becomes a || (b || c). The && and arithmetic rules below have the same shape.
+            // becomes a || (b || c). The && rule below has the same shape.
             if (GetValue(tree, TokenType.LogicOrExpr, 0) == null)
                 return GetValue(tree, TokenType.LogicAndExpr, 0);
             
@@ -208,20 +209,30 @@ namespace ALDATO.Design.Condition
             if (GetValue(tree, TokenType.AddExpr, 0) == null)
                 return GetValue(tree, TokenType.MultExpr, 0);
             
-            return new BinaryOperator(
-                GetValue(tree, TokenType.MultExpr, 0),
-                GetValue(tree, TokenType.ADD_OP, 0),
-                GetValue(tree, TokenType.AddExpr, 0));
+            return EvalLeftChain(tree, TokenType.AddExpr, TokenType.MultExpr, TokenType.ADD_OP);
         }
         protected virtual object EvalMultExpr(ParseTree tree, params object[] paramlist)
         {
             if (GetValue(tree, TokenType.MultExpr, 0) == null)
                 return GetValue(tree, TokenType.Atom, 0);
             
-            return new BinaryOperator(
-                GetValue(tree, TokenType.Atom, 0),
-                GetValue(tree, TokenType.MULT_OP, 0),
-                GetValue(tree, TokenType.MultExpr, 0));
+            return EvalLeftChain(tree, TokenType.MultExpr, TokenType.Atom, TokenType.MULT_OP);
+        }
+        /// <summary>
+        /// Builds a left-nested operator chain, so "a - b - c" becomes (a - b) - c.
+        /// </summary>
+        private object EvalLeftChain(ParseTree tree, TokenType chainType, TokenType operandType, TokenType opType)
+        {
+            ParseNode node = this;
+            object left = GetValue(tree, operandType, 0);
+            ParseNode next;
+            while ((next = node.nodes.FirstOrDefault(n => n.Token.Type == chainType)) != null)
+            {
+                object op = node.GetValue(tree, opType, 0);
+                left = new BinaryOperator(left, op, next.GetValue(tree, operandType, 0));
+                node = next;
+            }
+            return left;
         }
         /// <summary>
         /// Alternatives are tried in order: NUMBER, then NAME with optional PROPERTY, then FUNCTION
@@ -495,8 +506,8 @@ namespace ALDATO.Design.Condition
                 get
                 {
                     double d;
-                    // Parses with the current culture; text that does not parse yields 0.
-                    bool b = double.TryParse(Text, out d);
+                    // Parses with the invariant culture; text that does not parse yields 0.
+                    bool b = double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out d);
 
                     return d;
                 }
