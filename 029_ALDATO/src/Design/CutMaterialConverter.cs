@@ -63,9 +63,9 @@ namespace ALDATO.Design
                 }
 
                 // The current material is cloned and only its colour replaced, so its other
-                // settings survive a text edit; a null current material throws.
+                // settings survive a text edit; with no current material a default one is used.
                 var cm = context.PropertyDescriptor.GetValue(context.Instance) as ICloneable;
-                var x = (CutMaterial)cm.Clone();
+                var x = cm != null ? (CutMaterial)cm.Clone() : new CutMaterial();
                 x.Color = (Color)cc.ConvertFrom(context, culture, value);
 
                 return x;
