@@ -137,18 +137,21 @@ namespace ALDATO.Design
 
             // Sorted so the rows always appear as X, Y, Z.
             PropertyDescriptorCollection ps = TypeDescriptor.GetProperties(typeof(MVector3), attributes).Sort(new string[] { "X", "Y", "Z" });
+            // Only a unit vector's parts renormalize the whole vector; the parts of any other vector
+            // are plain numbers.
+            var part = new TypeConverterAttribute(this is MUnitVector3Converter ? typeof(MUnitVector3PartConverter) : typeof(DoubleConverter));
 
-            GdmlPropertyDescriptor x = new GdmlPropertyDescriptor(ps["X"], context.PropertyDescriptor, new[] {new TypeConverterAttribute(typeof(MUnitVector3PartConverter))});
+            GdmlPropertyDescriptor x = new GdmlPropertyDescriptor(ps["X"], context.PropertyDescriptor, new[] { part });
             if (def.HasValue)
                 x.DefaultValue = def.Value.X;
             properties.Add(x);
 
-            GdmlPropertyDescriptor y = new GdmlPropertyDescriptor(ps["Y"], context.PropertyDescriptor, new[] { new TypeConverterAttribute(typeof(MUnitVector3PartConverter)) });
+            GdmlPropertyDescriptor y = new GdmlPropertyDescriptor(ps["Y"], context.PropertyDescriptor, new[] { part });
             if (def.HasValue)
                 y.DefaultValue = def.Value.Y;
             properties.Add(y);
 
-            GdmlPropertyDescriptor z = new GdmlPropertyDescriptor(ps["Z"], context.PropertyDescriptor, new[] { new TypeConverterAttribute(typeof(MUnitVector3PartConverter)) });
+            GdmlPropertyDescriptor z = new GdmlPropertyDescriptor(ps["Z"], context.PropertyDescriptor, new[] { part });
             if (def.HasValue)
                 z.DefaultValue = def.Value.Z;
             properties.Add(z);
