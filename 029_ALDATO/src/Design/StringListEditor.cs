@@ -48,6 +48,8 @@ namespace ALDATO.Design
                 {
                     // What is the property value for that node
                     var v = prop.GetValue(n);
+                    if (v == null)
+                        continue;
                     // The label is the value's ToString and the tag is the value itself. Nodes
                     // sharing a value produce duplicate entries.
                     var sn = selector.AddNode(v.ToString(), v, null);
