@@ -166,9 +166,9 @@ namespace ALDATO.Dialogs
                     return (T)Enum.Parse(typeof(T), x);
                 }
 
-                // Convert.ChangeType uses the current culture here; numbers written with the
-                // invariant culture read back only where the decimal separators match.
-                return (T)Convert.ChangeType(x, typeof(T));
+                // Convert.ChangeType uses the invariant culture here, matching how numbers are
+                // written.
+                return (T)Convert.ChangeType(x, typeof(T), CultureInfo.InvariantCulture);
             }
 
             #endregion
