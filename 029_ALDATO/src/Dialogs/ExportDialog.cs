@@ -689,11 +689,11 @@ namespace ALDATO.Dialogs {
       // Flat export applies only while the flat checkbox is enabled, which happens only when at
       // most one configuration box is ticked.
       if (chExportAsFlat.Enabled) {
-        if (chExportAsFlat.Checked) {
+        if (chExportAsFlat.Checked && selectedConfigurationNames.Count == 1) {
           Configuration cfg = null;
           var finder = new Find<Configuration>();
-          // Flattening needs exactly one named configuration; with zero or several, cfg stays null
-          // and the flat hooks throw when they run.
+          // Flattening needs exactly one named configuration; with zero or several, the regular
+          // configuration hook below is used instead.
           if (selectedConfigurationNames.Count == 1) {
             if (finder.Apply(mainFile.gdml, A.j.fx(87843), selectedConfigurationNames[0], false))
               cfg = finder.FoundNode;
@@ -774,8 +774,7 @@ namespace ALDATO.Dialogs {
       var cRef = node.Clone() as V2.ComponentReference;
       if (cRef == null)
         throw new ArgumentException();
-      // userData is the configuration picked in SetHooks; it is null when none or several were
-      // ticked, and then this throws.
+      // userData is the configuration picked in SetHooks; if it is null, this throws.
       var externalComponent = userData as Configuration;
       if (externalComponent == null)
         throw new ArgumentException();
