@@ -410,8 +410,8 @@ namespace ALDATO.Dialogs.Helpers
             string text2 = other.pair == null ? other.nodeName : other.pair.NodeName;
             var num = 0;
             // Only the first character of each node name ranks: ':' after ordinary names, '<'
-            // after ':'. An empty name throws here, because text[0] needs at least one character.
-            switch (text[0])
+            // after ':'. An empty name ranks with ordinary names.
+            switch (text.FirstOrDefault())
             {
                 case ':':
                     num = 1;
@@ -422,7 +422,7 @@ namespace ALDATO.Dialogs.Helpers
             }
 
             var num2 = 0;
-            switch (text2[0])
+            switch (text2.FirstOrDefault())
             {
                 case ':':
                     num2 = 1;
