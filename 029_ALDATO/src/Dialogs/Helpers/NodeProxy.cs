@@ -87,10 +87,10 @@ namespace ALDATO.Dialogs.Helpers
 
         public override int GetHashCode()
         {
-            // Throws if both node and name are null. With no node the hash uses name and alias, so
+            // A null name or alias hashes as zero. With no node the hash uses name and alias, so
             // it changes when the alias is set.
             if (node != null) return node.GetHashCode();
-            else return name.GetHashCode() ^ alias.GetHashCode();
+            else return (name == null ? 0 : name.GetHashCode()) ^ (alias == null ? 0 : alias.GetHashCode());
         }
 
         public NodeProxy Parent
