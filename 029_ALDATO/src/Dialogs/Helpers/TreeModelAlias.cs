@@ -74,10 +74,9 @@ namespace ALDATO.Dialogs.Helpers
         private void InsertAliasPair(NodeProxy parent, string nodeName, string alias)
         {
             if (!nodeName.StartsWith("/")) nodeName = "/" + nodeName;
-            // After the leading '/' is added, names[0] holds everything before the first ':' and
-            // names[1] is the next segment. A path with no ':' leaves one element, so names[1]
-            // throws.
-            string[] names = nodeName.Split(new char[]{':'}, 3);
+            // After the leading '/' is added, names[0] is the empty text before it and names[1]
+            // is the first segment; names[2], if present, holds the rest of the path.
+            string[] names = nodeName.Split(new char[]{'/'}, 3);
             NodeProxy child;
             if(!parent.TryGetChild(names[1], out child))
                 child = new NodeProxy(parent, names[1], null);
