@@ -119,7 +119,7 @@ namespace ALDATO.Dialogs.Helpers
                 string axisXml = string.Format(fmt, Index, Index);
                 // Every station is placed at TurretDiameter / 2 in both x and y, e.g. 100 for a
                 // diameter of 200.
-                string stationXml = string.Format(fmt3, Index, TurretDiameter / 2, TurretDiameter / 2, NumberDirection);
+                string stationXml = string.Format(CultureInfo.InvariantCulture, fmt3, "{0}", TurretDiameter / 2, TurretDiameter / 2, "{1}");
                 XmlElement axialNode = ReadNodeFromString(_ownerDocument, axisXml);
                 if (axialNode != null)
                 {
@@ -131,7 +131,7 @@ namespace ALDATO.Dialogs.Helpers
                     for (int i = 0; i < NumberOfStations; i++)
                     {
                         // The station template is formatted a second time here, filling the
-                        // station number and angle left as {0} and {3}.
+                        // station number and angle left as {0} and {1}.
                         XmlElement stationNode = ReadNodeFromString(_ownerDocument, stationXml, i + 1, i * indexDegrees);
                         if (stationNode != null)
                         {
