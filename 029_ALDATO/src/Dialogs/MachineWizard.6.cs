@@ -70,9 +70,8 @@ namespace ALDATO.Dialogs
             controllerGdmlSaver.SaveToFile(ref controllerFilename);
 
             var projectFilename = Path.Combine(_data.ProjectLocation, _data.ProjectName + ".esprit");
-            // The project refers to both files by name built from _data, not by the names the
-            // savers returned.
-            var xmlProject = CreateProject(_data.MachineName + ".gdml", _data.ControllerName + ".gdml");
+            // The project refers to both files by the names the savers returned.
+            var xmlProject = CreateProject(Path.GetFileName(machineFilename), Path.GetFileName(controllerFilename));
             using (var writer = XmlWriter.Create(projectFilename, new XmlWriterSettings { Indent = true, NamespaceHandling = NamespaceHandling.OmitDuplicates }))
                 xmlProject.WriteTo(writer);
 
