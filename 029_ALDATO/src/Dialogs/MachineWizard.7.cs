@@ -246,6 +246,7 @@ namespace ALDATO.Dialogs
         {
             // Create and add the disk axis
             var diskAxis = new RotationAxis { NodeName = turretInfo.DiskOrBAxis.Name };
+            SetAxisValues(turretInfo.DiskOrBAxis, diskAxis);
             endTurret.Children.Add(diskAxis);
             turretInfo.DiskNodeName = diskAxis.FullNodeName;
 
