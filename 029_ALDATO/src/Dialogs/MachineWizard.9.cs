@@ -217,8 +217,7 @@ namespace ALDATO.Dialogs
 			internal BarFeederInfo()
 			{
 				// Every new bar feeder starts with a Z axis named "Dummy" with limits off.
-				// ReadData appends the stored axes after it, so a read bar feeder keeps this axis
-				// first in addition to the ones in the file.
+				// ReadData replaces the axes with the ones stored in the file.
 				this.UsedAxes.Add(new AxisInfo(Axis.Z, "Dummy") {UseLimits = false});
 			}
 
@@ -254,6 +253,7 @@ namespace ALDATO.Dialogs
 			{
 				var childElements = xmlElement.ChildNodes.OfType<XmlElement>().ToArray();
 
+				this.UsedAxes.Clear();
 				foreach (var childElement in childElements.Where(e => e.LocalName == nameof(this.UsedAxes))) {
 					var axis = new AxisInfo();
 					axis.ReadData(childElement);
@@ -360,6 +360,8 @@ namespace ALDATO.Dialogs
 
 				this.BarFeederInfo?.WriteData(nameof(this.BarFeederInfo), xmlWriter);
 
+				this.PartCatcherInfo?.WriteData(nameof(this.PartCatcherInfo), xmlWriter);
+
 				// Custom settings write their own element. ReadData looks it up by the local name
 				// "CustomSettings", so the element returned here must use that name.
 				this.CustomSettings.GetElement().WriteTo(xmlWriter);
@@ -440,6 +442,16 @@ namespace ALDATO.Dialogs
 					this.BarFeederInfo = null;
 				}
 
+				var partCatcherInfoElement = childElements.FirstOrDefault(e => e.LocalName == nameof(this.PartCatcherInfo));
+
+				if (partCatcherInfoElement != null) {
+					this.PartCatcherInfo = new PartCatcherInfo();
+					this.PartCatcherInfo.ReadData(partCatcherInfoElement);
+				}
+				else {
+					this.PartCatcherInfo = null;
+				}
+
 				var customSettingsElement = childElements.FirstOrDefault(e => e.LocalName == nameof(this.CustomSettings));
 
 				if (customSettingsElement != null) {
@@ -449,10 +461,10 @@ namespace ALDATO.Dialogs
 						throw new ApplicationException();
 
 					var namespaceResolver = new XmlNamespaceManager(xmlElement.OwnerDocument.NameTable);
-					// The custom settings reader resolves its paths through the "defaultNS"
+					// The custom settings reader resolves its paths through the "c"
 					// prefix, which is bound here to whatever namespace the saved element actually
 					// carries.
-					namespaceResolver.AddNamespace("defaultNS", customSettingsElement.NamespaceURI);
+					namespaceResolver.AddNamespace("c", customSettingsElement.NamespaceURI);
 					var sb = new StringBuilder();
 					// Cleared first so that the values read replace the defaults rather than
 					// merging with them.
