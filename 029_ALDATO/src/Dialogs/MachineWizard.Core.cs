@@ -159,10 +159,6 @@ namespace ALDATO.Dialogs
                         MaxFeedrate = 200.0
                     });
                 }
-                else
-                {
-                    _data.TailstockInfo?.UsedAxes.Clear();
-                }
                 
 
                 // A turning machine keeps no milling axes, so switching types does not leave stale
