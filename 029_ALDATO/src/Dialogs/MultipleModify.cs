@@ -421,7 +421,7 @@ namespace ALDATO.Dialogs
             // CheckAll and overwrite the individual checks.
             uceAll.CheckedChanged -= new EventHandler(uceAll_CheckedChanged);
 
-            var checkState = (previewTree.Model as ITNPreviewValues).AreAllChecked;
+            var checkState = previewTree.Model is ITNPreviewValues ? (previewTree.Model as ITNPreviewValues).AreAllChecked : (CheckState?)null;
             // A null state means there is no preview to check, so the box is shown indeterminate
             // and disabled.
             if (checkState.HasValue)
@@ -782,7 +782,7 @@ namespace ALDATO.Dialogs
 
         private void InitValue_4(ITNPreviewValues pv, int index)   // material
         {
-            SetColor((Material)pv.GetOldValue(index));
+            SetColor((_MaterialBase)pv.GetOldValue(index));
         }
 
         /// <summary>
@@ -805,11 +805,12 @@ namespace ALDATO.Dialogs
                 uceD.Visible = true;
                 // Handlers are detached while the boxes are reset from code, so that the reset
                 // does not run their logic a second time.
+                var cm = cutMaterial;
                 uceD.CheckedChanged -= new EventHandler(uceD_CheckedChanged);
-                uceD.Checked = false;
+                uceD.Checked = cutMaterialSet;
                 uceD.CheckedChanged += new EventHandler(uceD_CheckedChanged);
                 uceA.CheckedChanged -= new EventHandler(uceA_CheckedChanged);
-                uceA.Checked = false;
+                uceA.Checked = cutMaterialSet && cm.Ambient.HasValue;
                 uceA.CheckedChanged += new EventHandler(uceA_CheckedChanged);
                 // Disables every colour row and then clears the values of the controls returned by
                 // the first call.
@@ -817,6 +818,18 @@ namespace ALDATO.Dialogs
                 Program.ForEach(disabled, SetColor, (Color?)null);
                 ulbShininess.Enabled = uneShininess.Enabled = false;
                 uneShininess.Value = null;
+                if (cutMaterialSet)
+                {
+                    Program.ForEach(ctrlsDiff.Union(ctrlsEm).Union(ctrlsSpec), EnableColor, true);
+                    Program.ForEach(ctrlsAmb, EnableColor, cm.Ambient.HasValue);
+                    Program.ForEach(ctrlsDiff, SetColor, (Color?)cm.Color);
+                    Program.ForEach(ctrlsAmb, SetColor, cm.Ambient);
+                    Program.ForEach(ctrlsEm, SetColor, (Color?)cm.Emissive);
+                    Program.ForEach(ctrlsSpec, SetColor, (Color?)cm.SpecularIntensity);
+                    ulbShininess.Enabled = uneShininess.Enabled = true;
+                    uneShininess.Value = cm.Shininess;
+                    cutMaterial = cm;
+                }
             }
             else if (type == typeof(gdml.Nodes.V01_00.Material))
             {
@@ -1163,7 +1176,7 @@ namespace ALDATO.Dialogs
                 uceA.Enabled = ulbE.Enabled = ulbS.Enabled = ulbShininess.Enabled = cutMaterialSet;
                 uceA.CheckedChanged -= new EventHandler(UpdateValue_4);
                 uceA.Checked = false;
-                uceA.CheckedChanged -= new EventHandler(UpdateValue_4);
+                uceA.CheckedChanged += new EventHandler(UpdateValue_4);
             }
         }
 
@@ -1217,7 +1230,8 @@ namespace ALDATO.Dialogs
                 meDlg.HasTransparency = false;
                 // The editor works on a plain material. A cut material is converted to one with
                 // transparency 0 and converted back in SetColor.
-                meDlg.Material = new Material(cutMaterial.Color, cutMaterial.Ambient, cutMaterial.Emissive, cutMaterial.Shininess, cutMaterial.SpecularIntensity, 0);
+                var cm = cutMaterial ?? new CutMaterial();
+                meDlg.Material = new Material(cm.Color, cm.Ambient, cm.Emissive, cm.Shininess, cm.SpecularIntensity, 0);
             }
             else
             {
@@ -1243,14 +1257,14 @@ namespace ALDATO.Dialogs
             SetPreviewValues(pv);
         }
 
-        private void SetColor(gdml.Nodes.V01_00.Material material)
+        private void SetColor(gdml.Nodes.V01_00._MaterialBase material)
         {
             if (useCutMaterial)
             {
                 // The editor result is copied into a new cut material without its transparency.
                 // The tab is then rebuilt from it.
-                cutMaterial = new CutMaterial(material.Color, material.Ambient, material.Emissive, material.Shininess, material.SpecularIntensity);
-                cutMaterialSet = true;
+                cutMaterial = material != null ? new CutMaterial(material.Color, material.Ambient, material.Emissive, material.Shininess, material.SpecularIntensity) : null;
+                cutMaterialSet = material != null;
                 InitTab_4(typeof(gdml.Nodes.V01_00.CutMaterial));
             }
             else
