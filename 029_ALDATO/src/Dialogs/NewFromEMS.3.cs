@@ -295,9 +295,9 @@ namespace ALDATO.Dialogs
                     bool indexedTurret = IsIndexedTurret(turret);
 
                     string nodeName = Format("::Machine::{0}", turret.Name);
-                    // Here the turret group is searched by its full "::Machine::" path, while the
-                    // controller build searches by the bare turret name.
-                    if (findGroup.Apply(_dlg.gdmlMachine, NodeTag.KinematicType, nodeName))
+                    // Here the turret group is searched by the bare turret name, as the
+                    // controller build does.
+                    if (findGroup.Apply(_dlg.gdmlMachine, NodeTag.KinematicType, turret.Name))
                     {
                         Group turretGroup = findGroup.FoundNode;
                         if (findHolderAdapter.Apply(turretGroup))
