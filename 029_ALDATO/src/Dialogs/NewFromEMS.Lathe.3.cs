@@ -30,6 +30,7 @@ namespace ALDATO.Dialogs
                 var document = new XmlDocument();
                 XmlNamespaceManager nsManager = new XmlNamespaceManager(document.NameTable);
                 nsManager.AddNamespace("x", NS.ToString());
+                nsManager.AddNamespace("c", NS.ToString());
                 Find<_Group> find = new Find<_Group>();
                 Find<RotationAxis> findBAxis = new Find<RotationAxis>();
                 var spindle = machineSetup.Machine.Assembly.Spindles[0];
@@ -63,16 +64,16 @@ namespace ALDATO.Dialogs
                     nodeGripperPartName = findBAxis.FoundNode.NodeName;
 
                     // The template ships with the placeholder namespace "ALDATO". It is rewritten to
-                    // NS so the loaded settings match the namespace bound to the "x" prefix.
+                    // NS so the loaded settings match the namespace bound to the "x" and "c" prefixes.
                     document.LoadXml(Encoding.UTF8.GetString(Resources.SettingsLatheBAxis).Replace("xmlns=\"ALDATO\"", $"xmlns=\"{NS}\""));
-                    var xmlBAxisNode = document.SelectSingleNode("ALDATO_GDML/toolSpindle/bAxis/pathToComponent/string_1", nsManager) as XmlElement;
+                    var xmlBAxisNode = document.SelectSingleNode("x:ALDATO_GDML/x:toolSpindle/x:bAxis/x:pathToComponent/x:string_1", nsManager) as XmlElement;
                     if (xmlBAxisNode == null)
                         throw new InvalidDataException("Cannot find XmlElement of toolSpindle/bAxis/pathToComponent/string_1.");
                     // pathToComponent receives the turret's rotation axis name, and
                     // pathToGripperComponent receives the spindle's rotation axis name.
                     xmlBAxisNode.InnerText = nodeGripperPartName;
 
-                    var xmlGripperBAxisNode = document.SelectSingleNode("ALDATO_GDML/toolSpindle/bAxis/pathToGripperComponent/string_1", nsManager) as XmlElement;
+                    var xmlGripperBAxisNode = document.SelectSingleNode("x:ALDATO_GDML/x:toolSpindle/x:bAxis/x:pathToGripperComponent/x:string_1", nsManager) as XmlElement;
                     if (xmlGripperBAxisNode == null)
                         throw new InvalidDataException("Cannot find XmlElement of toolSpindle/bAxis/pathToGripperComponent/string_1.");
                     xmlGripperBAxisNode.InnerText = nodeName;
@@ -80,17 +81,17 @@ namespace ALDATO.Dialogs
                 else
                 {
                     document.LoadXml(Encoding.UTF8.GetString(Resources.SettingsLatheIndexed).Replace("xmlns=\"ALDATO\"", $"xmlns=\"{NS}\""));
-                    var xmlOffsetGripperAxisNode = document.SelectSingleNode("ALDATO_GDML/toolSpindle/indexed/pathToGripperComponent/string_1", nsManager) as XmlElement;
+                    var xmlOffsetGripperAxisNode = document.SelectSingleNode("x:ALDATO_GDML/x:toolSpindle/x:indexed/x:pathToGripperComponent/x:string_1", nsManager) as XmlElement;
                     if (xmlOffsetGripperAxisNode == null)
                         throw new InvalidDataException("Cannot find XmlElement of toolSpindle/indexed/pathToGripperComponent/string_1.");
                     xmlOffsetGripperAxisNode.InnerText = nodeName;
                 }
 
-                XmlNodeList nodeList = document.SelectNodes("ALDATO_GDML/toolSpindle", nsManager);
+                XmlNodeList nodeList = document.SelectNodes("x:ALDATO_GDML/x:toolSpindle", nsManager);
                 if (nodeList == null)
                     return;
 
-                var node = document.SelectSingleNode("ALDATO_GDML/toolSpindle/safetyOffset", nsManager);
+                var node = document.SelectSingleNode("x:ALDATO_GDML/x:toolSpindle/x:safetyOffset", nsManager);
 
                 XmlElement nodeOffset = node as XmlElement;
                 if (nodeOffset != null)
