@@ -234,7 +234,7 @@ namespace ALDATO.Dialogs
 				using (XmlWriter xml = XmlWriter.Create(path, settings))
 					writer.WriteNode(gdmlMachine, xml);
 			}
-			path = Path.Combine(this.OutputPath, string.Format("{0}.Quill.GDML", this.MachineName)) + ".GDML";
+			path = Path.Combine(this.OutputPath, string.Format("{0}.Quill.GDML", this.MachineName));
 			if (this.gdmlQuill != null)
 			{
 				var writer = new gdml.IO.GdmlSaver(gdmlQuill);
@@ -544,8 +544,8 @@ namespace ALDATO.Dialogs
 				if (setup == null)
 				{
 					e.Cancel = true;
-					MessageBox.Show(this, Resources.MSG_InvalidEmsFile, this.Text,
-									MessageBoxButtons.OK, MessageBoxIcon.Error);
+					this.Invoke((MethodInvoker)(() => MessageBox.Show(this, Resources.MSG_InvalidEmsFile, this.Text,
+									MessageBoxButtons.OK, MessageBoxIcon.Error)));
 					return;
 				}
 				switch (setup.SetupType)
@@ -582,8 +582,8 @@ namespace ALDATO.Dialogs
 						{
 							// Setting Cancel makes RunWorkerCompleted see a cancelled run.
 							e.Cancel = true;
-							MessageBox.Show(this, Resources.MSG_UnsuppEMSType, this.Text,
-											MessageBoxButtons.OK, MessageBoxIcon.Error);
+							this.Invoke((MethodInvoker)(() => MessageBox.Show(this, Resources.MSG_UnsuppEMSType, this.Text,
+											MessageBoxButtons.OK, MessageBoxIcon.Error)));
 						}
 						break;
 					case EmsReader.EMachineSetup.Lathe:
@@ -614,20 +614,20 @@ namespace ALDATO.Dialogs
 						else
 						{
 							e.Cancel = true;
-							MessageBox.Show(this, Resources.MSG_UnsuppEMSType, this.Text,
-											MessageBoxButtons.OK, MessageBoxIcon.Error);
+							this.Invoke((MethodInvoker)(() => MessageBox.Show(this, Resources.MSG_UnsuppEMSType, this.Text,
+											MessageBoxButtons.OK, MessageBoxIcon.Error)));
 						}
 						break;
 					default:
 						e.Cancel = true;
 
-						MessageBox.Show(this, Resources.MSG_UnsuppEMSType, this.Text,
-										MessageBoxButtons.OK, MessageBoxIcon.Error);
+						this.Invoke((MethodInvoker)(() => MessageBox.Show(this, Resources.MSG_UnsuppEMSType, this.Text,
+										MessageBoxButtons.OK, MessageBoxIcon.Error)));
 						break;
 					case EmsReader.EMachineSetup.Unknown:
 						e.Cancel = true;
-						DialogResult result = MessageBox.Show(this, Resources.MSG_UnsuppEMSType, this.Text,
-										MessageBoxButtons.OK, MessageBoxIcon.Error);
+						DialogResult result = (DialogResult)this.Invoke(new Func<DialogResult>(() => MessageBox.Show(this, Resources.MSG_UnsuppEMSType, this.Text,
+										MessageBoxButtons.OK, MessageBoxIcon.Error)));
 						break;
 				}
 			}
