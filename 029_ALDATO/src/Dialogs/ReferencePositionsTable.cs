@@ -23,7 +23,7 @@ namespace ALDATO.Dialogs
         /// A mask placeholder is {i:...} for the running number, {r:...} for the row's old string,
         /// or {%}. The {%} form has no "fmt" group, so Fmt.Evaluator leaves it as typed.
         /// </summary>
-        private static readonly Regex rxFmt = new Regex(@"{((?<type>[ir]):(?<fmt>[aA]|([1-9][0-9]*)?[sSnN]([1-9][0-9]*(:[1-9][0-9]*)?)?)|(?<type>[%]))}", RegexOptions.Compiled);
+        private static readonly Regex rxFmt = new Regex(@"{((?<type>[ir]):(?<fmt>[aA]|([1-9][0-9]*)?[sSnN]([1-9][0-9]*(:([1-9][0-9]*)?)?)?)|(?<type>[%]))}", RegexOptions.Compiled);
 
         private static readonly Regex rxFmtN = new Regex(@"[nN]([1-9][0-9]*)?", RegexOptions.Compiled);
         /// <summary>
@@ -349,6 +349,7 @@ namespace ALDATO.Dialogs
             if (tab == null)
             {
                 previewTree.Model = null;
+                btOk.Enabled = true;
                 // Falls back to the first tab, whose index maps to no InitTab_/UpdateValue_
                 // method.
                 valueTypeTabs.SelectedTab = valueTypeTabs.Tabs[0];
