@@ -663,6 +663,10 @@ namespace ALDATO.Dialogs
         private void uceAll_CheckedChanged(object sender, EventArgs e)
         {
             IPreviewValues itree = previewTree.Model as IPreviewValues;
+            if (itree == null)
+            {
+                return;
+            }
 
             itree.CheckAll(uceAll.Checked);
 
@@ -704,7 +708,7 @@ namespace ALDATO.Dialogs
 
         private void btApplyValues_Click(object sender, EventArgs e)
         {
-            (previewTree.Model as GridPreviewTreeModel).ApplyValues();
+            (previewTree.Model as GridPreviewTreeModel)?.ApplyValues();
         }
     }
 }

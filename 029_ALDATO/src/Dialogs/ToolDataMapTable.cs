@@ -301,10 +301,10 @@ namespace ALDATO.Dialogs
                     var mN = rxFmtN.Match(fmt);
                     if (!mN.Success)
                         return M.Value;
-                    // The matched spec becomes the .NET format string. For "%d" with value 7 the
+                    // The type letter and precision become the .NET format string. For "%d" with value 7 the
                     // format is "{0:d}", giving "7". For "%.2f" with value 3 the result is "3.00"
                     // in the current culture.
-                    return string.Format($"{{0:{mN.Value}}}", intValue);
+                    return string.Format($"{{0:{mN.Groups["ftype"].Value}{mN.Groups["precision"].Value}}}", intValue);
                 }
                 else if (fmtDefiner == "&")
                 {
@@ -535,6 +535,8 @@ namespace ALDATO.Dialogs
         private void uceAll_CheckedChanged(object sender, EventArgs e)
         {
             var pv = previewTree.Model as IPreviewValues;
+            if (pv == null)
+                return;
             pv.CheckAll(uceAll.Checked);
 
             UpdateCurrentTab();
@@ -564,7 +566,8 @@ namespace ALDATO.Dialogs
         private void btApplyValues_Click(object sender, EventArgs e)
         {
             var pv = previewTree.Model as GridPreviewTreeModel;
-            pv.ApplyValues();
+            if (pv != null)
+                pv.ApplyValues();
         }
     }
 }
