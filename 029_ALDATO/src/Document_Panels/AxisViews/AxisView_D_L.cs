@@ -131,9 +131,17 @@ namespace ALDATO.Document_Panels.AxisViews
     private void SetAxisValue()
     {
       // Typed text arrives as a string, while a picked entry holds the double it was added with.
-      double v = cbValues.Value is string ?
-        (double)conv.ConvertFrom(cbValues.Value as string) :
-        (double)cbValues.Value;
+      double v;
+      try
+      {
+        v = cbValues.Value is string ?
+          (double)conv.ConvertFrom(cbValues.Value as string) :
+          (double)cbValues.Value;
+      }
+      catch (Exception)
+      {
+        return;
+      }
 
       // Clamps to the limits, e.g. with limits 0 to 50, a typed 80 becomes 50.
       v = Math.Max(_Axis.LowerLimit, Math.Min(v, _Axis.UpperLimit));

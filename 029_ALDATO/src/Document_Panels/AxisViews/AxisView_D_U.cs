@@ -128,7 +128,15 @@ namespace ALDATO.Document_Panels.AxisViews
         private void SetAxisValue()
         {
             // A typed entry arrives as a string and is parsed; a picked item carries its double.
-            var val = this.cbValues.Value is string ? (double)this.conv.ConvertFrom(this.cbValues.Value as string) : (double)this.cbValues.Value;
+            double val;
+            try
+            {
+                val = this.cbValues.Value is string ? (double)this.conv.ConvertFrom(this.cbValues.Value as string) : (double)this.cbValues.Value;
+            }
+            catch (Exception)
+            {
+                return;
+            }
             this.tn__axis.AxisValue = val;
         }
 
