@@ -1212,6 +1212,9 @@ namespace ALDATO.Document_Panels
         /// </summary>
         void waiter_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null && clearedObstacles != null)
+                foreach (var obstacle in clearedObstacles)
+                    CurrentConfig.CollisionData.Obstacles.Add(obstacle);
             var allAddedObstacles = e.Result as IEnumerable<_Obstacle>;
             if (allAddedObstacles != null)
                 foreach (var obstacle in allAddedObstacles)
@@ -1222,6 +1225,8 @@ namespace ALDATO.Document_Panels
             UpdateAssemblyConfiguration();
             Program.AddUpdateActions(UpdateActions.DocumentModified);
         }
+
+        private List<_Obstacle> clearedObstacles;
 
         /// <summary>
         /// Computes permanent collisions on the BackgroundWaiter. The document is saved to a temp
@@ -1245,7 +1250,9 @@ namespace ALDATO.Document_Panels
             }
 
             // Obstacles stays empty until the completion handler adds the result back. Any entry
-            // kept from before lives only in oldObstacles until then.
+            // kept from before lives in oldObstacles, and every cleared entry in clearedObstacles,
+            // until then.
+            clearedObstacles = new List<_Obstacle>(CurrentConfig.CollisionData.Obstacles);
             CurrentConfig.CollisionData.Obstacles.Clear();
 
 
@@ -1463,6 +1470,7 @@ namespace ALDATO.Document_Panels
         {
             if (disposing)
             {
+                Application.Idle -= ApplicationOnIdle;
                 if (cbConfigs != null)
                 {
                     cbConfigs.Dispose();
