@@ -425,6 +425,7 @@ namespace ALDATO.Document_Panels
 			{
 				foreach (BSInfoLine line in info)
 				{
+					maxLevel = MessageType.Information;
 					if (line.IsWarning)
 					{
 						maxLevel = MessageType.Warning;
