@@ -119,7 +119,7 @@ namespace ALDATO.Document_Panels.Measurement
                     selectedFeatures.Insert(0, f);
                 // Entries at index 2 and later are the oldest picks. Each one is also removed from
                 // the list selection.
-                for (int i = 2; i < selectedFeatures.Count; i++)
+                while (selectedFeatures.Count > 2)
                 {
                     ListView.SelectedItems.Remove(selectedFeatures[2]);
                     selectedFeatures.RemoveAt(2);
