@@ -58,8 +58,8 @@ namespace ALDATO.Document_Panels.Measurement
 
         public double Value
         {
-            get => (double)GetValue(ValueProperty);
-            set => SetValue(ValueProperty, value);
+            get => Convert.ToDouble(GetValue(ValueProperty));
+            set => SetValue(ValueProperty, Enum.ToObject(EnumType, (long)value));
         }
 
         public Type EnumType
