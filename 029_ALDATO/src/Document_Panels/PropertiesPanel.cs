@@ -51,7 +51,7 @@ namespace ALDATO.Document_Panels
             {
                 if (string.Compare(control.GetType().FullName, "System.Windows.Forms.PropertyGridInternal.PropertyGridView", true, System.Globalization.CultureInfo.InvariantCulture) == 0)
                 {
-                    control.GetType().GetField("IDesignerHost", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(control, new MyServiceProvider(pg));
+                    (control.GetType().GetField("serviceProvider", BindingFlags.Instance | BindingFlags.NonPublic) ?? control.GetType().GetField("_serviceProvider", BindingFlags.Instance | BindingFlags.NonPublic)).SetValue(control, new MyServiceProvider(pg));
                 }
             }
 
