@@ -258,10 +258,10 @@ namespace ALDATO
 
                     DialogResult dr = saveRef.ShowDialog(ActiveView);
 
-                    // Cancel returns true without writing anything, so the caller treats the save
-                    // as finished.
+                    // Cancel returns false without writing anything, so the caller treats the save
+                    // as not done.
                     if (dr == DialogResult.Cancel)
-                        return true;
+                        return false;
 
                     doSave = dr == DialogResult.Yes;
 
@@ -278,11 +278,11 @@ namespace ALDATO
 
             GdmlFile.SaveToFile(gdmlNode, fi, null);
 
-            if (saveRef != null && referenced.Count > 0 && doSave)
+            if ((saveRef != null || Settings.Default.AlwaysSaveReferences) && referenced.Count > 0 && doSave)
             {
                 // Dialog items are matched to the referenced list by index, so the dialog must
                 // list them in the same order it received them.
-                for (int i = 0; i < saveRef.List.Items.Count; i++)
+                for (int i = 0; i < referenced.Count; i++)
                 {
                     // if user prefs have said saveref = yes, save references ..
                     // else if user wants the reference to save:
