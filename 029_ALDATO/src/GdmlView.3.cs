@@ -296,7 +296,7 @@ namespace ALDATO
 			var colx= System.Drawing.Color.Red;
 			var colY= System.Drawing.Color.Green;
 			var colZ= System.Drawing.Color.Blue;
-			if(opaque)
+			if(!opaque)
 			{
 				col0= System.Drawing.Color.FromArgb(128,col0);
 				colx= System.Drawing.Color.FromArgb(128,colx);
