@@ -173,9 +173,14 @@ namespace ALDATO
             var tn = TNFromGdmlNode(node);
             if (tn == null) return;
             var parent = tn.ParentTreeNode;
-            var parentPath = parent == null || parent is TN_GDML || parent is TN_GDML2
+            var parentNode = parent == null || parent is TN_GDML || parent is TN_GDML2
+                ? OverviewPanel.Tree.Root
+                : OverviewPanel.Tree.FindNodeByTag(parent);
+            if (parentNode == null)
+                return;
+            var parentPath = parentNode == OverviewPanel.Tree.Root
                 ? new Aga.Controls.Tree.TreePath()
-                : OverviewPanel.Tree.FindNodeByTag(parent).GetPath();
+                : parentNode.GetPath();
             if (tn.RenderRoot != null) tn.RenderRoot.InvalidateRenderRoot();
             OnNodesChanged(new TreeModelEventArgs(parentPath, new[] { tn }));
         }
