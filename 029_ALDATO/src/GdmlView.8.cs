@@ -483,14 +483,14 @@ namespace ALDATO
             {
               if (messageLine.Node2 is __Node __node2)
               {
-                // Removes only the first matching obstacle for each line, matched by short node
-                // name. Pairs are stored under full names when added, so they may not match here.
+                // Removes only the first matching obstacle for each line, matched by full or short
+                // node name. A pair must contain both nodes, in either order.
                 _Obstacle obstacle = configuration.CollisionData.Obstacles.FirstOrDefault(x => 
                 {
-                  return (x as Obstacle)?.NodeName.Equals(__node1.NodeName) == true ||
-                (x as Obstacle)?.NodeName.Equals(__node2.NodeName) == true ||
-                (x as ObstaclePair)?.FirstNodeName.Equals(__node1.NodeName) == true ||
-                (x as ObstaclePair)?.SecondNodeName.Equals(__node1.NodeName) == true;
+                  return x is Obstacle o && (IsNodeName(o.NodeName, __node1) || IsNodeName(o.NodeName, __node2)) ||
+                x is ObstaclePair p &&
+                ((IsNodeName(p.FirstNodeName, __node1) && IsNodeName(p.SecondNodeName, __node2)) ||
+                (IsNodeName(p.FirstNodeName, __node2) && IsNodeName(p.SecondNodeName, __node1)));
                 });
                 if (obstacle is not null)
                 {
@@ -511,6 +511,11 @@ namespace ALDATO
     private void CopyNodeName(__Node n)
     {
       Clipboard.SetText(n.FullNodeName);
+    }
+
+    private static bool IsNodeName(string name, __Node n)
+    {
+      return name is not null && (name == n.FullNodeName || name == n.NodeName);
     }
 
     #endregion
@@ -583,7 +588,7 @@ namespace ALDATO
 
         // A name that is not found in the tree may belong to an obstacle. The item is then
         // replaced with that obstacle, so a later selection goes to the configuration panel.
-        if (Document.SelectedConfiguration != Configuration.Empty)
+        if (Document.SelectedConfiguration is not null && Document.SelectedConfiguration != Configuration.Empty)
         {
           foreach (var obstacle in Document.SelectedConfiguration.CollisionData.Obstacles)
           {
