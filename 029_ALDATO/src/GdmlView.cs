@@ -601,7 +601,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 			if (expand == Infragistics.Win.DefaultableBoolean.False)
 			{
 				// A node not found in the tree gives null, which ends the loop here; the ExpandAll
-				// branch below has no such check.
+				// branch below skips such a node as well.
 				while (treeNodeAdv != null)
 				{
 					treeNodeAdv.Expand();
@@ -615,7 +615,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 			}
 			else
 			{
-				treeNodeAdv.ExpandAll();
+				treeNodeAdv?.ExpandAll();
 			}
 		}
 	}
@@ -632,7 +632,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 		if (Math.Abs(ratio) > 120.0)
 		{
 			ratio = 120.0 * (double)Math.Sign(axis.RatioRpm);
-			shortRange = 120.0 / axis.RatioRpm;
+			shortRange = 120.0 / Math.Abs(axis.RatioRpm);
 		}
 		spindleArrow1 = MakeArrow(num, shortRange, second: false);
 		spindleArrow2 = MakeArrow(num, ratio, second: true);
