@@ -457,7 +457,6 @@ namespace ALDATO.MDI
             if (views.Count == 0)
             {
                 documentTemplate.DocumentManager.MainForm.Activated -= MainForm_Activated;
-                OnClosed();
             }
         }
         private void view_FormClosing(object sender, FormClosingEventArgs e)
