@@ -500,9 +500,8 @@ namespace ALDATO
         {
             InitXmlDocument();
             validationEventArgs.Clear();
-            XmlDocument.Load(
-                GetXmlReader(loadFileName)
-                );
+            using (var reader = GetXmlReader(loadFileName))
+                XmlDocument.Load(reader);
             // Each schema problem is shown as a warning with the line and column from its
             // exception, and loading continues.
             foreach (var item in validationEventArgs)
@@ -574,6 +573,14 @@ namespace ALDATO
                     s = Program.MakePathReletive(newPath, s);
                     ic.Value = s;
                 }
+                // The machine filename is stored relative to the project directory, so it is
+                // expressed relative to the new directory.
+                var eltSaveMachine = doc.SelectSingleNode(
+                    "/ActionNsPrefix:Project/ActionNsPrefix:ProjectData/ActionNsPrefix:BaseData/ActionNsPrefix:Machine", Nsmgr) as XmlElement;
+                string machineFn = eltSaveMachine?.GetAttribute("filename");
+                if (!string.IsNullOrEmpty(machineFn) && !string.IsNullOrEmpty(BasePath))
+                    eltSaveMachine.SetAttribute("filename", Program.MakePathReletive(
+                        newPath, Path.Combine(BasePath, machineFn)));
 
                 XmlWriterSettings xmlWriterSettings = new XmlWriterSettings
                 {
@@ -587,7 +594,8 @@ namespace ALDATO
                     doc.WriteTo(xmlWriter);
                 Title = EltProject.GetAttribute("Title");
                 // Later relative lookups through FileExists and LoadMachine use the new directory.
-                BasePath = Path.GetDirectoryName(saveFilename);
+                if (!asCopy)
+                    BasePath = Path.GetDirectoryName(saveFilename);
                 return base.OnSaveDocument(saveFilename, asCopy);
             }
             finally
