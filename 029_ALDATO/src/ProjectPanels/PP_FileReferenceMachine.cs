@@ -197,10 +197,10 @@ namespace ALDATO.ProjectPanels
             // the given one, and skips empty href values.
             foreach (XmlAttribute attr in eItem.SelectNodes("./MCH:Component[(@configurationname='' or @configurationname=" + XPathLiteral(configurationName) + ") and @href!='']/@href", nsmgr))
             {
-                // Each href is resolved against the folder of FilePath, not against
+                // Each href is resolved against the folder of FilePath, taken relative to
                 // Document.BasePath. The full path is used so that two spellings of the same file
                 // are added to the set only once.
-                var fullPath = Path.GetFullPath(Path.Combine(FilePath, @"..\", attr.Value));
+                var fullPath = Path.GetFullPath(Path.Combine(Document.BasePath, FilePath, @"..\", attr.Value));
                 var dr = referencedFiles.Add(fullPath);
             }
         }
@@ -212,7 +212,7 @@ namespace ALDATO.ProjectPanels
             // Takes every component with a non-empty href, whatever its configuration.
             foreach (XmlAttribute attr in eItem.SelectNodes("./MCH:Component[@href!='']/@href", nsmgr))
             {
-                var fullPath = Path.GetFullPath(Path.Combine(FilePath, @"..\", attr.Value));
+                var fullPath = Path.GetFullPath(Path.Combine(Document.BasePath, FilePath, @"..\", attr.Value));
                 var dr = referencedFiles.Add(fullPath);
             }
         }
