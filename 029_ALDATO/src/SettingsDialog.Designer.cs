@@ -452,6 +452,7 @@ namespace ALDATO {
 
             XmlElement newSchema = Program.navFile.CreateElement(ObfuscatedStrings.fx(23957));
             newSchema.SetAttribute(ObfuscatedStrings.fx(6327), newSchemaName);
+            if (cbNavigationSchema.Value is XmlElement)
             foreach (XmlElement ea in (cbNavigationSchema.Value as XmlElement).ChildNodes) {
                 newSchema.AppendChild(ea.CloneNode(true));
             }
@@ -463,7 +464,7 @@ namespace ALDATO {
         }
 
         private void btRemoveSchema_Click(object sender, EventArgs e) {
-            XmlElement currentSchema = Program.navFile.SelectSingleNode(ObfuscatedStrings.fx(23870) + S.NavigationSchema + ObfuscatedStrings.fx(23923)) as XmlElement;
+            XmlElement currentSchema = cbNavigationSchema.Value as XmlElement;
             if (currentSchema != null) {
                 S.NavigationSchema = Program.navFile.SelectSingleNode(ObfuscatedStrings.fx(23970)).Value;
                 XmlNode removed = Program.navFile.DocumentElement.RemoveChild(currentSchema);
@@ -514,6 +515,7 @@ namespace ALDATO {
             dialog.TextEditor = ALDATO.Properties.Settings.Default.TextEditor;
             if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
                 ALDATO.Properties.Settings.Default.TextEditor = dialog.TextEditor;
+                S.TextEditor = dialog.TextEditor;
             }
         }
 
