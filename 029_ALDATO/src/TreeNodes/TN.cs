@@ -207,7 +207,10 @@ namespace ALDATO.TreeNodes
           justBuilt = true;
           // The disabled icon is built from a copy of the enabled, unlinked icon, so the cached
           // enabled bitmap is not altered. The lock overlay is drawn later on the gray result.
-          var normImg = new Bitmap(GetImageForType(type, false, locked, false));
+          var enImg = GetImageForType(type, false, locked, false);
+          if (enImg == null)
+            return null;
+          var normImg = new Bitmap(enImg);
           iconImages[key] = img = new Bitmap(normImg.Width, normImg.Height);
           var grayMatrix = new ColorMatrix();
           // Every output channel gets 0.299R + 0.587G + 0.114B, the usual luminance weights. This
@@ -252,7 +255,7 @@ namespace ALDATO.TreeNodes
       {
         using(Graphics g = Graphics.FromImage(img))
         {
-          // A missing enabled icon leaves the disabled path constructing a Bitmap from null.
+          // A missing enabled icon leaves the disabled icon null as well.
           if( locked)
             g.DrawImageUnscaled(Properties.Resources.LockedOlv16, 0, 0);
           if( asLink)
@@ -1186,8 +1189,8 @@ namespace ALDATO.TreeNodes
 
     internal virtual TN SelectFromXPath(String xPath)
     {
-      // The first path segment is matched against the children. When it is the last segment, this
-      // node (the parent) is returned, not the matching child.
+      // The first path segment is matched against the children. When it is the last segment, the
+      // matching child is returned.
       String [] tokens = xPath.Split('/');
       String token = tokens.First();
 
@@ -1198,7 +1201,7 @@ namespace ALDATO.TreeNodes
         if( MatchXPath(child.GdmlNode, token))
         {
           if(xPath2 == "")
-            return this;
+            return child;
 
           TN sel = child.SelectFromXPath(xPath2);
           if( sel != null)
