@@ -137,8 +137,8 @@ namespace ALDATO.TreeNodes.V01_00
       );
       list.Add(new SEPD<TN_Fixture, ClampCheckType>(Properties.Resources.CAT_Clamping, nameof(ClampCheckType), Properties.Resources.DN_TN_Fixture_ClampCheckType)
       );
-      // AutomaticMode is a Boolean but is listed with ClampCheckType as its value type.
-      list.Add(new SEPD<TN_Fixture, ClampCheckType>(Properties.Resources.CAT_Clamping, nameof(AutomaticMode), Properties.Resources.DN_TN_Fixture_AutomaticMode)
+      // AutomaticMode is a Boolean and is listed with Boolean as its value type.
+      list.Add(new SEPD<TN_Fixture, Boolean>(Properties.Resources.CAT_Clamping, nameof(AutomaticMode), Properties.Resources.DN_TN_Fixture_AutomaticMode)
       );
     }
     #endregion
