@@ -111,9 +111,9 @@ namespace ALDATO.TreeNodes.V01_00 {
 
             if (typeof(MachineComponent).IsAssignableFrom(type)) {
                 MachineComponent child = new MachineComponent();
-                // Components are appended after the definition slot and existing components, e.g.
-                // a definition plus 3 components gives tree index 4.
-                return AddChild((GDML.MachineDefinition == null ? 0 : 1) + GDML.MachineComponents.Count, type, child);
+                // Components are appended after the definition slot, the controllers and existing
+                // components, e.g. a definition plus 3 components and no controllers gives tree index 4.
+                return AddChild((GDML.MachineDefinition == null ? 0 : 1) + GDML.ControllerDefinitions.Count() + GDML.MachineComponents.Count, type, child);
             }
 
             throw new InvalidOperationException();
@@ -125,15 +125,15 @@ namespace ALDATO.TreeNodes.V01_00 {
             }
             
             if (child is MachineComponent) {
-                return AddChild((GDML.MachineDefinition == null ? 0 : 1) + GDML.MachineComponents.Count, typeof(MachineComponent), child);
+                return AddChild((GDML.MachineDefinition == null ? 0 : 1) + GDML.ControllerDefinitions.Count() + GDML.MachineComponents.Count, typeof(MachineComponent), child);
             }
 
             return null;
         }
 
         /// <summary>
-        /// Tree index to model index: with a definition present, tree index 4 is component list
-        /// index 3.
+        /// Tree index to model index: with a definition and no controllers present, tree index 4
+        /// is component list index 3.
         /// </summary>
         internal override TN AddChild(int index, Type type, __Node child) {
             if ((index == -1) && (type == typeof(MachineDefinition))) {
@@ -141,10 +141,10 @@ namespace ALDATO.TreeNodes.V01_00 {
                 GDML.MachineDefinition = child as MachineDefinition;
             }
             // Only components go in the model list here; the undo record is written before the
-            // insert so its index matches the list before the change.
+            // insert and keeps the tree index, which redo passes back to this method.
             if ((index != -1) && (type == typeof(MachineComponent))) {
-                int j = index - (GDML.MachineDefinition == null ? 0 : 1);
-                UndoStack.RecordNodeAdded(Owner, j, typeof(MachineComponent), GDML, child);
+                int j = index - (GDML.MachineDefinition == null ? 0 : 1) - GDML.ControllerDefinitions.Count();
+                UndoStack.RecordNodeAdded(Owner, index, typeof(MachineComponent), GDML, child);
                 GDML.MachineComponents.Insert(j, child as MachineComponent);
             }
             return base.AddChild(index, type, child);
@@ -164,7 +164,7 @@ namespace ALDATO.TreeNodes.V01_00 {
             if (child is MachineComponent) {
                 int i = GDML.MachineComponents.IndexOf(child as MachineComponent);
                 if (i != -1) {
-                    UndoStack.RecordNodeRemoved(Owner, i, typeof(MachineComponent), GDML, child);
+                    UndoStack.RecordNodeRemoved(Owner, IndexOf(child), typeof(MachineComponent), GDML, child);
                     GDML.MachineComponents.RemoveAt(i);
                 }
             }
@@ -181,6 +181,7 @@ namespace ALDATO.TreeNodes.V01_00 {
                 return i;
             }
             i += GDML.MachineDefinition == null ? 0 : 1;
+            i += GDML.ControllerDefinitions.Count();
             if (child is MachineComponent) {
                 int j = GDML.MachineComponents.IndexOf(child as MachineComponent);
                 if (j == -1) {
