@@ -305,7 +305,7 @@ namespace ALDATO.TreeNodes.V01_00
         /// <returns>the index of the specified child node, or <c>-1</c> if the child node is not a member of this node</returns>
         internal override int IndexOf( __Node child )
         {
-            if( child is V._Holder )
+            if( child is V._ChildNode )
             {
                 return 0;
             }

@@ -237,8 +237,7 @@ namespace ALDATO.TreeNodes.V02_00
 		/// </summary>
 		internal override int IndexOf(G.__Node child)
 		{
-			// This tests _Holder, while the insert and remove methods work with _ChildNode.
-			if (child is _Holder)
+			if (child is _ChildNode)
 				return 0;
 			return -1;
 		}
