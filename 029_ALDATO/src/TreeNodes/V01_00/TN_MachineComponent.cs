@@ -491,10 +491,10 @@ namespace ALDATO.TreeNodes.V01_00
             {
                 MachineNodeBase machineNode;
                 // The root is read before the tree is disposed. Destruction starts at the root's
-                // parent if it has one, so the whole hierarchy is freed. The renderTree field is
-                // not cleared here.
+                // parent if it has one, so the whole hierarchy is freed.
                 this.renderTree.GetRootNode( out machineNode );
                 this.renderTree.Dispose();
+                this.renderTree = null;
                 if( machineNode != null )
                 {
                     BaseClass anyParent;

@@ -415,6 +415,7 @@ namespace ALDATO.TreeNodes.V01_00
                 MachineNodeBase rootNode;
                 renderTree.GetRootNode(out rootNode);
                 renderTree.Dispose();
+                renderTree = null;
 
                 if (rootNode != null)
                 {

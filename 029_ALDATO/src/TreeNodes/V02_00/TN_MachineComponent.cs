@@ -393,12 +393,13 @@ namespace ALDATO.TreeNodes.V02_00
 				MachineNodeBase mnb;
 				EResult r = rt.GetRootNode(out mnb);
 				rt.Dispose();
+				this.renderTree = null;
 				if (mnb != null)
 				{
 					BaseClass bc;
 					r = mnb.GetAnyParent(out bc);
 					// The tree is destroyed from the root's parent if it has one, otherwise from
-					// the root itself. The renderTree field is not cleared here.
+					// the root itself.
 					r = Global.DestroyRecursive(bc ?? mnb);
 				}
 			}

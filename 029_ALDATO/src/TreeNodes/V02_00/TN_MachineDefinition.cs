@@ -370,6 +370,7 @@ namespace ALDATO.TreeNodes.V02_00
 			{
 				var rootNodeResult = renderTree.GetRootNode(out var rootNode);
 				renderTree.Dispose();
+				renderTree = null;
 				if(rootNode != null)
 				{
 					// Destruction starts at the root's parent when there is one, otherwise at the
