@@ -370,7 +370,7 @@ namespace ALDATO
       int index = 0;
       while (index < num1)
       {
-        UndoPropertyChange peek = this.UndoS.Peek() as UndoPropertyChange;
+        UndoPropertyChange peek = this.UndoS.Count > 0 ? this.UndoS.Peek() as UndoPropertyChange : null;
         if (peek != null && peek.Obj.Equals(selectedObjects[num1 - index - 1]))
         {
           entry.Add(peek);
