@@ -13,8 +13,8 @@ namespace ALDATO.Visitors
     class VFind<T> : TNVisitorBase where T : TN
     {
         /// <summary>
-        /// Set by the property overload of Apply and never cleared, so a later plain Apply call on
-        /// the same instance still filters by this property.
+        /// Set by the property overload of Apply and cleared only by the predicate overload, so a
+        /// later plain Apply call on the same instance still filters by this property.
         /// </summary>
         private PropertyInfo _pi;
         private object _propertyValue;
@@ -90,8 +90,9 @@ namespace ALDATO.Visitors
 		/// </summary>
         public bool Apply(TN rootNode, System.Func<TN, bool> predicate)
         {
-            // A null predicate falls back to collecting every T, unless a property filter is still
-            // set from an earlier call.
+            // A null predicate falls back to collecting every T; any earlier property filter is
+            // dropped.
+            this._pi = null;
             this._predicate = predicate;
 			depth = 0;
 
