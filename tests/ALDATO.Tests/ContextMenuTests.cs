@@ -307,5 +307,52 @@ namespace ALDATO.Tests
 
             Assert.True(e.Cancel);
         }
+
+        /// <summary>The remove entry takes out the pair of the line's two nodes, stored under their
+        /// full names as the add entry stores them, and no other pair of the first node.</summary>
+        [Fact]
+        public void OutputPanel_RemoveEntry_RemovesOnlyTheLinesPair()
+        {
+            var view = New<GdmlView>(".gdz#resGdzV2");
+            var doc = view.Document;
+            var a = new gdml.Nodes.V01_00.Adapter { NodeName = "A1" };
+            var b = new gdml.Nodes.V01_00.Adapter { NodeName = "B1" };
+            var c = new gdml.Nodes.V01_00.Adapter { NodeName = "C1" };
+            a.Children.Add(b);
+            a.Children.Add(c);
+            ((gdml.Nodes.V01_00.MachineDefinition)doc.KeyNode).Machine.Child = a;
+            var configuration = new gdml.Nodes.V01_00.Configuration { ConfigurationName = "C1" };
+            configuration.CollisionData.ObstacleType = gdml.Nodes.ObstacleType.Exclude;
+            var other = new gdml.Nodes.V01_00.ObstaclePair { FirstNodeName = a.FullNodeName, SecondNodeName = c.FullNodeName };
+            configuration.CollisionData.Obstacles.Add(other);
+            configuration.CollisionData.Obstacles.Add(new gdml.Nodes.V01_00.ObstaclePair { FirstNodeName = b.FullNodeName, SecondNodeName = a.FullNodeName });
+            doc.SelectedConfiguration = configuration;
+            var group = doc.OutputPanel.GetMessageLine(PluginDefs.MessageLine.tagCollisions, PluginDefs.MessageType.Error, "collisions");
+            var line = doc.OutputPanel.AddMessage("A1_B1", view, group, PluginDefs.MessageType.Error, a, b, "collision");
+
+            var strip = RightClick(doc.OutputPanel, line);
+            strip.Items[1].PerformClick();
+            strip.Close();
+
+            Assert.Same(other, Assert.Single(configuration.CollisionData.Obstacles));
+        }
+
+        /// <summary>The controller tree's kinematics definition: its menu's submenu is not put
+        /// into itself.</summary>
+        [Fact]
+        public void ControllerTree_KinematicsDefinitionMenu_SubmenuNotInItself()
+        {
+            var view = New<GdmlView_CD>(".gdml#GDML_CD");
+            var tree = view.OverviewPanel.Tree;
+            var tbm = Field<UltraToolbarsManager>(view.OverviewPanel, "gdmlOverviewCDToolbarsManager");
+            var channel = tree.AllNodes.Select(n => n.Tag).OfType<TreeNodes.V01_00.TN_ChannelData>().Single().InsertItem(typeof(gdml.Nodes.V01_00.Channel));
+            var kinematics = channel.InsertItem(typeof(gdml.Nodes.V01_00.KinematicsDefinition));
+            tree.ExpandAll();
+            tree.SelectedNode = Row(tree, kinematics);
+            Idle();
+
+            Assert.Contains("popup_Insert", OpenMenu(tbm, tree));
+            Assert.DoesNotContain("popup_Insert", ((PopupMenuTool)tbm.Tools["popup_Insert"]).Tools.Cast<ToolBase>().Select(t => t.Key));
+        }
     }
 }

@@ -340,5 +340,93 @@ namespace ALDATO.Tests
             Assert.Null(fault);
             Assert.False(stayed);
         }
+
+        /// <summary>
+        /// The wizard's settings, saved and read back where a comma separates decimals, keep the
+        /// bar feeder's one axis with its fractional limit, and the part catcher.
+        /// </summary>
+        [Fact]
+        public void MachineWizard_SavedSettings_ReadBackAsSaved()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            var file = Path.Combine(NewDir(), "wizard.xml");
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                var data = new MachineWizard.WizardData { BarFeederInfo = new MachineWizard.BarFeederInfo(), PartCatcherInfo = new MachineWizard.PartCatcherInfo() };
+                data.BarFeederInfo.UsedAxes[0].UpperLimit = 12.5;
+                data.Write(file);
+                var read = MachineWizard.WizardData.Read(file);
+                Assert.Equal(new[] { 12.5 }, read.BarFeederInfo.UsedAxes.Select(a => a.UpperLimit));
+                Assert.NotNull(read.PartCatcherInfo);
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
+        /// <summary>A lathe's common settings page, left twice with the tailstock ticked, keeps
+        /// the tailstock's default axis.</summary>
+        [Fact]
+        public void MachineWizard_CommonSettingsLeftTwice_KeepsTheTailstockAxis()
+        {
+            using (var wizard = new MachineWizard())
+            {
+                Field<Infragistics.Win.UltraWinEditors.UltraOptionSet>(wizard, "osMillLathe").Value = (int)MachineWizard.MachineType.Turning;
+                Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(wizard, "cbHasTailstock").Checked = true;
+                var leave = typeof(MachineWizard).GetMethod("CommonSettings_Leave", BindingFlags.Instance | BindingFlags.NonPublic);
+                leave.Invoke(wizard, new object[] { DialogResult.Yes });
+                leave.Invoke(wizard, new object[] { DialogResult.Yes });
+                Assert.Equal(new[] { "Z2" }, Field<MachineWizard.WizardData>(wizard, "_data").TailstockInfo.UsedAxes.Select(a => a.Name));
+            }
+        }
+
+        /// <summary>An indexable turret's disk axis takes its axis's type, direction and feedrates.</summary>
+        [Fact]
+        public void MachineWizard_IndexableTurret_DiskAxisTakesItsSettings()
+        {
+            var turret = new MachineWizard.TurretInfo { Name = "T1", Index = 1 };
+            turret.DiskOrBAxis.Name = "B1";
+            var group = new V1.Group();
+            typeof(MachineWizard).GetMethod("CreateIndexableTurret", BindingFlags.Static | BindingFlags.NonPublic)
+                .Invoke(null, new object[] { NewConfiguration("Main"), turret, group, "::Machine" });
+            var disk = (V2.RotationAxis)group.Children.Single();
+            Assert.Equal("B", disk.AxisType);
+            Assert.Equal(BrateTor.SimNCApiBasics.SVector3.Y_AXIS_POS, disk.AxisDirection);
+            Assert.Equal(720, disk.RapidFeedRate);
+        }
+
+        /// <summary>
+        /// The reference-position table's mask for several name cells: "{r:s2:}" takes the name
+        /// from its second letter to the end; a failed row disables OK until a single cell drops the
+        /// preview, and without a preview the check-all box and the apply button do nothing.
+        /// </summary>
+        [Fact]
+        public void ReferencePositionsTable_MaskToTheEnd_SingleCellDropsThePreview()
+        {
+            var rp = new V1.ReferencePositions();
+            foreach (var name in new[] { "Home", "Park" })
+                rp.AxisPositions.Add(new V2.ReferenceAxisPosition { Name = name });
+            using (var dlg = new ReferencePositionsTable(rp, null, () => { }))
+            {
+                dlg.Show();
+                Application.DoEvents();
+                var gridRP = Field<Infragistics.Win.UltraWinGrid.UltraGrid>(dlg, "gridRP");
+                var mask = Field<Infragistics.Win.UltraWinEditors.UltraTextEditor>(dlg, "uteMask1");
+                var uceAll = Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(dlg, "uceAll");
+                uceAll.Checked = !uceAll.Checked;
+                Call(dlg, "btApplyValues_Click");
+
+                foreach (var row in gridRP.Rows)
+                    row.Cells["Name"].Selected = true;
+                var preview = (IPreviewValues)Field<TreeViewAdv>(dlg, "previewTree").Model;
+                mask.Value = "{r:s2:}";
+                Assert.Equal(new object[] { "ome", "ark" }, new[] { preview.GetNewValue(0), preview.GetNewValue(1) });
+                mask.Value = "{r:s9}";
+                Assert.False(Field<Button>(dlg, "btOk").Enabled);
+
+                gridRP.Selected.Cells.Clear();
+                gridRP.Rows[0].Cells["Name"].Selected = true;
+                Assert.True(Field<Button>(dlg, "btOk").Enabled);
+            }
+        }
     }
 }

@@ -399,5 +399,25 @@ namespace ALDATO.Tests
             }
             finally { File.Delete(file); }
         }
+
+        /// <summary>Closing a document's only view closes the document once.</summary>
+        [Fact]
+        public void Close_LastView_ClosesTheDocumentOnce()
+        {
+            var file = Temp(".gdz", Res("resGdzV2"));
+            try
+            {
+                var doc = Open(file).MDIDocument;
+                var closed = 0;
+                OnMain(() =>
+                {
+                    doc.Closed += (s, e) => closed++;
+                    doc.Close();
+                });
+                Assert.Equal(1, closed);
+                Assert.Empty(Documents());
+            }
+            finally { File.Delete(file); }
+        }
     }
 }

@@ -333,5 +333,40 @@ namespace ALDATO.Tests
             }
             finally { File.Delete(file); }
         }
+
+        /// <summary>Closing a modified machine that references a component file: Yes to saving,
+        /// then Cancel in the dialog of the referenced files, writes nothing and keeps it open.</summary>
+        [Fact]
+        public void MachineClose_ReferencedFilesCancelled_KeepsItOpen()
+        {
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ALDATO.Tests", Guid.NewGuid().ToString())).FullName;
+            try
+            {
+                var part = new gdml.Nodes.V02_00.GDML { Content = new gdml.Nodes.V02_00.Content {
+                    GdmlInfo = new gdml.Nodes.V02_00.GdmlInfo(), KeyNode = new gdml.Nodes.V02_00.MachineComponent { Child = new gdml.Nodes.V01_00.Adapter() } } };
+                part.Content.GdmlInfo.MakeDocumentInfo();
+                gdml.IO.GdmlFile.SaveToFile(part, new gdml.IO.GdmlFileInfo(Path.Combine(dir, "part.gdml")));
+                var template = Path.Combine(dir, "template.gdz");
+                File.WriteAllBytes(template, (byte[])Properties.Resources.ResourceManager.GetObject("resGdzV2"));
+                var machine = (gdml.Nodes.V02_00.GDML)gdml.IO.GdmlFile.LoadFromFile(template, out _);
+                ((gdml.Nodes.V01_00.MachineDefinition)machine.Content.KeyNode).Machine.Child =
+                    new gdml.Nodes.V02_00.ComponentReference { ReferencedFile = "part.gdml" };
+                var file = Path.Combine(dir, "machine.gdml");
+                gdml.IO.GdmlFile.SaveToFile(machine, new gdml.IO.GdmlFileInfo(file));
+                var written = File.GetLastWriteTimeUtc(file);
+                var view = OpenBehindTheCheck(file);
+                ((GdmlView)view).OverviewPanel.Tree.ExpandAll();
+                Idle();
+                view.MDIDocument.IsModified = true;
+
+                var prompts = Answer(() => view.MDIDocument.Close(),
+                    f => f.DialogResult = f is Dialogs.SaveReferenced ? DialogResult.Cancel : DialogResult.Yes);
+
+                Assert.Equal(2, prompts.Count);
+                Assert.Single(Documents());
+                Assert.Equal(written, File.GetLastWriteTimeUtc(file));
+            }
+            finally { Directory.Delete(dir, true); }
+        }
     }
 }

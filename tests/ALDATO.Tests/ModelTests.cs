@@ -191,7 +191,7 @@ namespace ALDATO.Tests
             Assert.False(byNode.Apply(view.TreeNode, new V1.LinearAxis()));
 
             var path = gdml.Nodes.__Node.GetXmlElementName(typeof(V1.LinearAxis));
-            Assert.Same(group, group.SelectFromXPath(path));
+            Assert.Same(x, group.SelectFromXPath(path));
             Assert.Null(group.SelectFromXPath("nothing"));
         }
 
@@ -235,6 +235,22 @@ namespace ALDATO.Tests
             Assert.Throws<FormatException>(() => length.ConvertFrom(null, null, "1 parsec"));
         }
 
+        /// <summary>The contour editor's G-code reads its numbers alike in every culture, with a
+        /// decimal point or comma.</summary>
+        [Fact]
+        public void GCodeNumbers_ReadAlikeInEveryCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var tree = new Design.CE.Parser(new Design.CE.Scanner()).Parse("G01 X1.5 Y2,5\r\nG01 X0 Y0\r\n");
+                var profile = (Design.CE.ParseNode.Profile)((object[])tree.Eval()).Single();
+                Assert.Equal(new[] { 1.5, 2.5 }, new[] { profile.XVal.Number, profile.YVal.Number });
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
         [Fact]
         public void ConditionExpressions_PostfixAndBack()
         {
@@ -242,6 +258,11 @@ namespace ALDATO.Tests
             Assert.Empty(ConditionConverter.MakeInfix(out string infix, postfix));
             Assert.Empty(ConditionConverter.MakePostfix(infix, out string again));
             Assert.Equal(postfix, again);
+            // A chain of - is taken from the left; a - (b - c) keeps its parentheses.
+            Assert.Empty(ConditionConverter.MakePostfix("a - b - c > 0", out postfix));
+            Assert.Equal("\"a\" \"b\" - \"c\" - 0 >", postfix);
+            Assert.Empty(ConditionConverter.MakeInfix(out infix, "\"a\" \"b\" \"c\" - - 0 >"));
+            Assert.Equal("a - (b - c) > 0", infix);
 
             Assert.NotEmpty(ConditionConverter.MakePostfix("a >", out postfix));
             Assert.Equal("", postfix);
@@ -249,6 +270,23 @@ namespace ALDATO.Tests
             Assert.Null(postfix);
             Assert.NotEmpty(ConditionConverter.MakeInfix(out infix, "a &&"));
             Assert.Equal("", infix);
+        }
+
+        /// <summary>A version-1 root lists its controllers before its components: a new component
+        /// goes into the tree where the root lists it, and comes back there on redo.</summary>
+        [Fact]
+        public void Version1Root_ComponentBesideAController_InTreeOrderAndRedone()
+        {
+            var view = New<GdmlView>(".gdml#resGdmlV1");
+            var root = view.TreeNode;
+            ((V1.GDML)root.GdmlNode).ControllerDefinitions.Add(new V1.ControllerDefinition());
+            view.OnStructureChanged(new Aga.Controls.Tree.TreePathEventArgs());
+
+            var component = root.InsertItem(typeof(V1.MachineComponent));
+            Assert.Equal(root.Children, view.OverviewPanel.Tree.Root.Children.Select(n => n.Tag));
+            view.Document.UndoStack.Undo();
+            view.Document.UndoStack.Redo();
+            Assert.Same(component.GdmlNode, ((V1.GDML)root.GdmlNode).MachineComponents.Single());
         }
     }
 }

@@ -170,5 +170,23 @@ namespace ALDATO.Tests
             Assert.Null(((MprjCustomData)group.Tag).Plugin);
             Assert.Same(view.Document.EltProject, ((MprjCustomData)group.Tag).EltCustomData.ParentNode);
         }
+
+        /// <summary>A project saved into another folder names its machine file from there; a copy
+        /// saved elsewhere leaves the project's folder as it was.</summary>
+        [Fact]
+        public void Project_SavedElsewhere_KeepsItsMachine()
+        {
+            var root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(Path.Combine(root, "a"));
+            Directory.CreateDirectory(Path.Combine(root, "b"));
+            var doc = NewProject().Document;
+            Assert.True(doc.SaveAs(Path.Combine(root, "a", "p.mprj"), false, false));
+            doc.EltMachine.SetAttribute("filename", "m.gdml");
+            Assert.True(doc.SaveAs(Path.Combine(root, "b", "p.mprj"), false, false));
+            Assert.Equal(Path.Combine("..", "a", "m.gdml"), doc.EltMachine.GetAttribute("filename"));
+            Assert.True(doc.SaveAs(Path.Combine(root, "copy.mprj"), false, true));
+            Assert.Equal(Path.Combine(root, "b"), doc.BasePath);
+            Directory.Delete(root, true);
+        }
     }
 }

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -178,6 +179,43 @@ namespace ALDATO.Tests
             Assert.Contains(row.Offered, n => (Type)Value(n) == typeof(V1.Revolve));
             Assert.Contains(row.Offered, n => (Type)Value(n) == typeof(V1.Cube));
             Assert.Null(row.PropertyDescriptor.GetValue(shape));
+        }
+
+        /// <summary>A channel's parameter list keeps every parameter the collection dialog hands
+        /// back, new unnamed ones too: the dialog reads the list with GetItems and writes it with
+        /// SetItems.</summary>
+        [Fact]
+        public void Channel_Configuration_KeepsNewParameters()
+        {
+            var view = New<GdmlView_CD>(".gdml#GDML_CD");
+            var channel = view.OverviewPanel.Tree.AllNodes.Select(n => n.Tag).OfType<TreeNodes.V01_00.TN_ChannelData>().Single().InsertItem(typeof(V1.Channel));
+            var property = TypeDescriptor.GetProperties(channel)["Configuration"];
+            var editor = property.GetEditor(typeof(UITypeEditor));
+            object Call(string name, params object[] args) => editor.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, args);
+            var items = (object[])Call("GetItems", property.GetValue(channel));
+            Call("SetItems", property.GetValue(channel), items.Concat(new[] { new V1.Parameter(), new V1.Parameter() }).ToArray());
+            Assert.Equal(items.Length + 2, ((V1.Channel)channel.GdmlNode).Configuration.Parameters.Count);
+        }
+
+        /// <summary>A part row of a position in the properties pane takes the number typed, and
+        /// the grid sets the position with it.</summary>
+        [Fact]
+        public void PropertiesPane_PositionPartRow_SetsThatPart()
+        {
+            var view = New<GdmlView_CD>(".gdml#GDML_CD", true);
+            var system = view.OverviewPanel.Tree.AllNodes.Select(n => n.Tag).OfType<TreeNodes.V01_00.TN_ReferencePositions>().Single().InsertItem(typeof(gdml.Nodes.V02_00.ReferenceCoordinateSystem));
+            var point = system.InsertItem(typeof(gdml.Nodes.V02_00.ReferenceCoordinatePosition));
+            Main.SelectedObject = point;
+            Idle();
+            IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+            var grid = All(Field<Document_Panels.PropertiesPanel>(Main, "propertiesPanel")).OfType<PropertyGrid>().Single();
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null)
+                root = root.Parent;
+            var position = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).Single(i => i.PropertyDescriptor?.Name == "Position");
+            var x = position.GridItems.Cast<GridItem>().Single(i => i.Label == "X");
+            x.GetType().GetMethod("SetValue").Invoke(x, new object[] { "5", null });   // as the grid sets the text typed into the row
+            Assert.Equal(new BrateTor.SimNCApiBasics.SVector3(5, 0, 0), ((gdml.Nodes.V02_00.ReferenceCoordinatePosition)point.GdmlNode).Position);
         }
 
         /// <summary>The properties pane's grid keeps the row the user selects, so its editor can be

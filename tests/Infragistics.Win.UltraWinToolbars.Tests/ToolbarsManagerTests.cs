@@ -230,6 +230,26 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			} );
 		}
 
+		// A tool in the open menu whose caption marks its last letter reports that letter as its key.
+		[Fact]
+		public void MenuItem_MnemonicOnTheLastLetter_IsItsKeyboardShortcut()
+		{
+			RunSta( delegate
+			{
+				using ( ToolbarForm form = new ToolbarForm( "" ) )
+				{
+					form.Manager.Tools[ "Exit" ].SharedProps.Caption = "Exi&t";
+					form.Show();
+					Pump();
+
+					PopupMenuTool file = (PopupMenuTool)form.Manager.Toolbars[ "MainMenu" ].Tools[ "File" ];
+					Click( file.UIElement );
+
+					Assert.Equal( "t", file.Tools[ "Exit" ].AccessibilityObject.KeyboardShortcut );
+				}
+			} );
+		}
+
 		// A popup tool on the menu bar lays out the text element that draws its caption.
 		[Fact]
 		public void MenuBarPopupTool_HasItsCaptionToDraw()
@@ -562,6 +582,24 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 				manager.RuntimeCustomizationOptions = RuntimeCustomizationOptions.All;
 				foreach ( RuntimeCustomizationOptions option in options )
 					Assert.True( (bool)isEnabled.Invoke( manager, new object[] { option } ) );
+			}
+		}
+
+		// A floating dock area's appearance, asked of the manager with a style that has a colour
+		// table (the program's panels use Office 2007), has no toolbar to take it from: it gets
+		// the horizontal toolbar's vertical gradient.
+		[Fact]
+		public void FloatingDockAreaAppearance_WithAColorTableStyle_GetsTheToolbarGradient()
+		{
+			using ( UltraToolbarsManager manager = new UltraToolbarsManager() )
+			{
+				manager.Style = ToolbarStyle.Office2007;
+				AppearanceData appearance = new AppearanceData();
+				AppearancePropFlags requested = AppearancePropFlags.BackGradientStyle;
+
+				manager.ResolveDockAreaAppearance( DockedPosition.Floating, ref appearance, ref requested );
+
+				Assert.Equal( GradientStyle.Vertical, appearance.BackGradientStyle );
 			}
 		}
 	}
