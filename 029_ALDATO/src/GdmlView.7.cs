@@ -173,14 +173,11 @@ namespace ALDATO
             var tn = TNFromGdmlNode(node);
             if (tn == null) return;
             var parent = tn.ParentTreeNode;
-            var parentNode = parent == null || parent is TN_GDML || parent is TN_GDML2
-                ? OverviewPanel.Tree.Root
-                : OverviewPanel.Tree.FindNodeByTag(parent);
-            if (parentNode == null)
-                return;
-            var parentPath = parentNode == OverviewPanel.Tree.Root
+            var parentPath = parent == null || parent is TN_GDML || parent is TN_GDML2
                 ? new Aga.Controls.Tree.TreePath()
-                : parentNode.GetPath();
+                : OverviewPanel.Tree.FindNodeByTag(parent)?.GetPath();
+            if (parentPath == null)
+                return;
             if (tn.RenderRoot != null) tn.RenderRoot.InvalidateRenderRoot();
             OnNodesChanged(new TreeModelEventArgs(parentPath, new[] { tn }));
         }

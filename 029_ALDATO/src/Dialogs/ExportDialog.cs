@@ -694,10 +694,8 @@ namespace ALDATO.Dialogs {
           var finder = new Find<Configuration>();
           // Flattening needs exactly one named configuration; with zero or several, the regular
           // configuration hook below is used instead.
-          if (selectedConfigurationNames.Count == 1) {
-            if (finder.Apply(mainFile.gdml, A.j.fx(87843), selectedConfigurationNames[0], false))
-              cfg = finder.FoundNode;
-          }
+          if (finder.Apply(mainFile.gdml, A.j.fx(87843), selectedConfigurationNames[0], false))
+            cfg = finder.FoundNode;
           hooks[typeof(Configuration)] = new GDMLWriteHook() {
             handler = WriteFlatConfigurationHook,
             userData = cfg

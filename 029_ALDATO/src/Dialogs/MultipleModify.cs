@@ -421,7 +421,7 @@ namespace ALDATO.Dialogs
             // CheckAll and overwrite the individual checks.
             uceAll.CheckedChanged -= new EventHandler(uceAll_CheckedChanged);
 
-            var checkState = previewTree.Model is ITNPreviewValues ? (previewTree.Model as ITNPreviewValues).AreAllChecked : (CheckState?)null;
+            var checkState = (previewTree.Model as ITNPreviewValues)?.AreAllChecked;
             // A null state means there is no preview to check, so the box is shown indeterminate
             // and disabled.
             if (checkState.HasValue)

@@ -230,10 +230,7 @@ namespace ALDATO.Design.CE
             {
                 pathInfo.elementTypes.Add(type);
             }
-            if (type == MessageType.Error || (type == MessageType.Warning && messageType != MessageType.Error))
-            {
-                messageType = type;
-            }
+            messageType = messageType.Max(type);
             uint messageCount;
             EResult res2 = Global.GetNumberOfMessages(out messageCount);
             for (uint i = 0; i < messageCount; i++)

@@ -123,7 +123,6 @@ namespace ALDATO.TreeNodes.V01_00
 
             var pop_cut = Program.GetPopupMenu("popup_Insert",tbm);
             var tool_cut = pop_cut.Tools.AddTool("btn_Cut");
-            var pop2 = pop_cut;
 
             var tool_cutpaste = contextMenu.Tools.AddTool("popup_Insert");
         }
