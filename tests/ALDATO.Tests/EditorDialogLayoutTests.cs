@@ -10,7 +10,7 @@ using Xunit;
 
 namespace ALDATO.Tests
 {
-    /// <summary>The layout of the archive, dependency, reference-position and editor dialogs (issue 41).</summary>
+    /// <summary>The layout of the archive, dependency, reference-position and editor dialogs.</summary>
     public class EditorDialogLayoutTests : IClassFixture<MainWindow>
     {
         /// <summary>Shows the dialog modally as its job does, and checks its layout once it is on screen.</summary>
@@ -38,7 +38,7 @@ namespace ALDATO.Tests
         /// parents, not piled at the top left.
         /// </summary>
         [Fact]
-        public void Screens41_LaidOut()
+        public void Screens_LaidOut()
         {
             var main = MainWindow.Get();
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".gdz");

@@ -38,7 +38,7 @@ namespace Infragistics.Win.Tests
 		[Fact]
 		public void ChildControl_OfAWindowThatIsNoControl_IsNone()
 		{
-			// A drop-down's message filter asks this for every message's window (issue 45).
+			// A drop-down's message filter asks this for every message's window.
 			NativeWindow window = new NativeWindow();
 			window.CreateHandle( new CreateParams { Caption = "" } );
 			try
