@@ -107,7 +107,7 @@ namespace Infragistics.Win
 		/// </value>
 		[LocalizedDescription("LD_ContainedInListCondition_P_List")]
 		[LocalizedCategory("LC_Behavior")]
-        [Editor( "Infragistics.Win.Design.ValueListItemsUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( System.Drawing.Design.UITypeEditor ) )]
+        [Editor( "Infragistics.Win.Design.ValueListItemsUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( System.Drawing.Design.UITypeEditor ) )]
 		[TypeConverter( typeof(ValueList.ValueListTypeConverter ) )]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public IList List

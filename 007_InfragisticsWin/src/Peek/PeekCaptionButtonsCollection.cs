@@ -18,7 +18,7 @@ namespace Infragistics.Win.Peek
     /// Inherits from EditorButtonsCollection.
     /// </summary>
     /// <seealso cref="PeekCaptionEditorButton"/>
-    [Editor("Infragistics.Win.Peek.PeekCaptionButtonsCollectionEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+    [Editor("Infragistics.Win.Peek.PeekCaptionButtonsCollectionEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
     public class PeekCaptionButtonsCollection : UltraWinEditors.EditorButtonsCollection
     {  
         #region HasVisibleButtons

@@ -260,7 +260,7 @@ namespace Infragistics.Win.UltraWinForm
         /// <seealso cref="Caption"/>
         /// </remarks>
         /// <seealso cref="FormStyleSettings.Style"/>
-        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
         [LocalizedDescription("LD_FormStyleSettings_P_Caption")]
         [LocalizedCategory("LC_Appearance")]
         [DefaultValue(FormStyleSettings.DefaultCaption)]
@@ -291,7 +291,7 @@ namespace Infragistics.Win.UltraWinForm
         /// <seealso cref="Caption"/>
         /// </remarks>
         /// <seealso cref="FormStyleSettings.Style"/>
-        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
         [LocalizedDescription("LD_FormStyleSettings_P_CaptionInactive")]
         [LocalizedCategory("LC_Appearance")]
         [DefaultValue(null)]

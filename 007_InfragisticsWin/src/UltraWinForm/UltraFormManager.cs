@@ -13,10 +13,10 @@ namespace Infragistics.Win.UltraWinForm
 	[UltraLicense("UltraFormManager")]
 	[System.Drawing.ToolboxBitmap(typeof(UltraControlBase), "ToolboxBitmaps.CLR2.UltraFormManager.png")]
     [ToolboxItemFilter("System.Windows.Forms", System.ComponentModel.ToolboxItemFilterType.Allow)]	
-	[Designer("Infragistics.Win.UltraWinForm.Design.UltraFormManagerDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[Designer("Infragistics.Win.UltraWinForm.Design.UltraFormManagerDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
     [DefaultProperty("FormDisplayStyle")]
 	[LocalizedDescription("LD_UltraFormManager")]
-	[System.ComponentModel.Design.Serialization.DesignerSerializer("Infragistics.Win.UltraWinForm.UltraFormManagerCodeDomSerializer, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", 
+	[System.ComponentModel.Design.Serialization.DesignerSerializer("Infragistics.Win.UltraWinForm.UltraFormManagerCodeDomSerializer, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", 
   "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]	
 	public partial class UltraFormManager : UltraComponentControlManagerBase, Infragistics.Shared.IUltraLicensedComponent, System.ComponentModel.ISupportInitialize, Infragistics.Win.UltraWinToolbars.IToolbarsManager, IHandleUserPreferenceChanged
 	{

@@ -562,7 +562,7 @@ namespace Infragistics.Win.UltraWinToolTip
         [LocalizedCategory("LC_Appearance")]
         [LocalizedDescription("LD_UltraToolTip_P_ToolTipTextFormatted")]
         [Localizable(true)]
-        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         public string ToolTipTextFormatted
         {
             get { return this.toolTipTextFormatted; }

@@ -26,7 +26,7 @@ namespace Infragistics.Win.UltraWinToolTip
 	[ProvideProperty("UltraToolTip", typeof(Control))]
 	[ToolboxItemFilter("System.Windows.Forms", ToolboxItemFilterType.Allow)]
 	[ToolboxBitmap(typeof(UltraControlBase), "ToolboxBitmaps.CLR2.UltraToolTipManager.png")]
-	[Designer("Infragistics.Shared.UltraComponentDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+	[Designer("Infragistics.Shared.UltraComponentDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
 	[DefaultProperty("DisplayStyle")]
 	[LicenseProvider(typeof(Shared.UltraLicenseProvider)), UltraLicense("UltraToolTipManager")]
 	public class UltraToolTipManager : UltraStylableComponent, IExtenderProvider, IUltraLicensedComponent

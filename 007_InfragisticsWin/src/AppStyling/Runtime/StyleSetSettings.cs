@@ -342,7 +342,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 		[LocalizedCategory("LC_Appearance")]
 		[DefaultValue(null)]
 		[LocalizedDescription("LD_StyleSetSettings_P_CheckBoxGlyphInfo")]
-		[Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.CheckBoxGlyphInfoUITypeEditor, Fensarix.Win.SupportDialogs.v18.1, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor) )]
+		[Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.CheckBoxGlyphInfoUITypeEditor, Infragistics4.Win.SupportDialogs.v18.1, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor) )]
 		public Infragistics.Win.GlyphInfoBase CheckBoxGlyphInfo
 		{
 			get
@@ -364,7 +364,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 		[LocalizedCategory("LC_Appearance")]
 		[DefaultValue(null)]
 		[LocalizedDescription("LD_StyleSetSettings_P_RadioButtonGlyphInfo")]
-		[Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.RadioButtonGlyphInfoUITypeEditor, Fensarix.Win.SupportDialogs.v18.1, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor) )]
+		[Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.RadioButtonGlyphInfoUITypeEditor, Infragistics4.Win.SupportDialogs.v18.1, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor) )]
 		public Infragistics.Win.GlyphInfoBase RadioButtonGlyphInfo
 		{
 			get

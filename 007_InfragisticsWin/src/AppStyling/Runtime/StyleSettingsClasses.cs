@@ -982,7 +982,7 @@ namespace Infragistics.Win.AppStyling.Runtime
         [LocalizedCategory( "LC_Appearance" )]
         [DefaultValue( null )]
         [LocalizedDescription( "LD_ComponentStyleSettings_P_CheckBoxGlyphInfo" )]
-        [Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.CheckBoxGlyphInfoUITypeEditor, Fensarix.Win.SupportDialogs.v18.1, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.CheckBoxGlyphInfoUITypeEditor, Infragistics4.Win.SupportDialogs.v18.1, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
         public Infragistics.Win.GlyphInfoBase CheckBoxGlyphInfo
         {
             get { return this.info.CheckBoxGlyphInfo; }
@@ -999,7 +999,7 @@ namespace Infragistics.Win.AppStyling.Runtime
         [LocalizedCategory( "LC_Appearance" )]
         [DefaultValue( null )]
         [LocalizedDescription( "LD_ComponentStyleSettings_P_RadioButtonGlyphInfo" )]
-        [Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.RadioButtonGlyphInfoUITypeEditor, Fensarix.Win.SupportDialogs.v18.1, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.RadioButtonGlyphInfoUITypeEditor, Infragistics4.Win.SupportDialogs.v18.1, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
         public Infragistics.Win.GlyphInfoBase RadioButtonGlyphInfo
         {
             get { return this.info.RadioButtonGlyphInfo; }
