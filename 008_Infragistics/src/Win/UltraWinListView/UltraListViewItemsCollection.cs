@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinListView
 	/// A class that represents a collection of <see cref="UltraListViewItem"/> elements.
 	/// </summary>
 	[Serializable]
-	[Editor("Infragistics.Win.UltraWinListView.Design.UltraListViewItemsCollectionEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+	[Editor("Infragistics.Win.UltraWinListView.Design.UltraListViewItemsCollectionEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 	public class UltraListViewItemsCollection : UltraListViewItemsCollectionBase, ISerializable, IList, ICollection, IEnumerable
 	{
 

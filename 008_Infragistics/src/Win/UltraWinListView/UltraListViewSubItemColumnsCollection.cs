@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinListView
 	/// </summary>
 	[Serializable]
     [ListBindable(false)]
-	[Editor("Infragistics.Win.UltraWinListView.Design.UltraListViewSubItemColumnsCollectionEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]	
+	[Editor("Infragistics.Win.UltraWinListView.Design.UltraListViewSubItemColumnsCollectionEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]	
 	public class UltraListViewSubItemColumnsCollection 
 		: 
 		Infragistics.Shared.KeyedSubObjectsCollectionBase,
