@@ -8,7 +8,7 @@ namespace Infragistics.Shared
 	/// <summary>
 	/// Abstract base class for collections that list <see cref="IKeyedSubObject"/>-derived objects that may be referenced to by a string key.
 	/// </summary>
-	[DesignerSerializer("Infragistics.Shared.KeyedSubObjectsCollectionCodeDomSerializer, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
+	[DesignerSerializer("Infragistics.Shared.KeyedSubObjectsCollectionCodeDomSerializer, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 	public abstract class KeyedSubObjectsCollectionBase : SubObjectsCollectionBase
 	{
 		#region Private Members

@@ -8,7 +8,7 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// The assembly that holds the designers of the Infragistics components.
 		/// </summary>
-		public const string INFRAGISTICS_DESIGN_ASSEMBLY = "Fensarix.Win.v18.1.Design, Version=" + AssemblyVersion.Version + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKeyToken;
+		public const string INFRAGISTICS_DESIGN_ASSEMBLY = "Infragistics4.Win.v18.1.Design, Version=" + AssemblyVersion.Version + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKeyToken;
 
 		/// <summary>
 		/// The framework's design assembly.

@@ -69,7 +69,7 @@ namespace Infragistics.Shared.Serialization
 				catch
 				{
                     // Used only if reading this assembly's name throws.
-                    assemblyName = "Fensarix.Shared.v18.1";
+                    assemblyName = "Infragistics4.Shared.v18.1";
 				}
 			}
 			else
