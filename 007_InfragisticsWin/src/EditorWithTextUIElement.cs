@@ -466,7 +466,7 @@ namespace Infragistics.Win
 				this.childElementsCollection = null;
 
 				AppearanceData appData = new AppearanceData( );
-				AppearancePropFlags resetProps = (AppearancePropFlags) 0;
+				AppearancePropFlags resetProps = AppearancePropFlags.None;
 				resetProps = AppearancePropFlags.AllRender;
 				this.InitAppearance( ref appData, ref resetProps );
 

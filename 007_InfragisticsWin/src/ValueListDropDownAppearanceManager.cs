@@ -165,7 +165,7 @@ namespace Infragistics.Win
                         role.ResolveAppearance(ref appData, ref requestedProps, AppStyling.RoleState.Selected);
                 }
 
-                AppearancePropFlags flag = (AppearancePropFlags)0;
+                AppearancePropFlags flag = AppearancePropFlags.None;
 
                 // Office and ribbon styles fill the selected look from the ribbon-button resolvers
                 // before the system highlight fallback is applied.
@@ -240,7 +240,7 @@ namespace Infragistics.Win
             // background, foreground, border and text alignment.
             //
 
-            AppearancePropFlags flag = (AppearancePropFlags)0;
+            AppearancePropFlags flag = AppearancePropFlags.None;
 
             // remove the back color flag since we've already
             // resolved it

@@ -107,7 +107,7 @@ namespace Infragistics.Win
             appearanceManager.ResolveValueListAppearance( ref appearance, requestedProps );
 
             // clear the requested props so that base class won't try to anymore
-            requestedProps = (AppearancePropFlags)0;
+            requestedProps = AppearancePropFlags.None;
         }
 
         #endregion // InitAppearance

@@ -499,7 +499,7 @@ namespace Infragistics.Win
 			appearanceManager.ResolveValueListItemAppearance( this, ref appearance, requestedProps );
 
 			// clear the requested props so that base class won't try to anymore
-			requestedProps = (AppearancePropFlags)0;
+			requestedProps = AppearancePropFlags.None;
 		}
 
 		#endregion // InitAppearance

@@ -293,7 +293,7 @@ namespace Infragistics.Win.Notifications
 			this.provider.NotificationBadgeSettingsResolved.ResolveAppearance(ref appearance, ref requestedProps);
 			// All properties are marked resolved so no further defaults are applied after the
 			// badge settings.
-			requestedProps = (AppearancePropFlags)0L;
+			requestedProps = AppearancePropFlags.None;
 		}
 
 		protected override void DrawImage(ref UIElementDrawParams drawParams)

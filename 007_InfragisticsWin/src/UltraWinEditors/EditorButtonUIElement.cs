@@ -1161,7 +1161,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 				// A few properties that we never use.
 				// 
-				requestedPropFlags &= ~( (AppearancePropFlags)0x3E00008L );
+				requestedPropFlags &= ~AppearancePropFlags.FontData;
 			}
 		}
 

@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinEditors
     /// Mask of appearance properties held back from the owner's resolution when this element is
     /// nested inside another embeddable element.
     /// </summary>
-    private const AppearancePropFlags nonEditElementFlags = (AppearancePropFlags)51539622912L;
+    private const AppearancePropFlags nonEditElementFlags = AppearancePropFlags.AllImageBackgroundProps;
 
     ControlContainerEditorEditAreaUIElement editAreaElement = null;
     TextUIElement textElement = null;

@@ -81,7 +81,7 @@ namespace Infragistics.Win.UltraWinForm
 
 			// After inheriting from the base appearance, reset these flags to non-resolved.
 			//
-			requestedProps = requestedProps & ~( (AppearancePropFlags)0x3E00008L );
+			requestedProps = requestedProps & ~AppearancePropFlags.FontData;
 		}
 
 		/// <summary>

@@ -83,7 +83,7 @@ namespace Infragistics.Win.UltraWinListView
                         AppearanceData appData = new AppearanceData();
                         // Flag mask for the header appearance properties to resolve; it is passed
                         // by ref and may be changed by the resolve call.
-                        AppearancePropFlags requestedProps = (AppearancePropFlags)65011720;
+                        AppearancePropFlags requestedProps = AppearancePropFlags.FontData;
 
                         this.listView.ResolveColumnHeaderAppearance(ref appData, ref requestedProps );
 
