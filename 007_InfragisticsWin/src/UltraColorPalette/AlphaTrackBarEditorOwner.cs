@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using Infragistics.Win.UltraColorPalette.UIElements;
-using Alpha_BitmapByte = System.Byte;
 
 namespace Infragistics.Win.UltraColorPalette
 {
@@ -116,8 +115,7 @@ namespace Infragistics.Win.UltraColorPalette
 		{
 			TrackBarEditor sliderEditor = (TrackBarEditor)this.GetEditor(ownerContext);
 			// The value always comes from the palette color, not from the editor's own state.
-			Alpha_BitmapByte WalphaByte = this.ColorPalette.Color.A;
-			return WalphaByte;
+			return this.ColorPalette.Color.A;
 		}
 
 		private byte GetAFromPoint(System.Drawing.PointF p, RectangleF trackRect)
@@ -135,7 +133,7 @@ namespace Infragistics.Win.UltraColorPalette
 			float percentage = ColorPickerUtils.GetPercentageFromPoint(ref p, ref trackRect, horizontal);
 			// Truncation means the right edge maps to 255 only when the point is at or beyond the
 			// end of the track.
-			return (Alpha_BitmapByte)(percentage * maxA);
+			return (byte)(percentage * maxA);
 		}
 
 		/// <summary>
@@ -187,7 +185,7 @@ namespace Infragistics.Win.UltraColorPalette
 						RectangleF r = new RectangleF(rectOperatingSector, rectOtherSector, rectOperatingSectorSize, rectOtherSectorSize);
 
 						// Get color from value.
-						Alpha_BitmapByte a = this.GetAFromPoint(r.Location, rect, true);
+						byte a = this.GetAFromPoint(r.Location, rect, true);
 
 						Color colorWithAlpha = Color.FromArgb(a, this.ColorPalette.Color);
 						using (Brush brush = new SolidBrush(colorWithAlpha))
