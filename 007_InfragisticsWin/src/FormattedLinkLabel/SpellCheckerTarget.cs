@@ -31,16 +31,16 @@ namespace Infragistics.Win.FormattedLinkLabel
         /// </summary>
         private static void FillGaps(int[] arr, int gapIndicatorValue, int initialFillValue)
         {
-            int num = initialFillValue;
+            int fillValue = initialFillValue;
             for (int i = 0; i < arr.Length; i++)
             {
-                int num3 = arr[i];
-                if (num3 == gapIndicatorValue)
+                int value = arr[i];
+                if (value == gapIndicatorValue)
                 {
-                    arr[i] = num;
+                    arr[i] = fillValue;
                     continue;
                 }
-                num = num3;
+                fillValue = value;
             }
         }
 
@@ -58,29 +58,29 @@ namespace Infragistics.Win.FormattedLinkLabel
             PositionElementsCache cache = editInfo.CreatePositionElementsCache(out disposeOfCacheOnExit);
             try
             {
-                int num = -1;
+                int firstCaretPosition = -1;
                 foreach (SectionUIElement element in source)
                 {
                     if (!onlyTextCaretPositions || (element is TextSectionUIElement))
                     {
-                        int num2 = element.CaretRange.Start + editInfo.GetNodeCaretStartPosition(element.Node);
-                        if (num2 >= 0)
+                        int caretPosition = element.CaretRange.Start + editInfo.GetNodeCaretStartPosition(element.Node);
+                        if (caretPosition >= 0)
                         {
-                            if (num >= 0)
+                            if (firstCaretPosition >= 0)
                             {
-                                if (num2 < num)
+                                if (caretPosition < firstCaretPosition)
                                 {
-                                    num = num2;
+                                    firstCaretPosition = caretPosition;
                                 }
                             }
                             else
                             {
-                                num = num2;
+                                firstCaretPosition = caretPosition;
                             }
                         }
                     }
                 }
-                return Math.Max(0, num);
+                return Math.Max(0, firstCaretPosition);
             }
             finally
             {
@@ -93,11 +93,11 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         public int GetBaselineOffsetAtCharIndex(int characterPosition)
         {
-            int num;
+            int textBaseLine;
             // The baseline offset is one past the text baseline measured from the top of the
             // character rectangle.
-            this.GetCharRect(characterPosition, out num);
-            return (num + 1);
+            this.GetCharRect(characterPosition, out textBaseLine);
+            return (textBaseLine + 1);
         }
 
         public int GetCharIndexFromPoint(Point location)
@@ -114,10 +114,10 @@ namespace Infragistics.Win.FormattedLinkLabel
         private Rectangle GetCharRect(int characterPosition, out int textBaseLine)
         {
             textBaseLine = 0;
-            Rectangle empty = Rectangle.Empty;
+            Rectangle charRect = Rectangle.Empty;
             FormattedTextEditInfo editInfo = this.editInfo;
-            int item = this.MapToCaret(characterPosition);
-            SectionUIElement elementContainingCaretPosition = editInfo.GetElementContainingCaretPosition(item, false);
+            int caretPosition = this.MapToCaret(characterPosition);
+            SectionUIElement elementContainingCaretPosition = editInfo.GetElementContainingCaretPosition(caretPosition, false);
             if ((elementContainingCaretPosition != null) && (elementContainingCaretPosition.Node != null))
             {
                 bool disposeOfCacheOnExit = false;
@@ -126,39 +126,39 @@ namespace Infragistics.Win.FormattedLinkLabel
                 PositionElementsInfo info = new PositionElementsInfo(cache, null);
                 try
                 {
-                    item -= editInfo.GetNodeCaretStartPosition(elementContainingCaretPosition.Node);
-                    if (item < 0)
+                    caretPosition -= editInfo.GetNodeCaretStartPosition(elementContainingCaretPosition.Node);
+                    if (caretPosition < 0)
                     {
-                        return empty;
+                        return charRect;
                     }
-                    FormattedTextEditInfo.Range range = new FormattedTextEditInfo.Range(item, 1);
-                    empty = elementContainingCaretPosition.GetSelectionRect(cache, range);
-                    empty.Offset(elementContainingCaretPosition.Rect.Location);
+                    FormattedTextEditInfo.Range range = new FormattedTextEditInfo.Range(caretPosition, 1);
+                    charRect = elementContainingCaretPosition.GetSelectionRect(cache, range);
+                    charRect.Offset(elementContainingCaretPosition.Rect.Location);
                     font = cache.GetFont(elementContainingCaretPosition.Node, true);
                     PositionElementsCache.FontDimensions dimensions;
-                    int num2;
-                    int num3;
-                    int num4;
+                    int fontHeight;
+                    int fontDescent;
+                    int fontAscent;
                     // Font metrics are read from or stored in the cache only when it was created
                     // for edit-info caching; otherwise they are measured each time.
                     if (cache.IsCreatedForEditInfoCaching && cache.CachedFontDimensions.TryGetValue(font, out dimensions))
                     {
-                        num2 = dimensions.Height;
-                        num3 = dimensions.Descent;
-                        num4 = dimensions.Ascent;
+                        fontHeight = dimensions.Height;
+                        fontDescent = dimensions.Descent;
+                        fontAscent = dimensions.Ascent;
                     }
                     else
                     {
-                        NodeText.TextLayoutInfo.GetDescentAndHeight(ref info, font, out num2, out num3, out num4);
+                        NodeText.TextLayoutInfo.GetDescentAndHeight(ref info, font, out fontHeight, out fontDescent, out fontAscent);
                         if (cache.IsCreatedForEditInfoCaching)
                         {
-                            dimensions = new PositionElementsCache.FontDimensions(num2, num3, num4, false);
+                            dimensions = new PositionElementsCache.FontDimensions(fontHeight, fontDescent, fontAscent, false);
                             cache.CachedFontDimensions[font] = dimensions;
                         }
                     }
                     // The baseline is the rectangle height minus the font descent.
-                    textBaseLine = empty.Height - num3;
-                    return empty;
+                    textBaseLine = charRect.Height - fontDescent;
+                    return charRect;
                 }
                 finally
                 {
@@ -169,7 +169,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                     info.Dispose();
                 }
             }
-            return empty;
+            return charRect;
         }
 
         public int GetCharWidth(int characterPosition)
@@ -224,35 +224,35 @@ namespace Infragistics.Win.FormattedLinkLabel
             this.verifiedVersion = verifiedVersion;
             // One slot per caret position including MaxCaretPosition; -1 marks positions with no
             // text character.
-            int[] destinationArray = new int[1 + info.MaxCaretPosition];
-            FormattedTextUtils.Initialize(destinationArray, -1);
-            int num2 = 0;
+            int[] mapToRaw = new int[1 + info.MaxCaretPosition];
+            FormattedTextUtils.Initialize(mapToRaw, -1);
+            int nextTextIndex = 0;
             System.Text.StringBuilder builder = new System.Text.StringBuilder();
-            foreach (NodeBase base2 in info.RootNode.TrivialDescendantNodes)
+            foreach (NodeBase node in info.RootNode.TrivialDescendantNodes)
             {
                 string str = null;
-                if (base2 is NodeText)
+                if (node is NodeText)
                 {
-                    NodeText text = base2 as NodeText;
+                    NodeText text = node as NodeText;
                     str = text.Text;
                 }
-                else if (base2 is NodeBreakLine)
+                else if (node is NodeBreakLine)
                 {
                     str = Parser.NEW_LINE;
                 }
-                else if (!base2.IsFormattingNode && (base2.PrefixCaretPositionCount > 0))
+                else if (!node.IsFormattingNode && (node.PrefixCaretPositionCount > 0))
                 {
                     str = " ";
                 }
                 if (str != null)
                 {
                     builder.Append(str);
-                    int nodeCaretStartPosition = info.GetNodeCaretStartPosition(base2);
+                    int nodeCaretStartPosition = info.GetNodeCaretStartPosition(node);
                     int index = 0;
                     int length = str.Length;
                     while (index < length)
                     {
-                        destinationArray[nodeCaretStartPosition + index] = num2++;
+                        mapToRaw[nodeCaretStartPosition + index] = nextTextIndex++;
                         index++;
                     }
                 }
@@ -260,40 +260,40 @@ namespace Infragistics.Win.FormattedLinkLabel
             // The caret slot right after the last mapped character gets the next text index, so a
             // caret at the end of text maps to text length. Example: last mapped slot 7 holding 12
             // sets slot 8 to 13.
-            for (int i = destinationArray.Length - 1; i >= 0; i--)
+            for (int i = mapToRaw.Length - 1; i >= 0; i--)
             {
-                if (destinationArray[i] >= 0)
+                if (mapToRaw[i] >= 0)
                 {
-                    if ((1 + i) < destinationArray.Length)
+                    if ((1 + i) < mapToRaw.Length)
                     {
-                        destinationArray[1 + i] = 1 + destinationArray[i];
+                        mapToRaw[1 + i] = 1 + mapToRaw[i];
                     }
                     break;
                 }
             }
             // Unmapped caret positions take the text index of the preceding character, or 0 before
             // any text.
-            FillGaps(destinationArray, -1, 0);
-            int minMax = FormattedTextUtils.GetMinMax(destinationArray, false, 1);
+            FillGaps(mapToRaw, -1, 0);
+            int minMax = FormattedTextUtils.GetMinMax(mapToRaw, false, 1);
             int[] m_mapToCaret = new int[1 + minMax];
             FormattedTextUtils.Initialize(m_mapToCaret, -1);
-            int rawIndex = 0;
-            int rawLength = destinationArray.Length;
-            while (rawIndex < rawLength)
+            int caretPosition = 0;
+            int caretPositionCount = mapToRaw.Length;
+            while (caretPosition < caretPositionCount)
             {
-                int num5 = destinationArray[rawIndex];
+                int textIndex = mapToRaw[caretPosition];
                 // For repeated text indexes, the first caret position wins, so the reverse map
                 // points at the earliest caret.
-                if (m_mapToCaret[num5] < 0)
+                if (m_mapToCaret[textIndex] < 0)
                 {
-                    m_mapToCaret[num5] = rawIndex;
+                    m_mapToCaret[textIndex] = caretPosition;
                 }
-                rawIndex++;
+                caretPosition++;
             }
             FillGaps(m_mapToCaret, -1, 0);
             this.m_text = builder.ToString();
             this.m_mapToCaret = m_mapToCaret;
-            this.m_mapToRaw = destinationArray;
+            this.m_mapToRaw = mapToRaw;
         }
 
         public void BeginUpdate()
@@ -308,8 +308,8 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         public void EnsureCharacterInView(int characterPosition)
         {
-            int num = this.MapToCaret(characterPosition);
-            this.editInfo.ScrollCaretPositionIntoView(num);
+            int caretPosition = this.MapToCaret(characterPosition);
+            this.editInfo.ScrollCaretPositionIntoView(caretPosition);
         }
 
         private int MapToCaret(int rawTextIndex)
@@ -341,8 +341,8 @@ namespace Infragistics.Win.FormattedLinkLabel
             int fromIndex = this.MapToCaret(startIndex);
             // The length is measured in caret positions between the mapped start and end, which
             // can differ from the text length when non-text nodes lie in between.
-            int num2 = this.MapToCaret(startIndex + length) - fromIndex;
-            this.editInfo.ReplaceWith(new FormattedTextEditInfo.Range(fromIndex, num2), newText);
+            int caretLength = this.MapToCaret(startIndex + length) - fromIndex;
+            this.editInfo.ReplaceWith(new FormattedTextEditInfo.Range(fromIndex, caretLength), newText);
         }
 
         public void Undo()
@@ -413,11 +413,11 @@ namespace Infragistics.Win.FormattedLinkLabel
             }
             set
             {
-                int num = this.MapToRaw(this.editInfo.SelectionStart);
-                int num2 = num + value;
+                int selectionStart = this.MapToRaw(this.editInfo.SelectionStart);
+                int selectionEnd = selectionStart + value;
                 // The new end is computed in text indexes and converted back, so the caret length
                 // is relative to the current caret SelectionStart.
-                this.editInfo.SelectionLength = this.MapToCaret(num2) - this.editInfo.SelectionStart;
+                this.editInfo.SelectionLength = this.MapToCaret(selectionEnd) - this.editInfo.SelectionStart;
             }
         }
 
