@@ -126,9 +126,9 @@ namespace Infragistics.Win.Notifications
 								// alone decide whether there is content and how big it is.
 								AppearancePropFlags appearancePropFlags = AppearancePropFlags.FontName | AppearancePropFlags.Image | AppearancePropFlags.ImageBackground | AppearancePropFlags.FontBold | AppearancePropFlags.FontItalic | AppearancePropFlags.FontUnderline | AppearancePropFlags.FontStrikeout | AppearancePropFlags.FontSize;
 								notificationBadgeSettingsResolved.ResolveAppearance(ref appearance, ref appearancePropFlags);
-								bool flag = appearance.Image != null || appearance.ImageBackground != null;
-								bool flag2 = !string.IsNullOrEmpty(notificationProvider.NotificationBadgeText);
-								if (visibility == NotificationBadgeVisibility.NonNullOrEmpty && !flag2 && !flag)
+								bool hasImage = appearance.Image != null || appearance.ImageBackground != null;
+								bool hasText = !string.IsNullOrEmpty(notificationProvider.NotificationBadgeText);
+								if (visibility == NotificationBadgeVisibility.NonNullOrEmpty && !hasText && !hasImage)
 								{
 									result = false;
 								}
