@@ -1794,7 +1794,7 @@ namespace Infragistics.Win.UltraImageEditor
 			switch (pixelFormat)
 			{
 				case PixelFormat.Format24bppRgb:
-					return (int)255 << 24 | (imageDataBytes[position + 2] << 16) | (imageDataBytes[position + 1] << 8) | imageDataBytes[position];
+					return 255 << 24 | (imageDataBytes[position + 2] << 16) | (imageDataBytes[position + 1] << 8) | imageDataBytes[position];
 				case PixelFormat.Format32bppArgb:
 					// GDI+ stores a 32bpp ARGB pixel as B, G, R, A bytes. Read as a little-endian
 					// Int32, those bytes already give the ToArgb value, so no reordering is
