@@ -230,7 +230,7 @@ namespace Infragistics.Shared
 			else if ( type == typeof(double) )
 				value = 0.0d;
 			else if ( type == typeof(float) )
-				value = (float)0.0f;
+				value = 0.0f;
 			else if ( type == typeof(byte) )
 				value = (byte)0;
 			else if ( type == typeof(char) )
