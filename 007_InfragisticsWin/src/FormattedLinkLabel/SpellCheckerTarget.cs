@@ -53,7 +53,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             FormattedTextEditInfo editInfo = this.editInfo;
             System.Collections.Generic.IEnumerable<UIElement> elemsWithCaretRanges = editInfo.ElemsWithCaretRanges;
             FormattedTextEditInfo.FilterVerticallyConainedElements filter = new FormattedTextEditInfo.FilterVerticallyConainedElements(editInfo.ViewPort, true);
-            FormattedTextUtils.MeetsCriteriaEnumerable<UIElement> source = new FormattedTextUtils.MeetsCriteriaEnumerable<UIElement>(elemsWithCaretRanges, (IMeetsCriteria<UIElement>)filter);
+            FormattedTextUtils.MeetsCriteriaEnumerable<UIElement> source = new FormattedTextUtils.MeetsCriteriaEnumerable<UIElement>(elemsWithCaretRanges, filter);
             bool disposeOfCacheOnExit = false;
             PositionElementsCache cache = editInfo.CreatePositionElementsCache(out disposeOfCacheOnExit);
             try
