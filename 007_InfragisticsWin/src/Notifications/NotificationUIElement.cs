@@ -231,7 +231,6 @@ namespace Infragistics.Win.Notifications
 
 		private static Size MeasureString(AppearanceData appearanceData, string stringToMeasure, UIElement parent)
 		{
-			Size empty = Size.Empty;
 			Control control = parent.Control;
 			Font font = control.Font;
 			Font font2 = appearanceData.CreateFont(font);
