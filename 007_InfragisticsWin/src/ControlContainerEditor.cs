@@ -916,8 +916,6 @@ namespace Infragistics.Win
 			EmbeddableEditorOwnerBase owner = sizeInfo.Owner;
 			object ownerContext = sizeInfo.OwnerContext;
 
-            Size ownerContentSize = Size.Empty;
-
             AppearanceData appearance;
 
 			// When a rendering control is available, its preferred size within the maximum size is
