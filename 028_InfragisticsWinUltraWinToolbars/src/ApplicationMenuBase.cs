@@ -220,7 +220,7 @@ namespace Infragistics.Win.UltraWinToolbars
         [LocalizedDescription("LD_ApplicationMenu_P_ToolTipTextFormatted")]
         [LocalizedCategory("LC_Data")]
         [System.ComponentModel.Localizable(true)]
-        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
         [DefaultValue("")]
         public string ToolTipTextFormatted
         {

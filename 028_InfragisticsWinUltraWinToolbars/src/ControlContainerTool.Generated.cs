@@ -77,7 +77,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </remarks>
 		[ LocalizedDescription("LD_PopupControlContainerTool_P_Control") ]
 		[ LocalizedCategory("LC_Behavior")]
-		[ TypeConverter("Infragistics.Win.UltraWinToolbars.Design.ContainerToolControlConverter, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" ) ]
+		[ TypeConverter("Infragistics.Win.UltraWinToolbars.Design.ContainerToolControlConverter, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" ) ]
 		[ EditorBrowsable(EditorBrowsableState.Always)]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Visible ) ]		
 		[ Browsable(true) ]		

@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// </summary>
     /// <seealso cref="GalleryToolItem"/>
     [ Serializable, ListBindable( false )
-      , System.ComponentModel.Editor( "Infragistics.Win.UltraWinToolbars.GalleryToolItemCollectionUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( System.Drawing.Design.UITypeEditor ) )
+      , System.ComponentModel.Editor( "Infragistics.Win.UltraWinToolbars.GalleryToolItemCollectionUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( System.Drawing.Design.UITypeEditor ) )
     ]
     public class GalleryToolItemCollection : Infragistics.Shared.KeyedSubObjectsCollectionBase, System.Runtime.Serialization.ISerializable, System.Collections.IList
     {
@@ -622,7 +622,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// </remarks>
     /// <seealso cref="GalleryToolItemGroup"/>
     [ Serializable, ListBindable( false )
-      , System.ComponentModel.Editor( "Infragistics.Win.UltraWinToolbars.GalleryToolItemGroupCollectionUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( System.Drawing.Design.UITypeEditor ) )
+      , System.ComponentModel.Editor( "Infragistics.Win.UltraWinToolbars.GalleryToolItemGroupCollectionUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( System.Drawing.Design.UITypeEditor ) )
     ]
     public class GalleryToolItemGroupCollection : Infragistics.Shared.KeyedSubObjectsCollectionBase, System.Runtime.Serialization.ISerializable, System.Collections.IList, IEnumerable<GalleryToolItemGroup>
     {

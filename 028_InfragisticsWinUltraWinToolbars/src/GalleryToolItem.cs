@@ -549,7 +549,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </remarks>
         [LocalizedCategory("LC_Data")]
         [LocalizedDescription("LD_GalleryToolItem_P_Description")]
-        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
         [Localizable(true)]
         public string Description
         {
@@ -814,7 +814,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </remarks>
         [LocalizedCategory("LC_Data")]
 		[LocalizedDescription("LD_GalleryToolItem_P_ToolTipTextFormatted")]
-		[Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+		[Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
 		[Localizable(true)]
 		public string ToolTipTextFormatted
 		{

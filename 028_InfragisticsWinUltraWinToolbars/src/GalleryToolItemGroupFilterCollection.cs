@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>
 	/// A collection of <see cref="GalleryToolItemGroupFilter"/> objects which determine how <see cref="GalleryToolItemGroup"/> objects are filtered in a <see cref="PopupGalleryTool"/>.
 	/// </summary>
-	[Editor("Infragistics.Win.UltraWinToolbars.GalleryToolItemGroupFilterCollectionUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+	[Editor("Infragistics.Win.UltraWinToolbars.GalleryToolItemGroupFilterCollectionUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
 	[System.ComponentModel.ListBindable(false)]
 	[Serializable()]
 	public class GalleryToolItemGroupFilterCollection : KeyedSubObjectsCollectionBase, ISerializable, IList, ICollection, IEnumerable

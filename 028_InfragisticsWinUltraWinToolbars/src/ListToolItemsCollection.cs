@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// Strongly typed collection of <see cref="ListToolItem"/>.
 	/// </summary>
 	[ListBindable(false)]
-	[Editor("Infragistics.Win.UltraWinToolbars.ListToolItemsCollectionUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+	[Editor("Infragistics.Win.UltraWinToolbars.ListToolItemsCollectionUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 	[Serializable()]
 	public class ListToolItemsCollection : KeyedSubObjectsCollectionBase, ISerializable, IList
 	{

@@ -561,7 +561,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Returns or sets the tool text for the Key Tip that is reserved.
         /// </summary>
-        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [LocalizedDescription("LD_Ribbon_P_ReservedKeyTipToolTipText")]
         [LocalizedCategory("LC_Behavior")]
         [DefaultValue( DefaultReservedKeyTipToolTipText )]

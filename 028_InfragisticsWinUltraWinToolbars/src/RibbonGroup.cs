@@ -26,7 +26,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </remarks>
     [Serializable]
     [TypeConverter( typeof( RibbonGroup.RibbonGroupConverter ) )]
-    [DesignerSerializer( "Infragistics.Win.Design.SubObjectCodeDomSerializer`1[Infragistics.Win.UltraWinToolbars.RibbonGroup], Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb",
+    [DesignerSerializer( "Infragistics.Win.Design.SubObjectCodeDomSerializer`1[Infragistics.Win.UltraWinToolbars.RibbonGroup], Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb",
         "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a" )]
     public class RibbonGroup : KeyedSubObjectBase, IProvideUIAutomation, IToolsCollectionOwner, 
         System.Runtime.Serialization.ISerializable, System.Runtime.Serialization.IDeserializationCallback, 

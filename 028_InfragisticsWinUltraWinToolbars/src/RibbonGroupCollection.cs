@@ -10,7 +10,7 @@ namespace Infragistics.Win.UltraWinToolbars
     using System.Drawing.Design;
     using System.Windows.Forms;
 
-    [Serializable, Editor("Infragistics.Win.UltraWinToolbars.RibbonGroupCollectionEditor, " + "Fensarix.Win.v" + "18.1" + ".Design, Version=" + "18.1" + ".20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+    [Serializable, Editor("Infragistics.Win.UltraWinToolbars.RibbonGroupCollectionEditor, " + "Infragistics4.Win.v" + "18.1" + ".Design, Version=" + "18.1" + ".20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
     public class RibbonGroupCollection : KeyedSubObjectsCollectionBase,
         Infragistics.Win.UIAutomation.IProvideUIAutomation,
         IList,

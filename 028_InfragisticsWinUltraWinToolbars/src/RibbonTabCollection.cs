@@ -27,7 +27,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// Represents a collection of <see cref="RibbonTab"/> instances.
 	/// </summary>
 	[Serializable()]
-	[Editor("Infragistics.Win.UltraWinToolbars.RibbonTabCollectionEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+	[Editor("Infragistics.Win.UltraWinToolbars.RibbonTabCollectionEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
 	public class RibbonTabCollection : RibbonTabCollectionBase, System.Collections.IList, IProvideUIAutomation
 	{
 		#region Member Variables

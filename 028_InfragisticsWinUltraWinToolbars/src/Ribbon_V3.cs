@@ -668,7 +668,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </remarks>
         /// <seealso cref="CaptionInactive"/>
         /// <seealso cref="Visible"/>
-        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [LocalizedDescription("LD_Ribbon_P_Caption")]
         [LocalizedCategory("LC_Appearance")]
         [DefaultValue( DefaultCaption )]
@@ -707,7 +707,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </remarks>
         /// <seealso cref="Caption"/>
         /// <seealso cref="Visible"/>
-        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [LocalizedDescription("LD_Ribbon_P_CaptionInactive")]
         [LocalizedCategory("LC_Appearance")]
         [DefaultValue( DefaultCaption )]

@@ -705,7 +705,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <seealso cref="Infragistics.Win.UltraWinToolbars.LicenseManager.HasMenus"/>
         [LocalizedCategory("LC_Data")]
         [LocalizedDescription("LD_SharedProps_P_DescriptionOnMenu")]
-        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [Localizable(true)]   
         public string DescriptionOnMenu
 		{
@@ -1335,7 +1335,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Returns or sets the formatted text that is displayed in the tool's tooltip. 
         /// </summary>
-        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [LocalizedDescription("LD_SharedProps_P_ToolTipTextFormatted")]
         [LocalizedCategory("LC_Data")]
         [Localizable(true)]

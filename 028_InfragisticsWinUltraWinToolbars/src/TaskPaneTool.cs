@@ -809,7 +809,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </remarks>
 		[ LocalizedDescription("LD_ControlContainerTool_P_Control") ]
 		[LocalizedCategory("LC_Data")]
-		[System.ComponentModel.TypeConverter("Infragistics.Win.UltraWinToolbars.Design.ContainerToolControlConverter, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+		[System.ComponentModel.TypeConverter("Infragistics.Win.UltraWinToolbars.Design.ContainerToolControlConverter, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Always)]
 		[System.ComponentModel.Browsable(true)]
 		[System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Visible)]

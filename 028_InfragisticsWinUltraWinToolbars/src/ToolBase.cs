@@ -34,7 +34,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// <seealso cref="PopupMenu"/>
     /// <seealso cref="ContextMenu"/>
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    [DesignerSerializer( "Infragistics.Win.UltraWinToolbars.ToolCodeDomSerializer, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.Serialization.CodeDomSerializer) )]
+    [DesignerSerializer( "Infragistics.Win.UltraWinToolbars.ToolCodeDomSerializer, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.Serialization.CodeDomSerializer) )]
 	[DefaultProperty("SharedProps")]
     public abstract partial class ToolBase : KeyedSubObjectBase, IComparable, IKeyTipProvider, IProcessMnemonic, INotificationBadgeProvider, INotificationBadgeSettingsOwner
     {

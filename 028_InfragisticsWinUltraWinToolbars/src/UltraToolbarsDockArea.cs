@@ -20,7 +20,7 @@ using ControlNativeWindow = Infragistics.Win.UltraWinForm.ControlNativeWindow;
 namespace Infragistics.Win.UltraWinToolbars
 {
     [ToolboxItem( false ),
-	Designer( "Infragistics.Win.UltraWinToolbars.Design.UltraToolbarsDockAreaDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" ) ]
+	Designer( "Infragistics.Win.UltraWinToolbars.Design.UltraToolbarsDockAreaDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" ) ]
     public class UltraToolbarsDockArea : Infragistics.Win.UltraControlBase,
         Infragistics.Win.UltraWinDock.IDockingArea,
         IUltraControl,

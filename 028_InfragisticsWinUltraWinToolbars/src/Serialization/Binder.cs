@@ -40,7 +40,7 @@ namespace Infragistics.Win.UltraWinToolbars.Serialization
                 // different version still resolves to the current types.
                 assemblyName = typeof(UltraToolbarsManager).Assembly.FullName;
             }
-            catch { assemblyName = "Fensarix.Win.UltraWinToolbars.v18.1"; }
+            catch { assemblyName = "Infragistics4.Win.UltraWinToolbars.v18.1"; }
 
             // Type.GetType returns null rather than throwing when the name cannot be resolved, so
             // that case falls back to the base binder below.
