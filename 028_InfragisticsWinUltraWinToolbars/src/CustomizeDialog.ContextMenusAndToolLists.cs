@@ -547,7 +547,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region ReSyncToolAndCategoryLists
 
-		// SSP 10/14/03 UWT1301
 		//
 		internal int ReSyncToolAndCategoryLists( ToolBase tool )
 		{
@@ -915,7 +914,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				this.loadingToolbarList = false;
 
-				// MBS 9/15/09 - TFS20030 - Preventing the  big data switch exception
+				// MBS 9/15/09 - Preventing the  big data switch exception
 				try
 				{				
 					// Errors from EndUpdate are swallowed, so a failure here does not hide an
@@ -966,7 +965,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void InitOptionsTabFields()
 		{
-			// SSP 11/20/02 UWT733
 			// Check the resolution order to see if we use the style before current device props
 			// or otherwise. If we resolve the value from the style and not the current device
 			// props then don't display these prop, otherwise the properties user sees will be
@@ -978,7 +976,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			// they would not match what the toolbars actually do.
 			if ( StyleUtils.GetResolutionOrder( this.toolbarsManager ).UseStyleBefore )
 			{
-				// SSP 8/6/04 UWT383
 				// At least check whether the property is set on the style.
 				//
 				// ------------------------------------------------------------------------
@@ -1079,7 +1076,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					if (String.Compare(currentTool.SharedProps.Category, this.coCategories.Text, true, CultureInfo.CurrentCulture) != 0)
 					{
-						// SSP 10/14/03 UWT1301
 						// Use the new ReSyncToolAndCategoryLists which reselects the new category 
 						// corresponding to the tool's category and selects the tool.
 						//
@@ -1087,7 +1083,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         
                         this.lstTools.SelectedIndex = index;						
 
-						// RobA UWT180 10/29/01 if the user typed into the category edit box we don't
+						// RobA 10/29/01 if the user typed into the category edit box we don't
 						// want to change focus to the list box
 						//
 						if (!this.isInCategorySelectionChanged)
@@ -1183,7 +1179,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void OnToolContextMenuClick(object sender, ToolClickEventArgs e)
 		{
-			// MBS 8/29/07 - BR26036
 			// If we are currently on the popup menu tab, ensure that the lists are up-to-date
 			if (this.popupMenuDesigner != null && tabMain.SelectedTab != null && tabMain.SelectedTab.Key == "PopupMenuDesigner")
 				this.popupMenuDesigner.RefreshLists();

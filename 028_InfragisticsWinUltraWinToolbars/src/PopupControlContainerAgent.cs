@@ -198,7 +198,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			Size containerSize;
 			if ( container != null )
 			{
-				// make sure the handle is created before we get the size (see BR16597)
+				// make sure the handle is created before we get the size
 				if ( !container.IsDisposed && !container.Disposing && !container.IsHandleCreated )
 				{
 					// Reading Handle forces the handle to be created, so the Bounds read below

@@ -176,7 +176,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if (ribbon.IsQatBelowRibbon)
 					{
 						// RibbonContainerResize sometimes needs to do the adjusting. THis can happen after the TabItemArea has been
-						// dirtied but we don't readjust it because precached sizes are being used. [Windows 7 Bug 5189, 5190].
+						// dirtied but we don't readjust it because precached sizes are being used.
 						//
 						if (flags != RibbonMetricsFlags.RibbonContainerResized ||
 							qatWidthActual < 0 ||
@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if (ribbon.Style == RibbonStyle.Fluent)
 					{
 						// Add 3 to compensate for the offset caused by the subtraction of 
-						// the QatCaptionAreaOverlap and the drawing offset. TFS33318.
+						// the QatCaptionAreaOverlap and the drawing offset.
 						//
 						qatHeight += 3 - this.QatCaptionAreaOverlapResolved;
 					}
@@ -454,7 +454,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// To align the top left corner of the icon button rectangle with the top left corner
 						// of the ribbon's Menu Bar, there needs to be extra gap from the border to the icon button
 						// on Windows 10 or later. Otherwise the Ribbon's Menu Bar will be overlapped
-						// by the icon button. TFS170513
+						// by the icon button.
 						if(ribbon.ToolbarsManager.IsGlassSupportedResolved && Utilities.IsWin10OrLater &&
 							ribbon.ToolbarsManager.FormWindowState == FormWindowState.Normal)
 						{
@@ -484,7 +484,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						qatRect.Y -= this.QatCaptionAreaOverlapResolved;
 
-						// TFS96245 - Account for the fact that the form takes up more vertical space
+						// Account for the fact that the form takes up more vertical space
 						// when it's on a glass form.
 						if (ribbon.IsOnGlassArea)
 						{
@@ -502,12 +502,12 @@ namespace Infragistics.Win.UltraWinToolbars
 						ribbon.Style == RibbonStyle.Office2013)
 					{
 						// Assign the Height of the tools that get painted across the Scenic/Office2010/Office2013 Ribbon
-						// at the Caption Area. TFS20943
+						// at the Caption Area.
 						qatRect.Height = Math.Max(this.QatHeight, this.CaptionAreaHeight - (this.CaptionAreaPaddingTopResolved - this.QatCaptionAreaOverlapResolved + this.CaptionAreaPaddingBottomResolved));
 					}
 					else
 					{
-						// now account for the caption area - TFS21574.
+						// now account for the caption area.
 						// Basically, the code is saying to deduct the caption height above QatHeight count
 						qatRect.Height = Math.Max(this.QatHeight, this.CaptionAreaHeight - ((this.CaptionAreaPaddingTopResolved - this.QatCaptionAreaOverlapResolved) + 1 + 2 + this.CaptionAreaPaddingBottomResolved));
 					}
@@ -621,7 +621,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (ribbon.FileMenuButtonStyleResolved == FileMenuButtonStyle.TabShaped)
 					return true;
 
-				// TFS30069 - Account for the area taken by caption padding at the top
+				// Account for the area taken by caption padding at the top
 				return this.CaptionAreaHeight < Ribbon.RibbonMetrics.ApplicationMenuButtonSize.Height + this.CaptionAreaPaddingTopResolved;
 			}
 
@@ -713,7 +713,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 				else if (toolbarsMgr.ThemesActive)
 				{
-					// TFS70852: Windows mode button is inconsistent size on XP.
+					// Windows mode button is inconsistent size on XP.
 					if (Environment.OSVersion.Version.Major <= 5)
 					{
 						return new Size(SystemInformation.CaptionButtonSize.Height - 4, SystemInformation.CaptionButtonSize.Height - 4);
@@ -723,7 +723,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 
 				// this is the size of the buttons in Windows Classic Style plus the offset used for alignment
-				// TFS26153: Changed width st/cont/help buttons on XP from Height - 4 to Height - 2 to match
+				// Changed width st/cont/help buttons on XP from Height - 4 to Height - 2 to match
 				// HTMINBUTTON & family
 				return new Size(SystemInformation.CaptionButtonSize.Height - 2, SystemInformation.CaptionButtonSize.Height - 4);
 			}
@@ -895,7 +895,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// No tab is hit-tested unless tabs are actually displayed.
 				if (ribbon.TabItemAreaDisplayStyleResolved != TabItemAreaDisplayStyle.DisplayTabs)
 				{
-					// TFS24481: don't do this lookup if we are not displaying tabs.
+					// don't do this lookup if we are not displaying tabs.
 					//
 					return null;
 				}
@@ -929,7 +929,6 @@ namespace Infragistics.Win.UltraWinToolbars
 							if (prevTab != null && offsetX < tabOffset - width)
 							{
 								// Determine wether to return the previous tab item
-								// TFS32890
 								//
 								int next = tabOffset - width - offsetX;
 								int prev = offsetX - prevOffset;

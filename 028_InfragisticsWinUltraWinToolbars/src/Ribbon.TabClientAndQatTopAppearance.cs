@@ -291,7 +291,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (order.UseStyleAfter && null != role)
 				role.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
 
-			// AS 12/9/09 TFS24541
 			if (this.IsOnGlassArea)
 			{
 				// Only a Form container can be maximized. Any other container is treated as not
@@ -347,7 +346,6 @@ namespace Infragistics.Win.UltraWinToolbars
 						requestedProps &= ~AppearancePropFlags.BorderColor;
 					}
 
-					// AS 12/9/09 TFS24541
 					if ((requestedProps & AppearancePropFlags.BorderColor2) > 0 && false == appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor2))
 					{
 						appearance.BorderColor2 = Color.FromArgb(105, 113, 130);
@@ -362,7 +360,6 @@ namespace Infragistics.Win.UltraWinToolbars
 						requestedProps &= ~AppearancePropFlags.BorderColor;
 					}
 
-					// AS 12/9/09 TFS24541
 					if ((requestedProps & AppearancePropFlags.BorderColor2) > 0 && false == appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor2))
 					{
 						// BorderColor2 copies BorderColor as resolved at this point, from this
@@ -468,7 +465,6 @@ namespace Infragistics.Win.UltraWinToolbars
 						appearance.BorderColor = Office2007ColorTable.Colors.RibbonQATBorderColor;
 						requestedProps &= ~AppearancePropFlags.BorderColor;
 					}
-					// AS - TFS15990
 					if ((requestedProps & AppearancePropFlags.BorderColor2) > 0 && false == appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor2))
 					{
 						appearance.BorderColor2 = Office2007ColorTable.Colors.RibbonQATLowerBorderColor;

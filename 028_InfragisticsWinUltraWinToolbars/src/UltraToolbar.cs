@@ -71,7 +71,6 @@ namespace Infragistics.Win.UltraWinToolbars
         private string text = string.Empty;
         private UltraToolbar underlyingToolbar;
 
-        // AS 4/18/06 BR11371
         private SystemActionTool closeWindowTool;
         private SystemActionTool restoreWindowTool;
         private SystemActionTool minimizeWindowTool;
@@ -103,7 +102,6 @@ namespace Infragistics.Win.UltraWinToolbars
             base.Key = key;
         }
 
-        // JJD 8/6/07 - BR25584
         // Added an internal constructor that takes a bool
         //
         internal UltraToolbar(string key, bool isStockToolbar)
@@ -1815,7 +1813,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 // AS - NAS v6.3
                 // task pane toolbars shouldn't be visible if the owning task pane is not visible.
-                // AS - 2/16/07 BR20052
                 if (this.OwningTaskPaneToolbar != null && !this.OwningTaskPaneToolbar.VisibleResolved)
                     return false;
 
@@ -2385,7 +2382,7 @@ namespace Infragistics.Win.UltraWinToolbars
             this.Reposition(newDockPosition, newDockedRow, false);
         }
 
-        // AS - CR#21578 - Added new overload of Reposition
+        // AS - Added new overload of Reposition
         /// <summary>
         /// Repositions the specified toolbar using the specified values.
         /// </summary>
@@ -2410,7 +2407,7 @@ namespace Infragistics.Win.UltraWinToolbars
             this.Reposition(newDockPosition, newDockedRow, newDockedColumn, false);
         }
 
-        // AS - CR#21578 - Added new overload of Reposition.
+        // AS - Added new overload of Reposition.
         /// <summary>
         /// Repositions the specified toolbar using the specified values.
         /// </summary>
@@ -2602,7 +2599,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #endregion //GetRelativeHiddenToolbarInfo
 
-		// AS 9/14/07 BR25632
 		#region GetToolbarPickerRootToolbars
 		internal override UltraToolbarBase[] GetToolbarPickerRootToolbars()
 		{
@@ -2722,13 +2718,11 @@ namespace Infragistics.Win.UltraWinToolbars
             this.floatingSize = toolbar.floatingSize;
             this.isMainMenuBar = toolbar.isMainMenuBar;
             this.isStockToolbar = toolbar.isStockToolbar;
-            // SSP 11/30/04 BR00238
             // Don't initialize the Key. Otherwise we'll end up with duplicate keys.
             this.Key = base.Key;
             this.showInToolbarList = toolbar.showInToolbarList;
             this.visible = toolbar.visible;
 
-			// JJD 09/28/06 - BR16127 
 			// We have to "bump" the docked column by a large number if this is an MDI merge toolbar 
 			// since we have to move the toolbar positions around in the oolbar's dock area but we
 			// only want to move the merge toolbars in the MdiParent's dock area and don't care about
@@ -2846,7 +2840,6 @@ namespace Infragistics.Win.UltraWinToolbars
             // property notification.
             if (newVisibleValue != this.visible)
             {
-                // AS 11/14/08 TFS10659
                 if (this.ToolbarsManager != null && this.ToolbarsManager.Initialized && this.IsMainMenuBar)
                     throw new InvalidOperationException(SR.GetString("LE_V2_Exception_55"));
 
@@ -2859,7 +2852,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 if (this.ToolbarsManager != null && this.ToolbarsManager.Initialized)
                 {
-                    // AS - 10/17/06 BR16758
                     // We do not want the MDI merge toolbars in the MDI parent to inform
                     // the other toolbars about the change in visibility as they may be 
                     // docked just for indicating the position where the child toolbars
@@ -2946,7 +2938,6 @@ namespace Infragistics.Win.UltraWinToolbars
             this.ToolbarsManager.DestroyFloatingWindowForToolbar(this);
             this.ToolbarsManager.DestroyPagerControlForToolbar(this);
 
-            // AS 10/1/08 TFS1076
             // We need to move the logic here that was previously leveraging the visible resolution.
             // since the visibility will be false now that the HideWhenEmpty condition is met.
             if (this.DockedPosition != DockedPosition.Floating)
@@ -2960,7 +2951,6 @@ namespace Infragistics.Win.UltraWinToolbars
         #region OnBeforeMdiMerge
         internal virtual void OnBeforeMdiMerge()
         {
-			// JJD 09/28/06 - BR16127 
 			// We need to restore the structure since we bumped the docked column by a large number
 			// in order to facilitate us moving toolbars around in just the MdiParent's dock areas 
 			// and not the MdiChilds' dock areas.
@@ -2985,7 +2975,6 @@ namespace Infragistics.Win.UltraWinToolbars
         #region OnBeforeMdiMergeDisconnect
         internal virtual void OnBeforeMdiMergeDisconnect()
         {
-			// JJD 09/28/06 - BR16127 
 			// Preserve heirarchy if we are a merge toolbar so we can restore it later
 			if (this.IsMdiMergeToolbar)
 			{
@@ -3278,7 +3267,6 @@ namespace Infragistics.Win.UltraWinToolbars
         internal override void SetDockedPosition(DockedPosition newDockedPosition, bool calledFromDockAreaAddToolbar)
         {
             // AS - 1/22/03
-            // Part of fix for CR#18127
             bool value = (newDockedPosition != this.dockedPosition);
 
             // verify the new docked position
@@ -3305,7 +3293,6 @@ namespace Infragistics.Win.UltraWinToolbars
             }
 
             // AS - 1/22/03
-            // Part of fix for CR#18127
             if (value)
                 this.NotifyPropChange(PropertyIds.DockedPosition);
         }
@@ -3407,7 +3394,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		bool IToolsCollectionOwner.CollectionIsReadOnly(ToolsCollectionBase toolsCollection)
 		{
-			// SSP 11/3/04 UWT247
 			// Added IToolsCollectionOwner interface.
 			//
 			return this.tearawayToolOwner != null || this.rootToolbars != null;
@@ -3415,7 +3401,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		void IToolsCollectionOwner.OnToolAddedToCollection(ToolBase tool, ToolsCollectionBase toolsCollection)
 		{
-			// SSP 11/3/04 UWT247
 			// Added IToolsCollectionOwner interface.
 			//
 			if ( null != this.ToolbarsManager )
@@ -3566,7 +3551,6 @@ namespace Infragistics.Win.UltraWinToolbars
         #endregion
 
         #region GetAutomationProvider
-        // AS 11/7/08 TFS8897
         // They may need to use the faked automation object to get a hold of the instance
         // that actually represents one on screen.
         //

@@ -39,7 +39,6 @@ namespace Infragistics.Win.UltraWinToolbars
         #region Private Methods
 
         #region CheckMdiChildWindowState
-        // JJD 8/18/04 - UWT412
         private void CheckMdiChildWindowState()
         {
             Form activeMdiChild = this.ActiveMdiChildForm;
@@ -136,12 +135,10 @@ namespace Infragistics.Win.UltraWinToolbars
         #endregion CheckMdiChildWindowState
 
         #region ClearBitmapCache
-        // JJD 8/24/04 - UWT412
         // Abstracted code out of Dispose method
         //
         private void ClearBitmapCache(bool disposing)
         {
-            // JJD 8/20/04 - UWT412
             // Clear any cached bitmaps
             //
             for ( int i = 0; i < 140; i++ )
@@ -181,7 +178,6 @@ namespace Infragistics.Win.UltraWinToolbars
         #endregion ClearBitmapCache
 
         #region ClearMaximizedMdiChildren
-        // JJD 10/19/07 - BR27725
         // Clear the collection we cache when some child forms are maximized but others aren't
         private void ClearMaximizedMdiChildren()
         {
@@ -209,7 +205,6 @@ namespace Infragistics.Win.UltraWinToolbars
         #endregion ClearRibbonItemWithFocus
 
         #region CorrectMaximizedMdiChildSize
-        // JJD 10/19/07 - BR27725
         // Now that we are directly cachinbg the maximized MDI child forms we
         // can correct the mdi client are size if needed
         private void CorrectMaximizedMdiChildSize(Form mdiParent)
@@ -427,7 +422,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					!this.dockAreas[i].Disposing &&
 					this.dockAreas[i].IsHandleCreated)
 				{
-					// JJD 4/30/07 - BR23054
 					// Use RectangleTiScreen instead of client to screen to calculate
 					// the dockArea rect since the dock area is mirrored
 					Rectangle rect = this.dockAreas[i].RectangleToScreen(this.dockAreas[i].ControlElement.Rect);
@@ -467,14 +461,11 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 if (form != null && form.IsHandleCreated)
                 {
-                    // JJD 11/4/04 - UWT682
                     if (form.Handle == hWinUnderMouse || UltraToolbarsManager.IsDescendantOf(hWinUnderMouse, form.Handle))
                     {
-                        // JJD 1/4/07 - BR18968
                         // use the DrawRect for calcualting the rect, since the control element's rect is
                         // now based off of the window extent
                         //
-                        // JJD 4/30/07 - BR23054
                         // Use RectangleTiScreen instead of client to screen to calculate
                         // the dockArea rect since the dock area is mirrored
                         if (((Control)this.miniToolbar.DockArea).RectangleToScreen(this.miniToolbar.DockArea.ControlElement.Rect).Contains(screenPoint))
@@ -491,7 +482,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private CustomizeDialog CreateCustomizeDialog()
 		{
-			// JJD 1/10/07 - BR25607 
 			// Make sure there are unmanaged code permissions before attempting to create 
 			// the CustomizeDialogEx since the dialogs use metafile graphics
 
@@ -509,7 +499,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			catch 
 			{
 				// JJD 1/15/07 - Additional Info
-				// Section 2 of BR25607 suggests that we look at demanding  UIPermissionWindow.SafeTopLevelWindows permissions
+				// It was suggested that we look at demanding  UIPermissionWindow.SafeTopLevelWindows permissions
 				// instead of full trust for the customize dialogs. If we can verify this permission then 
 				// we can try to create the plain Customize Dialog. However it too will throw an exception
 				// if the Visual Studio metafile Designer library assembly is not physically in the bin.
@@ -538,7 +528,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		#endregion // CreateCustomizeDialog
 
 		#region CreateCustomizeDialogEx
-		// JJD 1/10/07 - BR25607 
 		// Worker method used isolate the creation of the advanced CustomizeDialogEx from 
 		// the CreateCustomizeDialog method
 		CustomizeDialog CreateCustomizeDialogEx()
@@ -651,7 +640,7 @@ namespace Infragistics.Win.UltraWinToolbars
         #region CreateFloatingToolbarWindow
 		private static FloatingToolbarWindowBase CreateFloatingToolbarWindow(UltraToolbar toolbar)
 		{
-			// JJD 15/10/07 - BR27509 - Localization Perf
+			// JJD 15/10/07 - Localization Perf
 			// Instead of checking isFullTrust simply suppress 
 			// the UnmanagedCodePermission since our floating 
 			// windows don't make any unmanaged calls. 
@@ -667,7 +656,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (Utilities.CanAssert)
 					secFullTrust.Assert();
 
-				// JJD 15/10/07 - BR27509 - Localization Performance
+				// JJD 15/10/07 - Localization Performance
 				// Call another static method to avoid generation of license check on full trust code
 				return CreateFloatingToolbarWindowFull(toolbar);
 			}
@@ -679,7 +668,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		}
 
-		// JJD 15/10/07 - BR27509 - Localization Performance
+		// JJD 15/10/07 - Localization Performance
 		// Break this out into a separate static method to guarantee that the call to 
 		// the method is isolated to this class and will only be called if we have verified 
 		// unmanaged code permissions.
@@ -757,7 +746,6 @@ namespace Infragistics.Win.UltraWinToolbars
 						// dockarea
 					    if (host != null)
 						{
-							// JJD 1/18/08 - BR29482
 							// We need to null out the ToolbarManager property 
 							// on the ockArea otherwise the ToolbarsManager property 
 							// in UltraToolbarBase returns null when needed
@@ -843,7 +831,6 @@ namespace Infragistics.Win.UltraWinToolbars
                     window.Disposed -= new EventHandler(this.OnFloatingWindowDisposed);
                     window.Close();
 
-                    // JJD 5/28/04 - BR24800
                     // Call Dispose on the form since calling close won't actually dispose
                     // the form and it will leave around a memory leak.
                     //
@@ -868,7 +855,6 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 pagerControl.Dispose();
 
-                // SSP 8/19/03 UWT322
                 // Remove thepager control from the list since we don't need it.
                 //
                 this.ToolbarPagerControlList.Remove(toolbar);
@@ -905,7 +891,6 @@ namespace Infragistics.Win.UltraWinToolbars
         //
         private void DisconnectMergedTools()
         {
-            // SSP 2/18/04 - UWT156
             // 
             this.Tools.DisconnectMergedTools();
 
@@ -948,7 +933,6 @@ namespace Infragistics.Win.UltraWinToolbars
                 toolbar.DisconnectMergedItems();
             }
 
-            // SSP 10/28/03 - UWT328
             // Added an additional step to each toolbar for disconnecting/reconnecting buttons
             //
             foreach (UltraToolbar toolbar in this.Toolbars)
@@ -956,7 +940,6 @@ namespace Infragistics.Win.UltraWinToolbars
                 toolbar.OnAfterMdiMergeDisconnect();
             }
 
-			// MRS 4/13/2007 - BR22061
 			// Destroy any floating windows whose toolbars are not visible
 			for (int i = 0; i < this.FloatingWindows.Count; i++)
 			{
@@ -1033,7 +1016,6 @@ namespace Infragistics.Win.UltraWinToolbars
         #endregion DockAreaFromDragPoint
 
         #region ElementEdgeContainingPoint
-        // SSP 5/6/02 UWT18
         // Moved this method from ToolElement.cs here because we need to start the resize using
         // the mouse hook instead of the mouse enter events over items.
         // <summary>
@@ -1124,7 +1106,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.ShowFloatingWindows(true);
 				}
 
-				// JJD 8/23/04 - BR20472
                 // Call RefreshDockAreaSize instead of RedoElements
                 //
 				for (int i = 0; i < 4; i++)
@@ -1279,7 +1260,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region ForwardMouseHookMessageToFloatingWindow
         internal static void ForwardMouseHookMessageToFloatingWindow(UltraToolbarsManager.MouseHookEventArgs e, FloatingToolbarWindowBase floatingWindow)
         {
-            // SSP 4/1/03 - UWT165
             //
             if (floatingWindow == null || floatingWindow.IsDisposed || floatingWindow.Disposing)
                 return;
@@ -1292,12 +1272,10 @@ namespace Infragistics.Win.UltraWinToolbars
             point = floatingWindow.PointToClient(e.Point);
 
             // build a mousevents collection for the floating window to process
-            // SSP UWT331 5/7/04
             // Changed the way the IFloatingToolbarWindow.ForwardMouseXXXMessage(..) work. The clicks is
             // not suppressed now so instead of passing System.Windows.Forms.MouseEventArgs here pass
             // just the mouse button.
             //
-            //	BF 9.1.07 - BR26758
             //	ClickCount doesn't seem to have any impact for MouseUp as we reset in that case
             System.Windows.Forms.MouseEventArgs mouseEvents =
                 new System.Windows.Forms.MouseEventArgs(GetMouseButtonFromMouseMessage(e.MessageId), 1, point.X, point.Y, 0);

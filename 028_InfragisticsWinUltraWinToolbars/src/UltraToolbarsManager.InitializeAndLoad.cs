@@ -67,7 +67,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if (null != uts.appearances)
 			{
-				// UWT196
 				// We need to hook up appearances with the manager so the icons for XP style toolbar
 				// menus can be retrieved from two icon stips (for on and off images).
 				//
@@ -163,7 +162,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.menuSettings.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 
-			// UWT756
 			// The mergedTools can never be null.
 			//
 			if (null != this.mergedTools)
@@ -174,7 +172,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			this.mergedTools = uts.mergedTools;
 
-			// UWT756
 			// The mergedTools can never be null.
 			//
 			if (null != uts.mergedTools)
@@ -257,7 +254,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.runtimeCustomizationOptions = uts.runtimeCustomizationOptions;
 			this.toolTipDisplayStyle = uts.toolTipDisplayStyle;
 
-			// UWT656
 			// Save the ribbon customizer provider.
 			//
 			IRibbonCustomizationProvider ribbonCustomizer = null;
@@ -270,7 +266,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				//
 				this.ribbon.Metrics.UnhookUserPreferenceChanged();
 
-				// UWT656
 				// Save the ribbon customizer provider.
 				//
 				ribbonCustomizer = this.ribbon.RibbonCustomizationProvider;
@@ -285,7 +280,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.ribbon.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 
-			// UWT656
 			// Restore the ribbon customizer provider.
 			//
 			if (ribbonCustomizer != null)
@@ -752,7 +746,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					if ( refreshProps )
 					{
-						// UWT191
 						// This is to refresh the property browser. We don't always have a way to determine
 						// if the property browser is open and showing this control but we can issue a 
 						// select on it to get it's attention.
@@ -765,7 +758,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal void InvalidateToolbar(UltraToolbar toolbar)
 		{
-			// BR18627
 			// Ignore if the toolbar is null.
 			//
 			if ( null == toolbar )
@@ -918,7 +910,6 @@ namespace Infragistics.Win.UltraWinToolbars
                 //
                 this.CloseAllOpenToolbarSubmenus();
 
-				// BR03678
 				// The PopupMenuExpandedUIElement was caching the last clicked item,
 				// then automatically expanding the submenu when the Parent ChildElements
 				// changed. 
@@ -1010,7 +1001,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				
 				if ( this.Initializing )
 				{
-					// UWT169
 					// Hookup of tools happens in ISupportInitialize.EndInit. Set a flag here
 					// and hook up of metrics etc... will happen in EndInit.
 					//
@@ -1018,7 +1008,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 				else
 				{
-					// UWT169
 					// Hookup of tools happens in ISupportInitialize.EndInit.
 					//
 					this.deserializedObjectsNeedToBeHookedUp = false;
@@ -1029,7 +1018,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				//
 				this.DelayedRefreshGlass( );
 
-				// BR02801
 				// this.LastHideToolbarsSetting is a cached value, which is not persisted.
 				// If FormDisplayStyle is persisted as FormDisplayStyle.Standard while
 				// HideToolbarsWhenInactive is persisted as true, EvaluateToolbarVisibility
@@ -1040,7 +1028,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				this.ResetCachedResolvedStyle( );
 
-				// BR15332
 				// We need to synchronize the FormBorderEx here. In OnUTMFormLoad we bypass the
 				// process since we don't want to cause recreation of the control within the 
 				// form's event. It's safe to call BeingInvoke from within UTM.Form_Load event.

@@ -46,7 +46,6 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                // BR28463 / TFS5778
                 // Use the cached _resolvedStyle member instead
                 if (this.cachedResolvedStyleDirty)
                 {
@@ -69,7 +68,7 @@ namespace Infragistics.Win.UltraWinToolbars
                             resolvedStyle = mdiParentManager.StyleResolved;
                         else
                         {
-                            // BR07489 Check if the parent form has been used to set the style and borderstyle.
+                            // Check if the parent form has been used to set the style and borderstyle.
                             if (GetParentFormToolbarStyle(ref resolvedStyle))
                             {
                             }
@@ -95,7 +94,6 @@ namespace Infragistics.Win.UltraWinToolbars
                                     }
                         }
 
-                        // TFS16959
                         if (ToolbarStyle.Office2007 == resolvedStyle && ToolbarStyle.WindowsVista == this.style)
                         {
                             // When the computed fallback is Office2007 but Style is explicitly
@@ -116,7 +114,6 @@ namespace Infragistics.Win.UltraWinToolbars
                         }
                         else
                         {
-                            // TFS16959
                             // Always cache the resolved value.
                             resolved = base.ComponentRole.CachePropertyValue(null, null, new object[] { ToolbarStyle.Default }, ToolbarStyle.Office2007, (int)StyleUtils.CustomProperty.Style);
                         }
@@ -129,7 +126,6 @@ namespace Infragistics.Win.UltraWinToolbars
                     // cachedResolvedStyle and does not start the resolution again.
                     this.cachedResolvedStyleDirty = false;
 
-                    // BR36684
                     // Store this before setting the new value.
                     bool styleChanged = this.cachedResolvedStyle != cachedStyle;
 
@@ -150,7 +146,6 @@ namespace Infragistics.Win.UltraWinToolbars
                             this.cachedResolvedStyle = ToolbarStyle.Office2007;
                     }
 
-                    // BR36684
                     // The SkinManager hooks up the GlowManager. When that was called in this method in v8.2, it resulted 
                     // in an inifinite loop. We will just hook it up when we change the Style property. The other cases in 
                     // this method just seem to be the result of calling sub methods which could change the style also.
@@ -287,7 +282,6 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             if (this.toolbars != null)
             {
-                // BR08180
                 // This was also applicable to runtime when inherited toolbars were cloned. In that
                 // case what was happening is it was removing the inherited toolbars and then
                 // attempted to clone them again. We should always reset all the toolbars, in 
@@ -358,7 +352,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			// subscription is kept.
 			if (this.toolbarSettings != null)
 			{
-				// BR10460
 				this.toolbarSettings.Reset();
 			}
         }
@@ -481,7 +474,6 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             if (this.tools != null)
             {
-                // BR08180
                 // This was also applicable to runtime when inherited toolbars were cloned. In that
                 // case what was happening is it was removing the inherited toolbars and then
                 // attempted to clone them again. We should always reset all the tools, in 
@@ -935,7 +927,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #region ShowBuiltInToolTypesInCustomizer
 
-        // BR11921
         // Brought over from the v5.3 merge.
         //
         /// <summary>
