@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                     // The element is fetched before the tool check so both the hosted-control path
                     // and the menu path can place it and add it to the child list.
-                    UIElement uiElement = currentInfo.GetUIElement((UIElement)this);
+                    UIElement uiElement = currentInfo.GetUIElement(this);
 
                     PopupControlContainerTool tool = currentInfo.Tool as PopupControlContainerTool;
 

@@ -682,7 +682,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				if (this.settings == null)
 				{
-					this.settings = new GalleryToolItemSettings((object)this);
+					this.settings = new GalleryToolItemSettings(this);
 
 					this.settings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}

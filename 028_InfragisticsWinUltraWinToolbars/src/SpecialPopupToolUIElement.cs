@@ -402,7 +402,7 @@ namespace Infragistics.Win.UltraWinToolbars
 								{
 									// This tool is passed as the one to keep while other open
 									// submenu tools close.
-									this.Tool.OwningToolbarInternal.CloseOpenSubmenuTools( (ToolBase)this.Tool, true );					
+									this.Tool.OwningToolbarInternal.CloseOpenSubmenuTools( this.Tool, true );					
 								}
 							}
 						}

@@ -470,9 +470,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				// is returned. The first MainMenu found is used.
 				try
 				{
-                    if (((Component)this).Container != null)
+                    if (this.Container != null)
 				    {
-                        foreach (object o in ((Component)this).Container.Components)
+                        foreach (object o in this.Container.Components)
     					{
     						MainMenu mainMenu = o as MainMenu;
 
