@@ -366,7 +366,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal void DisplayToolContextMenu(ToolBase tool, Point point)
 		{
-			this.DisplayToolContextMenu(tool, point, Rectangle.Empty, (DropDownPosition)2);
+			this.DisplayToolContextMenu(tool, point, Rectangle.Empty, DropDownPosition.RightOfExclusionRect);
 		}
 		#endregion // DisplayToolContextMenu
 
@@ -1168,7 +1168,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Refresh tools list whenever this appearance property is changed.
 			// 
-			if ( null != propChange.FindPropId( (AppearancePropIds)9 ) )
+			if ( null != propChange.FindPropId( AppearancePropIds.Image ) )
 			{
 				this.lstTools.Refresh( );
 			} 

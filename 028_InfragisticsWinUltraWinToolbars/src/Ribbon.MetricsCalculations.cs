@@ -393,7 +393,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				AppearanceData appData;
 				appData = new AppearanceData();
 				
-				AppearancePropFlags flags = (AppearancePropFlags)65011720;
+				AppearancePropFlags flags = AppearancePropFlags.FontData;
 
 				ribbon.ResolveDefaultToolAppearance(ref appData, ref flags);
 

@@ -203,7 +203,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					AppearanceData data = new AppearanceData();
 					// These flags select which appearance properties to resolve.
-					AppearancePropFlags flags = (AppearancePropFlags)65011720;
+					AppearancePropFlags flags = AppearancePropFlags.FontData;
 					g.ResolveButtonAppearance( UIElementButtonState.Normal, ref data, ref flags );
 					font = data.CreateFont( baseFont );
 					if ( null == font )

@@ -163,7 +163,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 if (toolbarsManager != null)
                 {
-                    AppearancePropFlags nonReadonlyProps = (AppearancePropFlags)65011720;
+                    AppearancePropFlags nonReadonlyProps = AppearancePropFlags.FontData;
                     this.ScenicApplicationMenuButtonElement.InitAppearanceInternal(ref appearance, ref nonReadonlyProps);                    
                     // The fixed sample gives the button a minimum width, so a short or missing
                     // caption still yields a usable tab.

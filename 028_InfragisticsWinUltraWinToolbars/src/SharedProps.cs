@@ -1560,7 +1560,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 Shortcut shortcut = this.Tool.ShortcutResolved;
 
                 // no shortcut keys - return empty string
-                if ((Shortcut)0 == shortcut)
+                if (Shortcut.None == shortcut)
                     return string.Empty;
 
                 // if we have the values already

@@ -552,7 +552,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						AppearancePropFlags flags = AppearancePropFlags.Image;
                         this.ResolveAppearanceHelper(true, false, editArea, ref appearance, ref flags, drawAsActive, drawAsPressed, this.UseLargeImagesOnMenuResolved, context);
 						// Zero flags after the call mean every requested bit was satisfied.
-						if ( flags == (AppearancePropFlags)0 )
+						if ( flags == AppearancePropFlags.None )
 							requestedProps = requestedProps & ~AppearancePropFlags.Image;
 					}
 				}
