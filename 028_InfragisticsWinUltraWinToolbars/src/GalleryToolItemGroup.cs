@@ -1076,8 +1076,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return 1;
 
             // Do the actual calculation
-            int columns = Math.Max(availableWidth / size.Width, 1);
-            return columns;
+            return Math.Max(availableWidth / size.Width, 1);
         }
 
 		private UIElement GetUIElementInDropDown(PopupGalleryTool galleryInstance)

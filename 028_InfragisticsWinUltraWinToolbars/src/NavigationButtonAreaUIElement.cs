@@ -631,8 +631,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				string captionResolved = tool.CaptionResolved;
 				// Falls back to the tooltip text when the caption is null or empty, so the
 				// accessible name is not blank for image-only buttons.
-				string toolTipText = string.IsNullOrEmpty(captionResolved) ? tool.ToolTipTextResolved : captionResolved;
-				return toolTipText;
+				return string.IsNullOrEmpty(captionResolved) ? tool.ToolTipTextResolved : captionResolved;
 			}
 
 			#endregion // GetDefaultName

@@ -155,8 +155,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private Ribbon GetRibbon()
 		{
 			UltraToolbarsManager tbsMgr = this.ToolbarsManagerInControl;
-			Ribbon ribbon = tbsMgr != null ? tbsMgr.Ribbon : null;
-			return ribbon;
+			return tbsMgr != null ? tbsMgr.Ribbon : null;
 		}
 
 		#endregion //GetRibbon

@@ -3008,8 +3008,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (mgr == null)
                     return null;
 
-                UltraPagerContentControl control = mgr.GetToolbarPagerControl(this);
-                return control;
+                return mgr.GetToolbarPagerControl(this);
             }
         }
 

@@ -876,8 +876,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (null == map)
                 return null;
 
-            System.Drawing.Imaging.ColorMap[] maps = new System.Drawing.Imaging.ColorMap[] { map };
-            return maps;
+            return new System.Drawing.Imaging.ColorMap[] { map };
         }
 
         #endregion //GetTransparentColorMapTable

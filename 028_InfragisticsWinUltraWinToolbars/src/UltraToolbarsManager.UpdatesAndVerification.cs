@@ -962,8 +962,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             try
             {
-                IntPtr hWnd = NativeWindowMethods.WindowFromPointApi(point);
-                return hWnd;
+                return NativeWindowMethods.WindowFromPointApi(point);
             }
             catch
             {
