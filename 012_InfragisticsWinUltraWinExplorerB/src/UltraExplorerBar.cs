@@ -42,10 +42,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 
     [ToolboxBitmap(typeof(UltraExplorerBar), "ToolboxBitmaps.CLR2.UltraExplorerBar.png")]
-	[Designer("Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[Designer("Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
     [DefaultProperty("Groups")]
     [DefaultEvent("ItemClick")]
-    [DesignerSerializer("Infragistics.Win.UltraWinExplorerBar.ExplorerBarCodeDomSerializer, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
+    [DesignerSerializer("Infragistics.Win.UltraWinExplorerBar.ExplorerBarCodeDomSerializer, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 
 	[ LocalizedDescription("LD_UltraExplorerBar") ]
     public partial class UltraExplorerBar 

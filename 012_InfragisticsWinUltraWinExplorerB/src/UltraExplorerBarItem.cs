@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 	/// </summary>
 	[TypeConverter(typeof(UltraExplorerBarItem.UltraExplorerBarItemTypeConverter))]
 	[Serializable()]
-	[System.ComponentModel.Design.Serialization.DesignerSerializer("Infragistics.Win.Design.SubObjectCodeDomSerializer`1[Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarItem], Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb",
+	[System.ComponentModel.Design.Serialization.DesignerSerializer("Infragistics.Win.Design.SubObjectCodeDomSerializer`1[Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarItem], Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb",
 	"System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a"
 	)]
 	public class UltraExplorerBarItem : KeyedSubObjectBase, ISerializable,

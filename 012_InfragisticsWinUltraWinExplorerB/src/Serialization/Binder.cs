@@ -31,7 +31,7 @@ namespace Infragistics.Win.UltraWinExplorerBar.Serialization
             }
             catch (System.Security.SecurityException)
             {
-                assemblyName = "Fensarix.Win.UltraWinExplorerBar.v18.1";
+                assemblyName = "Infragistics4.Win.UltraWinExplorerBar.v18.1";
 			}
 
             type = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
