@@ -15,11 +15,11 @@ namespace Infragistics.Win.UltraWinTabControl
 	/// <summary>
 	/// Base class containing the properties and methods common to the UltraTabControl and the UltraTabStripControl.
 	/// </summary>
-	[Designer("Infragistics.Win.UltraWinTabControl.Design.UltraTabControlBaseDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[Designer("Infragistics.Win.UltraWinTabControl.Design.UltraTabControlBaseDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
 	[DefaultProperty("Tabs")]
 	[DefaultEvent("SelectedTabChanged")]
 	[DesignerSerializer(
-	"Infragistics.Win.UltraWinTabControl.TabControlCodeDomSerializer, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb",
+	"Infragistics.Win.UltraWinTabControl.TabControlCodeDomSerializer, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb",
 	"System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 	public abstract partial class UltraTabControlBase : 
 		UltraControlBase, 

@@ -24,7 +24,7 @@ namespace Infragistics.Win.UltraWinTabControl
 	/// </summary>
 	[ToolboxItem(false)]
 
-	[System.ComponentModel.Designer("Infragistics.Win.UltraWinTabControl.Design.UltraTabPageControlDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[System.ComponentModel.Designer("Infragistics.Win.UltraWinTabControl.Design.UltraTabPageControlDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
 
 	public class UltraTabPageControl : IGPanel, IDockableControl, IEmbeddedControl, IProvideUIAutomation
 	{

@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinTabControl
 	/// <summary>
 	/// Collection of UltraTabs.
 	/// </summary>
-    [Editor("Infragistics.Win.UltraWinTabControl.Design.UltraTabsCollectionUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+    [Editor("Infragistics.Win.UltraWinTabControl.Design.UltraTabsCollectionUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
     [ListBindable(false)]
     public class UltraTabsCollection : KeyedSubObjectsCollectionBase, IList
 	{

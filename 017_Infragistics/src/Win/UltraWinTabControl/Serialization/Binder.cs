@@ -33,7 +33,7 @@ namespace Infragistics.Win.UltraWinTabControl.Serialization
 				// if someone statically reboundle infragistics.win.ultrawincontrol.dll
 				// then use default assembly to get at the controltab type
 				//
-				assemblyName = "Fensarix.Win.UltraWinTabControl.v18.1";
+				assemblyName = "Infragistics4.Win.UltraWinTabControl.v18.1";
 			}
 
 			// find the type by combining the typeName and AssemblyName fields together
