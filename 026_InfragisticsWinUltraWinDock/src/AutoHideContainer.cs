@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinDock
     /// and an <see cref="UnpinnedTabArea"/>.
     /// </summary>
     [ToolboxItem(false)]
-    [System.ComponentModel.DesignerAttribute("Infragistics.Win.UltraWinDock.Design.AutoHideContainerDesigner, " + Infragistics.Shared.AssemblyRef.Fensarix_Win_v18_1_Design,
+    [System.ComponentModel.DesignerAttribute("Infragistics.Win.UltraWinDock.Design.AutoHideContainerDesigner, " + Infragistics.Shared.AssemblyRef.Infragistics4_Win_v18_1_Design,
         typeof(System.ComponentModel.Design.IDesigner))]
 	public class AutoHideControl : 
 		DockControlBase,

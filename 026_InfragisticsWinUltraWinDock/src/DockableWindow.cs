@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinDock
 	/// a floating window or an mdi child form. The dock manager creates one per control pane.
 	/// </summary>
 	[ToolboxItem( false )]
-	[Designer("Infragistics.Win.UltraWinDock.Design.DockableWindowDesigner, " + AssemblyRef.Fensarix_Win_v18_1_Design, typeof(IDesigner))]
+	[Designer("Infragistics.Win.UltraWinDock.Design.DockableWindowDesigner, " + AssemblyRef.Infragistics4_Win_v18_1_Design, typeof(IDesigner))]
 	public class DockableWindow : DockControlBase
 	{
 		#region Member Variables

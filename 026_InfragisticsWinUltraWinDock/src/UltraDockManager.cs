@@ -27,14 +27,14 @@ namespace Infragistics.Win.UltraWinDock
 	/// Control that provides the ability to dock and undock child composite controls within a host container.
 	/// </summary>
 	[ ToolboxBitmap( typeof( UltraDockManager ), "ToolboxBitmaps.CLR2.UltraDockManager.png" ) ]
-	[ Designer( "Infragistics.Win.UltraWinDock.Design.UltraDockManagerDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( IDesigner ) ) ]
+	[ Designer( "Infragistics.Win.UltraWinDock.Design.UltraDockManagerDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( IDesigner ) ) ]
 	[ DefaultProperty( "DockAreas" ) ]
 	[ ToolboxItemFilter( "System.Windows.Forms", ToolboxItemFilterType.Allow ) ]
 	[ DefaultEvent( "BeforeDockChange" ) ]
 	[ LocalizedUltraPropertyPage( "DockablePanesPropertyPageTabCaption", typeof(Infragistics.Win.UltraWinDock.Design.DockablePanesPropertyPage)) ]
 	[ PropertyTab(typeof(ControlPanePropertyTab), PropertyTabScope.Document) ]
 	[LicenseProvider(typeof(UltraLicenseProvider))]
-	[DesignerSerializer( "Infragistics.Win.UltraWinDock.Design.DockManagerSerializer, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a" )]
+	[DesignerSerializer( "Infragistics.Win.UltraWinDock.Design.DockManagerSerializer, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a" )]
 	[LocalizedDescription("LD_UltraDockManager")]		
 	[UltraLicense( "UltraDockManager" )]	
 	[Serializable]

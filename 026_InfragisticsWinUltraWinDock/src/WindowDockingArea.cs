@@ -26,7 +26,7 @@ namespace Infragistics.Win.UltraWinDock
 	/// </summary>
 	[ToolboxItem( false )]
     
-    [Designer("Infragistics.Win.UltraWinDock.Design.WindowDockingAreaDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+    [Designer("Infragistics.Win.UltraWinDock.Design.WindowDockingAreaDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
 	public class WindowDockingArea : DockControlBase, IDockingArea, IDockAreaContainer
 	{
 		/// <summary>

@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
         [ LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
 	[ToolboxItem(false)]
 	[ToolboxBitmap(typeof(UltraDockManager), "ToolboxBitmaps.CLR2.UltraContextMenuManager.png")]
-	[Designer("Infragistics.Win.UltraWinDock.Menus.Design.UltraContextMenuDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+	[Designer("Infragistics.Win.UltraWinDock.Menus.Design.UltraContextMenuDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
     [Obsolete("This class is obsolete. The Infragistics.Win.IGContextMenu class is now used to provide office style context menus.")]
     public class UltraContextMenuManager : Component, Infragistics.Shared.IUltraLicensedComponent
     {
@@ -1127,7 +1127,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 		/// Returns the menu items of the managed context menu, or null if there is no context menu.
 		/// </summary>
 		[ Browsable(true), ListBindable(false) ]
-		[ Editor("Infragistics.Win.UltraWinDock.Menus.Design.UltraMenuItemCollectionEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor)) ]
+		[ Editor("Infragistics.Win.UltraWinDock.Menus.Design.UltraMenuItemCollectionEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor)) ]
 		[ LocalizedCategory("LC_Collections"),
 		  LocalizedDescription("LD_UltraContextMenuManager_P_MenuItems") ]
 		public virtual Menu.MenuItemCollection MenuItems

@@ -561,7 +561,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 		/// </summary>
 		[Browsable(true)]
 		[ListBindable(false)]
-		[Editor("Infragistics.Win.UltraWinDock.Menus.Design.UltraMenuItemCollectionEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+		[Editor("Infragistics.Win.UltraWinDock.Menus.Design.UltraMenuItemCollectionEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
 		[LocalizedDescription("LD_UltraMenuItem_P_System.Windows.Forms.Menu.MenuItemCollection")]
 		[LocalizedCategory("LC_Collections")]
 		public new System.Windows.Forms.Menu.MenuItemCollection MenuItems

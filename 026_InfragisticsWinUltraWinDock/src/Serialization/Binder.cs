@@ -37,7 +37,7 @@ namespace Infragistics.Win.UltraWinDock.Serialization
             {
                 // used the release assembly name if we cannot figure it out
                 //
-                assemblyName = "Fensarix.Win.UltraWinDock.v18.1";
+                assemblyName = "Infragistics4.Win.UltraWinDock.v18.1";
             }
 
             // This is an assembly-qualified name of the form "TypeName, AssemblyFullName".

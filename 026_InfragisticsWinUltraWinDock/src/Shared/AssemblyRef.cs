@@ -9,7 +9,7 @@ namespace Infragistics.Shared
 		/// Full strong name of the design-time assembly, so it can be referenced as a string without a
 		/// compile-time dependency.
 		/// </summary>
-		public const string Fensarix_Win_v18_1_Design = "Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
-		public const string InfragisticsWinUltraWinDockDesign = Fensarix_Win_v18_1_Design;
+		public const string Infragistics4_Win_v18_1_Design = "Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
+		public const string InfragisticsWinUltraWinDockDesign = Infragistics4_Win_v18_1_Design;
 	}
 }
