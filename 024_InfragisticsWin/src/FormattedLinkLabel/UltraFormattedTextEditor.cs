@@ -22,7 +22,7 @@ namespace Infragistics.Win.FormattedLinkLabel
     [LicenseProvider(typeof(UltraLicenseProvider))]
     [UltraLicense("UltraFormattedTextEditor")]
     [Designer("Infragistics.Win.FormattedLinkLabel.Design.UltraFormattedTextEditorDesigner, " +
-        "Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+        "Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
     [LocalizedDescription("LD_UltraFormattedTextEditor")]
     public class UltraFormattedTextEditor : UltraFormattedTextEditorBase,
         IUltraLicensedComponent

@@ -1708,7 +1708,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		[LocalizedCategory("LC_Data")]
 		[LocalizedDescription("LD_UltraFormattedLinkLabel_P_Value")]
 		[Localizable(true)]
-		[Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+		[Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
 		[TypeConverter(typeof(System.ComponentModel.StringConverter))]
 		public object Value
 		{

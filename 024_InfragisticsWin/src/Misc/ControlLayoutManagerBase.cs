@@ -26,7 +26,7 @@ namespace Infragistics.Win.Misc
     [ProvideProperty("IncludeInLayout", typeof(System.Windows.Forms.Control))]	    
     [DefaultProperty("ContainerControl")]
     [ToolboxItemFilter("System.Windows.Forms", ToolboxItemFilterType.Allow)]
-    [Designer("Infragistics.Win.Misc.Design.ControlLayoutManagerDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+    [Designer("Infragistics.Win.Misc.Design.ControlLayoutManagerDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
     public abstract class ControlLayoutManagerBase : UltraComponentBase, IExtenderProvider, ILayoutContainer, ISupportInitialize
     {
 
@@ -138,7 +138,7 @@ namespace Infragistics.Win.Misc
         /// </remarks>
         [LocalizedDescription("LD_ControlLayoutManagerBase_P_ContainerControl")]
         [LocalizedCategory("LC_Layout")]
-        [Editor("Infragistics.Win.Misc.Design.LayoutControlContainerTypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]    		
+        [Editor("Infragistics.Win.Misc.Design.LayoutControlContainerTypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]    		
         [TypeConverter( typeof( Design.LayoutControlContainerTypeConverter ) )]
         [DefaultValue( ( string ) null )]
         public System.Windows.Forms.Control ContainerControl

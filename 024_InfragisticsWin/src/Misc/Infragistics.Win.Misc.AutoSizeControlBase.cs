@@ -16,7 +16,7 @@ namespace Infragistics.Win.Misc
     /// <summary>
     /// A base class for Infragistics controls that support auto-sizing.
     /// </summary>
-	[Designer("Infragistics.Win.Misc.Design.AutoSizeControlBaseDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+	[Designer("Infragistics.Win.Misc.Design.AutoSizeControlBaseDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
 	public abstract class AutoSizeControlBase : ControlBase
 	{
 		private const bool			AutoSizeDefault = false;

@@ -24,7 +24,7 @@ namespace Infragistics.Win.Misc
 	[ DefaultEvent("Click")]
 	[ DefaultProperty("Text")]
 	[ LocalizedDescription("LD_UltraButton") ]
-	[ Designer("Infragistics.Win.Misc.UltraButtonDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner)) ]
+	[ Designer("Infragistics.Win.Misc.UltraButtonDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner)) ]
 	public class UltraButton : Infragistics.Win.Misc.UltraButtonBase, 
 		Infragistics.Shared.IUltraLicensedComponent
 	{										

@@ -24,7 +24,7 @@ namespace Infragistics.Win.Misc
     /// <seealso cref="P:UltraTilePanel.LargeTiles"/>
     /// <seealso cref="T:TileCollectionBase"/>
     [Serializable]
-    [EditorAttribute( "Infragistics.Win.Misc.TileCollectionUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( UITypeEditor ) )]
+    [EditorAttribute( "Infragistics.Win.Misc.TileCollectionUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( UITypeEditor ) )]
     public class TileCollection : TileCollectionBase, System.Collections.IList, System.Collections.ICollection, System.Collections.IEnumerable
     {
         #region Private Vars

@@ -27,7 +27,7 @@ namespace Infragistics.Win.Misc
     /// <p class="body">This class will scroll all tiles of a given state within an <see cref="UltraTilePanel"/>.</p>
     /// </remarks>
 	/// <seealso cref="UltraTilePanel"/>
-    [Designer("Infragistics.Win.Misc.Design.TileContainerPanelDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+    [Designer("Infragistics.Win.Misc.Design.TileContainerPanelDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
     public class TileContainerPanel : AutoScrollContainerPanel, IUltraControlElement
     {
 		#region Constants
@@ -366,7 +366,7 @@ namespace Infragistics.Win.Misc
                                 // The designer type is loaded by name and AddTile is called by
                                 // reflection, and any failure is swallowed, so the original
                                 // control is then added unchanged.
-                                Type designerType = Type.GetType("Infragistics.Win.Misc.Design.UltraTilePanelDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb");
+                                Type designerType = Type.GetType("Infragistics.Win.Misc.Design.UltraTilePanelDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb");
 
                                 if (designerType != null)
                                 {

@@ -48,7 +48,7 @@ namespace Infragistics.Win.Misc
     [UltraLicense("UltraDesktopAlert")]
     [LicenseProvider(typeof(UltraLicenseProvider))]
     [LocalizedDescription("UltraDesktopAlert_Class_Description")]
-    [Designer("Infragistics.Win.Misc.UltraWinDesktopAlert.Design.UltraDesktopAlertDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+    [Designer("Infragistics.Win.Misc.UltraWinDesktopAlert.Design.UltraDesktopAlertDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
     public partial class UltraDesktopAlert : UltraComponentControlManagerBase, IUltraLicensedComponent, System.ComponentModel.ISupportInitialize, ISupportTouchMetrics
     {
         #region Constructors

@@ -13,7 +13,7 @@ namespace Infragistics.Win.Misc
 	[LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
 	[Infragistics.Shared.UltraLicense("UltraDropDownButton")]
 	[LocalizedDescription("LD_UltraDropDownButton")]
-	[Designer("Infragistics.Win.Misc.Design.UltraDropDownButtonDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
+	[Designer("Infragistics.Win.Misc.Design.UltraDropDownButtonDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
 	[DefaultEvent("Click")]
 	[DefaultProperty("PopupItem")]
 	[ToolboxBitmap(typeof(ControlBase), "ToolboxBitmaps.CLR2.UltraDropDownButton.png")]

@@ -16,7 +16,7 @@ namespace Infragistics.Win.Misc
 	/// A control that that can expand and collapse a region of its display space with a single mouse click.
 	/// </summary>
 	[DefaultEvent("ExpandedStateChanging")]
-	[Designer("Infragistics.Win.Misc.Design.UltraExpandableGroupBoxDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[Designer("Infragistics.Win.Misc.Design.UltraExpandableGroupBoxDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
 	[System.Drawing.ToolboxBitmapAttribute(typeof(Infragistics.Win.Misc.ControlBase), "ToolboxBitmaps.CLR2.UltraExpandableGroupBox.png")]
     [UltraLicense("UltraExpandableGroupBox")]
 	[LicenseProvider(typeof(UltraLicenseProvider))]

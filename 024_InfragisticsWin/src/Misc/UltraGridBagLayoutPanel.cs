@@ -22,7 +22,7 @@ namespace Infragistics.Win.Misc
 	[ProvideProperty("IncludeInLayout", typeof(Control))]
 	[ProvideProperty("GridBagConstraint", typeof(Control))]
 	[ProvideProperty("PreferredSize", typeof(Control))]
-	[Designer("Infragistics.Win.Misc.Design.UltraGridBagLayoutPanelDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+	[Designer("Infragistics.Win.Misc.Design.UltraGridBagLayoutPanelDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
 	public class UltraGridBagLayoutPanel : Panel, IUltraLicensedComponent, IExtenderProvider, ILayoutContainer, IUltraControlElement, ISupportInitialize
 	{
 		#region Private Members

@@ -16,7 +16,7 @@ namespace Infragistics.Win.Misc
 	[ToolboxBitmap( typeof( ControlBase ), "ToolboxBitmaps.CLR2.UltraGroupBox.png" )]
 	[Infragistics.Shared.UltraLicenseAttribute( "UltraGroupBox" )]
 	[LicenseProvider( typeof( Infragistics.Shared.UltraLicenseProvider ) )]
-	[DesignerAttribute( "Infragistics.Win.Misc.Design.UltraGroupBoxDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" )]
+	[DesignerAttribute( "Infragistics.Win.Misc.Design.UltraGroupBoxDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" )]
 	[DefaultProperty( "ViewStyle" )]
 	[LocalizedDescription( "LD_UltraGroupBox" )]
 	public class UltraGroupBox : UltraControlBase, IUltraLicensedComponent, ISupportInitialize

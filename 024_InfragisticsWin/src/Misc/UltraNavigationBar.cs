@@ -31,7 +31,7 @@ namespace Infragistics.Win.Misc
 	[Infragistics.Shared.UltraLicense("UltraNavigationBar")]
 	[DefaultEvent("SelectedLocationChanged")]
 	[DefaultProperty("RootLocation")]
-	[Designer("Infragistics.Win.Misc.UltraWinNavigationBar.Design.UltraNavigationBarDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[Designer("Infragistics.Win.Misc.UltraWinNavigationBar.Design.UltraNavigationBarDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
 	[LocalizedDescription("UltraNavigationBar_ClassDescription")]
 	public class UltraNavigationBar : UltraControlBase, ISupportInitialize, IUltraLicensedComponent, ISubObjectOwner
 	{

@@ -35,7 +35,7 @@ namespace Infragistics.Win.Misc
     [LicenseProvider(typeof(UltraLicenseProvider))]
     [LocalizedDescription("LD_UltraPanel")]
     [ToolboxBitmap(typeof(ControlBase), "ToolboxBitmaps.CLR2.UltraPanel.png")]
-    [Designer("Infragistics.Win.Misc.Design.UltraPanelDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+    [Designer("Infragistics.Win.Misc.Design.UltraPanelDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
     [Infragistics.Shared.UltraLicense( "UltraPanel" )]
     public class UltraPanel : UltraControlBase, IUltraLicensedComponent, Infragistics.Win.Misc.CommonControls.IAutoScrollControl, Touch.IGestureConsumer
     {	

@@ -15,7 +15,7 @@ namespace Infragistics.Win.Misc
 	/// The client area of the panel.
 	/// </summary>
 	[ToolboxItem( false )]
-	[Designer( "Infragistics.Win.Misc.Design.UltraPanelClientAreaDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", 
+	[Designer( "Infragistics.Win.Misc.Design.UltraPanelClientAreaDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", 
 		typeof( IDesigner ) )]
 	public class UltraPanelClientArea : CommonControls.AutoScrollContainerPanel, IUltraControlElement
 	{

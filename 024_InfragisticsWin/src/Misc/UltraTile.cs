@@ -21,7 +21,7 @@ namespace Infragistics.Win.Misc
     
     [ToolboxItem(false)]
     [LicenseProvider(typeof(UltraLicenseProvider))]
-    [Designer("Infragistics.Win.Misc.Design.UltraTileDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
+    [Designer("Infragistics.Win.Misc.Design.UltraTileDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
     [DefaultProperty("Caption")]
     [DefaultEvent("StateChanged")]
     [DebuggerDisplay("UltraTile [Caption: {Caption}]")]
@@ -2116,7 +2116,7 @@ namespace Infragistics.Win.Misc
         #region Caption
 
         [Localizable(true)]
-        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor("Infragistics.Win.FormattedLinkLabel.Design.FormattedTextUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
         [TypeConverter(typeof(StringConverter))]
         [LocalizedDescription("LD_UltraTile_P_Caption")]
         [LocalizedCategory("LC_Appearance")]
@@ -2156,7 +2156,7 @@ namespace Infragistics.Win.Misc
         #region Control
 
 
-        [TypeConverter("Infragistics.Win.Misc.Design.ControlPropertyTypeConverter, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+        [TypeConverter("Infragistics.Win.Misc.Design.ControlPropertyTypeConverter, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
         [LocalizedDescription("LD_UltraTile_P_Control")]
         [LocalizedCategory("LC_Data")]
         [DefaultValue(null)]

@@ -36,7 +36,7 @@ namespace Infragistics.Win.Misc {
     [ToolboxBitmap(typeof(ControlBase), "ToolboxBitmaps.CLR2.UltraTilePanel.png")]
     [DefaultProperty("Tiles")]
     [DefaultEvent("TileStateChanged")]
-    [Designer("Infragistics.Win.Misc.Design.UltraTilePanelDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+    [Designer("Infragistics.Win.Misc.Design.UltraTilePanelDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
     [Infragistics.Shared.UltraLicense("UltraTilePanel")]
     [LicenseProvider(typeof(UltraLicenseProvider))]
 	[LocalizedDescription("LD_UltraTilePanel")]

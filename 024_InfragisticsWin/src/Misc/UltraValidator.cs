@@ -19,7 +19,7 @@ namespace Infragistics.Win.Misc
     /// </summary>
 	[ToolboxItem(true), ToolboxBitmap(typeof(ControlBase), "ToolboxBitmaps.CLR2.UltraValidator.png")]
     [LicenseProvider(typeof(UltraLicenseProvider)), UltraLicense("UltraValidator")]
-	[DesignerAttribute("Infragistics.Win.Misc.UltraWinValidator.Design.UltraValidatorDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[DesignerAttribute("Infragistics.Win.Misc.UltraWinValidator.Design.UltraValidatorDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
     [DefaultEvent("ValidationError"), DefaultProperty("NotificationSettings")]
     [ProvideProperty("ValidationSettings", typeof(Control))]
     [LocalizedDescription("UltraValidator_Class_Description")]

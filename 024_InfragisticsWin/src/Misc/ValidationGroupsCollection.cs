@@ -27,7 +27,7 @@ namespace Infragistics.Win.Misc
 	/// <summary>
 	/// A collection of <see cref="ValidationGroup"/> instances.
 	/// </summary>
-	[Editor("Infragistics.Win.Misc.ValidationGroupsCollectionUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+	[Editor("Infragistics.Win.Misc.ValidationGroupsCollectionUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
 	public class ValidationGroupsCollection : Infragistics.Shared.KeyedSubObjectsCollectionBase, ISerializable, IList
 	{
 		#region ValidationGroupEnumerator

@@ -853,7 +853,7 @@ namespace Infragistics.Win.Misc
         /// <seealso cref="ValidationSettings.Condition"/>
         [LocalizedDescription("ValidationSettings_P_ValidationPropertyName")]
         [LocalizedCategory("LC_ValidatorValidationCriteria")]
-		[Editor("Infragistics.Win.ValidationSettingsPropertyNameUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[Editor("Infragistics.Win.ValidationSettingsPropertyNameUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         public string ValidationPropertyName
         {
             get { return this.validationPropertyName ?? String.Empty; }

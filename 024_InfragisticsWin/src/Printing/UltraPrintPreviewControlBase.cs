@@ -19,7 +19,7 @@ namespace Infragistics.Win.Printing
 	/// <summary>
 	/// An abstract base class for print preview controls providing common functionality.
 	/// </summary>
-	[Designer("Infragistics.Win.Printing.Design.UltraPrintPreviewControlBaseDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
+	[Designer("Infragistics.Win.Printing.Design.UltraPrintPreviewControlBaseDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
 	public abstract class UltraPrintPreviewControlBase : UltraControlBase, ISupportInitialize
 	{
 		/// <summary>

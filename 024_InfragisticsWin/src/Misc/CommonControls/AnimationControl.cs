@@ -32,7 +32,7 @@ namespace Infragistics.Win.Misc.CommonControls
 	DefaultEvent("StateChanged"), 
 	UltraLicense("AnimationControl"),
 	LicenseProvider(typeof(UltraLicenseProvider)),
-	Designer("Infragistics.Win.Misc.CommonControls.Design.AnimationControlDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner)),
+	Designer("Infragistics.Win.Misc.CommonControls.Design.AnimationControlDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner)),
 	LocalizedDescription("LD_AnimationControl")
 	]
 	public partial class AnimationControl : CommonControlBase, IUltraLicensedComponent
@@ -427,7 +427,7 @@ namespace Infragistics.Win.Misc.CommonControls
 		[LocalizedDescription("LD_AnimationControl_P_FileName")]
 		[LocalizedCategory("LC_Behavior")]
 		[DefaultValue("")]
-		[Editor("Infragistics.Win.Misc.CommonControls.Design.AVIFileEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+		[Editor("Infragistics.Win.Misc.CommonControls.Design.AVIFileEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
 		public string FileName
 		{
 			get

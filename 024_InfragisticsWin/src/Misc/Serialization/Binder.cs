@@ -33,7 +33,7 @@ namespace Infragistics.Win.Misc.Serialization
             }
             catch
             {
-                assemblyName = "Fensarix.Win.UltraWinToolbars.v18.1";  
+                assemblyName = "Infragistics4.Win.UltraWinToolbars.v18.1";  
             }
             // Type.GetType takes an assembly-qualified name, "TypeName, AssemblyName".
             type = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
