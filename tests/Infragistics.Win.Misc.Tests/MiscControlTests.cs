@@ -281,5 +281,16 @@ namespace Infragistics.Win.Misc.Tests
 				Assert.False( restored.Enabled );
 			}
 		}
+
+		[Fact]
+		public void Binder_RedirectsNamesSavedByThisBuild()
+		{
+			// The array's name is not among the assembly's own types, so only the redirect to the
+			// loaded assembly resolves it; the shared binders behind it give null.
+			System.Reflection.Assembly misc = typeof( ValidationGroup ).Assembly;
+			System.Runtime.Serialization.SerializationBinder binder = (System.Runtime.Serialization.SerializationBinder)
+				Activator.CreateInstance( misc.GetType( "Infragistics.Win.Misc.Serialization.Binder" ), true );
+			Assert.Equal( typeof( ValidationGroup[] ), binder.BindToType( misc.FullName, typeof( ValidationGroup[] ).FullName ) );
+		}
 	}
 }

@@ -18,7 +18,7 @@ namespace Infragistics.Win.Misc.Serialization
         {
             //one Binder instance serves all Infragistics assemblies.  Since all Infragistics misc assemblies start the same we can 
             // go with just startssWith.
-            if (assemblyName == null || !assemblyName.StartsWith("Fensarix.Win.Misc"))
+            if (assemblyName == null || !assemblyName.StartsWith("Infragistics.Win.Misc"))
                 return base.BindToType(assemblyName, typeName);
 
             Type type = null;
