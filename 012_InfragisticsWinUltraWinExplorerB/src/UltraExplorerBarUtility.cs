@@ -530,7 +530,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             AppearancePropFlags propertyToSet,
             VAlign vAlign)
         {
-            if ((requestedProps & propertyToSet) != (AppearancePropFlags)0 &&
+            if ((requestedProps & propertyToSet) != AppearancePropFlags.None &&
                 !appData.HasPropertyBeenSet(propertyToSet))
             {
                 switch (propertyToSet)
@@ -553,7 +553,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             AppearancePropFlags propertyToSet,
             Alpha alpha)
         {
-            if ((requestedProps & propertyToSet) != (AppearancePropFlags)0 &&
+            if ((requestedProps & propertyToSet) != AppearancePropFlags.None &&
                 !appData.HasPropertyBeenSet(propertyToSet))
             {
                 switch (propertyToSet)
@@ -588,7 +588,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             AppearancePropFlags propertyToSet,
             Color color)
         {
-            if ((requestedProps & propertyToSet) != (AppearancePropFlags)0 &&
+            if ((requestedProps & propertyToSet) != AppearancePropFlags.None &&
                 !appData.HasPropertyBeenSet(propertyToSet))
             {
                 switch (propertyToSet)
