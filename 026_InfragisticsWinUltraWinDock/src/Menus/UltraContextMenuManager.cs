@@ -1321,7 +1321,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 			{
 				AppearancePropIds propId = (AppearancePropIds)trigger.PropId;
 
-				if ( propId == (AppearancePropIds)4 || (int)propId == 1001 )
+				if ( propId == AppearancePropIds.FontData || propId == AppearancePropIds.Appearance )
 				{
 					this.DirtyMenuItemSize();
 					return;
