@@ -934,7 +934,7 @@ namespace Infragistics.Win.Misc
             {
 				// The trigger is the innermost change in the chain. Its PropId decides the
 				// reaction, not the id of the wrapping notification.
-				PropChangeInfo trigger = propChange.FindTrigger((object)null);
+				PropChangeInfo trigger = propChange.FindTrigger(null);
 				if (trigger != null)
 				{
 					if (trigger.PropId is ValidatorPropertyIds)
