@@ -244,7 +244,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			
 			this.ChildElements.Add( middleUI );
 
-			// SSP 5/28/02 UWE335
+			// SSP 5/28/02
 			// If the nav-pane is docked then allocate and add the flyout resize handle.
 			//
 			if ( navPaneDockedState )
@@ -328,7 +328,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 		#endregion // IsMouseOver
 
-		// SSP 10/20/03 UWE1200
+		// SSP 10/20/03
 		// Added an internal accessor for InitAppearance method which calls the group's ResolveOuterItemAreaAppearance
 		// method.
 		// 

@@ -224,19 +224,18 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// </summary>
 		private bool ignoreContainerControlRemoval = false;
 
-		// BR08761
 		// Added the ability to right-click a group and show the context menu.
 		// Use a different context menu for the group header as well as group area.
 		//
 		private Infragistics.Win.WelviLia.IGContextMenu	groupHeaderContextMenu				= null;
 		private Infragistics.Win.WelviLia.IGContextMenu	groupItemAreaContextMenu			= null;
 
-		// BR08761 Added the ability to right-click a group and show the context menu.
+		// Added the ability to right-click a group and show the context menu.
 		// Added a context menu for items.
 		//
 		private Infragistics.Win.WelviLia.IGContextMenu	itemContextMenu						= null;
 
-		// BR08761 Added the ability to right-click a group and show the context menu.
+		// Added the ability to right-click a group and show the context menu.
 		// Added a context menu for other areas.
 		//
 		private Infragistics.Win.WelviLia.IGContextMenu	otherContextMenu					= null;
@@ -247,7 +246,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		private UltraExplorerBarGroup						lastContextMenuGroup				= null;
 		private UltraExplorerBarItem						lastContextMenuItem					= null;
 
-		// BR06921 Nav behavior changes
+		// Nav behavior changes
 		// 
 		private ActivateableGroupsAndItemsArrayList			activateableGroupsAndItems;
 		// Need to refresh the activateable groups and items list.
@@ -284,7 +283,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// Set when an animation has been requested but has not begun painting.
 		/// </summary>
 		private bool					animationPending;
-		// BR09815
 		// To force repaint the object areas after animation is completed. Windows doesn't always
 		// repaint the control while animations are in progress.
 		//
@@ -301,7 +299,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// moves.
 		/// </summary>
 		private int						animationLastGroupHeight;
-		// BR09935 - Layout
+		// Layout
 		// When an animation completes, use the kept copy of the animation image. Don't refresh
 		// the control.
 		//
@@ -332,7 +330,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// </summary>
 		internal object objectInEditMode = null;
 
-		// BR08114
 		// Added DragDrop related code. Added Cursor properties to be used as the drag cursors.
 		//
 		private Cursor						dragCursor				= null;
@@ -341,7 +338,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// </summary>
 		private Cursor						dragPlusCursor			= null;
 
-		// BR08809
 		// Implemented the Navigation API.
 		// Setting tab stops from the keyboard on items was causing problems so we added
 		// two new properties. Controlled the change of activation on TabStop from true to false
@@ -349,18 +345,15 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		//
 		internal bool								isInDragOperation					= false;
 
-		// BR08809
 		// Implemented the Navigation API. Created separate classes to handle single and
 		// multiple selection logic.
 		//
 		private SelectionStrategySingle				selectionStrategySingle				= null;
 
-		// BR09695
 		// Added mouse down tracking.
 		//
 		internal object								objectBeingDragged					= null;
 
-		// BR10921
 		// Added support for dragging multiple items or groups. Made drag drop member
 		// variables non-static and instead wrapped them in a ItemDragDropInfo and
 		// GroupDragDropInfo classes and made them non-static.
@@ -372,7 +365,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		/// </summary>
 		private GroupDragDropInfo					groupDragDropInfo					= null;
 
-		// BR10971
 		// We should present a context menu when the mouse down and mouse up happen at the
 		// same place even if drag didn't stall. Normally when you right click on a group or item,
 		// default context menu gets posted. However if a drag operation is initiated, then when
@@ -388,7 +380,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		//
 		private System.Windows.Forms.Timer			dragHoverTimer;
 
-		// BR09765
 		// Added ItemDragging, ItemDragOver and ItemDropped events.
 		//
 		private System.Windows.Forms.Timer			dragScrollTimer;
@@ -436,7 +427,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		//
 		private UltraExplorerBarGroup lastNavigationContextMenuGroup				= null;
 
-		// BR09935 - Layout
+		// Layout
 		// When an animation completes, use the kept copy of the animation image. Don't refresh
 		// the control.
 		//
@@ -466,14 +457,12 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		// in ResolveAppearance.
 		private DefaultableBoolean hadScrollbarBeforeAnimation;
 
-		// BR17265
 		// Some controls keep track whether they have been painted at least once or not
 		// so it doesn't have to unnecessarily resolve appearances etc. when initially
 		// being painted.
 		// 
 		private bool hasPainted = false;
 
-		// BR16760
 		private AnimationStage animationStageAfter;
 		/// <summary>
 		/// The before and after snapshots of the layout between which an animation blends.
@@ -485,11 +474,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		private Image expansionIndicatorCollapsedImage;
 		private Image expansionIndicatorExpandedImage;
 
-		// BR20074
 		// 
 		private AutoScrollStyle autoScrollStyle = AutoScrollStyle.None;
 
-		// BR24116 - 
 		// Moved the ActiveControlInfo class from the NavigationPane class to the UltraExplorerBar class so 
 		// it can be accessed by either class.
 		private ActiveControlInfo activeControlInfo;

@@ -30,11 +30,11 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		private AppearanceHolder editAppearanceHolder;
 		private AppearanceHolder hotTrackAppearanceHolder;
 		
-		// SSP 8/8/03 UWE659 - Group (root item) Checked Appearance
+		// SSP 8/8/03 - Group (root item) Checked Appearance
 		// 
 		private AppearanceHolder checkedAppearanceHolder;
 
-		// SSP 12/15/05 BR08330
+		// SSP 12/15/05
 		// 
 		private bool isInitializing;
 
@@ -98,7 +98,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					case "HotTrackAppearance":
 						this.hotTrackAppearanceHolder = (AppearanceHolder)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof(AppearanceHolder), null );
 						break;
-					// SSP 8/8/03 UWE659 - Group (root item) CheckedAppearance
+					// SSP 8/8/03 - Group (root item) CheckedAppearance
 					// Added CheckedAppearance to the ExplorerBarItemAppearances class.
 					// 
 					case "CheckedAppearance":
@@ -156,7 +156,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				// 
 				Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "HotTrackAppearance", this.hotTrackAppearanceHolder );
 
-			// SSP 8/8/03 UWE659 - Group (root item) Checked Appearance
+			// SSP 8/8/03 - Group (root item) Checked Appearance
 			// Added CheckedAppearance to the ExplorerBarItemAppearances class.
 			// 
 			if ( this.ShouldSerializeCheckedAppearance( ) )
@@ -206,7 +206,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				return;
 			}
 
-			// SSP 8/8/03 UWE659 - Group (root item) Checked Appearance
+			// SSP 8/8/03 - Group (root item) Checked Appearance
 			// Added CheckedAppearance to the ExplorerBarItemAppearances class.
 			// 
 			if ( this.HasCheckedAppearance && this.checkedAppearanceHolder.RootAppearance == propChange.Source )
@@ -791,7 +791,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			this.ResetEditAppearance();
 			this.ResetHotTrackAppearance();
 			
-			// SSP 8/8/03 UWE659 - Group (root item) Checked Appearance
+			// SSP 8/8/03 - Group (root item) Checked Appearance
 			// Added CheckedAppearance to the ExplorerBarItemAppearances class.
 			// 
 			this.ResetCheckedAppearance( );
@@ -874,7 +874,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					this.hotTrackAppearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
-				// SSP 8/8/03 UWE659 - Group (root item) Checked Appearance
+				// SSP 8/8/03 - Group (root item) Checked Appearance
 				// Added CheckedAppearance to the ExplorerBarItemAppearances class.
 				// 
 				if ( null != this.checkedAppearanceHolder )
@@ -885,7 +885,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 		}
 
-		// SSP 12/15/05 BR08330
+		// SSP 12/15/05
 		// 
 		internal void InitializeFrom( UltraExplorerBarItemAppearances source )
 		{
