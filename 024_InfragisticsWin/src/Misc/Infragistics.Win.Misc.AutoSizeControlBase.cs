@@ -38,7 +38,7 @@ namespace Infragistics.Win.Misc
 		private Size nonAutoSize = new Size( -1, -1 );
 		private bool shouldUpdateMaximumSize = true;
 
-		#region UWG3423
+		#region Bounds Constraints
 
 		private void ApplyBoundsConstraints( ref Size proposedSize )
 		{
@@ -80,7 +80,7 @@ namespace Infragistics.Win.Misc
 			UpdateMaximumSize( this.Width );
 		}
 
-		#endregion // UWG3423
+		#endregion // Bounds Constraints
 
 		#region UpdateAutoSize
 

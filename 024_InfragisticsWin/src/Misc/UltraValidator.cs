@@ -82,7 +82,6 @@ namespace Infragistics.Win.Misc
         private Panel                       toolTipHost;
         private Bitmap                      defaultErrorImage;
 
-        // 07/24/07 BR24086
         private bool validateHiddenControls = false;
 
 
@@ -777,7 +776,6 @@ namespace Infragistics.Win.Misc
 
 				#endregion ValidationGroupControlListVersion
 
-				// 07/24/07 BR24086
 				#region ValidateHiddenControls
 
                 /// <summary>
@@ -1812,7 +1810,6 @@ namespace Infragistics.Win.Misc
 
 			isProvidedEditor = editorControl != null && editor == pee.Editor;
 
-			// 12/12/07 BR29195
 			// We should look up the control in the hash table if isProvidedEditor is false too. The use
 			// scenario that caused this bug was one where we are validating an appearance from a style
 			// and thus isProvidedEditor ends up being false.
