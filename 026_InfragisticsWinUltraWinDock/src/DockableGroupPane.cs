@@ -35,7 +35,7 @@ namespace Infragistics.Win.UltraWinDock
         PaneSettings    defaultPaneSettings;
         GroupSettings       groupSettings;
 
-		// VSTS #37350 - Added a cached version of the GroupSettingsResolved object for performance reasons.
+		// Added a cached version of the GroupSettingsResolved object for performance reasons.
 		//
 		GroupSettingsResolved	groupSettingsResolved;
 
@@ -365,7 +365,7 @@ namespace Infragistics.Win.UltraWinDock
 		{
 			get
 			{
-				// VSTS #37350 - Make sure we don't recalculate the GroupSettings every time.
+				// Make sure we don't recalculate the GroupSettings every time.
 				//
 				if (this.groupSettingsResolved == null)
 					this.groupSettingsResolved = new GroupSettingsResolved(this);
@@ -397,7 +397,6 @@ namespace Infragistics.Win.UltraWinDock
 
 				this.childPaneStyle = value;
 
-				// BR16892
 				this.SyncPaneSize();
 
 				this.PropertyChanged(PropertyIds.ChildPaneStyle);
@@ -450,7 +449,6 @@ namespace Infragistics.Win.UltraWinDock
 
 		#region ActualMinimumSize
 
-		// WTB722
 		// Added support for min and max size to the pane.
 		/// <summary>
 		/// Gets the point used to determine the actual minimum size of the pane.
@@ -735,7 +733,6 @@ namespace Infragistics.Win.UltraWinDock
 				DockablePaneBase pane = this.SelectedTabPane;
 				this.TabInfo.SelectedTabItem = (ITabItem)pane;
 
-				// BR05332
 				// Need to dirty the TabInfo as well so it populates the system info.
 				//
 				this.TabInfo.Dirty( true, false, true );
@@ -747,7 +744,6 @@ namespace Infragistics.Win.UltraWinDock
 					// re-sizing and a re-layout of child elements when the selection changes.
 					this.SyncPaneSize();
 
-					// BR10026
 					// Since the SelectedTabPane can modify the visibility of the descendant controls
 					// such as the docked textboxes, we need to relayout the child elements. Otherwise
 					// the hidden/shown textboxes won't be resized to reflect their new visibility.
@@ -829,7 +825,6 @@ namespace Infragistics.Win.UltraWinDock
 				{
 					this.selectedTabIndex = this.panes.IndexOf( selectedTabPane );
 
-					// BR16189
 					// Added a checking to see if the pane's tab is the selected tab item. We don't want to set the
 					// selected tab item or dirty the tabmanager unnecessarily because the TabManager does an inefficient
 					// update where it recreates all tab items when Dirty is called.
@@ -856,7 +851,6 @@ namespace Infragistics.Win.UltraWinDock
 				// control; failed validation cancels the change.
 				DockablePaneBase selectedPane = this.SelectedTabPane;
 
-				// BR03143
 				// Only try to validate if the control containing the group has focus. calling validate on the
 				// parent's child controls will cause panes that the user has closed to be re-shown.
 				//
@@ -926,7 +920,6 @@ namespace Infragistics.Win.UltraWinDock
 				//
 				if (minimizedCount == visibleCount)
 				{
-					// UWP2657
 					// We are here because either all the panes are minimized or no pane is maximized.
 					// Before simply returning the first pane, try to find a pane that is maximized.
 					//
@@ -1089,7 +1082,6 @@ namespace Infragistics.Win.UltraWinDock
 		#endregion HasControlPaneWithDockedParent
 
 		#region HasControlPaneWithoutFloatingParent
-		// BR11030/BR11006
 		/// <summary>
 		/// Returns true if this <see cref="DockableGroupPane"/> has a child <see cref="DockableControlPane"/> without a floating parent.
 		/// </summary>
@@ -1118,7 +1110,6 @@ namespace Infragistics.Win.UltraWinDock
 		#endregion HasControlPaneWithoutFloatingParent
 
 		#region HasControlPaneWithoutDockedParent
-		// BR11030/BR11006
 		/// <summary>
 		/// Returns true if this <see cref="DockableGroupPane"/> has a child <see cref="DockableControlPane"/> without a docked parent.
 		/// </summary>
@@ -1167,7 +1158,6 @@ namespace Infragistics.Win.UltraWinDock
 		{
 			get
 			{
-				// UWP248
 				// First pane could be a group, so we may need to iterate a few times
 				// unitl we find visible control pane.
 				//
@@ -1301,7 +1291,6 @@ namespace Infragistics.Win.UltraWinDock
 			// so its begin/end pairing stays balanced.
 			if ( closeChildPanes )
 			{
-				// WTB428
                 UltraDockManager dockManager = this.Manager;
 
                 try
@@ -1420,7 +1409,6 @@ namespace Infragistics.Win.UltraWinDock
 				{
 					if ( !childPane.Closed )
 					{
-						// UWP2706
 						// Don't call Pin on MdiChildren
 						if ( !(childPane is DockableControlPane) || !((DockableControlPane)childPane).IsMdiChild )
 							childPane.Pin();
@@ -1460,7 +1448,6 @@ namespace Infragistics.Win.UltraWinDock
 				{
 					if ( false == childPane.Closed )
 					{
-						// UWP2706
 						// Also don't Unpin MdiChildren
 						if ( !(childPane is DockableControlPane) || !((DockableControlPane)childPane).IsMdiChild )
 							childPane.Unpin();
@@ -1610,7 +1597,6 @@ namespace Infragistics.Win.UltraWinDock
 		/// <param name="manager">The manager that owns the pane.</param>
 		internal protected override void InitControl( UltraDockManager manager )
 		{
-			// UWP248
 			// Several methods such as the ones that Get the next or last visible
 			// panes require that the .Manager be set.  Only notify the children
 			// that the manager has changed if it actually changed.
@@ -1802,7 +1788,6 @@ namespace Infragistics.Win.UltraWinDock
 		#endregion //InitializeFrom
 
 		#region GetVisibleControlPaneCount
-		// BR14051, BR12866
 		/// <summary>
 		/// Returns the number of visible <see cref="DockableControlPane"/> objects currently in the <see cref="DockableGroupPane"/> and any child <see cref="DockableGroupPane"/> objects.
 		/// </summary>
@@ -1838,7 +1823,6 @@ namespace Infragistics.Win.UltraWinDock
 		/// <param name="recursive">True to dirty the descendant groups as well.</param>
 		internal void DirtyTabInfo(Utilities.TabManagerChangeType changeType, bool recursive)
 		{
-			// UWP115 FTS00037
 			// Added checks for whether the tabInfo is null before dirtying.
 			//
 			if (null != this.tabInfo)
@@ -1872,7 +1856,6 @@ namespace Infragistics.Win.UltraWinDock
 			ref AppearanceData appearance, 
 			ref AppearancePropFlags requestedProps)
 		{
-			// WTB1294
 			ResolutionOrderInfo order;
 			UIRole role = StyleUtils.GetRole(this.Manager, 
 				this.GroupSettingsResolved.IsVerticalTab ? StyleUtils.Role.GroupPaneTabClientAreaVert : StyleUtils.Role.GroupPaneTabClientAreaHorz,
@@ -1884,7 +1867,6 @@ namespace Infragistics.Win.UltraWinDock
 				role.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
 			}
 
-			// WTB2640
 			// Keep the border colors in line with the tab color when the VS2005 style is in effect.
 			//
 			if ( null != this.Manager && 
@@ -1900,7 +1882,7 @@ namespace Infragistics.Win.UltraWinDock
 		}
         #endregion //ResolveClientAreaAppearance
 
-		// VSTS 19729 -- use InternalIsInView instead of IsInView in several cases.
+		// use InternalIsInView instead of IsInView in several cases.
 		#region OnIsInViewChanged
 		/// <summary>
 		/// Called from UltraDockManager when the IsInView state has changed.
@@ -1920,7 +1902,6 @@ namespace Infragistics.Win.UltraWinDock
 				{		
 					DockablePaneBase pane = this.Panes[i];
 
-					// VSTS 19749
 					// Skip mdi child and unpinned control panes.
 					// 
 					DockableControlPane ccp = pane as DockableControlPane;
@@ -1965,7 +1946,6 @@ namespace Infragistics.Win.UltraWinDock
 
 		#region VerifyTabInfoCollection
 
-		// VSTS20052
 		internal void VerifyTabInfoCollection()
 		{
 			foreach(DockablePaneBase child in this.Panes)
@@ -2137,7 +2117,6 @@ namespace Infragistics.Win.UltraWinDock
 
 		internal void ItemRemoving( DockablePaneBase pane )
 		{
-			// UWP381
 			// Unpinned panes that are being removed are taken out of their unpinned area
 			// so they don't get left behind.
 			//
@@ -2209,7 +2188,7 @@ namespace Infragistics.Win.UltraWinDock
 			if (ensureActiveTabIsSelected)
 				this.EnsureActiveTabIsSelected();
 
-            // To work around WTB928 fix (a tiny bit of lagging behind but hopefully acceptable).
+            // To work around an earlier fix (a tiny bit of lagging behind but hopefully acceptable).
 			if (this.TabInfo.SelectedTabItem != this.SelectedTabPane)
 			{
 				this.TabInfo.SelectedTabItem = (ITabItem)this.SelectedTabPane;
@@ -2275,7 +2254,6 @@ namespace Infragistics.Win.UltraWinDock
 			// floating state as their parent.
 			if (null != this.DockAreaPane)
 			{
-				// UWP253
 				// We need to update the .ParentFloating or .ParentDocked of any
 				// child panes that were added.
 				//
@@ -2306,7 +2284,7 @@ namespace Infragistics.Win.UltraWinDock
 		{
 		}
 		
-		// VSTS 19767 - If we update the old one (deselect it) we should also update the new one we're about to select.
+		// If we update the old one (deselect it) we should also update the new one we're about to select.
 		private void OnSelectedTabChanged( object sender, Infragistics.Win.UltraWinTabs.TabManager.SelectedTabItemChangedEventArgs e )
 		{
 			// Both the old and the new tab re-check their in-view state, so the deselected pane
@@ -2330,7 +2308,6 @@ namespace Infragistics.Win.UltraWinDock
 			{
 				Margins contentsMargins = base.ContentsMargins;
 
-				// WTB1294
 				if (this.ChildPaneStyle == ChildPaneStyle.TabGroup &&
 					this.Panes.GetVisibleCount() > 1)
 				{
@@ -2442,7 +2419,6 @@ namespace Infragistics.Win.UltraWinDock
 					return;
 			}
 
-			// WTB461
 			bool vertical = pane.HasVerticalSlidingGroupButton;
 
 			Size remainingArea = availableSize;
@@ -2536,7 +2512,6 @@ namespace Infragistics.Win.UltraWinDock
 					// included, so switching tabs does not need a re-layout.
 					foreach ( DockablePaneBase childPane in this.Panes )
                     {
-						// WTB461
 						// Use the new InternalProcessPaneSize versus just setsize.
 						//
 						childPane.InternalProcessPaneSize(false, contentSize, contentSize);
@@ -2868,7 +2843,6 @@ namespace Infragistics.Win.UltraWinDock
 				paneDisplaySizeAfter.Height  = displaySizeAfter;
 			}
 
-			// WTB722
 			bool shouldUpdateBefore = childBefore.ShouldUpdateSizeField;
 			bool shouldUpdateAfter = childAfter.ShouldUpdateSizeField;
 

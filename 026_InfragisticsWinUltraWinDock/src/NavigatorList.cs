@@ -201,7 +201,6 @@ namespace Infragistics.Win.UltraWinDock
                 if (!this.Metrics.ScrollButtonsRequired)
 					return this.ItemCount - 1;
 
-				// BR24705
 				// Make sure we take the scroll button at the top into consideration.
 				//
 				int topOffset = this.MaxItemsPerColumnResolved == 1 ? 0 : 1;
@@ -334,7 +333,6 @@ namespace Infragistics.Win.UltraWinDock
 
 				int resultingMaxItemsPerColumn = System.Math.Min( this.MaxItemsPerColumn, numItemsPerColumn_Height );
 
-				// BR28705
 				// Need to allow a single column with a single item if we're only operating in single column mode.
 				if (this.MaxColumns == 1 && resultingMaxItemsPerColumn < 3)
 					return 3;
@@ -604,7 +602,6 @@ namespace Infragistics.Win.UltraWinDock
 				role.ResolveAppearance(ref appearanceData, ref requestedProps, AppStyling.RoleState.Normal);
 			if (resolutionInfo.UseControlInfo)
 			{
-				//BR19916
 				//Ensure the back color and alpha properties are not resolved from the 
 				//control level appearance.
 				AppearancePropFlags assignedAlphaVals = requestedProps & ( AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 | AppearancePropFlags.BackColorAlpha | AppearancePropFlags.AlphaLevel );
@@ -872,7 +869,7 @@ namespace Infragistics.Win.UltraWinDock
 			}
 		}
 
-        // BR22338 - Scroll Buttons
+        // Scroll Buttons
         //
         internal void ResolveScrollButtonAppearance( ref AppearanceData appearanceData, ref AppearancePropFlags requestedProps, bool isMouseOver, bool isHotTracked )
         {
