@@ -238,14 +238,14 @@ namespace Infragistics.Win.Misc.CommonControls
 			// base isn't going to do it now.
             if (e.Type == ScrollEventType.ThumbPosition || e.Type == ScrollEventType.ThumbTrack)
             {
-                int isVertical = vertical ? NativeWindowMethods.SB_VERT : NativeWindowMethods.SB_HORZ;
+                int bar = vertical ? NativeWindowMethods.SB_VERT : NativeWindowMethods.SB_HORZ;
                 NativeWindowMethods.SCROLLINFO si = new NativeWindowMethods.SCROLLINFO();
                 si.cbSize = System.Runtime.InteropServices.Marshal.SizeOf(si);
 				si.fMask = NativeWindowMethods.SIF_POS;
                 si.nPos = newValue;
                 // Thumb messages carry the position only in wParam, so it is written into the
                 // native scroll info first for the base handler to act on.
-                NativeWindowMethods.SetScrollInfo(this.panel.Handle, isVertical, ref si, false);
+                NativeWindowMethods.SetScrollInfo(this.panel.Handle, bar, ref si, false);
             }
 
             NativeWindowMethods.SendMessage(this.panel.Handle, msg, new System.IntPtr(wParam), System.IntPtr.Zero);
