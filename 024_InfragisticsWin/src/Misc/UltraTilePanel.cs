@@ -26,7 +26,7 @@ namespace Infragistics.Win.Misc {
     using Infragistics.Win.Layout;
     using Infragistics.Win.AppStyling;
     using Infragistics.Shared.Serialization;
-    using BinderZ = Infragistics.Win.Misc.Serialization.Binder;
+    using MiscBinder = Infragistics.Win.Misc.Serialization.Binder;
     using System.Security.Cryptography;
     using Infragistics.Win.Touch;
 
@@ -2882,7 +2882,7 @@ namespace Infragistics.Win.Misc {
                     formatter = soapFormatter;
                 }
 
-                formatter.Binder = new BinderZ();
+                formatter.Binder = new MiscBinder();
 
                 UltraTilePanelStreamer streamer;
                 try
