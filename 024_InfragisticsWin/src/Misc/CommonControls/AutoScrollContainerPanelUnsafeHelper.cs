@@ -136,8 +136,8 @@ namespace Infragistics.Win.Misc.CommonControls
                 NativeWindowMethods.SIF_POS |
                 0x10);
 
-            int wParam = vertical ? NativeWindowMethods.SB_VERT : NativeWindowMethods.SB_HORZ;
-            NativeWindowMethods.GetScrollInfo(this.panel.Handle, wParam, ref si);
+            int bar = vertical ? NativeWindowMethods.SB_VERT : NativeWindowMethods.SB_HORZ;
+            NativeWindowMethods.GetScrollInfo(this.panel.Handle, bar, ref si);
 
             // Don't set the Minimum and Maximum properties if the thumb is in drag mode because
             // otherwise it will cause the thumb to jump around as we scroll.
