@@ -248,8 +248,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
                     // Takes the first UltraExplorerBarGroupHeaderUIElement found beneath the
                     // control's main element, not one looked up by group.
-                    UltraExplorerBarGroupHeaderUIElement ret = eb.UIElement.GetDescendant(typeof(UltraExplorerBarGroupHeaderUIElement)) as UltraExplorerBarGroupHeaderUIElement;
-                    return ret;
+                    return eb.UIElement.GetDescendant(typeof(UltraExplorerBarGroupHeaderUIElement)) as UltraExplorerBarGroupHeaderUIElement;
                 }
             }
 

@@ -720,8 +720,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
             // Four extra pixels of width are added to the measured text; callers compare this
             // width with the space available for text.
-            Size textSizeToReturn = new Size(textSize.Width + 4, textSize.Height);
-            return textSizeToReturn;
+            return new Size(textSize.Width + 4, textSize.Height);
         }
 
         /// <summary>
