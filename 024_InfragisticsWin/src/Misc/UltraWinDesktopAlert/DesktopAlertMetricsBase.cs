@@ -139,8 +139,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
             {
                 // Back color and gradient flags are resolved in addition to the shared measurement
                 // flags, so measurement sees the same appearance the window paints.
-                AppearancePropFlags flagsToReturn = DesktopAlertShared.DesktopAlertLinkMeasurementProperties | AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2;
-                return flagsToReturn;
+                return DesktopAlertShared.DesktopAlertLinkMeasurementProperties | AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2;
             }
         }
         #endregion //Base class properties

@@ -275,8 +275,7 @@ namespace Infragistics.Win.Misc.UltraWinValidator
 			int xCoord = errorIconHAlign == HAlign.Right ? controlBounds.Right + errorImageWidthPad :
 				controlBounds.Left - errorImageSizeResolved.Width - errorImageWidthPad;
 
-			Point retVal = new Point( xCoord, yCoord );
-			return retVal;
+			return new Point( xCoord, yCoord );
 		}
 
 		public static PictureBoxSizeMode GetSizeMode( Size imageSize, Image image )
@@ -287,8 +286,7 @@ namespace Infragistics.Win.Misc.UltraWinValidator
 			// to fill.
 			bool stretchImage = ! ( actualImageSize.Width == imageSize.Width && actualImageSize.Height == imageSize.Height );
 
-			PictureBoxSizeMode retVal = stretchImage ? PictureBoxSizeMode.StretchImage : PictureBoxSizeMode.Normal;
-			return retVal;
+			return stretchImage ? PictureBoxSizeMode.StretchImage : PictureBoxSizeMode.Normal;
 		}
 
 		#region GetForm
