@@ -195,8 +195,7 @@ namespace Infragistics.Win.UltraWinDock
 
                 // Example: a Left child ending at 150 and a Top child ending at 40 on an 800x600
                 // display give LTRB 150,40,800,600.
-                Rectangle result = Rectangle.FromLTRB(left, top, right, bottom);
-                return result;
+                return Rectangle.FromLTRB(left, top, right, bottom);
             }
         }
 
