@@ -130,7 +130,7 @@ namespace Infragistics.Win.Misc.CommonControls
             NativeWindowMethods.SCROLLINFO si = new NativeWindowMethods.SCROLLINFO();
             si.cbSize = Marshal.SizeOf(typeof(NativeWindowMethods.SCROLLINFO));
             // 0x10 requests the tracking position as well.
-            si.fMask = (int)(
+            si.fMask = (
                 NativeWindowMethods.SIF_RANGE |
                 NativeWindowMethods.SIF_PAGE |
                 NativeWindowMethods.SIF_POS |
