@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
     /// </summary>
     public partial class UltraExplorerBarGroup : Infragistics.Shared.KeyedSubObjectBase, System.Runtime.Serialization.ISerializable, Infragistics.Shared.ISelectableItem, Infragistics.Win.Notifications.INotificationBadgeProvider
     {
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.ResolveRemainingHeaderAppearanceDefaults_Office2007(ref AppearanceData, ref AppearancePropFlags, bool, bool, bool)
+        #region ResolveRemainingHeaderAppearanceDefaults_Office2007
         /// <summary>
         /// Fills only the header appearance properties still flagged in requestedProps, choosing
         /// Office 2007 colours by state. The calls run from the most specific state (pressed, hot,
@@ -148,7 +148,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         }
         #endregion //ResolveRemainingHeaderAppearanceDefaults_Office2007
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.ResolveRemainingNavigationOverflowButtonAppearanceDefaults_Office2007(ref AppearanceData, ref AppearancePropFlags, bool, bool)
+        #region ResolveRemainingNavigationOverflowButtonAppearanceDefaults_Office2007
         /// <summary>
         /// This is the overflow button version of the header resolution and has the same precedence
         /// order: pressed or hot, then selected, then the plain back colour. It is static because
@@ -194,7 +194,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         }
         #endregion //ResolveRemainingNavigationOverflowButtonAppearanceDefaults_Office2007
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.ResolveInnerItemAreaAppearance(ref AppearanceData, ref AppearancePropFlags)
+        #region ResolveInnerItemAreaAppearance
         /// <summary>
         /// The inner and outer item areas share one helper. The only difference is the final flag,
         /// true for the inner area and false for the outer.
@@ -205,14 +205,14 @@ namespace Infragistics.Win.UltraWinExplorerBar
         }
         #endregion //ResolveInnerItemAreaAppearance
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.ResolveOuterItemAreaAppearance(ref AppearanceData, ref AppearancePropFlags)
+        #region ResolveOuterItemAreaAppearance
         internal void ResolveOuterItemAreaAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
         {
             this.ResolveItemAreaAppearanceHelper(ref appearance, ref requestedProps, this.IsItemAreaHotTracking, this.Active, this.Selected, this.IsDisplayingLargeImages, false);
         }
         #endregion //ResolveOuterItemAreaAppearance
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.SetContainerControlVisibleStatus(bool)
+        #region SetContainerControlVisibleStatus
         /// <summary>
         /// Sets the container control's visible status prior to setting the group's expanded property
         /// </summary>
@@ -271,7 +271,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         }
         #endregion //SetContainerControlVisibleStatus
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.VerifyContainerControl()
+        #region VerifyContainerControl
         /// <summary>
         /// Verifies a container control has not been used where a previous group used it
         /// </summary>
@@ -288,7 +288,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         }
         #endregion //VerifyContainerControl
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.DoVerticalScroll_Listbar(ScrollEventType)
+        #region DoVerticalScroll_Listbar
         /// <summary>
         /// This overload always dirties the child elements after a successful scroll.
         /// </summary>
@@ -504,7 +504,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         }
         #endregion //DoVerticalScroll_Listbar
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.LastFullyVisibleItem
+        #region LastFullyVisibleItem
 		/// <summary>
 		/// Returns the last item in the visible area whose full height fits, counted from the
 		/// scroll position. The top row is always returned, even when it is taller than the area.
@@ -554,7 +554,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		}
 		#endregion //LastFullyVisibleItem
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.FirstVisibleItem
+        #region FirstVisibleItem
 		internal UltraExplorerBarItem FirstVisibleItem
 		{
 			get
@@ -574,7 +574,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		}
 		#endregion //FirstVisibleItem
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.EnsureCheckedItemOrFirstItemVisible()
+        #region EnsureCheckedItemOrFirstItemVisible
         /// <summary>
         /// Resets the scroll to the top, then scrolls the checked item into view, or the first
         /// visible item when nothing is checked.
@@ -607,7 +607,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         }
         #endregion //EnsureCheckedItemOrFirstItemVisible
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.DoHeaderClick()
+        #region DoHeaderClick
 		/// <summary>
 		/// Fires the GroupClicked event and sets the Expanded property of the GroupHeaderAreaUIElement to true or false
 		/// </summary>
@@ -683,7 +683,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		}
         #endregion //DoHeaderClick
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.ResetImagePaddingSmall()
+        #region ResetImagePaddingSmall
         internal void ResetImagePaddingSmall()
         {
 			foreach ( UltraExplorerBarItem item in this.Items )
@@ -693,7 +693,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         }
         #endregion //ResetImagePaddingSmall
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.ShouldDirtyCachedHeaderHeight(PropChangeInfo)
+        #region ShouldDirtyCachedHeaderHeight
         /// <summary>
         /// Any change coming from the group's own settings object invalidates the cached header
         /// height.
@@ -709,7 +709,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         }
         #endregion //ShouldDirtyCachedHeaderHeight
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.DirtyCachedHeaderHeight()
+        #region DirtyCachedHeaderHeight
         internal void DirtyCachedHeaderHeight()
         {
             // -1 marks the cached header height as unknown so it is measured again.
@@ -724,7 +724,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         }
         #endregion //HasContainerControl
 
-        #region Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup.OnSubObjectPropChanged(Infragistics.Shared.PropChangeInfo)
+        #region OnSubObjectPropChanged
 		/// <summary> 
 		/// Called when a property has changed on one of the subobjects
 		/// </summary>
