@@ -818,13 +818,13 @@ namespace Infragistics.Win.UltraWinDock
 
 			#endregion // New Dockable Behaviors
 
-			#region ShowMenuButtonAndCit
+			#region ShowMenuButtonAndCaptionGrabHandleSizes
 
             this.showMenuButton = source.showMenuButton;
             this.verticalCaptionGrabHandleHeight = source.verticalCaptionGrabHandleHeight;
             this.horizontalCaptionGrabHandleWidth = source.horizontalCaptionGrabHandleWidth;
 
-            #endregion //ShowMenuButtonAndCit
+            #endregion //ShowMenuButtonAndCaptionGrabHandleSizes
 
             // initialize the component again so that any dirty
             // flags are reinitialized using the new values
