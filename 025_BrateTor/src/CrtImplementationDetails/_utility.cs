@@ -2,8 +2,8 @@ using System;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Runtime.CompilerServices;
-using b;
-namespace b
+using CrtImplementationDetails;
+namespace CrtImplementationDetails
 {
 	/// <summary>
 	/// Raised when a C++ module fails to load. Serializable, so the deserializing constructor must
@@ -29,7 +29,7 @@ namespace b
 	}
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
 	[Serializable()]
 	internal class ModuleLoadExceptionHandlerException : ModuleLoadException
@@ -103,7 +103,7 @@ namespace b
 }
 
 
-namespace b
+namespace CrtImplementationDetails
 {
 	/// <summary>
 	/// A stack of cleanup handlers shared by the domain, run when the domain unloads or the process
