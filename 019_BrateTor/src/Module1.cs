@@ -5,7 +5,7 @@ using System.Security;
 using System.Runtime.InteropServices;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.CompilerServices;
-using d;
+using CrtImplementationDetails;
 
 internal unsafe partial class Module1
 {
@@ -13,10 +13,10 @@ internal unsafe partial class Module1
     internal static int ub;
     
     [FixedAddressValueType]
-    internal static d.Progress ud;
+    internal static CrtImplementationDetails.Progress ud;
     
     [FixedAddressValueType]
-    internal static d.Progress uf;
+    internal static CrtImplementationDetails.Progress uf;
     
     [FixedAddressValueType]
     internal static int uk;
@@ -25,10 +25,10 @@ internal unsafe partial class Module1
     internal static bool um;
     
     [FixedAddressValueType]
-    internal static d.Progress un;
+    internal static CrtImplementationDetails.Progress un;
     
     [FixedAddressValueType]
-    internal static d.Progress up;
+    internal static CrtImplementationDetails.Progress up;
     
     [FixedAddressValueType]
     internal static delegate*<void>* __onexitend_app_domain;

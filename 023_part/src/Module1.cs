@@ -8,7 +8,7 @@ using System.Threading;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
-using d;
+using CrtImplementationDetails;
 
 partial class Module1 {
     [System.Runtime.CompilerServices.FixedAddressValueType]
