@@ -24,7 +24,7 @@ namespace BrateTor.SimNCCoreApi
       // Any nonzero result, including a code that only carries a warning or status bit, is treated
       // as failure and raised as SimNCException; o_clone is returned only when the native code is
       // exactly zero.
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
       return o_clone;
     }
 
@@ -37,7 +37,7 @@ namespace BrateTor.SimNCCoreApi
       EResult result = EResult.SUCCESS;
       WorkpieceDescription o_workpieceDescription = default;
       result = Create(out o_workpieceDescription);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
       return o_workpieceDescription;
     }
 
@@ -56,7 +56,7 @@ namespace BrateTor.SimNCCoreApi
       EResult result = EResult.SUCCESS;
       double o_accuracy = default;
       result = GetAccuracy(out o_accuracy);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
       return o_accuracy;
     }
 
@@ -67,13 +67,13 @@ namespace BrateTor.SimNCCoreApi
     public void XGetBox(out SPoint3 o_min, out SPoint3 o_max)
     {
       EResult result = GetBox(out o_min, out o_max);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public void XGetCone(out double o_height, out double o_radiusBase, out double o_radiusTop)
     {
       EResult result = GetCone(out o_height, out o_radiusBase, out o_radiusTop);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public double ConvexificationAccuracy
@@ -87,14 +87,14 @@ namespace BrateTor.SimNCCoreApi
       EResult result = EResult.SUCCESS;
       double o_accuracy = default;
       result = GetConvexificationAccuracy(out o_accuracy);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
       return o_accuracy;
     }
 
     public void XGetCylinder(out double o_length, out double o_radius)
     {
       EResult result = GetCylinder(out o_length, out o_radius);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public double FaceAngle
@@ -108,7 +108,7 @@ namespace BrateTor.SimNCCoreApi
       EResult result = EResult.SUCCESS;
       double o_faceAngle = default;
       result = GetFaceAngle(out o_faceAngle);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
       return o_faceAngle;
     }
 
@@ -123,7 +123,7 @@ namespace BrateTor.SimNCCoreApi
       EResult result = EResult.SUCCESS;
       uint o_faceId = default;
       result = GetFaceId(out o_faceId);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
       return o_faceId;
     }
 
@@ -132,7 +132,7 @@ namespace BrateTor.SimNCCoreApi
       EResult result = EResult.SUCCESS;
       FaceMesh o_faceMesh = default;
       result = GetFaceMesh(out o_faceMesh);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
       return o_faceMesh;
     }
 
@@ -147,7 +147,7 @@ namespace BrateTor.SimNCCoreApi
       EResult result = EResult.SUCCESS;
       string o_filename = default;
       result = GetFaceMeshFile(out o_filename);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
       return o_filename;
     }
 
@@ -170,7 +170,7 @@ namespace BrateTor.SimNCCoreApi
       EResult result = EResult.SUCCESS;
       bool o_forceMaterials = default;
       result = GetForceMaterials(out o_forceMaterials);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
       return o_forceMaterials;
     }
 
@@ -185,7 +185,7 @@ namespace BrateTor.SimNCCoreApi
       EResult result = EResult.SUCCESS;
       SMaterial o_material = default;
       result = GetMaterial(out o_material);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
       return o_material;
     }
 
@@ -196,7 +196,7 @@ namespace BrateTor.SimNCCoreApi
     public void XGetProfileCylindricalSweep(out Profile o_profile, out double o_lengthAngleRatio, out double o_cylinderRadius, out bool o_scaleX, out double o_thickness)
     {
       EResult result = GetProfileCylindricalSweep(out o_profile, out o_lengthAngleRatio, out o_cylinderRadius, out o_scaleX, out o_thickness);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public Profile ProfileRevolve
@@ -210,20 +210,20 @@ namespace BrateTor.SimNCCoreApi
       EResult result = EResult.SUCCESS;
       Profile o_profile = default;
       result = GetProfileRevolve(out o_profile);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
       return o_profile;
     }
 
     public void XGetProfileSweep(out Profile o_profile, out SVector3 o_sweepVector)
     {
       EResult result = GetProfileSweep(out o_profile, out o_sweepVector);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public void XGetProfileTaperSweep(out Profile o_profile, out double o_clearanceAngle, out double o_thickness)
     {
       EResult result = GetProfileTaperSweep(out o_profile, out o_clearanceAngle, out o_thickness);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     /// <summary>
@@ -233,7 +233,7 @@ namespace BrateTor.SimNCCoreApi
     public void XGetRefPos(out SPoint3 o_refPoint, out SVector3 o_axis0, out SVector3 o_axis1)
     {
       EResult result = GetRefPos(out o_refPoint, out o_axis0, out o_axis1);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public double Sphere
@@ -247,20 +247,20 @@ namespace BrateTor.SimNCCoreApi
       EResult result = EResult.SUCCESS;
       double o_radius = default;
       result = GetSphere(out o_radius);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
       return o_radius;
     }
 
     public void XGetStlFile(out string o_filename, out double o_scalingFactor)
     {
       EResult result = GetStlFile(out o_filename, out o_scalingFactor);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public void XGetTweakPos(out SPoint3 o_refPoint, out SVector3 o_axis0, out SVector3 o_axis1)
     {
       EResult result = GetTweakPos(out o_refPoint, out o_axis0, out o_axis1);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     /// <summary>
@@ -276,14 +276,14 @@ namespace BrateTor.SimNCCoreApi
       // when the native call leaves the value untouched.
       ESolidDescriptionType o_type = ESolidDescriptionType.NOT_SET;
       result = GetType(out o_type);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
       return o_type;
     }
 
     public void XSetAccuracy(double i_accuracy)
     {
       EResult result = SetAccuracy(i_accuracy);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     /// <summary>
@@ -313,13 +313,13 @@ namespace BrateTor.SimNCCoreApi
     public void XSetBox(SPoint3 i_min, SPoint3 i_max)
     {
       EResult result = SetBox(i_min, i_max);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public void XSetCone(double i_height, double i_radiusBase, double i_radiusTop)
     {
       EResult result = SetCone(i_height, i_radiusBase, i_radiusTop);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     /// <summary>
@@ -345,7 +345,7 @@ namespace BrateTor.SimNCCoreApi
     public void XSetConvexificationAccuracy(double i_accuracy)
     {
       EResult result = SetConvexificationAccuracy(i_accuracy);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public EResult SetConvexificationAccuracy(double i_accuracy)
@@ -368,7 +368,7 @@ namespace BrateTor.SimNCCoreApi
     public void XSetCylinder(double i_length, double i_radius)
     {
       EResult result = SetCylinder(i_length, i_radius);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public EResult SetCylinder(double i_length, double i_radius)
@@ -391,7 +391,7 @@ namespace BrateTor.SimNCCoreApi
     public void XSetFaceAngle(double i_faceAngle)
     {
       EResult result = SetFaceAngle(i_faceAngle);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public EResult SetFaceAngle(double i_faceAngle)
@@ -414,7 +414,7 @@ namespace BrateTor.SimNCCoreApi
     public void XSetFaceId(uint i_faceId)
     {
       EResult result = SetFaceId(i_faceId);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public EResult SetFaceId(uint i_faceId)
@@ -437,7 +437,7 @@ namespace BrateTor.SimNCCoreApi
     public void XSetFaceMesh(FaceMesh i_faceMesh)
     {
       EResult result = SetFaceMesh(i_faceMesh);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     /// <summary>
@@ -469,13 +469,13 @@ namespace BrateTor.SimNCCoreApi
     public void XSetFaceMeshFile(string i_filename)
     {
       EResult result = SetFaceMeshFile(i_filename);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public void XSetForceMaterials([MarshalAs(UnmanagedType.U1)] bool i_forceMaterials)
     {
       EResult result = SetForceMaterials(i_forceMaterials);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     /// <summary>
@@ -507,13 +507,13 @@ namespace BrateTor.SimNCCoreApi
     public void XSetMaterial(SMaterial i_material)
     {
       EResult result = SetMaterial(i_material);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public void XSetProfileCylindricalSweep(Profile i_profile, double i_lengthAngleRatio, double i_cylinderRadius, [MarshalAs(UnmanagedType.U1)] bool i_scaleX, double i_thickness)
     {
       EResult result = SetProfileCylindricalSweep(i_profile, i_lengthAngleRatio, i_cylinderRadius, i_scaleX, i_thickness);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     /// <summary>
@@ -548,7 +548,7 @@ namespace BrateTor.SimNCCoreApi
     public void XSetProfileRevolve(Profile i_profile)
     {
       EResult result = SetProfileRevolve(i_profile);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public EResult SetProfileRevolve(Profile i_profile)
@@ -576,13 +576,13 @@ namespace BrateTor.SimNCCoreApi
     public void XSetProfileSweep(Profile i_profile, SVector3 i_sweepVector)
     {
       EResult result = SetProfileSweep(i_profile, i_sweepVector);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public void XSetProfileTaperSweep(Profile i_profile, double i_clearanceAngle, double i_thickness)
     {
       EResult result = SetProfileTaperSweep(i_profile, i_clearanceAngle, i_thickness);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public EResult SetProfileTaperSweep(Profile i_profile, double i_clearanceAngle, double i_thickness)
@@ -614,13 +614,13 @@ namespace BrateTor.SimNCCoreApi
     public void XSetRefPos(SPoint3 i_refPoint, SVector3 i_axis0, SVector3 i_axis1)
     {
       EResult result = SetRefPos(i_refPoint, i_axis0, i_axis1);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public void XSetSphere(double i_radius)
     {
       EResult result = SetSphere(i_radius);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     public EResult SetSphere(double i_radius)
@@ -643,7 +643,7 @@ namespace BrateTor.SimNCCoreApi
     public void XSetStlFile(string i_filename, double i_scalingFactor)
     {
       EResult result = SetStlFile(i_filename, i_scalingFactor);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
 
     /// <summary>
@@ -653,7 +653,7 @@ namespace BrateTor.SimNCCoreApi
     public void XSetTweakPos(SPoint3 i_refPoint, SVector3 i_axis0, SVector3 i_axis1)
     {
       EResult result = SetTweakPos(i_refPoint, i_axis0, i_axis1);
-      if ((int)result != 0) throw new SimNCException(new BSInfo(result));
+      if (result != EResult.SUCCESS) throw new SimNCException(new BSInfo(result));
     }
   }
 }
