@@ -297,8 +297,7 @@ public partial class MachineNodeCutterToolBase : MachineNodeTransformationBase
             // result carrying the ERROR_TBB_NOT_UP_TO_DATE bit is handed back as it is, like any
             // other code, so callers always see the native value.
             tempEResult = (EResult)Module1.bsMachine_MachineNodeCutterToolBaseRemoveAllCorrectionData(Handle);
-            bool tempTestForGoto0 = (tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0;
-            if (tempTestForGoto0)
+            if ((tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
                 return tempEResult;
         }
         finally
@@ -336,8 +335,7 @@ public partial class MachineNodeCutterToolBase : MachineNodeTransformationBase
         try
         {
             tempEResult = (EResult)Module1.bsMachine_MachineNodeCutterToolBaseRemoveAllTechnologyData(Handle);
-            bool tempTestForGoto0 = (tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0;
-            if (tempTestForGoto0)
+            if ((tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
                 return tempEResult;
         }
         finally
@@ -366,8 +364,7 @@ public partial class MachineNodeCutterToolBase : MachineNodeTransformationBase
             // The index is passed through unchanged. Whether an unknown index is an error is
             // decided by the native result.
             tempEResult = (EResult)Module1.bsMachine_MachineNodeCutterToolBaseRemoveCorrectionData(Handle, i_correctionIndex);
-            bool tempTestForGoto0 = (tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0;
-            if (tempTestForGoto0)
+            if ((tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
                 return tempEResult;
         }
         finally
@@ -415,8 +412,7 @@ public partial class MachineNodeCutterToolBase : MachineNodeTransformationBase
             // underlying values for every member.
             BS_Tech tempVariable = (BS_Tech)i_technologyTypes;
             tempEResult = (EResult)Module1.bsMachine_MachineNodeCutterToolBaseSetTechnologyTypes(Handle, (BS_Tech)i_technologyTypes);
-            bool tempTestForGoto0 = (tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0;
-            if (tempTestForGoto0)
+            if ((tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
                 return tempEResult;
         }
         finally
@@ -489,8 +485,7 @@ public partial class MachineNodeCutter : MachineNodeCutterToolBase
             // enums must keep matching values.
             BS_ToolType tempVariable = (BS_ToolType)i_cutterType;
             tempEResult = (EResult)Module1.bsMachine_MachineNodeCutterSetCutterType(Handle, (BS_ToolType)i_cutterType);
-            bool tempTestForGoto0 = (tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0;
-            if (tempTestForGoto0)
+            if ((tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
                 return tempEResult;
         }
         finally
@@ -783,8 +778,7 @@ public partial class MachineNodeShapeBase : MachineNodeBase
             // NullReferenceException here rather than returning an EResult.
             uint tempVariable = i_baseObject.Handle;
             tempEResult = (EResult)Module1.bsMachine_MachineNodeShapeBaseSetSolid(Handle, tempVariable);
-            bool tempTestForGoto0 = (tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0;
-            if (tempTestForGoto0)
+            if ((tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
                 return tempEResult;
         }
         finally
