@@ -287,9 +287,6 @@ namespace BrateTor.SimNCCoreApi
 
 			try
 			{
-				// These locals are never used; the call converts the enums again inline.
-				BSCORE_ToolPart tempToolPart = (BSCORE_ToolPart)i_toolPart;
-				BSCORE_Model tempModel = (BSCORE_Model)i_model;
 				// The managed handle is passed as uint, so the native core looks the tool up by
 				// that number.
 				result = (EResult)bsCore_MillToolRemoveAllFaceMeshSubsets((uint)Handle, (BSCORE_ToolPart)i_toolPart, (BSCORE_Model)i_model);
@@ -326,9 +323,6 @@ namespace BrateTor.SimNCCoreApi
 
 			try
 			{
-				BSCORE_ToolPart tempToolPart = (BSCORE_ToolPart)i_toolPart;
-				BSCORE_Model tempModel = (BSCORE_Model)i_model;
-				uint tempIndex = i_index;
 				result = (EResult)bsCore_MillToolRemoveFaceMeshSubset((uint)Handle, (BSCORE_ToolPart)i_toolPart, (BSCORE_Model)i_model, i_index);
 
 			}
@@ -403,8 +397,6 @@ namespace BrateTor.SimNCCoreApi
 
 			try
 			{
-				BSCORE_ToolPart tempToolPart = (BSCORE_ToolPart)i_toolPart;
-				double tempOffset = i_offset;
 				result = (EResult)bsCore_MillToolResetOffset((uint)Handle, (BSCORE_ToolPart)i_toolPart, i_offset);
 
 			}

@@ -360,7 +360,6 @@ public partial class MachineNodeCutterToolBase : MachineNodeTransformationBase
         EResult tempEResult = EResult.SUCCESS;
         try
         {
-            uint tempVariable = i_correctionIndex;
             // The index is passed through unchanged. Whether an unknown index is an error is
             // decided by the native result.
             tempEResult = (EResult)Module1.bsMachine_MachineNodeCutterToolBaseRemoveCorrectionData(Handle, i_correctionIndex);
@@ -410,7 +409,6 @@ public partial class MachineNodeCutterToolBase : MachineNodeTransformationBase
         {
             // ETech and BS_Tech are converted by numeric value, so both enums must keep the same
             // underlying values for every member.
-            BS_Tech tempVariable = (BS_Tech)i_technologyTypes;
             tempEResult = (EResult)Module1.bsMachine_MachineNodeCutterToolBaseSetTechnologyTypes(Handle, (BS_Tech)i_technologyTypes);
             if ((tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
                 return tempEResult;
@@ -483,7 +481,6 @@ public partial class MachineNodeCutter : MachineNodeCutterToolBase
         {
             // EToolType is passed to the native side by numeric value as BS_ToolType, so the two
             // enums must keep matching values.
-            BS_ToolType tempVariable = (BS_ToolType)i_cutterType;
             tempEResult = (EResult)Module1.bsMachine_MachineNodeCutterSetCutterType(Handle, (BS_ToolType)i_cutterType);
             if ((tempEResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
                 return tempEResult;
