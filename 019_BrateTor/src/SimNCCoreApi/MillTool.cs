@@ -289,7 +289,7 @@ namespace BrateTor.SimNCCoreApi
 			{
 				// The managed handle is passed as uint, so the native core looks the tool up by
 				// that number.
-				result = (EResult)bsCore_MillToolRemoveAllFaceMeshSubsets((uint)Handle, (BSCORE_ToolPart)i_toolPart, (BSCORE_Model)i_model);
+				result = (EResult)bsCore_MillToolRemoveAllFaceMeshSubsets(Handle, (BSCORE_ToolPart)i_toolPart, (BSCORE_Model)i_model);
 
 			}
 			finally
@@ -323,7 +323,7 @@ namespace BrateTor.SimNCCoreApi
 
 			try
 			{
-				result = (EResult)bsCore_MillToolRemoveFaceMeshSubset((uint)Handle, (BSCORE_ToolPart)i_toolPart, (BSCORE_Model)i_model, i_index);
+				result = (EResult)bsCore_MillToolRemoveFaceMeshSubset(Handle, (BSCORE_ToolPart)i_toolPart, (BSCORE_Model)i_model, i_index);
 
 			}
 			finally
@@ -357,7 +357,7 @@ namespace BrateTor.SimNCCoreApi
 			{
 				// Dereferencing 'SimNCApi.ToolRenderDescription.Handle'.
 				uint tempI_toolRenderDescription = i_toolRenderDescription.Handle;
-				result = (EResult)bsCore_MillToolRender((uint)Handle, tempI_toolRenderDescription);
+				result = (EResult)bsCore_MillToolRender(Handle, tempI_toolRenderDescription);
 
 
 				// The flag is tested by bit mask, so it is caught even when combined with other
@@ -366,7 +366,7 @@ namespace BrateTor.SimNCCoreApi
 				if (EResult.ERROR_TBB_NOT_UP_TO_DATE == (result & EResult.ERROR_TBB_NOT_UP_TO_DATE))
 				{
 					// Try to do it again.
-					result = (EResult)bsCore_MillToolRender((uint)Handle, tempI_toolRenderDescription);
+					result = (EResult)bsCore_MillToolRender(Handle, tempI_toolRenderDescription);
 				}
 
 			}
@@ -397,7 +397,7 @@ namespace BrateTor.SimNCCoreApi
 
 			try
 			{
-				result = (EResult)bsCore_MillToolResetOffset((uint)Handle, (BSCORE_ToolPart)i_toolPart, i_offset);
+				result = (EResult)bsCore_MillToolResetOffset(Handle, (BSCORE_ToolPart)i_toolPart, i_offset);
 
 			}
 			finally
@@ -457,7 +457,7 @@ namespace BrateTor.SimNCCoreApi
 				uint tempI_millMotionContainer = i_millMotionContainer.Handle;
 				// Places the tool according to the motion container, as identified by its handle;
 				// a null container fails on the handle read before any native call is made.
-				result = (EResult)bsCore_MillToolSetPosByMotion((uint)Handle, tempI_millMotionContainer);
+				result = (EResult)bsCore_MillToolSetPosByMotion(Handle, tempI_millMotionContainer);
 
 
 				// As in Render, one retry is made when the core reports the
@@ -465,7 +465,7 @@ namespace BrateTor.SimNCCoreApi
 				if (EResult.ERROR_TBB_NOT_UP_TO_DATE == (result & EResult.ERROR_TBB_NOT_UP_TO_DATE))
 				{
 					// Try to do it again.
-					result = (EResult)bsCore_MillToolSetPosByMotion((uint)Handle, tempI_millMotionContainer);
+					result = (EResult)bsCore_MillToolSetPosByMotion(Handle, tempI_millMotionContainer);
 				}
 
 			}
