@@ -390,7 +390,7 @@ namespace BrateTor.OpenGL
         {
             // The target is fixed to the 1D texture target constant, so only that target can be
             // filled from the framebuffer.
-            Module1.glCopyTexImage1D(3552u, level, (uint)internalFormat, x, y, width, border);
+            Module1.glCopyTexImage1D((uint)TextureTarget.Texture1D, level, (uint)internalFormat, x, y, width, border);
         }
 
         #endregion
@@ -401,7 +401,7 @@ namespace BrateTor.OpenGL
         {
             // The target is fixed to the 2D texture target constant; cube map and other targets
             // cannot be used through this wrapper.
-            Module1.glCopyTexImage2D(3553u, level, (uint)internalFormat, x, y, width, height, border);
+            Module1.glCopyTexImage2D((uint)TextureTarget.Texture2D, level, (uint)internalFormat, x, y, width, height, border);
         }
 
         #endregion
@@ -412,7 +412,7 @@ namespace BrateTor.OpenGL
         {
             // Same fixed 1D target as CopyTexImage1D; the texture must already have storage at the
             // given level.
-            Module1.glCopyTexSubImage1D(3552u, level, xoffset, x, y, width);
+            Module1.glCopyTexSubImage1D((uint)TextureTarget.Texture1D, level, xoffset, x, y, width);
         }
 
         #endregion
@@ -423,7 +423,7 @@ namespace BrateTor.OpenGL
         {
             // Same fixed 2D target as CopyTexImage2D; the region must lie inside the existing
             // texture level.
-            Module1.glCopyTexSubImage2D(3553u, level, xoffset, yoffset, x, y, width, height);
+            Module1.glCopyTexSubImage2D((uint)TextureTarget.Texture2D, level, xoffset, yoffset, x, y, width, height);
         }
 
         #endregion
