@@ -139,9 +139,9 @@ namespace BrateTor.OpenGL
             for (lp = 0; lp < loops; lp++)
             {
 
-                // The value 8 is passed directly as the primitive mode; together with the loop
-                // below, each step emits two vertices, one on each side of the strip.
-                Module1.glBegin(8u);
+                // The primitive mode is a quad strip; together with the loop below, each step
+                // emits two vertices, one on each side of the strip.
+                Module1.glBegin((uint)PrimitiveType.QuadStrip);
                 // j runs to slices inclusive and j % slices maps the last step back to angle 0, so
                 // the strip closes without a gap.
                 for (j = 0; j <= slices; j++)
@@ -221,7 +221,7 @@ namespace BrateTor.OpenGL
             for (lp = 0; lp < loops; lp++)
             {
 
-                Module1.glBegin(8u);
+                Module1.glBegin((uint)PrimitiveType.QuadStrip);
                 for (j = 0; j <= slices; j++)
                 {
                     i = 1;
