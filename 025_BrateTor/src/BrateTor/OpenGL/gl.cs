@@ -680,7 +680,7 @@ namespace BrateTor.OpenGL
         {
             // The first argument selects the fog mode parameter; the enum value is passed as a
             // GLint.
-            Module1.glFogi(2917u, (int)(uint)mode);
+            Module1.glFogi(2917u, (int)mode);
         }
 
         #endregion

@@ -214,7 +214,7 @@ namespace BrateTor.OpenGL
 
             twopi = 2 * Math.PI;
             dr = twopi / loops;
-            k = (double)slices;
+            k = slices;
             // With sweepAngle = PI and slices = 8, each step covers PI / 8.
             dotp = sweepAngle / k;
 
@@ -228,7 +228,7 @@ namespace BrateTor.OpenGL
 
                     // There is no modulo here, so the last step lands exactly at startAngle +
                     // sweepAngle and the arc stays open.
-                    hmm3 = (double)j;
+                    hmm3 = j;
                     phi = hmm3 * dotp + startAngle;
 
                     for (; i >= 0; i--)
