@@ -24,7 +24,7 @@ namespace ESPRIT_TNG
 
 		private static IntPtr s_mainWindowHandle;
 
-		public string P { get; private set; } = string.Empty;
+		public string NamespacePrefix { get; private set; } = string.Empty;
 
 
 		private readonly Dictionary<object, IEspritTNGPanel> espritTNGPanels = new Dictionary<object, IEspritTNGPanel>();
@@ -65,16 +65,16 @@ namespace ESPRIT_TNG
 			Data obj = CustomData.CreateNew();
 			// Reuse the prefix the document already binds to this namespace; only when none exists
 			// is a new one registered.
-			P = nsmgr.LookupPrefix(CustomData.NS);
-			if (string.IsNullOrEmpty(P))
+			NamespacePrefix = nsmgr.LookupPrefix(CustomData.NS);
+			if (string.IsNullOrEmpty(NamespacePrefix))
 			{
 				int num = 1;
 				// Probe numbered prefixes until one is unbound, so an existing prefix in the
 				// document is never rebound to this namespace.
-				while (nsmgr.LookupNamespace(P = $"esbespbintng{num++}") != null)
+				while (nsmgr.LookupNamespace(NamespacePrefix = $"esbespbintng{num++}") != null)
 				{
 				}
-				nsmgr.AddNamespace(P, CustomData.NS);
+				nsmgr.AddNamespace(NamespacePrefix, CustomData.NS);
 			}
 			// The element is re-read through the host document so it belongs to that document
 			// before AppendChild; a null result aborts creation and returns null.
