@@ -82,7 +82,7 @@ namespace ESPRIT_TNG
 			{
 				return null;
 			}
-			XmlNode newChild = eltCustomData.AppendChild(xmlElement);
+			eltCustomData.AppendChild(xmlElement);
 			return obj;
 		}
 
@@ -214,15 +214,15 @@ namespace ESPRIT_TNG
 				espritTNGPanel.PanelClosed += delegate
 				{
 					espritTNGPanel.Dispose();
-					var removed = espritTNGPanels.Remove(id);
+					espritTNGPanels.Remove(id);
 				};
 				if (data2.OriginalVersion < data2.Version)
 				{
-					DialogResult dialogResult = MessageBox.Show(new Wnd(s_mainWindowHandle), Resources.MSG_OlderVersionText, Title, MessageBoxButtons.OK, MessageBoxIcon.Question);
+					MessageBox.Show(new Wnd(s_mainWindowHandle), Resources.MSG_OlderVersionText, Title, MessageBoxButtons.OK, MessageBoxIcon.Question);
 				}
 				if (data2.OriginalVersion > data2.Version)
 				{
-					DialogResult dialogResult2 = MessageBox.Show(new Wnd(s_mainWindowHandle), Resources.MSG_NewerVersionText, Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					MessageBox.Show(new Wnd(s_mainWindowHandle), Resources.MSG_NewerVersionText, Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 			if (!(espritTNGPanel is ProjectPanelBase projectPanelBase))
@@ -234,7 +234,7 @@ namespace ESPRIT_TNG
 			panels.Add(espritTNGPanel);
 			projectPanelBase.PanelClosed += delegate (object sender, EventArgs args)
 			{
-				var removed = panels.Remove(espritTNGPanel);
+				panels.Remove(espritTNGPanel);
 			};
 			return projectPanelBase;
 		}
