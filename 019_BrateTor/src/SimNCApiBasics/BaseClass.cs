@@ -263,11 +263,11 @@ namespace BrateTor.SimNCApiBasics
         /// method.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // With true, the native object is freed. Any other value only runs
             // DisposeDynamicMembers, which is empty, so no native release happens on that path.
-            if (A_0)
+            if (disposing)
             {
                 FreeObject();
             }
