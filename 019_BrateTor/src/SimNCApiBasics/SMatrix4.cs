@@ -172,7 +172,7 @@ namespace BrateTor.SimNCApiBasics
 
         public static SMatrix4 operator *(SMatrix4 M1, SMatrix4 M2)
         {
-            int k, idx;
+            int k;
             double S1, S2, S;
             SMatrix4 M = new SMatrix4();
 

@@ -291,7 +291,7 @@ namespace BrateTor.SimNCApiBasics
             // The vector must already have unit length. The final scaling by 1/sqrt(1 - v_i^2)
             // only yields a unit result under that condition.
             double[] ia = new double[] { x, y, z };
-            int i, j, iMin;
+            int i, iMin;
             double norm;
             SVector3 c;
 
