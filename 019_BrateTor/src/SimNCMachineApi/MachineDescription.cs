@@ -410,8 +410,7 @@ namespace BrateTor.SimNCMachineApi
             // or not that bit is set.
             if ((eResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
             {
-                EResult eResult2 = eResult;
-                return eResult2;
+                return eResult;
             }
             return eResult;
         }
@@ -461,8 +460,7 @@ namespace BrateTor.SimNCMachineApi
             // always receives the native status unchanged.
             if ((eResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
             {
-                EResult eResult2 = eResult;
-                return eResult2;
+                return eResult;
             }
             return eResult;
         }
@@ -517,8 +515,7 @@ namespace BrateTor.SimNCMachineApi
             // or not that bit is set.
             if ((eResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
             {
-                EResult eResult2 = eResult;
-                return eResult2;
+                return eResult;
             }
             return eResult;
         }
@@ -553,8 +550,7 @@ namespace BrateTor.SimNCMachineApi
             // or not that bit is set.
             if ((eResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
             {
-                EResult eResult2 = eResult;
-                return eResult2;
+                return eResult;
             }
             return eResult;
         }
@@ -592,8 +588,7 @@ namespace BrateTor.SimNCMachineApi
             // or not that bit is set.
             if ((eResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
             {
-                EResult eResult2 = eResult;
-                return eResult2;
+                return eResult;
             }
             return eResult;
         }
@@ -632,8 +627,7 @@ namespace BrateTor.SimNCMachineApi
             // or not that bit is set.
             if ((eResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
             {
-                EResult eResult2 = eResult;
-                return eResult2;
+                return eResult;
             }
             return eResult;
         }
