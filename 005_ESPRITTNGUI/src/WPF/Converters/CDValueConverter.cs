@@ -27,13 +27,11 @@ namespace ESPRIT_TNG.UI.WPF.Converters
 				// as False.
 				if ("True".Equals(values[2]))
 				{
-					var result = "True";
-					return result;
+					return "True";
 				}
 				else
 				{
-					var result = "False";
-					return result;
+					return "False";
 				}
 			}
             else if (type == EspCustomSettingType.Integer || type == EspCustomSettingType.String)
