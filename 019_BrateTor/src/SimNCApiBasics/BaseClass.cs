@@ -118,7 +118,7 @@ namespace BrateTor.SimNCApiBasics
             }
             // Uses the overloaded == operator, which handles null through Object.Equals and does
             // not recurse.
-            if (inCase == (BaseClass)null)
+            if (inCase == null)
                 return false;
             return m_Handle == inCase.m_Handle;
         }
@@ -170,7 +170,7 @@ namespace BrateTor.SimNCApiBasics
                 int i;
                 // Null is checked first. Going through int, a null wrapper yields UInt32.MaxValue,
                 // the same sentinel the native calls read as "no object".
-                if (this == (BaseClass)null)
+                if (this == null)
                     i = -1;
                 else
                     i = (Int32)this.m_Handle;
@@ -185,13 +185,13 @@ namespace BrateTor.SimNCApiBasics
         public static EResult GetObject<T>(out T obj, BaseClass handle)
             where T : BaseClass
         {
-            if (handle == (BaseClass)null)
+            if (handle == null)
             {
                 obj = default(T);
                 return EResult.SUCCESS;
             }
             UInt32 handle2;
-            if (handle == (BaseClass)null) handle2 = UInt32.MaxValue;
+            if (handle == null) handle2 = UInt32.MaxValue;
             else handle2 = handle.m_Handle;
 
             return BaseClass.GetObject<T>(out obj, handle2);
