@@ -197,21 +197,21 @@ namespace BrateTor.SimNCApiBasics
             return BaseClass.GetObject<T>(out obj, handle2);
         }
 
-        public static EResult GetObject<T>(out T obj, UInt32 obj2)
+        public static EResult GetObject<T>(out T obj, UInt32 handle)
             where T : BaseClass
         {
             // obj stays null on every early return, including the error paths.
             obj = default(T);
             // The detached sentinel gives SUCCESS with a null object, so a caller can't tell "no
             // object" from a lookup, only by obj.
-            if (obj2 == UInt32.MaxValue)
+            if (handle == UInt32.MaxValue)
             {
                 return EResult.SUCCESS;
             }
 
             // The concrete wrapper type comes from the handle, not from T. T only limits what the
             // caller can receive.
-            var baseType = GetObjectType(obj2);
+            var baseType = GetObjectType(handle);
 
             // A handle whose type cannot be mapped to a wrapper is reported as an invalid handle.
             if (baseType == null)
@@ -238,7 +238,7 @@ namespace BrateTor.SimNCApiBasics
             }
             // The handle is set after construction, because the constructor always leaves it at
             // the sentinel.
-            obj.m_Handle = obj2;
+            obj.m_Handle = handle;
             return EResult.SUCCESS;
         }
 
