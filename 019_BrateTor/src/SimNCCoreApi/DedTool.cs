@@ -234,10 +234,9 @@ namespace BrateTor.SimNCCoreApi
       EResult result = EResult.SUCCESS;
       try
       {
-        ToolRenderDescription a0 = i_toolRenderDescription;
         // Only the handle crosses to the engine, so the description object must stay alive for the
         // whole call.
-        uint h0 = a0.Handle;
+        uint h0 = i_toolRenderDescription.Handle;
         result = (EResult)bsCore_DedToolRender(Handle, h0);
         if ((result & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
           return result;
@@ -326,10 +325,9 @@ namespace BrateTor.SimNCCoreApi
       EResult result = EResult.SUCCESS;
       try
       {
-        MillMotionContainer a0 = i_millMotionContainer;
         // A null container throws NullReferenceException here, before the engine is called, not a
         // SimNCException.
-        uint h0 = a0.Handle;
+        uint h0 = i_millMotionContainer.Handle;
         result = (EResult)bsCore_DedToolSetPosByMotion(Handle, h0);
         if ((result & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
           return result;
