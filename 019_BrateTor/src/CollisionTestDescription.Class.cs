@@ -247,7 +247,6 @@ namespace BrateTor
 				{
 					uint handletemp;
 					uint motionhandletemp;
-					BSCORE_CollisionObject bScore_CollisionObject = (BSCORE_CollisionObject)i_objectIndex;
 					motionhandletemp = i_baseObject.Handle;
 					handletemp = i_baseMotionContainer.Handle;
 					// The handle from i_baseObject goes into motionhandletemp and the container
@@ -283,9 +282,6 @@ namespace BrateTor
 				EResult returnResult = EResult.SUCCESS;
 				try
 				{
-					BSCORE_ModelState handletemp;
-					BSCORE_CollisionObject bScore_CollisionObject = (BSCORE_CollisionObject)i_objectIndex;
-					handletemp = (BSCORE_ModelState)i_modelState;
 					returnResult = (EResult)NativeMethods.bsCore_CollisionTestDescriptionSet3dObjectModelState(Handle, (BSCORE_CollisionObject)i_objectIndex, (BSCORE_ModelState)i_modelState);
 					if ((returnResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 					{
@@ -318,7 +314,6 @@ namespace BrateTor
 				EResult returnResult = EResult.SUCCESS;
 				try
 				{
-					double input = i_accuracy;
 					returnResult = (EResult)NativeMethods.bsCore_CollisionTestDescriptionSetAccuracy(Handle, i_accuracy);
 					if ((returnResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 					{
@@ -351,9 +346,6 @@ namespace BrateTor
 				EResult returnResult = EResult.SUCCESS;
 				try
 				{
-					double input;
-					double input2 = i_errorBarrier;
-					input = i_warningBarrier;
 					returnResult = (EResult)NativeMethods.bsCore_CollisionTestDescriptionSetBarriers(Handle, i_errorBarrier, i_warningBarrier);
 					if ((returnResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 					{
@@ -382,11 +374,6 @@ namespace BrateTor
 				EResult returnResult = EResult.SUCCESS;
 				try
 				{
-					double input;
-					uint input3;
-					BSCORE_CollisionObject bScore_CollisionObject = (BSCORE_CollisionObject)i_objectIndex;
-					input3 = i_motionIndex;
-					input = i_fraction;
 					returnResult = (EResult)NativeMethods.bsCore_CollisionTestDescriptionSetEnd(Handle, (BSCORE_CollisionObject)i_objectIndex, i_motionIndex, i_fraction);
 					if ((returnResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 					{
@@ -421,7 +408,6 @@ namespace BrateTor
 				{
 					int i_stopSwitchtemp;
 					int i_showSwitchtemp;
-					BSCORE_CollisionEvent bScore_CollisionEvent = (BSCORE_CollisionEvent)i_event;
 					// Example: i_show false flips -1 to 0, and i_show true leaves -1.
 					int val = -1;
 					if (!i_show)
@@ -430,7 +416,6 @@ namespace BrateTor
 					}
 
 					i_showSwitchtemp = val;
-					int inputSwitchtemp = i_showSwitchtemp;
 					int num = -1;
 					if (!i_stop)
 					{
@@ -438,7 +423,6 @@ namespace BrateTor
 					}
 
 					i_stopSwitchtemp = num;
-					int inputSwitchtemp2 = i_stopSwitchtemp;
 					returnResult = (EResult)NativeMethods.bsCore_CollisionTestDescriptionSetEvent(Handle, (BSCORE_CollisionEvent)i_event, i_showSwitchtemp, i_stopSwitchtemp);
 					if ((returnResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 					{
@@ -478,7 +462,6 @@ namespace BrateTor
 					}
 
 					i_enableSwitchtemp = val;
-					int inputSwitchtemp = i_enableSwitchtemp;
 					returnResult = (EResult)NativeMethods.bsCore_CollisionTestDescriptionSetNoCollisionAtStart(Handle, i_enableSwitchtemp);
 					if ((returnResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 					{
@@ -507,11 +490,6 @@ namespace BrateTor
 				EResult returnResult = EResult.SUCCESS;
 				try
 				{
-					double input;
-					uint input3;
-					BSCORE_CollisionObject bScore_CollisionObject = (BSCORE_CollisionObject)i_objectIndex;
-					input3 = i_motionIndex;
-					input = i_fraction;
 					returnResult = (EResult)NativeMethods.bsCore_CollisionTestDescriptionSetStart(Handle, (BSCORE_CollisionObject)i_objectIndex, i_motionIndex, i_fraction);
 					if ((returnResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 					{
@@ -540,9 +518,6 @@ namespace BrateTor
 				EResult returnResult = EResult.SUCCESS;
 				try
 				{
-					BSCORE_ToolPart handletemp;
-					BSCORE_CollisionObject bScore_CollisionObject = (BSCORE_CollisionObject)i_objectIndex;
-					handletemp = (BSCORE_ToolPart)i_toolPart;
 					returnResult = (EResult)NativeMethods.bsCore_CollisionTestDescriptionSetToolPart(Handle, (BSCORE_CollisionObject)i_objectIndex, (BSCORE_ToolPart)i_toolPart);
 					if ((returnResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 					{
@@ -582,7 +557,6 @@ namespace BrateTor
 					}
 
 					i_enableSwitchtemp = val;
-					int inputSwitchtemp = i_enableSwitchtemp;
 					returnResult = (EResult)NativeMethods.bsCore_CollisionTestDescriptionSetTotallyInsideTest(Handle, i_enableSwitchtemp);
 					if ((returnResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 					{
@@ -615,7 +589,6 @@ namespace BrateTor
 				EResult returnResult = EResult.SUCCESS;
 				try
 				{
-					BSCORE_CollisionType inputtemp = (BSCORE_CollisionType)i_collisionType;
 					returnResult = (EResult)NativeMethods.bsCore_CollisionTestDescriptionSetType(Handle, (BSCORE_CollisionType)i_collisionType);
 					if ((returnResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 					{
