@@ -203,9 +203,7 @@ namespace BrateTor
 				try
 				{
 					uint handletemp;
-					BSCORE_Model inputtemp;
 					handletemp = i_solid.Handle;
-					inputtemp = (BSCORE_Model)i_model;
 					returnResult = (EResult)NativeMethods.bsCore_ComparisonSetObject1(Handle, handletemp, (BSCORE_Model)i_model);
 					if ((returnResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 					{
@@ -238,7 +236,6 @@ namespace BrateTor
 				EResult returnResult = EResult.SUCCESS;
 				try
 				{
-					double input = i_sampleAccuracy;
 					returnResult = (EResult)NativeMethods.bsCore_ComparisonSetSampleAccuracy(Handle, i_sampleAccuracy);
 					if ((returnResult & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 					{

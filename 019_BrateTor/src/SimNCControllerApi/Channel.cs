@@ -2930,7 +2930,6 @@ namespace BrateTor.SimNCControllerApi
             BrateTor.SimNCApiBasics.EResult mapResult;
             try
             {
-                BSCONTROLLER_AxisMotionType i_motionType2 = (BSCONTROLLER_AxisMotionType)i_motionType;
                 // The managed enum is cast to the native enum, so both must keep the same numeric
                 // values.
                 i_result = Module1.bsController_ChannelPrepareMotionCommand(
@@ -3003,7 +3002,6 @@ namespace BrateTor.SimNCControllerApi
             BrateTor.SimNCApiBasics.EResult mapResult;
             try
             {
-                uint i_commandIndex2 = i_commandIndex;
                 // This removes a break point at command entry, identified by the command's queue
                 // index.
                 i_result = Module1.bsController_ChannelRemoveCommandEntryBreakPoint(
@@ -3056,7 +3054,6 @@ namespace BrateTor.SimNCControllerApi
             BrateTor.SimNCApiBasics.EResult mapResult;
             try
             {
-                uint i_commandIndex2 = i_commandIndex;
                 // This removes the break point at command exit for the given queue index.
                 i_result = Module1.bsController_ChannelRemoveCommandExitBreakPoint(
                     this.Handle,
@@ -3134,7 +3131,6 @@ namespace BrateTor.SimNCControllerApi
             BrateTor.SimNCApiBasics.EResult mapResult;
             try
             {
-                uint i_commandIndex2 = i_commandIndex;
                 // This sets a break point at command entry, identified by the command's queue
                 // index.
                 i_result = Module1.bsController_ChannelSetCommandEntryBreakPoint(
@@ -3198,7 +3194,6 @@ namespace BrateTor.SimNCControllerApi
             BrateTor.SimNCApiBasics.EResult mapResult;
             try
             {
-                uint i_commandIndex2 = i_commandIndex;
                 // This sets a break point at command exit, identified by the command's queue
                 // index.
                 i_result = Module1.bsController_ChannelSetCommandExitBreakPoint(
@@ -3318,7 +3313,6 @@ namespace BrateTor.SimNCControllerApi
             BrateTor.SimNCApiBasics.EResult mapResult;
             try
             {
-                BSCONTROLLER_AxisMotionType i_speedType2 = (BSCONTROLLER_AxisMotionType)i_speedType;
                 // The managed enum is cast to the native enum, so the numeric values must match.
                 i_result = Module1.bsController_ChannelSetMotionStopOnContactSpeedType(
                     this.Handle,
@@ -3401,8 +3395,6 @@ namespace BrateTor.SimNCControllerApi
             BrateTor.SimNCApiBasics.EResult mapResult;
             try
             {
-                double i_disr2 = i_disr;
-                BSCONTROLLER_ToolRadiusCompensationSmoothFeedMotionType i_type2 = (BSCONTROLLER_ToolRadiusCompensationSmoothFeedMotionType)i_type;
                 // The enum is cast to its native counterpart, so the numeric values must match.
                 // The distance is passed as given.
                 i_result = Module1.bsController_ChannelSetMotionToolRadiusCompensationSmoothFeedMotionType(
@@ -3467,7 +3459,6 @@ namespace BrateTor.SimNCControllerApi
             BrateTor.SimNCApiBasics.EResult mapResult;
             try
             {
-                BSCONTROLLER_ToolRadiusCompensationType i_type2 = (BSCONTROLLER_ToolRadiusCompensationType)i_type;
                 // The managed and native enums must share numeric values.
                 i_result = Module1.bsController_ChannelSetMotionToolRadiusCompensationType(
                     this.Handle,

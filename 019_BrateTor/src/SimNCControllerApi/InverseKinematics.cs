@@ -1002,8 +1002,6 @@ namespace BrateTor.SimNCControllerApi
             EResult _result = EResult.SUCCESS;
             try
             {
-                BSCONTROLLER_Plane _I_mirrorPlane_native = (BSCONTROLLER_Plane)i_mirrorPlane;
-                uint _I_kinematicsIndex_native = i_kinematicsIndex;
                 // The plane is cast by number, so EPlane and BSCONTROLLER_Plane must keep the same
                 // numeric values.
                 _result = (EResult)Module1.bsController_InverseKinematicsPushMirrorAtFront(Handle, (BSCONTROLLER_Plane)i_mirrorPlane, i_kinematicsIndex);
@@ -1274,8 +1272,6 @@ namespace BrateTor.SimNCControllerApi
                 // i_axis may be null for some usage modes; a null axis is passed to native code
                 // as UInt32.MaxValue, the handle of no object.
                 uint _I_axis_handle = i_axis != null ? i_axis.Handle : UInt32.MaxValue;
-                BSCONTROLLER_AxisUsageMode _I_axisUsageMode_native = (BSCONTROLLER_AxisUsageMode)i_axisUsageMode;
-                uint _I_kinematicsIndex_native = i_kinematicsIndex;
                 // The enum is cast by number, so EAxisUsageMode and BSCONTROLLER_AxisUsageMode
                 // must keep the same numeric values.
                 _result = (EResult)Module1.bsController_InverseKinematicsSetAxisUsageMode(Handle, _I_axis_handle, (BSCONTROLLER_AxisUsageMode)i_axisUsageMode, i_kinematicsIndex);
@@ -1327,7 +1323,6 @@ namespace BrateTor.SimNCControllerApi
             {
                 // i_axis must not be null, because its Handle is read before the native call.
                 uint _I_axis_handle = i_axis.Handle;
-                double _I_value_native = i_value;
                 _result = (EResult)Module1.bsController_InverseKinematicsSetAxisValue(Handle, _I_axis_handle, i_value);
 
                 if ((_result & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
@@ -1401,7 +1396,6 @@ namespace BrateTor.SimNCControllerApi
             EResult _result = EResult.SUCCESS;
             try
             {
-                double _I_radius_native = i_radius;
                 // The radius is passed through without validation on the managed side.
                 _result = (EResult)Module1.bsController_InverseKinematicsSetCylinderMantleRadius(Handle, i_radius);
 
@@ -1441,7 +1435,6 @@ namespace BrateTor.SimNCControllerApi
             EResult _result = EResult.SUCCESS;
             try
             {
-                BSCONTROLLER_ProgrammingMode5axis _I_programmingMode5axis_native = (BSCONTROLLER_ProgrammingMode5axis)i_programmingMode5axis;
                 // Cast by number, so EProgrammingMode5axis and BSCONTROLLER_ProgrammingMode5axis
                 // must keep the same numeric values.
                 _result = (EResult)Module1.bsController_InverseKinematicsSetProgrammingMode5axis(Handle, (BSCONTROLLER_ProgrammingMode5axis)i_programmingMode5axis);

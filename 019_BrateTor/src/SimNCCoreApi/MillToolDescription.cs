@@ -317,14 +317,6 @@ namespace BrateTor.SimNCCoreApi
       returnValue = BrateTor.SimNCApiBasics.EResult.SUCCESS;
       try
       {
-        UInt32 param_toolPart;
-        UInt32 param_model;
-        double param_accuracy;
-
-        param_toolPart    = (UInt32)i_toolPart;
-        param_model       = (UInt32)i_model;
-        param_accuracy    = i_accuracy;
-
         // Cast to EResult and compared by bit, not by equality, to spot ERROR_TBB_NOT_UP_TO_DATE.
         returnValue = (BrateTor.SimNCApiBasics.EResult)bsCore_MillToolDescriptionSetAccuracy( Handle, (BSCORE_ToolPart)i_toolPart, (BSCORE_Model)i_model, i_accuracy );
 
@@ -362,14 +354,6 @@ namespace BrateTor.SimNCCoreApi
       returnValue = BrateTor.SimNCApiBasics.EResult.SUCCESS;
       try
       {
-        UInt32 param_toolPart;
-        UInt32 param_model;
-        double param_accuracy;
-
-        param_toolPart    = (UInt32)i_toolPart;
-        param_model       = (UInt32)i_model;
-        param_accuracy    = i_accuracy;
-
         returnValue = (BrateTor.SimNCApiBasics.EResult)bsCore_MillToolDescriptionSetConvexificationAccuracy( Handle, (BSCORE_ToolPart)i_toolPart, (BSCORE_Model)i_model, i_accuracy );
 
         if( ( returnValue & BrateTor.SimNCApiBasics.EResult.ERROR_TBB_NOT_UP_TO_DATE ) != 0 )
@@ -406,14 +390,6 @@ namespace BrateTor.SimNCCoreApi
       returnValue = BrateTor.SimNCApiBasics.EResult.SUCCESS;
       try
       {
-        UInt32 param_toolPart;
-        UInt32 param_model;
-        double param_faceAngle;
-
-        param_toolPart    = (UInt32)i_toolPart;
-        param_model       = (UInt32)i_model;
-        param_faceAngle   = i_faceAngle;
-
         returnValue = (BrateTor.SimNCApiBasics.EResult)bsCore_MillToolDescriptionSetFaceAngle( Handle, (BSCORE_ToolPart)i_toolPart, (BSCORE_Model)i_model, i_faceAngle );
 
         if( ( returnValue & BrateTor.SimNCApiBasics.EResult.ERROR_TBB_NOT_UP_TO_DATE ) != 0 )
@@ -449,14 +425,6 @@ namespace BrateTor.SimNCCoreApi
       returnValue = BrateTor.SimNCApiBasics.EResult.SUCCESS;
       try
       {
-        UInt32 param_toolPart;
-        UInt32 param_model;
-        UInt32 param_faceId;
-
-        param_toolPart  = (UInt32)i_toolPart;
-        param_model     = (UInt32)i_model;
-        param_faceId    = i_faceId;
-
         returnValue = (BrateTor.SimNCApiBasics.EResult)bsCore_MillToolDescriptionSetFaceId( Handle, (BSCORE_ToolPart)i_toolPart, (BSCORE_Model)i_model, i_faceId );
 
         if( ( returnValue & BrateTor.SimNCApiBasics.EResult.ERROR_TBB_NOT_UP_TO_DATE ) != 0 )
@@ -504,12 +472,6 @@ namespace BrateTor.SimNCCoreApi
       returnValue = BrateTor.SimNCApiBasics.EResult.SUCCESS;
       try
       {
-        UInt32 param_toolPart;
-        double param_offset;
-
-        param_toolPart  = (UInt32)i_toolPart;
-        param_offset    = i_offset;
-
         returnValue = (BrateTor.SimNCApiBasics.EResult)bsCore_MillToolDescriptionSetOffset( Handle, (BSCORE_ToolPart)i_toolPart, i_offset );
 
         if( ( returnValue & BrateTor.SimNCApiBasics.EResult.ERROR_TBB_NOT_UP_TO_DATE ) != 0 )

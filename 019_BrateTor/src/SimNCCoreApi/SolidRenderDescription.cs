@@ -291,7 +291,6 @@ namespace BrateTor.SimNCCoreApi
             EResult ret_val;
             try
             {
-                BS_ClippingMode i_clippingMode_svc = (BS_ClippingMode)i_clippingMode;
                 // The enum is cast to the engine's native type, so both enums must keep matching
                 // numeric values.
                 RetVal = (EResult)Module1.bsCore_SolidRenderDescriptionSetClippingMode(this.Handle, (BS_ClippingMode)i_clippingMode);
@@ -349,7 +348,6 @@ namespace BrateTor.SimNCCoreApi
             EResult ret_val;
             try
             {
-                int i_index_svc = i_index;
                 RetVal = (EResult)Module1.bsCore_SolidRenderDescriptionSetFaceMeshSubset(this.Handle, i_index);
                 if ((RetVal & EResult.ERROR_TBB_NOT_UP_TO_DATE) == 0)
                     return RetVal;
@@ -381,7 +379,6 @@ namespace BrateTor.SimNCCoreApi
             EResult ret_val;
             try
             {
-                BSCORE_Model i_model_svc = (BSCORE_Model)i_model;
                 RetVal = (EResult)Module1.bsCore_SolidRenderDescriptionSetModel(this.Handle, (BSCORE_Model)i_model);
                 if ((RetVal & EResult.ERROR_TBB_NOT_UP_TO_DATE) == 0)
                     return RetVal;
@@ -412,7 +409,6 @@ namespace BrateTor.SimNCCoreApi
             EResult ret_val;
             try
             {
-                BSCORE_ModelState i_modelState_svc = (BSCORE_ModelState)i_modelState;
                 RetVal = (EResult)Module1.bsCore_SolidRenderDescriptionSetModelState(this.Handle, (BSCORE_ModelState)i_modelState);
                 if ((RetVal & EResult.ERROR_TBB_NOT_UP_TO_DATE) == 0)
                     return RetVal;
@@ -444,7 +440,6 @@ namespace BrateTor.SimNCCoreApi
             EResult ret_val;
             try
             {
-                BS_OutlineMode i_mode_svc = (BS_OutlineMode)i_mode;
                 RetVal = (EResult)Module1.bsCore_SolidRenderDescriptionSetOutline(this.Handle, (BS_OutlineMode)i_mode);
                 if ((RetVal & EResult.ERROR_TBB_NOT_UP_TO_DATE) == 0)
                     return RetVal;
@@ -505,7 +500,6 @@ namespace BrateTor.SimNCCoreApi
             EResult ret_val;
             try
             {
-                double i_trans_svc = i_trans;
                 RetVal = (EResult)Module1.bsCore_SolidRenderDescriptionSetTransparency(this.Handle, i_trans);
                 if ((RetVal & EResult.ERROR_TBB_NOT_UP_TO_DATE) == 0)
                     return RetVal;

@@ -231,10 +231,7 @@ namespace BrateTor.SimNCCoreApi
             EResult result = EResult.SUCCESS;
             try
             {
-                BSCORE_ToolPart i_BSCORE_ToolPart = (BSCORE_ToolPart)i_toolPart;
-                BSCORE_Model i_BSCORE_Model = (BSCORE_Model)i_model;
-                // Enum values are cast to their kernel counterparts field by field; the locals
-                // copied just above are not used, the casts are repeated inline.
+                // Enum values are cast to their kernel counterparts field by field.
                 result = (EResult)Module1.bsCore_WireToolRemoveAllFaceMeshSubsets(Handle, (BSCORE_ToolPart)i_toolPart, (BSCORE_Model)i_model);
                 // Returns early when the ERROR_TBB_NOT_UP_TO_DATE bit is set; because the status
                 // is a bit field the test masks that bit instead of comparing for equality.
@@ -264,9 +261,6 @@ namespace BrateTor.SimNCCoreApi
             EResult result = EResult.SUCCESS;
             try
             {
-                BSCORE_ToolPart i_BSCORE_ToolPart = (BSCORE_ToolPart)i_toolPart;
-                BSCORE_Model i_BSCORE_Model = (BSCORE_Model)i_model;
-                uint i_index_ = i_index;
                 result = (EResult)Module1.bsCore_WireToolRemoveFaceMeshSubset(Handle, (BSCORE_ToolPart)i_toolPart, (BSCORE_Model)i_model, i_index);
                 if ((result & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return result;
             }
@@ -326,9 +320,6 @@ namespace BrateTor.SimNCCoreApi
             EResult result = EResult.SUCCESS;
             try
             {
-                double i_radiusMaterialRemoval_ = i_radiusMaterialRemoval;
-                double i_radiusCollision_ = i_radiusCollision;
-                double i_radiusRender_ = i_radiusRender;
                 result = (EResult)Module1.bsCore_WireToolResetCutter(Handle, i_radiusMaterialRemoval, i_radiusCollision, i_radiusRender);
                 if ((result & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return result;
             }

@@ -164,8 +164,6 @@ namespace BrateTor.SimNCCoreApi
             EResult result = EResult.SUCCESS;
             try
             {
-                BSCORE_Model i_BSCORE_Model = (BSCORE_Model)i_model;
-                double i_accuracy_ = i_accuracy;
                 result = (EResult)Module1.bsCore_WireToolDescriptionSetAccuracy(Handle, (BSCORE_Model)i_model, i_accuracy);
                 if ((result & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return result;
             }
@@ -193,9 +191,6 @@ namespace BrateTor.SimNCCoreApi
             EResult result = EResult.SUCCESS;
             try
             {
-                double i_radiusMaterialRemoval_ = i_radiusMaterialRemoval;
-                double i_radiusCollision_ = i_radiusCollision;
-                double i_radiusRender_ = i_radiusRender;
                 result = (EResult)Module1.bsCore_WireToolDescriptionSetCutter(Handle, i_radiusMaterialRemoval, i_radiusCollision, i_radiusRender);
                 if ((result & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return result;
             }
@@ -222,8 +217,6 @@ namespace BrateTor.SimNCCoreApi
             EResult result = EResult.SUCCESS;
             try
             {
-                BSCORE_Model i_BSCORE_Model = (BSCORE_Model)i_model;
-                double i_faceAngle_ = i_faceAngle;
                 result = (EResult)Module1.bsCore_WireToolDescriptionSetFaceAngle(Handle, (BSCORE_Model)i_model, i_faceAngle);
                 if ((result & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return result;
             }
@@ -251,8 +244,6 @@ namespace BrateTor.SimNCCoreApi
             EResult result = EResult.SUCCESS;
             try
             {
-                BSCORE_Model i_BSCORE_Model = (BSCORE_Model)i_model;
-                uint i_faceId_ = i_faceId;
                 result = (EResult)Module1.bsCore_WireToolDescriptionSetFaceId(Handle, (BSCORE_Model)i_model, i_faceId);
                 if ((result & EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0) return result;
             }

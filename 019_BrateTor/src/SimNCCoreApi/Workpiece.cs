@@ -657,7 +657,6 @@ namespace BrateTor.SimNCCoreApi
 			EResult result = EResult.SUCCESS;
 			try
 			{
-				BSCORE_ModelState modelState = (BSCORE_ModelState)i_modelState;
 				// The EModelState value is cast straight to the native enum, so both enums must
 				// keep the same numeric values.
 				result = (EResult)bsCore_WorkpieceRemoveAllFaceMeshSubsets(this.Handle, (BSCORE_ModelState)i_modelState);
@@ -734,7 +733,6 @@ namespace BrateTor.SimNCCoreApi
 			EResult result = EResult.SUCCESS;
 			try
 			{
-				BSCORE_ModelState modelState = (BSCORE_ModelState)i_modelState;
 				uint index = i_index;
 				// i_index names an existing face mesh subset; an index that does not exist is
 				// reported only through the returned result.

@@ -238,7 +238,6 @@ namespace BrateTor.SimNCMachineApi
                 // The conversion to the native enum is a plain numeric cast. It works only while
                 // EClampCheckType and BSMACHINE_ClampCheckType keep the same underlying values for
                 // each member.
-                BSMACHINE_ClampCheckType i_clampCheckType_in_DLL_context = (BSMACHINE_ClampCheckType)i_clampCheckType;
                 // The cast passes the numeric value through unchecked. A value outside the defined
                 // members still reaches the native library, which reports the outcome only through
                 // its result code.
@@ -276,7 +275,6 @@ namespace BrateTor.SimNCMachineApi
 		{
             EResult res = EResult.SUCCESS;
             {
-                double i_clampDistance_in_DLL_context = i_clampDistance;
                 // The distance is passed through as a double with no range check on the managed
                 // side. The native library decides whether the value is accepted.
                 res = (EResult)Module1.bsMachine_MachineNodeFixtureSetClampDistance(this.Handle,
@@ -315,7 +313,6 @@ namespace BrateTor.SimNCMachineApi
             {
                 // This is a plain numeric cast like the one in SetClampCheckType. EClampType and
                 // BSMACHINE_ClampType must keep matching underlying values.
-                BSMACHINE_ClampType i_clampType_in_DLL_context = (BSMACHINE_ClampType)i_clampType;
                 // Undefined enum values are not rejected here. Only the native result code reports
                 // them.
                 res = (EResult)Module1.bsMachine_MachineNodeFixtureSetClampType(this.Handle,
@@ -1329,7 +1326,6 @@ namespace BrateTor.SimNCMachineApi
 		{
             EResult res = EResult.SUCCESS;
             {
-                double i_clampDistance_in_DLL_context = i_clampDistance;
                 // The jaw distance goes straight to the native call with no managed validation.
                 // Rejection shows up only as a non-SUCCESS code.
                 res = (EResult)Module1.bsMachine_MachineNodeJawSetClampDistance(this.Handle,
@@ -1374,8 +1370,6 @@ namespace BrateTor.SimNCMachineApi
 		{
             EResult res = EResult.SUCCESS;
             {
-                double i_clampOpen_in_DLL_context = i_clampOpen;
-                double i_clampClosed_in_DLL_context = i_clampClosed;
                 // The open and closed values are passed in this order, matching the native
                 // parameter order. Swapping the arguments would silently swap the range ends.
                 res = (EResult)Module1.bsMachine_MachineNodeJawSetClampRange(this.Handle,

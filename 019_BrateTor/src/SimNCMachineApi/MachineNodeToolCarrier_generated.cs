@@ -152,7 +152,6 @@ namespace BrateTor.SimNCMachineApi
 			SimNCApiBasics.EResult vReturnValue = SimNCApiBasics.EResult.SUCCESS;
 			try
 			{
-				uint vM0i_index = i_index;
 				vReturnValue = (SimNCApiBasics.EResult)Module1.bsMachine_MachineNodeToolCarrierRemoveMagazineReference(Handle, i_index);
 				if ((vReturnValue & SimNCApiBasics.EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 				return vReturnValue;
@@ -180,7 +179,6 @@ namespace BrateTor.SimNCMachineApi
 			SimNCApiBasics.EResult vReturnValue = SimNCApiBasics.EResult.SUCCESS;
 			try
 			{
-				BSMACHINE_DirectDriveType vM0i_directDrive = (BSMACHINE_DirectDriveType)i_directDrive;
 				// An enum cast does not validate its value, so this relies on EDirectDriveType and
 				// BSMACHINE_DirectDriveType sharing the same numeric values.
 				vReturnValue = (SimNCApiBasics.EResult)Module1.bsMachine_MachineNodeToolCarrierSetDirectDrive(Handle, (BSMACHINE_DirectDriveType)i_directDrive);

@@ -593,7 +593,6 @@ namespace BrateTor.SimNCMachineApi
 			SimNCApiBasics.EResult vReturnValue = SimNCApiBasics.EResult.SUCCESS;
 			try
 			{
-				uint vM0i_index = i_index;
 				// The index goes to the native call unchecked. An invalid index is reported only
 				// through the returned code, or as an exception via XRemoveAxisModification.
 				vReturnValue = (SimNCApiBasics.EResult)Module1.bsMachine_MachineSetupRemoveAxisModification(Handle, i_index);
@@ -623,7 +622,6 @@ namespace BrateTor.SimNCMachineApi
 			SimNCApiBasics.EResult vReturnValue = SimNCApiBasics.EResult.SUCCESS;
 			try
 			{
-				uint vM0i_index = i_index;
 				// The index is not range-checked here. The native result code is the only signal
 				// of an invalid one.
 				vReturnValue = (SimNCApiBasics.EResult)Module1.bsMachine_MachineSetupRemoveCollisionData(Handle, i_index);
@@ -653,7 +651,6 @@ namespace BrateTor.SimNCMachineApi
 			SimNCApiBasics.EResult vReturnValue = SimNCApiBasics.EResult.SUCCESS;
 			try
 			{
-				uint vM0i_index = i_index;
 				vReturnValue = (SimNCApiBasics.EResult)Module1.bsMachine_MachineSetupRemoveComponent(Handle, i_index);
 				if ((vReturnValue & SimNCApiBasics.EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 				return vReturnValue;
@@ -681,7 +678,6 @@ namespace BrateTor.SimNCMachineApi
 			SimNCApiBasics.EResult vReturnValue = SimNCApiBasics.EResult.SUCCESS;
 			try
 			{
-				uint vM0i_index = i_index;
 				vReturnValue = (SimNCApiBasics.EResult)Module1.bsMachine_MachineSetupRemoveFixtureData(Handle, i_index);
 				if ((vReturnValue & SimNCApiBasics.EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 				return vReturnValue;
@@ -709,7 +705,6 @@ namespace BrateTor.SimNCMachineApi
 			SimNCApiBasics.EResult vReturnValue = SimNCApiBasics.EResult.SUCCESS;
 			try
 			{
-				uint vM0i_index = i_index;
 				vReturnValue = (SimNCApiBasics.EResult)Module1.bsMachine_MachineSetupRemoveJawData(Handle, i_index);
 				if ((vReturnValue & SimNCApiBasics.EResult.ERROR_TBB_NOT_UP_TO_DATE) != 0)
 				return vReturnValue;
