@@ -69,7 +69,7 @@ namespace ESPRIT_TNG.UI
                 ConverterParameter = EspCustomSettingType.UserDefinedEnum,
                 FallbackValue = Visibility.Collapsed
             };
-            var bindingExpression = BindingOperations.SetBinding(this.CustomSettingUDE, VisibilityProperty, binding);
+            BindingOperations.SetBinding(this.CustomSettingUDE, VisibilityProperty, binding);
 
             BindingOperations.ClearBinding(this.CustomSettingUDETitle, VisibilityProperty);
             // The "Values" title is shown for the same type as the table above.
@@ -79,7 +79,7 @@ namespace ESPRIT_TNG.UI
                 ConverterParameter = EspCustomSettingType.UserDefinedEnum,
                 FallbackValue = Visibility.Collapsed
             };
-            var bindingExpressionTile = BindingOperations.SetBinding(this.CustomSettingUDETitle, VisibilityProperty, binding);
+            BindingOperations.SetBinding(this.CustomSettingUDETitle, VisibilityProperty, binding);
 
             // Every detail panel starts collapsed. UpdateSelection shows a panel only once an
             // owner, category or setting is selected.
@@ -450,7 +450,7 @@ namespace ESPRIT_TNG.UI
                 if (MessageBox.Show(this._view, Properties.Resources.MSG_CollectionNotEmpty.F(Properties.Resources.MSG_Owner), Properties.Resources.MSG_CustomSettings, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
                     return;
             }
-            var x = o.CustomSettings.Remove(o);
+            o.CustomSettings.Remove(o);
         }
 
         private void CanAddCategory(object sender, CanExecuteRoutedEventArgs e)
@@ -559,7 +559,7 @@ namespace ESPRIT_TNG.UI
         {
             if (e.Parameter is CustomSetting cs)
             {
-                var x = cs.Category.Remove(cs);
+                cs.Category.Remove(cs);
             }
         }
 
@@ -596,7 +596,7 @@ namespace ESPRIT_TNG.UI
                 {
                     // The item is removed from its current parent before it is added to the
                     // target, so it is never listed in two parents at once.
-                    var x1 = parameter.Item1.Category.Remove(parameter.Item1);
+                    parameter.Item1.Category.Remove(parameter.Item1);
                     parameter.Item2.Add(parameter.Item1);
                     return;
                 }
@@ -607,7 +607,7 @@ namespace ESPRIT_TNG.UI
 
                 if (parameter != null)
                 {
-                    var x2 = parameter.Item1.Owner.Remove(parameter.Item1);
+                    parameter.Item1.Owner.Remove(parameter.Item1);
                     parameter.Item2.Add(parameter.Item1);
                 }
             }
@@ -674,7 +674,7 @@ namespace ESPRIT_TNG.UI
                 using (new CustomDataView.ModifyLock())
                     this._data.CustomSettings.CultureId = customSettings.CultureId = "";
                 var f = new ImportSettings(this._data.CustomSettings, customSettings);
-                var dr = f.ShowDialog(this._view);
+                f.ShowDialog(this._view);
                 using (new CustomDataView.ModifyLock())
                     this._data.CustomSettings.CultureId = oldCultureId;
             }
@@ -707,7 +707,6 @@ namespace ESPRIT_TNG.UI
             if (!(e.Parameter is CustomSetting))
                 return;
 
-            var selectedLine = this.CustomSettingUDE.SelectedItem;
             // A value can be removed only while the selected row is not referenced by either
             // default. The same rule controls row editing and the grid's delete key.
             e.CanExecute = this.CustomSettingUDE_CanUserDeleteRows;
@@ -718,7 +717,7 @@ namespace ESPRIT_TNG.UI
                 return;
             if (!(this.CustomSettingUDE.SelectedItem is Classes.Constant v))
                 return;
-            var q = cs.UserDefinedEnum.Remove(v);
+            cs.UserDefinedEnum.Remove(v);
         }
 
         private void CanImportLocalization(object sender, CanExecuteRoutedEventArgs e)
@@ -737,7 +736,7 @@ namespace ESPRIT_TNG.UI
                 var cultures = new Cultures {CustomSettings = customSettings, ShowOnlyInUse = true};
                 cultures.RecalculatePercentages();
                 var svd = new ImportLocalizations(cultures, this.Data.CustomSettings);
-                var dr = svd.ShowDialog(this._view);
+                svd.ShowDialog(this._view);
             }
         }
 
@@ -753,7 +752,7 @@ namespace ESPRIT_TNG.UI
             this._cultures.ShowOnlyInUse = true;
             this._cultures.RecalculatePercentages();
             var svd = new ExportLocalizations(this._cultures);
-            var dr = svd.ShowDialog(this._view);
+            svd.ShowDialog(this._view);
             this._cultures.ShowOnlyInUse = false;
             this._cultures.RecalculatePercentages();
         }
@@ -781,7 +780,7 @@ namespace ESPRIT_TNG.UI
             foreach (var o in this._data.CustomSettings)
             {
                 var oMi = new MenuItem {Header = o.Name};
-                var miI = moveItemMenu.Items.Add(oMi);
+                moveItemMenu.Items.Add(oMi);
                 foreach (var category in o)
                 {
                     var categoryMi = new MenuItem
@@ -790,7 +789,7 @@ namespace ESPRIT_TNG.UI
                         Command = moveUpDownMenu,
                         CommandParameter = new Tuple<CustomSetting, Category>(contextMenu.DataContext as CustomSetting, category)
                     };
-                    var caI = oMi.Items.Add(categoryMi);
+                    oMi.Items.Add(categoryMi);
                 }
             }
             // The Above/Below entries pass (setting, true/false) tuples. OnAddSetting reads these
@@ -831,7 +830,7 @@ namespace ESPRIT_TNG.UI
                 };
                 // For a category, the move targets are owners; each entry carries a (category,
                 // target owner) tuple.
-                var miI = moveItemMenu.Items.Add(oMi);
+                moveItemMenu.Items.Add(oMi);
             }
             var addMenu = this.FindResource("CmdCategory_Add") as RoutedUICommand;
             if (addMenu == null) return;
@@ -967,17 +966,17 @@ namespace ESPRIT_TNG.UI
             // descriptions, and the caption of each enum value.
             foreach (var o in this.Data.CustomSettings)
             {
-                var x1 = o.AllNames.Remove(cultureId);
+                o.AllNames.Remove(cultureId);
                 foreach (var category in o)
                 {
                     category.AllNames.Remove(cultureId);
                     foreach (var customSetting in category)
                     {
-                        var x2 = customSetting.AllCaptions.Remove(cultureId);
+                        customSetting.AllCaptions.Remove(cultureId);
                         customSetting.AllDescriptions.Remove(cultureId);
                         foreach (var c2 in customSetting.UserDefinedEnum)
                         {
-                            var x3 = c2.AllCaptions.Remove(cultureId);
+                            c2.AllCaptions.Remove(cultureId);
                         }
                     }
                 }

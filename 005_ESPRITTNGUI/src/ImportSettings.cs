@@ -411,8 +411,8 @@ namespace ESPRIT_TNG.UI
                                     categoryPair.Old.AllNames.Add(pair.Key, pair.Value);
                                 }
 
-                                bool removedNew = categoryPair.New.Remove(customSettingPair.New);
-                                bool removedOld = categoryPair.Old.Remove(categoryPair.Old.FirstOrDefault(cs => cs.Key == customSettingPair.New.Key));
+                                categoryPair.New.Remove(customSettingPair.New);
+                                categoryPair.Old.Remove(categoryPair.Old.FirstOrDefault(cs => cs.Key == customSettingPair.New.Key));
 
                                 categoryPair.Old.Add(customSettingPair.New);
                                 break;
