@@ -57,7 +57,6 @@ namespace DowngradeTo005
             versionNode.InnerText = VersionTo.Major.ToString();
 
             //remove/replace unsupported settings (those not existing in version 5.0)
-            XNamespace ns = namespaceTo;
             var nodes = data.SelectNodes("c:WorkOffsetTransformation/c:DefaultTransformations/*", nsMgr);
             if (nodes != null)
                 foreach (XmlElement node in nodes.OfType<XmlElement>())
