@@ -88,27 +88,27 @@ namespace ALDATO
                 case GeometryState.Default:
                     break;
                 case GeometryState.Hidden:
-                    var r1 = renderTree.SetVisible(md, false, true);
+                    renderTree.SetVisible(md, false, true);
                     // A hidden geometry keeps opacity 1.0 and, when edges are on, a computed
                     // outline, while Solid and Transparent use Own outlines.
-                    var r2 = renderTree.SetTransparency(md, 1.0, true);
-                    var r3 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED, true);
+                    renderTree.SetTransparency(md, 1.0, true);
+                    renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED, true);
                     break;
                 case GeometryState.Solid:
-                    var r4 = renderTree.SetVisible(md, true, true);
-                    var r5 = renderTree.SetTransparency(md, 1.0, true);
-                    var r6 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED, true);
+                    renderTree.SetVisible(md, true, true);
+                    renderTree.SetTransparency(md, 1.0, true);
+                    renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED, true);
                     break;
                 case GeometryState.Transparent:
-                    var r7 = renderTree.SetVisible(md, true, true);
-                    var r8 = renderTree.SetTransparency(md, transparency, true);
-                    var r9 = renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED, true);
+                    renderTree.SetVisible(md, true, true);
+                    renderTree.SetTransparency(md, transparency, true);
+                    renderTree.SetOutline(md, edges ? EOutlineMode.OUTLINE : EOutlineMode.DISABLED, true);
                     break;
                 case GeometryState.Wireframe:
-                    var r10 = renderTree.SetVisible(md, true, true);
-                    var r11 = renderTree.SetTransparency(md, 1.0, true);
+                    renderTree.SetVisible(md, true, true);
+                    renderTree.SetTransparency(md, 1.0, true);
                     // Wireframe ignores the edges flag and always draws every outline.
-                    var r12 = renderTree.SetOutline(md, EOutlineMode.WIREFRAME, true);
+                    renderTree.SetOutline(md, EOutlineMode.WIREFRAME, true);
                     break;
                 default:
                     break;
@@ -456,7 +456,7 @@ namespace ALDATO
                 // creation order in reverse.
                 if (machineComponent != null && machineComponent.IsValid)
                 {
-                    var r = BrateTor.SimNCMachineApi.Global.DestroyRecursive(machineComponent);
+                    BrateTor.SimNCMachineApi.Global.DestroyRecursive(machineComponent);
                 }
 
                 if (gdml != null && gdml.IsValid)
@@ -623,7 +623,7 @@ namespace ALDATO
 
             try
             {
-                var r = method.Invoke(this, new object[] { e, tag });
+                method.Invoke(this, new object[] { e, tag });
             }
             catch (Exception ex)
             {
@@ -655,7 +655,7 @@ namespace ALDATO
 
             try
             {
-                var r = method.Invoke(this, new object[] { toolbar });
+                method.Invoke(this, new object[] { toolbar });
             }
             catch (Exception ex)
             {
