@@ -311,9 +311,9 @@ namespace ALDATO
             output.Activate();
         }
 
-        private IEnumerable<BSInfo> VerifyMachineByApi(__Node __Node, string configurationName)
+        private IEnumerable<BSInfo> VerifyMachineByApi(__Node rootNode, string configurationName)
         {
-            var saver = new GdmlSaver(__Node);
+            var saver = new GdmlSaver(rootNode);
             string fileName = System.IO.Path.GetTempFileName();
             // GetTempFileName creates an empty file; it is renamed so the saved model carries the
             // SimNC extension, and fileName is updated to match, so the finally block deletes the
@@ -419,9 +419,9 @@ namespace ALDATO
             output.Activate();
         }
 
-        private IEnumerable<BSInfo> VerifyMachineComponentByApi(__Node __Node)
+        private IEnumerable<BSInfo> VerifyMachineComponentByApi(__Node rootNode)
         {
-            var saver = new GdmlSaver(__Node);
+            var saver = new GdmlSaver(rootNode);
             string fileName = System.IO.Path.GetTempFileName();
             // The temp file is renamed to carry the SimNC extension and fileName follows it, so
             // the finally block cleans up the file that actually exists.
