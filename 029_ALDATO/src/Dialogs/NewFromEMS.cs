@@ -135,15 +135,15 @@ namespace ALDATO.Dialogs
 					{
 						case HitTest.TopLeft:
 						case HitTest.BottomLeft:
-							m.Result = (IntPtr)10; //left resize
+							m.Result = (IntPtr)HitTest.Left; //left resize
 							break;
 						case HitTest.TopRight:
 						case HitTest.BottomRight:
-							m.Result = (IntPtr)11; //right resize
+							m.Result = (IntPtr)HitTest.Right; //right resize
 							break;
 						case HitTest.Top:
 						case HitTest.Bottom:
-							m.Result = (IntPtr)18; //border, no vertical resize
+							m.Result = (IntPtr)HitTest.Border; //border, no vertical resize
 							break;
 					}
 					break;
