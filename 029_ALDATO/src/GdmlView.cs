@@ -54,8 +54,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 		private BrateTor.SimNCCoreApi.Solid spindleArrow2;
 
 		/// <summary>
-		/// Nominal sweep in degrees for a spindle arrow; CreateSpindleArrows writes the literal
-		/// 120.0 directly instead of using this constant.
+		/// Nominal sweep in degrees for a spindle arrow; CreateSpindleArrows caps both sweeps at it.
 		/// </summary>
 		private const double arrowAngle = 120.0;
 
@@ -627,12 +626,12 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 		// shortRange is the sweep of the first arrow; ratio scales the second arrow by the rpm
 		// ratio, capped at 120 degrees. Example: RatioRpm 2 gives a ratio of 240, capped to 120
 		// with shortRange 60, so the ratio of the two sweeps is kept.
-		double shortRange = 120.0;
-		double ratio = 120.0 * axis.RatioRpm;
-		if (Math.Abs(ratio) > 120.0)
+		double shortRange = arrowAngle;
+		double ratio = arrowAngle * axis.RatioRpm;
+		if (Math.Abs(ratio) > arrowAngle)
 		{
-			ratio = 120.0 * (double)Math.Sign(axis.RatioRpm);
-			shortRange = 120.0 / Math.Abs(axis.RatioRpm);
+			ratio = arrowAngle * Math.Sign(axis.RatioRpm);
+			shortRange = arrowAngle / Math.Abs(axis.RatioRpm);
 		}
 		spindleArrow1 = MakeArrow(num, shortRange, second: false);
 		spindleArrow2 = MakeArrow(num, ratio, second: true);
