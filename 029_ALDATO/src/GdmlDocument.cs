@@ -785,7 +785,7 @@ namespace ALDATO
         /// <summary>
         /// The default allows every rename. Subclasses can override this to reject a new name.
         /// </summary>
-        internal virtual bool BeforeNodeRename(gdml.Nodes.V01_00._Node _Node, string newName)
+        internal virtual bool BeforeNodeRename(gdml.Nodes.V01_00._Node node, string newName)
         {
             return true;
         }

@@ -375,11 +375,11 @@ namespace ALDATO
             var dr = finfo.ShowDialog(Program.mainForm);
         }
 
-        internal override bool BeforeNodeRename(_Node _Node, string newName)
+        internal override bool BeforeNodeRename(_Node node, string newName)
         {
             // Renames are delegated to the configuration panel, which can veto them by returning
             // false.
-            return this.ConfigurationPanel.BeforeNodeRename(_Node, newName);
+            return this.ConfigurationPanel.BeforeNodeRename(node, newName);
         }
     }
 }

@@ -1333,7 +1333,7 @@ namespace ALDATO.Document_Panels
         /// rewritten to that node's new FullNodeName. Unresolved names stay unchanged. Always
         /// returns true.
         /// </summary>
-        internal bool BeforeNodeRename(_Node _Node, string newName)
+        internal bool BeforeNodeRename(_Node node, string newName)
         {
             Dictionary<string, __Node> alleNodes = new Dictionary<string, __Node>();
             foreach (ConfigurationItem vlistitem in cbConfigs.ValueList.ValueListItems.OfType<ConfigurationItem>())
@@ -1353,7 +1353,7 @@ namespace ALDATO.Document_Panels
                         }
                     }
             }
-            _Node.NodeName = newName;
+            node.NodeName = newName;
             foreach (ConfigurationItem vlistitem in cbConfigs.ValueList.ValueListItems.OfType<ConfigurationItem>())
             {
                 Configuration c = vlistitem.DataValue as Configuration;

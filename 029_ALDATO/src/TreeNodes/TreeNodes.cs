@@ -46,7 +46,7 @@ namespace ALDATO.TreeNodes
         void OnNodesRemoved(TN tnChild);
         void OnStructureChanged(__Node node);
 
-        void EnsureVisible(__Node __Node);
+        void EnsureVisible(__Node node);
 
         IGdmlView ActiveGdmlView { get; }
 

@@ -586,8 +586,8 @@ namespace ALDATO.Design
             {
                 while (enumerator.MoveNext())
                 {
-                    _Component _Component = enumerator.Current;
-                    var type = _Component.GetType();
+                    _Component component = enumerator.Current;
+                    var type = component.GetType();
                     if (typeof(T).IsAssignableFrom(type))
                     {
                         // Components are grouped by their concrete type. A later component with
@@ -597,7 +597,7 @@ namespace ALDATO.Design
                             found[type] = dictionary = new Dictionary<string, _Component>();
                         }
 
-                        dictionary[_Component.ComponentName] = _Component;
+                        dictionary[component.ComponentName] = component;
                     }
                 }
             }
