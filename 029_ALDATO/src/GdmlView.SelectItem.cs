@@ -236,33 +236,33 @@ namespace ALDATO
       // Progress runs from 0 to 1 across the 500 ms length, measured in wall-clock ticks. Ticks
       // that arrive late are clamped below, so the last frame always lands exactly on the end
       // values.
-      double num = (double)(System.DateTime.Now.Ticks - startTicks) / (double)lengthTicks;
-      bool flag = false;
-      if (num >= 1.0)
+      double relTime = (double)(System.DateTime.Now.Ticks - startTicks) / (double)lengthTicks;
+      bool done = false;
+      if (relTime >= 1.0)
       {
-        num = 1.0;
-        flag = true;
+        relTime = 1.0;
+        done = true;
       }
       // Smoothstep easing 3t² - 2t³: it starts and ends at zero speed and passes 0.5 at t = 0.5.
       // For example, t = 0.25 gives 0.15625.
-      double num2 = -2.0 * num * num * num + 3.0 * num * num;
-      double num3 = 1.0 - num2;
-      double nearestDistance = distStart * num3 + distEnd * num2;
+      double fa = -2.0 * relTime * relTime * relTime + 3.0 * relTime * relTime;
+      double fb = 1.0 - fa;
+      double nearestDistance = distStart * fb + distEnd * fa;
       // Only the up vector is read back. Direction and distance are interpolated from the captured
       // start and end values, not from the camera's current state.
-      camera.GetLookAt(out SVector3 _, out SVector3 vector2, out double _);
-      SPoint3 rotationCenter = (SPoint3)SVector3.Lerp(cntStart, cntEnd, num2);
+      camera.GetLookAt(out SVector3 _, out SVector3 up, out double _);
+      SPoint3 rotationCenter = (SPoint3)SVector3.Lerp(cntStart, cntEnd, fa);
       camera.SetRotationCenter(rotationCenter);
-      SPoint3 position = (SPoint3)SVector3.Lerp(posStart, posEnd, num2);
+      SPoint3 position = (SPoint3)SVector3.Lerp(posStart, posEnd, fa);
       camera.SetPosition(position);
-      MVector3 lookAt = MVector3.Lerp(dirStart, dirEnd, num2);
-      camera.SetLookAt(lookAt.Normalized, vector2, nearestDistance);
+      MVector3 lookAt = MVector3.Lerp(dirStart, dirEnd, fa);
+      camera.SetLookAt(lookAt.Normalized, up, nearestDistance);
       gdmlPanel.Redraw();
 
       // On the last frame the handler unhooks itself and gives mouse and keys back. The
       // double-click handler hooks it again for each move, so skipping the unhook would run it
       // twice on the next move.
-      if (flag)
+      if (done)
       {
         timer.Stop();
         timer.Tick -= timer_TickMove;
