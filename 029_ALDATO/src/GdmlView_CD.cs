@@ -1137,7 +1137,7 @@ namespace ALDATO
           SPoint3 rotationCenter = new SPoint3(ptFarStart, (SVector3)vFar, gdmlPanel.PickResult.Distance);
 
           // set rotation center
-          var r6 = cam.SetRotationCenter(rotationCenter);
+          cam.SetRotationCenter(rotationCenter);
 
           SPoint3 pt;
           var res = cam.GetPosition(out pt);
@@ -1227,11 +1227,11 @@ namespace ALDATO
       double dist = distStart * fb + distEnd * fa;
       SVector3 vDir, vUp;
       double distCam;
-      var r1 = cam.GetLookAt(out vDir, out vUp, out distCam);
+      cam.GetLookAt(out vDir, out vUp, out distCam);
       // The look direction is interpolated from the current direction (ptStart) to the picked ray
       // direction (ptEnd), and the distance is blended the same way. The up vector is taken fresh
       // from the camera on every tick.
-      var r6 = cam.SetLookAt((SVector3)MVector3.Lerp((MVector3)ptStart, (MVector3)ptEnd, fa), vUp, dist);
+      cam.SetLookAt((SVector3)MVector3.Lerp((MVector3)ptStart, (MVector3)ptEnd, fa), vUp, dist);
       gdmlPanel.Redraw();
       if (done)
       {
