@@ -222,8 +222,8 @@ namespace ALDATO
             var dh = 1.0 / stacks;
             for (var s = 0; s < slices; s++)
             {
-                var r = (double)s * ds;
-                var sinr = Math.Sin((double)s * ds);
+                var r = s * ds;
+                var sinr = Math.Sin(s * ds);
                 var cosr = Math.Cos(r);
                 var xBase = baseRadius * cosr;
                 var xTop = topRadius * cosr;
