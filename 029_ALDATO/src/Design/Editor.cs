@@ -39,8 +39,7 @@ namespace ALDATO.Design
                 if (value is gdml.Nodes.V01_00.Material)
                 {
                     var m = (gdml.Nodes.V01_00.Material)value;
-                    string rslt = cc.ConvertTo(m.Color, typeof(string)) as string;
-                    return rslt;
+                    return cc.ConvertTo(m.Color, typeof(string)) as string;
                 }
 
             if (destinationType == typeof(string) && value == null)

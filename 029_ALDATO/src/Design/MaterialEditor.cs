@@ -91,8 +91,7 @@ namespace ALDATO.Design
                     if (typeof(T) == typeof(gdml.Nodes.V01_00.CutMaterial))
                     {
                         var m = dlg.Material;
-                        var tmp = new gdml.Nodes.V01_00.CutMaterial(m.Color, m.Ambient, m.Emissive, m.Shininess, m.SpecularIntensity);
-                        return tmp;
+                        return new gdml.Nodes.V01_00.CutMaterial(m.Color, m.Ambient, m.Emissive, m.Shininess, m.SpecularIntensity);
                     }
                 }
             }

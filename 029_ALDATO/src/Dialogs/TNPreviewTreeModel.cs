@@ -268,8 +268,7 @@ namespace ALDATO.Dialogs
 					return null;
 				try
 				{
-					object result = convertor.ConvertFrom(new Context(sepd, Node), CultureInfo.CurrentUICulture, stringValue);
-					return result;
+					return convertor.ConvertFrom(new Context(sepd, Node), CultureInfo.CurrentUICulture, stringValue);
 				}
 				catch (Exception ex)
 				{

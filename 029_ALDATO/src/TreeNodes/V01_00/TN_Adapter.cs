@@ -175,8 +175,7 @@ namespace ALDATO.TreeNodes.V01_00
             {
                 // The getter works on a clone, so reading it never changes the stored
                 // transformation.
-                var g = __Node.AlwaysClone(Adapter.Transformation).GetTranslation();
-                return g;
+                return __Node.AlwaysClone(Adapter.Transformation).GetTranslation();
             }
             set
             {
@@ -215,8 +214,7 @@ namespace ALDATO.TreeNodes.V01_00
         {
             get
             {
-                var g = __Node.AlwaysClone(Adapter.Transformation).GetRotationAxis();
-                return g;
+                return __Node.AlwaysClone(Adapter.Transformation).GetRotationAxis();
             }
             set
             {
@@ -257,8 +255,7 @@ namespace ALDATO.TreeNodes.V01_00
         {
             get
             {
-                var g = __Node.AlwaysClone(Adapter.Transformation).GetRotationAngle();
-                return g;
+                return __Node.AlwaysClone(Adapter.Transformation).GetRotationAngle();
             }
             set
             {
@@ -294,8 +291,7 @@ namespace ALDATO.TreeNodes.V01_00
         {
             get
             {
-                var g = __Node.AlwaysClone(Adapter.Transformation).GetRotationCenter();
-                return g;
+                return __Node.AlwaysClone(Adapter.Transformation).GetRotationCenter();
             }
             set
             {

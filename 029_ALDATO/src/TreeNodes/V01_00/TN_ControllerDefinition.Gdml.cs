@@ -129,8 +129,7 @@ namespace ALDATO.TreeNodes.V01_00
         {
             get
             {
-                var result = new List<TN>();
-                return result;
+                return new List<TN>();
             }
         }
 

@@ -32,8 +32,7 @@ namespace ALDATO.TreeNodes.V01_00 {
 		public override IList<TN> Children {
 			// A new empty list is returned on every call, so callers never see shared state.
 			get {
-				List<TN> list = new List<TN>();
-				return list;
+				return new List<TN>();
 			}
 		}
 
