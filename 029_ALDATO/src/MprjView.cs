@@ -278,7 +278,7 @@ namespace ALDATO
 			Infragistics.Win.AppearanceData a = new AppearanceData( );
 			// The mask asks ResolveHeaderAppearance to fill in every property it can. Narrowing it
 			// leaves those properties unresolved in the copied appearance.
-			AppearancePropFlags rf = (AppearancePropFlags)0x1FFFFFFFFF;
+			AppearancePropFlags rf = AppearancePropFlags.AllRender;
 
 			group.ResolveHeaderAppearance( ref a, ref rf );
 

@@ -498,7 +498,7 @@ namespace ALDATO.Document_Panels
         private void AddPluginMenuItems(Infragistics.Win.UltraWinToolbars.PopupMenuTool p)
         {
             // The popup starts disabled. It is enabled only when at least one plugin exists.
-            p.DropDownArrowStyle = (Infragistics.Win.UltraWinToolbars.DropDownArrowStyle)1;
+            p.DropDownArrowStyle = Infragistics.Win.UltraWinToolbars.DropDownArrowStyle.None;
             p.SharedProps.Enabled = false;
             p.Tools.Clear();
 
@@ -526,7 +526,7 @@ namespace ALDATO.Document_Panels
             if (p.Tools.Count > 0)
             {
                 p.SharedProps.Enabled = true;
-                p.DropDownArrowStyle = (Infragistics.Win.UltraWinToolbars.DropDownArrowStyle)0;
+                p.DropDownArrowStyle = Infragistics.Win.UltraWinToolbars.DropDownArrowStyle.Default;
             }
         }
 
