@@ -1967,7 +1967,7 @@ namespace ALDATO
             popupMenuTool15.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
             listTool2});
             popupMenuTool15.ForceApplyResources = "SharedProps|";
-            popupMenuTool16.DropDownArrowStyle = (Infragistics.Win.UltraWinToolbars.DropDownArrowStyle)3;
+            popupMenuTool16.DropDownArrowStyle = Infragistics.Win.UltraWinToolbars.DropDownArrowStyle.Segmented;
             popupMenuTool16.Settings.ShowToolTips = Infragistics.Win.DefaultableBoolean.True;
             appearance6.Image = global::ALDATO.Properties.Resources.FileOpen32;
             popupMenuTool16.SharedPropsInternal.AppearancesLarge.Appearance = appearance6;
@@ -2057,7 +2057,7 @@ namespace ALDATO
             resources.ApplyResources(buttonTool31.SharedPropsInternal, "buttonTool31.SharedPropsInternal");
             buttonTool31.ForceApplyResources = "SharedProps|";
             popupControlContainerTool3.ControlName = "treePanel";
-            popupControlContainerTool3.DropDownArrowStyle = (Infragistics.Win.UltraWinToolbars.DropDownArrowStyle)2;
+            popupControlContainerTool3.DropDownArrowStyle = Infragistics.Win.UltraWinToolbars.DropDownArrowStyle.Standard;
             appearance26.Image = global::ALDATO.Properties.Resources.FileNew32;
             popupControlContainerTool3.SharedPropsInternal.AppearancesLarge.Appearance = appearance26;
             appearance27.Image = global::ALDATO.Properties.Resources.FileNew16;

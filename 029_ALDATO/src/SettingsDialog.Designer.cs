@@ -1025,7 +1025,7 @@ namespace ALDATO {
             // cbLanguage
             // 
             this.cbLanguage.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
-            this.cbLanguage.DropDownStyle = ((Infragistics.Win.DropDownStyle)(1));
+            this.cbLanguage.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
             resources.ApplyResources(this.cbLanguage, ObfuscatedStrings.fx(25174));
             this.cbLanguage.Name = ObfuscatedStrings.fx(25174);
             // 
@@ -1061,7 +1061,7 @@ namespace ALDATO {
             this.numEdgeAngle.MinValue = 0;
             this.numEdgeAngle.Name = ObfuscatedStrings.fx(25259);
             this.numEdgeAngle.NumericType = Infragistics.Win.UltraWinEditors.NumericType.Double;
-            this.numEdgeAngle.SpinButtonDisplayStyle = ((Infragistics.Win.ButtonDisplayStyle)(1));
+            this.numEdgeAngle.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
             this.numEdgeAngle.SpinIncrement = 1D;
             // 
             // cbAdapters
@@ -1113,7 +1113,7 @@ namespace ALDATO {
             this.numLineWidth.MinValue = 0;
             this.numLineWidth.Name = ObfuscatedStrings.fx(25391);
             this.numLineWidth.NumericType = Infragistics.Win.UltraWinEditors.NumericType.Double;
-            this.numLineWidth.SpinButtonDisplayStyle = ((Infragistics.Win.ButtonDisplayStyle)(1));
+            this.numLineWidth.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
             this.numLineWidth.SpinIncrement = 0.1D;
             // 
             // cbDifferent
@@ -1188,7 +1188,7 @@ namespace ALDATO {
             this.numSelTransparency.MinValue = 0;
             this.numSelTransparency.Name = ObfuscatedStrings.fx(25639);
             this.numSelTransparency.NumericType = Infragistics.Win.UltraWinEditors.NumericType.Double;
-            this.numSelTransparency.SpinButtonDisplayStyle = ((Infragistics.Win.ButtonDisplayStyle)(1));
+            this.numSelTransparency.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
             this.numSelTransparency.SpinIncrement = 1D;
             // 
             // gb2
@@ -1252,7 +1252,7 @@ namespace ALDATO {
             this.numUnsTransparency.MinValue = 0;
             this.numUnsTransparency.Name = ObfuscatedStrings.fx(25885);
             this.numUnsTransparency.NumericType = Infragistics.Win.UltraWinEditors.NumericType.Double;
-            this.numUnsTransparency.SpinButtonDisplayStyle = ((Infragistics.Win.ButtonDisplayStyle)(1));
+            this.numUnsTransparency.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
             this.numUnsTransparency.SpinIncrement = 1D;
             this.numUnsTransparency.Value = 80D;
             // 
@@ -1327,7 +1327,7 @@ namespace ALDATO {
             this.cbRButton.BackColorInternal = System.Drawing.Color.Transparent;
             this.cbRButton.ButtonStyle = ((Infragistics.Win.UIElementButtonStyle)(17));
             this.cbRButton.Name = ObfuscatedStrings.fx(26086);
-            this.cbRButton.Style = ((Infragistics.Win.EditCheckStyle)(1));
+            this.cbRButton.Style = Infragistics.Win.EditCheckStyle.Button;
             this.cbRButton.Tag = System.Windows.Forms.Keys.RButton;
             this.cbRButton.UseOsThemes = Infragistics.Win.DefaultableBoolean.False;
             // 
@@ -1341,7 +1341,7 @@ namespace ALDATO {
             this.cbMButton.BackColorInternal = System.Drawing.Color.Transparent;
             this.cbMButton.ButtonStyle = ((Infragistics.Win.UIElementButtonStyle)(17));
             this.cbMButton.Name = ObfuscatedStrings.fx(26105);
-            this.cbMButton.Style = ((Infragistics.Win.EditCheckStyle)(1));
+            this.cbMButton.Style = Infragistics.Win.EditCheckStyle.Button;
             this.cbMButton.Tag = System.Windows.Forms.Keys.MButton;
             this.cbMButton.UseOsThemes = Infragistics.Win.DefaultableBoolean.False;
             // 
@@ -1355,7 +1355,7 @@ namespace ALDATO {
             this.cbLButton.BackColorInternal = System.Drawing.Color.Transparent;
             this.cbLButton.ButtonStyle = ((Infragistics.Win.UIElementButtonStyle)(17));
             this.cbLButton.Name = ObfuscatedStrings.fx(26124);
-            this.cbLButton.Style = ((Infragistics.Win.EditCheckStyle)(1));
+            this.cbLButton.Style = Infragistics.Win.EditCheckStyle.Button;
             this.cbLButton.Tag = System.Windows.Forms.Keys.LButton;
             this.cbLButton.UseOsThemes = Infragistics.Win.DefaultableBoolean.False;
             // 
@@ -1387,7 +1387,7 @@ namespace ALDATO {
             // 
             // cbNavigationSchema
             // 
-            this.cbNavigationSchema.DropDownStyle = ((Infragistics.Win.DropDownStyle)(1));
+            this.cbNavigationSchema.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
             resources.ApplyResources(this.cbNavigationSchema, ObfuscatedStrings.fx(26214));
             this.cbNavigationSchema.Name = ObfuscatedStrings.fx(26214);
             this.cbNavigationSchema.ValueChanged += new System.EventHandler(this.cbNavigationSchema_ValueChanged);
@@ -1593,62 +1593,62 @@ namespace ALDATO {
             // 
             this.explorerBar.BorderStyle = Infragistics.Win.UIElementBorderStyle.Etched;
             ultraExplorerBarItem1.Key = ObfuscatedStrings.fx(26985);
-            ultraExplorerBarItem1.Settings.AllowDragCopy = ((Infragistics.Win.UltraWinExplorerBar.ItemDragStyle)(1));
-            ultraExplorerBarItem1.Settings.AllowDragMove = ((Infragistics.Win.UltraWinExplorerBar.ItemDragStyle)(1));
+            ultraExplorerBarItem1.Settings.AllowDragCopy = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
+            ultraExplorerBarItem1.Settings.AllowDragMove = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
             ultraExplorerBarItem1.Settings.AllowEdit = Infragistics.Win.DefaultableBoolean.False;
-            ultraExplorerBarItem1.Settings.Style = ((Infragistics.Win.UltraWinExplorerBar.ItemStyle)(2));
+            ultraExplorerBarItem1.Settings.Style = Infragistics.Win.UltraWinExplorerBar.ItemStyle.StateButton;
             ultraExplorerBarItem1.Settings.UseDefaultImage = Infragistics.Win.DefaultableBoolean.False;
             ultraExplorerBarItem1.Settings.UseMnemonics = Infragistics.Win.DefaultableBoolean.False;
             resources.ApplyResources(ultraExplorerBarItem1, ObfuscatedStrings.fx(27002));
             ultraExplorerBarItem1.ForceApplyResources = "";
             ultraExplorerBarItem2.Key = ObfuscatedStrings.fx(27045);
-            ultraExplorerBarItem2.Settings.AllowDragCopy = ((Infragistics.Win.UltraWinExplorerBar.ItemDragStyle)(1));
-            ultraExplorerBarItem2.Settings.AllowDragMove = ((Infragistics.Win.UltraWinExplorerBar.ItemDragStyle)(1));
+            ultraExplorerBarItem2.Settings.AllowDragCopy = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
+            ultraExplorerBarItem2.Settings.AllowDragMove = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
             ultraExplorerBarItem2.Settings.AllowEdit = Infragistics.Win.DefaultableBoolean.False;
-            ultraExplorerBarItem2.Settings.Style = ((Infragistics.Win.UltraWinExplorerBar.ItemStyle)(2));
+            ultraExplorerBarItem2.Settings.Style = Infragistics.Win.UltraWinExplorerBar.ItemStyle.StateButton;
             ultraExplorerBarItem2.Settings.UseDefaultImage = Infragistics.Win.DefaultableBoolean.False;
             ultraExplorerBarItem2.Settings.UseMnemonics = Infragistics.Win.DefaultableBoolean.False;
             resources.ApplyResources(ultraExplorerBarItem2, ObfuscatedStrings.fx(27062));
             ultraExplorerBarItem2.ForceApplyResources = "";
             ultraExplorerBarItem3.Checked = true;
             ultraExplorerBarItem3.Key = ObfuscatedStrings.fx(27105);
-            ultraExplorerBarItem3.Settings.AllowDragCopy = ((Infragistics.Win.UltraWinExplorerBar.ItemDragStyle)(1));
-            ultraExplorerBarItem3.Settings.AllowDragMove = ((Infragistics.Win.UltraWinExplorerBar.ItemDragStyle)(1));
+            ultraExplorerBarItem3.Settings.AllowDragCopy = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
+            ultraExplorerBarItem3.Settings.AllowDragMove = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
             ultraExplorerBarItem3.Settings.AllowEdit = Infragistics.Win.DefaultableBoolean.False;
-            ultraExplorerBarItem3.Settings.Style = ((Infragistics.Win.UltraWinExplorerBar.ItemStyle)(2));
+            ultraExplorerBarItem3.Settings.Style = Infragistics.Win.UltraWinExplorerBar.ItemStyle.StateButton;
             ultraExplorerBarItem3.Settings.UseDefaultImage = Infragistics.Win.DefaultableBoolean.False;
             ultraExplorerBarItem3.Settings.UseMnemonics = Infragistics.Win.DefaultableBoolean.False;
             resources.ApplyResources(ultraExplorerBarItem3, ObfuscatedStrings.fx(27130));
             ultraExplorerBarItem3.ForceApplyResources = "";
             ultraExplorerBarItem4.Key = ObfuscatedStrings.fx(27173);
-            ultraExplorerBarItem4.Settings.AllowDragCopy = ((Infragistics.Win.UltraWinExplorerBar.ItemDragStyle)(1));
-            ultraExplorerBarItem4.Settings.AllowDragMove = ((Infragistics.Win.UltraWinExplorerBar.ItemDragStyle)(1));
+            ultraExplorerBarItem4.Settings.AllowDragCopy = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
+            ultraExplorerBarItem4.Settings.AllowDragMove = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
             ultraExplorerBarItem4.Settings.AllowEdit = Infragistics.Win.DefaultableBoolean.False;
-            ultraExplorerBarItem4.Settings.Style = ((Infragistics.Win.UltraWinExplorerBar.ItemStyle)(2));
+            ultraExplorerBarItem4.Settings.Style = Infragistics.Win.UltraWinExplorerBar.ItemStyle.StateButton;
             ultraExplorerBarItem4.Settings.UseDefaultImage = Infragistics.Win.DefaultableBoolean.False;
             ultraExplorerBarItem4.Settings.UseMnemonics = Infragistics.Win.DefaultableBoolean.False;
             resources.ApplyResources(ultraExplorerBarItem4, ObfuscatedStrings.fx(27190));
             ultraExplorerBarItem4.ForceApplyResources = "";
             ultraExplorerBarItem5.Key = ObfuscatedStrings.fx(22118);
-            ultraExplorerBarItem5.Settings.AllowDragCopy = ((Infragistics.Win.UltraWinExplorerBar.ItemDragStyle)(1));
-            ultraExplorerBarItem5.Settings.AllowDragMove = ((Infragistics.Win.UltraWinExplorerBar.ItemDragStyle)(1));
+            ultraExplorerBarItem5.Settings.AllowDragCopy = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
+            ultraExplorerBarItem5.Settings.AllowDragMove = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
             ultraExplorerBarItem5.Settings.AllowEdit = Infragistics.Win.DefaultableBoolean.False;
-            ultraExplorerBarItem5.Settings.Style = ((Infragistics.Win.UltraWinExplorerBar.ItemStyle)(2));
+            ultraExplorerBarItem5.Settings.Style = Infragistics.Win.UltraWinExplorerBar.ItemStyle.StateButton;
             ultraExplorerBarItem5.Settings.UseDefaultImage = Infragistics.Win.DefaultableBoolean.False;
             ultraExplorerBarItem5.Settings.UseMnemonics = Infragistics.Win.DefaultableBoolean.False;
             resources.ApplyResources(ultraExplorerBarItem5, ObfuscatedStrings.fx(27233));
             ultraExplorerBarItem5.ForceApplyResources = "";
             ultraExplorerBarItem6.Key = ObfuscatedStrings.fx(27276);
-            ultraExplorerBarItem6.Settings.AllowDragCopy = ((Infragistics.Win.UltraWinExplorerBar.ItemDragStyle)(1));
-            ultraExplorerBarItem6.Settings.AllowDragMove = ((Infragistics.Win.UltraWinExplorerBar.ItemDragStyle)(1));
+            ultraExplorerBarItem6.Settings.AllowDragCopy = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
+            ultraExplorerBarItem6.Settings.AllowDragMove = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
             ultraExplorerBarItem6.Settings.AllowEdit = Infragistics.Win.DefaultableBoolean.False;
-            ultraExplorerBarItem6.Settings.Style = ((Infragistics.Win.UltraWinExplorerBar.ItemStyle)(2));
+            ultraExplorerBarItem6.Settings.Style = Infragistics.Win.UltraWinExplorerBar.ItemStyle.StateButton;
             ultraExplorerBarItem6.Settings.UseDefaultImage = Infragistics.Win.DefaultableBoolean.False;
             ultraExplorerBarItem6.Settings.UseMnemonics = Infragistics.Win.DefaultableBoolean.False;
             resources.ApplyResources(ultraExplorerBarItem6, ObfuscatedStrings.fx(27287));
             ultraExplorerBarItem6.ForceApplyResources = "";
             ultraExplorerBarItem7.Key = ObfuscatedStrings.fx(27330);
-            ultraExplorerBarItem7.Settings.Style = ((Infragistics.Win.UltraWinExplorerBar.ItemStyle)(2));
+            ultraExplorerBarItem7.Settings.Style = Infragistics.Win.UltraWinExplorerBar.ItemStyle.StateButton;
             ultraExplorerBarItem7.Settings.UseDefaultImage = Infragistics.Win.DefaultableBoolean.False;
             ultraExplorerBarItem7.Settings.UseMnemonics = Infragistics.Win.DefaultableBoolean.False;
             resources.ApplyResources(ultraExplorerBarItem7, ObfuscatedStrings.fx(27347));
@@ -1668,7 +1668,7 @@ namespace ALDATO {
             ultraExplorerBarGroup1.Settings.ItemAreaOuterMargins.Left = 0;
             ultraExplorerBarGroup1.Settings.ItemAreaOuterMargins.Right = 0;
             ultraExplorerBarGroup1.Settings.ItemAreaOuterMargins.Top = 0;
-            ultraExplorerBarGroup1.Settings.Style = ((Infragistics.Win.UltraWinExplorerBar.GroupStyle)(2));
+            ultraExplorerBarGroup1.Settings.Style = Infragistics.Win.UltraWinExplorerBar.GroupStyle.SmallImagesWithText;
             resources.ApplyResources(ultraExplorerBarGroup1, ObfuscatedStrings.fx(27390));
             ultraExplorerBarGroup1.ForceApplyResources = "";
             this.explorerBar.Groups.AddRange(new Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup[] {
@@ -1677,9 +1677,9 @@ namespace ALDATO {
             this.explorerBar.GroupSettings.AllowEdit = Infragistics.Win.DefaultableBoolean.False;
             this.explorerBar.GroupSettings.AllowItemDrop = Infragistics.Win.DefaultableBoolean.False;
             this.explorerBar.GroupSettings.ShowExpansionIndicator = Infragistics.Win.DefaultableBoolean.False;
-            this.explorerBar.GroupSettings.Style = ((Infragistics.Win.UltraWinExplorerBar.GroupStyle)(2));
+            this.explorerBar.GroupSettings.Style = Infragistics.Win.UltraWinExplorerBar.GroupStyle.SmallImagesWithText;
             this.explorerBar.ItemSettings.ReserveImageSpace = Infragistics.Win.DefaultableBoolean.False;
-            this.explorerBar.ItemSettings.Style = ((Infragistics.Win.UltraWinExplorerBar.ItemStyle)(2));
+            this.explorerBar.ItemSettings.Style = Infragistics.Win.UltraWinExplorerBar.ItemStyle.StateButton;
             resources.ApplyResources(this.explorerBar, ObfuscatedStrings.fx(27435));
             this.explorerBar.Margins.Bottom = 0;
             this.explorerBar.Margins.Left = 0;
@@ -1711,7 +1711,7 @@ namespace ALDATO {
             resources.ApplyResources(this.tabControl, ObfuscatedStrings.fx(27458));
             this.tabControl.Name = ObfuscatedStrings.fx(27458);
             this.tabControl.SharedControlsPage = this.sharedControlsPage;
-            this.tabControl.Style = ((Infragistics.Win.UltraWinTabControl.UltraTabControlStyle)(8));
+            this.tabControl.Style = Infragistics.Win.UltraWinTabControl.UltraTabControlStyle.Wizard;
             ultraTab5.Key = ObfuscatedStrings.fx(26985);
             ultraTab5.TabPage = this.tabPage1;
             resources.ApplyResources(ultraTab5, ObfuscatedStrings.fx(27479));

@@ -92,7 +92,7 @@ namespace ALDATO.Document_Panels
             // 
             this.tbFileRevision.AlwaysInEditMode = true;
             resources.ApplyResources(this.tbFileRevision, "tbFileRevision");
-            this.tbFileRevision.DisplayStyle = (Infragistics.Win.EmbeddableElementDisplayStyle)8;
+            this.tbFileRevision.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.ScenicRibbon;
             this.tbFileRevision.Name = "tbFileRevision";
             this.tbFileRevision.ValueChanged += new System.EventHandler(this.tbFileRevision_ValueChanged);
             // 
@@ -107,7 +107,7 @@ namespace ALDATO.Document_Panels
             // 
             this.tbProjectName.AlwaysInEditMode = true;
             resources.ApplyResources(this.tbProjectName, "tbProjectName");
-            this.tbProjectName.DisplayStyle = (Infragistics.Win.EmbeddableElementDisplayStyle)8;
+            this.tbProjectName.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.ScenicRibbon;
             this.tbProjectName.Name = "tbProjectName";
             this.tbProjectName.ValueChanged += new System.EventHandler(this.tbProjectName_ValueChanged);
             // 
@@ -131,7 +131,7 @@ namespace ALDATO.Document_Panels
             appearance3.Image = global::ALDATO.Properties.Resources.ProjectSettings16;
             ultraExplorerBarGroup1.Settings.AppearancesSmall.HeaderAppearance = appearance3;
             ultraExplorerBarGroup1.Settings.ContainerHeight = 93;
-            ultraExplorerBarGroup1.Settings.Style = (Infragistics.Win.UltraWinExplorerBar.GroupStyle)6;
+            ultraExplorerBarGroup1.Settings.Style = Infragistics.Win.UltraWinExplorerBar.GroupStyle.ControlContainer;
             resources.ApplyResources(ultraExplorerBarGroup1, "ultraExplorerBarGroup1");
             ultraExplorerBarGroup1.ForceApplyResources = "";
             this.explorerBar.Groups.AddRange(new Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup[] {
@@ -142,9 +142,9 @@ namespace ALDATO.Document_Panels
             this.explorerBar.GroupSettings.AllowItemUncheck = Infragistics.Win.DefaultableBoolean.False;
             this.explorerBar.GroupSettings.BorderStyleItemArea = (Infragistics.Win.UIElementBorderStyle)9;
             this.explorerBar.GroupSettings.HeaderButtonStyle = (Infragistics.Win.UIElementButtonStyle)21;
-            this.explorerBar.GroupSettings.ItemSort = (Infragistics.Win.UltraWinExplorerBar.ItemSortType)3;
+            this.explorerBar.GroupSettings.ItemSort = Infragistics.Win.UltraWinExplorerBar.ItemSortType.None;
             this.explorerBar.GroupSettings.ShowExpansionIndicator = Infragistics.Win.DefaultableBoolean.False;
-            this.explorerBar.GroupSettings.Style = (Infragistics.Win.UltraWinExplorerBar.GroupStyle)2;
+            this.explorerBar.GroupSettings.Style = Infragistics.Win.UltraWinExplorerBar.GroupStyle.SmallImagesWithText;
             this.explorerBar.ItemSettings.AllowDragCopy = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
             this.explorerBar.ItemSettings.AllowDragMove = Infragistics.Win.UltraWinExplorerBar.ItemDragStyle.None;
             this.explorerBar.ItemSettings.AllowEdit = Infragistics.Win.DefaultableBoolean.False;
@@ -202,7 +202,7 @@ namespace ALDATO.Document_Panels
             buttonTool1.SharedPropsInternal.AppearancesSmall.Appearance = appearance8;
             resources.ApplyResources(buttonTool1.SharedPropsInternal, "buttonTool1.SharedPropsInternal");
             buttonTool1.ForceApplyResources = "SharedProps";
-            popupMenuTool2.DropDownArrowStyle = (Infragistics.Win.UltraWinToolbars.DropDownArrowStyle)1;
+            popupMenuTool2.DropDownArrowStyle = Infragistics.Win.UltraWinToolbars.DropDownArrowStyle.None;
             appearance9.Image = global::ALDATO.Properties.Resources.AddCustomData;
             popupMenuTool2.SharedPropsInternal.AppearancesSmall.Appearance = appearance9;
             resources.ApplyResources(popupMenuTool2.SharedPropsInternal, "popupMenuTool2.SharedPropsInternal");

@@ -70,7 +70,7 @@ namespace ALDATO.ProjectPanels
             //
             // ultraPopupControlContainer
             //
-            this.ultraPopupControlContainer.DropDownResizeHandleStyle = (Infragistics.Win.DropDownResizeHandleStyle)1;
+            this.ultraPopupControlContainer.DropDownResizeHandleStyle = Infragistics.Win.DropDownResizeHandleStyle.None;
             this.ultraPopupControlContainer.PopupControl = this.popupPanel;
             //
             // popupPanel
