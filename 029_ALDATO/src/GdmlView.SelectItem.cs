@@ -811,7 +811,7 @@ namespace ALDATO
 
     public void UnselectFeature(Feature feature)
     {
-      bool flag = ActiveFeatures.Remove(feature);
+      ActiveFeatures.Remove(feature);
       // A feature that was not selected is not disposed, so the caller keeps ownership of it.
       if (!Selected.Remove(feature))
       {

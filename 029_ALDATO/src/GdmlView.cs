@@ -459,7 +459,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 				// The one mesh material is cleared, leaving the shape material as the single
 				// source.
 				faceMesh.SetMaterials(SMaterial.NOT_SET, true);
-				bool flag = gdmlFaceMesh.SetFaceMesh(faceMesh, true);
+				gdmlFaceMesh.SetFaceMesh(faceMesh, true);
 				Document.OutputPanel.GetMessageLine("FeatureMesh", MessageType.Information, Properties.Resources.MSG_FaceMeshOptimized);
 				Program.AddUpdateActions(UpdateActions.DocumentModified);
 				result = true;
