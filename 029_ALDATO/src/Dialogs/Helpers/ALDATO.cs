@@ -406,41 +406,41 @@ namespace ALDATO.Dialogs.Helpers
         {
             // Placeholders and pairs built from a title fall back to the short nodeName. Pairs
             // built from an AliasPair compare on the full dotted NodeName instead.
-            string text = pair == null ? nodeName : pair.NodeName;
-            string text2 = other.pair == null ? other.nodeName : other.pair.NodeName;
-            var num = 0;
+            string name = pair == null ? nodeName : pair.NodeName;
+            string otherName = other.pair == null ? other.nodeName : other.pair.NodeName;
+            var rank = 0;
             // Only the first character of each node name ranks: ':' after ordinary names, '<'
             // after ':'. An empty name ranks with ordinary names.
-            switch (text.FirstOrDefault())
+            switch (name.FirstOrDefault())
             {
                 case ':':
-                    num = 1;
+                    rank = 1;
                     break;
                 case '<':
-                    num = 2;
+                    rank = 2;
                     break;
             }
 
-            var num2 = 0;
-            switch (text2.FirstOrDefault())
+            var otherRank = 0;
+            switch (otherName.FirstOrDefault())
             {
                 case ':':
-                    num2 = 1;
+                    otherRank = 1;
                     break;
                 case '<':
-                    num2 = 2;
+                    otherRank = 2;
                     break;
             }
 
             // Group rank decides first, and ordinal-insensitive string comparison only breaks ties
             // inside a group. For example ":b" sorts after "z" because its rank is 1 against 0.
-            var num3 = num.CompareTo(num2);
-            if (num3 == 0)
+            var result = rank.CompareTo(otherRank);
+            if (result == 0)
             {
-                num3 = text.CompareTo(text2);
+                result = name.CompareTo(otherName);
             }
 
-            return num3;
+            return result;
         }
 
         private AliasPair pair;
