@@ -80,16 +80,16 @@ namespace ALDATO.TreeNodes {
 
         internal override int IndexOf(__Node child)
         {
-            int num = 0;
+            int index = 0;
             if (!(child is _ChildNode))
             {
                 return -1;
             }
-            int num2 = this._Parent.Children.IndexOf(child as _ChildNode);
+            int childIndex = this._Parent.Children.IndexOf(child as _ChildNode);
             // A _ChildNode that is not found maps to Count, the position just past the end,
             // instead of -1. A non-child returns -1.
-            num += (num2 == -1) ? this._Parent.Children.Count : num2;
-            return num;
+            index += (childIndex == -1) ? this._Parent.Children.Count : childIndex;
+            return index;
         }
 
         internal override TN InsertItem(Type type) => 
