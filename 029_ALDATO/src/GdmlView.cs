@@ -316,7 +316,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 		foreach (gdml.Nodes.V01_00._ShapeBase item in gdml.Visitors.Find<gdml.Nodes.V01_00._ShapeBase>.FindAll(Document.RootNode))
 		{
 			SMaterial appShapeMaterial = gdml.Nodes.V01_00.Material.ToApi(item.Material);
-			bool flag = false;
+			bool materialFixed = false;
 			gdml.Nodes.V01_00.FaceMesh gdmlFaceMesh;
 			if (item is gdml.Nodes.V01_00.Shape shape)
 			{
@@ -324,7 +324,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 				gdmlFaceMesh = geometry as gdml.Nodes.V01_00.FaceMesh;
 				if (gdmlFaceMesh != null)
 				{
-					flag |= FixFaceMesh(gdmlFaceMesh, item, appShapeMaterial);
+					materialFixed |= FixFaceMesh(gdmlFaceMesh, item, appShapeMaterial);
 				}
 			}
 			if (item is gdml.Nodes.V01_00.WorkpieceShape workpieceShape)
@@ -333,7 +333,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 				gdmlFaceMesh = geometry2 as gdml.Nodes.V01_00.FaceMesh;
 				if (gdmlFaceMesh != null)
 				{
-					flag |= FixFaceMesh(gdmlFaceMesh, item, appShapeMaterial);
+					materialFixed |= FixFaceMesh(gdmlFaceMesh, item, appShapeMaterial);
 				}
 			}
 			if (item is gdml.Nodes.V01_00.CutterShape cutterShape)
@@ -342,11 +342,11 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 				gdmlFaceMesh = geometry3 as gdml.Nodes.V01_00.FaceMesh;
 				if (gdmlFaceMesh != null)
 				{
-					flag |= FixFaceMesh(gdmlFaceMesh, item, appShapeMaterial);
+					materialFixed |= FixFaceMesh(gdmlFaceMesh, item, appShapeMaterial);
 				}
 			}
 			// Only shapes whose material was actually changed need their tree node invalidated.
-			if (!flag)
+			if (!materialFixed)
 			{
 				continue;
 			}
