@@ -366,21 +366,21 @@ namespace ALDATO
     internal void MergeMultipleSelection(object[] selectedObjects)
     {
       UndoMultiplePropertyChange entry = new UndoMultiplePropertyChange(this._uso);
-      int num1 = selectedObjects.Length;
+      int count = selectedObjects.Length;
       int index = 0;
-      while (index < num1)
+      while (index < count)
       {
         UndoPropertyChange peek = this.UndoS.Count > 0 ? this.UndoS.Peek() as UndoPropertyChange : null;
-        if (peek != null && peek.Obj.Equals(selectedObjects[num1 - index - 1]))
+        if (peek != null && peek.Obj.Equals(selectedObjects[count - index - 1]))
         {
           entry.Add(peek);
-          UndoEntry unused = this.UndoS.Pop();
+          this.UndoS.Pop();
         }
         ++index;
       }
       if (entry.Count <= 0)
         return;
-      this.UndoS.Push((UndoEntry)entry);
+      this.UndoS.Push(entry);
     }
     ~UndoStack() { this.Dispose(false); }
     public void Dispose()
