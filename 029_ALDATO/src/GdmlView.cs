@@ -622,7 +622,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 		private void CreateSpindleArrows(MachineNodeRotationAxis axis)
 	{
 		EResult accTransformation = MachineNodeBase.GetAccumulatedTransformation(null, true, axis, false, null, null, out var accumulated);
-		double num = CalculateUnit(accumulated.Translation);
+		double unit = CalculateUnit(accumulated.Translation);
 		// shortRange is the sweep of the first arrow; ratio scales the second arrow by the rpm
 		// ratio, capped at 120 degrees. Example: RatioRpm 2 gives a ratio of 240, capped to 120
 		// with shortRange 60, so the ratio of the two sweeps is kept.
@@ -633,8 +633,8 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 			ratio = arrowAngle * Math.Sign(axis.RatioRpm);
 			shortRange = arrowAngle / Math.Abs(axis.RatioRpm);
 		}
-		spindleArrow1 = MakeArrow(num, shortRange, second: false);
-		spindleArrow2 = MakeArrow(num, ratio, second: true);
+		spindleArrow1 = MakeArrow(unit, shortRange, second: false);
+		spindleArrow2 = MakeArrow(unit, ratio, second: true);
 		// A reference direction is needed that is not parallel to the axis; Y is used for
 		// X-aligned axes, X otherwise.
 		SVector3 axisDir = SVector3.X_AXIS_POS;
