@@ -329,7 +329,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 			}
 			if (item is gdml.Nodes.V01_00.WorkpieceShape workpieceShape)
 			{
-				gdml.Nodes.V01_00._GeometryNodes geometry2 = ((gdml.Nodes.V01_00._WorkpieceShape)workpieceShape).Solid?.Geometry;
+				gdml.Nodes.V01_00._GeometryNodes geometry2 = workpieceShape.Solid?.Geometry;
 				gdmlFaceMesh = geometry2 as gdml.Nodes.V01_00.FaceMesh;
 				if (gdmlFaceMesh != null)
 				{
@@ -338,7 +338,7 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 			}
 			if (item is gdml.Nodes.V01_00.CutterShape cutterShape)
 			{
-				gdml.Nodes.V01_00._GeometryNodes geometry3 = ((gdml.Nodes.V01_00._CutterShape)cutterShape).RenderSolid?.Geometry;
+				gdml.Nodes.V01_00._GeometryNodes geometry3 = cutterShape.RenderSolid?.Geometry;
 				gdmlFaceMesh = geometry3 as gdml.Nodes.V01_00.FaceMesh;
 				if (gdmlFaceMesh != null)
 				{
