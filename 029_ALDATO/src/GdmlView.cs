@@ -395,30 +395,30 @@ public partial class GdmlView : MDIView, ITreeModelImplementation, ITreeModel, I
 		gdml.Visitors.Find<gdml.Nodes.V01_00.Annotation> find4_V01_00 = new gdml.Visitors.Find<gdml.Nodes.V01_00.Annotation>();
 		if (find4_V01_00.Apply(Document.KeyNode as gdml.Nodes.__Node, true))
 		{
-			foreach (gdml.Nodes.V01_00.Annotation foundNode2 in find4_V01_00.FoundNodes)
+			foreach (gdml.Nodes.V01_00.Annotation annotation in find4_V01_00.FoundNodes)
 			{
-				if (!RxMessageAnnotation.IsMatch(foundNode2.AnnotationName))
+				if (!RxMessageAnnotation.IsMatch(annotation.AnnotationName))
 				{
 					continue;
 				}
 				// Annotation text is "type|format" or "type|group|format". Array index 0 must
 				// parse as a MessageType name or Enum.Parse throws.
-				string[] array = foundNode2.Text.Split('|');
-				MessageType tp = (MessageType)Enum.Parse(typeof(MessageType), array[0]);
-				string text = ((array.Length == 3) ? array[1] : null);
-				string format = ((array.Length == 3) ? array[2] : array[1]);
+				string[] parts = annotation.Text.Split('|');
+				MessageType tp = (MessageType)Enum.Parse(typeof(MessageType), parts[0]);
+				string group = ((parts.Length == 3) ? parts[1] : null);
+				string format = ((parts.Length == 3) ? parts[2] : parts[1]);
 				MessageLine messageLine = null;
-				if (!string.IsNullOrEmpty(text))
+				if (!string.IsNullOrEmpty(group))
 				{
 					// With a group present, its message line is fetched or created, and its type
 					// is raised to the more severe of the two.
-					messageLine = Document.OutputPanel.GetMessageLine(text, null, text);
+					messageLine = Document.OutputPanel.GetMessageLine(group, null, group);
 				}
 				if (messageLine != null)
 				{
 					messageLine.MessageType = ALDATO.PluginDefs.Extensions.Max(messageLine.MessageType, tp);
 				}
-				MessageLine item2 = Document.OutputPanel.AddMessage(text, this, messageLine, tp, foundNode2.Parent, foundNode2, format);
+				Document.OutputPanel.AddMessage(group, this, messageLine, tp, annotation.Parent, annotation, format);
 			}
 		}
 		// Hooked last so undo events cannot reach selection updates before the view is fully set
