@@ -939,15 +939,15 @@ namespace ALDATO
 
     public void SetRenderProperties()
     {
-      var RenderTree = gdmlPanel.RenderTree;
-      if (RenderTree == null) return;
+      var renderTree = gdmlPanel.RenderTree;
+      if (renderTree == null) return;
       MachineNodeBase rootNode;
-      var res = RenderTree.GetRootNode(out rootNode);
+      var res = renderTree.GetRootNode(out rootNode);
       if (rootNode == null) return;
 
       var nd = new SMachineNodeData(rootNode);
-      var res2 = RenderTree.SetOutlineProperties(nd, Properties.Settings.Default.EdgeAngle, Properties.Settings.Default.LineWidth, new SColor(Properties.Settings.Default.LineColor), 1.0, true);
-      var res4 = RenderTree.SetOverrideMaterial(nd, SMaterial.NOT_SET, 1.0, true);
+      var res2 = renderTree.SetOutlineProperties(nd, Properties.Settings.Default.EdgeAngle, Properties.Settings.Default.LineWidth, new SColor(Properties.Settings.Default.LineColor), 1.0, true);
+      var res4 = renderTree.SetOverrideMaterial(nd, SMaterial.NOT_SET, 1.0, true);
 
       // When nothing or the root is selected and DisplayDifferent is set, the whole machine gets
       // the selected display mode. The selected mode is applied last, so it wins.
@@ -977,53 +977,53 @@ namespace ALDATO
 
     private void SetGeometryState(MachineNodeBase machineNode, GeometryState gs, bool edges, double transparency)
     {
-      var RenderTree = gdmlPanel.RenderTree;
-      if (RenderTree == null) return;
+      var renderTree = gdmlPanel.RenderTree;
+      if (renderTree == null) return;
 
       var nd = new SMachineNodeData(machineNode);
       switch (gs)
       {
         case GeometryState.Hidden:
-          var res = RenderTree.SetVisible(nd, false, true);
-          var res2 = RenderTree.SetTransparency(nd, 1.0, true);
+          var res = renderTree.SetVisible(nd, false, true);
+          var res2 = renderTree.SetTransparency(nd, 1.0, true);
           if (edges)
           {
-            var res4 = RenderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
+            var res4 = renderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
           }
           else
           {
-            var res4 = RenderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
+            var res4 = renderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           }
           break;
         case GeometryState.Solid:
-          var res3 = RenderTree.SetVisible(nd, true, true);
-          var res5 = RenderTree.SetTransparency(nd, 1.0, true);
+          var res3 = renderTree.SetVisible(nd, true, true);
+          var res5 = renderTree.SetTransparency(nd, 1.0, true);
           if (edges)
           {
-            var res6 = RenderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
+            var res6 = renderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
           }
           else
           {
-            var res6 = RenderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
+            var res6 = renderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           }
           break;
         case GeometryState.Transparent:
-          var res7 = RenderTree.SetVisible(nd, true, true);
-          var res8 = RenderTree.SetTransparency(nd, transparency, true);
-          var res10 = RenderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
+          var res7 = renderTree.SetVisible(nd, true, true);
+          var res8 = renderTree.SetTransparency(nd, transparency, true);
+          var res10 = renderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           if (edges)
           {
-            var res6 = RenderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
+            var res6 = renderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
           }
           else
           {
-            var res6 = RenderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
+            var res6 = renderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           }
           break;
         case GeometryState.Wireframe:
-          var res11 = RenderTree.SetVisible(nd, true, true);
-          var res12 = RenderTree.SetTransparency(nd, 1.0, true);
-          var res13 = RenderTree.SetOutline(nd, EOutlineMode.WIREFRAME, true);
+          var res11 = renderTree.SetVisible(nd, true, true);
+          var res12 = renderTree.SetTransparency(nd, 1.0, true);
+          var res13 = renderTree.SetOutline(nd, EOutlineMode.WIREFRAME, true);
           break;
         case GeometryState.Default:
           break;
