@@ -942,12 +942,12 @@ namespace ALDATO
       var renderTree = gdmlPanel.RenderTree;
       if (renderTree == null) return;
       MachineNodeBase rootNode;
-      var res = renderTree.GetRootNode(out rootNode);
+      renderTree.GetRootNode(out rootNode);
       if (rootNode == null) return;
 
       var nd = new SMachineNodeData(rootNode);
-      var res2 = renderTree.SetOutlineProperties(nd, Properties.Settings.Default.EdgeAngle, Properties.Settings.Default.LineWidth, new SColor(Properties.Settings.Default.LineColor), 1.0, true);
-      var res4 = renderTree.SetOverrideMaterial(nd, SMaterial.NOT_SET, 1.0, true);
+      renderTree.SetOutlineProperties(nd, Properties.Settings.Default.EdgeAngle, Properties.Settings.Default.LineWidth, new SColor(Properties.Settings.Default.LineColor), 1.0, true);
+      renderTree.SetOverrideMaterial(nd, SMaterial.NOT_SET, 1.0, true);
 
       // When nothing or the root is selected and DisplayDifferent is set, the whole machine gets
       // the selected display mode. The selected mode is applied last, so it wins.
@@ -984,46 +984,46 @@ namespace ALDATO
       switch (gs)
       {
         case GeometryState.Hidden:
-          var res = renderTree.SetVisible(nd, false, true);
-          var res2 = renderTree.SetTransparency(nd, 1.0, true);
+          renderTree.SetVisible(nd, false, true);
+          renderTree.SetTransparency(nd, 1.0, true);
           if (edges)
           {
-            var res4 = renderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
+            renderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
           }
           else
           {
-            var res4 = renderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
+            renderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           }
           break;
         case GeometryState.Solid:
-          var res3 = renderTree.SetVisible(nd, true, true);
-          var res5 = renderTree.SetTransparency(nd, 1.0, true);
+          renderTree.SetVisible(nd, true, true);
+          renderTree.SetTransparency(nd, 1.0, true);
           if (edges)
           {
-            var res6 = renderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
+            renderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
           }
           else
           {
-            var res6 = renderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
+            renderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           }
           break;
         case GeometryState.Transparent:
-          var res7 = renderTree.SetVisible(nd, true, true);
-          var res8 = renderTree.SetTransparency(nd, transparency, true);
-          var res10 = renderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
+          renderTree.SetVisible(nd, true, true);
+          renderTree.SetTransparency(nd, transparency, true);
+          renderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           if (edges)
           {
-            var res6 = renderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
+            renderTree.SetOutline(nd, EOutlineMode.OUTLINE, true);
           }
           else
           {
-            var res6 = renderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
+            renderTree.SetOutline(nd, EOutlineMode.DISABLED, true);
           }
           break;
         case GeometryState.Wireframe:
-          var res11 = renderTree.SetVisible(nd, true, true);
-          var res12 = renderTree.SetTransparency(nd, 1.0, true);
-          var res13 = renderTree.SetOutline(nd, EOutlineMode.WIREFRAME, true);
+          renderTree.SetVisible(nd, true, true);
+          renderTree.SetTransparency(nd, 1.0, true);
+          renderTree.SetOutline(nd, EOutlineMode.WIREFRAME, true);
           break;
         case GeometryState.Default:
           break;
