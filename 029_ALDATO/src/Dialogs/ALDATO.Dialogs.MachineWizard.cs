@@ -98,7 +98,7 @@ namespace ALDATO.Dialogs
                     break;
                 case KeyNode.MachineDefinition:
                     // A MachineType of 0 means milling; any other value gives turning.
-                    gdml.Content.GdmlInfo.MachineInfo = new MachineInfo() { MachineType = (uint)this._data.MachineType == 0 ? global::gdml.Nodes.MachineType.Milling : global::gdml.Nodes.MachineType.Turning };
+                    gdml.Content.GdmlInfo.MachineInfo = new MachineInfo() { MachineType = this._data.MachineType == MachineType.Milling ? global::gdml.Nodes.MachineType.Milling : global::gdml.Nodes.MachineType.Turning };
                     gdml.Content.KeyNode = new MachineDefinition { Machine = new global::gdml.Nodes.V01_00.Machine() };
                     break;
             }
