@@ -338,9 +338,9 @@ namespace GarnoLix.Controls
 						// segment is drawn open.
 						ptsTypes.Add((byte)(path.gp.PathTypes[ptrIndex] & ~0xa0));
 						GraphicsPath gp2 = new GraphicsPath(pts2.ToArray(), ptsTypes.ToArray());
-						// Message type 1 is drawn without a warning highlight; others index
+						// Information is drawn without a warning highlight; others index
 						// warningPens and must be 0 to 3.
-						if ((int)messageType != 1) bmpg.DrawPath(warningPens[(int)messageType], gp2);
+						if (messageType != MessageType.Information) bmpg.DrawPath(warningPens[(int)messageType], gp2);
 						gp2.Dispose();
 					}
 				}
