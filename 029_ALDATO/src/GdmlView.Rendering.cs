@@ -82,14 +82,14 @@ namespace ALDATO
                     var rd = SolidRenderDescription.XCreate();
                     // Non-opaque drawing uses alpha 0.3 here, the same as the tripod arrows.
                     rd.OverrideMaterial = new SMaterial(Color.DodgerBlue, opaque ? 1.0 : 0.3, 0.0, Color.Black);
-                    var result = BrateTor.SimNCCoreApi.Global.Render(spindleArrow1, rd);
+                    BrateTor.SimNCCoreApi.Global.Render(spindleArrow1, rd);
                     rd.Dispose();
                 }
                 if (type == 1 && spindleArrow2 != null)
                 {
                     var rd = SolidRenderDescription.XCreate();
                     rd.OverrideMaterial = new SMaterial(Color.MediumSeaGreen, opaque ? 1.0 : 0.3, 0.0, Color.Black);
-                    var result = BrateTor.SimNCCoreApi.Global.Render(spindleArrow2, rd);
+                    BrateTor.SimNCCoreApi.Global.Render(spindleArrow2, rd);
                     rd.Dispose();
                 }
                 // The unit is measured at the tripod origin, so the tripod size follows its own
@@ -324,7 +324,7 @@ namespace ALDATO
                 // Only the translation of each end's accumulated transformation is used; its
                 // rotation is ignored.
                 gl.Vertex3(trans.Translation.X, trans.Translation.Y, trans.Translation.Z);
-                var result = MachineNodeBase.GetAccumulatedTransformation(null, true, sw.wireSlave.GetMachineNode(), true, null, null, out trans);
+                MachineNodeBase.GetAccumulatedTransformation(null, true, sw.wireSlave.GetMachineNode(), true, null, null, out trans);
                 gl.Vertex3(trans.Translation.X, trans.Translation.Y, trans.Translation.Z);
             }
             gl.End();
@@ -379,7 +379,7 @@ namespace ALDATO
                 bbMax = new SPoint3(0.0, 0.0, 0.0);
                 return 0.0;
             }
-            var result = rootNode.GetBoundingBox(out bbMin, out bbMax);
+            rootNode.GetBoundingBox(out bbMin, out bbMax);
             return CalcBoundingBoxVolume(bbMin, bbMax);
         }
 
@@ -389,7 +389,7 @@ namespace ALDATO
             {
                 var renderTree = RenderRoot.RenderTree;
                 MachineNodeBase machineRoot;
-                var result = RenderRoot.GetMachineDescription().GetRootNode(out machineRoot);
+                RenderRoot.GetMachineDescription().GetRootNode(out machineRoot);
                 if (renderTree == null || machineRoot == null)
                     return;
                 var machineData = new SMachineNodeData(machineRoot);
@@ -474,7 +474,7 @@ namespace ALDATO
             if (node != null && tn.IsVisible != CheckState.Indeterminate)
             {
                 var v = tn.IsVisible == CheckState.Checked;
-                var result = renderTree.SetVisible(new SMachineNodeData(node), v, true);
+                renderTree.SetVisible(new SMachineNodeData(node), v, true);
                 if (!v)
                     AddShapesToHidden(node);
                 return;
@@ -540,7 +540,7 @@ namespace ALDATO
         private void SetShapeRenderProperties(RenderTree renderTree, MachineNodeBase machineNode)
         {
             BrateTor.SimNCMachineApi.EMachineNodeType type;
-            var result = machineNode.GetType(out type);
+            machineNode.GetType(out type);
             if (type == BrateTor.SimNCMachineApi.EMachineNodeType.SHAPE)
             {
                 var tnsb = TN.FromMachineNode(machineNode) as TN__ShapeBase;

@@ -371,7 +371,7 @@ namespace ALDATO
                 TNUnregister(tnChild);
 
             var key = tn.GdmlNode.NodeID;
-            var found = tnMap.Remove(key);
+            tnMap.Remove(key);
         }
 
         public Gdml.Nodes.V01_00.View CurrentViewPosition_V01_00
@@ -481,7 +481,7 @@ namespace ALDATO
         private ITransformable FindFirstTransformable()
         {
             var collectedNodes = new VFind<TN>() { MaxDepth = 2 };
-            var ok = collectedNodes.Apply(OverviewPanel.Tree.Root.Tag as TN);
+            collectedNodes.Apply(OverviewPanel.Tree.Root.Tag as TN);
 
             return collectedNodes.FoundNodes.FirstOrDefault(n => n is ITransformable) as ITransformable;
         }

@@ -1140,14 +1140,14 @@ namespace ALDATO
           cam.SetRotationCenter(rotationCenter);
 
           SPoint3 pt;
-          var res = cam.GetPosition(out pt);
+          cam.GetPosition(out pt);
 
           // ptEnd holds a direction vector, not a point. timer_Tick uses it as the end value of
           // the look-direction interpolation.
           ptEnd = (SVector3)vFar;
           distEnd = gdmlPanel.PickResult.Distance;
           SVector3 vDir;
-          var res2 = cam.GetLookAt(out ptStart, out vDir, out distStart);
+          cam.GetLookAt(out ptStart, out vDir, out distStart);
 
           // The handler is attached on each double click and detached when the animation finishes.
           // This keeps exactly one subscription while the animation runs.
@@ -1168,11 +1168,11 @@ namespace ALDATO
           {
             if (parentNode != null)
               pickedMachineNode = parentNode;
-            var res2 = pickedMachineNode.GetParent(out parentNode);
-            var res3 = pickedMachineNode.GetMachineNodeName(out fullPathName);
+            pickedMachineNode.GetParent(out parentNode);
+            pickedMachineNode.GetMachineNodeName(out fullPathName);
             if (!string.IsNullOrEmpty(fullPathName)) break;
           } while (parentNode != null);
-          var res1 = pickedMachineNode.GetMachineNodeFullPathName(out fullPathName);
+          pickedMachineNode.GetMachineNodeFullPathName(out fullPathName);
           SelectNodeByFullPath(fullPathName);
         }
       }
@@ -1518,7 +1518,7 @@ namespace ALDATO
         SPoint2 target;
         double depth;
         STransformation3 trans;
-        var res1 = MachineNodeBase.GetAccumulatedTransformation(null, true, selectedNode, i == 1, null, null, out trans);
+        MachineNodeBase.GetAccumulatedTransformation(null, true, selectedNode, i == 1, null, null, out trans);
         gl.Translate(trans.Translation.X, trans.Translation.Y, trans.Translation.Z);
         gl.Rotate(trans.RotationAngle, trans.RotationAxisDirection.X, trans.RotationAxisDirection.Y, trans.RotationAxisDirection.Z);
         target = gdmlPanel.FastConvert3Dto2D(SPoint3.ORIGIN, out depth);
