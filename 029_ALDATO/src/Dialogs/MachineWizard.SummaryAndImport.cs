@@ -163,7 +163,7 @@ namespace ALDATO.Dialogs
 
 				ImportCustomSettings form = new ImportCustomSettings(md, openFileDlg.FileName);
 
-				DialogResult dr = form.ShowDialog(this);
+				form.ShowDialog(this);
 			}
 		}
 
@@ -536,7 +536,7 @@ namespace ALDATO.Dialogs
 					{
 						// Only mill and lathe setups are accepted; any other setup type is
 						// disposed and cleared so the wizard is not left holding it.
-						var r = MessageBox.Show(ALDATO.Properties.Resources.MSG_InvalidEmsFile, ALDATO.Properties.Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						MessageBox.Show(ALDATO.Properties.Resources.MSG_InvalidEmsFile, ALDATO.Properties.Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						_data.EmsMachineSetup.Dispose();
 						_data.EmsMachineSetup = null;
 

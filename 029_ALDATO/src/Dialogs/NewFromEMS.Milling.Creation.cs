@@ -132,7 +132,7 @@ namespace ALDATO.Dialogs
 
                 // When the holder type has no entry in the table, len stays 0 and the spindle
                 // rotation node is placed exactly at the scaled tool position.
-                var found = toolHolderLengths.TryGetValue(machine.ToolHolder, out var len);
+                toolHolderLengths.TryGetValue(machine.ToolHolder, out var len);
                 // The spindle rotation sits one holder length above the tool point. For example,
                 // with _unit 1, a tool Z of 300 and a BT40 holder, the Z translation is 300 - 68.2
                 // = 231.8.
