@@ -272,7 +272,7 @@ namespace ALDATO.Dialogs
             /// A defined member missing from the table, or a Tout that is not the table's value
             /// type, throws instead.
             /// </summary>
-            protected static Tout E<Tin, Tout>(Tin value)
+            protected static Tout MapEnum<Tin, Tout>(Tin value)
                 => maps.TryGetValue(typeof(Tin), out var map) && Enum.IsDefined(typeof(Tin), value) ? (Tout)map[value] : default(Tout);
 
             protected void FindMagazines(gdml.Nodes.V02_00.ControllerDefinition controllerDefinition)

@@ -283,10 +283,10 @@ namespace ALDATO.Dialogs
                 // Only the first turret is entered in the component map. First throws when the
                 // setup has no turrets.
                 data.ComponentMap.Add(new EspritTNGCustomDataIO.Classes.ComponentNode { Type = KinematicsEditor.Lathe.Turret.Key.Value, NodeName = Format("::Machine::{0}", machineSetup.Machine.Assembly.Turrets.First().Name) });
-                data.WorkOffsetTransformation.RTCPCoordinateMode = E<EmsReader.ERtcpCoordinateMode, EspritTNGCustomDataIO.Enums.EspRTCPCoordinateMode>(project.RtcpCoordinateMode);
-                data.NCOffset.SimulationMode = E<EmsReader.ENcOffsetSimulation, EspritTNGCustomDataIO.Enums.EspNCOffsetSimulationType>(project.NcOffsetSimulation);
-                data.AxialFeedrate.AxialFeedrateMode = E<EmsReader.EAxialFeedrateMode, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode>(project.AxialFeedrateMode);
-                data.NCCode.CoordinateMode = E<EmsReader.ENcOutputCoordinateMode, EspritTNGCustomDataIO.Enums.EspCoordinateMode>(project.NcOutputCoordinateMode);
+                data.WorkOffsetTransformation.RTCPCoordinateMode = MapEnum<EmsReader.ERtcpCoordinateMode, EspritTNGCustomDataIO.Enums.EspRTCPCoordinateMode>(project.RtcpCoordinateMode);
+                data.NCOffset.SimulationMode = MapEnum<EmsReader.ENcOffsetSimulation, EspritTNGCustomDataIO.Enums.EspNCOffsetSimulationType>(project.NcOffsetSimulation);
+                data.AxialFeedrate.AxialFeedrateMode = MapEnum<EmsReader.EAxialFeedrateMode, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode>(project.AxialFeedrateMode);
+                data.NCCode.CoordinateMode = MapEnum<EmsReader.ENcOutputCoordinateMode, EspritTNGCustomDataIO.Enums.EspCoordinateMode>(project.NcOutputCoordinateMode);
                 gdml.Visitors.Find<HolderAdapter> findHolderAdapter = new gdml.Visitors.Find<HolderAdapter>();
                 gdml.Visitors.Find<gdml.Nodes.V02_00.RotationAxis> findRotationAxis = new gdml.Visitors.Find<gdml.Nodes.V02_00.RotationAxis>();
                 gdml.Visitors.Find<Group> findGroup = new gdml.Visitors.Find<Group>();

@@ -377,18 +377,18 @@ namespace ALDATO.Dialogs
                 AddMillingComponentMap(data);
 
                 // Each project mode is converted from the EMS enum to the matching custom data
-                // enum by E.
+                // enum by MapEnum.
                 data.WorkOffsetTransformation.RTCPCoordinateMode =
-                    E<EmsReader.ERtcpCoordinateMode, EspritTNGCustomDataIO.Enums.EspRTCPCoordinateMode>(project
+                    MapEnum<EmsReader.ERtcpCoordinateMode, EspritTNGCustomDataIO.Enums.EspRTCPCoordinateMode>(project
                         .RtcpCoordinateMode);
                 data.NCOffset.SimulationMode =
-                    E<EmsReader.ENcOffsetSimulation, EspritTNGCustomDataIO.Enums.EspNCOffsetSimulationType>(project
+                    MapEnum<EmsReader.ENcOffsetSimulation, EspritTNGCustomDataIO.Enums.EspNCOffsetSimulationType>(project
                         .NcOffsetSimulation);
                 data.AxialFeedrate.AxialFeedrateMode =
-                    E<EmsReader.EAxialFeedrateMode, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode>(project
+                    MapEnum<EmsReader.EAxialFeedrateMode, EspritTNGCustomDataIO.Enums.EspAxialFeedrateMode>(project
                         .AxialFeedrateMode);
                 data.NCCode.CoordinateMode =
-                    E<EmsReader.ENcOutputCoordinateMode, EspritTNGCustomDataIO.Enums.EspCoordinateMode>(project
+                    MapEnum<EmsReader.ENcOutputCoordinateMode, EspritTNGCustomDataIO.Enums.EspCoordinateMode>(project
                         .NcOutputCoordinateMode);
 
                 var find = new gdml.Visitors.Find<gdml.Nodes.V01_00.HolderAdapter>();
