@@ -362,14 +362,14 @@ namespace ALDATO.Design
 
         public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes)
         {
-            var foo = new GdmlPropertyDescriptorCollection();
+            var properties = new GdmlPropertyDescriptorCollection();
             GdmlPropertyDescriptor gpd;
 
             var t = value as gdml.Nodes.V01_00._Transformation;
 
             //Translation:
             var pds1 = TypeDescriptor.GetProperties(typeof(gdml.Nodes.V01_00.Transformation), attributes);
-            gpd = foo.Add(
+            gpd = properties.Add(
                 pds1.Find("Translation", false),
                 attributes);
             gpd.DefaultValue = BrateTor.SimNCApiBasics.SVector3.ZERO;
@@ -385,7 +385,7 @@ namespace ALDATO.Design
             //Rotation:
             var r = t.Rotation;
             var pds2 = TypeDescriptor.GetProperties(typeof(gdml.Nodes.V01_00.Rotation), attributes);
-            gpd = foo.Add(
+            gpd = properties.Add(
                 pds2.Find("RotAxis", false),
                 attributes);
             // A rotation defaults to the X axis with angle 0.
@@ -395,7 +395,7 @@ namespace ALDATO.Design
             if (invalidatable != null) gpd.AddValueChanged(invalidatable, invalidatable.Invalidate);
             gpd.AddValueChanged(context.Instance, ValueChanged);
 
-            gpd = foo.Add(
+            gpd = properties.Add(
                pds2.Find("RotAngle", false),
                attributes);
             gpd.DefaultValue = (double)0;
@@ -404,7 +404,7 @@ namespace ALDATO.Design
             if (invalidatable != null) gpd.AddValueChanged(invalidatable, invalidatable.Invalidate);
             gpd.AddValueChanged(context.Instance, ValueChanged);
 
-            gpd = foo.Add(
+            gpd = properties.Add(
               pds2.Find("RotPoint", false),
               attributes);
             gpd.DefaultValue = BrateTor.SimNCApiBasics.SVector3.ZERO;
@@ -413,7 +413,7 @@ namespace ALDATO.Design
             if (invalidatable != null) gpd.AddValueChanged(invalidatable, invalidatable.Invalidate);
             gpd.AddValueChanged(context.Instance, ValueChanged);
 
-            return foo;
+            return properties;
         }
 
         void ValueChanged(object sender, EventArgs e)
