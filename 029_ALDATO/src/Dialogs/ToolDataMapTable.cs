@@ -108,7 +108,7 @@ namespace ALDATO.Dialogs
             sel.Columns.Clear();
 
             // filter rp
-            var xx = gridAV.Rows.ColumnFilters[1].FilterConditions.Add(FilterComparisionOperator.Equals, 0);
+            gridAV.Rows.ColumnFilters[1].FilterConditions.Add(FilterComparisionOperator.Equals, 0);
             // The designer caption is saved before it is replaced, because
             // gridRP_AfterSelectChange formats it later.
             gridAVTitle = gridAV.Text;
@@ -170,7 +170,7 @@ namespace ALDATO.Dialogs
             if (currentRP == 0)
             {
                 gridAV.Rows.ColumnFilters.ClearAllFilters();
-                var xx = gridAV.Rows.ColumnFilters[1].FilterConditions.Add(FilterComparisionOperator.Equals, currentRP);
+                gridAV.Rows.ColumnFilters[1].FilterConditions.Add(FilterComparisionOperator.Equals, currentRP);
                 gridAV.Text = "-- present referece position parameter --";
                 gridAV.Enabled = false;
                 return;

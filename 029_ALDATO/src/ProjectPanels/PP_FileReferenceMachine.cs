@@ -265,7 +265,7 @@ namespace ALDATO.ProjectPanels
                             eExisting = Document.CreateXmlElement("DataDependency");
                             eExisting.SetAttribute("type", "file");
                             eExisting.SetAttribute("location", fileName);
-                            var dummy = Document.EltBaseData.AppendChild(eExisting);
+                            Document.EltBaseData.AppendChild(eExisting);
                             changed = true;
                         }
                     }
