@@ -61,8 +61,7 @@ namespace ALDATO.Design
                 if (typeof(T) == typeof(gdml.Nodes.V01_00.CutMaterial))
                 {
                     var material = value == null ? gdml.Nodes.V01_00.CutMaterial.Default : (gdml.Nodes.V01_00.CutMaterial)value;
-                    var tmp = new gdml.Nodes.V01_00.Material(material.Color, material.Ambient, material.Emissive, material.Shininess, material.SpecularIntensity, 0);
-                    dlg.Material = tmp;
+                    dlg.Material = new gdml.Nodes.V01_00.Material(material.Color, material.Ambient, material.Emissive, material.Shininess, material.SpecularIntensity, 0);
                     dlg.HasTransparency = false;
                     dlg.IsNullable = true;
                 }
