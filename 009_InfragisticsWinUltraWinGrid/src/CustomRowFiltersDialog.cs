@@ -46,7 +46,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 // The styled control is used only if this exact assembly-qualified type can be
                 // resolved.
-                string typeOfULAssemblyName = "Infragistics.Win.Misc.UltraButton, Fensarix.Win.Misc.v18.1, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
+                string typeOfULAssemblyName = "Infragistics.Win.Misc.UltraButton, Infragistics4.Win.Misc.v18.1, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
 
                 // Passing false makes a missing assembly yield null instead of an exception, so
                 // the dialog falls back quietly.

@@ -26,7 +26,7 @@ namespace Infragistics.Win.UltraWinGrid
 	[ToolboxBitmap( typeof(UltraGridBase), "ToolboxBitmaps.CLR2.UltraCombo.png")]
     [LicenseProvider(typeof(UltraLicenseProvider)), UltraLicense("UltraCombo")]
     [DefaultProperty("DisplayLayout")]
-    [Designer("Infragistics.Win.UltraWinGrid.Design.UltraComboDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+    [Designer("Infragistics.Win.UltraWinGrid.Design.UltraComboDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
     [DefaultEvent("InitializeLayout")]
     [Infragistics.Win.ValueList.ValueListBindable(false)]
     [LookupBindingProperties( "DataSource", "DisplayMember", "ValueMember", "Value")]

@@ -30,8 +30,8 @@ namespace Infragistics.Win.UltraWinGrid
 	/// Base for classes that participate in connecting to 
 	/// data sources.
 	/// </summary>
-	[LocalizedUltraPropertyPage("PropertyPageCaptionGroupsAndColumns", "Infragistics.Win.UltraWinGrid.Design.UltraGridGroupColumnsPropControl, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
-	[DesignerSerializer("Infragistics.Win.UltraWinGrid.GridControlCodeDomSerializer, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb",
+	[LocalizedUltraPropertyPage("PropertyPageCaptionGroupsAndColumns", "Infragistics.Win.UltraWinGrid.Design.UltraGridGroupColumnsPropControl, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[DesignerSerializer("Infragistics.Win.UltraWinGrid.GridControlCodeDomSerializer, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb",
 		"System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 	public abstract class UltraGridBase 
 		: 

@@ -27,7 +27,7 @@ namespace Infragistics.Win.UltraWinGrid
     System.ComponentModel.Design.Serialization.DesignerSerializer(
     "Infragistics.Win.Design.SubObjectCodeDomSerializer`1[" +
     "Infragistics.Win.UltraWinGrid.UltraGridColumn], " +
-    "Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb",
+    "Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb",
     "System.ComponentModel.Design.Serialization.CodeD" +
     "omSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a" )]
     [Serializable()]

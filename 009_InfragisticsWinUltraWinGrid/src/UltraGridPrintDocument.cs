@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// </remarks>
 	[ DefaultProperty( "Grid" ) ]
 	[ ToolboxBitmap( typeof( UltraGridBase ), "ToolboxBitmaps.CLR2.UltraGridPrintDocument.png" ) ]	
-	[ Designer( "Infragistics.Win.UltraWinGrid.Design.UltraGridPrintDocumentDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" ) ]
+	[ Designer( "Infragistics.Win.UltraWinGrid.Design.UltraGridPrintDocumentDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" ) ]
 	[ UltraLicense("UltraGridPrintDocument") ]
 	[ LicenseProvider( typeof( UltraLicenseProvider ) ) ]
 	[ LocalizedDescription("LD_UltraGridPrintDocument")]

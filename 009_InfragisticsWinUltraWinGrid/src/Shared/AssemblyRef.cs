@@ -5,7 +5,7 @@
 internal class AssemblyRef
 {
 	public const string BaseResourceName = "Infragistics.Win.UltraWinGrid.strings";
-	public const string Design = "Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
+	public const string Design = "Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
 	public const string WinDesign = Design;
 }
 
