@@ -5,11 +5,11 @@
 internal class AssemblyRef
 {
 	public const string BaseResourceName = "Infragistics.Win.UltraWinTabbedMdi.strings";
-	internal const string AssemblyPrefix = "Fensarix";
-	public const string Design = "Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
-	internal const string BinderAssemblyName = "Fensarix.Win.UltraWinTabbedMdi.v18.1";
-	internal const string AssemblyName = "Fensarix.Win.UltraWinTabbedMdi.v18.1";
-	internal const string AssemblyProduct = "Fensarix.Win.UltraWinTabbedMdi";
+	internal const string AssemblyPrefix = "Infragistics4";
+	public const string Design = "Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
+	internal const string BinderAssemblyName = "Infragistics4.Win.UltraWinTabbedMdi.v18.1";
+	internal const string AssemblyName = "Infragistics4.Win.UltraWinTabbedMdi.v18.1";
+	internal const string AssemblyProduct = "Infragistics4.Win.UltraWinTabbedMdi";
 	internal const string AssemblyDescriptionBase = "Infragistics UltraTabbedMdiManager Component class library";
 	internal const string Configuration = "Release";
 	internal const string ProductTitleSuffix = "";
