@@ -24,7 +24,7 @@ namespace Infragistics.Win.UltraWinEditors
 	[ ToolboxBitmapAttribute(typeof(UltraTextEditor), "ToolboxBitmaps.CLR2.UltraComboEditor.png") ]
 	[UltraLicense("UltraComboEditor")]
 	[LicenseProvider(typeof(UltraLicenseProvider))]
-	[ Designer( "Infragistics.Win.UltraWinEditors.UltraComboEditorDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner) ) ]
+	[ Designer( "Infragistics.Win.UltraWinEditors.UltraComboEditorDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner) ) ]
 	[ DefaultProperty("Text") ]
 	[ DefaultEvent("ValueChanged") ]
 	[ LocalizedDescription("LD_UltraComboEditor") ] 
@@ -825,7 +825,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[ DesignerSerializationVisibility(DesignerSerializationVisibility.Content) ]
 		[ LocalizedDescription("LD_UltraComboEditor_P_Items") ]
 		[ LocalizedCategory("LC_Data") ]
-		[ Editor("Infragistics.Win.UltraWinEditors.ItemsUITypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor)) ]
+		[ Editor("Infragistics.Win.UltraWinEditors.ItemsUITypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor)) ]
 		public virtual ValueListItemsCollection Items
 		{
 			get { return this.ValueList.ValueListItems; }

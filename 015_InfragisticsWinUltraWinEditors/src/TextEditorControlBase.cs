@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinEditors
 	/// Base class for editor controls that can be edited and that have a text element.
 	/// </summary>
 	[DefaultBindingProperty("Text")]
-	[System.ComponentModel.Design.Serialization.DesignerSerializer("Infragistics.Win.UltraWinEditors.TextEditorControlBaseCodeDomSerializer, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
+	[System.ComponentModel.Design.Serialization.DesignerSerializer("Infragistics.Win.UltraWinEditors.TextEditorControlBaseCodeDomSerializer, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 	public abstract class TextEditorControlBase : EditorButtonControlBase,
         IProvidesEmbeddableEditor,
         ISupportInitialize

@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinEditors
         [ ToolboxBitmap( typeof( UltraTextEditor ), "ToolboxBitmaps.CLR2.UltraCalculator.png" ) ]
         [UltraLicense("UltraCalculator")]
         [LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
-        [ Designer( "Infragistics.Win.UltraWinEditors.UltraWinCalc.UltraCalculatorDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( System.ComponentModel.Design.IDesigner ) ) ]
+        [ Designer( "Infragistics.Win.UltraWinEditors.UltraWinCalc.UltraCalculatorDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( System.ComponentModel.Design.IDesigner ) ) ]
 		[DefaultProperty( "Buttons" )]
 		[DefaultEvent("AfterCalculationComplete")]
 		[LocalizedDescription("LD_UltraCalculator")]

@@ -24,7 +24,7 @@ namespace Infragistics.Win.UltraWinEditors
     [DefaultEvent("CheckedChanged")]
     [LocalizedDescription("LD_UltraCheckEditor")]
     [DefaultBindingProperty("CheckedValue")]
-    [Designer("Infragistics.Win.UltraWinEditors.UltraCheckEditorDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+    [Designer("Infragistics.Win.UltraWinEditors.UltraCheckEditorDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1724:TypeNamesShouldNotMatchNamespaces")]
     public class UltraCheckEditor : 
         UltraToggleEditorBase, IProvidesEmbeddableEditor, 

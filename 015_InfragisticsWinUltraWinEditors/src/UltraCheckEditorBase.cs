@@ -26,7 +26,7 @@ namespace Infragistics.Win.UltraWinEditors
 	[UltraLicense("UltraCheckEditor")]
 	[LicenseProvider(typeof(UltraLicenseProvider))]
 	[DefaultProperty("Checked")]
-    [Designer("Infragistics.Win.UltraWinEditors.UltraCheckEditorDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
+    [Designer("Infragistics.Win.UltraWinEditors.UltraCheckEditorDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
 	[DefaultEvent("CheckedChanged")]
     [LocalizedDescription("LD_UltraCheckEditor")]
     [DefaultBindingProperty("CheckedValue")]
@@ -1973,7 +1973,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// <summary>
         /// Specifies the GlyphInfo to be used by the editor.
         /// </summary>
-        [Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.CheckBoxGlyphInfoUITypeEditor, Fensarix.Win.SupportDialogs.v18.1, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Win.SupportDialogs.Glyphs.Design.CheckBoxGlyphInfoUITypeEditor, Infragistics4.Win.SupportDialogs.v18.1, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [LocalizedDescription("LD_UltraCheckEditor_P_GlyphInfo")]
         [LocalizedCategory("LC_Appearance")]
         public virtual GlyphInfoBase GlyphInfo

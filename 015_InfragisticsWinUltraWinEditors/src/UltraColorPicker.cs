@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinEditors
     /// <summary>
     /// Control which is responsible for color selection.
     /// </summary>
-	[Designer("Infragistics.Win.UltraWinEditors.UltraColorPickerDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
+	[Designer("Infragistics.Win.UltraWinEditors.UltraColorPickerDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
     [ToolboxBitmap(typeof(UltraTextEditor), "ToolboxBitmaps.CLR2.UltraColorPicker.png")]
     [UltraLicense("UltraColorPicker")]
 	[LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]

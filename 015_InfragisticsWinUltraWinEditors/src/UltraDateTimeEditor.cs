@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinEditors
 	/// A control used for the entry of dates and times.
 	/// </summary>
 	[ LicenseProvider( typeof(Infragistics.Shared.UltraLicenseProvider))]
-	[ Designer( "Infragistics.Win.UltraWinEditors.UltraDateTimeEditorDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner) )]
+	[ Designer( "Infragistics.Win.UltraWinEditors.UltraDateTimeEditorDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner) )]
 	[ DefaultProperty( "DateTime" )]
 	[ DefaultEvent( "ValueChanged" )]
 	[ LocalizedDescription("LD_UltraDateTimeEditor")]

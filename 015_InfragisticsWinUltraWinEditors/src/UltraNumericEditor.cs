@@ -20,7 +20,7 @@ namespace Infragistics.Win.UltraWinEditors
 	[ ToolboxBitmap(typeof(Infragistics.Win.UltraWinEditors.UltraTextEditor), "ToolboxBitmaps.CLR2.UltraNumericEditor.png")]
     [Infragistics.Shared.UltraLicense("UltraNumericEditor")]
 	[LicenseProvider(typeof(UltraLicenseProvider))]
-	[Designer("Infragistics.Win.UltraWinEditors.UltraNumericEditorDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", 
+	[Designer("Infragistics.Win.UltraWinEditors.UltraNumericEditorDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", 
     typeof(System.ComponentModel.Design.IDesigner))]
     [ System.ComponentModel.DefaultProperty( "Value" )]
 	[ System.ComponentModel.DefaultEvent( "ValueChanged" )]

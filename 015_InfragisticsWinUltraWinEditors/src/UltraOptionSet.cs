@@ -28,7 +28,7 @@ namespace Infragistics.Win.UltraWinEditors
 	/// </summary>
 	[ToolboxBitmap( typeof( UltraTextEditor ), "ToolboxBitmaps.CLR2.UltraOptionSet.png" )]
 	[ UltraLicenseAttribute("UltraOptionSet") ]
-    [Designer("Infragistics.Win.UltraWinEditors.UltraOptionSetControlDesigner, Fensarix.Win.v" + AssemblyVersion.MajorMinor + ".Design, Version=" + AssemblyVersion.Version + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKeyToken, typeof(IDesigner))]
+    [Designer("Infragistics.Win.UltraWinEditors.UltraOptionSetControlDesigner, Infragistics4.Win.v" + AssemblyVersion.MajorMinor + ".Design, Version=" + AssemblyVersion.Version + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKeyToken, typeof(IDesigner))]
     [LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
 	[DefaultEvent("ValueChanged")]
 	[DefaultProperty( "Items" ) ]
@@ -796,7 +796,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		[ LocalizedDescription("LD_UltraOptionSet_P_Items") ]
 		[ LocalizedCategory("LC_Appearance") ]
-		[ Editor( "Infragistics.Win.UltraWinEditors.ItemsUITypeEditor, Fensarix.Win.v" + AssemblyVersion.MajorMinor + ".Design, Version=" + AssemblyVersion.Version + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKeyToken, typeof(System.Drawing.Design.UITypeEditor) ) ]
+		[ Editor( "Infragistics.Win.UltraWinEditors.ItemsUITypeEditor, Infragistics4.Win.v" + AssemblyVersion.MajorMinor + ".Design, Version=" + AssemblyVersion.Version + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKeyToken, typeof(System.Drawing.Design.UITypeEditor) ) ]
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Content ) ]
 		public Infragistics.Win.ValueListItemsCollection Items
 		{
@@ -2565,7 +2565,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Specifies how the radio button is drawn.
 		/// </summary>
-        [Editor(@"Infragistics.Win.SupportDialogs.Glyphs.Design.RadioButtonGlyphInfoUITypeEditor, Fensarix.Win.SupportDialogs.v" + AssemblyVersion.MajorMinor + ", Version=" + AssemblyVersion.Version + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKeyToken, typeof(UITypeEditor))]
+        [Editor(@"Infragistics.Win.SupportDialogs.Glyphs.Design.RadioButtonGlyphInfoUITypeEditor, Infragistics4.Win.SupportDialogs.v" + AssemblyVersion.MajorMinor + ", Version=" + AssemblyVersion.Version + ", Culture=neutral, PublicKeyToken=" + AssemblyVersion.PublicKeyToken, typeof(UITypeEditor))]
 		public GlyphInfoBase GlyphInfo
 		{
             get

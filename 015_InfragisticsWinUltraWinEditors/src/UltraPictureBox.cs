@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinEditors
 	[ToolboxBitmap( typeof( UltraTextEditor ), "ToolboxBitmaps.CLR2.UltraPictureBox.png" )]
 	[UltraLicense( "UltraPictureBox" ) ]
 	[LicenseProvider( typeof( UltraLicenseProvider ) )]
-	[Designer( "Infragistics.Win.UltraWinEditors.UltraPictureBoxDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( IDesigner ) )]
+	[Designer( "Infragistics.Win.UltraWinEditors.UltraPictureBoxDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( IDesigner ) )]
 	[LocalizedDescription("LD_UltraPictureBox")]
     [DefaultBindingProperty("Image")]
     [DefaultProperty("Image")]

@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinEditors
 
     [ToolboxBitmap( typeof( Infragistics.Win.UltraWinEditors.UltraTextEditor ), "ToolboxBitmaps.CLR2.UltraRadioButtonGroupManager.png" )]
     [LicenseProvider( typeof( UltraLicenseProvider ) ), UltraLicense( "UltraRadioButtonGroupManager")]
-    [Designer( "Infragistics.Win.UltraColorPalette.Design.UltraRadioButtonGroupManagerDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( IDesigner ) )]
+    [Designer( "Infragistics.Win.UltraColorPalette.Design.UltraRadioButtonGroupManagerDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( IDesigner ) )]
     [LocalizedDescription( "LD_UltraRadioButtonGroupManager" )]
     [ToolboxItemFilter( "System.Windows.Forms" )]
 	public class UltraRadioButtonGroupManager : UltraComponentBase, IUltraLicensedComponent, System.ComponentModel.ISupportInitialize, IDeserializationCallback

@@ -24,7 +24,7 @@ namespace Infragistics.Win.UltraWinEditors
     ///
    	[ToolboxBitmap(typeof(UltraTextEditor),  "ToolboxBitmaps.CLR2.UltraTextEditor.png")]
     [LicenseProvider( typeof( UltraLicenseProvider ) ), UltraLicense( "UltraTextEditor" )]
-    [Designer( "Infragistics.Win.UltraWinEditors.UltraTextEditorDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" )]
+    [Designer( "Infragistics.Win.UltraWinEditors.UltraTextEditorDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" )]
     [DefaultProperty("Text")]
     [DefaultEvent("ValueChanged")]
     [LocalizedDescription("LD_UltraTextEditor")]

@@ -11,7 +11,7 @@ namespace Infragistics.Win.UltraWinEditors
 	/// Represents an UltraTextEditor control with the appearance of a TimeSpanEditor control.
 	/// </summary>
 	[ToolboxBitmap(typeof(UltraTimeSpanEditor), "ToolboxBitmaps.CLR2.UltraTimeSpanEditor.png")]
-	[Designer("Infragistics.Win.UltraWinEditors.UltraTimeSpanEditorDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+	[Designer("Infragistics.Win.UltraWinEditors.UltraTimeSpanEditorDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
 	[Infragistics.Shared.UltraLicense("UltraTimeSpanEditor")]
 	[LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
 	[DefaultProperty("Value")]
@@ -786,8 +786,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <p class="body">This property is the <see cref="System.TimeSpan"/> structure equivalent of the <see cref="Value"/> property.</p>
 		/// </remarks>		
 		/// <seealso cref="Value"/>
-		[Editor("Infragistics.Win.UltraWinSchedule.TimelineView.Design.TimeSpanTypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
-		[TypeConverter("Infragistics.Win.UltraWinSchedule.TimelineView.Design.TimeSpanTypeConverter, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+		[Editor("Infragistics.Win.UltraWinSchedule.TimelineView.Design.TimeSpanTypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+		[TypeConverter("Infragistics.Win.UltraWinSchedule.TimelineView.Design.TimeSpanTypeConverter, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
 		[LocalizedDescription("LD_UltraTimeSpanEditor_P_TimeSpan")]
 		[LocalizedCategory("LC_Data")]
 		public System.TimeSpan TimeSpan
@@ -1043,8 +1043,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <p class="note">Note: You can restore the TimeSpans of properties that support resetting to their default values through the Properties Window of Visual Studio.Net. If you click on the property in the Properties Window and hit F1, press Ctrl+F1, or hit Shift+Alt+F1, the Help window will open up with a link to the "Restoring Default Values to Properties" topic which describe how to restore default values to properties.</p>
 		/// </remarks>
 		/// <seealso cref="MaxValue"/>
-		[Editor("Infragistics.Win.UltraWinSchedule.TimelineView.Design.TimeSpanTypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
-		[TypeConverter("Infragistics.Win.UltraWinSchedule.TimelineView.Design.TimeSpanTypeConverter, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+		[Editor("Infragistics.Win.UltraWinSchedule.TimelineView.Design.TimeSpanTypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+		[TypeConverter("Infragistics.Win.UltraWinSchedule.TimelineView.Design.TimeSpanTypeConverter, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
 		[LocalizedDescription("LD_UltraTimeSpanEditor_P_MinValue")]
 		[LocalizedCategory("LC_Data")]
 		public TimeSpan MinValue
@@ -1099,8 +1099,8 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <p class="note">Note: You can restore the TimeSpans of properties that support resetting to their default values through the Properties Window of Visual Studio.Net. If you click on the property in the Properties Window and hit F1, press Ctrl+F1, or hit Shift+Alt+F1, the Help window will open up with a link to the "Restoring Default Values to Properties" topic which describe how to restore default values to properties.</p>
 		/// </remarks>
 		/// <seealso cref="MinValue"/>
-		[Editor("Infragistics.Win.UltraWinSchedule.TimelineView.Design.TimeSpanTypeEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
-		[TypeConverter("Infragistics.Win.UltraWinSchedule.TimelineView.Design.TimeSpanTypeConverter, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+		[Editor("Infragistics.Win.UltraWinSchedule.TimelineView.Design.TimeSpanTypeEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+		[TypeConverter("Infragistics.Win.UltraWinSchedule.TimelineView.Design.TimeSpanTypeConverter, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
 		[LocalizedDescription("LD_UltraTimeSpanEditor_P_MaxValue")]
 		[LocalizedCategory("LC_Data")]
 		public TimeSpan MaxValue

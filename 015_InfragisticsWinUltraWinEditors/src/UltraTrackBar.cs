@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinEditors
 	[DefaultBindingProperty("Value")]
 	[UltraLicense("UltraTrackBar")]
 	[LocalizedDescription("LD_UltraTrackBar")]
-	[Designer("Infragistics.Win.UltraWinEditors.UltraTrackBarDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]	
+	[Designer("Infragistics.Win.UltraWinEditors.UltraTrackBarDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]	
 	public class UltraTrackBar : UltraControlBase, IProvidesEmbeddableEditor, IUltraLicensedComponent, System.ComponentModel.ISupportInitialize
 	{
 		#region Nested Types

@@ -31,7 +31,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
     /// </remarks>
     [System.ComponentModel.DefaultEvent("ValueChanged")]
     [System.ComponentModel.Designer
-        ("Infragistics.Win.UltraWinEditors.UltraWinCalc.UltraCalculatorDropDownDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+        ("Infragistics.Win.UltraWinEditors.UltraWinCalc.UltraCalculatorDropDownDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
     [System.ComponentModel.DefaultProperty("Buttons")]
     [LocalizedDescription("LD_UltraCalculatorDropDown")]
     [UltraLicense("UltraCalculatorDropDown")]
