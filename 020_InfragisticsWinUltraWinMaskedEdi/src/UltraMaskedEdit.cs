@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 	[LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
 	[Infragistics.Shared.UltraLicense("UltraMaskedEdit")]
 	[ToolboxBitmap(typeof(Infragistics.Win.UltraWinMaskedEdit.UltraMaskedEdit), "ToolboxBitmaps.CLR2.UltraMaskedEdit.png" )]
-	[Designer("Infragistics.Win.UltraWinMaskedEdit.UltraMaskedEditDesigner, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[Designer("Infragistics.Win.UltraWinMaskedEdit.UltraMaskedEditDesigner, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
     [LocalizedDescription("LD_UltraMaskedEdit")]
 	[DefaultBindingProperty("Value")]
 	public class UltraMaskedEdit : UltraWinEditors.EditorButtonControlBase, Infragistics.Shared.IUltraLicensedComponent, IProvidesEmbeddableEditor, IEditType
