@@ -9,7 +9,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 	/// <summary>
 	/// Collection <see cref="UltraStatusPanel"/> objects.
 	/// </summary>
-	[ Editor( "Infragistics.Win.UltraWinStatusBar.Design.PanelsCollectionEditor, Fensarix.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( System.Drawing.Design.UITypeEditor ) ) ]
+	[ Editor( "Infragistics.Win.UltraWinStatusBar.Design.PanelsCollectionEditor, Infragistics4.Win.v18.1.Design, Version=18.1.20181.177, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( System.Drawing.Design.UITypeEditor ) ) ]
     public class UltraStatusPanelsCollection : KeyedSubObjectsCollectionBase, System.Collections.IList, System.Collections.ICollection, System.Collections.IEnumerable
 	{
 		#region UiaProviderStub.
