@@ -23,22 +23,19 @@ namespace Infragistics.Win.UltraWinGrid
             // A set bit in flags means the property is still wanted and was not supplied by any
             // override; clearing it after filling in the value tells the caller it is now
             // resolved.
-            bool flag = (64 & (long)flags) != 0L;
-            if (flag)
+            if ((64 & (long)flags) != 0L)
             {
                 appData.ImageHAlign = HAlign.Center;
                 // XOR only clears the bit here because the branch has already proven that it is
                 // set.
                 flags = (AppearancePropFlags)((long)flags ^ 64L);
             }
-            bool flag2 = (128 & (long)flags) != 0L;
-            if (flag2)
+            if ((128 & (long)flags) != 0L)
             {
                 appData.ImageVAlign = VAlign.Middle;
                 flags = (AppearancePropFlags)((long)flags ^ 128L);
             }
-            bool flag3 = (256 & (long)flags) != 0L;
-            if (flag3)
+            if ((256 & (long)flags) != 0L)
             {
                 // Runs last so that an image from an override or a style role always wins over the
                 // built-in resource image.
@@ -56,18 +53,15 @@ namespace Infragistics.Win.UltraWinGrid
             get
             {
                 RowSelectorNumberStyle rowSelectorNumberStyle = RowSelectorNumberStyle.Default;
-                bool flag = this.overrideObj != null;
-                if (flag)
+                if (this.overrideObj != null)
                 {
                     rowSelectorNumberStyle = this.overrideObj.RowSelectorNumberStyle;
                 }
-                bool flag2 = rowSelectorNumberStyle == RowSelectorNumberStyle.Default && this.layout.HasOverride;
-                if (flag2)
+                if (rowSelectorNumberStyle == RowSelectorNumberStyle.Default && this.layout.HasOverride)
                 {
                     rowSelectorNumberStyle = this.layout.Override.RowSelectorNumberStyle;
                 }
-                bool flag3 = rowSelectorNumberStyle == RowSelectorNumberStyle.Default;
-                if (flag3)
+                if (rowSelectorNumberStyle == RowSelectorNumberStyle.Default)
                 {
                     return RowSelectorNumberStyle.None;
                 }
@@ -99,8 +93,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // The version is recorded before measuring, so the cache counts as current even if
                 // the measured width turns out unchanged.
                 this.cachedRowSelectorNumberWidth_VerifiedVersion = this.Layout.RowLayoutVersion;
-                bool flag2 = RowSelectorNumberStyle.None == this.RowSelectorNumberStyleResolved;
-                if (flag2)
+                if (RowSelectorNumberStyle.None == this.RowSelectorNumberStyleResolved)
                 {
                     // A style of None needs no width at all.
                     this.cachedRowSelectorNumberWidth = 0;
@@ -110,8 +103,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // The width is never sized for fewer than three digits. Only the root band
                     // looks at real row counts; child bands keep 999.
                     int num = 999;
-                    bool isRootBand = this.IsRootBand;
-                    if (isRootBand)
+                    if (this.IsRootBand)
                     {
                         SortedColumnsCollection sortedColumns = this.SortedColumns;
                         UltraGridColumn ultraGridColumn = null;
@@ -129,14 +121,12 @@ namespace Infragistics.Win.UltraWinGrid
                                 }
                             }
                         }
-                        bool flag3 = ultraGridColumn != null;
-                        if (flag3)
+                        if (ultraGridColumn != null)
                         {
                             IEnumerable enumerable = this.Layout.Rows.GetRowEnumerator(GridRowType.GroupByRow, this, this);
                             foreach (UltraGridGroupByRow ultraGridGroupByRow in enumerable)
                             {
-                                bool flag4 = ultraGridGroupByRow.Column == ultraGridColumn;
-                                if (flag4)
+                                if (ultraGridGroupByRow.Column == ultraGridColumn)
                                 {
                                     // The largest child count of any innermost group row decides
                                     // the digit count, because each group renumbers its own rows.
@@ -167,8 +157,7 @@ namespace Infragistics.Win.UltraWinGrid
                     int width = size.Width;
                     // Cached row layout info is dirtied only when the width really changed, which
                     // keeps rows from being laid out again for nothing.
-                    bool flag5 = this.cachedRowSelectorNumberWidth != width;
-                    if (flag5)
+                    if (this.cachedRowSelectorNumberWidth != width)
                     {
                         this.cachedRowSelectorNumberWidth = width;
                         this.DirtyRowLayoutCachedInfo();
@@ -187,25 +176,21 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get
             {
-                bool hiddenResolved = this.HiddenResolved;
-                if (hiddenResolved)
+                if (this.HiddenResolved)
                 {
                     return null;
                 }
-                bool flag = !this.CardView;
-                if (flag)
+                if (!this.CardView)
                 {
                     return null;
                 }
                 RowColRegionIntersectionUIElement rowColRegionIntersectionUIElement = this.Layout.UIElementInternal.GetDescendant(typeof(RowColRegionIntersectionUIElement), new object[] { this.Layout.ActiveRowScrollRegion, this.Layout.ActiveColScrollRegion }) as RowColRegionIntersectionUIElement;
-                bool flag2 = rowColRegionIntersectionUIElement != null;
-                if (flag2)
+                if (rowColRegionIntersectionUIElement != null)
                 {
                     foreach (UIElement uielement in rowColRegionIntersectionUIElement.ChildElements)
                     {
                         CardAreaUIElement cardAreaUIElement = uielement as CardAreaUIElement;
-                        bool flag3 = cardAreaUIElement != null && cardAreaUIElement.Band == this;
-                        if (flag3)
+                        if (cardAreaUIElement != null && cardAreaUIElement.Band == this)
                         {
                             return cardAreaUIElement;
                         }
@@ -219,8 +204,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             // Bit 64 of the categories chooses whether the synchronized row height is copied; no
             // other category is copied by this method.
-            bool flag = 64 == (64 & (int)rowPropertyCategories);
-            if (flag)
+            if (64 == (64 & (int)rowPropertyCategories))
             {
                 this.synchronizedRowHeight = source.synchronizedRowHeight;
             }
@@ -240,8 +224,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
             set
             {
-                bool flag = value < -1;
-                if (flag)
+                if (value < -1)
                 {
                     throw new ArgumentException(SR.GetString("LE_Band_IndentationGroupByRow_OutOfRange"));
                 }
@@ -301,8 +284,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
             set
             {
-                bool flag = value < -1;
-                if (flag)
+                if (value < -1)
                 {
                     throw new ArgumentException(SR.GetString("LE_Band_IndentationGroupByRowExpansionIndicator_OutOfRange"));
                 }
@@ -351,8 +333,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get
             {
-                bool flag = this.HasOverride && this.Override.GroupByRowExpansionStyle != GroupByRowExpansionStyle.Default;
-                if (flag)
+                if (this.HasOverride && this.Override.GroupByRowExpansionStyle != GroupByRowExpansionStyle.Default)
                 {
                     return this.Override.GroupByRowExpansionStyle;
                 }
@@ -379,13 +360,11 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get
             {
-                bool flag = this.HasOverride && this.Override.GroupByRowInitialExpansionState != GroupByRowInitialExpansionState.Default;
-                if (flag)
+                if (this.HasOverride && this.Override.GroupByRowInitialExpansionState != GroupByRowInitialExpansionState.Default)
                 {
                     return this.Override.GroupByRowInitialExpansionState;
                 }
-                bool flag2 = this.Layout.HasOverride && this.Layout.Override.GroupByRowInitialExpansionState != GroupByRowInitialExpansionState.Default;
-                if (flag2)
+                if (this.Layout.HasOverride && this.Layout.Override.GroupByRowInitialExpansionState != GroupByRowInitialExpansionState.Default)
                 {
                     return this.Layout.Override.GroupByRowInitialExpansionState;
                 }
@@ -420,8 +399,7 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 else
                 {
-                    bool cardView = this.CardView;
-                    if (cardView)
+                    if (this.CardView)
                     {
                         result = HeaderStyle.Standard;
                     }
@@ -443,12 +421,10 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get
             {
-                bool flag = !StyleUtils.GetCachedPropertyVal(this, StyleUtils.CachedProperty.HeaderStyleLayout, out object cachedPropertyVal);
-                if (flag)
+                if (!StyleUtils.GetCachedPropertyVal(this, StyleUtils.CachedProperty.HeaderStyleLayout, out object cachedPropertyVal))
                 {
                     HeaderStyle headerStyle = (this.overrideObj != null) ? this.overrideObj.HeaderStyle : HeaderStyle.Default;
-                    bool flag2 = headerStyle == HeaderStyle.Default && this.layout.HasOverride;
-                    if (flag2)
+                    if (headerStyle == HeaderStyle.Default && this.layout.HasOverride)
                     {
                         headerStyle = this.layout.Override.HeaderStyle;
                     }
@@ -468,12 +444,10 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get
             {
-                bool flag = !StyleUtils.GetCachedPropertyVal(this, StyleUtils.CustomProperty.RowSelectorStyle, out object cachedPropertyVal);
-                if (flag)
+                if (!StyleUtils.GetCachedPropertyVal(this, StyleUtils.CustomProperty.RowSelectorStyle, out object cachedPropertyVal))
                 {
                     HeaderStyle headerStyle = (this.overrideObj != null) ? this.overrideObj.RowSelectorStyle : HeaderStyle.Default;
-                    bool flag2 = headerStyle == HeaderStyle.Default && this.layout.HasOverride;
-                    if (flag2)
+                    if (headerStyle == HeaderStyle.Default && this.layout.HasOverride)
                     {
                         headerStyle = this.layout.Override.RowSelectorStyle;
                     }
@@ -503,8 +477,7 @@ namespace Infragistics.Win.UltraWinGrid
                 else
                 {
                     HeaderStyle headerStyleUnresolved = this.HeaderStyleUnresolved;
-                    bool flag2 = headerStyleUnresolved != HeaderStyle.Default;
-                    if (flag2)
+                    if (headerStyleUnresolved != HeaderStyle.Default)
                     {
                         result = headerStyleUnresolved;
                     }
@@ -534,8 +507,7 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     return DrawUtility.CalculateButtonBorderWidths(UIElementButtonStyle.WindowsVistaButton, (UIElementButtonState)2).Left;
                 }
-                bool flag = this.Layout != null;
-                if (flag)
+                if (this.Layout != null)
                 {
                     return this.Layout.GetBorderThickness(this.BorderStyleHeaderResolved);
                 }
@@ -550,19 +522,16 @@ namespace Infragistics.Win.UltraWinGrid
         /// </summary>
         internal UIElementButtonStyle GetButtonStyleUnresolved(StyleUtils.Role eRole, StyleUtils.CachedProperty cacheProp)
         {
-            bool flag = !StyleUtils.GetCachedPropertyVal(this, cacheProp, out object cachedPropertyVal);
-            if (flag)
+            if (!StyleUtils.GetCachedPropertyVal(this, cacheProp, out object cachedPropertyVal))
             {
                 UIElementButtonStyle uielementButtonStyle = (this.overrideObj != null) ? this.overrideObj.ButtonStyle : UIElementButtonStyle.Default;
-                bool flag2 = uielementButtonStyle == UIElementButtonStyle.Default && this.layout.HasOverride;
-                if (flag2)
+                if (uielementButtonStyle == UIElementButtonStyle.Default && this.layout.HasOverride)
                 {
                     uielementButtonStyle = this.layout.Override.ButtonStyle;
                 }
                 UIElementButtonStyle resultIfNoParentProperty = UIElementButtonStyle.Default;
                 StyleUtils.Role controlAreaRole = StyleUtils.GetControlAreaRole(this.layout);
-                bool flag3 = controlAreaRole != eRole;
-                if (flag3)
+                if (controlAreaRole != eRole)
                 {
                     // This recursion ends after one step, because the call passes the control area
                     // role, where the comparison above is false.
@@ -627,12 +596,10 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get
             {
-                bool flag = !StyleUtils.GetCachedPropertyVal(this, StyleUtils.CustomProperty.WrapHeaderText, out object cachedPropertyVal);
-                if (flag)
+                if (!StyleUtils.GetCachedPropertyVal(this, StyleUtils.CustomProperty.WrapHeaderText, out object cachedPropertyVal))
                 {
                     DefaultableBoolean defaultableBoolean = (this.overrideObj != null) ? this.overrideObj.WrapHeaderText : DefaultableBoolean.Default;
-                    bool flag2 = defaultableBoolean == DefaultableBoolean.Default && this.layout.HasOverride;
-                    if (flag2)
+                    if (defaultableBoolean == DefaultableBoolean.Default && this.layout.HasOverride)
                     {
                         defaultableBoolean = this.layout.Override.WrapHeaderText;
                     }
@@ -654,8 +621,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
             set
             {
-                bool flag = value < 0;
-                if (flag)
+                if (value < 0)
                 {
                     throw new ArgumentOutOfRangeException("MinRows", value, "");
                 }
@@ -663,8 +629,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if (!flag2)
                 {
                     this.minRows = value;
-                    bool flag3 = (this.XsdSuppliedConstraints & XsdConstraintFlags.MinRows) != 0;
-                    if (flag3)
+                    if ((this.XsdSuppliedConstraints & XsdConstraintFlags.MinRows) != 0)
                     {
                         this.XsdSuppliedConstraints &= ~XsdConstraintFlags.MinRows;
                     }
@@ -693,8 +658,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
             set
             {
-                bool flag = value < 0;
-                if (flag)
+                if (value < 0)
                 {
                     throw new ArgumentOutOfRangeException("MaxRows", value, "");
                 }
@@ -702,8 +666,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if (!flag2)
                 {
                     this.maxRows = value;
-                    bool flag3 = (this.XsdSuppliedConstraints & XsdConstraintFlags.MaxRows) != 0;
-                    if (flag3)
+                    if ((this.XsdSuppliedConstraints & XsdConstraintFlags.MaxRows) != 0)
                     {
                         this.XsdSuppliedConstraints &= ~XsdConstraintFlags.MaxRows;
                     }
@@ -751,29 +714,25 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 else
                 {
-                    bool flag2 = this.Layout != null && !(this.layout.Grid is UltraGrid);
-                    if (flag2)
+                    if (this.Layout != null && !(this.layout.Grid is UltraGrid))
                     {
                         result = GridBagLayoutAllowMoving.None;
                     }
                     else
                     {
                         GridBagLayoutAllowMoving gridBagLayoutAllowMoving;
-                        bool flag4 = this.layout.Grid.GetExternalAllowRowLayoutColMovingResolved(out gridBagLayoutAllowMoving);
-                        if (flag4)
+                        if (this.layout.Grid.GetExternalAllowRowLayoutColMovingResolved(out gridBagLayoutAllowMoving))
                         {
                             result = gridBagLayoutAllowMoving;
                         }
                         else
                         {
                             GridBagLayoutAllowMoving gridBagLayoutAllowMoving2 = GridBagLayoutAllowMoving.Default;
-                            bool hasOverride = this.HasOverride;
-                            if (hasOverride)
+                            if (this.HasOverride)
                             {
                                 gridBagLayoutAllowMoving2 = this.overrideObj.AllowRowLayoutColMoving;
                             }
-                            bool flag5 = gridBagLayoutAllowMoving2 == GridBagLayoutAllowMoving.Default && this.layout.HasOverride;
-                            if (flag5)
+                            if (gridBagLayoutAllowMoving2 == GridBagLayoutAllowMoving.Default && this.layout.HasOverride)
                             {
                                 gridBagLayoutAllowMoving2 = this.layout.Override.AllowRowLayoutColMoving;
                             }
@@ -781,28 +740,23 @@ namespace Infragistics.Win.UltraWinGrid
                             // full row-layout moving, but only when neither
                             // AllowRowLayoutColMoving override is set. The band's value is checked
                             // before the layout's.
-                            bool flag6 = gridBagLayoutAllowMoving2 == GridBagLayoutAllowMoving.Default && this.HasOverride;
-                            if (flag6)
+                            if (gridBagLayoutAllowMoving2 == GridBagLayoutAllowMoving.Default && this.HasOverride)
                             {
                                 AllowColMoving allowColMoving = this.overrideObj.AllowColMoving;
-                                bool flag7 = allowColMoving == AllowColMoving.WithinBand || allowColMoving == AllowColMoving.WithinGroup;
-                                if (flag7)
+                                if (allowColMoving == AllowColMoving.WithinBand || allowColMoving == AllowColMoving.WithinGroup)
                                 {
                                     return GridBagLayoutAllowMoving.AllowAll;
                                 }
                             }
-                            bool flag8 = gridBagLayoutAllowMoving2 == GridBagLayoutAllowMoving.Default && this.layout.HasOverride;
-                            if (flag8)
+                            if (gridBagLayoutAllowMoving2 == GridBagLayoutAllowMoving.Default && this.layout.HasOverride)
                             {
                                 AllowColMoving allowColMoving2 = this.layout.Override.AllowColMoving;
-                                bool flag9 = allowColMoving2 == AllowColMoving.WithinBand || allowColMoving2 == AllowColMoving.WithinGroup;
-                                if (flag9)
+                                if (allowColMoving2 == AllowColMoving.WithinBand || allowColMoving2 == AllowColMoving.WithinGroup)
                                 {
                                     return GridBagLayoutAllowMoving.AllowAll;
                                 }
                             }
-                            bool flag10 = gridBagLayoutAllowMoving2 == GridBagLayoutAllowMoving.Default;
-                            if (flag10)
+                            if (gridBagLayoutAllowMoving2 == GridBagLayoutAllowMoving.Default)
                             {
                                 result = GridBagLayoutAllowMoving.None;
                             }
@@ -833,26 +787,22 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 else
                 {
-                    bool flag2 = this.Layout != null && !(this.layout.Grid is UltraGrid);
-                    if (flag2)
+                    if (this.Layout != null && !(this.layout.Grid is UltraGrid))
                     {
                         result = GridBagLayoutAllowSpanSizing.None;
                     }
                     else
                     {
                         GridBagLayoutAllowSpanSizing gridBagLayoutAllowSpanSizing = GridBagLayoutAllowSpanSizing.Default;
-                        bool hasOverride = this.HasOverride;
-                        if (hasOverride)
+                        if (this.HasOverride)
                         {
                             gridBagLayoutAllowSpanSizing = this.overrideObj.AllowRowLayoutCellSpanSizing;
                         }
-                        bool flag3 = gridBagLayoutAllowSpanSizing == GridBagLayoutAllowSpanSizing.Default && this.layout.HasOverride;
-                        if (flag3)
+                        if (gridBagLayoutAllowSpanSizing == GridBagLayoutAllowSpanSizing.Default && this.layout.HasOverride)
                         {
                             gridBagLayoutAllowSpanSizing = this.layout.Override.AllowRowLayoutCellSpanSizing;
                         }
-                        bool flag4 = gridBagLayoutAllowSpanSizing == GridBagLayoutAllowSpanSizing.Default;
-                        if (flag4)
+                        if (gridBagLayoutAllowSpanSizing == GridBagLayoutAllowSpanSizing.Default)
                         {
                             result = GridBagLayoutAllowSpanSizing.None;
                         }
@@ -878,26 +828,22 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 else
                 {
-                    bool flag2 = this.Layout != null && !(this.layout.Grid is UltraGrid);
-                    if (flag2)
+                    if (this.Layout != null && !(this.layout.Grid is UltraGrid))
                     {
                         result = GridBagLayoutAllowSpanSizing.None;
                     }
                     else
                     {
                         GridBagLayoutAllowSpanSizing gridBagLayoutAllowSpanSizing = GridBagLayoutAllowSpanSizing.Default;
-                        bool hasOverride = this.HasOverride;
-                        if (hasOverride)
+                        if (this.HasOverride)
                         {
                             gridBagLayoutAllowSpanSizing = this.overrideObj.AllowRowLayoutLabelSpanSizing;
                         }
-                        bool flag3 = gridBagLayoutAllowSpanSizing == GridBagLayoutAllowSpanSizing.Default && this.layout.HasOverride;
-                        if (flag3)
+                        if (gridBagLayoutAllowSpanSizing == GridBagLayoutAllowSpanSizing.Default && this.layout.HasOverride)
                         {
                             gridBagLayoutAllowSpanSizing = this.layout.Override.AllowRowLayoutLabelSpanSizing;
                         }
-                        bool flag4 = gridBagLayoutAllowSpanSizing == GridBagLayoutAllowSpanSizing.Default;
-                        if (flag4)
+                        if (gridBagLayoutAllowSpanSizing == GridBagLayoutAllowSpanSizing.Default)
                         {
                             result = GridBagLayoutAllowSpanSizing.None;
                         }
@@ -920,8 +866,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
             set
             {
-                bool flag = value != this.excludeFromColumnChooser;
-                if (flag)
+                if (value != this.excludeFromColumnChooser)
                 {
                     // The value is validated only when it differs from the current one, so setting
                     // the same value, even an invalid one, never throws.
@@ -951,23 +896,19 @@ namespace Infragistics.Win.UltraWinGrid
             get
             {
                 ViewStyleBase viewStyleBase = (this.Layout != null) ? this.Layout.ViewStyleImpl : null;
-                bool flag = viewStyleBase != null;
-                if (flag)
+                if (viewStyleBase != null)
                 {
-                    bool flag2 = !viewStyleBase.IsMultiBandDisplay || viewStyleBase.HasMultiRowTiers;
-                    if (flag2)
+                    if (!viewStyleBase.IsMultiBandDisplay || viewStyleBase.HasMultiRowTiers)
                     {
                         return HeaderPlacement.FixedOnTop;
                     }
                 }
                 HeaderPlacement headerPlacement = this.HasOverride ? this.overrideObj.HeaderPlacement : HeaderPlacement.Default;
-                bool flag3 = headerPlacement == HeaderPlacement.Default && this.layout.HasOverride;
-                if (flag3)
+                if (headerPlacement == HeaderPlacement.Default && this.layout.HasOverride)
                 {
                     headerPlacement = this.layout.Override.HeaderPlacement;
                 }
-                bool flag4 = headerPlacement == HeaderPlacement.Default;
-                if (flag4)
+                if (headerPlacement == HeaderPlacement.Default)
                 {
                     headerPlacement = HeaderPlacement.RepeatOnBreak;
                 }
@@ -990,8 +931,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// </summary>
         private void VerifyTabOrderedColumns()
         {
-            bool flag = this.tabOrderedColumns == null;
-            if (flag)
+            if (this.tabOrderedColumns == null)
             {
                 List<UltraGridColumn> list = new List<UltraGridColumn>();
                 HeadersCollection.HeaderEnumerator enumerator = this.OrderedColumnHeaders.GetEnumerator();
@@ -1001,8 +941,7 @@ namespace Infragistics.Win.UltraWinGrid
                     {
                         HeaderBase headerBase = enumerator.Current;
                         UltraGridColumn column = headerBase.Column;
-                        bool flag2 = ((ILayoutItem)column).IsVisible && column.IsVisibleInLayout;
-                        if (flag2)
+                        if (((ILayoutItem)column).IsVisible && column.IsVisibleInLayout)
                         {
                             list.Add(column);
                         }
@@ -1027,8 +966,7 @@ namespace Infragistics.Win.UltraWinGrid
                 // The sort is a merge sort, so columns the comparer treats as equal keep their
                 // header order.
                 Utilities.SortMergeGeneric<UltraGridColumn>(array, new UltraGridBand.TabIndexComparer(list2));
-                bool flag3 = this.tabOrderedColumns == null;
-                if (flag3)
+                if (this.tabOrderedColumns == null)
                 {
                     this.tabOrderedColumns = new HeadersCollection(array.Length);
                 }
@@ -1066,8 +1004,7 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     allowMultiCellOperation = this.layout.Override.AllowMultiCellOperations;
                 }
-                bool flag2 = AllowMultiCellOperation.Default == allowMultiCellOperation;
-                if (flag2)
+                if (AllowMultiCellOperation.Default == allowMultiCellOperation)
                 {
                     allowMultiCellOperation = AllowMultiCellOperation.None;
                 }
@@ -1117,13 +1054,11 @@ namespace Infragistics.Win.UltraWinGrid
             get
             {
                 MultiCellSelectionMode multiCellSelectionMode = this.HasOverride ? this.overrideObj.MultiCellSelectionMode : MultiCellSelectionMode.Default;
-                bool flag = multiCellSelectionMode == MultiCellSelectionMode.Default && this.layout.HasOverride;
-                if (flag)
+                if (multiCellSelectionMode == MultiCellSelectionMode.Default && this.layout.HasOverride)
                 {
                     multiCellSelectionMode = this.layout.Override.MultiCellSelectionMode;
                 }
-                bool flag2 = multiCellSelectionMode == MultiCellSelectionMode.Default;
-                if (flag2)
+                if (multiCellSelectionMode == MultiCellSelectionMode.Default)
                 {
                     multiCellSelectionMode = MultiCellSelectionMode.Standard;
                 }
@@ -1161,15 +1096,12 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 else
                 {
-                    bool flag2 = this.rowEditTemplateControlName != null;
-                    if (flag2)
+                    if (this.rowEditTemplateControlName != null)
                     {
                         UltraGridRowEditTemplate ultraGridRowEditTemplate = this.SearchForTemplateWithName(this.rowEditTemplateControlName);
-                        bool flag3 = ultraGridRowEditTemplate != null;
-                        if (flag3)
+                        if (ultraGridRowEditTemplate != null)
                         {
-                            bool flag4 = ultraGridRowEditTemplate.Band == null || ultraGridRowEditTemplate.Band == this;
-                            if (flag4)
+                            if (ultraGridRowEditTemplate.Band == null || ultraGridRowEditTemplate.Band == this)
                             {
                                 this.rowEditTemplate = ultraGridRowEditTemplate;
                             }
@@ -1187,24 +1119,20 @@ namespace Infragistics.Win.UltraWinGrid
                 bool flag = this.rowEditTemplate == value;
                 if (!flag)
                 {
-                    bool flag2 = value != null && value.Band != null && value.Band != this;
-                    if (flag2)
+                    if (value != null && value.Band != null && value.Band != this)
                     {
                         throw new InvalidOperationException(SR.GetString("LE_UltraGridRowEditTemplate_SetToMultipleBands"));
                     }
-                    bool flag3 = this.rowEditTemplate != null;
-                    if (flag3)
+                    if (this.rowEditTemplate != null)
                     {
-                        bool isShown = this.rowEditTemplate.IsShown;
-                        if (isShown)
+                        if (this.rowEditTemplate.IsShown)
                         {
                             throw new InvalidOperationException(SR.GetString("LE_UltraGridRowOrBand_SetTemplateWhileShown"));
                         }
                         this.rowEditTemplate.Initialize(null);
                     }
                     this.rowEditTemplate = value;
-                    bool flag4 = this.rowEditTemplate != null;
-                    if (flag4)
+                    if (this.rowEditTemplate != null)
                     {
                         this.rowEditTemplate.Initialize(this);
                     }
@@ -1239,8 +1167,7 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 else
                 {
-                    bool flag2 = this.layout.HasOverride && this.layout.Override.ShouldSerializeRowEditTemplateUIType();
-                    if (flag2)
+                    if (this.layout.HasOverride && this.layout.Override.ShouldSerializeRowEditTemplateUIType())
                     {
                         result = this.layout.Override.RowEditTemplateUIType;
                     }
@@ -1264,8 +1191,7 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     // When the UI type is unset and a template exists, the row selector image is
                     // added as well; with no template, only entering edit mode is used.
-                    bool flag2 = this.RowEditTemplate != null;
-                    if (flag2)
+                    if (this.RowEditTemplate != null)
                     {
                         result = (RowEditTemplateUIType.OnEnterEditMode | RowEditTemplateUIType.RowSelectorImage);
                     }
