@@ -241,7 +241,7 @@ namespace Infragistics.Win.UltraWinGrid
 				AppearanceData appearance = new AppearanceData( );
 				// All flag bits set, so every appearance property gets resolved before deciding on
 				// button space.
-				AppearancePropFlags flags = (AppearancePropFlags)0x1FFFFFFFFF;
+				AppearancePropFlags flags = AppearancePropFlags.AllRender;
 				this.InitAppearance( ref appearance,ref flags );
 				if ( column.ShouldBtnElementSpaceBeReserved( row, ref appearance, rsr, csr ) )
 				{

@@ -1971,7 +1971,7 @@ namespace Infragistics.Win.UltraWinGrid
 							// Fixed set of appearance properties requested before measuring the
 							// cell text. The font built from the result is disposed in the finally
 							// block, so a font is never left behind even if measuring throws.
-							AppearancePropFlags flags = (AppearancePropFlags)65011720L;
+							AppearancePropFlags flags = AppearancePropFlags.FontData;
 							Rectangle rectMetric = Rectangle.Empty;
 							this.InitAppearance(ref appData, ref flags);
 

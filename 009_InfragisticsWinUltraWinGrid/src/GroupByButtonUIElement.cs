@@ -16,7 +16,7 @@ namespace Infragistics.Win.UltraWinGrid
 	public class GroupByButtonUIElement : HeaderUIElementBase
 	{		
 		// Appearance properties that are resolved by the group by box for the button.
-		private const AppearancePropFlags ButtonResolvedPropFlags = (AppearancePropFlags)0x3E00008L;
+		private const AppearancePropFlags ButtonResolvedPropFlags = AppearancePropFlags.FontData;
 
 		private System.Windows.Forms.AccessibleObject accessibleObject;
 		private GroupByBox.ButtonDefinition buttonDef;

@@ -1064,7 +1064,7 @@ namespace Infragistics.Win.UltraWinGrid
 					context.IsFixedHeader = true;
 					band.ResolveAppearance(ref appData, ref context);
 					context.IsFixedHeader = false;					
-					if ( context.UnresolvedProps == (AppearancePropFlags) 0 )
+					if ( context.UnresolvedProps == AppearancePropFlags.None )
 						return;
 				}
 
@@ -1075,7 +1075,7 @@ namespace Infragistics.Win.UltraWinGrid
 					context.IsGroupByColumnHeader = true;
 					band.ResolveAppearance(ref appData, ref context);
 					context.IsGroupByColumnHeader = false;					
-					if ( context.UnresolvedProps == (AppearancePropFlags) 0 )
+					if ( context.UnresolvedProps == AppearancePropFlags.None )
 						return;
 				}
 
@@ -1090,7 +1090,7 @@ namespace Infragistics.Win.UltraWinGrid
                         UltraGridOverride.OverrideAppearanceIndex.ActiveCellColumnHeaderAppearance,
                         RoleState.ActiveCol );
                     
-					if ( context.UnresolvedProps == (AppearancePropFlags) 0 )
+					if ( context.UnresolvedProps == AppearancePropFlags.None )
 						return;
 				}
                 

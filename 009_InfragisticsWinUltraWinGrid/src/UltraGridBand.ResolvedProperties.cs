@@ -151,7 +151,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // This flag mask picks which appearance properties the merge should fill in,
                     // so the font used for measuring matches the one used to draw the row
                     // selector.
-                    AppearancePropFlags flags = (AppearancePropFlags)65011720L;
+                    AppearancePropFlags flags = AppearancePropFlags.FontData;
                     this.MergeBLOverrideAppearances(ref appData, ref flags, UltraGridOverride.OverrideAppearanceIndex.RowSelector, StyleUtils.Role.RowSelector, AppStyling.RoleState.Normal);
                     Size size = this.Layout.CalculateFontSize(ref appData, text);
                     int width = size.Width;

@@ -236,7 +236,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// get appearance settings for the empty message row.
 			//			
 			AppearanceData appData = new AppearanceData();
-			AppearancePropFlags flags = (AppearancePropFlags)0x3E00008L;
+			AppearancePropFlags flags = AppearancePropFlags.FontData;
 
 			// the border width comes from the resolved border style of the empty message row
 
