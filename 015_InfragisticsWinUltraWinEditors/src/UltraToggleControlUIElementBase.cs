@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinEditors
 		private void ResolveDefaultAppearance( ref AppearanceData appearance, 
 			ref AppearancePropFlags requestedProps )
 		{
-			AppearancePropFlags flags = (AppearancePropFlags)0;
+			AppearancePropFlags flags = AppearancePropFlags.None;
 			
 			flags = AppearancePropFlags.BorderColor;
 

@@ -142,7 +142,7 @@ namespace Infragistics.Win.UltraWinEditors
 
                         case NativeWindowMethods.WindowMessages.EM_LINEFROMCHAR:
                             // Linefrom char is always 0 since we don't support multiple lines
-                            msg.Result = (System.IntPtr)0;
+                            msg.Result = System.IntPtr.Zero;
                             return;
 
                         case NativeWindowMethods.WindowMessages.EM_LINELENGTH:
