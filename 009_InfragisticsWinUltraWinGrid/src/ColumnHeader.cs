@@ -792,7 +792,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					Rectangle rect = grid.ControlForGridDisplay.RectangleToScreen( headerElem.DrawingRect );		
 
-					((IValueList)dropDownList).DropDown( rect, -1, (string)null );
+					((IValueList)dropDownList).DropDown( rect, -1, null );
 				}
 			}
 			finally

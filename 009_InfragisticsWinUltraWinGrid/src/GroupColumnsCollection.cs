@@ -84,7 +84,7 @@ namespace Infragistics.Win.UltraWinGrid
 				switch ( entry.Name )
 				{
 					case "Count":
-						int size = (int)Utils.DeserializeProperty( entry, typeof(int), (int)0);
+						int size = (int)Utils.DeserializeProperty( entry, typeof(int), 0);
 						// Set the Count of columns the collection should hold.
 						initialCapacity = Math.Max( initialCapacity, size );
 						// Leave the columns array to be of the original size, because of the different band ordering serialization/deserialization.

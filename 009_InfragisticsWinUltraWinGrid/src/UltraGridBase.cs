@@ -3466,7 +3466,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public void ShowColumnChooser( )
 		{
-			this.ShowColumnChooser( (string)null );
+			this.ShowColumnChooser( null );
 		}
 
 		/// <summary>
