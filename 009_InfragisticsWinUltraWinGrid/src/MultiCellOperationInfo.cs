@@ -1470,8 +1470,8 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 // make sure the array isn't sparse
                 // We still won't support paste on a sparse table though...
-                bool hasNonNullItems = -1 != Array.IndexOf(cells, null);
-                if (hasNonNullItems)
+                bool hasNullItems = -1 != Array.IndexOf(cells, null);
+                if (hasNullItems)
                 {
                     error = new InvalidOperationException(SR.GetString("MultiCellOperation_Error_NonRectangularSelection"));
                     return null;
