@@ -84,8 +84,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                 cellValueHolder.Value = value;
                 cellValueHolder.IsValueDisplayText = false;
-                MultiCellValuesAction a = new MultiCellValuesAction(this.ActionHistory, cellValues);
-                return a;
+                return new MultiCellValuesAction(this.ActionHistory, cellValues);
             }
             #endregion  // Interface
             #region ActionBase Overrides

@@ -883,8 +883,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return group.Band.GetSerializedGroupId( group );
 			
 			int index = group.Index;
-			SerializedGroupID serializeId = new SerializedGroupID( index, group.Key );
-			return serializeId;
+			return new SerializedGroupID( index, group.Key );
 
 		}
 

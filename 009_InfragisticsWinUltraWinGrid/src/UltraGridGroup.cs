@@ -2291,8 +2291,7 @@ namespace Infragistics.Win.UltraWinGrid {
     }
     internal Size MinimumSize {
       get {
-        Size labelSize = this.RowLayoutGroupInfo.MinimumLabelSize;
-        return labelSize;
+        return this.RowLayoutGroupInfo.MinimumLabelSize;
       }
     }
     internal Size PreferredHeaderLayoutSize {
