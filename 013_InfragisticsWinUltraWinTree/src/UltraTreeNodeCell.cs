@@ -1505,8 +1505,7 @@ namespace Infragistics.Win.UltraWinTree
 				UltraTreeNodeColumn column = this.DataColumn;
 				// The data column and the column that displays it can differ, so layout, name and
 				// id use the display column.
-				UltraTreeNodeColumn displayColumn = node.GetDisplayColumnFromDataColumn(column);
-				return displayColumn;
+				return node.GetDisplayColumnFromDataColumn(column);
 			}
 
 			internal Infragistics.Win.Layout.ILayoutItem GetLayoutItem()
@@ -1648,8 +1647,7 @@ namespace Infragistics.Win.UltraWinTree
 			{
 				UltraTreeNode node = this.Node;
 				UltraTreeNodeColumn column = this.DataColumn;
-				UltraTreeNodeColumn displayColumn = node.GetDisplayColumnFromDataColumn(column);
-				return displayColumn;
+				return node.GetDisplayColumnFromDataColumn(column);
 			}			
 
 			internal Infragistics.Win.Layout.ILayoutItem GetLayoutItem()
