@@ -1211,8 +1211,7 @@ namespace Infragistics.Win.UltraWinEditors
             {
                 // Reading through Editor creates the provided editor if needed and syncs it. The
                 // setter writes the filter to both editors so they convert values alike.
-                IEditorDataFilter filter = this.Editor.DataFilter;
-                return filter;
+                return this.Editor.DataFilter;
             }
 			set
 			{

@@ -1581,8 +1581,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 					// rectangle.
 					if (parentControl != null && !parentControl.IsDisposed && ! parentControl.Disposing)
 					{	
-						Rectangle controlBounds = parentControl.RectangleToScreen( element.Rect );
-						return controlBounds;
+						return parentControl.RectangleToScreen( element.Rect );
 					}
 					else
 					{
