@@ -400,8 +400,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			// same units GetTextUnsafe uses to size its buffer.
 			ex.codepage = Marshal.SystemDefaultCharSize == 1 ? CP_ACP : CP_WINUNICODE;
 
-			int length = (int)SendMessage(rtf.Handle, EM_GETTEXTLENGTHEX, ref ex, IntPtr.Zero).ToInt64();
-			return length;
+			return (int)SendMessage(rtf.Handle, EM_GETTEXTLENGTHEX, ref ex, IntPtr.Zero).ToInt64();
 		}
 
 		private static string GetTextUnsafe(System.Windows.Forms.RichTextBox rtf)

@@ -103,8 +103,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			{
 				// The id depends only on the panel's position, so two panels never share an id
 				// within one collection, but the id changes whenever panels are reordered.
-				string automationId = string.Format("[Panel] {0}", panel.Index.ToString());
-				return automationId;
+				return string.Format("[Panel] {0}", panel.Index.ToString());
 			}
 
 			#endregion //BuildAutomationId
