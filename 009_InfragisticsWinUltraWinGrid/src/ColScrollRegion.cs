@@ -156,7 +156,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			colRegion.extentLastResize = this.extentLastResize;
 			colRegion.overallWidth = this.overallWidth;
-			colRegion.tagValue = (object)this.Tag;
+			colRegion.tagValue = this.Tag;
 
 			// These caches are reset on the source region. The clone keeps copies through
 			// MemberwiseClone.

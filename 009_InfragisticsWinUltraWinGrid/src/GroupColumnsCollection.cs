@@ -415,7 +415,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			// Sanity-check our input
 			if ( level < 0 || level >= this.Group.Band.LevelCount )
-				throw new ArgumentOutOfRangeException( Shared.SR.GetString("LE_ArgumentOutOfRangeException_148"), (object)level, Shared.SR.GetString("LE_ArgumentOutOfRangeException_311") );
+				throw new ArgumentOutOfRangeException( Shared.SR.GetString("LE_ArgumentOutOfRangeException_148"), level, Shared.SR.GetString("LE_ArgumentOutOfRangeException_311") );
 
 			if ( column == null )
 				throw new ArgumentNullException( Shared.SR.GetString( "LE_ArgumentNullException_149" ) );

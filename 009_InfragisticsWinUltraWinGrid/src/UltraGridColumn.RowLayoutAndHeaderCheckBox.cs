@@ -372,7 +372,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal void SetCellValuesBasedOnCheckState( RowsCollection rows, CheckState state )
 		{
-			object objValue = (object)state;
+			object objValue = state;
 			IEnumerator en = null;
 			if ( rows == null )
 				en = this.Band.GetRowEnumerator( GridRowType.DataRow ).GetEnumerator( );
