@@ -839,7 +839,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if ( null != temp )
 				{
-					// SSP 8/7/06 - Optimizations made when fixing BR15171
+					// SSP 8/7/06 - Optimizations
 					// Set the new group by flag as well as apply the serialized
 					// columns.
 					//
@@ -853,7 +853,7 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 			}
 
-			// SSP 8/7/06 - Optimizations made when fixing BR15171
+			// SSP 8/7/06 - Optimizations
 			// Bump the group by hierarchy version since we created the sorted
 			// columns collection from de-serialization.
 			//
@@ -864,7 +864,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region InitDuringDeserialization
 
-		// SSP 8/7/06 - Optimizations made when fixing BR15171
+		// SSP 8/7/06 - Optimizations
 		// 
 		internal void InitDuringDeserialization( UltraGridColumn[] sortedColumns )
 		{
@@ -886,7 +886,7 @@ namespace Infragistics.Win.UltraWinGrid
 		
 		internal void InternalClear( )
 		{
-			// SSP 8/7/06 - Optimizations made when fixing BR15171
+			// SSP 8/7/06 - Optimizations
 			// Only bump the group by version if we had group by columns.
 			//
 			bool hadGroupByColumns = this.HasGroupByColumns;
@@ -902,7 +902,7 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( this.isClone && null == col.ClonedFromColumn )
 						continue;
 
-					// SSP 8/7/06 - Optimizations made when fixing BR15171
+					// SSP 8/7/06 - Optimizations
 					// Reset the isGroupByColumn and sortIndicator flags instead.
 					//
 					col.InternalSetIsGroupByColumn( false );
@@ -910,7 +910,7 @@ namespace Infragistics.Win.UltraWinGrid
 				}
             }
 
-			// SSP 8/7/06 - Optimizations made when fixing BR15171
+			// SSP 8/7/06 - Optimizations
 			// Bump the group by version if we had group by columns.
 			//
 			if ( hadGroupByColumns && ! this.isClone && ! this.inProcessingNewSortedColumns
@@ -1067,7 +1067,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			else
 			{
-				// SSP 1/24/05 BR02050
+				// SSP 1/24/05
 				// Remove the column if it exists in the collection. This prevents the
 				// column from getting added multiple times.
 				//
@@ -1108,7 +1108,7 @@ namespace Infragistics.Win.UltraWinGrid
 						cloneOfColumn.TempSortIndicator = sortIndicator;
 						cloneOfColumn.TempIsGroupByColumn = groupBy;
 
-						// SSP 8/7/06 - Optimizations made when fixing BR15171
+						// SSP 8/7/06 - Optimizations
 						// Added below if.
 						// 
 						if ( groupBy )
@@ -1192,11 +1192,11 @@ namespace Infragistics.Win.UltraWinGrid
 					column.InternalSetIsGroupByColumn( column.TempIsGroupByColumn );
 				}
 
-				// SSP 1/26/05 BR02238
+				// SSP 1/26/05
 				// 
 				UltraGridBase grid = this.band.Layout.Grid;
 				
-				// SSP 7/26/06 BR14156
+				// SSP 7/26/06
 				// Don't fire before and after SortChange events if we are loading grid layout.
 				//
 				if ( fireEvents )
@@ -1286,7 +1286,7 @@ namespace Infragistics.Win.UltraWinGrid
 						}
 					}
 
-					// SSP 8/17/06 BR15109
+					// SSP 8/17/06
 					// Added below code to prevent summaries from being recalculated for the sole purpose
 					// of determining auto-fill mode of the header.
 					//
@@ -1657,7 +1657,7 @@ namespace Infragistics.Win.UltraWinGrid
 					UltraGridColumn columnTemp = (UltraGridColumn)this[i].Clone();
 					newCollection.List.Add(columnTemp);
 
-					// SSP 8/7/06 - Optimizations made when fixing BR15171
+					// SSP 8/7/06 - Optimizations
 					// Added below lines to set various properties on the cloend columns.
 					// 
 					this[ i ].TempSortIndicator = this[ i ].SortIndicator;

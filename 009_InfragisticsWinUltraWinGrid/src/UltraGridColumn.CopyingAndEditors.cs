@@ -190,7 +190,6 @@ namespace Infragistics.Win.UltraWinGrid
 				this.cellButtonAppearanceHolder.Reset();
 			}
 
-			// 3/31/05 - BR02879 
 			if( null != source.maskLiteralsAppearanceHolder && source.maskLiteralsAppearanceHolder.HasAppearance )
 			{
 				#region Task past 11/20/2004
@@ -411,7 +410,6 @@ namespace Infragistics.Win.UltraWinGrid
             // field during the assignment of the EditorControl - via the SetConstraintFromXmlSupplied method.
             this.InternalSetEditorControl(source.editorControl);
 
-			// 1/29/07 - BR19358
 			// Clone the editor control and editor component names as well.
 			//
 			this.editorControlName = source.editorControlName;
@@ -420,15 +418,12 @@ namespace Infragistics.Win.UltraWinGrid
             // fields are assigned last so the setter calls cannot overwrite them.
             this.InternalSetEditorComponent(source.editorComponent);
 
-			// 1/29/07 - BR19358
 			// Clone the editor control and editor component names as well.
 			//
 			this.editorComponentName = source.editorComponentName;
 
-            // 4/4/07 BR21495
             this.defaultAddRowCellValue = source.defaultAddRowCellValue;
 
-			// 8/16/07 BR25679
 			this.useEditorMaskSettings = source.useEditorMaskSettings;
             
 			// The constraint is copied after the editor control and component have been set.
@@ -616,7 +611,6 @@ namespace Infragistics.Win.UltraWinGrid
 			//
 			this.mergedCellEvaluationType = source.mergedCellEvaluationType;
 
-			// 4/19/06 - BR10432
 			this.supportDataErrorInfo = source.supportDataErrorInfo;
 
 			// The filter row settings are all copied together.
@@ -679,8 +673,6 @@ namespace Infragistics.Win.UltraWinGrid
 			//
 			this.ImeMode = source.ImeMode;
 
-			// 11/14/06 BR16718
-			// 
 			this.hiddenWhenParentGroupCollapsed = source.hiddenWhenParentGroupCollapsed;
 
 			// NAS v8.3 - CEditor/Enter Edit Mode Switch for the Row
@@ -1298,7 +1290,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // GetDefaultEditor
 
-		// 9/15/04 BR29066
 		// Added support for Editor Control. You can now specify cell editor independent of the 
 		// embeddable editor assigned to the column.
 		//
@@ -1314,7 +1305,6 @@ namespace Infragistics.Win.UltraWinGrid
 			//
 			this.verifyEditorVersionNumber++;
 
-			// 9/15/04 BR29066
 			// Added support for Editor Control. You can now specify cell editor independent 
 			// of the embeddable editor assigned to the column. So reset the last cached embeddable
 			// editor.
@@ -1336,7 +1326,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // DirtyDefaultEditor
 
-		// 9/21/04 BR29066
 		// Added IsEditorAppropriate method on the column. It checks to see if the given editor is
 		// appropriate for the column data type.
 		//

@@ -574,7 +574,6 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		// BR13550
 		internal int LevelResolved
 		{
 			get
@@ -888,7 +887,6 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		// BR20599
 		// Added the following back. Since it was removed from the object model in previous release, 
 		// we should put this back in a non-obsolete form and since we've already been using this in 
 		// service pack releases, we can't change signature of this method or the resolution rules.
@@ -962,8 +960,6 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.HasGroupByRowAppearance && this.groupByRowAppearanceHolder.ShouldSerialize( );
 		}
 
-		// BR20599
-		// 
 		/// <summary>
 		/// Resets the GroupByRowAppearance to default.
 		/// </summary>

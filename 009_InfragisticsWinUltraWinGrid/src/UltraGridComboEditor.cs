@@ -675,7 +675,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return base.GetButtonStyle( ownerContext, out buttonStyle );
 		}
 
-		#region BR01911
+		#region GetDisplayStyle
 
 		/// <summary>
 		/// Returns the display style.
@@ -687,7 +687,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.control.DisplayStyleResolved;
 		}
 
-		#endregion // BR01911
+		#endregion // GetDisplayStyle
 
 		/// <summary>
 		/// Returns the Get/Set property of the UltraGridCombo's ReadOnly property
@@ -923,7 +923,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return sizeOfImages.Width != 0 || sizeOfImages.Height != 0;
 		}
 
-		#region BR01911
+		#region ResolveAppearance
 
 		/// <summary>
 		/// Resolves appearance
@@ -996,7 +996,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return base.ResolveAppearance( ownerContext, ref appearance, ref requestedProps, area, hotTracking, customArea );
 		}
 
-		#endregion // BR01911
+		#endregion // ResolveAppearance
 
 		#endregion // GetSizeOfImages/ResolveAppearance
 

@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinGrid
 	{
         #region Private Members
 
-        // SSP 6/10/05 BR02485
+        // SSP 6/10/05
         // Moved these from the applyChanges block.
         //
         private CaptionAreaUIElement captionArea;
@@ -330,7 +330,7 @@ namespace Infragistics.Win.UltraWinGrid
                 //MRS NAS v8.3 - Unit Totals
                 if (null == this.addNewBoxArea || this.addNewBoxArea.Disposed)
                 {
-					// SSP 8/2/07 BR25556
+					// SSP 8/2/07
 					// 
 					if ( !this.Layout.AddNewBox.Hidden )
 					{
@@ -740,7 +740,7 @@ namespace Infragistics.Win.UltraWinGrid
 						// mouse-down processing.
 						try
 						{
-							// MRS 1/12/05 - BR01620
+							// MRS 1/12/05
 							// Use the static accessor so the focus will work For CF 
 							if (DisposableObject.HasSamePublicKey(grid.GetType()))
 							{
@@ -834,7 +834,7 @@ namespace Infragistics.Win.UltraWinGrid
 				base.DrawImageBackground( ref drawParams );
 				return;
 			}
-			// SSP 5/22/06 BR02971
+			// SSP 5/22/06
 			// If ImageBackgroundOrigin is not set to grid, then don't draw the image background 
 			// which the base class would do.
 			//
@@ -857,7 +857,7 @@ namespace Infragistics.Win.UltraWinGrid
 				Rectangle clipping = rectWithoutBorders;
                 Rectangle drawRect = new Rectangle(0, 0, 0, 0);
 
-				// SSP 9/5/06 BR14367
+				// SSP 9/5/06
 				// ImageBackground should always start in top-left corner
 				// 
 				// --------------------------------------------------------------
@@ -875,14 +875,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 				Region oldClip = drawParams.Graphics.Clip;
 
-				// SSP 9/5/06 BR14367
+				// SSP 9/5/06
 				Region newClip = new Region( clipping );
 				// The clip is narrowed to the inside-borders area, so tiles and stretched images
 				// cannot paint over the borders. The previous clip is put back afterwards.
 				drawParams.Graphics.IntersectClip( newClip );
 				newClip.Dispose();
                 
-                // SSP 9/5/06 BR14367
+                // SSP 9/5/06
                 // ImageBackground should always start in top-left corner
                 // ------------------------------------------------------------
 				switch ( drawParams.AppearanceData.ImageBackgroundStyle )
@@ -1019,7 +1019,7 @@ namespace Infragistics.Win.UltraWinGrid
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         public override void ProcessKeyDown(System.Windows.Forms.KeyEventArgs e)
         {
-            // SSP 3/24/05 - BR02845
+            // SSP 3/24/05
             // Moved this code below before the base class' ProcessKeyDown. This
             // was done because the totals feature had shortcuts for showing the
             // dropdown towards the right of the cell.
@@ -1030,14 +1030,14 @@ namespace Infragistics.Win.UltraWinGrid
             if (grid != null)
                 grid.ForwardToValueListHelper(e);
 
-            // SSP 6/24/05 BR04438
+            // SSP 6/24/05
             // Pass the key down of control keys to the edit control before base.ProcessKeyDown 
             // since the base can handle ctrl keys such as ctrl+C and such.
             // 
             if (!e.Handled)
                 base.ProcessKeyDown(e);
 
-            // SSP 6/24/05 BR04438
+            // SSP 6/24/05
             // 
             if (!e.Handled && grid != null)
                 grid.ForwardKeyToEditorHelper(e);
