@@ -148,8 +148,6 @@ namespace Infragistics.Win.UltraWinStatusBar
 				 viewStyle == ViewStyle.VisualStudio2005 ||
 				 viewStyle == ViewStyle.Office2007 )
 			{
-				// See BR02223.
-				//
 				this.DrawGripper( drawParams );
 				return;
 			}

@@ -59,7 +59,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 					}
 					
 					// start timer
-					timer.Interval = 500; // BR33750 Autoscroll was too fast
+					timer.Interval = 500; // Autoscroll was too fast
 					timer.Start();
 
 					// set the delegate
