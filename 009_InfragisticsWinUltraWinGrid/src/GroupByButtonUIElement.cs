@@ -900,7 +900,6 @@ namespace Infragistics.Win.UltraWinGrid
 		protected override void OnDispose()
 		{
 			// Cancel the drag operation if necessary.
-			//	[#3095]
 			this.EndDragHelper( true );
 
             base.OnDispose();

@@ -197,7 +197,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Base Class Overrides
 
-		// SSP 12/8/04 UWG3015
+		// SSP 12/8/04
 		// Moved this down to SortedColumnsCollection.
 		//
 		internal void VerifyColumns( )
@@ -703,7 +703,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <returns>An integer index of the location of the new column in the collection</returns>
 		public int Add( string key, bool descending, bool groupBy )
 		{
-			// SSP 12/17/04 UWG2217
+			// SSP 12/17/04
 			// YOu could never to be able to Add by key and groupby flag. Added new Add overload
 			// so you can enable groupby via Sorted Columns collection.
 			//
@@ -951,7 +951,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				SortedColumnsCollection newSortedColumns = this.Clone();
 
-				// JJD 12/12/01 - UWG845
+				// JJD 12/12/01
 				// temporarily mark the cloned items as 'cloneForEvents'
 				// when firing the BeforeSortChange event.
 				//
@@ -986,7 +986,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( column.Band != this.band )
 				throw new ArgumentException( SR.GetString("LE_ArgumentException_262" ) );
 
-			// JJD 5/10/02 - UWG1113
+			// JJD 5/10/02
 			// Don't allow modifying the sorted columns
 			// from within the BeforeSortChange event.
 			//
@@ -1000,7 +1000,7 @@ namespace Infragistics.Win.UltraWinGrid
 			//
 			SortedColumnsCollection newSortedColumns = this.Clone();
 
-			// JJD 12/12/01 - UWG845
+			// JJD 12/12/01
 			// Since we fire the BeforeSortChange event below we need to
 			// use a clone of the UltraGridColumn passed into
 			// this method so we can restore the original collection
@@ -1215,7 +1215,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if ( fireEvents )
 				{
-					// JJD 5/10/02 - UWG1113
+					// JJD 5/10/02
 					// Since this (sort change) is a complex operation we don't
 					// allow modifying the sorted columns collection from inside
 					// the BeforeSortChange event
@@ -1404,12 +1404,12 @@ namespace Infragistics.Win.UltraWinGrid
 				newSortedColumns.Clear();
 			}
 
-			// JJD 5/31/02 UWG1196
+			// JJD 5/31/02
 			// call OnSortChanged always since it is also responsible for
 			// taking care of any changes to the group by layout if group by
 			// only is being changed.
 			//
-			// MBS 11/12/08 - TFS11015
+			// MBS 11/12/08
 			// Don't bump the sort version when we're applying new group by columns.
 			if (!groupBy)
 			{
@@ -1442,7 +1442,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null == rowScrollRegions || rowScrollRegions.Count <= 0 )
 				return;
 
-			// SSP 2/7/04 UWG2947
+			// SSP 2/7/04
 			// If we are in initialize layout, while deserializing the layout, then we don't want
 			// to do any of this stuff.
 			//
@@ -1452,7 +1452,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null == tmpGrid || tmpGrid.InInitializeLayout || tmpLayout.isInInitializeFrom
 				|| ScrollBounds.ScrollToLastItem == tmpLayout.ScrollBoundsResolved )
 			{
-				// SSP 4/9/04 UWG3193 - Optimization
+				// SSP 4/9/04 - Optimization
 				//
 				tmpLayout.DirtyGridElement( true );
 				return;
@@ -1467,7 +1467,7 @@ namespace Infragistics.Win.UltraWinGrid
 					{
 						int i;
 
-						// SSP 8/28/01 UWG128
+						// SSP 8/28/01
 						//
 						bool[] firstScrollableRowsWereVisible = new bool[ rowScrollRegions.Count ];
 
@@ -1475,7 +1475,7 @@ namespace Infragistics.Win.UltraWinGrid
 						{
 							RowScrollRegion rsr = rowScrollRegions[i];
 
-							// SSP 11/1/02 UWG1630
+							// SSP 11/1/02
 							// If row scrolled off the screen and then the sorts are changed
 							// such that due to groupby most rows get collapsed, in which case
 							// there are less rows in the grid than when the grid was invisible,
@@ -1531,7 +1531,7 @@ namespace Infragistics.Win.UltraWinGrid
 							}
 						}
 
-						// SSP 12/9/03 UWG2735
+						// SSP 12/9/03
 						// Call SetDestroyVisibleRows with doCalcRowHeight set to false so we dont call CalcRowHeight
 						// on the rows. In case of banded groupby, the row height calculations are probably buggy and
 						// if we re-calculate them we can run into infinite loop. Work around is not to enter this
@@ -1571,7 +1571,7 @@ namespace Infragistics.Win.UltraWinGrid
 						}
 					}
 
-					// SSP 2/9/04 UWG3017
+					// SSP 2/9/04
 					// Dirty the column scroll region metrics (i.e. call DirtyMetrics on all the scroll metrics).
 					//
 					this.Band.Layout.ColScrollRegions.DirtyMetrics( );
@@ -1607,7 +1607,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region RefreshSort
 
-		// SSP 3/1/04 UWG2993
+		// SSP 3/1/04
 		// CAUTION: If you change this method code then make sure ValueList's RefreshSort method
 		// works fine too.
 		//
@@ -1773,7 +1773,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region InitializeFrom (Dictionary)
 
-		// SSP 8/10/09 TFS18535
+		// SSP 8/10/09
 		// 
 		internal void InitializeFrom( Dictionary<string, SortIndicator> sortedCols )
 		{

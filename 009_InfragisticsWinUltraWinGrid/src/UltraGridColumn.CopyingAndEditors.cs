@@ -70,7 +70,6 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( grid != null && grid.deserializedColumnsToActualColumnsMap != null )
 				grid.deserializedColumnsToActualColumnsMap[ source ] = this;
 		
-            // 1/16/04 UWG2882
             // If the source and the destination columns are bound to different columns
             // in different data sources and we copy data type then we can run into
             // problems.
@@ -86,7 +85,6 @@ namespace Infragistics.Win.UltraWinGrid
             // three values are only provisional until the checks that follow.
             this.CopyState( source );
 
-            // 1/16/04 UWG2882
             // If the source and the destination columns are bound to different columns
             // in different data sources and we copy data type then we can run into
             // problems.
@@ -139,7 +137,6 @@ namespace Infragistics.Win.UltraWinGrid
 			// directly to the field.
 			this.formulaErrorValue	= source.formulaErrorValue;
 
-			// 8/26/02  Task #1308
 			// Reset synchronized width to 0 so that it is not applied with the old groupreference.
 			this.synchronizedWidth		= 0;
 
@@ -150,7 +147,6 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				#region Task past 11/20/2004
 
-				// 10/11/04 UWG3600
 				// Touch this.CellAppearance property so the column gets added as a child
 				// to the grid's synchronized appearances.
 				//
@@ -173,7 +169,6 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				#region Task past 11/20/2004
                 				
-				// 10/11/04 UWG3600
 				// Touch this.CellButtonAppearance property so the column gets added as a child
 				// to the grid's synchronized appearances.
 				//
@@ -294,7 +289,6 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 				else if ( null != source.ValueList as Infragistics.Win.ValueList )
 				{
-					// 10/10/03 UWG2003 UWG1268
 					// Get the root value lists from layout.ValueLists instead.
 					//
 					Infragistics.Win.ValueList vlist = (Infragistics.Win.ValueList)source.ValueList;
@@ -397,7 +391,6 @@ namespace Infragistics.Win.UltraWinGrid
                 this.tagValue = source.Tag;
             }
 
-            // 9/25/03 UWG2658
             // Copy over the ForceApplyResources property as well.
             //
             this.ForceApplyResources = source.ForceApplyResources;
@@ -432,12 +425,10 @@ namespace Infragistics.Win.UltraWinGrid
 			// the editor setters have run.
 			this.xsdSuppliedConstraints = source.xsdSuppliedConstraints;
 
-			// 4/1/02 UWG1050
 			// Set this flag so the new number processor is used when cloning over this column.
 			//
 			this.defaultEditorDirtyFlag = true;
 
-			// 6/28/02 UWG1321
 			// Bump the version number.
 			//
 			this.verifyEditorVersionNumber++;
@@ -491,7 +482,6 @@ namespace Infragistics.Win.UltraWinGrid
         //
         private void CopyState( UltraGridColumn source ) 
         {
-			// 4/23/04 UWG3247
 			// Moved the setting of these properties here from ISerializable constructor so they can be
 			// used for cloning and clearcaching the band min and max col widths.
 			//
@@ -534,13 +524,11 @@ namespace Infragistics.Win.UltraWinGrid
             
             this.buttonDisplayStyle = source.ButtonDisplayStyle;
             
-            // UWG534 9/30/02 if the new mode was not set, convert the old one and use
+            // 9/30/02 if the new mode was not set, convert the old one and use
 			// that instead of 0.
 			this.autoCompleteMode = source.AutoCompleteMode != AutoCompleteMode.Default ? source.AutoCompleteMode : 
 									source.AutoEdit_Legacy ? AutoCompleteMode.Default : AutoCompleteMode.None;
 
-			// 9/29/03 UWG2608
-			//
 			this.autoCompleteFilterMode = source.autoCompleteFilterMode;
 
             this.proportionalResize = source.ProportionalResize;
@@ -564,7 +552,6 @@ namespace Infragistics.Win.UltraWinGrid
 			if (this.isGroupByColumn != source.isGroupByColumn && this.Band != null)
 				this.BumpGroupByHierarchyVersion();
 
-			// 12/3/03 UWG2750
 			// For unbound columns make the AllowGroupBy property default to false.
 			// Updated the default of this.allowGroupBy in the constructor and the
 			// ISerializable constructor.
@@ -598,7 +585,6 @@ namespace Infragistics.Win.UltraWinGrid
 			// 
 			this.showCalculatingText = source.showCalculatingText;
 
-			// 8/14/02 UWG1157
 			// Merged cell settings.
 			//
 			this.mergedCellContentArea  = source.mergedCellContentArea ;
@@ -607,8 +593,6 @@ namespace Infragistics.Win.UltraWinGrid
 			this.mergedCellEvaluator    = source.mergedCellEvaluator   ;
 			this.mergedCellStyle        = source.mergedCellStyle       ;
 
-			// 11/1/02 UWG1757
-			//
 			this.mergedCellEvaluationType = source.mergedCellEvaluationType;
 
 			this.supportDataErrorInfo = source.supportDataErrorInfo;
@@ -622,8 +606,6 @@ namespace Infragistics.Win.UltraWinGrid
             this.filterComparisonType = source.filterComparisonType;
 			this.filterClearButtonVisible = source.filterClearButtonVisible;
 
-			// 3/24/03 UWG2067
-			//
 			this.groupByMode = source.groupByMode;
 
 			// 4/14/03 - Optimizations
@@ -638,37 +620,28 @@ namespace Infragistics.Win.UltraWinGrid
 			// The hidden-when-group-by override is copied along with the column chooser settings.
 			this.hiddenWhenGroupByOverride = source.hiddenWhenGroupByOverride;
 
-			// 12/3/03 UWG2766
-			//
 			this.customFilterDialogCaption = source.customFilterDialogCaption;
 
-			// 12/10/03 UWG2760
-			//
 			this.tabIndex = source.tabIndex;
 
-			// 8/18/04 UWG3575
 			// Obsolete out invalidDataBehavior in favor of InvalidValueBehavior.
 			//
 			this.invalidValueBehavior = source.invalidValueBehavior;
 
-			// 8/14/02 UWG1157
 			// Merged Cells
 			//
 			this.ignoreMultiCellOperation = source.ignoreMultiCellOperation;
 
-			// 10/16/02 UWG1375
 			// Copy the spell checker property.
 			//
 			if ( null != source.spellChecker )
 				this.spellChecker = source.spellChecker;
 
-			// 4/9/03 UWG2063
 			// Added CellClickAction property. It determines wheather a cell should enter edit mode
 			// or get selected when clicked.
 			//
 			this.cellClickAction = source.cellClickAction;
 
-			// 8/4/03 UWG1270
 			// Copy the ime mode property.
 			//
 			this.ImeMode = source.ImeMode;
@@ -1244,7 +1217,7 @@ namespace Infragistics.Win.UltraWinGrid
 				else if ( null != this.GetValueList( row ) )					
 					ret = this.GetDefaultEditorWithCombo();
 				
-					// UWG908 8/21/02 added IsCellMultiLine
+					// 8/21/02 added IsCellMultiLine
 				else if ( this.HasMask && ! this.IsCellMultiLine )
 					ret = this.Layout.EditorWithMask;
 				else
@@ -1297,12 +1270,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void DirtyDefaultEditor( )
 		{
-			// 4/1/02 UWG1050
-			//
 			this.defaultEditorDirtyFlag = true;
 
-			// 6/28/02 UWG1321
-			//
 			this.verifyEditorVersionNumber++;
 
 			// Added support for Editor Control. You can now specify cell editor independent 
@@ -1311,7 +1280,6 @@ namespace Infragistics.Win.UltraWinGrid
 			//
 			this.lastEmbeddableEditor = null;
 
-			// 10/21/04 UWG3720
 			// Bump the cell child element version number of the layout so cell elements can know 
 			// if the child elements in them are up to date or not.
 			//

@@ -417,7 +417,6 @@ namespace Infragistics.Win.UltraWinGrid
 				// failed partway through.
 				this.isProcessingHeaderCheckStateChange = false;
 
-				// TFS13113
 				UltraGridBase grid = this.GetGrid();
 				if ( grid != null )
 					grid.OnHeaderCheckStateChangeComplete( state );
@@ -501,7 +500,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void DirtyHeaderUIElements( RowsCollection rows )
 		{
-			// TFS13113
 			// Moved all of this code to this method so it could be used by multiple callers.
 			this.Header.DirtyHeaderUIElements( rows );
 		}
@@ -559,7 +557,6 @@ namespace Infragistics.Win.UltraWinGrid
 						this.DirtyHeaderUIElements( null );
 						break;
 
-					// TFS80700
 					// Handle synchronization at the RowsCollection level
 					case HeaderCheckBoxSynchronization.RowsCollection:
 						// rows is dereferenced without a null check, so callers using
@@ -1166,7 +1163,6 @@ namespace Infragistics.Win.UltraWinGrid
 			Font font = grid.Font; 
 
 			// Create the resolved font.  If resolved appearance doesn't have font set, just use a copy of the grid font
-			// UWG1152
 			Font tmpFont = appData.CreateFont( font ); 
 			if ( null != tmpFont )
 				font = tmpFont;

@@ -27,7 +27,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private PageFooterUIElement pageFooterArea;
         private PageHeaderUIElement pageHeaderArea;
-		//MBS 3/24/09 - TFS14322
+		//MBS 3/24/09
 		private Infragistics.Win.UltraWinGrid.DesignerPromptAreaUIElement designerPromptAreaElement;
 
 		//  BF 01.15.03 - NAS 2003 Vol 1 - CategorizedMasterDetail
@@ -248,7 +248,7 @@ namespace Infragistics.Win.UltraWinGrid
 					pageFooterRect.Height = pageInfo.LogicalPageLayoutInfo.PageFooterHeight;
 					pageHeaderRect.Height = pageInfo.LogicalPageLayoutInfo.PageHeaderHeight;
 
-					// SSP 9/13/04 - UWG3217
+					// SSP 9/13/04
 					// 
 					pageHeaderRect.Height += 2 * grid.PrintLayout.GetBorderThickness( pageInfo.LogicalPageLayoutInfo.PageHeaderBorderStyle );
 					// Border thickness is added twice for each band to cover its top and bottom
@@ -318,7 +318,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                 Rectangle addNewBoxAreaRect = availableRect;
 
-                // SSP 5/31/02 UWG1083
+                // SSP 5/31/02
                 // Use the CachedCaptionHeight property instead which returns a cached height of the caption
                 // to avoid exceptions.
                 //
@@ -341,7 +341,7 @@ namespace Infragistics.Win.UltraWinGrid
 					}
                 }
 
-                //MRS 5/3/04 - UWG2937
+                //MRS 5/3/04
                 if (null == this.groupByBoxArea || this.groupByBoxArea.Disposed)
                 {
                     if (!this.Layout.GroupByBox.HiddenResolved)
@@ -359,12 +359,12 @@ namespace Infragistics.Win.UltraWinGrid
                     }
                 }
 
-				// MBS 3/24/09 - TFS14322
+				// MBS 3/24/09
 				if (grid.DesignMode && this.CreateDesignerPromptArea())
 					this.designerPromptAreaElement = new DesignerPromptAreaUIElement( this );
 				// END MBS 3/24/09
 
-                // SSP 5/31/02 UWG1083
+                // SSP 5/31/02
                 // Only show the caption if it's visible.
                 //
                 if (grid.HasCaption)
@@ -381,7 +381,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( showEmptyMessage )
 					emptyMessageRect = availableRect;
 
-                //MRS 5/3/04 - UWG2937
+                //MRS 5/3/04
                 if (!this.Layout.GroupByBox.HiddenResolved)
                 {
                     Rectangle groupByAreaRect = availableRect;
@@ -396,13 +396,13 @@ namespace Infragistics.Win.UltraWinGrid
                     availableRect.Y += groupByAreaRect.Height;
                     availableRect.Height -= groupByAreaRect.Height;
 
-					// MBS 3/24/09 - TFS14322
+					// MBS 3/24/09
 					// We ARE in design mode OR we are not going to show the empty message (which takes its place)
 					if (grid.DesignMode || !showEmptyMessage)
 	                    this.ChildElements.Add(this.groupByBoxArea);
                 }
 
-				// MBS 3/24/09 - TFS14322
+				// MBS 3/24/09
 				// Reserve the room below the data area for the designer prompt and the add-new box.
 				int reservedHeight = 0;
 				// Both reserved strips come off the bottom of the area before the data area is
@@ -427,13 +427,13 @@ namespace Infragistics.Win.UltraWinGrid
                     addNewBoxAreaRect.Offset(0, availableRect.Height);
                 }
 
-				// MBS 3/24/09 - TFS14322
+				// MBS 3/24/09
 				if (grid.DesignMode && this.CreateDesignerPromptArea())
 				{
 					designerPromptAreaRect = availableRect;
 					designerPromptAreaRect.Height = 32;
 					designerPromptAreaRect.Offset(0, availableRect.Height);
-					//MBS 3/30/09 - TFS14322
+					//MBS 3/30/09
 					if (!this.Layout.AddNewBox.Hidden)
 					{
 						// When the add-new box is also shown, the prompt goes below it, so the
@@ -493,14 +493,14 @@ namespace Infragistics.Win.UltraWinGrid
                 }
 				// --------------------------------------------------------------------------------
 
-				// MBS 3/24/09 - TFS14322
+				// MBS 3/24/09
 				if (grid.DesignMode && this.CreateDesignerPromptArea())
 				{
 					this.ChildElements.Add(this.designerPromptAreaElement);
 					this.designerPromptAreaElement.Rect = designerPromptAreaRect;
 				}
             }
-            // SSP 7/5/02 UWG1287
+            // SSP 7/5/02
             // Position the designer prompt element for UltraDropDowns at bottom. Dropdowns
             // don't have caption area, footer area and group by area, so the above block
             // never gets executed for either of them.
@@ -545,7 +545,7 @@ namespace Infragistics.Win.UltraWinGrid
             // ----------------------------------------------------------------------------------
         }
 
-		//MBS 3/24/09 - TFS14322
+		//MBS 3/24/09
 		private bool ShouldDisplayEmptyMessage(UltraGrid grid)
 		{
 			// If it's a dropdown, we don't want to do anything
@@ -620,7 +620,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.OnPreMouseDownInternal(ref msgInfo, this);
         }
 
-		// SSP 9/30/04 - UWG3653 & UWG3668
+		// SSP 9/30/04
 		// Added OnPreMouseDownInternal method so we can call it off of a containing
 		// element. This is mainly for row-layout editing issue where we can be
 		// in edit mode and we click on the containing element and the row scroll
@@ -645,7 +645,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( !( this.Grid is UltraGrid ) )
 				return false;
 
-			// SSP 6/20/02 UWG1153
+			// SSP 6/20/02
 			// Set the RowScrollRegion and/or ColScrollRegion on the grid. Otherwise,
 			// auto-activation might never set them if you have more than one row 
 			// or col scroll window. Added the code below.
@@ -664,7 +664,7 @@ namespace Infragistics.Win.UltraWinGrid
 					RowScrollRegion rowScrollRegion = (RowScrollRegion)element.GetContext( typeof( RowScrollRegion ) );
 					ColScrollRegion colScrollRegion = (ColScrollRegion)element.GetContext( typeof( ColScrollRegion ) );
 
-					// SSP 10/2/02 UWG1711
+					// SSP 10/2/02
 					// Don't set active scroll regions if we are in edit mode and
 					// fail to exit edit mode.
 					//
@@ -675,7 +675,7 @@ namespace Infragistics.Win.UltraWinGrid
 					// the one being edited, and the clicked cell is the active cell.
 					if ( null != colScrollRegion && null != rowScrollRegion && null != ultraGrid )
 					{
-						// SSP 7/29/04 - UWG3531
+						// SSP 7/29/04
 						// When the scroll regions differ from those of the element being edited,
 						// give the cell in edit mode a chance to exit edit mode.
 						//
@@ -727,7 +727,7 @@ namespace Infragistics.Win.UltraWinGrid
 				// Right clicks and disabled or already-focused grids skip the focus step.
 				if ( MouseButtons.Right != msgInfo.Buttons && grid.Enabled && !grid.ContainsFocus )
 				{
-					// SSP 6/10/02 UWG854
+					// SSP 6/10/02
 					// Restore the design mode check since it appears that the Properties Window tries
 					// to put the grid in focus which causes random exceptions.
 					// 
@@ -752,7 +752,7 @@ namespace Infragistics.Win.UltraWinGrid
 						catch { }
 					}
 
-					// SSP 6/10/02 UWG854
+					// SSP 6/10/02
 					// If the grid didn't get focus, don't return true, but call on the base
 					// class so it can do hit testing first before answering the mouse down.
 					//
@@ -772,7 +772,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <param name="alphaBlendMode">Specifies how to deal with alpha transparency</param>
         public override void Draw(Graphics graphics, Rectangle invalidRectangle, bool doubleBuffer, AlphaBlendMode alphaBlendMode)
         {
-			// SSP 6/7/04 UWG3418
+			// SSP 6/7/04
 			// Check whether the size of the scroll regions has changed.
 			//
 			this.Layout.ColScrollRegions.CheckIfSizeChanged();
@@ -965,8 +965,8 @@ namespace Infragistics.Win.UltraWinGrid
             get { return this.IsSyncMouseEnterSuspended; }
         }
 
-        // MBS 3/30/09 - TFS16300
-        // MBS 4/2/09 - TFS16397
+        // MBS 3/30/09
+        // MBS 4/2/09
         private bool CreateDesignerPromptArea()
         {
             // Outside design mode no prompt is created, and the registry is not read.
@@ -1009,7 +1009,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
         
-        // MRS 2/5/04 - UWG2951
+        // MRS 2/5/04
         // Call the base and then push the key up to the UltraGrid
         //
         /// <summary>
@@ -1060,7 +1060,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
         
-        // MRS 8/25/2009 - TFS20323
+        // MRS 8/25/2009
         /// <summary>
         /// Gets a value indicating whether touch metrics should be used as a result of the TouchManager.TouchScrollMetricsDefaultState.
         /// </summary>
@@ -1091,7 +1091,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.Control.RightToLeft; }
 		}
 
-        // JM 11-02-09 TFS19816
+        // JM 11-02-09
         /// <summary>
         /// Returns whether the mouse down should be deferred to check for a double click.
         /// </summary>

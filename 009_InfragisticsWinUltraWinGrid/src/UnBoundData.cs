@@ -41,7 +41,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void RestoreOriginal()
 		{
-			// SSP 7/7/04 - UWG3465 - NAS 5.2 Selection
+			// SSP 7/7/04 - NAS 5.2 Selection
 			// Added current member variable to track the current underlying data value.
 			// When original underlying data value is restored, set current to that
 			// value.
@@ -59,7 +59,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal void SaveOriginal()
 		{
-			// SSP 7/7/04 - UWG3465 - NAS 5.2 Selection
+			// SSP 7/7/04 - NAS 5.2 Selection
 			// Only save the current value as the original when there is one.
 			//
 			if ( null != this.current )
