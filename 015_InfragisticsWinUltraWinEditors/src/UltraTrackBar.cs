@@ -271,7 +271,7 @@ namespace Infragistics.Win.UltraWinEditors
 		private static Size DefaultHorizontalPadding = new Size( 8, 2 );
 		private static Size DefaultVerticalPadding = new Size( 2, 8 );
 
-		// JDN 9/1/04 UWW896
+		// JDN 9/1/04
 		private Color backColorInternal = Color.Empty;
 
 		// External editors don't pick up any changes to the internal editor until
@@ -303,7 +303,7 @@ namespace Infragistics.Win.UltraWinEditors
                 // for some reason .Validate can throw this exception in some weird scenarios. Just ignore it.
             }
 
-			// JDN 8/18/04 UWW805
+			// JDN 8/18/04
 			// If the BackColor is set to Transparent then this enables the control's
 			// parent to paint the background for us.
             // 
@@ -389,7 +389,7 @@ namespace Infragistics.Win.UltraWinEditors
 			{
 				base.BackColor = value;
 
-				// JDN 9/1/04 UWW896
+				// JDN 9/1/04
 				this.BackColorInternal = value;
 			}
 		}
@@ -484,8 +484,6 @@ namespace Infragistics.Win.UltraWinEditors
 			}
 			set
 			{
-				// UWW1267
-				//
 				base.Cursor = value;
 				this.Appearance.Cursor = value;
 			}
@@ -596,8 +594,6 @@ namespace Infragistics.Win.UltraWinEditors
 			}
 			set
 			{
-				// UWW1267
-				//
 				base.ForeColor = value;
 				this.Appearance.ForeColor = value;
 			}
@@ -680,7 +676,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			base.OnCreateControl();
 
-			// JDN 9/1/04 UWW896
+			// JDN 9/1/04
 			this.SyncBackColor();
 		}
 
@@ -993,7 +989,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 					this.appearanceHolder.Appearance = value;
 
-					// JDN 9/1/04 UWW896
+					// JDN 9/1/04
 					this.SyncBackColor();
 
 					this.NotifyPropChange( TrackBarPropertyIds.Appearance );
@@ -1044,7 +1040,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 		#region BackColorInternal
 
-		// JDN 9/1/04 UWW896
+		// JDN 9/1/04
 		/// <summary>
 		/// Returns or sets the BackColorInternal.
 		/// </summary>
@@ -2498,7 +2494,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 		#region SyncBackColor
 
-		// JDN 9/1/04 UWW896
+		// JDN 9/1/04
 		private void SyncBackColor()
 		{
 			base.BackColor = Utilities.ResolveControlBackColor( StyleUtils.GetRole( this, StyleUtils.Role.UltraCheckEditor ),
