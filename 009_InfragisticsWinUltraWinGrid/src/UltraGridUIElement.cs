@@ -1097,7 +1097,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// </summary>
         protected override bool ShouldDeferMouseDownForDoubleClick(UIElement element, MouseEventArgs e)
         {
-            // This method has been introduced with the fix for WIN6460 to prevent the 
+            // This method has been introduced to prevent the 
             // mouse down from being deferred in places where we want to preserve 
             // previous behavior. We do not want to defer it if there is a header element at the Point
             // that allows mousedown edit entry (AllowEditing = onmousedown). 
