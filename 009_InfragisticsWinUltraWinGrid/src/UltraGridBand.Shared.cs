@@ -63,7 +63,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			Size originalSize = autoResizeDims.Bounds.Size;
 
-			// AJDNFS-169. When we auto-size, we use overridden size if there is one.
+			// When we auto-size, we use overridden size if there is one.
 			// So we need to keep track for each column we auto-size what its overridden
 			// dimensions were so we can adjust them after. We can't adjust them before
 			// because we need those dimensions. If we don't end up adjusting the overridden dimensions
@@ -209,7 +209,7 @@ namespace Infragistics.Win.UltraWinGrid
 							// sets the new right edge.
 							maxRight = Math.Max(maxRight, laneItemDims.Bounds.Left + newCellorHeadWidth );
 
-							// AJDNFS-169. Instead of resizing overridden dimensions now, we need to hold off
+							// Instead of resizing overridden dimensions now, we need to hold off
 							// until we've called the before auto-size event and verified that it was not resized.
 							if (autofitAllColumns)
 							{
