@@ -2022,7 +2022,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// </summary>
         [LocalizedCategory("LC_Appearance")]
 		[LocalizedDescription("LD_UltraStatusPanel_P_Width")]
-		[DefaultValue(100)]
+		[DefaultValue(WidthDefault)]
 		public int Width
 		{
 			get
