@@ -593,7 +593,7 @@ namespace Infragistics.Win.UltraWinTree
 				SupportedRoleProperties supportedRoleProps = SupportedRoleProperties.None;
 
 
-				switch ((UltraTreeApplicationStylingRole)val)
+				switch (val)
 				{
 					
 					case UltraTreeApplicationStylingRole.TreeCell:
