@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 
 namespace Infragistics.Win
 {

@@ -6,7 +6,7 @@ using System.Configuration;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.Notifications;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 
 namespace Infragistics.Win.UltraWinExplorerBar
 {
@@ -183,9 +183,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 		private void OnQuickCustomizeGroupClicked(object sender, EventArgs e)
 		{
-			WelviLia.IGMenuItem item;
+			IGControls.IGMenuItem item;
 
-			item = sender as WelviLia.IGMenuItem;
+			item = sender as IGControls.IGMenuItem;
 			if (null == item)
 				return;
 
@@ -249,9 +249,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
 		private void OnQuickCustomizeBumpedGroupClicked(object sender, EventArgs e)
 		{
-			WelviLia.IGMenuItem item;
+			IGControls.IGMenuItem item;
 
-			item = sender as WelviLia.IGMenuItem;
+			item = sender as IGControls.IGMenuItem;
 			if (null == item)
 				return;
 
@@ -269,7 +269,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				this.SelectedGroup = bumpedGroup;
 		}
 
-		internal WelviLia.IGContextMenu OtherContextMenu
+		internal IGControls.IGContextMenu OtherContextMenu
 		{
 			get
 			{
@@ -277,14 +277,14 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{
 					// Assigned before the items are added, so the field holds the menu from the
 					// moment it is created.
-					WelviLia.IGContextMenu contextMenu = new WelviLia.IGContextMenu();
+					IGControls.IGContextMenu contextMenu = new IGControls.IGContextMenu();
 					// This menu carries only Add Group. It is used where there is no group or item
 					// to act on.
 					this.otherContextMenu = contextMenu;
 
 					// Add the Add Group menu item
 					MenuItem menuItem = null;
-					menuItem = new WelviLia.IGMenuItem(SR.GetString("ContextMenu_AddGroup"), new EventHandler(this.OnContextMenuAddGroup));
+					menuItem = new IGControls.IGMenuItem(SR.GetString("ContextMenu_AddGroup"), new EventHandler(this.OnContextMenuAddGroup));
 					menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.AddGroup);
 					contextMenu.MenuItems.Add(menuItem);
 				}
@@ -297,13 +297,13 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 		}
 
-		internal WelviLia.IGContextMenu GroupHeaderContextMenu
+		internal IGControls.IGContextMenu GroupHeaderContextMenu
 		{
 			get
 			{
 				if (null == this.groupHeaderContextMenu)
 				{
-					this.groupHeaderContextMenu = new WelviLia.IGContextMenu();
+					this.groupHeaderContextMenu = new IGControls.IGContextMenu();
 					this.PopulateGroupMenuWithStandardItems(this.groupHeaderContextMenu);
 				}
 
@@ -313,7 +313,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 		}
 
-		internal WelviLia.IGContextMenu GroupItemAreaContextMenu
+		internal IGControls.IGContextMenu GroupItemAreaContextMenu
 		{
 			get
 			{
@@ -321,7 +321,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				{
 					// This menu is built the same way as the header menu, but it is a separate
 					// instance, so the two can be shown and prepared independently.
-					this.groupItemAreaContextMenu = new WelviLia.IGContextMenu();
+					this.groupItemAreaContextMenu = new IGControls.IGContextMenu();
 					this.PopulateGroupMenuWithStandardItems(this.groupItemAreaContextMenu);
 				}
 
@@ -340,55 +340,55 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			MenuItem menuItem;
 
 			// Add the Add Group menu item
-			menuItem = new WelviLia.IGMenuItem(SR.GetString("ContextMenu_AddGroup"), new EventHandler(this.OnContextMenuAddGroup));
+			menuItem = new IGControls.IGMenuItem(SR.GetString("ContextMenu_AddGroup"), new EventHandler(this.OnContextMenuAddGroup));
 			menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.AddGroup);
 			contextMenu.MenuItems.Add(menuItem);
 
 			// Add the Remove Group menu item
-			menuItem = new WelviLia.IGMenuItem(SR.GetString("ContextMenu_RemoveGroup"), new EventHandler(this.OnContextMenuRemoveGroup));
+			menuItem = new IGControls.IGMenuItem(SR.GetString("ContextMenu_RemoveGroup"), new EventHandler(this.OnContextMenuRemoveGroup));
 			menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.RemoveGroup);
 			contextMenu.MenuItems.Add(menuItem);
 
 			// Add the Rename Group menu item
-			menuItem = new WelviLia.IGMenuItem(SR.GetString("ContextMenu_RenameGroup"), new EventHandler(this.OnContextMenuRenameGroup));
+			menuItem = new IGControls.IGMenuItem(SR.GetString("ContextMenu_RenameGroup"), new EventHandler(this.OnContextMenuRenameGroup));
 			menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.RenameGroup);
 			contextMenu.MenuItems.Add(menuItem);
 
 			// Add a separator
-			menuItem = new WelviLia.IGMenuItem("-");
+			menuItem = new IGControls.IGMenuItem("-");
 			contextMenu.MenuItems.Add(menuItem);
 
 			// Add the Add Item menu item
-			menuItem = new WelviLia.IGMenuItem(SR.GetString("ContextMenu_AddItem"), new EventHandler(this.OnContextMenuAddItem));
+			menuItem = new IGControls.IGMenuItem(SR.GetString("ContextMenu_AddItem"), new EventHandler(this.OnContextMenuAddItem));
 			menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.AddItem);
 			contextMenu.MenuItems.Add(menuItem);
 
 			// Add a separator
-			menuItem = new WelviLia.IGMenuItem("-");
+			menuItem = new IGControls.IGMenuItem("-");
 			contextMenu.MenuItems.Add(menuItem);
 
 			// Add the Small Images menu item
-			menuItem = new WelviLia.IGMenuItem(SR.GetString("ContextMenu_SmallImages"), new EventHandler(this.OnContextMenuSmallImages));
+			menuItem = new IGControls.IGMenuItem(SR.GetString("ContextMenu_SmallImages"), new EventHandler(this.OnContextMenuSmallImages));
 			menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.SmallImages);
 			contextMenu.MenuItems.Add(menuItem);
 
 			// Add the Small Images with Text menu item
-			menuItem = new WelviLia.IGMenuItem(SR.GetString("ContextMenu_SmallImagesWithText"), new EventHandler(this.OnContextMenuSmallImagesWithText));
+			menuItem = new IGControls.IGMenuItem(SR.GetString("ContextMenu_SmallImagesWithText"), new EventHandler(this.OnContextMenuSmallImagesWithText));
 			menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.SmallImagesWithText);
 			contextMenu.MenuItems.Add(menuItem);
 
 			// Add the Large Image menu item
-			menuItem = new WelviLia.IGMenuItem(SR.GetString("ContextMenu_LargeImages"), new EventHandler(this.OnContextMenuLargeImages));
+			menuItem = new IGControls.IGMenuItem(SR.GetString("ContextMenu_LargeImages"), new EventHandler(this.OnContextMenuLargeImages));
 			menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.LargeImages);
 			contextMenu.MenuItems.Add(menuItem);
 
 			// Add the Large Image and Text menu item
-			menuItem = new WelviLia.IGMenuItem(SR.GetString("ContextMenu_LargeImagesWithText"), new EventHandler(this.OnContextMenuLargeImagesWithText));
+			menuItem = new IGControls.IGMenuItem(SR.GetString("ContextMenu_LargeImagesWithText"), new EventHandler(this.OnContextMenuLargeImagesWithText));
 			menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.LargeImagesWithText);
 			contextMenu.MenuItems.Add(menuItem);
 
 			// Add the Large Image and Text Below menu item
-			menuItem = new WelviLia.IGMenuItem(SR.GetString("ContextMenu_LargeImagesWithTextBelow"), new EventHandler(this.OnContextMenuLargeImagesWithTextBelow));
+			menuItem = new IGControls.IGMenuItem(SR.GetString("ContextMenu_LargeImagesWithTextBelow"), new EventHandler(this.OnContextMenuLargeImagesWithTextBelow));
 			menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.LargeImagesWithTextBelow);
 			contextMenu.MenuItems.Add(menuItem);
 		}
@@ -452,22 +452,22 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 		}
 
-		internal WelviLia.IGContextMenu ItemContextMenu
+		internal IGControls.IGContextMenu ItemContextMenu
 		{
 			get
 			{
 				if (null == this.itemContextMenu)
 				{
-					this.itemContextMenu = new WelviLia.IGContextMenu();
+					this.itemContextMenu = new IGControls.IGContextMenu();
 
 					// Add the remove menu item
 					MenuItem menuItem = null;
-					menuItem = new WelviLia.IGMenuItem(SR.GetString("ContextMenu_RemoveItem"), new EventHandler(this.OnContextMenuRemoveItem));
+					menuItem = new IGControls.IGMenuItem(SR.GetString("ContextMenu_RemoveItem"), new EventHandler(this.OnContextMenuRemoveItem));
 					menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.RemoveItem);
 					this.itemContextMenu.MenuItems.Add(menuItem);
 
 					// Add the rename menu item
-					menuItem = new WelviLia.IGMenuItem(SR.GetString("ContextMenu_RenameItem"), new EventHandler(this.OnContextMenuRenameItem));
+					menuItem = new IGControls.IGMenuItem(SR.GetString("ContextMenu_RenameItem"), new EventHandler(this.OnContextMenuRenameItem));
 					menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.RenameItem);
 					this.itemContextMenu.MenuItems.Add(menuItem);
 				}
@@ -533,21 +533,21 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 		}
 
-		internal WelviLia.IGContextMenu NavigationContextMenu
+		internal IGControls.IGContextMenu NavigationContextMenu
 		{
 			get
 			{
 				if (null == this.navigationContextMenu)
 				{
-					this.navigationContextMenu = new WelviLia.IGContextMenu();
+					this.navigationContextMenu = new IGControls.IGContextMenu();
 
 					// Add the Open in New Window menu item
 					MenuItem menuItem = null;
-					menuItem = new WelviLia.IGMenuItem(SR.GetString("NavigationContextMenu_OpenInNewWindow"), new EventHandler(this.OnNavigationContextMenuOpenInNewWindow));
+					menuItem = new IGControls.IGMenuItem(SR.GetString("NavigationContextMenu_OpenInNewWindow"), new EventHandler(this.OnNavigationContextMenuOpenInNewWindow));
 					menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.OpenInNewWindow);
 					this.navigationContextMenu.MenuItems.Add(menuItem);
 					// Add the Navigation Pane Options menu item
-					menuItem = new WelviLia.IGMenuItem(SR.GetString("NavigationContextMenu_NavigationPaneOptions"), new EventHandler(this.OnNavigationContextMenuNavigationPaneOptions));
+					menuItem = new IGControls.IGMenuItem(SR.GetString("NavigationContextMenu_NavigationPaneOptions"), new EventHandler(this.OnNavigationContextMenuNavigationPaneOptions));
 					menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.NavigationPaneOptions);
 					this.navigationContextMenu.MenuItems.Add(menuItem);
 				}
@@ -558,13 +558,13 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 		}
 
-		internal WelviLia.IGContextMenu NavigationOverflowAreaQuickCustomizeMenu
+		internal IGControls.IGContextMenu NavigationOverflowAreaQuickCustomizeMenu
 		{
 			get
 			{
 				if (null == this.navigationOverflowAreaQuickCustomizeMenu)
 				{
-					this.navigationOverflowAreaQuickCustomizeMenu = new WelviLia.IGContextMenu();
+					this.navigationOverflowAreaQuickCustomizeMenu = new IGControls.IGContextMenu();
 				}
 				this.navigationOverflowAreaQuickCustomizeMenu.TouchMetricsEnabled = AreTouchMetricsEnabled;
 				this.navigationOverflowAreaQuickCustomizeMenu.RightToLeft = this.RightToLeft;
@@ -579,17 +579,17 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			}
 		}
 
-		private void PopulateQuickCustomizeMenu(WelviLia.IGContextMenu contextMenu)
+		private void PopulateQuickCustomizeMenu(IGControls.IGContextMenu contextMenu)
 		{
-			WelviLia.IGMenuItem menuItem;
+			IGControls.IGMenuItem menuItem;
 
-			menuItem = new WelviLia.IGMenuItem(SR.GetString("NavigationQuickCustomizeMenu_ShowMoreButtons"), new EventHandler(this.OnQuickCustomizeShowMoreButtons));
+			menuItem = new IGControls.IGMenuItem(SR.GetString("NavigationQuickCustomizeMenu_ShowMoreButtons"), new EventHandler(this.OnQuickCustomizeShowMoreButtons));
 			menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.ShowMoreButtons);
 			menuItem.Enabled = this.CanShowMoreNavigationButtons;
 			menuItem.Image = this.QuickCustomizeMenuShowMoreButtonsImage;
 			contextMenu.MenuItems.Add(menuItem);
 
-			menuItem = new WelviLia.IGMenuItem(SR.GetString("NavigationQuickCustomizeMenu_ShowFewerButtons"), new EventHandler(this.OnQuickCustomizeShowFewerButtons));
+			menuItem = new IGControls.IGMenuItem(SR.GetString("NavigationQuickCustomizeMenu_ShowFewerButtons"), new EventHandler(this.OnQuickCustomizeShowFewerButtons));
 			menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.ShowFewerButtons);
 			menuItem.Enabled = this.CanShowFewerNavigationButtons;
 			menuItem.Image = this.QuickCustomizeMenuShowFewerButtonsImage;
@@ -599,13 +599,13 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			// be reordered or at least one group can be hidden.
 			if (this.NavigationAllowGroupReorder || this.TotalGroupsThatAllowHiding > 0)
 			{
-				menuItem = new WelviLia.IGMenuItem(SR.GetString("NavigationQuickCustomizeMenu_NavigationPaneOptions"), new EventHandler(this.OnQuickCustomizeNavigationPaneOptions));
+				menuItem = new IGControls.IGMenuItem(SR.GetString("NavigationQuickCustomizeMenu_NavigationPaneOptions"), new EventHandler(this.OnQuickCustomizeNavigationPaneOptions));
 				menuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.NavigationPaneOptions);
 				contextMenu.MenuItems.Add(menuItem);
 			}
 
 			// The submenu is built first and attached only after its children are counted.
-			WelviLia.IGMenuItem addOrRemoveButtonsMenuItem = new WelviLia.IGMenuItem(SR.GetString("NavigationQuickCustomizeMenu_AddOrRemoveButtons"));
+			IGControls.IGMenuItem addOrRemoveButtonsMenuItem = new IGControls.IGMenuItem(SR.GetString("NavigationQuickCustomizeMenu_AddOrRemoveButtons"));
 			addOrRemoveButtonsMenuItem.MergeOrder = UltraExplorerBarUtility.ContextMenuItemTypeToMergeOrder(ContextMenuItemType.AddOrRemoveButtons);
 			
 			// only want to add the 'Add or Remove Buttons' if there are items to be shown in the menu
@@ -614,7 +614,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			{
 				if (this.Groups[i].SettingsResolved.NavigationAllowHide)
 				{
-					menuItem = new WelviLia.IGMenuItem(this.Groups[i].Text, new EventHandler(this.OnQuickCustomizeGroupClicked));
+					menuItem = new IGControls.IGMenuItem(this.Groups[i].Text, new EventHandler(this.OnQuickCustomizeGroupClicked));
 					// The index i is into Groups, so hidden groups that allow hiding still get
 					// entries and can be shown again.
 					menuItem.MergeOrder = GROUP_MENUITEM_ID_BASE + i;
@@ -657,7 +657,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				if (visibleGroup.VirtualRectNavigationOverflowButtonArea.IsEmpty && visibleGroup.VirtualRectNavigationGroupHeaderArea.IsEmpty)
 				{
 					// the group is shown neither as a header nor as an overflow button, so it is offered in the menu
-					menuItem = new WelviLia.IGMenuItem(visibleGroup.Text, new EventHandler(this.OnQuickCustomizeBumpedGroupClicked));
+					menuItem = new IGControls.IGMenuItem(visibleGroup.Text, new EventHandler(this.OnQuickCustomizeBumpedGroupClicked));
 					// The index i here is the visible-group index that
 					// OnQuickCustomizeBumpedGroupClicked subtracts back out.
 					menuItem.MergeOrder = BUMPED_GROUP_MENUITEM_ID_BASE + i;
@@ -685,7 +685,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					{
 						// add separator if necessary
 						if (contextMenu.MenuItems.Count > 0)
-							contextMenu.MenuItems.Add(new WelviLia.IGMenuItem("-"));
+							contextMenu.MenuItems.Add(new IGControls.IGMenuItem("-"));
 					}
 
 					menuItem.Enabled = visibleGroup.EnabledResolved;

@@ -14,7 +14,7 @@ using Microsoft.Win32;
 using Infragistics.Win;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 using Infragistics.Win.UltraWinExplorerBar.Serialization;
 using Infragistics.Win.UltraWinScrollBar;
 using Infragistics.Win.Layout;

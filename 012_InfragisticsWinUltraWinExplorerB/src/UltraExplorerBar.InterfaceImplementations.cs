@@ -14,7 +14,7 @@ using Infragistics.Win;
 using Infragistics.Win.Notifications;
 using Infragistics.Win.Touch;
 using Infragistics.Win.UltraWinScrollBar;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 
 namespace Infragistics.Win.UltraWinExplorerBar
 {

@@ -4,7 +4,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
     using System.ComponentModel;
     using System.Windows.Forms;
     using System.Collections;
-    using Infragistics.Win.WelviLia;
+    using Infragistics.Win.IGControls;
     using System.Drawing;
     using System.Drawing.Design;
     using Infragistics.Win.UltraWinScrollBar;
@@ -227,18 +227,18 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		// Added the ability to right-click a group and show the context menu.
 		// Use a different context menu for the group header as well as group area.
 		//
-		private Infragistics.Win.WelviLia.IGContextMenu	groupHeaderContextMenu				= null;
-		private Infragistics.Win.WelviLia.IGContextMenu	groupItemAreaContextMenu			= null;
+		private Infragistics.Win.IGControls.IGContextMenu	groupHeaderContextMenu				= null;
+		private Infragistics.Win.IGControls.IGContextMenu	groupItemAreaContextMenu			= null;
 
 		// Added the ability to right-click a group and show the context menu.
 		// Added a context menu for items.
 		//
-		private Infragistics.Win.WelviLia.IGContextMenu	itemContextMenu						= null;
+		private Infragistics.Win.IGControls.IGContextMenu	itemContextMenu						= null;
 
 		// Added the ability to right-click a group and show the context menu.
 		// Added a context menu for other areas.
 		//
-		private Infragistics.Win.WelviLia.IGContextMenu	otherContextMenu					= null;
+		private Infragistics.Win.IGControls.IGContextMenu	otherContextMenu					= null;
 		/// <summary>
 		/// The group and item under the last context menu, kept so that menu commands know their
 		/// target after the menu closes.
@@ -407,11 +407,11 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		private bool							useLargeNavigationOverflowButtonImages = false;
 		private System.Drawing.Image			defaultNavigationOverflowButtonImage;
 		private System.Drawing.Image			navigationOverflowQuickCustomizeImage;
-		private Infragistics.Win.WelviLia.IGContextMenu navigationOverflowAreaQuickCustomizeMenu = null;
+		private Infragistics.Win.IGControls.IGContextMenu navigationOverflowAreaQuickCustomizeMenu = null;
 
 		// Added NavigationContextMenu.
 		//
-		private Infragistics.Win.WelviLia.IGContextMenu navigationContextMenu = null;
+		private Infragistics.Win.IGControls.IGContextMenu navigationContextMenu = null;
 
 		private System.Drawing.Image showFewerButtonsImage;
 		private System.Drawing.Image showMoreButtonsImage;

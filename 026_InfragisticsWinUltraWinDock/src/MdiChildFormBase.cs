@@ -4,7 +4,7 @@ namespace Infragistics.Win.UltraWinDock
 	using System.Windows.Forms;
 	using System.Drawing;
 	using Infragistics.Win.UltraWinTabs;
-    using Infragistics.Win.WelviLia;
+    using Infragistics.Win.IGControls;
 
     /// <summary>
     /// Base class for windows form used to hold a <see cref="DockableControlPane"/> when <see cref="DockableControlPane.IsMdiChild"/> is set to true.

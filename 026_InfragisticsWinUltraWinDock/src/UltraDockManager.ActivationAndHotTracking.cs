@@ -862,13 +862,13 @@ namespace Infragistics.Win.UltraWinDock
         /// style are refreshed on every access so they follow the current window style. Unlisted
         /// styles use the OfficeXP menu style.
         /// </summary>
-        internal Infragistics.Win.WelviLia.IGContextMenu ContextMenu
+        internal Infragistics.Win.IGControls.IGContextMenu ContextMenu
         {
             get
             {
                 if (this.contextMenuManager == null)
                 {
-                    this.contextMenuManager = new Infragistics.Win.WelviLia.IGContextMenu();
+                    this.contextMenuManager = new Infragistics.Win.IGControls.IGContextMenu();
                     this.contextMenuManager.Popup += new EventHandler(this.OnMenuPopup);
                 }
                 this.contextMenuManager.TouchMetricsEnabled = this.AreTouchMetricsEnabled;
@@ -876,23 +876,23 @@ namespace Infragistics.Win.UltraWinDock
 
                 if (windowStyle == WindowStyle.Office2003)
                 {
-                    this.contextMenuManager.Style = Infragistics.Win.WelviLia.MenuStyle.Office2003;
+                    this.contextMenuManager.Style = Infragistics.Win.IGControls.MenuStyle.Office2003;
                 }
                 else if (windowStyle == WindowStyle.VisualStudio2005)
                 {
-                    this.contextMenuManager.Style = Infragistics.Win.WelviLia.MenuStyle.VisualStudio2005;
+                    this.contextMenuManager.Style = Infragistics.Win.IGControls.MenuStyle.VisualStudio2005;
                 }
                 else if (windowStyle == WindowStyle.Office2007)
                 {
-                    this.contextMenuManager.Style = Infragistics.Win.WelviLia.MenuStyle.Office2007;
+                    this.contextMenuManager.Style = Infragistics.Win.IGControls.MenuStyle.Office2007;
                 }
                 else if (windowStyle == WindowStyle.VisualStudio2008)
                 {
-                    this.contextMenuManager.Style = Infragistics.Win.WelviLia.MenuStyle.VisualStudio2008;
+                    this.contextMenuManager.Style = Infragistics.Win.IGControls.MenuStyle.VisualStudio2008;
                 }
                 else
                 {
-                    this.contextMenuManager.Style = Infragistics.Win.WelviLia.MenuStyle.OfficeXP;
+                    this.contextMenuManager.Style = Infragistics.Win.IGControls.MenuStyle.OfficeXP;
                 }
 
                 return this.contextMenuManager;
@@ -967,7 +967,7 @@ namespace Infragistics.Win.UltraWinDock
 
         private void OnMenuItemClick(Object sender, EventArgs e)
         {
-            Infragistics.Win.WelviLia.IGMenuItem menuItem = sender as Infragistics.Win.WelviLia.IGMenuItem;
+            Infragistics.Win.IGControls.IGMenuItem menuItem = sender as Infragistics.Win.IGControls.IGMenuItem;
             if (menuItem == null)
                 return;
 

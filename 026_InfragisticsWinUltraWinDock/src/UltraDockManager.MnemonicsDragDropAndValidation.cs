@@ -37,9 +37,9 @@ namespace Infragistics.Win.UltraWinDock
 				DockableControlPane pane = ((MdiChildFormBase)ctlOwner).Pane;
 
 				//make new context menu
-				Infragistics.Win.WelviLia.IGMenuItem mnuContextHide = new Infragistics.Win.WelviLia.IGMenuItem();
-				Infragistics.Win.WelviLia.IGMenuItem mnuContextFloating = new Infragistics.Win.WelviLia.IGMenuItem();
-				Infragistics.Win.WelviLia.IGMenuItem mnuContextDockable = new Infragistics.Win.WelviLia.IGMenuItem();
+				Infragistics.Win.IGControls.IGMenuItem mnuContextHide = new Infragistics.Win.IGControls.IGMenuItem();
+				Infragistics.Win.IGControls.IGMenuItem mnuContextFloating = new Infragistics.Win.IGControls.IGMenuItem();
+				Infragistics.Win.IGControls.IGMenuItem mnuContextDockable = new Infragistics.Win.IGControls.IGMenuItem();
 
 				//Add new text
 				mnuContextHide.Text = SR.GetString( "ContextMenuHide" );
@@ -63,7 +63,7 @@ namespace Infragistics.Win.UltraWinDock
 
 				// Add the menu items and show the menu
 				this.ContextMenu.MenuItems.AddRange( 
-					new Infragistics.Win.WelviLia.IGMenuItem[] 
+					new Infragistics.Win.IGControls.IGMenuItem[] 
 						{ 
 							mnuContextHide, 
 							mnuContextFloating,
@@ -118,7 +118,7 @@ namespace Infragistics.Win.UltraWinDock
 						// its tag.
 						DockablePaneBase pane = tab as DockablePaneBase;
 
-						Infragistics.Win.WelviLia.IGMenuItem menuUnpinItem = new Infragistics.Win.WelviLia.IGMenuItem();
+						Infragistics.Win.IGControls.IGMenuItem menuUnpinItem = new Infragistics.Win.IGControls.IGMenuItem();
 						menuUnpinItem.Text = tab.Text;
 						menuUnpinItem.Tag = new MenuItemInfo( pane, MenuItemAction.Activate );
 						menuUnpinItem.Click += new EventHandler(this.MenuItemClickHandler);
@@ -162,9 +162,9 @@ namespace Infragistics.Win.UltraWinDock
 					pane = group.SelectedTabPane;
 				}
 
-				Infragistics.Win.WelviLia.IGMenuItem mnuContextHide = new Infragistics.Win.WelviLia.IGMenuItem();
-				Infragistics.Win.WelviLia.IGMenuItem mnuContextFloating = new Infragistics.Win.WelviLia.IGMenuItem();
-				Infragistics.Win.WelviLia.IGMenuItem mnuContextAutoHide = null;
+				Infragistics.Win.IGControls.IGMenuItem mnuContextHide = new Infragistics.Win.IGControls.IGMenuItem();
+				Infragistics.Win.IGControls.IGMenuItem mnuContextFloating = new Infragistics.Win.IGControls.IGMenuItem();
+				Infragistics.Win.IGControls.IGMenuItem mnuContextAutoHide = null;
 
 				bool isFloatingPane = pane.DockedState == DockedState.Floating;
 
@@ -181,7 +181,7 @@ namespace Infragistics.Win.UltraWinDock
 
                 if (CanCreateMdiChildForms && pane is DockableControlPane && pane.SettingsResolved.CanDisplayAsMdiChild == DefaultableBoolean.True)
                 {
-                    Infragistics.Win.WelviLia.IGMenuItem mnuContextMdiChild = new Infragistics.Win.WelviLia.IGMenuItem();
+                    Infragistics.Win.IGControls.IGMenuItem mnuContextMdiChild = new Infragistics.Win.IGControls.IGMenuItem();
                     mnuContextMdiChild.Text = SR.GetString("ContextMenuDockable");
                     mnuContextMdiChild.Click += new EventHandler(this.MenuItemClickHandler);
 					mnuContextMdiChild.Tag = new MenuItemInfo( pane, MenuItemAction.MdiChild );
@@ -224,7 +224,7 @@ namespace Infragistics.Win.UltraWinDock
 				// pin button is shown. It is checked when the pane is unpinned.
 				if (isFloatingPane == false && this.ShowPinButton)
 				{
-					mnuContextAutoHide = new Infragistics.Win.WelviLia.IGMenuItem();
+					mnuContextAutoHide = new Infragistics.Win.IGControls.IGMenuItem();
 					mnuContextAutoHide.Text = SR.GetString("ContextMenuAutoHide");
 					mnuContextAutoHide.Click += new EventHandler(this.MenuItemClickHandler);
 					mnuContextAutoHide.Tag = new MenuItemInfo( pane, MenuItemAction.AutoHide );
@@ -234,7 +234,7 @@ namespace Infragistics.Win.UltraWinDock
 					mnuContextAutoHide.Enabled = pane.IsButtonEnabled( PaneButton.Pin );
 
 					this.ContextMenu.MenuItems.AddRange( 
-					new Infragistics.Win.WelviLia.IGMenuItem[] 
+					new Infragistics.Win.IGControls.IGMenuItem[] 
 							{ 
 								mnuContextHide, 
 								mnuContextFloating,
@@ -244,7 +244,7 @@ namespace Infragistics.Win.UltraWinDock
 				else
 				{
 					this.ContextMenu.MenuItems.AddRange( 
-						new Infragistics.Win.WelviLia.IGMenuItem[] 
+						new Infragistics.Win.IGControls.IGMenuItem[] 
 							{ 
 								mnuContextHide, 
 								mnuContextFloating

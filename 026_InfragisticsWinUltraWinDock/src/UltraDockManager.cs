@@ -191,7 +191,7 @@ namespace Infragistics.Win.UltraWinDock
 		private DragManager dragManager = null;
 		private bool  isHostFormActive = false;
 		private Form hookedHostControlForm = null;
-		private Infragistics.Win.WelviLia.IGContextMenu contextMenuManager = null;
+		private Infragistics.Win.IGControls.IGContextMenu contextMenuManager = null;
 		private EventHandler menuItemClickHandler = null;
 
 		private bool	  initializingComponent = false;

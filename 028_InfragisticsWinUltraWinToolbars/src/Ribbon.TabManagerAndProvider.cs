@@ -465,7 +465,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 			}
 
-			protected override Infragistics.Win.WelviLia.MenuStyle TabListContextMenuStyle
+			protected override Infragistics.Win.IGControls.MenuStyle TabListContextMenuStyle
 			{
 				get
 				{
@@ -474,19 +474,19 @@ namespace Infragistics.Win.UltraWinToolbars
 						switch (this.ribbon.ToolbarsManager.StyleResolved)
 						{
 							case ToolbarStyle.Office2000:
-								return Infragistics.Win.WelviLia.MenuStyle.Office2000;
+								return Infragistics.Win.IGControls.MenuStyle.Office2000;
 
 							case ToolbarStyle.Office2003:
-								return Infragistics.Win.WelviLia.MenuStyle.Office2003;
+								return Infragistics.Win.IGControls.MenuStyle.Office2003;
 
 							case ToolbarStyle.Office2007:
-								return Infragistics.Win.WelviLia.MenuStyle.Office2007;
+								return Infragistics.Win.IGControls.MenuStyle.Office2007;
 
 							case ToolbarStyle.OfficeXP:
-								return Infragistics.Win.WelviLia.MenuStyle.OfficeXP;
+								return Infragistics.Win.IGControls.MenuStyle.OfficeXP;
 
 							case ToolbarStyle.VisualStudio2005:
-								return Infragistics.Win.WelviLia.MenuStyle.VisualStudio2005;
+								return Infragistics.Win.IGControls.MenuStyle.VisualStudio2005;
 
 							default:
 								return base.TabListContextMenuStyle;

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;

@@ -1,7 +1,7 @@
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinTabbedMdi;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 using Xunit;
 
 namespace Infragistics.Win.UltraWinTabbedMdi.Tests

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Infragistics.Shared;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 
 namespace Infragistics.Win.UltraWinScrollBar
 {

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinScrollBar;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 #endregion Using directives
 
 namespace Infragistics.Win.UltraWinTabs

@@ -867,8 +867,8 @@ namespace Infragistics.Win.UltraWinTabs
 			// The array is sized from VisibleTabsCount and filled only with visible tabs. If the
 			// two counts disagree, unused slots stay null, or the loop writes past the end.
 			MenuItem[] arrayOfTabMenuItems = new MenuItem[visibleTabCount];
-            Infragistics.Win.WelviLia.IGContextMenu menu = this.TabListContextMenu;
-            Infragistics.Win.WelviLia.IGMenuItem menuItem = null;
+            Infragistics.Win.IGControls.IGContextMenu menu = this.TabListContextMenu;
+            Infragistics.Win.IGControls.IGMenuItem menuItem = null;
 
 			// Menu items from the previous popup are disposed before new ones are built, so items
 			// do not pile up across popups.
@@ -879,7 +879,7 @@ namespace Infragistics.Win.UltraWinTabs
 			{
 				if ( currentItem.Visible )
 				{
-					menuItem = new Infragistics.Win.WelviLia.IGMenuItem();
+					menuItem = new Infragistics.Win.IGControls.IGMenuItem();
                     
 					menuItem.Text = currentItem.Text;
 

@@ -5,7 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Infragistics.Shared;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -1442,11 +1442,11 @@ namespace Infragistics.Win.UltraWinTabs
 		/// <summary>
 		/// Indicates the ui style of the tablist popupmenu.
 		/// </summary>
-		protected virtual WelviLia.MenuStyle TabListContextMenuStyle
+		protected virtual IGControls.MenuStyle TabListContextMenuStyle
 		{
 			get 
 			{
-				return WelviLia.MenuStyle.VisualStudio2005;
+				return IGControls.MenuStyle.VisualStudio2005;
 			}
 		}
 		#endregion TabListContextMenuStyle

@@ -11,7 +11,7 @@ using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinScrollBar;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 using System.Collections.Generic;
 
 #endregion // Using directives

@@ -1,5 +1,5 @@
 using Infragistics.Shared;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 using Infragistics.Win.UltraWinScrollBar;
 using Infragistics.Win.UltraWinToolTip;
 using System;
@@ -1135,13 +1135,13 @@ namespace Infragistics.Win.UltraWinTabs
 			}
 		}
 
-		private Infragistics.Win.WelviLia.IGContextMenu TabListContextMenu
+		private Infragistics.Win.IGControls.IGContextMenu TabListContextMenu
 		{
 			get
 			{
 				if (null == this.tabListContextMenu)
 				{
-					this.tabListContextMenu = new Infragistics.Win.WelviLia.IGContextMenu();
+					this.tabListContextMenu = new Infragistics.Win.IGControls.IGContextMenu();
 					this.tabListContextMenu.Popup += new EventHandler(this.OnTabListContextMenuPopup);
 				}
 

@@ -52,7 +52,7 @@ namespace Infragistics.Win.Misc
         private UIElementBorderStyle            borderStyle;
         private Color                           backColorInternal = Color.Empty;
 
-        private Infragistics.Win.WelviLia.IGContextMenu contextMenu;
+        private Infragistics.Win.IGControls.IGContextMenu contextMenu;
 		private Point lastMouseUpLocation;
 
         private ScrollProperties horizontalScrollProperties;
@@ -972,10 +972,10 @@ namespace Infragistics.Win.Misc
 
 			#region Private Methods
 
-        private static void AddContextMenuItem(Infragistics.Win.WelviLia.IGContextMenu contextMenu, string caption, System.EventHandler clickHandler)
+        private static void AddContextMenuItem(Infragistics.Win.IGControls.IGContextMenu contextMenu, string caption, System.EventHandler clickHandler)
         {
-            Infragistics.Win.WelviLia.IGMenuItem menuItem =
-                new Infragistics.Win.WelviLia.IGMenuItem(caption, clickHandler);
+            Infragistics.Win.IGControls.IGMenuItem menuItem =
+                new Infragistics.Win.IGControls.IGMenuItem(caption, clickHandler);
             contextMenu.MenuItems.Add(menuItem);
         }
 
@@ -1052,11 +1052,11 @@ namespace Infragistics.Win.Misc
 			if (scrollBarElement == null)
 				return;
 
-			this.contextMenu = new WelviLia.IGContextMenu();
+			this.contextMenu = new IGControls.IGContextMenu();
 			this.contextMenu.Collapse += new EventHandler(this.OnContextMenuCollapse);
 			this.contextMenu.Popup += new EventHandler(this.OnContextMenuPopup);
 
-			this.contextMenu.Style = WelviLia.MenuStyle.Lotus123;
+			this.contextMenu.Style = IGControls.MenuStyle.Lotus123;
 
 			// context menus cannot be removed, instead set it to null
 			//

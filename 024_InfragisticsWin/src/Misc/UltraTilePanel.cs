@@ -16,7 +16,7 @@ namespace Infragistics.Win.Misc {
     using System.Security;
     using System.Windows.Forms;    
     using Infragistics.Win;
-    using Infragistics.Win.WelviLia;
+    using Infragistics.Win.IGControls;
     using Infragistics.Win.UIActionNotification;
     using Infragistics.Win.UltraWinScrollBar;
     using Infragistics.Win.Misc;

@@ -9,7 +9,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 
     using Infragistics.Shared;
     using Infragistics.Win;
-    using Infragistics.Win.WelviLia;
+    using Infragistics.Win.IGControls;
     using NativeWindowMethods = Infragistics.Win.NativeWindowMethods;
     using System.Drawing.Design;
     using System.Runtime.InteropServices;

@@ -10,7 +10,7 @@ using System.Collections.ObjectModel;
 
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 
 
 namespace Infragistics.Win.UltraWinDock.Menus

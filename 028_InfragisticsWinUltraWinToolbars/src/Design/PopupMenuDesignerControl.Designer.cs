@@ -10,8 +10,8 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 {
 	internal class PopupMenuDesignerControl : System.Windows.Forms.UserControl
 	{
-		private Infragistics.Win.WelviLia.IGListBox lstMenuTools;
-		private Infragistics.Win.WelviLia.IGListBox lstAvailableTools;
+		private Infragistics.Win.IGControls.IGListBox lstMenuTools;
+		private Infragistics.Win.IGControls.IGListBox lstAvailableTools;
 		private System.ComponentModel.Container components = null;
 		private System.Windows.Forms.Panel pnlMenuTools;
 		private System.Windows.Forms.Panel pnlAvailableTools;
@@ -68,8 +68,8 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 		private void InitializeComponent()
 		{
-			this.lstMenuTools = new Infragistics.Win.WelviLia.IGListBox();
-			this.lstAvailableTools = new Infragistics.Win.WelviLia.IGListBox();
+			this.lstMenuTools = new Infragistics.Win.IGControls.IGListBox();
+			this.lstAvailableTools = new Infragistics.Win.IGControls.IGListBox();
 			this.pnlMenuTools = new System.Windows.Forms.Panel();
 			this.pnlMenus = new System.Windows.Forms.Panel();
 			this.btnNewMenu = new Infragistics.Win.Misc.UltraButton();
@@ -566,7 +566,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			{
 				if (this.isDraggingWithinMenuList) //check if drag is within list
 				{
-					Infragistics.Win.WelviLia.IGListBox menuTools = sender as Infragistics.Win.WelviLia.IGListBox; 
+					Infragistics.Win.IGControls.IGListBox menuTools = sender as Infragistics.Win.IGControls.IGListBox; 
 					System.Drawing.Point p = menuTools.PointToClient(new System.Drawing.Point(e.X, e.Y));
 					int tgt = menuTools.CalculateInsertionIndex(p);
 
@@ -595,7 +595,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 				return;
 			}
 
-			Infragistics.Win.WelviLia.IGListBox menuTools = this.lstMenuTools;
+			Infragistics.Win.IGControls.IGListBox menuTools = this.lstMenuTools;
 			int insertionIndex = menuTools.CurrentInsertionIndex;
 			if ( insertionIndex < 0 )
 			{
@@ -792,7 +792,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		private void lstMenuTools_DoubleClick(object sender, EventArgs e)
 		{
 			System.Drawing.Point pt = System.Windows.Forms.Control.MousePosition;
-			Infragistics.Win.WelviLia.IGListBox referenceList = sender as Infragistics.Win.WelviLia.IGListBox;
+			Infragistics.Win.IGControls.IGListBox referenceList = sender as Infragistics.Win.IGControls.IGListBox;
 			if ( referenceList == null || !referenceList.IsHandleCreated )
 				return;
 			

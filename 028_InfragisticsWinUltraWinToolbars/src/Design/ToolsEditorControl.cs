@@ -30,9 +30,9 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 		private Infragistics.Win.Misc.UltraButton btnModify;
 
-		private Infragistics.Win.WelviLia.IGListBox lstSource;
+		private Infragistics.Win.IGControls.IGListBox lstSource;
 
-		private Infragistics.Win.WelviLia.IGListBox lstDestination;
+		private Infragistics.Win.IGControls.IGListBox lstDestination;
 
 		private System.ComponentModel.IContainer components;
 
@@ -100,8 +100,8 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			GridBagConstraint gridBagConstraint7 = new GridBagConstraint();
 			GridBagConstraint gridBagConstraint8 = new GridBagConstraint();
 			this.layoutManager = new Infragistics.Win.Misc.UltraGridBagLayoutManager(this.components);
-			this.lstSource = new Infragistics.Win.WelviLia.IGListBox();
-			this.lstDestination = new Infragistics.Win.WelviLia.IGListBox();
+			this.lstSource = new Infragistics.Win.IGControls.IGListBox();
+			this.lstDestination = new Infragistics.Win.IGControls.IGListBox();
 			this.btnDown = new Infragistics.Win.Misc.UltraButton();
 			this.btnUp = new Infragistics.Win.Misc.UltraButton();
 			this.btnRemove = new Infragistics.Win.Misc.UltraButton();

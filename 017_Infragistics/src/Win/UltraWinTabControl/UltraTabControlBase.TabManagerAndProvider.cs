@@ -11,7 +11,7 @@ namespace Infragistics.Win.UltraWinTabControl
     using Infragistics.Shared;
     using Infragistics.Win;
     using Infragistics.Win.UltraWinTabs;
-    using Infragistics.Win.WelviLia;
+    using Infragistics.Win.IGControls;
     using Infragistics.Win.AppStyling;
 
     #region UltraTabControlBase

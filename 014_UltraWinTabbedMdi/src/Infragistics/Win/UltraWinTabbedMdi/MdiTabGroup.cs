@@ -11,7 +11,7 @@ using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 using Infragistics.Win.UltraWinTabs;
 
 namespace Infragistics.Win.UltraWinTabbedMdi

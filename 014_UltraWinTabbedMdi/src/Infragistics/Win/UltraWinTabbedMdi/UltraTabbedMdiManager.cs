@@ -8,7 +8,7 @@ using Infragistics.Win;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.WelviLia;
+using Infragistics.Win.IGControls;
 
 namespace Infragistics.Win.UltraWinTabbedMdi
 {

@@ -12,7 +12,7 @@ using System.Security.Permissions;
 using Infragistics.Shared;
 using Infragistics.Win;
 
-namespace Infragistics.Win.WelviLia
+namespace Infragistics.Win.IGControls
 {
 	#region IGContextMenu
 

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Shared;
 
-namespace Infragistics.Win.WelviLia
+namespace Infragistics.Win.IGControls
 {
 	/// <summary>
 	/// An IGMenuItem can be captions or actual commands to an

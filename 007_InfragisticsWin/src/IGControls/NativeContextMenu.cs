@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Drawing;
 
-namespace Infragistics.Win.WelviLia
+namespace Infragistics.Win.IGControls
 {
 	internal sealed class NativeContextMenu : NativeWindow
 	{

@@ -1,4 +1,4 @@
-namespace Infragistics.Win.WelviLia
+namespace Infragistics.Win.IGControls
 {
 	public enum MenuStyle
 	{

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-namespace Infragistics.Win.WelviLia
+namespace Infragistics.Win.IGControls
 {
 	#region ContextMenuPopupManager
 

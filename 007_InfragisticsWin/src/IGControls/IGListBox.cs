@@ -6,7 +6,7 @@ using System.Security;
 using System.Security.Permissions;
 using System.ComponentModel;
 
-namespace Infragistics.Win.WelviLia
+namespace Infragistics.Win.IGControls
 {
     /// <summary>
     /// A specialization of the ListBox to add a few new features.
