@@ -586,13 +586,13 @@ namespace Infragistics.Win
 					combinedGlyphImage = new Bitmap(this.GlyphSize.Width * visualStateCount, this.GlyphSize.Height * this.RowCount);
 
 
-					// 02/03/06 BR09309 - Clear the image. if the glyphsize is too small, you can get 
+					// 02/03/06 - Clear the image. if the glyphsize is too small, you can get 
 					// a black background if left to its own devices.
 					// 
 					// set the backing store to be transparent.
 					using (Graphics graphics = Graphics.FromImage(combinedGlyphImage))
 					{
-						// 02/03/06 BR09309 - We need to set the entire image to transparent
+						// 02/03/06 - We need to set the entire image to transparent
 						// first. Otherwise it's left undefined and can result in odd behavior
 						// when drawing if the image contains non transparent pixels.
 						graphics.Clear(Color.Transparent);
@@ -767,7 +767,7 @@ namespace Infragistics.Win
 				// set the backing store to be transparent.
 				using (Graphics graphics = Graphics.FromImage(combinedGlyphImage))
 				{
-					// 02/03/06 BR09309 - We need to set the entire image to transparent
+					// 02/03/06 - We need to set the entire image to transparent
 					// first. Otherwise it's left undefined and can result in odd behavior
 					// when drawing if the image contains non transparent pixels.
 					graphics.Clear(Color.Transparent);
@@ -842,7 +842,6 @@ namespace Infragistics.Win
 			else
 				row = 0;
 
-			// 12/16/05 BR08283 
 			// This happens when the glyph type is Radio btn or check box but the Indeterminiate or 
 			// StateButtonDown from the above conditions are true. This will make row a 2 for unchecked
 			// indeterminate glyph (most common) which will throw an index out of bounds exception.

@@ -740,7 +740,7 @@ namespace Infragistics.Win
 
 		#endregion MiniToolbar
 
-		#region SegmentedPopupMenu, iV-49987
+		#region SegmentedPopupMenu
 
 		/// <summary>
 		/// This border is split into a light and a dark color, both read by the same scheme index.
@@ -754,9 +754,9 @@ namespace Infragistics.Win
 		{
 			get { return Office2007ColorTable.popupMenuSegmentedBorderDark[Office2007ColorTable.colorSchemeIndex]; }
 		}
-		#endregion SegmentedPopupMenu, iV-49987
+		#endregion SegmentedPopupMenu
 		
-		#region OutlookDesktopAlert,  IG2982
+		#region OutlookDesktopAlert
 		/// <summary>
 		/// The alert window border is a single color, while the window body and the grip area each
 		/// take their own gradient pair.
@@ -790,7 +790,7 @@ namespace Infragistics.Win
 			get { return Office2007ColorTable.outlookDesktopAlertGripAreaGradientLight[Office2007ColorTable.colorSchemeIndex]; }		
 		}
 
-		#endregion OutlookDesktopAlert, IG2982
+		#endregion OutlookDesktopAlert
 
 		#region TrackBar
 

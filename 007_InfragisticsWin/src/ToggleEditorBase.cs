@@ -25,7 +25,6 @@ namespace Infragistics.Win
 	{
 		#region Private Variables
 
-		// 4/14/06 BR10918
 		// Made these private and made the derived classes use HasHotTrackingAppearance and
 		// HasCheckedAppearance properties to check if the appearance was initialized rather than
 		// comparing it with null.
@@ -37,14 +36,13 @@ namespace Infragistics.Win
 		private EditCheckStyle		style;
 		private CheckState			checkState;
 
-		// 4/25/06 BR12199
 		// Keep track of whether the checkState is allowed to fire ValueChanged.
 		//
 		private bool				checkStateShouldFireValueChanged = true;
 
 		private string				text = "";
         
-		// 4/14/06 BR10910 - tri-state checkbox
+		// 4/14/06 - tri-state checkbox
 		// Made threestate internal so it can be accessed by UltraCheckEditorUIAProvider.
 		//
 		internal bool				threeState;
@@ -64,7 +62,6 @@ namespace Infragistics.Win
 		//
 		internal bool			buttonStateDirty = false;
 
-		// 6/6/06 BR13035
 		// Made GlyphType a public property so the UIElement that's displaying the
 		// toggle editor can find out the glpyh type and draw accordingly. A use case
 		// scenario for this is the image containers. An toggle editor (radio button or
@@ -180,7 +177,6 @@ namespace Infragistics.Win
 			// supplies, and it is read during base construction.
 			this.EditorSharedObjectName = this.SharedObjectName;
 
-			// 6/6/06 BR13035
 			// Made GlyphType a public property so the UIElement that's displaying the
 			// toggle editor can find out the glpyh type and draw accordingly. A use case
 			// scenario for this is the image containers. An toggle editor (radio button or
@@ -221,7 +217,6 @@ namespace Infragistics.Win
 		/// </summary>
 		protected override void OnAfterEnterEditMode()
 		{
-			// 11/11/05 BR07445
 			// Initialize the check state from the editor since some of the keyboard handling
 			// may use it.
 			//
@@ -316,7 +311,6 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				// 12/18/03 UWG2657
 				// Always return false since the embeddable toggle elements can't be focused.
 				// We want the base cell element to have the focusrect drawn around it 
 				// if enabled.
@@ -336,7 +330,6 @@ namespace Infragistics.Win
 		/// <returns>True if the editor can be used to render a value of the specified type.</returns>
 		public override bool CanRenderType( Type type )
 		{
-			// 12/15/03 UWG2657
 			// Added CanRenderType method. For now as a quick fix, we'll just return
 			// whatever CanEditType returns because if editor can edit the type then 
 			// it should be able to render it too.
@@ -356,7 +349,6 @@ namespace Infragistics.Win
 		/// It has no effect on tabbing.</remarks>
 		public override bool Focus()
 		{
-			// 10/30/03 UWG2680
 			// We don't support focusing these embeddable editors.
 			return false;
 		}
@@ -372,7 +364,6 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				// 6/9/06 BR12910
 				// The focus rect needs to be drawn even if the focus is on the owner itself
 				// and no edit mode is involved.
 				// 
@@ -402,7 +393,6 @@ namespace Infragistics.Win
 			object ownerContext = sizeInfo.OwnerContext;
 			
 			Size size;
-            // 2/25/05 - BR02417
             // Use the structure - don't create the primary appearance object for no reason
             AppearanceData data = new AppearanceData();
             // The font style flags are requested as well as the name and size. Without them, the
@@ -411,7 +401,6 @@ namespace Infragistics.Win
             AppearancePropFlags requestedProps = AppearancePropFlags.FontName |
                                                     AppearancePropFlags.ImageHAlign |
                                                     AppearancePropFlags.Image |
-                                                    // 5/23/05 - BR04234
                                                     // Need to get these appearance props because 
                                                     // otherwise they are reset to the Windows defaults
                                                     AppearancePropFlags.FontBold |
@@ -440,7 +429,6 @@ namespace Infragistics.Win
             // never cut off text.
             size = Size.Ceiling(DrawUtility.MeasureString(graphics, this.Text, font, owner, ownerContext));
 
-			// 10/30/03 UWG2758
 			// If maximum width is specified, limit the size to that width.			
 			if ( sizeInfo.MaxTextWidth > 0 )
 				size.Width = Math.Min( sizeInfo.MaxTextWidth, size.Width );
@@ -490,7 +478,6 @@ namespace Infragistics.Win
 			size.Width += 4;
 			size.Height += 4;
 
-			// 3/20/07 BR20772
 			// When touch metrics are enabled, use TouchHitTestMinSize for the height and width of the element
 			// so that it doesn't get too small on touch devices.
 			// 
@@ -561,11 +548,9 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				// 6/3/02 - UWG1201
 				// Pass along in the EmbeddableEditorOwnerBase parameter because if we don't the
 				// exception will be thrown in the in the value filter.
 				//
-				// 11/19/02 UWG1847
 				// The datatype here would be the datatype of the value filter not the
 				// editor. So first convert to the editor type and then apply data filter
 				// using GetDataFilteredDestinationValue method instead.
@@ -580,7 +565,6 @@ namespace Infragistics.Win
 
 			set
 			{
-				// 6/3/02 - UWG1201
 				// Pass along in the EmbeddableEditorOwnerBase parameter because if we don't the
 				// exception will be thrown in the in the value filter.
 				//
@@ -612,7 +596,6 @@ namespace Infragistics.Win
 
 			if ( this.CheckState != checkState )
 			{
-				// 4/25/06 BR12199
 				// Prevent the ValueChanged from firing when we set the checkState property.
 				//
 				this.checkStateShouldFireValueChanged = false;
@@ -633,7 +616,6 @@ namespace Infragistics.Win
 		/// </summary>
 		public override string CurrentEditText
 		{
-            // 4/26/05 BR02565
 			// Need to pass in the owner and ownerContext for possible use
 			// by the app via the events on the Infragistics.Win.UltraEditor class
 			//
@@ -882,7 +864,6 @@ namespace Infragistics.Win
 		/// </remarks>
 		protected override bool WantsOwnerKeyEvents
 		{
-			// 11/19/02 UWG1834
 			// I noticed that if you put a checkbox editor in a cell and 
 			// licked on it, started editing the cell and while in edit mode
 			// clicked on the check box and then pressed SPACE key, the value
@@ -944,7 +925,6 @@ namespace Infragistics.Win
 							return;
 
 						CheckState oldState = this.checkState;
-						// 4/14/06 BR10918
 						// Added ValidateCheckState event.
 						// 
 						ValidateCheckStateEventArgs vcsea = new ValidateCheckStateEventArgs( value );
@@ -956,7 +936,6 @@ namespace Infragistics.Win
 						// Unchecked stores Unchecked.
 						this.checkState = vcsea.NewCheckState;
 
-						// 4/25/06 BR12199
 						// Added checkStateShouldFireValueChanged member variable. We want the ValueChanged
 						// event to fire when the user interacts with the check box. However the ValueChanged
 						// event shouldn't be getting fired when the derived classes (UltraCombo and UltraDropDown)
@@ -1085,7 +1064,6 @@ namespace Infragistics.Win
 				}
 			}
 
-			// 11/12/04 BR00758
 			// Get the new state from the ToggleEditorBase.CalculateNextState method
 			// instead of hardcoding the logic here.
 			// 
@@ -1144,7 +1122,6 @@ namespace Infragistics.Win
 
 		#region CalculateNextState
 
-		// 11/12/04 BR00758
 		// Added flat toggle editor. Moved the state cycling logic into the editor.
 		//
 		internal static CheckState CalculateNextState( CheckState currentState, bool isThreeState )
@@ -1154,7 +1131,6 @@ namespace Infragistics.Win
 			return Utilities.GetNextCheckState( currentState, isThreeState );
 		}
 
-		// 11/12/04 BR00758
 		// Added flat toggle editor. Made this method an internal static method.
 		// Moved it into ToggleEditorBase and removed the conversion going on when
 		// converting nullable bools to checkstate since EmbeddableEditorBase
@@ -1509,7 +1485,6 @@ namespace Infragistics.Win
 		/// <returns></returns>
 		public CheckState GetOwnerCheckState( object val, EmbeddableEditorOwnerBase owner, object ownerContext )
 		{
-			// 3/2/04 UWG2980
 			// Implemented code to handle alternate internal values.
 			// Moved the existing code into GetOwnerCheckStateHelper method.
 			//
@@ -1522,7 +1497,6 @@ namespace Infragistics.Win
 			if ( valid )
 				return retValue;
 
-			// 12/8/04 UWG1428 UWGA1428
 			// If the value is an enum, then try converting the value to enum and
 			// see if it's a checked state or not.
 			// 
@@ -1609,7 +1583,6 @@ namespace Infragistics.Win
 					owner.GetFormatInfo( ownerContext, out formatString, out formatProvider );
 
 					String str = val as String;
-					// 3/5/03 UWG1706
 					// Not Distinguishing Between Checkbox Up/Down and Null States.
 					//
 					bool boolValue = Convert.ToBoolean( str, formatProvider );
@@ -1617,7 +1590,6 @@ namespace Infragistics.Win
 				}
 				catch ( Exception )
 				{
-					// 8/6/05 BR04206
 					// If not a valid string then return the inidication to the caller via the out
 					// param isValid.
 					//
@@ -1635,7 +1607,6 @@ namespace Infragistics.Win
 
 		#endregion // GetOwnerCheckState
 
-		// 4/14/06 BR10918
 		// Added BeforeCheckStateChanged and ValidateCheckState events.
 		// The ValidateCheckState event can be used to validate the new checked state.
 		// 
@@ -1697,7 +1668,6 @@ namespace Infragistics.Win
 		
 		#region GlyphType
 
-		// 6/6/06 BR13035
 		// Made GlyphType a public property so the UIElement that's displaying the
 		// toggle editor can find out the glpyh type and draw accordingly. A use case
 		// scenario for this is the image containers. An toggle editor (radio button or
@@ -1729,7 +1699,6 @@ namespace Infragistics.Win
 		[SuppressMessage( "Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes", Justification = "False rule violations." )]
 		[SuppressMessage( "Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors", Justification = "False rule violations." )]
 		[SuppressMessage( "Microsoft.Maintainability", "CA1500:VariableNamesShouldNotMatchFieldNames", MessageId = "editor", Justification = "Copied property name from Microsoft's AutomationPeer class for consistency." )]
-        // 1/10/08 - BR29552
         [SuppressMessage("Microsoft.Maintainability", "CA1508:AvoidDeadConditionalCode", Justification="Bolstering against null exceptions...just in case, for no known reason.")]
 		protected abstract class ToggleEditorBaseUIAutomationProviderStub : EmbeddableEditorUIAProviderStub,
 			System.Windows.Automation.Provider.IToggleProvider,

@@ -119,7 +119,6 @@ namespace Infragistics.Win
             }
             else
             {
-                // Fixes:  TT 350
                 // When the ValueListItem Collection changes,
                 // then re-initialize the cache.
                 // Then if the dropdown is down, close it.
@@ -159,7 +158,6 @@ namespace Infragistics.Win
         /// <param name="propChangeInfo">The propchange being propagated.</param>
         internal void OnValueListPropertyChanged( PropChangeInfo propChangeInfo )
         {
-            // BR03304
             ValueListItem valueListItem = propChangeInfo.FindSource( typeof( ValueListItem ) ) as ValueListItem;
             ValueList vl = propChangeInfo.FindSource( typeof( ValueList ) ) as ValueList;
 
@@ -171,7 +169,7 @@ namespace Infragistics.Win
 
                 if ( fontDataChanged || displayTextChanged || dataValueChanged )
                 {
-                    // Fixes TT 273 - BR03304 - Redimension borders.
+                    // Redimension borders.
                     this.DirtyCachedValueListItemSize( valueListItem );
                 }
             }
@@ -240,7 +238,6 @@ namespace Infragistics.Win
                 // 7.3 Performance
                 bool isInSizeCache = itemSizeCache.Contains( item );
 
-                // Fixes:  ITT 477
                 // Items that were added but not in our collection were
                 // still being added to the Hashtable. This then caused the
                 // Dropdown to have spaces whre that item used to be located.
@@ -283,11 +280,9 @@ namespace Infragistics.Win
 			if ( ownerControl == null )
 				return Size.Empty;
 
-            // BR24543
             bool isTouchModeEnabled = false;
 
             IUltraControlElement ultraControl = ownerControl as IUltraControlElement;
-            // BR29170
             // Check for non-null ultraControl since it could be null if the
             // owner is a designer preview control.
             if (ultraControl != null)
@@ -398,13 +393,12 @@ namespace Infragistics.Win
                             // calculate the larger character possible in the font and use it when measuring the text
                             text = genericHeightMeasurementString;
 
-						// UWG3499
 						// Add some error correction when measuring the text since
 						// it doesnt appear precise enough.
 						//
                         try
                         {
-                            // BR02707 - Measure the text with the same flags that are used
+                            // Measure the text with the same flags that are used
                             // when the text is drawn.
                             //
                             textSize = Size.Ceiling( DrawUtility.MeasureString( graphics, text, vlFont, DrawUtility.GetGdiDrawStringFlags( this.valueList.Owner ) ) );
@@ -439,7 +433,6 @@ namespace Infragistics.Win
                         textSize.Height = Math.Max( textSize.Height, imageSize.Height );
                     }
 
-                    // BR24543
                     // In Touch Mode the values list item's height should be large enough to have a centered finger tip with
                     // the specified minimuim distance (2.5mm).
                     // 
@@ -516,7 +509,6 @@ namespace Infragistics.Win
 
         public Size GetImageSize( int itemHeight, Size imageSize )
         {
-            // BR21575
             // If ScaleItemImage is ScaleImage.Never, then we won't scale it at all.
             Size scaledSize = imageSize;
             if ( this.valueList.ScaleItemImage == ScaleImage.Never )
@@ -546,7 +538,6 @@ namespace Infragistics.Win
 
         internal void GetItemHeightInfo( out bool fixedHeight, out int itemHeight )
         {
-            // BR18300
             // Added cachedItemHeightInfo.
             // 
             if ( null != this.cachedItemHeightInfo )
@@ -588,7 +579,6 @@ namespace Infragistics.Win
 				}
 				finally
 				{
-					// BR18300
 					// Cache the height info only if the the owner is set i.e. valuelist may not be
 					// correctly associated with a valueslist owner yet.
 					// 
@@ -606,7 +596,6 @@ namespace Infragistics.Win
         {
             Size size = Size.Empty;
 
-            // UWG3838
             ValueListDropDownUIElement element = control != null ? control.UIElement : null;
 
             if (element != null)
@@ -638,7 +627,6 @@ namespace Infragistics.Win
         {
             Size size = Size.Empty;
 
-            // UWG3838
             if (control != null)
             {
                 size = control.Size;
@@ -718,7 +706,6 @@ namespace Infragistics.Win
             return this.lastCachedDisplayStyle != currentValue;
         }
 
-        // BR18300
         // Added cachedItemHeightInfo.
         // 
         internal void ResetCachedItemHeightInfo()
@@ -823,7 +810,6 @@ namespace Infragistics.Win
                 // and who it is parented to
                 if (this.valueListItemSizeCache == null)
                 {
-                    // TFS57873
                     // Create the cache with room for the items and add the items to it in the
                     // InitializeValueListItemsSizeCache method.
                     // 
@@ -834,7 +820,6 @@ namespace Infragistics.Win
                     this.InitializeValueListItemsSizeCache( true );
                 }
 
-                // TFS57873
                 // When the control's font changes we need to dirty the cache. This is because the GetItemSize 
                 // method doesn't meature the string if the item is in the cache. Also we need to terrify the
                 // TextSizeCache because now we invalidate the strings in the DrawUtility when the font of the
@@ -1013,7 +998,6 @@ namespace Infragistics.Win
             if (sender != this.vScrollBar)
                 return;
             
-            // BR05433
             // MaximumDragValue is the last first visible item until it is resolved.
             // with newvalue using maximumvalue if resolved otherwise using 
             // the maximumdrag value we get a value larger then the maximum
@@ -1370,7 +1354,6 @@ namespace Infragistics.Win
         {
             get
             {
-                // BR02740
                 // A drop down without a resize handle keeps its full item count while it
                 // isn't sized yet or while all of its items fit.
                 // 
@@ -1400,13 +1383,12 @@ namespace Infragistics.Win
                 // get the total height
                 int totalHeight = itemHeight * maxDropDownItems;
 
-                // BR02740
                 // Check if the drop down doesn't need shrinking then return the maxDropDownItems.
                 // 
                 if ( !dondtShrink && totalHeight <= maxHeight )
                     return maxDropDownItems;
 
-                // UWG597 - calc the new number of items that will fit given they are
+                // calc the new number of items that will fit given they are
                 // the same size
                 //
                 int difference = totalHeight - maxHeight;
@@ -1432,8 +1414,6 @@ namespace Infragistics.Win
 
         #endregion HasVScrollBarInfo
 
-        // BR18300
-        // 
         private void valueList_SubObjectPropChanged( PropChangeInfo propChange )
         {
             // Any value list property change may change item sizes, so the summed extent is

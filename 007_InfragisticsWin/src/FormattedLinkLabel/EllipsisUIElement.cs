@@ -10,7 +10,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		private PositionElementsInfo.ElementTextTrimmingInfo trimmingInfo;
 
-		// JJD 09/15/06 - BR16029
+		// JJD 09/15/06
 		// Defined a const for the ellipsis character
 		internal const string ELLIPSIS = "…";
 

@@ -32,7 +32,7 @@ namespace Infragistics.Win.FormattedLinkLabel
     {
         #region Constructor
 
-        // SSP 8/3/07 BR24730
+        // SSP 8/3/07
         // Obsoleted the following constructors and added new ones taking in the 'supportsEditing' param
         // that determines whether the editor supports editing or not.
         // 
@@ -271,11 +271,11 @@ namespace Infragistics.Win.FormattedLinkLabel
         public FormattedLinkEditor(bool supportsEditing, EmbeddableEditorOwnerBase defaultOwner)
             : base(defaultOwner)
         {
-            // SSP 8/3/07 BR24730
+            // SSP 8/3/07
             // 
             this.supportsEditing = supportsEditing;
 
-            // SSP 4/4/07 BR21260
+            // SSP 4/4/07
             // Create the caret manager when the editor supports editing.
             // 
             // --------------------------------------------------------------------------------
@@ -289,7 +289,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             // --------------------------------------------------------------------------------
 
 
-            // SSP 3/22/06 BR10939 - EmbeddableEditorBase Serializer
+            // SSP 3/22/06 - EmbeddableEditorBase Serializer
             // Set EditorSharedObjectName
             //
             this.EditorSharedObjectName = "FormattedLinkEditor";
@@ -312,7 +312,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         #endregion //LinkClicked
 
         #region ParseError
-        // SSP 5/22/07 BR22935
+        // SSP 5/22/07
         // Added ParseError event firing capability.
         // 
 
@@ -323,7 +323,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		public event ParseErrorEventHandler ParseError;
         #endregion // ParseError
 
-        // SSP 8/8/07 BR24969
+        // SSP 8/8/07
         // Added _EditStateChanged event.
         // 
         #region EditStateChanged
@@ -343,7 +343,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         #region CanEditType
 
-        // SSP 8/3/07 BR24730
+        // SSP 8/3/07
         // 
         /// <summary>
         /// Specifies whether the editor can operate on the specified data type.
@@ -474,7 +474,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                     value, ConversionDirection.OwnerToEditor,
                     elem.Owner, elem.OwnerContext);
 
-				// SSP 5/10/07 BR22935
+				// SSP 5/10/07
 				// Use the new ParseValue method that invokes ParseError event.
 				// 
 				Exception error;
@@ -482,7 +482,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				// info's owner and context are used for the event, not the ones from the element.
 				ParsedFormattedTextValue result = this.ParseValue( value, this.EditInfo.Owner, this.EditInfo.OwnerContext, true, out error );
 
-				// SSP 11/19/07 BR28621
+				// SSP 11/19/07
 				// Since now SetValue takes in a parsed formatted text, the following condition
 				// should be (object)result == value instead of (object)result.Value == value.
 				// 
@@ -586,7 +586,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 			LinkEditorInfo info = new LinkEditorInfo(this, owner, ownerContext);
 			
-			// SSP 6/26/07 BR23512
+			// SSP 6/26/07
 			// Take the parsed value from the edit info if the element being edited is this element.
 			// 
 			ParsedFormattedTextValue parsedFTValue;
@@ -645,14 +645,14 @@ namespace Infragistics.Win.FormattedLinkLabel
 				size.Height += borderAndPaddingSize.Height;
 
                 // There needs to be a little room between the edge of the text and the bottom padding.
-                // Without it, links were overlapping the border. CDS 11/19/2007 BR28474
+                // Without it, links were overlapping the border. CDS 11/19/2007
                 size.Height += 1;
 
 				// ValueOnly sizes leave out the ink button and editor buttons, so the result
 				// covers only the text area.
 				if ( ! sizeInfo.ValueOnly )
 				{
-					// SSP 6/28/07 BR23500
+					// SSP 6/28/07
 					// Account for the Ink Button.
 					// 
 					IInkProvider inkProvider = GetInkProvider( owner, ownerContext );
@@ -667,7 +667,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 					size.Width += this.CalculateButtonExtent( owner, ownerContext );
 				}
 
-				// SSP 6/29/07 BR22666
+				// SSP 6/29/07
 				// Honor the ScrollBarDisplayStyle.
 				// 
 				switch ( this.ScrollBarDisplayStyle )
@@ -706,7 +706,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// </summary>
 		internal void AdjustForBorderAndPadding( EmbeddableEditorOwnerBase owner, object ownerContext, ref Size size )
 		{
-			// SSP 6/26/07 BR23512
+			// SSP 6/26/07
 			// Moved this section of code from GetSize method.
 			// 
 			// --------------------------------------------------------------
@@ -799,15 +799,15 @@ namespace Infragistics.Win.FormattedLinkLabel
                 this.visitedLinksManager = editor.visitedLinksManager;
                 this.textSmoothingMode = editor.textSmoothingMode;
 
-                // SSP 8/3/07 BR24730
+                // SSP 8/3/07
                 // 
                 this.supportsEditing = editor.supportsEditing;
                 
-                // SSP 6/29/07 BR22666
+                // SSP 6/29/07
                 // 
                 this.scrollbarDisplayStyle = editor.scrollbarDisplayStyle;
 
-				// SSP 7/5/07 BR22820
+				// SSP 7/5/07
 				// Added ContextMenuItems property.
 				// 
 				this.contextMenuItems = editor.contextMenuItems;
@@ -816,11 +816,11 @@ namespace Infragistics.Win.FormattedLinkLabel
 				// 
 				this.baseURL = editor.baseURL;
 
-				// SSP 12/14/07 BR28622
+				// SSP 12/14/07
 				// 
 				this.hideSelection = editor.hideSelection;
 
-				// SSP 6/28/07 BR23500
+				// SSP 6/28/07
 				// 
 				this.showInkButton = editor.showInkButton;
 
@@ -841,7 +841,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         {
             get
             {
-                // SSP 12/12/07 BR28950
+                // SSP 12/12/07
 				// Use the IsValidValue method.
 				// 
 				string message;
@@ -873,7 +873,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		#region DataValueToText
 		
-		// SSP 8/8/07 BR24973
+		// SSP 8/8/07
 		// Implemented DataValueToText to allow the editor owner to set stuff like cell text
 		// when sorting.
 		// 
@@ -905,7 +905,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			if ( null == parsedValue )
 				return null;
 
-			// SSP 11/19/07 BR28621
+			// SSP 11/19/07
 			// Since ParsedFormattedTextValue.ToString() is obsoleted, use its GetText method instead.
 			// 
 			return parsedValue.GetText( true );
@@ -927,7 +927,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
             if ( null != this.editInfo )
             {
-				// SSP 11/18/07 BR28474 - Optimization
+				// SSP 11/18/07 - Optimization
 				// 
 				this.editInfo.MinimizeParseTree();
 
@@ -966,7 +966,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			this.editInfo = null;
 			if ( this.IsInEditMode && null != this.ElementBeingEdited )
 			{
-				// SSP 5/10/07 BR22935
+				// SSP 5/10/07
 				// Added SyncOwnerInfo method to the FormattedLinkEmbeddableUIElement.
 				// 
 
@@ -978,7 +978,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				embeddableElem.SyncOwnerInfo( true );
 				this.editInfo = new FormattedTextEditInfo( embeddableElem );
 
-				// SSP 4/4/07 BR21260
+				// SSP 4/4/07
 				// Make use of the caret manager to show the caret.
 				//
 				this.editInfo.ShouldDrawCaretUIElement = null == this.CaretManagerInstance;
@@ -991,7 +991,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 					// Process mouse down message.
 					if ( this.processingMouseDownOnFormattedTextElem == embeddableElem )
 					{
-						// SSP 4/4/07 BR21260
+						// SSP 4/4/07
 						// 
 						this.editInfo.SetNearestCaretPos( this.processingMouseDownOnFormattedTextElem_MousePoint, true, true );
 					}
@@ -1005,7 +1005,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				// after the edit info exists, because their callbacks read it.
 				AccessibleTextManager.OnEnterEditMode( this );
 
-				// MBS 3/27/09 - TFS15072
+				// MBS 3/27/09
 				IMENativeWindowManager.OnEnterEditMode(this);
 			}
 						
@@ -1021,12 +1021,12 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// </summary>
 		protected override void OnAfterExitEditMode()
 		{
-// SSP 4/4/07 BR21260
+// SSP 4/4/07
 // 
 // -------------------------------------------------------------
 			this.UnHookFromControl();
 
-			// SSP 5/16/07 BR22768
+			// SSP 5/16/07
 			// Moved the code below into a finally block.
 			// 
 			if ( null != this.editInfo )
@@ -1053,7 +1053,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 			AccessibleTextManager.OnExitEditMode( this );
 
-			// MBS 3/27/09 - TFS15072
+			// MBS 3/27/09
 			IMENativeWindowManager.OnExitEditMode(this);
 // -------------------------------------------------------------
 
@@ -1153,7 +1153,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		#region OnDispose
 
-		// SSP 4/4/07 BR21260
+		// SSP 4/4/07
 		// Added caretManager for overriding OnDispose method.
 		// 
 		/// <summary>
@@ -1316,7 +1316,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		#region ShouldIncludeSpaceAfterParagraph
 
-		// SSP 4/25/07 BR21992
+		// SSP 4/25/07
 		// 
 		private bool _shouldIncludeSpaceAfterParagraph = true;
 		internal bool ShouldIncludeSpaceAfterParagraph
@@ -1335,7 +1335,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		#region SupportsEditing
 
-        // SSP 8/3/07 BR24730
+        // SSP 8/3/07
         // 
         internal bool SupportsEditing
         {
@@ -1795,7 +1795,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		}
 		#endregion // BaseURLDefault
 
-		// SSP 6/28/07 BR23500
+		// SSP 6/28/07
 		// Added ShowInkButton property from TextBoxBase.
 		// 
 		#region ShowInkButton
@@ -1830,7 +1830,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		#region EnableInPlaceIMEEditing
 
-		// SSP 9/27/06 BR16147
+		// SSP 9/27/06
 		// In Japanese.OS, IME editing (such as typing a Japanese character) displays the IME
 		// in a different window (outside of the parent window's hierarchy) causing the input
 		// character to be lost. So implemented a way to work around it by capturing all the
@@ -1905,7 +1905,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
             FormattedTextEditInfo info = this.EditInfo;
 
-			// SSP 11/18/07 BR28474 - Optimization
+			// SSP 11/18/07 - Optimization
 			// 
 			info.MinimizeParseTree();
 
@@ -1982,7 +1982,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                 treatValueAs = args.TreatValueAs;
             }
 
-			// SSP 12/20/07 BR28621
+			// SSP 12/20/07
 			// 
             if ( null == parsedValue )
                 parsedValue = ParsedFormattedTextValue.Parse( null != val ? val.ToString() : string.Empty, ParsedFormattedTextValue.ValueType.Raw, out error );
@@ -1994,7 +1994,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         #region OnParseError
 
-        // SSP 5/22/07 BR22935
+        // SSP 5/22/07
         // Added ParseError event firing capability.
         // 
         /// <summary>
@@ -2021,7 +2021,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		}
 		#endregion // OnLinkClicked
 
-		// SSP 8/8/07 BR24969
+		// SSP 8/8/07
 		// Added OnEditStateChanged method.
 		// 
 		#region OnEditStateChanged
@@ -2218,7 +2218,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		#region ResolveShowInkButton
 
-		// SSP 6/28/07 BR23500
+		// SSP 6/28/07
 		// 
 		/// <summary>
 		/// Resolves whether the ink button should be shown. Returns false if the editor does not support editing.
@@ -2243,7 +2243,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             // This does nothing outside edit mode. The root node can be null if building its
             // children threw.
             if ( null == this.editInfo 
-				// SSP 7/18/07 BR24449
+				// SSP 7/18/07
 				// The root node can be null if an exception was thrown while generating children.
 				// 
 				|| null == this.editInfo.RootNode )
@@ -2264,12 +2264,12 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		private FormattedTextMenuItems contextMenuItems = FormattedTextMenuItems.Default;
 
-		// SSP 8/3/07 BR24730
+		// SSP 8/3/07
 		// Added supportsEditing member variable.
 		// 
 		private bool supportsEditing;
 
-		// SSP 6/29/07 BR22666
+		// SSP 6/29/07
 		// Added code to honor ScrollBarDisplayStyle.
 		// 
 		private Infragistics.Win.UltraWinScrollBar.ScrollBarDisplayStyle scrollbarDisplayStyle = Infragistics.Win.UltraWinScrollBar.ScrollBarDisplayStyle.Never;
@@ -2278,7 +2278,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		// 
 		private string baseURL;
 
-		// SSP 12/14/07 BR28622
+		// SSP 12/14/07
 		// 
 		private bool hideSelection = true;
 
@@ -2310,13 +2310,13 @@ namespace Infragistics.Win.FormattedLinkLabel
 		// The control whose focus and mouse wheel events are hooked while in edit mode.
 		private Control lastHookedControl;
 
-		// SSP 4/4/07 BR21260
+		// SSP 4/4/07
 		// Added caretManager. FormattedLinkEditor uses the CaretManager instead
 		// of the old approach of drawing the caret ui element.
 		// 
 		private CaretManager caretManager;
         
-		// SSP 6/28/07 BR23500
+		// SSP 6/28/07
 		// 
 		private ShowInkButton showInkButton;
 
@@ -2329,7 +2329,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		// 
 		private TextSectionBreakMode textSectionBreakMode;
 
-		// SSP 9/27/06 BR16147
+		// SSP 9/27/06
 		// 
 		private static bool enableInPlaceIMEEditing = true;
 
@@ -2929,7 +2929,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                 return base.GetChildUIElement(child);
             }
 
-            // MRS 10/4/05 - BR06824
+            // MRS 10/4/05
             /// <summary>
             /// Returns the AccessibleObject that has focus or null. 
             /// </summary>
@@ -3057,7 +3057,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                         // We should based the accessible value on the actual value.
                         return this.Parent.Value;
                     }
-					// MRS 10/4/05 - BR06824
+					// MRS 10/4/05
 					set
 					{
 						this.Parent.Value = value;
@@ -3117,7 +3117,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
                     FormattedTextEditInfo editInfo = this.FormattedLinkEditor.EditInfo;
 
-					// MRS 10/4/05 - BR06824
+					// MRS 10/4/05
 					if (1 < editInfo.SelectionLength)
                         return this.SelectedText.AccessibleObject;
                     else
@@ -3218,7 +3218,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                         get { return AccessibleRole.Text; }
                     }
 
-					// SSP 11/1/07 BR28177
+					// SSP 11/1/07
 					// Return Selected and Selectable states.
 					// 
 					/// <summary>

@@ -37,7 +37,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 			this.text = text;
 
-			// JJD 09/13/06 - BR15826
+			// JJD 09/13/06
 			// Make sure the previously trimmed ellipsis information is cleared
 			// since we are changing the underlying text.
 			this.textTrimmingInfo = null;
@@ -53,7 +53,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			{
 				Font font = cache.GetFont( node, true );
 
-				// JJD 2/14/07 - BR20184 - When calculating caret positions use TextSmoothingWindow on WinXP+Theming
+				// JJD 2/14/07 - When calculating caret positions use TextSmoothingWindow on WinXP+Theming
 				if ( node is NodeText )
 					cache.InitializeTextSmoothingMode( node as NodeText );
 
@@ -90,7 +90,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 			string text = this.Text;
 
-			// JJD 2/14/07 - BR20184 - When calculating caret positions use TextSmoothingWindow on WinXP+Theming
+			// JJD 2/14/07 - When calculating caret positions use TextSmoothingWindow on WinXP+Theming
 			if ( node is NodeText )
 				cache.InitializeTextSmoothingMode( node as NodeText );
 
@@ -199,7 +199,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// <param name="drawParams">Parameters needed for drawing the element</param>
 		protected override void DrawForeground( ref UIElementDrawParams drawParams )
 		{
-			// JJD 2/7/07 - BR20032 
+			// JJD 2/7/07
 			// If text has Superscript or subscript apply one level of font size reduction
 			float sizeInPoints = drawParams.AppearanceData.FontData.SizeInPoints;
 			float defaultSize = this.Control.Font.SizeInPoints;
@@ -229,7 +229,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				return;
 			}
 
-			// JJD 08/22/06 - BR15316
+			// JJD 08/22/06
 			// Draw the selection highlighting
 			Rectangle selRect = this.GetSelectedRectHelper();
 			if ( selRect.IsEmpty )
@@ -319,7 +319,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			if ( this.margins != null )
 				rect = this.margins.AdjustRect( rect, false );
 
-			// JJD 09/13/06 - BR15826
+			// JJD 09/13/06
 			// Use the ellipsis trimmed text if needed
 			if ( this.textTrimmingInfo != null && this.textTrimmingInfo.ellipsisCharPos >= 0 )
 			{
@@ -329,7 +329,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 			uiInfo.InitializeTextSmoothingMode( textNode );
 
-			// JJD 08/07/06 - BR14457
+			// JJD 08/07/06
 			// if the IME mode is enabled and the text style is converted we want to
 			// apply underlining to the whole string (including the terminating character)
 			DefaultableBoolean origUnderline = drawParams.AppearanceData.FontData.Underline;
@@ -348,7 +348,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
             DrawTextHelper(ref drawParams, uiInfo, text, rect, underline);
 
-			// JJD 08/07/06 - BR14457
+			// JJD 08/07/06
 			if ( this.imeTextStyle == IMETextStyle.IMEConverted )
 				drawParams.AppearanceData.FontData.Underline = origUnderline;
 		}
@@ -411,7 +411,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 							IntPtr.Zero);
 
 
-						// JJD 1/29/07 - BR18922
+						// JJD 1/29/07
 						// If we have a parent get its visible rect and appply it to
 						// the area we want to draw in since on some OSs if you pass
 						// in too large an area you won't get trimming (e.g. ellipsis
@@ -537,7 +537,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// <returns>A rectangle that represents the intersections of the invalid rect passed in with the element's rect.</returns>
 		protected override Rectangle IntersectInvalidRect( Rectangle invalidRect, int rightToLeftOffset, float zoomFactor = 1.0F )
 		{
-			// JJD 12/1/06 - BR15316 (Windows Vista)
+			// JJD 12/1/06 (Windows Vista)
 			// Add a couple of pixels here since we are drawing the italic text 
 			// with embedded bold (for the "focused" char)
 			Rectangle rect = this.Rect;
@@ -558,11 +558,11 @@ namespace Infragistics.Win.FormattedLinkLabel
 		{
 			FormattedTextEditInfo editInfo = this.EditInfo;
 
-			// JJD 09/24/06 - BR16029
+			// JJD 09/24/06
 			// Get the first character
 			int loc = editInfo.GetNodeCaretStartPosition( this.Node );
 
-			// JJD 10/02/06 - BR16346
+			// JJD 10/02/06
 			// Added check for NodeBase
 			if ( this.Node != null )
 			{
@@ -573,7 +573,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				PositionElementsInfo info = new PositionElementsInfo( cache, null );
 				try
 				{
-					// JJD 09/24/06 - BR16029
+					// JJD 09/24/06
 					// Since the GetCaretRectFromPosition expects a local position we need to subtract it
 					loc -= editInfo.GetNodeCaretStartPosition( this.Node );
 

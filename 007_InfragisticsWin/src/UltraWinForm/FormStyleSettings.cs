@@ -143,7 +143,7 @@ namespace Infragistics.Win.UltraWinForm
                     case "FormDisplayStyle":
                         this.formDisplayStyle = (UltraWinToolbars.FormDisplayStyle)Utils.DeserializeProperty(entry, typeof(UltraWinToolbars.FormDisplayStyle), formDisplayStyle);
                         break;
-                    case "IsGlassSupported":		// AS 7/12/07 BR24820
+                    case "IsGlassSupported":		// AS 7/12/07
                         this.isGlassSupported = (bool)Utils.DeserializeProperty(entry, typeof(bool), isGlassSupported);
                         break;
                     case "Style":
@@ -806,7 +806,7 @@ namespace Infragistics.Win.UltraWinForm
                     // style must therefore be dropped whenever the display style changes.
                     this.ResetCachedResolvedStyle();
 
-                    // AS 3/23/07 BR21183
+                    // AS 3/23/07
                     // If the display style is changed from standard to something else
                     // we need to retest whether standard border styles are applicable.
                     this.SynchronizeFormBorderStyle(false);
@@ -1281,7 +1281,7 @@ namespace Infragistics.Win.UltraWinForm
 				{
 					UltraFormManager mdiParentManager = manager.ContainersMdiParentFormManager;
 					
-					// BF 6/4/07	BR23694
+					// BF 6/4/07
 					// If the form isn't visible, there is no concept of being the aggregate parent!
 					// Visibility must be tested against the manager of interest, not this manager!
 
@@ -1291,7 +1291,7 @@ namespace Infragistics.Win.UltraWinForm
 						if (this.formDisplayStyle != UltraWinToolbars.FormDisplayStyle.Default)
 							return this.formDisplayStyle;
 
-						//	BF 6/8/07	BR23892
+						//	BF 6/8/07
 						//			We have the passed in formstyle setting, and the mdiParentManager's FormStyleSettings.
 						//			If coming into this function as an Mdichild, we will only reach here if the parent is
 						//			in Default, since any other setting would have returned earlier.  If the parent is also
@@ -1464,7 +1464,7 @@ namespace Infragistics.Win.UltraWinForm
                 || this.ShouldSerializeAccessibleDescription()
                 || this.ShouldSerializeFormDisplayStyle()
                 || this.ShouldSerializeStyle()
-                || this.ShouldSerializeIsGlassSupported() // AS 7/12/07 BR24820
+                || this.ShouldSerializeIsGlassSupported() // AS 7/12/07
                 || this.ShouldSerializeCaptionButtonsAppearances()
                 || this.ShouldSerializeDefaultCaptionButtonsAppearances()
                 || this.ShouldSerializeMaximizedMdiChildFormCaptionButtonsAppearances()
@@ -1491,7 +1491,7 @@ namespace Infragistics.Win.UltraWinForm
             // ResetStyle runs after ResetFormDisplayStyle. Both clear the cached resolved style,
             // so the final resolution sees both defaults.
             this.ResetStyle();
-            this.ResetIsGlassSupported(); // AS 7/12/07 BR24820
+            this.ResetIsGlassSupported(); // AS 7/12/07
             // The three caption-buttons resets only touch slots that already hold content. They
             // never allocate a slot.
             this.ResetCaptionButtonsAppearances();
@@ -1538,7 +1538,7 @@ namespace Infragistics.Win.UltraWinForm
 			this.Metrics.Dirty(UltraFormMetricsFlags.QatTopAreaWidthAvailable);
 		}
 
-		// SSP 5/18/07 BR22995
+		// SSP 5/18/07
 		// Added DirtyUltraFormCaptionAreaElement method.
 		//
 		internal void DirtyUltraFormCaptionAreaElement()
@@ -1981,7 +1981,7 @@ namespace Infragistics.Win.UltraWinForm
         {
             if(this.formManager != null)
             {
-                // SSP 8/8/08 BR35313
+                // SSP 8/8/08
                 // In the new embedded ribbon style.
                 //
                 if ( this.formManager.CurrentFormDisplayStyle == UltraWinToolbars.FormDisplayStyle.StandardWithRibbon )
@@ -2012,7 +2012,7 @@ namespace Infragistics.Win.UltraWinForm
 			AppearancePropFlags unmergedProps = AppearancePropFlags.BackColor | AppearancePropFlags.BackGradientStyle;
 			// Remembers which of BackColor and BackGradientStyle the caller asked for, so they can
 			// be requested again after the style and control appearances are merged.
-			AppearancePropFlags themedProps = requestedProps & unmergedProps; // AS 4/17/07 BR22322
+			AppearancePropFlags themedProps = requestedProps & unmergedProps; // AS 4/17/07
 			// For glass, the background properties are kept out of the style and control merge, so
 			// user or style colours cannot cover the glass. They are restored afterwards and
 			// filled with transparent values below.
@@ -2158,7 +2158,7 @@ namespace Infragistics.Win.UltraWinForm
 
 					System.Windows.Forms.Form form = this.FormManager != null ? this.FormManager.Form : null;
 
-					// AS 3/21/07 BR21126
+					// AS 3/21/07
 					if (form != null && form.WindowState == FormWindowState.Maximized)
 					{
 						// Maximized glass windows use black text from 6.1 on and white text before
@@ -2342,45 +2342,45 @@ namespace Infragistics.Win.UltraWinForm
 						// The themed text colour comes from the window theme, while the themed
 						// background uses the plain system caption colours.
 						appearance.ForeColor = isActive ? XPThemes.Window.GetThemeSystemColor(SystemColor.ActiveCaptionText) : XPThemes.Window.GetThemeSystemColor(SystemColor.InactiveCaptionText);
-						requestedProps = requestedProps & ~AppearancePropFlags.ForeColor; //AS 2.15.06	BR09732
+						requestedProps = requestedProps & ~AppearancePropFlags.ForeColor; //AS 2.15.06
 					}
 					if ((requestedProps & AppearancePropFlags.BackColor) > 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor))
 					{
 						appearance.BackColor = isActive ? SystemColors.ActiveCaption : SystemColors.InactiveCaption;
-						requestedProps = requestedProps & ~AppearancePropFlags.BackColor; //AS 2.15.06	BR09732
+						requestedProps = requestedProps & ~AppearancePropFlags.BackColor; //AS 2.15.06
 					}
 					if ((requestedProps & AppearancePropFlags.BackColor2) > 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor2))
 					{
 						appearance.BackColor2 = isActive ? SystemColors.GradientActiveCaption : SystemColors.GradientInactiveCaption;
-						requestedProps = requestedProps & ~AppearancePropFlags.BackColor2; //AS 2.15.06	BR09732
+						requestedProps = requestedProps & ~AppearancePropFlags.BackColor2; //AS 2.15.06
 					}
 					break;
 				case ToolbarFormBorderStyle.NonThemed:
 					if ((requestedProps & AppearancePropFlags.BackColor) > 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor))
 					{
 						appearance.BackColor = isActive ? SystemColors.ActiveCaption : SystemColors.InactiveCaption;
-						requestedProps = requestedProps & ~AppearancePropFlags.BackColor; //AS 2.15.06	BR09732
+						requestedProps = requestedProps & ~AppearancePropFlags.BackColor; //AS 2.15.06
 					}
 					if ((requestedProps & AppearancePropFlags.BackColor2) > 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor2))
 					{
 						appearance.BackColor2 = isActive ? SystemColors.GradientActiveCaption : SystemColors.GradientInactiveCaption;
-						requestedProps = requestedProps & ~AppearancePropFlags.BackColor2; //AS 2.15.06	BR09732
+						requestedProps = requestedProps & ~AppearancePropFlags.BackColor2; //AS 2.15.06
 					}
 					if ((requestedProps & AppearancePropFlags.BackGradientStyle) > 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle))
 					{
 						appearance.BackGradientStyle = GradientStyle.Horizontal;
-						requestedProps = requestedProps & ~AppearancePropFlags.BackGradientStyle; //AS 2.15.06	BR09732
+						requestedProps = requestedProps & ~AppearancePropFlags.BackGradientStyle; //AS 2.15.06
 					}
 					if ((requestedProps & AppearancePropFlags.ForeColor) > 0 && !appearance.HasPropertyBeenSet(AppearancePropFlags.ForeColor))
 					{
 						appearance.ForeColor = isActive ? SystemColors.ActiveCaptionText : SystemColors.InactiveCaptionText;
-						requestedProps = requestedProps & ~AppearancePropFlags.ForeColor; //AS 2.15.06	BR09732
+						requestedProps = requestedProps & ~AppearancePropFlags.ForeColor; //AS 2.15.06
 					}
 					break;
                 
                 // With no border style, nothing is filled in and unresolved properties stay
                 // requested for the caller.
-                case ToolbarFormBorderStyle.None: //AS 2.15.06	BR09732
+                case ToolbarFormBorderStyle.None: //AS 2.15.06
 					break;
             }
         }
@@ -2724,7 +2724,7 @@ namespace Infragistics.Win.UltraWinForm
             if (this.ShouldSerializeFormDisplayStyle())
                 Utils.SerializeProperty(info, "FormDisplayStyle", this.formDisplayStyle);
             if (this.ShouldSerializeIsGlassSupported())
-                Utils.SerializeProperty(info, "IsGlassSupported", this.isGlassSupported); // AS 7/12/07 BR24820
+                Utils.SerializeProperty(info, "IsGlassSupported", this.isGlassSupported); // AS 7/12/07
             if (this.ShouldSerializeStyle())
                 Utils.SerializeProperty(info, "Style", this.style);
             // Calling the property getters here is safe from allocation, because ShouldSerialize

@@ -291,7 +291,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 				case UIElementButtonStyle.VisualStudio2005Button:
 				case UIElementButtonStyle.Office2007RibbonButton:
 				case UIElementButtonStyle.Office2007ScrollbarButton:
-				// JJD 5/18/07 - BR22981
+				// JJD 5/18/07
 				// Take the same approach vista ui style
 				case UIElementButtonStyle.WindowsVistaToolbarButton:
 				case UIElementButtonStyle.WindowsVistaButton:

@@ -301,7 +301,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 				case UIElementButtonStyle.VisualStudio2005Button:
 				case UIElementButtonStyle.Office2007RibbonButton:
 				case UIElementButtonStyle.Office2007ScrollbarButton:
-				// JJD 5/18/07 - BR22981
+				// JJD 5/18/07
 				// Take the same approach vista ui style
 				case UIElementButtonStyle.WindowsVistaToolbarButton:
 				case UIElementButtonStyle.WindowsVistaButton:
@@ -368,7 +368,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			{
 				bool retVal = base.IsButtonStyleMouseActive;
 
-				// SSP 2/27/07 BR18595
+				// SSP 2/27/07
 				// Apply Office 2007 like behavior for Outlook2007 and ScenicRibbon view styles as well.
 				// 
 				if ( ! retVal )

@@ -205,7 +205,7 @@ namespace Infragistics.Win.UltraWinTabs
     
 		#region IsSelectedTab
 
-		// AS 3/19/09 TFS14212
+		// AS 3/19/09
 		private bool IsSelectedTab
 		{
 			get { return object.ReferenceEquals( this.tabItem, this.tabManager.SelectedTabItem ); }
@@ -273,7 +273,7 @@ namespace Infragistics.Win.UltraWinTabs
 						case TabStyle.VisualStudio2005:
 						case TabStyle.Office2007Ribbon:
 						case TabStyle.Office2010Ribbon:
-							// SSP 4/23/09 TFS16449
+							// SSP 4/23/09
 							// Made VS2005 exactly the same as top-left orientation, exclude the top rect of two pixels
 							// from the tab at the left.
 							//
@@ -442,7 +442,7 @@ namespace Infragistics.Win.UltraWinTabs
 							break;
 						#region PropertyPageFlat
 
-							// AS 5/7/07 BR22220 - Redesign of Tab Style PropertyPageFlat
+							// AS 5/7/07 - Redesign of Tab Style PropertyPageFlat
 							// We don't want the tab to cover the pane's edge
 						case TabStyle.PropertyPageFlat:
 							{
@@ -482,7 +482,7 @@ namespace Infragistics.Win.UltraWinTabs
 								break;
 							}
 						#endregion //PropertyPageFlat
-							// AS 5/7/07 BR22223 - Redesign of Tab Style PropertyPage2003
+							// AS 5/7/07 - Redesign of Tab Style PropertyPage2003
 						case TabStyle.PropertyPage2003:
 							{
 								Rectangle tabRect = this.Rect;
@@ -526,7 +526,7 @@ namespace Infragistics.Win.UltraWinTabs
 				else
 					region = base.Region;
 
-				// AS 4/2/09 TFS16449
+				// AS 4/2/09
 				// Check the ClipSelfRect.
 				//
 				if ( this.ClipSelfRect.HasValue )
@@ -659,7 +659,7 @@ namespace Infragistics.Win.UltraWinTabs
 		}
 		#endregion // ThemedTabItemState
 
-		// SSP 4/2/09 TFS16449
+		// SSP 4/2/09
 		// Added ClipSelfRect property.
 		// 
 		#region ClipSelfRect
@@ -737,7 +737,7 @@ namespace Infragistics.Win.UltraWinTabs
 				TabManager manager = this.TabManager;
 				if ( null != manager )
 				{
-					// SSP 8/31/07 BR26109
+					// SSP 8/31/07
 					// This should be done for rotated tabs as well.
 					// 
 					HAlign textHAlign = appearance.TextHAlign;
@@ -892,12 +892,12 @@ namespace Infragistics.Win.UltraWinTabs
 			if ( this.TabItem == null || this.tabManager.Disposed )
 				return;
 
-			// AS 1/16/04 WTR800
+			// AS 1/16/04
 			// We should not be autoselecting if the AutoSelect is disabled.
 			if ( !this.tabManager.TabProvider.AutoSelect )
 				return;
 
-			// SSP 7/25/03 UWT238
+			// SSP 7/25/03
 			// Don't auto select a tab if we are dragging a tab.
 			//
 			if ( this.tabManager.IsDragging )
@@ -930,13 +930,13 @@ namespace Infragistics.Win.UltraWinTabs
 			// the next mouse enter.
 			this.StopTimer();
 
-			// AS 1/13/04 WTR600
+			// AS 1/13/04
 			// If we have been disposed or the control has been disposed, then exit here.
 			//
 			if (this.Control == null || this.Control.IsDisposed || this.tabManager.Disposed)
 				return;
 
-			// SSP 8/7/03 UWT238
+			// SSP 8/7/03
 			// Don't auto select a tab if we are dragging a tab.
 			//
 			if ( null != this.tabManager && !this.tabManager.IsDragging )
@@ -1120,7 +1120,7 @@ namespace Infragistics.Win.UltraWinTabs
 
 			// determine the "side" of the tab using the orientation and whether the
 			// tab is at the edge of its container
-			// SSP 5/17/07 BR22598
+			// SSP 5/17/07
 			// Rather than comparing the left, we should compare the right for the last tab.
 			// This is because the tabs could cover whole width of the strip. In that case,
 			// we should make left corner of last tab rounded. We should do the same as well
@@ -1181,7 +1181,7 @@ namespace Infragistics.Win.UltraWinTabs
 		/// <param name="point">The point coordinates of the hit test.</param>
 		/// <param name="ignoreClipping">Indicates that clipping of the element should be ignored for the hit test.</param>
 		/// <returns>True if the point is inside the rectangle defining the element.</returns>
-		// SSP 4/20/09 TFS16711
+		// SSP 4/20/09
 		// Take into account the clip rectangle if ClipSelf is true.
 		//
 		public override bool Contains(System.Drawing.Point point, bool ignoreClipping)
@@ -1226,7 +1226,7 @@ namespace Infragistics.Win.UltraWinTabs
 
 			if ( null != manager &&
 				( ( TabStyle.PropertyPage == manager.StyleResolved || TabStyle.PropertyPageSelected == manager.StyleResolved ) 
-				// AS 3/4/08 BR30977
+				// AS 3/4/08
 				|| TabStyle.Office2007Ribbon == manager.StyleResolved
                 || TabStyle.Office2010Ribbon == manager.StyleResolved))
 			{
@@ -1239,16 +1239,16 @@ namespace Infragistics.Win.UltraWinTabs
 
                 Rectangle rect = this.DrawingRect;
                 
-                // SSP 9/19/05 BR06473
+                // SSP 9/19/05
                 // Added below condition and the if block.
                 // 
                 if ( !rect.Size.IsEmpty )
                 {
-                    // AS 3/4/08 BR30977
+                    // AS 3/4/08
                     // The office2007 ribbon's outer border is 2 so we need to invalidate 
                     // 1 pixel more to ensure border is redrawn.
                     //
-                    // AS 11/25/09 TFS25149
+                    // AS 11/25/09
                     // Office2010Ribbon is using a tab item with a border of 2.
                     //
                     if (TabStyle.Office2007Ribbon == manager.StyleResolved || TabStyle.Office2010Ribbon == manager.StyleResolved)
@@ -1402,7 +1402,7 @@ namespace Infragistics.Win.UltraWinTabs
 		}
 		#endregion // OnCaptureAborted
 
-        // SSP 7/3/06 BR12800
+        // SSP 7/3/06
         // Added DrawBackColor below.
         // 
 		#region DrawBackColor
@@ -1449,7 +1449,7 @@ namespace Infragistics.Win.UltraWinTabs
 			// color.
 			if ( drawGlow && glowColor != Color.Empty )
 			{
-                // MBS 1/11/08 - BR28354
+                // MBS 1/11/08
                 // Use this element's rect, since this tab may have been
                 // clipped (which is common in the Excel style).
                 Rectangle glowRect = drawParams.Element.Rect;
@@ -1512,7 +1512,7 @@ namespace Infragistics.Win.UltraWinTabs
         }
 		#endregion // DrawBackColor
 
-        // MRS 2/14/2009 - Found while working on TFS13035
+        // MRS 2/14/2009
         #region NotificationBadgeProvider
         /// <summary>
         /// Gets the <see cref="Infragistics.Win.Notifications.INotificationBadgeProvider"/> for an element.
