@@ -35,7 +35,7 @@ namespace Infragistics.Shared
 		/// </summary>
 		public DateTimeIncrement(int years, int months, int days, int hours, int minutes, int seconds, int milliseconds)
 		{
-			//BF3434 - made exception message localizable
+			//made exception message localizable
 			if (years < 0 || months < 0 || days < 0 || hours < 0 || minutes < 0 || seconds < 0 || milliseconds < 0)
 				throw new NotSupportedException(SR.GetString("LE_NotSupportedException_2"));
 
@@ -62,7 +62,7 @@ namespace Infragistics.Shared
 			}
 			set
 			{
-				//BF3434 - made exception message localizable
+				//made exception message localizable
 				// Can't be negative.
 				if (value < 0)
 					throw new NotSupportedException(SR.GetString("LE_NotSupportedException_3"));
@@ -83,7 +83,7 @@ namespace Infragistics.Shared
 			}
 			set
 			{
-				//BF3434 - made exception message localizable
+				//made exception message localizable
 				// Can't be negative.
 				if (value < 0)
 					throw new NotSupportedException(SR.GetString("LE_NotSupportedException_3"));
@@ -104,7 +104,7 @@ namespace Infragistics.Shared
 			}
 			set
 			{
-				//BF3434 - made exception message localizable
+				//made exception message localizable
 				// Can't be negative.
 				if (value < 0)
 					throw new NotSupportedException(SR.GetString("LE_NotSupportedException_3"));
@@ -125,7 +125,7 @@ namespace Infragistics.Shared
 			}
 			set
 			{
-				//BF3434 - made exception message localizable
+				//made exception message localizable
 				// Can't be negative.
 				if (value < 0)
 					throw new NotSupportedException(SR.GetString("LE_NotSupportedException_3"));
@@ -146,7 +146,7 @@ namespace Infragistics.Shared
 			}
 			set
 			{
-				//BF3434 - made exception message localizable
+				//made exception message localizable
 				// Can't be negative.
 				if (value < 0)
 					throw new NotSupportedException(SR.GetString("LE_NotSupportedException_3"));
@@ -167,7 +167,7 @@ namespace Infragistics.Shared
 			}
 			set
 			{
-				//BF3434 - made exception message localizable
+				//made exception message localizable
 				// Can't be negative.
 				if (value < 0)
 					throw new NotSupportedException(SR.GetString("LE_NotSupportedException_3"));
@@ -188,7 +188,7 @@ namespace Infragistics.Shared
 			}
 			set
 			{
-				//BF3434 - made exception message localizable
+				//made exception message localizable
 				// Can't be negative.
 				if (value < 0)
 					throw new NotSupportedException(SR.GetString("LE_NotSupportedException_3"));
@@ -232,7 +232,7 @@ namespace Infragistics.Shared
 				return new DateTimeIncrement();
 			}
 
-			//BF3434 - made exception message localizable
+			//made exception message localizable
 			// Check valid comma separation.
 			// 
 			string separator = culture.TextInfo.ListSeparator;

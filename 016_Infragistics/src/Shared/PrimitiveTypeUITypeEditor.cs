@@ -235,7 +235,7 @@ namespace Infragistics.Shared
 				value = (byte)0;
 			else if ( type == typeof(char) )
 				value = 'a';
-			// SSP 9/2/03 UWT168
+			// SSP 9/2/03
 			//
 			else if ( type == typeof(Int16) )
 				value = (Int16)0;
@@ -364,7 +364,7 @@ namespace Infragistics.Shared
 		/// <param name="type">The <see cref="Type"/> that is to be tested.</param>
 		protected virtual bool IsTypeSupported( Type type )
 		{
-			// SSP 9/2/03 UWT168
+			// SSP 9/2/03
 			//
 			if ( designMode )
 			{
