@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Xml.XPath;
@@ -33,6 +34,26 @@ namespace Infragistics.Win.Tests
 
 			Assert.Equal( "one" + nl + "two" + nl + "three" + nl + "four", value.GetText( true ) );
 			Assert.Equal( "<p>one</p><p>two<br/>three</p><p>four</p>", value.GetText( false ) );
+		}
+
+		[Fact]
+		public void CalcSize_MeasuresWithTheGivenDefaultAppearance()
+		{
+			ParsedFormattedTextValue value = new ParsedFormattedTextValue( "some text" );
+			using ( Bitmap bitmap = new Bitmap( 1, 1 ) )
+			using ( Graphics g = Graphics.FromImage( bitmap ) )
+			using ( Font font = new Font( FontFamily.GenericSansSerif, 8f ) )
+			{
+				AppearanceData plain = new AppearanceData();
+				AppearanceData large = new AppearanceData();
+				large.FontData.SizeInPoints = 32f;
+
+				Size plainSize = value.CalcSize( g, font, ref plain, 0, GdiDrawStringFlags.None );
+				Size largeSize = value.CalcSize( g, font, ref large, 0, GdiDrawStringFlags.None );
+
+				Assert.True( largeSize.Height > plainSize.Height * 2 );
+				Assert.True( largeSize.Width > plainSize.Width * 2 );
+			}
 		}
 
 		[Fact]

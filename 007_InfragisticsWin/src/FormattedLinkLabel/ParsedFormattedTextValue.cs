@@ -674,9 +674,9 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 			public override void ResolveAppearance(ref AppearanceData appData, ref ResolveAppearanceContext info)
 			{
-				// The default appearance is merged only in the MinWidth context. Other contexts
-				// resolve from the nodes alone.
-				if (ResolveAppearanceContext.Context.MinWidth == info.context)
+				// The default appearance is merged only in the base (None) context. The link
+				// contexts resolve from the nodes alone.
+				if (ResolveAppearanceContext.Context.None == info.context)
 				{
 					// Merge fills only the properties still flagged and clears the flags it sets.
 					// This keeps values already resolved by the nodes.
