@@ -25,6 +25,28 @@ namespace Infragistics.Win.Tests
 			}
 		}
 
+		[Fact]
+		public void ProgressBarColumn_FillAppearance_IsPersistedCopiedAndReset()
+		{
+			using ( UltraProgressBarEditorColumn column = new UltraProgressBarEditorColumn() )
+			{
+				Appearance fill = new Appearance();
+				fill.BackColor = Color.Red;
+				column.FillAppearance = fill;
+				Assert.True( column.ShouldSerializeFillAppearance() );
+
+				using ( UltraProgressBarEditorColumn copy = (UltraProgressBarEditorColumn)column.Clone() )
+				{
+					Assert.NotSame( fill, copy.FillAppearance );
+					Assert.Equal( Color.Red, copy.FillAppearance.BackColor );
+				}
+
+				column.ResetFillAppearance();
+				Assert.False( column.HasFillAppearance );
+				Assert.Null( column.FillAppearance );
+			}
+		}
+
 		private sealed class TestColorSelector : ColorSelector
 		{
 			internal void Press( Keys keys )

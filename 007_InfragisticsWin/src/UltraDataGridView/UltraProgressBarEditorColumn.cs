@@ -22,8 +22,8 @@ namespace Infragistics.Win.UltraDataGridView
 			#region Members
 
         /// <summary>
-        /// This holder is only read by HasFillAppearance and the serialize and reset members;
-        /// FillAppearance itself works on the editor.
+        /// The FillAppearance setter keeps this holder in step with the editor; HasFillAppearance
+        /// and the serialize and reset members read it.
         /// </summary>
         private AppearanceHolder fillAppearanceHolder;
         /// <summary>
@@ -203,12 +203,16 @@ namespace Infragistics.Win.UltraDataGridView
         {
             get
             {
-                // Both the getter and the setter go straight to the editor. The column's own
-                // holder field is not involved.
+                // The editor draws from its own fill appearance; the setter also records the
+                // value in the column's holder.
                 return this.ProgressBarEditor.FillAppearance;
             }
             set
             {
+                if (this.fillAppearanceHolder == null)
+                    this.fillAppearanceHolder = new AppearanceHolder();
+
+                this.fillAppearanceHolder.Appearance = value;
                 this.ProgressBarEditor.FillAppearance = value;
             }
         }
@@ -246,7 +250,10 @@ namespace Infragistics.Win.UltraDataGridView
         public void ResetFillAppearance()
         {
             if (this.HasFillAppearance)
+            {
                 this.fillAppearanceHolder.Reset();
+                this.ProgressBarEditor.FillAppearance = null;
+            }
         }
         #endregion //FillAppearance
 
