@@ -1,9 +1,12 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.UltraWinForm;
 using Infragistics.Win.UltraWinScrollBar;
+using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
 namespace Infragistics.Win.Tests
@@ -138,6 +141,24 @@ namespace Infragistics.Win.Tests
 				scrollBar.SupportsZooming = false;
 
 				Assert.Equal( 1f, ( (IUltraControlElement)scrollBar ).MainUIElement.ZoomFactor );
+			}
+		}
+
+		[Fact]
+		public void FormManager_BackToStandard_AfterTheRoundedFormIsGone_DoesNotThrow()
+		{
+			using ( Form form = new Form() )
+			using ( UltraFormManager manager = new UltraFormManager() )
+			{
+				manager.Form = form;
+				form.Show();
+
+				// a rounded style was applied to a form that has since been collected
+				BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+				typeof( UltraFormManager ).GetField( "currentFormDisplayStyle", field ).SetValue( manager, FormDisplayStyle.RoundedSizable );
+				typeof( UltraFormManager ).GetField( "formDisplayStyleForm", field ).SetValue( manager, new WeakReference( null ) );
+
+				manager.FormStyleSettings.FormDisplayStyle = FormDisplayStyle.Standard;
 			}
 		}
 	}

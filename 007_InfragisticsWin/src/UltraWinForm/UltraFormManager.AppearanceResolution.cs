@@ -198,7 +198,7 @@ namespace Infragistics.Win.UltraWinForm
             else
                 targetForm = formDisplayStyleForm != null ? formDisplayStyleForm.Target as Form : null;
 
-            if (!targetForm.IsHandleCreated)
+            if (targetForm == null || !targetForm.IsHandleCreated)
                 return;
 
             // Moving between two non-standard styles keeps the current size; any change to or from
