@@ -175,6 +175,7 @@ namespace Infragistics.Win
 			toolBorder[ 3 ] = XPItemColor.HighlightBorder;
 			popupMenuBorder[ 3 ] = CombineRgbColors(SystemColors.ControlDark, (decimal).8, SystemColors.ControlText, (decimal).2);
 			grabHandleDarkSquare[ 3 ] = CombineRgbColors(SystemColors.ControlDark, (decimal).75, SystemColors.Window, (decimal).25);
+			grabHandleLightSquare[ 3 ] = Color.White;
 
 			// The light separator in column 3 is fixed white and does not follow
 			// SystemColors.Window.

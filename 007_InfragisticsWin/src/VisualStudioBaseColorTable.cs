@@ -254,6 +254,10 @@ namespace Infragistics.Win
                 XPItemColor.HighlightBorder;
 
 
+            // ToolBorderMouseDown
+            VisualStudioBaseColorTable.toolBorderMouseDown[3] = XPItemColor.HighlightBorder;
+
+
             // PopupMenuBorder
             VisualStudioBaseColorTable.popupMenuBorder[3] = CombineRgbColors
                 (SystemColors.ControlDark, 0.80m, SystemColors.ControlText, 0.20m);
@@ -262,6 +266,10 @@ namespace Infragistics.Win
             // GrabHandleDarkSquare
             VisualStudioBaseColorTable.grabHandleDarkSquare[3] = CombineRgbColors
                 (SystemColors.ControlDark, 0.75m, SystemColors.Window, 0.25m);
+
+
+            // GrabHandleLightSquare
+            VisualStudioBaseColorTable.grabHandleLightSquare[3] = Color.White;
 
 
             // SeparatorLight

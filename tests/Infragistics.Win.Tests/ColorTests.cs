@@ -27,5 +27,14 @@ namespace Infragistics.Win.Tests
 			Assert.Equal( (short)128, DrawUtility.GetAlphaLevel( AlphaBlendMode.Optimized, Alpha.Default, 128 ) );
 			Assert.Equal( (short)255, DrawUtility.GetAlphaLevel( AlphaBlendMode.Disabled, Alpha.Default, 128 ) );
 		}
+
+		[Fact]
+		public void SystemColorScheme_GivesTheGrabHandleAndPressedToolBorderARealColor()
+		{
+			// with no visual styles the tables use their system-derived scheme
+			Assert.Equal( Color.White.ToArgb(), VisualStudio2005ColorTable.Colors.GrabHandleLightSquare.ToArgb() );
+			Assert.Equal( Color.White.ToArgb(), Office2003ColorTable.Colors.GrabHandleLightSquare.ToArgb() );
+			Assert.Equal( VisualStudio2005ColorTable.Colors.ToolBorder, VisualStudio2005ColorTable.Colors.ToolBorderMouseDown );
+		}
 	}
 }
