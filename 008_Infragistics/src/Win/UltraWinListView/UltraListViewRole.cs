@@ -275,7 +275,7 @@ namespace Infragistics.Win.UltraWinListView
 		{
 			get
 			{
-                return AppearancePropFlags.BackColor
+                return AppearancePropFlags.ForeColor
                     | AppearancePropFlags.FontData
                     | AppearancePropFlags.TextHAlign
                     | AppearancePropFlags.TextVAlign
