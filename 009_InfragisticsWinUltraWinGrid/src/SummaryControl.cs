@@ -268,12 +268,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		protected virtual void AssignUseAppStyling( bool useAppStyling )
 		{
-			// True applies the inbox form defaults; false makes the dialog follow the other
-			// app-styling-enabled controls.
+			// True makes the dialog follow the other app-styling-enabled controls; false applies the
+			// inbox form defaults.
 			if (useAppStyling)
-				this.inboxControlStyler1.ApplyAppStyling = Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.InboxFormDefaults;
-			else
 				this.inboxControlStyler1.ApplyAppStyling = Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.SameAsOtherAppStylingEnabledControls;
+			else
+				this.inboxControlStyler1.ApplyAppStyling = Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.InboxFormDefaults;
 		}
 
 		#endregion //AssignUseAppStyling
