@@ -170,6 +170,22 @@ namespace Infragistics.Win.UltraWinListView.Tests
 			}
 		}
 
+		// A tile shows the item's sub-item values under its text unless told otherwise.
+		[Fact]
+		public void ATileShowsTheSubItemValuesUnderItsText()
+		{
+			using ( Form form = ShowComparison( out UltraListView listView, SelectionType.Single ) )
+			{
+				AddRow( listView, "type", "Type", "mill", "lathe" );
+				listView.View = UltraListViewStyle.Tiles;
+				listView.UIElement.DirtyChildElements();
+				listView.UIElement.VerifyChildElements();
+
+				UIElement textArea = listView.UIElement.GetDescendant( typeof( UltraListViewIconicTextAreaUIElement ) );
+				Assert.Equal( 3, textArea.ChildElements.Count );
+			}
+		}
+
 		private class TypingListView : UltraListView
 		{
 			public void Type( char c )

@@ -18,9 +18,9 @@ namespace Infragistics.Win.UltraWinListView
 		#region Constants
 
 		/// <summary>
-		/// Has no initializer, so it is false; subitems are hidden unless this is set otherwise.
+		/// Subitems are shown in tiles view unless this is set otherwise.
 		/// </summary>
-		internal static readonly bool defaultSubItemsVisibleByDefault;
+		internal static readonly bool defaultSubItemsVisibleByDefault = true;
 
 
 		#endregion Constants
