@@ -26,9 +26,6 @@ namespace Infragistics.Win.UltraWinGrid
 			get	{ return this.current; }
 			set
 			{
-				// Every assignment moves the previous current value into original. For example,
-				// setting A and then B leaves current B and original A.
-				this.original = this.current;
 				this.current = value;
 			}
 		}
@@ -48,8 +45,6 @@ namespace Infragistics.Win.UltraWinGrid
 			//
 			// --------------------------------------------------------------------------
 			object origValue = this.Original;
-			// Because the Current setter shifts values, restoring swaps them. With current B and
-			// original A, this leaves current A and original B.
 			this.Current = origValue;
 			// --------------------------------------------------------------------------
 		}

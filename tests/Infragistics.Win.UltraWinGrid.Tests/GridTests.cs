@@ -664,5 +664,31 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 				}
 			} );
 		}
+
+		[Fact]
+		public void ACancelledRowUpdateGivesAnUnboundCellBackTheValueItWasLastUpdatedWith()
+		{
+			RunSta( delegate()
+			{
+				UltraGrid grid = NewGrid();
+
+				using ( Form form = ShowGrid( grid, CreateData(), "AxisValues" ) )
+				{
+					grid.DisplayLayout.Bands[0].Columns.Add( "Note" );
+					UltraGridRow row = grid.Rows[0];
+					row.Cells["Note"].Value = "first";
+					row.Update();
+
+					row.Cells["Note"].Value = "second";
+					row.Cells["Note"].Value = "third";
+					row.CancelUpdate();
+					Assert.Equal( "first", row.Cells["Note"].Value );
+
+					row.CancelUpdate();
+					Assert.Equal( "first", row.Cells["Note"].Value );
+				}
+			} );
+		}
+
 	}
 }
