@@ -649,10 +649,8 @@ namespace Infragistics.Win.UltraWinGrid
 					if (!Enum.IsDefined(typeof(Infragistics.Win.DefaultableBoolean), value))
 						throw new System.ComponentModel.InvalidEnumArgumentException(SR.GetString("LE_ArgumentException_104"), (int)value, typeof(Infragistics.Win.DefaultableBoolean));
 
-					// Notification is sent before the field changes, unlike the other setters
-					// here.
-					this.NotifyPropChange(PropertyIds.AllowRowFiltering, null);
 					this.allowRowFiltering = value;
+					this.NotifyPropChange(PropertyIds.AllowRowFiltering, null);
 				}
 			}
 		}

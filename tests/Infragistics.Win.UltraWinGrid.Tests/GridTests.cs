@@ -690,5 +690,16 @@ namespace Infragistics.Win.UltraWinGrid.Tests
 			} );
 		}
 
+		[Fact]
+		public void AListenerToAColumnSeesTheNewAllowRowFilteringWhenItIsNotified()
+		{
+			UltraGridColumn column = new UltraGridColumn( "Name" );
+			DefaultableBoolean seen = DefaultableBoolean.Default;
+			column.SubObjectPropChanged += delegate( Infragistics.Shared.PropChangeInfo propChange ) { seen = column.AllowRowFiltering; };
+
+			column.AllowRowFiltering = DefaultableBoolean.False;
+
+			Assert.Equal( DefaultableBoolean.False, seen );
+		}
 	}
 }
