@@ -2288,6 +2288,24 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					this.selectedHeaderAppearanceHolder.Collection = this.ExplorerBar.Appearances;
 					this.selectedHeaderAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
+
+				if ( null != this.scrollButtonAppearanceHolder )
+				{
+					this.scrollButtonAppearanceHolder.Collection = this.ExplorerBar.Appearances;
+					this.scrollButtonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
+				}
+
+				if ( null != this.scrollButtonHotTrackAppearanceHolder )
+				{
+					this.scrollButtonHotTrackAppearanceHolder.Collection = this.ExplorerBar.Appearances;
+					this.scrollButtonHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
+				}
+
+				if ( null != this.itemAreaAppearanceHolder )
+				{
+					this.itemAreaAppearanceHolder.Collection = this.ExplorerBar.Appearances;
+					this.itemAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
+				}
 			}
 		}
 

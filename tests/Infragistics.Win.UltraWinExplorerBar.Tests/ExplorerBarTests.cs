@@ -206,5 +206,31 @@ namespace Infragistics.Win.UltraWinExplorerBar.Tests
 
 			Assert.Equal( 5, group.Settings.ItemAreaInnerMargins.Left );
 		}
+
+		// Scroll button, scroll button hot-track and item area appearances loaded from a layout report their changes.
+		[Fact]
+		public void LoadedScrollButtonAndItemAreaAppearancesReportTheirChanges()
+		{
+			using ( Form form = ShowExplorerBar( out UltraExplorerBar explorerBar ) )
+			{
+				UltraExplorerBarGroupAppearances appearances = explorerBar.GroupSettings.AppearancesSmall;
+				appearances.ScrollButtonAppearance.BackColor = System.Drawing.Color.Red;
+				appearances.ScrollButtonHotTrackAppearance.BackColor = System.Drawing.Color.Red;
+				appearances.ItemAreaAppearance.BackColor = System.Drawing.Color.Red;
+				System.IO.MemoryStream stream = new System.IO.MemoryStream();
+				explorerBar.SaveAsBinary( stream );
+				stream.Position = 0;
+				explorerBar.LoadFromBinary( stream );
+
+				appearances = explorerBar.GroupSettings.AppearancesSmall;
+				int changes = 0;
+				appearances.SubObjectPropChanged += propChange => changes++;
+				appearances.ScrollButtonAppearance.BackColor = System.Drawing.Color.Blue;
+				appearances.ScrollButtonHotTrackAppearance.BackColor = System.Drawing.Color.Blue;
+				appearances.ItemAreaAppearance.BackColor = System.Drawing.Color.Blue;
+
+				Assert.Equal( 3, changes );
+			}
+		}
 	}
 }
