@@ -74,12 +74,13 @@ namespace Infragistics.Win.UltraWinTree
 			//	set the scroll bar visibility option
 			if ( show )
 			{
+				// The ranges are set first, which also makes the bar if it is not there yet.
+				RecalcVScroll();
+
 				if ( !this.VScrollVisible )
 				{
 					this.VScrollVisible = true;
 				}
-
-				RecalcVScroll();
 			}
 			else if ( null != vscrollBar )
 			{

@@ -322,5 +322,19 @@ namespace Infragistics.Win.UltraWinTree.Tests
 				Assert.Equal( NodeStyle.CheckBox, loaded.Override.NodeStyle );
 			}
 		}
+
+		// The first request to show the vertical scroll bar shows it, also before the bar was made.
+		[Fact]
+		public void TheFirstRequestToShowTheVerticalScrollBarShowsIt()
+		{
+			UltraTree tree = new UltraTree();
+			tree.Size = new Size( 300, 400 );
+			System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			ScrollbarControl scrollbars = (ScrollbarControl)typeof( UltraTree ).GetProperty( "ScrollbarControl", flags ).GetValue( tree );
+
+			typeof( ScrollbarControl ).GetMethod( "ShowVerticalScroll", flags ).Invoke( scrollbars, new object[] { true } );
+
+			Assert.True( (bool)typeof( ScrollbarControl ).GetProperty( "VScrollVisible", flags ).GetValue( scrollbars ) );
+		}
 	}
 }
