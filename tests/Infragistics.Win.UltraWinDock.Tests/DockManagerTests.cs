@@ -324,5 +324,53 @@ namespace Infragistics.Win.UltraWinDock.Tests
 				}
 			} );
 		}
+
+		// A layout with appearances, an image, a colour and a tag loads back; a stream of another type is refused.
+		[Fact]
+		public void LayoutWithAppearancesLoadsBack_AndAStreamOfAnotherTypeIsRefused()
+		{
+			RunSta( delegate
+			{
+				using ( DockForm form = new DockForm() )
+				{
+					form.Show();
+					Application.DoEvents();
+
+					form.Manager.DefaultPaneSettings.Appearance.BackColor = Color.Red;
+					form.Manager.DefaultPaneSettings.Appearance.Image = new Bitmap( 16, 16 );
+					form.Manager.ControlPanes[ "overview" ].Settings.Appearance.FontData.Bold = DefaultableBoolean.True;
+					form.Manager.ControlPanes[ "overview" ].Tag = "overview tag";
+					form.Manager.DragWindowColor = Color.Blue;
+					form.Manager.ControlPanes[ "properties" ].Close();
+
+					byte[] layout;
+					using ( MemoryStream stream = new MemoryStream() )
+					{
+						form.Manager.SaveAsBinary( stream );
+						layout = stream.ToArray();
+					}
+
+					form.Manager.ControlPanes[ "properties" ].Show();
+					form.Manager.DefaultPaneSettings.Appearance.BackColor = Color.Green;
+					using ( MemoryStream stream = new MemoryStream( layout ) )
+						form.Manager.LoadFromBinary( stream );
+					Application.DoEvents();
+
+					Assert.True( form.Manager.ControlPanes[ "properties" ].Closed );
+					Assert.Equal( Color.Red, form.Manager.DefaultPaneSettings.Appearance.BackColor );
+					Assert.NotNull( form.Manager.DefaultPaneSettings.Appearance.Image );
+					Assert.Equal( DefaultableBoolean.True, form.Manager.ControlPanes[ "overview" ].Settings.Appearance.FontData.Bold );
+					Assert.Equal( "overview tag", form.Manager.ControlPanes[ "overview" ].Tag );
+					Assert.Equal( Color.Blue, form.Manager.DragWindowColor );
+
+					using ( MemoryStream stream = new MemoryStream() )
+					{
+						new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize( stream, new Uri( "http://example.com/" ) );
+						stream.Position = 0;
+						Assert.Throws<System.Runtime.Serialization.SerializationException>( () => form.Manager.LoadFromBinary( stream ) );
+					}
+				}
+			} );
+		}
 	}
 }
