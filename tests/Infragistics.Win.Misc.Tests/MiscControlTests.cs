@@ -247,6 +247,22 @@ namespace Infragistics.Win.Misc.Tests
 		}
 
 		[Fact]
+		public void ZoomProperties_Reset_AfterRaisedLimits_GivesDefaultZoom()
+		{
+			using ( UltraZoomPanel panel = new UltraZoomPanel() )
+			{
+				ZoomProperties zoom = panel.ZoomProperties;
+				zoom.MaxZoomFactor = 20f;
+				zoom.MinZoomFactor = 5f;
+
+				zoom.Reset();
+				Assert.Equal( 1f, zoom.ZoomFactor );
+				Assert.Equal( 1f, zoom.MinZoomFactor );
+				Assert.Equal( 10f, zoom.MaxZoomFactor );
+			}
+		}
+
+		[Fact]
 		public void Validator_ControlsDispose_AfterAnEditorAskedForTheValidity()
 		{
 			using ( Container components = new Container() )

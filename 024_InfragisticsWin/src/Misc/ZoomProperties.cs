@@ -472,11 +472,10 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		public void Reset() 
 		{
-			// ZoomFactor is reset before the limits; it is clamped again if a limit change leaves
-			// it outside the range.
-			this.ResetZoomFactor();
+			// The limits are reset before ZoomFactor, so the old limits cannot clamp its default.
             this.ResetMinZoomFactor();
             this.ResetMaxZoomFactor();
+			this.ResetZoomFactor();
             
             this.ResetAllowZoomingWithGestures();
             this.ResetAllowPanningWithGestures();
