@@ -247,6 +247,21 @@ namespace Infragistics.Win.Misc.Tests
 		}
 
 		[Fact]
+		public void NavigationBar_FullPath_SkipsOnlyTheLevelLeftOut()
+		{
+			using ( UltraNavigationBar bar = new UltraNavigationBar() )
+			{
+				UltraNavigationBarLocation machine = bar.RootLocation.Locations.Add( "machine", "Machine" );
+				UltraNavigationBarLocation axis = machine.Locations.Add( "axis", "Axis" );
+				UltraNavigationBarLocation tool = axis.Locations.Add( "tool", "Tool" );
+				bar.RootLocation.IncludeTextInFullPath = false;
+				axis.IncludeTextInFullPath = false;
+
+				Assert.Equal( "Machine" + bar.PathSeparator + "Tool", tool.GetFullPath( FullPathFormat.EditMode ) );
+			}
+		}
+
+		[Fact]
 		public void ZoomProperties_Reset_AfterRaisedLimits_GivesDefaultZoom()
 		{
 			using ( UltraZoomPanel panel = new UltraZoomPanel() )

@@ -1607,14 +1607,15 @@ namespace Infragistics.Win.Misc
         /// builder so the text ends up ordered root first. The first call passes terminalLocation
         /// true, so the location the path is asked for never gets a trailing separator, and it is
         /// always added even when IncludeTextInFullPath is false. An ancestor that is skipped
-        /// returns without recursing, so every location above it is dropped as well. For example,
-        /// with Root &gt; A &gt; B, where A has IncludeTextInFullPath false and the format is not
-        /// AllAncestors, the path for B is just "B". The bool result is not used by GetFullPath.
+        /// adds no text but still passes on to its parent, so only its own piece is left out. For
+        /// example, with Root &gt; A &gt; B, where A has IncludeTextInFullPath false and the format
+        /// is not AllAncestors, the path for B is "Root" + separator + "B". The bool result is not
+        /// used by GetFullPath.
         /// </summary>
         private bool GetFullPathHelper(StringBuilder sb, bool terminalLocation, bool includeAllAncestors)
         {
 			if (!includeAllAncestors && !terminalLocation && !this.IncludeTextInFullPathResolved)
-				return false;
+				return this.Parent != null && this.Parent.GetFullPathHelper(sb, false, includeAllAncestors);
 
 			UltraNavigationBar navigationBar = this.NavigationBar;
 
