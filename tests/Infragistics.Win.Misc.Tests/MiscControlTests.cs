@@ -278,6 +278,27 @@ namespace Infragistics.Win.Misc.Tests
 		}
 
 		[Fact]
+		public void DesktopAlert_WithDefaultShowAnimation_ClosesByItself()
+		{
+			using ( UltraDesktopAlert alert = new UltraDesktopAlert() )
+			{
+				alert.AutoClose = DefaultableBoolean.True;
+				alert.AutoCloseDelay = 100;
+				bool closed = false;
+				alert.DesktopAlertClosed += delegate { closed = true; };
+				alert.Show( "Export", "Done" );
+
+				DateTime end = DateTime.Now.AddSeconds( 5 );
+				while ( !closed && DateTime.Now < end )
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep( 5 );
+				}
+				Assert.True( closed );
+			}
+		}
+
+		[Fact]
 		public void Validator_ControlsDispose_AfterAnEditorAskedForTheValidity()
 		{
 			using ( Container components = new Container() )

@@ -560,7 +560,7 @@ namespace Infragistics.Win.Misc
 			UltraDesktopAlert desktopAlert = this.DesktopAlert;
 			Infragistics.Win.Misc.UltraWinDesktopAlert.UltraDesktopAlertResolvedPropertyCache cache = this.DesktopAlertPropertyCache;
 			AnimationStyle showStyle = cache.AnimationStyleShowResolved;
-			AnimationSequence animationSequence = showStyle == AnimationStyle.None ? AnimationSequence.ImmediateShow : AnimationSequence.FadeIn;
+			AnimationSequence animationSequence = showStyle == AnimationStyle.None ? AnimationSequence.ImmediateShow : AnimationSequence.GradualShow;
 
 			Infragistics.Win.Misc.UltraWinDesktopAlert.DesktopAlertWindowInfoManager windowInfoManager = desktopAlert.WindowInfoManager;
 			try
