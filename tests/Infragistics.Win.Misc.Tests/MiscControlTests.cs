@@ -299,6 +299,29 @@ namespace Infragistics.Win.Misc.Tests
 		}
 
 		[Fact]
+		public void DesktopAlert_PinnedInCode_StaysOpen()
+		{
+			using ( UltraDesktopAlert alert = new UltraDesktopAlert() )
+			{
+				alert.AnimationStyleShow = AnimationStyle.None;
+				alert.AnimationStyleAutoClose = AnimationStyle.None;
+				alert.AutoClose = DefaultableBoolean.True;
+				alert.AutoCloseDelay = 100;
+				bool closed = false;
+				alert.DesktopAlertClosed += delegate { closed = true; };
+				alert.Show( "Export", "Done" ).Pinned = true;
+
+				DateTime end = DateTime.Now.AddSeconds( 1 );
+				while ( DateTime.Now < end )
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep( 5 );
+				}
+				Assert.False( closed );
+			}
+		}
+
+		[Fact]
 		public void Validator_ControlsDispose_AfterAnEditorAskedForTheValidity()
 		{
 			using ( Container components = new Container() )

@@ -247,10 +247,10 @@ namespace Infragistics.Win.Misc
 					//
 					Point controlHoverPosition = this.desktopAlertWindow.PointToClient(Control.MousePosition);
 
-					// The auto-close timer is restarted only when the mouse is not over the
-					// window.
+					// The auto-close timer is restarted on unpinning, or stopped on pinning, only
+					// when the mouse is not over the window.
 					if (!this.desktopAlertWindow.ClientRectangle.Contains(controlHoverPosition))
-						this.animationManager.InitializeAutoCloseTimer(true);
+						this.animationManager.InitializeAutoCloseTimer(!newValue);
 				}
 			}
 		}
