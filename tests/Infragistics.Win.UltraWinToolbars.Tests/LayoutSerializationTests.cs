@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 	public class LayoutSerializationTests
 	{
 		[Fact]
-		public void Layout_WithAppearancesAndComboItems_SavedAsBinary_LoadsBack()
+		public void Layout_WithAppearancesAndComboItems_SavedAsBinary_LoadsBack_AndAStreamOfAnotherTypeIsRefused()
 		{
 			Exception failure = null;
 			Thread thread = new Thread( delegate()
@@ -57,6 +57,12 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 						ValueListItem item = ( (ComboBoxTool)loaded.Tools[ "Zoom" ] ).ValueList.ValueListItems[ 0 ];
 						Assert.Equal( 100, item.DataValue );
 						Assert.Equal( "100 %", item.DisplayText );
+
+						// A stream naming a type that no layout holds is refused, not created.
+						MemoryStream foreign = new MemoryStream();
+						new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize( foreign, new Uri( "http://example.com/" ) );
+						foreign.Position = 0;
+						Assert.IsType<System.Runtime.Serialization.SerializationException>( Assert.Throws<ApplicationException>( () => loaded.LoadFromBinary( foreign ) ).InnerException );
 					}
 				}
 				catch ( Exception e ) { failure = e; }

@@ -57,5 +57,34 @@ namespace Infragistics.Win.Serialization
 
 			return type;
         }
+
+		// The types a layout holds besides those of this suite: simple values, enums, the drawing
+		// values and images an appearance keeps, and cursors.
+		private static readonly Type[] LayoutTypes = new Type[]
+		{
+			typeof(string), typeof(decimal), typeof(DateTime), typeof(TimeSpan), typeof(Guid),
+			typeof(System.Drawing.Color), typeof(System.Drawing.Point), typeof(System.Drawing.Size),
+			typeof(System.Drawing.Rectangle), typeof(System.Drawing.Icon), typeof(System.Windows.Forms.Cursor)
+		};
+
+		/// <summary>
+		/// Returns the type if a layout may hold it. Any other type named by the stream is refused,
+		/// so loading a layout cannot create objects of arbitrary types.
+		/// </summary>
+		protected static Type LayoutType(Type type, string typeName)
+		{
+			Type elementType = type;
+			while (elementType != null && elementType.IsArray)
+				elementType = elementType.GetElementType();
+
+			if (elementType != null &&
+				(elementType.IsPrimitive || elementType.IsEnum ||
+				 elementType.Assembly.GetName().Name.StartsWith("Infragistics") ||
+				 elementType.IsSubclassOf(typeof(System.Drawing.Image)) ||
+				 Array.IndexOf(LayoutTypes, elementType) >= 0))
+				return type;
+
+			throw new System.Runtime.Serialization.SerializationException(string.Format("{0} is not a type of a layout.", typeName));
+		}
     }
 }

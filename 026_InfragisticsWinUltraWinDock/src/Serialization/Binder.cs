@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.Serialization;
 using System.Security.Permissions;
 
 namespace Infragistics.Win.UltraWinDock.Serialization
@@ -53,36 +52,5 @@ namespace Infragistics.Win.UltraWinDock.Serialization
         }
 
         #endregion //BindToType
-
-        #region LayoutType
-
-        // The types a dock layout holds besides those of this suite: simple values, enums, the
-        // drawing values and images an appearance or pane keeps, and the manager's cursor.
-        private static readonly Type[] LayoutTypes = new Type[]
-        {
-            typeof(string), typeof(decimal), typeof(DateTime), typeof(TimeSpan), typeof(Guid),
-            typeof(System.Drawing.Color), typeof(System.Drawing.Point), typeof(System.Drawing.Size),
-            typeof(System.Drawing.Rectangle), typeof(System.Drawing.Icon), typeof(System.Windows.Forms.Cursor)
-        };
-
-        // Any other type named by the stream is refused, so loading a layout cannot create
-        // objects of arbitrary types.
-        private static Type LayoutType(Type type, string typeName)
-        {
-            Type elementType = type;
-            while (elementType != null && elementType.IsArray)
-                elementType = elementType.GetElementType();
-
-            if (elementType != null &&
-                (elementType.IsPrimitive || elementType.IsEnum ||
-                 elementType.Assembly.GetName().Name.StartsWith("Infragistics") ||
-                 elementType.IsSubclassOf(typeof(System.Drawing.Image)) ||
-                 Array.IndexOf(LayoutTypes, elementType) >= 0))
-                return type;
-
-            throw new SerializationException(string.Format("{0} is not a type of a dock layout.", typeName));
-        }
-
-        #endregion //LayoutType
     }
 }

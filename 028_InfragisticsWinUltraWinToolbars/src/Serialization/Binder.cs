@@ -24,11 +24,11 @@ namespace Infragistics.Win.UltraWinToolbars.Serialization
 		public override System.Type BindToType( string assemblyName, string typeName )
 		{
 			// Only types from toolbar assemblies are redirected; all others go to the base binder
-			// unchanged.
+			// unchanged, and are admitted only if a layout holds such types.
 			string tbrAssemblyName = "Infragistics.Win.UltraWinToolbars";
 			if (assemblyName == null || !assemblyName.StartsWith(tbrAssemblyName))
 			{
-				return base.BindToType( assemblyName, typeName );
+				return LayoutType( base.BindToType( assemblyName, typeName ), typeName );
 			}
             // we need to use the assembly name from the current assembly because the assembly version
             // changes when we release a build and that causes a mismatch with the serialized version.
@@ -47,7 +47,7 @@ namespace Infragistics.Win.UltraWinToolbars.Serialization
             type = System.Type.GetType( string.Format( "{0}, {1}", typeName, assemblyName ) );
             
 			if ( type == null )
-				return base.BindToType( assemblyName,typeName );
+				return LayoutType( base.BindToType( assemblyName,typeName ), typeName );
 
             return type;
 		}
