@@ -1,8 +1,10 @@
 using System.Drawing;
+using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
 using Xunit;
+using Indicator = Infragistics.Win.UltraActivityIndicator.UltraActivityIndicator;
 
 namespace Infragistics.Win.Tests
 {
@@ -44,6 +46,32 @@ namespace Infragistics.Win.Tests
 			target.InitializeFrom( source );
 
 			Assert.Same( source.ColorCategory, target.ColorCategory );
+		}
+
+		private class StyledDialog : AppStyledDialogBase
+		{
+			public void LeaveUnstyled( Control control )
+			{
+				this.NonAppStyledControls[control] = null;
+			}
+		}
+
+		[Fact]
+		public void DialogStyleSet_SkipsTheControlsLeftUnstyled()
+		{
+			using ( StyledDialog dialog = new StyledDialog() )
+			{
+				Indicator styled = new Indicator();
+				Indicator unstyled = new Indicator();
+				dialog.Controls.Add( styled );
+				dialog.Controls.Add( unstyled );
+				dialog.LeaveUnstyled( unstyled );
+
+				dialog.SetApplicationStylingProperties( string.Empty, "Set", true );
+
+				Assert.Equal( "Set", styled.ComponentRole.StyleSetName );
+				Assert.Equal( string.Empty, unstyled.ComponentRole.StyleSetName );
+			}
 		}
 	}
 }

@@ -252,16 +252,17 @@ namespace Infragistics.Win.AppStyling
 
         private void SynchronizeAppStyling()
         {
+            Control[] controls = null;
             if (this.nonAppStyledControls != null && this.nonAppStyledControls.Count > 0)
             {
-                // The keys are copied into a snapshot array, but the array is not used afterwards.
-                Control[] controls = new Control[this.nonAppStyledControls.Count];
+                // The keys are copied into a snapshot array of the controls to leave out.
+                controls = new Control[this.nonAppStyledControls.Count];
                 this.nonAppStyledControls.Keys.CopyTo(controls, 0);
             }
 
             // let's sync the setting from the invoking UI element on all the child controls that are not 
             // ignoring their component role settings in all the appstyleddialogs by default.
-            StyleUtilities.SynchronizeComponentRoleSettingsOnChildren(this, this.UseAppStyling, this.styleSetName, true, this.StyleLibraryName);
+            StyleUtilities.SynchronizeComponentRoleSettingsOnChildren(this, this.UseAppStyling, this.styleSetName, true, this.StyleLibraryName, controls);
         }
 
         #endregion Private Methods
