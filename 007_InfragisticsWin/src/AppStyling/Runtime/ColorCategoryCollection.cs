@@ -128,9 +128,10 @@ namespace Infragistics.Win.AppStyling.Runtime
 				this[i].Collection = null;
 				this.Owner.Info.RemoveColorCategory(this[i].Name);
 			}
-			// The library refresh runs once, after every name has been removed from the info.
-			this.Owner.RefreshColorCategories();
+			// The library refresh runs once, after every name has been removed from the info and
+			// the categories have left the list.
 			this.List.Clear();
+			this.Owner.RefreshColorCategories();
 		}
 		#endregion //Clear	
                 
