@@ -733,10 +733,11 @@ namespace Infragistics.Win
 			switch ( repositionInfo.SplitMonitorAction )
 			{
 				case SplitMonitorAction.None:
-					// With no split monitor action, the requested rectangle is returned unchanged,
-					// and the restrict rectangle spans the whole short coordinate range.
+					// With no split monitor action, the dropdown is still placed against the
+					// exclusion area, but the restrict rectangle spans the whole short coordinate
+					// range, so no monitor limits it.
 					restrictToRect = Rectangle.FromLTRB( short.MinValue, short.MinValue, short.MaxValue, short.MaxValue );
-					return requestedRect;
+					break;
 				case SplitMonitorAction.ShiftToMonitorWithCursor:
 					Screen screen = Utilities.ScreenFromPoint( Cursor.Position );
 					if ( requestedRect.IntersectsWith( screen.WorkingArea ) )

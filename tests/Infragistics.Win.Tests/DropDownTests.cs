@@ -141,6 +141,21 @@ namespace Infragistics.Win.Tests
 			}
 		}
 
+		// With no split monitor action the drop-down is still placed against the editor: a
+		// right-aligned one ends at the given point, one placed above ends at the editor's top.
+		[Fact]
+		public void DropRectWithNoSplitMonitorAction_IsAlignedToTheExclusionArea()
+		{
+			Rectangle editor = new Rectangle( 100, 100, 80, 20 );
+			DropDownRepositionInfo info = new DropDownRepositionInfo( SplitMonitorAction.None );
+
+			Rectangle right = DropDownManager.CalculateDropRect( editor, new Rectangle( editor.Right, editor.Bottom, 50, 40 ), null, true, DropDownPosition.BelowExclusionRect, info );
+			Rectangle above = DropDownManager.CalculateDropRect( editor, new Rectangle( editor.Left, editor.Top, 50, 40 ), null, false, DropDownPosition.AboveExclusionRect, info );
+
+			Assert.Equal( new Rectangle( 130, 120, 50, 40 ), right );
+			Assert.Equal( new Rectangle( 100, 60, 50, 40 ), above );
+		}
+
 		[Fact]
 		public void ToolTipForm_IsAnOverrideRedirectPopup()
 		{
