@@ -2,17 +2,17 @@ namespace Infragistics.Win
 {
 	public enum SplitMonitorAction
 	{
+		ShiftToMonitorWithExclusionRect,
+		ShiftToMonitorWithCursor,
+		UseMonitorWithCursor,
+		UseMonitorWithLargerDropRectPortion,
 		None,
 		PutMainWindowOnMonitorOfLargerArea,
-		ShiftToMonitorWithExclusionRect,
-		UseMonitorWithLargerDropRectPortion,
 		AdjustActualDropDownSize,
 		AnimateOnce,
 		DropDown,
 		MoveMonitorAwayAndClose,
 		QuitAlwaysAnimate,
-		Reposition,
-		ShiftToMonitorWithCursor,
-		UseMonitorWithCursor
+		Reposition
 	}
 }

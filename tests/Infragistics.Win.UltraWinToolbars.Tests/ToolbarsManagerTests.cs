@@ -602,5 +602,20 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 				Assert.Equal( GradientStyle.Vertical, appearance.BackGradientStyle );
 			}
 		}
+
+		// A manager's multi-monitor setting reaches the drop-down code as the split monitor action of
+		// the same name.
+		[Fact]
+		public void MultiMonitorDropDownBehavior_ResolvesToTheSplitMonitorActionOfTheSameName()
+		{
+			MethodInfo resolve = typeof( UltraToolbarsManager ).Assembly.GetType( "Infragistics.Win.UltraWinToolbars.ToolbarsManagerUtilities" )
+				.GetMethod( "ResolveSplitMonitorAction", BindingFlags.Static | BindingFlags.NonPublic );
+
+			foreach ( MultiMonitorDropDownBehavior behavior in Enum.GetValues( typeof( MultiMonitorDropDownBehavior ) ) )
+			{
+				if ( behavior != MultiMonitorDropDownBehavior.Default )
+					Assert.Equal( behavior.ToString(), resolve.Invoke( null, new object[] { behavior, SplitMonitorAction.Reposition } ).ToString() );
+			}
+		}
 	}
 }
