@@ -52,7 +52,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
                 // retain the old value.
                 //
                 if ( propChangeInfo.Source == this.groupSettings )
-                    this.groups.DirtyCachedHeaderHeights( );
+                    this.Groups.DirtyCachedHeaderHeights( );
 
                 // We should be calling DirtyChildElements after the prop change is notified.
                 //
