@@ -80,12 +80,16 @@ namespace Infragistics.Win.UltraWinExplorerBar
 						this.allowItemUncheck =  (DefaultableBoolean)Utils.DeserializeProperty( val, typeof( DefaultableBoolean ), this.allowItemUncheck );
 						break;
 					case "AppearancesLarge":
-						// The deserialized appearances are stored without a SubObjectPropChanged
-						// handler; Initialize only passes this instance on to them.
+						// The deserialized appearances are hooked as the properties hook the ones
+						// they create; Initialize passes this instance on to them.
 						this.appearancesLarge = (UltraExplorerBarGroupAppearances)Utils.DeserializeProperty( val, typeof( UltraExplorerBarGroupAppearances ), this.appearancesLarge );
+						if ( null != this.appearancesLarge )
+							this.appearancesLarge.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						break;
 					case "AppearancesSmall":
 						this.appearancesSmall = (UltraExplorerBarGroupAppearances)Utils.DeserializeProperty( val, typeof( UltraExplorerBarGroupAppearances ), this.appearancesSmall );
+						if ( null != this.appearancesSmall )
+							this.appearancesSmall.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						break;
 					case "ContainerHeight":
 						this.containerHeight =  (int)Utils.DeserializeProperty( val, typeof( int ), this.containerHeight );

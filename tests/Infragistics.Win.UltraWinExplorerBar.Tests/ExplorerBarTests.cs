@@ -207,7 +207,8 @@ namespace Infragistics.Win.UltraWinExplorerBar.Tests
 			Assert.Equal( 5, group.Settings.ItemAreaInnerMargins.Left );
 		}
 
-		// Scroll button, scroll button hot-track and item area appearances loaded from a layout report their changes.
+		// Scroll button, scroll button hot-track and item area appearances loaded from a layout report their changes,
+		// and the loaded group settings pass them on.
 		[Fact]
 		public void LoadedScrollButtonAndItemAreaAppearancesReportTheirChanges()
 		{
@@ -223,13 +224,15 @@ namespace Infragistics.Win.UltraWinExplorerBar.Tests
 				explorerBar.LoadFromBinary( stream );
 
 				appearances = explorerBar.GroupSettings.AppearancesSmall;
-				int changes = 0;
+				int changes = 0, forwarded = 0;
 				appearances.SubObjectPropChanged += propChange => changes++;
+				explorerBar.GroupSettings.SubObjectPropChanged += propChange => forwarded++;
 				appearances.ScrollButtonAppearance.BackColor = System.Drawing.Color.Blue;
 				appearances.ScrollButtonHotTrackAppearance.BackColor = System.Drawing.Color.Blue;
 				appearances.ItemAreaAppearance.BackColor = System.Drawing.Color.Blue;
 
 				Assert.Equal( 3, changes );
+				Assert.Equal( 3, forwarded );
 			}
 		}
 	}
