@@ -5,6 +5,7 @@ namespace Infragistics.Win
 		BelowExclusionRect,
 		LeftOfExclusionRect,
 		RightOfExclusionRect,
-		AboveExclusionRect
+		AboveExclusionRect,
+		AboveRight
 	}
 }

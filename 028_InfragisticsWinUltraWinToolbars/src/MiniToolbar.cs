@@ -1140,7 +1140,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Moves the bounds onto the screen with room left for shadows, so placing it
 			// above-right doesn't push it off-screen.
-			this.window.Bounds = DropDownManager.CalculateDropRect(Rectangle.Empty, this.window.Bounds, null, false, DropDownPosition.AboveExclusionRect, repositionInfo);
+			this.window.Bounds = DropDownManager.CalculateDropRect(Rectangle.Empty, this.window.Bounds, null, false, DropDownPosition.AboveRight, repositionInfo);
 
             // The current pointer distance from the window is stored as ZeroDistance. This is only
             // done for explicit-location shows.

@@ -617,5 +617,27 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 					Assert.Equal( behavior.ToString(), resolve.Invoke( null, new object[] { behavior, SplitMonitorAction.Reposition } ).ToString() );
 			}
 		}
+
+		// A mini toolbar shown at a point has its top left corner there.
+		[Fact]
+		public void MiniToolbar_ShownAtAPoint_HasItsTopLeftThere()
+		{
+			using ( Form form = new Form() )
+			using ( UltraToolbarsManager manager = new UltraToolbarsManager() )
+			{
+				manager.DockWithinContainer = form;
+				form.Show();
+				ButtonTool bold = new ButtonTool( "Bold" );
+				bold.SharedProps.Caption = "Bold";
+				manager.Tools.Add( bold );
+				manager.MiniToolbar.Tools.AddTool( "Bold" );
+
+				manager.MiniToolbar.Show( new Point( 300, 300 ) );
+				Application.DoEvents();
+
+				Control window = (Control)typeof( MiniToolbar ).GetField( "window", BindingFlags.Instance | BindingFlags.NonPublic ).GetValue( manager.MiniToolbar );
+				Assert.Equal( new Point( 300, 300 ), window.Location );
+			}
+		}
 	}
 }
