@@ -113,8 +113,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			GetSeparatorColors( drawParams.ControlElement, out color1, out color2 );
 
 			Pen pen = drawParams.GetPen( PenType.Solid, color1 );
-			// The second pen uses PenType.Shadow, unlike the first.
-			Pen pen2 = drawParams.GetPen( PenType.ThreeDShadow, color2 );
+			// The second pen takes a pen type of its own, as the draw cache keeps one pen per type.
+			Pen pen2 = drawParams.GetPen( PenType.Solid2, color2 );
 
 			drawParams.Graphics.DrawLine( pen, startPoint, endPoint );
 

@@ -618,6 +618,32 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			}
 		}
 
+		// The separator between tool groups in a ribbon group draws its dark line and its light
+		// line each in its own colour.
+		[Fact]
+		public void RibbonToolSeparator_DrawsEachLineInItsColour()
+		{
+			using ( Form form = new Form() )
+			using ( UltraToolbarsManager manager = new UltraToolbarsManager() )
+			{
+				manager.DockWithinContainer = form;
+				UIElement parent = ( (IUltraControlElement)form.Controls.OfType<UltraToolbarsDockArea>().First() ).MainUIElement;
+				UIElement separator = (UIElement)Activator.CreateInstance( typeof( RibbonToolSeparatorUIElement ), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { parent }, null );
+				separator.Rect = new Rectangle( 0, 0, 6, 40 );
+				object[] colors = { separator.ControlElement, null, null };
+				typeof( RibbonToolSeparatorUIElement ).GetMethod( "GetSeparatorColors", BindingFlags.Static | BindingFlags.NonPublic ).Invoke( null, colors );
+
+				using ( Bitmap bitmap = new Bitmap( 6, 40 ) )
+				{
+					using ( Graphics g = Graphics.FromImage( bitmap ) )
+						separator.Draw( g, separator.Rect, false, AlphaBlendMode.Disabled );
+
+					Assert.Equal( ( (Color)colors[ 1 ] ).ToArgb(), bitmap.GetPixel( 2, 20 ).ToArgb() );
+					Assert.Equal( ( (Color)colors[ 2 ] ).ToArgb(), bitmap.GetPixel( 3, 20 ).ToArgb() );
+				}
+			}
+		}
+
 		// A mini toolbar shown at a point has its top left corner there.
 		[Fact]
 		public void MiniToolbar_ShownAtAPoint_HasItsTopLeftThere()
