@@ -60,9 +60,9 @@ namespace Infragistics.Win.UltraWinToolbars
                 }
                 else
                 {
-                    // With MenuSettings also Default the result is false, so tooltips are off
-                    // unless set to True somewhere.
-                    return this.contentArea.ToolbarsManager.MenuSettings.ShowToolTips != DefaultableBoolean.Default &&
+                    // With MenuSettings also Default the result is true, so tooltips are on
+                    // unless set to False somewhere.
+                    return this.contentArea.ToolbarsManager.MenuSettings.ShowToolTips == DefaultableBoolean.Default ||
                             this.contentArea.ToolbarsManager.MenuSettings.ShowToolTips == DefaultableBoolean.True;
                 }
             }

@@ -618,6 +618,22 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			}
 		}
 
+		// No setting turns the backstage content area's tooltips off, so they are shown, as its
+		// tools show theirs.
+		[Fact]
+		public void BackStageContentArea_NoToolTipSetting_ShowsToolTips()
+		{
+			using ( UltraToolbarsManager manager = new UltraToolbarsManager() )
+			{
+				ContentArea area = manager.Ribbon.ApplicationMenu2010.ContentArea;
+				object resolved = typeof( ContentArea ).GetProperty( "SettingsResolved", BindingFlags.Instance | BindingFlags.NonPublic ).GetValue( area, null );
+
+				Assert.True( ( (ContentAreaSettingsResolved)resolved ).ShowToolTipsResolved );
+				manager.MenuSettings.ShowToolTips = DefaultableBoolean.False;
+				Assert.False( ( (ContentAreaSettingsResolved)resolved ).ShowToolTipsResolved );
+			}
+		}
+
 		// The separator between tool groups in a ribbon group draws its dark line and its light
 		// line each in its own colour.
 		[Fact]
