@@ -2800,7 +2800,8 @@ namespace Infragistics.Win.UltraWinToolbars
 						{
 							if (this.galleryInstance.CanActivateItem(item, group, itemLocation))
 							{
-								this.group.SetActiveItem(this.item, this.galleryInstance, this.itemLocation);
+								// Preview items have no group, so the item is activated on the gallery.
+								this.galleryInstance.SetActiveItemInternal(this.item, this.itemLocation);
 								this.galleryInstance.PreviewUIElement.DirtyChildElements();
 							}
 							break;

@@ -681,5 +681,43 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 				Assert.Equal( new Point( 300, 300 ), window.Location );
 			}
 		}
+
+		// A gallery with two items in a group shows its preview on a ribbon group.
+		private static PopupGalleryTool ShowGalleryPreview( Form form, UltraToolbarsManager manager )
+		{
+			manager.DockWithinContainer = form;
+			manager.FormDisplayStyle = FormDisplayStyle.Standard;
+			manager.Ribbon.Visible = true;
+			RibbonGroup ribbonGroup = manager.Ribbon.Tabs.Add( "Home" ).Groups.Add( "Styles" );
+			PopupGalleryTool gallery = new PopupGalleryTool( "Gallery" );
+			manager.Tools.Add( gallery );
+			gallery.Items.Add( "A" );
+			gallery.Items.Add( "B" );
+			gallery.Groups.Add( "G" ).Items.AddRange( new string[] { "A", "B" } );
+			ribbonGroup.Tools.AddTool( "Gallery" );
+			form.Size = new Size( 600, 300 );
+			form.Show();
+			Pump();
+			return (PopupGalleryTool)ribbonGroup.Tools[ "Gallery" ];
+		}
+
+		// An accessibility client selects an item of the gallery preview: it becomes the active one.
+		[Fact]
+		public void GalleryPreviewAccessibility_SelectedItem_BecomesTheActiveItem()
+		{
+			RunSta( delegate
+			{
+				using ( Form form = new Form() )
+				using ( UltraToolbarsManager manager = new UltraToolbarsManager() )
+				{
+					PopupGalleryTool gallery = ShowGalleryPreview( form, manager );
+					BindingFlags nonPublic = BindingFlags.Instance | BindingFlags.NonPublic;
+					AccessibleObject preview = ((AccessibleObjectWrapper)Activator.CreateInstance( typeof( PopupGalleryTool ).GetNestedType( "GalleryPreviewAccessibleObject", BindingFlags.NonPublic ), gallery )).AccessibleObject;
+					AccessibleObject item = preview.GetChild( 1 );
+					item.Select( AccessibleSelection.TakeFocus );
+					Assert.Same( gallery.Items[ "B" ], typeof( PopupGalleryTool ).GetProperty( "ActiveItem", nonPublic ).GetValue( gallery, null ) );
+				}
+			} );
+		}
 	}
 }
