@@ -76,9 +76,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					return null;
 
 				// Only indices below PreviewInfo.Items.Count map to items, and every index past
-				// them gives null, including the three arrow-button slots that GetChildCount adds.
-				// For example, if the preview holds 8 items, the child count is 11 and indices 8
-				// to 10 return null.
+				// them gives null.
 				if (index < this.galleryInstance.PreviewInfo.Items.Count)
 				{
 					GalleryToolItem item = this.galleryInstance.PreviewInfo.Items[index];
@@ -90,14 +88,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			public override int GetChildCount()
 			{
-				// We need to include the visible item count + the three arrow buttons.
-				//
-				int itemCount = 0;
-
-				foreach (GalleryToolItemGroup group in this.galleryInstance.GetAllVisibleGroups())
-					itemCount += group.Items.Count;
-
-				return itemCount + 3;
+				// The children are the preview's items, each visible item once; the arrow buttons
+				// have no accessible objects of their own.
+				return this.galleryInstance.PreviewInfo.Items.Count;
 			}
 
 			public override AccessibleObject GetFocused()

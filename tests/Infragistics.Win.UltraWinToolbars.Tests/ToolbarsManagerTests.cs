@@ -701,9 +701,10 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			return (PopupGalleryTool)ribbonGroup.Tools[ "Gallery" ];
 		}
 
-		// An accessibility client selects an item of the gallery preview: it becomes the active one.
+		// An accessibility client walks the gallery preview's children up to their count, and
+		// selects an item there: the item becomes the active one.
 		[Fact]
-		public void GalleryPreviewAccessibility_SelectedItem_BecomesTheActiveItem()
+		public void GalleryPreviewAccessibility_ChildrenUpToTheCount_AndSelectActivatesTheItem()
 		{
 			RunSta( delegate
 			{
@@ -713,6 +714,9 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 					PopupGalleryTool gallery = ShowGalleryPreview( form, manager );
 					BindingFlags nonPublic = BindingFlags.Instance | BindingFlags.NonPublic;
 					AccessibleObject preview = ((AccessibleObjectWrapper)Activator.CreateInstance( typeof( PopupGalleryTool ).GetNestedType( "GalleryPreviewAccessibleObject", BindingFlags.NonPublic ), gallery )).AccessibleObject;
+					for ( int i = 0; i < preview.GetChildCount(); i++ )
+						Assert.NotNull( preview.GetChild( i ) );
+
 					AccessibleObject item = preview.GetChild( 1 );
 					item.Select( AccessibleSelection.TakeFocus );
 					Assert.Same( gallery.Items[ "B" ], typeof( PopupGalleryTool ).GetProperty( "ActiveItem", nonPublic ).GetValue( gallery, null ) );
