@@ -402,13 +402,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </remarks>
 		protected internal override void OnPopupClosed(object sender, EventArgs e)
 		{
-			// Sub-menu animation is turned back on before the base runs; closing the picker menu
-			// comes after the base, as the base requires.
+			// Sub-menu animation is turned back on and the picker menu is closed before the base
+			// runs, as the base must run last.
 			this.QuickCustomizeTool.IsSubMenuAnimationActive = true;
 			
-			base.OnPopupClosed( sender, e );
-
 			this.QuickCustomizeTool.CloseToolbarPickerMenu();
+
+			base.OnPopupClosed( sender, e );
 		}
 
 		#endregion // OnPopupClosed
