@@ -48,6 +48,20 @@ namespace Infragistics.Win.Tests
 			Assert.Same( source.ColorCategory, target.ColorCategory );
 		}
 
+		[Fact]
+		public void Clone_KeepsTheDefaultStyleSetAndTheMetadata()
+		{
+			StyleLibraryInfo info = new StyleLibraryInfo();
+			info.AddStyleSet( "Set" );
+			info.DefaultStyleSet = "Set";
+			info.MetaData.Author = "Author";
+
+			StyleLibraryInfo clone = info.Clone();
+
+			Assert.Equal( "Set", clone.DefaultStyleSet );
+			Assert.Equal( "Author", clone.MetaData.Author );
+		}
+
 		private class StyledDialog : AppStyledDialogBase
 		{
 			public void LeaveUnstyled( Control control )

@@ -404,6 +404,10 @@ namespace Infragistics.Win.AppStyling
 
 			if ( null != this.colorCategories )
 				styleLibraryInfo.colorCategories = (IGStringCollection)this.colorCategories.Clone();
+
+			styleLibraryInfo.defaultStyleSet = this.defaultStyleSet;
+			if ( null != this.metaData )
+				styleLibraryInfo.metaData = this.metaData.Clone();
 			
 			styleLibraryInfo.office2007ColorScheme = this.office2007ColorScheme;
 			styleLibraryInfo.office2007CustomBlendColor = this.office2007CustomBlendColor;

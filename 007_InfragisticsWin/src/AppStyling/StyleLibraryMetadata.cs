@@ -79,6 +79,11 @@ namespace Infragistics.Win.AppStyling
 
 		#region Methods
 
+		internal StyleLibraryMetadata Clone()
+		{
+			return (StyleLibraryMetadata)this.MemberwiseClone();
+		}
+
 		internal void Load( System.Xml.XmlReader reader, StyleParseInfo parseInfo )
 		{
 			if ( reader.LocalName == "annotation" && reader.IsEmptyElement )
