@@ -88,6 +88,25 @@ namespace Infragistics.Win.Tests
 			}
 		}
 
+		private class Recreated : UltraActivityIndicator.UltraActivityIndicator
+		{
+			public void Recreate() { this.RecreateHandle(); }
+		}
+
+		[Fact]
+		public void AutomationWindow_FollowsARecreatedHandle()
+		{
+			using ( Recreated control = new Recreated() )
+			{
+				control.CreateControl();
+				control.Recreate();
+
+				NativeWindow window = (NativeWindow)typeof( UltraControlBase ).GetField( "nativeWindow",
+					System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance ).GetValue( control );
+				Assert.Equal( control.Handle, window.Handle );
+			}
+		}
+
 		[Fact]
 		public void GdiThemesHooksAndComposition_ReportFailure()
 		{

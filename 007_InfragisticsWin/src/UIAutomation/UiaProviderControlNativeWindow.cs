@@ -45,8 +45,9 @@ namespace Infragistics.Win.UIAutomation
             {
                 // A handle that already exists is assigned right away. Otherwise the assignment
                 // waits for HandleCreated, because WndProc receives nothing until a handle is
-                // assigned.
+                // assigned. A recreated handle is assigned on its HandleCreated too.
                 AssignHandle(control.Handle);
+                control.HandleCreated += new EventHandler(this.control_HandleCreated);
             }
             else
             {
@@ -111,10 +112,13 @@ namespace Infragistics.Win.UIAutomation
 
         private void control_HandleCreated(object sender, EventArgs e)
         {
-            // The handler unsubscribes itself first, so the handle is assigned only once, on the
-            // first creation.
-            this.Control.HandleCreated -= new EventHandler(this.control_HandleCreated);
-            this.AssignHandle(this.Control.Handle);
+            // The handler stays subscribed, so a recreated handle is assigned in place of the
+            // destroyed one, which the runtime may not have released.
+            if (this.Handle != this.Control.Handle)
+            {
+                this.ReleaseHandle();
+                this.AssignHandle(this.Control.Handle);
+            }
         }
 
         #endregion //control_HandleCreated
