@@ -148,6 +148,25 @@ namespace Infragistics.Win.UltraWinTabControl.Tests
 			}
 		}
 
+		private class RecreatedPage : UltraTabPageControl
+		{
+			public void Recreate() { this.RecreateHandle(); }
+		}
+
+		[Fact]
+		public void APagesAutomationWindowFollowsARecreatedHandle()
+		{
+			using ( RecreatedPage page = new RecreatedPage() )
+			{
+				page.CreateControl();
+				page.Recreate();
+
+				NativeWindow window = (NativeWindow)typeof( UltraTabPageControl ).GetField( "nativeWindow",
+					System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance ).GetValue( page );
+				Assert.Equal( page.Handle, window.Handle );
+			}
+		}
+
 		[Fact]
 		public void ABoundStripLoadsItsTabOrderAfterARowWasAdded()
 		{

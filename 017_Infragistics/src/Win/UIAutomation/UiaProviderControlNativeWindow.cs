@@ -42,6 +42,7 @@ namespace Infragistics.Win.UIAutomation
             if(control.IsHandleCreated)
             {
                 this.AssignHandle(control.Handle);
+                control.HandleCreated += new EventHandler(this.control_HandleCreated);
             }
             // Otherwise, wait for the HandleCreated event for the control and we'll assign the window there.
             else
@@ -100,11 +101,13 @@ namespace Infragistics.Win.UIAutomation
         /// </summary>
         private void control_HandleCreated(object sender, EventArgs e)
         {
-            // Remove the event subscription so we don't get notified again.
-            this.Control.HandleCreated -= new EventHandler(this.control_HandleCreated);
-
-            // Assign the window explicitly.
-            AssignHandle(this.Control.Handle);
+            // The subscription stays, so a recreated handle is assigned in place of the destroyed
+            // one, which the runtime may not have released.
+            if (this.Handle != this.Control.Handle)
+            {
+                this.ReleaseHandle();
+                AssignHandle(this.Control.Handle);
+            }
         }
     }
 }
