@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using Infragistics.Win;
+using Infragistics.Win.IGControls;
 using Infragistics.Win.Printing;
 using Xunit;
 
@@ -48,6 +49,25 @@ namespace Infragistics.Win.Tests
 				Assert.Equal( Color.Red, data.BackColor );
 				Assert.Equal( Color.Blue, data.ForeColor );
 				Assert.Equal( (AppearancePropFlags)0, requested );
+			}
+		}
+
+		[Fact]
+		public void OwnerStyledMenuItem_TakesItsOwnAppearanceOverTheMenus()
+		{
+			using ( IGContextMenu menu = new IGContextMenu() )
+			{
+				IGMenuItem item = new IGMenuItem( "Item" );
+				menu.MenuItems.Add( item );
+				menu.ResolveOwnerStyledMenuAppearance += ( s, e ) => { AppearanceData a = e.Appearance; a.BackColor = Color.Red; a.ForeColor = Color.Blue; e.Appearance = a; };
+				menu.ResolveOwnerStyledMenuItemAppearance += ( s, e ) => { AppearanceData a = e.Appearance; a.BackColor = Color.Green; e.Appearance = a; };
+
+				UIElementBorderStyle border = UIElementBorderStyle.Default;
+				AppearanceData data = menu.FireResolveOwnerStyledMenuItemAppearanceEvent(
+					new System.Windows.Forms.DrawItemEventArgs( null, null, Rectangle.Empty, 0, System.Windows.Forms.DrawItemState.None ), item, ref border );
+
+				Assert.Equal( Color.Green, data.BackColor );
+				Assert.Equal( Color.Blue, data.ForeColor );
 			}
 		}
 

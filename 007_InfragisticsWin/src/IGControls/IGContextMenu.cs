@@ -1096,9 +1096,10 @@ namespace Infragistics.Win.IGControls
         {
             IGMenuItemResolveAppearanceEventArgs eventArgs = new IGMenuItemResolveAppearanceEventArgs( args, item );
             
-            this.OnResolveOwnerStyledMenuItemAppearance( eventArgs );
-            //Call the first event also, as an item must receive the default for IGContextMenu
+            //Call the first event also, as an item must receive the default for IGContextMenu;
+            //it comes first, so the item's own handler overrides that default
             this.OnResolveOwnerStyledMenuAppearance( eventArgs );
+            this.OnResolveOwnerStyledMenuItemAppearance( eventArgs );
 
             // Border style is passed back through ref because AppearanceData does not carry it.
             borderStyle = eventArgs.BorderStyle;
