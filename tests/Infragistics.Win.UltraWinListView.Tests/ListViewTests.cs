@@ -136,6 +136,26 @@ namespace Infragistics.Win.UltraWinListView.Tests
 			}
 		}
 
+		// The lasso hands its items over at once, with the list's rules: a single-selection list keeps
+		// one of them, and a list that selects nothing takes none.
+		[Fact]
+		public void ItemsSelectedAtOnceUnderTheRulesKeepToTheSelectionType()
+		{
+			using ( Form form = ShowComparison( out UltraListView listView, SelectionType.Single ) )
+			{
+				UltraListViewItem[] items = { AddRow( listView, "type", "Type", "mill", "lathe" ), AddRow( listView, "key", "Key", "A1", "B2" ) };
+				object manager = typeof( UltraListView ).GetProperty( "SelectionManager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance ).GetValue( listView );
+				System.Reflection.MethodInfo selectRange = manager.GetType().GetMethod( "SelectRange", new[] { typeof( UltraListViewItem[] ), typeof( bool ), typeof( bool ) } );
+
+				selectRange.Invoke( manager, new object[] { items, true, true } );
+				Assert.Single( listView.SelectedItems );
+
+				listView.ItemSettings.SelectionType = SelectionType.None;
+				selectRange.Invoke( manager, new object[] { items, true, true } );
+				Assert.Empty( listView.SelectedItems );
+			}
+		}
+
 		// The custom settings import sizes its columns with PerformAutoResize once the rows are in:
 		// a column whose values are shorter than its header still shows the whole header.
 		[Fact]

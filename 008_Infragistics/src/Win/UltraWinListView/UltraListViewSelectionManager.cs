@@ -383,12 +383,19 @@ namespace Infragistics.Win.UltraWinListView
 
 		/// <summary>
 		/// Duplicates are skipped. A null or foreign item throws partway through, before any event
-		/// fires, so the current selection is left as it was.
+		/// fires, so the current selection is left as it was. With UI rules enforced, SelectionType
+		/// None selects nothing and Single keeps only the last item.
 		/// </summary>
 		public bool SelectRange(UltraListViewItem[] items, bool clearExistingSelection, bool enforceUIRules)
 		{
 			UltraListViewSelectedItemsCollection oldSelection =
 				new UltraListViewSelectedItemsCollection(this.listView, false);
+
+			SelectionType selectionType				= listView.ItemSettingsResolved.SelectionType;
+			bool isSelectionAllowed					= enforceUIRules ? selectionType != SelectionType.None : true;
+			bool isSingleSelectionModeAutoDeselect	= enforceUIRules && selectionType == SelectionType.Single;
+			if ( ! isSelectionAllowed  ||  isSingleSelectionModeAutoDeselect )
+				clearExistingSelection = true;
 
 			if (!clearExistingSelection)
 				oldSelection.InitializeFrom( listView.SelectedItems );
@@ -410,6 +417,12 @@ namespace Infragistics.Win.UltraWinListView
 					//
 					if (enforceUIRules && !itemSettings.IsEnabled( item ) )
 						continue;
+
+					if ( ! isSelectionAllowed )
+						continue;
+
+					if ( isSingleSelectionModeAutoDeselect )
+						oldSelection.Clear();
 
 					if (!oldSelection.Contains(item))
 						oldSelection.Add( item );
