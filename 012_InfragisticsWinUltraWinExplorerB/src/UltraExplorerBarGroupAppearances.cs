@@ -2351,6 +2351,14 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					this.NavigationOverflowButtonSelectedAppearance = (AppearanceBase)source.NavigationOverflowButtonSelectedAppearance.Clone();
 				if (source.HasNavigationPaneHeaderAppearance)
 					this.NavigationPaneHeaderAppearance = (AppearanceBase)source.NavigationPaneHeaderAppearance.Clone();
+				if (source.HasNavigationPaneExpansionButtonAppearance)
+					this.NavigationPaneExpansionButtonAppearance = (AppearanceBase)source.NavigationPaneExpansionButtonAppearance.Clone();
+				if (source.HasNavigationPaneExpansionButtonHotTrackAppearance)
+					this.NavigationPaneExpansionButtonHotTrackAppearance = (AppearanceBase)source.NavigationPaneExpansionButtonHotTrackAppearance.Clone();
+				if (source.HasNavigationPaneCollapsedGroupAreaAppearance)
+					this.NavigationPaneCollapsedGroupAreaAppearance = (AppearanceBase)source.NavigationPaneCollapsedGroupAreaAppearance.Clone();
+				if (source.HasNavigationPaneCollapsedGroupAreaHotTrackAppearance)
+					this.NavigationPaneCollapsedGroupAreaHotTrackAppearance = (AppearanceBase)source.NavigationPaneCollapsedGroupAreaHotTrackAppearance.Clone();
 
                 #endregion // Paging
 
@@ -2358,6 +2366,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					this.SelectedAppearance = (AppearanceBase)source.SelectedAppearance.Clone( );
 				if ( source.HasSelectedHeaderAppearance )
 					this.SelectedHeaderAppearance = (AppearanceBase)source.SelectedHeaderAppearance.Clone( );
+				if ( source.HasScrollButtonAppearance )
+					this.ScrollButtonAppearance = (AppearanceBase)source.ScrollButtonAppearance.Clone( );
+				if ( source.HasScrollButtonHotTrackAppearance )
+					this.ScrollButtonHotTrackAppearance = (AppearanceBase)source.ScrollButtonHotTrackAppearance.Clone( );
 			}
 			finally
 			{

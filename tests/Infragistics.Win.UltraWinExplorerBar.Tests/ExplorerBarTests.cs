@@ -193,18 +193,31 @@ namespace Infragistics.Win.UltraWinExplorerBar.Tests
 			}
 		}
 
-		// A cloned group's item area margins are its own, and are saved with it.
+		// A cloned group's item area margins are its own, and are saved with it; its scroll button and
+		// navigation pane appearances are copied.
 		[Fact]
 		public void AClonedGroupHasItsOwnItemAreaMargins()
 		{
 			UltraExplorerBarGroup group = new UltraExplorerBarGroup( "BaseData" );
 			group.Settings.ItemAreaInnerMargins.Left = 5;
+			UltraExplorerBarGroupAppearances appearances = group.Settings.AppearancesSmall;
+			appearances.ScrollButtonAppearance.BackColor = System.Drawing.Color.Red;
+			appearances.ScrollButtonHotTrackAppearance.BackColor = System.Drawing.Color.Red;
+			appearances.NavigationPaneExpansionButtonAppearance.BackColor = System.Drawing.Color.Red;
+			appearances.NavigationPaneExpansionButtonHotTrackAppearance.BackColor = System.Drawing.Color.Red;
+			appearances.NavigationPaneCollapsedGroupAreaAppearance.BackColor = System.Drawing.Color.Red;
+			appearances.NavigationPaneCollapsedGroupAreaHotTrackAppearance.BackColor = System.Drawing.Color.Red;
 
 			UltraExplorerBarGroup clone = group.Clone();
 			Assert.True( clone.Settings.ShouldSerializeItemAreaInnerMargins() );
 			clone.Settings.ItemAreaInnerMargins.Left = 7;
 
 			Assert.Equal( 5, group.Settings.ItemAreaInnerMargins.Left );
+			appearances = clone.Settings.AppearancesSmall;
+			Assert.All( new[] { appearances.HasScrollButtonAppearance, appearances.HasScrollButtonHotTrackAppearance,
+				appearances.HasNavigationPaneExpansionButtonAppearance, appearances.HasNavigationPaneExpansionButtonHotTrackAppearance,
+				appearances.HasNavigationPaneCollapsedGroupAreaAppearance, appearances.HasNavigationPaneCollapsedGroupAreaHotTrackAppearance }, Assert.True );
+			Assert.Equal( System.Drawing.Color.Red, appearances.NavigationPaneCollapsedGroupAreaHotTrackAppearance.BackColor );
 		}
 
 		// Scroll button, scroll button hot-track and item area appearances loaded from a layout report their changes,
