@@ -754,10 +754,9 @@ namespace Infragistics.Win.UltraWinEditors
 			// Whether to serialize the editor value depends on the numeric type of the
 			// editor and not on the type of the editor value.
 			//
-			int val = System.Convert.ToInt32( this.editorValue, this.FormatProvider );
 			if ( this.NumericType == NumericType.Integer )
 			{
-				return val != 0;
+				return System.Convert.ToInt32( this.editorValue, this.FormatProvider ) != 0;
 			}
 			else if ( this.NumericType == NumericType.Double )
 			{
@@ -787,24 +786,21 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <returns>True if the property is not equal to its default value.</returns>
 		protected bool ShouldSerializeMinValue()
 		{
-			// The minimum is converted to int for every type. A fractional minimum such as -0.4
-			// rounds to 0, and one beyond the int range throws OverflowException.
-			int val = System.Convert.ToInt32( this.controlMinValue, this.FormatProvider );
+			// The minimum is compared in the editor's numeric type, so a Double or Decimal
+			// minimum beyond the int range does not overflow an int.
 			if ( this.NumericType == NumericType.Integer )
 			{
-				return val != defaultMinValue;
+				return System.Convert.ToInt32( this.controlMinValue, this.FormatProvider ) != defaultMinValue;
 			}
 			else if ( this.NumericType == NumericType.Double )
 			{
-				// For Double, both sides are compared as ints. A minimum of int.MinValue + 0.3
-				// rounds to int.MinValue and is treated as the default.
-				int iDefVal = System.Convert.ToInt32( (object)defaultMinValue , this.FormatProvider );
-				return val != iDefVal;
+				// For Double, both sides are compared as doubles.
+				double dDefVal = System.Convert.ToDouble( (object)defaultMinValue , this.FormatProvider );
+				return System.Convert.ToDouble( this.controlMinValue, this.FormatProvider ) != dDefVal;
 			}
             else if (this.NumericType == NumericType.Decimal)
             {
-                // For Decimal, the exact decimal is compared with the int default. The int
-                // conversion above must still succeed first.
+                // For Decimal, the exact decimal is compared with the int default.
                 decimal dDefVal = System.Convert.ToDecimal((object)defaultMinValue, this.FormatProvider),
                         dVal = System.Convert.ToDecimal(this.controlMinValue, this.FormatProvider);
 
@@ -824,15 +820,14 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			// Follows the same conversion rules as ShouldSerializeMinValue, with int.MaxValue as
 			// the default.
-			int val = System.Convert.ToInt32( this.controlMaxValue, this.FormatProvider );
 			if ( this.NumericType == NumericType.Integer )
 			{
-				return val != defaultMaxValue;
+				return System.Convert.ToInt32( this.controlMaxValue, this.FormatProvider ) != defaultMaxValue;
 			}
 			else if ( this.NumericType == NumericType.Double )
 			{
-				int iDefVal = System.Convert.ToInt32( (object)defaultMaxValue, this.FormatProvider );
-				return val != iDefVal;
+				double dDefVal = System.Convert.ToDouble( (object)defaultMaxValue, this.FormatProvider );
+				return System.Convert.ToDouble( this.controlMaxValue, this.FormatProvider ) != dDefVal;
 			}
             else if (this.NumericType == NumericType.Decimal)
             {

@@ -86,6 +86,29 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 			}
 		}
 
+		private class DesignedNumericEditor : UltraNumericEditor
+		{
+			public bool[] ShouldSerializeValueAndRange()
+			{
+				return new[] { this.ShouldSerializeValue(), this.ShouldSerializeMinValue(), this.ShouldSerializeMaxValue() };
+			}
+		}
+
+		// The designer asks whether to save a Double or Decimal editor's value and range beyond the int range.
+		[Theory]
+		[InlineData( NumericType.Double )]
+		[InlineData( NumericType.Decimal )]
+		public void AWideEditorValueAndRangeAreSavedBeyondTheIntRange( NumericType numericType )
+		{
+			DesignedNumericEditor editor = new DesignedNumericEditor();
+			editor.NumericType = numericType;
+			editor.MinValue = -1e10;
+			editor.MaxValue = 1e10;
+			editor.Value = 5e9;
+
+			Assert.All( editor.ShouldSerializeValueAndRange(), Assert.True );
+		}
+
 		[Fact]
 		public void IntegerNumericEditorRefusesText()
 		{
