@@ -2460,21 +2460,21 @@ namespace Infragistics.Win.Misc
 			}
 
 			/// <summary>
-			/// Dirties the element tree and recomputes the size while IsInitializing is still true.
-			/// RefreshControlSize returns at once when the flag is set, so that step only takes
-			/// effect if the flag has already been cleared by other code.
+			/// Clears the flag first, then dirties the element tree and recomputes the size that
+			/// the setters deferred; RefreshControlSize returns at once while the flag is set.
 			/// </summary>
 			void ISupportInitialize.EndInit( )
 			{
+				// The flag must be cleared before RefreshControlSize, SyncBackColor and OnEndInit,
+				// so that they and later changes go through the normal setter paths again.
+				this.IsInitializing = false;
+
 				if ( null != this.UIElement )
 				{
 					this.UIElement.DirtyChildElements( );
 					this.RefreshControlSize( );
 				}
 
-				// The flag must be cleared before SyncBackColor and OnEndInit, so that later
-				// changes go through the normal setter paths again.
-				this.IsInitializing = false;
 				// The back colour is synced once at the end because appearance changes made during
 				// initialisation may have been applied in any order.
 				this.SyncBackColor( );
