@@ -1924,12 +1924,13 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			if ( !(appData.Image is Image) )
 			{
 				// Example: with a non-root location and the Pressed flag, the name is
-				// DropDownExpandedDisabled. Without the flag it is DropDownClosedDisabled.
-				// isHotTracked plays no part.
+				// DropDownButtonDown. Without the flag it is DropDownButtonRight. A disabled bar
+				// takes the Disabled glyphs instead. isHotTracked plays no part.
 				imageName = isRootLocation ?
 					ImageName.AlwaysExpandedButtonDropDown :
-						isPressed   ? ImageName.DropDownExpandedDisabled :
-						ImageName.DropDownClosedDisabled;
+					!this.navigationBar.Enabled ? ( isPressed ? ImageName.DropDownExpandedDisabled : ImageName.DropDownClosedDisabled ) :
+						isPressed   ? ImageName.DropDownButtonDown :
+						ImageName.DropDownButtonRight;
                     
 				appData.Image = this.navigationBar.ImageManager.GetBitmap( imageName );
 			}
