@@ -50,14 +50,14 @@ namespace ALDATO
             if (t == null)
                 return;
 
+            // Disable the timer first, so a change made while the handlers run arms it again
+            t._t.Change(Timeout.Infinite, Timeout.Infinite);
+
             // Reads the handler field once, so a concurrent unsubscribe cannot null it between the
             // check and the call. The callback runs on a thread-pool thread, not the UI thread.
             EventHandler h = t._changedHandlers;
             if (h != null)
                 h(t, EventArgs.Empty);
-
-            // Disable the timer
-            t._t.Change(Timeout.Infinite, Timeout.Infinite);
           }
 
         /// <summary>

@@ -288,5 +288,17 @@ namespace ALDATO.Tests
             view.Document.UndoStack.Redo();
             Assert.Same(component.GdmlNode, ((V1.GDML)root.GdmlNode).MachineComponents.Single());
         }
+
+        /// <summary>A change made while the highlight map's Changed handlers run raises Changed again.</summary>
+        [Fact]
+        public void HighlightMap_ChangedWhileItsHandlersRun_RaisesChangedAgain()
+        {
+            var map = new HighlightColorMap();
+            int raised = 0;
+            var again = new System.Threading.ManualResetEventSlim();
+            map.Changed += (s, e) => { if (++raised == 1) map.Clear(); else again.Set(); };
+            map.Clear();
+            Assert.True(again.Wait(5000));
+        }
     }
 }
