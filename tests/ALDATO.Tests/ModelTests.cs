@@ -289,6 +289,22 @@ namespace ALDATO.Tests
             Assert.Same(component.GdmlNode, ((V1.GDML)root.GdmlNode).MachineComponents.Single());
         }
 
+        /// <summary>Emptying a tool carrier's magazine references refreshes the grid as a new list
+        /// does (set here as undo sets it, with recording stopped).</summary>
+        [Fact]
+        public void ToolCarrier_MagazineReferencesEmptied_RefreshesTheGrid()
+        {
+            var view = NewMachine();
+            var carrier = (TN1.TN_ToolCarrier)MachineOf(view).AddChild(new V1.ToolCarrier());
+            view.Document.UndoStack.StopRecording();
+            carrier.MagazineReferences = new[] { "M1" };
+            Idle();
+            carrier.MagazineReferences = new string[0];
+            view.Document.UndoStack.ResumeRecording();
+            Assert.Empty(carrier.MagazineReferences);
+            Assert.True(Program.UpdateNeeded(UpdateActions.RefreshPropertyGrid));
+        }
+
         /// <summary>A change made while the highlight map's Changed handlers run raises Changed again.</summary>
         [Fact]
         public void HighlightMap_ChangedWhileItsHandlersRun_RaisesChangedAgain()

@@ -52,10 +52,9 @@ namespace ALDATO.TreeNodes.V01_00 {
 					var mr = new MagazineRef();
 					mr.Magazine = item;
 					this.ToolCarrier.MagazineRefs.Add(mr);
-					// Updates are queued once per item, so an empty array queues no refresh even
-					// though the list was cleared.
-					Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.RefreshPropertyGrid);
 				}
+				// Queued after the loop, so an empty array that clears the list refreshes too.
+				Program.AddUpdateActions(UpdateActions.DocumentModified | UpdateActions.RefreshPropertyGrid);
 				// The incoming array itself is stored for undo, not a copy of it.
 				UndoStack.RecordPropertyChanged(this.Owner, this, A.j.fx(34023), oldMagazineRef, value);
 			}
