@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel.Design.Serialization;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using ALDATO.Design;
@@ -303,6 +305,19 @@ namespace ALDATO.Tests
             view.Document.UndoStack.ResumeRecording();
             Assert.Empty(carrier.MagazineReferences);
             Assert.True(Program.UpdateNeeded(UpdateActions.RefreshPropertyGrid));
+        }
+
+        /// <summary>The designer describes a material and a cut material by their constructor call.</summary>
+        [Fact]
+        public void Materials_DescribedForTheDesigner_AsTheirConstructorCall()
+        {
+            var m = new V1.Material(Color.Red, Color.Blue, Color.Green, 32, Color.White, 128);
+            var d = (InstanceDescriptor)new MaterialConverter().ConvertTo(m, typeof(InstanceDescriptor));
+            Assert.True(m.Equals((V1.Material)d.Invoke()));
+            var c = new V1.CutMaterial(Color.Red, 32, Color.White);
+            d = (InstanceDescriptor)new CutMaterialConverter().ConvertTo(c, typeof(InstanceDescriptor));
+            var c2 = (V1.CutMaterial)d.Invoke();
+            Assert.Equal(new object[] { c.Color, c.Shininess, c.SpecularIntensity }, new object[] { c2.Color, c2.Shininess, c2.SpecularIntensity });
         }
 
         /// <summary>A change made while the highlight map's Changed handlers run raises Changed again.</summary>

@@ -181,6 +181,25 @@ namespace ALDATO.Tests
             Assert.Null(row.PropertyDescriptor.GetValue(shape));
         }
 
+        /// <summary>A sub-value of a shape's material edited in the grid: the grid hands the
+        /// converter every sub-value as the material's properties give it, the edited one new.</summary>
+        [Fact]
+        public void Shape_MaterialShininess_EditedInTheGrid()
+        {
+            var view = New<GdmlView>(".gdz#resGdzV2");
+            var find = new Visitors.VFind<TreeNodes.V02_00.TN_MachineDefinition>();
+            Assert.True(find.Apply(view.TreeNode));
+            var shape = ((TN__Parent)find.FoundNodes.Single().InsertItem(typeof(V1.Group))).InsertItem(typeof(V1.Shape));
+            var row = new Row(shape, "Material");
+            var material = new V1.Material { Transparency = 128 };
+            row.PropertyDescriptor.SetValue(shape, material);
+
+            var values = row.PropertyDescriptor.Converter.GetProperties(row, material).Cast<PropertyDescriptor>().ToDictionary(p => p.Name, p => p.GetValue(material));
+            values["Shininess"] = 40.0;
+            var edited = (V1.Material)row.PropertyDescriptor.Converter.CreateInstance(row, values);
+            Assert.Equal(new object[] { 40.0, (byte)128 }, new object[] { edited.Shininess, edited.Transparency });
+        }
+
         /// <summary>A channel's parameter list keeps every parameter the collection dialog hands
         /// back, new unnamed ones too: the dialog reads the list with GetItems and writes it with
         /// SetItems.</summary>

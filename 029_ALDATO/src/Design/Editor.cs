@@ -51,6 +51,8 @@ namespace ALDATO.Design
 
                 ConstructorInfo ctor = typeof(gdml.Nodes.V01_00.Material).GetConstructor(new Type[]{
                     typeof(System.Drawing.Color), 
+                    typeof(System.Drawing.Color?), 
+                    typeof(System.Drawing.Color), 
                     typeof(double), 
                     typeof(System.Drawing.Color), 
                     typeof(byte) });

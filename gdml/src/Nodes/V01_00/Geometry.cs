@@ -161,14 +161,14 @@ namespace gdml.Nodes.V01_00
     [Serializable]
     public class Material : _MaterialBase
     {
-        private int transparency;
+        private byte transparency;
 
         public Material() { }
-        public Material(Color color, Color? ambient, Color emissive, double shininess, Color specularIntensity, int transparency)
+        public Material(Color color, Color? ambient, Color emissive, double shininess, Color specularIntensity, byte transparency)
             : base(color, ambient, emissive, shininess, specularIntensity) { this.transparency = transparency; }
 
         /// <summary>Transparency from 0 (opaque, or not set) to 255; the engine takes (255 - it) / 255.</summary>
-        public int Transparency { get => transparency; set => transparency = value; }
+        public byte Transparency { get => transparency; set => transparency = value; }
 
         public static Material Default => new Material();
         public bool IsDefault => Equals(Default);
@@ -181,7 +181,7 @@ namespace gdml.Nodes.V01_00
         public static Material FromApi(SMaterial m) => new Material(
             m.Color.SysColor, m.Ambient == SColor.NOT_SET ? (Color?)null : m.Ambient.SysColor,
             m.Emission == SColor.NOT_SET ? Color.Black : m.Emission.SysColor, m.Shininess,
-            m.SpecularIntensity.SysColor, m.Transparency < 0 ? 0 : (int)Math.Round(255 - m.Transparency * 255));
+            m.SpecularIntensity.SysColor, m.Transparency < 0 ? (byte)0 : (byte)Math.Round(255 - m.Transparency * 255));
 
         /// <summary>The material as the engine takes it; no material (null) is <see cref="SMaterial.NOT_SET"/>.</summary>
         public static SMaterial ToApi(Material m) => m == null ? SMaterial.NOT_SET : new SMaterial(new SColor(m.Color), m.Transparency == 0 ? -1 : (255 - m.Transparency) / 255.0, m.Shininess,
@@ -195,6 +195,8 @@ namespace gdml.Nodes.V01_00
         public CutMaterial() { }
         public CutMaterial(Color color, Color? ambient, Color emissive, double shininess, Color specularIntensity)
             : base(color, ambient, emissive, shininess, specularIntensity) { }
+        public CutMaterial(Color color, double shininess, Color specularIntensity)
+            : this(color, null, Color.Black, shininess, specularIntensity) { }
 
         public static CutMaterial Default => new CutMaterial();
         public bool IsDefault =>
