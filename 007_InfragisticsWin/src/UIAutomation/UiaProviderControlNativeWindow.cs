@@ -45,14 +45,12 @@ namespace Infragistics.Win.UIAutomation
             {
                 // A handle that already exists is assigned right away. Otherwise the assignment
                 // waits for HandleCreated, because WndProc receives nothing until a handle is
-                // assigned. A recreated handle is assigned on its HandleCreated too.
+                // assigned.
                 AssignHandle(control.Handle);
-                control.HandleCreated += new EventHandler(this.control_HandleCreated);
             }
-            else
-            {
-                control.HandleCreated += new EventHandler(this.control_HandleCreated);
-            }
+
+            // A recreated handle is assigned on its HandleCreated too.
+            control.HandleCreated += new EventHandler(this.control_HandleCreated);
         }
 
         #endregion

@@ -42,15 +42,12 @@ namespace Infragistics.Win.UIAutomation
             if(control.IsHandleCreated)
             {
                 this.AssignHandle(control.Handle);
-                control.HandleCreated += new EventHandler(this.control_HandleCreated);
             }
-            // Otherwise, wait for the HandleCreated event for the control and we'll assign the window there.
-            else
-            {
-                // Assignment waits until the handle exists, because AssignHandle needs a real
-                // window handle.
-                control.HandleCreated += new EventHandler(this.control_HandleCreated);
-            }
+
+            // Otherwise, wait for the HandleCreated event for the control and we'll assign the window there;
+            // a recreated handle is assigned there too. Assignment waits until the handle exists, because
+            // AssignHandle needs a real window handle.
+            control.HandleCreated += new EventHandler(this.control_HandleCreated);
         }
 
         /// <summary>
