@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 using Xunit;
 
@@ -78,6 +79,29 @@ namespace Infragistics.Win.UltraWinMaskedEdit.Tests
 			maskedEdit.EditAs = EditAsType.Integer;
 
 			Assert.Throws<ArgumentException>( () => maskedEdit.InputMask = "mm/dd/yyyy" );
+		}
+
+		[Fact]
+		public void AnEraTypedInAnAbbreviatedEraSectionStaysAbbreviated()
+		{
+			TypedMaskedEdit maskedEdit = new TypedMaskedEdit();
+			maskedEdit.CultureInfo = new CultureInfo( "en-US" );
+			maskedEdit.EditAs = EditAsType.DateTime;
+			maskedEdit.InputMask = "mm/dd/yyyy g";
+
+			using ( Form form = new Form() )
+			{
+				TextBox next = new TextBox();
+				form.Controls.Add( maskedEdit );
+				form.Controls.Add( next );
+				form.Show();
+				maskedEdit.Focus();
+				maskedEdit.Type( "01022003ad" );
+				next.Focus();
+
+				// The abbreviated era name "AD", not the full "A.D." cut to the section's width.
+				Assert.Equal( "01/02/2003 AD", maskedEdit.Text, ignoreCase: true );
+			}
 		}
 	}
 }

@@ -223,7 +223,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			if (setLimit)
 			{
 				if (performSpin)
-					this.SetText(up ? EraSupportUtils.GetLastEraName(formatInfo) : EraSupportUtils.GetFirstEraName(formatInfo));
+					this.SetText(EraSupportUtils.GetEraName(this, formatInfo, up ? EraSupportUtils.GetLastEra(formatInfo) : EraSupportUtils.GetFirstEra(formatInfo)));
 
 				return true;
 			}
@@ -239,7 +239,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				if (retVal)
 				{
 					if (performSpin && EraSupportUtils.TryGetEraName(formatInfo, newEraNumber, out eraName))
-						this.SetText(eraName);
+						this.SetText(EraSupportUtils.GetEraName(this, formatInfo, newEraNumber));
 
 					return true;
 				}
@@ -315,11 +315,12 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 				string realText = builder.ToString();
 				string match;
+				DateTimeFormatInfo formatInfo = EditorWithMask.GetDateTimeFormatInfo(this.MaskInfo.FormatProvider);
 
-				// The typed text, or an era number typed as digits, is replaced by the full era
-				// name when one matches.
+				// The typed text, or an era number typed as digits, is replaced by the era name,
+				// abbreviated or full as the section is, when one matches.
 				if (realText.Length > 0 && EraSupportUtils.TryGetEraName(this.MaskInfo.FormatProvider, realText, out match))
-					this.SetText(match);
+					this.SetText(EraSupportUtils.GetEraName(this, formatInfo, formatInfo.GetEra(match)));
 			}
 
 			return true;
