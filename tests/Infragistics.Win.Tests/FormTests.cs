@@ -161,5 +161,23 @@ namespace Infragistics.Win.Tests
 				manager.FormStyleSettings.FormDisplayStyle = FormDisplayStyle.Standard;
 			}
 		}
+
+		[Fact]
+		public void FormManager_TheActiveMdiChildManagerSetAgain_KeepsItsParent()
+		{
+			using ( Form parent = new Form { IsMdiContainer = true } )
+			using ( Form child = new Form { MdiParent = parent } )
+			using ( UltraFormManager parentManager = new UltraFormManager { Form = parent } )
+			using ( UltraFormManager childManager = new UltraFormManager { Form = child } )
+			{
+				parent.Show();
+				child.Show();
+
+				parentManager.ActiveMdiChildManager = childManager;
+				parentManager.ActiveMdiChildManager = childManager;
+
+				Assert.Same( parentManager, childManager.MdiParentManagerInternal );
+			}
+		}
 	}
 }

@@ -682,9 +682,10 @@ namespace Infragistics.Win.UltraWinForm
 
 					this.InternalSetActiveMdiChildManager( value, false );
 
-					// The previous child only loses its parent link if it still points at this
-					// manager. It is then dirtied so it repaints in its standalone look.
-					if ( null != oldActiveMdiChildManager )
+					// The previous child, when another than the new one, only loses its parent link
+					// if it still points at this manager. It is then dirtied so it repaints in its
+					// standalone look.
+					if ( null != oldActiveMdiChildManager && oldActiveMdiChildManager != value )
 					{
 						if ( oldActiveMdiChildManager.MdiParentManagerInternal == this )
 							oldActiveMdiChildManager.InternalSetMdiParentManager( null );
