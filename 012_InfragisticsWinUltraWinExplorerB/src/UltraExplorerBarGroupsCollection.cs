@@ -1018,9 +1018,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			if ( null == typedValue )
 				throw new ArgumentException( SR.GetString("LER_Exception_2", value.GetType().Name ) );
 
-			// This inserts directly, without raising GroupAdding or GroupAdded and without hooking
-			// SubObjectPropChanged, unlike the typed Insert.
-			this.InternalInsert( index, typedValue );
+			// The call goes through the typed Insert, so GroupAdding and GroupAdded events fire for it.
+			this.Insert( index, typedValue );
 		}			
 
 		bool IList.IsFixedSize 

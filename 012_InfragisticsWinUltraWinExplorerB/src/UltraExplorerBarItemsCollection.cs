@@ -799,9 +799,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			if  (item == null)
 				throw new  ArgumentException( SR.GetString("LER_Exception_5", value.GetType().Name ) );
             
-			// This calls InternalInsert directly, unlike the typed Insert. No Adding or Added
-			// events are raised, no item is unchecked, and no change handler is hooked up.
-			this.InternalInsert( index, item );
+			// The call goes through the typed Insert, so ItemAdding and ItemAdded events fire for it.
+			this.Insert( index, item );
 		}
 
 		bool IList. IsFixedSize

@@ -158,6 +158,26 @@ namespace Infragistics.Win.UltraWinExplorerBar.Tests
 			}
 		}
 
+		// Designer and data code insert through the untyped list; the Added events fire as for the typed Insert.
+		[Fact]
+		public void InsertingThroughTheUntypedListRaisesTheAddedEvents()
+		{
+			using ( Form form = ShowExplorerBar( out UltraExplorerBar explorerBar ) )
+			{
+				UltraExplorerBarGroup group = explorerBar.Groups.Add( "BaseData", "Base data" );
+				List<object> added = new List<object>();
+				explorerBar.GroupAdded += ( sender, e ) => added.Add( e.Group );
+				explorerBar.ItemAdded += ( sender, e ) => added.Add( e.Item );
+				UltraExplorerBarGroup settings = new UltraExplorerBarGroup( "Settings" );
+				UltraExplorerBarItem machine = new UltraExplorerBarItem( "CMD_Machine" );
+
+				( (System.Collections.IList)explorerBar.Groups ).Insert( 0, settings );
+				( (System.Collections.IList)group.Items ).Insert( 0, machine );
+
+				Assert.Equal( new object[] { settings, machine }, added );
+			}
+		}
+
 		// Shift+Tab from a group header goes to the last item of the group above, also when it is its only one.
 		[Fact]
 		public void TabbingBackFromAGroupReachesTheOnlyItemOfTheGroupAbove()
