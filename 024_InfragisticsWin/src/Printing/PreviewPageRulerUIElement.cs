@@ -107,7 +107,7 @@ namespace Infragistics.Win.Printing
 
             // NoClip together with MeasureTrailingSpaces makes the measured regions cover the
             // whole drawn string, so the exclusion matches what was painted.
-            StringFormat sf = StringFormat.GenericDefault;
+            StringFormat sf = new StringFormat(StringFormat.GenericDefault);
 
             sf.FormatFlags &= ~StringFormatFlags.NoWrap;
             sf.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces | StringFormatFlags.NoClip;
