@@ -1126,7 +1126,7 @@ namespace Infragistics.Win.UltraWinDock
 				if (value != this.horizontalCaptionGrabHandleWidth)
 				{
 
-					if (this.horizontalCaptionGrabHandleWidth < 0)
+					if (value < 0)
 						throw new ArgumentOutOfRangeException("value", value, SR.GetString("InvalidGrabHandleExtent"));
 
 					this.horizontalCaptionGrabHandleWidth = value;

@@ -325,6 +325,18 @@ namespace Infragistics.Win.UltraWinDock.Tests
 			} );
 		}
 
+		// A negative grab handle width is refused, and the width set before stays.
+		[Fact]
+		public void NegativeHorizontalCaptionGrabHandleWidth_IsRefused()
+		{
+			using ( UltraDockManager manager = new UltraDockManager() )
+			{
+				manager.HorizontalCaptionGrabHandleWidth = 5;
+				Assert.Throws<ArgumentOutOfRangeException>( () => manager.HorizontalCaptionGrabHandleWidth = -1 );
+				Assert.Equal( 5, manager.HorizontalCaptionGrabHandleWidth );
+			}
+		}
+
 		// A layout with appearances, an image, a colour and a tag loads back; a stream of another type is refused.
 		[Fact]
 		public void LayoutWithAppearancesLoadsBack_AndAStreamOfAnotherTypeIsRefused()
