@@ -253,9 +253,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 			}
 
-			// Layout is resumed only when the style actually changed; if permission verification
-			// threw or no subclasser was created, the style stays unchanged and the form keeps its
-			// suspended layout count.
+			// The form is laid out again only when the style actually changed; if permission
+			// verification threw or no subclasser was created, the style stays unchanged and the
+			// suspended layout is just resumed.
 			if ( this.currentFormDisplayStyle == style )
 			{
 				// at design time keep the size of the form's content
@@ -272,6 +272,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				form.ResumeLayout( true );
 			}
+			else
+				form.ResumeLayout( false );
 
 			this.SynchronizeToolbarFormBorderStyle( );
 			this.HookGlowManager( );

@@ -660,6 +660,30 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			}
 		}
 
+		// A display style that is not applied (no form subclasser is made for it) leaves the form's
+		// layout working: a panel added to fill the form is laid out below the toolbars.
+		[Fact]
+		public void FormDisplayStyle_NotApplied_LeavesTheFormsLayoutWorking()
+		{
+			RunSta( delegate
+			{
+				using ( ToolbarForm form = new ToolbarForm( "" ) )
+				{
+					form.Show();
+					Pump();
+					form.Manager.FormDisplayStyle = FormDisplayStyle.Flat;
+					Panel fill = new Panel();
+					fill.Dock = DockStyle.Fill;
+					form.Controls.Add( fill );
+					fill.BringToFront();
+					Pump();
+
+					Assert.True( fill.Top > 0 );
+					Assert.True( fill.Width > form.ClientSize.Width - 10 );
+				}
+			} );
+		}
+
 		// A mini toolbar shown at a point has its top left corner there.
 		[Fact]
 		public void MiniToolbar_ShownAtAPoint_HasItsTopLeftThere()
