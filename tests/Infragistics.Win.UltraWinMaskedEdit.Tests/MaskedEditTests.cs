@@ -100,7 +100,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit.Tests
 				next.Focus();
 
 				// The abbreviated era name "AD", not the full "A.D." cut to the section's width.
-				Assert.Equal( "01/02/2003 AD", maskedEdit.Text, ignoreCase: true );
+				Assert.Equal( "01/02/2003 AD", maskedEdit.Text );
 			}
 		}
 	}

@@ -2,8 +2,8 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 {
 	public enum FilterType
 	{
-		LowerCase,
 		Unchanged,
+		LowerCase,
 		UpperCase
 	}
 }
