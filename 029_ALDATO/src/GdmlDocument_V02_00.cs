@@ -207,12 +207,13 @@ namespace ALDATO
 
             List<TN_ComponentReference> referenced = new List<TN_ComponentReference>();
 
-            // gv is dereferenced here without the null checks used above, so saving assumes an
-            // active GdmlView.
-            TN tn = gv.OverviewPanel.Tree.Root.Tag as TN;
+            // Without an active GdmlView there is no tree to search for references and no view
+            // for a thumbnail: the document is saved with the preview it has.
+            TN tn = gv?.OverviewPanel.Tree.Root.Tag as TN;
 
             // set thumbnail
-            SetPreview();
+            if (gv != null)
+                SetPreview();
 
             DocumentInfo di = gdmlNode.Content.GdmlInfo.MakeDocumentInfo();
 
@@ -225,7 +226,7 @@ namespace ALDATO
                 di.Copyright = Settings.Default.Copyright;
 
             // find all encrypted/(signed) references - no need to check if machine def has encryption - is always encrypted!
-            if (findCompRefs.Apply(tn))
+            if (tn != null && findCompRefs.Apply(tn))
                 foreach (TN_ComponentReference tn_compref in findCompRefs.FoundNodes)
                     if (tn_compref.ComponentReference.MachineComponent is KeyNode)
                     {

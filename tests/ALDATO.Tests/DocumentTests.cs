@@ -221,6 +221,25 @@ namespace ALDATO.Tests
             finally { File.Delete(archive); }
         }
 
+        /// <summary>A machine with no GDML view active (opened without one) still saves its file.</summary>
+        [Fact]
+        public void SaveMachineWithoutItsView_WritesTheFile()
+        {
+            var archive = Temp(".gdz", Res("resGdzV2"));
+            try
+            {
+                OnMain(() =>
+                {
+                    var doc = (GdmlDocument)main.DocManager.TemplateDict[".gdz"].OpenExistingDocument(archive);
+                    ((gdml.Nodes.V01_00.MachineDefinition)doc.KeyNode).NodeName = "Edited";
+                    Assert.True(doc.Save());
+                });
+                var saved = (gdml.Nodes.V02_00.GDML)gdml.IO.GdmlFile.LoadFromFile(archive, out _);
+                Assert.Equal("Edited", ((gdml.Nodes.V01_00.MachineDefinition)saved.Content.KeyNode).NodeName);
+            }
+            finally { File.Delete(archive); }
+        }
+
         /// <summary>A file already open is brought to the front, not opened again.</summary>
         [Fact]
         public void Open_TheSameFileTwice_ActivatesTheOpenDocument()
