@@ -100,7 +100,7 @@ namespace EspritTNGCustomDataIO
 					return Assembly.LoadFile(path);
 			}
 			if (assemblyName.Name.StartsWith("EspritTNGCustomDataIO"))
-				return Assembly.GetCallingAssembly();
+				return typeof(CustomData).Assembly;
 			return null;
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Xml;
 using EspritTNGCustomDataIO;
@@ -113,6 +114,17 @@ namespace EspritTNGCustomDataIO.Tests
             eltCustomData.ReplaceChild(element, eltCustomData.FirstChild);
             Assert.Equal(IOResult.NeedUpgrade, Load(eltCustomData, LoadFlags.None, out _, out string log));
             Assert.Equal("", log);
+        }
+
+        /// <summary>A converter loaded from the data folder that asks the runtime for this library
+        /// gets the library itself.</summary>
+        [Fact]
+        public void AssemblyResolve_ForThisLibrary_GivesTheLibrary()
+        {
+            var library = typeof(CustomData).Assembly;
+            var resolve = (ResolveEventHandler)Delegate.CreateDelegate(typeof(ResolveEventHandler),
+                typeof(CustomData).GetMethod("OnAssemblyResolve", BindingFlags.NonPublic | BindingFlags.Static));
+            Assert.Same(library, resolve(AppDomain.CurrentDomain, new ResolveEventArgs(library.FullName)));
         }
 
         [Fact]
