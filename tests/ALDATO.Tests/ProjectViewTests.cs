@@ -153,7 +153,30 @@ namespace ALDATO.Tests
             menu.ShowPopup();
             menu.ClosePopup();
             var custom = (Infragistics.Win.UltraWinToolbars.PopupMenuTool)menu.Tools["CMD_AddCustomData"];
-            Assert.Equal("Custom data", custom.Tools["AddCustomData1"].SharedProps.Caption);
+            Assert.Equal("Custom data", custom.Tools["CMD_AddCustomData_1"].SharedProps.Caption);
+            Click(view, custom.Tools["CMD_AddCustomData_1"]);
+            Assert.IsType<MprjCustomData>(Bar(view).Groups["PG_CustomData_1"].Tag);
+        }
+
+        /// <summary>The menu's entry, as the menu opened over the base data group gives it, adds an
+        /// external component there.</summary>
+        [Fact]
+        public void Menu_AddExternalComponent_AddsOneToTheBaseData()
+        {
+            var view = NewProject();
+            var tbm = Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(view.OverviewPanel, "ultraToolbarsManager");
+            var menu = (Infragistics.Win.UltraWinToolbars.PopupMenuTool)tbm.Tools["ContextMenu"];
+            menu.Tag = Bar(view).Groups["PG_BaseData"];
+            Click(view, menu.Tools.AddTool("CMD_AddExternalComponent"));
+            Assert.True(Bar(view).Groups["PG_BaseData"].Items.IndexOf("PI_ExternalComponent_1") >= 0);
+        }
+
+        /// <summary>Clicks the menu entry through the panel's click handler.</summary>
+        static void Click(MprjView view, Infragistics.Win.UltraWinToolbars.ToolBase entry)
+        {
+            typeof(Document_Panels.MPRJOverviewPanel).GetMethod("ultraToolbarsManager_ToolClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view.OverviewPanel, new object[] { null, new Infragistics.Win.UltraWinToolbars.ToolClickEventArgs(entry, null) });
+            Idle();
         }
 
         /// <summary>The scope that picks the plug-in is read under a hidden attribute name, which

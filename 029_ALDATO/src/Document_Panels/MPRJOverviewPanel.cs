@@ -508,7 +508,7 @@ namespace ALDATO.Document_Panels
                 // Tool keys are numbered from 1 in the order of Program.pluginsList.
                 // CMD_AddCustomData_n maps the number back to a list index, so the list order must
                 // not change between building the menu and handling the click.
-                var toolKey = NamingConventions.AddCustomData + (++count);
+                var toolKey = NamingConventions.CommandPrefix + NamingConventions.AddCustomData + "_" + (++count);
                 // The button tool is registered once in the manager. The same tool is reused each
                 // time the menu is built.
                 if (ultraToolbarsManager.Tools.IndexOf(toolKey) == -1)
@@ -542,10 +542,10 @@ namespace ALDATO.Document_Panels
 
                 // The handler name is built from the tool key, then the group key, then the item
                 // key. A trailing numeric segment of each is replaced by "n". For example, tool
-                // "AddCustomData_3" gives a method ending in "AddCustomData_n" with idxItem 2. A
+                // "CMD_AddCustomData_3" gives the method "CMD_AddCustomData_n" with idxItem 2. A
                 // group "PG_SetupData_2" adds "_PG_SetupData_n" with idxGroup 2. A public method
                 // with exactly that name and signature must exist, or the click does nothing.
-                var methodName = NamingConventions.CommandPrefix + e.Tool.Key;
+                var methodName = e.Tool.Key;
                 if (ebiTag != null)
                 {
                     ebgTag = ebiTag.Group;
