@@ -70,6 +70,22 @@ namespace ALDATO.Tests
             Assert.IsType<PP_ExternalComponentType_gdml>(Select(view, "PG_BaseData", "PI_ExternalComponent_1"));
         }
 
+        /// <summary>Of two external components the first removed, the bar's one item left stands
+        /// for the second.</summary>
+        [Fact]
+        public void ExternalComponent_FirstOfTwoRemoved_LeavesTheSecondsItem()
+        {
+            var view = NewProject();
+            var group = Bar(view).Groups["PG_BaseData"];
+            view.OverviewPanel.CMD_AddExternalComponent_PG_BaseData(group, null, -1, -1);
+            view.OverviewPanel.CMD_AddExternalComponent_PG_BaseData(group, null, -1, -1);
+            Idle();
+            var second = group.Items["PI_ExternalComponent_2"].Tag;
+            view.OverviewPanel.CMD_RemoveExternalComponent_PG_BaseData_PI_ExternalComponent_n(group, group.Items["PI_ExternalComponent_1"], 1, 1);
+            Idle();
+            Assert.Equal(new[] { second }, group.Items.Cast<UltraExplorerBarItem>().Where(i => i.Key.StartsWith("PI_ExternalComponent")).Select(i => i.Tag));
+        }
+
         [Fact]
         public void SetupData_MachineSetupShowsItsPage()
         {

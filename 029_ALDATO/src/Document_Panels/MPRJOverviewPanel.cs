@@ -148,8 +148,8 @@ namespace ALDATO.Document_Panels
                         }
 
                         // Items are cleared so that removed machine or controller setups do not
-                        // linger. Base Data and custom groups are not cleared, so stale numbered
-                        // items can remain in them.
+                        // linger. Base Data and custom groups are not cleared: their numbered
+                        // external components past the last one are removed as they are listed.
                         group.Items.Clear();
 
                         unusedGroupKeys.Remove(elementName);
@@ -397,9 +397,10 @@ namespace ALDATO.Document_Panels
             if (!ebg.Items.TryGetValue(key, out item))
             {
                 item = ebg.Items.Add(key);
-                item.Tag = obj;
             }
 
+            // A kept item can stand for another element now, as the next one after a removal.
+            item.Tag = obj;
             var appearance = item.Settings.AppearancesSmall.Appearance;
             var filePath = eltExtComponent != null ? eltExtComponent.GetAttribute(NamingConventions.FilePath) : null;
             var extComp = obj as ExternalComponent;
@@ -462,6 +463,10 @@ namespace ALDATO.Document_Panels
             {
                 count = AddUltraExplorerBarItem(ebGroup, count, eltExtComponent, Properties.Resources.PI_ExternalComponent, NamingConventions.ExternalComponent);
             }
+
+            // Items numbered past the last component are left from removed ones.
+            for (UltraExplorerBarItem stale; ebGroup.Items.TryGetValue(String.Format(CultureInfo.InvariantCulture, "PI_{0}_{1}", NamingConventions.ExternalComponent, count), out stale); count++)
+                ebGroup.Items.Remove(stale);
         }
 
         private void UpdateExternalComponents(System.Xml.XmlNamespaceManager nsmgr, MprjCustomData mprjCustomData, UltraExplorerBarGroup ebGroup)
@@ -471,6 +476,9 @@ namespace ALDATO.Document_Panels
             {
                 count = AddUltraExplorerBarItem(ebGroup, count, extComp, Properties.Resources.PI_ExternalComponent, NamingConventions.ExternalComponent);
             }
+
+            for (UltraExplorerBarItem stale; ebGroup.Items.TryGetValue(String.Format(CultureInfo.InvariantCulture, "PI_{0}_{1}", NamingConventions.ExternalComponent, count), out stale); count++)
+                ebGroup.Items.Remove(stale);
         }
 
         public void ActivateOldItem()
