@@ -210,6 +210,29 @@ namespace ALDATO.Tests
             Assert.Same(view.Document.EltProject, ((MprjCustomData)group.Tag).EltCustomData.ParentNode);
         }
 
+        /// <summary>An external component of custom data, removed from its group, leaves the
+        /// project file and the group.</summary>
+        [Fact]
+        public void CustomData_ExternalComponentRemoved_LeavesTheProject()
+        {
+            Program.LoadPlugins(AppDomain.CurrentDomain.BaseDirectory, IntPtr.Zero);
+            var view = NewProject();
+            view.OverviewPanel.CMD_AddCustomData_n(null, null, -1, 0);
+            var group = Bar(view).Groups["PG_CustomData_1"];
+            var cd = (MprjCustomData)group.Tag;
+            // As the add command adds one: to the element and to the custom data's collection.
+            var elt = view.Document.CreateXmlElement("ExternalComponent");
+            elt.SetAttribute("filename", "a.gdml");
+            cd.EltCustomData.AppendChild(elt);
+            cd.ExternalComponentCollection.Add(null, "a.gdml", ALDATO.PluginDefs.ExternalComponentType.undefined);
+            view.Document.UpdateAllViews();
+            view.OverviewPanel.CMD_RemoveExternalComponent_PG_CustomData_n_PI_ExternalComponent_n(group, group.Items["PI_ExternalComponent_1"], 1, 1);
+            Idle();
+            Assert.Null(elt.ParentNode);
+            Assert.Empty(cd.ExternalComponentCollection);
+            Assert.True(group.Items.IndexOf("PI_ExternalComponent_1") < 0);
+        }
+
         /// <summary>A project saved into another folder names its machine file from there; a copy
         /// saved elsewhere leaves the project's folder as it was.</summary>
         [Fact]

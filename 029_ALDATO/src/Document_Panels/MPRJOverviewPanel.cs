@@ -813,7 +813,16 @@ namespace ALDATO.Document_Panels
 
         public void CMD_RemoveExternalComponent_PG_CustomData_n_PI_ExternalComponent_n(UltraExplorerBarGroup ebg, UltraExplorerBarItem ebi, int idxGroup, int idxItem)
         {
+            // The item stands for a component of the custom data's collection. RemoveNode is given
+            // its element, the custom data's external component at the item's number (the one
+            // MprjView shows for the item); once that is removed, the component goes too.
+            var mprjCustomData = ebg.Tag as MprjCustomData;
+            var extComp = ebi.Tag as ExternalComponent;
+            var eltExtComponent = mprjCustomData.EltCustomData.SelectSingleNode(String.Format(CultureInfo.InvariantCulture, "{0}[{1}]", NamingConventions.XPath_Elements_ExternalComponent, idxItem), View.Document.Nsmgr) as XmlElement;
+            ebi.Tag = eltExtComponent;
             RemoveNode(ebi);
+            if (eltExtComponent != null && eltExtComponent.ParentNode == null && mprjCustomData.ExternalComponentCollection.Remove(extComp))
+                View.Document.UpdateAllViews();
         }
 
         public void CMD_RemoveMachineSetup_PG_SetupData_n_PI_MachineSetup_n(UltraExplorerBarGroup ebg, UltraExplorerBarItem ebi, int idxGroup, int idxItem)
