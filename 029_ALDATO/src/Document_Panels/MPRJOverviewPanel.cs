@@ -338,10 +338,10 @@ namespace ALDATO.Document_Panels
             var eltExtComponents = eltCustomData.SelectNodes(NamingConventions.XPath_Elements_ExternalComponent, nsmgr);
             if (eltExtComponents != null)
             {
-                foreach (XmlElement eltExtComponent in eltExtComponents)
+                foreach (XmlElement eltExtComponent in eltExtComponents.Cast<XmlElement>().ToList())
                 {
-                    // The matches come from SelectNodes as a list built beforehand, so removing
-                    // children while looping over them does not skip any.
+                    // SelectNodes may read its matches as the loop goes on, which stops at a
+                    // removed one, so they are copied to a list first.
                     var n = eltCustomData.RemoveChild(eltExtComponent);
                 }
             }
