@@ -587,9 +587,10 @@ namespace ALDATO
                     Indent = true,
                     NamespaceHandling = NamespaceHandling.OmitDuplicates
                 };
-                // Plugins are told about the save before the XML is written.
+                // Plugins are told about the save before the XML is written; custom data whose
+                // plug-in isn't loaded is saved as it is.
                 foreach (var item in CustomDataItems)
-                    item.Plugin.OnSaveDocument(saveFilename);
+                    item.Plugin?.OnSaveDocument(saveFilename);
                 using (XmlWriter xmlWriter = XmlWriter.Create(saveFilename, xmlWriterSettings))
                     doc.WriteTo(xmlWriter);
                 Title = EltProject.GetAttribute("Title");

@@ -172,6 +172,10 @@ namespace ALDATO.Tests
             Assert.Equal("Custom data", custom.Tools["CMD_AddCustomData_1"].SharedProps.Caption);
             Click(view, custom.Tools["CMD_AddCustomData_1"]);
             Assert.IsType<MprjCustomData>(Bar(view).Groups["PG_CustomData_1"].Tag);
+            // Its plug-in isn't matched here, and the project is still saved.
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mprj");
+            Assert.True(view.Document.SaveAs(file, false, false));
+            File.Delete(file);
         }
 
         /// <summary>The menu's entry, as the menu opened over the base data group gives it, adds an
