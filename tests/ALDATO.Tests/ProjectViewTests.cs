@@ -237,6 +237,30 @@ namespace ALDATO.Tests
             Assert.True(group.Items.IndexOf("PI_ExternalComponent_1") < 0);
         }
 
+        /// <summary>An external component that the plug-in adds to its custom data is written into
+        /// the project, and read back with its file; removed from its group, it leaves both.</summary>
+        [Fact]
+        public void CustomData_ExternalComponentAddedByThePlugin_IsWrittenIntoTheProject()
+        {
+            Program.LoadPlugins(AppDomain.CurrentDomain.BaseDirectory, IntPtr.Zero);
+            var view = NewProject();
+            view.OverviewPanel.CMD_AddCustomData_n(null, null, -1, 0);
+            var group = Bar(view).Groups["PG_CustomData_1"];
+            var cd = (MprjCustomData)group.Tag;
+            // As the edit command hands the collection to the plug-in, which adds in one update.
+            cd.ExternalComponentCollection.ExplorerBarGroup = group;
+            cd.ExternalComponentCollection.BeginUpdate();
+            cd.ExternalComponentCollection.Add(null, "a.gdml", ALDATO.PluginDefs.ExternalComponentType.undefined);
+            cd.ExternalComponentCollection.EndUpdate(true);
+            Idle();
+            var elt = (System.Xml.XmlElement)cd.EltCustomData.SelectSingleNode("ActionNsPrefix:ExternalComponent", view.Document.Nsmgr);
+            Assert.Equal("a.gdml", new ProjectPanels.Helpers.ExternalComponent(elt).FilePath);
+            view.OverviewPanel.CMD_RemoveExternalComponent_PG_CustomData_n_PI_ExternalComponent_n(group, group.Items["PI_ExternalComponent_1"], 1, 1);
+            Idle();
+            Assert.Null(elt.ParentNode);
+            Assert.Empty(cd.ExternalComponentCollection);
+        }
+
         /// <summary>A project saved into another folder names its machine file from there; a copy
         /// saved elsewhere leaves the project's folder as it was.</summary>
         [Fact]

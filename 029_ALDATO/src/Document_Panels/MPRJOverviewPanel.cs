@@ -296,7 +296,7 @@ namespace ALDATO.Document_Panels
             {
                 explorerBar.BeginUpdate();
 
-                var eltCustomData = ebg.Tag as XmlElement;
+                var eltCustomData = (ebg.Tag as MprjCustomData)?.EltCustomData;
                 // This return still runs the finally block, which calls EndUpdate.
                 if (eltCustomData == null) return;
 
@@ -332,7 +332,7 @@ namespace ALDATO.Document_Panels
         {
             var nsmgr = View.Document.Nsmgr;
 
-            var eltCustomData = eccUpdate.ebg.Tag as XmlElement;
+            var eltCustomData = (eccUpdate.ebg.Tag as MprjCustomData)?.EltCustomData;
             if (eltCustomData == null) return;
 
             var eltExtComponents = eltCustomData.SelectNodes(NamingConventions.XPath_Elements_ExternalComponent, nsmgr);
@@ -813,11 +813,12 @@ namespace ALDATO.Document_Panels
 
         public void CMD_RemoveExternalComponent_PG_CustomData_n_PI_ExternalComponent_n(UltraExplorerBarGroup ebg, UltraExplorerBarItem ebi, int idxGroup, int idxItem)
         {
-            // The item stands for a component of the custom data's collection. RemoveNode is given
-            // its element, the custom data's external component at the item's number (the one
-            // MprjView shows for the item); once that is removed, the component goes too.
+            // The item stands for a component of the custom data's collection, or for its element
+            // once the collection was written back. RemoveNode is given the custom data's external
+            // component at the item's number (the one MprjView shows for the item); once that is
+            // removed, the component at that number goes too.
             var mprjCustomData = ebg.Tag as MprjCustomData;
-            var extComp = ebi.Tag as ExternalComponent;
+            var extComp = ebi.Tag as ExternalComponent ?? mprjCustomData.ExternalComponentCollection.ElementAtOrDefault(idxItem - 1);
             var eltExtComponent = mprjCustomData.EltCustomData.SelectSingleNode(String.Format(CultureInfo.InvariantCulture, "{0}[{1}]", NamingConventions.XPath_Elements_ExternalComponent, idxItem), View.Document.Nsmgr) as XmlElement;
             ebi.Tag = eltExtComponent;
             RemoveNode(ebi);

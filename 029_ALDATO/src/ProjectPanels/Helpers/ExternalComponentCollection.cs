@@ -26,9 +26,9 @@ namespace ALDATO.ProjectPanels.Helpers
         /// </summary>
         public ExternalComponent(XmlElement elt)
         {
-            _name = elt.GetAttributeNode("Name")?.Value;
-            _filePath = elt.GetAttribute("FilePath");
-            XmlAttribute attribute = elt.GetAttributeNode("Type");
+            _name = elt.GetAttributeNode(NamingConventions.Name)?.Value;
+            _filePath = elt.GetAttribute(NamingConventions.FilePath);
+            XmlAttribute attribute = elt.GetAttributeNode(NamingConventions.Type);
 
             // A missing or unparsable Type leaves the enum default.
             _type = default(ExternalComponentType);
