@@ -328,17 +328,17 @@ namespace ALDATO.Design {
             inputUnitNames = new string[] { "mm/s", "in/min", "in/h", "ft/d", "ft/h", "m/s", "m/h" };
             inputUnitRates = new double[] {
                 1,
-                25.4,
-                0.016666666666666666,
-                0.4233333333333333,
-                16.666666666666668,
-                10,
+                25.4 / 60,
+                25.4 / 3600,
+                304.8 / 86400,
+                304.8 / 3600,
                 1000,
+                1000.0 / 3600,
             };
             displayUnitNames = new string[] { "mm/s", "in/min" };
             displayUnitRates = new double[] {
                 1,
-                0.03937007874015748,
+                25.4 / 60,
             };
         }
 
