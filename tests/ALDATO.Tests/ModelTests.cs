@@ -232,12 +232,18 @@ namespace ALDATO.Tests
             // Each unit name at its own rate.
             Assert.Equal(304.8 + 914.4 + 0.0254, (double)length.ConvertFrom(null, null, "1 ft + 1 yard + 1 mil"), 9);
             Assert.Equal(90.0 + 180.0 + 30.0, (double)new AngleConverter().ConvertFrom(null, null, "90 degree + 3.14159265358979 rad + 30 °"), 9);
-            // Speeds in mm/s, as a rapid rate is kept.
+            // Speeds in mm/s and accelerations in mm/s², as a rapid rate and g are kept.
             var speed = new LinearSpeedConverter();
             Assert.Equal(25.4 / 60 + 25.4 / 3600 + 304.8 / 86400 + 304.8 / 3600, (double)speed.ConvertFrom(null, null, "1 in/min + 1 in/h + 1 ft/d + 1 ft/h"), 9);
             Assert.Equal(1000 + 1000 / 3600.0, (double)speed.ConvertFrom(null, null, "1 m/s + 1 m/h"), 9);
-            UnitConverter.DisplayUnit = Unit.Imperial;   // a plain number in the shown in/min
-            try { Assert.Equal(25.4 / 60, (double)speed.ConvertFrom(null, null, "1"), 9); }
+            var acceleration = new LinearAccelerationConverter();
+            Assert.Equal("9.81 m/s²", acceleration.ConvertTo(null, System.Globalization.CultureInfo.InvariantCulture, 9810.0, typeof(string)));
+            UnitConverter.DisplayUnit = Unit.Imperial;   // a plain number in the shown in/min, and m/s² typed
+            try
+            {
+                Assert.Equal(25.4 / 60, (double)speed.ConvertFrom(null, null, "1"), 9);
+                Assert.Equal(1000.0, (double)acceleration.ConvertFrom(null, null, "1 m/s²"), 9);
+            }
             finally { UnitConverter.DisplayUnit = Unit.Metric; }
             Assert.Equal(0.0, (double)length.ConvertFrom(null, null, " "));
             Assert.Throws<FormatException>(() => length.ConvertFrom(null, null, "1 +"));

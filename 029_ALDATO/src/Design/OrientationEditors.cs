@@ -357,13 +357,13 @@ namespace ALDATO.Design {
         public LinearAccelerationConverter() {
             inputUnitNames = new string[] { "m/s²", "in/s²", "g" };
             inputUnitRates = new double[] {
-                1,
+                1000,
                 25.4,
                 9.81*1000
             };
             displayUnitNames = new string[] { "m/s²", "in/s²" };
             displayUnitRates = new double[] {
-                1,25.4,
+                1000,25.4,
             };
         }
 
