@@ -237,6 +237,15 @@ namespace ALDATO.Tests
             Assert.Equal(new BrateTor.SimNCApiBasics.SVector3(5, 0, 0), ((gdml.Nodes.V02_00.ReferenceCoordinatePosition)point.GdmlNode).Position);
         }
 
+        /// <summary>The properties pane shows one object that is no tree node, without a header.</summary>
+        [Fact]
+        public void PropertiesPane_ShowsAnObjectThatIsNoTreeNode()
+        {
+            var material = new V1.Material();
+            Get().SelectedObjects = new object[] { material };
+            Assert.Same(material, Main.SelectedObjects.Single());
+        }
+
         /// <summary>The properties pane's grid keeps the row the user selects, so its editor can be
         /// opened there.</summary>
         [Fact]

@@ -126,9 +126,8 @@ namespace ALDATO.Document_Panels
                 else if (value.Length == 1)
                 {
                     pg.SelectedObjects = value;
-                    // This assumes a single selected object is a TN. Any other type makes the
-                    // as-cast null and throws here.
-                    Type gdmlNodeType = (value[0] as TN).GdmlNode.GetType();
+                    // An object that is not a TN is shown without a header.
+                    Type gdmlNodeType = (value[0] as TN)?.GdmlNode.GetType();
                     SetHeader(gdmlNodeType);
                 }
                 else
