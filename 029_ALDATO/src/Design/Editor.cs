@@ -455,7 +455,7 @@ namespace ALDATO.Design
             var attr = (DefaultValueAttribute)this.Attributes[typeof(DefaultValueAttribute)];
             if (attr == null)
                 return false;
-            return attr.Value.Equals(GetValue(component));
+            return !attr.Value.Equals(GetValue(component));
         }
 
         public override Type ComponentType
