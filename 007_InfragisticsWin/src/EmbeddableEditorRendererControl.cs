@@ -250,12 +250,13 @@ namespace Infragistics.Win
 		private void ApplyOwnerFont( )
 		{
 			// Each call clones the owner's font and assigns the clone, and the clone that stays
-			// assigned is kept so this control can dispose it later.
+			// assigned is kept so this control can dispose it later. An equal font is not assigned
+			// again: Mono's setter compares references and would raise FontChanged for each clone.
 			System.Windows.Forms.Control ownerControl = ( this.Owner != null ) 
 				? this.Owner.GetControl( this.OwnerContext ) 
 				: null;
 
-			if ( ownerControl != null )
+			if ( ownerControl != null && !object.Equals( ownerControl.Font, this.Font ) )
 			{
 				System.Drawing.Font ownerControlFont = ownerControl.Font;
 				System.Drawing.Font newActualFont = ownerControlFont != null ? ( System.Drawing.Font )ownerControlFont.Clone( ) : null;

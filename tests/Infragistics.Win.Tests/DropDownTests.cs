@@ -195,6 +195,25 @@ namespace Infragistics.Win.Tests
 			}
 		}
 
+		// A formatted tip is drawn by an editor control that takes the tooltip control's font.
+		[Fact]
+		public void FormattedToolTip_Shows()
+		{
+			using ( Form form = new Form() )
+			using ( Infragistics.Win.ToolTip toolTip = new Infragistics.Win.ToolTip( form ) )
+			{
+				form.Show();
+				Application.DoEvents();
+				toolTip.ShowWhenOwningFormInactive = DefaultableBoolean.True;
+				toolTip.ToolTipTextStyle = ToolTipTextStyle.Formatted;
+				toolTip.ToolTipText = "Window <b>navigator</b>";
+				toolTip.Show( new Point( 80, 80 ) );
+				Application.DoEvents();
+				Assert.True( toolTip.IsVisible );
+				toolTip.Hide();
+			}
+		}
+
 		// The main window's tooltip manager keeps the default style: its tips are plain, not
 		// balloons.
 		[Fact]
