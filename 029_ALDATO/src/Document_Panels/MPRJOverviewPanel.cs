@@ -464,9 +464,7 @@ namespace ALDATO.Document_Panels
                 count = AddUltraExplorerBarItem(ebGroup, count, eltExtComponent, Properties.Resources.PI_ExternalComponent, NamingConventions.ExternalComponent);
             }
 
-            // Items numbered past the last component are left from removed ones.
-            for (UltraExplorerBarItem stale; ebGroup.Items.TryGetValue(String.Format(CultureInfo.InvariantCulture, "PI_{0}_{1}", NamingConventions.ExternalComponent, count), out stale); count++)
-                ebGroup.Items.Remove(stale);
+            RemoveExternalComponentItemsFrom(ebGroup, count);
         }
 
         private void UpdateExternalComponents(System.Xml.XmlNamespaceManager nsmgr, MprjCustomData mprjCustomData, UltraExplorerBarGroup ebGroup)
@@ -477,6 +475,14 @@ namespace ALDATO.Document_Panels
                 count = AddUltraExplorerBarItem(ebGroup, count, extComp, Properties.Resources.PI_ExternalComponent, NamingConventions.ExternalComponent);
             }
 
+            RemoveExternalComponentItemsFrom(ebGroup, count);
+        }
+
+        /// <summary>
+        /// Removes the external component items numbered from count on, left from removed components.
+        /// </summary>
+        private static void RemoveExternalComponentItemsFrom(UltraExplorerBarGroup ebGroup, int count)
+        {
             for (UltraExplorerBarItem stale; ebGroup.Items.TryGetValue(String.Format(CultureInfo.InvariantCulture, "PI_{0}_{1}", NamingConventions.ExternalComponent, count), out stale); count++)
                 ebGroup.Items.Remove(stale);
         }
