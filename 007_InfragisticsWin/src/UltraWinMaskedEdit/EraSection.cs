@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 				// The typed text, or an era number typed as digits, is replaced by the era name,
 				// abbreviated or full as the section is, when one matches.
-				if (realText.Length > 0 && EraSupportUtils.TryGetEraName(this.MaskInfo.FormatProvider, realText, out match))
+				if (realText.Length > 0 && EraSupportUtils.TryGetEraName(formatInfo, realText, out match))
 					this.SetText(EraSupportUtils.GetEraName(this, formatInfo, formatInfo.GetEra(match)));
 			}
 
